@@ -137,9 +137,9 @@ namespace Holders
             // With default(T), a new record is created. Otherwise the given record is overwritten
             // in place.
             var res = a ?? new T();
-            res.qualifiee_entity = EntityAddressing.ResolveEntity(qualifiee, controller);
+            res.What = EntityAddressing.ResolveEntity(qualifiee, controller);
             res.qualifiee_entity_id = q.m_qualifiee.m_id;
-            res.qualifier_entity = EntityAddressing.ResolveEntity(qualifier, controller);
+            res.When = EntityAddressing.ResolveEntity(qualifier, controller);
             res.qualifier_entity_id = q.m_qualifier.m_id;
 
             if (res is PermissionQPair pp)
@@ -196,7 +196,7 @@ namespace Holders
                 // Only enabled pairs on this controller, or on a global entity, take part in the
                 // merge. All other stored pairs pass through unchanged.
                 var isValid = false;
-                if (qp.qualifiee_entity is IControllerEntity qee)
+                if (qp.What is IControllerEntity qee)
                 {
                     if (qee.Controller.ID == parentController.ID)
                     {
@@ -204,7 +204,7 @@ namespace Holders
                     }
                 }
 
-                if (qp.qualifiee_entity is GlobalEntity)
+                if (qp.What is GlobalEntity)
                 {
                     isValid = true;
                 }
@@ -231,7 +231,7 @@ namespace Holders
             {
                 var newQpair = BuildQPair<T>(parentController, qp, session, default(T));
                 // Pairs whose qualifiee does not resolve to an entity are dropped before merging.
-                if (newQpair.qualifiee_entity != null)
+                if (newQpair.What != null)
                 {
                     sublist.Add(newQpair);
                 }
@@ -253,7 +253,7 @@ namespace Holders
             // incoming duplicate is discarded.
             var nue = new HashSet<T>(nues, QC);
             var output = new List<T>();
-            // Existing pairs with no content match are grouped by their qualifiee's ForeignKeyId.
+            // Existing pairs with no content match are grouped by their qualifiee's ID.
             // They can then be recycled for incoming pairs on the same qualifiee, so the stored
             // record is reused instead of a new one being added.
             var unused = new Dictionary<long, List<T>>();
@@ -264,12 +264,12 @@ namespace Holders
                     output.Add(e);
                     nue.Remove(e);
                 }
-                else if (e.qualifiee_entity != null)
+                else if (e.What != null)
                 {
-                    if (!unused.TryGetValue(e.qualifiee_entity.ForeignKeyId, out var ex))
+                    if (!unused.TryGetValue(e.What.ID, out var ex))
                     {
                         ex = new List<T>();
-                        unused.Add(e.qualifiee_entity.ForeignKeyId, ex);
+                        unused.Add(e.What.ID, ex);
                     }
                     ex.Add(e);
                 }
@@ -277,9 +277,9 @@ namespace Holders
 
             foreach (var n in nue)
             {
-                // Throws if qualifiee_entity is null. The public MergeQPairs only passes pairs
+                // Throws if What is null. The public MergeQPairs only passes pairs
                 // whose qualifiee resolved to an entity.
-                if (!unused.TryGetValue(n.qualifiee_entity.ForeignKeyId, out var un))
+                if (!unused.TryGetValue(n.What.ID, out var un))
                 {
                     output.Add(n);
                     continue;
@@ -297,7 +297,7 @@ namespace Holders
                     var useThis = un[un.Count - 1];
                     un.RemoveAt(un.Count - 1);
                     useThis.qualifier_entity_id = n.qualifier_entity_id;
-                    useThis.qualifier_entity = n.qualifier_entity;
+                    useThis.When = n.When;
                     useThis.qualifiee_entity_id = n.qualifiee_entity_id;
                     output.Add(useThis);
                 }
