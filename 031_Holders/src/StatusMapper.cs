@@ -586,7 +586,7 @@ namespace Holders
             // The serial number is shown through a resource format string and is not used raw.
             module.SerialNumber = String.Format(ResourceStrings.GetString(6262), unibusState.m_serial_number);
             module.FirmwareVersion = FormatVersion(unibusState.m_current_version, unibusState.m_current_build);
-            module.DownloadError = EnumMapper.ConvertEnumStrict<ModuleState.DownloadError>(unibusState.m_dload_error);
+            module.DownloadError = EnumMapper.ConvertEnumStrict<ModuleState.FirmwareUpdateError>(unibusState.m_dload_error);
             module.Online = !unibusState.m_flags.m_bits.Offline;  
             module.Tamper = unibusState.m_flags.m_bits.Tamper;  
             module.LowBattery = unibusState.m_flags.m_bits.LowBattery;  
