@@ -60,7 +60,7 @@ namespace Holders
     internal static class InstanceHolder0054 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule3; }
     internal static class InstanceHolder0235 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule4; }
     internal static class InstanceHolder1297 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule5; }
-    internal static class VmSlot5Extractor { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Invoke(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule6; }
+    internal static class VmSlot5Extractor { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule6; }
     internal static class SelfHolder029 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule7; }
     internal static class InstanceHolder13110 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule8; }
     internal static class SingletonHolder1424 { internal static global::IXLAVO.Integriti.DbObjects.VirtualModule Apply(global::IXLAVO.Integriti.DbObjects.FenceModuleMap o) => o.VirtualModule9; }

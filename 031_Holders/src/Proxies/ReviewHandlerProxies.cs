@@ -6,7 +6,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 namespace Holders
 {
     internal static class InstanceHolder0426 { internal static byte Invoke(FPLATE_RECORD_T o) => (byte)o; }
-    internal static class SelfHolder069 { internal static string Invoke(ref uint deviceId, string format) => string.Format(format, deviceId); }
+    internal static class SelfHolder069 { internal static string Invoke(ref uint deviceId, string format) => string.Format(format, deviceId); internal static string Call(ref uint value, string format) => string.Format(format, value); }
     internal static class SelfHolder0192 { internal static byte Invoke(ref byte zoneIndex) => zoneIndex; }
     internal static class SelfHolder1003 { internal static void Apply(Review o, object value) => o.Object_2 = value; }
     internal static class SingletonHolder1152
