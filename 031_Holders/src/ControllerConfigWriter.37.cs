@@ -172,7 +172,7 @@ namespace Holders
         private SyncResult ReadCardTemplate(ControllerWriteBase request, List<DBObject> results)
         {
             CARD_TEMPLATEP_T driverBase = CommonCodebase.FromBytes<CARD_TEMPLATEP_T>(Sentinel0362.Invoke(request), 0);
-            CardTemplate dbObject = CreateEntity<CardTemplate>(request);
+            CardTemplate dbObject = FindOrCreate<CardTemplate>(request);
             SetTruncatedName(dbObject, SingletonHolder112.Apply(ref driverBase), 32u);
             // Rebuilds the card format reference from the one-byte item number stored in the
             // controller.
@@ -213,7 +213,7 @@ namespace Holders
         {
             // The holiday layout is parsed from offset 0 of the request data.
             HOLIDAYP_T driverBase = CommonCodebase.FromBytes<HOLIDAYP_T>(Sentinel0362.Invoke(request), 0);
-            Holiday dbObject = CreateEntity<Holiday>(request);
+            Holiday dbObject = FindOrCreate<Holiday>(request);
             SetTruncatedName(dbObject, InstanceHolder0207.Apply(ref driverBase), 32u);
             // Controller start and stop values are converted to DateTime for the record.
             SelfHolder1243.Invoke(dbObject, ToDateTime(driverBase.m_start));
