@@ -14,7 +14,10 @@ namespace IXLAVO.Integriti.DbObjects
         public enum ProductFamily
         {
             Integriti,
-            Infiniti
+            Infiniti,
+
+            // the application server's edition check (037 ServerApplication.IsProductTypeAllowed) names a Pro Standard family beside Integriti and Infiniti
+            Integriti_Pro_Standard = 2
         }
     }
 }

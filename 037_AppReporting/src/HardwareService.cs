@@ -769,7 +769,7 @@ namespace App.Reporting
                         foreach (ControllerState controllerState in
                             offlineControllerStates.Where(directState => directState.Controller.ConnectionMode == Controller.ConnectionModes.DirectConnect))
                         {
-                            IndexRebuilder warningManager = IndexRebuilder.Current;
+                            Singletons.WarningCache warningManager = Singletons.WarningCache.Instance;
                             HardwareWarning hwWarn        = new HardwareWarning(
                                                                 controllerState.Controller,
                                                                 WarningType.FailedLastHeartbeat,

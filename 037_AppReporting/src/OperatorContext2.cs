@@ -52,7 +52,8 @@ namespace App.Reporting
 
         public string ClientHostName { get; private set; }
 
-        public string ClientLanguage { get; private set; }
+        /// <summary>The client's UI culture, from the culture name it signs in with (011 sends CultureInfo.CurrentUICulture.Name).</summary>
+        public System.Globalization.CultureInfo ClientLanguage { get; private set; }
 
         /// <summary>
         /// Signs the operator in on this connection; on success the operator and its permissions
@@ -71,7 +72,7 @@ namespace App.Reporting
                     CurrentOperator = result.MatchingOperator;
                     ClientApplicationType = parameters.ApplicationType;
                     ClientHostName = parameters.ClientHostName;
-                    ClientLanguage = parameters.ClientLanguageName;
+                    ClientLanguage = string.IsNullOrEmpty(parameters.ClientLanguageName) ? null : System.Globalization.CultureInfo.GetCultureInfo(parameters.ClientLanguageName);
                 }
                 return result;
             }

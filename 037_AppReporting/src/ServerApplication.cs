@@ -32,7 +32,7 @@ namespace App.Reporting
         public LicenseManager2 LicenseManager { get; private set; }
         private IntegritiDbDriver schemaManager;
         public HealthMonitorService SystemHealthMonitor { get; private set; }
-        public VisitorMonitor VisitorManagementMonitor { get; private set; }
+        public VisitorService VisitorManagementMonitor { get; private set; }
         private object threadblocker = new object();
         private volatile bool closed = false;
 
@@ -84,16 +84,16 @@ namespace App.Reporting
             rpcAppInfo = new VersionInfoProvider(this.DbManager, RPCServer.RpcServer);
             alertPermissionProvider = new AlertPermissionProvider(DbManager);
             LicenseManager = new LicenseManager2(DbManager);
-            SchemaUpgrader.Init(DbManager);
+            ExternalAuthService.Initialize(DbManager);
 
             eventLogWorker = new EventLogWorker(DbManager);
             alarmNotifier = new AlarmNotifier(DbManager);
             schedulerReportHandler = new SchedulerReportHandler(DbManager);
             EventArchiver.CreateInstance(DbManager);
-            AuditLogger.CreateInstance(DbManager, (ProgressCallback)null);
+            PermissionCache.Initialize(DbManager, (IValueSource)null);
             eventQueueProcessor = new EventQueueProcessor(DbManager);
             CacheWarmer.CreateInstance(DbManager);
-            VisitorManagementMonitor = new VisitorMonitor(DbManager);
+            VisitorManagementMonitor = new VisitorService(DbManager);
 
             ConfigWatcher.Configure(DbManager, true);
             LicenseManager2.Initialize(LicenseManager);
@@ -276,9 +276,9 @@ namespace App.Reporting
             VisitorManagementMonitor.Stop();
             ConfigWatcher.Current.Stop();
             EventArchiver.Current.Stop();
-            AuditLogger.Current.Dispose();
+            PermissionCache.Instance.Dispose();
             StartupChecks.Instance.Shutdown();
-            SchemaUpgrader.Release();
+            ExternalAuthService.Reset();
             alertPermissionProvider.Dispose();
             LicenseManager.Dispose();
 
@@ -316,7 +316,7 @@ namespace App.Reporting
             RunRequiredStep(StringPool.ReadString(5894), () => CheckDatabaseCompatibility());
             RunRequiredStep(StringPool.ReadString(5927), () => DatabaseMaintenance.Verify(DbManager));
             RunStep(StringPool.ReadString(5970), () => SystemHealthMonitor.LoadSettings());
-            RunStep(StringPool.ReadString(5999), () => IndexRebuilder.CreateInstance(DbManager));
+            RunStep(StringPool.ReadString(5999), () => WarningCache.Initialize(DbManager));
             RunRequiredStep(StringPool.ReadString(6040), () => DbManager.RegisterServer(ServerType.ApplicationServer));
             RunStep(StringPool.ReadString(6069), () => DatabaseMaintenance.Purge(DbManager));
             RunStep(StringPool.ReadString(6108), () =>
@@ -357,7 +357,7 @@ namespace App.Reporting
             RunStep(StringPool.ReadString(6559), () => alertPermissionProvider.Load());
             RunStep(StringPool.ReadString(6606), () => databaseSyncWorker.Start());
             RunStep(StringPool.ReadString(6643), () => EventArchiver.Current.Start());
-            RunStep(StringPool.ReadString(6680), () => AuditLogger.Current.Start());
+            RunStep(StringPool.ReadString(6680), () => PermissionCache.Instance.Start());
             RunStep(StringPool.ReadString(6723), () => ConfigWatcher.Current.Start());
             RunStep(StringPool.ReadString(6756), () => eventLogWorker.Start());
             RunStep(StringPool.ReadString(6793), () => alarmNotifier.Start());

@@ -34,7 +34,7 @@ namespace App.Reporting
 
 		public VisitorManagerVisit CreateVisit(Guid visitConfigId)
 		{
-			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.c4db3038729673a3cb398282d36c9605f(visitConfigId);
+			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.ApplyVisitorDefaults(visitConfigId);
 			// A null reply means the monitor got no answer in time, reported as a timeout rather
 			// than a failure.
 			if (reply == null)
@@ -52,7 +52,7 @@ namespace App.Reporting
 
 		public VisitorManagerVisit SaveVisit(VisitorManagerVisit visit, User visitor)
 		{
-			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.c89e5752bd4c83b0ddfd394ed51a989cf(visit, visitor);
+			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.ProcessVisit(visit, visitor);
 			if (reply == null)
 			{
 				throw new TimeoutException(TS.Translate(StringPool.ReadString(287)));
@@ -66,7 +66,7 @@ namespace App.Reporting
 
 		public VisitorManagerVisit EditVisit(VisitorManagerVisit visit, User visitor)
 		{
-			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.c07fc3cf66dd8cb943a8e67a234530117(visit, visitor);
+			VisitorManagementVisitReply reply = ServerApplication.Current.VisitorManagementMonitor.ProcessVisitRecord(visit, visitor);
 			if (reply == null)
 			{
 				throw new TimeoutException(TS.Translate(StringPool.ReadString(512)));
@@ -82,7 +82,7 @@ namespace App.Reporting
 		{
 			// Remove, check-in, check-out and the end-visit calls follow the same rule: null is a
 			// timeout, an unsuccessful reply throws with its message.
-			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.c07d9bab4963019855aa58a4591f932a5(visit);
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.SaveVisit(visit);
 			if (reply == null)
 			{
 				throw new TimeoutException(TS.Translate(StringPool.ReadString(737)));
@@ -95,7 +95,7 @@ namespace App.Reporting
 
 		public void CheckIn(Guid visitId, long opId)
 		{
-			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.cff514acd32384489d8481d63da8e6f76(visitId, opId);
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.CheckInVisitor(visitId, opId);
 			if (reply == null)
 			{
 				throw new TimeoutException(TS.Translate(StringPool.ReadString(970)));
@@ -108,7 +108,7 @@ namespace App.Reporting
 
 		public void CheckOut(Guid visitId, long opId)
 		{
-			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.c57264ef9d3ae5914b9e9ca7230a4bae6(visitId, opId);
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.CheckOutVisitor(visitId, opId);
 			if (reply == null)
 			{
 				throw new TimeoutException(TS.Translate(StringPool.ReadString(1187)));
@@ -144,7 +144,7 @@ namespace App.Reporting
 		/// </summary>
 		public void CloseEndVisit(string uniqueId)
 		{
-			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.c544a3f3c0538c1dae7dbc8876f22df54(uniqueId);
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.HandleRequest(uniqueId);
 			if (reply == null)
 			{
 				throw new TimeoutException(TS.Translate(StringPool.ReadString(1641)));
@@ -160,12 +160,12 @@ namespace App.Reporting
 		/// </summary>
 		public void CreateAutoCheckout()
 		{
-			ServerApplication.Current.VisitorManagementMonitor.c7e5ddd15b4e1a36d375e7c78e876cc02();
+			ServerApplication.Current.VisitorManagementMonitor.CheckOutVisitors();
 		}
 
 		public void EndAutoCheckout()
 		{
-			ServerApplication.Current.VisitorManagementMonitor.c66bfe4bbb17ab1153ef2a19111bb9a3a();
+			ServerApplication.Current.VisitorManagementMonitor.CheckInVisitors();
 		}
 
 		public User GetVisitorByCustomField(string keyIdentifier, string customField)
@@ -178,7 +178,7 @@ namespace App.Reporting
 		public void UpdateCard(CredentialBase card)
 		{
 			// Fire-and-forget like the auto check-out calls: no reply is inspected.
-			ServerApplication.Current.VisitorManagementMonitor.cb562bab4b5f7140372f9e3dfe7ffccd7(card);
+			ServerApplication.Current.VisitorManagementMonitor.RemoveVisitsForCredential(card);
 		}
 	}
 }
