@@ -66,13 +66,6 @@ namespace App.Reporting
         }
     }
 
-    public sealed class DeviceSyncManager : ServerTask
-    {
-        public DeviceSyncManager(DatabaseManager databaseManager) : base(databaseManager)
-        {
-        }
-    }
-
     /// <summary>
     /// The database sync worker: made as a required startup step, prepared, handed the licence
     /// manager once the database is connected, then started.
