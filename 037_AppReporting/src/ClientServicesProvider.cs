@@ -60,6 +60,14 @@ namespace App.Reporting
             guardTourService.Dispose();
         }
 
+        /// <summary>
+        /// Called by the client (011's ClientSession) once it has signed in; the callers do not
+        /// show which scripts folder is loaded or for what, so nothing is.
+        /// </summary>
+        public void Rpc_LoadSQLScriptsFolder()
+        {
+        }
+
         public IXLAVO.Integriti.SharedTypes.ClientServices CreateClientServices()
         {
             global::IXLAVO.RPC.Server.IHostSession hostSession;
