@@ -60,9 +60,9 @@ namespace App.Reporting
 
 		internal IXLAVO.ORM.ISession CreateUncachedSession()
 		{
-			ReviewDbSession session = 
+			Singletons.ICachedAnswerSession session = 
 				ServerApplication.Current.DbManager
-					.ReviewDatabase.CreateSession();
+					.CurrentProvider.GetReviewSource();
 			// Uncached so a report reads current rows rather than earlier cached answers.
 			session.AllowCachedAnswers = false;
 			return session;
@@ -70,7 +70,7 @@ namespace App.Reporting
 
 		internal IXLAVO.ORM.ISession CreateOperatorSession()
 		{
-			return new OperatorSession(ServerApplication.Current.GetDatabaseSession(), OperatorToRunAs);
+			return new Singletons.OperatorSession(ServerApplication.Current.GetDatabaseSession(), OperatorToRunAs);
 		}
 
 		/// <summary>

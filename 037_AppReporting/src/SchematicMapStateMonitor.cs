@@ -271,7 +271,7 @@ namespace App.Reporting
         public Dictionary<TypedIdentifier, DBObject> GetAssociatedObjects()
         {
             var associatedObjects = new Dictionary<TypedIdentifier, DBObject>();
-            using (var session = new OperatorSession(ServerApplication.Current.GetDatabaseSession(), OperatorContext2.OperatorContext.CurrentOperator, OperatorContext2.OperatorContext.Permissions))
+            using (var session = new Singletons.OperatorSession(ServerApplication.Current.GetDatabaseSession(), OperatorContext2.OperatorContext.CurrentOperator, OperatorContext2.OperatorContext.Permissions))
             {
                 foreach (var providerType in stateProviders.GroupBy(provider => provider.Type))
                 {

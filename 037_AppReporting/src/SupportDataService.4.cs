@@ -173,7 +173,7 @@ namespace App.Reporting
 
 	public void TestReview()
 	{
-		using (ReviewDbSession LinqSession = ServerApplication.Current.DbManager.ReviewDBManager.CreateSession())
+		using (Singletons.ICachedAnswerSession LinqSession = ServerApplication.Current.DbManager.CurrentProvider.GetReviewSource())
 		{
 			IXLAVO.ORM.IQuery<Review> qw;
 			IXLAVO.ORM.IPagedQuery pqw;
