@@ -136,11 +136,11 @@ namespace App.Reporting
                 // The review entry names the operator when the report ran with that operator's
                 // permissions, and reports service permissions otherwise.
                 if (m_Action.OperatorToRunAs != null)
-                    ServerApplication.Current.DbManager.DbReviewHelper.CreateReviewLogEntry(new IXLAVO.Integriti.DbObjects.Review(DateTimeOffset.Now, null,
+                    ServerApplication.Current.DbManager.CurrentProvider.TrackReview(new IXLAVO.Integriti.DbObjects.Review(DateTimeOffset.Now, null,
                         ReviewBase.Transitions.PerformAction, ReviewBase.Levels.Event,
                         TS.TranslateFS("Report {1} was exported with user {0} permissions.", m_Action.OperatorToRunAs.Name, m_ReportDefinition?.Name), null));
                 else
-                    ServerApplication.Current.DbManager.DbReviewHelper.CreateReviewLogEntry(new IXLAVO.Integriti.DbObjects.Review(DateTimeOffset.Now, null,
+                    ServerApplication.Current.DbManager.CurrentProvider.TrackReview(new IXLAVO.Integriti.DbObjects.Review(DateTimeOffset.Now, null,
                         ReviewBase.Transitions.PerformAction, ReviewBase.Levels.Event,
                         TS.TranslateFS("Report {0} was exported with Service permissions.", m_ReportDefinition?.Name), null));
             }

@@ -396,7 +396,7 @@ namespace App.Reporting
                 }
                 reviewMessage.SetActor(actor);
             }
-            ServerApplication.Current.DbManager.ReviewManager.Save(reviewMessage);
+            ServerApplication.Current.DbManager.CurrentProvider.TrackReview(reviewMessage);
         }
         public void LogReview(string sMessage, ReviewBase.Transitions transition, ReviewBase.Levels level = ReviewBase.Levels.Information)
         {
