@@ -323,7 +323,7 @@ namespace App.Reporting
             {
                 using (ISession session = DbManager.GetSession())
                 {
-                    DbManager.CacheManager.Load(session);
+                    DbManager.CurrentProvider.Load(session);
                 }
             });
             RunStep(StringPool.ReadString(6143), () => DbManager.InitializeDefaults());
@@ -332,7 +332,7 @@ namespace App.Reporting
             // LicenseKeyManager.
             RunRequiredStep(StringPool.ReadString(6221), () => databaseSyncWorker = new DatabaseSyncWorker(DbManager));
             RunStep(StringPool.ReadString(6246), () => databaseSyncWorker.Prepare());
-            RunStep(StringPool.ReadString(6301), () => DbManager.CacheManager.RAMCache.Reload());
+            RunStep(StringPool.ReadString(6301), () => DbManager.CurrentProvider.RAMCache.Reload());
 
             // If Shutdown ran while the steps were still going, the database is never marked
             // CONNECTED and messaging is not started. The remaining optional steps still get
