@@ -19,7 +19,7 @@ namespace App.Reporting
 		/// </summary>
 		public VisitorManagementProxy()
 		{
-			if (ServerApplication.Current.LicenseManager.ce9f2eac3138fad0b44c02c1ceed9c1ab(FeatureType.VisitorManagers))
+			if (ServerApplication.Current.LicenseManager.HasFeature(FeatureType.VisitorManagers))
 			{
 				return;
 			}
