@@ -217,7 +217,7 @@ namespace App.Reporting
 			int num = 0;
 			// Each batch is sent with its data; the running total feeds the "Processed {0} of {1}"
 			// message, for example 500 of 1200, then 1000 of 1200, then 1200 of 1200.
-			foreach (List<object> item in Enumerable.Cast<object>(results).SplitList(batchSize))
+			foreach (List<object> item in IXLAVO.Util.Misc.SplitList(Enumerable.Cast<object>(results), batchSize))
 			{
 				num += item.Count;
 				ReportProgressStepWithData(num, results.Count, TS.TranslateFS("Processed {0} of {1}", num, results.Count), item);

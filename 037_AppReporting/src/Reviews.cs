@@ -175,7 +175,7 @@ namespace App.Reporting
                     {
                         // Throws NullReferenceException for a null time filter, even though the
                         // log lines above allow null.
-                        PassThroughQueryProgress(ProgressEventArgs.ProgressStatus.Starting, 0, TS.TranslateFS("Looking for reviews between {0}", timeFilter.GetTimeSpan().formatTimeSpan()));
+                        PassThroughQueryProgress(ProgressEventArgs.ProgressStatus.Starting, 0, TS.TranslateFS("Looking for reviews between {0}", Misc.formatTimeSpan(timeFilter.GetTimeSpan())));
 
                         FilterExpression filterExpression =
                             Filter.AndIfNotEmpty(CreateTimeExp(m_timeFilter, m_inputfilter), m_permissionsexpression);

@@ -144,12 +144,12 @@ namespace App.Reporting
 
             // A changed object value joins the match only when TryFormatValue can render it;
             // values of any other type are left out of the WHERE clause.
-            if (!existingObject1.NullSafeEquals(review.Object_1) && TryFormatValue(review.Object_1, out var object1SQLValue))
+            if (!IXLAVO.Util.Misc.NullSafeEquals(existingObject1, review.Object_1) && TryFormatValue(review.Object_1, out var object1SQLValue))
             {
                 partsToMatch.Add(string.Format("Object_1 = {0} ", object1SQLValue));
             }
 
-            if (!existingObject2.NullSafeEquals(review.Object_2) && TryFormatValue(review.Object_2, out var object2SQLValue))
+            if (!IXLAVO.Util.Misc.NullSafeEquals(existingObject2, review.Object_2) && TryFormatValue(review.Object_2, out var object2SQLValue))
             {
                 partsToMatch.Add(string.Format("Object_2 = {0} ", object2SQLValue));
             }
@@ -179,7 +179,7 @@ namespace App.Reporting
                 // Embedded single quotes are doubled for the SQL literal, so it's becomes 'it''s'.
                 result = string.Format("'{0}'", o.ToString().Replace("'", "''"));
             }
-            else if (o.GetType().IsNumericType())
+            else if (IXLAVO.Util.Misc.IsNumericType(o.GetType()))
             {
                 result = o.ToString();
             }
