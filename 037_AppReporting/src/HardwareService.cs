@@ -251,7 +251,7 @@ namespace App.Reporting
 
                 using (ISession session = ServerApplication.Current.GetDatabaseSession())
                 {
-                    cachedCounts = LicenseCounterFactory.ForSession(session).GetPendingSyncAndWarningCounts(session);
+                    cachedCounts = Singletons.ProviderExtensions.ToDialect(session).GetPendingSyncAndWarningCounts(session);
                     lastRefreshUtc = DateTime.UtcNow;
                 }
             }
@@ -731,7 +731,7 @@ namespace App.Reporting
                 {
                     using (ITransaction tx = session.BeginTransaction(System.Data.IsolationLevel.Serializable))
                     {
-                        LicenseCounterFactory.ForSession(session).AcquireLock(session, StringPool.ReadString(26294));
+                        Singletons.ProviderExtensions.ToDialect(session).AcquireLock(session, StringPool.ReadString(26294));
 
                         var offlineControllerStatesToday = session.CreateLinqQuery<ControllerState>()
                                                                   .Where(controllerState => controllerState.ConnectionStatus == ControllerState.ConnectStatus.Connected && controllerIds.Contains(controllerState.ID)
@@ -761,7 +761,7 @@ namespace App.Reporting
 
                         // Exec after. Paranoid system lets us set warnings if there is a chance it didnt commit. 
                         // We dont want to add a warnings if commit failed for whatever reason. 
-                        LicenseCounterFactory.ForSession(session).AcquireLock(session, StringPool.ReadString(26489));
+                        Singletons.ProviderExtensions.ToDialect(session).AcquireLock(session, StringPool.ReadString(26489));
                         var offlineControllerStates = offlineControllerStatesToday;
                         // Only direct-connect controllers get a FailedLastHeartbeat warning. The
                         // list still includes states that were filtered out above as no longer

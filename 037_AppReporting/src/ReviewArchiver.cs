@@ -197,7 +197,7 @@ namespace App.Reporting
                 var reviewIds = sourceGroup.Select(entry => entry.ReviewRecord.ID).Distinct().ToList();
                 using (var session = databaseManager.GetSession())
                 {
-                    LicenseCounterFactory.Create(session).ProcessSourceRecords(session, sourceGroup.Key, reviewIds);
+                    Singletons.ProviderExtensions.ToDialect(session).ProcessSourceRecords(session, sourceGroup.Key, reviewIds);
                 }
             }
         }

@@ -211,7 +211,7 @@ namespace App.Reporting
 
         private DateTime UtcNow
         {
-            get => LicenseCounterFactory.ForSession(m_Session).QueryDateTime(m_Session, "UTCNOW()");
+            get => Singletons.ProviderExtensions.ToDialect(m_Session).QueryDateTime(m_Session, "UTCNOW()");
         }
 		
 		

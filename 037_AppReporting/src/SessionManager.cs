@@ -492,7 +492,7 @@ namespace App.Reporting
             {
                 // The empty string is passed as the second argument to the counter, which receives
                 // the same session the counter was created from.
-                return LicenseCounterFactory.Create(session).GetLicenseCount(session, "");
+                return Singletons.ProviderExtensions.ToDialect(session).GetLicenseCount(session, "");
             }
             finally
             {

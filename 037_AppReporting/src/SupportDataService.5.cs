@@ -302,7 +302,7 @@ namespace App.Reporting
         {
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
-                return LicenseCounterFactory.GetInstance(session).HasExportTasks(session);
+                return Singletons.ProviderExtensions.ToDialect(session).HasExportTasks(session);
             }
         }
 

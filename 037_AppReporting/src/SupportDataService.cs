@@ -108,7 +108,7 @@ namespace App.Reporting
         {
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                var service = LicenseCounterFactory.GetChangeTracker(session);
+                var service = Singletons.ProviderExtensions.ToDialect(session);
                 return service.GetMaxRowVersion(session, "");
             }
         }
@@ -129,7 +129,7 @@ namespace App.Reporting
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
                 string str = $"$aspects/?$filter=$type|matchexact '{(int)type}'";
-                var service = LicenseCounterFactory.GetChangeTracker(session);
+                var service = Singletons.ProviderExtensions.ToDialect(session);
                 return service.GetMaxRowVersion(session, str);
             }
         }
@@ -149,7 +149,7 @@ namespace App.Reporting
                 foreach (EntityType type in types)
                 {
                     string str = $"$aspects/?$filter=$type|matchexact '{(int)type}'";
-                    var service = LicenseCounterFactory.GetChangeTracker(session);
+                    var service = Singletons.ProviderExtensions.ToDialect(session);
                     long maxRowversion = service.GetMaxRowVersion(session, str);
 
                     if (maxRowversion > maxObjectIndex)
