@@ -87,7 +87,7 @@ namespace App.Reporting
         /// </summary>
         private void ExtractDatePeriodAndApplyToReportParameters(FilterExpression filter)
         {
-            var visitor = new DateRangeVisitor(new[] { "DATE_FIELD_START", "DATE_FIELD_END" });
+            var visitor = new Singletons.DateRangeExtractor(new[] { "DATE_FIELD_START", "DATE_FIELD_END" });
             filter.Accept(visitor);
             AddGlobalParameter(ReportDefinition.rp_StartDate, visitor.StartTime.DateTime);
             AddGlobalParameter(ReportDefinition.rp_EndDate, visitor.EndTime.DateTime);

@@ -216,7 +216,7 @@ namespace App.Reporting
 
 		private void SetReportParameters(FilterExpression filter)
 		{
-			DateRangeVisitor visitor = new DateRangeVisitor(new string[2]
+			Singletons.DateRangeExtractor visitor = new Singletons.DateRangeExtractor(new string[2]
 			{
 				StringPool.ReadString(35845),
 				StringPool.ReadString(29454)

@@ -70,54 +70,54 @@ namespace App.Reporting
 		/// </summary>
 		private void AddDateRangeParameters()
 		{
-			DateRangeVisitor visitor = new DateRangeVisitor();
+			Singletons.DateRangeExtractor visitor = new Singletons.DateRangeExtractor();
 			if (typeof(ReviewBase).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("ReviewDate", "ReviewText");
+				visitor.ApplyPropertyFilter("ReviewDate", "ReviewText");
 			}
 			else if (typeof(AbstractIntegritiObject).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("Name", "Notes");
+				visitor.ApplyPropertyFilter("Name", "Notes");
 			}
 			else if (typeof(AuditEntry).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("TimestampUTC", "EntryHTML");
+				visitor.ApplyPropertyFilter("TimestampUTC", "EntryHTML");
 			}
 			else if (typeof(AuditRecord).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("NotesHTML");
+				visitor.ApplyPropertyFilter("NotesHTML");
 			}
 			else if (typeof(IXLAVO.Integriti.DbObjects.Alert.Alert).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("DetailHTML", "ExportHTML");
+				visitor.ApplyPropertyFilter("DetailHTML", "ExportHTML");
 			}
 			else if (typeof(IXLAVO.Integriti.DbObjects.Alert.AlertDetail).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("DetailHTML");
+				visitor.ApplyPropertyFilter("DetailHTML");
 			}
 			else if (typeof(CommunicationMessage).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("SenderName", "Name", "TextContent", "EncryptedTextContent");
+				visitor.ApplyPropertyFilter("SenderName", "Name", "TextContent", "EncryptedTextContent");
 			}
 			else if (typeof(ChallengeResponse).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("Question", "Answer");
+				visitor.ApplyPropertyFilter("Question", "Answer");
 			}
 			else if (typeof(CredentialBase).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("Material", "PNCount");
+				visitor.ApplyPropertyFilter("Material", "PNCount");
 			}
 			else if (typeof(EvidenceItem).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("Notes");
+				visitor.ApplyPropertyFilter("Notes");
 			}
 			else if (typeof(LANModuleBase).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("IPAddressString");
+				visitor.ApplyPropertyFilter("IPAddressString");
 			}
 			else if (typeof(Operator).IsAssignableFrom(report.TargetType))
 			{
-				visitor.IgnoreProperties("EmailAddress");
+				visitor.ApplyPropertyFilter("EmailAddress");
 			}
 			else
 			{
@@ -127,7 +127,7 @@ namespace App.Reporting
 					
 					return;
 				}
-				visitor.IgnoreProperties("Name");
+				visitor.ApplyPropertyFilter("Name");
 			}
 			// The visitor needs the filter to be non-null; the whole filter tree is visited before
 			// the start and end times are read.
