@@ -329,7 +329,7 @@ namespace App.Reporting
 
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                return ControllerFactory.GetNextID(session, partition, type);
+                return Singletons.ControllerIdAllocator.FindAllocatedId(session, partition, type);
             }
         }
 
@@ -343,7 +343,7 @@ namespace App.Reporting
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             using (ITransaction tx = session.BeginTransaction())
             {
-                var result = ControllerFactory.Haunt(session, partition, type, numGhosts);
+                var result = Singletons.ControllerIdAllocator.AllocateIds(session, partition, type, numGhosts);
                 tx.Commit();
                 return result;
             }

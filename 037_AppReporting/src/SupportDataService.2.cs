@@ -138,7 +138,7 @@ namespace App.Reporting
 
                     if (bAddUsers)
                     {
-                        User newUser = new User() { ID = ObjectLoader.GetNextID(session, (ushort)(Site?.PartitionID ?? 0), typeof(User)), Site = Site, Name = TS.TranslateFS("User {0}", newCard.Name) };
+                        User newUser = new User() { ID = Singletons.ControllerIdAllocator.FindAllocatedId(session, (ushort)(Site?.PartitionID ?? 0), typeof(User)), Site = Site, Name = TS.TranslateFS("User {0}", newCard.Name) };
                         newUser.Cards.Add(newCard);
 
                         if (primaryPermissionsForUser != null)

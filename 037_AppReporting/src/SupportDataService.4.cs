@@ -271,7 +271,7 @@ namespace App.Reporting
 		{
 			using (IXLAVO.ORM.ISession session = ServerApplication.Current.OpenOperatorSession())
 			{
-				return PermissionQuery.RetrieveEvidence(session, evidenceItemId);
+				return Singletons.EvidenceService.GetEvidenceItem(session, evidenceItemId);
 			}
 		}
 		
@@ -296,7 +296,7 @@ namespace App.Reporting
 			using (IXLAVO.ORM.ISession session = ServerApplication.Current.OpenOperatorSession())
 			{
 				OperatorContext2.OperatorContext.Permissions.CreateObject(session, typeof(IXLAVO.Integriti.DbObjects.EvidenceItem), null, ((IXLAVO.Integriti.DbObjects.AbstractIntegritiObject)item).Site?.ID ?? 1);
-				return PermissionQuery.SaveEvidence(session, item, evidenceData);
+				return Singletons.EvidenceService.SaveEvidenceItem(session, item, evidenceData);
 			}
 		}
 
