@@ -90,7 +90,7 @@ namespace App.Reporting
 		
 		try
 		{
-			siteDefaults = ObjectLoader.loadControllerDefaults(session, siteID);
+			siteDefaults = Singletons.ControllerIdAllocator.LoadSiteDefaults(session, siteID);
 		}
 		finally
 		{
