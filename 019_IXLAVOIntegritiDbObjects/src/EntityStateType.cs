@@ -30,6 +30,9 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Macro State")] Macro = 0xD,
         [IRDescription("General Variable")] GeneralVariable = 0xE,
         [IRDescription("Locker")] Locker = 0xF,
-        [IRDescription("Location")] Location = 0x10
+        [IRDescription("Location")] Location = 0x10,
+
+        // card states travel with their user's state (020 EntitySyncWorker)
+        CardState = User
     }
 }

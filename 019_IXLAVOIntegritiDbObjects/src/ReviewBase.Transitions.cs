@@ -1185,7 +1185,16 @@ namespace IXLAVO.Integriti.DbObjects
 			Latch = 30042,
 			BypassPanelCancel = 30043,
 			Test = 30044,
-			WarningToBypassPending = 30045
+			WarningToBypassPending = 30045,
+
+			// elevator user sync worker (020 EntitySyncWorker)
+			Desu_Information = LiftHLIUserSync,
+			Desu_SyncError = LiftHLIError,
+			Desu_ErrorMaybeRetry = LiftHLIError,
+			Desu_Information_AttemptingToDownload = LiftHLIChangeUserSuccess,
+			Desu_Information_AttemptingToDelete = LiftHLIDeleteUserSuccess,
+			Desu_Error_DownloadFailed = LiftHLIChangeUserFailure,
+			Desu_Error_DeleteFailed = LiftHLIDeleteUserFailure
 		}
 	}
 }

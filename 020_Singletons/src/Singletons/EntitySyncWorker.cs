@@ -60,7 +60,7 @@ namespace Singletons
     {
       mVeldadexService = service;
       mVeldadexClient = client;
-      HighestSyncedRowVersion = service.ServiceData.LastSyncedRowVersion;
+      HighestSyncedRowVersion = service.VeldadexServiceStatusData.UserSyncRowVersion;
     }
 
     #region Props
@@ -138,11 +138,11 @@ namespace Singletons
 
     public void ApplyChanges(ISession session, AclFilterBuilder filter, List<EntityChangeRecord> transationList)
     {
-      AppServerLogger.Log(LogLevel.Debug, StringId.RequestingInfoFromDB);
+      Log.Write(LogLevel.Debug, StringId.RequestingInfoFromDB);
       // mStop is true only while running, so changes that arrive before Start or after Stop are
       // dropped, not queued.
       if (transationList == null || !transationList.Any() || !mStop) return;
-      AppServerLogger.Log(LogLevel.Debug, string.Format(StringId.QueueSize, transationList.Count));
+      Log.Write(LogLevel.Debug, string.Format(StringId.QueueSize, transationList.Count));
 
       foreach (var entity in transationList)
       {
@@ -153,9 +153,9 @@ namespace Singletons
           var deletedEntity = entity.Entity as DeletedEntity;
           if (deletedEntity != null)
           {
-            AppServerLogger.Log(LogLevel.Debug, StringId.RecievedDelete);
+            Log.Write(LogLevel.Debug, StringId.RecievedDelete);
             var deletedUser = new User();
-            deletedUser.ID = deletedEntity.EntityId;
+            deletedUser.ID = deletedEntity.ID;
             mAsynUsersToProgram.Enqueue(new QueuedChange(deletedUser, true, deletedEntity.RowVersion));
             continue;
           }
@@ -168,20 +168,20 @@ namespace Singletons
 
           // A user without the elevator permission gets a delete in the elevator system, so taking
           // the permission away removes the cardholder there.
-          if (!userEntity.Permissions.Includes(mVeldadexService.ElevatorSettings.Permission))
+          if (!mVeldadexService.ElevatorSettings.IsVeldadexUser(userEntity))
           {
-            AppServerLogger.Log(LogLevel.Debug, string.Format(StringId.RecievedDeleteUser, userEntity));
+            Log.Write(LogLevel.Debug, string.Format(StringId.RecievedDeleteUser, userEntity));
             mAsynUsersToProgram.Enqueue(new QueuedChange(userEntity, true, entity.RowVersion));
             continue;
           }
 
-          AppServerLogger.Log(LogLevel.Debug, string.Format(StringId.RecievedData, userEntity));
+          Log.Write(LogLevel.Debug, string.Format(StringId.RecievedData, userEntity));
           mAsynUsersToProgram.Enqueue(new QueuedChange(userEntity, false, entity.RowVersion));
         }
         catch (Exception e)
         {
-          AppServerLogger.Log(LogLevel.Error, e, e.ToString());
-          RecordTransition(Localizer.Translate(StringId.OperatorQueueCalculationError), Transitions.Desu_SyncError, Levels.Info);
+          Log.WriteException(LogLevel.Error, e, e.ToString());
+          RecordTransition(TS.Translate(StringId.OperatorQueueCalculationError), Transitions.Desu_SyncError, Levels.Info);
           SetRunningState(RunningStates.Error, e.ToString());
         }
       }
@@ -203,10 +203,10 @@ namespace Singletons
       thread.IsBackground = true;
       asynUserQueueThread = thread;
       this.asynUserQueueThread.Start();
-      SyncCoordinator.Instance.Register(this);
-      SyncCoordinator.Instance.RequestSync(SourceId);
+      DeviceSyncManager.Instance.Register(this);
+      DeviceSyncManager.Instance.RequestSync(SourceId);
 
-      RecordTransition(Localizer.Translate(StringId.SyncStarting), Transitions.Desu_Information, Levels.Info);
+      RecordTransition(TS.Translate(StringId.SyncStarting), Transitions.Desu_Information, Levels.Info);
       SetRunningState(RunningStates.Running);
     }
 
@@ -221,16 +221,16 @@ namespace Singletons
       asynUserQueueLock.Set();
       WriteHighestSyncRowversion();
 
-      SyncCoordinator.Instance.Unregister(SourceId);
-      SyncCoordinator.Instance.CancelPendingSync(SourceId);
+      DeviceSyncManager.Instance.Unregister(SourceId);
+      DeviceSyncManager.Instance.CancelPendingSync(SourceId);
 
-      RecordTransition(Localizer.Translate(StringId.SyncStopping), Transitions.Desu_Information, Levels.Info);
+      RecordTransition(TS.Translate(StringId.SyncStopping), Transitions.Desu_Information, Levels.Info);
     }
 
 
     private void ThreadEntryPoint()
     {
-      AppServerLogger.Log(LogLevel.Debug, StringId.EntryQueueInit);
+      Log.Write(LogLevel.Debug, StringId.EntryQueueInit);
       QueuedChange queuedUser = default(QueuedChange);
 
       while (mStop)
@@ -248,10 +248,10 @@ namespace Singletons
           // A failed dequeue goes back to the top of the loop, which re-checks mStop and waits
           // again if the queue is empty.
           if (!mAsynUsersToProgram.TryDequeue(out queuedUser)) continue;
-          AppServerLogger.Log(LogLevel.Debug, StringId.EntryQueueDequeue);
+          Log.Write(LogLevel.Debug, StringId.EntryQueueDequeue);
 
           ProcessQueuedItem(queuedUser);
-          AppServerLogger.Log(LogLevel.Debug, StringId.ProgramTaskComplete);
+          Log.Write(LogLevel.Debug, StringId.ProgramTaskComplete);
           FlushTransitionLog();
           SetRunningState(RunningStates.Running);
           // The saved row version only moves forward. Items that finish out of order never lower
@@ -261,18 +261,18 @@ namespace Singletons
             highestQueueProcessed = queuedUser.RowVersion;
             // Saving goes through a one-second throttle, so a burst of changes causes few writes
             // of the service data.
-            asynUserRemoveAction.ThrottleAction(WriteHighestSyncRowversion, true);
+            asynUserRemoveAction.Debounce(WriteHighestSyncRowversion, true);
           }
         }
         catch (Exception e)
         {
-          AppServerLogger.Log(LogLevel.Error, e, e.ToString());
+          Log.WriteException(LogLevel.Error, e, e.ToString());
           RecordTransition(StringId.OperatorQueueCalculationError, Transitions.Desu_SyncError, Levels.Info);
           SetRunningState(RunningStates.Error,e.ToString());
         }
       }
 
-      AppServerLogger.Log(LogLevel.Debug, StringId.EntryQueueDone);
+      Log.Write(LogLevel.Debug, StringId.EntryQueueDone);
       // Writes out any review entries still held when the loop ends.
       FlushTransitionLog();
     }
@@ -284,13 +284,13 @@ namespace Singletons
       transitionLog.Clear();
       foreach (var review in reviews)
       {
-        mVeldadexService.Context.ReviewWriter.AddReview(review.WithTimeGenerated().Build());
+        mVeldadexService.Context.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
       }
     }
 
     private void ProcessQueuedItem(QueuedChange queuedUser)
     {
-      AppServerLogger.Log(LogLevel.Debug, StringId.EntryQueueWaitingPrograming);
+      Log.Write(LogLevel.Debug, StringId.EntryQueueWaitingPrograming);
       Transitions e = Transitions.None;
       try
       {
@@ -298,7 +298,7 @@ namespace Singletons
         {
           // Reloads the user from the database, so a download sends its current state and not the
           // copy that was queued.
-          var userEntity = mSession.GetObject<User>(queuedUser?.UserEntity?.Id);
+          var userEntity = mSession.GetObject<User>(queuedUser?.UserEntity?.ID);
 
           if (queuedUser.IsDelete)
           {
@@ -308,7 +308,7 @@ namespace Singletons
           }
           else
           {
-            AppServerLogger.Log(LogLevel.Debug, StringId.ProgramNewEntity);
+            Log.Write(LogLevel.Debug, StringId.ProgramNewEntity);
             e = Transitions.Desu_Information_AttemptingToDownload;
             DownloadToCardholderController(userEntity);
           }
@@ -320,7 +320,7 @@ namespace Singletons
         // Failures before that point map to a general retry error.
         e = GetFailedTransition(e);
         transitionLog.AddEntry(e, string.Format(StringId.EntryQueueException, queuedUser.UserEntity.ID));
-        AppServerLogger.Log(LogLevel.Error, ex, ex.ToString());
+        Log.WriteException(LogLevel.Error, ex, ex.ToString());
       }
     }
 
@@ -329,11 +329,11 @@ namespace Singletons
       var user = userEntity ?? queuedUser.UserEntity;
       if (user == null)
       {
-        AppServerLogger.Log(LogLevel.Error,StringId.EntryQueueDeleteNoId);
+        Log.Write(LogLevel.Error,StringId.EntryQueueDeleteNoId);
       }
       else
       {
-        AppServerLogger.Log(LogLevel.Debug, StringId.EntryQueueDeleteAttempt);
+        Log.Write(LogLevel.Debug, StringId.EntryQueueDeleteAttempt);
         e = Transitions.Desu_Information_AttemptingToDelete;
         SendDeletecardholderCommand(user.ID);
       }
@@ -362,14 +362,14 @@ namespace Singletons
     {
       try
       {
-        mVeldadexService.ServiceData.InitialSyncComplete = false;
+        mVeldadexService.VeldadexServiceStatusData.InitialSyncComplete = false;
         mVeldadexService.PublishServiceData();
         var syncService = new VeldadexSyncService(mVeldadexService);
         syncService.RunSync();
       }
       catch (Exception e)
       {
-        AppServerLogger.Log(LogLevel.Error, e, e.ToString());
+        Log.WriteException(LogLevel.Error, e, e.ToString());
         RecordTransition(StringId.InitialSyncError, Transitions.Desu_Information, Levels.Info);
         SetRunningState(RunningStates.Error, e.ToString());
       }
@@ -400,7 +400,7 @@ namespace Singletons
     /// </summary>
     private void WriteHighestSyncRowversion()
     {
-      mVeldadexService.ServiceData.LastSyncedRowVersion = highestQueueProcessed;
+      mVeldadexService.VeldadexServiceStatusData.UserSyncRowVersion = highestQueueProcessed;
       mVeldadexService.PublishServiceData();
     }
 
@@ -412,7 +412,7 @@ namespace Singletons
     /// <param name="level">The new review severity level</param>
     private void RecordTransition(string msg, Transitions transition, Levels level = Levels.Verbose)
     {
-      mVeldadexService.Context.ReviewWriter.AddReview(new CommunicationReview(DateTime.Now, mVeldadexService.Context.Controller.Id, transition, level, $"{mVeldadexService.ElevatorSettings.Name} {msg}", null));
+      mVeldadexService.Context.CurrentProvider.TrackReview(new Review(DateTime.Now, mVeldadexService.Context.ServerInstance.Actor, transition, level, $"{mVeldadexService.ElevatorSettings.Name} {msg}"));
     }
 
     #endregion ReviewManagement

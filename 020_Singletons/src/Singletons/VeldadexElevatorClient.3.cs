@@ -27,7 +27,7 @@ namespace Singletons
             // Without a format from the access checker, the card site's default format is used, so
             // the number and code lookups below still get a format.
             if (cardFormat == null)
-                cardFormat = card.Site.DefaultCardFormat;
+                cardFormat = DefaultCardFormatOf(card.Site);
 
             int cardFormatNumber = VeldadexElevatorSettingsExtensions.GetCardFormatNumber(serviceSettings, cardFormat);
             List<int> cardNumbers = VeldadexElevatorSettingsExtensions.GetCardFormatNumbers(serviceSettings, cardFormat);
@@ -49,7 +49,7 @@ namespace Singletons
             await SendRequestAsync<CreateBadgeResponse>(createBadgeRequest, "");
         }
 
-        private async Task SyncPersonAsync(User user)
+        internal async Task SyncPersonAsync(User user)
         {
             var person = MapUserToPerson(user);
 

@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.Common.Communication
     /// service runs. That lets the logger and user sync carry on from where they stopped.
     /// </summary>
     [Serializable]
-    public class VeldadexServiceData
+    public partial class VeldadexServiceData
     {
         /// <summary>
         /// The UTC timestamp of the last known VeldadexAccessLogEntry by the Review Logger

@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 
 namespace IXLAVO.Integriti.Common.Communication
 {
-    public class VeldadexElevatorIntegrationServiceSettings : CommunicationServiceSettings, IDynamicPropertyVisibility
+    public partial class VeldadexElevatorIntegrationServiceSettings : CommunicationServiceSettings, IDynamicPropertyVisibility
     {
         public VeldadexElevatorIntegrationServiceSettings()
         {
