@@ -81,7 +81,10 @@ namespace IXLAVO.Integriti.DbObjects
 
 			// levels the controller server (015) uses
 			Generic = User,
-			None = Everyone
+			None = Everyone,
+
+			// level of elevator access log reviews (020 LiftAccessReviewer)
+			Emergency = Everyone
 		}
 
 		/// <summary>

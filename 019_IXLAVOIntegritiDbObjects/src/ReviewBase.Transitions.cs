@@ -1194,7 +1194,14 @@ namespace IXLAVO.Integriti.DbObjects
 			Desu_Information_AttemptingToDownload = LiftHLIChangeUserSuccess,
 			Desu_Information_AttemptingToDelete = LiftHLIDeleteUserSuccess,
 			Desu_Error_DownloadFailed = LiftHLIChangeUserFailure,
-			Desu_Error_DeleteFailed = LiftHLIDeleteUserFailure
+			Desu_Error_DeleteFailed = LiftHLIDeleteUserFailure,
+
+			// elevator access log reviews (020 LiftAccessReviewer)
+			VeldadexAccessGranted = LiftHLIAccessGranted,
+			VeldadexAccessDenied = LiftHLIAccessDenied,
+			VeldadexAllocationSucceeded = LiftHLIAllocationSucceeded,
+			VeldadexAllocationFailed = LiftHLIAllocationFailed,
+			VeldadexEvent = LiftHLILogger
 		}
 	}
 }

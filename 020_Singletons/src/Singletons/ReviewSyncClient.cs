@@ -105,8 +105,8 @@ namespace Singletons
             this.thread.Start();
             // Registration and starting sync follow the thread start, so changes delivered by the
             // sync manager find running already set.
-            SyncManager.Instance.Register(this);
-            SyncManager.Instance.StartSync(this.SourceId);
+            DeviceSyncManager.Instance.Register(this);
+            DeviceSyncManager.Instance.RequestSync(this.SourceId);
             this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Begun_IN_Success, String.Format("Starting User Sync Client to syncgroup:{0}", this.service.Settings.Name));
         }
 
@@ -166,8 +166,8 @@ namespace Singletons
             }
 
             this.running = false;
-            SyncManager.Instance.StopSync(this.SourceId);
-            SyncManager.Instance.Unregister(this.SourceId);
+            DeviceSyncManager.Instance.CancelPendingSync(this.SourceId);
+            DeviceSyncManager.Instance.Unregister(this.SourceId);
 
             // The signal wakes the sync thread if it is waiting for work, so it can see running is
             // false. Closing the client ends any blocking read or write on that thread.

@@ -1,5 +1,8 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs;
+using IXLAVO.ORM;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects.Communication;
 using IXLAVO.Logging;
@@ -9,8 +12,9 @@ namespace Singletons
 {
     /// <summary>
     /// The review logger part of the elevator service: reads the elevator access log through a
-    /// VeldadexAccessEventPoller, writes one review per entry, keeps the reader's position in the
-    /// service data and reports its own running state to the service.
+    /// VeldadexAccessEventPoller, turns each entry (with the user behind its person) into a review
+    /// through the LiftAccessReviewer, keeps the reader's position in the service data and reports
+    /// its own running state to the service.
     /// </summary>
     public class VeldadexElevatorIntegrator : IDisposable
     {
@@ -18,12 +22,16 @@ namespace Singletons
         private readonly DatabaseManager databaseManager;
         private readonly VeldadexServiceData serviceData;
         private readonly VeldadexAccessEventPoller poller;
+        private readonly VeldadexElevatorClient client;
+        private readonly IReviewSource<LiftAccessEvent> reviewer;
 
         public VeldadexElevatorIntegrator(VeldadexElevatorService service, DatabaseManager databaseManager, VeldadexElevatorClient client, VeldadexServiceData serviceData)
         {
             this.service = service;
             this.databaseManager = databaseManager;
             this.serviceData = serviceData;
+            this.client = client;
+            reviewer = new LiftAccessReviewer(service, service.ElevatorSettings, databaseManager, this);
             poller = new VeldadexAccessEventPoller(client, service.ElevatorSettings, serviceData, databaseManager);
             poller.AccessLogReceived += OnAccessLogReceived;
             poller.BatchProcessed += OnBatchProcessed;
@@ -57,10 +65,16 @@ namespace Singletons
             {
                 try
                 {
-                    string eventText = poller.EventTypeInfoMap != null && entry.EventTypeInfo != null && poller.EventTypeInfoMap.TryGetValue(entry.EventTypeInfo, out var text) ? text : entry.EventTypeInfo;
-                    var review = Subscribe().ThenApply(b => b.TimeGenerated = entry.LogDate);
-                    review.AppendDescription(string.Join(" ", new[] { eventText, entry.Name, entry.DeviceName, entry.Info }.Where(t => !string.IsNullOrEmpty(t))));
-                    databaseManager.CurrentProvider.TrackReview(review.Build());
+                    var accessEvent = new LiftAccessEvent
+                    {
+                        VeldadexLogEntry = entry,
+                        User = FindUser(entry),
+                        Actor = databaseManager.ServerInstance?.Actor,
+                        EventTypeInfoMap = poller.EventTypeInfoMap ?? new Dictionary<string, string>(),
+                    };
+                    Review review = reviewer.GetReview(accessEvent);
+                    if (review != null)
+                        databaseManager.CurrentProvider.TrackReview(review);
                 }
                 catch (Exception ex)
                 {
@@ -68,6 +82,16 @@ namespace Singletons
                     SetRunningState(RunningStates.Error, ex.Message);
                 }
             }
+        }
+
+        /// <summary>The user behind the entry's person (its user id is kept in the person's free fields); null when there is none.</summary>
+        private User FindUser(AccessLogEntry entry)
+        {
+            if (entry.PersonIdInternal == null) return null;
+            long? userId = client.GetPersonById(entry.PersonIdInternal.Value).GetAwaiter().GetResult().GetUserEntityID();
+            if (userId == null) return null;
+            using (ISession session = databaseManager.GetSession())
+                return session.GetObject<User>(userId.Value);
         }
 
         private void OnBatchProcessed(object sender, EventArgs args)
