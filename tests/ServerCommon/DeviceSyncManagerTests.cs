@@ -67,5 +67,32 @@ namespace Security.Tests
             Assert.Equal(1, engine.SyncOnce(worker));
             Assert.Equal(user.ID, Assert.IsType<DeletedEntity>(worker.Received.Single().Entity).ID);
         }
+
+        [Fact]
+        public void RunningEngineSyncsAWorkerOnlyOnceItAsksForIt()
+        {
+            var manager = new DatabaseManager(ORMConfigFactory.Create(_db.Driver));
+            var engine = new DeviceSyncManager(manager) { PollIntervalMs = 100 };
+            var worker = new UserWorker { Disabled = true };
+            using (ISession session = manager.GetSession())
+                session.Save(new User(32) { FirstName = "Bo", SecondName = "Day" });
+            engine.Register(worker);
+            engine.Start();
+            try
+            {
+                System.Threading.Thread.Sleep(500);
+                Assert.Empty(worker.Received);
+
+                engine.RequestSync(worker.SourceId);
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (worker.Received.Count == 0 && watch.Elapsed < TimeSpan.FromSeconds(10))
+                    System.Threading.Thread.Sleep(50);
+                Assert.Contains(worker.Received, r => r.Entity is User u && u.FirstName == "Bo");
+            }
+            finally
+            {
+                engine.Stop();
+            }
+        }
     }
 }

@@ -11,6 +11,15 @@ namespace Singletons
         private readonly string _endpoint;
         private readonly string _method;
         private readonly string _body;
+
+        public ApiRequestException(int statusCode, string endpoint, string method, string body, Exception innerException)
+            : base(body, innerException)
+        {
+            _statusCode = statusCode;
+            _endpoint = endpoint;
+            _method = method;
+            _body = body;
+        }
         public int StatusCode { get { return _statusCode; } }
         public string Endpoint { get { return _endpoint; } }
         public string Method { get { return _method; } }

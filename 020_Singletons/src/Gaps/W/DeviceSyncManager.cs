@@ -12,8 +12,9 @@ namespace Singletons
     /// <summary>
     /// The server's sync engine for the ISyncState workers (the elevator user sync and the like): each
     /// registered worker is handed the rows of its synchronised types, and the deletions of them, whose
-    /// row version is above the one it has synced, and its high-water mark then moves past them. A pass
-    /// runs when a worker asks for one and otherwise every PollIntervalMs. The server creates it with its
+    /// row version is above the one it has synced, and its high-water mark then moves past them. Asking
+    /// for a sync (RequestSync) switches a worker on and wakes the engine at once, cancelling it switches
+    /// the worker off; every switched-on worker also gets a pass each PollIntervalMs. The server creates it with its
     /// database (ServerApplication: new DeviceSyncManager(DbManager), Start, Stop); workers reach it as
     /// Instance.
     /// </summary>
@@ -23,7 +24,6 @@ namespace Singletons
         public static DeviceSyncManager Instance => instance ?? Interlocked.CompareExchange(ref instance, new DeviceSyncManager(null), null) ?? instance;
 
         private readonly ConcurrentDictionary<Guid, ISyncState> states = new ConcurrentDictionary<Guid, ISyncState>();
-        private readonly ConcurrentDictionary<Guid, bool> requested = new ConcurrentDictionary<Guid, bool>();
         private readonly AutoResetEvent wake = new AutoResetEvent(false);
         private Thread thread;
         private volatile bool running;
@@ -50,11 +50,14 @@ namespace Singletons
 
         public void RequestSync(Guid sourceId)
         {
-            requested[sourceId] = true;
+            if (states.TryGetValue(sourceId, out var state)) state.Disabled = false;
             wake.Set();
         }
 
-        public void CancelPendingSync(Guid sourceId) => requested.TryRemove(sourceId, out _);
+        public void CancelPendingSync(Guid sourceId)
+        {
+            if (states.TryGetValue(sourceId, out var state)) state.Disabled = true;
+        }
 
         public void Start()
         {
@@ -76,12 +79,11 @@ namespace Singletons
         {
             while (running)
             {
-                bool signalled = wake.WaitOne(PollIntervalMs);
+                wake.WaitOne(PollIntervalMs);
                 if (!running) break;
                 foreach (var state in states.Values.ToList())
                 {
-                    bool asked = requested.TryRemove(state.SourceId, out _);
-                    if (state.Disabled || (signalled && !asked && requested.Count > 0)) continue;
+                    if (state.Disabled) continue;
                     try { SyncOnce(state); }
                     catch (Exception ex) { Log.WriteException(LogLevel.Error, ex, "Sync of " + state.SourceId + " failed"); }
                 }
