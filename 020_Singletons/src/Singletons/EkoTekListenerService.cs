@@ -45,21 +45,21 @@ namespace Singletons
 
                 new CustomFieldKey()
                 {
-                    Name = ResourceManager.EkoTekUserFob,
+                    Name = Strings.EkoTekUserFob,
                     KeyName = EkoTekListenerSettings.EKOTEK_USER_CF_KEYNAME,
                     Category = ResourceStrings.FromMilliseconds(132070),
                     EntityType = typeof(User),
                 },
                 new CustomFieldKey()
                 {
-                    Name = ResourceManager.EkoTekAreaDuress,
+                    Name = Strings.EkoTekAreaDuress,
                     KeyName = EkoTekListenerSettings.EKOTEK_AREA_CF_KEYNAME,
                     Category = ResourceStrings.FromMilliseconds(132070),
                     EntityType = typeof(Area),
                 },
                 new CustomFieldKey()
                 {
-                    Name = ResourceManager.EkoTekAreaDuress,
+                    Name = Strings.EkoTekAreaDuress,
                     KeyName = EkoTekListenerSettings.EKOTEK_LOCATION_CF_KEYNAME,
                     Category = ResourceStrings.FromMilliseconds(132070),
                     EntityType = typeof(Location),
@@ -89,13 +89,13 @@ namespace Singletons
                 CreateUdpSocket();
 
                 udpSocket.Open();
-                udpSocket.StartListening();
+                udpSocket.AsyncReceive();
 
-                context.Orm.MessageReceived += _orm_MessageReceived;
+                context.MessagingServices.MessageReceived += _orm_MessageReceived;
                 ProcessThread.Start();
 
-                RaiseStateChanged(new ServiceStateEventArgs(Settings.Key, RunningStates.Correct,
-                                                            string.Format(ResourceManager.CommunicationServicePreparingToListen, Settings.Port)), true);
+                RaiseStateChanged(new ServiceStateEventArgs(Settings.ID, RunningStates.Correct,
+                                                            string.Format(Strings.CommunicationServicePreparingToListen, Settings.ListeningPort)), true);
                 
                 return true;
             }
@@ -103,9 +103,9 @@ namespace Singletons
             {
                 currentState2 = Level2.Faulted;
 
-                LogItem(LogLevel.Error, ex, ResourceManager.EkoTekServiceCouldNotStart, settings.Name);
+                Log.WriteException(LogLevel.Error, ex, Strings.EkoTekServiceCouldNotStart, settings.Name);
                 
-                RaiseStateChanged(new ServiceStateEventArgs(Settings.Key, RunningStates.Failure, ex.Message), true);
+                RaiseStateChanged(new ServiceStateEventArgs(Settings.ID, RunningStates.Failure, ex.Message), true);
                 return false;
             }
         }
@@ -123,8 +123,8 @@ namespace Singletons
                     cf.Name = id.Name;
                     cf.KeyIdentifier = id.KeyName;
                     cf.Category = id.Category;
-                    cf.PropertiesAsObjectType = id.EntityType;
-                    cf.EditorType = CustomFieldEditorType.None;
+                    cf.EntityType = id.EntityType;
+                    cf.FieldType = CustomFieldEditorType.Text;
 
                     session.Save(cf);
                 }
@@ -133,11 +133,11 @@ namespace Singletons
 
         private void LoadKeyIdentifierFromDatabase(ISession session)
         {
-            var fobCf = session.GetObject<CommunicationServiceStatus>(Settings.Key);
+            var fobCf = session.GetObject<CommunicationServiceStatus>(Settings.ID);
             if (fobCf == null)
                 return;
 
-            if (string.IsNullOrEmpty(fobCf.PropertiesAsXML))
+            if (string.IsNullOrEmpty(fobCf.ServiceData))
             {
                 EkoServiceData = new EkoTekServiceData();
                 return;
@@ -145,12 +145,12 @@ namespace Singletons
 
             try
             {
-                EkoServiceData = SerializeHelper.DeserializeItem<EkoTekServiceData>(fobCf.PropertiesAsXML);
+                EkoServiceData = SerializeHelper.DeserializeItem<EkoTekServiceData>(fobCf.ServiceData);
             }
             catch (Exception ex)
             {
                 EkoServiceData = new EkoTekServiceData();
-                LogItem(LogLevel.Warning, ex, ResourceManager.EkoTekFailedToLoadServiceDataFromDatabase, Settings.Name, Settings.Key);
+                Log.WriteException(LogLevel.Warning, ex, Strings.EkoTekFailedToLoadServiceDataFromDatabase, Settings.Name, Settings.ID);
             }
         }
 
@@ -158,12 +158,12 @@ namespace Singletons
         private void SendEkoTekServiceData()
         {
             JsonShutdownFlag = true;
-            RaiseNotification(new ServiceDataEventArgs(Settings.Key, SerializeHelper.SerializeItem<EkoTekServiceData>(EkoServiceData)));
+            RaiseNotification(new ServiceDataEventArgs(Settings.ID, SerializeHelper.SerializeItem<EkoTekServiceData>(EkoServiceData)));
         }
 
         private void CreateUdpSocket()
         {
-            var endPoint = new IPEndPoint(IPAddress.Any, Settings.Port);
+            var endPoint = new IPEndPoint(IPAddress.Any, Settings.ListeningPort);
             udpSocket = new UDPSocket(endPoint);
             udpSocket.DataReceived += new UDPReceiveDataHandler(UdpDataReceived);
         }
@@ -177,7 +177,7 @@ namespace Singletons
 
             try
             {
-                context.Orm.MessageReceived -= _orm_MessageReceived;
+                context.MessagingServices.MessageReceived -= _orm_MessageReceived;
 
                 var addreturn = ProcessEvent.Set();
 
@@ -185,17 +185,17 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                LogItem(LogLevel.Error, ex, ResourceManager.EkoTekServiceDisposeFailed, settings.Name);
+                Log.WriteException(LogLevel.Error, ex, Strings.EkoTekServiceDisposeFailed, settings.Name);
             }
 
-            RaiseStateChanged(new ServiceStateEventArgs(settings.Key, RunningStates.Stopped, null), true);
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
         }
 
         private void UdpDataReceived(UDPSocket client, EndPoint endpoint, byte[] data, int bytes)
         {
             var convert = ASCIIEncoding.ASCII.GetString(data, 0, bytes);
 
-            if (!convert.ContainsIgnoreCase("!IPPR"))
+            if (convert.IndexOf("!IPPR", StringComparison.OrdinalIgnoreCase) < 0)
                 return;
 
             var parts = convert.Substring(convert.IndexOf('>') + 1).Trim(' ').Split('\t');
@@ -205,8 +205,8 @@ namespace Singletons
 
             var msg = new ServiceMessage();
             msg.LogType = (MessageCategory)int.Parse(parts[0]);
-            msg.MessageType = parts[1].IsNullOrEmpty() ? 0 : int.Parse(parts[1]);
-            msg.ReasonCode = parts[2].IsNullOrEmpty() ? 0 : int.Parse(parts[2]);
+            msg.MessageType = string.IsNullOrEmpty(parts[1]) ? 0 : int.Parse(parts[1]);
+            msg.ReasonCode = string.IsNullOrEmpty(parts[2]) ? 0 : int.Parse(parts[2]);
             msg.PrimaryHardware = parts[3];
             msg.PrimarySerialNo = parts[4];
             msg.SecondaryHardware = parts[5];
@@ -218,7 +218,7 @@ namespace Singletons
             lock (ProcessingLock)
                 ProcessMessageUDP.Enqueue(msg);
             
-            _throttledAction.Perform(() => ProcessMessages(), false);
+            _throttledAction.Debounce(() => ProcessMessages(), false);
         }
 
         private void ProcessMessages()
@@ -281,7 +281,7 @@ namespace Singletons
 
             if (DescriptionLookups.Select(x => x.EntityType).Contains(message.EntityType))
             {
-                ProcessMessageDB.Enqueue(new LookupRequest(message.ID, message.EntityType));
+                ProcessMessageDB.Enqueue(new LookupRequest(message.Identities, message.EntityType));
 
                 ProcessEvent.Set();
                 return;
@@ -289,7 +289,7 @@ namespace Singletons
 
             if (typeof (CommunicationServiceStatus).IsAssignableFrom(message.EntityType))
             {
-                if (message.ID.Contains(Settings.Key))
+                if (message.Identities.Contains(Settings.ID))
                 {
                     if (JsonShutdownFlag)
                     {
@@ -309,12 +309,12 @@ namespace Singletons
         {
             var alarmReason = (EkoTekAlarmReason)logLine.ReasonCode;
 
-            if (!Settings.AlarmReasons.Contains(alarmReason))
+            if (!Settings.ValidAlarmReasons.IsReasonEnabled(alarmReason))
                 return;
 
             var alarmState = (EkoTekAlarmType) logLine.MessageType;
 
-            if (!Settings.AlarmTypes.Contains(alarmState))
+            if (!Settings.ValidAlarmTypes.IsTypeEnabled(alarmState))
                 return;
 
             using (var session = context.GetSession())
@@ -352,19 +352,19 @@ namespace Singletons
 
                 if (alarmState == EkoTekAlarmType.USER_PANIC || alarmState == EkoTekAlarmType.USER_PPA)
                 {
-                    eventMessage = string.Format(ResourceManager.EkoTekAlarmUserMessage, alarmReason.GetDescription(), alarmState.GetDescription(), primaryName, secondaryFob == null ? logLine.SecondaryName : secondaryFob.Type == EntityType.User ? secondaryFob.UserName : secondaryFob.Name);
+                    eventMessage = string.Format(Strings.EkoTekAlarmUserMessage, alarmReason.Description(), alarmState.Description(), primaryName, secondaryFob == null ? logLine.SecondaryName : secondaryFob.Type == EntityType.User ? secondaryFob.UserName : secondaryFob.Name);
                 }
                 else
                 {
-                    eventMessage = string.Format(ResourceManager.EkoTekAlarmMessage, alarmReason.GetDescription(), alarmState.GetDescription(), primaryName);
+                    eventMessage = string.Format(Strings.EkoTekAlarmMessage, alarmReason.Description(), alarmState.Description(), primaryName);
                     if (!string.IsNullOrEmpty(secondaryKey))
                     {
                         if (primaryKey != secondaryKey)
-                            eventMessage = eventMessage + string.Format(ResourceManager.EkoTekSecondaryInformationSuffix, secondaryFob == null ? logLine.SecondaryName : secondaryFob.Type == EntityType.User ? secondaryFob.UserName : secondaryFob.Name);
+                            eventMessage = eventMessage + string.Format(Strings.EkoTekSecondaryInformationSuffix, secondaryFob == null ? logLine.SecondaryName : secondaryFob.Type == EntityType.User ? secondaryFob.UserName : secondaryFob.Name);
                     }
                 }
 
-                var review = new Review(Review.GetNextObjectRef(), context.CurrentUser.KeyIdentifier,
+                var review = new Review(DateTimeOffset.Now, context.ServerInstance.Actor,
                                         alarmState == EkoTekAlarmType.USER_ALARM ? Transitions.EventMonitoringEkoTekAlarmUser : Transitions.EventMonitoringEkoTekAlarmEvent,
                                         Levels.Verbose,
                                         eventMessage,
@@ -376,7 +376,7 @@ namespace Singletons
                 if (secondaryFob != null)
                     review.AddUser(secondaryFob.Type != EntityType.User ? secondaryFob.ID.Value : secondaryFob.UserID.Value);
 
-                context.ServerReviewManager.AddReview(review);
+                context.CurrentProvider.TrackReview(review);
 
                 var isValid = secondaryFob != null && (secondaryFob.Type == EntityType.Area || secondaryFob.Type == EntityType.Location);
                 var primaryUser = primaryEntity as User;
@@ -404,14 +404,14 @@ namespace Singletons
 
                 if (secondaryFob == null)
                 {
-                    if(Settings.LogInformationalEvents)
+                    if(Settings.AutoAssociateAreasWithRepeaters)
                         secondaryFob = AssociateByName(logLine.SecondaryName, logLine.SecondaryHardware + logLine.SecondarySerialNo, session);
                 }
 
-                var review = new Review(Review.GetNextObjectRef(), context.CurrentUser.KeyIdentifier,
+                var review = new Review(DateTimeOffset.Now, context.ServerInstance.Actor,
                                         Transitions.EventMonitoringEkoTekEvent,
                                         Levels.Verbose,
-                                        string.Format(ResourceManager.EkoTekEventMessage,
+                                        string.Format(Strings.EkoTekEventMessage,
                                                       primaryFob == null ? string.Concat(ResourceStrings.FromMilliseconds(131232), logLine.PrimaryName)
                                                                          : string.Concat(ResourceStrings.FromMilliseconds(131188), primaryFob.UserName, ResourceStrings.FromMilliseconds(131199), logLine.PrimaryName),
                                                       secondaryFob == null ? logLine.SecondaryName : secondaryFob.Name),
@@ -430,7 +430,7 @@ namespace Singletons
                         review.AddLocation(secondaryFob.ID.Value);
                 }
 
-                context.ServerReviewManager.AddReview(review);
+                context.CurrentProvider.TrackReview(review);
 
                 if (primaryFob == null || secondaryFob == null)
                     return;
@@ -446,7 +446,7 @@ namespace Singletons
         {
             var state = (EkoTekMaintenanceType)logLine.MessageType;
 
-            if (!Settings.MaintenanceTypes.Contains(state))
+            if (!Settings.ValidMaintenanceTypes.IsTypeEnabled(state))
                 return;
             
             using (var session = context.GetSession())
@@ -467,9 +467,9 @@ namespace Singletons
                     }
                 }
 
-                LogItem(LogLevel.Error, ResourceManager.EkoTekMaintenanceMessage,
+                Log.Write(LogLevel.Error, Strings.EkoTekMaintenanceMessage,
                         primaryEntity == null ? logLine.PrimaryName : string.Concat(ResourceStrings.FromMilliseconds(131340), primaryEntity.Name, ResourceStrings.FromMilliseconds(131367), logLine.PrimaryName),
-                        state.GetDescription());
+                        state.Description());
             }
         }
 
@@ -477,14 +477,14 @@ namespace Singletons
         {
             var state = (EkoTekPagingType)logLine.MessageType;
 
-            if (!Settings.PagingTypes.Contains(state))
+            if (!Settings.ValidPagingTypes.IsTypeEnabled(state))
                 return;
 
             var testType = EkoTekPagingRecipient.Both;
             
-            if (logLine.PrimaryHardware == ResourceManager.EkoTekPagingTest)
+            if (logLine.PrimaryHardware == Strings.EkoTekPagingTest)
             {
-                if (logLine.PrimarySerialNo == ResourceManager.EkoTekPagingTest)
+                if (logLine.PrimarySerialNo == Strings.EkoTekPagingTest)
                 {
                     testType = EkoTekPagingRecipient.Primary;
                 }
@@ -504,29 +504,29 @@ namespace Singletons
             string printNameText;
             if (testType == EkoTekPagingRecipient.Primary)
             {
-                printNameText = ResourceManager.EkoTekPagingTestString;
+                printNameText = Strings.EkoTekPagingTestString;
             }
             else if (testType == EkoTekPagingRecipient.Secondary)
             {
-                printNameText = string.Concat(ResourceManager.EkoTekPagingTestUser, logLine.PrimarySerialNo);
+                printNameText = string.Concat(Strings.EkoTekPagingTestUser, logLine.PrimarySerialNo);
             }
             else
             {
                 printNameText = pagerFob == null ? logLine.PrimaryName : string.Concat(pagerFob.UserName, ResourceStrings.FromMilliseconds(131436));
             }
 
-            var review = new Review(Review.GetNextObjectRef(), context.CurrentUser.KeyIdentifier,
+            var review = new Review(DateTimeOffset.Now, context.ServerInstance.Actor,
                 Transitions.EventMonitoringEkoTekPaging,
                 Levels.Verbose,
                 string.Concat(new[]
                 {
-                    ResourceManager.EkoPagingMessageStart,
-                    state.GetDescription(),
-                    ResourceManager.EkoPagingMessageMiddle,
+                    Strings.EkoPagingMessageStart,
+                    state.Description(),
+                    Strings.EkoPagingMessageMiddle,
                     printNameText,
-                    ResourceManager.EkoPagingMessageEnd,
+                    Strings.EkoPagingMessageEnd,
                     logLine.Message,
-                    ResourceManager.EkoPagingMessageMessageSend
+                    Strings.EkoPagingMessageMessageSend
                 }),
                 null);
 
@@ -535,7 +535,7 @@ namespace Singletons
                 review.AddEntity(pagerFob.UserID.Value);
             }
 
-            context.ServerReviewManager.AddReview(review);
+            context.CurrentProvider.TrackReview(review);
         }
 
         private void IPPRThread()
@@ -566,7 +566,7 @@ namespace Singletons
 
         private void UpdateEntityCache(Entity entity)
         {
-            var value = (string)entity.CustomFields.GetValue(DescriptionLookups.Where(x => x.EntityType == entity.GetType()).FirstOrDefault().KeyName);
+            var value = (string)entity.CustomFieldAccessor.GetValue(DescriptionLookups.Where(x => x.EntityType == entity.GetType()).FirstOrDefault().KeyName);
 
             RemoveFromCache(entity);
 
@@ -656,19 +656,19 @@ namespace Singletons
                 builder.Append(string.Format(ResourceStrings.FromMilliseconds(10844), builder.Length == 0 ? "" : ResourceStrings.FromMilliseconds(2954), entity.Name));
             }
 
-            var status = new ServiceStateEventArgs(Settings.Key, RunningStates.Warning, string.Format(ResourceStrings.FromMilliseconds(131555), name, key, builder.ToString()));
+            var status = new ServiceStateEventArgs(Settings.ID, RunningStates.Warning, string.Format(ResourceStrings.FromMilliseconds(131555), name, key, builder.ToString()));
             RaiseStateChanged(status, true);
         }
 
         private void UpdateUserLocation(User user, Entity location, ISession session)
         {
-            var state = user.UserState ?? new UserState(user.ID);
+            var state = user.State ?? new UserState(user.ID);
 
-            if (!state.IsNewLocation(location))
+            if (!state.ShouldUpdateRTLSAreaOrLocation(location))
                 return;
 
-            state.SetLocation(location, true);
-            state.LastUpdated = DateTime.Now;
+            state.UpdateRTLSAreaOrLocation(location, true);
+            state.LastRTLSAreaLocationUpdate = DateTime.Now;
             session.Save(state);
         }
 
@@ -676,11 +676,11 @@ namespace Singletons
         {
             if (hardwareType == EkoTekHardwareType.Repeater)
             {
-                if (!EkoServiceData.UnassociatedRepeaters.Any(x => x.HardwareName == hardwareName && x.SerialNo == serialNo))
+                if (!EkoServiceData.UnassociatedRepeaters.Any(x => x.HardwareNo == hardwareName && x.SerialNo == serialNo))
                 {
                     EkoServiceData.UnassociatedRepeaters.Add(new EkoTekUnassociatedRepeater()
                     {
-                        HardwareName = hardwareName,
+                        HardwareNo = hardwareName,
                         SerialNo = serialNo,
                         Name = name,
                     });
@@ -688,11 +688,11 @@ namespace Singletons
             }
             else if (hardwareType == EkoTekHardwareType.PagerFob)
             {
-                if (!EkoServiceData.UnassociatedPagerFobs.Any(x => x.HardwareName == hardwareName && x.SerialNo == serialNo))
+                if (!EkoServiceData.UnassociatedPagerFobs.Any(x => x.HardwareNo == hardwareName && x.SerialNo == serialNo))
                 {
                     EkoServiceData.UnassociatedPagerFobs.Add(new EkoTekUnassociatedPagerFob()
                     {
-                        HardwareName = hardwareName,
+                        HardwareNo = hardwareName,
                         SerialNo = serialNo,
                         Name = name,
                     });
@@ -757,14 +757,14 @@ namespace Singletons
         private void SetEntityKey(Entity entity, Type entityType, string key, ISession session)
         {
             var keyName = DescriptionLookups.Where(x => x.EntityType == entityType).FirstOrDefault().KeyName;
-            var value = (string)entity.CustomFields.GetValue(keyName);
+            var value = (string)entity.CustomFieldAccessor.GetValue(keyName);
 
             if (!typeof(User).IsAssignableFrom(entityType) && !string.IsNullOrEmpty(value))
                 value = string.Concat(value, ResourceStrings.FromMilliseconds(2954), key);
             else
                 value = key;
 
-            entity.CustomFields.SetValue(keyName, value, FieldType.String);
+            entity.CustomFieldAccessor.SetValue(keyName, value, FieldType.String);
             session.Save(entity);
         }
 

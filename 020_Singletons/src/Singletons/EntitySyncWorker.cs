@@ -138,11 +138,11 @@ namespace Singletons
 
     public void ApplyChanges(ISession session, AclFilterBuilder filter, List<EntityChangeRecord> transationList)
     {
-      Log.Write(LogLevel.Debug, StringId.RequestingInfoFromDB);
+      Log.Write(LogLevel.Debug, Strings.RequestingInfoFromDB);
       // mStop is true only while running, so changes that arrive before Start or after Stop are
       // dropped, not queued.
       if (transationList == null || !transationList.Any() || !mStop) return;
-      Log.Write(LogLevel.Debug, string.Format(StringId.QueueSize, transationList.Count));
+      Log.Write(LogLevel.Debug, string.Format(Strings.QueueSize, transationList.Count));
 
       foreach (var entity in transationList)
       {
@@ -153,7 +153,7 @@ namespace Singletons
           var deletedEntity = entity.Entity as DeletedEntity;
           if (deletedEntity != null)
           {
-            Log.Write(LogLevel.Debug, StringId.RecievedDelete);
+            Log.Write(LogLevel.Debug, Strings.RecievedDelete);
             var deletedUser = new User();
             deletedUser.ID = deletedEntity.ID;
             mAsynUsersToProgram.Enqueue(new QueuedChange(deletedUser, true, deletedEntity.RowVersion));
@@ -170,18 +170,18 @@ namespace Singletons
           // the permission away removes the cardholder there.
           if (!mVeldadexService.ElevatorSettings.IsVeldadexUser(userEntity))
           {
-            Log.Write(LogLevel.Debug, string.Format(StringId.RecievedDeleteUser, userEntity));
+            Log.Write(LogLevel.Debug, string.Format(Strings.RecievedDeleteUser, userEntity));
             mAsynUsersToProgram.Enqueue(new QueuedChange(userEntity, true, entity.RowVersion));
             continue;
           }
 
-          Log.Write(LogLevel.Debug, string.Format(StringId.RecievedData, userEntity));
+          Log.Write(LogLevel.Debug, string.Format(Strings.RecievedData, userEntity));
           mAsynUsersToProgram.Enqueue(new QueuedChange(userEntity, false, entity.RowVersion));
         }
         catch (Exception e)
         {
           Log.WriteException(LogLevel.Error, e, e.ToString());
-          RecordTransition(TS.Translate(StringId.OperatorQueueCalculationError), Transitions.Desu_SyncError, Levels.Info);
+          RecordTransition(TS.Translate(Strings.OperatorQueueCalculationError), Transitions.Desu_SyncError, Levels.Info);
           SetRunningState(RunningStates.Error, e.ToString());
         }
       }
@@ -206,7 +206,7 @@ namespace Singletons
       DeviceSyncManager.Instance.Register(this);
       DeviceSyncManager.Instance.RequestSync(SourceId);
 
-      RecordTransition(TS.Translate(StringId.SyncStarting), Transitions.Desu_Information, Levels.Info);
+      RecordTransition(TS.Translate(Strings.SyncStarting), Transitions.Desu_Information, Levels.Info);
       SetRunningState(RunningStates.Running);
     }
 
@@ -224,13 +224,13 @@ namespace Singletons
       DeviceSyncManager.Instance.Unregister(SourceId);
       DeviceSyncManager.Instance.CancelPendingSync(SourceId);
 
-      RecordTransition(TS.Translate(StringId.SyncStopping), Transitions.Desu_Information, Levels.Info);
+      RecordTransition(TS.Translate(Strings.SyncStopping), Transitions.Desu_Information, Levels.Info);
     }
 
 
     private void ThreadEntryPoint()
     {
-      Log.Write(LogLevel.Debug, StringId.EntryQueueInit);
+      Log.Write(LogLevel.Debug, Strings.EntryQueueInit);
       QueuedChange queuedUser = default(QueuedChange);
 
       while (mStop)
@@ -248,10 +248,10 @@ namespace Singletons
           // A failed dequeue goes back to the top of the loop, which re-checks mStop and waits
           // again if the queue is empty.
           if (!mAsynUsersToProgram.TryDequeue(out queuedUser)) continue;
-          Log.Write(LogLevel.Debug, StringId.EntryQueueDequeue);
+          Log.Write(LogLevel.Debug, Strings.EntryQueueDequeue);
 
           ProcessQueuedItem(queuedUser);
-          Log.Write(LogLevel.Debug, StringId.ProgramTaskComplete);
+          Log.Write(LogLevel.Debug, Strings.ProgramTaskComplete);
           FlushTransitionLog();
           SetRunningState(RunningStates.Running);
           // The saved row version only moves forward. Items that finish out of order never lower
@@ -267,12 +267,12 @@ namespace Singletons
         catch (Exception e)
         {
           Log.WriteException(LogLevel.Error, e, e.ToString());
-          RecordTransition(StringId.OperatorQueueCalculationError, Transitions.Desu_SyncError, Levels.Info);
+          RecordTransition(Strings.OperatorQueueCalculationError, Transitions.Desu_SyncError, Levels.Info);
           SetRunningState(RunningStates.Error,e.ToString());
         }
       }
 
-      Log.Write(LogLevel.Debug, StringId.EntryQueueDone);
+      Log.Write(LogLevel.Debug, Strings.EntryQueueDone);
       // Writes out any review entries still held when the loop ends.
       FlushTransitionLog();
     }
@@ -290,7 +290,7 @@ namespace Singletons
 
     private void ProcessQueuedItem(QueuedChange queuedUser)
     {
-      Log.Write(LogLevel.Debug, StringId.EntryQueueWaitingPrograming);
+      Log.Write(LogLevel.Debug, Strings.EntryQueueWaitingPrograming);
       Transitions e = Transitions.None;
       try
       {
@@ -308,7 +308,7 @@ namespace Singletons
           }
           else
           {
-            Log.Write(LogLevel.Debug, StringId.ProgramNewEntity);
+            Log.Write(LogLevel.Debug, Strings.ProgramNewEntity);
             e = Transitions.Desu_Information_AttemptingToDownload;
             DownloadToCardholderController(userEntity);
           }
@@ -319,7 +319,7 @@ namespace Singletons
         // e holds the step that was being tried, so the failure gets tied to download or delete.
         // Failures before that point map to a general retry error.
         e = GetFailedTransition(e);
-        transitionLog.AddEntry(e, string.Format(StringId.EntryQueueException, queuedUser.UserEntity.ID));
+        transitionLog.AddEntry(e, string.Format(Strings.EntryQueueException, queuedUser.UserEntity.ID));
         Log.WriteException(LogLevel.Error, ex, ex.ToString());
       }
     }
@@ -329,11 +329,11 @@ namespace Singletons
       var user = userEntity ?? queuedUser.UserEntity;
       if (user == null)
       {
-        Log.Write(LogLevel.Error,StringId.EntryQueueDeleteNoId);
+        Log.Write(LogLevel.Error,Strings.EntryQueueDeleteNoId);
       }
       else
       {
-        Log.Write(LogLevel.Debug, StringId.EntryQueueDeleteAttempt);
+        Log.Write(LogLevel.Debug, Strings.EntryQueueDeleteAttempt);
         e = Transitions.Desu_Information_AttemptingToDelete;
         SendDeletecardholderCommand(user.ID);
       }
@@ -370,7 +370,7 @@ namespace Singletons
       catch (Exception e)
       {
         Log.WriteException(LogLevel.Error, e, e.ToString());
-        RecordTransition(StringId.InitialSyncError, Transitions.Desu_Information, Levels.Info);
+        RecordTransition(Strings.InitialSyncError, Transitions.Desu_Information, Levels.Info);
         SetRunningState(RunningStates.Error, e.ToString());
       }
     }

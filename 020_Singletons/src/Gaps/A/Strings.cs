@@ -3,7 +3,7 @@ using System.Resources;
 namespace Singletons
 {
     /// <summary>The common layer's named texts (Strings.resx): each is read by its name from the assembly's Strings resource, which is not shipped, so a read stops with MissingManifestResourceException.</summary>
-    internal static class Strings
+    internal static partial class Strings
     {
         private static ResourceManager resourceManager;
 

@@ -10,29 +10,6 @@ using IXLAVO.ORM;
 
 namespace Singletons
 {
-    /// <summary>The log and review texts of the elevator user sync worker (EntitySyncWorker), by name.</summary>
-    internal static class StringId
-    {
-        public const string RequestingInfoFromDB = "Requesting changed users from the database";
-        public const string QueueSize = "{0} changed users to queue";
-        public const string RecievedDelete = "Received a deleted user";
-        public const string RecievedDeleteUser = "Received user {0} without elevator access: removing";
-        public const string RecievedData = "Received user {0}";
-        public const string OperatorQueueCalculationError = "failed to queue a user change";
-        public const string SyncStarting = "user sync starting";
-        public const string SyncStopping = "user sync stopping";
-        public const string EntryQueueInit = "User queue started";
-        public const string EntryQueueDequeue = "User taken from the queue";
-        public const string ProgramTaskComplete = "User programmed";
-        public const string EntryQueueDone = "User queue stopped";
-        public const string EntryQueueWaitingPrograming = "Programming user";
-        public const string ProgramNewEntity = "Sending user to the elevator system";
-        public const string EntryQueueException = "user {0}";
-        public const string EntryQueueDeleteNoId = "Cannot delete a user without an id";
-        public const string EntryQueueDeleteAttempt = "Removing user from the elevator system";
-        public const string InitialSyncError = "initial user sync failed";
-    }
-
     public static class VeldadexSettingsUserExtensions
     {
         /// <summary>

@@ -41,7 +41,12 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRDescription("Rejected")]
         Rejected = 3,
         [IRDescription("Claimed")]
-        Claimed = 4
+        Claimed = 4,
+
+        // alarm kinds the EkoTek listener (020) tells apart; their numbers are not known here
+        USER_PANIC = 5,
+        USER_PPA = 6,
+        USER_ALARM = 7
     }
 
     [TypeConverterAttribute(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
@@ -76,7 +81,12 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRDescription("Group Broadcast")]
         GroupBroadcast = 1,
         [IRDescription("Specific Pager")]
-        SpecificPager = 2
+        SpecificPager = 2,
+
+        // who a paging test went to (020 EkoTek listener)
+        Both = Broadcast,
+        Primary = SpecificPager,
+        Secondary = GroupBroadcast
     }
 
     [TypeConverterAttribute(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
