@@ -77,7 +77,7 @@ namespace Holders
             var _=this.licenseProc;
             if (_!=null)
             {
-                FilePacket nextPacket = _.NextPacket();
+                Fat16TransferCommand nextPacket = _.NextPacket();
                 if (nextPacket != null)
                 {
                     packet = new Frame(nextPacket);                   

@@ -4,6 +4,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Util;
+using IXLAVO.Integriti.WELLEVIO;
 
 namespace Holders
 {
@@ -26,7 +27,7 @@ namespace Holders
 
             // Overwrites the caller's FileSize with the actual byte count, so packets and file
             // info agree even if the caller set a different size.
-            FileInfo.FileSize = file.Length;
+            FileInfo.Size = file.Length;
 
             // Must run after FileInfo is assigned, since CreatePayload reads its DriveType and
             // UUID.
@@ -42,14 +43,14 @@ namespace Holders
         /// <summary>
         ///     Packets to send to an instance
         /// </summary>
-        public List<FilePacket> Packets
+        public List<Fat16TransferCommand> Packets
         {
             get { return _payloads; }
         }
 
-        private List<FilePacket> CreatePayload(byte[] file)
+        private List<Fat16TransferCommand> CreatePayload(byte[] file)
         {
-            var payloads = new List<FilePacket>();
+            var payloads = new List<Fat16TransferCommand>();
 
             var fileLength = file.Length;
             uint offset = 0;
@@ -67,17 +68,17 @@ namespace Holders
                 var filePart = new byte[length];
                 Array.Copy(file, offset, filePart, 0, length);
 
-                payloads.Add(new FilePacket(WELLEVIO_CHANNEL_TYPES_T.CONTROLLER_FILE_TRANSFER)
+                payloads.Add(new Fat16TransferCommand(WELLEVIO_CHANNEL_TYPES_T.CONTROLLER_FILE_TRANSFER)
                 {
-                    DriveType = driveType,
-                    UUID = FileInfo.UUID,
-                    FileSize = (uint) file.Length,
-                    FileOffset = offset,
-                    PartSize = (uint) filePart.Length,
-                    Part = filePart,
+                    drive = driveType,
+                    Path = FileInfo.FileName,
+                    TotalFileSize = (uint) file.Length,
+                    Offset = offset,
+                    BytesToReadWrite = (uint) filePart.Length,
+                    Data = filePart,
 
-                    ChannelID = 1,
-                    SequenceNumber = ++i
+                    identifier = 1,
+                    return_seq = ++i
                 });
 
                 offset += (uint) length;
@@ -96,7 +97,7 @@ namespace Holders
             _payloads.Clear();
         }
 
-        internal FilePacket NextPacket()
+        internal Fat16TransferCommand NextPacket()
         {
             if (_internalIndex < _payloads.Count)
             {
@@ -107,7 +108,7 @@ namespace Holders
             return null;
         }
 
-        private readonly List<FilePacket> _payloads;
+        private readonly List<Fat16TransferCommand> _payloads;
         private int _internalIndex;
     }
 }

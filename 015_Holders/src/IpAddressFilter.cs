@@ -1,4 +1,3 @@
-using Controllers.UI;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -44,13 +43,13 @@ namespace Holders
             StringBuilder displayMask = new StringBuilder();
             StringBuilder displayNet = new StringBuilder();
             var random = new List<MaskedIPV4Address>();
-            foreach (var network in CommsSubnet.GetAllHosts())
+            foreach (var network in QueryLocalEnvironment.GetBoundIPV4Addresses())
             {
                 displayNet.Append(network.ToString());
                 // This is the prefix length of the wider network. For a /24 widened by 8 bits it
                 // is 16, so the subnet index i lands in byte 2.
-                int maskNum = network.GetMaskLength() - mask;
-                var ipaddress = new MaskedIPV4Address(network.Address, maskNum).Network;
+                int maskNum = network.SubnetBits - mask;
+                var ipaddress = new MaskedIPV4Address(network.IpV4Address, maskNum).BaseAddress;
                 // walk every subnet of the original size inside the wider network
                 for (int i = 0; i < Math.Pow(2, mask); i++)
                 {
@@ -63,20 +62,22 @@ namespace Holders
                     // fall past that byte are ORed into the next byte.
                     if (maskNum % 8 != 0)
                         newIP[maskNum / 8 + 1] |= (byte)((i & 0xFF) << (maskNum % 8));
-                    var ip = new MaskedIPV4Address(new IPAddress(newIP), network.GetMaskLength());
+                    var ip = new MaskedIPV4Address(new IPAddress(newIP), network.SubnetBits);
                     displayMask.Append(ip.ToString());
-                    var s = ip.Network.GetAddressBytes();
-                    var e = ip.Broadcast.GetAddressBytes();
+                    var s = ip.BaseAddress.GetAddressBytes();
+                    // The broadcast address is the one after the last host address.
+                    var e = ip.LastAddress.GetAddressBytes();
+                    MaskedIPV4Address.IncrementValue(e);
                     // Each pass moves s up by one and e down by one, so addresses are taken from
                     // both edges of the subnet.
                     for (int c = 0; c < 5; c++)
                     {
                         var s1 = new IPAddress(s);
                         var e1 = new IPAddress(e);
-                        random.Add(new MaskedIPV4Address(s1, network.Mask));
-                        random.Add(new MaskedIPV4Address(e1, network.Mask));
-                        NetUtil.AddOneTo4BitNumber(s);
-                        NetUtil.SubtractOneFrom4BitNumber(e);
+                        random.Add(new MaskedIPV4Address(s1, network.IpV4SubnetMask));
+                        random.Add(new MaskedIPV4Address(e1, network.IpV4SubnetMask));
+                        MaskedIPV4Address.IncrementValue(s);
+                        MaskedIPV4Address.DecrementValue(e);
 
                     }
                 }
@@ -99,11 +100,11 @@ namespace Holders
         {
             // Every pinged address was added as a key in Start, so a reply maps back to the subnet
             // it was listed for.
-            var found = ClientAddresses[e.Address];
+            var found = ClientAddresses[e.IPAddress];
             // Keeps one entry per subnet, however many of its addresses reply.
-            if (!_connections.Any(c => c.Network.Equals(found.Network)))
+            if (!_connections.Any(c => c.BaseAddress.Equals(found.BaseAddress)))
             {
-                _connections.Add(new MaskedIPV4Address(found.Network, found.Mask));
+                _connections.Add(new MaskedIPV4Address(found.BaseAddress, found.IpV4SubnetMask));
             }
         }
 
@@ -116,8 +117,8 @@ namespace Holders
             ClientAddresses.Clear();
             foreach (var item in list)
             {
-                addresses.Add(item.Address);
-                ClientAddresses.Add(item.Address, item);
+                addresses.Add(item.IpV4Address);
+                ClientAddresses.Add(item.IpV4Address, item);
             }
 
             // Cleared before the sweep so results reflect only this run.
