@@ -285,7 +285,7 @@ namespace Holders
         {
             ENTITY_T entity = default(ENTITY_T);
             entity.SetUser(userIdentifier);
-            var reference = new EntityReference(entity);
+            var reference = new EntityKey(entity);
             // A zero entity number means the packet carried no usable user. Zero is also the
             // not-found result that callers test for.
             if (reference.Number == 0)

@@ -395,7 +395,7 @@ namespace Holders
             command.Payload.m_doer.m_context = DOER_CONTEXT_T.DOER_CONTEXT_USER_INTERFACE;
 
             // A null doer is sent as a null offline reference with id 0.
-            EntityReference doer = message.Doer != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO((Entity)message.Doer) : new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
+            EntityKey doer = message.Doer != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO((Entity)message.Doer) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
             command.Payload.m_doer.m_entity = doer.m_doer_entity;
 
             // The module type and number come from the container's controller mapping, not from
@@ -418,7 +418,7 @@ namespace Holders
 
             command.MiscControlType = force == false ? WELLEVIO_MISC_CONTROL_TYPE.WELLEVIO_MISC_CONTROL_TYPE_DIGEST_USER_OP : WELLEVIO_MISC_CONTROL_TYPE.WELLEVIO_MISC_CONTROL_TYPE_DIGEST_USER_OP_BB;
 
-            EntityReference doer = user != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO(user) : new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
+            EntityKey doer = user != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO(user) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
             command.Payload.m_doer.m_entity = doer.m_doer_entity;
 
             int seq = SendMessage(command, null);
@@ -461,7 +461,7 @@ namespace Holders
                     return;
             }
 
-            EntityReference doer = user != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO(user) : new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
+            EntityKey doer = user != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO(user) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
             command.Payload.m_doer.m_entity = doer.m_doer_entity;
 
             int seq = SendMessage(command, null);

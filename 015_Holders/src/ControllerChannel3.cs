@@ -355,9 +355,9 @@ namespace Holders
             // Both copies are removed from the controller; mergeUsers only queues them, and they
             // are sent on a later pass of the send thread.
             Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, controller.integritiController,
-                new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_USER, localUser.Address)));
+                new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_USER, localUser.Address)));
             Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, controller.integritiController,
-                new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_USER, clashUser.Address)));
+                new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_USER, clashUser.Address)));
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 session.ExecuteNonQuery(StringResources.GetString(47437), localUser.ID, clashUser.ID);

@@ -122,7 +122,7 @@ namespace Holders
             bool changed = false;
             foreach (var status in statuses)
             {
-                long entityId = EntityResolver.ResolveEntityId(new EntityReference(status.m_entity), controller, StringResources.GetString(8707)/* Controller 'ObjectName' */);
+                long entityId = EntityResolver.ResolveEntityId(new IXLAVO.Integriti.WELLEVIO.EntityKey(status.m_entity), controller, StringResources.GetString(8707)/* Controller 'ObjectName' */);
                 if (entityId != 0)
                 {
                     changed = true;
@@ -152,7 +152,7 @@ namespace Holders
 
         public static void QueueEntityStatus(Controller controller, ENTITY_T entity, object status, DateTimeOffset timestamp)
         {
-            var entityRef = new EntityReference(entity);
+            var entityRef = new IXLAVO.Integriti.WELLEVIO.EntityKey(entity);
 
             var entityId = EntityResolver.ResolveEntityId(entityRef, controller, StringResources.GetString(8738)/* CORE_ENTITY_PROPERTY_ID */);
             if (entityId == 0)
@@ -183,7 +183,7 @@ namespace Holders
             {
                 Log.Write(LogLevel.Warning, Localization.Translate(StringResources.GetString(8759)/*"Latency detected in controller {0} at {1}. Clock on controller might be ahead of host."*/),
                                                                      controller.Name,
-                                                                     new EntityReference(entity).ToString(),
+                                                                     new IXLAVO.Integriti.WELLEVIO.EntityKey(entity).ToString(),
                                                                      controllerTime);
                 stamp = DateTime.UtcNow;
             }

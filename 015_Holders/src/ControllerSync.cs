@@ -820,7 +820,7 @@ namespace Holders
                          && operation.Reference.Index == connection.CommsTaskReference.Index)
                         || operation.Reference.StructType == STRUCT_TYPE_T.CCTK)
                     {
-                        QueueRefresh(new EntityReference(STRUCT_TYPE_T.CPAR, 1), null, 0u);
+                        QueueRefresh(new EntityKey(STRUCT_TYPE_T.CPAR, 1), null, 0u);
                         return;
                     }
                 }
@@ -1223,7 +1223,7 @@ namespace Holders
             }
         }
 
-        private void QueueRefresh(EntityReference reference, byte[] data, uint sequence)
+        private void QueueRefresh(EntityKey reference, byte[] data, uint sequence)
         {
             long globalId = EntityIdResolver.Resolve(reference, Controller, StringResources.GetString(27189));
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())

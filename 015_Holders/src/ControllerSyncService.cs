@@ -507,7 +507,7 @@ namespace Holders
                 controllers = controllers.Where(controller => controller.ControllerGroup.GroupNumber == controllerGroupId).ToList();
             }
 
-            EntityReference reference = EntityReferences.Create(deletedEntity.Entity);
+            IXLAVO.Integriti.WELLEVIO.EntityKey reference = EntityReferences.Create(deletedEntity.Entity);
             foreach (Controller controller in controllers)
             {
                 if (reference.IsEmpty())

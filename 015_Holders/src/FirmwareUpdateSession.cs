@@ -1,6 +1,6 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.ORM;
 using System;
 
@@ -9,7 +9,7 @@ namespace Holders
 	/// <summary>
 	/// Control the flow of the firmware update on the controller - this manages the DB and markers
 	/// </summary>
-	public sealed class FirmwareUpdateSession
+	public sealed partial class FirmwareUpdateSession
 	{
 		private FirmwareUpdateRequestMessage request;
 		private FirmwareUpdateSession.UpdateState state;
@@ -526,7 +526,7 @@ namespace Holders
 			// Completed.
 			if (operationState == AsyncOperationState.Completed)
 			{
-				FirmwareTrackerHolder.Invoke(ControllerCoordinator.Instance).FirmwareUpdated(ControllerIdHolder.Invoke(this.request), SingletonHolder017.Invoke(FileInfoHolder.Invoke(this.request)), Holder013.Invoke(this.request), SingletonHolder1223.Invoke(this.request));
+				FirmwareTrackerHolder.Invoke(ControllerCoordinator.Instance).QueueModuleUpdate(ControllerIdHolder.Invoke(this.request), SingletonHolder017.Invoke(FileInfoHolder.Invoke(this.request)), Holder013.Invoke(this.request), SingletonHolder1223.Invoke(this.request));
 			}
 			if (done == 67107840)
 			{

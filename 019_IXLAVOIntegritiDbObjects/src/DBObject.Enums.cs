@@ -44,7 +44,10 @@ namespace IXLAVO.Integriti.DbObjects
         ELM,
         [IRDescription("SIFER Mobile Access Reader")]
         Siferpass,
-        Undefined = None
+        Undefined = None,
+
+        // The controller's own firmware (the controller server's firmware manager)
+        Firmware = None
     }
     /// <summary>
     /// These are bit flags and combine with OR. A test for one flag must mask it, because most

@@ -146,6 +146,11 @@ namespace IXLAVO.Integriti.DbObjects
 		CurrentMajor = 1,
 		[IRDescription("Previous Major")]
 		PreviousMajor = 2,
+
+		// Names the controller server's firmware manager uses
+		UseExactlyAsRequired = Latest,
+		UseLatestCompatible = CurrentMajor,
+		UseLastMajor = PreviousMajor
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]

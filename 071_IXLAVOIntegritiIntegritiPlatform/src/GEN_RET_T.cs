@@ -440,6 +440,16 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         /// <summary>
         /// This sentinel sets the enum's top value at the uint limit. It is not a real result.
         /// </summary>
-        GEN_RET_MAX_VAL			= 0xFFFFFFFF
+        GEN_RET_MAX_VAL			= 0xFFFFFFFF,
+
+        // Names the controller server (015) reads action and write results under
+        GEN_RET_SUCCESS = RET_OK,
+        GEN_RET_OK_7 = RET_DONE,
+        GEN_RET_NO_CHANGE_2 = RET_NOCHANGE,
+        GEN_RET_ERR_NO_CHANGE_1551 = ERROR_NOCHG,
+        GEN_RET_INVALID = RET_INVALID,
+        GEN_RET_NO_SPACE = RET_NO_FREE_RECORDS,
+        GEN_RET_NOT_LICENSED = RET_UNLICENSED,
+        GEN_RET_DUPLICATE = RET_INDEX_COLLISION
     };
 }

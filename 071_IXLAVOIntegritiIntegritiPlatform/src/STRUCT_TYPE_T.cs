@@ -422,6 +422,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         AREA_STATUS_E = AREA_S,
         INPUT_STATUS_E = INPUT_S,
         DOOR_STATUS_E = DOOR_S,
-        AUX_STATUS_E = AUX_S
+        AUX_STATUS_E = AUX_S,
+
+        // Names the controller server (015) uses: no structure, the user record, and the null reference it sends for a doer that is not known
+        STRUCT_NONE = STRUCT_T_NONE,
+        STRUCT_TYPE_USER = USER_S,
+        STRUCT_TYPE_NULL_OFFLINE = NULL_S
     }
 }

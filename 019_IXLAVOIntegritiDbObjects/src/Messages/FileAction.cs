@@ -21,6 +21,18 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 		ListControllerFiles = InquireFiles,
 		DeleteControllerFile = RemoveFile,
 		CreateControllerDirectory = CreateFile,
-		TransferFile = UploadFile
+		TransferFile = UploadFile,
+
+		// Names the controller server (015) uses; TestFile installs a stored firmware file. GetWriteStatus is the controller's answer to a file write request, before the data is sent
+		GetWriteStatus = TestFile + 1,
+		Upload = UploadFile,
+		Write = UploadFile,
+		Install = TestFile,
+		SetFirmware = TestFile,
+		List = InquireDrives,
+		ReadDir = InquireFiles,
+		Delete = RemoveFile,
+		Move = RenameFile,
+		Abort = CancelFileUpload
 	}
 }

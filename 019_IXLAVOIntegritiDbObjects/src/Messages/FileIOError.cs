@@ -54,6 +54,9 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 		FileIncompatible,
 
 		// The controller file browser's name for no error.
-		OperationSuccessful = None
+		OperationSuccessful = None,
+
+		// The file is already on the controller (the firmware session treats it as success)
+		FileExists = FileIncompatible + 1
 	}
 }

@@ -15,6 +15,16 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             Boot = BootFirmware,
             BootWithDefault = BootFirmwareWithDefault,
             Update = AutoUpdateDefaultIfNeeded,
-            ForceDefault = AutoUpdateForceDefault
+            ForceDefault = AutoUpdateForceDefault,
+
+            // Names the controller server (015) uses: its firmware manager starts an upload session for the two auto updates, the session's follow-up boots with or without defaults, the file handler sends the boot to the controller
+            RequestFirmware = AutoUpdateDefaultIfNeeded,
+            ResendFirmware = AutoUpdateForceDefault,
+            ForceExisting = AutoUpdateForceDefault,
+            Commit = BootFirmware,
+            CommitExisting = BootFirmwareWithDefault,
+            UPDATE_RUNTIME = BootFirmware,
+            UPDATE_ALL = BootFirmwareWithDefault,
+            CANCEL = CancelUpdate
 	}
 }
