@@ -48,12 +48,12 @@ namespace Holders
                                 continue;
                             }
 
-                            var ufwFile = ControllerFileDataObject.FromFile(file);
+                            var ufwFile = ControllerFileDataObject.Create(file);
                             ServerFirmware.Prepare(ref ufwFile);
                             ufwFile.AutoCreated = true;
 
                             Version fileVersion = new Version(ufwFile.Version);
-                            var existingUfwFiles = autoCreatedFiles.Where((UfwFile) => UfwFile.VersionMajor == ufwFile.VersionMajor && UfwFile.ModuleType == ufwFile.ModuleType && UfwFile.FirmwareVersionType == ufwFile.FirmwareVersionType).ToList();
+                            var existingUfwFiles = autoCreatedFiles.Where((UfwFile) => new Version(UfwFile.Version).Major == fileVersion.Major && UfwFile.TargetModuleType == ufwFile.TargetModuleType && UfwFile.TargetUnibusType == ufwFile.TargetUnibusType).ToList();
 
                             List<(ControllerFileDataObject ufwFile, Version currentFirmware)> ufwFiles = new List<(ControllerFileDataObject ufwFile, Version currentFirmware)>();
                             foreach (var ufwFileTmp in existingUfwFiles)
@@ -83,7 +83,7 @@ namespace Holders
                                 session.Delete(toBeDeleted.ufwFile);
                             }
 
-                            LatestFirmwareByType[(ufwFile.ModuleType, ufwFile.FirmwareVersionType)] = latestFirmwareVersion;
+                            LatestFirmwareByType[(ufwFile.TargetModuleType, ufwFile.TargetUnibusType)] = latestFirmwareVersion;
                         }
                         catch (Exception exception)
                         {
@@ -151,7 +151,7 @@ namespace Holders
 
             lock (_firmwareUpdateInfo)
             {
-                if (_firmwareUpdateInfo.TryGetValue(firmwareUpdateRequestMessage.CRC, out var current))
+                if (_firmwareUpdateInfo.TryGetValue(firmwareUpdateRequestMessage.ControllerID, out var current))
                 {
                     if (current.State != FirmwareUpdateSession.UpdateState.Completed && current.State != FirmwareUpdateSession.UpdateState.Cancelled)
                     {
@@ -159,8 +159,8 @@ namespace Holders
                     }
                 }
 
-                _firmwareUpdateInfo[firmwareUpdateRequestMessage.CRC] = new FirmwareUpdateSession(firmwareUpdateRequestMessage);
-                _firmwareUpdateInfo[firmwareUpdateRequestMessage.CRC].Start();
+                _firmwareUpdateInfo[firmwareUpdateRequestMessage.ControllerID] = new FirmwareUpdateSession(firmwareUpdateRequestMessage);
+                _firmwareUpdateInfo[firmwareUpdateRequestMessage.ControllerID].Start();
             }
         }
 
@@ -168,7 +168,7 @@ namespace Holders
         {
             lock (_firmwareUpdateInfo)
             {
-                if (_firmwareUpdateInfo.TryGetValue(firmwareUpdateRequestMessage.CRC, out var current))
+                if (_firmwareUpdateInfo.TryGetValue(firmwareUpdateRequestMessage.ControllerID, out var current))
                 {
                     current.Cancel();
                 }
@@ -217,8 +217,8 @@ namespace Holders
                 if (controllerVersion < serverRequiredFirmware)
                 {
                     hardwareWarning = new HardwareWarning(controller, WarningType.FirmwareRelated, ErrorType.Custom);
-                    hardwareWarning.Message = string.Format("Warning: Controller '{0}' is running firmware {1}.", controller?.Name ?? controllerUN.ToString(), controllerVersion);
-                    hardwareWarning.Summary = string.Format("Newer firmware Available {0}", serverRequiredFirmware.ToString(2));
+                    hardwareWarning.Details = string.Format("Warning: Controller '{0}' is running firmware {1}.", controller?.Name ?? controllerUN.ToString(), controllerVersion);
+                    hardwareWarning.Text = string.Format("Newer firmware Available {0}", serverRequiredFirmware.ToString(2));
                     Singletons.WarningCache.Instance.AddOrUpdateWarning(hardwareWarning);
                 }
                 else
@@ -233,8 +233,8 @@ namespace Holders
                 {
                     //this module could be updated. 
                     hardwareWarning = new HardwareWarning(controller, WarningType.ProgramUpdateAvailable, ErrorType.Custom);
-                    hardwareWarning.Message = string.Format("Warning: Controller '{0}' is running firmware {1}.", controller?.Name ?? controllerUN.ToString(), controllerVersion);
-                    hardwareWarning.Summary = string.Format("Firmware Update Available '{0}'.", availableFirmware.ToString(2));
+                    hardwareWarning.Details = string.Format("Warning: Controller '{0}' is running firmware {1}.", controller?.Name ?? controllerUN.ToString(), controllerVersion);
+                    hardwareWarning.Text = string.Format("Firmware Update Available '{0}'.", availableFirmware.ToString(2));
                     Singletons.WarningCache.Instance.AddOrUpdateWarning(hardwareWarning);
                 }
                 else

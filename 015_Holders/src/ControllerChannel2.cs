@@ -287,7 +287,7 @@ namespace Holders
             {
                 message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.InvalidAction,
-                    LanguageUtil.Translate(StringResources.GetString(39362))));
+                    IXLAVO.Util.TS.Translate(StringResources.GetString(39362))));
                 return;
             }
 
@@ -300,7 +300,7 @@ namespace Holders
             {
                 message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
-                    LanguageUtil.Translate(StringResources.GetString(39421))));
+                    IXLAVO.Util.TS.Translate(StringResources.GetString(39421))));
                 return;
             }
 
@@ -317,7 +317,7 @@ namespace Holders
                 {
                     message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                         AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
-                        LanguageUtil.Translate(StringResources.GetString(39494))));
+                        IXLAVO.Util.TS.Translate(StringResources.GetString(39494))));
                     return;
                 }
             }
@@ -667,7 +667,7 @@ namespace Holders
 
             if (index >= 0 && index < s_actionResultTextIds.Length)
             {
-                return LanguageUtil.Translate(StringResources.GetString(s_actionResultTextIds[index]));
+                return IXLAVO.Util.TS.Translate(StringResources.GetString(s_actionResultTextIds[index]));
             }
 
             return string.Format(StringResources.GetString(41327), index);
@@ -682,7 +682,7 @@ namespace Holders
 
             if (index >= 0 && index < s_miscResultTextIds.Length)
             {
-                return LanguageUtil.Translate(StringResources.GetString(s_miscResultTextIds[index]));
+                return IXLAVO.Util.TS.Translate(StringResources.GetString(s_miscResultTextIds[index]));
             }
 
             return string.Format(StringResources.GetString(41417), index);

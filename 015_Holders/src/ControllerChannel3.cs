@@ -334,9 +334,9 @@ namespace Holders
 
             Singletons.WarningCache watcher = Singletons.WarningCache.Instance;
             HardwareWarning warning = new HardwareWarning(controller.integritiController, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
-            warning.Entity = entity;
-            warning.User = clashUser;
-            warning.Title = title;
+            warning.AffectedEntity = entity;
+            warning.OtherEntity = clashUser;
+            warning.Text = title;
             warning.Details = details;
             warning.Source = StringResources.GetString(47432);
             watcher.AddOrUpdateWarning(warning);
@@ -437,7 +437,7 @@ namespace Holders
                         {
                             Singletons.WarningCache watcher = Singletons.WarningCache.Instance;
                             HardwareWarning warning = new HardwareWarning(message.Controller, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
-                            warning.Entity = EntityCache.Get(message.EntityId);
+                            warning.AffectedEntity = EntityCache.Get(message.EntityId);
                             warning.Source = StringResources.GetString(47432);
                             watcher.ClearWarnings(warning);
                         }

@@ -110,7 +110,7 @@ namespace Holders
                 {
                     var warningRegistry = Singletons.WarningCache.Instance;
                     var warning = new HardwareWarning(connection.Controller, WarningType.ControllerFirmwareIncompatible, ErrorType.None);
-                    warning.ErrorText = TranslationHelper.Translate(StringResources.GetString(22400));
+                    warning.Text = IXLAVO.Util.TS.Translate(StringResources.GetString(22400));
                     warningRegistry.AddOrUpdateWarning(warning);
                     return;
                 }
@@ -1320,8 +1320,8 @@ namespace Holders
                 if (ServerRole.IsMasterServer())
                 {
                     ControllerCoordinator.Instance.PublishMessage(new NotificationMessage(NotificationTypes.Warning, Controller.ID,
-                        TranslationHelper.Translate(StringResources.GetString(27815)),
-                        TranslationHelper.Translate(StringResources.GetString(27876))));
+                        IXLAVO.Util.TS.Translate(StringResources.GetString(27815)),
+                        IXLAVO.Util.TS.Translate(StringResources.GetString(27876))));
                 }
                 ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerSyncReset, ReviewBase.Levels.Information,
                     DateTime.UtcNow, connection.Controller,
