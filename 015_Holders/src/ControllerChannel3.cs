@@ -69,7 +69,7 @@ namespace Holders
         internal void SetSession(ControllerFileTransfer licenseProc)
         {
             this.licenseProc = licenseProc;
-            controller.WakeSender();
+            Connection.WakeSender();
         }
 
         internal override bool TryReceive(out Frame packet)
@@ -118,7 +118,7 @@ namespace Holders
                 }
                 catch (Exception e)
                 {
-                    Logger.Log(LogLevel.ERROR, e, StringResources.GetString(44649), controller.integritiController);
+                    Logger.Log(LogLevel.ERROR, e, StringResources.GetString(44649), Connection.Controller);
                 }
             }
             
@@ -145,7 +145,7 @@ namespace Holders
                         if (packet.Sequence % 500 == 0)
                         {
                             Logger.Log(IsBacklogBelowLimit ? LogLevel.TRACE : LogLevel.WARNING, StringResources.GetString(51157),
-                                controller.integritiController, packet.Sequence, queuedRecvMessages.Count);
+                                Connection.Controller, packet.Sequence, queuedRecvMessages.Count);
                         }
                     }
                 });
@@ -158,7 +158,7 @@ namespace Holders
             {
                 case QueuedMessage.Operations.Write:
                     {
-                        ChannelDataCommand command = new ChannelDataCommand(ChannelType, controller.Protocol);
+                        ChannelDataCommand command = new ChannelDataCommand(ChannelType, Connection.Directory);
                         command.RequiresAck = true;
                         ChannelDataCommand.Record record = new ChannelDataCommand.Record() { Entity = message.Entity };
                         record.Data = message.Record;
@@ -178,7 +178,7 @@ namespace Holders
             throw new InvalidOperationException(string.Format(StringResources.GetString(44714), message.Operation));
         }
 
-        internal void Send(ProtocolMessage packet, Action onSent = null)
+        internal void Send(ProtocolMessage packet, System.Action onSent = null)
         {
             SendMessage(packet, onSent);
         }
@@ -190,8 +190,8 @@ namespace Holders
                 ControllerLicenseKeyData existing = session.CreateQuery<ControllerLicenseKeyData>()
                     .Where(FilterExpression.And(new FilterExpression[]
                     {
-                        FilterExpression.Eq(StringResources.GetString(13919), controller.integritiController),
-                        FilterExpression.Eq(StringResources.GetString(44777), licenseKey)
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller),
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(44777), licenseKey)
                     }))
                     .FirstOrDefault();
                 // The key is already stored for this controller, so nothing is sent.
@@ -247,7 +247,7 @@ namespace Holders
             if (channel.m_fail_sequence == 0u || uint.MaxValue == channel.m_fail_sequence)
             {
                 Logger.Log(LogLevel.ERROR, StringResources.GetString(44792),
-                    controller.integritiController.DisplayName, channel.m_fail_sequence, channel.m_error);
+                    Connection.Controller.DisplayName, channel.m_fail_sequence, channel.m_error);
                 return;
             }
             // Everything before the failing record was accepted. For example, failure at sequence
@@ -263,7 +263,7 @@ namespace Holders
                 if (failed == null)
                 {
                     Logger.Log(LogLevel.ERROR, StringResources.GetString(45042),
-                        controller.integritiController.DisplayName, channel.m_fail_sequence, channel.m_error);
+                        Connection.Controller.DisplayName, channel.m_fail_sequence, channel.m_error);
                     return;
                 }
                 queuedRecvMessages.Remove(failed);
@@ -302,7 +302,7 @@ namespace Holders
                     // and no merge takes place.
                     if (channel.m_item_number != 0u)
                     {
-                        clashUser = (User)EntityCache.Get(EntityAddressMap.FindId(typeof(User), (int)channel.m_item_number, controller.integritiController));
+                        clashUser = (User)EntityCache.Get(EntityAddressMap.FindId(typeof(User), (int)channel.m_item_number, Connection.Controller));
                         switch (channel.m_collision_data)
                         {
                             case GL_CLASH_T.GL_CLASH_CARD: details += string.Format(StringResources.GetString(45858), clashUser.Name); break;
@@ -329,11 +329,11 @@ namespace Holders
             // Every write failure produces an operator review and a hardware warning, including
             // error codes without their own case, which keep the generic summary as title.
             ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerWriteFailed, ReviewBase.Levels.Warning, DateTime.Now,
-                controller.integritiController,
-                string.Format(StringResources.GetString(47389), controller.integritiController.DisplayName, summary));
+                Connection.Controller,
+                string.Format(StringResources.GetString(47389), Connection.Controller.DisplayName, summary));
 
             Singletons.WarningCache watcher = Singletons.WarningCache.Instance;
-            HardwareWarning warning = new HardwareWarning(controller.integritiController, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
+            HardwareWarning warning = new HardwareWarning(Connection.Controller, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
             warning.AffectedEntity = entity;
             warning.OtherEntity = clashUser;
             warning.Text = title;
@@ -348,15 +348,15 @@ namespace Holders
             {
                 return;
             }
-            if (controller.integritiController.ConflictResolutionMode == Controller.ConflictResolutionModes.Ignore)
+            if (Connection.Controller.ConflictResolutionMode == Controller.ConflictResolutionModes.Ignore)
             {
                 return;
             }
             // Both copies are removed from the controller; mergeUsers only queues them, and they
             // are sent on a later pass of the send thread.
-            Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, controller.integritiController,
+            Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, Connection.Controller,
                 new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_USER, localUser.Address)));
-            Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, controller.integritiController,
+            Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, Connection.Controller,
                 new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_USER, clashUser.Address)));
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
@@ -398,7 +398,7 @@ namespace Holders
                 skytunnelSchemaProc.RecordRowVersion(rowVersion, slot);
                 return;
             }
-            Logger.Log(LogLevel.WARNING, StringResources.GetString(47587), controller.integritiController.DisplayName, slot);
+            Logger.Log(LogLevel.WARNING, StringResources.GetString(47587), Connection.Controller.DisplayName, slot);
         }
 
         private void confirmWrites(uint maxFailSequence, uint dbVersion)

@@ -15,6 +15,12 @@ namespace Holders
             thread.Start();
             return thread;
         }
+
+        /// <summary>Marks a thread the caller starts later as a background thread (ControllerChannel3's send thread).</summary>
+        internal static void CreateIdentifiableBackground(this Thread thread, bool background)
+        {
+            thread.IsBackground = background;
+        }
     }
 
     /// <summary>The server's diagnostics: the threads it watches, and errors of its loops written to the log.</summary>
