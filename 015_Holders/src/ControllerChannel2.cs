@@ -250,7 +250,7 @@ namespace Holders
 
             // The Sent acknowledgement goes out before the send, so the caller sees Sent ahead of
             // any Success or Failed status built from the reply.
-            invokeVirtualCardReadMessage.OutAck(new InvokeActionStatusMessage(invokeVirtualCardReadMessage.OperationId,
+            invokeVirtualCardReadMessage.Reply(new InvokeActionStatusMessage(invokeVirtualCardReadMessage.OperationId,
                 Connection.Controller.ID, AsyncOperationState.Sent,
                 InvokeActionStatusMessage.ActionErrors.Success, StringResources.GetString(39325)));
 
@@ -285,7 +285,7 @@ namespace Holders
             // InvalidAction, and nothing is sent.
             if (!new ActionValidator(Connection.Controller, new ActionRules()).TryConvert(message.Action, ref action))
             {
-                message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
+                message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.InvalidAction,
                     IXLAVO.Util.TS.Translate(StringResources.GetString(39362))));
                 return;
@@ -298,7 +298,7 @@ namespace Holders
             if (globalEntity != null && globalEntity.PartitionId != 0
                 && globalEntity.PartitionId != Connection.Controller.PartitionID)
             {
-                message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
+                message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
                     IXLAVO.Util.TS.Translate(StringResources.GetString(39421))));
                 return;
@@ -315,7 +315,7 @@ namespace Holders
                 if (actionGlobalEntity != null && actionGlobalEntity.PartitionId != 0
                     && actionGlobalEntity.PartitionId != Connection.Controller.PartitionID)
                 {
-                    message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
+                    message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                         AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
                         IXLAVO.Util.TS.Translate(StringResources.GetString(39494))));
                     return;
@@ -342,7 +342,7 @@ namespace Holders
                     return;
             }
 
-            message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
+            message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                 AsyncOperationState.Sent, InvokeActionStatusMessage.ActionErrors.Success, StringResources.GetString(39325)));
 
             // Registers the message under the command's sequence id, so Handle_CMD_Action_Reply
@@ -563,7 +563,7 @@ namespace Holders
 
             result.ReceivedResult(responseDetail);
 
-            message.OutAck(result);
+            message.Reply(result);
         }
 
         private void Handle_CMD_Action_Reply(ActionResultReply reply)
@@ -613,7 +613,7 @@ namespace Holders
             InvokeActionStatusMessage result = new InvokeActionStatusMessage(guidAction,
                 Connection.Controller.ID, operationState, actionStatus, resultText);
 
-            message.OutAck(result);
+            message.Reply(result);
         }
 
         /// <summary>

@@ -285,11 +285,11 @@ namespace Holders
             {
                 case GEN_RET_T.GEN_RET_INVALID:
                     title = string.Format(StringResources.GetString(46771), EntityTypeInfo.Get(failed.Entity.Type).DisplayName);
-                    details = string.Format(StringResources.GetString(46892), entity?.EntityType, entity?.Name);
+                    details = string.Format(StringResources.GetString(46892), entity?.Type, entity?.Name);
                     break;
                 case GEN_RET_T.GEN_RET_NO_SPACE:
                     title = string.Format(StringResources.GetString(47013), EntityTypeInfo.Get(failed.Entity.Type).DisplayName);
-                    details = string.Format(StringResources.GetString(47145), entity?.EntityType, entity?.Name);
+                    details = string.Format(StringResources.GetString(47145), entity?.Type, entity?.Name);
                     break;
                 case GEN_RET_T.GEN_RET_NOT_LICENSED:
                     title = StringResources.GetString(45387);
@@ -317,11 +317,11 @@ namespace Holders
                     break;
                 case GEN_RET_T.GEN_RET_INVALID_REFERENCE:
                     title = string.Format(StringResources.GetString(46085), EntityTypeInfo.Get(failed.Entity.Type).DisplayName);
-                    details = string.Format(StringResources.GetString(46180), entity?.EntityType, entity?.Name);
+                    details = string.Format(StringResources.GetString(46180), entity?.Type, entity?.Name);
                     break;
                 case GEN_RET_T.GEN_RET_DUPLICATE_NAME:
                     title = string.Format(StringResources.GetString(46426), EntityTypeInfo.Get(failed.Entity.Type).DisplayName);
-                    details = string.Format(StringResources.GetString(46523), entity?.EntityType, entity?.Name);
+                    details = string.Format(StringResources.GetString(46523), entity?.Type, entity?.Name);
                     break;
                 default: break;
             }

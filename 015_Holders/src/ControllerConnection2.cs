@@ -89,7 +89,7 @@ namespace Holders
                 return;
             // The reply goes out right away, before the link is opened. The connection work itself
             // runs later through the scheduler, off the message bus thread.
-            e.Message.SetReply(new MessageReply(string.Format(StringResources.GetString(37446), new object[] { context.request.ControllerSerialNumber, 115200 })));
+            e.Message.Reply(new IXLAVO.Integriti.DbObjects.Messages.MsgEnrolmentProgress(string.Format(StringResources.GetString(37446), new object[] { context.request.ControllerSerialNumber, 115200 })));
             ActionScheduler.Schedule(new Action(context.ConnectNow), StringResources.GetString(21115));
         }
 

@@ -80,14 +80,14 @@ namespace Holders
                 // in place of a timeout.
                 if (action is ResetPanelAction resetPanelAction)
                 {
-                    if ((resetPanelAction.Panel != null)
-                        && ((int) resetPanelAction.Panel._PanelType == 257))
+                    if ((resetPanelAction.Entity != null)
+                        && ((int) resetPanelAction.Entity.Type == 257))
                     {
-                        message.ReplyTo(guid.MakeResponse(openCount, AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.Unsupported, "Response not received in time"));
+                        message.Reply(new InvokeActionStatusMessage(guid, openCount, AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.Unsupported, "Response not received in time"));
                         continue;
                     }
                 }
-                message.ReplyTo(guid.MakeResponse(openCount, AsyncOperationState.TimedOut, InvokeActionStatusMessage.ActionErrors.Timedout, "Response not received in time"));
+                message.Reply(new InvokeActionStatusMessage(guid, openCount, AsyncOperationState.TimedOut, InvokeActionStatusMessage.ActionErrors.Timedout, "Response not received in time"));
             }
 
             // Clean out the 'open' list
