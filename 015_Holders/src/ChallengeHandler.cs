@@ -161,7 +161,7 @@ namespace Holders
                     {
                         if (door != null)
                         {
-                            OperatorChallengeMessage requestMessage = new OperatorChallengeMessage(Guid.Empty, new DateTimeOffset(DateTime.Now, controller.TimeZone.GetUtcOffset(DateTime.Now)), controller.ID, sessionId, userTarg.Id, door.Id);
+                            OperatorChallengeMessage requestMessage = new OperatorChallengeMessage(Guid.Empty, new DateTimeOffset(DateTime.Now, controller.TimeZone.GetUtcOffset(DateTime.Now)), controller.ID, sessionId, userTarg.ID, door.ID);
                             requestMessage.SetDoorDirection(doorDirection);
                             OperatorChallengeMessage processedChallengeMessage = requestMessage;
                             if (ChallengeHandler.securityEnhancements.Any())
@@ -190,8 +190,8 @@ namespace Holders
         public void ProcessChallenge(User user, Door door, OperatorChallengeMessage processedChallengeMessage, ChallengeDefinition.DoorDirection doorDirection, AutoLog innerLog)
         {
             List<ChallengeDefinition> challengeDefinitionList = this.challengeDefinitions.challengeDefList.Where((cde) => (
-                        (cde.OperatorId == user.Id)
-                        && (cde.OptionalDoorId == door.Id)
+                        (cde.OperatorId == user.ID)
+                        && (cde.OptionalDoorId == door.ID)
                         && cde.AppliesTo(doorDirection))).ToList();
             if (!ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.AllowChallenges))
             {
@@ -243,7 +243,7 @@ namespace Holders
             // can be sent once per definition.
             foreach (ChallengeDefinition challengeDefinition in challengeDefinitionList)
             {
-                processedChallengeMessage.ChallengeDefinitionID = challengeDefinition.Id;
+                processedChallengeMessage.ChallengeDefinitionID = challengeDefinition.ID;
                 processedChallengeMessage.ClearanceCondition = challengeDefinition.ClearanceCondition.Name;
                 bool approved = this.TestIfPostponed(challengeDefinition, processedChallengeMessage);
                 processedChallengeMessage.WasAllowed = approved;
@@ -402,7 +402,7 @@ namespace Holders
                 // NotOnRanToCompletion and NotOnCanceled are set. Without it, an exception in Run
                 // would never call CompleteRequest, the slot would stay occupied and every later
                 // queued challenge would stall.
-                Task.Run(new Action(this.Run)).ContinueWith(this.continuation.GetContinuation(), TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.NotOnCanceled | TaskContinuationOptions.ExecuteSynchronously);
+                Task.Run(new System.Action(this.Run)).ContinueWith(this.continuation.GetContinuation(), TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.NotOnCanceled | TaskContinuationOptions.ExecuteSynchronously);
             }
             
             private void Run()

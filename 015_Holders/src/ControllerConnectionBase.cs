@@ -361,7 +361,7 @@ namespace Holders {
 
             // The state entry is made for whichever row is returned, whether newly saved or
             // already existing.
-            ControllerStateHelper.GetOrCreateState(result.Id, result.SerialNumber,
+            ControllerStateHelper.GetOrCreateState(result.ID, result.SerialNumber,
                 new ControllerStateHelper.ChannelState(channel.DisplayName, null), false, false);
 
             return result;

@@ -93,7 +93,7 @@ namespace Holders
                         var msg = new MsgConnectRequest();
                         msg.SetSessionId(controller.SessionId);
                         msg.SetProtocolVersion(controller.ProtocolVersion);
-                        msg.SetServerInstance(ThisServerInstance.Id);
+                        msg.SetServerInstance(ThisServerInstance.ID);
                         msg.SetControllerName(controller.Name);
                         msg.SetAuthenticationType(MsgConnectRequest.AuthenticationType.LegacyIP);
                         msg.SetControllerSerial(controller.SerialNumber);

@@ -635,7 +635,7 @@ namespace Holders
 
                 long previousRowVersion = commsTask.RowVersion;
                 session.Save(commsTask);
-                string rowVersionKey = string.Format(StringResources.GetString(24301), (object)commsTask.Id);
+                string rowVersionKey = string.Format(StringResources.GetString(24301), (object)commsTask.ID);
                 long rowVersion = SyncDatabase.For(session).GetRowVersion(session, rowVersionKey);
                 // An unchanged row version means the save wrote nothing new, so no restart is
                 // needed.
@@ -1093,7 +1093,7 @@ namespace Holders
                             // PendingOutOfBandControllerWrite is saved before the operation is
                             // queued, so the row exists by the time the channel handles it.
                             operation.RowVersion = 0L;
-                            var pendingWrite = new PendingOutOfBandControllerWrite(entity.Id, Controller.ID);
+                            var pendingWrite = new PendingOutOfBandControllerWrite(entity.ID, Controller.ID);
                             operation.SetPendingWrite(pendingWrite);
                             session.Save(pendingWrite);
                             commandChannel.Enqueue(operation);
