@@ -145,7 +145,7 @@ namespace Holders
             }
 
             var envelope = new PayloadMessage<WELLEVIO_AURM_REPLY_CMD_T>(AurmReplyCommand, reply);
-            envelope.ChannelType = ChannelType;
+            envelope.Channel = ChannelType;
             SendMessage(envelope, null);
         }
 
@@ -221,7 +221,7 @@ namespace Holders
         /// </summary>
         private static void RecordFailedAttempt(ISession session, User user, Card card)
         {
-            SystemSettings settings = session.CreateQuery<SystemSettings>().FirstOrDefault();
+            SystemSettings settings = session.CreateQuery<SystemSettings>().FirstResult();
             // A missing settings row, or any non-positive limit, turns suppression off entirely.
             // This also stops FromHours from building a zero or negative window.
             if (settings == null || settings.FailedBadgesMax <= 0 || settings.SuppressBadgeHours <= 0 || settings.ResetCountHours <= 0)
@@ -417,7 +417,7 @@ namespace Holders
             }
 
             var envelope = new PayloadMessage<WELLEVIO_AURM_REPLY_CMD_T>(AurmReplyCommand, reply);
-            envelope.ChannelType = ChannelType;
+            envelope.Channel = ChannelType;
             SendMessage(envelope, null);
         }
 

@@ -193,7 +193,7 @@ namespace Holders
                         IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller),
                         IXLAVO.ORM.Filter.Equal(StringResources.GetString(44777), licenseKey)
                     }))
-                    .FirstOrDefault();
+                    .FirstResult();
                 // The key is already stored for this controller, so nothing is sent.
                 if (existing != null)
                 {
@@ -463,7 +463,7 @@ namespace Holders
         {
             WELLEVIO_DELETE_LOCALS_CMD_T data = new WELLEVIO_DELETE_LOCALS_CMD_T() { m_struct_type_to_delete = structType };
             PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T> command = new PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T>(WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD, data);
-            command.ChannelType = ChannelType;
+            command.Channel = ChannelType;
             SendMessage(command, null);
         }
 

@@ -489,7 +489,7 @@ namespace Holders
                             IXLAVO.ORM.Filter.IsNull(StringResources.GetString(25344)),
                             IXLAVO.ORM.Filter.Equal(StringResources.GetString(25344), "")),
                         IXLAVO.ORM.Filter.Equal(StringResources.GetString(25365), Controller.PartitionID)))
-                    .ToList();
+                    .List();
                 foreach (Card card in cards)
                 {
                     card.GenerateMissingData();
