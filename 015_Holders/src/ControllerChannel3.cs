@@ -38,7 +38,7 @@ namespace Holders
         }
 
         /// <summary>Queues a record for sending and wakes the send thread.</summary>
-        public void Enqueue(QueuedMessage message)
+        public void Enqueue(SyncOperation message)
         {
             this.queuedSendMessages.Enqueue(message);
             this.sleepingForCapacity.Set();
@@ -126,7 +126,7 @@ namespace Holders
 
         private void sendQueuedMessages()
         {
-            QueuedMessage message;
+            SyncOperation message;
             // Drains everything queued at this moment, including deletes that mergeUsers adds
             // while this loop is running.
             while (queuedSendMessages.TryDequeue(out message))
@@ -152,11 +152,11 @@ namespace Holders
             }
         }
 
-        private ProtocolMessage buildPacket(QueuedMessage message)
+        private ProtocolMessage buildPacket(SyncOperation message)
         {
             switch (message.Operation)
             {
-                case QueuedMessage.Operations.Write:
+                case SyncOperation.Operations.Write:
                     {
                         ChannelDataCommand command = new ChannelDataCommand(ChannelType, Connection.Directory);
                         command.RequiresAck = true;
@@ -166,7 +166,7 @@ namespace Holders
                         command.Records.Add(record);
                         return command;
                     }
-                case QueuedMessage.Operations.Delete:
+                case SyncOperation.Operations.Delete:
                     {
                         DeleteEntityCommand command = new DeleteEntityCommand(ChannelType);
                         command.Entities.Add(message.Entity);
@@ -254,7 +254,7 @@ namespace Holders
             // 42 confirms writes up to 41.
             confirmWrites(channel.m_fail_sequence - 1u, dbVersion);
 
-            QueuedMessage failed;
+            SyncOperation failed;
             lock (queuedRecvMessages)
             {
                 // Only the failing record itself is removed here; later records stay queued until
@@ -273,7 +273,7 @@ namespace Holders
             reportWriteFailure(channel, failed);
         }
 
-        private void reportWriteFailure(WELLEVIO_WCHANNEL_T channel, QueuedMessage failed)
+        private void reportWriteFailure(WELLEVIO_WCHANNEL_T channel, SyncOperation failed)
         {
             // The entity can be null, so the entity fields below use ?. and may format as empty.
             Entity entity = EntityCache.Get(failed.EntityId, default(ControllerType));
@@ -354,9 +354,9 @@ namespace Holders
             }
             // Both copies are removed from the controller; mergeUsers only queues them, and they
             // are sent on a later pass of the send thread.
-            Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, Connection.Controller,
+            Enqueue(new SyncOperation(SyncOperation.Operations.Delete, Connection.Controller,
                 new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_USER, localUser.Address)));
-            Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, Connection.Controller,
+            Enqueue(new SyncOperation(SyncOperation.Operations.Delete, Connection.Controller,
                 new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_USER, clashUser.Address)));
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
@@ -489,14 +489,14 @@ namespace Holders
         /// <summary>
         /// Filled by any thread through Enqueue and drained only by the send thread.
         /// </summary>
-        private ConcurrentQueue<QueuedMessage> queuedSendMessages = new ConcurrentQueue<QueuedMessage>();
+        private ConcurrentQueue<SyncOperation> queuedSendMessages = new ConcurrentQueue<SyncOperation>();
 
 		private AutoResetEvent sleepingForCapacity = new AutoResetEvent(false);
         /// <summary>
         /// Sent but unacknowledged records; every access is made under a lock on this list, apart
         /// from the count read in IsBacklogBelowLimit.
         /// </summary>
-        private List<QueuedMessage> queuedRecvMessages = new List<QueuedMessage>();
+        private List<SyncOperation> queuedRecvMessages = new List<SyncOperation>();
 
 		private Thread sendThread;
     }

@@ -1056,7 +1056,7 @@ namespace Holders
                             GlobalEntity entity = (GlobalEntity)session.GetObject(entry.ClrType, globalId);
                             if (entity == null)
                             {
-                                commandChannel.Enqueue(new SyncOperation(SyncOperation.OperationType.Refresh, Controller, item.Reference));
+                                commandChannel.Enqueue(new SyncOperation(SyncOperation.Operations.Refresh, Controller, item.Reference));
                                 autoLog.AppendToMessage(StringResources.GetString(26365));
                                 return;
                             }
@@ -1119,7 +1119,7 @@ namespace Holders
         {
             if (!SyncDatabase.For(session).EntityExists(session, globalId))
             {
-                commandChannel.Enqueue(new SyncOperation(SyncOperation.OperationType.Refresh, Controller, item.Reference));
+                commandChannel.Enqueue(new SyncOperation(SyncOperation.Operations.Refresh, Controller, item.Reference));
                 if (autoLog != null)
                 {
                     autoLog.AppendToMessage(StringResources.GetString(26365));
@@ -1241,7 +1241,7 @@ namespace Holders
                     syncService.ChangePeriod(TimeSpan.FromSeconds(2d));
                     return;
                 }
-                var operation = new SyncOperation(SyncOperation.OperationType.Refresh, Controller, reference);
+                var operation = new SyncOperation(SyncOperation.Operations.Refresh, Controller, reference);
                 commandChannel.Enqueue(operation);
             }
         }

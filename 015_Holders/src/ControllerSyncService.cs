@@ -542,7 +542,7 @@ namespace Holders
                 // controller, so no delete is sent.
                 if (record.Handle != 0u || record.Index != 0 || record.Slot != 0)
                 {
-                    SyncOperation operation = new SyncOperation(SyncOperation.OperationKind.Delete, controller, reference);
+                    SyncOperation operation = new SyncOperation(SyncOperation.Operations.Delete, controller, reference);
                     Entity referencedEntity = EntityReferences.Resolve(reference, controller);
                     // The ID of the entity the reference resolves to on this controller is added
                     // first, then the deleted entity's ID; 0 stands in when nothing resolves.
