@@ -288,11 +288,11 @@ namespace Holders
             var reference = new EntityKey(entity);
             // A zero entity number means the packet carried no usable user. Zero is also the
             // not-found result that callers test for.
-            if (reference.Number == 0)
+            if (reference.ItemNumber == 0)
             {
                 return 0L;
             }
-            return EntityLookup.FindId(typeof(User), reference.Number, Connection.Controller);
+            return EntityLookup.FindId(typeof(User), reference.ItemNumber, Connection.Controller);
         }
 
         private void ForwardChallenge(PayloadMessage<WELLEVIO_AURM_REQUEST_CMD_T> request, long userId)

@@ -180,7 +180,7 @@ namespace Holders
                     {
                         // Requires SetListener to have been called first; otherwise
                         // m_controllerSync is null and this throws.
-                        m_controllerSync.ProcessPendingUploads((ChannelDataCommand)msg);
+                        m_controllerSync.ProcessPendingUploads((EntityRecordCommand)msg);
                         return;
                     }
                 case WELLEVIO_COMMAND_T.WELLEVIO_MSG_DOWNLOAD_END:

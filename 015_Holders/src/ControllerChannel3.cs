@@ -158,17 +158,17 @@ namespace Holders
             {
                 case SyncOperation.Operations.Write:
                     {
-                        ChannelDataCommand command = new ChannelDataCommand(ChannelType, Connection.Directory);
+                        EntityRecordCommand command = new EntityRecordCommand(ChannelType, Connection.Directory);
                         command.RequiresAck = true;
-                        ChannelDataCommand.Record record = new ChannelDataCommand.Record() { Entity = message.Entity };
-                        record.Data = message.Record;
-                        record.Flags = message.Flags;
+                        EntityRecordCommand.EntityRecord record = new EntityRecordCommand.EntityRecord() { TheId = message.Entity };
+                        record.FetchData = message.Record;
+                        record.SpecialState = message.Flags;
                         command.Records.Add(record);
                         return command;
                     }
                 case SyncOperation.Operations.Delete:
                     {
-                        DeleteEntityCommand command = new DeleteEntityCommand(ChannelType);
+                        DeleteEntitiesCommand command = new DeleteEntitiesCommand(ChannelType);
                         command.Entities.Add(message.Entity);
                         return command;
                     }
@@ -247,7 +247,7 @@ namespace Holders
             if (channel.m_fail_sequence == 0u || uint.MaxValue == channel.m_fail_sequence)
             {
                 Logger.Log(LogLevel.ERROR, StringResources.GetString(44792),
-                    Connection.Controller.DisplayName, channel.m_fail_sequence, channel.m_error);
+                    Connection.Controller.Name, channel.m_fail_sequence, channel.m_error);
                 return;
             }
             // Everything before the failing record was accepted. For example, failure at sequence
@@ -263,7 +263,7 @@ namespace Holders
                 if (failed == null)
                 {
                     Logger.Log(LogLevel.ERROR, StringResources.GetString(45042),
-                        Connection.Controller.DisplayName, channel.m_fail_sequence, channel.m_error);
+                        Connection.Controller.Name, channel.m_fail_sequence, channel.m_error);
                     return;
                 }
                 queuedRecvMessages.Remove(failed);
@@ -330,7 +330,7 @@ namespace Holders
             // error codes without their own case, which keep the generic summary as title.
             ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerWriteFailed, ReviewBase.Levels.Warning, DateTime.Now,
                 Connection.Controller,
-                string.Format(StringResources.GetString(47389), Connection.Controller.DisplayName, summary));
+                string.Format(StringResources.GetString(47389), Connection.Controller.Name, summary));
 
             Singletons.WarningCache watcher = Singletons.WarningCache.Instance;
             HardwareWarning warning = new HardwareWarning(Connection.Controller, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
@@ -398,7 +398,7 @@ namespace Holders
                 skytunnelSchemaProc.RecordRowVersion(rowVersion, slot);
                 return;
             }
-            Logger.Log(LogLevel.WARNING, StringResources.GetString(47587), Connection.Controller.DisplayName, slot);
+            Logger.Log(LogLevel.WARNING, StringResources.GetString(47587), Connection.Controller.Name, slot);
         }
 
         private void confirmWrites(uint maxFailSequence, uint dbVersion)

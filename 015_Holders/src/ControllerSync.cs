@@ -817,7 +817,7 @@ namespace Holders
                 if (processingThread.IsAlive && !firstDone)
                 {
                     if ((operation.Reference.EntityType == ENTITY_ENUM_T.ENTITY_COMMS_TASK
-                         && operation.Reference.Index == connection.CommsTaskReference.Index)
+                         && operation.Reference.ItemNumber == connection.CommsTaskReference.Index)
                         || operation.Reference.StructType == STRUCT_TYPE_T.CCTK)
                     {
                         QueueRefresh(new EntityKey(STRUCT_TYPE_T.CPAR, 1), null, 0u);
@@ -978,17 +978,17 @@ namespace Holders
 
         #region Controller Data
 
-        internal void ProcessPendingUploads(ChannelDataCommand command)
+        internal void ProcessPendingUploads(EntityRecordCommand command)
         {
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 session.SetPartition(Controller.PartitionID);
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
-                    new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
+                    new ControllerStateHelper.PendingCountState(command.Records.Count, false, null), false, false);
 
-                foreach (ChannelDataCommand.Item item in command.Items)
+                foreach (EntityRecordCommand.EntityRecord item in command.Records)
                 {
-                    StructTypeRegistry.Entry entry = StructTypeRegistry.Lookup(item.Reference.StructType);
+                    StructTypeRegistry.Entry entry = StructTypeRegistry.Lookup(item.TheId.StructType);
                     // When the server is authoritative, the panel's upload is compared and
                     // possibly overwritten. Otherwise the panel's change is written into the
                     // database.
@@ -998,14 +998,14 @@ namespace Holders
                     }
                     else
                     {
-                        Logger.Action(LogLevel.Information, StringResources.GetString(26214), Controller, item.Reference);
+                        Logger.Action(LogLevel.Information, StringResources.GetString(26214), Controller, item.TheId);
                         ApplyControllerChange(session, item);
                     }
                 }
             }
         }
 
-        private void ProcessPendingUpload(ISession session, ChannelDataCommand.Item item, StructTypeRegistry.Entry entry)
+        private void ProcessPendingUpload(ISession session, EntityRecordCommand.EntityRecord item, StructTypeRegistry.Entry entry)
         {
             try
             {
@@ -1013,8 +1013,8 @@ namespace Holders
                 // because the semaphore is static. Release sits in finally, so it runs on every
                 // return and on every exception.
                 clawbackSemaphore.Wait();
-                long globalId = EntityIdResolver.Resolve(item.Reference, Controller, StringResources.GetString(26271));
-                using (AutoLog autoLog = new AutoLog(LogLevel.Debug, StringResources.GetString(26312), Controller.ToString(), item.Reference))
+                long globalId = EntityIdResolver.Resolve(item.TheId, Controller, StringResources.GetString(26271));
+                using (AutoLog autoLog = new AutoLog(LogLevel.Debug, StringResources.GetString(26312), Controller.ToString(), item.TheId))
                 {
                     autoLog.WarningIfLongerThanMS(100L);
                     autoLog.ErrorIfLongerThanMS(1000L);
@@ -1049,14 +1049,14 @@ namespace Holders
                             // refreshed.
                             if (entry.IdentityType != EntityIdentityType.Global)
                             {
-                                QueueRefresh(item.Reference, null, item.Sequence);
+                                QueueRefresh(item.TheId, null, item.FetchTimestampID);
                                 return;
                             }
 
                             GlobalEntity entity = (GlobalEntity)session.GetObject(entry.ClrType, globalId);
                             if (entity == null)
                             {
-                                commandChannel.Enqueue(new SyncOperation(SyncOperation.Operations.Refresh, Controller, item.Reference));
+                                commandChannel.Enqueue(new SyncOperation(SyncOperation.Operations.Refresh, Controller, item.TheId));
                                 autoLog.AppendToMessage(StringResources.GetString(26365));
                                 return;
                             }
@@ -1078,7 +1078,7 @@ namespace Holders
                                         : StringResources.GetString(20866);
                                     autoLog.AppendToMessage(StringResources.GetString(26588), dataLength);
                                 }
-                                QueueRefresh(item.Reference, null, item.Sequence);
+                                QueueRefresh(item.TheId, null, item.FetchTimestampID);
                                 return;
                             }
 
@@ -1107,7 +1107,7 @@ namespace Holders
                 // Any failure while comparing falls back to a refresh, so the panel's record is
                 // still reconciled.
                 Logger.Action(LogLevel.Error, ex, StringResources.GetString(26721));
-                QueueRefresh(item.Reference, null, item.Sequence);
+                QueueRefresh(item.TheId, null, item.FetchTimestampID);
             }
             finally
             {
@@ -1115,11 +1115,11 @@ namespace Holders
             }
         }
 
-        private void RefreshIfMissing(ISession session, long globalId, ChannelDataCommand.Item item, AutoLog autoLog)
+        private void RefreshIfMissing(ISession session, long globalId, EntityRecordCommand.EntityRecord item, AutoLog autoLog)
         {
             if (!SyncDatabase.For(session).EntityExists(session, globalId))
             {
-                commandChannel.Enqueue(new SyncOperation(SyncOperation.Operations.Refresh, Controller, item.Reference));
+                commandChannel.Enqueue(new SyncOperation(SyncOperation.Operations.Refresh, Controller, item.TheId));
                 if (autoLog != null)
                 {
                     autoLog.AppendToMessage(StringResources.GetString(26365));
@@ -1127,11 +1127,11 @@ namespace Holders
             }
         }
 
-        private bool IsSameData(ChannelDataCommand.Item item, SyncOperation operation)
+        private bool IsSameData(EntityRecordCommand.EntityRecord item, SyncOperation operation)
         {
             // A length mismatch means the two records cannot be the same, and it also keeps the
             // Skip/Take windows below within both buffers.
-            if (item.Data.Length != operation.Data.Length)
+            if (item.FetchData.Length != operation.Data.Length)
             {
                 return false;
             }
@@ -1144,14 +1144,14 @@ namespace Holders
             // gets here after checking that Data holds at least 12 bytes.
             int offset = 12;
             // User records skip 4 more header bytes, so the comparison starts at byte 16.
-            if (item.Reference.EntityType == ENTITY_ENUM_T.ENTITY_USER)
+            if (item.TheId.EntityType == ENTITY_ENUM_T.ENTITY_USER)
             {
                 offset += 4;
             }
 
             // Only the main record's body after the skipped header is compared. Two records that
             // differ only in the skipped bytes count as the same.
-            IEnumerable<byte> received = item.Data.Skip(offset).Take(recordLength - offset);
+            IEnumerable<byte> received = item.FetchData.Skip(offset).Take(recordLength - offset);
             IEnumerable<byte> expected = operation.Data.Skip(offset).Take(recordLength - offset);
             if (!received.SequenceEqual(expected))
             {
@@ -1166,7 +1166,7 @@ namespace Holders
                 offset += 4;
                 for (int subRecord = 1; subRecord <= operation.SubRecordCount; subRecord++)
                 {
-                    received = item.Data.Skip(offset + subRecord * recordLength).Take(recordLength - offset);
+                    received = item.FetchData.Skip(offset + subRecord * recordLength).Take(recordLength - offset);
                     expected = operation.Data.Skip(offset + subRecord * recordLength).Take(recordLength - offset);
                     if (!received.SequenceEqual(expected))
                     {
@@ -1184,22 +1184,22 @@ namespace Holders
                 session.SetPartition(Controller.PartitionID);
                 bool usersManagedExternally = ControllerCoordinator.Instance.LicenseManager.HasFeature(FeatureType.ExternalUserManagement);
                 ControllerStateHelper.UpdateState(ControllerRef.Controller.ID, ControllerRef.Controller.SerialNumber,
-                    new ControllerStateHelper.PendingCountState(command.Items.Count, false, null), false, false);
+                    new ControllerStateHelper.PendingCountState(command.Records.Count, false, null), false, false);
 
-                foreach (GenericCommand.Item item in command.Items)
+                foreach (GenericCommand.Item item in command.Records)
                 {
-                    StructTypeRegistry.Entry entry = StructTypeRegistry.Lookup(item.Reference.StructType);
+                    StructTypeRegistry.Entry entry = StructTypeRegistry.Lookup(item.TheId.StructType);
                     // When the server is authoritative, a panel deletion is undone by refreshing
                     // the record instead of deleting it.
                     if (IsServerAuthoritative(entry))
                     {
-                        QueueRefresh(item.Reference, null, item.Sequence);
+                        QueueRefresh(item.TheId, null, item.FetchTimestampID);
                     }
                     else
                     {
                         try
                         {
-                            long globalId = EntityIdResolver.Resolve(item.Reference, Controller, StringResources.GetString(26871));
+                            long globalId = EntityIdResolver.Resolve(item.TheId, Controller, StringResources.GetString(26871));
                             EntityType entityType = IdProvider.GetEntityType(globalId);
                             // When users are managed externally, a panel deletion of a user is
                             // ignored.
@@ -1214,9 +1214,9 @@ namespace Holders
                         {
                             ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerEntityDeleteFailed, ReviewBase.Levels.Error,
                                 DateTime.UtcNow, Controller,
-                                string.Format(StringResources.GetString(27062), item.Reference.ToString(), Controller.Name));
+                                string.Format(StringResources.GetString(27062), item.TheId.ToString(), Controller.Name));
                             Logger.Action(LogLevel.Error, ex, StringResources.GetString(27062),
-                                item.Reference.ToString(), Controller.Name);
+                                item.TheId.ToString(), Controller.Name);
                         }
                     }
                 }
@@ -1258,12 +1258,12 @@ namespace Holders
             return true;
         }
 
-        private void ApplyControllerChange(ISession session, ChannelDataCommand.Item item)
+        private void ApplyControllerChange(ISession session, EntityRecordCommand.EntityRecord item)
         {
-            var upload = new ControllerUpload(Controller, item.Reference);
+            var upload = new ControllerUpload(Controller, item.TheId);
             // The upload gets its own copy of the panel bytes.
-            upload.Data = new byte[item.Data.Length];
-            Array.Copy(item.Data, upload.Data, upload.Data.Length);
+            upload.Data = new byte[item.FetchData.Length];
+            Array.Copy(item.FetchData, upload.Data, upload.Data.Length);
 
             var processor = new EntitySyncProcessor(session, null);
             // While a restart is pending, this token makes the processor defer changes rather than
@@ -1275,7 +1275,7 @@ namespace Holders
             {
                 ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
                     DateTime.UtcNow,
-                    string.Format(StringResources.GetString(27448), item.Reference.ToString(), upload.Controller.Name));
+                    string.Format(StringResources.GetString(27448), item.TheId.ToString(), upload.Controller.Name));
                 processor.Reject();
                 return;
             }
@@ -1304,9 +1304,9 @@ namespace Holders
                     transaction.Rollback();
                     ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerChangeRejected, ReviewBase.Levels.Warning,
                         DateTime.UtcNow,
-                        string.Format(StringResources.GetString(27567), item.Reference.ToString(), upload.Controller.Name));
+                        string.Format(StringResources.GetString(27567), item.TheId.ToString(), upload.Controller.Name));
                     Logger.Action(LogLevel.Fatal, ex, StringResources.GetString(27692),
-                        item.Reference.ToString(), upload.Controller.Name);
+                        item.TheId.ToString(), upload.Controller.Name);
                     Singletons.HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ControllerSyncError);
                 }
             }

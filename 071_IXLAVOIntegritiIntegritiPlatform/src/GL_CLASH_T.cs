@@ -8,6 +8,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         GL_CLASH_NONE = 0,
         GL_CLASH_CREDENTIAL,
         GL_CLASH_PIN,
-        GL_CLASH_REMOTE
+        GL_CLASH_REMOTE,
+
+        // The controller server's (015) name for a card clash
+        GL_CLASH_CARD = GL_CLASH_CREDENTIAL
     }
 }
