@@ -181,7 +181,7 @@ namespace Holders
             // later reports.
             if (controllerTime > DateTime.UtcNow + new TimeSpan(0, 5, 0))
             {
-                Log.Write(LogLevel.Warning, Localization.Translate(StringResources.GetString(8759)/*"Latency detected in controller {0} at {1}. Clock on controller might be ahead of host."*/),
+                Log.Write(LogLevel.Warning, IXLAVO.Util.TS.Translate(StringResources.GetString(8759)/*"Latency detected in controller {0} at {1}. Clock on controller might be ahead of host."*/),
                                                                      controller.Name,
                                                                      new IXLAVO.Integriti.WELLEVIO.EntityKey(entity).ToString(),
                                                                      controllerTime);
@@ -372,7 +372,7 @@ namespace Holders
                 {
                     Singletons.WarningCache warnings = Singletons.WarningCache.Instance;
                     var warning = new HardwareWarning(state.Controller, WarningType.BadPeripheralsDetected, ErrorType.NO_ERROR);
-                    warning.Description = Localization.Translate(StringResources.GetString(9263)/*"Critical module not flashing"*/);
+                    warning.Description = IXLAVO.Util.TS.Translate(StringResources.GetString(9263)/*"Critical module not flashing"*/);
                     warnings.AddOrUpdateWarning(warning);
                 }
                 else
@@ -425,7 +425,7 @@ namespace Holders
                             discovered.SerialNumber = osdp.m_serial.ToString();
                         }
 
-                        string mode = osdp.m_flags.IsSecure ? Localization.Translate(StringResources.GetString(9571)/*"Secure"*/) : Localization.Translate(StringResources.GetString(9556)/*"Clear"*/);
+                        string mode = osdp.m_flags.IsSecure ? IXLAVO.Util.TS.Translate(StringResources.GetString(9571)/*"Secure"*/) : IXLAVO.Util.TS.Translate(StringResources.GetString(9556)/*"Clear"*/);
 
                         var version = new PanelVersion(osdp.m_version, osdp.m_build);
 
@@ -474,15 +474,15 @@ namespace Holders
             switch (osdp.m_type)
             {
                 case OSDP_DEVICES_T.RDR_OSDP_PROXHID:
-                    typeName = Localization.Translate(StringResources.GetString(9769)/*"HID"*/);
+                    typeName = IXLAVO.Util.TS.Translate(StringResources.GetString(9769)/*"HID"*/);
                     return new SiferReader();
 
                 case OSDP_DEVICES_T.RDR_OSDP_PROX:
-                    typeName = Localization.Translate(StringResources.GetString(9810)/*"Short Range"*/);
+                    typeName = IXLAVO.Util.TS.Translate(StringResources.GetString(9810)/*"Short Range"*/);
                     return new SiferReader();
 
                 case OSDP_DEVICES_T.RDR_OSDP_PROXLONG:
-                    typeName = Localization.Translate(StringResources.GetString(9821)/*"Long Range"*/);
+                    typeName = IXLAVO.Util.TS.Translate(StringResources.GetString(9821)/*"Long Range"*/);
                     return new SiferLongRangeReader();
 
                 // Unknown OSDP device types yield null and are neither recorded nor assigned.
