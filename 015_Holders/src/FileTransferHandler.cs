@@ -54,7 +54,7 @@ namespace Holders
                     lANCommsMessage = new WELLEVIO_FAT16_DELETE_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                        swPath = apMessage.FileInfo.GetFullPath(),
+                        swPath = apMessage.FileInfo.FileName,
                     };
                     break;
 
@@ -63,8 +63,8 @@ namespace Holders
                     lANCommsMessage = new WELLEVIO_FAT16_MOVE_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                        swOldPath = imm.FileInfo.GetFullPath(),
-                        swNewPath = imm.GetNewPath(),
+                        swOldPath = imm.FileInfo.FileName,
+                        swNewPath = imm.NewName,
                     };
                     break;
 
@@ -72,9 +72,9 @@ namespace Holders
                     lANCommsMessage = new WELLEVIO_FAT16_WRITE_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                        swPath = apMessage.FileInfo.GetFullPath(),
-                        uiFileSize = (UInt32)apMessage.FileInfo.GetSize(),
-                        uiLength = (UInt32)apMessage.FileInfo.GetSize(),
+                        swPath = apMessage.FileInfo.FileName,
+                        uiFileSize = (UInt32)apMessage.FileInfo.Size,
+                        uiLength = (UInt32)apMessage.FileInfo.Size,
                     };
 
                     // The ORM session is disposed in finally, so it is released even if the file
@@ -82,11 +82,11 @@ namespace Holders
                     ISession currentSession = ControllerCoordinator.Instance.CreateOrmSession();
                     try
                     {
-                        ControllerFileDataObject fileData = currentSession.GetObject<ControllerFileDataObject>(((UploadFileMessage)apMessage).GetFileId());
+                        ControllerFileDataObject fileData = currentSession.GetObject<ControllerFileDataObject>(((UploadFileMessage)apMessage).FileId);
                         // The transfer keeps the file bytes loaded here. The data itself is sent
                         // only after the controller accepts the WRITE request.
-                        fileTransfer = new ControllerFileTransfer(apMessage.GetId(), apMessage.GetExternalFileName(), apMessage.FileInfo, fileData.GetFileData());
-                        FileTransferStatusUpdateMessage statusMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, fileTransfer.GetExternalFileName(), apMessage.FileInfo, IXLAVO.Util.TS.Translate(StringResources.GetString(13940)));
+                        fileTransfer = new ControllerFileTransfer(apMessage.ID, apMessage.ControllerID, apMessage.FileInfo, fileData.FileData);
+                        FileTransferStatusUpdateMessage statusMessage = new FileTransferStatusUpdateMessage(AsyncOperationState.IN_PROGRESS, fileTransfer.ControllerID, apMessage.FileInfo, IXLAVO.Util.TS.Translate(StringResources.GetString(13940)));
                         ControllerCoordinator.Instance.PublishMessage(statusMessage);
                     }
                     finally
@@ -100,9 +100,9 @@ namespace Holders
 
                 case FileAction.Abort:
                     ControllerCoordinator coordinator = ControllerCoordinator.Instance;
-                    FileTransferStatusUpdateMessage currentUpdate = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.FileInfo, "");
-                    currentUpdate.WithDescription(IXLAVO.Util.TS.Translate(StringResources.GetString(13995)));
-                    currentUpdate.WithResult(FileIOError.Unspecified);
+                    FileTransferStatusUpdateMessage currentUpdate = new FileTransferStatusUpdateMessage(AsyncOperationState.FAILED, fileTransfer.ControllerID, fileTransfer.FileInfo, "");
+                    currentUpdate.ErrorText = IXLAVO.Util.TS.Translate(StringResources.GetString(13995));
+                    currentUpdate.Error = FileIOError.Unspecified;
                     coordinator.PublishMessage(currentUpdate);
                     // Clearing the transfer means later DATA results for it publish nothing.
                     fileTransfer = null;
@@ -112,7 +112,7 @@ namespace Holders
                     lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(channel.ChannelType)
                     {
                         eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                        swStoredFirmwareUpdateFile = apMessage.FileInfo.GetFullPath(),
+                        swStoredFirmwareUpdateFile = apMessage.FileInfo.FileName,
                         eUpdateFunc = WELLEVIO_UPDATE_FUNCTION_T.INSTALL,
                     };
                     break;
@@ -152,7 +152,7 @@ namespace Holders
         {
             ProtocolMessage lANCommsMessage = null;
 
-            FirmwareUpdateFunction func = aMessage.GetFunction();
+            FirmwareUpdateFunction func = aMessage.Function;
 
             // Only UPDATE_ALL and UPDATE_RUNTIME build a request. CANCEL only releases the packets
             // of the current transfer, and any other function falls through to the early return
@@ -169,9 +169,9 @@ namespace Holders
                         WELLEVIO_CHANNEL_TYPES_T ct = channel.ChannelType;
                         lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(ct)
                         {
-                            eDrive = aMessage.GetFilePath().GetDriveType().ToEnumValue<DRIVES_T>(),
-                            swStoredFirmwareUpdateFile = aMessage.GetFilePath().GetFullPath(),
-                            eUpdateFunc = aMessage.GetFunction() == FirmwareUpdateFunction.UPDATE_RUNTIME ? WELLEVIO_UPDATE_FUNCTION_T.UPDATE_RUNTIME : WELLEVIO_UPDATE_FUNCTION_T.UPDATE_ALL,
+                            eDrive = aMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                            swStoredFirmwareUpdateFile = aMessage.FileInfo.FileName,
+                            eUpdateFunc = aMessage.Function == FirmwareUpdateFunction.UPDATE_RUNTIME ? WELLEVIO_UPDATE_FUNCTION_T.UPDATE_RUNTIME : WELLEVIO_UPDATE_FUNCTION_T.UPDATE_ALL,
                             sdwFirmwareUpdateFilePath = GetServerEndPointInfo(),
                             eFirmwareUpdateFilePathType = WELLEVIO_PATH_TYPES_T.IP,
                             guidFirmwareUpdateFileUUID = Singletons.MachineSettings.MachineId,
@@ -182,8 +182,8 @@ namespace Holders
                     {
                         lANCommsMessage = new WELLEVIO_FAT16_SET_LOCAL_FIRMWARE_MESSAGE_T(channel.ChannelType)
                         {
-                            eDrive = aMessage.GetFilePath().GetDriveType().ToEnumValue<DRIVES_T>(),
-                            swStoredFirmwareUpdateFile = aMessage.GetFilePath().GetFullPath(),
+                            eDrive = aMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                            swStoredFirmwareUpdateFile = aMessage.FileInfo.FileName,
                             eModuleTypes = aMessage.GetModuleType() != LANModuleType.MOD_UNKNOWN ?
                                 aMessage.GetModuleType().ToEnumValue<MOD_TYPES_T>() :
                                 ModuleTypeMap.Lookup(aMessage.GetModuleCategory()).ModuleType,
@@ -248,34 +248,34 @@ namespace Holders
             switch (apE.eFunction)
             {
                 case WELLEVIO_FAT16_FUNCTION_T.LIST:
-                    var binListMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.Controller.ID, FileAction.List);
-                    binListMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
-                    binListMsg.WithFilesOnDrive(ConvertToFileInfo((WELLEVIO_FAT16_LIST_MESSAGE_T)apE));
+                    var binListMsg = new ControllerDirectoryListingFileIOMessage(connection.Controller.ID, FileAction.List);
+                    binListMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
+                    binListMsg.Results = ConvertToFileInfo((WELLEVIO_FAT16_LIST_MESSAGE_T)apE);
                     message = binListMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.READ_DIR:
-                    var binReadMsg = ControllerDirectoryListingFileIOMessage.CreateNewFor(connection.Controller.ID, FileAction.ReadDir);
-                    binReadMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
-                    binReadMsg.WithFilesOnDrive(ConvertToFileInfo((WELLEVIO_FAT16_READ_DIR_MESSAGE_T)apE));
+                    var binReadMsg = new ControllerDirectoryListingFileIOMessage(connection.Controller.ID, FileAction.ReadDir);
+                    binReadMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
+                    binReadMsg.Results = ConvertToFileInfo((WELLEVIO_FAT16_READ_DIR_MESSAGE_T)apE);
                     message = binReadMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.MOVE:
                     var binMoveMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.Move);
-                    binMoveMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                    binMoveMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
                     message = binMoveMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.DELETE:
                     var binDeleteMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.Delete);
-                    binDeleteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                    binDeleteMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
                     message = binDeleteMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.WRITE:
                     var binWriteMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.GetWriteStatus);
-                    binWriteMsg.WithResult(apE.eResult.ToEnumValue<FileIOError>());
+                    binWriteMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
                     message = binWriteMsg;
 
                     // Only a successful WRITE acknowledgement hands the transfer to the channel,
@@ -287,7 +287,7 @@ namespace Holders
                     }
                     else
                     {
-                        message = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.FAILED, fileTransfer.GetExternalFileName(), fileTransfer.FileInfo, IXLAVO.Util.TS.Translate(StringResources.GetString(14127)));
+                        message = new FileTransferStatusUpdateMessage(AsyncOperationState.FAILED, fileTransfer.ControllerID, fileTransfer.FileInfo, IXLAVO.Util.TS.Translate(StringResources.GetString(14127)));
                     }
                     break;
 
@@ -297,25 +297,25 @@ namespace Holders
                     ControllerFileTransfer currentFileTransfer = fileTransfer;
                     if (currentFileTransfer != null)
                     {
-                        var fileTransferUpdateMessage = FileTransferStatusUpdateMessage.CreateNewFor(AsyncOperationState.IN_PROGRESS, currentFileTransfer.GetExternalFileName(), currentFileTransfer.FileInfo, "");
+                        var fileTransferUpdateMessage = new FileTransferStatusUpdateMessage(AsyncOperationState.IN_PROGRESS, currentFileTransfer.ControllerID, currentFileTransfer.FileInfo, "");
                         fileTransferUpdateMessage.WithData(fileTransfer.GetFileContents());
-                        fileTransferUpdateMessage.WithPosition(apE.uiPosition);
-                        fileTransferUpdateMessage.WithFileInfo(fileTransfer.FileInfo);
+                        fileTransferUpdateMessage.BytesDone = (int)apE.uiPosition;
+                        fileTransferUpdateMessage.FileInfo = fileTransfer.FileInfo;
 
                         // Block number 65535 marks the final block, so the transfer is reported as
                         // completed.
                         if (apE.usBlockNumber == 65535)
                         {
-                            fileTransferUpdateMessage.WithState(AsyncOperationState.COMPLETED);
+                            fileTransferUpdateMessage.State = AsyncOperationState.COMPLETED;
                         }
 
                         // This check comes after the completion check so that a failed final block
                         // is reported as FAILED, not COMPLETED.
                         if (apE.eResult != WELLEVIO_FAT16_STATUS_T.OK)
                         {
-                            fileTransferUpdateMessage.WithState(AsyncOperationState.FAILED);
-                            fileTransferUpdateMessage.WithResult(apE.eResult.ToEnumValue<FileIOError>());
-                            fileTransferUpdateMessage.WithDescription(IXLAVO.Util.TS.Translate(StringResources.GetString(14194)));
+                            fileTransferUpdateMessage.State = AsyncOperationState.FAILED;
+                            fileTransferUpdateMessage.Error = apE.eResult.ToEnumValue<FileIOError>();
+                            fileTransferUpdateMessage.ErrorText = IXLAVO.Util.TS.Translate(StringResources.GetString(14194));
                         }
                         ControllerCoordinator.Instance.PublishMessage(fileTransferUpdateMessage);
                     }
@@ -363,8 +363,8 @@ namespace Holders
             // Statuses not listed in the translation stay UNKNOWN with an empty description.
             TranslateFirmwareUploadPrimaryStatus(aFailedMessage.eResult, out fileErrorValue, out fileIOErrorString);
             ControllerFileIOResultMessage resultMessage = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.SetFirmware);
-            resultMessage.WithResult(fileErrorValue);
-            resultMessage.WithDescription(fileIOErrorString);
+            resultMessage.Error = fileErrorValue;
+            resultMessage.ErrorText = fileIOErrorString;
             // The network-location reply is matched by caller reference, unlike local firmware
             // errors, which are matched by path.
             AddAsyncHandler(aFailedMessage.usCallerRef, resultMessage);
@@ -377,8 +377,8 @@ namespace Holders
 
             TranslateFirmwareUploadPrimaryStatus(aRequest.eResult, out fileErrorValue, out fileIOErrorString);
             ControllerFileIOResultMessage resultMessage = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.SetFirmware);
-            resultMessage.WithResult(fileErrorValue);
-            resultMessage.WithDescription(fileIOErrorString);
+            resultMessage.Error = fileErrorValue;
+            resultMessage.ErrorText = fileIOErrorString;
 
             lock (criticalSectionLocker)
             {
@@ -388,7 +388,7 @@ namespace Holders
                 KeyValuePair<UInt16, IXLAVO.ORM.Message> pending = asyncMessageHandlers
                     .OrderBy(handler => handler.Key)
                     .FirstOrDefault(handler => handler.Value is FirmwareUpdateRequestMessage
-                        && ((FirmwareUpdateRequestMessage)handler.Value).GetFilePath().GetFullPath().ToUpperInvariant().Equals(aRequest.swStoredFirmwareUpdateFile.ToUpperInvariant()));
+                        && ((FirmwareUpdateRequestMessage)handler.Value).FileInfo.FileName.ToUpperInvariant().Equals(aRequest.swStoredFirmwareUpdateFile.ToUpperInvariant()));
 
                 if (pending.Value != null)
                 {
@@ -409,7 +409,7 @@ namespace Holders
             switch (aError)
             {
                 case WELLEVIO_UPDATE_STATUS_T.OK:
-                    aRetError = FileIOError.OK;
+                    aRetError = FileIOError.None;
                     break;
                 case WELLEVIO_UPDATE_STATUS_T.NACK:
                     aRetError = FileIOError.REJECTED;
@@ -444,11 +444,11 @@ namespace Holders
             foreach (WELLEVIO_DIR_ENTRY_T entry in aReadDir.aEntries.Where(e => !string.IsNullOrEmpty(e.swName)))
             {
                 ControllerFileInfo info = new ControllerFileInfo();
-                info.WithDriveType(aReadDir.eDrive.ToEnumValue<DriveType>());
-                info.WithName(entry.swName);
+                info.DriveType = aReadDir.eDrive.ToEnumValue<DriveType>();
+                info.FileName = entry.swName;
                 info.WithIsFolder(entry.bIsDirectory);
                 // Modified times are converted to the server's local time zone.
-                info.WithModifiedTime(entry.dtModified.LocalDateTime);
+                info.LastModified = entry.dtModified.LocalDateTime;
                 fileInfo.Add(info);
             }
 
@@ -501,8 +501,8 @@ namespace Holders
                 }
 
                 ControllerDriveInfo item = new ControllerDriveInfo();
-                item.WithDrive(driveStatus.ePhysicalDrive.ToEnumValue<DriveType>());
-                item.WithDescription(text);
+                item.Drive = driveStatus.ePhysicalDrive.ToEnumValue<DriveType>();
+                item.Description = text;
                 driveInfo.Add(item);
             }
 
