@@ -210,24 +210,24 @@ namespace Holders
         {
             switch (message.Command)
             {
-                case WELLEVIO_COMMAND_T.WELLEVIO_WRITE_STATUS_CMD: processWriteStatus((WriteStatusResponse)message); break;
-                case WELLEVIO_COMMAND_T.WELLEVIO_FILE_IO_CMD: eventLogProc?.HandleFileIOResult((FileIORequest)message); break;
-                case WELLEVIO_COMMAND_T.WELLEVIO_FILE_ERROR_CMD: eventLogProc?.ReportFileError((FileErrorResponse)message); break;
-                case WELLEVIO_COMMAND_T.WELLEVIO_FIRMWARE_ERROR_CMD: eventLogProc?.ReportFirmwareError((FirmwareErrorResponse)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_WRITE_STATUS_CMD: processWriteStatus((WriteChannelStatus)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_FILE_IO_CMD: eventLogProc?.HandleFileIOResult((Fat16Command)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_FILE_ERROR_CMD: eventLogProc?.ReportFileError((FirmwareUpdateCommand)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_FIRMWARE_ERROR_CMD: eventLogProc?.ReportFirmwareError((ModuleFirmwareUpdateCommand)message); break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD: skytunnelSchemaProc?.HandleDeleteLocals((PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T>)message); break;
                 default: break;
             }
         }
 
-        private void processWriteStatus(WriteStatusResponse status)
+        private void processWriteStatus(WriteChannelStatus status)
         {
-            if (status.Result == default(GEN_RET_T))
+            if (status.Error == default(GEN_RET_T))
             {
                 // Zero and uint.MaxValue carry no acknowledged sequence, so no writes are
                 // confirmed for them.
-                if (status.LastOkSequence != 0u && status.LastOkSequence != uint.MaxValue)
+                if (status.AckSequence != 0u && status.AckSequence != uint.MaxValue)
                 {
-                    confirmWrites(status.LastOkSequence, status.DbVersion);
+                    confirmWrites(status.AckSequence, status.LastOkDbVersion);
                 }
                 if (status.LastDeleteSequence != 0u)
                 {
@@ -236,7 +236,7 @@ namespace Holders
                 return;
             }
             // Any non-default result is handled as a failure of one record in the channel.
-            processWriteFailure(status.Channel);
+            processWriteFailure(status.ChannelData);
         }
 
         private void processWriteFailure(WELLEVIO_WCHANNEL_T channel)

@@ -40,13 +40,13 @@ namespace Holders
             switch (apMessage.Action)
             {
                 case FileAction.List:
-                    lANCommsMessage = new WELLEVIO_FAT16_LIST_MESSAGE_T(channel.ChannelType);
+                    lANCommsMessage = new FatDrivesCommand(channel.ChannelType);
                     break;
 
                 case FileAction.ReadDir:
-                    lANCommsMessage = new WELLEVIO_FAT16_READ_DIR_MESSAGE_T(channel.ChannelType)
+                    lANCommsMessage = new FatFilesCommand(channel.ChannelType)
                     {
-                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        drive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
                     };
                     break;
 
@@ -60,21 +60,21 @@ namespace Holders
 
                 case FileAction.Move:
                     ControllerFileRenameMessage imm = (ControllerFileRenameMessage)apMessage;
-                    lANCommsMessage = new WELLEVIO_FAT16_MOVE_MESSAGE_T(channel.ChannelType)
+                    lANCommsMessage = new Fat16RenameCommand(channel.ChannelType)
                     {
-                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                        swOldPath = imm.FileInfo.FileName,
-                        swNewPath = imm.NewName,
+                        drive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        SourcePath = imm.FileInfo.FileName,
+                        DestinationPath = imm.NewName,
                     };
                     break;
 
                 case FileAction.Write:
-                    lANCommsMessage = new WELLEVIO_FAT16_WRITE_MESSAGE_T(channel.ChannelType)
+                    lANCommsMessage = new FileWriteCommand(channel.ChannelType)
                     {
-                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                        swPath = apMessage.FileInfo.FileName,
-                        uiFileSize = (UInt32)apMessage.FileInfo.Size,
-                        uiLength = (UInt32)apMessage.FileInfo.Size,
+                        drive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        file_name = apMessage.FileInfo.FileName,
+                        total_file_size = (UInt32)apMessage.FileInfo.Size,
+                        bytes_to_read_write = (UInt32)apMessage.FileInfo.Size,
                     };
 
                     // The ORM session is disposed in finally, so it is released even if the file
@@ -109,11 +109,11 @@ namespace Holders
                     break;
 
                 case FileAction.SetFirmware:
-                    lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(channel.ChannelType)
+                    lANCommsMessage = new FirmwareUpdateCommand(channel.ChannelType)
                     {
-                        eDrive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                        swStoredFirmwareUpdateFile = apMessage.FileInfo.FileName,
-                        eUpdateFunc = WELLEVIO_UPDATE_FUNCTION_T.INSTALL,
+                        Drive = apMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                        FileName = apMessage.FileInfo.FileName,
+                        Function = WELLEVIO_UPDATE_FUNCTION_T.INSTALL,
                     };
                     break;
 
@@ -128,14 +128,14 @@ namespace Holders
 
             lock (criticalSectionLocker)
             {
-                if (lANCommsMessage is FileIORequest)
+                if (lANCommsMessage is Fat16Command)
                 {
-                    FileIORequest fileRequest = (FileIORequest)lANCommsMessage;
+                    Fat16Command fileRequest = (Fat16Command)lANCommsMessage;
                     // The callback copies the sequence number into usCallerRef once the channel
                     // has assigned it. The reply then carries the same value, which
                     // HandleFileIOResult uses as the key to find the pending request added just
                     // below.
-                    channel.Send(fileRequest, () => fileRequest.usCallerRef = fileRequest.Sequence);
+                    channel.Send(fileRequest, () => fileRequest.return_seq = fileRequest.Sequence);
                 }
                 else
                 {
@@ -167,28 +167,28 @@ namespace Holders
                     if (aMessage.GetEnableTFTPUpdate())
                     {
                         WELLEVIO_CHANNEL_TYPES_T ct = channel.ChannelType;
-                        lANCommsMessage = new WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T(ct)
+                        lANCommsMessage = new FirmwareUpdateCommand(ct)
                         {
-                            eDrive = aMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                            swStoredFirmwareUpdateFile = aMessage.FileInfo.FileName,
-                            eUpdateFunc = aMessage.Function == FirmwareUpdateFunction.UPDATE_RUNTIME ? WELLEVIO_UPDATE_FUNCTION_T.UPDATE_RUNTIME : WELLEVIO_UPDATE_FUNCTION_T.UPDATE_ALL,
-                            sdwFirmwareUpdateFilePath = GetServerEndPointInfo(),
-                            eFirmwareUpdateFilePathType = WELLEVIO_PATH_TYPES_T.IP,
-                            guidFirmwareUpdateFileUUID = Singletons.MachineSettings.MachineId,
-                            bInstallOnConnect = true,
+                            Drive = aMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                            FileName = aMessage.FileInfo.FileName,
+                            Function = aMessage.Function == FirmwareUpdateFunction.UPDATE_RUNTIME ? WELLEVIO_UPDATE_FUNCTION_T.UPDATE_RUNTIME : WELLEVIO_UPDATE_FUNCTION_T.UPDATE_ALL,
+                            ServerEndPoint = GetServerEndPointInfo(),
+                            PathType = WELLEVIO_PATH_TYPES_T.IP,
+                            Id = Singletons.MachineSettings.MachineId,
+                            Icrf = true,
                         };
                     }
                     else
                     {
-                        lANCommsMessage = new WELLEVIO_FAT16_SET_LOCAL_FIRMWARE_MESSAGE_T(channel.ChannelType)
+                        lANCommsMessage = new ModuleFirmwareUpdateCommand(channel.ChannelType)
                         {
-                            eDrive = aMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
-                            swStoredFirmwareUpdateFile = aMessage.FileInfo.FileName,
-                            eModuleTypes = aMessage.GetModuleType() != LANModuleType.MOD_UNKNOWN ?
+                            Drive = aMessage.FileInfo.DriveType.ToEnumValue<DRIVES_T>(),
+                            FileName = aMessage.FileInfo.FileName,
+                            ModuleType = aMessage.GetModuleType() != LANModuleType.MOD_UNKNOWN ?
                                 aMessage.GetModuleType().ToEnumValue<MOD_TYPES_T>() :
                                 ModuleTypeMap.Lookup(aMessage.GetModuleCategory()).ModuleType,
-                            eLocalFirmwarePeripheralType = aMessage.GetPeripheralType().ToEnumValue<PERIPH_DEV_TYPE_T>(),
-                            sdwModuleAddresses = aMessage.GetTargetModuleAddresses().Select(a => Convert.ToInt32(a)).ToList(),
+                            DeviceType = aMessage.GetPeripheralType().ToEnumValue<PERIPH_DEV_TYPE_T>(),
+                            ModuleNumbers = aMessage.GetTargetModuleAddresses().Select(a => Convert.ToInt32(a)).ToList(),
                         };
                     }
                 }
@@ -242,46 +242,46 @@ namespace Holders
         }
 
 
-        internal void HandleFileIOResult(FileIORequest apE)
+        internal void HandleFileIOResult(Fat16Command apE)
         {
             IXLAVO.ORM.Message message = null;
-            switch (apE.eFunction)
+            switch (apE.function)
             {
                 case WELLEVIO_FAT16_FUNCTION_T.LIST:
                     var binListMsg = new ControllerDirectoryListingFileIOMessage(connection.Controller.ID, FileAction.List);
-                    binListMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
-                    binListMsg.Results = ConvertToFileInfo((WELLEVIO_FAT16_LIST_MESSAGE_T)apE);
+                    binListMsg.Error = apE.return_status.ToEnumValue<FileIOError>();
+                    binListMsg.Results = ConvertToFileInfo((FatDrivesCommand)apE);
                     message = binListMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.READ_DIR:
                     var binReadMsg = new ControllerDirectoryListingFileIOMessage(connection.Controller.ID, FileAction.ReadDir);
-                    binReadMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
-                    binReadMsg.Results = ConvertToFileInfo((WELLEVIO_FAT16_READ_DIR_MESSAGE_T)apE);
+                    binReadMsg.Error = apE.return_status.ToEnumValue<FileIOError>();
+                    binReadMsg.Results = ConvertToFileInfo((FatFilesCommand)apE);
                     message = binReadMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.MOVE:
                     var binMoveMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.Move);
-                    binMoveMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
+                    binMoveMsg.Error = apE.return_status.ToEnumValue<FileIOError>();
                     message = binMoveMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.DELETE:
                     var binDeleteMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.Delete);
-                    binDeleteMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
+                    binDeleteMsg.Error = apE.return_status.ToEnumValue<FileIOError>();
                     message = binDeleteMsg;
                     break;
 
                 case WELLEVIO_FAT16_FUNCTION_T.WRITE:
                     var binWriteMsg = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.GetWriteStatus);
-                    binWriteMsg.Error = apE.eResult.ToEnumValue<FileIOError>();
+                    binWriteMsg.Error = apE.return_status.ToEnumValue<FileIOError>();
                     message = binWriteMsg;
 
                     // Only a successful WRITE acknowledgement hands the transfer to the channel,
                     // which then sends the file data. Any other result is reported to the client
                     // as a failed transfer instead of a write status.
-                    if (apE.eResult == WELLEVIO_FAT16_STATUS_T.OK && fileTransfer != null)
+                    if (apE.return_status == WELLEVIO_FAT16_STATUS_T.OK && fileTransfer != null)
                     {
                         channel.SetSession(fileTransfer);
                     }
@@ -299,22 +299,22 @@ namespace Holders
                     {
                         var fileTransferUpdateMessage = new FileTransferStatusUpdateMessage(AsyncOperationState.IN_PROGRESS, currentFileTransfer.ControllerID, currentFileTransfer.FileInfo, "");
                         fileTransferUpdateMessage.WithData(fileTransfer.GetFileContents());
-                        fileTransferUpdateMessage.BytesDone = (int)apE.uiPosition;
+                        fileTransferUpdateMessage.BytesDone = (int)apE.bytes_written;
                         fileTransferUpdateMessage.FileInfo = fileTransfer.FileInfo;
 
                         // Block number 65535 marks the final block, so the transfer is reported as
                         // completed.
-                        if (apE.usBlockNumber == 65535)
+                        if (apE.written_blocks == 65535)
                         {
                             fileTransferUpdateMessage.State = AsyncOperationState.COMPLETED;
                         }
 
                         // This check comes after the completion check so that a failed final block
                         // is reported as FAILED, not COMPLETED.
-                        if (apE.eResult != WELLEVIO_FAT16_STATUS_T.OK)
+                        if (apE.return_status != WELLEVIO_FAT16_STATUS_T.OK)
                         {
                             fileTransferUpdateMessage.State = AsyncOperationState.FAILED;
-                            fileTransferUpdateMessage.Error = apE.eResult.ToEnumValue<FileIOError>();
+                            fileTransferUpdateMessage.Error = apE.return_status.ToEnumValue<FileIOError>();
                             fileTransferUpdateMessage.ErrorText = IXLAVO.Util.TS.Translate(StringResources.GetString(14194));
                         }
                         ControllerCoordinator.Instance.PublishMessage(fileTransferUpdateMessage);
@@ -327,7 +327,7 @@ namespace Holders
 
             // Only results that built a message reach the pending request. DATA blocks go out as
             // published progress updates and leave message null, so no reply is sent for them.
-            AddAsyncHandler(apE.usCallerRef, message);
+            AddAsyncHandler(apE.return_seq, message);
         }
 
         private void AddAsyncHandler(UInt16 usCallerRef, IXLAVO.ORM.Message message)
@@ -355,27 +355,27 @@ namespace Holders
             existingMessage.Reply(message);
         }
 
-        internal void ReportFileError(WELLEVIO_FAT16_SET_NETWORKLOCATION_FIRMWARE_MESSAGE_T aFailedMessage)
+        internal void ReportFileError(FirmwareUpdateCommand aFailedMessage)
         {
             FileIOError fileErrorValue = FileIOError.Unspecified;
             string fileIOErrorString = "";
 
             // Statuses not listed in the translation stay UNKNOWN with an empty description.
-            TranslateFirmwareUploadPrimaryStatus(aFailedMessage.eResult, out fileErrorValue, out fileIOErrorString);
+            TranslateFirmwareUploadPrimaryStatus(aFailedMessage.UpdateStatus, out fileErrorValue, out fileIOErrorString);
             ControllerFileIOResultMessage resultMessage = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.SetFirmware);
             resultMessage.Error = fileErrorValue;
             resultMessage.ErrorText = fileIOErrorString;
             // The network-location reply is matched by caller reference, unlike local firmware
             // errors, which are matched by path.
-            AddAsyncHandler(aFailedMessage.usCallerRef, resultMessage);
+            AddAsyncHandler(aFailedMessage.ReplySequence, resultMessage);
         }
 
-        internal void ReportFirmwareError(WELLEVIO_FAT16_SET_LOCAL_FIRMWARE_MESSAGE_T aRequest)
+        internal void ReportFirmwareError(ModuleFirmwareUpdateCommand aRequest)
         {
             FileIOError fileErrorValue = FileIOError.Unspecified;
             string fileIOErrorString = "";
 
-            TranslateFirmwareUploadPrimaryStatus(aRequest.eResult, out fileErrorValue, out fileIOErrorString);
+            TranslateFirmwareUploadPrimaryStatus(aRequest.Result, out fileErrorValue, out fileIOErrorString);
             ControllerFileIOResultMessage resultMessage = new ControllerFileIOResultMessage(connection.Controller.ID, FileAction.SetFirmware);
             resultMessage.Error = fileErrorValue;
             resultMessage.ErrorText = fileIOErrorString;
@@ -388,7 +388,7 @@ namespace Holders
                 KeyValuePair<UInt16, IXLAVO.ORM.Message> pending = asyncMessageHandlers
                     .OrderBy(handler => handler.Key)
                     .FirstOrDefault(handler => handler.Value is FirmwareUpdateRequestMessage
-                        && ((FirmwareUpdateRequestMessage)handler.Value).FileInfo.FileName.ToUpperInvariant().Equals(aRequest.swStoredFirmwareUpdateFile.ToUpperInvariant()));
+                        && ((FirmwareUpdateRequestMessage)handler.Value).FileInfo.FileName.ToUpperInvariant().Equals(aRequest.FileName.ToUpperInvariant()));
 
                 if (pending.Value != null)
                 {
@@ -436,7 +436,7 @@ namespace Holders
         }
 
 
-        private List<ControllerFileInfo> ConvertToFileInfo(WELLEVIO_FAT16_READ_DIR_MESSAGE_T aReadDir)
+        private List<ControllerFileInfo> ConvertToFileInfo(FatFilesCommand aReadDir)
         {
             List<ControllerFileInfo> fileInfo = new List<ControllerFileInfo>();
 
@@ -444,7 +444,7 @@ namespace Holders
             foreach (WELLEVIO_DIR_ENTRY_T entry in aReadDir.aEntries.Where(e => !string.IsNullOrEmpty(e.swName)))
             {
                 ControllerFileInfo info = new ControllerFileInfo();
-                info.DriveType = aReadDir.eDrive.ToEnumValue<DriveType>();
+                info.DriveType = aReadDir.drive.ToEnumValue<DriveType>();
                 info.FileName = entry.swName;
                 info.WithIsFolder(entry.bIsDirectory);
                 // Modified times are converted to the server's local time zone.
@@ -455,21 +455,21 @@ namespace Holders
             return fileInfo;
         }
 
-        private List<ControllerDriveInfo> ConvertToFileInfo(WELLEVIO_FAT16_LIST_MESSAGE_T aList)
+        private List<ControllerDriveInfo> ConvertToFileInfo(FatDrivesCommand aList)
         {
             List<ControllerDriveInfo> driveInfo = new List<ControllerDriveInfo>();
 
-            foreach (WELLEVIO_DRIVE_STATE_T driveStatus in aList.aDrives)
+            foreach (DriveDescriptor driveStatus in aList.DriveList)
             {
                 DriveType driveType = default(DriveType);
                 // Drives whose physical id does not map to DriveType are left out of the result.
-                if (!driveStatus.ePhysicalDrive.TryParseTo(ref driveType))
+                if (!driveStatus.Type.TryParseTo(ref driveType))
                 {
                     continue;
                 }
 
                 string text = "";
-                switch (driveStatus.eState)
+                switch (driveStatus.Status)
                 {
                     case WELLEVIO_DRIVE_STATUS_T.NOT_INSERTED:
                         text = IXLAVO.Util.TS.Translate(StringResources.GetString(14947));
@@ -495,13 +495,13 @@ namespace Holders
 
                 // A size of zero means no size is known, so nothing is appended. Otherwise the
                 // formatted size follows a separator, which is not translated.
-                if (driveStatus.uiSize > 0u)
+                if (driveStatus.Size > 0u)
                 {
-                    text = string.Concat(text, StringResources.GetString(15023), FileSizeFormatter.BytesToString(driveStatus.uiSize));
+                    text = string.Concat(text, StringResources.GetString(15023), IXLAVO.Util.Misc.SmartFormatBytes(driveStatus.Size));
                 }
 
                 ControllerDriveInfo item = new ControllerDriveInfo();
-                item.Drive = driveStatus.ePhysicalDrive.ToEnumValue<DriveType>();
+                item.Drive = driveStatus.Type.ToEnumValue<DriveType>();
                 item.Description = text;
                 driveInfo.Add(item);
             }
