@@ -223,7 +223,7 @@ namespace Holders
                 {
                     ServerId = _.Key,
                     ControllerCount = 0,
-                    ServerIPAddresses = _.Value.AddressList.Select(ip => ip.IpAddress).ToList()
+                    ServerIPAddresses = _.Value.IPAddresses.Select(ip => ip.IPAddress).ToList()
                 })
                 .FirstOrDefault();
 
@@ -245,7 +245,7 @@ namespace Holders
                 {
                     ServerId = _.FirstOrDefault().LastServer.ID,
                     ControllerCount = _.Count(),
-                    ServerIPAddresses = _.FirstOrDefault().LastServer.AddressList.Select(ip => ip.IpAddress).ToList()
+                    ServerIPAddresses = _.FirstOrDefault().LastServer.IPAddresses.Select(ip => ip.IPAddress).ToList()
                 })
                 .FirstOrDefault();
 
@@ -265,7 +265,7 @@ namespace Holders
                        {
                            ServerId = _.ID,
                            ControllerCount = int.Parse(_.Name.Split(':')[1]),
-                           ServerIPAddresses = _.AddressList.Select(ip => ip.IpAddress).ToList()
+                           ServerIPAddresses = _.IPAddresses.Select(ip => ip.IPAddress).ToList()
                        }).FirstOrDefault();
         }
 

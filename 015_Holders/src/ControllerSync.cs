@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading;
 using IXLAVO.Integriti.Common.Licensing;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.EntityManager;
+using static IXLAVO.Integriti.DbObjects.EntityManager;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Logging;
@@ -755,8 +755,8 @@ namespace Holders
             foreach (ServerInstance server in servers)
             {
                 string address = server.IPAddresses
-                    .Where(ipAddress => !string.IsNullOrEmpty(ipAddress.Address))
-                    .Select(ipAddress => ipAddress.Address)
+                    .Where(ipAddress => !string.IsNullOrEmpty(ipAddress.IPAddress))
+                    .Select(ipAddress => ipAddress.IPAddress)
                     .ToList()
                     .OrderByDescending(candidate =>
                     {
@@ -1037,7 +1037,7 @@ namespace Holders
                         // In GlobalEntitiesOnly mode, non-global types go through the standard
                         // path. Global ones are only refreshed if missing.
                         case IXLAVO.Integriti.DbObjects.Controller.UploadSyncBehaviours.GlobalEntitiesOnly:
-                            if (entry.IdentityType != EntityIdentityType.Global)
+                            if (entry.IdentityType != EntityIdentityType.GlobalEntity)
                             {
                                 goto default;
                             }
@@ -1047,7 +1047,7 @@ namespace Holders
                         default:
                             // Non-global records cannot be compared here, so the panel's copy is
                             // refreshed.
-                            if (entry.IdentityType != EntityIdentityType.Global)
+                            if (entry.IdentityType != EntityIdentityType.GlobalEntity)
                             {
                                 QueueRefresh(item.TheId, null, item.FetchTimestampID);
                                 return;
@@ -1250,7 +1250,7 @@ namespace Holders
         {
             // Global records follow GlobalEntitySyncMode when it is ServerToController. Every
             // other record falls back to DataSyncMode.
-            if (entry.IdentityType != EntityIdentityType.Global
+            if (entry.IdentityType != EntityIdentityType.GlobalEntity
                 || Controller.GlobalDataSyncMode != IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController)
             {
                 return Controller.LocalDataSyncMode == IXLAVO.Integriti.DbObjects.Controller.DataSyncModes.ServerToController;

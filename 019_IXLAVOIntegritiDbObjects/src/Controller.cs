@@ -987,7 +987,10 @@ namespace IXLAVO.Integriti.DbObjects
             /// Load balanced serevers - let the controller select the best controller server to connect to
             /// </summary>
             [IRDescription("High Availability (Auto)")]
-            AutoHA = 1
+            AutoHA = 1,
+
+            // The controller server's (015) name for automatic multi-server operation
+            Enabled = AutoHA
         }
 
         /// <summary>
@@ -1026,6 +1029,13 @@ namespace IXLAVO.Integriti.DbObjects
             /// </summary>
             [IRDescription("Disable Read Channel")]
             DisableReadChannel = 4,
+
+            // Names the controller server's (015) upload sync uses: comms tasks only compared, locals only compared, nothing uploaded but missing records, and no end of sync (read channel left as it is)
+            Standard = NormalSync,
+            SkipCommsTasks = CommsTaskAndDNSOnly,
+            GlobalEntitiesOnly = LocalOnly,
+            VerifyAll = IgnoreAll,
+            VerifyOnly = DisableReadChannel
         }
 
         /// <summary>
