@@ -7,7 +7,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.DbObjects.Controller;
+using static IXLAVO.Integriti.DbObjects.Controller;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Logging;
@@ -34,7 +34,7 @@ namespace Holders
 		public ControllerDiscovery2()
 		{
 			// A 32-bit platform scans with 32 concurrent connections and a 64-bit platform with 5.
-			NumConcurrentConnections = !IntegritiTool.Common.Config.Platform_64bit ? MaxConcurrentConnections : ReducedConcurrentConnections;
+			NumConcurrentConnections = !Environment.Is64BitProcess ? MaxConcurrentConnections : ReducedConcurrentConnections;
 
 			m_discoveryScanner = new ControllerScanner();
 			m_discoveryListener = new IpAddressFilter();
@@ -82,7 +82,7 @@ namespace Holders
 			{
 				addresses.Append(address.ToString());
 			}
-			GO.LoggingService.Log(LogLevel.Info, StringResources.GetString(10450), m_discoveryListener.MaskedAddresses.Count, addresses);
+			Logger.Log(LogLevel.Info, StringResources.GetString(10450), m_discoveryListener.MaskedAddresses.Count, addresses);
 		}
 		private void DiscoveryScanner_ScanCompleted(object sender, EventArgs e)
 		{
@@ -190,11 +190,11 @@ namespace Holders
 			var targets = new List<IPAddress>();
 			foreach (MaskedIPV4Address maskedAddress in maskedAddresses)
 			{
-				byte[] addressBytes = maskedAddress.StartAddress.GetAddressBytes();
-				for (int i = 0; i < maskedAddress.AddressCount; i++)
+				byte[] addressBytes = maskedAddress.BaseAddress.GetAddressBytes();
+				for (int i = 0; i < maskedAddress.Hosts; i++)
 				{
 					targets.Add(new IPAddress(addressBytes));
-					MaskedIPV4Address.IncrementAddress(addressBytes);
+					MaskedIPV4Address.IncrementValue(addressBytes);
 				}
 			}
 			m_discoveryScanner.ScanAddresses(targets, NumConcurrentConnections);
@@ -206,7 +206,7 @@ namespace Holders
 			for (int i = 0; i < count; i++)
 			{
 				targets.Add(new IPAddress(addressBytes));
-				MaskedIPV4Address.IncrementAddress(addressBytes);
+				MaskedIPV4Address.IncrementValue(addressBytes);
 			}
 			m_discoveryScanner.ScanAddresses(targets, NumConcurrentConnections);
 		}
@@ -241,12 +241,12 @@ namespace Holders
 				progressMsg.Status = AsyncOperationState.Operating;
 				progressMsg.Completed = 0;
 				progressMsg.Total = 1;
-				progressMsg.Description = Translations.Translate(StringResources.GetString(10536));
+				progressMsg.Description = IXLAVO.Util.TS.Translate(StringResources.GetString(10536));
 				msgReq.Reply(progressMsg);
 			}
 			catch (Exception ex)
 			{
-				GO.LoggingService.Log(LogLevel.Error, ex, StringResources.GetString(10615));
+				Logger.Log(LogLevel.Error, ex, StringResources.GetString(10615));
 				var progressMsg = new MsgControllerDiscoveryProgress();
 				progressMsg.ServerID = Singletons.MachineSettings.MachineId;
 				progressMsg.Status = AsyncOperationState.AsyncError;
@@ -270,7 +270,7 @@ namespace Holders
 			progressMsg.ServerID = Singletons.MachineSettings.MachineId;
 			progressMsg.Completed = 0;
 			progressMsg.Total = 1;
-			progressMsg.Description = Translations.Translate(StringResources.GetString(10769));
+			progressMsg.Description = IXLAVO.Util.TS.Translate(StringResources.GetString(10769));
 			msgReq.Reply(progressMsg);
 
 			switch (msgReq.DiscoveryType)
@@ -285,7 +285,7 @@ namespace Holders
 					}
 					// Broadcast mode either only listens, in which case the listener's Refreshed
 					// event starts the actual scan, or scans every local network directly.
-					ScanAddresses(MaskedIPV4Address.GetLocalNetworks());
+					ScanAddresses(QueryLocalEnvironment.GetBoundIPV4Addresses());
 					break;
 				case MsgRequestScan.DiscoveryTypes.CONTROLLER_EXACT_IP:
 					IPAddress single = IPAddress.Parse(msgReq.IPAddress);
@@ -353,7 +353,7 @@ namespace Holders
 					{
 						GEN_RET_T val = (GEN_RET_T)errorCode;
 						if (val == GEN_RET_T.CONN_REQ_TIME_OUT)
-							resultMessage = Translations.Translate(StringResources.GetString(11296));
+							resultMessage = IXLAVO.Util.TS.Translate(StringResources.GetString(11296));
 						else
 							resultMessage = string.Format(StringResources.GetString(11650), tce.InnerException.Message, val.ToString());
 					}
@@ -366,7 +366,7 @@ namespace Holders
 				{
 				}
 
-				GO.LoggingService.Log(LogLevel.Error, StringResources.GetString(11736), resultMessage, connRequest.ControllerIPAddress);
+				Logger.Log(LogLevel.Error, StringResources.GetString(11736), resultMessage, connRequest.ControllerIPAddress);
 
 				var progressMessage = new MsgEnrolmentProgress(resultMessage);
 				progressMessage.ServerID = Singletons.MachineSettings.MachineId;
@@ -375,7 +375,7 @@ namespace Holders
 			}
 			catch (Exception e)
 			{
-				GO.LoggingService.Log(LogLevel.Error, e, StringResources.GetString(11823), connRequest.ControllerIPAddress);
+				Logger.Log(LogLevel.Error, e, StringResources.GetString(11823), connRequest.ControllerIPAddress);
 				var enrolmentProgressMessage = new MsgEnrolmentProgress();
 				enrolmentProgressMessage.ServerID = Singletons.MachineSettings.MachineId;
 				enrolmentProgressMessage.State = AsyncOperationState.AsyncError;
