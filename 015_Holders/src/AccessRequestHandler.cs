@@ -145,7 +145,7 @@ namespace Holders
             }
 
             var envelope = new PayloadMessage<WELLEVIO_AURM_REPLY_CMD_T>(AurmReplyCommand, reply);
-            envelope.ChannelType = ChannelType;
+            envelope.Channel = ChannelType;
             SendMessage(envelope, null);
         }
 
@@ -221,7 +221,7 @@ namespace Holders
         /// </summary>
         private static void RecordFailedAttempt(ISession session, User user, Card card)
         {
-            SystemSettings settings = session.CreateQuery<SystemSettings>().FirstOrDefault();
+            SystemSettings settings = session.CreateQuery<SystemSettings>().FirstResult();
             // A missing settings row, or any non-positive limit, turns suppression off entirely.
             // This also stops FromHours from building a zero or negative window.
             if (settings == null || settings.FailedBadgesMax <= 0 || settings.SuppressBadgeHours <= 0 || settings.ResetCountHours <= 0)
@@ -285,14 +285,14 @@ namespace Holders
         {
             ENTITY_T entity = default(ENTITY_T);
             entity.SetUser(userIdentifier);
-            var reference = new EntityReference(entity);
+            var reference = new EntityKey(entity);
             // A zero entity number means the packet carried no usable user. Zero is also the
             // not-found result that callers test for.
-            if (reference.Number == 0)
+            if (reference.ItemNumber == 0)
             {
                 return 0L;
             }
-            return EntityLookup.FindId(typeof(User), reference.Number, Connection.Controller);
+            return EntityLookup.FindId(typeof(User), reference.ItemNumber, Connection.Controller);
         }
 
         private void ForwardChallenge(PayloadMessage<WELLEVIO_AURM_REQUEST_CMD_T> request, long userId)
@@ -417,7 +417,7 @@ namespace Holders
             }
 
             var envelope = new PayloadMessage<WELLEVIO_AURM_REPLY_CMD_T>(AurmReplyCommand, reply);
-            envelope.ChannelType = ChannelType;
+            envelope.Channel = ChannelType;
             SendMessage(envelope, null);
         }
 

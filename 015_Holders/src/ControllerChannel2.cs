@@ -250,7 +250,7 @@ namespace Holders
 
             // The Sent acknowledgement goes out before the send, so the caller sees Sent ahead of
             // any Success or Failed status built from the reply.
-            invokeVirtualCardReadMessage.OutAck(new InvokeActionStatusMessage(invokeVirtualCardReadMessage.OperationId,
+            invokeVirtualCardReadMessage.Reply(new InvokeActionStatusMessage(invokeVirtualCardReadMessage.OperationId,
                 Connection.Controller.ID, AsyncOperationState.Sent,
                 InvokeActionStatusMessage.ActionErrors.Success, StringResources.GetString(39325)));
 
@@ -285,9 +285,9 @@ namespace Holders
             // InvalidAction, and nothing is sent.
             if (!new ActionValidator(Connection.Controller, new ActionRules()).TryConvert(message.Action, ref action))
             {
-                message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
+                message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.InvalidAction,
-                    LanguageUtil.Translate(StringResources.GetString(39362))));
+                    IXLAVO.Util.TS.Translate(StringResources.GetString(39362))));
                 return;
             }
 
@@ -298,9 +298,9 @@ namespace Holders
             if (globalEntity != null && globalEntity.PartitionId != 0
                 && globalEntity.PartitionId != Connection.Controller.PartitionID)
             {
-                message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
+                message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
-                    LanguageUtil.Translate(StringResources.GetString(39421))));
+                    IXLAVO.Util.TS.Translate(StringResources.GetString(39421))));
                 return;
             }
 
@@ -315,9 +315,9 @@ namespace Holders
                 if (actionGlobalEntity != null && actionGlobalEntity.PartitionId != 0
                     && actionGlobalEntity.PartitionId != Connection.Controller.PartitionID)
                 {
-                    message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
+                    message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                         AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
-                        LanguageUtil.Translate(StringResources.GetString(39494))));
+                        IXLAVO.Util.TS.Translate(StringResources.GetString(39494))));
                     return;
                 }
             }
@@ -342,7 +342,7 @@ namespace Holders
                     return;
             }
 
-            message.OutAck(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
+            message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                 AsyncOperationState.Sent, InvokeActionStatusMessage.ActionErrors.Success, StringResources.GetString(39325)));
 
             // Registers the message under the command's sequence id, so Handle_CMD_Action_Reply
@@ -395,7 +395,7 @@ namespace Holders
             command.Payload.m_doer.m_context = DOER_CONTEXT_T.DOER_CONTEXT_USER_INTERFACE;
 
             // A null doer is sent as a null offline reference with id 0.
-            EntityReference doer = message.Doer != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO((Entity)message.Doer) : new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
+            EntityKey doer = message.Doer != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO((Entity)message.Doer) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
             command.Payload.m_doer.m_entity = doer.m_doer_entity;
 
             // The module type and number come from the container's controller mapping, not from
@@ -418,7 +418,7 @@ namespace Holders
 
             command.MiscControlType = force == false ? WELLEVIO_MISC_CONTROL_TYPE.WELLEVIO_MISC_CONTROL_TYPE_DIGEST_USER_OP : WELLEVIO_MISC_CONTROL_TYPE.WELLEVIO_MISC_CONTROL_TYPE_DIGEST_USER_OP_BB;
 
-            EntityReference doer = user != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO(user) : new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
+            EntityKey doer = user != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO(user) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
             command.Payload.m_doer.m_entity = doer.m_doer_entity;
 
             int seq = SendMessage(command, null);
@@ -461,7 +461,7 @@ namespace Holders
                     return;
             }
 
-            EntityReference doer = user != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO(user) : new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
+            EntityKey doer = user != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO(user) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
             command.Payload.m_doer.m_entity = doer.m_doer_entity;
 
             int seq = SendMessage(command, null);
@@ -563,7 +563,7 @@ namespace Holders
 
             result.ReceivedResult(responseDetail);
 
-            message.OutAck(result);
+            message.Reply(result);
         }
 
         private void Handle_CMD_Action_Reply(ActionResultReply reply)
@@ -613,7 +613,7 @@ namespace Holders
             InvokeActionStatusMessage result = new InvokeActionStatusMessage(guidAction,
                 Connection.Controller.ID, operationState, actionStatus, resultText);
 
-            message.OutAck(result);
+            message.Reply(result);
         }
 
         /// <summary>
@@ -667,7 +667,7 @@ namespace Holders
 
             if (index >= 0 && index < s_actionResultTextIds.Length)
             {
-                return LanguageUtil.Translate(StringResources.GetString(s_actionResultTextIds[index]));
+                return IXLAVO.Util.TS.Translate(StringResources.GetString(s_actionResultTextIds[index]));
             }
 
             return string.Format(StringResources.GetString(41327), index);
@@ -682,7 +682,7 @@ namespace Holders
 
             if (index >= 0 && index < s_miscResultTextIds.Length)
             {
-                return LanguageUtil.Translate(StringResources.GetString(s_miscResultTextIds[index]));
+                return IXLAVO.Util.TS.Translate(StringResources.GetString(s_miscResultTextIds[index]));
             }
 
             return string.Format(StringResources.GetString(41417), index);

@@ -38,7 +38,7 @@ namespace Holders
         }
 
         /// <summary>Queues a record for sending and wakes the send thread.</summary>
-        public void Enqueue(QueuedMessage message)
+        public void Enqueue(SyncOperation message)
         {
             this.queuedSendMessages.Enqueue(message);
             this.sleepingForCapacity.Set();
@@ -69,7 +69,7 @@ namespace Holders
         internal void SetSession(ControllerFileTransfer licenseProc)
         {
             this.licenseProc = licenseProc;
-            controller.WakeSender();
+            Connection.WakeSender();
         }
 
         internal override bool TryReceive(out Frame packet)
@@ -77,7 +77,7 @@ namespace Holders
             var _=this.licenseProc;
             if (_!=null)
             {
-                FilePacket nextPacket = _.NextPacket();
+                Fat16TransferCommand nextPacket = _.NextPacket();
                 if (nextPacket != null)
                 {
                     packet = new Frame(nextPacket);                   
@@ -118,7 +118,7 @@ namespace Holders
                 }
                 catch (Exception e)
                 {
-                    Logger.Log(LogLevel.ERROR, e, StringResources.GetString(44649), controller.integritiController);
+                    Logger.Log(LogLevel.ERROR, e, StringResources.GetString(44649), Connection.Controller);
                 }
             }
             
@@ -126,7 +126,7 @@ namespace Holders
 
         private void sendQueuedMessages()
         {
-            QueuedMessage message;
+            SyncOperation message;
             // Drains everything queued at this moment, including deletes that mergeUsers adds
             // while this loop is running.
             while (queuedSendMessages.TryDequeue(out message))
@@ -145,30 +145,30 @@ namespace Holders
                         if (packet.Sequence % 500 == 0)
                         {
                             Logger.Log(IsBacklogBelowLimit ? LogLevel.TRACE : LogLevel.WARNING, StringResources.GetString(51157),
-                                controller.integritiController, packet.Sequence, queuedRecvMessages.Count);
+                                Connection.Controller, packet.Sequence, queuedRecvMessages.Count);
                         }
                     }
                 });
             }
         }
 
-        private ProtocolMessage buildPacket(QueuedMessage message)
+        private ProtocolMessage buildPacket(SyncOperation message)
         {
             switch (message.Operation)
             {
-                case QueuedMessage.Operations.Write:
+                case SyncOperation.Operations.Write:
                     {
-                        ChannelDataCommand command = new ChannelDataCommand(ChannelType, controller.Protocol);
+                        EntityRecordCommand command = new EntityRecordCommand(ChannelType, Connection.Directory);
                         command.RequiresAck = true;
-                        ChannelDataCommand.Record record = new ChannelDataCommand.Record() { Entity = message.Entity };
-                        record.Data = message.Record;
-                        record.Flags = message.Flags;
+                        EntityRecordCommand.EntityRecord record = new EntityRecordCommand.EntityRecord() { TheId = message.Entity };
+                        record.FetchData = message.Record;
+                        record.SpecialState = message.Flags;
                         command.Records.Add(record);
                         return command;
                     }
-                case QueuedMessage.Operations.Delete:
+                case SyncOperation.Operations.Delete:
                     {
-                        DeleteEntityCommand command = new DeleteEntityCommand(ChannelType);
+                        DeleteEntitiesCommand command = new DeleteEntitiesCommand(ChannelType);
                         command.Entities.Add(message.Entity);
                         return command;
                     }
@@ -178,7 +178,7 @@ namespace Holders
             throw new InvalidOperationException(string.Format(StringResources.GetString(44714), message.Operation));
         }
 
-        internal void Send(ProtocolMessage packet, Action onSent = null)
+        internal void Send(ProtocolMessage packet, System.Action onSent = null)
         {
             SendMessage(packet, onSent);
         }
@@ -190,10 +190,10 @@ namespace Holders
                 ControllerLicenseKeyData existing = session.CreateQuery<ControllerLicenseKeyData>()
                     .Where(FilterExpression.And(new FilterExpression[]
                     {
-                        FilterExpression.Eq(StringResources.GetString(13919), controller.integritiController),
-                        FilterExpression.Eq(StringResources.GetString(44777), licenseKey)
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller),
+                        IXLAVO.ORM.Filter.Equal(StringResources.GetString(44777), licenseKey)
                     }))
-                    .FirstOrDefault();
+                    .FirstResult();
                 // The key is already stored for this controller, so nothing is sent.
                 if (existing != null)
                 {
@@ -210,24 +210,24 @@ namespace Holders
         {
             switch (message.Command)
             {
-                case WELLEVIO_COMMAND_T.WELLEVIO_WRITE_STATUS_CMD: processWriteStatus((WriteStatusResponse)message); break;
-                case WELLEVIO_COMMAND_T.WELLEVIO_FILE_IO_CMD: eventLogProc?.HandleFileIOResult((FileIORequest)message); break;
-                case WELLEVIO_COMMAND_T.WELLEVIO_FILE_ERROR_CMD: eventLogProc?.ReportFileError((FileErrorResponse)message); break;
-                case WELLEVIO_COMMAND_T.WELLEVIO_FIRMWARE_ERROR_CMD: eventLogProc?.ReportFirmwareError((FirmwareErrorResponse)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_WRITE_STATUS_CMD: processWriteStatus((WriteChannelStatus)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_FILE_IO_CMD: eventLogProc?.HandleFileIOResult((Fat16Command)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_FILE_ERROR_CMD: eventLogProc?.ReportFileError((FirmwareUpdateCommand)message); break;
+                case WELLEVIO_COMMAND_T.WELLEVIO_FIRMWARE_ERROR_CMD: eventLogProc?.ReportFirmwareError((ModuleFirmwareUpdateCommand)message); break;
                 case WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD: skytunnelSchemaProc?.HandleDeleteLocals((PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T>)message); break;
                 default: break;
             }
         }
 
-        private void processWriteStatus(WriteStatusResponse status)
+        private void processWriteStatus(WriteChannelStatus status)
         {
-            if (status.Result == default(GEN_RET_T))
+            if (status.Error == default(GEN_RET_T))
             {
                 // Zero and uint.MaxValue carry no acknowledged sequence, so no writes are
                 // confirmed for them.
-                if (status.LastOkSequence != 0u && status.LastOkSequence != uint.MaxValue)
+                if (status.AckSequence != 0u && status.AckSequence != uint.MaxValue)
                 {
-                    confirmWrites(status.LastOkSequence, status.DbVersion);
+                    confirmWrites(status.AckSequence, status.LastOkDbVersion);
                 }
                 if (status.LastDeleteSequence != 0u)
                 {
@@ -236,7 +236,7 @@ namespace Holders
                 return;
             }
             // Any non-default result is handled as a failure of one record in the channel.
-            processWriteFailure(status.Channel);
+            processWriteFailure(status.ChannelData);
         }
 
         private void processWriteFailure(WELLEVIO_WCHANNEL_T channel)
@@ -247,14 +247,14 @@ namespace Holders
             if (channel.m_fail_sequence == 0u || uint.MaxValue == channel.m_fail_sequence)
             {
                 Logger.Log(LogLevel.ERROR, StringResources.GetString(44792),
-                    controller.integritiController.DisplayName, channel.m_fail_sequence, channel.m_error);
+                    Connection.Controller.Name, channel.m_fail_sequence, channel.m_error);
                 return;
             }
             // Everything before the failing record was accepted. For example, failure at sequence
             // 42 confirms writes up to 41.
             confirmWrites(channel.m_fail_sequence - 1u, dbVersion);
 
-            QueuedMessage failed;
+            SyncOperation failed;
             lock (queuedRecvMessages)
             {
                 // Only the failing record itself is removed here; later records stay queued until
@@ -263,7 +263,7 @@ namespace Holders
                 if (failed == null)
                 {
                     Logger.Log(LogLevel.ERROR, StringResources.GetString(45042),
-                        controller.integritiController.DisplayName, channel.m_fail_sequence, channel.m_error);
+                        Connection.Controller.Name, channel.m_fail_sequence, channel.m_error);
                     return;
                 }
                 queuedRecvMessages.Remove(failed);
@@ -273,7 +273,7 @@ namespace Holders
             reportWriteFailure(channel, failed);
         }
 
-        private void reportWriteFailure(WELLEVIO_WCHANNEL_T channel, QueuedMessage failed)
+        private void reportWriteFailure(WELLEVIO_WCHANNEL_T channel, SyncOperation failed)
         {
             // The entity can be null, so the entity fields below use ?. and may format as empty.
             Entity entity = EntityCache.Get(failed.EntityId, default(ControllerType));
@@ -285,11 +285,11 @@ namespace Holders
             {
                 case GEN_RET_T.GEN_RET_INVALID:
                     title = string.Format(StringResources.GetString(46771), EntityTypeInfo.Get(failed.Entity.Type).DisplayName);
-                    details = string.Format(StringResources.GetString(46892), entity?.EntityType, entity?.Name);
+                    details = string.Format(StringResources.GetString(46892), entity?.Type, entity?.Name);
                     break;
                 case GEN_RET_T.GEN_RET_NO_SPACE:
                     title = string.Format(StringResources.GetString(47013), EntityTypeInfo.Get(failed.Entity.Type).DisplayName);
-                    details = string.Format(StringResources.GetString(47145), entity?.EntityType, entity?.Name);
+                    details = string.Format(StringResources.GetString(47145), entity?.Type, entity?.Name);
                     break;
                 case GEN_RET_T.GEN_RET_NOT_LICENSED:
                     title = StringResources.GetString(45387);
@@ -302,7 +302,7 @@ namespace Holders
                     // and no merge takes place.
                     if (channel.m_item_number != 0u)
                     {
-                        clashUser = (User)EntityCache.Get(EntityAddressMap.FindId(typeof(User), (int)channel.m_item_number, controller.integritiController));
+                        clashUser = (User)EntityCache.Get(EntityAddressMap.FindId(typeof(User), (int)channel.m_item_number, Connection.Controller));
                         switch (channel.m_collision_data)
                         {
                             case GL_CLASH_T.GL_CLASH_CARD: details += string.Format(StringResources.GetString(45858), clashUser.Name); break;
@@ -317,11 +317,11 @@ namespace Holders
                     break;
                 case GEN_RET_T.GEN_RET_INVALID_REFERENCE:
                     title = string.Format(StringResources.GetString(46085), EntityTypeInfo.Get(failed.Entity.Type).DisplayName);
-                    details = string.Format(StringResources.GetString(46180), entity?.EntityType, entity?.Name);
+                    details = string.Format(StringResources.GetString(46180), entity?.Type, entity?.Name);
                     break;
                 case GEN_RET_T.GEN_RET_DUPLICATE_NAME:
                     title = string.Format(StringResources.GetString(46426), EntityTypeInfo.Get(failed.Entity.Type).DisplayName);
-                    details = string.Format(StringResources.GetString(46523), entity?.EntityType, entity?.Name);
+                    details = string.Format(StringResources.GetString(46523), entity?.Type, entity?.Name);
                     break;
                 default: break;
             }
@@ -329,14 +329,14 @@ namespace Holders
             // Every write failure produces an operator review and a hardware warning, including
             // error codes without their own case, which keep the generic summary as title.
             ControllerCoordinator.Instance.GenerateControllerEvent(ReviewBase.Transitions.ControllerWriteFailed, ReviewBase.Levels.Warning, DateTime.Now,
-                controller.integritiController,
-                string.Format(StringResources.GetString(47389), controller.integritiController.DisplayName, summary));
+                Connection.Controller,
+                string.Format(StringResources.GetString(47389), Connection.Controller.Name, summary));
 
             Singletons.WarningCache watcher = Singletons.WarningCache.Instance;
-            HardwareWarning warning = new HardwareWarning(controller.integritiController, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
-            warning.Entity = entity;
-            warning.User = clashUser;
-            warning.Title = title;
+            HardwareWarning warning = new HardwareWarning(Connection.Controller, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
+            warning.AffectedEntity = entity;
+            warning.OtherEntity = clashUser;
+            warning.Text = title;
             warning.Details = details;
             warning.Source = StringResources.GetString(47432);
             watcher.AddOrUpdateWarning(warning);
@@ -348,16 +348,16 @@ namespace Holders
             {
                 return;
             }
-            if (controller.integritiController.ConflictResolutionMode == Controller.ConflictResolutionModes.Ignore)
+            if (Connection.Controller.ConflictResolutionMode == Controller.ConflictResolutionModes.Ignore)
             {
                 return;
             }
             // Both copies are removed from the controller; mergeUsers only queues them, and they
             // are sent on a later pass of the send thread.
-            Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, controller.integritiController,
-                new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_USER, localUser.Address)));
-            Enqueue(new QueuedMessage(QueuedMessage.Operations.Delete, controller.integritiController,
-                new EntityReference(STRUCT_TYPE_T.STRUCT_TYPE_USER, clashUser.Address)));
+            Enqueue(new SyncOperation(SyncOperation.Operations.Delete, Connection.Controller,
+                new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_USER, localUser.Address)));
+            Enqueue(new SyncOperation(SyncOperation.Operations.Delete, Connection.Controller,
+                new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_USER, clashUser.Address)));
             using (ISession session = ControllerCoordinator.Instance.CreateOrmSession())
             {
                 session.ExecuteNonQuery(StringResources.GetString(47437), localUser.ID, clashUser.ID);
@@ -398,7 +398,7 @@ namespace Holders
                 skytunnelSchemaProc.RecordRowVersion(rowVersion, slot);
                 return;
             }
-            Logger.Log(LogLevel.WARNING, StringResources.GetString(47587), controller.integritiController.DisplayName, slot);
+            Logger.Log(LogLevel.WARNING, StringResources.GetString(47587), Connection.Controller.Name, slot);
         }
 
         private void confirmWrites(uint maxFailSequence, uint dbVersion)
@@ -437,7 +437,7 @@ namespace Holders
                         {
                             Singletons.WarningCache watcher = Singletons.WarningCache.Instance;
                             HardwareWarning warning = new HardwareWarning(message.Controller, WarningType.ControllerWriteFailed, ErrorType.ControllerWriteFailed);
-                            warning.Entity = EntityCache.Get(message.EntityId);
+                            warning.AffectedEntity = EntityCache.Get(message.EntityId);
                             warning.Source = StringResources.GetString(47432);
                             watcher.ClearWarnings(warning);
                         }
@@ -463,7 +463,7 @@ namespace Holders
         {
             WELLEVIO_DELETE_LOCALS_CMD_T data = new WELLEVIO_DELETE_LOCALS_CMD_T() { m_struct_type_to_delete = structType };
             PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T> command = new PayloadMessage<WELLEVIO_DELETE_LOCALS_CMD_T>(WELLEVIO_COMMAND_T.WELLEVIO_DELETE_LOCALS_CMD, data);
-            command.ChannelType = ChannelType;
+            command.Channel = ChannelType;
             SendMessage(command, null);
         }
 
@@ -489,14 +489,14 @@ namespace Holders
         /// <summary>
         /// Filled by any thread through Enqueue and drained only by the send thread.
         /// </summary>
-        private ConcurrentQueue<QueuedMessage> queuedSendMessages = new ConcurrentQueue<QueuedMessage>();
+        private ConcurrentQueue<SyncOperation> queuedSendMessages = new ConcurrentQueue<SyncOperation>();
 
 		private AutoResetEvent sleepingForCapacity = new AutoResetEvent(false);
         /// <summary>
         /// Sent but unacknowledged records; every access is made under a lock on this list, apart
         /// from the count read in IsBacklogBelowLimit.
         /// </summary>
-        private List<QueuedMessage> queuedRecvMessages = new List<QueuedMessage>();
+        private List<SyncOperation> queuedRecvMessages = new List<SyncOperation>();
 
 		private Thread sendThread;
     }

@@ -122,7 +122,7 @@ namespace Holders
             bool changed = false;
             foreach (var status in statuses)
             {
-                long entityId = EntityResolver.ResolveEntityId(new EntityReference(status.m_entity), controller, StringResources.GetString(8707)/* Controller 'ObjectName' */);
+                long entityId = EntityResolver.ResolveEntityId(new IXLAVO.Integriti.WELLEVIO.EntityKey(status.m_entity), controller, StringResources.GetString(8707)/* Controller 'ObjectName' */);
                 if (entityId != 0)
                 {
                     changed = true;
@@ -152,7 +152,7 @@ namespace Holders
 
         public static void QueueEntityStatus(Controller controller, ENTITY_T entity, object status, DateTimeOffset timestamp)
         {
-            var entityRef = new EntityReference(entity);
+            var entityRef = new IXLAVO.Integriti.WELLEVIO.EntityKey(entity);
 
             var entityId = EntityResolver.ResolveEntityId(entityRef, controller, StringResources.GetString(8738)/* CORE_ENTITY_PROPERTY_ID */);
             if (entityId == 0)
@@ -181,9 +181,9 @@ namespace Holders
             // later reports.
             if (controllerTime > DateTime.UtcNow + new TimeSpan(0, 5, 0))
             {
-                Log.Write(LogLevel.Warning, Localization.Translate(StringResources.GetString(8759)/*"Latency detected in controller {0} at {1}. Clock on controller might be ahead of host."*/),
+                Log.Write(LogLevel.Warning, IXLAVO.Util.TS.Translate(StringResources.GetString(8759)/*"Latency detected in controller {0} at {1}. Clock on controller might be ahead of host."*/),
                                                                      controller.Name,
-                                                                     new EntityReference(entity).ToString(),
+                                                                     new IXLAVO.Integriti.WELLEVIO.EntityKey(entity).ToString(),
                                                                      controllerTime);
                 stamp = DateTime.UtcNow;
             }
@@ -372,7 +372,7 @@ namespace Holders
                 {
                     Singletons.WarningCache warnings = Singletons.WarningCache.Instance;
                     var warning = new HardwareWarning(state.Controller, WarningType.BadPeripheralsDetected, ErrorType.NO_ERROR);
-                    warning.Description = Localization.Translate(StringResources.GetString(9263)/*"Critical module not flashing"*/);
+                    warning.Description = IXLAVO.Util.TS.Translate(StringResources.GetString(9263)/*"Critical module not flashing"*/);
                     warnings.AddOrUpdateWarning(warning);
                 }
                 else
@@ -425,7 +425,7 @@ namespace Holders
                             discovered.SerialNumber = osdp.m_serial.ToString();
                         }
 
-                        string mode = osdp.m_flags.IsSecure ? Localization.Translate(StringResources.GetString(9571)/*"Secure"*/) : Localization.Translate(StringResources.GetString(9556)/*"Clear"*/);
+                        string mode = osdp.m_flags.IsSecure ? IXLAVO.Util.TS.Translate(StringResources.GetString(9571)/*"Secure"*/) : IXLAVO.Util.TS.Translate(StringResources.GetString(9556)/*"Clear"*/);
 
                         var version = new PanelVersion(osdp.m_version, osdp.m_build);
 
@@ -474,15 +474,15 @@ namespace Holders
             switch (osdp.m_type)
             {
                 case OSDP_DEVICES_T.RDR_OSDP_PROXHID:
-                    typeName = Localization.Translate(StringResources.GetString(9769)/*"HID"*/);
+                    typeName = IXLAVO.Util.TS.Translate(StringResources.GetString(9769)/*"HID"*/);
                     return new SiferReader();
 
                 case OSDP_DEVICES_T.RDR_OSDP_PROX:
-                    typeName = Localization.Translate(StringResources.GetString(9810)/*"Short Range"*/);
+                    typeName = IXLAVO.Util.TS.Translate(StringResources.GetString(9810)/*"Short Range"*/);
                     return new SiferReader();
 
                 case OSDP_DEVICES_T.RDR_OSDP_PROXLONG:
-                    typeName = Localization.Translate(StringResources.GetString(9821)/*"Long Range"*/);
+                    typeName = IXLAVO.Util.TS.Translate(StringResources.GetString(9821)/*"Long Range"*/);
                     return new SiferLongRangeReader();
 
                 // Unknown OSDP device types yield null and are neither recorded nor assigned.
