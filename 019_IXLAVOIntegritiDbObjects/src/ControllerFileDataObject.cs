@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
     [Serializable]
     [IXLAVO.ORM.Mapping.Table(Name = "ControllerFileObject")]
-    public class ControllerFileDataObject : DBObject
+    public partial class ControllerFileDataObject : DBObject
     {
         [IXLAVO.ORM.Mapping.PrimaryKeyAttribute(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
         public long ID { get; set; }

@@ -44,7 +44,13 @@ namespace IXLAVO.Integriti.DbObjects
         ELM,
         [IRDescription("SIFER Mobile Access Reader")]
         Siferpass,
-        Undefined = None
+        Undefined = None,
+
+        // Reader and controller firmware targets the firmware update form (047) names; Sifer24 is the SIFER reader
+        [IRDescription("Network Controller")] NetworkController = 13,
+        [IRDescription("M500 Reader")] M500Reader = 14,
+        [IRDescription("SIFER Reader (S4)")] Sifer24S4 = 15,
+        Sifer24 = Sifer
     }
     /// <summary>
     /// These are bit flags and combine with OR. A test for one flag must mask it, because most

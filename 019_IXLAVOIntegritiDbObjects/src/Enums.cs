@@ -96,6 +96,10 @@ namespace IXLAVO.Integriti.DbObjects
 		// pinned down by the callers).
 		Reader = OnboardWiegand, ReaderFixed = UnibusDoorModule, Card = Sifer, LCD = OSDP,
 		CardFormat = Salto, BLE = Aperio,
+
+		// SIFER reader hardware the firmware update form (047) tells apart
+		SIP2 = 12,
+		MercSifer24S4 = 13
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]

@@ -121,6 +121,9 @@ namespace IXLAVO.Integriti.DbObjects
         RfDoorModule = 24,
 
         // The navigation tree's name for an intelligent reader module's LAN type.
-        DCP = InteligentFourDoorReader
+        DCP = InteligentFourDoorReader,
+
+        // Left out of the firmware update form's LAN type list (047)
+        Unknown = -1
     }
 }

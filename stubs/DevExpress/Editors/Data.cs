@@ -160,7 +160,7 @@ namespace DevExpress.Data.Filtering
         public ContainsOperator(OperandProperty collectionProperty, CriteriaOperator condition) : this() { CollectionProperty = collectionProperty; Condition = condition; }
     }
 
-    public class BinaryOperator : CriteriaOperator
+    public partial class BinaryOperator : CriteriaOperator
     {
         public BinaryOperator() { }
         public BinaryOperator(CriteriaOperator left, CriteriaOperator right, BinaryOperatorType type) { LeftOperand = left; RightOperand = right; OperatorType = type; }

@@ -13,11 +13,11 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraEditors.ViewInfo
 {
     /// <summary>Bounds and appearance of a control's parts.</summary>
-    public class BaseStyleControlViewInfo
+    public partial class BaseStyleControlViewInfo
     {
         AppearanceObject paintAppearance;
         AppearanceDefault defaultAppearance;
-        public Rectangle Bounds { get; protected set; }
+        public Rectangle Bounds { get; set; }
         public Rectangle ClientRect { get; protected set; }
         public Rectangle ContentRect { get; protected set; }
         public virtual AppearanceObject Appearance { get; } = new AppearanceObject();

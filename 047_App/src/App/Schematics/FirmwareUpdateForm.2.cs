@@ -128,7 +128,7 @@ namespace App.Schematics
         {
             var typeGroups = lanModules
                 .SelectMany(x => x.SiferReaders)
-                .GroupBy(x => (x.UnibusType, x.FirmwareVersion))
+                .GroupBy(x => (x.ReaderType, x.FirmwareVersion))
                 .GroupBy(x => x.Key.Item1);
 
             foreach (var typeGroup in typeGroups)

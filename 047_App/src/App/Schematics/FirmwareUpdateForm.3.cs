@@ -40,7 +40,7 @@ namespace App.Schematics
             moduleTypeCheckedComboBox.Enabled = firmwareComboBox.Enabled = !allModulesCheck.Checked;
             if (allModulesCheck.Checked)
             {
-                CheckModuleTypeItems(new List<ModuleType>() {ModuleType.HostControllerModuleType});
+                CheckModuleTypeItems(new List<ModuleType>() {ModuleType.Controller});
             }
             else
             {
@@ -48,7 +48,7 @@ namespace App.Schematics
                 // firmware.
                 var focusedRow = firmwareTileView.GetSelectedRows()
                     .Select(WidgetHandle => (FirmwareSummaryDetails)firmwareTileView.GetRow(WidgetHandle))
-                    .FirstOrDefault(t => !t.IsAutoCreated);
+                    .FirstOrDefault(t => !t.IsRecommendedFirmware);
                 CheckModuleTypeItems(GetModuleTypes(focusedRow));
             }
         }
@@ -59,12 +59,12 @@ namespace App.Schematics
             // the filters; with none selected the current filters stay unchanged.
             var selectedFirmware = firmwareTileView.GetSelectedRows()
                 .Select(WidgetHandle => (FirmwareSummaryDetails)firmwareTileView.GetRow(WidgetHandle))
-                .FirstOrDefault(t => !t.IsAutoCreated);
+                .FirstOrDefault(t => !t.IsRecommendedFirmware);
             if (selectedFirmware == null)
                 return;
 
             // A combo value that is not a match mode falls back to All.
-            var currentMode = firmwareComboBox.EditValue is FirmwareMatchMode selectedMode ? selectedMode : FirmwareMatchMode.All;
+            var currentMode = firmwareComboBox.EditValue is FirmwareMatchMode selectedMode ? selectedMode : FirmwareMatchMode.ReadyForUpdateOnline;
 
             var viewFilters = new List<CriteriaOperator>();
             AddModuleTypeFilters(selectedFirmware, currentMode, viewFilters);
@@ -96,7 +96,7 @@ namespace App.Schematics
 
         private void AddModuleTypeFilters(FirmwareSummaryDetails selectedFirmware, FirmwareMatchMode currentMode, List<CriteriaOperator> viewFilters)
         {
-            var selectedIntegritiDevices = moduleTypeCheckedComboBox.Properties.Items.GetCheckedValues().OfType<EntityInfo>().Select(item => item.ModuleType);
+            var selectedIntegritiDevices = moduleTypeCheckedComboBox.Properties.Items.GetCheckedValues().OfType<EntityInfo>().Select(item => EntityManager.GetModuleType(item.EntityType));
 
             // With no module types checked no type filter is added, so all module types pass.
             if (selectedIntegritiDevices.Any())
@@ -108,7 +108,7 @@ namespace App.Schematics
             if (selectedFirmware.ModuleType != ModuleType.None
                 && !allModulesCheck.Checked)
             {
-                if (currentMode == FirmwareMatchMode.All || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
+                if (currentMode == FirmwareMatchMode.ReadyForUpdateOnline || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
                 {
                     // Older versions only: in All and ReadyForUpdateAll modes a row matches when
                     // its version sorts below the selected firmware, so these are the rows the
@@ -124,18 +124,18 @@ namespace App.Schematics
                 }
             }
 
-            if (currentMode == FirmwareMatchMode.All)
+            if (currentMode == FirmwareMatchMode.ReadyForUpdateOnline)
             {
                 // Only the All mode limits rows to devices present on the bus; ReadyForUpdateAll
                 // and the other modes keep absent devices.
-                viewFilters.Add(new BinaryOperator(nameof(FirmwareSummaryDetails.IsPresentOnBus), true));
+                viewFilters.Add(new BinaryOperator(nameof(LanModuleDetails.IsPresentOnBus), true));
             }
         }
 
         private void ApplySiferReaderFilter(FirmwareSummaryDetails selectedFirmware, FirmwareMatchMode currentMode, List<CriteriaOperator> viewFilters)
         {
             viewFilters.Add(
-                new ContainsOperator(nameof(FirmwareSummaryDetails.SiferReaders),
+                new ContainsOperator(nameof(LanModuleDetails.SiferReaders),
                     new BinaryOperator("ReaderType", selectedFirmware.UnibusType)));
 
             var relatedFilters = new List<CriteriaOperator>
@@ -144,7 +144,7 @@ namespace App.Schematics
             };
 
             CriteriaOperator currentModeFilter = null;
-            if (currentMode == FirmwareMatchMode.All || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
+            if (currentMode == FirmwareMatchMode.ReadyForUpdateOnline || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
             {
                 currentModeFilter = new BinaryOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion),
                     selectedFirmware.SortableFirmwareVersion, BinaryOperatorType.Less);
@@ -159,7 +159,7 @@ namespace App.Schematics
             {
                 // The same version criterion is applied twice: inside Contains for the master
                 // rows, and directly on the reader detail view.
-                viewFilters.Add(new ContainsOperator(nameof(FirmwareSummaryDetails.SiferReaders), currentModeFilter));
+                viewFilters.Add(new ContainsOperator(nameof(LanModuleDetails.SiferReaders), currentModeFilter));
                 relatedFilters.Add(currentModeFilter);
             }
 
@@ -171,7 +171,7 @@ namespace App.Schematics
         private void ApplyUnibusModuleFilter(FirmwareSummaryDetails selectedFirmware, FirmwareMatchMode currentMode, List<CriteriaOperator> viewFilters)
         {
             viewFilters.Add(
-                new ContainsOperator(nameof(FirmwareSummaryDetails.UnibusModules),
+                new ContainsOperator(nameof(LanModuleDetails.UnibusModules),
                     new BinaryOperator("UnibusType", selectedFirmware.UnibusType)));
             
             var relatedFilters = new List<CriteriaOperator>
@@ -180,7 +180,7 @@ namespace App.Schematics
             };
 
             CriteriaOperator currentModeFilter = null;
-            if (currentMode == FirmwareMatchMode.All || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
+            if (currentMode == FirmwareMatchMode.ReadyForUpdateOnline || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
             {
                 currentModeFilter = new BinaryOperator(nameof(FirmwareSummaryDetails.SortableFirmwareVersion), selectedFirmware.SortableFirmwareVersion, BinaryOperatorType.Less);
             }
@@ -193,7 +193,7 @@ namespace App.Schematics
             {
                 // The same version criterion goes into Contains for the master rows and directly
                 // into the module detail view.
-                viewFilters.Add(new ContainsOperator(nameof(FirmwareSummaryDetails.UnibusModules), currentModeFilter));
+                viewFilters.Add(new ContainsOperator(nameof(LanModuleDetails.UnibusModules), currentModeFilter));
                 relatedFilters.Add(currentModeFilter);
             }
             
@@ -208,12 +208,12 @@ namespace App.Schematics
             {
                 case UnibusType.NetworkController:
                 case UnibusType.M500Reader:
-                    return nameof(FirmwareSummaryDetails.SiferReaders);
+                    return nameof(LanModuleDetails.SiferReaders);
                 default:
                     // Types listed in NotUniBusDevices and None have no column and return an empty
                     // string.
                     if(selectedFirmware.UnibusType != UnibusType.None && !UnibusModule.NotUniBusDevices.Contains(selectedFirmware.UnibusType))
-                        return nameof(FirmwareSummaryDetails.UnibusModules);
+                        return nameof(LanModuleDetails.UnibusModules);
                     break;
             }
 

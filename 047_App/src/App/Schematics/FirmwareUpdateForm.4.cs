@@ -45,7 +45,7 @@ namespace App.Schematics
                 }
 
                 //Ensure we can do firmware update on the selected LAN modules
-                if (selectedFirmware.FirmwareFile.FileType == FirmwareFileType.Controller && selectedFirmware.FirmwareFile.TargetModuleType == ModuleType.Controller)
+                if (selectedFirmware.FirmwareFile.FileType == FirmwareFileType.Firmware && selectedFirmware.FirmwareFile.TargetModuleType == ModuleType.Controller)
                 {
                     //Check controller version before updating
                     Version osVersion = new Version(Misc.GetApplicationVersionString());
@@ -205,11 +205,11 @@ namespace App.Schematics
             //Take all firmwares that match
             var xFirmware = firmwareSummaries
                 .Where(f => f.TargetType == x)
-                .OrderByDescending(f => f.FW).ToList();
+                .OrderByDescending(f => f.SortableFirmwareVersion).ToList();
 
             var yFirmware = firmwareSummaries
                 .Where(f => f.TargetType == y)
-                .OrderByDescending(f => f.FW).ToList();
+                .OrderByDescending(f => f.SortableFirmwareVersion).ToList();
 
             //Get the latest recommended xFirmware that is the same module type as our selected modules
             FirmwareSummaryDetails xLatestFw = xFirmware.Where(f => f.IsRecommendedFirmware).FirstOrDefault() ??

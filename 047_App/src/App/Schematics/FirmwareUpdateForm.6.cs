@@ -222,6 +222,11 @@ namespace App.Schematics
 
 			public long SortableFirmwareVersion => ToFirmwareVersionKey(FirmwareVersion);
 
+			public string ModuleFirmwareVersion => FirmwareVersion?.ToString();
+
+			/// <summary>The panel (controller) the module belongs to, from its natural key.</summary>
+			public int ModuleTemplateID => NaturalKey.GetPartition(ID);
+
 			[IRDisplayName("Module Type")]
 			public ModuleType ModuleType { get; set; }
 

@@ -263,9 +263,9 @@ namespace App.Schematics
         {
             // VMOD LAN modules are left out of the list, so they never appear or get counted for
             // updates.
-            var lanModuleList = ClientContext.ClientSession.DataServices.ListAll<LANModuleBase>().Where(z => z.LANModuleType != LANModuleType.VMOD).ToList();
+            var lanModuleList = ClientContext.ClientSession.DataServices.ListAll<LANModuleBase>().Where(z => z.LANModuleType != LANModuleType.VitrualModule).ToList();
             var uniBusModules = ClientContext.ClientSession.DataServices.ListAll<UnibusModule>().ToList();
-            var discoveredReaders = ClientContext.ClientSession.DataServices.ListAll<DiscoveredSiferReader>().ToList();
+            var discoveredReaders = ClientContext.ClientSession.DataServices.ListAll<IXLAVO.Integriti.DbObjects.DiscoveredSiferReader>().ToList();
 
             foreach (var lanModule in lanModuleList)
             {
@@ -274,7 +274,7 @@ namespace App.Schematics
                 // uniBus modules and discovered readers are attached to a LAN module by matching
                 // its ID. Items whose parent ID matches no listed LAN module, including those
                 // under a VMOD, are dropped.
-                details.UnibusModules = uniBusModules.Where(u => u.LANModuleID == lanModule.ID).Select(u => new UnibusModuleDetails(u)).ToList();
+                details.UnibusModules = uniBusModules.Where(u => u.LANModule?.ID == lanModule.ID).Select(u => new UnibusModuleDetails(u)).ToList();
 
                 details.SiferReaders = discoveredReaders.Where(u => u.ModuleID == lanModule.ID).Select(u => new SiferReaderDetails(u))
                     .ToList();

@@ -19,6 +19,9 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
 
         public override string EditorTypeName => "CheckedImageComboBoxEdit";
 
+        /// <summary>The property of an item's value that holds the item's image.</summary>
+        public string ImageMember { get; set; }
+
         public static void Register()
         {
             EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo("CheckedImageComboBoxEdit",
