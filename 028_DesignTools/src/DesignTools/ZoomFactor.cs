@@ -39,6 +39,11 @@ namespace DesignTools
         /// </summary>
         public static readonly ZoomFactor MaxZoom = new ZoomFactor(32, 1);
 
+        /// <summary>
+        /// The zoom levels a zoom list offers, smallest first (25% to 400%).
+        /// </summary>
+        public static readonly ZoomFactor[] Values = { new ZoomFactor(1, 4), new ZoomFactor(1, 2), new ZoomFactor(3, 4), One, new ZoomFactor(2, 1), new ZoomFactor(4, 1) };
+
         static string PercentFormatString = "{0}%";
 
         public int Denominator { get { return denominator; } }

@@ -5,7 +5,6 @@ using DevExpress.XtraBars;
 using IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Schematics;
-using IXLAVO.Integriti.VectorGraphics.Svg;
 using IXLAVO.ORM;
 
 namespace App.Schematics
@@ -127,10 +126,10 @@ namespace App.Schematics
                     {
                         commandMenuItem.Tag = new CommandContext()
                         {
-                            presenterCommand = presenterCommand,
-                            associatedObjects = new List<DBObject> { dbObject },
-                            activateValidation = requireValidate,
-                            activateCredentialsValidation = requireHasCredentialsValidate
+                            Command = presenterCommand,
+                            Objects = new List<DBObject> { dbObject },
+                            StartTimer = requireValidate,
+                            GotoLocalView = requireHasCredentialsValidate
                         };
                     }
 

@@ -274,7 +274,7 @@ namespace App.Schematics
             // collection.
             foreach (var mapDocument in SchematicMapSubControls.ToList())
             {
-                mapDocument.RefreshMaps();
+                (mapDocument as LayerContainer)?.RefreshLayers();
             }
         }
 
@@ -368,7 +368,7 @@ namespace App.Schematics
     /// <summary>
     /// This class is needed to render a single map inside the schematic map group.
     /// </summary>
-    public class SchematicElementMapper : SchematicMapDocument
+    public partial class SchematicElementMapper : SchematicMapDocument
     {
         public SchematicElementMapper(BrowserHostedControl owner) : base(owner)
         {

@@ -39,8 +39,8 @@ namespace App.Schematics
                 {
                     ((SchematicElementDetails)element.Element.ElementDetails).FovSelection = element.Selection;
                 }
-                ((System.Collections.CollectionBase)navBar.Items).Clear();
-                ((System.Collections.CollectionBase)navBar.Groups).Clear();
+                navBar.Items.Clear();
+                navBar.Groups.Clear();
                 var phrases = presenter.PresentedElements
                     .Select(x => x.ElementDetails)
                     .OfType<SchematicElementDetails>();
@@ -77,7 +77,7 @@ namespace App.Schematics
             }
         }
 
-        private void SelectTreeNode(LayerContainer container)
+        private void SelectTreeNode(DesignTools.SchematicDocument container)
         {
             TreeListNode node = null;
             // With elements selected, the tree key is "schematicId:elementId" and the first
@@ -290,15 +290,15 @@ namespace App.Schematics
             if (action is CommandContext wrap)
             {
                 action = wrap;
-                askFirst = wrap.RequiresValidation;
-                isSecure = wrap.RequiresCredentials;
+                askFirst = wrap.StartTimer;
+                isSecure = wrap.GotoLocalView;
             }
             else
             {
                 // Because Any() is used, one element that needs confirmation or credentials makes
                 // the check apply to the whole selection.
-                askFirst = selectedElements.Any(x => x.HasActionWithConfirmation);
-                isSecure = selectedElements.Any(x => x.RequestSecureAction);
+                askFirst = selectedElements.Any(x => x.ActionsRequireValidation);
+                isSecure = selectedElements.Any(x => x.ActionsRequireCredentials);
             }
 
             if (askFirst)
@@ -322,7 +322,7 @@ namespace App.Schematics
                 }
                 else if (action is CommandContext)
                 {
-                    caption = ((CommandContext)action).Action.Caption;
+                    caption = ((CommandContext)action).Command.Caption;
                 }
                 else if (action is ShowVideoAtPointMenuItem)
                 {

@@ -32,10 +32,8 @@ namespace App.Schematics {
 	using IXLAVO.Integriti.Design;
 	using IXLAVO.Integriti.Client.UI.Modules.Schematics;
 	using IXLAVO.Integriti.Client.UI.Modules.Schematics.StateManagement;
-	using IXLAVO.Integriti.Client.UI.Modules.Schematics.Actions;
 	using IXLAVO.Integriti.DbObjects.Contexts;
 	using IXLAVO.Integriti.Scheduler.Actions;
-	using IXLAVO.Integriti.Security.Commands;
 	using IXLAVO.ORM;
 	using IXLAVO.Integriti.DbObjects;
 	using IXLAVO.Integriti.Common;
@@ -53,23 +51,23 @@ namespace App.Schematics {
 		{
 			// For multi-entity commands, each entity's preset is visited before the command itself
 			// runs.
-			if (context.Definition.CommandType == CommandFlags.MultipleEntity)
-				foreach (DBObject e in context.Entities)
+			if (context.Command.CommandType == CommandFlags.MultipleEntity)
+				foreach (DBObject e in context.Objects)
 					GoToElementPreset (e);
 			// A single-entity command runs once per entity, with Entity reassigned each time. A
 			// collection command gets the whole list in one call.
-			var entityItem = context.Definition.Command as EntityBaseItem;
+			var entityItem = context.Command.Command as EntityBaseItem;
 			if (entityItem != null)
 			{
-				foreach (DBObject e in context.Entities)
+				foreach (DBObject e in context.Objects)
 				{
 					entityItem.Entity = e;
 					entityItem.Execute();
 				}
 			}
-			else if (context.Definition.Command is EntityCollectionBase collectionItem)
+			else if (context.Command.Command is EntityCollectionBase collectionItem)
 			{
-				collectionItem.Entitys = context.Entities;
+				collectionItem.Entitys = context.Objects;
 				collectionItem.Execute();
 			}
 		}
@@ -85,11 +83,11 @@ namespace App.Schematics {
 			// Only the non-asynchronous external program actions run here, before the whole action
 			// XML is passed to RunTaskActionNow with the same objects.
 			foreach (RunExternalProgramTaskAction externalAction in action.Command.GetFlattenedChildren().OfType< RunExternalProgramTaskAction>().
-			         Where(candidate => !candidate.RunAsynchronously))
-				externalAction.Execute (new SchematicMapContext(Util.GetHostName(), ClientContext.ClientSession.ClientConnectionId,
+			         Where(candidate => candidate.ExecuteLocally))
+				externalAction.Execute (new SchematicMapContext(IXLAVO.Integriti.Common.Util.GetHostName(), ClientContext.ClientSession.ClientConnectionId,
 				                                                                   ClientContext.ClientSession.CurrentOperator, associatedObjects));
 			ClientContext.ClientSession.Services.UtilityServices.RunTaskActionNow(
-				action.CommandXML, new SchematicMapContext(Util.GetHostName(), ClientContext.ClientSession.ClientConnectionId,
+				action.CommandXML, new SchematicMapContext(IXLAVO.Integriti.Common.Util.GetHostName(), ClientContext.ClientSession.ClientConnectionId,
 				                                                                      ClientContext.ClientSession.CurrentOperator, associatedObjects));
 		}
 		private void DispatchCommand(CommandDefinition definition)

@@ -41,12 +41,12 @@ namespace App.Schematics
             // NOTE this is also pretty slow :(
             foreach (var schematicItem in document.Content)
             {
-                foreach (var element in schematicItem.AllElements)
+                foreach (var element in schematicItem.GetAllElements())
                 {
                     // Matches when any object info on the element refers to the requested object.
                     if (element.ElementDetails is SchematicElementDetails elementDetails
                         && elementDetails.ObjectInfos
-                        .Any(o => ((IInfoForElement)o).ObjectRef == objRef))
+                        .Any(o => o.AssociatedObjectTypedId == objRef))
                     {
                         elementToZoomTo = element;
                         schematicItemWithElement = schematicItem;
@@ -63,7 +63,7 @@ namespace App.Schematics
             if (elementToZoomTo != null)
             {
                 // Zoom into element
-                schematicItemWithElement.TryZoomTo(elementToZoomTo, zoomPercent);
+                schematicItemWithElement.ZoomToElement(elementToZoomTo, zoomPercent);
                 Log.Write(LogLevel.Debug,
                     "Zooming to Element '{0}' on Schematic '{1}' at {2} percent",
                     elementToZoomTo.ElementDetailsDescription, CurrentSchematic?.Name ?? "NULL", zoomPercent);
@@ -215,7 +215,7 @@ namespace App.Schematics
                 // Dictionary.Add throws if the same schematic ID appears twice in the content.
                 itemsForLookup.Add(((Schematic)contentItem.Schematic).ID, new MapItemDetails(((Schematic)contentItem.Schematic).ID, ((Schematic)contentItem.Schematic).Name));
 
-                foreach (var element in contentItem.AllElements.Where(o => o.ElementType == ActiveMapDetailsTaskElementType))
+                foreach (var element in contentItem.GetAllElements().Where(o => o.ElementType == ActiveMapDetailsTaskElementType))
                 {
                     var details = new MapItemDetails(((Schematic)contentItem.Schematic).ID, ((Schematic)contentItem.Schematic).Name, element.ID, !string.IsNullOrWhiteSpace(element.ElementDetailsDescription) ? element.ElementDetailsDescription : element.ElementTypeDescription, element.ElementTypeDescription);
 
@@ -257,15 +257,15 @@ namespace App.Schematics
                 (MethodInvoker)(() =>
 
             {
-                mapGroupAutoOrientationToggleSwitch.Checked = document.Overlay is SchematicMapDocument mapDocument
+                groupToggle.Checked = document.Overlay is SchematicMapDocument mapDocument
                     && mapDocument.AutoOrientMapGroupHierarchy;
 
                 // Update the drop down as well
-                mapListTreeListLookUpEdit.Properties.DataSource = itemsForLookup.Values;
+                mapLookupEditor.DataSource = itemsForLookup.Values;
                 // These field names bind the tree hierarchy to MapItemDetails.ID and
                 // MapItemDetails.ParentId.
-                mapListTreeListLookUpEdit.Properties.TreeList.KeyFieldName = "ID";
-                mapListTreeListLookUpEdit.Properties.TreeList.ParentFieldName = "ParentId";
+                mapLookupEditor.TreeList.KeyFieldName = "ID";
+                mapLookupEditor.TreeList.ParentFieldName = "ParentId";
             }));
 
         }
@@ -345,7 +345,7 @@ namespace App.Schematics
                 // Elements are zoomed to 25 percent, and only when the element is found on its own
                 // map.
                 if (element != null)
-                    map.TryZoomTo(element, 25u);
+                    map.ZoomToElement(element, 25u);
             }
         }
 
@@ -361,7 +361,7 @@ namespace App.Schematics
             {
                 // Layers are matched by their name containing the element's GUID text.
                 foreach (var layer in map.Layers.Where(o => o.Name.Contains(elementGuid.ToString())))
-                    map.SetFormatForLayerDetail(layer, new LayerFormat() { IsVisible = true });
+                    map.UpdateLayer(layer, new LayerFormat() { IsVisible = true });
             }
         }
 
@@ -372,7 +372,7 @@ namespace App.Schematics
             // SelectedIndex is -1 when nothing is chosen, so no tooltip mode is applied.
             if (comboBox.SelectedIndex >= 0)
             {
-                document.ShowTooltips((ApplicationFormat.ShowTooltips)((ImageComboBoxItem)comboBox.SelectedItem).Value);
+                document.SetTooltipMode((ApplicationFormat.ShowTooltips)((ImageComboBoxItem)comboBox.SelectedItem).Value);
             }
         }
 
@@ -383,7 +383,7 @@ namespace App.Schematics
             // With no selection, the camera view display mode is left unchanged.
             if (comboBox.SelectedIndex >= 0)
             {
-                document.ShowFovs((ApplicationFormat.ShowFovs)((ImageComboBoxItem)comboBox.SelectedItem).Value);
+                document.SetFovMode((ApplicationFormat.ShowFovs)((ImageComboBoxItem)comboBox.SelectedItem).Value);
             }
         }
 

@@ -21,6 +21,7 @@ using IXLAVO.Integriti.VectorGraphics.Formats;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using WindowType = DesignTools.ZoomFactor;
 
 namespace App.Schematics
 {
@@ -76,7 +77,7 @@ namespace App.Schematics
         private BarEditItem tooltipsItem;
         private RepositoryItemImageComboBox tooltipsComboRepository;
         private object syncLock = new object();
-        private List<Action> pendingActions = new List<Action>();
+        private List<System.Action> pendingActions = new List<System.Action>();
         private ThrottledAction loadDebouncer = new ThrottledAction(TimeSpan.FromSeconds(5));
         private List<SchematicElementDetails> selectedElements = new List<SchematicElementDetails>();
         private ShowVideoAtPointMenuItem elementGroup = new ShowVideoAtPointMenuItem();
@@ -266,7 +267,7 @@ namespace App.Schematics
             detailsButton.Down = detailsPanel.Visibility != DockVisibility.Hidden;
         }
 
-        public void RunWhenReady(Action action)
+        public void RunWhenReady(System.Action action)
         {
             lock (syncLock)
             {

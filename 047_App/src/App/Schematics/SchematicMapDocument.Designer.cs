@@ -36,7 +36,7 @@ namespace App.Schematics
     /// <summary>
     /// Manages a schematic map document: upgrades stored maps, caches associated objects, presenter rules and states, and feeds the vector graphics view.
     /// </summary>
-    public class SchematicMapDocument : LayerContainer
+    public partial class SchematicMapDocument : LayerContainer
     {
         #region Fields
 

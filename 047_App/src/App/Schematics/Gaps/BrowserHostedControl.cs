@@ -24,6 +24,12 @@ namespace App.Schematics
 
         public SchematicDocument ElementsManager => CurrentDocument;
 
+        /// <summary>The map documents the view holds.</summary>
+        public System.Collections.Generic.IEnumerable<LayerContainer> Content => System.Linq.Enumerable.OfType<LayerContainer>(Documents);
+
+        /// <summary>The document shown on top (the first one).</summary>
+        public SchematicDocument Overlay => CurrentDocument;
+
         public ApplicationFormat.ShowTooltips TooltipSettings => TooltipMode;
 
         public ApplicationFormat.ShowFovs ShowFOVs => FovMode;
