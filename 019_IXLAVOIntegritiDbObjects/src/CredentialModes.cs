@@ -35,5 +35,21 @@ namespace IXLAVO.Integriti.DbObjects
 
 		[IRDescriptionAttribute("Triple Credential")]
 		TripleCredential = 7,
+
+		// Door reader modes the door editor's reader association (047) offers
+		[IRDescriptionAttribute("Disabled")]
+		Disabled = 8,
+		[IRDescriptionAttribute("Read Only")]
+		ReadOnly = 9,
+		[IRDescriptionAttribute("Read Or Local Keypad")]
+		ReadOrLocalKeypad = 10,
+		[IRDescriptionAttribute("Two Forms Of Access")]
+		TwoFormsOfAccess = 11,
+		[IRDescriptionAttribute("Read Or Remote Keypad")]
+		ReadOrRemoteKeypad = 12,
+		[IRDescriptionAttribute("Accessible Device")]
+		AccessibleDevice = 13,
+		[IRDescriptionAttribute("Read Or Dynamic REX")]
+		ReadOrDynamicREX = 14
 	};
 }

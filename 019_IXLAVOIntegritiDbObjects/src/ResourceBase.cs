@@ -38,6 +38,10 @@ namespace IXLAVO.Integriti.DbObjects
             Image,
             [IRDescription("Sound")]
             Noise,
+
+            // Macro media the control workstation action picks (047)
+            [IRDescription("Macro")]
+            Macro
         }
 
         public override string ToString()

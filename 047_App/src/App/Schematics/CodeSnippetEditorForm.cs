@@ -57,12 +57,12 @@ namespace App.Schematics
             // the enum values. The same holds for the constructor and OK.
             switch ((CustomEnhancementLicenseType)cboEncMode.SelectedIndex)
             {
-                case CustomEnhancementLicenseType.MachineLicensed:
+                case CustomEnhancementLicenseType.Default:
                     // Encrypted modes decrypt the editor text as the source to compile. Only None
                     // wraps it with the usings and the namespace.
                     crypto.TryDecrypt(CodeText, out srcToCompile, "SNIPPET_KEY_PLACEHOLDER");
                     break;
-                case CustomEnhancementLicenseType.OpenSource:
+                case CustomEnhancementLicenseType.WithProductKey:
                     crypto.TryDecrypt(CodeText, out srcToCompile, LicenseKeys.ProductKey);
                     break;
                 case CustomEnhancementLicenseType.None:
@@ -72,7 +72,7 @@ namespace App.Schematics
                     throw new NotSupportedException();
             }
             string errs;
-            if(CustomCodeManager.TestCompile(new CallPointRequest("Test Compile", srcToCompile, txtReferences.Text), out errs))
+            if(CustomCodeManager.TestCompile(new IXLAVO.CompilerServices.CallPointRequest("Test Compile", srcToCompile, txtReferences.Text), out errs))
             {
                 txtErrors.Text = TS.Translate("OK");
             }

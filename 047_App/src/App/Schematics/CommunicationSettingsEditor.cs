@@ -137,7 +137,7 @@ public class CommunicationSettingsEditor : XtraUserControl
 			IServiceDataEditor serviceDataEditor = control as IServiceDataEditor;
 			if (serviceDataEditor != null)
 			{
-				serviceDataEditor.SerialisedServiceDataChanged += OnSerialisedServiceDataChanged;
+				serviceDataEditor.DataReceived += OnSerialisedServiceDataChanged;
 			}
 			// Layout is suspended so removing the old editor and docking the new one cause a
 			// single relayout.

@@ -93,6 +93,25 @@ namespace App.Schematics {
                 return writer.ToString();
             }
         }
+
+        /// <summary>
+        /// The options read from their XML text, as the type the provider's typeMethodName returns;
+        /// a new instance of that type when the text is blank, and null when the provider has no
+        /// such method.
+        /// </summary>
+        public static object GetCustomSettings( ICustomEnhancementCodeProvider codeProvider, string xml, string typeMethodName ) {
+            var ep = GetEntryPoint( codeProvider, typeMethodName );
+            var type = ep.Result == CustomCodeManager.GetEntryPointResult.Results.OK ? ep.Method.Invoke( null, null ) as Type : null;
+            if ( type == null ) {
+                return null;
+            }
+            if ( string.IsNullOrWhiteSpace( xml ) ) {
+                return Activator.CreateInstance( type );
+            }
+            using ( var reader = new StringReader( xml ) ) {
+                return new XmlSerializer( type ).Deserialize( reader );
+            }
+        }
     }
 
     /// <summary>

@@ -898,11 +898,11 @@ namespace App.Schematics
             };
             model.TheReader.RdrArmingMode = IXLAVO.Integriti.SharedTypes.DTO.DoorReaderAssociation.ConvertArmingMode(armingMode, isOutside);
 
+            IXLAVO.Integriti.SharedTypes.DTO.DoorReaderAssociation.ArmingMode armingMode2;
             while (true)//reader edit form/ warn if select wrong dropdown type
             {
                 if (ThingEditDialog.EditThing(model) != System.Windows.Forms.DialogResult.OK)
                     return;   //--the edit was cancelled, so nothing is changed
-                IXLAVO.Integriti.SharedTypes.DTO.DoorReaderAssociation.ArmingMode armingMode2;
                 if (!IXLAVO.Integriti.SharedTypes.DTO.DoorReaderAssociation.ConvertArmingMode(model.TheReader.RdrArmingMode, isOutside, out armingMode2))
                 {
                     if (DialogResult.Cancel != MessageBox.Show(TS.TranslateFS("The selected 'Arm Mode' is not valid for a reader on this side of the door."),

@@ -71,9 +71,9 @@ namespace App.Schematics
             
             // Re-resolves the navigation group when it is missing or no longer matches the
             // serialized ID. If nothing is serialized, ID 1 is used.
-            if( m_settings.ImportSettings.NavigationGroup == null || m_settings.ImportSettings.NavigationGroup.ID != m_settings.ImportSettings.NavigationGroupSerialized.ID )
+            if( m_settings.ImportSettings.NavigationGroup == null || !Equals( m_settings.ImportSettings.NavigationGroup.ID, m_settings.ImportSettings.NavigationGroupSerialized.ID ) )
                 m_settings.ImportSettings.NavigationGroup = ClientContext.ClientSession.DataServices.GetObjectById<NavigationGroup>( m_settings.ImportSettings.NavigationGroupSerialized?.ID ?? 1 );
-            if( m_settings.ExportSettings.NavigationGroup == null || m_settings.ExportSettings.NavigationGroup.ID != m_settings.ExportSettings.NavigationGroupSerialized.ID )
+            if( m_settings.ExportSettings.NavigationGroup == null || !Equals( m_settings.ExportSettings.NavigationGroup.ID, m_settings.ExportSettings.NavigationGroupSerialized.ID ) )
                 m_settings.ExportSettings.NavigationGroup = ClientContext.ClientSession.DataServices.GetObjectById<NavigationGroup>( m_settings.ExportSettings.NavigationGroupSerialized?.ID ?? 1 );
 
 

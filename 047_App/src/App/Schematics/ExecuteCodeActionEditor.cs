@@ -141,7 +141,7 @@ namespace App.Schematics
             var obj = propertyGridCustomEnhancement.SelectedObject as CustomEnhancementPerInstanceSettings;
             var customSettings = obj != null ? obj.PerInstanceSettings : propertyGridCustomEnhancement.SelectedObject;
 
-            var updatedXml = CodeProviderHelper.FetchUpdatedCustomSettings(m_action.SelectedCustomEnhancement?.Value as ICustomEnhancementCodeProvider ?? m_action, customSettings, GetCustomSettingsMethodName());
+            var updatedXml = CodeProviderHelper.SerializeOptions(m_action.SelectedCustomEnhancement?.Value as ICustomEnhancementCodeProvider ?? m_action, customSettings, GetCustomSettingsMethodName());
 
             // A blank result leaves the stored XML as it was rather than clearing it.
             if (!string.IsNullOrWhiteSpace(updatedXml))
@@ -155,7 +155,7 @@ namespace App.Schematics
         {
             // The method name must match the one GetCustomSettings used, or the XML would be read
             // and written against different types.
-            return m_action.SelectedCustomEnhancement?.Value == null ? nameof(ExecuteCodeAction.GetCustomSettingsType) : nameof(CustomEnhancementPerInstanceSettings.GetPerInstanceCustomSettingsType);
+            return m_action.SelectedCustomEnhancement?.Value == null ? "GetCustomSettingsType" : "GetPerInstanceCustomSettingsType";
         }
         #region ITaskActionEditor
 
@@ -199,7 +199,7 @@ namespace App.Schematics
                 m_action!.ReferencedAssemblies = dialog.ReferencedAssemblies;
                 m_action!.EncryptionMode = dialog.EncryptionMode;
                 // IsEncrypted is derived from the mode so the two never disagree.
-                m_action!.IsEncrypted = m_action!.EncryptionMode != EncryptionMode.None;
+                m_action!.IsEncrypted = m_action!.EncryptionMode != CustomEnhancementLicenseType.None;
                 // Rebinding refreshes the read-only encryption box after the mode changes.
                 bindingSource1.ResetBindings(false);
                 // New code may declare a different settings type, so the grid is rebuilt.
@@ -244,7 +244,7 @@ namespace App.Schematics
                 return;
             }
             // The picker lists only enhancements whose trigger type is Tasks.
-            var nodeDomain = new FindEntityForm.EntityCategory(TS.Translate("Custom Enhancements"), null, typeof(CustomEnhancement), IXLAVO.ORM.Filter.Equal(nameof(CustomEnhancement.TriggerType), CustomEnhancement.EnhancementType.Tasks), null);
+            var nodeDomain = new FindEntityForm.EntityCategory(TS.Translate("Custom Enhancements"), null, typeof(CustomEnhancement), IXLAVO.ORM.Filter.Equal(nameof(CustomEnhancement.TriggerType), CustomEnhancement.EnhancementType.TaskAction), null);
             var customEnhancement = FindEntityForm.SelectObject<CustomEnhancement>(new[] { nodeDomain }, FindEntityForm.CategoryLoadMode.Exclusive, (ControllerBase)null, 0);
 
             if (customEnhancement != null)

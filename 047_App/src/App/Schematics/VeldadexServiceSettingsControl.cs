@@ -71,7 +71,7 @@ namespace App.Schematics
         /// <summary>
         /// Event fired when the SerialisedServiceData property is changed
         /// </summary>
-        public event EventHandler<string> ServiceDataChanged;
+        public event EventHandler<string> DataReceived;
 
         #endregion
 
@@ -192,7 +192,7 @@ namespace App.Schematics
 
                     // Listeners are notified only after a successful server call; on an exception
                     // the stored data and the event are left untouched.
-                    ServiceDataChanged?.Invoke(this, SerialisedServiceData);
+                    DataReceived?.Invoke(this, SerialisedServiceData);
                 }
             }
             catch (Exception ex)
@@ -223,7 +223,7 @@ namespace App.Schematics
                     var serviceSettings = SerializeHelper.DeserializeItem<Veldadex1KServiceData>(SerialisedServiceData);
                     serviceSettings.UpdateCertificateDetails(certificateDetails);
                     SerialisedServiceData = SerializeHelper.SerializeItem(serviceSettings);
-                    ServiceDataChanged?.Invoke(this, SerialisedServiceData);
+                    DataReceived?.Invoke(this, SerialisedServiceData);
                 }
             }
             catch (Exception ex)
@@ -304,7 +304,7 @@ namespace App.Schematics
                     var dataSourceJson = SerializeHelper.SerializeItem(DataSource as Veldadex1KElevatorIntegrationServiceSettings);
 
                     // Only the current settings and service data are sent; nothing in this control
-                    // changes afterwards, so no ServiceDataChanged is raised.
+                    // changes afterwards, so no DataReceived is raised.
                     ClientContext.ClientSession.Services.UtilityServices.ClearVELDADEX1KUsers(dataSourceJson, SerialisedServiceData);
                 }
 
