@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
+using IXLAVO.Integriti.Client.UI.Modules.PhotoID;
+using IXLAVO.Integriti.Client.UI.Modules.PhotoID.Elements;
 
 
 namespace App.Schematics

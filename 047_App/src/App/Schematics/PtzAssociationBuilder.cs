@@ -288,7 +288,7 @@ namespace App.Schematics
                                     .Device, entity.Entity)
                                 {
                                     PtzId = association.PtzId,
-                                    AssociationSource = RefCCTVCameraEntity.AssociationSourceType.Automatic
+                                    AssociationSource = RefCCTVCameraEntity.AssociationSourceType.FromSchematics
                                 });
                         }
                         else if (association is DeviceAssociation idevice)
@@ -299,7 +299,7 @@ namespace App.Schematics
                                     .ReferenceDevice, device.Device)
                                 {
                                     PtzId = association.PtzId,
-                                    AssociationSource = RefCCTVCameraEntity.AssociationSourceType.Automatic
+                                    AssociationSource = RefCCTVCameraEntity.AssociationSourceType.FromSchematics
                                 });
                         }
                     }
