@@ -220,6 +220,12 @@ namespace App.Schematics
             return "";
         }
 
+        /// <summary>
+        /// The form lists the modules of every controller, so no one controller is current and a
+        /// file uploaded here keeps the default ownership (0, shared by all).
+        /// </summary>
+        private long GetCurrentControllerEntityId() => 0L;
+
         private void OnUploadFirmwareClick(object sender, EventArgs e)
         {
             string selectedFile;

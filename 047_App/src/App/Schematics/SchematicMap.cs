@@ -368,10 +368,19 @@ namespace App.Schematics
     /// <summary>
     /// This class is needed to render a single map inside the schematic map group.
     /// </summary>
-    public partial class SchematicElementMapper : SchematicMapDocument
+    public class SchematicElementMapper : SchematicMapDocument
     {
         public SchematicElementMapper(BrowserHostedControl owner) : base(owner)
         {
+        }
+
+        /// <summary>Hands the map's reference coordinates to the view, which estimates positions from them.</summary>
+        public void LoadCoordinateEstimator()
+        {
+            VectorGraphicsManager.SendMapPropertiesToJS(CurrentSchematic.ID, new MapFormat
+            {
+                GeoReferencedCoordinateList = ToVectorGraphicsCoordinates(CurrentSchematic.GeoReferencedCoordinates)
+            });
         }
 
         /// <summary>

@@ -442,5 +442,25 @@ namespace App.Schematics
         {
             ReloadSchematic();
         }
+
+        /// <summary>Elements of this type are listed (under their map) in the map lookup.</summary>
+        private const IXLAVO.Integriti.Design.Elements.ElementTypes ActiveMapDetailsTaskElementType = IXLAVO.Integriti.Design.Elements.ElementTypes.Map;
+
+        /// <summary>The element whose mouse-down action repeats, and that action's id.</summary>
+        private sealed class ElementSelection
+        {
+            public SchematicElementDetails Details;
+            public Guid ElementGuid;
+        }
+
+        /// <summary>Raises a status change again on the control's own thread.</summary>
+        private sealed class EventForwarder
+        {
+            public SchematicMapControl Owner;
+            public object Sender;
+            public EventArgs Args;
+
+            public void Forward() => Owner.OnStatusChanged(Sender, Args);
+        }
     }
 }

@@ -36,7 +36,7 @@ namespace App.Schematics
     /// <summary>
     /// Manages a schematic map document: upgrades stored maps, caches associated objects, presenter rules and states, and feeds the vector graphics view.
     /// </summary>
-    public partial class SchematicMapDocument : LayerContainer
+    public class SchematicMapDocument : LayerContainer
     {
         #region Fields
 
@@ -109,6 +109,9 @@ namespace App.Schematics
         /// Initializes a new instance.
         /// </summary>
         /// <param name="host">The control that hosts the map.</param>
+        /// <summary>Whether the maps of the group are turned to their hierarchy's orientation.</summary>
+        public bool AutoOrientMapGroupHierarchy { get; set; }
+
         public SchematicMapDocument(BrowserHostedControl host) : base(host)
         {
         }

@@ -20,13 +20,4 @@ namespace App.Schematics
             file.ControllerID = 0L;
         }
     }
-
-    public partial class FirmwareUpdateForm
-    {
-        /// <summary>
-        /// The form lists the modules of every controller, so no one controller is current and a
-        /// file uploaded here keeps the default ownership.
-        /// </summary>
-        private long GetCurrentControllerEntityId() => 0L;
-    }
 }

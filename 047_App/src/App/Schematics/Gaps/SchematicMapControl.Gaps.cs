@@ -11,29 +11,6 @@ using IXLAVO.Integriti.VectorGraphics;
 
 namespace App.Schematics
 {
-    public partial class SchematicMapControl
-    {
-        /// <summary>Elements of this type are listed (under their map) in the map lookup.</summary>
-        private const ElementTypes ActiveMapDetailsTaskElementType = ElementTypes.Map;
-
-        /// <summary>The element whose mouse-down action repeats, and that action's id.</summary>
-        private sealed class ElementSelection
-        {
-            public SchematicElementDetails Details;
-            public Guid ElementGuid;
-        }
-
-        /// <summary>Raises a status change again on the control's own thread.</summary>
-        private sealed class EventForwarder
-        {
-            public SchematicMapControl Owner;
-            public object Sender;
-            public EventArgs Args;
-
-            public void Forward() => Owner.OnStatusChanged(Sender, Args);
-        }
-    }
-
     /// <summary>
     /// A row of the map lookup: a building (map group name), a map, or an element on a map. Maps sit
     /// under their building and elements under their map.
@@ -101,21 +78,4 @@ namespace App.Schematics
         Normal
     }
 
-    public partial class SchematicMapDocument
-    {
-        /// <summary>Whether the maps of the group are turned to their hierarchy's orientation.</summary>
-        public bool AutoOrientMapGroupHierarchy { get; set; }
-    }
-
-    public partial class SchematicElementMapper
-    {
-        /// <summary>Hands the map's reference coordinates to the view, which estimates positions from them.</summary>
-        public void LoadCoordinateEstimator()
-        {
-            VectorGraphicsManager.SendMapPropertiesToJS(CurrentSchematic.ID, new MapFormat
-            {
-                GeoReferencedCoordinateList = ToVectorGraphicsCoordinates(CurrentSchematic.GeoReferencedCoordinates)
-            });
-        }
-    }
 }
