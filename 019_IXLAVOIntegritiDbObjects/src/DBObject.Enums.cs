@@ -47,7 +47,12 @@ namespace IXLAVO.Integriti.DbObjects
         Undefined = None,
 
         // The controller's own firmware (the controller server's firmware manager)
-        Firmware = None
+        Firmware = None,
+        // Reader and controller firmware targets the firmware update form (047) names; Sifer24 is the SIFER reader
+        [IRDescription("Network Controller")] NetworkController = 13,
+        [IRDescription("M500 Reader")] M500Reader = 14,
+        [IRDescription("SIFER Reader (S4)")] Sifer24S4 = 15,
+        Sifer24 = Sifer
     }
     /// <summary>
     /// These are bit flags and combine with OR. A test for one flag must mask it, because most
