@@ -23,24 +23,24 @@ namespace Singletons
 			// thrown.
 			try
 			{
-				var groupedByUser = requestedCredentials.Where(p => p.RequestType == CredentialProvisionType.GenerateCard).GroupBy(p => p.CredentialId);
+				var groupedByUser = requestedCredentials.Where(p => p.AutoGenerateCredentialUserFilter != 0L).GroupBy(p => p.AutoGenerateCredentialUserFilter);
 
 				foreach (var cards in groupedByUser)
 				{
 					// Grouping by credential id means this access check runs once per group.
-					if (!EntityAccess.Rules.Check(cards.Key, user, false))
+					if (!EntityCache2.Instance.Contains(cards.Key, user, false))
 						continue;
 
 					foreach (var p in cards)
 					{
-						if (p.CardholderID != 0 && EntityAccess.Rules.Check(p.CardholderID, user, false)) continue;
+						if (p.AutoRevokeCredentialUserFilter != 0 && EntityCache2.Instance.Contains(p.AutoRevokeCredentialUserFilter, user, false)) continue;
 
 						var gcefp = CreateGenerateParams(p);
 						if (gcefp == null) continue;
 
 						var result =
-							GenerateCardData(session, integrationSummary as IExternalCredentialGenerator, p.Device, gcefp, user);
-						var credential = result.ExternalCredentialData;
+							GenerateCardData(session, integrationSummary as IExternalCredentialGenerator, p.DeviceInfo, gcefp, user);
+						var credential = result.GeneratedCredential;
 
 						if (credential?.Card == null && !string.IsNullOrEmpty(credential?.ExternalCardNumber))
 							continue;
@@ -50,23 +50,23 @@ namespace Singletons
 						if (session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.Card>().Any(c => c.CardNumber == credential.ExternalCardNumber && p.GenerationCardTemplateID == c.CardType.ID))
 							credentialCache.TryAdd(credential.ExternalCardNumber, credential);
 
-						var device = session.GetObject<IntegratedDevice>(p.Device.DeviceID);
+						var device = session.GetObject<IntegratedDevice>(p.DeviceInfo.ID);
 						// Falls back to a card this user already created with the generating
 						// template, so repeated requests can reuse it.
-						var card = credential.Card ?? user.CardsCreated.FirstOrDefault(c => c.CardType != null && c.CardType.ID == p.GenerationCardTemplateID);
-						EnsureCard(session, user, p.CardTemplateID, result, credential, card, device.UniqueId);
+						var card = credential.Card ?? user.Cards.FirstOrDefault(c => c.CardType != null && c.CardType.ID == p.GenerationCardTemplateID);
+						EnsureCard(session, user, p.GenerationCardTemplateID, result, credential, card, device.ID);
 
-						Log.Write(LogLevel.Info, StringTable.ReadString(11767), integrationSummary.Name, user, credential.ExternalCardNumber);
+						Log.Write(LogLevel.Info, StringTable.ReadString(11767), integrationSummary.PluginName, user, credential.ExternalCardNumber);
 
 						var sender = integrationSummary as ISendExternalCredential;
-						var reference = sender != null ? sender.SendExternalCredential(credential.ExternalIdentifier, p.Device, credential) : null;
-						SendCredentialMessages(credential, device, credential.ExternalIdentifier, reference);
+						var reference = sender != null ? sender.GetCredentialLinkCode(p.DeviceInfo, credential) : null;
+						SendCredentialMessages(credential, device, credential.ThirdPartyCredentialId, reference);
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				Log.WriteException(LogLevel.Warning, ex, StringTable.ReadString(11862), integrationSummary.Name, user);
+				Log.WriteException(LogLevel.Warning, ex, StringTable.ReadString(11862), integrationSummary.PluginName, user);
 			}
 		}
 
@@ -75,22 +75,22 @@ namespace Singletons
 			if (o == null)
 			{
 				var pc = new IXLAVO.Integriti.DbObjects.Card { CardNumber = gen.ExternalCardNumber };
-				pc.Partition = user.Partition;
-				pc.SetCardTemplate(session.GetObject<CardTemplate>(cardTemplateId));
+				pc.Site = user.Site;
+				pc.CardType = session.GetObject<CardTemplate>(cardTemplateId);
 				o = pc;
-				user.CardsCreated.Add(o);
+				user.Cards.Add(o);
 			}
 
 			// Missing credential data marks the card as errored; otherwise it is left
 			// provisioning.
-			o.CardState = gen.CredentialData == null ? CredentialState.Error : CredentialState.Provisioning;
+			o.State = gen.CredentialData == null ? CredentialState.IssuingFailure : CredentialState.ActiveIssuing;
 			var md = gen as MobileCredentialData;
 			if (md != null)
 			{
-				if (md.SecurenetId == id)
+				if (md.GeneratedBy_ID == id)
 				{
-					if (o.GeneratedTime == DateTimeOffset.Now)
-						o.GeneratedTime = DateTimeOffset.MinValue;
+					if (o.StartDateTime == DateTimeOffset.Now)
+						o.StartDateTime = DateTimeOffset.MinValue;
 					if (o.User != null)
 					{
 						if (o.User.ID != user.ID)
@@ -99,30 +99,30 @@ namespace Singletons
 				}
 			}
 
-			if (!string.IsNullOrEmpty(result.Credential))
+			if (!string.IsNullOrEmpty(result.CredentialSerialNumber))
 			{
-				var fa = o.CardTemplate?.CardFormat;
+				var fa = o.CardType?.CardFormat;
 				// For prox formats with card encoding, the credential fills the card number only
 				// when none is set. Other formats store it as the formatted number instead.
 				if (fa != null && (fa.CardType == CardTypes.ProxCardWithCardEncoding || fa.CardType == CardTypes.ProxCardWithFacilityCodeAndCardEncoding))
 				{
 					var card = o;
 					if (card.CardNumber == null)
-						card.CardNumber = result.Credential;
+						card.CardNumber = result.CredentialSerialNumber;
 				}
 				else
-					o.FormattedCardNumber = result.Credential;
+					o.CardSerialNumber = result.CredentialSerialNumber;
 			}
 
 			// A new card is saved through its user, because it was added to CardsCreated. Clashes
 			// are cleared first, with cascading unassignment.
-			if (o.IsNewCard)
+			if (o.IsNew())
 			{
 				CardClashHelper.ClearClashIfUserHasChanged(session, user, CredentialClashBehaviour.CascadeUnassign);
-				session.Write(user);
+				session.Save(user);
 			}
 			else
-				session.Write(o);
+				session.Save(o);
 
 			return AddCredentialToCard(session, user, gen, o);
 		}
@@ -133,15 +133,15 @@ namespace Singletons
 			// If the card already holds a record that would duplicate this one, the new record
 			// takes over its running number before the write, so that row is replaced. The old
 			// entry is then removed from the list so the card keeps only one.
-			var grd = o.ExternalCredentialData.FirstOrDefault(gen.WouldBeDuplicate);
+			var grd = o.ExternalCredentials.FirstOrDefault(gen.WouldBeDuplicate);
 			if (grd != null)
 				gen.SetIdOfOldRecord(grd.RunningNumber);
-			session.Write(gen);
+			session.Save(gen);
 
 			if (grd != null)
-				gen.Card.ExternalCredentialData.Remove(grd);
+				gen.Card.ExternalCredentials.Remove(grd);
 
-			gen.Card.ExternalCredentialData.AddObject(gen);
+			gen.Card.ExternalCredentials.Add(gen);
 			gen.Card.User = user;
 
 			// Runs after the list has changed, so the card's cache reflects both the removal and

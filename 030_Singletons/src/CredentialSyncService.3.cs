@@ -6,6 +6,7 @@ using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 
@@ -24,7 +25,7 @@ namespace Singletons
                 foreach ( var group in deviceSettings.Where( check.HasMatchingCredential ).GroupBy( DelegateCache.Instance.GetEntityId ) )
                 {
                     var filter = new CredentialGuidFilter();
-                    if ( IntegrationAccess.Evaluator.CanAccess( group.Key, user, false ) )
+                    if ( EntityCache2.Instance.Contains( group.Key, user, false ) )
                     {
                         filter.CredentialIds = group.Select( DelegateCache.Instance.GetCredentialGuid ).ToList();
                         // Cards outside the usable states are left untouched, so an already
@@ -37,7 +38,7 @@ namespace Singletons
                                 // The card is deactivated and saved before its credentials are
                                 // deleted; a card that loses any external credential here never
                                 // stays active.
-                                card.State = CredentialState.De_Activated;
+                                card.State = CredentialState.Revoked;
                                 session.Save( card );
                                 foreach ( var credential in removedCredentials )
                                 {
@@ -47,7 +48,7 @@ namespace Singletons
                                     card.ExternalCredentials.Remove( credential );
                                     session.Delete( credential );
                                 }
-                                Log.Write( LogLevel.Info, StringTable.ReadString( 11961 ), summary.Name, user, card.DisplayName );
+                                Log.Write( LogLevel.Info, StringTable.ReadString( 11961 ), summary.PluginName, user, card.DisplayName );
                             }
                         }
                     }
@@ -55,19 +56,19 @@ namespace Singletons
             }
             catch ( Exception ex )
             {
-                Log.WriteException( LogLevel.Warn, ex, StringTable.ReadString( 11862 ), summary.Name, user );
+                Log.WriteException( LogLevel.Warning, ex, StringTable.ReadString( 11862 ), summary.PluginName, user );
             }
         }
         /// <summary>
         /// Builds the request for a new external credential. Types other than mobile enterprise and
         /// image return null, which the caller must handle.
         /// </summary>
-        IXLAVO.Integriti.DbObjects.Messages.GenerateExternalCredentialParams CreateGenerateParams( ThirdPartyDeviceSync.DeviceSettings settings )
+        GenerateExternalCredentialParams CreateGenerateParams( ThirdPartyDeviceSync.DeviceSettings settings )
         {
-            IXLAVO.Integriti.DbObjects.Messages.GenerateExternalCredentialParams nrValue = null;
-            switch ( settings.CredentialType )
+            GenerateExternalCredentialParams nrValue = null;
+            switch ( settings.AutoGenerateCredentialType )
             {
-                case IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile_Enterprise:
+                case IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile:
                     {
                         var egr = new GenerateMobileCredentialParams();
                         egr.CredentialId = settings.CredentialId;
@@ -104,14 +105,14 @@ namespace Singletons
                         entry.Data = credential;
                         // Only credential types the device reports support for are decrypted and
                         // parsed; other types are left with their payload unset.
-                        if ( GetCredentialType( deviceSync.Configuration.DeviceInfo ).HasFlag( entry.Data.Type ) )
+                        if ( GetCredentialType( deviceSync.Device.DeviceInfo ).HasFlag( entry.Data.Type ) )
                         {
                             entry.Data.Payload = Decrypt( entry.Data.EncryptedPayload );
                             entry.Data.ParsePayload();
 
                             // A credential bound to this device's serial is always kept; the other
                             // checks only run when the serial differs.
-                            if ( string.Equals( entry.Data.DeviceSerial, deviceSync.Configuration.DeviceInfo.SerialNumber ) )
+                            if ( string.Equals( entry.Data.DeviceSerial, deviceSync.Device.DeviceInfo.SerialNumber ) )
                             {
                                 iyd.Add( entry.Data );
                             }
@@ -130,9 +131,9 @@ namespace Singletons
                                 }
                                 // Mobile enterprise credentials not bound to this serial can still
                                 // belong to the device through one of its child devices.
-                                if ( entry.Data.Type == IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile_Enterprise )
+                                if ( entry.Data.Type == IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile )
                                 {
-                                    if ( deviceSync.Configuration.DeviceInfo.ChildDevices != null && deviceSync.Configuration.DeviceInfo.ChildDevices.Any( entry.MatchesDeviceCredential ) )
+                                    if ( deviceSync.Device.DeviceInfo.ChildDevices != null && deviceSync.Device.DeviceInfo.ChildDevices.Any( entry.MatchesDeviceCredential ) )
                                     {
                                         iyd.Add( entry.Data );
                                     }
@@ -151,7 +152,7 @@ namespace Singletons
             foreach ( var card in cards.Where( DelegateCache.Instance.HasTemplate ).OrderBy( DelegateCache.Instance.GetTemplateNumber ) )
             {
                 // A template id of zero means any template is acceptable.
-                if ( settings.CardTemplateId == 0 || card.Template.Id == settings.CardTemplateId )
+                if ( settings.AssociatedCardTemplateID == 0 || card.CardType.ID == settings.AssociatedCardTemplateID )
                 {
 	                if ( CredentialBase.ActiveCredentialStates.Contains( card.State ) )
 	                {
@@ -197,7 +198,7 @@ namespace Singletons
             CachedCredential result;
             if ( entries.TryGetValue( p, out result ) )
             {
-                return result.Credentials;
+                return result.CredentialsToAdd;
             }
             return new List<ExternalCredentialData>();
         }
@@ -228,13 +229,13 @@ namespace Singletons
         CachedCredential CreateEntry( Guid id, Guid integrationId, String reference, IntegratedDevice device, User user )
         {
             var result = new CachedCredential( id );
-            result.UserId = user.Id;
+            result.AssociatedUserID = user.ID;
             result.IntegrationId = integrationId;
             result.Reference = reference;
             result.PartitionGuid = user.Partition.Guid;
             // A device without a card template stores zero, which FindActiveCard treats as
             // matching any template.
-            result.CardTemplateId = device.CardTemplate?.Id ?? 0;
+            result.CardTemplateId = device.AssociatedCardTemplate?.ID ?? 0;
             return result;
         }
     }

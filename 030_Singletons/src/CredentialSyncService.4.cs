@@ -25,43 +25,43 @@ namespace Singletons
         private static ExternalCredentialSummary BuildCredentialSummary(ExternalCredentialData credential, string displayCredential, bool includeLegacy)
         {
             ExternalCredentialSummary summary = new ExternalCredentialSummary();
-            summary.SetOutput(credential.GetId());
+            summary.ExternalCredentialDataId = credential.ID;
             // The credential's own display value takes precedence; the argument is only a fallback
             // when that is null or empty.
-            summary.SetDisplayCredential(string.IsNullOrEmpty(credential.GetDisplayCredential()) ? displayCredential : credential.GetDisplayCredential());
-            summary.SetCardId(credential.GetCard() == null ? Guid.Empty : credential.GetCard().GetId());
-            summary.SetType(credential.GetInterfaceType());
-            summary.SetValidUntil(credential.GetValidUntil());
+            summary.CardNumber = string.IsNullOrEmpty(credential.ExternalCardNumber) ? displayCredential : credential.ExternalCardNumber;
+            summary.CardID = credential.Card == null ? Guid.Empty : credential.Card.ID;
+            summary.CredentialType = credential.ExternalCredentialType;
+            summary.CardState = credential.Card?.State;
             // The fingerprint, face and hand casts each set the biometric index, so if a type
             // matched more than one, the later cast would win.
             FingerprintCredentialData fingerprintCredential = credential as FingerprintCredentialData;
             if (fingerprintCredential != null)
             {
-                summary.SetBiometricIndex((int)fingerprintCredential.GetFingerIndex());
+                summary.CredentialSubType = (int)fingerprintCredential.AssociatedFinger;
             }
             FaceCredentialData faceCredential = credential as FaceCredentialData;
             if (faceCredential != null)
             {
-                summary.SetBiometricIndex((int)faceCredential.GetFaceIndex());
+                summary.CredentialSubType = (int)faceCredential.FaceModel;
             }
             HandCredentialData handCredential = credential as HandCredentialData;
             if (handCredential != null)
             {
-                summary.SetBiometricIndex((int)handCredential.GetHandIndex());
+                summary.CredentialSubType = (int)handCredential.AssociatedHand;
             }
             var biometricCredential = credential as BiometricCredentialData;
             if (biometricCredential != null)
             {
-                summary.SetCaptureModuleCode(biometricCredential.GetCaptureModuleCode());
-                summary.SetCaptureModuleSerial(biometricCredential.GetCaptureModuleSerial());
+                summary.AssociatedReaderType = biometricCredential.AssociatedReaderType;
+                summary.ScanQuality = biometricCredential.ScanQuality;
             }
             if (includeLegacy)
             {
                 // Called after SetOutput(credential.GetId()) above, so with includeLegacy the
                 // output is set again from the whole credential.
-                summary.SetOutput(credential);
+                summary.PendingSave = credential;
             }
-            summary.SetAppearanceNo(credential.GetAppearanceNo());
+            summary.CredentialLinkCode = credential.CredentialLinkCode;
             return summary;
         }
 
@@ -72,37 +72,37 @@ namespace Singletons
             // A fresh session id is issued when none was given or the given one belongs to a
             // different owner, which keeps callers from joining another owner's cache entry. An
             // entry with an empty owner can be reused by anyone.
-            if (realSessionId == Guid.Empty || (entries.TryGetValue(realSessionId, out existing) && existing.OwnerId != Guid.Empty && existing.OwnerId != ownerId))
+            if (realSessionId == Guid.Empty || (entries.TryGetValue(realSessionId, out existing) && existing.CardId != Guid.Empty && existing.CardId != ownerId))
             {
                 realSessionId = Guid.NewGuid();
             }
             // A new entry starts with the credential already removed, and an existing entry has it
             // removed in place, so the id never stays pending in either case.
-            this.entries.AddOrUpdate(realSessionId, new CachedCredential(realSessionId) { OwnerId = ownerId }.RemoveCredential(credentialId), (guid, cached) => cached.RemoveCredential(credentialId));
+            this.entries.AddOrUpdate(realSessionId, new CachedCredential(realSessionId) { CardId = ownerId }.RemoveCredential(credentialId), (guid, cached) => cached.RemoveCredential(credentialId));
             return realSessionId;
         }
 
         public bool SendCredentialToDevice(IntegratedDevice device, ExternalCredentialData credential, int count)
         {
-            var generator = Server.Get().GetInterfaceManager().GetSoftwareModuleHandler(device.GetInterfaceType()) as IExternalCredentialGenerator;
+            var generator = Server.ServerContext.PluginLoader.GetInterface(device.PluginGuid) as IExternalCredentialGenerator;
             if (generator == null)
             {
 
                 throw new Exception(L.T(10464, device.ToString()));
             }
 
-            var locationInfo = device.ToInterfaceInfo();
-            if (!Equals(GetCredentialType(locationInfo), credential.GetInterfaceType()))
+            var locationInfo = device.ConvertDeviceInfo();
+            if (!Equals(GetCredentialType(locationInfo), credential.ExternalCredentialType))
             {
 
                 // A device whose credential type differs from the credential's interface type is
                 // rejected before anything is decrypted or sent.
-                throw new Exception(L.T(10465, locationInfo?.ToString(), credential.GetInterfaceType().ToString()));
+                throw new Exception(L.T(10465, locationInfo?.ToString(), credential.ExternalCredentialType.ToString()));
 
             }
             // Decryption and clearing the id happen only after both checks pass, so a rejected
             // call leaves the credential unchanged.
-            credential.SetCredentialData(Decrypt(credential.GetCredentialData()));
+            credential.CredentialData = Decrypt(credential.CredentialDataEncrypted);
             credential.ClearId();
             return generator.GenerateExternalCredential(locationInfo, credential, count);
         }
@@ -111,66 +111,64 @@ namespace Singletons
         public string SendCredentialById(ISession session, IntegratedDevice device, Guid credentialId)
         {
             var childConfig = device as ISendExternalCredentialChildConfig;
-            var legacySender = Server.Get().GetInterfaceManager()
-                .GetSoftwareModuleHandler(device.GetInterfaceType()) as ISendExternalCredential;
-            var contextualSender = Server.Get().GetInterfaceManager()
-                .GetSoftwareModuleHandler(device.GetInterfaceType()) as ISendExternalCredentialAndSave;
+            var legacySender = Server.ServerContext.PluginLoader.GetInterface(device.PluginGuid) as ISendExternalCredential;
+            var contextualSender = Server.ServerContext.PluginLoader.GetInterface(device.PluginGuid) as ISendExternalCredentialAndSave;
             var credExists = session.GetObject<ExternalCredentialData>(credentialId);
             // Stored credentials win over cached ones; the cache is searched only when the session
             // has no object with this id.
             var cred = credExists ??
                        entries?.Values?
-                           .SelectMany(p => p.GetCredentials())?
-                           .FirstOrDefault(p => p.GetId() == credentialId);
+                           .SelectMany(p => p.CredentialsToAdd)?
+                           .FirstOrDefault(p => p.ID == credentialId);
             if (cred == null)
             {
                 throw new Exception(L.T(10529));
             }
             // The data is decrypted in place and the id cleared before handing it on, so the
             // object passed to the sender carries plaintext and no id.
-            cred.SetCredentialData(Decrypt(cred.GetCredentialData()));
+            cred.CredentialData = Decrypt(cred.CredentialDataEncrypted);
             cred.ClearId();
-            var deviceInfo = device.ToInterfaceInfo();
+            var deviceInfo = device.ConvertDeviceInfo();
             // childConfig comes from an "as" cast and is dereferenced without a null check, so the
             // device is expected to implement ISendExternalCredentialChildConfig.
-            if (childConfig.AutoSaveCredentialsToCard && legacySender != null)
+            if (childConfig.ActualSend3rdPartyInvitations && legacySender != null)
             {
                 if (contextualSender == null)
                 {
-                    legacySender.SaveExternalCredential(deviceInfo, cred);
+                    legacySender.SendCredential(deviceInfo, cred);
                 }
                 else
                 {
                     // With a contextual sender the returned credential replaces cred, copying the
                     // misc value and card from the original, and everything after this step works
                     // on the saved replacement.
-                    var miscValue = contextualSender.SendExternalCredential(deviceInfo, cred);
-                    miscValue.SetMiscValue(cred.GetMiscValue());
-                    miscValue.SetCard(cred.GetCard());
+                    var miscValue = contextualSender.SendCredentialReturnCredData(deviceInfo, cred);
+                    miscValue.CredentialLinkCode = cred.CredentialLinkCode;
+                    miscValue.Card = cred.Card;
                     session.Save(miscValue);
                     cred = miscValue;
 
                 }
             }
-            var display = legacySender?.SendExternalCredential(deviceInfo, cred);
-            var info = legacySender?.GetLogMessage(display, deviceInfo, cred);
+            var display = legacySender?.GetCredentialLinkCode(deviceInfo, cred);
+            var info = legacySender?.GenerateCredentialLink(display, deviceInfo, cred);
             // When there is no legacy sender, display is null, so a non-null appearance number is
             // overwritten with null and saved.
-            if (display != cred.GetAppearanceNo())
+            if (display != cred.CredentialLinkCode)
             {
-                cred.SetAppearanceNo(display);
+                cred.CredentialLinkCode = display;
                 session.Save(cred);
             }
             // Runs after the appearance number is saved; a mobile credential marks its card as
             // used only when this device issued it.
-            RevokeMobileCredential(cred, device, cred.GetCard(), session);
+            RevokeMobileCredential(cred, device, cred.Card, session);
             SendCredentialMessages(cred, device, display, info);
             return display;
         }
 
         private void SendCredentialMessages(ExternalCredentialData cred, IntegratedDevice d, string displayMessage, string messageInfo)
         {
-            var user = cred.GetCard()?.GetUser();
+            var user = cred.Card?.User;
             if (user == null)
             {
                 return;
@@ -180,45 +178,45 @@ namespace Singletons
             var fallBackMessage = ResolveCredentialDetails(cred, d, displayMessage, messageInfo);
             // Notifications need a cardholder and a device with notifications enabled; email and
             // SMS are each skipped when their field or the stored value is missing.
-            if (!(d is ISendExternalCredentialChildConfig childConfig) || !childConfig.IsNotificationEnabled())
+            if (!(d is ISendExternalCredentialChildConfig childConfig) || !childConfig.ActualSend1stPartyInvitations)
             {
                 return;
             }
-            if (childConfig.IsEmailEnabled())
+            if (childConfig.EmailInvitationEnabled)
             {
-                if (childConfig.GetEmailAddressField() != null)
+                if (childConfig.ActualEmailCustomFieldKeyName != null)
                 {
-                    var emailAddress = cred.GetCard()?.GetUser().GetFieldValues().GetValue(childConfig.GetEmailAddressField()) as string;
+                    var emailAddress = GetCustomFieldValue(cred.Card?.User, childConfig.ActualEmailCustomFieldKeyName);
                     if (!string.IsNullOrEmpty(emailAddress))
                     {
                         EmailCommunicationMessage newMsg = new EmailCommunicationMessage();
-                        newMsg.SetSubject(FormatMessageTemplate(childConfig.GetEmailSubjectTemplate(), fallBackMessage));
-                        newMsg.SetBody(FormatMessageTemplate(childConfig.GetEmailBodyTemplate(), fallBackMessage));
-                        newMsg.SetMessageType(childConfig.GetEmailBodyType());
+                        newMsg.Subject = FormatMessageTemplate(childConfig.ActualEmailSubjectFormat, fallBackMessage);
+                        newMsg.Content = FormatMessageTemplate(childConfig.ActualEmailInvitationFormat, fallBackMessage);
+                        newMsg.IsBodyHtml = childConfig.ActualUseHtmlForEmailBody;
 
-                        if (childConfig.DoMarkdownEmails())
+                        if (childConfig.ActualIncludeCredentialDataAsEmailAttachment)
                         {
                             // The metadata parameter ties the markdown email to this credential's
                             // id.
                             newMsg.GetMetaData().AddMetadataParameter(Local.T("Client-Group-Name"), cred.GetId());
                         }
 
-                        ScheduleCommunicationTask(childConfig.GetEmailInterface().GetId(), emailAddress, newMsg);
+                        ScheduleCommunicationTask(childConfig.ActualEmailSenderService.ID, emailAddress, newMsg);
                     }
                 }
             }
 
-            if (childConfig.IsSmsEnabled())
+            if (childConfig.SMSInvitationEnabled)
             {
-                if (childConfig.GetSmsNumberField() != null)
+                if (childConfig.ActualMobileNumberCustomFieldKeyName != null)
                 {
-                    var mobileNumber = cred.GetCard()?.GetUser().GetFieldValues().GetValue(childConfig.GetSmsNumberField()) as string;
+                    var mobileNumber = GetCustomFieldValue(cred.Card?.User, childConfig.ActualMobileNumberCustomFieldKeyName);
 
                     if (!string.IsNullOrEmpty(mobileNumber))
                     {
-                        var interfaceId = childConfig.GetSmsInterface().GetId();
+                        var interfaceId = childConfig.ActualSMSSenderService.ID;
                         var message = new SMSCommunicationMessage();
-                        message.SetBody(FormatMessageTemplate(childConfig.GetSmsBodyTemplate(), fallBackMessage));
+                        message.Content = FormatMessageTemplate(childConfig.ActualSMSInvitationFormat, fallBackMessage);
 
                         ScheduleCommunicationTask(interfaceId, mobileNumber, message);
                     }
@@ -231,9 +229,9 @@ namespace Singletons
             switch (cred)
             {
                 case MobileCredentialData mobileCard:
-                    return GetMobileData(cred.GetCard()?.GetUser(), mobileCard.GetCard(), d, displayMessage, messageInfo);
+                    return GetMobileData(cred.Card?.User, mobileCard.Card, d, displayMessage, messageInfo);
                 case ImageCredentialCardData photoCard:
-                    return GetPhotoData(cred.GetCard()?.GetUser(), photoCard.GetCard(), d);
+                    return GetPhotoData(cred.Card?.User, photoCard.Card, d);
                 default:
                     return null;
             }
@@ -247,8 +245,8 @@ namespace Singletons
         private void ScheduleCommunicationTask(Guid interfaceId, string address, CommunicationMessage msg)
         {
             var action = new SendCommunicationMessageTaskAction();
-            action.SetInterfaceId(interfaceId);
-            action.SetCommunicationMessage(msg);
+            action.SenderID = interfaceId;
+            action.Message = msg;
             // The recipient address goes in as a custom filter on the task's where expression, and
             // the task is saved through the global session rather than the caller's.
             action.GetWhereExpression().Add(WhereExpressionField.GeneralCustomFilter(address));
@@ -260,11 +258,11 @@ namespace Singletons
             switch (credential)
             {
                 case MobileCredentialData mobile:
-                    if (mobile.GetIssuingDeviceId() == device.GetId())
+                    if (mobile.GeneratedBy_ID == device.ID)
                     {
                         // card is used without a null check here, so a mobile credential issued by
                         // this device must have a card.
-                        card.SetCredentialState(CredentialState.USED);
+                        card.State = CredentialState.ActiveIssued;
                         session.Save(card);
                     }
 

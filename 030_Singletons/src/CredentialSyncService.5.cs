@@ -40,23 +40,23 @@ namespace Singletons
             if (p == null || !p.Any())
                 return p;
             var crypto = new EasyCrypto(cryptoKeyId);
-            crypto.SetSDK(true);
+            crypto.UseRandomizingHeader = true;
             // The data goes through Base64 in both directions because EasyCrypto works on strings;
             // the bytes returned are the decoded ciphertext.
-            return Convert.FromBase64String(crypto.Encrypt(p.ToBase64String(), "dkj2G$&4555", null));
+            return Convert.FromBase64String(crypto.Encrypt(Convert.ToBase64String(p), "dkj2G$&4555", null));
         }
         private byte[] Decrypt(byte[] p)
         {
             if (p == null || !p.Any())
                 return p;
             var crypto = new EasyCrypto(cryptoKeyId);
-            crypto.SetSDK(true);
+            crypto.UseRandomizingHeader = true;
             string decrypted;
             // The SDK mode used by Encrypt is tried first, then the other mode, so data produced
             // in either mode can still be read.
-            if (crypto.Decrypt(p.ToBase64String(), out decrypted, "dkj2G$&4555", null)) return Convert.FromBase64String(decrypted);
-            crypto.SetSDK(false);
-            if (crypto.Decrypt(p.ToBase64String(), out decrypted, "dkj2G$&4555", null)) return Convert.FromBase64String(decrypted);
+            if (crypto.TryDecrypt(Convert.ToBase64String(p), out decrypted, "dkj2G$&4555", null)) return Convert.FromBase64String(decrypted);
+            crypto.UseRandomizingHeader = false;
+            if (crypto.TryDecrypt(Convert.ToBase64String(p), out decrypted, "dkj2G$&4555", null)) return Convert.FromBase64String(decrypted);
             // When both attempts fail the result is an empty array rather than an exception, so
             // callers cannot tell failure apart from empty input.
             return new byte[0];
@@ -71,9 +71,9 @@ namespace Singletons
             var countedLicense = q as IExternalCredentialGeneratorCountedLicense;
             if (countedLicense == null)
                 return;
-            if (!Enum.IsDefined(typeof(FeatureType), (ushort)countedLicense.LicenseFeature))
+            if (!Enum.IsDefined(typeof(FeatureType), (ushort)countedLicense.CountedLicenseType))
                 return;
-            var feature = (FeatureType)(ushort)countedLicense.LicenseFeature;
+            var feature = (FeatureType)(ushort)countedLicense.CountedLicenseType;
             var units = IntegritiSchedulerJobTaskBase.GetLicenceInfo().GetLicenceUnits(feature);
             // Zero units means the feature is not licensed at all, so no credential may be
             // created.
@@ -231,7 +231,7 @@ namespace Singletons
             }
             public void RefreshExpiry()
             {
-                var now = ServerTime.Now;
+                var now = IntegritiTime.Now;
                 Expiry = now.AddMinutes(60);
             }
         }

@@ -36,7 +36,7 @@ namespace Singletons
             List<Type> list = new List<Type>();
             list.Add(typeof(Card));
             this.syncTriggerTypes = list;
-            this.RequiredInputTypesToTriggerSync.Add(typeof(ExternalCredentialData));
+            this.TypesToTriggerSync.Add(typeof(ExternalCredentialData));
         }
         public List<EntityType> SynchronisedTypes
         {
@@ -64,7 +64,7 @@ namespace Singletons
             #endregion
 
 
-            if (!(change is UserChange userChange) || !(userChange.Entity is User user))
+            if (!(change is UserChange userChange) || !(userChange.DBObject is User user))
             {
                 // We only want changes to users for this, so break if we dont have one
                 return;
@@ -73,10 +73,10 @@ namespace Singletons
 
             // A user whose device is not excluded is turned into a deactivating delete, which the
             // check below then returns on.
-            if (!this.IsDeviceExcluded(user, sync.Settings.DeviceInfo))
+            if (!this.IsDeviceExcluded(user, sync.Device.DeviceInfo))
             {
                 change.IsDelete = true;
-                change.DeleteType = EntityChangeDeleteType.Deactivate;
+                change.DeleteReason = EntityChangeDeleteType.NoPermission;
             }
 
             if (change.IsDelete)
@@ -85,13 +85,13 @@ namespace Singletons
                 return;
             }
 
-            List<ExternalCredentialData> list = this.GetExternalCredentials(user, sync);
+            List<ExternalCredentialData> list = this.BuildCredentialList(user, sync);
             // A user with no external credentials is only treated as removed if they were never
             // synced; an already-synced user still gets processed so existing device data can be
             // updated.
-            userChange.IsRemoved = !list.Any() && !sync.SyncedUserIds.Contains(user.ID);
+            userChange.RemoveFromThirdPartySystem = !list.Any() && !sync.SyncedThirdPartyEntities.ContainsKey(user.ID);
 
-            if (userChange.IsRemoved)
+            if (userChange.RemoveFromThirdPartySystem)
             {
                 // its a delete so there is nothing to change - break
                 return;
@@ -102,20 +102,20 @@ namespace Singletons
             foreach (ExternalCredentialData externalCredentialData in list)
             {
                 CredentialEnumerationState state = new CredentialEnumerationState { Credential = externalCredentialData };
-                DBObject[] array = (from pp in userChange.ChildEntities
+                DBObject[] array = (from pp in userChange.Credentials
                                     where state.MatchesCredential(pp)
                                     select pp).ToArray();
                 foreach (DBObject item in array)
                 {
-                    _ = userChange.ChildEntities.Remove(item);
+                    _ = userChange.Credentials.Remove(item);
                 }
             }
 
             // Update external data
-            userChange.ChildEntities.AddRange(list);
+            userChange.Credentials.AddRange(list);
             // Cached entries for this user are expanded into their per-session credentials so the
             // change carries what the device currently holds alongside the new data.
-            userChange.OriginalEntities.AddRange((from pp in this.entries.Values
+            userChange.PendingCredentials.AddRange((from pp in this.entries.Values
                                                   where context.IsSameUser(pp)
                                                   select pp).SelectMany(DelegateCache.Instance.ExpandSessionCredentials).ToList());
             // Cached values are added before this user's cards are evicted, so the whole cache
@@ -123,7 +123,7 @@ namespace Singletons
             // for later users.
             if (this.credentialCache.Count != 0)
             {
-                userChange.OriginalEntities.AddRange(this.credentialCache.Values.ToList<ExternalCredentialData>());
+                userChange.PendingCredentials.AddRange(this.credentialCache.Values.ToList<ExternalCredentialData>());
                 foreach (string text3 in user.Cards.Select(DelegateCache.Instance.GetCardNumber))
                 {
                     _ = this.credentialCache.TryRemove(text3, out o);
@@ -134,30 +134,30 @@ namespace Singletons
             // emptied it.
             if (this.credentialCache.Count != 0)
             {
-                userChange.OriginalEntities.AddRange(this.credentialCache.Values.ToList<ExternalCredentialData>());
+                userChange.PendingCredentials.AddRange(this.credentialCache.Values.ToList<ExternalCredentialData>());
                 foreach (string text4 in user.Cards.Select(DelegateCache.Instance.GetCardDisplayName))
                 {
                     _ = this.credentialCache.TryRemove(text4, out o);
                 }
             }
-            if (sync.Settings.SyncCardCredentials != SyncCardCredentials.DontSync)
+            if (sync.Device.SyncCard != SyncCardCredentials.DoNotSync)
             {
-                Card card = this.FindActiveCard(user.Cards, sync.Settings);
+                Card card = this.FindActiveCard(user.Cards, sync.Device);
                 // The Contains check keeps the card from being added twice when the matching pass
                 // already left it among the children.
-                if (card != null && !userChange.ChildEntities.Contains(card))
+                if (card != null && !userChange.Credentials.Contains(card))
                 {
-                    userChange.ChildEntities.Add(card);
+                    userChange.Credentials.Add(card);
                 }
             }
 
             // Only reached when nothing was gathered and nothing was previously held; with
             // RemoveUsersWithoutCredentials set the user is removed entirely, not just
             // deactivated.
-            if (sync.Settings.RemoveUsersWithoutCredentials && (!userChange.ChildEntities.Any() && !userChange.OriginalEntities.Any()))
+            if (sync.Device.DeleteUsersWithNoCredentials && (!userChange.Credentials.Any() && !userChange.PendingCredentials.Any()))
             {
                 userChange.IsDelete = true;
-                userChange.DeleteType = EntityChangeDeleteType.CompletelyRemove;
+                userChange.DeleteReason = EntityChangeDeleteType.NoCredential;
             }
 
 
@@ -167,19 +167,19 @@ namespace Singletons
         {
             // Without devices there is nothing to write credentials to, so the external lookup is
             // skipped as well.
-            if (!sync.Devices.Any())
+            if (!sync.AutoGenerateOrRevokeCredentialDevices.Any())
             {
                 // no devices synced to this instance
                 return;
             }
 
-            var engineData = this.GetExternalCredentials(rawEntity, sync);
+            var engineData = this.BuildCredentialList(rawEntity, sync);
 
             // Credentials are generated before syncing so the sync step works from the same engine
             // data just fetched.
-            this.GenerateCredentials(session, sync.Devices, sync.Summary, rawEntity, engineData);
+            this.GenerateCredentials(session, sync.AutoGenerateOrRevokeCredentialDevices, sync.IntegrationSummary, rawEntity, engineData);
 
-            this.SyncExternalCredentials(session, sync.Devices, sync.Summary, rawEntity, engineData);
+            this.SyncExternalCredentials(session, sync.AutoGenerateOrRevokeCredentialDevices, sync.IntegrationSummary, rawEntity, engineData);
         }
     }
 }
