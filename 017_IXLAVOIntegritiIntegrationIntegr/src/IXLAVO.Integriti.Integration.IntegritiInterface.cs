@@ -73,6 +73,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         // Names the server uses for the same values.
         public int MaxFingerprints { get => ActualMaximumEnrolledFingerprints; set => ActualMaximumEnrolledFingerprints = value; }
         public int MaxFaces { get => ActualMaximumEnrolledFaces; set => ActualMaximumEnrolledFaces = value; }
+        public ExternalCredentialType CredentialInfo { get => SupportedExternalCredentialTypes; set => SupportedExternalCredentialTypes = value; }
         public bool HasFingerSupport => (SupportedExternalCredentialTypes & ExternalCredentialType.Fingerprint) != 0;
         public bool HasFaceSupport => (SupportedExternalCredentialTypes & ExternalCredentialType.Face) != 0;
 
@@ -253,8 +254,8 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         {
             EntityId = entityId;
 
-            // IsDelete starts out false and has a private setter, so it only changes here. Once a
-            // change is marked as a delete it stays that way for the life of the object.
+            // IsDelete starts out false; a sync handler may still turn a change into a delete
+            // (CredentialSyncService.HandleEntityChange).
             if (isDelete)
             {
                 IsDelete = true;
@@ -271,7 +272,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         /// <summary>
         /// Whether or not this was a deleted entity. If <see langword="true"/>, then this SHOULD be removed from any third party inegration system.
         /// </summary>
-        public bool IsDelete { get; private set; }
+        public bool IsDelete { get; set; }
 
         /// <summary>
         /// Whether or not this entity was deleted as a result of e.g. a deleted dependency. Uses only be paid attention to by a third party integration time to see what effect this will actually have. This MAY,

@@ -135,7 +135,7 @@ namespace Singletons
 			// entry is then removed from the list so the card keeps only one.
 			var grd = o.ExternalCredentials.FirstOrDefault(gen.WouldBeDuplicate);
 			if (grd != null)
-				gen.SetIdOfOldRecord(grd.RunningNumber);
+				gen.ID = grd.ID;
 			session.Save(gen);
 
 			if (grd != null)

@@ -48,7 +48,7 @@ namespace Singletons
                                     card.ExternalCredentials.Remove( credential );
                                     session.Delete( credential );
                                 }
-                                Log.Write( LogLevel.Info, StringTable.ReadString( 11961 ), summary.PluginName, user, card.DisplayName );
+                                Log.Write( LogLevel.Info, StringTable.ReadString( 11961 ), summary.PluginName, user, card.Name );
                             }
                         }
                     }
@@ -230,9 +230,9 @@ namespace Singletons
         {
             var result = new CachedCredential( id );
             result.AssociatedUserID = user.ID;
-            result.IntegrationId = integrationId;
-            result.Reference = reference;
-            result.PartitionGuid = user.Partition.Guid;
+            result.CardId = integrationId;
+            result.CardNumber = reference;
+            result.SiteId = user.Partition;
             // A device without a card template stores zero, which FindActiveCard treats as
             // matching any template.
             result.CardTemplateId = device.AssociatedCardTemplate?.ID ?? 0;

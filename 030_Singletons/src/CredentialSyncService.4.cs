@@ -88,7 +88,7 @@ namespace Singletons
             if (generator == null)
             {
 
-                throw new Exception(L.T(10464, device.ToString()));
+                throw new Exception(string.Format(StringTable.ReadString(10464), device.ToString()));
             }
 
             var locationInfo = device.ConvertDeviceInfo();
@@ -97,7 +97,7 @@ namespace Singletons
 
                 // A device whose credential type differs from the credential's interface type is
                 // rejected before anything is decrypted or sent.
-                throw new Exception(L.T(10465, locationInfo?.ToString(), credential.ExternalCredentialType.ToString()));
+                throw new Exception(string.Format(StringTable.ReadString(10465), locationInfo?.ToString(), credential.ExternalCredentialType.ToString()));
 
             }
             // Decryption and clearing the id happen only after both checks pass, so a rejected
@@ -122,7 +122,7 @@ namespace Singletons
                            .FirstOrDefault(p => p.ID == credentialId);
             if (cred == null)
             {
-                throw new Exception(L.T(10529));
+                throw new Exception(StringTable.ReadString(10529));
             }
             // The data is decrypted in place and the id cleared before handing it on, so the
             // object passed to the sender carries plaintext and no id.

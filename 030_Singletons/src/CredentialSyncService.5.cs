@@ -74,7 +74,7 @@ namespace Singletons
             if (!Enum.IsDefined(typeof(FeatureType), (ushort)countedLicense.CountedLicenseType))
                 return;
             var feature = (FeatureType)(ushort)countedLicense.CountedLicenseType;
-            var units = IntegritiSchedulerJobTaskBase.GetLicenceInfo().GetLicenceUnits(feature);
+            var units = LicenseManager2.Instance.Dimensions.GetFeatureValue(feature);
             // Zero units means the feature is not licensed at all, so no credential may be
             // created.
             if (units == 0)

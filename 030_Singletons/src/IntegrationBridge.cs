@@ -920,7 +920,7 @@ namespace Singletons
                     .GenerateExternalCredentialInvitation(session, req, initialUser);
                 reply.IsSuccess = true;
                 reply.GeneratedCredentialSummary = generatedInvite;
-                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UpdateExternalCredentialSessionId);
+                reply.SessionExpiry = Server.ServerContext.IntegrationServices.InvitationHelper.GetCacheExpiry(req.UpdateExternalCredentialSessionId);
             }
             catch (Exception ex)
             {
@@ -942,7 +942,7 @@ namespace Singletons
             try
             {
                 Server.ServerContext.IntegrationServices.InvitationHelper.RemoveExternalCredentialInvitation(req.UpdateExternalCredentialSessionId, req.CardId, req.ExternalCredentialId);
-                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.UpdateExternalCredentialSessionId);
+                reply.SessionExpiry = Server.ServerContext.IntegrationServices.InvitationHelper.GetCacheExpiry(req.UpdateExternalCredentialSessionId);
             }
             catch (Exception ex)
             {
@@ -963,7 +963,7 @@ namespace Singletons
             reply.IsSuccess = false;
             try
             {
-                reply.CardId = Server.ServerContext.IntegrationServices.InvitationHelper.CleanUpUpdateSession(session, req.IntegratedDevice, req.CurrentHashCode, req.UpdateExternalCredentialSessionId);
+                reply.CardId = Server.ServerContext.IntegrationServices.InvitationHelper.CleanUpUpdateSession(session, req.IntegratedDevice, req.PersistSession, req.UpdateExternalCredentialSessionId);
 
                 // An empty session Guid from the cleanup means no session was closed.
                 reply.IsSuccess = reply.CardId != Guid.Empty;
@@ -997,7 +997,7 @@ namespace Singletons
                     }
 
                     data = Server.ServerContext.IntegrationServices.InvitationHelper.GetCachedExternalCredentialData(req.ExternalCredentialSessionId)
-                        .FirstOrDefault(x => x.DataHash == req.ExternalCredentialId);
+                        .FirstOrDefault(x => x.ID == req.ExternalCredentialId);
 
                     if (data == null)
                     {
@@ -1081,7 +1081,7 @@ namespace Singletons
                 reply.IsSuccess = true;
                 reply.SessionId = updateSession.Item1;
                 reply.ExistingCredentials = updateSession.Item2.ToList();
-                reply.ActionGroups = Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(updateSession.Item1);
+                reply.SessionExpiry = Server.ServerContext.IntegrationServices.InvitationHelper.GetCacheExpiry(updateSession.Item1);
             }
             catch (Exception ex)
             {
@@ -1101,8 +1101,8 @@ namespace Singletons
             try
             {
                 Server.ServerContext.IntegrationServices.InvitationHelper.UpdateItemLastAccessTime(req.SessionId);
-                reply.ActionGroups =
-                    Server.ServerContext.IntegrationServices.InvitationHelper.GetActionGroups(req.SessionId);
+                reply.SessionExpiry =
+                    Server.ServerContext.IntegrationServices.InvitationHelper.GetCacheExpiry(req.SessionId);
                 reply.IsSuccess = true;
             }
             catch (Exception ex)

@@ -116,6 +116,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     public class IntegrationGenerateExternalCredentialReply : IntegrationReplyMessageBase
     {
         public ExternalCredentialSummary GeneratedCredentialSummary { get; set; }
+        public DateTimeOffset SessionExpiry { get; set; }
     }
 
     public class IntegrationRemoveExternalCredentialInvitationMsg : IntegrationRequestMessageBase
@@ -124,7 +125,10 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         public Guid CardId { get; set; }
         public Guid ExternalCredentialId { get; set; }
     }
-    public class IntegrationRemoveExternalCredentialInvitationReply : IntegrationReplyMessageBase { }
+    public class IntegrationRemoveExternalCredentialInvitationReply : IntegrationReplyMessageBase
+    {
+        public DateTimeOffset SessionExpiry { get; set; }
+    }
 
     public class IntegrationCloseExternalCredentialUpdateSessionMsg : IntegrationRequestMessageBase
     {
