@@ -7,7 +7,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
     /// (IExternalCredentialGenerator.GenerateCredential): the credential type and, where given,
     /// the site code and card number to use.
     /// </summary>
-    public class GenerateExternalCredentialParams
+    public partial class GenerateExternalCredentialParams
     {
         public GenerateExternalCredentialParams()
         {

@@ -94,6 +94,9 @@ namespace IXLAVO.Integriti.DbObjects
 
 		// The cloud credential settings' names for the e-mail and text message services.
 		EMail = EmailServiceSettings,
-		SMS = TextMessageServiceSettings
+		SMS = TextMessageServiceSettings,
+
+		// Handler type the settings editor leaves out of its list
+		LanguageClient = 24
 	}
 }

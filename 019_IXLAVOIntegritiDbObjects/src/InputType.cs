@@ -46,6 +46,10 @@ namespace IXLAVO.Integriti.DbObjects
         /// The previous input will <see cref="CountDown"/>
         /// </summary>
         [IRDescription("Previous Input Count Down")]
-        CountDownPrev = 5
+        CountDownPrev = 5,
+
+        // Input types the client's analog settings form names
+        Disabled = 6,
+        DigitalMomentaryClosed = 7
     }
 }

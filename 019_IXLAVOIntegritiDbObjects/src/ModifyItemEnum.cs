@@ -87,6 +87,9 @@ namespace IXLAVO.Integriti.DbObjects
         EDIT = NoEdit,
         AllowUpdate = NoEdit,
         Import = NoAdd,
-        Print = NoExport
+        Print = NoExport,
+
+        // Restriction the client's entity-type lists name
+        ClassRestricted = 64
     }
 }

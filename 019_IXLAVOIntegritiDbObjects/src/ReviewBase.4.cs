@@ -284,7 +284,10 @@ namespace IXLAVO.Integriti.DbObjects
             AlarmActive,
 
             // the transitions an integrated device editor (047 IntegratedDeviceUserControl) offers a plug-in device
-            IntegrationExternalDevice
+            IntegrationExternalDevice,
+
+			// Category the integration alert source editor filters on
+			Alerts
         }
 
 		/// <summary>

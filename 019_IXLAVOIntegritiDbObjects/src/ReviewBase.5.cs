@@ -237,7 +237,10 @@ namespace IXLAVO.Integriti.DbObjects
 			/// None is 9999999, not 0, because 0 is already RTOSGeneral. Code that treats
 			/// default(ReviewTypes) as "no type" gets RTOSGeneral instead.
 			/// </summary>
-			[IRDescription("None")] None = 9999999
+			[IRDescription("None")] None = 9999999,
+
+			// Review type the intruder alert source editor filters on
+			Intruder_EventReviewed = 1034
 		}
 	}
 }
