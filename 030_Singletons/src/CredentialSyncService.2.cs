@@ -101,10 +101,10 @@ namespace Singletons
 
 			if (!string.IsNullOrEmpty(result.CredentialSerialNumber))
 			{
-				var fa = o.CardType?.CardFormat;
+				var fa = o.CardType?.Format;
 				// For prox formats with card encoding, the credential fills the card number only
 				// when none is set. Other formats store it as the formatted number instead.
-				if (fa != null && (fa.CardType == CardTypes.ProxCardWithCardEncoding || fa.CardType == CardTypes.ProxCardWithFacilityCodeAndCardEncoding))
+				if (fa != null && (fa.CardType == CardTypes.HID_H10302_34_BIT_WIEGAND || fa.CardType == CardTypes.Card26Wiegand))
 				{
 					var card = o;
 					if (card.CardNumber == null)
@@ -118,7 +118,7 @@ namespace Singletons
 			// are cleared first, with cascading unassignment.
 			if (o.IsNew())
 			{
-				CardClashHelper.ClearClashIfUserHasChanged(session, user, CredentialClashBehaviour.CascadeUnassign);
+				CredentialImporterBase.ImportUserCredentials(session, user, CredentialClashBehaviour.TakeExistingCredential);
 				session.Save(user);
 			}
 			else

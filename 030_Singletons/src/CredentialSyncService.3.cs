@@ -71,9 +71,9 @@ namespace Singletons
                 case IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile:
                     {
                         var egr = new GenerateMobileCredentialParams();
-                        egr.CredentialId = settings.CredentialId;
-                        egr.Reference = settings.Reference;
-                        egr.ValidUntil = settings.ValidUntil;
+                        egr.SendInvitation = settings.Send3rdPartyInvitations;
+                        egr.EmailAddressCustomFieldDefinitionKeyName = settings.EmailCustomFieldKeyName;
+                        egr.MobileNumberCustomFieldDefinitionKeyName = settings.MobileNumberCustomFieldKeyName;
                         nrValue = egr;
                         break;
                     }
