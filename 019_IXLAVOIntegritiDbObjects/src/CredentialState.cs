@@ -103,5 +103,11 @@ namespace IXLAVO.Integriti.DbObjects
 
 		[IRDescriptionAttribute("Active - Issued")]
 		ActiveIssued = 1004,
+
+		// States whose cards the credential sync (030 CredentialSyncService) leaves out of a device's credentials
+		ActiveIfAllowedActiveIfCardActive = 1100,
+		ActiveIfCardActive = 1101,
+		ActiveIfAllowed = 1102,
+		ActiveAlways = 1103
 	};
 }

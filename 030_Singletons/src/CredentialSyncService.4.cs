@@ -103,8 +103,8 @@ namespace Singletons
             // Decryption and clearing the id happen only after both checks pass, so a rejected
             // call leaves the credential unchanged.
             credential.CredentialData = Decrypt(credential.CredentialDataEncrypted);
-            credential.ClearId();
-            return generator.GenerateExternalCredential(locationInfo, credential, count);
+            credential.ID = Guid.Empty;
+            return generator.VerifyCredential(locationInfo, credential, count);
         }
 
 
@@ -127,7 +127,7 @@ namespace Singletons
             // The data is decrypted in place and the id cleared before handing it on, so the
             // object passed to the sender carries plaintext and no id.
             cred.CredentialData = Decrypt(cred.CredentialDataEncrypted);
-            cred.ClearId();
+            cred.ID = Guid.Empty;
             var deviceInfo = device.ConvertDeviceInfo();
             // childConfig comes from an "as" cast and is dereferenced without a null check, so the
             // device is expected to implement ISendExternalCredentialChildConfig.
@@ -198,7 +198,7 @@ namespace Singletons
                         {
                             // The metadata parameter ties the markdown email to this credential's
                             // id.
-                            newMsg.GetMetaData().AddMetadataParameter(Local.T("Client-Group-Name"), cred.GetId());
+                            newMsg.Attachments.Add(new EmailAttachment(cred.ID.ToString(), cred.CredentialData));
                         }
 
                         ScheduleCommunicationTask(childConfig.ActualEmailSenderService.ID, emailAddress, newMsg);
@@ -229,9 +229,9 @@ namespace Singletons
             switch (cred)
             {
                 case MobileCredentialData mobileCard:
-                    return GetMobileData(cred.Card?.User, mobileCard.Card, d, displayMessage, messageInfo);
+                    return new SendMobileCredentialContext(cred.Card?.User, mobileCard.Card, d, displayMessage, messageInfo);
                 case ImageCredentialCardData photoCard:
-                    return GetPhotoData(cred.Card?.User, photoCard.Card, d);
+                    return new SendImageCredentialContext(cred.Card?.User, photoCard.Card, d);
                 default:
                     return null;
             }
@@ -239,7 +239,7 @@ namespace Singletons
 
         private string FormatMessageTemplate(string template, object fallBackMessage)
         {
-            return InterfaceFunctions.ReplaceGtExpression(fallBackMessage, template).ToString();
+            return new IXLAVO.Util.FormatString.FormatStringConverter(fallBackMessage, template).GetValue();
         }
 
         private void ScheduleCommunicationTask(Guid interfaceId, string address, CommunicationMessage msg)
@@ -249,8 +249,8 @@ namespace Singletons
             action.Message = msg;
             // The recipient address goes in as a custom filter on the task's where expression, and
             // the task is saved through the global session rather than the caller's.
-            action.GetWhereExpression().Add(WhereExpressionField.GeneralCustomFilter(address));
-            action.Save(Server.Get().GetGlobalSession());
+            action.Destinations.Add(new ConstantMessageDestination(address));
+            Scheduling.SchedulerService.Instance.SchedulerInstance.ExecuteActionNow(action, null);
         }
 
         private static Card RevokeMobileCredential(ExternalCredentialData credential, IntegratedDevice device, Card card, ISession session)

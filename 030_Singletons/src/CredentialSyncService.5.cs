@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.DbObjects;
-using Property = IXLAVO.Integriti.DbObjects.Property;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Common.Licensing;

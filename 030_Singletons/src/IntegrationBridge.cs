@@ -1008,7 +1008,7 @@ namespace Singletons
                     data = (ExternalCredentialData)data.Clone();
                 }
 
-                reply.VerifyResult = Server.ServerContext.IntegrationServices.InvitationHelper.VerifyExternalCredential(req.IntegratedDevice, data, req.IncludeDetails);
+                reply.VerifyResult = Server.ServerContext.IntegrationServices.InvitationHelper.SendCredentialToDevice(req.IntegratedDevice, data, req.RequiredScanQuality);
                 reply.IsSuccess = true;
             }
             catch (Exception ex)

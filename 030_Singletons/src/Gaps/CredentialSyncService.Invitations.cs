@@ -98,15 +98,5 @@ namespace Singletons
                 card = EnsureCard(session, user, cached.CardTemplateId, new GenerateCredentialResult { CredentialSerialNumber = cached.CardNumber }, credential, card, device.ID);
             return card?.ID ?? cached.CardId;
         }
-
-        /// <summary>The device's plug-in checks a credential against what it reads.</summary>
-        public bool VerifyExternalCredential(IntegratedDevice device, ExternalCredentialData credential, bool includeDetails)
-        {
-            var generator = Server.ServerContext.PluginLoader.GetInterface(device.PluginGuid) as IExternalCredentialGenerator;
-            if (generator == null)
-                throw new Exception(string.Format(StringTable.ReadString(10464), device.ToString()));
-            credential.CredentialData = credential.CredentialData ?? Decrypt(credential.CredentialDataEncrypted);
-            return generator.VerifyCredential(device.ConvertDeviceInfo(), credential, 0);
-        }
     }
 }
