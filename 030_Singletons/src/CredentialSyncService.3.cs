@@ -105,14 +105,14 @@ namespace Singletons
                         entry.Data = credential;
                         // Only credential types the device reports support for are decrypted and
                         // parsed; other types are left with their payload unset.
-                        if ( GetCredentialType( deviceSync.Device.DeviceInfo ).HasFlag( entry.Data.Type ) )
+                        if ( GetCredentialType( deviceSync.Device.DeviceInfo ).HasFlag( entry.Data.ExternalCredentialType ) )
                         {
-                            entry.Data.Payload = Decrypt( entry.Data.EncryptedPayload );
+                            entry.Data.CredentialData = Decrypt( entry.Data.CredentialDataEncrypted );
                             entry.Data.ParsePayload();
 
                             // A credential bound to this device's serial is always kept; the other
                             // checks only run when the serial differs.
-                            if ( string.Equals( entry.Data.DeviceSerial, deviceSync.Device.DeviceInfo.SerialNumber ) )
+                            if ( Equals( entry.Data.GeneratedBy_ID, deviceSync.Device.DeviceInfo.ID ) )
                             {
                                 iyd.Add( entry.Data );
                             }
@@ -121,7 +121,7 @@ namespace Singletons
                                 // Individual-access types match by credential number against the
                                 // link number template; on a match the entry is added and the
                                 // remaining checks are skipped so it is not added twice.
-                                if ( CredentialBase.IndividualAccessDeviceTypes.Contains( entry.Data.Type ) )
+                                if ( CredentialBase.IndividualAccessDeviceTypes.Contains( entry.Data.ExternalCredentialType ) )
                                 {
                                     if ( string.Equals( entry.Data.CredentialNumber, deviceSync.Options.LinkNumberTemplate ) )
                                     {
@@ -131,7 +131,7 @@ namespace Singletons
                                 }
                                 // Mobile enterprise credentials not bound to this serial can still
                                 // belong to the device through one of its child devices.
-                                if ( entry.Data.Type == IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile )
+                                if ( entry.Data.ExternalCredentialType == IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile )
                                 {
                                     if ( deviceSync.Device.DeviceInfo.ChildDevices != null && deviceSync.Device.DeviceInfo.ChildDevices.Any( entry.MatchesDeviceCredential ) )
                                     {
@@ -179,7 +179,7 @@ namespace Singletons
                     return true;
                 }
             }
-            if ( deviceInfo.DeviceType != DeviceType.AccessDevice )
+            if ( deviceInfo.DeviceType != DeviceType.AccessReader )
             {
                 return true;
             }

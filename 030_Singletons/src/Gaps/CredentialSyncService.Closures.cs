@@ -72,6 +72,15 @@ namespace Singletons
             internal bool ContainsGuid(ExternalCredentialData credential) => CredentialIds.Contains(credential.GeneratedBy_ID);
         }
 
+        /// <summary>One of a user's credentials, as a device's credential list is built.</summary>
+        private sealed class CredentialEntry
+        {
+            public ExternalCredentialData Data;
+
+            /// <summary>The credential came from the child device.</summary>
+            internal bool MatchesDeviceCredential(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo child) => child.ID == Data.GeneratedBy_ID;
+        }
+
         /// <summary>
         /// Session entries whose update time has passed are dropped (the purge timer).
         /// </summary>
