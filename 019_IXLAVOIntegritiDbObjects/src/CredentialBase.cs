@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.DbObjects
     /// Base class for credentials
     /// </summary>
     [EntityDisplayName("Credential", "Credentials")]
-    public abstract class CredentialBase : IntegritiObject, IProvideDisplayHint
+    public abstract partial class CredentialBase : IntegritiObject, IProvideDisplayHint
     {
         /// <summary>
         /// The credential states that mean the credential is still usable

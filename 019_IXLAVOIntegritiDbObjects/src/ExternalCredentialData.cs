@@ -6,7 +6,7 @@ using System.ComponentModel;
 namespace IXLAVO.Integriti.DbObjects
 {
 	[Table]
-	public abstract class ExternalCredentialData : IXLAVO.ORM.DBObject
+	public abstract partial class ExternalCredentialData : IXLAVO.ORM.DBObject
 	{
 		protected abstract ExternalCredentialType Type { get;  }
 		public ExternalCredentialData()

@@ -221,13 +221,74 @@ namespace IXLAVO.Integriti.Integration.Interface
         public Guid DeviceID { get; set; }
 
         /// <summary>
-        /// How long a timed action lasts, in seconds.
+        /// How long a timed action lasts; zero for an untimed one.
         /// </summary>
-        public int Duration { get; set; }
+        public TimeSpan Duration { get; set; }
+
+        /// <summary>
+        /// The entities (natural keys) the action is for.
+        /// </summary>
+        public List<long> SubscribedIndexes { get; set; } = new List<long>();
+
+        /// <summary>
+        /// For each subscribed entity the device sync has a flag for: whether the action is skipped there.
+        /// </summary>
+        public Dictionary<long, bool> SkipActions { get; set; } = new Dictionary<long, bool>();
+
+        /// <summary>
+        /// The action's entities by natural key, each with the id the third-party system knows it by.
+        /// </summary>
+        public Dictionary<long, ControllerActionEntityInfo> InternalControllerActionInfo { get; set; } = new Dictionary<long, ControllerActionEntityInfo>();
 
         public string ToDescriptionString()
         {
-            return Duration > 0 ? $"{ActionType} ({Duration}s)" : ActionType.ToString();
+            return Duration > TimeSpan.Zero ? $"{ActionType} ({Duration.TotalSeconds}s)" : ActionType.ToString();
         }
+    }
+
+    /// <summary>
+    /// One entity of a controller action, as the third-party system knows it.
+    /// </summary>
+    public class ControllerActionEntityInfo
+    {
+        public long EntityId { get; set; }
+
+        /// <summary>
+        /// The third-party id the entity is linked to (its ThirdPartyEntityId).
+        /// </summary>
+        public string ControllerLinkID { get; set; }
+    }
+
+    /// <summary>
+    /// The Integriti controller that stands for a third-party system, and that system's device.
+    /// </summary>
+    public class IntegratedDeviceControllerLink
+    {
+        public DeviceInfo Device { get; set; }
+
+        public IntegratedDeviceControllerInfo DeviceController { get; set; }
+    }
+
+    public class IntegratedDeviceControllerInfo
+    {
+        /// <summary>
+        /// The Integriti controller id.
+        /// </summary>
+        public int Id { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    /// <summary>
+    /// A door action (lock, unlock, timed unlock, ...) on the doors of a third-party controller.
+    /// </summary>
+    public class IntegratedDeviceControllerDoorAction : IntegratedDeviceControllerAction
+    {
+        public IntegratedDeviceControllerLink DeviceController { get; set; }
+
+        // Names the lock plug-ins use for the same values.
+        public IntegratedDeviceControllerActionType Action { get => ActionType; set => ActionType = value; }
+        public TimeSpan DoorActionLength { get => Duration; set => Duration = value; }
+        public List<long> DeviceIds { get => SubscribedIndexes; set => SubscribedIndexes = value; }
     }
 }

@@ -59,6 +59,32 @@ namespace IXLAVO.Integriti.Integration.Interface
         OverrideResume,
         TimedUnlockDoor,
         TimedLockDoor,
+
+        // Names and actions the lock plug-ins (056 Salto, 077 Dormakaba) offer or map
+        Unlock = UnlockDoor,
+        DoorUnlock = UnlockDoor,
+        Lock = LockDoor,
+        Momentary = TimedUnlockDoor,
+        ExitNotRequired = TimedLockDoor + 1,
+        ExitRequired,
+        SoftLockdown,
+        ArmisticeOff,
+        ClearLocalAntipassback,
+        ClearGlobalAntipassback,
+        SetCardholderLockdown,
+        ClearCardholderLockdown,
+        GrantOneTimeExtendedAccess,
+        SetScheduledLockdown,
+        Disable,
+        Unlatch,
+        LockShutdownWithTimeout,
+        ClearAutomatic,
+        Refresh,
+        SetRestricted,
+        SetOverwrite,
+        ClearTiming,
+        SetLockdown,
+        Remove
     }
 
     /// <summary>

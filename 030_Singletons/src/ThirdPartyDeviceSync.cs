@@ -518,7 +518,7 @@ namespace Singletons
 
     public override int GetHashCode() => Device.DeviceInfo.ID.GetHashCode();
 
-    internal sealed class DeviceSettings
+    internal sealed partial class DeviceSettings
     {
       public InterfaceTypes.DeviceInfo DeviceInfo
       {

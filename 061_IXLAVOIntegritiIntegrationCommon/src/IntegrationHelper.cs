@@ -61,7 +61,26 @@ namespace IXLAVO.Integriti.Integration.Common
         /// </summary>
         public static DeviceInfo ConvertDeviceInfo(this IntegratedDevice device)
         {
-            return new DeviceInfo { ID = device.ID, Id = device.DeviceId, Name = device.Name, DeviceType = device.DeviceType.ToInterfaceDeviceType(), Attributes = device.Attributes, ParentDevice = (device as IntegratedDeviceEndpoint)?.Parent?.ConvertDeviceInfo() };
+            DeviceInfo info = ConvertDeviceOnly(device);
+            info.ParentDevice = (device as IntegratedDeviceEndpoint)?.Parent?.ConvertDeviceInfo();
+            return info;
+        }
+
+        /// <summary>
+        /// The device with its children (a system's endpoints, each pointing back to it) and the
+        /// entities it is associated with; no parent.
+        /// </summary>
+        private static DeviceInfo ConvertDeviceOnly(IntegratedDevice device)
+        {
+            var info = new DeviceInfo { ID = device.ID, Id = device.DeviceId, Name = device.Name, DeviceType = device.DeviceType.ToInterfaceDeviceType(), Attributes = device.Attributes };
+            info.EntityIds.AddRange(device.Associations?.Where(association => association.Entity != null).Select(association => association.Entity.ID) ?? Enumerable.Empty<long>());
+            foreach (IntegratedDeviceEndpoint endpoint in (device as IXLAVO.Integriti.DbObjects.Integrations.IntegratedSystem)?.Children ?? new List<IntegratedDeviceEndpoint>())
+            {
+                DeviceInfo child = ConvertDeviceOnly(endpoint);
+                child.ParentDevice = info;
+                info.ChildDevices.Add(child);
+            }
+            return info;
         }
 
         /// <summary>

@@ -59,6 +59,13 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         // The names the image plugins read the same lengths by.
         public byte? OutputCardNumberBitLength { get => CardNumberLength; set => CardNumberLength = value; }
         public byte? OutputSiteCodeBitLength { get => SiteCodeLength; set => SiteCodeLength = value; }
+
+        /// <summary>The card template the credential is generated from (the sync's generation template).</summary>
+        public long CredentialId { get; set; }
+        /// <summary>What the credential is for (the generating device's name).</summary>
+        public string Reference { get; set; }
+        /// <summary>When the credential stops being valid; null for no end.</summary>
+        public System.DateTime? ValidUntil { get; set; }
     }
 
     /// <summary>A card to write on an external encoder.</summary>

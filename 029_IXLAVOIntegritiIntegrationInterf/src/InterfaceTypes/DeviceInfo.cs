@@ -55,6 +55,20 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         [System.Xml.Serialization.XmlIgnore]
         public System.Collections.Generic.Dictionary<int, string> CustomFieldIdToKeyname { get; } = new System.Collections.Generic.Dictionary<int, string>();
 
+        /// <summary>
+        /// The devices under this one (a system's endpoints), each with this device as its parent.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.List<DeviceInfo> ChildDevices { get; set; } = new System.Collections.Generic.List<DeviceInfo>();
+
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.List<DeviceInfo> Children { get => ChildDevices; set => ChildDevices = value; }
+
+        /// <summary>
+        /// The ids (natural keys) of the Integriti entities the device is associated with.
+        /// </summary>
+        public System.Collections.Generic.List<long> EntityIds { get; set; } = new System.Collections.Generic.List<long>();
+
         public DeviceType RetrieveDeviceType()
         {
             return DeviceType;

@@ -38,6 +38,25 @@ namespace Singletons
             internal bool HasTemplate(Card card) => card.CardType != null;
 
             internal long GetTemplateNumber(Card card) => card.CardType.ID;
+
+            /// <summary>An entity cards are presented at (a door).</summary>
+            internal bool IsCardEntity(long entityId) => NaturalKey.GetEntityType(entityId) == EntityType.Door;
+        }
+
+        /// <summary>Whether a user may use a device: through one of its children or its entities.</summary>
+        private sealed class DeviceAccessScope
+        {
+            public CredentialSyncService Owner;
+            public User User2;
+
+            internal bool CanDeviceAccess(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo child) => Owner.IsDeviceExcluded(User2, child);
+
+            /// <summary>A row of the user's permissions (through nested permission groups) grants the entity.</summary>
+            internal bool HasPermission(long entityId) => Grants(User2.PermissionRows, entityId, new HashSet<long>());
+
+            private static bool Grants(IEnumerable<PermissionQPair> rows, long entityId, HashSet<long> seenGroups)
+                => rows != null && rows.Any(row => row.What != null && !row.Invert
+                    && (row.What.ID == entityId || row.What is PermissionGroup group && seenGroups.Add(group.ID) && Grants(group.PermissionRows, entityId, seenGroups)));
         }
 
         /// <summary>The user a change is handled for: session entries of that user.</summary>
