@@ -40,7 +40,7 @@ namespace SaltoPlugin
                     EntityID = new SaltoTimePeriodID();
                     break;
             }
-            EntityID.Set(id, type);
+            EntityID.SetID(id, type);
             Name = name;
             RelatedIDs = new HashSet<long>(); 
         }

@@ -130,7 +130,7 @@ namespace SaltoPlugin
         /// </summary>
         public XElement GenerateSAMUpdateRequest()
         {
-            if (SAMKeyOption == SaltoSAMKeySyncOption.DoNotSynchronise)
+            if (SAMKeyOption == SaltoSAMKeySyncOption.No)
                 return null;
 
             // The enum name becomes the element prefix, so a Desfire type yields a "DesfireData"
@@ -196,7 +196,7 @@ namespace SaltoPlugin
                 case nameof(UserKeyExpiryUpdatePeriodUnit):
                     return UserKeyExpiryDifferentFromUserExpiry;
                 case nameof(SAMKeyType):
-                    return SAMKeyOption != SaltoSAMKeySyncOption.DoNotSynchronise;
+                    return SAMKeyOption != SaltoSAMKeySyncOption.No;
                 // Only the key fields for the chosen type are shown, and only for custom sync.
                 // Desfire shows the two AMKs, and other types show Key A and Key B.
                 case nameof(SAMKeyA):

@@ -30,7 +30,7 @@ namespace SaltoPlugin
         /// </summary>
         public override string GetMaxID()
         {
-            return this.SaltoDBDoorList.Select(door => door.ID).Max();
+            return this.SaltoDBDoorList.Select(door => door.ExtDoorID).Max();
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace SaltoPlugin
         /// </summary>
         public override void RemoveID(string id)
         {
-            { foreach (SaltoDBDoor saltoDBDoor in this.SaltoDBDoorList.Where(door => door.ID == id).ToList())
+            { foreach (SaltoDBDoor saltoDBDoor in this.SaltoDBDoorList.Where(door => door.ExtDoorID == id).ToList())
                 this.SaltoDBDoorList.Remove(saltoDBDoor);
 }
         }
@@ -54,12 +54,12 @@ namespace SaltoPlugin
         /// </summary>
         public override string GetMaxID()
         {
-            return this.SaltoDBUserList.Select(user => user.ID).Max();
+            return this.SaltoDBUserList.Select(user => user.ExtUserID).Max();
         }
 
         public override void RemoveID(string id)
         {
-            { foreach (SaltoDBUser saltoDBUser in this.SaltoDBUserList.Where(user => user.ID == id).ToList())
+            { foreach (SaltoDBUser saltoDBUser in this.SaltoDBUserList.Where(user => user.ExtUserID == id).ToList())
                 this.SaltoDBUserList.Remove(saltoDBUser);
 }
         }

@@ -53,7 +53,7 @@ namespace SaltoPlugin
                 User user = entity as User;
                 // Duplicates collapse: a user with three cards on two templates yields two IDs.
                 // Every card must have a non-null CardTemplate.
-                this.cardTemplateIDs = user.Cards.Select(x => x.CardTemplate.ID).Distinct().ToHashSet<long>();
+                this.cardTemplateIDs = user.Cards.Select(x => x.CardType.ID).Distinct().ToHashSet<long>();
             }
         }
 
