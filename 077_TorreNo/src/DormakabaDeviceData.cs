@@ -135,7 +135,7 @@ namespace TorreNo
                     return (UseHttps);
                 case "CertificateThumbprint":
                     // A thumbprint is shown only when a single certificate is required.
-                    return (UseHttps) && CertificateValidationMode == HttpRequestManager.CertificateValidationMode.SpecificCertificate;
+                    return (UseHttps) && CertificateValidationMode == HttpRequestManager.CertificateValidationMode.SpecifiedThumbprint;
             }
 
             // Any property not listed is always visible.
