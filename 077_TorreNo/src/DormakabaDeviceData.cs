@@ -81,6 +81,11 @@ namespace TorreNo
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Dormakaba Settings")]
         public List<DormakabaTimeZoneConversion> TimeZoneMap { get; set; }
 
+        /// <summary>The settings hold their defaults or saved values and are ready to use.</summary>
+        [XmlIgnore]
+        [System.ComponentModel.Browsable(false)]
+        public bool IsLoaded { get; set; }
+
         /// <summary>
         /// Reversal works per byte, meaning per pair of hex digits: '8043EA' becomes 'EA4380', not
         /// the reversed character string 'AE3408'.

@@ -19,11 +19,11 @@ namespace TorreNo
 			DormakabaTimeZoneConversion dormakabaTimeZoneConversion = new DormakabaTimeZoneConversion();
 			// The local side of the conversion is taken from the machine running the plugin when
 			// the object is built, not from saved settings.
-			dormakabaTimeZoneConversion.LocalTimeZone = TimeZoneInfo.Local;
+			dormakabaTimeZoneConversion.IntegritiTimeZone = TimeZoneInfo.Local;
 			// This must be a Windows time-zone ID, since it is paired with a TimeZoneInfo.
 			dormakabaTimeZoneConversion.DormakabaTimeZone = "AUS Eastern Standard Time";
 			list.Add(dormakabaTimeZoneConversion);
-			deviceData.ListTimeZoneConversion = list;
+			deviceData.TimeZoneMap = list;
 			// Set to loaded so the single default conversion entry is treated as ready to use.
 			deviceData.IsLoaded = true;
 

@@ -53,7 +53,7 @@ namespace TorreNo
         public List<IPluginDescription> GetPluginDescriptors()
         {
             return new List<IPluginDescription> {
-                new TorreNoDescriptor()
+                new TorreNoDescription()
             };
         }
     }
