@@ -21,11 +21,11 @@ namespace SaltoPlugin
         /// </summary>
         public QueuedTimePeriodUpdate(SaltoSHIPRequest request)
         {
-            this.TimePeriodID = request.EntityID;
+            this.TimePeriodID = request.IntegritiEntityID;
             this.SaltoID = request.SaltoID;
             this.RequestType = request.RequestType;
-            this.SaltoType = request.SaltoType;
-            this.EntityChange = new SaltoEntityChange() { EntityType = EntityType.TIMEPERIODS, Requests = new List<SaltoSHIPRequest>() { request } };
+            this.SaltoType = request.SaltoEntityType;
+            this.EntityChange = new SaltoEntityChange() { IntegritiType = EntityType.TimePeriod, Requests = new List<SaltoSHIPRequest>() { request } };
         }
         
         public long TimePeriodID { get => m_TimePeriodID; set => m_TimePeriodID = value; }
