@@ -23,10 +23,10 @@ namespace TorreNo
         /// </summary>
         public DormakabaTimeProfile(IXLAVO.Integriti.DbObjects.TimePeriod timePeriod)
         {
-            Id = timePeriod.Identifier;
+            Id = timePeriod.Address;
 
             List<DormakabaTimeWindow> windows = new List<DormakabaTimeWindow>();
-            foreach (TimePeriodElement timePeriodElement in timePeriod.Times)
+            foreach (TimePeriodElement timePeriodElement in timePeriod.Periods)
             {
                 windows.Add(new DormakabaTimeWindow(timePeriodElement));
             }
@@ -61,7 +61,7 @@ namespace TorreNo
             var newObjectIntegritiTimePeriod = new TimePeriod();
 
             //what are we naming this TimePeriod?
-            newObjectIntegritiTimePeriod.SetName(Id);
+            newObjectIntegritiTimePeriod.Name = Id;
 
             var times = new List<TimePeriodElement>();
 
@@ -76,7 +76,7 @@ namespace TorreNo
             // its defaults.
             if (times.Any())
             {
-                newObjectIntegritiTimePeriod.TimesRepeated(times);
+                newObjectIntegritiTimePeriod.Periods = times;
             }
             return newObjectIntegritiTimePeriod;
         }
@@ -96,7 +96,7 @@ namespace TorreNo
 
             if (times.Any())
             {
-                timePeriod.TimesRepeated(times);
+                timePeriod.Periods = times;
             }
 
         }

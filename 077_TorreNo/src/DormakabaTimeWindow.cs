@@ -26,8 +26,8 @@ namespace TorreNo
             // Every window built from an Integriti period is marked active; nothing on the period
             // decides this.
             this.Active = true;
-            this.StartTime = period.StartTime;
-            this.EndTime = period.EndTime;
+            this.StartTime = period.StartTime.ToString();
+            this.EndTime = period.EndTime.ToString();
             // Builds a seven-character mask of '1' and '0', Monday first, e.g. Monday and Friday
             // only gives "1000100". ToTimePeriodElement reads the characters back in this order.
             this.Weekdays = string.Empty
@@ -40,8 +40,8 @@ namespace TorreNo
             + (period.Sunday ? '1' : '0');
             // A holiday period maps to special days 1 only, never to ValidOnHolidays, and is then
             // not valid on normal days.
-            this.ValidOnNormalDay = !period.Holiday;
-            this.ValidOnSpecialDays1 = period.Holiday;
+            this.ValidOnNormalDay = !period.Holidays;
+            this.ValidOnSpecialDays1 = period.Holidays;
         }
 
         [XmlAttribute]
@@ -115,11 +115,11 @@ namespace TorreNo
             period.Saturday = weekdays[5] == '1';
             period.Sunday = weekdays[6] == '1';
             // Times are copied as strings without being parsed or checked.
-            period.StartTime = this.StartTime;
-            period.EndTime = this.EndTime;
+            period.StartTime = TimeSpan.Parse(this.StartTime);
+            period.EndTime = TimeSpan.Parse(this.EndTime);
             // Only ValidOnSpecialDays1 returns as Holiday; the other day-type flags are lost on
             // the way back.
-            period.Holiday = this.ValidOnSpecialDays1;
+            period.Holidays = this.ValidOnSpecialDays1;
 
             return period;
         }

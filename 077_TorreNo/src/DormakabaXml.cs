@@ -652,7 +652,7 @@ namespace TorreNo
 		public DormakabaKeyPlan(DormakabaController controller)
 		{
 			RowVersion = controller.RowVersion;
-			Name = controller.DisplayName;
+			Name = controller.Name;
 		}
 
 		#endregion Constructors
