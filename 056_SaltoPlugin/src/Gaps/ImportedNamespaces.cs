@@ -6,3 +6,28 @@ namespace IXLAVO.Integriti.DbObjects.Actions
 namespace IXLAVO.Integriti.Integration.IntegritiInterface.IntegritiIntegrationLoop
 {
 }
+
+// Namespaces the plug-in host file imports; nothing of them is used there.
+namespace IXLAVO.Integration.Salto
+{
+}
+
+namespace IXLAVO.Integration.Salto.SMS
+{
+}
+
+namespace IXLAVO.Integration.Salto.Models
+{
+}
+
+namespace IXLAVO.Integriti.Integration.Configuration.XtraFormsGui
+{
+}
+
+namespace IXLAVO.Integriti.Integration.SaltoPlugin
+{
+}
+
+namespace Sentinels
+{
+}
