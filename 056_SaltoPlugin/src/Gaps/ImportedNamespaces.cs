@@ -27,7 +27,3 @@ namespace IXLAVO.Integriti.Integration.Configuration.XtraFormsGui
 namespace IXLAVO.Integriti.Integration.SaltoPlugin
 {
 }
-
-namespace Sentinels
-{
-}
