@@ -137,7 +137,7 @@ namespace App.Schematics
 
             // Both PIN fields become read-only unless the session holds the form permission that
             // allows setting any PIN; this is checked once, when the control is built.
-            securityPinEdit.ReadOnly = qualifyPinEdit.ReadOnly = !ClientContext.ClientSession.Permissions.FormPermissions(CanSetAnyPin);
+            securityPinEdit.ReadOnly = qualifyPinEdit.ReadOnly = !ClientContext.ClientSession.Permissions.IsFeaturePermitted(CanSetAnyPin);
         }
 
         

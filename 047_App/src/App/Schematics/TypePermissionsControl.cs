@@ -34,9 +34,9 @@ namespace App.Schematics
             InitializeComponent();
             // Checked maps to Allow and unchecked to Deny in both editors. Only the grayed state
             // differs: Unselected here, null in the blank-null editor.
-            m_editPermission.ValueChecked = m_editPermissionBlankNull.ValueChecked = PermissionType.Allow;
+            m_editPermission.ValueChecked = m_editPermissionBlankNull.ValueChecked = PermissionType.Grant;
             m_editPermission.ValueUnchecked = m_editPermissionBlankNull.ValueUnchecked = PermissionType.Deny;
-            m_editPermission.ValueGrayed = PermissionType.Unselected;
+            m_editPermission.ValueGrayed = PermissionType.Inherit;
             m_editPermissionBlankNull.ValueGrayed = null;
             // Images are registered only when entity metadata is loaded, which does not happen in
             // the designer. Entities are keyed by type and pages by enum name, matching the
@@ -176,7 +176,7 @@ namespace App.Schematics
             var control = (DevExpress.XtraEditors.CheckEdit)sender;
             // A change on the blank-null editor always stores Unselected, whatever state the click
             // would have produced, and saves it at once.
-            control.EditValue = PermissionType.Unselected;
+            control.EditValue = PermissionType.Inherit;
             // Save changes
             m_treePermissions.CloseEditor();
             permissionController.Save();

@@ -344,10 +344,10 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Permissions
         /// The right comes from the effective permission that the resolver returns for this type
         /// and site, not from the values stored in ACL, so the result is never null.
         /// </summary>
-        private bool GetEffectivePermission(int siteId, PermissionContext resolver, Func<EntityPermission, bool> selector)
+        private bool GetEffectivePermission(int siteId, PermissionContext resolver, Func<App.Mqtt.ICrudPermissions, bool> selector)
         {
             Type type = ACL.Type;
-            EntityPermission permission = resolver.GetPermission(type, siteId);
+            App.Mqtt.ICrudPermissions permission = resolver.GetPermission(type, siteId);
             return selector(permission);
         }
     }
