@@ -137,7 +137,7 @@ namespace App.Schematics
 
             // Both PIN fields become read-only unless the session holds the form permission that
             // allows setting any PIN; this is checked once, when the control is built.
-            securityPinEdit.ReadOnly = qualifyPinEdit.ReadOnly = !ClientContext.ClientSession.Permissions.IsFeaturePermitted(CanSetAnyPin);
+            securityPinEdit.ReadOnly = qualifyPinEdit.ReadOnly = !ClientContext.ClientSession.Permissions.IsFeaturePermitted(PinPermissionFilters.Shared.CanSetAnyPin);
         }
 
         
@@ -389,7 +389,7 @@ namespace App.Schematics
 
             if (user != null && user.Cards != null)
             {
-                if (user.Cards.Exists(IsCardModified))
+                if (user.Cards.Exists(PinPermissionFilters.Shared.IsCardModified))
                     return ValidationOutcome.Dirty;
             }
 

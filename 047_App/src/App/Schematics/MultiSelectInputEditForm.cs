@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using IXLAVO.Quavotra.DbObjects;
+using IXLAVO.Integriti.DbObjects;
 using DevExpress.Data;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;

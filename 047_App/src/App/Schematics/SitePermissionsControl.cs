@@ -7,6 +7,7 @@ using DevExpress.XtraTreeList;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Util;
+using IXLAVO.Util.Translation;
 
 namespace App.Schematics
 {
