@@ -134,7 +134,7 @@ namespace App.Schematics
 		{
 			this.InitializeComponent();
 			this.ctlEditScheduleActions1.ContextType = typeof(ScheduledTaskContext);
-			this.ctlEditScheduleTrigger1.TriggerUsedBy = TriggerRegistry.ScheduledTask;
+			this.ctlEditScheduleTrigger1.TriggerUsedBy = TriggerOwner.ScheduledTask;
 			// Forwards the layout's customization form as the event sender, not this control.
 			this.m_layout.ShowCustomization += (object op, EventArgs ep) => {
 				if (this.CustomizationShown != null)
@@ -214,7 +214,7 @@ namespace App.Schematics
 				// Throws before anything is saved when any action at any nesting depth is a
 				// communication task and the licence lacks Communications, so a task with such an
 				// action is never stored without the feature.
-				if (SerializeHelper.DeserializeItem<TaskAction>(dataSource.XmlTaskToPerform).GetFlattenedChildren().Any((TaskAction action) => action.ActionType == TaskActionType.SendCommunicationMessage) && !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.Communications))
+				if (SerializeHelper.DeserializeItem<TaskAction>(dataSource.XmlTaskToPerform).GetFlattenedChildren().Any((TaskAction action) => action.ActionType == TaskActionType.SendCommunicationMessage) && !global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.Communicator))
 				{
 					throw new LicensingException(TS.Translate("The communication task action is not licensed for use."));
 				}

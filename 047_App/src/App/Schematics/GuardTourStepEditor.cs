@@ -103,12 +103,12 @@ namespace App.Schematics
 
             // Each list is read back with "as", so an editor whose DataSource is not an
             // ActionParameterList sets that action to null on the step.
-            GuardTourStep.StartAction = (ctlEditStartActions.DataSource as IXLAVO.Integriti.DbObjects.ActionParameters.ActionParameterList);
-            GuardTourStep.EndAction = (ctlEditEndActions.DataSource as IXLAVO.Integriti.DbObjects.ActionParameters.ActionParameterList);
-            GuardTourStep.TooSoonAction = (ctlEditTooSoonActions.DataSource as IXLAVO.Integriti.DbObjects.ActionParameters.ActionParameterList);
-            GuardTourStep.WarningAction = (ctlEditWarningActions.DataSource as IXLAVO.Integriti.DbObjects.ActionParameters.ActionParameterList);
-            GuardTourStep.OverdueAction = (ctlEditOverdueActions.DataSource as IXLAVO.Integriti.DbObjects.ActionParameters.ActionParameterList);
-            GuardTourStep.OutOfSequenceAction = (ctlEditOutOfSequenceActions.DataSource as IXLAVO.Integriti.DbObjects.ActionParameters.ActionParameterList);
+            GuardTourStep.StartAction = (ctlEditStartActions.DataSource as string);
+            GuardTourStep.EndAction = (ctlEditEndActions.DataSource as string);
+            GuardTourStep.TooSoonAction = (ctlEditTooSoonActions.DataSource as string);
+            GuardTourStep.WarningAction = (ctlEditWarningActions.DataSource as string);
+            GuardTourStep.OverdueAction = (ctlEditOverdueActions.DataSource as string);
+            GuardTourStep.OutOfSequenceAction = (ctlEditOutOfSequenceActions.DataSource as string);
 
             
             // Triggers

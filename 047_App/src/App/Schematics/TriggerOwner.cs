@@ -9,5 +9,10 @@ namespace App.Schematics
         ShowHeader = 1,
 
         ShowFooter = 2,
+
+        // What a trigger list belongs to (TriggerListEditor.TriggerUsedBy).
+        ScheduledTask = 4,
+
+        GuardTourStep = 8,
     }
 }
