@@ -57,7 +57,7 @@ namespace App.Schematics
 
             List<CommunicationService> comsServicesOfInterest =
                 ClientContext.ClientSession.DataServices.Query<CommunicationService>().Where(cs =>
-                    cs.RunMode != CommunicationRunMode.Disabled
+                    cs.RunMode != CommsServiceRunMode.Disabled
                 && (cs.HandlerType == CommunicationHandlerType.RestApiServiceSettings || cs.HandlerType == CommunicationHandlerType.XMLWebServiceServiceSettings)).ToList();
 
             if (comsServicesOfInterest.Any() == false)
