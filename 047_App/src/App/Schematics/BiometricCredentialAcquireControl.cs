@@ -212,7 +212,7 @@ namespace App.Schematics
             // session. ResetState adds to the sets loaded above rather than replacing them, so an
             // entry that equals a stored one is not counted twice.
             if (IXLAVO.Integriti.Integration.Client.Util.GetPreferredGenerateExternalCredentialRunMode(m_credGen, DeviceInfo)
-             == GenerateExternalCredentialRunMode.LoadAll)
+             == GenerateExternalCredentialRunMode.Server)
             {
                // This is also the only place in this file that opens the update session, so in
                // other run modes UpdateExternalCredentialSessionId stays at whatever it was last
@@ -467,17 +467,17 @@ namespace App.Schematics
             // enrolment.
             var accept = m_conditionsAccepted = ConditionPromptForm.ShowPrompt(prompt);
             string str = accept ? TS.Translate("Accepted") : TS.Translate("Rejected");
-            var transitions = accept ? ReviewBase.Transitions.BiometricCondition_AcceptedByUser : ReviewBase.Transitions.BiometricCondition_DeniedByUser;
+            var transitions = accept ? ReviewBase.Transitions.BiometricConditionsAccepted : ReviewBase.Transitions.BiometricConditionsRejected;
             string reason = TS.Translate("Biometric Conditions " + str + " for '" + m_device.Name + "' by '" +
                                       this.m_user.FirstName + " " + this.m_user.SecondName + "'");
             // Each answer is both saved as a review linked to the user's entity and written to the
             // log at Medium level, so either way leaves an audit record.
-            Review o = new Review(DateTimeOffset.Now, null, transitions, ReviewBase.Levels.Medium, reason, null)
+            Review o = new Review(DateTimeOffset.Now, null, transitions, ReviewBase.Levels.Normal, reason, null)
             {
                Entity_1_ID = this.m_user.EntityID
             };
             ClientContext.ClientSession.Services.UtilityServices.SaveReview(o);
-            ClientContext.ClientSession.Services.UtilityServices.LogReview(reason, transitions, ReviewBase.Levels.Medium);
+            ClientContext.ClientSession.Services.UtilityServices.LogReview(reason, transitions, ReviewBase.Levels.Normal);
             return accept;
          }
       }

@@ -78,7 +78,7 @@ namespace App.Schematics
         {
             using (CredentialAcquireForm f = new CredentialAcquireForm())
             {
-                f.ReviewType = ReviewBase.ReviewTypes.SensorId;
+                f.ReviewType = ReviewBase.ReviewTypes.RFZone;
                 f.HelpText = TS.Translate("Activate RF sensor to record ID");
                 f.ToDoText = TS.Translate("Double Click on record to select ID");
                 f.Text = TS.Translate("Sensor ID Picker");

@@ -69,7 +69,7 @@ namespace App.Schematics
             faces = initialFaces.ToDictionary(x => (FaceModelType) x.CredentialSubType);
 
             // The verify button is shown only when the device can verify faceprint credentials.
-            layoutControlItem1.Visibility = biometricDevice.CanVerifyCredentials.HasFlag(ExternalCredentialType.Faceprint) ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
+            layoutControlItem1.Visibility = biometricDevice.CanVerifyCredentials.HasFlag(ExternalCredentialType.Face) ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
             
             LoadModels();
             cboFaceModel.EditValue = faces.Keys.OrderBy(x => x).FirstOrDefault();

@@ -208,7 +208,7 @@ namespace App.Schematics
         {
             using (CredentialAcquireForm select = new CredentialAcquireForm())
             {
-                select.ReviewType = ReviewBase.ReviewTypes.RfRemote;
+                select.ReviewType = ReviewBase.ReviewTypes.RFRemote;
                 select.HelpText = TS.Translate("Press a button on the RF-remote to detect it's ID");
                 select.ToDoText = TS.Translate("Double Click on record to select");
                 select.Text = TS.Translate("Find Remote");

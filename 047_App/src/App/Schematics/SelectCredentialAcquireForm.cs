@@ -107,7 +107,7 @@ namespace App.Schematics
         /// </summary>
         private void InitialiseComponents()
         {
-            ctlReviewAcquire.ReviewType = ReviewBase.ReviewTypes.Card;
+            ctlReviewAcquire.ReviewType = ReviewBase.ReviewTypes.CardInfo;
             ctlReviewAcquire.ToDoLabel = TS.Translate("\"Double Click\" on your Card to choose it");
             ctlReviewAcquire.HelpLabel = TS.Translate("Present the new Card / Access Token at any system reader");
             ctlReviewAcquire.Text = TS.Translate("Card Acquire");
@@ -314,8 +314,8 @@ namespace App.Schematics
             // One generator can produce several tabs, one for each credential family it supports.
             // A biometric tab is added when any of the biometric types is present.
             if (BiometricCredentialData.BiometricCredentialTypes.Any(st => externalCredGen.SupportedCredentialTypes.HasFlag(st))) AddExternalGeneratorTab(externalCredGen, new BiometricCredentialAcquireControl());
-            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.ExtDevice)) AddExternalGeneratorTab(externalCredGen, new MobileCredentialAcquireControl());
-            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.Encoder)) AddExternalGeneratorTab(externalCredGen, new ExternalEncoderCredentialAcquireControl());
+            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.Mobile)) AddExternalGeneratorTab(externalCredGen, new MobileCredentialAcquireControl());
+            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.ExternalEncoder)) AddExternalGeneratorTab(externalCredGen, new ExternalEncoderCredentialAcquireControl());
             if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.ImageCredential)) AddExternalGeneratorTab(externalCredGen, new ImageCredentialAcquireControl());
         }
 
@@ -611,8 +611,8 @@ namespace App.Schematics
 
             //Deal with combination types
             if (BiometricCredentialData.BiometricCredentialTypes.Any(ct => credType.HasFlag(ct))) return TS.Translate("Biometric");
-            if (credType.HasFlag(ExternalCredentialType.ExtDevice)) return TS.Translate("Mobile Credential");
-            if (credType.HasFlag(ExternalCredentialType.Encoder)) return TS.Translate("Encoder");
+            if (credType.HasFlag(ExternalCredentialType.Mobile)) return TS.Translate("Mobile Credential");
+            if (credType.HasFlag(ExternalCredentialType.ExternalEncoder)) return TS.Translate("Encoder");
             if (credType.HasFlag(ExternalCredentialType.ImageCredential)) return TS.Translate("Image Credential");
             return "";
         }

@@ -44,9 +44,9 @@ namespace App.Schematics
 
       switch (TFAMODE)
       {
-        case TwoFactorAuthMode.Duo:
+        case TwoFactorAuthMode.GoogleTotp:
           return new Enrol2FATotpForm(chosenOp);
-        case TwoFactorAuthMode.SMS:
+        case TwoFactorAuthMode.Duo:
           return new TwoFactorEnrolmentForm(chosenOp, settings);
       }
       // Combined or unhandled modes fall through to no form.
