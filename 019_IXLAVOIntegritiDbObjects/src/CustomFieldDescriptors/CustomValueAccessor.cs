@@ -58,6 +58,18 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
                 SetValue(id, value, type);
         }
 
+        /// <summary>The field named by an ID as a settings reference holds it (a number or its text).</summary>
+        public object GetValue(object fieldDefinitionId)
+        {
+            return fieldDefinitionId is int id ? GetValue(id) : GetValue(System.Convert.ToString(fieldDefinitionId));
+        }
+
+        public void SetValue(object fieldDefinitionId, object value, FieldType type = FieldType.Basic)
+        {
+            if (fieldDefinitionId is int id) SetValue(id, value, type);
+            else SetValue(System.Convert.ToString(fieldDefinitionId), value, type);
+        }
+
         public void ResetValue(int fieldDefinitionId)
         {
             CustomFieldValue fieldValue = Find(fieldDefinitionId);

@@ -468,6 +468,7 @@ namespace DevExpress.XtraLayout
             internal TabPageCollection(TabbedGroup tabs) { this.tabs = tabs; }
             public new LayoutGroup this[int index] => (LayoutGroup)List[index];
             public int Add(LayoutGroup page) => base.Add(page);
+            public LayoutGroup FindByName(string name) { foreach (LayoutGroup g in List) if (g.Name == name) return g; return null; }
             protected override void OnInsertComplete(int index, object value) { ((BaseLayoutItem)value).parent = null; ((LayoutGroup)value).tabOwner = tabs; tabs.Changed(); RaiseChanged(CollectionChangeAction.Add, value); }
             protected override void OnRemoveComplete(int index, object value) { var p = (LayoutGroup)value; p.tabOwner = null; p.HideControls(); tabs.Changed(); RaiseChanged(CollectionChangeAction.Remove, value); }
         }

@@ -312,15 +312,15 @@ namespace App.Schematics
             if (e.Column == col_State)
             {
                 if (CredentialBase.ActiveCredentialStates.Contains(sourceRow.State))
-                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.OkLight, e.Appearance.ForeColor) ?? Color.Transparent;
+                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.DimmedOn, e.Appearance.ForeColor) ?? Color.Transparent;
                 else
-                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.Ok, e.Appearance.ForeColor) ?? Color.Transparent;
+                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.OK, e.Appearance.ForeColor) ?? Color.Transparent;
             }
             else if (e.Column == col_ExtraOptions)
             {
                 if (sourceRow.ManagedByActiveDirectory)
                 {
-                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.OnLight, e.Appearance.ForeColor) ?? Color.Transparent;
+                    e.Appearance.BackColor = RowColors.GetStatusColor(StatusIntensity.DimmedOn, e.Appearance.ForeColor) ?? Color.Transparent;
                 }
                 else
                 {
@@ -434,9 +434,9 @@ namespace App.Schematics
             m_gridView.RefreshData();
             // An active card is reset to None so it no longer grants access once detached;
             // inactive states such as Replaced or Lost are left as they are.
-            if (CredentialBase.ActiveCredentialStates.Contains(pCard.State) && pCard.State != CredentialState.None)
+            if (CredentialBase.ActiveCredentialStates.Contains(pCard.State) && pCard.State != CredentialState.Active)
             {
-                pCard.State = CredentialState.None;
+                pCard.State = CredentialState.Active;
             }
             // Dates are cleared so the detached card carries no leftover validity window.
             pCard.StartDateTime = DateTimeOffset.MinValue;
@@ -446,14 +446,14 @@ namespace App.Schematics
 
         private bool CardIsReplacement(Card pCard)
         {
-            return pCard.State == CredentialState.Replacement && pCard.ReplacementFor != null;
+            return pCard.State == CredentialState.ActiveReplacement && pCard.ReplacementFor != null;
         }
 
         private bool CardHasReplacement(Card pCard)
         {
             // Only counts as replaced when some card in this grid points back at it; a replacement
             // held by a card not in the grid is not seen.
-            var curCardIsInvalidated = pCard.State == CredentialState.ReplacedIndefinitely || pCard.State == CredentialState.Replaced;
+            var curCardIsInvalidated = pCard.State == CredentialState.Replaced || pCard.State == CredentialState.Replaced;
             return curCardIsInvalidated && DataSource.Any(other => other.ReplacementFor?.ID == pCard.ID);
         }
 
@@ -489,13 +489,13 @@ namespace App.Schematics
             // The replacement points back at the original card; CardHasReplacement and
             // CardFoundProcedure rely on this link to pair the two cards.
             replacementCard.ReplacementFor = pCard;
-            replacementCard.State = CredentialState.Replacement;
+            replacementCard.State = CredentialState.ActiveReplacement;
 
             // ReplaceIndefinitely only marks the original card; every other mode marks it Replaced
             // and may add dates that end the swap at the start of the next day.
             if (replacementMode == IXLAVO.Integriti.Client.UI.Forms.ReplacementCredentialAddMode.ReplaceIndefinitely)
             {
-                pCard.State = CredentialState.ReplacedIndefinitely;
+                pCard.State = CredentialState.Replaced;
             }
             else
             {
@@ -507,7 +507,7 @@ namespace App.Schematics
                     replacementCard.ExpiryDateTime = DateTimeOffset.Now.Date.AddDays(1);
                 }
 
-                if (replacementMode == IXLAVO.Integriti.Client.UI.Forms.ReplacementCredentialAddMode.AutoRevert || replacementMode == IXLAVO.Integriti.Client.UI.Forms.ReplacementCredentialAddMode.AutoValidate)
+                if (replacementMode == IXLAVO.Integriti.Client.UI.Forms.ReplacementCredentialAddMode.AutoRevert || replacementMode == IXLAVO.Integriti.Client.UI.Forms.ReplacementCredentialAddMode.AutoRestore)
                 {
                     // The original card becomes valid again from the same next midnight, so under
                     // AutoRevert both cards switch over at one instant.
@@ -552,7 +552,7 @@ namespace App.Schematics
             {
                 // The kept card returns to state None with no dates, which also undoes any start
                 // date set by AutoRevert or AutoValidate.
-                validCard.State = CredentialState.None;
+                validCard.State = CredentialState.Active;
                 validCard.StartDateTime = DateTimeOffset.MinValue;
                 validCard.ExpiryDateTime = DateTimeOffset.MinValue;
             }
@@ -598,7 +598,7 @@ namespace App.Schematics
             curCard.StartDateTime = DateTimeOffset.MinValue;
             curCard.ExpiryDateTime = DateTimeOffset.MinValue;
             // Clearing the dates also resets the state to None, whatever the state was before.
-            curCard.State = CredentialState.None;
+            curCard.State = CredentialState.Active;
             m_gridView.RefreshData();
         }
 
@@ -658,7 +658,7 @@ namespace App.Schematics
             // A card with no handler sends Guid.Empty; the state is sent as it was before this
             // call, and the card is then marked CloudCancel locally.
             ClientContext.ClientSession.Services.UtilityServices.RevokeCloudCredential(card.CloudCredentialCommunicationHandler?.ID ?? Guid.Empty, card.CloudCredentialId, card.CloudCredentialInvitationId, card.State);
-            card.State = CredentialState.CloudCancel;
+            card.State = CredentialState.RevokeInitiated;
         }
 
         /// <summary>

@@ -23,6 +23,7 @@ using IXLAVO.Integriti.SharedTypes.Exceptions;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
+using CustomFieldDescriptors = IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 
 namespace App.Schematics
 {
@@ -301,7 +302,7 @@ namespace App.Schematics
                 // existing credentials, in the order the service returns them.
                 List<CredentialAssignRow> assignOptionSources = new List<CredentialAssignRow>()
                 {
-                    new CredentialAssignRow( String.Empty, CredentialAssignRow.AssignOption.AssignNewCredential, null, CredentialState.None )
+                    new CredentialAssignRow( String.Empty, CredentialAssignRow.AssignOption.AssignNewCredential, null, CredentialState.Active )
                 };
 
 
@@ -317,7 +318,7 @@ namespace App.Schematics
                 {
                     // For invitation rows, CardNumberInvitationCode holds the invitation code. For
                     // credential rows, it holds the card number.
-                    assignOptionSources.AddRange(existingCredentials.PendingInvitations.Select(i => new CredentialAssignRow(i.Id, CredentialAssignRow.AssignOption.ResendInvitationOption, i.InvitationCode, CredentialState.HasInvitationButNoCredentialAssigned)));
+                    assignOptionSources.AddRange(existingCredentials.PendingInvitations.Select(i => new CredentialAssignRow(i.Id, CredentialAssignRow.AssignOption.ResendInvitationOption, i.InvitationCode, CredentialState.ActiveIssueInitiated)));
                 }
 
                 if (existingCredentials?.ExistingCredentials != null)
@@ -340,7 +341,7 @@ namespace App.Schematics
         /// </summary>
         private Bitmap GetCloudCredentialIcon( CloudCredentialType type )
         {
-            if ( type == CloudCredentialType.SeosByAssaAbloy )
+            if ( type == CloudCredentialType.HIDMobileCredential )
             {
                 return ImageResources.CloudCredential_SeosByAssaAbloy;
             }
@@ -549,9 +550,9 @@ namespace App.Schematics
         public FeatureType GetLicenseFeature( CloudCredentialType type )
         {
             // types of licences to check, currently only one
-            if ( type == CloudCredentialType.SeosByAssaAbloy )
+            if ( type == CloudCredentialType.HIDMobileCredential )
             {
-                return FeatureType.SEOSByAssaAbloyCloudCredential;
+                return FeatureType.MobileCredentialIntegration;
             }
 
             return FeatureType.None;

@@ -128,7 +128,7 @@ namespace App.Schematics
             this.ctlEntityListEndVisitors.ApplyItemPermissions(new App.Grid.ListQuery(typeof(User), query));
             string[] gridViewColsToShow = { "Name" };
 
-            var gridView = this.ctlEntityListEndVisitors.dgvMain;
+            var gridView = this.ctlEntityListEndVisitors.Grid;
 
             // Hide the columns we don't need
             foreach (DevExpress.XtraGrid.Columns.GridColumn col in gridView.Columns)
@@ -461,13 +461,13 @@ namespace App.Schematics
         {
             SiteKeyword site = NavigationState.Instance.FocussedSite;
             var siteDefaults = ClientContext.ClientSession.GetSiteDefaults(site != null ? site.ID : 1);
-            List<CardFormat> siferFormats = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardFormat.CardFormatType.SIFER).ToList();
+            List<CardFormat> siferFormats = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardTypes.SiferSiteCode).ToList();
 
             // remove any site card formats from another partition
             siferFormats.RemoveAll(o => Util.IsObjectForAnotherPartition(o, site.PartitionID));
 
             siferCardFormat = siferFormats.FirstOrDefault();
-            integritiCardFormat = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardFormat.CardFormatType.DIRECT88).FirstOrDefault();
+            integritiCardFormat = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardTypes.SiferDirect).FirstOrDefault();
             if (!siferFormats.Any())
             {
                 DevExpress.XtraEditors.XtraMessageBox.Show(this.ParentForm, TS.Translate("There are no SIFER Site code card formats defined.\r\n\r\nAsk your administrator to ensure a SIFER site code card format exists, and that you have permission to view it."), TS.Translate(@"Card Format Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -664,11 +664,11 @@ namespace App.Schematics
             // silently ignored.
             switch (cardResult.Item2)
             {
-                case CredentialBase.FindResult.NoTemplateMatch: // A card doesn't have a matching template to use.
+                case CredentialBase.FindResult.NoMatchingTemplates: // A card doesn't have a matching template to use.
                     string strError = TS.TranslateFS("A card was detected, but it does not match any Card Templates.\r\nCard Details:\r\n\r\n    Raw Data: {0}\r\n\r\n    Site Code: {1}\r\n\r\n    Number: {2}\r\n\r\nEnsure there is a Card Template with a matching card format and site code.", HexConverter.ToHex(dataToFindWith), e.DataAsSiteCode, e.DataAsCardNumber);
                     MessageBox.Show(this, strError, TS.Translate("Missing Card Template"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     break;
-                case CredentialBase.FindResult.Valid: // If it was found and was valid, we want to keep using it.
+                case CredentialBase.FindResult.FoundAllocated: // If it was found and was valid, we want to keep using it.
                     this_VisitorScannedIntegritiCard(cardFromScan);
                     break;
                 default:

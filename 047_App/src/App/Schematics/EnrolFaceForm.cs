@@ -46,7 +46,7 @@ namespace App.Schematics
 
             if (biometricDevice.PluginGuid == new Guid("FE0EDC1D-E5EE-453A-BFBF-5E34993790D5"))
             {
-                ActionHelpers.PopulateEnumItems<FaceModelType>(cboFaceModel.Properties, x => x.Equals(FaceModelType.None));
+                ActionHelpers.PopulateEnumItems<FaceModelType>(cboFaceModel.Properties, x => x.Equals(FaceModelType.Primary));
             }
             else
             {
@@ -133,8 +133,8 @@ namespace App.Schematics
         private FaceModelType GetSelectedModel()
         {
             object editValue = cboFaceModel.EditValue;
-            // A null or non-enum edit value maps to FaceModelType.None.
-            return editValue is FaceModelType selectedModel ? selectedModel : FaceModelType.None;
+            // A null or non-enum edit value maps to FaceModelType.Primary.
+            return editValue is FaceModelType selectedModel ? selectedModel : FaceModelType.Primary;
         }
 
         private void btnScanFace_Click(object sender, EventArgs e)

@@ -150,7 +150,7 @@ namespace App.Schematics
             InitialiseIntegrationForms();
 
             // Load Wiegand Console Readers.
-            var controllers = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>().Where(ch => ch.HandlerType == CommunicationService.HandlerTypes.WiegandReader && ch.RunMode != CommunicationService.ServiceRunModes.DontRun).Count();
+            var controllers = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>().Where(ch => ch.HandlerType == CommunicationHandlerType.CloudCredentialService && ch.RunMode != CommsServiceRunMode.Disabled).Count();
             // Visibility depends on whether any Wiegand reader service is set to run.
             CloudCredentialAcquire.Visibility = controllers > 0 ? LayoutVisibility.Always : LayoutVisibility.Never;
 
@@ -575,7 +575,7 @@ namespace App.Schematics
 
             // The company logo is used when the plugin supplies one. Otherwise the icon of the
             // plugin's device type is used, with Other as the fallback type.
-            object icon = ActionHelpers.GetCompanyLogo(plugin as IIntegrationSummary) ?? (object)EntityInfo.Registry.GetTypeInfo(IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(plugin.RetrieveNewDeviceType(), IntegratedDeviceType.Other))).Icon;
+            object icon = ActionHelpers.GetCompanyLogo(plugin as IIntegrationSummary) ?? (object)EntityInfo.Registry.GetTypeInfo(IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(plugin.RetrieveNewDeviceType(), IntegratedDeviceType.GenericDevice))).IconForDisplay;
             if (icon is DevExpress.Utils.Svg.SvgImage svgIcon)
             {
                 pane.CaptionImageOptions.SvgImage = svgIcon;

@@ -66,15 +66,15 @@ namespace App.Schematics
             }
             SiteKeyword selectedSite = NavigationState.Instance.FocussedSite;
             var siteDefaults = ClientContext.ClientSession.GetSiteDefaults(selectedSite?.ID ?? 1);
-            var cardFormats = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardTypes.SifersiteCode).ToList();
+            var cardFormats = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardTypes.SiferSiteCode).ToList();
 
             // selectedSite is dereferenced here even though the site-defaults call above allows it
             // to be null.
-            cardFormats.RemoveAll(format => Util.IsObjectForAnotherPartition(format, selectedSite.PartitionID));
+            cardFormats.RemoveAll(format => IXLAVO.Integriti.Common.Util.IsObjectForAnotherPartition(format, selectedSite.PartitionID));
             this.siferSiteCodeFormat = cardFormats.FirstOrDefault();
 
             this.siferDirect88Format = ClientContext.ClientSession.DataServices.Query<CardFormat>()
-                                                                                     .Where(o => o.CardType == CardTypes.SiferDirect88).FirstOrDefault();
+                                                                                     .Where(o => o.CardType == CardTypes.SiferDirect).FirstOrDefault();
             // With no formats siferSiteCodeFormat stays null. With several, the first one stands
             // unless the site default format is among them.
             if (!cardFormats.Any())
@@ -291,15 +291,15 @@ namespace App.Schematics
             }
             switch (result.Item2)
             {
-                case IXLAVO.Integriti.DbObjects.CredentialBase.FindResult.Ok_AssignExisting:
+                case IXLAVO.Integriti.DbObjects.CredentialBase.FindResult.FoundAndAvailable:
                     this.m_List.MainView.ClearColumnsFilter();
                     found = true;
                     break;
-                case IXLAVO.Integriti.DbObjects.CredentialBase.FindResult.CannotMatchCard:
+                case IXLAVO.Integriti.DbObjects.CredentialBase.FindResult.NoMatchingTemplates:
                     string templateMessage = TS.TranslateFS("A card was detected, but it does not match any Card Templates.\r\nCard Details:\r\n\r\n    Raw Data: {0}\r\n\r\n    Site Code: {1}\r\n\r\n    Number: {2}\r\n\r\nEnsure there is a Card Template with a matching card format and site code.", HexConverter.ToHex(rawData), e.DataAsSiteCode, e.DataAsCardNumber);
                     MessageBox.Show(this, templateMessage, TS.Translate("Missing Card Template"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     break;
-                case IXLAVO.Integriti.DbObjects.CredentialBase.FindResult.NotFound:
+                case IXLAVO.Integriti.DbObjects.CredentialBase.FindResult.CreatedNew:
                     this.m_List.MainView.ClearColumnsFilter();
                     // card is dereferenced here and in the created-new branch, so both cases rely
                     // on the find returning a card.
@@ -308,7 +308,7 @@ namespace App.Schematics
                 // This branch reports the card as already allocated to a user. Only on OK is the
                 // user cleared and the card saved; on Cancel nothing is saved unless the serial
                 // number was filled in above.
-                case IXLAVO.Integriti.DbObjects.CredentialBase.FindResult.Ok_CreatedNew:
+                case IXLAVO.Integriti.DbObjects.CredentialBase.FindResult.FoundAllocated:
                     string userMessage = TS.TranslateFS("Card Number: {0} ({1})\r\nis marked as '{2}' and allocated to '{3}'.\r\n\r\nClick 'OK' to remove the card from the existing user", card.CardNumber, card.CardType == null ? "" : card.CardType.Name, card.State, card.User == null ? "" : card.User.ToString());
                     if (DialogResult.OK == MessageBox.Show(this, userMessage, TS.Translate("Card belongs to an Existing User"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
                     {
