@@ -465,7 +465,7 @@ namespace IXLAVO.Integriti.DbObjects
 		Unminimise = Window,
 		Tools = Administration,
 		Setup = System,
-		ScreenActivations = Window,
+		ScreenActivations = SchematicsAlerts,
 		Reports = Administration,
 		Doors = AccessControl,
 		Access = AccessControl,

@@ -90,6 +90,10 @@ namespace IXLAVO.Integriti.DbObjects
         Print = NoExport,
 
         // Restriction the client's entity-type lists name
-        ClassRestricted = 64
+        ClassRestricted = 64,
+
+        // Restrictions the filter editor's entity-type list names
+        Management = 128,
+        READ = 256
     }
 }

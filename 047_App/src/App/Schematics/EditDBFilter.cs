@@ -403,9 +403,9 @@ namespace App.Schematics
                 notes.AppendLine(Misc.Description(IXLAVO.Integriti.DbObjects.CommunicationHandlerType.XMLWebServiceServiceSettings) +  $" ({xSettings.Name}) samples to retrieve paged query results by providing the xml filter expression.");
                 // Without the Customer Portal licence, the XML web service notes show only a
                 // licence message and no request URL.
-                if (global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.CustomerPortal) == false)
+                if (global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.XmlWebService) == false)
                 {
-                    notes.AppendLine(string.Format("<br><br>Do not have " + Misc.Description(FeatureType.CustomerPortal) + " License"));
+                    notes.AppendLine(string.Format("<br><br>Do not have " + Misc.Description(FeatureType.XmlWebService) + " License"));
                 }
                 else
                 {

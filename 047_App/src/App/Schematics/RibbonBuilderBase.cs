@@ -218,7 +218,7 @@ namespace App.Schematics
                 {
                     // Review jumps also need either permission to see all reviews or rules-only
                     // review visibility.
-                    if (!ClientContext.ClientSession.Permissions.Using((p) => p.CanSeeAllReview || p.SeeReviewPermissions == ViewReviewPermission.RulesOnly))
+                    if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted((p) => p.CanSeeAllReview || p.SeeReviewPermissions == ViewReviewPermission.FiltersOnly))
                     {
                         continue;
                     }
@@ -229,7 +229,7 @@ namespace App.Schematics
                     || typeof(ReviewDB).IsAssignableFrom(jump.TargetType)
                     || typeof(SystemChangeDetails).IsAssignableFrom(jump.TargetType))
                 {
-                    if (!ClientContext.ClientSession.Permissions.Using((p) => p.CanAdministerServers))
+                    if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted((p) => p.CanAdministerServers))
                     {
                         continue;
                     }
@@ -245,10 +245,10 @@ namespace App.Schematics
                 // the target type. The lambda captures the loop variable, so each button opens its
                 // own filter.
                 bi.Command = new PermissionCommand((p) => ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(DBObjectFilter)).View,
-                    () => ClientMetadataHolder.Instance.ChangeInspectionEntity(jump.ID));
+                    () => ClientMetadataHolder.Instance.OpenFilterById(jump.ID));
                 bi.SvgImage = icon?.IconSvg;
-                bi.SmallImage = icon?.SmallIcon;
-                bi.LargeImage = icon?.LargeIcon;
+                bi.SmallImage = icon?.SmallIconImage;
+                bi.LargeImage = icon?.LargeIconImage;
                 bi.Description = jump.Notes;
                 bi.Page = jump.RibbonPage;
                 bi.Group = jump.RibbonGroup;

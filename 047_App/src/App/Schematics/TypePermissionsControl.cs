@@ -48,7 +48,7 @@ namespace App.Schematics
                     m_imageHelper.AddImage(item.EntityType, item.SmallIconImage);
                 }
 
-                foreach (RibbonPages item in Enum.GetValues(typeof(RibbonPages)))
+                foreach (RibbonPages item in Enum.GetValues(typeof(RibbonPages)).Cast<RibbonPages>().Distinct())
                 {
                     m_imageHelper.AddImage(item.ToString(), RibbonBuilderBase.GetPageIcon(item));
                 }
@@ -102,7 +102,7 @@ namespace App.Schematics
             // types have been placed.
             var categoryTreeItems = new Dictionary<RibbonPages, ACLTypeCategoryTreeItem>();
 
-            foreach (RibbonPages item in Enum.GetValues(typeof(RibbonPages)))
+            foreach (RibbonPages item in Enum.GetValues(typeof(RibbonPages)).Cast<RibbonPages>().Distinct())
             {
                 var categoryTreeItem = new ACLTypeCategoryTreeItem(EnumDescriptionTypeConverter.GetEnumDescription(item), item.ToString());
                 rootTreeItem.AddChild(categoryTreeItem);

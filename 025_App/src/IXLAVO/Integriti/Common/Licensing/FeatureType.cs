@@ -268,6 +268,9 @@ namespace IXLAVO.Integriti.Common.Licensing
         AdvancedReports = AdvancedRepots,
         DATABASE_ALERTS = AdvancedAlertFeatures,
         // Several servers sharing one system (message bus between servers, controllers on several servers): the multi-activation feature
-        MultiServer = HighAvailabilityMultiActivation
+        MultiServer = HighAvailabilityMultiActivation,
+
+        // The XML web service's licence (its query/control samples check it)
+        XmlWebService = SmartPhoneAppXMLInterface
     }
 }
