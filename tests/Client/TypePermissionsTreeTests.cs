@@ -3,6 +3,7 @@ using IXLAVO.Integriti.Client.UI.Modules.Permissions;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.ORM;
+using IXLAVO.ORM.Engine;
 using Xunit;
 
 namespace Security.Tests
