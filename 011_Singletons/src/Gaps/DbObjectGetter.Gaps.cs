@@ -70,5 +70,36 @@ namespace Singletons
         {
             this.CommitEntitys(entities, acceptChanges);
         }
+
+        /// <summary>List, add and remove the stored objects of one type (the firmware file store).</summary>
+        public TypedObjectServices<T> ObjectServices<T>() where T : DBObject
+        {
+            return new TypedObjectServices<T>(this);
+        }
+
+        public class TypedObjectServices<T> where T : DBObject
+        {
+            private readonly DbObjectGetter getter;
+
+            internal TypedObjectServices(DbObjectGetter getter)
+            {
+                this.getter = getter;
+            }
+
+            public List<T> List()
+            {
+                return this.getter.ListAll<T>();
+            }
+
+            public void AddObject(DBObject obj)
+            {
+                this.getter.SaveEntity(obj);
+            }
+
+            public void RemoveObject(T obj)
+            {
+                this.getter.DeleteObject(obj);
+            }
+        }
     }
 }
