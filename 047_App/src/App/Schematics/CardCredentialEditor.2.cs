@@ -119,7 +119,7 @@ namespace App.Schematics
             bool isQualify = sender == qualifyPinEdit;
             if ((string)e.Button.Tag == "REVEAL")
             {
-                if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.IsUserPermissions))
+                if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanInspectPINs))
                 {
                     return;
                 }
@@ -180,7 +180,7 @@ namespace App.Schematics
             }
             else if ((string)e.Button.Tag == "SEND")
             {
-                if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.IsSendDuoPush))
+                if (!ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanSendPINs))
                 {
                     return;
                 }
@@ -192,11 +192,11 @@ namespace App.Schematics
         void ApplyPinPermissions(User user)
         {
             // Revealing also requires the operator to have an operator type.
-            bool canReveal = ClientContext.ClientSession.CurrentOperator.OperatorType != null && ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.UserPinsConfigure);
+            bool canReveal = ClientContext.ClientSession.CurrentOperator.OperatorType != null && ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanInspectPINs);
 
-            bool canGenerate = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.GeneratePins);
+            bool canGenerate = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanGeneratePINs);
 
-            bool canSend = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.RevealPins);
+            bool canSend = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanSendPINs);
 
             ApplyButtonVisibility(securityPinEdit, user.SecurityPin, canReveal, canGenerate, canSend);
             ApplyButtonVisibility(qualifyPinEdit, user.QualifyPin, canReveal, canGenerate, canSend);
