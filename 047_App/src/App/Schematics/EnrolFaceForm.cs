@@ -46,7 +46,7 @@ namespace App.Schematics
 
             if (biometricDevice.PluginGuid == new Guid("FE0EDC1D-E5EE-453A-BFBF-5E34993790D5"))
             {
-                ActionHelpers.PopulateEnumItems<FaceModelType>(cboFaceModel.Properties, x => x.Equals(FaceModelType.None));
+                ActionHelpers.PopulateEnumItems<FaceModelType>(cboFaceModel.Properties, x => x.Equals(FaceModelType.Primary));
             }
             else
             {
@@ -69,7 +69,7 @@ namespace App.Schematics
             faces = initialFaces.ToDictionary(x => (FaceModelType) x.CredentialSubType);
 
             // The verify button is shown only when the device can verify faceprint credentials.
-            layoutControlItem1.Visibility = biometricDevice.CanVerifyCredentials.HasFlag(ExternalCredentialType.Faceprint) ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
+            layoutControlItem1.Visibility = biometricDevice.CanVerifyCredentials.HasFlag(ExternalCredentialType.Face) ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
             
             LoadModels();
             cboFaceModel.EditValue = faces.Keys.OrderBy(x => x).FirstOrDefault();
@@ -133,8 +133,8 @@ namespace App.Schematics
         private FaceModelType GetSelectedModel()
         {
             object editValue = cboFaceModel.EditValue;
-            // A null or non-enum edit value maps to FaceModelType.None.
-            return editValue is FaceModelType selectedModel ? selectedModel : FaceModelType.None;
+            // A null or non-enum edit value maps to FaceModelType.Primary.
+            return editValue is FaceModelType selectedModel ? selectedModel : FaceModelType.Primary;
         }
 
         private void btnScanFace_Click(object sender, EventArgs e)

@@ -107,7 +107,7 @@ namespace App.Schematics
         /// </summary>
         private void InitialiseComponents()
         {
-            ctlReviewAcquire.ReviewType = ReviewBase.ReviewTypes.Card;
+            ctlReviewAcquire.ReviewType = ReviewBase.ReviewTypes.CardInfo;
             ctlReviewAcquire.ToDoLabel = TS.Translate("\"Double Click\" on your Card to choose it");
             ctlReviewAcquire.HelpLabel = TS.Translate("Present the new Card / Access Token at any system reader");
             ctlReviewAcquire.Text = TS.Translate("Card Acquire");
@@ -150,7 +150,7 @@ namespace App.Schematics
             InitialiseIntegrationForms();
 
             // Load Wiegand Console Readers.
-            var controllers = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>().Where(ch => ch.HandlerType == CommunicationService.HandlerTypes.WiegandReader && ch.RunMode != CommunicationService.ServiceRunModes.DontRun).Count();
+            var controllers = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>().Where(ch => ch.HandlerType == CommunicationHandlerType.CloudCredentialService && ch.RunMode != CommsServiceRunMode.Disabled).Count();
             // Visibility depends on whether any Wiegand reader service is set to run.
             CloudCredentialAcquire.Visibility = controllers > 0 ? LayoutVisibility.Always : LayoutVisibility.Never;
 
@@ -314,8 +314,8 @@ namespace App.Schematics
             // One generator can produce several tabs, one for each credential family it supports.
             // A biometric tab is added when any of the biometric types is present.
             if (BiometricCredentialData.BiometricCredentialTypes.Any(st => externalCredGen.SupportedCredentialTypes.HasFlag(st))) AddExternalGeneratorTab(externalCredGen, new BiometricCredentialAcquireControl());
-            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.ExtDevice)) AddExternalGeneratorTab(externalCredGen, new MobileCredentialAcquireControl());
-            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.Encoder)) AddExternalGeneratorTab(externalCredGen, new ExternalEncoderCredentialAcquireControl());
+            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.Mobile)) AddExternalGeneratorTab(externalCredGen, new MobileCredentialAcquireControl());
+            if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.ExternalEncoder)) AddExternalGeneratorTab(externalCredGen, new ExternalEncoderCredentialAcquireControl());
             if (externalCredGen.SupportedCredentialTypes.HasFlag(ExternalCredentialType.ImageCredential)) AddExternalGeneratorTab(externalCredGen, new ImageCredentialAcquireControl());
         }
 
@@ -575,7 +575,7 @@ namespace App.Schematics
 
             // The company logo is used when the plugin supplies one. Otherwise the icon of the
             // plugin's device type is used, with Other as the fallback type.
-            object icon = ActionHelpers.GetCompanyLogo(plugin as IIntegrationSummary) ?? (object)EntityInfo.Registry.GetTypeInfo(IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(plugin.RetrieveNewDeviceType(), IntegratedDeviceType.Other))).Icon;
+            object icon = ActionHelpers.GetCompanyLogo(plugin as IIntegrationSummary) ?? (object)EntityInfo.Registry.GetTypeInfo(IntegratedDevice.ConvertDeviceType(IntegrationHelper.ConvertDeviceType(plugin.RetrieveNewDeviceType(), IntegratedDeviceType.GenericDevice))).IconForDisplay;
             if (icon is DevExpress.Utils.Svg.SvgImage svgIcon)
             {
                 pane.CaptionImageOptions.SvgImage = svgIcon;
@@ -611,8 +611,8 @@ namespace App.Schematics
 
             //Deal with combination types
             if (BiometricCredentialData.BiometricCredentialTypes.Any(ct => credType.HasFlag(ct))) return TS.Translate("Biometric");
-            if (credType.HasFlag(ExternalCredentialType.ExtDevice)) return TS.Translate("Mobile Credential");
-            if (credType.HasFlag(ExternalCredentialType.Encoder)) return TS.Translate("Encoder");
+            if (credType.HasFlag(ExternalCredentialType.Mobile)) return TS.Translate("Mobile Credential");
+            if (credType.HasFlag(ExternalCredentialType.ExternalEncoder)) return TS.Translate("Encoder");
             if (credType.HasFlag(ExternalCredentialType.ImageCredential)) return TS.Translate("Image Credential");
             return "";
         }
