@@ -102,4 +102,8 @@ namespace IXLAVO.Integriti.WELLEVIO
     internal static class ChecksumCalc { internal static T cb0e0a2ef5edde80d05008e5d2bce0aad<T>(WaitableQueue<T> queue, Predicate<T> test) => queue.DequeueIf(test); }
     internal static class InstanceHolder033 { internal static int cb0e0a2ef5edde80d05008e5d2bce0aad<T>(WaitableQueue<T> queue) => queue.Count(); }
     internal static class InstanceHolder1322 { internal static int cb0e0a2ef5edde80d05008e5d2bce0aad<T>(WaitableQueue<T> queue, T item) => queue.Enqueue(item); }
+    // The stored start of a channel's sequence numbers (FlowControlledChannel).
+    internal static class SelfHolder65 { internal static object c6d42727a81d8ac7743b18d76d716f596(Microsoft.Win32.RegistryKey root, string subKey, string name, object defaultValue) => RegistryHelper.GetValueSetDefault(root, subKey, name, defaultValue); }
+    // A window request asks the peer to report back when it takes the frame from its queue (FlowControlledChannel).
+    internal static class SelfHolder136 { internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(ChannelRequest request, bool value) => request.DoRequestQueueGetNotification = value; }
 }

@@ -70,7 +70,7 @@ namespace IXLAVO.Integriti.WELLEVIO {
 		public bool IsWindowRequestPending => windowRequestPending;
 		public object WindowLock => windowLock;
 		public FlowControlledChannel(WELLEVIO_CHANNEL_TYPES_T channelType, string name) {
-			logName = InstanceHolder108.c6d42727a81d8ac7743b18d76d716f596(StringTable.GetString(19276), name, channelType);
+			logName = InstanceHolder108.Invoke(StringTable.GetString(19276), name, channelType);
 			queue = new WaitableQueue<ProtocolMessage>();
 			this.channelType = channelType;
 			WindowSize = 0u;
@@ -80,7 +80,7 @@ namespace IXLAVO.Integriti.WELLEVIO {
 			overThreshold = false;
 			windowRequestPending = false;
 			int defaultSequence = 0;
-			sequenceNumber = (ushort)(int)SelfHolder65.c6d42727a81d8ac7743b18d76d716f596(Registry.LocalMachine, c0b01a03bea8fd6bd7d70bc10fab84dbd.c4563a52591df3bc95f30534903847598, StringTable.GetString(19291), defaultSequence);
+			sequenceNumber = (ushort)(int)SelfHolder65.c6d42727a81d8ac7743b18d76d716f596(Registry.LocalMachine, IRDefaults.REG_SUBKEY_BASE, StringTable.GetString(19291), defaultSequence);
 			queueLock = new object();
 			windowRequestQueued = false;
 			windowLock = new object();
@@ -102,12 +102,12 @@ namespace IXLAVO.Integriti.WELLEVIO {
 			}
 		}
 		internal bool HasWindowFor(Frame frame) {
-			if (frame.c13be4d7bada96995a69fa194c7efbdf1 == 0) {
+			if (frame.ContentLength == 0) {
 				return true;
 			}
 			// The unsigned difference is cast to int so that sentBytes above WindowSize gives a
 			// negative result instead of a huge unsigned one.
-			return (int)(WindowSize - sentBytes) >= frame.c13be4d7bada96995a69fa194c7efbdf1;
+			return (int)(WindowSize - sentBytes) >= frame.ContentLength;
 		}
 		internal bool FitsWithinThreshold(Frame frame) {
 			if (!overThreshold) {
@@ -115,7 +115,7 @@ namespace IXLAVO.Integriti.WELLEVIO {
 					// True only for the frame that crosses the threshold, so exactly one frame is
 					// marked to ask for more window; once over the threshold every frame is marked
 					// until a request goes out.
-					return sentBytes + frame.c13be4d7bada96995a69fa194c7efbdf1 > ThresholdBytes;
+					return sentBytes + frame.ContentLength > ThresholdBytes;
 				}
 				return false;
 			}
@@ -123,9 +123,9 @@ namespace IXLAVO.Integriti.WELLEVIO {
 		}
 		public void RecordSent(Frame frame) {
 			lock (windowLock) {
-				if (frame.cfa276ee07c74a2ae24b29d2a1b38ee3e) {
+				if (frame.PrimaryFlag) {
 					if (windowRequestPending) {
-						InstanceHolder135.c6d42727a81d8ac7743b18d76d716f596(IXLAVO.Logging.LogLevel.Info, StringTable.GetString(17398), frame.c38f79ac9eba4980f4cef0f9ca101ab74.c881a2a23714886cd9c47c4c001d1ca04);
+						InstanceHolder135.c6d42727a81d8ac7743b18d76d716f596(IXLAVO.Logging.LogLevel.Info, StringTable.GetString(17398), frame.Header.Command);
 					} else {
 						// Only the first marked frame records the baseline; a repeat while a
 						// request is pending keeps the earlier baseline and is just logged.
@@ -135,11 +135,11 @@ namespace IXLAVO.Integriti.WELLEVIO {
 					overThreshold = false;
 					// A marked frame of zero length changes the request state only and adds no
 					// bytes.
-					if (frame.c13be4d7bada96995a69fa194c7efbdf1 == 0) {
+					if (frame.ContentLength == 0) {
 						return;
 					}
 				}
-				sentBytes += (uint)frame.c13be4d7bada96995a69fa194c7efbdf1;
+				sentBytes += (uint)frame.ContentLength;
 				if (sentBytes > ThresholdBytes && !windowRequestPending) {
 					overThreshold = true;
 				}
@@ -218,13 +218,13 @@ namespace IXLAVO.Integriti.WELLEVIO {
 					ChannelRequest request = new ChannelRequest(channelType);
 					SelfHolder136.cb0e0a2ef5edde80d05008e5d2bce0aad(request, true);
 					frame = new Frame(request);
-					frame.c38f79ac9eba4980f4cef0f9ca101ab74.c6633d62728e708c4d5928529ff741e0d = NextSequenceNumber();
+					frame.Header.Sequence = NextSequenceNumber();
 					windowRequestQueued = true;
 					return true;
 				}
 				frame = new Frame(message);
 				if (FitsWithinThreshold(frame)) {
-					frame.cfa276ee07c74a2ae24b29d2a1b38ee3e = true;
+					frame.PrimaryFlag = true;
 				}
 				// A real message leaving the queue allows a later window request to be queued
 				// again.
