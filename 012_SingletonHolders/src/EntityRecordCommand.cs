@@ -54,6 +54,18 @@ namespace IXLAVO.Integriti.WELLEVIO
         public bool DoRLE { get => m_bRLE; set => m_bRLE = value; }
 
         /// <summary>
+        /// Sent as the frame's get-request flag, which makes the controller answer the write with
+        /// a status for its sequence (as the emulator's write handler does).
+        /// </summary>
+        public bool RequiresAck { get; set; }
+
+        public override void WriteTo(Frame frame)
+        {
+            base.WriteTo(frame);
+            frame.PrimaryFlag = RequiresAck;
+        }
+
+        /// <summary>
         /// Counts 8 header bytes per record plus the data or its stuffed length; this excludes the
         /// four-byte padding that ToPayload adds.
         /// </summary>

@@ -116,6 +116,17 @@ namespace IXLAVO.Integriti.WELLEVIO
             }
         }
 
+        /// <summary>
+        /// The hardware version text the panel reports (the emulator sends "1.1.1.0").
+        /// </summary>
+        public string HardwareVersion
+        {
+            get
+            {
+                return m_info.hware_string;
+            }
+        }
+
         public uint NumberOfModulesConnected
         {
             get

@@ -63,7 +63,7 @@ namespace Holders
                     HandleAurmRequest((PayloadMessage<WELLEVIO_AURM_REQUEST_CMD_T>)message);
                     break;
                 case PanelInfoCommand:
-                    HandlePanelInfo((PanelInfo)message);
+                    HandlePanelInfo((IXLAVO.Integriti.WELLEVIO.PanelInfoCommand)message);
                     break;
                 case PinMismatchCommand:
                     HandlePinMismatch((PayloadMessage<WELLEVIO_PIN_MISMATCH_CMD_T>)message);
@@ -82,9 +82,9 @@ namespace Holders
 
         public void SendCardInfo()
         {
-            var info = new PanelInfo();
-            info.ChannelType = HandlerChannel;
-            info.IsRequest = true;
+            var info = new IXLAVO.Integriti.WELLEVIO.PanelInfoCommand();
+            info.Channel = HandlerChannel;
+            info.SendEmpty = true;
             SendMessage(info, null);
         }
 
@@ -159,7 +159,7 @@ namespace Holders
             SendMessage(command, null);
         }
 
-        private void HandlePanelInfo(PanelInfo info)
+        private void HandlePanelInfo(IXLAVO.Integriti.WELLEVIO.PanelInfoCommand info)
         {
             Logger.Log(DetailLevel, StringResources.GetString(41727), info.Address, "");
             Connection.SavePanelInfo(info);

@@ -248,10 +248,10 @@ namespace Holders
             }
         }
 
-        internal void ApplyFirmwareBundle(int controllerUN, PanelInfo bundle)
+        internal void ApplyFirmwareBundle(int controllerUN, IXLAVO.Integriti.WELLEVIO.PanelInfoCommand bundle)
         {
             ForUpdateSession(controllerUN, session => session.ValidateFileVersion(bundle));
-            FirmwareFileRequiredBy(controllerUN, bundle.Firmware.GetVersion());
+            FirmwareFileRequiredBy(controllerUN, bundle.PanelVersionNumber.GetVersion());
         }
 
         internal void CancelControllerUpdate(int controllerUN)

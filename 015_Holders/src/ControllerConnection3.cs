@@ -65,7 +65,7 @@ namespace Holders
 
         private IXLAVO.Integriti.DbObjects.Controller controllerRecord;
 
-        private PanelInfo panelInfo;
+        private PanelInfoCommand panelInfo;
 
         private ConnectionRequest connectionRequest;
 
@@ -197,7 +197,7 @@ namespace Holders
             }
         }
 
-        public PanelInfo PanelInfo
+        public PanelInfoCommand PanelInfo
         {
             get
             {
@@ -460,7 +460,7 @@ namespace Holders
         /// </summary>
         internal void RefreshPanelNames()
         {
-            this.Directory.UpdateModules(this.PanelInfo.Modules);
+            this.Directory.UpdateModules(this.PanelInfo.NumberOfModulesConnected);
         }
 
         internal void UpdateDirectory(StructRegistry newDirectory)
@@ -477,29 +477,29 @@ namespace Holders
         /// The database write runs in the background so the receive thread is not held up. The
         /// in-memory PanelInfo is published last, after the code-page check and logging.
         /// </summary>
-        internal void SavePanelInfo(PanelInfo info)
+        internal void SavePanelInfo(PanelInfoCommand info)
         {
             IXLAVO.Util.DeadlockVictimAvenger.SaveVictim(StringResources.GetString(19432), () => {
                 using (IXLAVO.ORM.ISession session = ControllerCoordinator.Instance.CreateOrmSession())
                 {
                     IXLAVO.Integriti.DbObjects.Controller stored = session.GetObject<IXLAVO.Integriti.DbObjects.Controller>(this.Controller.ID);
-                    stored.FirmwareVersionFormatted = info.Firmware.ToString();
-                    stored.FirmwareVersionStream = (uint)info.Firmware.Build;
+                    stored.FirmwareVersionFormatted = info.PanelVersionNumber.ToString();
+                    stored.FirmwareVersionStream = (uint)info.PanelVersionNumber.Build;
                     this.Controller.FirmwareVersionFormatted = stored.FirmwareVersionFormatted;
                     this.Controller.FirmwareVersionStream = stored.FirmwareVersionStream;
                     session.Save(stored);
                     ControllerStateHelper.CreateState(this.Controller.ID, this.Controller.SerialNumber,
-                        new ControllerStateHelper.ModulesState(info.Modules, new ControllerStateHelper.FirmwareState(info.HardwareVersion, null)), false, false);
+                        new ControllerStateHelper.ModulesState(info.NumberOfModulesConnected, new ControllerStateHelper.FirmwareState(info.HardwareVersion, null)), false, false);
                 }
             }, 5);
             // A panel whose code page differs from the server's would show text garbled, so the
             // mismatch is logged as a configuration-mismatch review warning.
-            if (info.CodePage != TextEncoding.GetServerCodePage())
+            if (info.Language != IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.GetCurrentTerminalISO8859CodePage())
             {
-                string message = string.Format(StringResources.GetString(19459), new object[] { info.Language, info.CodePage, TextEncoding.GetServerEncoding().EncodingName });
+                string message = string.Format(StringResources.GetString(19459), new object[] { info.Language, info.Language, IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.GetCurrentTerminalEncoder().EncodingName });
                 ControllerCoordinator.Instance.GenerateControllerEvent(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.ConfigurationMismatch, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Warning, System.DateTimeOffset.UtcNow, message);
             }
-            System.Text.Encoding encoding = TextEncoding.GetServerEncoding();
+            System.Text.Encoding encoding = IXLAVO.Integriti.IntegritiPlatformDefinitions.CommonCodebase.GetCurrentTerminalEncoder();
             if (encoding != null)
             {
                 Logger.Write(IXLAVO.Logging.LogLevel.Info, StringResources.GetString(19747), encoding.EncodingName, encoding.CodePage, encoding.WebName);

@@ -320,7 +320,7 @@ namespace Holders
 		/// Check the file version reported by the controller against the supplied file
 		/// </summary>
 		/// <param name="panelInfo">The information reported by the controller</param>
-		internal void ValidateFileVersion(PanelInfo panelInfo)
+		internal void ValidateFileVersion(IXLAVO.Integriti.WELLEVIO.PanelInfoCommand panelInfo)
 		{
 			// Version reports are ignored unless the session is Verifying, so a late or repeated
 			// report cannot complete the update twice.
@@ -339,7 +339,7 @@ namespace Holders
 				{
 					// All four version parts must match the controller's reported firmware
 					// version; any difference fails the update.
-					if (Holder019.Invoke(version) != MajorVersionHolder.Invoke(panelInfo.FirmwareVersion) || Holder0152.Invoke(version) != Holder1312.Invoke(panelInfo.FirmwareVersion) || SharedHolder124.Invoke(version) != ProtectedSingletonHolder060.Invoke(panelInfo.FirmwareVersion) || SingletonHolder058.Invoke(version) != SingletonHolder32.Invoke(panelInfo.FirmwareVersion))
+					if (Holder019.Invoke(version) != MajorVersionHolder.Invoke(panelInfo.PanelVersionNumber.GetVersion()) || Holder0152.Invoke(version) != Holder1312.Invoke(panelInfo.PanelVersionNumber.GetVersion()) || SharedHolder124.Invoke(version) != ProtectedSingletonHolder060.Invoke(panelInfo.PanelVersionNumber.GetVersion()) || SingletonHolder058.Invoke(version) != SingletonHolder32.Invoke(panelInfo.PanelVersionNumber.GetVersion()))
 					{
 						this.Fail(TranslateHolder.InvokeStatic(StringResources.GetString(13536)));
 						return;

@@ -64,5 +64,13 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         {
             return Version + "." + Build;
         }
+
+        /// <summary>
+        /// The same version as a System.Version (015 reads the stored text back the same way).
+        /// </summary>
+        public System.Version GetVersion()
+        {
+            return new System.Version(ToString());
+        }
     }
 }
