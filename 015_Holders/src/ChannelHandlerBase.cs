@@ -58,7 +58,7 @@ namespace Holders
         {
             // A status message acknowledges the whole range from FirstSequence to LastSequence,
             // and the sender is woken because acknowledged slots may let queued messages go out.
-            channelSession.Acknowledge(message.FirstSequence, message.LastSequence);
+            channelSession.ResizeWindow(message.FirstSequence, message.LastSequence);
             Connection.WakeSender();
         }
 
@@ -106,17 +106,17 @@ namespace Holders
         internal void CheckSequence(uint sequence)
         {
             // A single sequence is acknowledged as a one-element range.
-            channelSession.Acknowledge(sequence, sequence);
+            channelSession.ResizeWindow(sequence, sequence);
         }
 
         internal virtual bool TryReceive(out Frame packet)
         {
-            return channelSession.TryGetReceived(out packet);
+            return channelSession.TryDequeue(out packet);
         }
 
         internal void Forward(Frame packet)
         {
-            channelSession.Receive(packet);
+            channelSession.RecordSent(packet);
         }
     }
 }

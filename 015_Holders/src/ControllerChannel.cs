@@ -163,7 +163,7 @@ namespace Holders
         /// </summary>
         internal void Dispatch(ProtocolMessage msg)
         {
-            switch (msg.m_type)
+            switch (msg.Command)
             {
                 case WELLEVIO_COMMAND_T.WELLEVIO_MSG_DIRTY_LIST:
                     {

@@ -688,7 +688,7 @@ namespace Holders
                                 // A pump command is always sent in a frame of its own: anything
                                 // already batched is flushed before it and the pump frame is
                                 // flushed right after.
-                                if (packet.Size + this.outgoingPacket.PacketLength > MaxFrameSize | isPump)
+                                if (packet.Length + this.outgoingPacket.PacketLength > MaxFrameSize | isPump)
                                 {
                                     this.FlushOutgoing();
                                 }

@@ -104,10 +104,10 @@ namespace Holders
                     string flagText = string.Format(flagFormat, encrypted, acknowledged);
                     // When both flags are off and the formatted flag text is empty, a fallback
                     // resource string is written in its place.
-                    sw.WriteLine(StringResources.GetString(8593), new object[] { item.Header.Channel, item.Header.Sequence, item.Header.Length, flagText.Length > 0 ? flagText : StringResources.GetString(8698), item.Header.Type });
+                    sw.WriteLine(StringResources.GetString(8593), new object[] { item.Header.Channel, item.Header.Sequence, item.Header.Size, flagText.Length > 0 ? flagText : StringResources.GetString(8698), item.Header.Command });
                     // A packet with null Data still gets an empty payload line, which keeps the
                     // header and payload lines paired.
-                    sw.Write(HexConverter.ToHexString(item.Data ?? new byte[0]));
+                    sw.Write(HexConverter.ToHexString(item.Payload ?? new byte[0]));
                     sw.WriteLine();
                 }
             }
