@@ -274,7 +274,7 @@ namespace App.Schematics
             // collection.
             foreach (var mapDocument in SchematicMapSubControls.ToList())
             {
-                mapDocument.RefreshMaps();
+                (mapDocument as LayerContainer)?.RefreshLayers();
             }
         }
 
@@ -372,6 +372,15 @@ namespace App.Schematics
     {
         public SchematicElementMapper(BrowserHostedControl owner) : base(owner)
         {
+        }
+
+        /// <summary>Hands the map's reference coordinates to the view, which estimates positions from them.</summary>
+        public void LoadCoordinateEstimator()
+        {
+            VectorGraphicsManager.SendMapPropertiesToJS(CurrentSchematic.ID, new MapFormat
+            {
+                GeoReferencedCoordinateList = ToVectorGraphicsCoordinates(CurrentSchematic.GeoReferencedCoordinates)
+            });
         }
 
         /// <summary>

@@ -109,6 +109,9 @@ namespace App.Schematics
         /// Initializes a new instance.
         /// </summary>
         /// <param name="host">The control that hosts the map.</param>
+        /// <summary>Whether the maps of the group are turned to their hierarchy's orientation.</summary>
+        public bool AutoOrientMapGroupHierarchy { get; set; }
+
         public SchematicMapDocument(BrowserHostedControl host) : base(host)
         {
         }
