@@ -90,7 +90,7 @@ namespace App.Schematics
 
             // The combo's selected item value is cast to the grouping enum; the combo is filled
             // from that enum in the constructor, so items hold only its values.
-            bool isGroupByFields = (IntegrationAlertSourceConfig.IntegrationAlertGroupType)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)cboGrouping.SelectedItem).Value == IntegrationAlertSourceConfig.IntegrationAlertGroupType.GroupedByFields;
+            bool isGroupByFields = (IntegrationAlertSourceConfig.IntegrationAlertGroupType)((DevExpress.XtraEditors.Controls.ImageComboBoxItem)cboGrouping.SelectedItem).Value == IntegrationAlertSourceConfig.IntegrationAlertGroupType.GroupFormatString;
 
             // The format string editor is shown only for GroupedByFields and hidden for every
             // other grouping type.
