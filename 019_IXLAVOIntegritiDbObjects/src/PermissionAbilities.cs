@@ -49,6 +49,20 @@ namespace IXLAVO.Integriti.DbObjects
         /// Grant Access
         /// </summary>
         [IRDescription("Grant Access")]
-        GrantAccess = 7
+        GrantAccess = 7,
+
+        // Abilities the server's permission cache checks and grants
+        UnlockLock = 8,
+        Open = 9,
+        View = 10,
+        DisarmArm = 11,
+        ReadOnly = 12,
+        Control = 13,
+        IsOff = 14,
+        IsOn = 15,
+        IsInContingency = 16,
+        IsActivated = 17,
+        IsDeactivated = 18,
+        IsActive = 19
     }
 }

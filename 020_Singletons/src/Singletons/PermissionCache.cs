@@ -64,11 +64,11 @@ namespace Singletons
             // The throttle interval is 30 seconds. The handler is subscribed before the first
             // Process call, so changes that arrive during the initial load still schedule a
             // refresh.
-            _task = ThrottlerService.CreateThrottledAction(new TimeSpan(0, 0, 30));
+            _task = new IXLAVO.Util.ThrottledAction(new TimeSpan(0, 0, 30));
             serverConnection.MessagingServices.MessageReceived += OnMessageReceived;
             // Queues the first cache clear immediately; the boolean argument asks for it to run
             // now rather than after the interval.
-            _task.Do(this.Process, true);
+            _task.Debounce(this.Process, true);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace Singletons
 
             if(_task != null)
             {
-                ThrottlerService.RemoveAction(_task);
+                _task.Dispose();
             }
 
             if(_oracle != null)
@@ -105,7 +105,7 @@ namespace Singletons
                 }
                 else
                 {
-                   var myId = serverConnection.ServerInstance?.Id ?? Guid.Empty;
+                   var myId = serverConnection.ServerInstance?.ID ?? Guid.Empty;
 
                     // Only invalidation notices that this server instance sent itself trigger a
                     // refresh; notices from other instances are ignored here. With no server
@@ -130,11 +130,11 @@ namespace Singletons
             // A removed permission group refreshes just the removed ids right away instead of
             // scheduling a full clear. Only the long ids in the message are used; ids of any other
             // type are dropped.
-            if (typeof(PermissionGroup).IsAssignableFrom(changed.ChangedType))
+            if (typeof(PermissionGroup).IsAssignableFrom(changed.EntityType))
             {
-                if (changed.ChangeType == IXLAVO.ORM.ChangeType.Removed)
+                if (changed.ChangeType == IXLAVO.ORM.ChangeType.Delete)
                 {
-                    _oracle?.RefreshSummaries(changed.EntityIDs.OfType<long>());
+                    _oracle?.RefreshSummaries(changed.Identities.OfType<long>());
                     return;
                 }
             }
@@ -150,7 +150,7 @@ namespace Singletons
                 // Relevant changes do not clear the cache directly. They are funnelled through the
                 // throttled action, so a burst of changes collapses into throttled full refreshes
                 // rather than one refresh per message.
-                _task.Do(this.Process, 60000u);
+                _task.DebounceWithNagles(this.Process, 60000u);
             }
         }
 
@@ -161,13 +161,13 @@ namespace Singletons
         /// </summary>
         bool PermissionAffectingChange(IXLAVO.ORM.DataChangedMessage changed)
         {
-            if (changed.ChangeType == IXLAVO.ORM.ChangeType.Changed || changed.ChangeType == IXLAVO.ORM.ChangeType.Added)
+            if (changed.ChangeType == IXLAVO.ORM.ChangeType.Update || changed.ChangeType == IXLAVO.ORM.ChangeType.Create)
             {
-                if (!typeof(PermissionGroup).IsAssignableFrom(changed.ChangedType ))
+                if (!typeof(PermissionGroup).IsAssignableFrom(changed.EntityType ))
                 {
-                    if (!typeof(IListEntity).IsAssignableFrom(changed.ChangedType))
+                    if (!typeof(IListEntity).IsAssignableFrom(changed.EntityType))
                     {
-                        return typeof(Door).IsAssignableFrom(changed.ChangedType);
+                        return typeof(Door).IsAssignableFrom(changed.EntityType);
                     }
                 }
                 return true;
@@ -185,7 +185,7 @@ namespace Singletons
 
             using (var flow = new AutoLog(LogLevel.Information, "Refreshing cache.", Array.Empty<object>()))
             {
-                flow.Mark(timeoutMs);
+                flow.ErrorIfLongerThanMS(timeoutMs);
                 _oracle?.ClearSummaries();
             }
         }
@@ -203,10 +203,10 @@ namespace Singletons
         {
             const int timeoutMs = 1000;
 
-            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) action {1} on {2}.", container.ID, ability, entityId))
+            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) action {1} on {2}.", container.EntityID, ability, entityId))
             {
-                flow.WarnAfter(200);
-                flow.Mark(timeoutMs);
+                flow.WarningIfLongerThanMS(200);
+                flow.ErrorIfLongerThanMS(timeoutMs);
 
                 return _oracle?.HasPermission(container, new WhatAction(entityId, ability)) ?? false;
             }
@@ -216,10 +216,10 @@ namespace Singletons
         {
             const int timeoutMs = 1000;
 
-            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) permission id {1}.", container.ID, permissionId))
+            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) permission id {1}.", container.EntityID, permissionId))
             {
-                flow.WarnAfter(200);
-                flow.Mark(timeoutMs);
+                flow.WarningIfLongerThanMS(200);
+                flow.ErrorIfLongerThanMS(timeoutMs);
 
                 return _oracle?.HasPermissionById(container, permissionId) ?? false;
             }
@@ -240,10 +240,10 @@ namespace Singletons
             const int timeoutMs = 1000;
 
 
-            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) permission group {1} on {2}.", container.ID, ability, entityId))
+            using (var flow = new AutoLog(LogLevel.Debug, "Check ({0}) permission group {1} on {2}.", container.EntityID, ability, entityId))
             {
-                flow.WarnAfter(200);
-                flow.Mark(timeoutMs);
+                flow.WarningIfLongerThanMS(200);
+                flow.ErrorIfLongerThanMS(timeoutMs);
 
                 // Without an oracle the answer is Denied, never Allowed.
                 return _oracle?.EvaluateAction(container, new WhatAction(entityId, ability), _stateOracle)
@@ -256,10 +256,10 @@ namespace Singletons
 
             const int timeoutMs = 1000;
 
-            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.ID))
+            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.EntityID))
             {
-                flow.WarnAfter(200);
-                flow.Mark(timeoutMs);
+                flow.WarningIfLongerThanMS(200);
+                flow.ErrorIfLongerThanMS(timeoutMs);
 
                 return _oracle?.GetActionConditions(container)
                     ?? new Dictionary<WhatAction, WhenCondition>();
@@ -270,10 +270,10 @@ namespace Singletons
         {
             const int timeoutMs = 1000;
 
-            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.ID))
+            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.EntityID))
             {
-                flow.WarnAfter(200);
-                flow.Mark(timeoutMs);
+                flow.WarningIfLongerThanMS(200);
+                flow.ErrorIfLongerThanMS(timeoutMs);
 
                 return _oracle?.GetActionConditions(container, summaryLookup) ?? new Dictionary<WhatAction, WhenCondition>();
             }
@@ -284,10 +284,10 @@ namespace Singletons
 
             const int timeoutMs = 1000;
 
-            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.ID))
+            using (var flow = new AutoLog(LogLevel.Debug, "What can I do with {0}.", container.EntityID))
             {
-                flow.WarnAfter(200);
-                flow.Mark(timeoutMs);
+                flow.WarningIfLongerThanMS(200);
+                flow.ErrorIfLongerThanMS(timeoutMs);
 
                 return _oracle?.GetActionConditions(container, whatThisUserCanDoOnTheseEntities)
                     ?? new Dictionary<WhatAction, WhenCondition>();
@@ -315,7 +315,7 @@ namespace Singletons
         /// </summary>
         List<PermissionAbilities> _whatThisUserCanDoOnTheseEntities(long entityId)
         {
-            EntityType t = EntityIdHelper.GetEntityType(entityId);
+            EntityType t = NaturalKey.GetEntityType(entityId);
 
             switch (t)
             {
