@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IR.Quavotra.DbObjects;
+using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 
@@ -28,7 +28,7 @@ namespace Singletons
             subscriptions.Add(new ScheduledTriggerCache(serverConnection));
             subscriptions.Add(new CustomItemChangedTriggerHandler(serverConnection));
 
-            serverConnection.Orm.MessageReceived += OnOrmMessage;
+            serverConnection.MessagingServices.MessageReceived += OnOrmMessage;
             attached = true;
         }
 
@@ -37,7 +37,7 @@ namespace Singletons
             // Guards against a Stop with no prior Start, and against a second Stop disposing the
             // handlers twice.
             if (!attached) return;
-            serverConnection.Orm.MessageReceived -= OnOrmMessage;
+            serverConnection.MessagingServices.MessageReceived -= OnOrmMessage;
             attached = false;
 
             foreach (var definition in subscriptions)
@@ -60,10 +60,10 @@ namespace Singletons
             // active, every subscription still receives every item.
             if (!subscriptions.Any(p => p.IsActive)) return;
 
-            using (var session = serverConnection.OrmSession())
+            using (var session = serverConnection.GetSession())
             {
                 var items = session.CreateQuery<CustomItemInstance>()
-                                   .Where(Soql.In(nameof(CustomItemInstance.Id), ids))
+                                   .Where(Filter.AnyOf(nameof(CustomItemInstance.ID), ids))
                                    .ToList();
                 foreach (var item in items)
                 {

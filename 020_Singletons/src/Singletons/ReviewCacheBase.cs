@@ -113,6 +113,14 @@ namespace Singletons
 
         public ReviewCache4 RAMCache { get; private set; }
 
+        /// <summary>
+        /// Loads the review store at server start: its settings and archives, as WriteSettings does.
+        /// </summary>
+        public void Load(ISession session)
+        {
+            WriteSettings(session);
+        }
+
         public abstract ICachedAnswerSession GetReviewSource();
         internal abstract string GetTableName();
         public abstract void WriteSettings(ISession session);

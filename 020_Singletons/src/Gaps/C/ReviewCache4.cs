@@ -48,6 +48,14 @@ namespace Singletons
             return new List<ReviewID>();
         }
 
+        /// <summary>
+        /// Reloads what is held in memory from the review databases; nothing is held, so there is
+        /// nothing to load.
+        /// </summary>
+        public void Reload()
+        {
+        }
+
         public void Dispose()
         {
         }
