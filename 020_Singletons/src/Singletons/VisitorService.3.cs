@@ -156,7 +156,7 @@ namespace Singletons
             {
                 // Only the Remove option changes anything. The visitor is committed before the
                 // card.
-                if (visit.Configuration.CardsOnReturn == VisitorManagementConfiguration.CardOptionsOnReturn.Remove)
+                if (visit.AssociatedVisitConfiguration.CardsOnReturn == VisitorManagementConfiguration.CardOptionsOnReturn.Remove)
                 {
                     visit.Visitor.Cards.Remove(card);
                     session.Commit(visit.Visitor);

@@ -30,13 +30,13 @@ namespace Singletons
             {
                 // The visit is merged onto the existing person, and submitted names win unless
                 // they are empty.
-                visit.AssociatedDbUser.ID = visiting.ID;
+                visit.Visitor.ID = visiting.ID;
                 user.FirstName = string.IsNullOrEmpty(user.FirstName) ? visiting.FirstName : user.FirstName;
                 user.LastName = string.IsNullOrEmpty(user.LastName) ? visiting.LastName : user.LastName;
                 user.ID = visiting.ID;
                 // The matching field is already stored on that person, so it is not written again.
                 user.CustomFields.Remove(cf.Name);
-                visit.AssociatedDbUser.CustomFields.Remove(cf.Name);
+                visit.Visitor.CustomFields.Remove(cf.Name);
             }
 
             // Taken before saving, while IsNew still reflects whether the user has been stored.
@@ -91,7 +91,7 @@ namespace Singletons
             session.Commit();
 
             VisitorManagerVisit ret = visit.AcceptEntityChanges();
-            User visitorPerson = visit.AssociatedDbUser.AcceptEntityChanges();
+            User visitorPerson = visit.Visitor.AcceptEntityChanges();
             VisitorManagementConfiguration config = visit.AssociatedVisitConfiguration.AcceptEntityChanges();
             CustomFieldDefinition cfd = visit.AssociatedVisitConfiguration.AssociatedCustomPersonField.AcceptEntityChanges();
 

@@ -42,8 +42,8 @@ namespace Singletons
             // Get email specifics
             if (newMessage is EmailCommunicationMessage email)
             {
-                email.EmailAddress = visit.User.EmailAddress;
-                email.UserDisplayName = visit.User.DisplayName;
+                email.EmailAddress = visit.Visitor.EmailAddress;
+                email.UserDisplayName = visit.Visitor.DisplayName;
             }
 
             // Select the custom field editor types depending on message type
@@ -76,8 +76,8 @@ namespace Singletons
             {
                 destinations.Add(new UserMessageDestination
                 {
-                    Recipient = visit.User,
-                    RecipientId = visit.User.Id,
+                    Recipient = visit.Visitor,
+                    RecipientId = visit.Visitor.Id,
                     IsOperator = false,
                     CustomFieldId = userCustomField.Id
                 });
@@ -136,7 +136,7 @@ namespace Singletons
 
         private void RegisterDoorEntry(long doorId, Guid configurationId)
         {
-            Dictionary<string, DoorEntry> doorEntries = m_doorEntries;
+            Dictionary<string, DoorEntry> doorEntries = endVisitSessions;
             string key = doorId.ToString();
             DoorEntry entry = new DoorEntry();
             entry.ConfigurationId = configurationId;
@@ -147,7 +147,7 @@ namespace Singletons
 
         private void IsDoorRegistered(long doorId, Guid configurationId)
         {
-            bool registered = m_doorEntries.ContainsKey(doorId.ToString());
+            bool registered = endVisitSessions.ContainsKey(doorId.ToString());
         }
 
         public class DoorEntry

@@ -139,9 +139,9 @@ namespace Singletons
                 {
                     // Card options are applied before the visit is deleted. The user is saved only
                     // when ApplyCardOptions reports that something changed.
-                    if (ApplyCardOptions(session, visit.Configuration, visit.User))
+                    if (ApplyCardOptions(session, visit.AssociatedVisitConfiguration, visit.Visitor))
                     {
-                        session.Save(visit.User);
+                        session.Save(visit.Visitor);
                     }
                     // Despite the method name, this removes the visit record and does not store
                     // it.
@@ -174,12 +174,12 @@ namespace Singletons
                     }
 
                     VisitorManagerVisit visit = session.GetObject<VisitorManagerVisit>((object)visitId);
-                    User user = session.GetObject<User>((object)visit.User.ID);
+                    User user = session.GetObject<User>((object)visit.Visitor.ID);
 
                     // A user state is attached only when the configuration names an entity.
-                    if (visit.Configuration.Entity != null)
+                    if (visit.AssociatedVisitConfiguration.Entity != null)
                     {
-                        UserState state = GetOrCreateUserState(user, visit.Configuration.Entity);
+                        UserState state = GetOrCreateUserState(user, visit.AssociatedVisitConfiguration.Entity);
                         user.State = state;
                         session.Save(user.State);
                         session.Save(user);
@@ -187,7 +187,7 @@ namespace Singletons
 
                     // The visitor becomes active at check-in only for configurations set to
                     // activate on check-in.
-                    if (visit.Configuration.ActivationTime == VisitorActivationTime.OnCheckIn)
+                    if (visit.AssociatedVisitConfiguration.ActivationTime == VisitorActivationTime.OnCheckIn)
                     {
                         user.Inactive = false;
                     }
@@ -199,7 +199,7 @@ namespace Singletons
                     // The visit is replaced by the object CreateVisitFromDefaults returns, so the
                     // check-in time set just above must already be on the visit passed in.
                     // Everything after this point uses the returned visit.
-                    visit = CreateVisitFromDefaults(visit.Configuration, VisitorDefaultSetOn.CheckIn, visit);
+                    visit = CreateVisitFromDefaults(visit.AssociatedVisitConfiguration, VisitorDefaultSetOn.CheckIn, visit);
                     session.Save(visit);
                     // The user is saved again after the defaults have been applied to the visit.
                     // Any change the defaults made to the user is then stored in the same session.
@@ -207,14 +207,14 @@ namespace Singletons
 
                     // The host is notified only when the configuration asks for contact at
                     // check-in. This happens after the visit has been saved.
-                    if (visit.Configuration.HostContactOption == HostContactOptions.OnCheckIn)
+                    if (visit.AssociatedVisitConfiguration.HostContactOption == HostContactOptions.OnCheckIn)
                     {
                         QueueVisitorMessage(visit);
                     }
 
-                    if (!string.IsNullOrEmpty(visit.Configuration.CheckInAction))
+                    if (!string.IsNullOrEmpty(visit.AssociatedVisitConfiguration.CheckInAction))
                     {
-                        VisitorActions.Run(visit.Configuration.CheckInAction, new VisitorActionContext(visit, cachedOperator));
+                        VisitorActions.Run(visit.AssociatedVisitConfiguration.CheckInAction, new VisitorActionContext(visit, cachedOperator));
                     }
                 }
                 reply.Success = true;
@@ -245,32 +245,32 @@ namespace Singletons
                     visit.CheckOutTime = new DateTimeOffset(DateTime.Now);
                     // Check-out defaults are applied after CheckOutTime is set, so they see the
                     // closing time. The returned visit replaces the loaded one.
-                    visit = CreateVisitFromDefaults(visit.Configuration, VisitorDefaultSetOn.CheckOut, visit);
+                    visit = CreateVisitFromDefaults(visit.AssociatedVisitConfiguration, VisitorDefaultSetOn.CheckOut, visit);
 
-                    if (ApplyCardOptions(session, visit.Configuration, visit.User))
+                    if (ApplyCardOptions(session, visit.AssociatedVisitConfiguration, visit.Visitor))
                     {
-                        session.Save(visit.User);
+                        session.Save(visit.Visitor);
                     }
 
                     // Only when the user still counts as active at this moment is their most
                     // recent visit saved again. That visit is looked up by FindLatestVisit.
-                    if (HasActiveVisit(visit.User, DateTimeOffset.Now))
+                    if (HasActiveVisit(visit.Visitor, DateTimeOffset.Now))
                     {
-                        VisitorManagerVisit latestVisit = FindLatestVisit(visit.User);
+                        VisitorManagerVisit latestVisit = FindLatestVisit(visit.Visitor);
                         if (latestVisit != null)
                         {
-                            SaveVisit(latestVisit, latestVisit.User);
+                            SaveVisit(latestVisit, latestVisit.Visitor);
                         }
                     }
 
-                    if (!string.IsNullOrEmpty(visit.Configuration.CheckOutAction))
+                    if (!string.IsNullOrEmpty(visit.AssociatedVisitConfiguration.CheckOutAction))
                     {
-                        VisitorActions.Run(visit.Configuration.CheckOutAction, new VisitorActionContext(visit, cachedOperator));
+                        VisitorActions.Run(visit.AssociatedVisitConfiguration.CheckOutAction, new VisitorActionContext(visit, cachedOperator));
                     }
 
                     // The visit is saved only when the visit or its user has pending changes. A
                     // check-out with no tracked changes writes nothing here.
-                    if (visit.ChangeTracker.IsDirty || visit.User.ChangeTracker.IsDirty)
+                    if (visit.ChangeTracker.IsDirty || visit.Visitor.ChangeTracker.IsDirty)
                     {
                         session.Save(visit);
                     }
@@ -278,10 +278,10 @@ namespace Singletons
                     // Deletion runs after the save and after the check-out action. The action
                     // therefore still sees the visit and user before they are removed. Under the
                     // Delete setting, both records are removed in this session.
-                    if (visit.Configuration.VisitorPersistor == VisitorPersistor.Delete)
+                    if (visit.AssociatedVisitConfiguration.VisitorPersistor == VisitorPersistor.Delete)
                     {
                         session.Delete(visit);
-                        session.Delete(visit.User);
+                        session.Delete(visit.Visitor);
                     }
                 }
                 reply.Success = true;
