@@ -11,7 +11,7 @@ namespace Singletons
 {
     public class CustomItemAlertMonitor : AlertHandlerBase, ICustomItemSubscription, IDisposable
     {
-        private ThrottledAction refreshAction = new ThrottledAction(Delay.Execute(1d));
+        private ThrottledAction refreshAction = new ThrottledAction(Delay.c6d42727a81d8ac7743b18d76d716f596(1d));
         private volatile List<AlertDefinition> alertDefinitions = new List<AlertDefinition>();
 
         public CustomItemAlertMonitor(DatabaseManager databaseManager) : base(databaseManager)
@@ -36,7 +36,7 @@ namespace Singletons
                 {
                     // Each matching definition gets its own retry run of up to 5 attempts, so one
                     // failing alert does not hold back the others.
-                    RetryRunner.Execute(ResourceStrings.FromMilliseconds(269307), () => ProcessTrigger(definition, InstanceHolder0876.Execute(item, null, null)), 5);
+                    RetryRunner.Run(ResourceStrings.FromMilliseconds(269307), () => ProcessTrigger(definition, InstanceHolder0876.Execute(item, null, null)), 5);
                 }
             }
         }

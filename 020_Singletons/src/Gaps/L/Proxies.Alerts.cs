@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.DbObjects.Contexts;
@@ -32,10 +33,22 @@ namespace Singletons
         internal static AlertSourceConfig GetSource(AlertDefinition definition) => definition.AlertSource;
     }
 
+    /// <summary>Call proxy: the query's results as a list.</summary>
+    internal static class SharedHolder52
+    {
+        internal static List<T> Invoke<T>(IQuery<T> query) => query.ToList();
+    }
+
     internal static class SelfHolder071
     {
         internal static IQuery<T> Invoke<T>(IQuery<T> query, FilterExpression filter) => query.Where(filter);
         internal static IQuery<T> Filter<T>(IQuery<T> query, FilterExpression filter) => query.Where(filter);
+    }
+
+    /// <summary>Call proxy: the context of an alert raised by a changed custom item.</summary>
+    internal static class InstanceHolder0876
+    {
+        internal static AlertTriggeredByCustomItemChangedContext Execute(CustomItemInstance item, IXLAVO.Integriti.DbObjects.Alert.Alert alert, Operator op) => new AlertTriggeredByCustomItemChangedContext(item, alert, op);
     }
 
     internal static class SharedHolder08
