@@ -93,7 +93,7 @@ namespace Singletons
             // raised to 50, while zero or a negative value stays as it is and turns caching off.
             maxCachedSummaries
                 = Context.ServerInstance != null 
-                ? Context.ServerInstance.CachedPermissionSummaryCount : 100;
+                ? Context.ServerInstance.PermissionCacheSize : 100;
 
             // For example, a configured value of 20 becomes 50, and 0 stays 0.
             if (maxCachedSummaries > 0 && maxCachedSummaries < 50)
@@ -104,9 +104,9 @@ namespace Singletons
             // Only a primary server that is not read-only builds and saves summaries.
             PermissionSummaryMaintenanceEnabled 
                 = Context.ServerInstance != null 
-                && Context.ServerInstance.ServerType == ServerType.Primary 
+                && Context.ServerInstance.ServerType == ServerType.ApplicationServer 
                 && Context.ServerInstance != null 
-                && !Context.ServerInstance.IsReadOnly;
+                && !Context.ServerInstance.DisablePermissionSummaryMaintenance;
         }
         #endregion
 
@@ -346,13 +346,13 @@ namespace Singletons
             bool
             Not)
         {
-            foreach (PermissionQPair Pair in PermissionGroup.Pairs)
+            foreach (PermissionQPair Pair in PermissionGroup.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     if (Pair.Condition != ConditionType.Never)
                     {
-                        var SubPermissionGroup = Pair.Item as PermissionGroup;
+                        var SubPermissionGroup = Pair.What as PermissionGroup;
                         if (SubPermissionGroup != null) // Is child a group?
                         {
                             // The ID is already on the current path, so descending would loop
@@ -383,7 +383,7 @@ namespace Singletons
                         else
                         {
 
-                            List<WhatAction> WhatActions = this.WhatActionsFor(Pair.Item.ID, Pair).ToList();
+                            List<WhatAction> WhatActions = this.WhatActionsFor(Pair.What.ID, Pair).ToList();
                             PermissionCondition Condition = new PermissionCondition(Pair);
                             ConditionsInEffect.Add(Condition);
                             // Statements for the item itself are recorded before those for its
@@ -393,14 +393,14 @@ namespace Singletons
                                 Ancestors, ConditionsInEffect, !Not && !Pair.Not, WhatActions);
 
                             // Add all permissions for any lists
-                            var List = Pair.Item as IListEntity;
+                            var List = Pair.What as IListEntity;
                             if (List != null)
                             {
                                 // The list ID is pushed for its items only, so statements for
                                 // items in the list record the list as an ancestor. It is popped
                                 // straight after.
-                                Ancestors.Add(Pair.Item.ID);
-                                var CurItem = string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), Pair.Item.Name);
+                                Ancestors.Add(Pair.What.ID);
+                                var CurItem = string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), Pair.What.Name);
                                 WhatActions = new List<WhatAction>();
                                 foreach (var Item in List.GetItems().OfType<Entity>())
                                 {
@@ -408,7 +408,7 @@ namespace Singletons
                                 }
                                 AddStatements(PermissionSummary, CurItem, Ancestors, ConditionsInEffect, !Not && !Pair.Not, WhatActions);
 
-                                Ancestors.Remove(Pair.Item.ID);
+                                Ancestors.Remove(Pair.What.ID);
                             }
 
                             ConditionsInEffect.Remove(Condition);
@@ -498,9 +498,9 @@ namespace Singletons
 
             var Provider = Context.MessagingServices;
             PermissionCachesInvalidatedMessage M = new PermissionCachesInvalidatedMessage();
-            M.ServerId = serverId;
-            M.PermissionGroupIds = ids;
-            Provider.Send(M);
+            M.OriginatingServerInstance = serverId;
+            M.AffectedEntities = ids;
+            Provider.BroadcastMessage(M);
         }
 
         #endregion
@@ -518,9 +518,9 @@ namespace Singletons
             Boolean 
                 Found = false;
 
-            foreach (PermissionQPair Pair in Container.Pairs)
+            foreach (PermissionQPair Pair in Container.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     #region Entry
 
@@ -557,7 +557,7 @@ namespace Singletons
 
                     PermissionSummary RootSummary;
                     if (this.GetSummary(
-                            Pair.Item.ID,
+                            Pair.What.ID,
                             out RootSummary))
                     {
                         WhenCondition TheWhenEntry;
@@ -599,19 +599,19 @@ namespace Singletons
         public Boolean HasPermissionById(IPermissionContainer Container, int ControllerId)
         {
             Boolean Found = false;
-            foreach (PermissionQPair Pair in Container.Pairs)
+            foreach (PermissionQPair Pair in Container.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     #region Entry
                     PermissionSummary RootSummary;
-                    if (this.GetSummary(Pair.Item.ID, out RootSummary)
+                    if (this.GetSummary(Pair.What.ID, out RootSummary)
                         && RootSummary.ContainsController(ControllerId))
                     {
                         return true;
                     }
 
-                    IControllerEntity ControllerEntity = Pair.Item as IControllerEntity;
+                    IControllerEntity ControllerEntity = Pair.What as IControllerEntity;
                     if (ControllerEntity != null)
                     {
                         if (ControllerEntity.ControllerId == ControllerId)
@@ -621,7 +621,7 @@ namespace Singletons
 
                     }
 
-                    IListEntity list = Pair.Item as IListEntity;
+                    IListEntity list = Pair.What as IListEntity;
                     if (list != null)
                     {
                         if (typeof(IControllerEntity).IsAssignableFrom(list.ItemType))
@@ -653,9 +653,9 @@ namespace Singletons
         {
             WhenCondition Combined = new WhenCondition();
 
-            foreach (PermissionQPair Pair in Container.Pairs)
+            foreach (PermissionQPair Pair in Container.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     #region Entry
 
@@ -685,7 +685,7 @@ namespace Singletons
 
                     PermissionSummary RootSummary;
                     if (this.GetSummary(
-                            Pair.Item.ID,
+                            Pair.What.ID,
                             out RootSummary))
                     {
                         WhenCondition TheWhenEntry;
@@ -716,10 +716,10 @@ namespace Singletons
         {
             // An entity matches a pair when it is the item itself or a member of the item's
             // indexed list. Lists that are not indexed match only by their own ID.
-            if (Pair.Item == null) return false;
-            if (Pair.Item.ID == EntityId) return true;
+            if (Pair.What == null) return false;
+            if (Pair.What.ID == EntityId) return true;
             HashSet<Int64> summarygroups;
-            if (this.m_listCache.TryGetValue(Pair.Item.ID, out summarygroups))
+            if (this.m_listCache.TryGetValue(Pair.What.ID, out summarygroups))
             {
                 if (summarygroups.Contains(EntityId)) return true;
             }
@@ -827,7 +827,7 @@ namespace Singletons
                 }
 
                 var count1 = RetVal.Count();
-                log.Step(ResourceStrings.FromMilliseconds(25692), count1);
+                log.AppendToMessage(ResourceStrings.FromMilliseconds(25692), count1);
 
                 if (!tempPermissions.Any())
                 {
@@ -851,7 +851,7 @@ namespace Singletons
                 }
 
                 var count2 = RetVal.Count() - count1;
-                log.Step(ResourceStrings.FromMilliseconds(25732), count2);
+                log.AppendToMessage(ResourceStrings.FromMilliseconds(25732), count2);
 
                 if (!tempPermissions.Any())
                 {
@@ -876,7 +876,7 @@ namespace Singletons
                 }
 
                 var count3 = RetVal.Count() - count1 - count2;
-                log.Step(ResourceStrings.FromMilliseconds(25759), count3);
+                log.AppendToMessage(ResourceStrings.FromMilliseconds(25759), count3);
 
                 return RetVal;
             }
@@ -914,13 +914,13 @@ namespace Singletons
 
 
             var Result = new Dictionary<WhatAction, WhenCondition>();
-            foreach (PermissionQPair Pair in Container.Pairs)
+            foreach (PermissionQPair Pair in Container.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     #region Entry
 
-                    PermissionGroup SubGroup = Pair.Item as PermissionGroup;
+                    PermissionGroup SubGroup = Pair.What as PermissionGroup;
                     if (SubGroup != null)
                     {
                         PermissionSummary RootSummary = SummaryLookup(SubGroup.ID);
@@ -947,7 +947,7 @@ namespace Singletons
                     // We want to process the Pair as an isolated statement.
                     List<WhatAction> WhatActions = new List<WhatAction>(); 
 
-                    IListEntity list = Pair.Item as IListEntity;
+                    IListEntity list = Pair.What as IListEntity;
                     if (list != null)
                     {
                         foreach (var item in list.GetItems().OfType<Entity>())
@@ -955,7 +955,7 @@ namespace Singletons
                             WhatActions.AddRange(WhatActionsFor(item.ID, Pair));
                         }
                     }
-                    WhatActions.AddRange(WhatActionsFor(Pair.Item.ID, Pair));
+                    WhatActions.AddRange(WhatActionsFor(Pair.What.ID, Pair));
 
                     foreach (WhatAction WhatAction in WhatActions)
                     {
@@ -970,7 +970,7 @@ namespace Singletons
 
                         var c = new List<PermissionCondition>();
                         c.Add(new PermissionCondition(Pair));
-                        pl.Add(new ConditionStatementChain(c, Pair.Item is IListEntity ? Pair.Item.Name : "", null));
+                        pl.Add(new ConditionStatementChain(c, Pair.What is IListEntity ? Pair.What.Name : "", null));
                     }
 
                     #endregion
@@ -1217,7 +1217,7 @@ namespace Singletons
             // A location grants the same door actions through the entry and exit maps as a switch
             // pair. Unlike a switch pair, it then falls through and also yields IsActive for
             // itself.
-            if (Pair.Item is Location)
+            if (Pair.What is Location)
             {
                 if (this.activatingDoorIds.TryGetValue(EntityId, out List<Int64>
                     LocationActivatingIds))
