@@ -432,11 +432,11 @@ namespace Singletons
                 PermissionRules PermList;
                 if (IsPositive == false)
                 {
-                    PermList = ActualEntry.IsNot;
+                    PermList = ActualEntry.DenyWhen;
                 }
                 else
                 {
-                    PermList = ActualEntry.Is;
+                    PermList = ActualEntry.AllowWhen;
                 }
 
                 // Copies the condition and ancestor lists. The caller keeps mutating both after
@@ -571,12 +571,12 @@ namespace Singletons
 
                             // A negation that always applies wins over every other pair, so the
                             // check ends at once with false.
-                            if (Filtered.IsNot.Condition == ConditionType.Always)
+                            if (Filtered.DenyWhen.ConditionType == ConditionType.Always)
                             {
                                 return false;
                             }
 
-                            if (Filtered.Is.Condition != ConditionType.Never)
+                            if (Filtered.AllowWhen.ConditionType != ConditionType.Never)
                             {
                                 Found = true;
                             }
@@ -672,8 +672,8 @@ namespace Singletons
                             // their filtered rules after this, and the combined result is
                             // evaluated once against the oracle.
                             PermissionRules Plist = Pair.Not
-                                                         ? Combined.IsNot
-                                                         : Combined.Is;
+                                                         ? Combined.DenyWhen
+                                                         : Combined.AllowWhen;
 
                             List<PermissionCondition> Conditions = new List<PermissionCondition>(); 
                             Conditions.Add(new PermissionCondition(Pair));
@@ -696,8 +696,8 @@ namespace Singletons
                                 TheWhenEntry,
                                 Pair);
 
-                            Combined.Is.AddRange(NewWhen.Is);
-                            Combined.IsNot.AddRange(NewWhen.IsNot);
+                            Combined.AllowWhen.AddConditionChains(NewWhen.AllowWhen);
+                            Combined.DenyWhen.AddConditionChains(NewWhen.DenyWhen);
                         }
                     }
 
@@ -744,23 +744,23 @@ namespace Singletons
             // simplified. A pair with neither leaves the cloned rules as they were.
             if (Pair.Schedule != null || Pair.HasCondition)
             {
-                TheNewEntry.Is.AddCondition(new PermissionCondition(Pair));
-                TheNewEntry.IsNot.AddCondition(new PermissionCondition(Pair));
-                TheNewEntry.Is.Simplify();
-                TheNewEntry.IsNot.Simplify();
+                TheNewEntry.AllowWhen.AddConditionToAllChains(new PermissionCondition(Pair));
+                TheNewEntry.DenyWhen.AddConditionToAllChains(new PermissionCondition(Pair));
+                TheNewEntry.AllowWhen.DoReduction();
+                TheNewEntry.DenyWhen.DoReduction();
             }
 
             // A Not pair turns all positive rules into negations. Is is left empty, so this group
             // can grant nothing through this pair.
             if (Pair.Not)
             {
-                TheNewEntry.IsNot.AddRange(TheNewEntry.Is);
-                TheNewEntry.Is.Clear();
+                TheNewEntry.DenyWhen.AddConditionChains(TheNewEntry.AllowWhen);
+                TheNewEntry.AllowWhen.ClearConditions();
             }
 
 
-            TheNewEntry.Is.RemoveRedundant();
-            TheNewEntry.IsNot.RemoveRedundant();
+            TheNewEntry.AllowWhen.RemoveRedundant();
+            TheNewEntry.DenyWhen.RemoveRedundant();
 
             return TheNewEntry;
         }
@@ -937,8 +937,8 @@ namespace Singletons
                                 }
                                 else
                                 {
-                                    Existing.Is.AddRange(value1.Is);
-                                    Existing.IsNot.AddRange(value1.IsNot);
+                                    Existing.AllowWhen.AddConditionChains(value1.AllowWhen);
+                                    Existing.DenyWhen.AddConditionChains(value1.DenyWhen);
                                 }
                             }
                         }
@@ -965,8 +965,8 @@ namespace Singletons
                         }
 
                         PermissionRules pl = Pair.Not
-                                                 ? Conditions.IsNot
-                                                 : Conditions.Is;
+                                                 ? Conditions.DenyWhen
+                                                 : Conditions.AllowWhen;
 
                         var c = new List<PermissionCondition>();
                         c.Add(new PermissionCondition(Pair));
@@ -995,14 +995,14 @@ namespace Singletons
                 {
                     // Actions with no statements at all pass the type filter unchanged. Actions
                     // whose statements are all filtered out are dropped.
-                    if (!thing.Value.Is.Statements.Any() && !thing.Value.IsNot.Statements.Any())
+                    if (!thing.Value.AllowWhen.ConditionChains.Any() && !thing.Value.DenyWhen.ConditionChains.Any())
                     {
                         Result.Add(thing.Key, thing.Value);
                         continue;
                     }
 
                     var result = FilterByEntityTypes(HasTypes, thing.Value, type);
-                    if (result.Is.Statements.Any() || result.IsNot.Statements.Any())
+                    if (result.AllowWhen.ConditionChains.Any() || result.DenyWhen.ConditionChains.Any())
                     {
                         Result.Add(thing.Key, result);
                     }
@@ -1019,19 +1019,19 @@ namespace Singletons
         {
             var b = new WhenCondition();
 
-            foreach (ConditionStatementChain s in When.Is.Statements)
+            foreach (ConditionStatementChain s in When.AllowWhen.ConditionChains)
             {
                 if (IsConditionApplicable(s, HasTypes, Type))
                 {
-                    b.Is.Add(s);
+                    b.AllowWhen.AddRule(s);
                 }
             }
 
-            foreach (ConditionStatementChain s in When.IsNot.Statements)
+            foreach (ConditionStatementChain s in When.DenyWhen.ConditionChains)
             {
                 if (IsConditionApplicable(s, HasTypes, Type))
                 {
-                    b.IsNot.Add(s);
+                    b.DenyWhen.AddRule(s);
                 }
             }
 
