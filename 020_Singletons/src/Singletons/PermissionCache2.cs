@@ -231,7 +231,7 @@ namespace Singletons
                         {
                             this.pendingInvalidations.Add(PermissionGroup.ID);
                         }
-                        this.invalidationThrottle.Invoke(this.PublishInvalidations, false);
+                        this.invalidationThrottle.Debounce(this.PublishInvalidations, false);
                     }
                 }
                 catch (Exception E1)
@@ -441,7 +441,7 @@ namespace Singletons
 
                 // Copies the condition and ancestor lists. The caller keeps mutating both after
                 // this returns, and each statement must keep the path as it was at this moment.
-                PermList.Add(new ConditionStatementChain(ConditionsInEffect.ToList(), PermissionGroupFullName, Ancestors.ToList()));
+                PermList.AddRule(new ConditionStatementChain(ConditionsInEffect.ToList(), PermissionGroupFullName, Ancestors.ToList()));
             }
         }
 
@@ -677,7 +677,7 @@ namespace Singletons
 
                             List<PermissionCondition> Conditions = new List<PermissionCondition>(); 
                             Conditions.Add(new PermissionCondition(Pair));
-                            Plist.Add(new ConditionStatementChain(Conditions, "", null));
+                            Plist.AddRule(new ConditionStatementChain(Conditions, "", null));
 
                             continue;
                         }
@@ -704,7 +704,7 @@ namespace Singletons
                     #endregion
                 }
             }
-            return Combined.Evaluate(Oracle);
+            return Combined.IsValid(Oracle);
         }
 
 
@@ -739,7 +739,7 @@ namespace Singletons
         {
             // Works on a clone, because the source may be a cached summary shared between callers.
             WhenCondition 
-                TheNewEntry = WhenCon.Clone();
+                TheNewEntry = WhenCon.CopyCondition();
             // Conditions are added only when the pair has a schedule or condition, then
             // simplified. A pair with neither leaves the cloned rules as they were.
             if (Pair.Schedule != null || Pair.HasCondition)
@@ -970,7 +970,7 @@ namespace Singletons
 
                         var c = new List<PermissionCondition>();
                         c.Add(new PermissionCondition(Pair));
-                        pl.Add(new ConditionStatementChain(c, Pair.What is IListEntity ? Pair.What.Name : "", null));
+                        pl.AddRule(new ConditionStatementChain(c, Pair.What is IListEntity ? Pair.What.Name : "", null));
                     }
 
                     #endregion
@@ -990,7 +990,7 @@ namespace Singletons
 
             foreach (var thing in All)
             {
-                var type = Entity.GetEntityType(thing.Key.EntityId);
+                var type = NaturalKey.GetEntityType(thing.Key.EntityId);
                 if (HasTypes.Contains(type))
                 {
                     // Actions with no statements at all pass the type filter unchanged. Actions
