@@ -350,7 +350,7 @@ namespace Singletons
             {
                 if (Pair.What != null)
                 {
-                    if (Pair.Condition != ConditionType.Never)
+                    if (Pair.GetConditionStatementType() != ConditionType.Never)
                     {
                         var SubPermissionGroup = Pair.What as PermissionGroup;
                         if (SubPermissionGroup != null) // Is child a group?
@@ -368,12 +368,12 @@ namespace Singletons
                             // sibling pairs see only their own path.
                             Ancestors.Add(SubPermissionGroup.ID);
 
-                            ConditionsInEffect.Add(new PermissionCondition(Pair));
+                            ConditionsInEffect.Add(PermissionCondition.CreatePermissionCondition(Pair));
 
                             // The child inherits the negation: once any ancestor pair has Not set,
                             // every descendant adds its statements to IsNot. The full name grows
                             // one segment per level, joined by the resource separator.
-                            this.BuildSummary(SubPermissionGroup, PermissionSummary, string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), SubPermissionGroup.Name), Ancestors, ConditionsInEffect, Not || Pair.Not);
+                            this.BuildSummary(SubPermissionGroup, PermissionSummary, string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), SubPermissionGroup.Name), Ancestors, ConditionsInEffect, Not || Pair.Deny);
                             // Pops by position rather than by value, because equal conditions can
                             // appear more than once on the path.
                             ConditionsInEffect.RemoveAt(ConditionsInEffect.Count - 1);
@@ -384,13 +384,13 @@ namespace Singletons
                         {
 
                             List<WhatAction> WhatActions = this.WhatActionsFor(Pair.What.ID, Pair).ToList();
-                            PermissionCondition Condition = new PermissionCondition(Pair);
+                            PermissionCondition Condition = PermissionCondition.CreatePermissionCondition(Pair);
                             ConditionsInEffect.Add(Condition);
                             // Statements for the item itself are recorded before those for its
                             // list members. Both use the same chain of conditions in effect.
                             AddStatements(PermissionSummary,
                                 PermissionGroupFullName,
-                                Ancestors, ConditionsInEffect, !Not && !Pair.Not, WhatActions);
+                                Ancestors, ConditionsInEffect, !Not && !Pair.Deny, WhatActions);
 
                             // Add all permissions for any lists
                             var List = Pair.What as IListEntity;
@@ -406,7 +406,7 @@ namespace Singletons
                                 {
                                     WhatActions.AddRange(this.WhatActionsFor(Item.ID, Pair));
                                 }
-                                AddStatements(PermissionSummary, CurItem, Ancestors, ConditionsInEffect, !Not && !Pair.Not, WhatActions);
+                                AddStatements(PermissionSummary, CurItem, Ancestors, ConditionsInEffect, !Not && !Pair.Deny, WhatActions);
 
                                 Ancestors.Remove(Pair.What.ID);
                             }
@@ -537,15 +537,15 @@ namespace Singletons
                             // A Not pair whose condition is Always is an unconditional denial and
                             // ends the check immediately. A conditional Not pair or a Never pair
                             // is only skipped, so a later pair can still grant the action.
-                            if (Pair.Not)
+                            if (Pair.Deny)
                             {
-                                if (Pair.Condition == ConditionType.Always)
+                                if (Pair.GetConditionStatementType() == ConditionType.Always)
                                 {
                                     return false;
                                 }
                             }
 
-                            if (Pair.Not || Pair.Condition == ConditionType.Never)
+                            if (Pair.Deny || Pair.GetConditionStatementType() == ConditionType.Never)
                             {
                                 continue;
                             }
@@ -671,12 +671,12 @@ namespace Singletons
                             // ancestors, on the side chosen by Not. Summary-based pairs merge
                             // their filtered rules after this, and the combined result is
                             // evaluated once against the oracle.
-                            PermissionRules Plist = Pair.Not
+                            PermissionRules Plist = Pair.Deny
                                                          ? Combined.DenyWhen
                                                          : Combined.AllowWhen;
 
                             List<PermissionCondition> Conditions = new List<PermissionCondition>(); 
-                            Conditions.Add(new PermissionCondition(Pair));
+                            Conditions.Add(PermissionCondition.CreatePermissionCondition(Pair));
                             Plist.AddRule(new ConditionStatementChain(Conditions, "", null));
 
                             continue;
@@ -742,17 +742,17 @@ namespace Singletons
                 TheNewEntry = WhenCon.CopyCondition();
             // Conditions are added only when the pair has a schedule or condition, then
             // simplified. A pair with neither leaves the cloned rules as they were.
-            if (Pair.Schedule != null || Pair.HasCondition)
+            if (Pair.When != null || Pair.HasCondition)
             {
-                TheNewEntry.AllowWhen.AddConditionToAllChains(new PermissionCondition(Pair));
-                TheNewEntry.DenyWhen.AddConditionToAllChains(new PermissionCondition(Pair));
+                TheNewEntry.AllowWhen.AddConditionToAllChains(PermissionCondition.CreatePermissionCondition(Pair));
+                TheNewEntry.DenyWhen.AddConditionToAllChains(PermissionCondition.CreatePermissionCondition(Pair));
                 TheNewEntry.AllowWhen.DoReduction();
                 TheNewEntry.DenyWhen.DoReduction();
             }
 
             // A Not pair turns all positive rules into negations. Is is left empty, so this group
             // can grant nothing through this pair.
-            if (Pair.Not)
+            if (Pair.Deny)
             {
                 TheNewEntry.DenyWhen.AddConditionChains(TheNewEntry.AllowWhen);
                 TheNewEntry.AllowWhen.ClearConditions();
@@ -964,12 +964,12 @@ namespace Singletons
                             Result.Add(WhatAction, Conditions = new WhenCondition());
                         }
 
-                        PermissionRules pl = Pair.Not
+                        PermissionRules pl = Pair.Deny
                                                  ? Conditions.DenyWhen
                                                  : Conditions.AllowWhen;
 
                         var c = new List<PermissionCondition>();
-                        c.Add(new PermissionCondition(Pair));
+                        c.Add(PermissionCondition.CreatePermissionCondition(Pair));
                         pl.AddRule(new ConditionStatementChain(c, Pair.What is IListEntity ? Pair.What.Name : "", null));
                     }
 
