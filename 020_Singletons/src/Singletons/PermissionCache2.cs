@@ -204,7 +204,7 @@ namespace Singletons
 
                     // The summary is compacted before it is serialized, so the stored form and the
                     // cached object match.
-                    PermissionSummary.Compact();
+                    PermissionSummary.DoReduction();
 
                     bool SummarySaved = false;
                     using (MemoryStream Stream = new MemoryStream())
@@ -402,7 +402,7 @@ namespace Singletons
                                 Ancestors.Add(Pair.What.ID);
                                 var CurItem = string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), Pair.What.Name);
                                 WhatActions = new List<WhatAction>();
-                                foreach (var Item in List.GetItems().OfType<Entity>())
+                                foreach (var Item in List.Items.OfType<Entity>())
                                 {
                                     WhatActions.AddRange(this.WhatActionsFor(Item.ID, Pair));
                                 }
@@ -428,7 +428,7 @@ namespace Singletons
         {
             foreach (WhatAction Action in WhatActions)
             {
-                WhenCondition ActualEntry = PermissionSummary.GetWhenCondition(Action);
+                WhenCondition ActualEntry = PermissionSummary.GetOrAdd(Action);
                 PermissionRules PermList;
                 if (IsPositive == false)
                 {
@@ -562,7 +562,7 @@ namespace Singletons
                     {
                         WhenCondition TheWhenEntry;
 
-                        if (RootSummary.TryGetValue(Action, out TheWhenEntry))
+                        if (RootSummary.TryGetWhenForWhat(Action, out TheWhenEntry))
                         {
                             // The summary holds rules relative to the group itself. Filtering adds
                             // this pair's schedule or condition and, for a Not pair, moves
@@ -606,7 +606,7 @@ namespace Singletons
                     #region Entry
                     PermissionSummary RootSummary;
                     if (this.GetSummary(Pair.What.ID, out RootSummary)
-                        && RootSummary.ContainsController(ControllerId))
+                        && RootSummary.HasPermissionToController(ControllerId))
                     {
                         return true;
                     }
@@ -626,7 +626,7 @@ namespace Singletons
                     {
                         if (typeof(IControllerEntity).IsAssignableFrom(list.ItemType))
                         {
-                            if (list.GetItems().OfType<IControllerEntity>().Any(Entity => Entity.ControllerId == ControllerId))
+                            if (list.Items.OfType<IControllerEntity>().Any(Entity => Entity.ControllerId == ControllerId))
                             {
                                 return true;
                             }
@@ -690,7 +690,7 @@ namespace Singletons
                     {
                         WhenCondition TheWhenEntry;
 
-                        if (RootSummary.TryGetValue(Action, out TheWhenEntry))
+                        if (RootSummary.TryGetWhenForWhat(Action, out TheWhenEntry))
                         {
                             WhenCondition NewWhen = FilterWhenCondition(
                                 TheWhenEntry,
@@ -842,7 +842,7 @@ namespace Singletons
                         // A stored row that fails to deserialize is skipped and left in the
                         // pending set, so its group is rebuilt from scratch below.
                         RetVal.Add(summarized.ID, 
-                            DeserializeSummary(summarized.Summary));
+                            DeserializeSummary(summarized.PermissionSummarySerialised));
                         tempPermissions.Remove(summarized.ID);
                     }
                     catch (Exception)
@@ -909,7 +909,7 @@ namespace Singletons
                 {
                     return new Dictionary<WhatAction, WhenCondition>();
                 }
-                return Summary.Actions;
+                return Summary.GetSummarisedPermissions();
             }
 
 
@@ -926,7 +926,7 @@ namespace Singletons
                         PermissionSummary RootSummary = SummaryLookup(SubGroup.ID);
                         if (RootSummary != null)
                         {
-                            foreach (var when2 in RootSummary.Actions)
+                            foreach (var when2 in RootSummary.GetSummarisedPermissions())
                             {
                                 WhenCondition value1 = FilterWhenCondition(when2.Value, Pair);
 
@@ -950,7 +950,7 @@ namespace Singletons
                     IListEntity list = Pair.What as IListEntity;
                     if (list != null)
                     {
-                        foreach (var item in list.GetItems().OfType<Entity>())
+                        foreach (var item in list.Items.OfType<Entity>())
                         {
                             WhatActions.AddRange(WhatActionsFor(item.ID, Pair));
                         }
@@ -1104,7 +1104,7 @@ namespace Singletons
 
             // A null result covers both a missing row and a payload that does not deserialize as a
             // summary. Either way the lookup reports false.
-            var v = DeserializeSummary(summary != null ? summary.Summary : null);
+            var v = DeserializeSummary(summary != null ? summary.PermissionSummarySerialised : null);
 
             if (v == null)
             {
