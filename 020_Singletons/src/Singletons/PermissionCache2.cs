@@ -189,7 +189,7 @@ namespace Singletons
         {
             //  Do the most recently created perm groups first.
             foreach (var PermissionGroup in Groups.OrderByDescending(
-                Group => Group.DateCreated))
+                Group => Group.CreationDate))
             {
                 try
                 {
@@ -1056,9 +1056,9 @@ namespace Singletons
             // A statement is excluded when it is flagged First and door lists are among the types,
             // or when it is flagged Second and the action's list item type is among them. It is
             // kept only when neither case applies.
-            var IsIs = Statement.Flags.HasFlag(Options.First) && HasTypes.Contains(EntityType.DoorList);
+            var IsIs = Statement.ChainEntities.HasFlag(Options.First) && HasTypes.Contains(EntityType.DoorList);
 
-            var IsChild = Statement.Flags.HasFlag(Options.Second) && ListItemType != EntityType.None && HasTypes.Contains(ListItemType);
+            var IsChild = Statement.ChainEntities.HasFlag(Options.Second) && ListItemType != EntityType.None && HasTypes.Contains(ListItemType);
 
             return !IsIs && !IsChild;
         }
