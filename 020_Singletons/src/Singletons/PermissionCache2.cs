@@ -93,7 +93,7 @@ namespace Singletons
             // raised to 50, while zero or a negative value stays as it is and turns caching off.
             maxCachedSummaries
                 = Context.ServerInstance != null 
-                ? Context.ServerInstance.CachedPermissionSummaryCount : 100;
+                ? Context.ServerInstance.PermissionCacheSize : 100;
 
             // For example, a configured value of 20 becomes 50, and 0 stays 0.
             if (maxCachedSummaries > 0 && maxCachedSummaries < 50)
@@ -104,9 +104,9 @@ namespace Singletons
             // Only a primary server that is not read-only builds and saves summaries.
             PermissionSummaryMaintenanceEnabled 
                 = Context.ServerInstance != null 
-                && Context.ServerInstance.ServerType == ServerType.Primary 
+                && Context.ServerInstance.ServerType == ServerType.ApplicationServer 
                 && Context.ServerInstance != null 
-                && !Context.ServerInstance.IsReadOnly;
+                && !Context.ServerInstance.DisablePermissionSummaryMaintenance;
         }
         #endregion
 
@@ -189,7 +189,7 @@ namespace Singletons
         {
             //  Do the most recently created perm groups first.
             foreach (var PermissionGroup in Groups.OrderByDescending(
-                Group => Group.DateCreated))
+                Group => Group.CreationDate))
             {
                 try
                 {
@@ -204,7 +204,7 @@ namespace Singletons
 
                     // The summary is compacted before it is serialized, so the stored form and the
                     // cached object match.
-                    PermissionSummary.Compact();
+                    PermissionSummary.DoReduction();
 
                     bool SummarySaved = false;
                     using (MemoryStream Stream = new MemoryStream())
@@ -231,7 +231,7 @@ namespace Singletons
                         {
                             this.pendingInvalidations.Add(PermissionGroup.ID);
                         }
-                        this.invalidationThrottle.Invoke(this.PublishInvalidations, false);
+                        this.invalidationThrottle.Debounce(this.PublishInvalidations, false);
                     }
                 }
                 catch (Exception E1)
@@ -346,13 +346,13 @@ namespace Singletons
             bool
             Not)
         {
-            foreach (PermissionQPair Pair in PermissionGroup.Pairs)
+            foreach (PermissionQPair Pair in PermissionGroup.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
-                    if (Pair.Condition != ConditionType.Never)
+                    if (Pair.GetConditionStatementType() != ConditionType.Never)
                     {
-                        var SubPermissionGroup = Pair.Item as PermissionGroup;
+                        var SubPermissionGroup = Pair.What as PermissionGroup;
                         if (SubPermissionGroup != null) // Is child a group?
                         {
                             // The ID is already on the current path, so descending would loop
@@ -368,12 +368,12 @@ namespace Singletons
                             // sibling pairs see only their own path.
                             Ancestors.Add(SubPermissionGroup.ID);
 
-                            ConditionsInEffect.Add(new PermissionCondition(Pair));
+                            ConditionsInEffect.Add(PermissionCondition.CreatePermissionCondition(Pair));
 
                             // The child inherits the negation: once any ancestor pair has Not set,
                             // every descendant adds its statements to IsNot. The full name grows
                             // one segment per level, joined by the resource separator.
-                            this.BuildSummary(SubPermissionGroup, PermissionSummary, string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), SubPermissionGroup.Name), Ancestors, ConditionsInEffect, Not || Pair.Not);
+                            this.BuildSummary(SubPermissionGroup, PermissionSummary, string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), SubPermissionGroup.Name), Ancestors, ConditionsInEffect, Not || Pair.Deny);
                             // Pops by position rather than by value, because equal conditions can
                             // appear more than once on the path.
                             ConditionsInEffect.RemoveAt(ConditionsInEffect.Count - 1);
@@ -383,32 +383,32 @@ namespace Singletons
                         else
                         {
 
-                            List<WhatAction> WhatActions = this.WhatActionsFor(Pair.Item.ID, Pair).ToList();
-                            PermissionCondition Condition = new PermissionCondition(Pair);
+                            List<WhatAction> WhatActions = this.WhatActionsFor(Pair.What.ID, Pair).ToList();
+                            PermissionCondition Condition = PermissionCondition.CreatePermissionCondition(Pair);
                             ConditionsInEffect.Add(Condition);
                             // Statements for the item itself are recorded before those for its
                             // list members. Both use the same chain of conditions in effect.
                             AddStatements(PermissionSummary,
                                 PermissionGroupFullName,
-                                Ancestors, ConditionsInEffect, !Not && !Pair.Not, WhatActions);
+                                Ancestors, ConditionsInEffect, !Not && !Pair.Deny, WhatActions);
 
                             // Add all permissions for any lists
-                            var List = Pair.Item as IListEntity;
+                            var List = Pair.What as IListEntity;
                             if (List != null)
                             {
                                 // The list ID is pushed for its items only, so statements for
                                 // items in the list record the list as an ancestor. It is popped
                                 // straight after.
-                                Ancestors.Add(Pair.Item.ID);
-                                var CurItem = string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), Pair.Item.Name);
+                                Ancestors.Add(Pair.What.ID);
+                                var CurItem = string.Concat(PermissionGroupFullName, ResourceStrings.FromMilliseconds(25570), Pair.What.Name);
                                 WhatActions = new List<WhatAction>();
-                                foreach (var Item in List.GetItems().OfType<Entity>())
+                                foreach (var Item in List.Items.OfType<Entity>())
                                 {
                                     WhatActions.AddRange(this.WhatActionsFor(Item.ID, Pair));
                                 }
-                                AddStatements(PermissionSummary, CurItem, Ancestors, ConditionsInEffect, !Not && !Pair.Not, WhatActions);
+                                AddStatements(PermissionSummary, CurItem, Ancestors, ConditionsInEffect, !Not && !Pair.Deny, WhatActions);
 
-                                Ancestors.Remove(Pair.Item.ID);
+                                Ancestors.Remove(Pair.What.ID);
                             }
 
                             ConditionsInEffect.Remove(Condition);
@@ -428,20 +428,20 @@ namespace Singletons
         {
             foreach (WhatAction Action in WhatActions)
             {
-                WhenCondition ActualEntry = PermissionSummary.GetWhenCondition(Action);
+                WhenCondition ActualEntry = PermissionSummary.GetOrAdd(Action);
                 PermissionRules PermList;
                 if (IsPositive == false)
                 {
-                    PermList = ActualEntry.IsNot;
+                    PermList = ActualEntry.DenyWhen;
                 }
                 else
                 {
-                    PermList = ActualEntry.Is;
+                    PermList = ActualEntry.AllowWhen;
                 }
 
                 // Copies the condition and ancestor lists. The caller keeps mutating both after
                 // this returns, and each statement must keep the path as it was at this moment.
-                PermList.Add(new ConditionStatementChain(ConditionsInEffect.ToList(), PermissionGroupFullName, Ancestors.ToList()));
+                PermList.AddRule(new ConditionStatementChain(ConditionsInEffect.ToList(), PermissionGroupFullName, Ancestors.ToList()));
             }
         }
 
@@ -498,9 +498,9 @@ namespace Singletons
 
             var Provider = Context.MessagingServices;
             PermissionCachesInvalidatedMessage M = new PermissionCachesInvalidatedMessage();
-            M.ServerId = serverId;
-            M.PermissionGroupIds = ids;
-            Provider.Send(M);
+            M.OriginatingServerInstance = serverId;
+            M.AffectedEntities = ids;
+            Provider.BroadcastMessage(M);
         }
 
         #endregion
@@ -518,9 +518,9 @@ namespace Singletons
             Boolean 
                 Found = false;
 
-            foreach (PermissionQPair Pair in Container.Pairs)
+            foreach (PermissionQPair Pair in Container.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     #region Entry
 
@@ -537,15 +537,15 @@ namespace Singletons
                             // A Not pair whose condition is Always is an unconditional denial and
                             // ends the check immediately. A conditional Not pair or a Never pair
                             // is only skipped, so a later pair can still grant the action.
-                            if (Pair.Not)
+                            if (Pair.Deny)
                             {
-                                if (Pair.Condition == ConditionType.Always)
+                                if (Pair.GetConditionStatementType() == ConditionType.Always)
                                 {
                                     return false;
                                 }
                             }
 
-                            if (Pair.Not || Pair.Condition == ConditionType.Never)
+                            if (Pair.Deny || Pair.GetConditionStatementType() == ConditionType.Never)
                             {
                                 continue;
                             }
@@ -557,12 +557,12 @@ namespace Singletons
 
                     PermissionSummary RootSummary;
                     if (this.GetSummary(
-                            Pair.Item.ID,
+                            Pair.What.ID,
                             out RootSummary))
                     {
                         WhenCondition TheWhenEntry;
 
-                        if (RootSummary.TryGetValue(Action, out TheWhenEntry))
+                        if (RootSummary.TryGetWhenForWhat(Action, out TheWhenEntry))
                         {
                             // The summary holds rules relative to the group itself. Filtering adds
                             // this pair's schedule or condition and, for a Not pair, moves
@@ -571,12 +571,12 @@ namespace Singletons
 
                             // A negation that always applies wins over every other pair, so the
                             // check ends at once with false.
-                            if (Filtered.IsNot.Condition == ConditionType.Always)
+                            if (Filtered.DenyWhen.ConditionType == ConditionType.Always)
                             {
                                 return false;
                             }
 
-                            if (Filtered.Is.Condition != ConditionType.Never)
+                            if (Filtered.AllowWhen.ConditionType != ConditionType.Never)
                             {
                                 Found = true;
                             }
@@ -599,19 +599,19 @@ namespace Singletons
         public Boolean HasPermissionById(IPermissionContainer Container, int ControllerId)
         {
             Boolean Found = false;
-            foreach (PermissionQPair Pair in Container.Pairs)
+            foreach (PermissionQPair Pair in Container.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     #region Entry
                     PermissionSummary RootSummary;
-                    if (this.GetSummary(Pair.Item.ID, out RootSummary)
-                        && RootSummary.ContainsController(ControllerId))
+                    if (this.GetSummary(Pair.What.ID, out RootSummary)
+                        && RootSummary.HasPermissionToController(ControllerId))
                     {
                         return true;
                     }
 
-                    IControllerEntity ControllerEntity = Pair.Item as IControllerEntity;
+                    IControllerEntity ControllerEntity = Pair.What as IControllerEntity;
                     if (ControllerEntity != null)
                     {
                         if (ControllerEntity.ControllerId == ControllerId)
@@ -621,12 +621,12 @@ namespace Singletons
 
                     }
 
-                    IListEntity list = Pair.Item as IListEntity;
+                    IListEntity list = Pair.What as IListEntity;
                     if (list != null)
                     {
                         if (typeof(IControllerEntity).IsAssignableFrom(list.ItemType))
                         {
-                            if (list.GetItems().OfType<IControllerEntity>().Any(Entity => Entity.ControllerId == ControllerId))
+                            if (list.Items.OfType<IControllerEntity>().Any(Entity => Entity.ControllerId == ControllerId))
                             {
                                 return true;
                             }
@@ -653,9 +653,9 @@ namespace Singletons
         {
             WhenCondition Combined = new WhenCondition();
 
-            foreach (PermissionQPair Pair in Container.Pairs)
+            foreach (PermissionQPair Pair in Container.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     #region Entry
 
@@ -671,13 +671,13 @@ namespace Singletons
                             // ancestors, on the side chosen by Not. Summary-based pairs merge
                             // their filtered rules after this, and the combined result is
                             // evaluated once against the oracle.
-                            PermissionRules Plist = Pair.Not
-                                                         ? Combined.IsNot
-                                                         : Combined.Is;
+                            PermissionRules Plist = Pair.Deny
+                                                         ? Combined.DenyWhen
+                                                         : Combined.AllowWhen;
 
                             List<PermissionCondition> Conditions = new List<PermissionCondition>(); 
-                            Conditions.Add(new PermissionCondition(Pair));
-                            Plist.Add(new ConditionStatementChain(Conditions, "", null));
+                            Conditions.Add(PermissionCondition.CreatePermissionCondition(Pair));
+                            Plist.AddRule(new ConditionStatementChain(Conditions, "", null));
 
                             continue;
                         }
@@ -685,26 +685,26 @@ namespace Singletons
 
                     PermissionSummary RootSummary;
                     if (this.GetSummary(
-                            Pair.Item.ID,
+                            Pair.What.ID,
                             out RootSummary))
                     {
                         WhenCondition TheWhenEntry;
 
-                        if (RootSummary.TryGetValue(Action, out TheWhenEntry))
+                        if (RootSummary.TryGetWhenForWhat(Action, out TheWhenEntry))
                         {
                             WhenCondition NewWhen = FilterWhenCondition(
                                 TheWhenEntry,
                                 Pair);
 
-                            Combined.Is.AddRange(NewWhen.Is);
-                            Combined.IsNot.AddRange(NewWhen.IsNot);
+                            Combined.AllowWhen.AddConditionChains(NewWhen.AllowWhen);
+                            Combined.DenyWhen.AddConditionChains(NewWhen.DenyWhen);
                         }
                     }
 
                     #endregion
                 }
             }
-            return Combined.Evaluate(Oracle);
+            return Combined.IsValid(Oracle);
         }
 
 
@@ -716,10 +716,10 @@ namespace Singletons
         {
             // An entity matches a pair when it is the item itself or a member of the item's
             // indexed list. Lists that are not indexed match only by their own ID.
-            if (Pair.Item == null) return false;
-            if (Pair.Item.ID == EntityId) return true;
+            if (Pair.What == null) return false;
+            if (Pair.What.ID == EntityId) return true;
             HashSet<Int64> summarygroups;
-            if (this.m_listCache.TryGetValue(Pair.Item.ID, out summarygroups))
+            if (this.m_listCache.TryGetValue(Pair.What.ID, out summarygroups))
             {
                 if (summarygroups.Contains(EntityId)) return true;
             }
@@ -739,28 +739,28 @@ namespace Singletons
         {
             // Works on a clone, because the source may be a cached summary shared between callers.
             WhenCondition 
-                TheNewEntry = WhenCon.Clone();
+                TheNewEntry = WhenCon.CopyCondition();
             // Conditions are added only when the pair has a schedule or condition, then
             // simplified. A pair with neither leaves the cloned rules as they were.
-            if (Pair.Schedule != null || Pair.HasCondition)
+            if (Pair.When != null || Pair.HasCondition)
             {
-                TheNewEntry.Is.AddCondition(new PermissionCondition(Pair));
-                TheNewEntry.IsNot.AddCondition(new PermissionCondition(Pair));
-                TheNewEntry.Is.Simplify();
-                TheNewEntry.IsNot.Simplify();
+                TheNewEntry.AllowWhen.AddConditionToAllChains(PermissionCondition.CreatePermissionCondition(Pair));
+                TheNewEntry.DenyWhen.AddConditionToAllChains(PermissionCondition.CreatePermissionCondition(Pair));
+                TheNewEntry.AllowWhen.DoReduction();
+                TheNewEntry.DenyWhen.DoReduction();
             }
 
             // A Not pair turns all positive rules into negations. Is is left empty, so this group
             // can grant nothing through this pair.
-            if (Pair.Not)
+            if (Pair.Deny)
             {
-                TheNewEntry.IsNot.AddRange(TheNewEntry.Is);
-                TheNewEntry.Is.Clear();
+                TheNewEntry.DenyWhen.AddConditionChains(TheNewEntry.AllowWhen);
+                TheNewEntry.AllowWhen.ClearConditions();
             }
 
 
-            TheNewEntry.Is.RemoveRedundant();
-            TheNewEntry.IsNot.RemoveRedundant();
+            TheNewEntry.AllowWhen.RemoveRedundant();
+            TheNewEntry.DenyWhen.RemoveRedundant();
 
             return TheNewEntry;
         }
@@ -827,7 +827,7 @@ namespace Singletons
                 }
 
                 var count1 = RetVal.Count();
-                log.Step(ResourceStrings.FromMilliseconds(25692), count1);
+                log.AppendToMessage(ResourceStrings.FromMilliseconds(25692), count1);
 
                 if (!tempPermissions.Any())
                 {
@@ -842,7 +842,7 @@ namespace Singletons
                         // A stored row that fails to deserialize is skipped and left in the
                         // pending set, so its group is rebuilt from scratch below.
                         RetVal.Add(summarized.ID, 
-                            DeserializeSummary(summarized.Summary));
+                            DeserializeSummary(summarized.PermissionSummarySerialised));
                         tempPermissions.Remove(summarized.ID);
                     }
                     catch (Exception)
@@ -851,7 +851,7 @@ namespace Singletons
                 }
 
                 var count2 = RetVal.Count() - count1;
-                log.Step(ResourceStrings.FromMilliseconds(25732), count2);
+                log.AppendToMessage(ResourceStrings.FromMilliseconds(25732), count2);
 
                 if (!tempPermissions.Any())
                 {
@@ -876,7 +876,7 @@ namespace Singletons
                 }
 
                 var count3 = RetVal.Count() - count1 - count2;
-                log.Step(ResourceStrings.FromMilliseconds(25759), count3);
+                log.AppendToMessage(ResourceStrings.FromMilliseconds(25759), count3);
 
                 return RetVal;
             }
@@ -909,24 +909,24 @@ namespace Singletons
                 {
                     return new Dictionary<WhatAction, WhenCondition>();
                 }
-                return Summary.Actions;
+                return Summary.GetSummarisedPermissions();
             }
 
 
             var Result = new Dictionary<WhatAction, WhenCondition>();
-            foreach (PermissionQPair Pair in Container.Pairs)
+            foreach (PermissionQPair Pair in Container.PermissionRows)
             {
-                if (Pair.Item != null)
+                if (Pair.What != null)
                 {
                     #region Entry
 
-                    PermissionGroup SubGroup = Pair.Item as PermissionGroup;
+                    PermissionGroup SubGroup = Pair.What as PermissionGroup;
                     if (SubGroup != null)
                     {
                         PermissionSummary RootSummary = SummaryLookup(SubGroup.ID);
                         if (RootSummary != null)
                         {
-                            foreach (var when2 in RootSummary.Actions)
+                            foreach (var when2 in RootSummary.GetSummarisedPermissions())
                             {
                                 WhenCondition value1 = FilterWhenCondition(when2.Value, Pair);
 
@@ -937,8 +937,8 @@ namespace Singletons
                                 }
                                 else
                                 {
-                                    Existing.Is.AddRange(value1.Is);
-                                    Existing.IsNot.AddRange(value1.IsNot);
+                                    Existing.AllowWhen.AddConditionChains(value1.AllowWhen);
+                                    Existing.DenyWhen.AddConditionChains(value1.DenyWhen);
                                 }
                             }
                         }
@@ -947,15 +947,15 @@ namespace Singletons
                     // We want to process the Pair as an isolated statement.
                     List<WhatAction> WhatActions = new List<WhatAction>(); 
 
-                    IListEntity list = Pair.Item as IListEntity;
+                    IListEntity list = Pair.What as IListEntity;
                     if (list != null)
                     {
-                        foreach (var item in list.GetItems().OfType<Entity>())
+                        foreach (var item in list.Items.OfType<Entity>())
                         {
                             WhatActions.AddRange(WhatActionsFor(item.ID, Pair));
                         }
                     }
-                    WhatActions.AddRange(WhatActionsFor(Pair.Item.ID, Pair));
+                    WhatActions.AddRange(WhatActionsFor(Pair.What.ID, Pair));
 
                     foreach (WhatAction WhatAction in WhatActions)
                     {
@@ -964,13 +964,13 @@ namespace Singletons
                             Result.Add(WhatAction, Conditions = new WhenCondition());
                         }
 
-                        PermissionRules pl = Pair.Not
-                                                 ? Conditions.IsNot
-                                                 : Conditions.Is;
+                        PermissionRules pl = Pair.Deny
+                                                 ? Conditions.DenyWhen
+                                                 : Conditions.AllowWhen;
 
                         var c = new List<PermissionCondition>();
-                        c.Add(new PermissionCondition(Pair));
-                        pl.Add(new ConditionStatementChain(c, Pair.Item is IListEntity ? Pair.Item.Name : "", null));
+                        c.Add(PermissionCondition.CreatePermissionCondition(Pair));
+                        pl.AddRule(new ConditionStatementChain(c, Pair.What is IListEntity ? Pair.What.Name : "", null));
                     }
 
                     #endregion
@@ -990,19 +990,19 @@ namespace Singletons
 
             foreach (var thing in All)
             {
-                var type = Entity.GetEntityType(thing.Key.EntityId);
+                var type = NaturalKey.GetEntityType(thing.Key.EntityId);
                 if (HasTypes.Contains(type))
                 {
                     // Actions with no statements at all pass the type filter unchanged. Actions
                     // whose statements are all filtered out are dropped.
-                    if (!thing.Value.Is.Statements.Any() && !thing.Value.IsNot.Statements.Any())
+                    if (!thing.Value.AllowWhen.ConditionChains.Any() && !thing.Value.DenyWhen.ConditionChains.Any())
                     {
                         Result.Add(thing.Key, thing.Value);
                         continue;
                     }
 
                     var result = FilterByEntityTypes(HasTypes, thing.Value, type);
-                    if (result.Is.Statements.Any() || result.IsNot.Statements.Any())
+                    if (result.AllowWhen.ConditionChains.Any() || result.DenyWhen.ConditionChains.Any())
                     {
                         Result.Add(thing.Key, result);
                     }
@@ -1019,19 +1019,19 @@ namespace Singletons
         {
             var b = new WhenCondition();
 
-            foreach (ConditionStatementChain s in When.Is.Statements)
+            foreach (ConditionStatementChain s in When.AllowWhen.ConditionChains)
             {
                 if (IsConditionApplicable(s, HasTypes, Type))
                 {
-                    b.Is.Add(s);
+                    b.AllowWhen.AddRule(s);
                 }
             }
 
-            foreach (ConditionStatementChain s in When.IsNot.Statements)
+            foreach (ConditionStatementChain s in When.DenyWhen.ConditionChains)
             {
                 if (IsConditionApplicable(s, HasTypes, Type))
                 {
-                    b.IsNot.Add(s);
+                    b.DenyWhen.AddRule(s);
                 }
             }
 
@@ -1056,9 +1056,9 @@ namespace Singletons
             // A statement is excluded when it is flagged First and door lists are among the types,
             // or when it is flagged Second and the action's list item type is among them. It is
             // kept only when neither case applies.
-            var IsIs = Statement.Flags.HasFlag(Options.First) && HasTypes.Contains(EntityType.DoorList);
+            var IsIs = Statement.ChainEntities.HasFlag(Options.First) && HasTypes.Contains(EntityType.DoorList);
 
-            var IsChild = Statement.Flags.HasFlag(Options.Second) && ListItemType != EntityType.None && HasTypes.Contains(ListItemType);
+            var IsChild = Statement.ChainEntities.HasFlag(Options.Second) && ListItemType != EntityType.None && HasTypes.Contains(ListItemType);
 
             return !IsIs && !IsChild;
         }
@@ -1104,7 +1104,7 @@ namespace Singletons
 
             // A null result covers both a missing row and a payload that does not deserialize as a
             // summary. Either way the lookup reports false.
-            var v = DeserializeSummary(summary != null ? summary.Summary : null);
+            var v = DeserializeSummary(summary != null ? summary.PermissionSummarySerialised : null);
 
             if (v == null)
             {
@@ -1217,7 +1217,7 @@ namespace Singletons
             // A location grants the same door actions through the entry and exit maps as a switch
             // pair. Unlike a switch pair, it then falls through and also yields IsActive for
             // itself.
-            if (Pair.Item is Location)
+            if (Pair.What is Location)
             {
                 if (this.activatingDoorIds.TryGetValue(EntityId, out List<Int64>
                     LocationActivatingIds))
