@@ -128,7 +128,7 @@ namespace App.Reporting
 			endVisit.DoorId = doorId;
 			endVisit.Direction = direction;
 			endVisit.UniqueId = uniqueId;
-			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.c75bb0c6588f365527e3d3f56f504d031(endVisit);
+			VisitorManagementReply reply = ServerApplication.Current.VisitorManagementMonitor.EndVisit(endVisit);
 			if (reply == null)
 			{
 				throw new TimeoutException(TS.Translate(StringPool.ReadString(1408)));
@@ -172,7 +172,7 @@ namespace App.Reporting
 		{
 			// The reply is not null-checked; a null reply throws NullReferenceException instead of
 			// a translated timeout.
-			return ServerApplication.Current.VisitorManagementMonitor.c97217b5d48f5224938a34dfab9c6fdb4(keyIdentifier, customField).Visitor;
+			return ServerApplication.Current.VisitorManagementMonitor.GetVisitorByCustomField(keyIdentifier, customField).Visitor;
 		}
 
 		public void UpdateCard(CredentialBase card)
