@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Table]
     [EntityDisplayName("Door", "Doors")]
     [InterceptCriteria(typeof(DoorConfigurationInterceptor))]
-    public class Door : ControllerEntity, IControlNeedsConfirmation
+    public partial class Door : ControllerEntity, IControlNeedsConfirmation
     {
         /// <summary>
         /// A door is a numbered entity under a controller. The base constructor takes the

@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
     [Serializable]
     [EntityDisplayNameAttribute("Permission", "Permissions")]
-    public abstract class PermissionQPair : QPair  
+    public abstract partial class PermissionQPair : QPair  
     {
 		#region Constructors
 

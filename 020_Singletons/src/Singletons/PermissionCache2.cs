@@ -614,7 +614,7 @@ namespace Singletons
                     IControllerEntity ControllerEntity = Pair.What as IControllerEntity;
                     if (ControllerEntity != null)
                     {
-                        if (ControllerEntity.ControllerId == ControllerId)
+                        if (ControllerEntity.ControllerID == ControllerId)
                         {
                             return true;
                         }
@@ -626,7 +626,7 @@ namespace Singletons
                     {
                         if (typeof(IControllerEntity).IsAssignableFrom(list.ItemType))
                         {
-                            if (list.Items.OfType<IControllerEntity>().Any(Entity => Entity.ControllerId == ControllerId))
+                            if (list.Items.OfType<IControllerEntity>().Any(Entity => Entity.ControllerID == ControllerId))
                             {
                                 return true;
                             }
@@ -759,8 +759,8 @@ namespace Singletons
             }
 
 
-            TheNewEntry.AllowWhen.RemoveRedundant();
-            TheNewEntry.DenyWhen.RemoveRedundant();
+            TheNewEntry.AllowWhen.DoReduction();
+            TheNewEntry.DenyWhen.DoReduction();
 
             return TheNewEntry;
         }
@@ -1051,7 +1051,7 @@ namespace Singletons
             HasTypes, EntityType 
             Type)
         {
-            var ListItemType = Entity.GetListItemType(Type);
+            var ListItemType = EntityManager.ConvertListTypeToEntityType(Type);
 
             // A statement is excluded when it is flagged First and door lists are among the types,
             // or when it is flagged Second and the action's list item type is among them. It is

@@ -51,6 +51,20 @@ namespace Singletons
             session.Save(user);
         }
 
+        /// <summary>
+        /// Stores a permission group's serialised summary in its PermissionGroupPermissionSummary
+        /// row (made when the group has none yet), stamped with the time it was saved.
+        /// </summary>
+        public bool SavePermissionSummary(IXLAVO.ORM.ISession session, long permissionGroupId, byte[] summary)
+        {
+            var row = session.GetObject<IXLAVO.Integriti.DbObjects.PermissionGroupPermissionSummary>(permissionGroupId)
+                ?? new IXLAVO.Integriti.DbObjects.PermissionGroupPermissionSummary { ID = permissionGroupId };
+            row.PermissionSummarySerialised = summary;
+            row.LastUpdated = DateTimeOffset.Now;
+            session.Save(row);
+            return true;
+        }
+
         public virtual long CountLinksBetween(IXLAVO.ORM.ISession session, long current, long limit, bool force) { throw Unsupported(); }
         public virtual string GetNameByGuid(IXLAVO.ORM.ISession session, System.Guid guid) { throw Unsupported(); }
         public virtual int GetIdByName(IXLAVO.ORM.ISession session, string name) { throw Unsupported(); }
