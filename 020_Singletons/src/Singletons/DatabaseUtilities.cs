@@ -11,6 +11,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Server = Microsoft.SqlServer.Management.Smo.Server;
+using ProductKind = ActionCommands.ProductType;
 
 namespace Singletons
 {

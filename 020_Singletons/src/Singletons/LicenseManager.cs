@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
+using ProductKind = ActionCommands.ProductType;
 
 namespace Singletons
 {

@@ -17,6 +17,7 @@ using System.Linq;
 using System.Net;
 using Microsoft.Win32;
 using System.Data;
+using ProductKind = ActionCommands.ProductType;
 
 namespace Singletons
 {

@@ -2,14 +2,30 @@ using System.Collections.Generic;
 
 namespace ActionCommands
 {
-    /// <summary>The licensed product type the server runs as (the application server's licence reports it).</summary>
-    public enum ProductType
+    /// <summary>
+    /// The licensed product type the server runs as (the application server's licence reports it).
+    /// The server common layer names the same type ProductKind (LicenseManager2.ProductType, read from the
+    /// top byte of the system code); the callers do not pin the byte values.
+    /// </summary>
+    public enum ProductType : byte
     {
         None,
-        ProfessionalEvaluation,
+        Undefined = None,
+        Unlicensed,
+        Demo,
+        Lite,
+        LitePlus,
+        Small,
+        Residential,
+        Education,
+        Business,
+        Standard,
+        StandardPlus,
         Professional,
         ProfessionalPlus,
         Enterprise,
+        EnterprisePlus,
+        ProfessionalEvaluation,
         EnterpriseSite,
         EnterpriseUnlimited,
         ProfessionalStandardEvaluation,

@@ -1,43 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ProductKind = ActionCommands.ProductType;
 
 namespace Singletons
 {
-    /// <summary>
-    /// The product the server is licensed as; carried in the top byte of the system code
-    /// (LicenseManager2.ProductKindFromCode). The callers do not pin the byte values.
-    /// </summary>
-    public enum ProductKind : byte
-    {
-        Undefined,
-        Unlicensed,
-        Demo,
-        Lite,
-        LitePlus,
-        Small,
-        Residential,
-        Education,
-        Business,
-        Standard,
-        StandardPlus,
-        Professional,
-        ProfessionalPlus,
-        Enterprise,
-        EnterprisePlus,
-    }
-
     public static class ProductKindInfo
     {
-        /// <summary>A product bought outright: every kind but the undefined, unlicensed and demo ones.</summary>
+        /// <summary>A product bought outright: every kind but the undefined, unlicensed and trial ones.</summary>
         public static bool IsLicensedProduct(ProductKind kind)
         {
-            return kind != ProductKind.Undefined && kind != ProductKind.Unlicensed && kind != ProductKind.Demo;
+            return kind != ProductKind.Undefined && kind != ProductKind.Unlicensed && !IsTrialProduct(kind);
         }
 
         public static bool IsTrialProduct(ProductKind kind)
         {
-            return kind == ProductKind.Demo;
+            return kind == ProductKind.Demo || kind == ProductKind.ProfessionalEvaluation || kind == ProductKind.ProfessionalStandardEvaluation;
         }
     }
 

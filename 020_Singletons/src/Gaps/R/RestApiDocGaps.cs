@@ -1,4 +1,5 @@
 using IXLAVO.Integriti.DbObjects;
+using ProductKind = ActionCommands.ProductType;
 
 namespace Singletons
 {
