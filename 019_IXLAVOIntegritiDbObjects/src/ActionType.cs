@@ -119,5 +119,8 @@ namespace IXLAVO.Integriti.DbObjects
 		SetDoorLock = OverrideDoor, SetLocker = ControlLocker, NotUsed_34 = BatteryTest, NotUsed_35 = DOTLWarnTone,
 		SetLocation = LocationBuzzAction, NotUsed_37 = OSDPReaderLEDAction, NotUsed_38 = OSDPReaderTextAction,
 		SetFloor = FloorLiftRestore,
+
+		// Input and output actions (the operator-command override check)
+		InputOutput = TriggerInput
 	}
 }

@@ -82,6 +82,9 @@ namespace IXLAVO.Integriti.DbObjects
 		Barcode128Ltx,
 		Barcode128Ccm,
 		HID_H10302_34_BIT_WIEGAND,
-		HID_H10302_34_BIT_WIEGAND_BCD
+		HID_H10302_34_BIT_WIEGAND_BCD,
+
+		// The plain card type (the support data service's last fallback format)
+		Card = Card26Wiegand
 	}
 }

@@ -183,6 +183,9 @@ namespace IXLAVO.Integriti.DbObjects
         SYSTEM_USER_SUP_SYSTEM = CardTemplate,
         // The navigation tree keys a controller's module 1 (its control module) under these names.
         IntegritiController = ControlModule,
-        MODULE = ControlModule
+        MODULE = ControlModule,
+
+        // Types whose ids the controllers do not allocate
+        Dynamic = GenericEntity
     }
 }

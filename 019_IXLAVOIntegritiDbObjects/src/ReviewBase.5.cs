@@ -84,7 +84,10 @@ namespace IXLAVO.Integriti.DbObjects
 			None = Everyone,
 
 			// level of elevator access log reviews (020 LiftAccessReviewer)
-			Emergency = Everyone
+			Emergency = Everyone,
+
+			// The application server's own entries
+			SERVER = User
 		}
 
 		/// <summary>
@@ -243,7 +246,10 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("None")] None = 9999999,
 
 			// Review type the intruder alert source editor filters on
-			Intruder_EventReviewed = 1034
+			Intruder_EventReviewed = 1034,
+
+			// Credential reads (the support data service makes cards of them)
+			Credential = CardInfo
 		}
 	}
 }

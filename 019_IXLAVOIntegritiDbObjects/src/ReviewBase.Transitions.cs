@@ -1201,7 +1201,15 @@ namespace IXLAVO.Integriti.DbObjects
 			VeldadexAccessDenied = LiftHLIAccessDenied,
 			VeldadexAllocationSucceeded = LiftHLIAllocationSucceeded,
 			VeldadexAllocationFailed = LiftHLIAllocationFailed,
-			VeldadexEvent = LiftHLILogger
+			VeldadexEvent = LiftHLILogger,
+
+			// Names the application server's reports and services use
+			UserEnteredArea = LocationChange,
+			CardGrantAccess = AreaArmed,
+			SERVER_ACTION_RAN = RegenerateCardData,
+			PerformAction = ReportRun,
+			InputTrigger = InvokeOperatorAction,
+			HardwareOffline = ControllerDisconnected
 		}
 	}
 }

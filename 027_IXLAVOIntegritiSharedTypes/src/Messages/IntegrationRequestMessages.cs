@@ -75,7 +75,18 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             DoorRelease,
             StartCallBetweenIntercoms,
             TransferCallToAnotherIntercom,
-            PlayVoiceFileOnIntercom
+            PlayVoiceFileOnIntercom,
+            HoldCall,
+            StartMonitorPoint,
+            SimulatePTTButton,
+
+            // The application server's intercom service names the same commands so.
+            InitialiseIncomingIntercomCall = StartCall,
+            AnswerIntercomCall = AcknowledgeCall,
+            EndIntercomCall = CancelCall,
+            LockIntercomDoor = DoorRelease,
+            UnlockIntercomDoor = DoorUnlock,
+            ForwardCall = TransferCallToAnotherIntercom
         }
 
         public IntercomCommandType CommandType { get; set; }
@@ -85,12 +96,25 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     {
         public string OriginatorId { get; set; }
         public string CallToWorkstationId { get; set; }
+
+        /// <summary>The application server's names for the originator and the workstation.</summary>
+        public object CallId { get => OriginatorId; set => OriginatorId = value?.ToString(); }
+        public string WorkstationHostName { get => CallToWorkstationId; set => CallToWorkstationId = value; }
     }
 
     public class AdvancedIntercomCallCommandMsg : IntercomCommandMsg
     {
         public string OriginatorId { get; set; }
         public Guid NewOriginatorIntercomDeviceId { get; set; }
+
+        public object CallId { get => OriginatorId; set => OriginatorId = value?.ToString(); }
+
+        /// <summary>The intercom a call is forwarded to, as the application server names it.</summary>
+        public string ForwardTo
+        {
+            get => NewOriginatorIntercomDeviceId.ToString();
+            set => NewOriginatorIntercomDeviceId = Guid.TryParse(value, out Guid id) ? id : Guid.Empty;
+        }
     }
 
     public class IntercomDoorCommandMsg : IntercomCommandMsg { }
@@ -98,11 +122,16 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     public class IntercomVolumeCommandMsg : IntegrationRequestMessageBase
     {
         public int Volume { get; set; }
+
+        public int VolumePercentage { get => Volume; set => Volume = value; }
     }
 
-    public class IntercomSimulateButtonCommandMsg : IntegrationRequestMessageBase
+    public class IntercomSimulateButtonCommandMsg : IntercomCommandMsg
     {
         public int Button { get; set; }
+
+        /// <summary>Pressed (1) or released (0), as the application server sends it.</summary>
+        public bool ButtonState { get => Button != 0; set => Button = value ? 1 : 0; }
     }
 
     public class IntegrationGenerateExternalCredentialMsg : IntegrationRequestMessageBase

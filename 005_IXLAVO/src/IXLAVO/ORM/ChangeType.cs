@@ -16,6 +16,8 @@ namespace IXLAVO.ORM
         Add = Create,
         Updated = Update,
         Modify = Update,
-        Deleted = Delete
+        Deleted = Delete,
+        Insert = Create,
+        UPDATED = Update
     }
 }
