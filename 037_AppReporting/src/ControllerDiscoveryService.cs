@@ -8,27 +8,14 @@ using System.Reflection;
 using System.Security.Cryptography;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Controllers;
-using IXLAVO.Integriti.DbObjects.ControlTypes;
-using IXLAVO.Integriti.DbObjects.Icons;
-using IXLAVO.Integriti.DbObjects.LogicEngine;
 using IXLAVO.Integriti.DbObjects.Messages;
-using IXLAVO.Integriti.DbObjects.Sequences;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
-using IR.Reports;
 using IXLAVO.Util;
-using IXLAVO.Util.Email;
 using System.Net.Http;
 
-using Authentication = IXLAVO.Integriti.DbObjects.Authentication.Authentication;
-using IXLAVO.Integriti.FieldOperators;
-using IXLAVO.Integriti.SharedTypes.Upgrades;
-using IXLAVO.Integriti.IntegritiPlatformDefinitions.Authentication;
-using IR.DuoPushAuthenticationSDK;
 using IR.TwoFactorAuth;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Util.Bridge.Communications;
-using IXLAVO.Util.Bridge;
 
 namespace App.Reporting
 {

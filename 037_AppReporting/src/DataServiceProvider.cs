@@ -7,7 +7,6 @@ using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Engine;
 using IXLAVO.ORM.Entity;
 using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.Util.RPC.Attributes;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using IXLAVO.Integriti.Defaults;
 using IXLAVO.Integriti.Reports;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.DTO;
