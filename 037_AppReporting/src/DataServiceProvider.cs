@@ -134,7 +134,7 @@ namespace App.Reporting
         {
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                OperatorContext2.OperatorContext.Permissions.DemandCanView(session, entityType, id);
+                OperatorContext2.OperatorContext.Permissions.ValidateObjectAccess(session, entityType, id);
                 return session.GetObject(entityType, id);
             }
         }
@@ -143,7 +143,7 @@ namespace App.Reporting
         {
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                OperatorContext2.OperatorContext.Permissions.DemandCanView(session, typeof(EntityType), id);
+                OperatorContext2.OperatorContext.Permissions.ValidateObjectAccess(session, typeof(EntityType), id);
                 return session.GetObject<EntityType>(id);
             }
         }
@@ -259,7 +259,7 @@ namespace App.Reporting
             var entityChange = changeToken as EntityChange;
             if (entityChange != null)
             {
-                OperatorContext2.OperatorContext.Permissions.DemandCanSave(session, entityChange);
+                OperatorContext2.OperatorContext.Permissions.HandleEntityChange(session, entityChange);
             }
             return session.PersistChangeToken(changeToken);
         }

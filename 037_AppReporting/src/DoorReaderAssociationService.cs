@@ -120,7 +120,7 @@ namespace App.Reporting
 
             using(ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                OperatorContext2.OperatorContext.Permissions.CheckCanModify(session, entityChange);
+                OperatorContext2.OperatorContext.Permissions.HandleEntityChange(session, entityChange);
 
                 // Invalid programming still saves the door change but leaves the module untouched,
                 // so a bad setup is never written to the controller.

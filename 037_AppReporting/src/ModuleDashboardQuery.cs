@@ -279,7 +279,7 @@ namespace App.Reporting
                         ret.AddRange(
                             // use query object to pass it in a filter, as list is too big to fit in a single where ... in
                             session.CreateQuery<Input>()
-                                .Where(Filter.AnyOf(Input.FieldDefinitions.ID, inputsCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
+                                .Where(Filter.AnyOf(nameof(Input.ID), inputsCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
                                 .List()
                                 .Select(input => new ModuleCacheUpdate(ModuleCacheType.Input, input))
                         );
@@ -294,7 +294,7 @@ namespace App.Reporting
                     {
                         ret.AddRange(
                             session.CreateQuery<Auxiliary>()
-                                .Where(Filter.AnyOf(Auxiliary.FieldDefinitions.ID, auxesCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
+                                .Where(Filter.AnyOf(nameof(Auxiliary.ID), auxesCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
                                 .List()
                                 .Select(aux => new ModuleCacheUpdate(ModuleCacheType.Aux, aux))
                         );
@@ -307,7 +307,7 @@ namespace App.Reporting
                 if (inputStatesCopy.Any(r => !r.ItemDeleted))
                 {
                     var changed = session.CreateQuery<InputState>()
-                        .Where(Filter.AnyOf(InputState.FieldDefinitions.ID, inputStatesCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
+                        .Where(Filter.AnyOf(nameof(InputState.ID), inputStatesCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
                         .List();
 
                     ret.AddRange(changed.Select(inState => new ModuleCacheUpdate(ModuleCacheType.InputState, inState)));
@@ -317,7 +317,7 @@ namespace App.Reporting
                 {
                     ret.AddRange(
                         session.CreateQuery<AuxState>()
-                            .Where(Filter.AnyOf(AuxState.FieldDefinitions.ID, auxStatesCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
+                            .Where(Filter.AnyOf(nameof(AuxState.ID), auxStatesCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
                             .List()
                             .Select(auxState => new ModuleCacheUpdate(ModuleCacheType.AuxState, auxState))
                     );
@@ -331,7 +331,7 @@ namespace App.Reporting
                     {
                         ret.AddRange(
                             session.CreateQuery<UnibusModule>()
-                                .Where(Filter.AnyOf(UnibusModule.FieldDefinitions.ID, unibusModulesCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
+                                .Where(Filter.AnyOf(nameof(UnibusModule.ID), unibusModulesCopy.Where(r => !r.ItemDeleted).Select(r => (object)r.ItemId)))
                                 .List()
                                 .Select(ub => new ModuleCacheUpdate(ModuleCacheType.UbdModule, ub))
                         );

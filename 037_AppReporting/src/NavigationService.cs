@@ -135,7 +135,7 @@ namespace App.Reporting
         private void DoSiteKeywordAssociation(ISession session, int keywordID, Type type, IEnumerable entityIDs)
         {
             var objects = session.CreateQuery(type)
-                .Where(Filter.AnyOf(nameof(IPermissionableObject.ID), entityIDs))
+                .Where(Filter.AnyOf("ID", entityIDs))
                 .List()
                 .Cast<IPermissionableObject>();
             var keyword = session.GetObject<SiteKeyword>(keywordID);

@@ -96,7 +96,7 @@ namespace App.Reporting
             using (IXLAVO.ORM.ISession session = ServerApplication.Current.GetDatabaseSession())
             {
                 this.operatorContext.CurrentOperator.OperatorType = e.Item;
-                this.operatorContext.Permissions.Reload(session, this.operatorContext.CurrentOperator);
+                this.operatorContext.Permissions.LoadForOperator(session, this.operatorContext.CurrentOperator);
             }
             handler = this.operatorTypeChanged;
             if(handler!=null)
@@ -109,7 +109,7 @@ namespace App.Reporting
         {
             using (IXLAVO.ORM.ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                this.operatorContext.Permissions.Reload(session, this.operatorContext.CurrentOperator);
+                this.operatorContext.Permissions.LoadForOperator(session, this.operatorContext.CurrentOperator);
             }
             EventHandler<DataChangedEventArgs<NavigationGroup>> handler = this.navigationHierarchyChanged;
             if (handler != null)//we now want to determine if this update should be passed on to the current client connection or not
@@ -119,7 +119,7 @@ namespace App.Reporting
                 {
                     case ChangeType.Add:
                     case ChangeType.Modify:
-                        result = this.operatorContext.Permissions.HasAccess(e.Item);
+                        result = this.operatorContext.Permissions.HasAccessToGroup(e.Item);
                         break;
                     case ChangeType.Delete:
                         result = true;
@@ -151,7 +151,7 @@ namespace App.Reporting
             NavigationGroup clone = (NavigationGroup)source.Clone();
             clone.ID = source.ID;
             clone.Children = source.Children;        
-            clone.Parent = this.operatorContext.Permissions.GetVisibleParent(source);
+            clone.Parent = this.operatorContext.Permissions.GetNearestPermittedGroup(source);
             clone.AcceptChanges();
             return clone;
         }
@@ -193,7 +193,7 @@ namespace App.Reporting
 
         private bool IsVisible(NavigationGroup group)
         {
-            return this.operatorContext.Permissions.HasAccess(group);
+            return this.operatorContext.Permissions.HasAccessToGroup(group);
         }
     }
 }

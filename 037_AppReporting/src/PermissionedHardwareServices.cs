@@ -64,11 +64,11 @@ namespace App.Reporting
                                          ? hardwareInfo.ParentID.NaturalKey
                                          : hardwareInfo.NaturalKey);
 
-            var authorised = _user.Permissions.HasAccess(hardwareInfo.SiteID.GetValueOrDefault(),
+            var authorised = _user.Permissions.HasEntityPermissionDeep(hardwareInfo.SiteID.GetValueOrDefault(),
                                                          parentType.Type,
                                                          parentId) &&
                              (hardwareInfo.SiteID.HasValue
-                                  ? _user.Permissions.HasAccessToSiteKeyword(hardwareInfo.SiteID.Value)
+                                  ? _user.Permissions.HasSiteAccess(hardwareInfo.SiteID.Value)
                                   : true);
 
             switch (hardwareInfo._Type)
@@ -78,7 +78,7 @@ namespace App.Reporting
                 case HardwareInfoType.Module:
                     var controllerId = NaturalKey.GetPartition(hardwareInfo.NaturalKey);
 
-                    return authorised && _user.Permissions.HasAccess(hardwareInfo.SiteID.GetValueOrDefault(),
+                    return authorised && _user.Permissions.HasEntityPermissionDeep(hardwareInfo.SiteID.GetValueOrDefault(),
                                                          typeof(Controller),
                                                          controllerId);
             }

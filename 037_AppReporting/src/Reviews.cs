@@ -28,7 +28,7 @@ namespace App.Reporting
         {
             m_Session = ServerApplication.Current.DbManager.Sessions.GetPagedQuerySession();
             m_LastSrv = OperatorContext2.OperatorContext;
-            m_permissionsexpression = m_LastSrv.Permissions.ControlModuleFilter();
+            m_permissionsexpression = m_LastSrv.Permissions.BuildViewFilter();
 
             ServerApplication.Current.DbManager.MessagingServices.MessageReceived += MessagingServices_MessageReceived;
         }
@@ -67,7 +67,7 @@ namespace App.Reporting
                         {
                             OnDataChanged();
                         },
-                        positionAtBack: false);
+                        alwaysRunOnTimerThread: false);
                 }
             }
         }
@@ -325,7 +325,7 @@ namespace App.Reporting
                 {
                     if (dataChangedMessage.EntityType.Equals(typeof(ControlModule)))
                     {
-                        m_permissionsexpression = m_LastSrv.Permissions.ControlModuleFilter();
+                        m_permissionsexpression = m_LastSrv.Permissions.BuildViewFilter();
                     }
                 }
             }
@@ -345,7 +345,7 @@ namespace App.Reporting
                 {
                     OnDataChanged();
                 },
-                positionAtBack: true);
+                alwaysRunOnTimerThread: true);
         }
 
 

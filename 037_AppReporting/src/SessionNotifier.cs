@@ -256,7 +256,7 @@ namespace App.Reporting
                     // Any intensity other than Normal counts as leaving the normal state, so every
                     // affected workstation is told to enter lockdown; nothing here ever sends a
                     // release.
-                    if (inputState.SummaryDisplayHint().Intensity != StatusIntensity.Normal)
+                    if (inputState.SummaryDisplayHint(inputState.Entity).Intensity != StatusIntensity.Normal)
                         inputsInLockdown.Add(inputState.ID);
                 }
 

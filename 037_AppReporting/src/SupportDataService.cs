@@ -248,11 +248,11 @@ namespace App.Reporting
                 {
                     SiteKeyword item = queue.Dequeue();
                     bool flag = true;
-                    if (checkCreate && !OperatorContext2.OperatorContext.Permissions.CanCreate(item.ID, type, proposedID))
+                    if (checkCreate && !OperatorContext2.OperatorContext.Permissions.HasEntityPermission(item.ID, type, proposedID))
                     {
                         flag = false;
                     }
-                    else if (checkView && !OperatorContext2.OperatorContext.Permissions.HasAccess(item.ID, type, proposedID))
+                    else if (checkView && !OperatorContext2.OperatorContext.Permissions.HasEntityPermissionDeep(item.ID, type, proposedID))
                     {
                         flag = false;
                     }

@@ -7,6 +7,9 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 	{
 		None,
 		ControllerCRCFailure,
-		SyncError
+		SyncError,
+
+		// The controller server's warnings (ControllerSync)
+		Warning
 	}
 }

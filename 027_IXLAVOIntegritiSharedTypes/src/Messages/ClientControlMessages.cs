@@ -15,5 +15,8 @@ namespace IXLAVO.Integriti.DbObjects.Messages
     public class ClientControlLogoutCommand : ClientControlCommand
     {
         public DateTimeOffset LogoutActionDeadline { get; set; }
+
+        /// <summary>The server closes the client's connection itself once the deadline has passed (SessionNotifier).</summary>
+        public bool ForceLogout { get; set; }
     }
 }

@@ -80,7 +80,7 @@ namespace App.Reporting
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
                 if (changeToken is EntityChange entityChange)
-                    OperatorContext2.OperatorContext.Permissions.DemandCanSave(session, entityChange);
+                    OperatorContext2.OperatorContext.Permissions.HandleEntityChange(session, entityChange);
                 session.PersistChangeToken(changeToken);
             }
         }

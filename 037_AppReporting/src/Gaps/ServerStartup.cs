@@ -16,6 +16,8 @@ namespace App.Reporting
     {
         internal static string ServerKey => IRDefaults.REG_SUBKEY_BASE;
 
+        internal static string ServerRegistryKey => ServerKey;
+
         internal const string DefaultSqlUser = DriverConfiguration.POSTGRESQL_str;
 
         internal const string DefaultSqlPassword = "Host=127.0.0.1;Port=5432;Username=postgres;Database=integriti";

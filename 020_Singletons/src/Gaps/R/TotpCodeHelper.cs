@@ -32,5 +32,17 @@ namespace IR.TwoFactorAuth
 
             return false;
         }
+
+        /// <summary>A new one-time backup code for an operator's two-factor login: ten random digits (the callers store only its hash).</summary>
+        public static string GenerateBackupCode()
+        {
+            byte[] bytes = new byte[10];
+            using (var random = RandomNumberGenerator.Create())
+                random.GetBytes(bytes);
+            char[] digits = new char[bytes.Length];
+            for (int i = 0; i < bytes.Length; i++)
+                digits[i] = (char)('0' + bytes[i] % 10);
+            return new string(digits);
+        }
     }
 }
