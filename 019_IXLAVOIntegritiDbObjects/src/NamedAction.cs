@@ -36,8 +36,13 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("Trigger")]
             Trigger = 5,
             [IRDescription("Secure")]
-            Secure = 6
+            Secure = 6,
 
+            // Styles the smart phone XML service (020) acts on; no editor sets them yet
+            Momentary = 7,
+            Timed = 8,
+            Pulse = 9,
+            Toggle = 10
         }
 
 

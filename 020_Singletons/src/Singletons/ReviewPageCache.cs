@@ -68,19 +68,19 @@ namespace Singletons
             {
                 string sequenceKey = ResourceStrings.FromMilliseconds(158996);
                 if (backwards != 0)
-                    sequenceFilter = Expression.Le(sequenceKey, sequence);
+                    sequenceFilter = Filter.LessOrEqual(sequenceKey, sequence);
                 else
-                    sequenceFilter = Expression.Gt(sequenceKey, sequence);
+                    sequenceFilter = Filter.Greater(sequenceKey, sequence);
             }
 
             // Restricts to the requested pid (0 when absent) and drops records whose sequence is
             // zero.
-            FilterExpression pidFilter = new AggregateExpression(new FilterExpression[] { Expression.Eq(ResourceStrings.FromMilliseconds(27499), pid),
-                                                                                          new NotExpression(Expression.Eq(ResourceStrings.FromMilliseconds(158996), 0))
+            FilterExpression pidFilter = new AggregateExpression(GroupOperator.And, new FilterExpression[] { Filter.Equal(ResourceStrings.FromMilliseconds(27499), pid),
+                                                                                          new NotExpression(Filter.Equal(ResourceStrings.FromMilliseconds(158996), 0))
                                                                                           });
             // Newest first by time, at most 50 records; a null operand passed to And stands for no
             // filter.
-            ReviewPage page = new ReviewPage(session.CreateQuery<Review>().Where(FilterExpression.And(sequenceFilter, pidFilter)).Sort(ResourceStrings.FromMilliseconds(42179), SortOrder.Descending).Limit(50).ToList());
+            ReviewPage page = new ReviewPage(session.CreateQuery<Review>().Where(FilterExpression.And(sequenceFilter, pidFilter)).OrderBy(ResourceStrings.FromMilliseconds(42179), SortOrder.Descending).Top(50).List());
 
             // Zero marks a page that is not tied to a stored cursor.
             page.Cursor = 0;
@@ -129,8 +129,8 @@ namespace Singletons
 
             // Both bounds are exclusive; with backwards set the sort is descending, but the bound
             // still only admits newer rows.
-            FilterExpression timeFilter = cursor.Time.HasValue ? Expression.Gt(ResourceStrings.FromMilliseconds(42179), cursor.Time) : null;
-            FilterExpression sequenceFilter = cursor.Sequence.HasValue ? Expression.Gt(ResourceStrings.FromMilliseconds(158996), cursor.Sequence) : null;
+            FilterExpression timeFilter = cursor.Time.HasValue ? Filter.Greater(ResourceStrings.FromMilliseconds(42179), cursor.Time) : null;
+            FilterExpression sequenceFilter = cursor.Sequence.HasValue ? Filter.Greater(ResourceStrings.FromMilliseconds(158996), cursor.Sequence) : null;
 
             // Without a sequence the page length is forced to 50 and stored on the cursor,
             // overriding any requested length for later calls.
@@ -143,15 +143,15 @@ namespace Singletons
                     sortOrder = SortOrder.Descending;
             }
 
-            FilterExpression classificationFilter = Expression.NonZero(new PropertyExpression(ResourceStrings.FromMilliseconds(159009), ResourceStrings.FromMilliseconds(148241), cursor.Classifications));
+            FilterExpression classificationFilter = ReviewFilterExpression.NonZero(ResourceStrings.FromMilliseconds(159009), ResourceStrings.FromMilliseconds(148241), cursor.Classifications);
             // Admits records whose level is at or above the cursor's level, the default level
             // being 0.
-            FilterExpression levelFilter = Expression.Le(ResourceStrings.FromMilliseconds(27289), cursor.Level);
+            FilterExpression levelFilter = Filter.LessOrEqual(ResourceStrings.FromMilliseconds(27289), cursor.Level);
 
             FilterExpression pidFilter;
             // A pid of 0 is treated as no pid filter, unlike LoadPage, which filters on 0.
             if (cursor.Pid.HasValue && !cursor.Pid.Equals(0))
-                pidFilter = Expression.Eq(ResourceStrings.FromMilliseconds(27499), cursor.Pid);
+                pidFilter = Filter.Equal(ResourceStrings.FromMilliseconds(27499), cursor.Pid);
             else
                 pidFilter = null;
 
@@ -159,7 +159,7 @@ namespace Singletons
                                                  FilterExpression.And(sequenceFilter,
                                                      FilterExpression.And(classificationFilter,
                                                          FilterExpression.And(timeFilter,
-                                                             FilterExpression.And(pidFilter, levelFilter))))).Sort(ResourceStrings.FromMilliseconds(42179), sortOrder).Limit(cursor.Length).ToList()
+                                                             FilterExpression.And(pidFilter, levelFilter))))).OrderBy(ResourceStrings.FromMilliseconds(42179), sortOrder).Top(cursor.Length).List()
             );
 
             page.Cursor = cursorId;

@@ -8,6 +8,7 @@ using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Integriti.ServerCommon.Communication.SmartPhoneXMLObjects;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Logging;
+using IXLAVO.Util;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.XML;
@@ -55,7 +56,7 @@ namespace Singletons
 
         public override bool CheckLicense()
         {
-            return LicenseManager2.Instance.HasFeature(FeatureType.Remote_Integriti);
+            return LicenseManager2.Instance.HasFeature(FeatureType.SmartPhoneAppXMLInterface);
         }
 
         public override void Start(CommunicationServiceSettings communicationServiceSettings, DatabaseManager dbManager)
@@ -64,7 +65,7 @@ namespace Singletons
 
             httpListener = new HttpListener();
 
-            if (SmartPhoneXMLServiceSettings.CertificateSecurity == SmartPhoneXMLServiceSettings.SecurityOption.SmartPhone)
+            if (SmartPhoneXMLServiceSettings.SecurityType == SmartPhoneXMLServiceSettings.SecurityOption.Basic)
             {
                 httpListener.Prefixes.Add(string.Format(ResourceStrings.FromMilliseconds(152776), (object)SmartPhoneXMLServiceSettings.Port));
             }
@@ -84,9 +85,9 @@ namespace Singletons
 
             List<string> problems = new List<string>();
 
-            if (SmartPhoneXMLServiceSettings.CertificateSecurity != SmartPhoneXMLServiceSettings.SecurityOption.HTTPS)
+            if (SmartPhoneXMLServiceSettings.SecurityType != SmartPhoneXMLServiceSettings.SecurityOption.HTTPS)
             {
-                problems.Add(Get_Localised_String(ResourceStrings.FromMilliseconds(152864)));
+                problems.Add(TS.Translate(ResourceStrings.FromMilliseconds(152864)));
             }
 
             if (!problems.Any<string>())
@@ -125,7 +126,7 @@ namespace Singletons
                 //start waiting for requests
                 httpListener.BeginGetContext(ProcessIntegritiyRequests, httpListener);
 
-                RaiseStateChanged(new ServiceStateEventArgs(settings.DatabaseId, RunningStates.Started, string.Format(ResourceStrings.FromMilliseconds(153267), new object[] { SmartPhoneXMLServiceSettings.Port })), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Started, string.Format(ResourceStrings.FromMilliseconds(153267), new object[] { SmartPhoneXMLServiceSettings.Port })), true);
 
                 return true;
             }
@@ -133,9 +134,9 @@ namespace Singletons
             {
                 currentState2 = Level2.Maximum;
 
-                LogManager.LogMessage(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(153310), settings.Name);
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(153310), settings.Name);
 
-                RaiseStateChanged(new ServiceStateEventArgs(settings.DatabaseId, RunningStates.Faulted, ex.Message), true);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Faulted, ex.Message), true);
 
                 return false;
             }
@@ -158,10 +159,10 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                LogManager.LogMessage(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(153413), settings.Name);
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(153413), settings.Name);
             }
 
-            RaiseStateChanged(new ServiceStateEventArgs(settings.DatabaseId, RunningStates.Stopped, null), true);
+            RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
         }
 
         void ProcessIntegritiyRequests(IAsyncResult ar)
@@ -190,7 +191,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                LogManager.LogMessage(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(153537));
+                Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(153537));
             }
         }
 
@@ -282,9 +283,9 @@ namespace Singletons
         {
             var servicePanel = new panel();
 
-            servicePanel.ipAddress = context.Request.LocalEndPoint.Address.ToString();
+            servicePanel.localIP = context.Request.LocalEndPoint.Address.ToString();
 
-            servicePanel.clientAddress = context.Request.RemoteEndPoint.Address.ToString();
+            servicePanel.remoteIP = context.Request.RemoteEndPoint.Address.ToString();
 
             servicePanel.id = ResourceStrings.FromMilliseconds(153625);
 
@@ -607,17 +608,17 @@ namespace Singletons
                     case NamedAction.InterfaceStyles.Momentary:
                     case NamedAction.InterfaceStyles.Timed:
                     case NamedAction.InterfaceStyles.Pulse:
-                        namedAction.Action.OnPredicate = ActionPredicate.Activate;
-                        namedAction.Action.OffPredicate = ActionPredicate.Deactivate;
-                        namedAction.Action.Duration = TimeSpan.FromSeconds(delay);
+                        namedAction.Action.OnAssert = ActionPredicate.TurnOn;
+                        namedAction.Action.OnDeAssert = ActionPredicate.TurnOff;
+                        namedAction.Action.SetPrimaryTimeParameter(TimeSpan.FromSeconds(delay));
                         if (namedAction.Action is AuxActionBase)
                         {
                             ApplyAuxAction((AuxActionBase)namedAction.Action, action, delay);
                         }
                         break;
                     case NamedAction.InterfaceStyles.Toggle:
-                        namedAction.Action.OnPredicate = ActionPredicate.Toggle;
-                        namedAction.Action.OffPredicate = ActionPredicate.Toggle;
+                        namedAction.Action.OnAssert = ActionPredicate.Toggle;
+                        namedAction.Action.OnDeAssert = ActionPredicate.Toggle;
                         break;
                     case NamedAction.InterfaceStyles.None:
                         break;
@@ -658,23 +659,23 @@ namespace Singletons
                 }
 
                 ActionListAction listAction = new ActionListAction();
-                listAction.ActionList = actionList;
+                listAction.Entity = actionList;
 
-                ActionEdgeType edge = ActionEdgeType.Rising;
+                ActionEdgeType edge = ActionEdgeType.Assert;
 
                 if (action == ResourceStrings.FromMilliseconds(154794) || action == ResourceStrings.FromMilliseconds(154803))
                 {
-                    listAction.OffPredicate = ActionPredicate.Deactivate;
-                    edge = ActionEdgeType.Falling;
+                    listAction.OnDeAssert = ActionPredicate.TurnOff;
+                    edge = ActionEdgeType.DeAssert;
                 }
                 else if (action == ResourceStrings.FromMilliseconds(154810) || action == ResourceStrings.FromMilliseconds(154819))
                 {
-                    listAction.OnPredicate = ActionPredicate.Activate;
+                    listAction.OnAssert = ActionPredicate.TurnOn;
                 }
                 else if (action == ResourceStrings.FromMilliseconds(154824))
                 {
-                    edge = ActionEdgeType.Falling;
-                    listAction.OffPredicate = ActionPredicate.Toggle;
+                    edge = ActionEdgeType.DeAssert;
+                    listAction.OnDeAssert = ActionPredicate.Toggle;
                 }
                 else
                 {
@@ -721,7 +722,7 @@ namespace Singletons
                 if (mode == ResourceStrings.FromMilliseconds(154850))
                 {
                     AuxListAction auxListAction = new AuxListAction();
-                    auxListAction.AuxiliaryList = auxiliaryList;
+                    auxListAction.Entity = auxiliaryList;
                     ApplyAuxAction(auxListAction, action, delay);
                     ActionEdgeType edge = ParseEdge(action);
                     ActionResult result = InvokeAction(session, auxListAction, requestContext.Operator, edge);
@@ -767,11 +768,11 @@ namespace Singletons
                 }
 
                 GVarAction gvarAction = new GVarAction();
-                gvarAction.GeneralVariable = generalVariable;
-                gvarAction.OnPredicate = ActionPredicate.Activate;
-                gvarAction.Value = value;
+                gvarAction.Entity = generalVariable;
+                gvarAction.OnAssert = ActionPredicate.TurnOn;
+                gvarAction.SourceValue = value;
 
-                ActionResult result = InvokeAction(session, gvarAction, requestContext.Operator, ActionEdgeType.Rising);
+                ActionResult result = InvokeAction(session, gvarAction, requestContext.Operator, ActionEdgeType.Assert);
                 WriteXml(resp.OutputStream, result);
             }
             finally
@@ -805,10 +806,10 @@ namespace Singletons
                 }
 
                 AreaAction areaAction = new AreaAction();
-                areaAction.Area = area;
-                areaAction.ActionType = AreaActionTypes.Arm;
-                areaAction.OnPredicate = ActionPredicate.Activate;
-                areaAction.OffPredicate = ActionPredicate.Deactivate;
+                areaAction.Entity = area;
+                areaAction.AreaActionType = AreaActionTypes.Normal;
+                areaAction.OnAssert = ActionPredicate.TurnOn;
+                areaAction.OnDeAssert = ActionPredicate.TurnOff;
 
                 ActionEdgeType edge = ParseEdge(mode);
                 ActionResult result = InvokeAction(session, areaAction, requestContext.Operator, edge);
@@ -848,11 +849,12 @@ namespace Singletons
                 }
 
                 DoorAction doorAction = new DoorAction();
-                doorAction.Door = door;
-                doorAction.OnPredicate = ActionPredicate.Activate;
-                doorAction.OffPredicate = ActionPredicate.Deactivate;
+                doorAction.Entity = door;
+                doorAction.OnAssert = ActionPredicate.TurnOn;
+                doorAction.OnDeAssert = ActionPredicate.TurnOff;
                 doorAction.UnlockTime = TimeSpan.FromSeconds(delay);
-                doorAction.Relock = lockMode == null || !lockMode.Equals(ResourceStrings.FromMilliseconds(148657), StringComparison.OrdinalIgnoreCase);
+                // Relock off latches the door: the door action's Latch genre.
+                doorAction.Genre = lockMode == null || !lockMode.Equals(ResourceStrings.FromMilliseconds(148657), StringComparison.OrdinalIgnoreCase) ? DoorActionGenre.Normal : DoorActionGenre.Latch;
 
                 ActionEdgeType edge = ParseEdge(mode);
                 ActionResult result = InvokeAction(session, doorAction, requestContext.Operator, edge);
@@ -890,10 +892,10 @@ namespace Singletons
                 }
 
                 IsolateAction isolateAction = new IsolateAction();
-                isolateAction.Input = input;
-                isolateAction.OnPredicate = ActionPredicate.Activate;
-                isolateAction.OffPredicate = ActionPredicate.Deactivate;
-                isolateAction.Isolate = isolate == ResourceStrings.FromMilliseconds(145737);
+                isolateAction.Entity = input;
+                isolateAction.OnAssert = ActionPredicate.TurnOn;
+                isolateAction.OnDeAssert = ActionPredicate.TurnOff;
+                isolateAction.IsolateMode = isolate == ResourceStrings.FromMilliseconds(145737) ? ActionIsolateMode.IsolateMode : ActionIsolateMode.SoakMode;
 
                 ActionEdgeType edge = ParseEdge(mode);
                 ActionResult result = InvokeAction(session, isolateAction, requestContext.Operator, edge);
@@ -935,7 +937,7 @@ namespace Singletons
                 if (mode == ResourceStrings.FromMilliseconds(154850))
                 {
                     AuxAction auxAction = new AuxAction();
-                    auxAction.Auxiliary = auxiliary;
+                    auxAction.Entity = auxiliary;
                     ApplyAuxAction(auxAction, action, delay);
                     ActionEdgeType edge = ParseEdge(action);
                     ActionResult result = InvokeAction(session, auxAction, requestContext.Operator, edge);
@@ -967,7 +969,7 @@ namespace Singletons
 
         static ActionEdgeType ParseEdge(string action)
         {
-            ActionEdgeType edge = ActionEdgeType.Rising;
+            ActionEdgeType edge = ActionEdgeType.Assert;
 
             if (action == ResourceStrings.FromMilliseconds(154914)
                 || action == ResourceStrings.FromMilliseconds(154929)
@@ -975,7 +977,7 @@ namespace Singletons
                 || action == ResourceStrings.FromMilliseconds(154819)
                 || action == ResourceStrings.FromMilliseconds(154944))
             {
-                edge = ActionEdgeType.Rising;
+                edge = ActionEdgeType.Assert;
             }
             else if (action == ResourceStrings.FromMilliseconds(154794)
                 || action == ResourceStrings.FromMilliseconds(154961)
@@ -983,7 +985,7 @@ namespace Singletons
                 || action == ResourceStrings.FromMilliseconds(154803)
                 || action == ResourceStrings.FromMilliseconds(154999))
             {
-                edge = ActionEdgeType.Falling;
+                edge = ActionEdgeType.DeAssert;
             }
 
             return edge;
@@ -993,22 +995,23 @@ namespace Singletons
         {
             if (action == ResourceStrings.FromMilliseconds(154819) || action == ResourceStrings.FromMilliseconds(154803))
             {
-                auxAction.TimedOn = false;
-                auxAction.TimedOff = false;
+                // Not timed: the aux's Delay On/Off ("instead of Timed On/Off").
+                auxAction.DelayOn = true;
+                auxAction.DelayOff = true;
             }
             else if (action == ResourceStrings.FromMilliseconds(154944) || action == ResourceStrings.FromMilliseconds(154980))
             {
-                auxAction.TimedOn = true;
-                auxAction.TimedOff = true;
+                auxAction.DelayOn = false;
+                auxAction.DelayOff = false;
             }
 
             auxAction.OnTime = TimeSpan.FromSeconds(delay);
             auxAction.OffTime = TimeSpan.FromSeconds(delay);
-            auxAction.OnPredicate = ActionPredicate.Activate;
-            auxAction.OffPredicate = ActionPredicate.Deactivate;
+            auxAction.OnAssert = ActionPredicate.TurnOn;
+            auxAction.OnDeAssert = ActionPredicate.TurnOff;
         }
 
-        ActionResult InvokeAction(ISession session, IXLAVO.Integriti.DbObjects.Action action, Operator @operator, ActionEdgeType edge = ActionEdgeType.Rising)
+        ActionResult InvokeAction(ISession session, IXLAVO.Integriti.DbObjects.Action action, Operator @operator, ActionEdgeType edge = ActionEdgeType.Assert)
         {
             ActionResult result = new ActionResult();
             string errorMessage;
@@ -1032,8 +1035,8 @@ namespace Singletons
         bool TryInvokeAction(ISession session, IXLAVO.Integriti.DbObjects.Action action, Operator @operator, ActionEdgeType edge, out string errorMessage)
         {
             Guid requestId = Guid.NewGuid();
-            DBObjectXMLSerializer serializer = session.XMLSerializer;
-            action.Prepare();
+            DBObjectXMLSerializer serializer = new DBObjectXMLSerializer(session as IDBObjectGetter);
+            action.PrepareActionForUse();
             string actionXml = serializer.Serialize(action);
 
             string operatorXml;
@@ -1043,12 +1046,12 @@ namespace Singletons
             }
             else
             {
-                operatorXml = serializer.SerializeReference(@operator.Reference);
+                operatorXml = serializer.SerializeRef(@operator);
             }
 
             InvokeActionMessage message = new InvokeActionMessage(requestId, actionXml, operatorXml, edge);
 
-            SynchronousRequestManager requestManager = new SynchronousRequestManager(context.Connection);
+            SynchronousRequestManager requestManager = new SynchronousRequestManager(context.MessagingServices);
             try
             {
                 bool isDone = false;
@@ -1057,7 +1060,7 @@ namespace Singletons
                 requestManager.SendWaitForCondition<InvokeActionStatusMessage>(message, 1000, status =>
                 {
                     isDone = status.State == AsyncOperationState.Completed;
-                    error = status.ErrorMessage;
+                    error = status.Description;
                     if (status.State != AsyncOperationState.Failed)
                         return status.State == AsyncOperationState.Completed;
                     return true;
@@ -1115,29 +1118,32 @@ namespace Singletons
             int skip = pageSize * page;
             if (skip > 0)
             {
-                PropertyExpression afterSkipped = PropertyExpression.GreaterThan(ResourceStrings.FromMilliseconds(3385),
-                    Query.Select(objectType, ResourceStrings.FromMilliseconds(3385))
-                        .OrderBy(new OrderByList().Add(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending))
-                        .Where(filter)
-                        .ValueAt(skip));
+                // The ID at row 'skip' of the ordered rows; the page starts after it.
+                IList skippedIds = session.CreateQuery(objectType)
+                    .OrderBy(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending)
+                    .Where(filter)
+                    .Top(skip)
+                    .Project(ResourceStrings.FromMilliseconds(3385));
+                PropertyExpression afterSkipped = Filter.Greater(ResourceStrings.FromMilliseconds(3385),
+                    skippedIds.Count < skip ? null : skippedIds[skip - 1]);
                 filter = FilterExpression.And(filter, afterSkipped);
             }
 
-            list = session.Query(objectType)
-                .OrderBy(new OrderByList().Add(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending))
+            list = session.CreateQuery(objectType)
+                .OrderBy(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending)
                 .Where(filter)
-                .Take(pageSize)
+                .Top(pageSize)
                 .List();
 
             if (typeName.Equals(ResourceStrings.FromMilliseconds(154326)) && filter == null)
             {
                 Type controllerType = typeof(ThirdPartyController);
-                foreach (ThirdPartyController controller in session.Query(controllerType)
-                    .OrderBy(new OrderByList().Add(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending))
+                foreach (ThirdPartyController controller in session.CreateQuery(controllerType)
+                    .OrderBy(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending)
                     .List())
                 {
                     ControlModule module = new ControlModule();
-                    module.Address = 1;
+                    module.Address = "1";
                     module.Controller = controller;
                     module.Name = controller.Name;
                     list.Add(module);
@@ -1157,7 +1163,7 @@ namespace Singletons
             FilterExpression filter = null;
             if (search != null)
             {
-                filter = PropertyExpression.Like(ResourceStrings.FromMilliseconds(12441), string.Concat(search, ResourceStrings.FromMilliseconds(155151)));
+                filter = Filter.Like(ResourceStrings.FromMilliseconds(12441), string.Concat(search, ResourceStrings.FromMilliseconds(155151)));
             }
 
             int siteId;
@@ -1212,8 +1218,8 @@ namespace Singletons
             Operator @operator = null;
             ISession session;
 
-            var securityOption = SmartPhoneXMLServiceSettings.CertificateSecurity;
-            if (securityOption == SmartPhoneXMLServiceSettings.SecurityOption.SmartPhone || securityOption == SmartPhoneXMLServiceSettings.SecurityOption.HTTPS)
+            var securityOption = SmartPhoneXMLServiceSettings.SecurityType;
+            if (securityOption == SmartPhoneXMLServiceSettings.SecurityOption.Basic || securityOption == SmartPhoneXMLServiceSettings.SecurityOption.HTTPS)
             {
                 var tokens = context.User.Identity as HttpListenerBasicIdentity;
 
@@ -1228,7 +1234,7 @@ namespace Singletons
 
                 if (response.Result == LoginResult.AuthenticationResult.Success)
                 {
-                    @operator = response.Operator;
+                    @operator = response.MatchingOperator;
                 }
             }
             else
@@ -1242,10 +1248,10 @@ namespace Singletons
                 return null;
             }
 
-            if (@operator.Permissions != null)
+            if (@operator.OperatorType != null)
             {
-                List<NavigationGroup> sites = @operator.Permissions.ACLSites.Select(a => a.NavigationGroup).ToList();
-                List<bool> entites = @operator.Permissions.ACLEntities.Select(a => a.AllowList).ToList();
+                List<NavigationGroup> sites = @operator.OperatorType.SiteACL.Select(a => a.Group).ToList();
+                List<bool> entites = @operator.OperatorType.EntityACL.Select(a => !a.Deny).ToList();
             }
 
             ((IDisposable)session).Dispose();
@@ -1254,7 +1260,7 @@ namespace Singletons
             if (bool.TryParse(context.Request.QueryString[ResourceStrings.FromMilliseconds(155197)], out logRequest) && logRequest)
             {
                 RecordTransition(string.Format(ResourceStrings.FromMilliseconds(155216), new object[] { @operator.Name, context.Request.RemoteEndPoint }), ReviewBase.Transitions.SmartPhoneRequest, ReviewBase.Levels.Low);
-                LogManager.LogMessage(LogLevel.Information, ResourceStrings.FromMilliseconds(155216), @operator.Name, context.Request.RemoteEndPoint);
+                Log.Write(LogLevel.Information, ResourceStrings.FromMilliseconds(155216), @operator.Name, context.Request.RemoteEndPoint);
             }
 
             return new RequestContext(context, @operator, this.context);

@@ -16,5 +16,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.SmartPhoneXMLObjects
         public int build { get; set; }
         public string version { get; set; }
         public bool IsServer { get; set; }
+        public string id { get; set; }
+        public string description { get; set; }
+        public string name { get; set; }
+        public string model { get; set; }
+        public int port { get; set; }
+        public bool ssl { get; set; }
     }
 }
