@@ -259,7 +259,12 @@ namespace IXLAVO.Integriti.DbObjects
             Access,
 
             [IRDescription("Sims II")]
-            SimsII
+            SimsII,
+
+            // Contact ID maps of the IP alarm transmission (020 InputAddressMapper)
+            CIDMapIntegritiOEM = 3,
+            CIDMapScope = 4,
+            CIDMapSIA = 5
         }
 
         #endregion

@@ -86,6 +86,16 @@ namespace IXLAVO.Integriti.DbObjects
         IntelligentReaderTcp = IntelligentReader,
         OctaveDoorModule = 23,
         OctaveSE4DoorModule = 24,
-        LIFT = 25
+        LIFT = 25,
+
+        // The older panel family's modules whose inputs the IP alarm transmission maps to Contact ID addresses (020 InputAddressMapper)
+        v3_ControlPanel10 = 40,
+        v3_ControlPanel80 = 41,
+        v3_IO82 = 42,
+        v3_GateModule = 43,
+        v3_LSMDoorModule = 44,
+        v3_IOD800 = 45,
+        v3_IOE800 = 46,
+        v3_LSMIO800 = 47
     }
 }

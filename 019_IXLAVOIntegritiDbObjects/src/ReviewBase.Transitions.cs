@@ -1201,7 +1201,29 @@ namespace IXLAVO.Integriti.DbObjects
 			VeldadexAccessDenied = LiftHLIAccessDenied,
 			VeldadexAllocationSucceeded = LiftHLIAllocationSucceeded,
 			VeldadexAllocationFailed = LiftHLIAllocationFailed,
-			VeldadexEvent = LiftHLILogger
+			VeldadexEvent = LiftHLILogger,
+
+			// IP alarm transmission (020 ReviewMonitor): the area and input events it reports
+			Arming = 30201,
+			ForcedArming = 30202,
+			Disarming = 30203,
+			BulkForcedArming = 30204,
+			BulkArming = 30205,
+			InputOverride = 30206,
+			InputForced = 30207,
+			InputLongTerm = 30208,
+			InputShortTerm = 30209,
+			InputTrouble = 30210,
+			PointBypassed = 30211,
+			PointDoorAlarm = 30212,
+			PointDoorForced = 30213,
+			PointInhibited = 30214,
+			PointMasked = 30215,
+			PointTampered = 30216,
+			RelayForced = 30217,
+			SensorLost = 30218,
+			SensorLow = 30219,
+			SensorHigh = 30220
 		}
 	}
 }

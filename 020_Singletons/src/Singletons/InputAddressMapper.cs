@@ -40,21 +40,21 @@ namespace Singletons
 
                 switch (Holder092.GetReportType(processGroup))
                 {
-                    case GenericReportType.General: return 140;
-                    case GenericReportType.Burglary: return 130;
-                    case GenericReportType.Fire: return 110;
-                    case GenericReportType.Duress: return 121;
-                    case GenericReportType.Medical: return 100;
-                    case GenericReportType.Panic: return 120;
-                    case GenericReportType.PersonalEmergency: return 101;
-                    case GenericReportType.Gas: return 151;
-                    case GenericReportType.Heat: return 114;
-                    case GenericReportType.Water: return 113;
-                    case GenericReportType.Tamper: return 145;
-                    case GenericReportType.WaterLeak: return 154;
-                    case GenericReportType.Refrigeration: return 152;
-                    case GenericReportType.BurglaryVerified: return 139;
-                    case GenericReportType.PanicVerified: return 129;
+                    case GenericReportType.GENERAL: return 140;
+                    case GenericReportType.BURGLARY: return 130;
+                    case GenericReportType.FIRE: return 110;
+                    case GenericReportType.HOLDUP: return 121;
+                    case GenericReportType.MEDICAL: return 100;
+                    case GenericReportType.PANIC: return 120;
+                    case GenericReportType.EMERGENCY: return 101;
+                    case GenericReportType.GAS: return 151;
+                    case GenericReportType.HEAT: return 114;
+                    case GenericReportType.SPRINKLER: return 113;
+                    case GenericReportType.TAMPER: return 145;
+                    case GenericReportType.WATER: return 154;
+                    case GenericReportType.FREEZER: return 152;
+                    case GenericReportType.INTRUSION_CONFIRMED: return 139;
+                    case GenericReportType.HOLDUP_CONFIRMED: return 129;
                     default: return 0;
                 }
             }

@@ -37,10 +37,10 @@ namespace Singletons
             base.Connect(stream, settings.ConnectionSettings);
             xmitSettings = settings;
             bufferedStream = GetBufferedStream();
-            transport = new StreamTransport(bufferedStream, settings.ReceiveTimeout, settings.SendTimeout);
+            transport = new StreamTransport(bufferedStream, settings.SCheckTimeoutSec, settings.AckTimeoutSec);
             // A lost transport is reported as a closed connection through OnClosed.
             transport.Disconnected += OnTransportDisconnected;
-            connection = new ASConnection(transport);
+            connection = new Ademco685ASConnection(transport);
             serverConnection = databaseManager;
             joinEntityReview = new ReviewCache<ReviewJoinEntities>(databaseManager);
             // The cache is configured before the insert handler is attached.
@@ -55,14 +55,14 @@ namespace Singletons
         {
             ThrowIfDisposed();
 
-            if (!IsStarted)
+            if (!IsStopped)
             {
                 return;
             }
 
             lock (syncRoot)
             {
-                SetOffline(this, false);
+                IsStopped = false;
                 connection.Start();
                 // The connection is started before the review thread, so messages the loop queues
                 // have a running connection to go to.
@@ -76,7 +76,7 @@ namespace Singletons
 
             lock (syncRoot)
             {
-                if (IsStarted)
+                if (IsStopped)
                 {
                     return;
                 }
@@ -84,7 +84,7 @@ namespace Singletons
                 // This wakes the review loop so it can observe the stop.
                 bool signalled = reviewSignal.Set();
 
-                SetOffline(this, true);
+                IsStopped = true;
 
                 connection.Stop();
             }
@@ -110,10 +110,10 @@ namespace Singletons
 
         private void ProcessReview(ReviewJoinEntities review)
         {
-            var reviewType = review.ReviewType;
+            var reviewType = review.Type;
             switch (reviewType)
             {
-                case ReviewBase.ReviewTypes.AreaReview:
+                case ReviewBase.ReviewTypes.XmitAreaChg:
                     if (!TryCreateAreaMessage(review, out ASMessageContainer areaMessage))
                     {
                         // Returning here has the same effect as the break below.
@@ -125,8 +125,8 @@ namespace Singletons
                     }
                     break;
 
-                case ReviewBase.ReviewTypes.InputReview:
-                case ReviewBase.ReviewTypes.ProcessGroupReview:
+                case ReviewBase.ReviewTypes.XmitInputChg:
+                case ReviewBase.ReviewTypes.XmitInputChg2:
                     if (TryCreateInputMessage(review, out ASMessageContainer inputMessage))
                     {
                         QueueMessage(inputMessage);
@@ -144,11 +144,11 @@ namespace Singletons
         {
             message = null;
 
-            var area = review.PrimaryEntity as Area;
-            var entity = review.SecondaryEntity;
+            var area = review.Entity_1 as Area;
+            var entity = review.Entity_2;
             // A missing value or one that is not an int leaves this null. CreateAreaRecord then
             // falls back to the default user number.
-            var data = review.Data as int?;
+            var data = (object)review.Data as int?;
 
             // When the primary entity is not an Area, the review is dropped silently.
             if (area != null)
@@ -157,7 +157,7 @@ namespace Singletons
                     CreateAreaRecord(data, area, entity,
                                      review.Transition);
                 ASMessageContainer container = new ASMessageContainer();
-                container.Add(record.BuildSummary());
+                container.Payload = record.BuildSummary();
                 message = container;
                 return true;
             }
@@ -221,7 +221,7 @@ namespace Singletons
                     break;
             }
 
-            int    areaNumber = area.AreaNumber;
+            int    areaNumber = area.Number;
             string areaText   = areaNumber.ToString();
             // This value survives only when a user is present. Every user-less path is clamped
             // below it.
@@ -229,7 +229,7 @@ namespace Singletons
 
             if (user != null)
             {
-                userNumber = user.UserNumber;
+                userNumber = (int)NaturalKey.GetSubkey(user.ID);
             }
             else
             {
@@ -248,11 +248,11 @@ namespace Singletons
 
             var record = new PermissionRecord2
                 {
-                    RawFlagsHex = area.Partition,
-                    RawCodeHex = xmitSettings.AccountNumber
+                    RawFlagsHex = area.Partition.ToString("X"),
+                    RawCodeHex = xmitSettings.SystemEventClientCodeStr
                 };
-            record.Kind = PermissionRecord2.MessageKind.Normal;
-            record.Qualification = qualification;
+            record.MsgType = PermissionRecord2.MessageKind.Normal;
+            record.QualCode = qualification;
             record.RawNumberHex  = suffix;
             record.RawKindHex    = areaText;
             record.RawCountHex   = userNumber.ToString();
@@ -264,12 +264,12 @@ namespace Singletons
         {
             message = null;
 
-            var input = review.PrimaryEntity as Input; // can be null
-            var area = review.SecondaryEntity as Area; // can be null
-            var processGroup = review.TertiaryEntity as ProcessGroup; // can be null
+            var input = review.Entity_1 as Input; // can be null
+            var area = review.Entity_2 as Area; // can be null
+            var processGroup = review.Entity_3 as ProcessGroup; // can be null
             // A missing value or one that is not a bool leaves this null, which rejects the
             // review.
-            var state = review.Data as bool?;
+            var state = (object)review.Data as bool?;
 
             // A message is built only when the input, area, process group and boolean state are
             // all present. Anything else falls through to the error log and returns false.
@@ -294,23 +294,23 @@ namespace Singletons
                         }
 
                         var container = new ASMessageContainer();
-                        container.Add(record.BuildSummary());
+                        container.Payload = record.BuildSummary();
                         message = container;
                         return true;
                     }
                 }
             }
 
-            Log.log(LogLevel.ERROR, "Unhandled input review transition: {0}", review.ToString());
+            Log.Write(LogLevel.ERROR, "Unhandled input review transition: {0}", review.ToString());
             return false;
         }
 
         private PermissionRecord2 CreateOverrideRecord(ushort[,] addressMap, Input input, Area area, ProcessGroup processGroup,
                                                  bool state)
         {
-            var moduleType = input.Address.ModuleType;
-            byte moduleNumber = input.Address.ModuleNumber;
-            byte inputIndex = input.Address.Index;
+            var moduleType = input.ModuleType;
+            byte moduleNumber = input.ModuleNumber;
+            byte inputIndex = input.PointNumber;
 
             // The module type is treated as 1-based, so type 1 maps to row 0. The map has 32 rows,
             // so a type of 0 or above 32 would index out of range.
@@ -320,22 +320,22 @@ namespace Singletons
 
             PermissionRecord2 record = new PermissionRecord2
                 {
-                    RawFlagsHex = area.Partition,
-                    RawCodeHex = xmitSettings.AccountNumber
+                    RawFlagsHex = area.Partition.ToString("X"),
+                    RawCodeHex = xmitSettings.SystemEventClientCodeStr
                 };
             ushort address = InputAddressMapper.GetAddress(input, processGroup);
             record.RawNumberHex = address.ToString();
 
-            byte cidCode = InputAddressMapper.GetCidCode(xmitSettings.CidMapType,
+            byte cidCode = InputAddressMapper.GetCidCode(xmitSettings.ContactIDMap,
                                                          area,
                                                          input);
             record.RawKindHex = cidCode.ToString();
 
-            address = InputAddressMapper.ResolveCidAddress(xmitSettings.CidMapType,
+            address = InputAddressMapper.ResolveCidAddress(xmitSettings.ContactIDMap,
                                                            input);
             record.RawCountHex = address.ToString();
 
-            record.Kind = PermissionRecord2.MessageKind.Normal;
+            record.MsgType = PermissionRecord2.MessageKind.Normal;
 
             PermissionRecord2.QualificationCode qualification;
 
@@ -348,7 +348,7 @@ namespace Singletons
                 qualification = PermissionRecord2.QualificationCode.Restricted;
             }
 
-            record.Qualification = qualification;
+            record.QualCode = qualification;
 
             return record;
         }
@@ -423,20 +423,20 @@ namespace Singletons
 
             PermissionRecord2 record = new PermissionRecord2
                 {
-                    RawFlagsHex = area.Partition,
-                    RawCodeHex = xmitSettings.AccountNumber,
+                    RawFlagsHex = area.Partition.ToString("X"),
+                    RawCodeHex = xmitSettings.SystemEventClientCodeStr,
                     RawNumberHex = eventCode.ToString()
                 };
-            byte cidCode = InputAddressMapper.GetCidCode(xmitSettings.CidMapType,
+            byte cidCode = InputAddressMapper.GetCidCode(xmitSettings.ContactIDMap,
                                                          area,
                                                          input);
             record.RawKindHex = cidCode.ToString();
 
-            ushort address    = InputAddressMapper.ResolveCidAddress(xmitSettings.CidMapType,
+            ushort address    = InputAddressMapper.ResolveCidAddress(xmitSettings.ContactIDMap,
                                                                      input);
             record.RawCountHex = address.ToString();
 
-            record.Kind = PermissionRecord2.MessageKind.Normal;
+            record.MsgType = PermissionRecord2.MessageKind.Normal;
 
             PermissionRecord2.QualificationCode qualification;
 
@@ -451,7 +451,7 @@ namespace Singletons
                 qualification = PermissionRecord2.QualificationCode.Restricted;
             }
 
-            record.Qualification = qualification;
+            record.QualCode = qualification;
 
             return record;
         }

@@ -67,7 +67,7 @@ namespace Singletons
     }
 
     /// <summary>Call proxy: unsubscribes a handler from the bus (IMessagingServices.MessageReceived -=).</summary>
-    internal static class SharedHolder025
+    internal static partial class SharedHolder025
     {
         internal static void cb0e0a2ef5edde80d05008e5d2bce0aad(IMessagingServices bus, EventHandler<MessageReceivedEventArgs> handler) => bus.MessageReceived -= handler;
     }

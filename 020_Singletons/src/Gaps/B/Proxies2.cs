@@ -24,7 +24,7 @@ namespace Singletons
     }
 
     /// <summary>Call proxy: an entity's ID.</summary>
-    internal static class EntityIdProvider
+    internal static partial class EntityIdProvider
     {
         internal static long Call(Entity entity) => entity.ID;
         internal static long Invoke(Entity entity) => entity.ID;
