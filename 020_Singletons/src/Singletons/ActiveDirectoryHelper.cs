@@ -48,8 +48,8 @@ namespace Singletons
         public static DirectorySearcher BuildSearcher(List<AccountIdentity> identities, DirectoryEntry directoryEntry,
                                                       string[] propertiesToLoad, DirectoryConnection connection, long skip)
         {
-            var nameFilter = BuildFilter(ResourceStrings.FromMilliseconds(177339), identities.Select(identity => identity.Name).ToList());
-            var keyFilter = BuildFilter(ResourceStrings.FromMilliseconds(177356), identities.Select(identity => identity.Key).ToList());
+            var nameFilter = BuildFilter(ResourceStrings.FromMilliseconds(177339), identities.Select(identity => identity.DistinguishedName).ToList());
+            var keyFilter = BuildFilter(ResourceStrings.FromMilliseconds(177356), identities.Select(identity => identity.RID).ToList());
 
             var identityFilter = string.Empty;
             // The identity group is added only when at least one list produced a clause, so an
@@ -166,13 +166,13 @@ namespace Singletons
             DirectoryContext domainContext;
             // Explicit credentials are used only when a user name is set; a null password is sent
             // as an empty string. Without a name the current process identity is used.
-            if (!string.IsNullOrEmpty(connection.username))
+            if (!string.IsNullOrEmpty(connection.UserName))
             {
-                domainContext = new DirectoryContext(DirectoryContextType.Domain, connection.hostname, connection.username, connection.password ?? "");
+                domainContext = new DirectoryContext(DirectoryContextType.Domain, connection.Path, connection.UserName, connection.Password ?? "");
             }
             else
             {
-                domainContext = new DirectoryContext(DirectoryContextType.Domain, connection.hostname);
+                domainContext = new DirectoryContext(DirectoryContextType.Domain, connection.Path);
             }
 
             return Domain.GetDomain(domainContext);
@@ -183,7 +183,7 @@ namespace Singletons
             var results = new List<ActiveDirectoryEntryDetails>();
             try
             {
-                using (var de = new DirectoryEntry(connection.DomainPath, connection.username, connection.password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+                using (var de = new DirectoryEntry(connection.DomainPath, connection.UserName, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
                 {
                     using (var directorySearcher = new DirectorySearcher(de, ResourceStrings.FromMilliseconds(177551),
                                                                          new[]
@@ -225,7 +225,7 @@ namespace Singletons
             }
             catch (Exception exception)
             {
-                Log.Write(LogLevel.CRITICAL, exception, ResourceStrings.FromMilliseconds(177657));
+                Log.WriteException(LogLevel.CRITICAL, exception, ResourceStrings.FromMilliseconds(177657));
             }
 
             return results;
@@ -264,7 +264,7 @@ namespace Singletons
             }
             catch (Exception exception)
             {
-                Log.Write(LogLevel.WARNING, exception, ResourceStrings.FromMilliseconds(177824), distinguishedName);
+                Log.WriteException(LogLevel.WARNING, exception, ResourceStrings.FromMilliseconds(177824), distinguishedName);
                 // An exception is cached the same way, so later calls return the unresolved name
                 // without retrying.
                 dnToCNCache[distinguishedName] = distinguishedName;
@@ -303,7 +303,7 @@ namespace Singletons
                 }
                 catch (Exception exception)
                 {
-                    Log.Write(LogLevel.WARNING, exception, string.Format(ResourceStrings.FromMilliseconds(178008), groupName));
+                    Log.WriteException(LogLevel.WARNING, exception, string.Format(ResourceStrings.FromMilliseconds(178008), groupName));
                 }
             }
 
@@ -323,7 +323,7 @@ namespace Singletons
 
             try
             {
-                using (var de = new DirectoryEntry(connection.DomainPath, connection.username, connection.password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+                using (var de = new DirectoryEntry(connection.DomainPath, connection.UserName, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
                 {
                     using (var directorySearcher = new DirectorySearcher(de, ResourceStrings.FromMilliseconds(178529),
                                                                          new[]
@@ -350,7 +350,7 @@ namespace Singletons
             }
             catch (Exception exception)
             {
-                Log.Write(LogLevel.CRITICAL, exception, ResourceStrings.FromMilliseconds(178594));
+                Log.WriteException(LogLevel.CRITICAL, exception, ResourceStrings.FromMilliseconds(178594));
             }
 
             return results;
@@ -368,7 +368,7 @@ namespace Singletons
                 filters.AddRange(DefaultProperties);
             }
 
-            using (var de = new DirectoryEntry(connection.ConnectionUri, connection.username, connection.password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+            using (var de = new DirectoryEntry(connection.ConnectionUri, connection.UserName, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
             using (var directorySearcher = BuildSearcher(ResolveGroups(anrSearchString, connection), de, filters != null ? filters.ToArray() : null, connection, -1))
             using (var directorySearcherFindAll = directorySearcher.FindAll())
             {
@@ -537,7 +537,7 @@ namespace Singletons
             var results = new List<string>();
 
             // Missing descriptors and null values both give an empty list.
-            DBObjectPropertyDescriptor propertyDescriptor = DBObjectPropertyDescriptor.GetDescriptors(dbObject.GetType())[propertyName];
+            DBObjectPropertyDescriptor propertyDescriptor = DBObjectTypeInfo.Get(dbObject.GetType()).GetPropertyDescriptor(propertyName);
             if (propertyDescriptor == null)
             {
                 return results;
