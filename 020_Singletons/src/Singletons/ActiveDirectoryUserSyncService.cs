@@ -59,11 +59,11 @@ namespace Singletons
             // The new connection is fully set up and installed before the old one is disposed, so
             // the field never refers to a disposed connection.
             var previousConnection = connection;
-            var newConnection = new DirectoryConnection(adSettings.Server, adSettings.Port);
-            newConnection.BaseDN = adSettings.BaseDN;
-            newConnection.Username = adSettings.Username;
+            var newConnection = new DirectoryConnection(adSettings.ADPath, adSettings.WindowsPassword);
+            newConnection.OU = adSettings.ContainerOU;
+            newConnection.UserName = adSettings.WindowsUsername;
             connection = newConnection;
-            connection.SetPassword(adSettings.Password);
+            connection.SetPassword(adSettings.WindowsPassword);
 
             if (previousConnection != null)
             {
@@ -80,7 +80,7 @@ namespace Singletons
             {
                 // FastBind skips extra object checks on bind, and reading the GUID below forces
                 // the actual bind so a bad server or credentials fail here.
-                using (var entry = new DirectoryEntry(connection.ConnectionUri, connection.Username, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+                using (var entry = new DirectoryEntry(connection.ConnectionUri, connection.UserName, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
                 {
                     // Reading the Guid forces the bind.
                     var guid = entry.Guid;
@@ -90,7 +90,7 @@ namespace Singletons
             {
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failure, ex.Message), true);
                 Log.WriteException(LogLevel.Error, ex, string.Concat(ResourceStrings.FromMilliseconds(178920), ex.Message, ResourceStrings.FromMilliseconds(178935), settings.Name, ResourceStrings.FromMilliseconds(11049)));
-                HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.ConnectionFailed);
+                HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.AdServiceInvalidADPath);
                 return false;
             }
 
@@ -142,7 +142,7 @@ namespace Singletons
         private void ScheduleImport()
         {
             var now = DateTime.Now;
-            nextIncrementalSync = now.Add(adSettings.IncrementalSyncInterval);
+            nextIncrementalSync = now.Add(adSettings.PartialSyncFrequency);
             // Setting the next full sync to now, together with a zero due time, makes the first
             // tick run a full sync at once. After that the timer checks every 5 seconds.
             nextFullSync = DateTime.Now;
@@ -165,7 +165,7 @@ namespace Singletons
             }
 
             LoadExportPartition();
-            context.MessageHub.MessageReceived += OnMessageReceived;
+            context.MessagingServices.MessageReceived += OnMessageReceived;
             // Exports are checked every 30 seconds, and the first check comes 30 seconds after
             // start.
             exportTimer = new NonReEntrantTimer(OnExportTimerElapsed, null, 30000, 30000);
@@ -176,9 +176,9 @@ namespace Singletons
             string importText = string.Format(ResourceStrings.FromMilliseconds(179115),
                 accountIdentities.Count <= 0 ? TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(179158)) : accountIdentities.Count.ToString());
 
-            if (!string.IsNullOrEmpty(adSettings.BaseDN))
+            if (!string.IsNullOrEmpty(adSettings.ContainerOU))
             {
-                importText = importText + string.Format(ResourceStrings.FromMilliseconds(179165), adSettings.BaseDN);
+                importText = importText + string.Format(ResourceStrings.FromMilliseconds(179165), adSettings.ContainerOU);
             }
 
             NavigationGroup partition = ((EntityRow)adSettings.ExportConfiguration).Partition;
@@ -223,7 +223,7 @@ namespace Singletons
 
                 if (adSettings.ExportConfiguration.Mappings.Count > 0)
                 {
-                    context.MessageHub.MessageReceived -= OnMessageReceived;
+                    context.MessagingServices.MessageReceived -= OnMessageReceived;
                 }
             }
             catch (Exception ex)
@@ -280,9 +280,9 @@ namespace Singletons
         {
             using (ISession session = context.GetSession())
             {
-                userGuidField = session.CreateQuery<CustomFieldDefinition>().Filter(Filter.And(
-                    Filter.Eq(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(179378)),
-                    Filter.Eq(ResourceStrings.FromMilliseconds(179417), typeof(User).FullName))).FirstOrDefault();
+                userGuidField = session.CreateQuery<CustomFieldDefinition>().Where(Filter.And(
+                    Filter.Equal(ResourceStrings.FromMilliseconds(11052), ResourceStrings.FromMilliseconds(179378)),
+                    Filter.Equal(ResourceStrings.FromMilliseconds(179417), typeof(User).FullName))).FirstResult();
 
                 // The custom field is created only when no field with this name exists for User.
                 // Otherwise the existing one is reused.
@@ -291,10 +291,10 @@ namespace Singletons
 
                 var customFieldDefinition = new CustomFieldDefinition();
                 customFieldDefinition.Name = ResourceStrings.FromMilliseconds(179378);
-                customFieldDefinition.Description = ResourceStrings.FromMilliseconds(179446);
-                customFieldDefinition.AppType = typeof(User);
-                customFieldDefinition.EditorType = CustomFieldEditorType.Guid;
-                customFieldDefinition.ColumnName = ResourceStrings.FromMilliseconds(179479);
+                customFieldDefinition.Notes = ResourceStrings.FromMilliseconds(179446);
+                customFieldDefinition.EntityType = typeof(User);
+                customFieldDefinition.FieldType = CustomFieldEditorType.UniqueIdentifier;
+                customFieldDefinition.KeyIdentifier = ResourceStrings.FromMilliseconds(179479);
                 userGuidField = customFieldDefinition;
                 session.Save(userGuidField);
             }
@@ -313,17 +313,17 @@ namespace Singletons
                     RunSync(false);
                     nextFullSync = GetNextFullSyncTime();
                     now = DateTime.Now;
-                    nextIncrementalSync = now.Add(adSettings.IncrementalSyncInterval);
+                    nextIncrementalSync = now.Add(adSettings.PartialSyncFrequency);
                 }
                 else if (nextIncrementalSync <= DateTime.Now)
                 {
                     // With zero minutes, incremental syncs never run, and nextIncrementalSync is
                     // not moved, so the check repeats on each tick.
-                    if (adSettings.IncrementalSyncMinutes > 0L)
+                    if (adSettings.PartialSyncFrequency.TotalMinutes > 0d)
                     {
                         RunSync(true);
                         now = DateTime.Now;
-                        nextIncrementalSync = now.Add(adSettings.IncrementalSyncInterval);
+                        nextIncrementalSync = now.Add(adSettings.PartialSyncFrequency);
                     }
                 }
             }
@@ -339,16 +339,16 @@ namespace Singletons
             // time of day has not yet passed.
             DateTime yesterday = DateTime.Today;
             yesterday = yesterday.AddDays(-1d);
-            DateTime syncTime = adSettings.FullSyncTime;
+            DateTime syncTime = adSettings.FullSyncFrequency;
             DateTime next = yesterday.Add(syncTime.TimeOfDay);
 
             TimeSpan interval;
-            switch (adSettings.FullSyncFrequency)
+            switch (adSettings.FullSyncFreqType)
             {
                 case ActiveDirectorySettings.SyncFrequency.Hourly:
                     interval = TimeSpan.FromHours(1d);
                     break;
-                case ActiveDirectorySettings.SyncFrequency.TwiceDaily:
+                case ActiveDirectorySettings.SyncFrequency.HalfDaily:
                     interval = TimeSpan.FromHours(12d);
                     break;
                 // Any frequency other than hourly or twice daily falls back to a daily interval.
@@ -385,10 +385,10 @@ namespace Singletons
                 ImportColumn group = BuildImportGroup();
                 string[] properties = GetPropertiesToLoad(group);
 
-                using (AutoLog log = Log.CreateAutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(179697), settings.Name,
+                using (AutoLog log = new AutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(179697), settings.Name,
                     incremental ? ResourceStrings.FromMilliseconds(179773) : ResourceStrings.FromMilliseconds(179764)))
                 {
-                    using (var root = new DirectoryEntry(connection.ConnectionUri, connection.Username, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+                    using (var root = new DirectoryEntry(connection.ConnectionUri, connection.UserName, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
                     {
                         bool serverChanged = true;
                         string serverName = "";
@@ -410,7 +410,7 @@ namespace Singletons
                                 highestChangeNumber = 0L;
                             }
 
-                            using (var rootDse = new DirectoryEntry(connection.ComposeDistinguishedName(serverName) + ResourceStrings.FromMilliseconds(179788), connection.Username, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
+                            using (var rootDse = new DirectoryEntry(connection.ComposeDistinguishedName(serverName) + ResourceStrings.FromMilliseconds(179788), connection.UserName, connection.Password, AuthenticationTypes.Secure | AuthenticationTypes.FastBind))
                             {
                                 string value = rootDse.Properties[ResourceStrings.FromMilliseconds(179805)].Value as string;
                                 synchronized = value != null && string.Equals(value, ResourceStrings.FromMilliseconds(145737), StringComparison.OrdinalIgnoreCase);
@@ -444,7 +444,7 @@ namespace Singletons
 
                             log.AppendToMessage(ResourceStrings.FromMilliseconds(179857), imported);
 
-                            if (adSettings.CreateReviews)
+                            if (adSettings.LogReviewMessages)
                             {
                                 if (imported > 0 || removed > 0)
                                 {
@@ -615,35 +615,35 @@ namespace Singletons
                 var siteKeyword = ((EntityRow)adSettings.ImportConfiguration).Partition as SiteKeyword;
                 var labelKeyword = ((EntityRow)adSettings.ImportConfiguration).Partition as LabelKeyword;
 
-                FilterExpression filter = Filter.IsNotNull(userGuidField.ColumnName);
+                FilterExpression filter = Filter.IsNotNull(userGuidField.KeyIdentifier);
                 // The "not empty" test depends on how the field is stored: Guid.Empty for a GUID
                 // field, an empty string otherwise.
-                if (userGuidField.EditorType == CustomFieldEditorType.Guid)
+                if (userGuidField.FieldType == CustomFieldEditorType.UniqueIdentifier)
                 {
-                    filter = Filter.And(filter, Filter.NotEq(userGuidField.ColumnName, Guid.Empty));
+                    filter = Filter.And(filter, Filter.DoesNotEqual(userGuidField.KeyIdentifier, Guid.Empty));
                 }
                 else
                 {
-                    filter = Filter.And(filter, Filter.NotEq(userGuidField.ColumnName, ""));
+                    filter = Filter.And(filter, Filter.DoesNotEqual(userGuidField.KeyIdentifier, ""));
                 }
 
                 // A site partition limits the users by site, and a label partition by label
                 // membership. Any other partition adds no limit.
                 if (siteKeyword != null)
                 {
-                    filter = Filter.And(filter, Filter.Eq(ResourceStrings.FromMilliseconds(11955), siteKeyword));
+                    filter = Filter.And(filter, Filter.Equal(ResourceStrings.FromMilliseconds(11955), siteKeyword));
                 }
                 else if (labelKeyword != null)
                 {
-                    filter = Filter.And(filter, Filter.In(ResourceStrings.FromMilliseconds(27898), new int[] { labelKeyword.ID }));
+                    filter = Filter.And(filter, Filter.AnyOf(ResourceStrings.FromMilliseconds(27898), new int[] { labelKeyword.ID }));
                 }
 
-                List<User> users = session.CreateQuery<User>().Filter(filter).ToList();
+                List<User> users = session.CreateQuery<User>().Where(filter).List();
 
                 // ToDictionary throws on two users with the same GUID, and ParseGuidKey throws on
                 // text that does not parse. Either case is caught below, leaving an empty
                 // dictionary, so no row gets a matched user in that run.
-                return userGuidField.EditorType == CustomFieldEditorType.Guid
+                return userGuidField.FieldType == CustomFieldEditorType.UniqueIdentifier
                     ? users.ToDictionary(user => GetGuidKey(user))
                     : users.ToDictionary(user => ParseGuidKey(user));
             }
@@ -701,10 +701,10 @@ namespace Singletons
                 properties.Add(mapping.ColumnName);
             }
 
-            if (mapping.ChildMappings == null)
+            if (mapping.NestedColumns == null)
                 return properties;
 
-            foreach (var childMapping in mapping.ChildMappings)
+            foreach (var childMapping in mapping.NestedColumns)
             {
                 properties.AddRange(GetMappingProperties(childMapping));
             }
@@ -719,13 +719,13 @@ namespace Singletons
 
             // A child mapping is kept only if it names a directory attribute or has a default
             // value. Other children produce no node.
-            if (mapping.ChildMappings.Count > 0)
+            if (mapping.NestedColumns.Count > 0)
             {
                 var childGroup = new ImportColumn();
-                childGroup.TableName = mapping.DestTable;
+                childGroup.TableName = mapping.PropertyTypeName;
                 node.ChildGroup = childGroup;
 
-                foreach (var childMapping in mapping.ChildMappings)
+                foreach (var childMapping in mapping.NestedColumns)
                 {
                     // Child nodes are built recursively, so nested mappings give nested groups.
                     if (!string.IsNullOrEmpty(childMapping.ColumnName) || childMapping.DefaultValue != null)
@@ -745,7 +745,7 @@ namespace Singletons
             {
                 if (message.EntityType == typeof(User))
                 {
-                    if (message.ChangeType == ChangeType.Modified)
+                    if (message.ChangeType == ChangeType.Update)
                     {
                         // Only modifications of users set the flag. Created and deleted users are
                         // not exported.
@@ -771,18 +771,18 @@ namespace Singletons
             using (ISession session = context.GetSession())
             {
                 // Only modification entries newer than the last exported id are read.
-                List<AuditEntry> entries = session.CreateQuery<AuditEntry>().Filter(Filter.And(
-                    Filter.Gt(ResourceStrings.FromMilliseconds(145798), lastAuditId),
-                    Filter.Eq(ResourceStrings.FromMilliseconds(180882), ResourceStrings.FromMilliseconds(26507)),
-                    Filter.Eq(ResourceStrings.FromMilliseconds(180903), AuditChangeType.Modified))).ToList();
+                List<AuditEntry> entries = session.CreateQuery<AuditEntry>().Where(Filter.And(
+                    Filter.Greater(ResourceStrings.FromMilliseconds(145798), lastAuditId),
+                    Filter.Equal(ResourceStrings.FromMilliseconds(180882), ResourceStrings.FromMilliseconds(26507)),
+                    Filter.Equal(ResourceStrings.FromMilliseconds(180903), AuditChangeType.Update))).List();
 
                 int updatedUsers = 0;
 
                 // Entries are grouped by object id, so each user is exported once with the union
                 // of all their changed properties.
-                foreach (object userId in entries.Select(entry => entry.ObjectId).Distinct())
+                foreach (object userId in entries.Select(entry => entry.EntityID).Distinct())
                 {
-                    HashSet<string> changedProperties = CollectChangedProperties(userId, entries.Where(entry => Equals(entry.ObjectId, userId)));
+                    HashSet<string> changedProperties = CollectChangedProperties(userId, entries.Where(entry => Equals(entry.EntityID, userId)));
                     try
                     {
                         if (changedProperties.Count > 0)
@@ -801,7 +801,7 @@ namespace Singletons
 
                 if (updatedUsers > 0)
                 {
-                    if (adSettings.CreateReviews)
+                    if (adSettings.LogReviewMessages)
                     {
                         RecordTransition(string.Format(ResourceStrings.FromMilliseconds(181025), updatedUsers), Transitions.ActiveDirectorySync, Levels.Information);
                     }
@@ -819,7 +819,7 @@ namespace Singletons
             {
                 // ValuesXml must be valid XML. The name of each child element is taken as a
                 // changed property.
-                XElement valuesXml = XElement.Parse(entry.ValuesXml);
+                XElement valuesXml = XElement.Parse(entry.XmlChangeToken);
                 properties.UnionWith(valuesXml.Elements().Select(element => element.Name.LocalName));
 
                 // The last audit id advances while properties are collected, before the user is
@@ -888,20 +888,20 @@ namespace Singletons
             {
                 // A mapping is included when its own column changed. A parent mapping also brings
                 // all of its child mappings, whatever changed.
-                if (changedProperties.Contains(mapping.Column))
+                if (changedProperties.Contains(mapping.PropertyName))
                 {
                     if (!string.IsNullOrEmpty(mapping.ColumnName))
                     {
                         nodes.Add(new MappingNode(mapping, null, null));
                     }
 
-                    if (mapping.ChildMappings.Count > 0)
+                    if (mapping.NestedColumns.Count > 0)
                     {
                         List<MappingNode> childNodes = GetChildNodes(changedProperties, mapping);
                         if (childNodes.Count > 0)
                         {
                             var childGroup = new ImportColumn();
-                            childGroup.Nodes = childNodes;
+                            childGroup.Nodes.AddRange(childNodes);
                             nodes.Add(new MappingNode(mapping, null, childGroup));
                         }
                     }
@@ -914,7 +914,7 @@ namespace Singletons
                 {
                     if (changedProperties.Contains(ResourceStrings.FromMilliseconds(181438)))
                     {
-                        if (mapping.Column.StartsWith(ResourceStrings.FromMilliseconds(181473)))
+                        if (mapping.PropertyName.StartsWith(ResourceStrings.FromMilliseconds(181473)))
                         {
                             nodes.Add(new MappingNode(mapping, null, null));
                         }
@@ -929,14 +929,14 @@ namespace Singletons
         {
             var nodes = new List<MappingNode>();
 
-            foreach (var childMapping in mapping.ChildMappings)
+            foreach (var childMapping in mapping.NestedColumns)
             {
                 if (!string.IsNullOrEmpty(childMapping.ColumnName))
                 {
                     nodes.Add(new MappingNode(childMapping, null, null));
                 }
 
-                if (childMapping.ChildMappings.Count > 0)
+                if (childMapping.NestedColumns.Count > 0)
                 {
                     nodes.AddRange(GetChildNodes(changedProperties, childMapping));
                 }
@@ -948,7 +948,7 @@ namespace Singletons
         private DirectoryEntry FindDirectoryEntry(User user)
         {
             Guid parsedGuid = default(Guid);
-            object value = user.CustomFields.GetValue(ResourceStrings.FromMilliseconds(179479));
+            object value = user.CustomFieldAccessor.GetValue(ResourceStrings.FromMilliseconds(179479));
             Guid objectGuid;
 
             if (value is Guid)
@@ -977,8 +977,8 @@ namespace Singletons
         {
             // Child nodes are read with the parent's column as the column and their own column as
             // the sub column.
-            string column = parentColumn != null ? parentColumn : node.Mapping.Column;
-            string subColumn = parentColumn != null ? node.Mapping.Column : null;
+            string column = parentColumn != null ? parentColumn : node.Mapping.PropertyName;
+            string subColumn = parentColumn != null ? node.Mapping.PropertyName : null;
 
             if (!string.IsNullOrEmpty(node.Mapping.ColumnName))
             {
@@ -989,7 +989,7 @@ namespace Singletons
             {
                 foreach (var childNode in node.ChildGroup.Nodes)
                 {
-                    ReadNodeValues(user, childNode, node.Mapping.Column);
+                    ReadNodeValues(user, childNode, node.Mapping.PropertyName);
                 }
             }
         }
@@ -1006,7 +1006,7 @@ namespace Singletons
                 if (entry.Properties[node.Mapping.ColumnName] != null)
                 {
                     changed = true;
-                    if (!string.IsNullOrWhiteSpace(node.FormattedValue))
+                    if (!string.IsNullOrWhiteSpace(node.Value))
                     {
                         entry.Properties[node.Mapping.ColumnName].Value = node.Values.ToArray();
                     }
@@ -1035,12 +1035,12 @@ namespace Singletons
         private Guid GetGuidKey(User user)
         {
             // This cast throws when the stored value is not a Guid, and the caller catches that.
-            return (Guid)user.CustomFields.GetValue(userGuidField.ColumnName);
+            return (Guid)user.CustomFieldAccessor.GetValue(userGuidField.KeyIdentifier);
         }
 
         private Guid ParseGuidKey(User user)
         {
-            return Guid.Parse(user.CustomFields.GetValue(userGuidField.ColumnName) as string);
+            return Guid.Parse(user.CustomFieldAccessor.GetValue(userGuidField.KeyIdentifier) as string);
         }
     }
 }
