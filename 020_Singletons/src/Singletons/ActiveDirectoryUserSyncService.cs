@@ -111,15 +111,15 @@ namespace Singletons
                 LoadUserGuidField();
                 accountIdentities = ActiveDirectoryHelper.ResolveGroups(adSettings.GroupNames, connection);
                 // When no mapping is marked as a key, users are matched by the directory GUID.
-                matchUsersByGuid = !adSettings.ImportConfiguration.Mappings.Any(mapping => mapping.IsKey);
+                matchUsersByGuid = !adSettings.ImportSettings.ColumnMappings.Any(mapping => mapping.KeyLookupSet);
 
-                importEnabled = adSettings.ImportConfiguration.Mappings != null && adSettings.ImportConfiguration.Mappings.Count > 0;
+                importEnabled = adSettings.ImportSettings.ColumnMappings != null && adSettings.ImportSettings.ColumnMappings.Count > 0;
                 if (importEnabled)
                 {
                     ScheduleImport();
                 }
 
-                exportEnabled = adSettings.ExportConfiguration.Mappings != null && adSettings.ExportConfiguration.Mappings.Count > 0;
+                exportEnabled = adSettings.ExportSettings.ColumnMappings != null && adSettings.ExportSettings.ColumnMappings.Count > 0;
                 if (exportEnabled)
                 {
                     StartExportMonitoring();
@@ -159,9 +159,9 @@ namespace Singletons
             }
 
             // When no export partition is set, the import partition is used.
-            if (adSettings.ExportConfiguration.PartitionId == null)
+            if (adSettings.ExportSettings.NavigationGroupSerialized == null)
             {
-                adSettings.ExportConfiguration.PartitionId = adSettings.ImportConfiguration.PartitionId;
+                adSettings.ExportSettings.NavigationGroupSerialized = adSettings.ImportSettings.NavigationGroupSerialized;
             }
 
             LoadExportPartition();
@@ -174,14 +174,14 @@ namespace Singletons
         private string GetStatusText()
         {
             string importText = string.Format(ResourceStrings.FromMilliseconds(179115),
-                accountIdentities.Count <= 0 ? TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(179158)) : accountIdentities.Count.ToString());
+                accountIdentities.Count <= 0 ? TS.Translate(ResourceStrings.FromMilliseconds(179158)) : accountIdentities.Count.ToString());
 
             if (!string.IsNullOrEmpty(adSettings.ContainerOU))
             {
                 importText = importText + string.Format(ResourceStrings.FromMilliseconds(179165), adSettings.ContainerOU);
             }
 
-            NavigationGroup partition = ((EntityRow)adSettings.ExportConfiguration).Partition;
+            NavigationGroup partition = adSettings.ExportSettings.NavigationGroup;
             string exportText = string.Format(ResourceStrings.FromMilliseconds(179180), partition?.Name);
 
             if (importEnabled && exportEnabled)
@@ -193,7 +193,7 @@ namespace Singletons
             if (exportEnabled)
                 return exportText;
 
-            return TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(179230));
+            return TS.Translate(ResourceStrings.FromMilliseconds(179230));
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace Singletons
                     exportTimer.Change(-1, -1);
                 }
 
-                if (adSettings.ExportConfiguration.Mappings.Count > 0)
+                if (adSettings.ExportSettings.ColumnMappings.Count > 0)
                 {
                     context.MessagingServices.MessageReceived -= OnMessageReceived;
                 }
@@ -264,15 +264,15 @@ namespace Singletons
         {
             using (ISession session = context.GetSession())
             {
-                var exportConfiguration = adSettings.ExportConfiguration;
+                var exportConfiguration = adSettings.ExportSettings;
                 object partitionId;
                 // With no partition id set, the partition with id 1 is loaded.
-                if (adSettings.ExportConfiguration.PartitionId == null)
+                if (adSettings.ExportSettings.NavigationGroupSerialized == null)
                     partitionId = 1;
                 else
-                    partitionId = adSettings.ExportConfiguration.PartitionId.Id;
+                    partitionId = adSettings.ExportSettings.NavigationGroupSerialized.ID;
 
-                ((EntityRow)exportConfiguration).Partition = session.GetObject<NavigationGroup>(partitionId);
+                exportConfiguration.NavigationGroup = session.GetObject<NavigationGroup>(partitionId);
             }
         }
 
@@ -424,7 +424,7 @@ namespace Singletons
                         // the highest change number seen so far.
                         using (DirectorySearcher searcher = ActiveDirectoryHelper.BuildSearcher(accountIdentities, root, properties, connection, incremental ? highestChangeNumber : -1L))
                         {
-                            var processor = new ImportRecordProcessor(context, context, adSettings.ImportConfiguration);
+                            var processor = new ImportRecordProcessor(context, context, adSettings.ImportSettings);
                             int failures;
                             int imported = ProcessResults(searcher, processor, group, log, out failures);
                             int removed = 0;
@@ -435,9 +435,9 @@ namespace Singletons
                             // directory users.
                             if (currentState2 == Level2.On && failures == 0 && !incremental)
                             {
-                                if (adSettings.ImportConfiguration.DeleteMissingRecords)
+                                if (adSettings.ImportSettings.ResynchroniseNavigationGroup)
                                 {
-                                    removed = processor.CountMatches(adSettings.ImportConfiguration.PartitionId);
+                                    removed = processor.CountMatches(adSettings.ImportSettings.NavigationGroupSerialized);
                                     log.AppendToMessage(ResourceStrings.FromMilliseconds(179834), removed);
                                 }
                             }
@@ -612,8 +612,8 @@ namespace Singletons
 
             try
             {
-                var siteKeyword = ((EntityRow)adSettings.ImportConfiguration).Partition as SiteKeyword;
-                var labelKeyword = ((EntityRow)adSettings.ImportConfiguration).Partition as LabelKeyword;
+                var siteKeyword = adSettings.ImportSettings.NavigationGroup as SiteKeyword;
+                var labelKeyword = adSettings.ImportSettings.NavigationGroup as LabelKeyword;
 
                 FilterExpression filter = Filter.IsNotNull(userGuidField.KeyIdentifier);
                 // The "not empty" test depends on how the field is stored: Guid.Empty for a GUID
@@ -659,7 +659,7 @@ namespace Singletons
             var group = new ImportColumn();
             group.TableName = typeof(User).Name;
 
-            foreach (var mapping in adSettings.ImportConfiguration.Mappings)
+            foreach (var mapping in adSettings.ImportSettings.ColumnMappings)
             {
                 var node = CreateNode(mapping);
                 if (node != null)
@@ -672,7 +672,7 @@ namespace Singletons
             // The GUID mapping is always added last, after the configured mappings. It is the key
             // only when GUID matching is in effect, and its single empty value is replaced per
             // result by PopulateNodeValues.
-            var guidMapping = new ImportColumnMapping(ResourceStrings.FromMilliseconds(178781), ResourceStrings.FromMilliseconds(179479), ResourceStrings.FromMilliseconds(26507), ResourceStrings.FromMilliseconds(180869), matchUsersByGuid);
+            var guidMapping = new ImportColumnMapping { ColumnName = ResourceStrings.FromMilliseconds(178781), PropertyName = ResourceStrings.FromMilliseconds(179479), ParentTypeName = ResourceStrings.FromMilliseconds(26507), PropertyTypeName = ResourceStrings.FromMilliseconds(180869), KeyLookupSet = matchUsersByGuid };
             var guidValues = new List<string>();
             guidValues.Add("");
             nodes.Add(new MappingNode(guidMapping, guidValues, null));
@@ -728,7 +728,7 @@ namespace Singletons
                 foreach (var childMapping in mapping.NestedColumns)
                 {
                     // Child nodes are built recursively, so nested mappings give nested groups.
-                    if (!string.IsNullOrEmpty(childMapping.ColumnName) || childMapping.DefaultValue != null)
+                    if (!string.IsNullOrEmpty(childMapping.ColumnName) || childMapping.Transformation?.TransformType == CSVImportTransformationType.ConstantValue)
                     {
                         node.ChildGroup.Nodes.Add(CreateNode(childMapping));
                     }
@@ -795,7 +795,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.WriteException(LogLevel.Warning, ex, TextUtil.WithAssemblyName(ResourceStrings.FromMilliseconds(180924)));
+                        Log.WriteException(LogLevel.Warning, ex, TS.Translate(ResourceStrings.FromMilliseconds(180924)));
                     }
                 }
 
@@ -836,14 +836,14 @@ namespace Singletons
         private bool ExportUser(object userId, HashSet<string> changedProperties, ISession session)
         {
             var nodes = new List<MappingNode>();
-            nodes.AddRange(GetChangedNodes(changedProperties, adSettings.ExportConfiguration.Mappings));
+            nodes.AddRange(GetChangedNodes(changedProperties, adSettings.ExportSettings.ColumnMappings));
             if (nodes.Count == 0)
                 return false;
 
             User user = session.GetObject<User>(userId);
             // Users outside the export partition, and ids that no longer load, are skipped without
             // writing to the directory.
-            if (user == null || user.Partition.ID != ((EntityRow)adSettings.ExportConfiguration).Partition.ID)
+            if (user == null || user.Partition != adSettings.ExportSettings.NavigationGroup.ID)
                 return false;
 
             using (DirectoryEntry entry = FindDirectoryEntry(user))
@@ -1010,7 +1010,7 @@ namespace Singletons
                     {
                         entry.Properties[node.Mapping.ColumnName].Value = node.Values.ToArray();
                     }
-                    else if (!adSettings.ExportConfiguration.KeepValuesWhenEmpty)
+                    else if (!adSettings.ExportSettings.SkipBlankColumns)
                     {
                         entry.Properties[node.Mapping.ColumnName].Clear();
                     }

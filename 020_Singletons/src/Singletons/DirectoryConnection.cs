@@ -16,7 +16,9 @@ namespace Singletons
         string password;
         string ou;
         bool useLdaps;
-        PrincipalContext context;
+        // Held as IDisposable: Mono has no AccountManagement, and a field of its type fails the
+        // type's load (and Web API's controller discovery over the server assembly).
+        IDisposable context;
         bool disposed;
         /// <summary>
         /// Starts at construction time so the first GetContext call always builds a context.
@@ -31,7 +33,7 @@ namespace Singletons
         }
 
         public string Path { get { return path; } set { path = value; } }
-        public string UserName { get { return userName; } private set { userName = value; } }
+        public string UserName { get { return userName; } set { userName = value; } }
         public string Password { get { return password; } private set { password = value; } }
         public string OU { get { return ou; } set { ou = value; } }
         public bool UseLDAPs { get { return useLdaps; } set { useLdaps = value; } }
@@ -74,7 +76,7 @@ namespace Singletons
                 context = CreateContext();
                 contextExpiry = DateTime.Now.AddDays(30);
             }
-            return context;
+            return (PrincipalContext)context;
         }
 
         public PrincipalContext CreateContext()
