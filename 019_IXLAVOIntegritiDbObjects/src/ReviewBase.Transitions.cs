@@ -1201,7 +1201,17 @@ namespace IXLAVO.Integriti.DbObjects
 			VeldadexAccessDenied = LiftHLIAccessDenied,
 			VeldadexAllocationSucceeded = LiftHLIAllocationSucceeded,
 			VeldadexAllocationFailed = LiftHLIAllocationFailed,
-			VeldadexEvent = LiftHLILogger
+			VeldadexEvent = LiftHLILogger,
+
+			// door entries and exits the visitor auto check-out door reacts to (020 VisitorService)
+			Access_Granted_Entry = DOOR_ENTRY_GRANT,
+			Access_Granted_Exit = DOOR_EXIT_GRANT,
+			Door_Open_Intruder_Entry = 30200,
+			Door_Open_Intruder_Exit = 30201,
+			Secondary_Authorisation_Entry = 30202,
+			Secondary_Authorisation_Exit = 30203,
+			Two_Person_Authorisation_Entry = 30204,
+			Two_Person_Authorisation_Exit = 30205
 		}
 	}
 }

@@ -77,7 +77,7 @@ namespace Singletons {
                 response.Success = true;
             }
             catch (System.Exception ex) {
-                IXLAVO.Util.LogC.Log(IXLAVO.Logging.LogLevel.Error, ex, "Exception processing visitor management request.");
+                IXLAVO.Logging.Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Exception processing visitor management request.");
                 response.ErrorMessage = ex.Message;
             }
             return response;
@@ -87,24 +87,24 @@ namespace Singletons {
             using (var log = new IXLAVO.Logging.AutoLog(IXLAVO.Logging.LogLevel.Performance, "Performing auto checkout")) {
                 using (var session = Connection.GetSession()) {
                     try {
-                        var checkoutDestinations = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>().Where(vm => vm.KeepVisitor == 1);
-                        IXLAVO.ORM.Criteria.AggregateExpression filter = new IXLAVO.ORM.Criteria.AndExpression(new IXLAVO.ORM.Criteria.FilterExpression[] { new IXLAVO.ORM.Criteria.FieldExpression("Visitor_Activity_DateTime"), new IXLAVO.ORM.Criteria.FieldExpression("!Restricted_From_Checkout") });
+                        var checkoutDestinations = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration>().Where(vm => vm.KeepVisitor == IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration.VisitorPersistor.PersistForTime);
+                        IXLAVO.ORM.Criteria.AggregateExpression filter = IXLAVO.ORM.Filter.And(new IXLAVO.ORM.Criteria.FilterExpression[] { IXLAVO.ORM.Filter.IsNotNull("CheckOutTime") });
                         var destinations = new System.Collections.Generic.List<IXLAVO.ORM.Criteria.AggregateExpression>();
 
                         foreach (var destination in checkoutDestinations) {
                             // KeepVisitorDays is taken as whole days. With 7 days and a current
                             // local time of 10:00, only visits whose activity time is before 10:00
                             // seven days earlier match.
-                            var duration = new System.TimeSpan(destination.KeepVisitorDays, 0, 0, 0);
+                            var duration = new System.TimeSpan(destination.KeepVisitorDurationDays, 0, 0, 0);
                             var time = System.DateTime.Now;
                             var checkoutTime = time.Subtract(duration);
-                            destinations.Add(new IXLAVO.ORM.Criteria.AndExpression(new IXLAVO.ORM.Criteria.FilterExpression[] { new IXLAVO.ORM.Criteria.EqualsExpression("Checkout_Destination", destination.ID), new IXLAVO.ORM.Criteria.LessThanExpression("Visitor_Activity_DateTime", checkoutTime) }));
+                            destinations.Add(IXLAVO.ORM.Filter.And(new IXLAVO.ORM.Criteria.FilterExpression[] { IXLAVO.ORM.Filter.Equal("AssociatedVisitConfiguration", destination.ID), IXLAVO.ORM.Filter.Less("CheckOutTime", new System.DateTimeOffset(checkoutTime)) }));
                         }
 
                         // Picks visits that have an activity time and are not restricted from
                         // checkout, and that also match any one per-destination cutoff built
                         // above. If no configuration keeps visitors, the OR group is empty.
-                        var query = session.CreateQuery<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>(new IXLAVO.ORM.Criteria.AndExpression(new IXLAVO.ORM.Criteria.FilterExpression[] { filter, new IXLAVO.ORM.Criteria.OrExpression(destinations) }), null).ToList();
+                        var query = session.CreateQuery<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>(IXLAVO.ORM.Filter.And(new IXLAVO.ORM.Criteria.FilterExpression[] { filter, IXLAVO.ORM.Filter.Or(destinations) }), null).List();
 
                         var visitCount = 0;
                         var visits = query.ToList();
@@ -129,7 +129,7 @@ namespace Singletons {
                     } catch (System.Exception ex) {
                         // A count of -1 marks the auto checkout run as failed in the performance
                         // log, and the exception message is appended in place of the totals.
-                        log.SetCount(-1);
+                        log.AppendToMessage(" {0}", -1);
                         log.AppendToMessage(string.Format("Performing Auto CheckoutFailed {0}", ex.Message));
                     }
                 }

@@ -17,7 +17,7 @@ namespace Singletons
 
         public void RemoveVisitsForCredential(CredentialBase credential)
         {
-            using (ISession session = this.serverConnection.getSession())
+            using (ISession session = Connection.GetSession())
             {
         // Deletes every visit whose visitor is the credential's user, not only visits linked to
         // this credential. The results are materialised with ToList before any delete is
@@ -25,7 +25,7 @@ namespace Singletons
         var s =   session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>().Where(x => x.Visitor.ID == credential.User.ID).ToList();
                 foreach (VisitorManagerVisit visitorManagerVisit in s)
                 {
-                    session.Commit(ChangeType.Delete, session.GetDBID(typeof (IXLAVO.Integriti.DbObjects.VisitorManagerVisit)), visitorManagerVisit.ID);
+                    session.Delete(visitorManagerVisit);
                 }
             }
        }
@@ -41,24 +41,24 @@ namespace Singletons
             PermissionGroup permissionGroup = null;
             List<UserPermission> userPermissionList = new List<UserPermission>();
             // An unmatched PermissionType leaves the group null.
-            switch (config.PermissionType)
+            switch (config.PermissionVisitor)
             {
-                case VisitorManagementConfiguration.VisitorPermissionType .Individual:
-                    permissionGroup = visitor.PermissionGroup;
+                case VisitorManagementConfiguration.VisitorPermissionType .Host:
+                    permissionGroup = visitor.PrimaryPermissionGroup;
                     break;
-                case VisitorManagementConfiguration.VisitorPermissionType .Predefined:
-                    permissionGroup = config.VisitorPermissionGroup;
+                case VisitorManagementConfiguration.VisitorPermissionType .Fixed:
+                    permissionGroup = config.PermissionsGroup;
                     break;
-                case VisitorManagementConfiguration.VisitorPermissionType .Hybrid:
-                    permissionGroup = visitor.PreviousPermissionGroup;
+                case VisitorManagementConfiguration.VisitorPermissionType .HostVisitorProperties:
+                    permissionGroup = visitor.VisitorPermissionGroup;
                     break;
             }
             // Supplementary permissions are cloned, so the returned list shares no objects with
             // the visitor. A clone that is not a UserPermission is dropped. The list is empty,
             // never null.
-            if (config.VisitorSupplementaryPermissionType == VisitorManagementConfiguration.VisitorSupplementaryPermissionType .Individual)
+            if (config.SupplementaryPermissionVisitor == VisitorManagementConfiguration.VisitorSupplementaryPermissionType .Host)
             {
-                foreach (UserPermission upr in visitor.UserPermissions)
+                foreach (UserPermission upr in visitor.Permissions)
                 {
                     if (upr.Clone() is UserPermission userPermission)
                         userPermissionList.Add(userPermission);
@@ -74,8 +74,8 @@ namespace Singletons
             UserState userState = user.State ?? new UserState(user.ID);
             if (userState == null || entity == null)
                 return null;
-            userState.UpdateTime = DateTime.Now;
-            userState.Source = entity;
+            userState.TimeStamp = DateTime.Now;
+            userState.AreaOrLocation = entity;
             return userState;
         }
 
@@ -93,25 +93,25 @@ namespace Singletons
             // copy rather than the caller's object.
             visitor = rpcSession.GetObject<User>(visitor.ID);
             var cards = visitor?.Cards;
-            foreach (IXLAVO.Integriti.DbObjects.Card card2 in (cards != null ? cards.ToDB() : null)!)
+            foreach (IXLAVO.Integriti.DbObjects.Card card2 in (cards != null ? cards.ToList() : null)!)
             {
-                switch (config.CheckoutCards)
+                switch (config.CardCheckoutOptions)
                 {
-                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Return:
+                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Remove:
                         flag1 = true;
                         card1.Add(card2);
-                        rpcSession.Commit(card2);
+                        rpcSession.Save(card2);
                         break;
-                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Lost:
+                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Suspend:
                         flag1 = true;
                         card2.State = CredentialState.Lost;
-                        rpcSession.Commit(card2);
+                        rpcSession.Save(card2);
                         break;
-                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Disable:
+                    case VisitorManagementConfiguration.CardOptionsOnCheckout .Delete:
                         flag1 = true;
-                        SharedTypesHelper.DisableVisitorBadge(rpcSession, card2);
+                        rpcSession.Delete(card2);
                         break;
-                    case VisitorManagementConfiguration.CardOptionsOnCheckout .ReturnAll:
+                    case VisitorManagementConfiguration.CardOptionsOnCheckout .DoNothing:
                         // ReturnAll leaves the card untouched here and does not set the flag.
                         continue;
                 }
@@ -124,27 +124,27 @@ namespace Singletons
                     visitor.Cards.Remove(card3);
                 }
             }
-            if (config.DeactivationTime == VisitorManagementConfiguration.VisitorDeactivationTime.Instant)
+            if (config.DeactivationTime == VisitorManagementConfiguration.VisitorDeactivationTime.CheckOut)
             {
                 flag1 = true;
                 visitor.Disabled = true;
             }
-            if (config.ClearGroups)
+            if (config.ClearPermissionsOnCheckoutOut)
             {
-                visitor.UserPermissions = new List<UserPermission>();
-                visitor.PreviousPermissionGroup = null;
+                visitor.Permissions = new List<UserPermission>();
+                visitor.PrimaryPermissionGroup = null;
                 flag1 = true;
             }
             // Only the new state is committed here. The visitor's own changes (Disabled,
             // permissions, card removal) are left for the caller to commit.
-            if (config.ClearState)
+            if (config.ClearLocationOnCheckout)
             {
                 User user1 = visitor;
                 UserState user2 = new UserState(visitor.ID);
-                user2.Area = new IXLAVO.Integriti.DbObjects.Area { Name = "" };
-                user2.UpdateTime = DateTime.Now;
+                user2.AreaOrLocation = null;
+                user2.TimeStamp = DateTime.Now;
                 user1.State = user2;
-                rpcSession.Commit(visitor.State);
+                rpcSession.Save(visitor.State);
                 flag1 = true;
             }
             return flag1;
@@ -156,11 +156,11 @@ namespace Singletons
             {
                 // Only the Remove option changes anything. The visitor is committed before the
                 // card.
-                if (visit.AssociatedVisitConfiguration.CardsOnReturn == VisitorManagementConfiguration.CardOptionsOnReturn.Remove)
+                if (visit.AssociatedVisitConfiguration.CardReturnOptions == VisitorManagementConfiguration.CardOptionsOnReturn.Remove)
                 {
                     visit.Visitor.Cards.Remove(card);
-                    session.Commit(visit.Visitor);
-                    session.Commit(card);
+                    session.Save(visit.Visitor);
+                    session.Save(card);
                 }
             }
             catch (Exception ex)

@@ -8,6 +8,7 @@ using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IXLAVO.Integriti.DbObjects.Contexts;
 #endregion
 
 namespace Singletons
@@ -18,32 +19,33 @@ namespace Singletons
         {
             switch (communicationHandlerType)
             {
-                case CommunicationHandlerType.Smtp:
+                case CommunicationHandlerType.EmailServiceSettings:
                     return CommunicationMessageType.Email;
-                case CommunicationHandlerType.Twillio:
+                case CommunicationHandlerType.TextMessageServiceSettings:
                     return CommunicationMessageType.SMS;
-                case CommunicationHandlerType.MessageMedia:
-                    return CommunicationMessageType.MessageMedia;
-                case CommunicationHandlerType.Push:
-                    return CommunicationMessageType.Push;
+                case CommunicationHandlerType.MessageMediaTextMessageServiceSettings:
+                    return CommunicationMessageType.SMS;
+                case CommunicationHandlerType.PagerMessageService:
+                    return CommunicationMessageType.Pager;
                 default:
-                    return CommunicationMessageType.NotSpecified;
+                    return CommunicationMessageType.None;
 
             }
         }
 
         private void QueueVisitorMessage(VisitorManagerVisit visit)
         {
-            CommunicationMessageType messageType = MapMessageType(visit.CommunicationHandler.CommunicationHandlerType);
-            CommunicationMessage newMessage = new CommunicationMessageFactory().Build(messageType);
-            newMessage.USERInternalObjectIdentity = visit.USERInternalObjectIdentity;
-            newMessage.CommunicationHandlerScriptingName = visit.CommunicationHandler.ScriptingName;
+            CommunicationService service = visit.AssociatedVisitConfiguration.ContactHostCommunicationService;
+            CommunicationMessageType messageType = MapMessageType(service.HandlerType);
+            CommunicationMessage newMessage = CommunicationMessage.CreateInstance(messageType);
+            newMessage.Content = visit.AssociatedVisitConfiguration.ContactHostMessage;
+            newMessage.SenderToUse = service;
 
             // Get email specifics
             if (newMessage is EmailCommunicationMessage email)
             {
-                email.EmailAddress = visit.Visitor.EmailAddress;
-                email.UserDisplayName = visit.Visitor.DisplayName;
+                email.Subject = visit.AssociatedVisitConfiguration.ContactHostSubject;
+                email.IsBodyHtml = visit.AssociatedVisitConfiguration.ContactHostHtml;
             }
 
             // Select the custom field editor types depending on message type
@@ -52,34 +54,31 @@ namespace Singletons
             switch (messageType)
             {
                 case CommunicationMessageType.SMS:
-                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.PhoneNumber }; // 12 - PhoneNumber
+                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.TelephoneNumber }; // 12 - PhoneNumber
                     break;
-                case CommunicationMessageType.Push:
-                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.Message, CustomFieldEditorType.String }; // 13 - Message, 0 - String
+                case CommunicationMessageType.Pager:
+                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.Notes, CustomFieldEditorType.Text }; // 13 - Message, 0 - String
                     break;
-                case CommunicationMessageType.MessageMedia:
-                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.PhoneNumber, CustomFieldEditorType.String }; // 12 - PhoneNumber, 0 - String
+                case CommunicationMessageType.PushNotification:
+                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.TelephoneNumber, CustomFieldEditorType.Text }; // 12 - PhoneNumber, 0 - String
                     break;
                 case CommunicationMessageType.Email:
-                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.Message }; // 13 - Message
+                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.EmailAddress }; // 13 - Message
                     break;
                 default:
-                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.PhoneNumber, CustomFieldEditorType.Message, CustomFieldEditorType.String }; // 12 - PhoneNumber, 13 - Message, 0 - String
+                    editorTypes = new List<CustomFieldEditorType> { CustomFieldEditorType.TelephoneNumber, CustomFieldEditorType.EmailAddress, CustomFieldEditorType.Text }; // 12 - PhoneNumber, 13 - Message, 0 - String
                     break;
             }
 
 
             // Build a destination for each matching custom field
-            ISession session = Connection.Open();
+            ISession session = Connection.GetSession();
             var userCustomFields = session.CreateLinqQuery<CustomFieldDefinition>().Where(d => editorTypes.Contains(d.FieldType));
             foreach (CustomFieldDefinition userCustomField in userCustomFields)
             {
-                destinations.Add(new UserMessageDestination
+                destinations.Add(new UserMessageDestination(visit.HostUser)
                 {
-                    Recipient = visit.Visitor,
-                    RecipientId = visit.Visitor.Id,
-                    IsOperator = false,
-                    CustomFieldId = userCustomField.Id
+                    CustomFieldID = userCustomField.ID
                 });
             }
             session.Dispose();
@@ -87,9 +86,9 @@ namespace Singletons
 
             var scheduledTask = new SendCommunicationMessageTaskAction();
             scheduledTask.Message = newMessage;
-            scheduledTask.CustomMessageFields = destinations;
-            IServerMessaging messaging = CommonReference.GetIServerMessagingClient(visit.OwnerInternalObjectIdentity, cachedOperator);
-            messaging.UpdateNewTaskToSchedule(SerializeHelper.SerializeItem<TaskAction>(scheduledTask));
+            scheduledTask.Destinations = destinations;
+            scheduledTask.SenderID = service.ID;
+            TaskAction.ExecuteSerializedActionAsync(SerializeHelper.SerializeItem<TaskAction>(scheduledTask), new VisitorManagementContext { Visit = visit, Operator = cachedOperator });
         }
 
         private void ConvertCustomFieldValue(object value, CustomFieldDefinition definition)
@@ -104,8 +103,8 @@ namespace Singletons
                 Type targetType;
                 switch (definition.FieldType)
                 {
-                    case CustomFieldEditorType.String:
                     case CustomFieldEditorType.Text:
+                    case CustomFieldEditorType.IndexedText:
                         targetType = typeof(string);
                         break;
                     case CustomFieldEditorType.Integer:
@@ -114,13 +113,13 @@ namespace Singletons
                     case CustomFieldEditorType.Decimal:
                         targetType = typeof(decimal);
                         break;
-                    case CustomFieldEditorType.PhoneNumber:
+                    case CustomFieldEditorType.TelephoneNumber:
                         targetType = typeof(string);
                         break;
-                    case CustomFieldEditorType.Message:
+                    case CustomFieldEditorType.Notes:
                         targetType = typeof(string);
                         break;
-                    case CustomFieldEditorType.Guid:
+                    case CustomFieldEditorType.UniqueIdentifier:
                         targetType = typeof(Guid);
                         break;
                     default:

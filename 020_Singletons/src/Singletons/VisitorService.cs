@@ -12,6 +12,8 @@ using static IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties;
 using System.Threading;
 using IXLAVO.Logging;
 using IXLAVO.Util;
+using IXLAVO.Integriti.DbObjects.Contexts;
+using IXLAVO.Integriti.Scheduler.Actions;
 #endregion
 
 namespace Singletons
@@ -68,7 +70,7 @@ namespace Singletons
             CheckInVisitors();
             Connection.MessagingServices.MessageReceived -= OnReviewInserted;
             // An infinite period stops further ticks without disposing of the timer.
-            timer.Change(Timeout.Infinite);
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
         }
 
         public VisitorManagementVisitReply ApplyVisitorDefaults(Guid configurationId)
@@ -85,8 +87,7 @@ namespace Singletons
                     // The default properties must be loaded from their stored data before
                     // CreateVisitFromDefaults reads them. No existing visit is passed in, so a new
                     // one is built.
-                    configuration.LoadDefaultProperties(configuration.DefaultPropertiesData);
-                    reply.Visit = CreateVisitFromDefaults(configuration, VisitorDefaultSetOn.Create, null);
+                    reply.Visit = CreateVisitFromDefaults(configuration, VisitorDefaultSetOn.Saved, null);
                 }
                 reply.Success = true;
             }
@@ -139,7 +140,7 @@ namespace Singletons
                 {
                     // Card options are applied before the visit is deleted. The user is saved only
                     // when ApplyCardOptions reports that something changed.
-                    if (ApplyCardOptions(session, visit.AssociatedVisitConfiguration, visit.Visitor))
+                    if (ResetVisitor(session, visit.AssociatedVisitConfiguration, visit.Visitor))
                     {
                         session.Save(visit.Visitor);
                     }
@@ -177,9 +178,9 @@ namespace Singletons
                     User user = session.GetObject<User>((object)visit.Visitor.ID);
 
                     // A user state is attached only when the configuration names an entity.
-                    if (visit.AssociatedVisitConfiguration.Entity != null)
+                    if (visit.AssociatedVisitConfiguration.DefaultCheckInVisitorLocation != null)
                     {
-                        UserState state = GetOrCreateUserState(user, visit.AssociatedVisitConfiguration.Entity);
+                        UserState state = CalculateUserState(user, visit.AssociatedVisitConfiguration.DefaultCheckInVisitorLocation);
                         user.State = state;
                         session.Save(user.State);
                         session.Save(user);
@@ -187,9 +188,9 @@ namespace Singletons
 
                     // The visitor becomes active at check-in only for configurations set to
                     // activate on check-in.
-                    if (visit.AssociatedVisitConfiguration.ActivationTime == VisitorActivationTime.OnCheckIn)
+                    if (visit.AssociatedVisitConfiguration.ActivationTime == VisitorActivationTime.CheckIn)
                     {
-                        user.Inactive = false;
+                        user.Disabled = false;
                     }
                     // The user is saved here whether or not the entity branch ran, so the
                     // activation change is stored even when no state was created.
@@ -207,14 +208,14 @@ namespace Singletons
 
                     // The host is notified only when the configuration asks for contact at
                     // check-in. This happens after the visit has been saved.
-                    if (visit.AssociatedVisitConfiguration.HostContactOption == HostContactOptions.OnCheckIn)
+                    if (visit.AssociatedVisitConfiguration.ContactHostType == HostContactOptions.Auto)
                     {
                         QueueVisitorMessage(visit);
                     }
 
                     if (!string.IsNullOrEmpty(visit.AssociatedVisitConfiguration.CheckInAction))
                     {
-                        VisitorActions.Run(visit.AssociatedVisitConfiguration.CheckInAction, new VisitorActionContext(visit, cachedOperator));
+                        TaskAction.ExecuteSerializedActionAsync(visit.AssociatedVisitConfiguration.CheckInAction, new VisitorManagementContext { Visit = visit, Operator = cachedOperator });
                     }
                 }
                 reply.Success = true;
@@ -247,7 +248,7 @@ namespace Singletons
                     // closing time. The returned visit replaces the loaded one.
                     visit = CreateVisitFromDefaults(visit.AssociatedVisitConfiguration, VisitorDefaultSetOn.CheckOut, visit);
 
-                    if (ApplyCardOptions(session, visit.AssociatedVisitConfiguration, visit.Visitor))
+                    if (ResetVisitor(session, visit.AssociatedVisitConfiguration, visit.Visitor))
                     {
                         session.Save(visit.Visitor);
                     }
@@ -265,12 +266,12 @@ namespace Singletons
 
                     if (!string.IsNullOrEmpty(visit.AssociatedVisitConfiguration.CheckOutAction))
                     {
-                        VisitorActions.Run(visit.AssociatedVisitConfiguration.CheckOutAction, new VisitorActionContext(visit, cachedOperator));
+                        TaskAction.ExecuteSerializedActionAsync(visit.AssociatedVisitConfiguration.CheckOutAction, new VisitorManagementContext { Visit = visit, Operator = cachedOperator });
                     }
 
                     // The visit is saved only when the visit or its user has pending changes. A
                     // check-out with no tracked changes writes nothing here.
-                    if (visit.ChangeTracker.IsDirty || visit.Visitor.ChangeTracker.IsDirty)
+                    if (visit.GetChanges().HasChanges || visit.Visitor.GetChanges().HasChanges)
                     {
                         session.Save(visit);
                     }
@@ -278,7 +279,7 @@ namespace Singletons
                     // Deletion runs after the save and after the check-out action. The action
                     // therefore still sees the visit and user before they are removed. Under the
                     // Delete setting, both records are removed in this session.
-                    if (visit.AssociatedVisitConfiguration.VisitorPersistor == VisitorPersistor.Delete)
+                    if (visit.AssociatedVisitConfiguration.KeepVisitor == VisitorPersistor.Never)
                     {
                         session.Delete(visit);
                         session.Delete(visit.Visitor);

@@ -11,7 +11,7 @@ namespace Singletons
             {
                 // Filtering on StartTime happens in memory after ToList, so every unchecked visit
                 // for the user is loaded first.
-                return session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>().Where(x => x.Visitor.ID == user.ID && x.CheckOutTime == default(System.DateTimeOffset?) && x.CheckInTime == default(System.DateTimeOffset?)).ToList().Any(x => x.StartTime <= since);
+                return session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>().Where(x => x.Visitor.ID == user.ID && x.CheckOutTime == default(System.DateTimeOffset?) && x.CheckInTime == default(System.DateTimeOffset?)).ToList().Any(x => x.ScheduledArrivalTime <= since);
             }
         }
 
@@ -22,12 +22,12 @@ namespace Singletons
                 var visits = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.VisitorManagerVisit>().Where(x => x.Visitor.ID == user.ID && x.CheckOutTime == default(System.DateTimeOffset?) && x.CheckInTime == default(System.DateTimeOffset?)).ToList();
                 // Visits already ended are dropped in memory; the earliest-starting remaining
                 // visit is returned, or null when none remain.
-                visits = visits.Where(x => x.EndTime >= System.DateTimeOffset.Now).ToList();
+                visits = visits.Where(x => x.ScheduledDepatureTime >= System.DateTimeOffset.Now).ToList();
                 if (!visits.Any())
                 {
                     return null;
                 }
-                return visits.OrderBy(x => x.StartTime).FirstOrDefault();
+                return visits.OrderBy(x => x.ScheduledArrivalTime).FirstOrDefault();
             }
         }
 
@@ -36,64 +36,64 @@ namespace Singletons
             if (visit == null)
             {
                 var newVisit = new IXLAVO.Integriti.DbObjects.VisitorManagerVisit();
-                newVisit.Configuration = configuration;
+                newVisit.AssociatedVisitConfiguration = configuration;
                 // Both times read the clock separately, so start and end can differ by a few
                 // ticks; EndTime is measured from now, not from StartTime, so a positive start
                 // offset shortens the visit.
-                newVisit.StartTime = new System.DateTimeOffset(System.DateTime.Now).Add(configuration.DefaultStartOffset);
-                newVisit.EndTime = new System.DateTimeOffset(System.DateTime.Now).Add(configuration.DefaultDuration);
+                newVisit.ScheduledArrivalTime = new System.DateTimeOffset(System.DateTime.Today).Add(configuration.DefaultScheduledStartTime);
+                newVisit.ScheduledDepatureTime = new System.DateTimeOffset(System.DateTime.Today).Add(configuration.DefaultScheduledEndTime);
                 var visitor = new IXLAVO.Integriti.DbObjects.User();
-                visitor.Partition = configuration.VisitorPartition;
+                visitor.Site = configuration.Site;
                 visitor.IsVisitor = true;
                 newVisit.Visitor = visitor;
                 visit = newVisit;
             }
 
-            var visitProperties = visit.Details.GetType().GetProperties();
-            var operatorProperties = visit.ForOperator(cachedOperator).Visit.Details.GetType().GetProperties();
+            var visitProperties = visit.Visitor.GetType().GetProperties();
+            var operatorProperties = visit.Visitor.GetType().GetProperties();
             // Null when the visit has no visitor, which skips user property copies.
             var userProperties = visit.Visitor?.GetType().GetProperties();
 
             // Only defaults whose SetOn matches the caller's stage are applied, in configuration
             // order, so a later entry for the same property overwrites an earlier one.
-            foreach (var item in configuration.DefaultProperties)
+            foreach (var item in configuration.Properties)
             {
                 if (item.SetOn == setOn)
                 {
-                    switch (item.PropertyType)
+                    switch (item.DefaultType)
                     {
-                        case IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties.VisitorDefaultPropertiesType.VisitorManagerVisit:
+                        case IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties.VisitorDefaultPropertiesType.ConstantValue:
                             {
                                 var property = visitProperties.FirstOrDefault(x => x.Name == item.PropertyName);
                                 if (property != null)
-                                    property.SetValue(visit.Details, item.Value);
+                                    property.SetValue(visit.Visitor, item.NewValueUI);
 
-                                var customValues = visit.Details.CustomValues;
+                                var customValues = visit.Visitor.CustomFieldAccessor;
                                 // Without custom values the plain property is still set; only the
                                 // custom field write is skipped.
                                 if (customValues == null)
                                     continue;
-                                customValues.SetValue(item.CustomFieldName, item.Value, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.FreeText);
+                                customValues.SetValue(item.PropertyName, item.NewValueUI, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.String);
                                 continue;
                             }
 
-                        case IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties.VisitorDefaultPropertiesType.Operator:
+                        case IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties.VisitorDefaultPropertiesType.CustomFormatString:
                             {
                                 var property = operatorProperties.FirstOrDefault(x => x.Name == item.PropertyName);
                                 // Properties are looked up on the operator's details type but
                                 // written to visit.Details, so the names must match a property
                                 // there as well.
                                 if (property != null)
-                                    property.SetValue(visit.Details, item.Value);
+                                    property.SetValue(visit.Visitor, item.NewValueUI);
 
-                                var customValues = visit.Details.CustomValues;
+                                var customValues = visit.Visitor.CustomFieldAccessor;
                                 if (customValues == null)
                                     continue;
-                                customValues.SetValue(item.CustomFieldName, item.Value, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.FreeText);
+                                customValues.SetValue(item.PropertyName, item.NewValueUI, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.String);
                                 continue;
                             }
 
-                        case IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties.VisitorDefaultPropertiesType.User:
+                        case IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties.VisitorDefaultPropertiesType.InheritHost:
                             {
                                 var property = userProperties?.FirstOrDefault(x => x.Name == item.PropertyName);
                                 if (property != null)
@@ -101,15 +101,15 @@ namespace Singletons
                                     // The value is read from the visitor but written onto
                                     // visit.Details, so the user property must also exist with a
                                     // compatible type on the details object or SetValue throws.
-                                    property.SetValue(visit.Details, property.GetValue(visit.Visitor));
+                                    property.SetValue(visit.Visitor, property.GetValue(visit.HostUser));
                                 }
 
-                                var customValues = visit.Details.CustomValues;
+                                var customValues = visit.Visitor.CustomFieldAccessor;
                                 if (customValues == null)
                                     continue;
                                 // A visitor with null CustomValues throws here; only a null
                                 // Visitor yields a null value.
-                                customValues.SetValue(item.CustomFieldName, visit.Visitor?.CustomValues.GetValue(item.CustomFieldName), IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.FreeText);
+                                customValues.SetValue(item.PropertyName, visit.HostUser?.CustomFieldAccessor.GetValue(item.PropertyName), IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.String);
                                 continue;
                             }
                     }
