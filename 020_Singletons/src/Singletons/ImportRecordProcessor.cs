@@ -13,15 +13,15 @@ using FilterExpression = IXLAVO.ORM.Criteria.FilterExpression;
 
 namespace Singletons
 {
-    public class ImportRecordProcessor
+    public partial class ImportRecordProcessor
     {
         protected DatabaseManager Job;
         protected ISessionProvider SessionProvider;
-        private ImportRow _importRow;
+        private IntegritiMappingSettings _importRow;
         protected ValueAccessor ValueAccessor;
         private HashSet<object> _importedIds = new HashSet<object>();
 
-        public ImportRecordProcessor(ISessionProvider sessionProvider, DatabaseManager job, ImportRow importRow)
+        public ImportRecordProcessor(ISessionProvider sessionProvider, DatabaseManager job, IntegritiMappingSettings importRow)
         {
             this.SessionProvider = sessionProvider;
             this.Job = job;
@@ -37,9 +37,9 @@ namespace Singletons
             {
                 // With no navigation group in the row, id 1 is used instead. The group is loaded
                 // once here and reused for site numbers, label tagging and filtering.
-                object navigationGroupId = _importRow.NavigationGroupIdentifier == null
+                object navigationGroupId = _importRow.NavigationGroupSerialized == null
                     ? (object)1
-                    : _importRow.NavigationGroupIdentifier.Id;
+                    : _importRow.NavigationGroupSerialized.ID;
                 _importRow.NavigationGroup = session.GetObject<NavigationGroup>(navigationGroupId);
             }
         }
@@ -82,14 +82,14 @@ namespace Singletons
             if (skipped)
                 return false;
 
-            value = dbObject.PersistentId;
+            value = dbObject.GetIdentity();
             return SaveObject(session, dbObject, modified);
         }
 
         private bool SaveObject(ISession session, DBObject dbObject, bool modified)
         {
             PrepareObject(session, dbObject);
-            ChangeToken changes = dbObject.ChangeToken;
+            ChangeToken changes = dbObject.GetChanges();
 
             // The commit only happens when Apply reported a change and the token actually holds
             // changes. PrepareObject runs before this, so label and credential changes it makes
@@ -103,20 +103,20 @@ namespace Singletons
                 {
                     try
                     {
-                        session.Commit(changes);
+                        session.PersistChangeToken(changes);
                         // Each committed id is added to _importedIds. QueryExisting filters these
                         // ids out, so a record this processor has already written is never offered
                         // again as a match.
-                        _importedIds.Add(dbObject.PersistentId);
+                        _importedIds.Add(dbObject.GetIdentity());
                         return true;
                     }
                     catch (CredentialClashException ex)
                     {
-                        Log.Write((LogLevel)3, ex, ResourceStrings.FromMilliseconds(115553), new object[] { dbObject.ToString() });
+                        Log.WriteException((LogLevel)3, ex, ResourceStrings.FromMilliseconds(115553), new object[] { dbObject.ToString() });
                         // When a clash is resolved the object has been changed in place, so the
                         // next pass commits it again. If it cannot be resolved, the loop stops and
                         // the method returns false.
-                        if (!CredentialImporterBase.TryResolveClash(session, dbObject, _importRow.ClashBehaviour, ex))
+                        if (!CredentialImporterBase.TryResolveClash(session, dbObject, _importRow.CredentialClashBehaviour, ex))
                             break;
                     }
                 }
@@ -124,7 +124,7 @@ namespace Singletons
 
             // The id is recorded even when nothing was committed. An unchanged, skipped-by-failure
             // or clashing object is still excluded from later QueryExisting results.
-            _importedIds.Add(dbObject.PersistentId);
+            _importedIds.Add(dbObject.GetIdentity());
             return false;
         }
 
@@ -145,7 +145,6 @@ namespace Singletons
             // it.
             if (skip && existing != null)
             {
-                session.Detach(existing);
                 skipped = true;
             }
             return result;
@@ -160,7 +159,7 @@ namespace Singletons
         {
             using (ISession session = SessionProvider.GetSession())
             {
-                Type targetType = DBObjectTypeInfo.Get(_importRow.TargetTypeName).Type;
+                Type targetType = DBObjectTypeInfo.Get(_importRow.TypeName).Type;
                 // The primary key is found through the PrimaryKeyAttribute. A type without one
                 // produces an empty list instead of a query.
                 PropertyInfo keyProperty = targetType.GetProperties().FirstOrDefault(p => Attribute.IsDefined(p, typeof(PrimaryKeyAttribute)));
@@ -168,17 +167,13 @@ namespace Singletons
                     return new ArrayList();
 
                 IList results = session.CreateQuery(targetType)
-                    .Where(FilterExpression.And(
-                        FilterExpression.NotIn(keyProperty.Name, _importedIds),
+                    .Where(Filter.And(
+                        Filter.NoneOf(keyProperty.Name, _importedIds),
                         BuildNavigationFilter(identifier)))
                     .List();
 
                 // The results are detached before the session is disposed, so callers get plain
                 // objects that are no longer tracked.
-                foreach (object result in results)
-                {
-                    session.Detach(result);
-                }
 
                 return results;
             }
@@ -192,8 +187,8 @@ namespace Singletons
         {
             foreach (ImportColumnMapping mapping in mappings)
             {
-                PrepareTransform(session, mapping.Transform);
-                Import(session, mapping.ChildMappings);
+                PrepareTransform(session, mapping.Transformation);
+                Import(session, mapping.NestedColumns);
             }
         }
 
@@ -204,50 +199,50 @@ namespace Singletons
 
             if (transform is CSVTransformConstantValue constantValue)
             {
-                if (constantValue.ObjectId != null)
+                if (constantValue.ValueID != null)
                 {
-                    constantValue.Value = (DBObject)session.GetObject(DBObjectTypeInfo.Get(constantValue.ObjectTypeName).Type, constantValue.ObjectId);
+                    constantValue.Value = (DBObject)session.GetObject(DBObjectTypeInfo.Get(constantValue.TypeName).Type, constantValue.ValueID);
                 }
             }
             else if (transform is CSVTransformMapStringToEntity mapToEntity)
             {
                 // Only unresolved mappings that have an id are loaded, with one query per entity
                 // type. Ids that no longer exist leave Entity null.
-                IEnumerable<IGrouping<Type, CSVTransformMapStringToEntity.EntityMapping>> groups = mapToEntity.Mappings
-                    .Where(m => m.Entity == null && m.EntityId != null)
-                    .GroupBy(m => DBObjectTypeInfo.Get(m.EntityTypeName).Type);
+                IEnumerable<IGrouping<Type, CSVTransformMapStringToEntity.EntityMapping>> groups = mapToEntity.Entries
+                    .Where(m => m.EntityTo == null && m.ToId != null)
+                    .GroupBy(m => DBObjectTypeInfo.Get(m.ToType).Type);
 
                 foreach (IGrouping<Type, CSVTransformMapStringToEntity.EntityMapping> group in groups)
                 {
                     Dictionary<object, DBObject> existing = session.CreateQuery(group.Key)
-                        .Where(FilterExpression.In(ResourceStrings.FromMilliseconds(3385), group.Select<CSVTransformMapStringToEntity.EntityMapping, object>(m => m.EntityId).Distinct()))
+                        .Where(Filter.AnyOf(ResourceStrings.FromMilliseconds(3385), group.Select<CSVTransformMapStringToEntity.EntityMapping, object>(m => m.ToId).Distinct()))
                         .List()
                         .OfType<DBObject>()
-                        .ToDictionary<DBObject, object>(o => o.PersistentId);
+                        .ToDictionary<DBObject, object>(o => o.GetIdentity());
 
                     foreach (CSVTransformMapStringToEntity.EntityMapping mapping in group)
                     {
                         DBObject entity;
-                        if (existing.TryGetValue(mapping.EntityId, out entity))
+                        if (existing.TryGetValue(mapping.ToId, out entity))
                         {
-                            mapping.Entity = entity;
+                            mapping.EntityTo = entity;
                         }
                     }
                 }
             }
             else if (transform is CSVTransformNameLookup nameLookup)
             {
-                if (nameLookup.Site != null)
+                if (nameLookup.DefaultSite != null)
                 {
-                    nameLookup.Site = session.GetObject<SiteKeyword>(nameLookup.Site.ID);
+                    nameLookup.DefaultSite = session.GetObject<SiteKeyword>(nameLookup.DefaultSite.ID);
                 }
-                nameLookup.Initialise(session);
+                nameLookup.LoadKeywords(session);
                 // New controller ids come from the same allocator that LookupObject uses.
                 nameLookup.GetNextID = ControllerIdAllocator.FindAllocatedId;
             }
 
             // Prepare runs after the references above have been resolved.
-            transform.Prepare();
+            transform.Initialise();
         }
 
         public DBObject LookupObject(ISession session, ImportColumn column)
@@ -255,7 +250,7 @@ namespace Singletons
             long id;
             DBObject result = null;
 
-            MappingNode keyNode = column.Nodes.Find(n => n.Mapping.IsKey && string.Equals(n.Mapping.PropertyName, ResourceStrings.FromMilliseconds(3385)));
+            MappingNode keyNode = column.Nodes.Find(n => n.Mapping.KeyLookupSet && string.Equals(n.Mapping.PropertyName, ResourceStrings.FromMilliseconds(3385)));
             Type targetType = DBObjectTypeInfo.Get(column.TableName).Type;
 
             // A numeric key value names the record directly, so no new id is allocated. For
@@ -266,15 +261,15 @@ namespace Singletons
                 // not, the method returns null instead of an object with no controller.
                 if (typeof(IControllerEntity).IsAssignableFrom(targetType))
                 {
-                    ControllerBase controller = session.GetObject<ControllerBase>(ControllerBase.GetControllerKey(id));
+                    ControllerBase controller = session.GetObject<ControllerBase>((int)NaturalKey.GetPartitionOrControllerID(id));
                     if (controller != null)
                     {
-                        result = DBObject.FromId(id, controller.ControllerId);
+                        result = FromId(targetType, id);
                     }
                     return result;
                 }
 
-                return DBObject.FromId(id);
+                return FromId(targetType, id);
             }
 
             // Global entities get an id allocated within the site's range. When the current
@@ -282,8 +277,8 @@ namespace Singletons
             if (typeof(GlobalEntity).IsAssignableFrom(targetType))
             {
                 SiteKeyword site = _importRow.NavigationGroup as SiteKeyword;
-                int siteNumber = site == null ? 0 : site.GetSiteNumber();
-                result = DBObject.FromId((long)ControllerIdAllocator.FindAllocatedId(session, (ushort)siteNumber, targetType));
+                int siteNumber = site == null ? 0 : site.PartitionID;
+                result = FromId(targetType, (long)ControllerIdAllocator.FindAllocatedId(session, (ushort)siteNumber, targetType));
             }
             else
             {
@@ -298,28 +293,28 @@ namespace Singletons
             FilterExpression filter = BuildFilter(column);
             // With no key columns that can be used, nothing is matched, and the row falls through
             // to LookupObject.
-            if (!filter.HasCriteria)
+            if (!filter.HasValue())
                 return null;
 
             // In lookup mode 0, matches are limited to the current site or label. Any other mode
             // searches across all records of the type.
             if (_importRow.ExistingEntityLookupMode == (ExistingEntityLookupMode)0)
             {
-                filter = FilterExpression.And(filter, BuildNavigationFilter(_importRow.NavigationGroupIdentifier));
+                filter = Filter.And(filter, BuildNavigationFilter(_importRow.NavigationGroupSerialized));
             }
 
-            return session.CreateQuery(DBObjectTypeInfo.Get(_importRow.TargetTypeName).Type)
+            return session.CreateQuery(DBObjectTypeInfo.Get(_importRow.TypeName).Type)
                 .Where(filter)
-                .FirstOrDefault() as DBObject;
+                .FirstResult() as DBObject;
         }
 
         private FilterExpression BuildNavigationFilter(TypedIdentifier identifier)
         {
             if (typeof(SiteKeyword).IsAssignableFrom(identifier.Type))
-                return FilterExpression.Equal(ResourceStrings.FromMilliseconds(11955), identifier.Id);
+                return Filter.Equal(ResourceStrings.FromMilliseconds(11955), identifier.ID);
 
             if (typeof(LabelKeyword).IsAssignableFrom(identifier.Type))
-                return FilterExpression.Contains(ResourceStrings.FromMilliseconds(27898), new object[] { identifier.Id });
+                return Filter.CollectionContains(ResourceStrings.FromMilliseconds(27898), new object[] { identifier.ID });
 
             // Only site and label groups are supported. Any other identifier type throws.
             throw new NotSupportedException();
@@ -327,9 +322,9 @@ namespace Singletons
 
         private FilterExpression BuildFilter(ImportColumn column)
         {
-            IEnumerable<MappingNode> keyNodes = column.Nodes.Where(n => n.Mapping.IsKey);
+            IEnumerable<MappingNode> keyNodes = column.Nodes.Where(n => n.Mapping.KeyLookupSet);
             List<FilterExpression> filters = new List<FilterExpression>();
-            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Find(column.TableName);
+            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Get(column.TableName);
 
             foreach (MappingNode node in keyNodes)
             {
@@ -344,33 +339,33 @@ namespace Singletons
                     continue;
                 }
 
-                DBObjectPropertyDescriptor descriptor = typeInfo.GetProperty(node.Mapping.PropertyName);
+                DBObjectPropertyDescriptor descriptor = typeInfo.GetPropertyDescriptor(node.Mapping.PropertyName);
                 // Key properties that the type does not describe are ignored and add no criteria.
                 if (descriptor != null)
                 {
-                    filters.Add(FilterExpression.Equal(node.Mapping.PropertyName, ValueAccessor.GetValue(column, node.Mapping.PropertyName, descriptor.PropertyType)));
+                    filters.Add(Filter.Equal(node.Mapping.PropertyName, ValueAccessor.GetValue(column, node.Mapping.PropertyName, descriptor.PropertyType)));
                 }
             }
 
-            return FilterExpression.And(filters);
+            return Filter.And(filters);
         }
 
         private FilterExpression BuildChildFilter(MappingNode node)
         {
-            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Find(node.ChildGroup.TableName);
+            DBObjectTypeInfo typeInfo = DBObjectTypeInfo.Get(node.ChildGroup.TableName);
             // An empty Or is used as a filter that matches nothing, so an unknown child type never
             // matches every row.
             if (typeInfo == null)
-                return FilterExpression.Or(Array.Empty<FilterExpression>());
+                return Filter.Or(Array.Empty<FilterExpression>());
 
             if (typeInfo.Type == typeof(UserPermission))
             {
                 Entity entity = ValueAccessor.GetValue<Entity>(node.ChildGroup, ResourceStrings.FromMilliseconds(116642));
                 if (entity != null)
                 {
-                    return FilterExpression.In(node.Mapping.PropertyName,
-                        new SubQuery(typeof(UserPermission), ResourceStrings.FromMilliseconds(3385))
-                            .Where(FilterExpression.Equal(ResourceStrings.FromMilliseconds(116642), entity.ID)));
+                    return Filter.AnyOf(node.Mapping.PropertyName,
+                        Filter.Subquery(typeof(UserPermission), ResourceStrings.FromMilliseconds(3385))
+                            .Where(Filter.Equal(ResourceStrings.FromMilliseconds(116642), entity.ID)));
                 }
             }
             else
@@ -383,17 +378,17 @@ namespace Singletons
                     // number could match a card that sits under some other template.
                     if (cardTemplate != null)
                     {
-                        return FilterExpression.In(node.Mapping.PropertyName,
-                            new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385))
-                                .Where(FilterExpression.And(
-                                    FilterExpression.Equal(ResourceStrings.FromMilliseconds(26441), cardTemplate.ID),
-                                    FilterExpression.Equal(ResourceStrings.FromMilliseconds(26458), cardNumber))));
+                        return Filter.AnyOf(node.Mapping.PropertyName,
+                            Filter.Subquery(typeof(Card), ResourceStrings.FromMilliseconds(3385))
+                                .Where(Filter.And(
+                                    Filter.Equal(ResourceStrings.FromMilliseconds(26441), cardTemplate.ID),
+                                    Filter.Equal(ResourceStrings.FromMilliseconds(26458), cardNumber))));
                     }
-                    return FilterExpression.In(node.Mapping.PropertyName,
-                        new SubQuery(typeof(Card), ResourceStrings.FromMilliseconds(3385))
-                            .Where(FilterExpression.And(
-                                FilterExpression.IsNull(ResourceStrings.FromMilliseconds(26441)),
-                                FilterExpression.Equal(ResourceStrings.FromMilliseconds(26458), cardNumber))));
+                    return Filter.AnyOf(node.Mapping.PropertyName,
+                        Filter.Subquery(typeof(Card), ResourceStrings.FromMilliseconds(3385))
+                            .Where(Filter.And(
+                                Filter.IsNull(ResourceStrings.FromMilliseconds(26441)),
+                                Filter.Equal(ResourceStrings.FromMilliseconds(26458), cardNumber))));
                 }
 
                 if (typeInfo.Type == typeof(RfRemote))
@@ -402,24 +397,24 @@ namespace Singletons
                     string fobId = ValueAccessor.GetValue<string>(node.ChildGroup, ResourceStrings.FromMilliseconds(116668));
                     if (fobTemplate != null)
                     {
-                        return FilterExpression.In(node.Mapping.PropertyName,
-                            new SubQuery(typeof(RfRemote), ResourceStrings.FromMilliseconds(3385))
-                                .Where(FilterExpression.And(
-                                    FilterExpression.Equal(ResourceStrings.FromMilliseconds(116651), fobTemplate.ID),
-                                    FilterExpression.Equal(ResourceStrings.FromMilliseconds(116668), fobId))));
+                        return Filter.AnyOf(node.Mapping.PropertyName,
+                            Filter.Subquery(typeof(RfRemote), ResourceStrings.FromMilliseconds(3385))
+                                .Where(Filter.And(
+                                    Filter.Equal(ResourceStrings.FromMilliseconds(116651), fobTemplate.ID),
+                                    Filter.Equal(ResourceStrings.FromMilliseconds(116668), fobId))));
                     }
-                    return FilterExpression.In(node.Mapping.PropertyName,
-                        new SubQuery(typeof(RfRemote), ResourceStrings.FromMilliseconds(3385))
-                            .Where(FilterExpression.And(
-                                FilterExpression.IsNull(ResourceStrings.FromMilliseconds(116651)),
-                                FilterExpression.Equal(ResourceStrings.FromMilliseconds(116668), fobId))));
+                    return Filter.AnyOf(node.Mapping.PropertyName,
+                        Filter.Subquery(typeof(RfRemote), ResourceStrings.FromMilliseconds(3385))
+                            .Where(Filter.And(
+                                Filter.IsNull(ResourceStrings.FromMilliseconds(116651)),
+                                Filter.Equal(ResourceStrings.FromMilliseconds(116668), fobId))));
                 }
 
                 string value = ValueAccessor.GetValue<string>(node.ChildGroup, ResourceStrings.FromMilliseconds(3385));
-                return FilterExpression.Equal(ResourceStrings.FromMilliseconds(3385), value);
+                return Filter.Equal(ResourceStrings.FromMilliseconds(3385), value);
             }
 
-            return FilterExpression.Or(Array.Empty<FilterExpression>());
+            return Filter.Or(Array.Empty<FilterExpression>());
         }
 
         private void PrepareObject(ISession session, DBObject dbObject)
@@ -432,15 +427,15 @@ namespace Singletons
             {
                 // The current label is added only once. An entity that already carries it is left
                 // unchanged.
-                if (!entity.LabelKeywords.Any(IsCurrentLabel))
+                if (!entity.Keywords.Any(IsCurrentLabel))
                 {
-                    entity.LabelKeywords.Add(NavigationGroup.DummySite<LabelKeyword>(_importRow.NavigationGroup.ID));
+                    entity.Keywords.Add(NavigationGroup.DummySite<LabelKeyword>(_importRow.NavigationGroup.ID));
                 }
             }
 
             if (dbObject is User)
             {
-                CredentialImporterBase.ImportUserCredentials(session, (User)dbObject, _importRow.ClashBehaviour);
+                CredentialImporterBase.ImportUserCredentials(session, (User)dbObject, _importRow.CredentialClashBehaviour);
             }
         }
 
@@ -448,12 +443,12 @@ namespace Singletons
         {
             // Without a connection there is no operator to attribute the review to, so nothing is
             // queued.
-            if (Job.Connection == null)
+            if (Job.CurrentOperator == null)
                 return;
 
-            Job.CurrentProvider.AddReview(new Review(
-                DateTime.Now,
-                Job.Connection.Operator,
+            Job.CurrentProvider.TrackReview(new Review(
+                DateTimeOffset.Now,
+                new OperatorActor { Name = Job.CurrentOperator.Name },
                 (ReviewBase.Transitions)20319,
                 (ReviewBase.Levels)5,
                 string.Format(message, Array.Empty<object>()),
