@@ -183,6 +183,17 @@ namespace IXLAVO.Integriti.DbObjects
         SYSTEM_USER_SUP_SYSTEM = CardTemplate,
         // The navigation tree keys a controller's module 1 (its control module) under these names.
         IntegritiController = ControlModule,
-        MODULE = ControlModule
+        MODULE = ControlModule,
+
+        // VELDADEX 1K lift sync (020 AccessProfileSync): the lift system's objects by the Integriti objects they are built from
+        Lift = LiftCar,
+        LiftFloor = Floor,
+        LiftFloorList = FloorList,
+        AccessZone = FloorList,
+        SpecialDay = Holiday,
+        ValidityTime = TimePeriod,
+        Card = 0xFE01,
+        CodeSnippet = 0xFE02,
+        Profile = 0xFE03
     }
 }

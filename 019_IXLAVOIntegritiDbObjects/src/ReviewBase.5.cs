@@ -84,7 +84,10 @@ namespace IXLAVO.Integriti.DbObjects
 			None = Everyone,
 
 			// level of elevator access log reviews (020 LiftAccessReviewer)
-			Emergency = Everyone
+			Emergency = Everyone,
+
+			// 020 VELDADEX 1K lift log reviews
+			Location = User
 		}
 
 		/// <summary>

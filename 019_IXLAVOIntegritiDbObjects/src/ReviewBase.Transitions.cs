@@ -1201,7 +1201,13 @@ namespace IXLAVO.Integriti.DbObjects
 			VeldadexAccessDenied = LiftHLIAccessDenied,
 			VeldadexAllocationSucceeded = LiftHLIAllocationSucceeded,
 			VeldadexAllocationFailed = LiftHLIAllocationFailed,
-			VeldadexEvent = LiftHLILogger
+			VeldadexEvent = LiftHLILogger,
+
+			// 020 VELDADEX 1K lift log reviews
+			UserActivatingDoor = DoorNormalOpen,
+			DoorOpenedIllegally = UploadDoorForced,
+			DoorClosedIllegally = UploadDoorClose,
+			StatusStartedByService = CommunicationHandlerRunning
 		}
 	}
 }

@@ -48,5 +48,7 @@ namespace IXLAVO.Integriti.DbObjects.Communication
         Server_Stopped = Stopped,
         Suspended = Idle,
 
+        // 020 AccessLogWatcher: before the first start
+        Unknown = Stopped
     }
 }

@@ -74,15 +74,15 @@ namespace Singletons
             var person = new Person();
 
             person.ExternalRefId = Convert.ToInt32(integritiUser.ID);
-            person.DisplayName = string.Format(string.Concat(integritiUser.FirstName, ResourceStrings.FromMilliseconds(2954), integritiUser.LastName));
+            person.DisplayName = string.Format(string.Concat(integritiUser.FirstName, ResourceStrings.FromMilliseconds(2954), integritiUser.SecondName));
             person.PermissionIds = this.GetPermissionIds(integritiUser);
             person.Media = this.BuildMediaList(integritiUser);
 
             var mobiex = new Mobiex();
             // Mobiex is off when no enabled field is configured, and a missing or null custom
             // value counts as false.
-            mobiex.Enabled = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.MobiexEnabledField)
-                             && (((bool?)integritiUser.CustomValues[this.dbContext.ElevatorSettings.MobiexEnabledField]) ?? false);
+            mobiex.Enabled = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMobiEx)
+                             && (((bool?)integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMobiEx)) ?? false);
             person.Mobiex = mobiex;
 
             // Separate first and last names are required only for Mobiex users; other profiles
@@ -95,10 +95,10 @@ namespace Singletons
                 }
 
                 var firstName = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.FirstNameField)
-                                ? integritiUser.CustomValues[this.dbContext.ElevatorSettings.FirstNameField] as string
+                                ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.FirstNameField) as string
                                 : "";
                 var lastName = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.LastNameField)
-                               ? integritiUser.CustomValues[this.dbContext.ElevatorSettings.LastNameField] as string
+                               ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.LastNameField) as string
                                : "";
 
                 if (string.IsNullOrWhiteSpace(firstName) || string.IsNullOrWhiteSpace(lastName))
@@ -112,8 +112,8 @@ namespace Singletons
 
             // An unconfigured or non-LiftFloor value gives no home floor, and the person is sent
             // with no lift floors.
-            LiftFloor liftFloor = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.LiftFloorField)
-                                  ? integritiUser.CustomValues[this.dbContext.ElevatorSettings.LiftFloorField] as LiftFloor
+            LiftFloor liftFloor = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexUserHomeFloor)
+                                  ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexUserHomeFloor) as LiftFloor
                                   : null;
 
             if (liftFloor != null)
@@ -133,7 +133,7 @@ namespace Singletons
             }
 
             var overrideFloor = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.OverrideFloorsField)
-                                ? integritiUser.CustomValues[this.dbContext.ElevatorSettings.OverrideFloorsField] as string
+                                ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.OverrideFloorsField) as string
                                 : null;
 
             // Override floors are passed on as the raw string without parsing or checking here.
@@ -151,12 +151,12 @@ namespace Singletons
 
             foreach (var permission in integritiUser.Permissions)
             {
-                var permissionContainer = permission.Q as IPermissionContainer;
+                var permissionContainer = permission.What as IPermissionContainer;
                 if (permissionContainer != null)
                 {
                     if (this.HasMatchingPermission(permissionContainer))
                     {
-                        var id = Convert.ToInt32(permission.Q.Id);
+                        var id = Convert.ToInt32(permission.What.ID);
                         // Negative ids are dropped, so only non-negative permission ids reach the
                         // profile.
                         if (id >= 0)
@@ -195,14 +195,14 @@ namespace Singletons
                 if (card == null)
                     continue;
 
-                if (card.CardTemplate == null)
+                if (card.CardType == null)
                     continue;
 
                 // A template with no XSLT value falls back to an empty snippet rather than
                 // skipping the card.
-                var xsltValue = card.CardTemplate.CustomValues?[this.dbContext.ElevatorSettings.CardXsltField] as string ?? "";
+                var xsltValue = card.CardType.CustomFieldAccessor?.GetValue(this.dbContext.ElevatorSettings.CardXsltField) as string ?? "";
 
-                var mediaType = card.CardTemplate.CustomValues?[this.dbContext.ElevatorSettings.CardMediaTypeField] as string;
+                var mediaType = card.CardType.CustomFieldAccessor?.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMediaType) as string;
 
                 // Cards whose template has no media type are skipped entirely.
                 if (!string.IsNullOrWhiteSpace(mediaType))

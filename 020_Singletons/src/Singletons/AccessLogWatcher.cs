@@ -14,7 +14,7 @@ namespace Singletons {
 /// Links elevator access log entries to users, floors and lift cars, saves the resulting reviews,
 /// and reports its own running state. It catches up on missed entries when started.
 /// </summary>
-public class AccessLogWatcher: System.IDisposable
+public partial class AccessLogWatcher: System.IDisposable
 {
    private VeldadexElevatorService2 service;
 
@@ -270,7 +270,7 @@ private set
 }private void SaveReview(IXLAVO.Integriti.DbObjects.Review review)
 {
    Holder65.Call(review, SingletonHolder0766.Call(service));
-   serverConnection.CurrentProvider.SaveReview(review);
+   serverConnection.CurrentProvider.TrackReview(review);
 }public ReviewBuilder Subscribe()
 {
    ReviewBuilder builder = service.CreateReview();

@@ -176,7 +176,7 @@ namespace Singletons
 
             try
             {
-                TaskExtensions.GetResult(dbContext.PingSystemAsync());
+                TaskExtensions2.GetResult(dbContext.PingSystemAsync());
 
                 connected = true;
             }
@@ -205,7 +205,7 @@ namespace Singletons
                     {
                         // Runs only after a successful ping; a failure here is logged but does not
                         // mark the connection as lost.
-                        TaskExtensions.GetResult(dbContext.EnsureCertificateAsync());
+                        TaskExtensions2.GetResult(dbContext.EnsureCertificateAsync());
                     }
                     catch (Exception ex)
                     {
@@ -386,7 +386,7 @@ namespace Singletons
             // is sent.
             SyncAll(publisher);
 
-            TaskExtensions.GetResult(dbContext.UpdateProfileAsync(publisher.BuildUpdateRequest()));
+            TaskExtensions2.GetResult(dbContext.UpdateProfileAsync(publisher.BuildUpdateRequest()));
         }
 
         #endregion

@@ -59,7 +59,7 @@ namespace Singletons
                 {
                     // A missing key, or a value that is not a bool, leaves the DTO default
                     // unchanged. Failures are logged and do not stop the sync.
-                    bool? testValue = pg.Properties[client.ServiceSettings.DoorLockRestrictionsProperty] as bool?;
+                    bool? testValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.DoorLockRestrictionsProperty) as bool?;
                     if (testValue.HasValue)
                     {
                         DoolLockRestrictions = testValue.Value;
@@ -92,7 +92,7 @@ namespace Singletons
             {
                 try
                 {
-                    bool? overrideValue = pg.Properties[client.ServiceSettings.OverrideRestrictionsProperty] as bool?;
+                    bool? overrideValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.OverrideRestrictionsProperty) as bool?;
                     if (overrideValue.HasValue)
                     {
                         accessRightDTO.OverrideRestrictions = overrideValue.Value;
@@ -110,11 +110,11 @@ namespace Singletons
             }
 
             if (!string.IsNullOrEmpty(client.ServiceSettings.LiftFloorsProperty)
-                && !string.IsNullOrEmpty(pg.Properties[client.ServiceSettings.LiftFloorsProperty] as string))
+                && !string.IsNullOrEmpty(pg.CustomFieldAccessor.GetValue(client.ServiceSettings.LiftFloorsProperty) as string))
             {
                 try
                 {
-                    string testValue = pg.Properties[client.ServiceSettings.LiftFloorsProperty] as string;
+                    string testValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.LiftFloorsProperty) as string;
                     // The round trip through a HashSet drops duplicate floors. For example, 3,3,5
                     // becomes 3,5, and the list order is not guaranteed.
                     List<int> intList = dbContext.ParseFloorList(testValue).ToHashSet().ToList();
@@ -144,7 +144,7 @@ namespace Singletons
             DTOs.AccessZone accessZoneDTO = new DTOs.AccessZone();
             accessZoneDTO.Id = floorList.ID;
             accessZoneDTO.Name = floorList.Name;
-            foreach (var floor in floorList.Floors)
+            foreach (var floor in floorList.LiftFloors)
             {
                 if (ControlledLiftIds.Contains(floor.LiftId))
                 {
@@ -175,7 +175,7 @@ namespace Singletons
             // Drops this period from the reverse map of every holiday it held last time but no
             // longer holds, so HolidayTimePeriods keeps only current links. The check against
             // Holidays uses the entity's own list, not holidayInput.
-            if (client.ValidityTimeCache.TimePeriodHolidays.TryGetValue(cachedValidityTime.UniqueId, out HashSet<long> accessRightBaseHolidaySet))
+            if (client.VeldadexServiceStatusData.TimePeriodToHolidayMap.TryGetValue(cachedValidityTime.ID, out HashSet<long> accessRightBaseHolidaySet))
             {
                 // Works on a copy so that the cached set for this period is not changed during the
                 // removal.
@@ -183,13 +183,13 @@ namespace Singletons
 
                 foreach (var item in cachedValidityTime.Holidays)
                 {
-                    tempSet.Remove(item.UniqueId);
+                    tempSet.Remove(item.ID);
                 }
                 foreach (var item in tempSet)
                 {
-                    if (client.ValidityTimeCache.HolidayTimePeriods.TryGetValue(item, out HashSet<long> inclusion))
+                    if (client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap.TryGetValue(item, out HashSet<long> inclusion))
                     {
-                        inclusion.Remove(cachedValidityTime.UniqueId);
+                        inclusion.Remove(cachedValidityTime.ID);
                     }
                 }
             }
@@ -199,7 +199,7 @@ namespace Singletons
 
                 // Replaces the holiday set for this period only when holidayInput has holidays. If
                 // it has none, the old entry stays in TimePeriodHolidays.
-                client.ValidityTimeCache.TimePeriodHolidays[cachedValidityTime.UniqueId] =
+                client.VeldadexServiceStatusData.TimePeriodToHolidayMap[cachedValidityTime.ID] =
                 holidayInput.Holidays.Select(x => x.UniqueId).ToHashSet();
 
                 HashSet<long> outputSet = null;
@@ -207,16 +207,16 @@ namespace Singletons
                 {
                     // Makes the reverse set on first use. A period is added once per holiday
                     // because HashSet ignores duplicates.
-                    if (!client.ValidityTimeCache.HolidayTimePeriods.TryGetValue(holiday.UniqueId, out outputSet))
+                    if (!client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap.TryGetValue(holiday.ID, out outputSet))
                     {
                         outputSet = new HashSet<long>();
-                        client.ValidityTimeCache.HolidayTimePeriods[holiday.UniqueId] = outputSet;
+                        client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap[holiday.ID] = outputSet;
                     }
-                    outputSet.Add(cachedValidityTime.UniqueId);
+                    outputSet.Add(cachedValidityTime.ID);
                 }
             }
 
-            foreach (var item in cachedValidityTime.Elements)
+            foreach (var item in cachedValidityTime.Periods)
             {
                 Timespan timeSpanDTO = new Timespan();
                 // The escaped colon is required in TimeSpan custom formats. For example, 9:05

@@ -26,18 +26,18 @@ namespace Singletons
 
             // Walks each calendar day from StartDate to EndDate inclusive; an EndDate earlier than
             // StartDate yields a special day with no dates.
-            for (var date = holiday.StartDate; date.Date <= holiday.EndDate.Date; date = date.AddDays(1))
+            for (var date = holiday.StartDateTime; date.Date <= holiday.EndDateTime.Date; date = date.AddDays(1))
             {
                 // Recurring holidays use a separate format string from one-off holidays for each
                 // date.
-                if (holiday.Recurring)
+                if (holiday.RepeatAnnually)
                 {
                     specialDay.Dates.Add(string.Format(ResourceStrings.FromMilliseconds(263575), date.Date));
                 }
                 else
                 {
                     // A holiday that ends exactly at midnight does not cover its end day
-                    if (date == holiday.EndDate && date.TimeOfDay.Ticks == 0)
+                    if (date == holiday.EndDateTime && date.TimeOfDay.Ticks == 0)
                     {
                         continue;
                     }
@@ -54,8 +54,8 @@ namespace Singletons
         /// </summary>
         private void SaveTicks()
         {
-            client.ServiceStatus.LastUpdateTicks = lastUpdateTicks;
-            client.ServiceStatus.MaxQueuedVersion = maxQueuedVersion;
+            client.VeldadexServiceStatusData.UserSyncRowVersion = lastUpdateTicks;
+            client.VeldadexServiceStatusData.PermissionSyncRowVersion = maxQueuedVersion;
             client.SaveServiceStatus();
         }
 
@@ -82,9 +82,9 @@ namespace Singletons
             {
                 // The force flag is read before being cleared, so this run still honours a
                 // full-sync request while the next run starts incremental.
-                var startingState = client.ServiceStatus.ForceFullSync;
+                var startingState = client.VeldadexServiceStatusData.ForceFullSync;
 
-                client.ServiceStatus.ForceFullSync = false;
+                client.VeldadexServiceStatusData.ForceFullSync = false;
                 // The cleared flag is saved before syncing, so a failed sync is not retried as a
                 // full sync.
                 client.SaveServiceStatus();

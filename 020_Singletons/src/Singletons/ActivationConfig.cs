@@ -3,7 +3,7 @@ namespace Singletons {
     /// Plain settings holder for activation; no value is validated or required here, so any
     /// property may be null.
     /// </summary>
-    internal class ActivationConfig {
+    internal partial class ActivationConfig {
         private string companyName;
         private string clientId;
         private string activationCode;

@@ -17,9 +17,9 @@ namespace Singletons
             this.m_veldadexService = veldadexService;
 
             this.m_veldadexService.VirtualCardBadgeReceived += OnVirtualCardBadgeReceived;
-            if (this.m_veldadexService.ServiceSettings.CustomCardCodec != null)
+            if (this.m_veldadexService.ServiceSettings.UserSync_CardCodec != null)
             {
-                this.m_customCardCodec = new CodeSnippetCardCodec(this.m_veldadexService.ServiceSettings.CustomCardCodec);
+                this.m_customCardCodec = new CodeSnippetCardCodec(this.m_veldadexService.ServiceSettings.UserSync_CardCodec);
             }
         }
 
@@ -36,12 +36,12 @@ namespace Singletons
                 if (veldadexIntelligentReader == null)
                     throw new NotSupportedException(
                         "Virtual Card Badge message does not contain a Veldadex Intelligent Reader");
-                using (ISession session = m_veldadexService.OrmSession.Session)
+                using (ISession session = m_veldadexService.OrmSession.GetSession())
                 {
                     IntelligentReaderModule modul = session.CreateLinqQuery<IntelligentReaderModule>().Where(s => s.ID == veldadexIntelligentReader.ID).FirstOrDefault();
-                    if (!this.m_veldadexService.ServiceSettings.VeldadexGroupControllerRelationships.Select(s => (object)s.IntegritiLiftCar.Id).Contains((object)modul.ID))
+                    if (!this.m_veldadexService.ServiceSettings.ControllerVELDADEXGroupRelationships.Select(s => (object)s.IntegritiLiftCar.Id).Contains((object)modul.ID))
                     {
-                        IXLAVO.Logging.Log.Write(LogLevel.Trace, $"LIFT READER: {modul?.DisplayNameCalculated} has not relationship with any controllers, i am aborting the lift calcs");
+                        IXLAVO.Logging.Log.Write(LogLevel.Trace, $"LIFT READER: {modul?.Name} has not relationship with any controllers, i am aborting the lift calcs");
                         return;
                     }
 
@@ -49,12 +49,12 @@ namespace Singletons
                     if (targetCar == null)
                     {
                         throw new NotSupportedException(
-                            $"It is not possible to send virtual card data to the car for reader {modul.DisplayNameCalculated} (subnetid {message.VeldadexSubNetID}).");
+                            $"It is not possible to send virtual card data to the car for reader {modul.Name} (subnetid {message.VeldadexSubNetID}).");
                     }
 
 
                     bool iflrContactless = false;
-                    if (m_veldadexService.CardCodecRegistry.HasVirtualCardCodecDefined(targetCar.UniqueID))
+                    if (m_veldadexService.CardCodecRegistry.HasVirtualCardCodecDefined(targetCar.GID))
                     {
                         iflrContactless = true;
                     }
@@ -62,20 +62,20 @@ namespace Singletons
                     int orderingInt = 0;
                     if (!String.IsNullOrWhiteSpace(m_veldadexService.ServiceSettings.LiftSortOrderField))
                     {
-                        string construct = targetCar.CustomFieldValues.GetValue(m_veldadexService.ServiceSettings.LiftSortOrderField) as string;
+                        string construct = targetCar.CustomFieldAccessor.GetValue(m_veldadexService.ServiceSettings.LiftSortOrderField) as string;
                         if (!Int32.TryParse(construct, out orderingInt))
                         {
-                            IXLAVO.Logging.Log.Write(LogLevel.Error, $"VeldadexLive Service errored whilst trying to parse order for {targetCar.DisplayNameCalculated} parsed string: {construct}.");
+                            IXLAVO.Logging.Log.Write(LogLevel.Error, $"VeldadexLive Service errored whilst trying to parse order for {targetCar.Name} parsed string: {construct}.");
                         }
                     }
 
                     if (orderingInt == 0)
                     {
-                        orderingInt = m_veldadexService.ServiceSettings.VeldadexGroupControllerRelationships.Where(r => (int)r.IntegritiLiftCar.Id == targetCar.ID).OrderBy(r => r.m_groupControllerReaderTreeOrder).FirstOrDefault().m_groupControllerReaderTreeOrder;
+                        orderingInt = m_veldadexService.ServiceSettings.ControllerVELDADEXGroupRelationships.Where(r => (int)r.IntegritiLiftCar.Id == targetCar.ID).OrderBy(r => r.m_groupControllerReaderTreeOrder).FirstOrDefault().m_groupControllerReaderTreeOrder;
                     }
 
-                    string terminalValue = targetCar.CustomFieldValues.GetValue(m_veldadexService.ServiceSettings.LiftTerminalField) as string;
-                    LiftFloor homeFloor = targetCar.HomeFloor;
+                    string terminalValue = targetCar.CustomFieldAccessor.GetValue(m_veldadexService.ServiceSettings.VeldadexCF_TerminalId) as string;
+                    LiftFloor homeFloor = targetCar.EMSFloor;
                     if (terminalValue == null)
                     {
                         throw new NotSupportedException("The target lift car does not define a terminal number.");
@@ -105,17 +105,17 @@ namespace Singletons
 
                     if (cardData != null)
                     {
-                        if (cardData.Code != null)
+                        if (cardData.CardType != null)
                         {
-                            pinWithoutBadge = cardData.Code.CustomFieldValues.GetValue(m_veldadexService.ServiceSettings.CardSiteCodeField) as string;
-                            if (cardData.Code.CardFormat == null || m_customCardCodec == null)
+                            pinWithoutBadge = cardData.CardType.CustomFieldAccessor.GetValue(m_veldadexService.ServiceSettings.CardSiteCodeField) as string;
+                            if (cardData.CardType.CardFormat == null || m_customCardCodec == null)
                             {
                                 pin = AccessProfileSync.NormalisePin(Convert.ToUInt64(cardId));
                                 IXLAVO.Logging.Log.Write(LogLevel.Debug, "Card is not subject to having any customized card codecs.");
                             }
                             else
                             {
-                                pin = AccessProfileSync.DecodeUsingReader(cardData, pinWithoutBadge, m_customCardCodec);
+                                pin = AccessProfileSync.GetCardValue(cardData, pinWithoutBadge, m_customCardCodec);
                                 if (!String.IsNullOrWhiteSpace(pinWithoutBadge))
                                 {
                                     if (pin.StartsWith(pinWithoutBadge))
@@ -138,15 +138,15 @@ namespace Singletons
                         pin = Convert.ToUInt64(cardId).ToString();
                     }
 
-                    m_veldadexService.VeldadexController.VirtualCardBadgeMessageReceived(
-                        "Virtual Card Badge", pinWithoutBadge, pin, Convert.ToInt32(homeFloor.Address), terminalId, orderingInt, iflrContactless).GetResult();
+                    m_veldadexService.VeldadexApi.SendSwipeAsync(
+                        "Virtual Card Badge", pinWithoutBadge, pin, Convert.ToInt32(homeFloor.Address), terminalId, orderingInt, iflrContactless).GetAwaiter().GetResult();
                 }
             }
             catch (Exception ex)
             {
                 LANModuleBase reader = e.Message.VeldadexIntelligentReaderModule;
                 IXLAVO.Logging.Log.Write(LogLevel.Error,
-                    ex, string.Format("Error while processing virtual card badge swipping from reader {0} (subnetid {1}): {2}", reader?.DisplayNameCalculated, e.Message.VeldadexSubNetID, ex.Message));
+                    ex, string.Format("Error while processing virtual card badge swipping from reader {0} (subnetid {1}): {2}", reader?.Name, e.Message.VeldadexSubNetID, ex.Message));
             }
         }
 

@@ -39,12 +39,12 @@ namespace Singletons
 
             builder = builder.ThenApply(b =>
             {
-                b.Source = context.Source;
-                b.Priority = context.Entry.Priority;
+                b.Actor = context.Actor;
+                b.Priority = context.VeldadexLogEntry.Priority;
                 // The entry time is taken in its own kind (local or UTC) and then stored as UTC,
                 // so records from different sources compare on one clock.
-                DateTimeOffset occurred = new DateTimeOffset(context.Entry.Time);
-                b.OccurredAt = occurred.ToUniversalTime();
+                DateTimeOffset occurred = new DateTimeOffset(context.VeldadexLogEntry.Time);
+                b.TimeGenerated = occurred.ToUniversalTime();
                 b.Transition = MakeTransitionFrom(context);
                 b.Level = MakeLevelFrom(context);
             });
@@ -52,10 +52,10 @@ namespace Singletons
             string description = MessageFor(context);
             // The floor is always set, even when null, so the floor id and entity id fall back to
             // zero instead of keeping stale values.
-            builder.SetFloor(context.LiftFloor);
-            if (context.LiftCar != null)
+            builder.SetFloor(context.Floor);
+            if (context.Car != null)
             {
-                builder.SetCar(context.LiftCar);
+                builder.SetCar(context.Car);
             }
 
             // The description is computed before the floor and car are set but appended last,
@@ -66,7 +66,7 @@ namespace Singletons
 
         private ReviewBase.Transitions MakeTransitionFrom(LiftAccessContext context)
         {
-            string description = context.Entry.Description;
+            string description = context.VeldadexLogEntry.Description;
             // Descriptions are matched exactly against resource strings; any other text, including
             // null, falls through to DoorUnlocked.
             if (description == ResourceStrings.FromMilliseconds(247634))
@@ -96,20 +96,20 @@ namespace Singletons
         {
             var result = new System.Text.StringBuilder();
 
-            if (context.Entry is SessionCloseLogEntry closed) // session close events have a session code to refer back to
+            if (context.VeldadexLogEntry is SessionCloseLogEntry closed) // session close events have a session code to refer back to
             {
                 // A close whose session code is not among the open sessions gets a short message
                 // and no reason details.
-                if (!_service.OpenSessions.ContainsKey(closed.SessionCode))
+                if (!_service.SessionIdToLogEntry.ContainsKey(closed.AccessSessionId))
                 {
-                    result.Append(string.Format(ResourceStrings.FromMilliseconds(248863), closed.SessionCode, closed.SessionCode));
+                    result.Append(string.Format(ResourceStrings.FromMilliseconds(248863), closed.AccessSessionId, closed.AccessSessionId));
                     return result.ToString();
                 }
 
-                result.Append(string.Format(ResourceStrings.FromMilliseconds(248976), closed.SessionCode, closed.Reason.Replace(ResourceStrings.FromMilliseconds(44219), ResourceStrings.FromMilliseconds(13032))));
+                result.Append(string.Format(ResourceStrings.FromMilliseconds(248976), closed.AccessSessionId, closed.AccessClosedReason.Replace(ResourceStrings.FromMilliseconds(44219), ResourceStrings.FromMilliseconds(13032))));
                 // Extra detail for this one reason: the matching start event's description, the
                 // floor and the car, each added only when non-blank.
-                if (closed.Reason == ResourceStrings.FromMilliseconds(249063))
+                if (closed.AccessClosedReason == ResourceStrings.FromMilliseconds(249063))
                 {
                     List<string> parts = new List<string>();
                     int? actionId = closed.ActionId;
@@ -126,18 +126,18 @@ namespace Singletons
                         }
                     }
 
-                    string floorName = context?.LiftFloor?.GetName();
+                    string floorName = context?.Floor?.Name;
 
                     if (!string.IsNullOrWhiteSpace(floorName))
                     {
-                        parts.Add(ResourceStrings.FromMilliseconds(249072) + context.LiftFloor.GetName() + ResourceStrings.FromMilliseconds(10862));
+                        parts.Add(ResourceStrings.FromMilliseconds(249072) + context.Floor.Name + ResourceStrings.FromMilliseconds(10862));
                     }
 
-                    string carName = context?.LiftCar?.GetName();
+                    string carName = context?.Car?.Name;
 
                     if (!string.IsNullOrWhiteSpace(carName))
                     {
-                        parts.Add(ResourceStrings.FromMilliseconds(249131) + context.LiftCar.GetName() + ResourceStrings.FromMilliseconds(10862));
+                        parts.Add(ResourceStrings.FromMilliseconds(249131) + context.Car.Name + ResourceStrings.FromMilliseconds(10862));
                     }
 
                     // The bracketing text is written only when at least one part was found, so an
@@ -149,16 +149,16 @@ namespace Singletons
                         result.Append(ResourceStrings.FromMilliseconds(11049));
                     }
                 }
-            } else if (context.Entry is SessionOpenLogEntry opening) // session open events have all of the information we need
+            } else if (context.VeldadexLogEntry is SessionOpenLogEntry opening) // session open events have all of the information we need
             {
                 // A null user gives a null name, which string.Format renders as empty text.
-                string userName = context?.User?.GetName();
-                result.Append(string.Format(ResourceStrings.FromMilliseconds(249182), opening.SessionCode, userName, opening.Description));
-                string floorName = context?.LiftFloor?.GetName();
+                string userName = context?.User?.Name;
+                result.Append(string.Format(ResourceStrings.FromMilliseconds(249182), opening.SessionId, userName, opening.Description));
+                string floorName = context?.Floor?.Name;
 
                 if (!string.IsNullOrWhiteSpace(floorName))
                 {
-                    result.Append(ResourceStrings.FromMilliseconds(249332) + context.LiftFloor.GetName() + ResourceStrings.FromMilliseconds(10862));
+                    result.Append(ResourceStrings.FromMilliseconds(249332) + context.Floor.Name + ResourceStrings.FromMilliseconds(10862));
                 }
 
                 // Raw codes are read as hexadecimal, for example "1A2F" gives card number 6703;
@@ -184,9 +184,9 @@ namespace Singletons
                     string cabin = opening.Cabin?.Replace(ResourceStrings.FromMilliseconds(44219), ResourceStrings.FromMilliseconds(13032));
                     result.Append(ResourceStrings.FromMilliseconds(249439) + cabin + ResourceStrings.FromMilliseconds(126676));
                 }
-            } else if (context.Entry is UnknownMediaLogEntry unknownMedia) // unknown media events have all of the data that we need
+            } else if (context.VeldadexLogEntry is UnknownMediaLogEntry unknownMedia) // unknown media events have all of the data that we need
             {
-                result.Append(string.Format(ResourceStrings.FromMilliseconds(249488), unknownMedia.Description, unknownMedia.Code, unknownMedia.RawCode, unknownMedia.Floor, unknownMedia.Direction));
+                result.Append(string.Format(ResourceStrings.FromMilliseconds(249488), unknownMedia.Description, unknownMedia.MediaCc, unknownMedia.MediaId, unknownMedia.AreaId, unknownMedia.Direction));
             }
 
             return result.ToString();

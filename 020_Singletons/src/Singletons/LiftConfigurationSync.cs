@@ -38,7 +38,7 @@ namespace Singletons
             });
             _service.OrmSession.CurrentProvider.Submit(startReview.WithTimeGenerated().Build());
 
-            var response = TaskExtensions.GetResult<GetBuildingConfigurationResponse>(_service.ApiClient.GetBuildingConfiguration());
+            var response = TaskExtensions2.GetResult<GetBuildingConfigurationResponse>(_service.VeldadexApi.GetBuildingConfigurationAsync());
             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(250203));
 
             // Step order matters. Areas must be saved as floors before UpdateLiftCars, which looks
@@ -64,7 +64,7 @@ namespace Singletons
         {
             try
             {
-                if (string.IsNullOrEmpty(_service.ServiceSettings.PermissionTypesCustomField))
+                if (string.IsNullOrEmpty(_service.ServiceSettings.VeldadexCF_PermissionGroup_PermissionType))
                 {
                     OnError(ResourceStrings.FromMilliseconds(250371));
                     return;
@@ -72,7 +72,7 @@ namespace Singletons
 
                 var permissionTypes = Enum.GetValues(typeof(Veldadex1KPermissionType)).Cast<Veldadex1KPermissionType>().ToList();
 
-                UpdateCustomFieldDefinition(_service.ServiceSettings.PermissionTypesCustomField, permissionTypes.Select(t => (t.ToString(), t.GetName())), true);
+                UpdateCustomFieldDefinition(_service.ServiceSettings.VeldadexCF_PermissionGroup_PermissionType, permissionTypes.Select(t => (t.ToString(), t.GetName())), true);
             }
             catch (Exception ex)
             {
@@ -84,18 +84,18 @@ namespace Singletons
         {
             // The deck-to-car map is rebuilt from scratch on every sync, so a car whose deck
             // vanished no longer resolves to a deck id.
-            _service.DeckLiftCars.Clear();
+            _service.LiftCarToDeckMap.Clear();
             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(250446));
             // A missing terminal or group setting throws out of the whole sync rather than
             // returning. The remaining steps are skipped and the closing review is never
             // submitted.
-            if (string.IsNullOrEmpty(_service.ServiceSettings.TerminalIdCustomField))
+            if (string.IsNullOrEmpty(_service.ServiceSettings.VeldadexCF_TerminalId))
             {
                 OnError(ResourceStrings.FromMilliseconds(250533));
                 throw new Exception(ResourceStrings.FromMilliseconds(250568));
             }
 
-            if (string.IsNullOrEmpty(_service.ServiceSettings.GroupIdCustomField))
+            if (string.IsNullOrEmpty(_service.ServiceSettings.VeldadexCF_GroupId))
             {
                 OnError(ResourceStrings.FromMilliseconds(250770));
                 throw new Exception(ResourceStrings.FromMilliseconds(250799));
@@ -103,11 +103,11 @@ namespace Singletons
 
             using (var session = _service.OrmSession.GetSession())
             {
-                var communicationService = session.GetObject<CommunicationService>(_service.CommunicationServiceId);
+                var communicationService = session.GetObject<CommunicationService>(_service.ServiceSettings.ID);
                 var updatedLiftCarIds = new List<long>();
                 // Only lift cars under the configured group controllers are loaded. Cars on other
                 // controllers are never matched, updated or deleted here.
-                var groupControllerIds = _service.ServiceSettings.VeldadexGroupControllers.Select(t => (object)t.Controller.ID).ToList();
+                var groupControllerIds = _service.ServiceSettings.ControllerVELDADEXGroupRelationships.Select(t => (object)t.Controller.ID).ToList();
 
                 var liftCars = session.CreateLinqQuery<LiftCar>()
                     .Where(liftCar => groupControllerIds.Contains(liftCar.Controller.ID))
@@ -128,7 +128,7 @@ namespace Singletons
                             continue;
                         }
 
-                        if (string.IsNullOrEmpty(_service.ServiceSettings.DeckTypeCustomField))
+                        if (string.IsNullOrEmpty(_service.ServiceSettings.VeldadexCF_LiftDeckLevel))
                         {
                             throw new Exception(ResourceStrings.FromMilliseconds(250995));
                         }
@@ -139,24 +139,24 @@ namespace Singletons
                         var mode = deck.DeckType == default
                             ? ResourceStrings.FromMilliseconds(184707)
                             : ResourceStrings.FromMilliseconds(251207);
-                        liftCar.NewCustomValueAccessor().SetValue(_service.ServiceSettings.DeckTypeCustomField, mode, CustomFieldDescriptors.FieldType.STRING);
+                        liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_LiftDeckLevel, mode, CustomFieldDescriptors.FieldType.STRING);
                         liftCar.Name = string.Concat(ResourceStrings.FromMilliseconds(251218), deck.Name ?? deck.Id.ToString(), ResourceStrings.FromMilliseconds(162190), mode);
-                        liftCar.CommunicationService = communicationService;
+                        liftCar.SoftwareHLIHandler = communicationService;
                         // Floors are matched on FloorId, the area id as text. This relies on
                         // FetchAreas having already saved the LiftFloor rows during this sync.
-                        liftCar.Floors = session.CreateLinqQuery<LiftFloor>()
+                        liftCar.LiftFloors = session.CreateLinqQuery<LiftFloor>()
                             .Where(floor => deck.AccessibleAreaIds.Select(id => id.ToString()).ToList().Contains(floor.FloorId))
                             .ToList();
-                        liftCar.ConfiguredMode = LiftCar.Mode.PRIVATE;
-                        liftCar.EmsType = LiftCar.EMSTypes.NONE;
+                        liftCar.LiftMode = LiftCar.Mode.HighLevel;
+                        liftCar.EMSType = LiftCar.EMSTypes.EmsCarPanel;
                         // The check digit depends only on the deck id, so it is recomputed on
                         // every sync.
-                        liftCar.CheckDigit = _service.ComputeCheckDigit(deck.Id);
-                        liftCar.NewCustomValueAccessor().SetValue(_service.ServiceSettings.GroupIdCustomField, deck.GroupId.ToString(), CustomFieldDescriptors.FieldType.STRING);
+                        liftCar.EMSLiftNumber = _service.ComputeCheckDigit(deck.Id);
+                        liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, deck.GroupId.ToString(), CustomFieldDescriptors.FieldType.STRING);
                         session.Save(liftCar);
 
                         updatedLiftCarIds.Add(liftCar.ID);
-                        _service.DeckLiftCars.TryAdd(liftCar.ID, deck.Id);
+                        _service.LiftCarToDeckMap.TryAdd(liftCar.ID, deck.Id);
                     }
                     catch (Exception ex)
                     {
@@ -167,8 +167,8 @@ namespace Singletons
                 // Only plain deck cars (EMS type NONE, no terminal id) are pruned here. Area cars
                 // and terminal deck cars are left for UpdateTerminalLiftCars to judge.
                 var staleLiftCars = liftCars.Where(t => !updatedLiftCarIds.Contains(t.ID)
-                                                        && t.EmsType == LiftCar.EMSTypes.NONE
-                                                        && string.IsNullOrEmpty(t.NewCustomValueAccessor().GetValue(_service.ServiceSettings.TerminalIdCustomField) as string))
+                                                        && t.EMSType == LiftCar.EMSTypes.EmsCarPanel
+                                                        && string.IsNullOrEmpty(t.CustomFieldAccessor.GetValue(_service.ServiceSettings.VeldadexCF_TerminalId) as string))
                     .ToList();
                 foreach (var liftCar in staleLiftCars)
                 {
@@ -199,8 +199,8 @@ namespace Singletons
         {
             // Both terminal maps are cleared first. Only terminals rebuilt in this pass resolve
             // afterwards.
-            _service.TerminalDeckLiftCars.Clear();
-            _service.TerminalAreaLiftCars.Clear();
+            _service.LiftCarToCOPMap.Clear();
+            _service.LiftCarToDOPMap.Clear();
             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(251486));
             var session = _service.OrmSession.GetSession();
             var areaLiftCarIds = new List<long>();
@@ -220,12 +220,12 @@ namespace Singletons
                         {
                             var liftCar = CreateAreaLiftCar(session, communicationService, liftCars, terminal, area);
                             areaLiftCarIds.Add(liftCar.ID);
-                            _service.TerminalAreaLiftCars.TryAdd(liftCar.ID, terminal.Id);
+                            _service.LiftCarToDOPMap.TryAdd(liftCar.ID, terminal.Id);
                         }
                     }
                     else if (terminal.Type == ResourceStrings.FromMilliseconds(251627))
                     {
-                        if (string.IsNullOrEmpty(_service.ServiceSettings.DeckTypeCustomField))
+                        if (string.IsNullOrEmpty(_service.ServiceSettings.VeldadexCF_LiftDeckLevel))
                         {
                             throw new Exception(ResourceStrings.FromMilliseconds(251634));
                         }
@@ -241,7 +241,7 @@ namespace Singletons
 
                         var liftCar = CreateDeckLiftCar(session, communicationService, liftCars, terminal, deck);
                         deckLiftCarIds.Add(liftCar.ID);
-                        _service.TerminalDeckLiftCars.TryAdd(liftCar.ID, terminal.Id);
+                        _service.LiftCarToCOPMap.TryAdd(liftCar.ID, terminal.Id);
                     }
                 }
                 catch (Exception ex)
@@ -253,10 +253,10 @@ namespace Singletons
             // An EMS1 car is stale when no area car was rebuilt for it. A NONE car with a terminal
             // id is stale when no terminal deck car was rebuilt. NONE cars without a terminal id
             // were already handled by UpdateLiftCars.
-            var staleLiftCars = liftCars.Where(t => (t.EmsType == LiftCar.EMSTypes.EMS1 && !areaLiftCarIds.Contains(t.ID))
-                                                    || (t.EmsType == LiftCar.EMSTypes.NONE
+            var staleLiftCars = liftCars.Where(t => (t.EMSType == LiftCar.EMSTypes.EmsDestinationPanel && !areaLiftCarIds.Contains(t.ID))
+                                                    || (t.EMSType == LiftCar.EMSTypes.EmsCarPanel
                                                         && !deckLiftCarIds.Contains(t.ID)
-                                                        && !string.IsNullOrEmpty(t.NewCustomValueAccessor().GetValue(_service.ServiceSettings.TerminalIdCustomField) as string)))
+                                                        && !string.IsNullOrEmpty(t.CustomFieldAccessor.GetValue(_service.ServiceSettings.VeldadexCF_TerminalId) as string)))
                 .ToList();
             foreach (var liftCar in staleLiftCars)
             {
@@ -278,17 +278,17 @@ namespace Singletons
                 ResourceStrings.FromMilliseconds(205791),
                 terminal.Name ?? string.Concat(ResourceStrings.FromMilliseconds(252186), terminal.Id.ToString()),
                 ResourceStrings.FromMilliseconds(11049));
-            liftCar.CommunicationService = communicationService;
-            liftCar.ConfiguredMode = LiftCar.Mode.PRIVATE;
-            liftCar.EmsType = LiftCar.EMSTypes.EMS1;
-            liftCar.NewCustomValueAccessor().SetValue(_service.ServiceSettings.TerminalIdCustomField, terminal.Id.ToString(), CustomFieldDescriptors.FieldType.STRING);
+            liftCar.SoftwareHLIHandler = communicationService;
+            liftCar.LiftMode = LiftCar.Mode.HighLevel;
+            liftCar.EMSType = LiftCar.EMSTypes.EmsDestinationPanel;
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_TerminalId, terminal.Id.ToString(), CustomFieldDescriptors.FieldType.STRING);
             // The home floor is null when no floor row has this area id, for example when the area
             // failed in UpdateAreaFloors. Such a car cannot be matched again by
             // FindOrCreateLiftCar.
-            liftCar.HomeFloor = session.CreateLinqQuery<LiftFloor>()
+            liftCar.EMSFloor = session.CreateLinqQuery<LiftFloor>()
                 .FirstOrDefault(floor => floor.FloorId == area.Id.ToString());
             // For area cars the group-id field holds the access block id, not a deck group.
-            liftCar.NewCustomValueAccessor().SetValue(_service.ServiceSettings.GroupIdCustomField, area?.AccessBlockId.ToString(), CustomFieldDescriptors.FieldType.STRING);
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, area?.AccessBlockId.ToString(), CustomFieldDescriptors.FieldType.STRING);
             session.Save(liftCar);
             return liftCar;
         }
@@ -303,7 +303,7 @@ namespace Singletons
             var mode = deck.DeckType == default
                 ? ResourceStrings.FromMilliseconds(184707)
                 : ResourceStrings.FromMilliseconds(251207);
-            liftCar.NewCustomValueAccessor().SetValue(_service.ServiceSettings.DeckTypeCustomField, mode, CustomFieldDescriptors.FieldType.STRING);
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_LiftDeckLevel, mode, CustomFieldDescriptors.FieldType.STRING);
             liftCar.Name = string.Concat(
                 ResourceStrings.FromMilliseconds(251218),
                 deck.Name ?? deck.Id.ToString(),
@@ -312,15 +312,15 @@ namespace Singletons
                 ResourceStrings.FromMilliseconds(118213),
                 terminal.Name ?? string.Concat(ResourceStrings.FromMilliseconds(252195), terminal.Id.ToString()),
                 ResourceStrings.FromMilliseconds(11049));
-            liftCar.CommunicationService = communicationService;
-            liftCar.Floors = session.CreateLinqQuery<LiftFloor>()
+            liftCar.SoftwareHLIHandler = communicationService;
+            liftCar.LiftFloors = session.CreateLinqQuery<LiftFloor>()
                 .Where(floor => deck.AccessibleAreaIds.Select(id => id.ToString()).ToList().Contains(floor.FloorId))
                 .ToList();
-            liftCar.ConfiguredMode = LiftCar.Mode.PRIVATE;
-            liftCar.EmsType = LiftCar.EMSTypes.NONE;
-            liftCar.NewCustomValueAccessor().SetValue(_service.ServiceSettings.TerminalIdCustomField, terminal.Id.ToString(), CustomFieldDescriptors.FieldType.STRING);
-            liftCar.NewCustomValueAccessor().SetValue(_service.ServiceSettings.GroupIdCustomField, deck?.GroupId.ToString(), CustomFieldDescriptors.FieldType.STRING);
-            liftCar.CheckDigit = _service.ComputeCheckDigit(deck.Id);
+            liftCar.LiftMode = LiftCar.Mode.HighLevel;
+            liftCar.EMSType = LiftCar.EMSTypes.EmsCarPanel;
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_TerminalId, terminal.Id.ToString(), CustomFieldDescriptors.FieldType.STRING);
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, deck?.GroupId.ToString(), CustomFieldDescriptors.FieldType.STRING);
+            liftCar.EMSLiftNumber = _service.ComputeCheckDigit(deck.Id);
             session.Save(liftCar);
             return liftCar;
         }
@@ -338,12 +338,12 @@ namespace Singletons
             {
                 // Convert.ToInt32 turns a null id into 0, so an unmapped group or access block
                 // ends up in the throw below.
-                controllerId = Convert.ToInt32(_service.ServiceSettings.VeldadexGroupControllers.FirstOrDefault(t => t.VeldadexGroupId == deck.GroupId)?.Controller?.ID);
+                controllerId = Convert.ToInt32(_service.ServiceSettings.ControllerVELDADEXGroupRelationships.FirstOrDefault(t => t.GroupId == deck.GroupId)?.Controller?.ID);
                 description = string.Format(ResourceStrings.FromMilliseconds(252204), deck.GroupId);
             }
             else if (area != null)
             {
-                controllerId = Convert.ToInt32(_service.ServiceSettings.AccessBlockControllers.FirstOrDefault(t => t.AccessBlockId == area.AccessBlockId)?.Controller?.ID);
+                controllerId = Convert.ToInt32(_service.ServiceSettings.ControllerVELDADEXAccessBlockRelationships.FirstOrDefault(t => t.AccessBlock == area.AccessBlockId)?.Controller?.ID);
                 description = string.Format(ResourceStrings.FromMilliseconds(252225), area.AccessBlockId);
             }
 
@@ -366,9 +366,9 @@ namespace Singletons
                 var areaId = area.Id.ToString();
                 // An area car matches only when both its home floor and its stored terminal id
                 // agree.
-                liftCar = controllerLiftCars?.Where(t => t.HomeFloor != null
-                                                         && t.HomeFloor.FloorId == areaId
-                                                         && (t.NewCustomValueAccessor().GetValue(_service.ServiceSettings.TerminalIdCustomField) as string) == terminalId)
+                liftCar = controllerLiftCars?.Where(t => t.EMSFloor != null
+                                                         && t.EMSFloor.FloorId == areaId
+                                                         && (t.CustomFieldAccessor.GetValue(_service.ServiceSettings.VeldadexCF_TerminalId) as string) == terminalId)
                     .FirstOrDefault();
             }
 
@@ -378,7 +378,7 @@ namespace Singletons
                 liftCar.Controller = session.GetObject<Veldadex1KController>(controllerId);
                 // The address comes from the allocator for the new car's controller address, so it
                 // is unique among lift cars under that allocation.
-                var address = ControllerIdAllocator.FindAllocatedId(session, (ushort)liftCar.ControllerAddress, typeof(LiftCar));
+                var address = ControllerIdAllocator.FindAllocatedId(session, (ushort)liftCar.Number, typeof(LiftCar));
                 liftCar.Address = address;
             }
 
@@ -405,21 +405,21 @@ namespace Singletons
 
                 // Presets are cleared and rebuilt rather than merged, so values the vendor no
                 // longer reports disappear.
-                customFieldDefinition.TextPresets.Clear();
+                customFieldDefinition.Presets.Clear();
                 if (includeBlank)
                 {
                     var blankPreset = new CustomFieldTextPreset();
-                    blankPreset.TextTag = "";
-                    blankPreset.TextValue = ResourceStrings.FromMilliseconds(252567);
-                    customFieldDefinition.TextPresets.Add(blankPreset);
+                    blankPreset.Value = "";
+                    blankPreset.DisplayText = ResourceStrings.FromMilliseconds(252567);
+                    customFieldDefinition.Presets.Add(blankPreset);
                 }
 
                 foreach (var textValue in textPresets)
                 {
                     var presetToAdd = new CustomFieldTextPreset();
-                    presetToAdd.TextTag = textValue.textTag;
-                    presetToAdd.TextValue = textValue.textValue;
-                    customFieldDefinition.TextPresets.Add(presetToAdd);
+                    presetToAdd.Value = textValue.textTag;
+                    presetToAdd.DisplayText = textValue.textValue;
+                    customFieldDefinition.Presets.Add(presetToAdd);
                 }
 
                 session.Save(customFieldDefinition);
@@ -552,7 +552,7 @@ namespace Singletons
         {
             try
             {
-                if (string.IsNullOrEmpty(_service.ServiceSettings.LanguagesCustomField))
+                if (string.IsNullOrEmpty(_service.ServiceSettings.KONECF_Language))
                 {
                     OnError(ResourceStrings.FromMilliseconds(252933));
                     return;
@@ -560,8 +560,8 @@ namespace Singletons
 
                 // Languages come from a separate API call, not from the building configuration. A
                 // failure there only skips this field.
-                var languages = TaskExtensions.GetResult<List<Language>>(_service.ApiClient.GetLanguages());
-                UpdateCustomFieldDefinition(_service.ServiceSettings.LanguagesCustomField, languages.Select(l => (l.Code ?? "", l.Key)).ToList(), true);
+                var languages = TaskExtensions2.GetResult<List<Language>>(_service.VeldadexApi.GetLanguagesAsync());
+                UpdateCustomFieldDefinition(_service.ServiceSettings.KONECF_Language, languages.Select(l => (l.Code ?? "", l.Key)).ToList(), true);
             }
             catch (Exception ex)
             {
@@ -596,14 +596,14 @@ namespace Singletons
             {
                 // The action cache is filled before the settings checks, so it is current even
                 // when the custom field is unset or includeActions is false.
-                _service.Actions.Clear();
+                _service.ActionsMap.Clear();
                 Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(253013));
                 foreach (var action in response.Actions)
                 {
-                    _service.Actions.TryAdd(action.ID, action);
+                    _service.ActionsMap.TryAdd(action.ID, action);
                 }
 
-                if (string.IsNullOrWhiteSpace(_service.ServiceSettings.ActionsCustomField))
+                if (string.IsNullOrWhiteSpace(_service.ServiceSettings.KONECF_AccessRight_Actions))
                 {
                     OnError(ResourceStrings.FromMilliseconds(253104));
                     return;
@@ -621,7 +621,7 @@ namespace Singletons
                 // The last preset combines every action id in one tag. No blank entry is added for
                 // this field.
                 actions.Add((actionString, ResourceStrings.FromMilliseconds(253157)));
-                UpdateCustomFieldDefinition(_service.ServiceSettings.ActionsCustomField, actions, false);
+                UpdateCustomFieldDefinition(_service.ServiceSettings.KONECF_AccessRight_Actions, actions, false);
             }
             catch (Exception ex)
             {
@@ -635,8 +635,8 @@ namespace Singletons
         /// </summary>
         private void UpdateAreaFloors(List<Area> areas)
         {
-            _service.FloorsById.Clear();
-            _service.AreaFloors.Clear();
+            _service.LiftFloorMap.Clear();
+            _service.LiftFloorIdToAreaId.Clear();
             // With no areas, the caches are emptied but no floor is deleted. An empty response
             // never wipes existing floors.
             if (!areas.Any())
@@ -647,8 +647,8 @@ namespace Singletons
             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(253184));
             using (var session = _service.OrmSession.GetSession())
             {
-                var communicationService = session.GetObject<CommunicationService>(_service.CommunicationServiceId);
-                var accessBlockControllerIds = _service.ServiceSettings.AccessBlockControllers.Select(t => (object)t.Controller.ID).ToList();
+                var communicationService = session.GetObject<CommunicationService>(_service.ServiceSettings.ID);
+                var accessBlockControllerIds = _service.ServiceSettings.ControllerVELDADEXAccessBlockRelationships.Select(t => (object)t.Controller.ID).ToList();
                 var floors = session.CreateLinqQuery<LiftFloor>()
                     .Where(floor => accessBlockControllerIds.Contains(floor.Controller.ID))
                     .ToList();
@@ -657,7 +657,7 @@ namespace Singletons
                 {
                     try
                     {
-                        var controller = _service.ServiceSettings.AccessBlockControllers.FirstOrDefault(t => t.AccessBlockId == area.AccessBlockId)?.Controller;
+                        var controller = _service.ServiceSettings.ControllerVELDADEXAccessBlockRelationships.FirstOrDefault(t => t.AccessBlock == area.AccessBlockId)?.Controller;
                         if (controller == null)
                         {
                             throw new Exception(string.Format(ResourceStrings.FromMilliseconds(253275), area.AccessBlockId));
@@ -681,8 +681,8 @@ namespace Singletons
                         session.Save(floor);
                         // TryAdd keeps the first entry, so a repeated area id does not overwrite
                         // the cached floor.
-                        _service.FloorsById.TryAdd(floor.FloorId, floor);
-                        _service.AreaFloors.TryAdd(floor.ID, area.Id);
+                        _service.LiftFloorMap.TryAdd(floor.FloorId, floor);
+                        _service.LiftFloorIdToAreaId.TryAdd(floor.ID, area.Id);
                     }
                     catch (Exception ex)
                     {

@@ -20,15 +20,9 @@ namespace Singletons
 }
 namespace Singletons {
     public static class LiftReviewExtensions {
-        public static ReviewBuilder SetFloor(this ReviewBuilder builder, IXLAVO.Integriti.DbObjects.LiftFloor floor) {
-            // A null floor gives floor id 0 and entity id 0, since a missing area also resolves to
-            // the default.
-            builder.FloorId = floor != null ? floor.ID : 0L;
-            return builder.WithEntityId((floor?.Area?.ID).GetValueOrDefault());
-        }
         public static ReviewBuilder SetCar(this ReviewBuilder builder, IXLAVO.Integriti.DbObjects.LiftCar car) {
             // A null car gives a lift car id of 0.
-            builder.LiftCarId = car != null ? car.ID : 0L;
+            builder.Entity_5_ID = car != null ? car.ID : 0L;
             return builder;
         }
     }

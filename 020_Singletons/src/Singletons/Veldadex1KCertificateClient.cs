@@ -31,7 +31,7 @@ namespace Singletons
         {
             var h = new SecureServiceClient();
 
-            h.DNSserver = properties.Veldadex1KServerDNS;
+            h.DNSserver = properties.Host;
             h.IPport = 443;
             h.ResourceName = properties.Veldadex1KApiRoot + ResourceStrings.FromMilliseconds(246987);
             h.ResourceRoot = "";
@@ -93,7 +93,7 @@ namespace Singletons
                 // A renewal reloads the stored key pair, so the new CSR is signed with the same
                 // key as the existing certificate. A 2048-bit key is created here first and then
                 // replaced by the imported parameters.
-                rsaProvider.FromXmlString(Veldadex1KCertificateService.ComputeDigestOf(settings.EncryptedPrivateKey));
+                rsaProvider.FromXmlString(Veldadex1KCertificateService.ComputeDigestOf(settings.SerialisedPrivateKey));
 
                 // Any reply under 50 characters, including null or empty, gives null here without
                 // logging, unlike RequestCertificate.
@@ -105,11 +105,11 @@ namespace Singletons
 
                 var args = new CertificateRequest();
                 args.bCaCertIsFresh = false;
-                args.SignedCertificate_p7 = settings.SignedCertificate_p7;
+                args.SignedCertificate_p7 = settings.SerialisedCACertificate;
                 args.CACertificates = signResult;
                 args.PrivateKeyProvider = rsaProvider;
-                args.CompanyName = settings.CompanyName;
-                args.ClientID = settings.ClientID;
+                args.CompanyName = settings.CertificateCompanyName;
+                args.ClientID = settings.CertificateClientID;
                 return ConvertSuccessSignResultToDTO(args, false);
             }
         }
@@ -198,12 +198,12 @@ namespace Singletons
 
             var result = new IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KCertificateDetails();
             result.CertificateName = ResourceStrings.FromMilliseconds(245051);
-            result.CACertificates = signResult.CACertificates;
+            result.SerialisedCertificate = signResult.CACertificates;
             result.CACertificateIssuer = cert.Issuer;
-            result.CACertificateExpiry = cert.NotAfter;
+            result.CertificateExpiryDate = cert.NotAfter;
             // ToXmlString(true) includes the private parameters, so the full key is what gets
             // digested and stored.
-            result.EncryptedPrivateKey = Veldadex1KCertificateService.ComputeDigest(signResult.PrivateKeyProvider.ToXmlString(true));
+            result.SerialisedPrivateKey = Veldadex1KCertificateService.ComputeDigest(signResult.PrivateKeyProvider.ToXmlString(true));
             result.CompanyName = signResult.CompanyName;
             result.ClientID = signResult.ClientID;
 
@@ -243,7 +243,7 @@ namespace Singletons
         private string DigitalySignRenew(IXLAVO.Integriti.Common.Communication.Veldadex1KServiceData service, RSACryptoServiceProvider rsaProvider)
         {
             X509Certificate2 clientCertificate = Veldadex1KCertificateService.ExtractPfxCertificate(service);
-            string csr = GenerateCsr(service.CompanyName, service.ClientID, rsaProvider);
+            string csr = GenerateCsr(service.CertificateCompanyName, service.CertificateClientID, rsaProvider);
             ResetHTTPInterface(RequestMessage.RequestType.Post, RequestMessage.DataFormat.x_www_form_urlencoded, RequestMessage.MediaType.server_status_json, ResourceStrings.FromMilliseconds(241658), ResourceStrings.FromMilliseconds(245068));
 
             using (var request = new RequestMessage(veldadex1kHandler))

@@ -19,24 +19,24 @@ namespace Singletons
 
         public static void ValidateServiceData(Veldadex1KServiceData serviceData)
         {
-            if (String.IsNullOrWhiteSpace(serviceData.CertificateBase64Encoded))
+            if (String.IsNullOrWhiteSpace(serviceData.SerialisedCertificate))
             {
                 throw new InvalidOperationException("Service data is missing certificate field.");
             }
 
 
-            if (DateTime.Now > serviceData.ExpirationDate)
+            if (DateTime.Now > serviceData.CertificateExpiryDate)
             {
-                throw new InvalidOperationException($"The service data expired on {serviceData.ExpirationDate}.");
+                throw new InvalidOperationException($"The service data expired on {serviceData.CertificateExpiryDate}.");
             }
         }
 
         public static bool IsRecentlyIssued(Veldadex1KServiceData serviceData)
         {
-            var expired = (serviceData.ExpirationDate > DateTime.Now)
-                && ((serviceData.ExpirationDate - DateTime.Now).TotalDays < 14);
+            var expired = (serviceData.CertificateExpiryDate > DateTime.Now)
+                && ((serviceData.CertificateExpiryDate - DateTime.Now).TotalDays < 14);
 
-            Logger.Instance().Log(LogLevel.DEBUG, $"IsValidServiceData::ExpirationDate={serviceData.ExpirationDate} Now={DateTime.Now} DaysLeft={(serviceData.ExpirationDate - DateTime.Now).TotalDays} IsValidDate={expired}.");
+            Log.Write(LogLevel.DEBUG, $"IsValidServiceData::ExpirationDate={serviceData.CertificateExpiryDate} Now={DateTime.Now} DaysLeft={(serviceData.CertificateExpiryDate - DateTime.Now).TotalDays} IsValidDate={expired}.");
             return expired;
         }
 
@@ -59,7 +59,7 @@ namespace Singletons
 
             if (certificateReponse != null)
             {
-                VeldadexElevatorService2.GetByKey(settings.ProtocolCode).UpdateCertificate(certificateReponse);
+                VeldadexElevatorService2.GetByKey(settings.Name).UpdateCertificate(certificateReponse);
             }
 
             return certificateReponse != null;
@@ -81,7 +81,7 @@ namespace Singletons
 
             if (certificateReponse != null)
             {
-                VeldadexElevatorService2.GetByKey(settings.ProtocolCode).UpdateCertificate(certificateReponse);
+                VeldadexElevatorService2.GetByKey(settings.Name).UpdateCertificate(certificateReponse);
             }
 
             return certificateReponse != null;
@@ -89,19 +89,19 @@ namespace Singletons
 
         public static X509Certificate2 ExtractPfxCertificate(Veldadex1KServiceData data)
         {
-            var decoded = Convert.FromBase64String(data.CertificateBase64Encoded);
+            var decoded = Convert.FromBase64String(data.SerialisedCertificate);
             var cms = new SignedCms();
             cms.Decode(decoded);
 
             if (cms.Certificates.Count == 0)
             {
-                Logger.Instance().Log(LogLevel.DEBUG, "DecodeHex #Certificates=0");
+                Log.Write(LogLevel.DEBUG, "DecodeHex #Certificates=0");
                 return null;
             }
             X509Certificate2 clientCertificate = cms.Certificates[0];
-            Logger.Instance().Log(LogLevel.DEBUG, $"DecodeHex Certificate=Thumbprint:{clientCertificate.Thumbprint} Issuer:{clientCertificate.Issuer} Subject: {clientCertificate.Subject} HasPrivateKey: {clientCertificate.HasPrivateKey}");
+            Log.Write(LogLevel.DEBUG, $"DecodeHex Certificate=Thumbprint:{clientCertificate.Thumbprint} Issuer:{clientCertificate.Issuer} Subject: {clientCertificate.Subject} HasPrivateKey: {clientCertificate.HasPrivateKey}");
             var rsa = new RSACryptoServiceProvider();
-            rsa.FromXmlString(ComputeDigestOf(data.PrivateKeyEncrypted));
+            rsa.FromXmlString(ComputeDigestOf(data.SerialisedPrivateKey));
 
             return new X509Certificate2(clientCertificate.CopyWithPrivateKey(rsa).Export(X509ContentType.Pfx));
         }
@@ -125,9 +125,9 @@ namespace Singletons
             var b64Hash = Convert.FromBase64String(decodedCert);
             var hashBytes = SHA256.Create().ComputeHash(b64Hash).Take(8);
 
-            if (!HexHelper.HexToBytes(data.DataForGeneratingCertificate).SequenceEqual(hashBytes))
+            if (!Annotations.HexHelper.FromHex(data.DataForGeneratingCertificate).SequenceEqual(hashBytes))
             {
-                Logger.Instance().Log(LogLevel.WARNING, $"ValidateCertificate NOT EQUAL data.DataForGeneratingCertificate={data.DataForGeneratingCertificate} hashBytes={HexHelper.BytesToHex(hashBytes.ToArray())}.");
+                Log.Write(LogLevel.WARNING, $"ValidateCertificate NOT EQUAL data.DataForGeneratingCertificate={data.DataForGeneratingCertificate} hashBytes={Annotations.HexHelper.ToHex(hashBytes.ToArray())}.");
                 return false;
             }
 

@@ -9,6 +9,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Util;
+using IXLAVO.Logging;
 
 namespace Singletons
 {
@@ -99,15 +100,15 @@ namespace Singletons
         private void StartupAcknowledgement()
         {
             var connection = new VeldadexApiConnection(new Uri(string.Format("https://{0}:{1}", m_Veldadex1000ElevatorIntegrationServiceSettings.Host, m_Veldadex1000ElevatorIntegrationServiceSettings.Port)));
-            connection.Timeout = m_Veldadex1000ElevatorIntegrationServiceSettings.RequestTimeout;
-            connection.ClientId = m_ClientData.ClientId;
+            connection.Timeout = m_Veldadex1000ElevatorIntegrationServiceSettings.CommTimeout;
+            connection.ClientId = m_ClientData.CertificateClientID;
 
             // Without a client certificate no stream can authenticate, so startup stops here. It
             // creates no watchers, changes no warning and starts no timer.
             X509Certificate2 cert = Veldadex1KCertificateService.ExtractPfxCertificate(m_ClientData);
             if (cert == null)
             {
-                Logger.LogError(string.Format("Failed to start up acknowledgement communication as they certificate was not found in the machines trusted roots {0}. {1}", m_Veldadex1000ElevatorIntegrationServiceSettings.Name, "Please configure the Integriti Service Modifier accordingly to supply the certificate."));
+                Log.Write(LogLevel.Error, string.Format("Failed to start up acknowledgement communication as they certificate was not found in the machines trusted roots {0}. {1}", m_Veldadex1000ElevatorIntegrationServiceSettings.Name, "Please configure the Integriti Service Modifier accordingly to supply the certificate."));
                 return;
             }
 
@@ -117,15 +118,15 @@ namespace Singletons
             CommunicationService service;
             // The service record is read through a short-lived copy of the session, which is
             // disposed before any network call.
-            using (var session = this.m_Session.CreateCopy())
+            using (var session = this.m_Session.GetSession())
             {
-                service = session.GetObject<CommunicationService>(m_Veldadex1000ElevatorIntegrationServiceSettings.IntegrationServiceId);
+                service = session.GetObject<CommunicationService>(m_Veldadex1000ElevatorIntegrationServiceSettings.ID);
             }
 
             try
             {
                 // Duplicate deck ids are removed so that each stream is watched only once.
-                var deckIds = TaskExtensions.GetResult(this.m_Channel.GetBuildingConfigurationAsync()).Decks
+                var deckIds = TaskExtensions2.GetResult(this.m_Channel.GetBuildingConfigurationAsync()).Decks
                     .Select(d => d.Id)
                     .Distinct()
                     .ToList();
@@ -147,24 +148,24 @@ namespace Singletons
                 // communicating" warning is cleared.
                 var warning = new IntegrationWarning();
 
-                warning.SetReferencedObject(service);
-                warning.SetWarningType(WarningType.IntegrationServiceNotCommunicating);
+                warning.AffectedCommunicationHandler = service;
+                warning.WarningType = WarningType.IntegrationServiceNotCommunicating;
 
-                WarningCache.Instance.ClearAndRemove(warning);
+                WarningCache.Instance.ClearWarnings(warning);
             }
             catch (Exception e)
             {
-                Logger.LogError(e, "{cLogPrefix}Failed to start up acknowledgement communication.");
+                Log.Write(LogLevel.Error, e, "{cLogPrefix}Failed to start up acknowledgement communication.");
 
                 // Raises a critical "not communicating" warning for the service and returns, so
                 // the timer is never created.
                 var warning = new IntegrationWarning();
 
-                warning.SetReferencedObject(service);
-                warning.SetWarningPriority(WarningPriority.Critical);
-                warning.SetWarningType(WarningType.IntegrationServiceNotCommunicating);
+                warning.AffectedCommunicationHandler = service;
+                warning.Priority = WarningPriority.Critical;
+                warning.WarningType = WarningType.IntegrationServiceNotCommunicating;
 
-                WarningCache.Instance.ClearAndAdd(warning);
+                WarningCache.Instance.AddOrUpdateWarning(warning);
 
                 return;
             }
@@ -244,7 +245,7 @@ namespace Singletons
             // The list is non-empty here, so LastOrDefault never returns null.
             var lastResponse = responses.LastOrDefault();
 
-            this.m_Service.ServiceControl.LatestResponseDateTime = this.m_Service.ServiceControl.LatestResponseDateTime.Min(lastResponse.EventDateTime);
+            this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp = this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp.Min(new DateTimeOffset(lastResponse.Time));
 
             // Refreshed is raised before AccessLogReceived, and it is raised even when no
             // access-log listener is attached.
@@ -258,7 +259,7 @@ namespace Singletons
                 return;
             }
 
-            handler.Invoke(this, new AccessLogEventArgs2 { Entries = responses });
+            handler.Invoke(this, new AccessLogEventArgs2 { LogMaterials = responses });
         }
 
         /// <summary>

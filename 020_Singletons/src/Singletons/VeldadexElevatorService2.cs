@@ -142,28 +142,28 @@ namespace Singletons
             var oldStateInfo = this.RunningStateInfo;
             // With both features disabled the service reports Stopped. With only one enabled, that
             // worker's state is reported as it is.
-            if (!this.ServiceSettings.AccessLogMonitoringEnabled && !this.ServiceSettings.AccessProfileSyncEnabled)
+            if (!this.ServiceSettings.ReviewLogger_Enabled && !this.ServiceSettings.UserSync_Enabled)
             {
                 this.RunningState = RunningStates.Stopped;
                 this.RunningStateInfo = ResourceStrings.FromMilliseconds(183833);
             }
-            else if (!this.ServiceSettings.AccessLogMonitoringEnabled)
+            else if (!this.ServiceSettings.ReviewLogger_Enabled)
             {
-                this.RunningState = this.UserSync.State;
-                this.RunningStateInfo = string.Format(ResourceStrings.FromMilliseconds(183892), this.UserSync.State).JoinWith(ResourceStrings.FromMilliseconds(158974), this.UserSync.StateInfo)
+                this.RunningState = this.UserSync.RunningState;
+                this.RunningStateInfo = string.Format(ResourceStrings.FromMilliseconds(183892), this.UserSync.RunningState).JoinWith(ResourceStrings.FromMilliseconds(158974), this.UserSync.RunningStateInfo)
                     + ResourceStrings.FromMilliseconds(183917);
             }
-            else if (!this.ServiceSettings.AccessProfileSyncEnabled)
+            else if (!this.ServiceSettings.UserSync_Enabled)
             {
-                this.RunningState = _accessLogWatcher.State;
-                this.RunningStateInfo = string.Format(ResourceStrings.FromMilliseconds(183966), _accessLogWatcher.State).JoinWith(ResourceStrings.FromMilliseconds(158974), _accessLogWatcher.StateInfo);
+                this.RunningState = _accessLogWatcher.RunningState;
+                this.RunningStateInfo = string.Format(ResourceStrings.FromMilliseconds(183966), _accessLogWatcher.RunningState).JoinWith(ResourceStrings.FromMilliseconds(158974), _accessLogWatcher.RunningStateInfo);
             }
             else
             {
                 // With both features enabled: Running needs both workers running, one running
                 // gives Warning, and neither running gives Error.
-                var userSyncRunning = this.UserSync.State == RunningStates.Running;
-                var watcherRunning = _accessLogWatcher.State == RunningStates.Running;
+                var userSyncRunning = this.UserSync.RunningState == RunningStates.Running;
+                var watcherRunning = _accessLogWatcher.RunningState == RunningStates.Running;
                 if (userSyncRunning && watcherRunning)
                 {
                     this.RunningState = RunningStates.Running;
@@ -177,8 +177,8 @@ namespace Singletons
                     this.RunningState = RunningStates.Error;
                 }
 
-                this.RunningStateInfo = string.Format(ResourceStrings.FromMilliseconds(183892), this.UserSync.State).JoinWith(ResourceStrings.FromMilliseconds(158974), this.UserSync.StateInfo)
-                    + string.Format(ResourceStrings.FromMilliseconds(184041), _accessLogWatcher.State).JoinWith(ResourceStrings.FromMilliseconds(158974), _accessLogWatcher.StateInfo);
+                this.RunningStateInfo = string.Format(ResourceStrings.FromMilliseconds(183892), this.UserSync.RunningState).JoinWith(ResourceStrings.FromMilliseconds(158974), this.UserSync.RunningStateInfo)
+                    + string.Format(ResourceStrings.FromMilliseconds(184041), _accessLogWatcher.RunningState).JoinWith(ResourceStrings.FromMilliseconds(158974), _accessLogWatcher.RunningStateInfo);
             }
 
             if (oldRunningState != this.RunningState || oldStateInfo != this.RunningStateInfo) this.ChangeStateAndTransition(this.RunningState, this.RunningStateInfo);
@@ -190,7 +190,7 @@ namespace Singletons
             // start-up fails. Keys compare case-insensitively and TryAdd keeps the first instance
             // stored under a daemon name, so a later instance with the same name is not
             // registered.
-            _serviceInstances.TryAdd(this.ServiceSettings.DaemonName, this);
+            _serviceInstances.TryAdd(this.ServiceSettings.Name, this);
             try
             {
                 // Reset runs first so a restart unsubscribes the message handler and stops both
@@ -208,17 +208,17 @@ namespace Singletons
                     Veldadex1KCertificateService.ValidateServiceData(this.VeldadexServiceStatusData);
                 }
 
-                if (this.ServiceSettings.AccessLogMonitoringEnabled)
+                if (this.ServiceSettings.ReviewLogger_Enabled)
                 {
                     _accessLogWatcher.Start();
                 }
 
-                if (this.ServiceSettings.AccessProfileSyncEnabled)
+                if (this.ServiceSettings.UserSync_Enabled)
                 {
                     // Profile sync needs at least one group or access-block controller. With
                     // neither, the service reports Error but still returns true and stays
                     // subscribed.
-                    if (this.ServiceSettings.GroupControllers.Select(r => r.Controller).Any() || this.ServiceSettings.AccessBlockControllers.Select(r => r.Controller).Any())
+                    if (this.ServiceSettings.ControllerVELDADEXGroupRelationships.Select(r => r.Controller).Any() || this.ServiceSettings.ControllerVELDADEXAccessBlockRelationships.Select(r => r.Controller).Any())
                     {
                         this.UserSync.Start();
                     }
@@ -253,12 +253,12 @@ namespace Singletons
             base.Start(serviceSettings, databaseManager);
             using (var session = this.context.GetSession())
             {
-                var service = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(this.ServiceSettings.Id);
+                var service = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(this.ServiceSettings.ID);
                 if (service == null) return;
 
                 // Empty stored settings, or settings that cannot be deserialized, both start from
                 // fresh status data. The failure is logged instead of aborting the start.
-                if (string.IsNullOrEmpty(service.Details.Settings))
+                if (string.IsNullOrEmpty(service.Status?.ServiceData))
                 {
                     this.VeldadexServiceStatusData = new IXLAVO.Integriti.Common.Communication.Veldadex1KServiceData();
                 }
@@ -266,25 +266,25 @@ namespace Singletons
                 {
                     try
                     {
-                        this.VeldadexServiceStatusData = SerializeHelper.DeserializeItem<IXLAVO.Integriti.Common.Communication.Veldadex1KServiceData>(service.Details.Settings);
+                        this.VeldadexServiceStatusData = SerializeHelper.DeserializeItem<IXLAVO.Integriti.Common.Communication.Veldadex1KServiceData>(service.Status?.ServiceData);
                     }
                     catch (Exception e)
                     {
                         this.VeldadexServiceStatusData = new IXLAVO.Integriti.Common.Communication.Veldadex1KServiceData();
-                        Log.Exception(LogLevel.Error, e, string.Format(ResourceStrings.FromMilliseconds(184514), ResourceStrings.FromMilliseconds(184672), this.ServiceSettings.Name, this.ServiceSettings.Id));
+                        Log.Exception(LogLevel.Error, e, string.Format(ResourceStrings.FromMilliseconds(184514), ResourceStrings.FromMilliseconds(184672), this.ServiceSettings.Name, this.ServiceSettings.ID));
                     }
                 }
 
-                if (this.ServiceSettings.CustomEnhancementReference != null)
+                if (this.ServiceSettings.CardCodecSerialized != null)
                 {
-                    this.ServiceSettings.CustomEnhancement = session.GetObject(this.ServiceSettings.CustomEnhancementReference.TypeName, this.ServiceSettings.CustomEnhancementReference.Key) as CustomEnhancement;
+                    this.ServiceSettings.UserSync_CardCodec = session.GetObject(this.ServiceSettings.CardCodecSerialized.Type, this.ServiceSettings.CardCodecSerialized.ID) as CustomEnhancement;
                 }
 
                 // All three objects share the same status data instance, so changes made by any of
                 // them are included when that data is serialized and published.
                 this.VeldadexApi = new Veldadex1KClient(this.ServiceSettings, this.VeldadexServiceStatusData, this);
-                this.UserSync = new AccessProfileSync(this, this.ParentController, this.VeldadexServiceStatusData);
-                _accessLogWatcher = new AccessLogWatcher(this, this.OrmSession, this.ParentController, this.VeldadexServiceStatusData);
+                this.UserSync = new AccessProfileSync(this, this.VeldadexApi, this.VeldadexServiceStatusData);
+                _accessLogWatcher = new AccessLogWatcher(this, this.OrmSession, this.VeldadexApi, this.VeldadexServiceStatusData);
             }
         }
 
@@ -355,7 +355,7 @@ namespace Singletons
             int liveMode = !string.Equals(sourceId, ResourceStrings.FromMilliseconds(184707)) ? 1 : 0;
             string carHostAddressFormat = ResourceStrings.FromMilliseconds(184718);
             string post = bcIp.ToString(ResourceStrings.FromMilliseconds(184741));
-            byte pre = veldadexLiftCar.BlockNum;
+            byte pre = veldadexLiftCar.EMSLiftNumber;
             // The result must parse as an int, so the formatted controller id, block number and
             // mode together have to fit in the int range.
             return int.Parse(string.Format(carHostAddressFormat, post, pre.ToString(ResourceStrings.FromMilliseconds(184741)), liveMode));
@@ -369,7 +369,7 @@ namespace Singletons
         {
             if (!(kal is SessionOpenLogEntry sessionOpen))
             {
-                _ = kal is SessionCloseLogEntry closeEntry && this.SessionIdToLogEntry.TryRemove(closeEntry.SessionId, out var _);
+                _ = kal is SessionCloseLogEntry closeEntry && this.SessionIdToLogEntry.TryRemove(closeEntry.AccessSessionId, out var _);
                 return;
             }
 
@@ -378,8 +378,8 @@ namespace Singletons
 
         internal void UpdateCertificate(global::IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KCertificateDetails al)
         {
-            Log.Write(LogLevel.Debug, string.Format("Certificate details have been received: {0}", al.Thumbprint));
-            this.VeldadexServiceStatusData.UpdateCertificateData(al);
+            Log.Write(LogLevel.Debug, string.Format("Certificate details have been received: {0}", al.CertificateThumbprint));
+            this.VeldadexServiceStatusData.UpdateCertificateDetails(al);
             this.RaiseNotification(new ServiceDataEventArgs(this.settings.ID, SerializeHelper.SerializeItem(this.VeldadexServiceStatusData)));
         }
 
@@ -390,7 +390,7 @@ namespace Singletons
             review.Level = ReviewBase.Levels.Information;
             review.Transition = ReviewBase.Transitions.CommunicationServiceStateChanged;
             review.Description = this.settings.Name + ResourceStrings.FromMilliseconds(162190);
-            review.ServerName = this.context.Server.Name;
+            review.ServerName = this.context.ServerInstance.Name;
         }
     }
 }

@@ -5,7 +5,7 @@ using IXLAVO.ORM;
 namespace IXLAVO.Integriti.SharedTypes.DTO
 {
     /// <summary>A VELDADEX 1K client certificate as the service stores it (Veldadex1KServiceData.UpdateCertificateDetails).</summary>
-    public class Veldadex1KCertificateDetails
+    public partial class Veldadex1KCertificateDetails
     {
         public string SerialisedCACertificate { get; set; }
         public DateTime CertificateExpiryDate { get; set; }
@@ -51,7 +51,7 @@ namespace IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociation
         public TypedIdentifier ControllerSerialised { get; set; }
     }
 
-    public class VeldadexGroupControllerRelationship : Veldadex1KControllerRelationship
+    public partial class VeldadexGroupControllerRelationship : Veldadex1KControllerRelationship
     {
         public int GroupId { get; set; }
     }

@@ -7,7 +7,7 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
     /// <summary>
     /// This class wraps all the online Veldadex activation paramaters.
     /// </summary>
-    public class Veldadex1KGenerateCertificateRequest
+    public partial class Veldadex1KGenerateCertificateRequest
     {
         /// <summary>
 		/// Company Name.

@@ -262,7 +262,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
     }
 
     /// <summary>An access log entry; each kind names the area and lift it happened at.</summary>
-    public abstract class AccessLogEntryBase
+    public abstract partial class AccessLogEntryBase
     {
         public abstract string GetArea();
 

@@ -14,7 +14,7 @@ namespace IXLAVO.Integriti.Common.Communication
 	/// <summary>
 	/// Settings for the elevator access-control link, grouped by category for the property editor.
 	/// </summary>
-	public class Veldadex1KElevatorIntegrationServiceSettings : CommunicationServiceSettings, IDynamicPropertyVisibility
+	public partial class Veldadex1KElevatorIntegrationServiceSettings : CommunicationServiceSettings, IDynamicPropertyVisibility
 	{
 		#region Universal Configuration
 

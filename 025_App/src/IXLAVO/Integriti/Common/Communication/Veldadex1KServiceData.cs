@@ -9,7 +9,7 @@ namespace IXLAVO.Integriti.Common.Communication
 	/// Runtime state for the elevator integration, kept apart from the user-editable settings.
 	/// </summary>
 	[Serializable]
-	public class Veldadex1KServiceData
+	public partial class Veldadex1KServiceData
 	{
 
 		[IRCategory("Service Data"),

@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
 {
-    public class UnknownMediaLogEntry : AccessLogEntryBase
+    public partial class UnknownMediaLogEntry : AccessLogEntryBase
     {
         [JsonProperty(PropertyName = "area")]
         public int AreaId { get; set; }
