@@ -24,7 +24,7 @@ namespace Singletons
             {
                 // Each review is stamped with its generation time only as it is added, so all
                 // reviews from one reload carry the time of this pass.
-                this.client.OrmSession.Reviews.Add(review.WithTimeGenerated().Build());
+                this.client.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
             }
         }
 
@@ -40,17 +40,17 @@ namespace Singletons
             {
                 // Any action other than Upsert is treated as a removal, so new action values fall
                 // into the remove branch.
-                if (change.Action != ChangeAction.Upsert)
+                if (change.Operation != Oper.Add)
                 {
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259884));
                     transition = ReviewBase.Transitions.VeldadexUserRemoved;
-                    this.RemoveUser(change.Id);
+                    this.RemoveUser(change.EntityId);
                 }
                 else
                 {
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259957));
                     transition = ReviewBase.Transitions.VeldadexUserUpdated;
-                    this.UpdateUser(change.Data as Person, change.Id);
+                    this.UpdateUser(change.Entity as Person, change.EntityId);
                 }
             }
             catch (Exception ex)
@@ -60,7 +60,7 @@ namespace Singletons
                 transition = this.MapTransition(transition);
                 // The change id must convert to an Int32 here; a value that does not convert
                 // throws from inside the catch block.
-                this.personStore.AddTransition(transition, string.Format(ResourceStrings.FromMilliseconds(171485), Convert.ToInt32(change.Id)));
+                this.personStore.AddTransition(transition, string.Format(ResourceStrings.FromMilliseconds(171485), Convert.ToInt32(change.EntityId)));
                 Log.WriteException(LogLevel.Warning, ex, ex.Message);
             }
         }

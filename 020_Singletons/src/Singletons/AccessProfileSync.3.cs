@@ -60,7 +60,7 @@ namespace Singletons
 
                         var deleted = Change.Create(record, null);
 
-                        deleted.Options |= OptionFlags.Alpha;
+                        deleted.Flags |= OptionFlags.Alpha;
 
                         changeSet.Changes.Add(deleted);
 
@@ -75,7 +75,7 @@ namespace Singletons
 
                         var orphaned = Change.Create(record, null);
 
-                        orphaned.Options |= OptionFlags.Delta;
+                        orphaned.Flags |= OptionFlags.Delta;
 
                         changeSet.Changes.Add(orphaned);
 
@@ -104,7 +104,7 @@ namespace Singletons
         {
             // Only Entity sources get here; deleted and orphaned records are sent without
             // conversion.
-            var entityType = (record.Source as Entity).GetEntityType();
+            var entityType = (record.Entity as Entity).GetEntityType();
 
             switch (entityType)
             {

@@ -68,7 +68,7 @@ namespace Singletons
 
         private void SyncAccessRights(AccessProfileSync.ChangePublisher publisher)
         {
-            foreach (Dto.AccessRight accessRight in publisher.AccessRights.Values)
+            foreach (Dto.AccessRight accessRight in publisher.AccessRightsDict.Values)
             {
                 this.SyncAccessRightDoors(accessRight, publisher);
                 this.SyncAccessRightZones(accessRight, publisher);
@@ -82,7 +82,7 @@ namespace Singletons
             var missingIds = new HashSet<int>();
             foreach (int id in accessRight.AccessZoneIds)
             {
-                if (!publisher.AccessZones.ContainsKey(id))
+                if (!publisher.AccessZonesDict.ContainsKey(id))
                 {
                     // List.Remove drops only the first match, and the loop runs once for each
                     // occurrence of the id. So duplicates of a missing id are all removed, while
@@ -120,7 +120,7 @@ namespace Singletons
             var missingIds = new HashSet<int>();
             foreach (int id in accessRight.ValidityTimeIds)
             {
-                if (!publisher.ValidityTimes.ContainsKey(id))
+                if (!publisher.ValidityTimesDict.ContainsKey(id))
                 {
                     validIds.Remove(id);
                     missingIds.Add(id);
@@ -142,7 +142,7 @@ namespace Singletons
 
         private static void SyncValidityTimes(AccessProfileSync.ChangePublisher publisher)
         {
-            foreach (var validityTime in publisher.ValidityTimes.Values)
+            foreach (var validityTime in publisher.ValidityTimesDict.Values)
             {
                 // Time spans or special-day lists that are null or empty are skipped and left
                 // exactly as they are.
@@ -168,7 +168,7 @@ namespace Singletons
                                         // day with that id exists.
                                         if (id >= 100)
                                         {
-                                            if (!publisher.SpecialDays.ContainsKey(id))
+                                            if (!publisher.SpecialDaysDict.ContainsKey(id))
                                             {
                                                 validIds.Remove(id);
                                                 missingIds.Add(id);
@@ -197,7 +197,7 @@ namespace Singletons
 
         private static void SyncProfiles(AccessProfileSync.ChangePublisher publisher)
         {
-            foreach (var profile in publisher.Profiles.Values)
+            foreach (var profile in publisher.ProfilesDict.Values)
             {
                 // A profile whose AccessRightIds is null or empty is left untouched.
                 if (profile.AccessRightIds != null)
@@ -209,7 +209,7 @@ namespace Singletons
                         var missingIds = new HashSet<int>();
                         foreach (int id in profile.AccessRightIds)
                         {
-                            if (!publisher.AccessRights.ContainsKey(id))
+                            if (!publisher.AccessRightsDict.ContainsKey(id))
                             {
                                 validIds.Remove(id);
                                 // Ids above 0xffffff are logged after ClearSignBit, so the logged

@@ -103,14 +103,14 @@ namespace Singletons
         private void SetRunningState(RunningStates runningState, string description = "")
         {
             var previousState = RunningState;
-            var previousDescription = RunningStateDescription;
+            var previousDescription = RunningStateInfo;
 
             RunningState = runningState;
-            RunningStateDescription = description;
+            RunningStateInfo = description;
 
             // The client is refreshed only when the state or its description actually changes, so
             // repeated identical calls trigger no refresh.
-            if (previousState != RunningState || previousDescription != RunningStateDescription)
+            if (previousState != RunningState || previousDescription != RunningStateInfo)
             {
                 client.RefreshStateAfterSettingsChange();
             }
@@ -119,9 +119,9 @@ namespace Singletons
         private void LogEvent(string message, Transitions transition, Levels level = Levels.Information)
         {
             // Reviews are stamped with local time, not UTC.
-            client.OrmSession.Reviews.Add(new Review(
+            client.OrmSession.CurrentProvider.TrackReview(new Review(
                 DateTime.Now,
-                client.OrmSession.Database.ServerID,
+                client.OrmSession.ServerInstance?.Actor,
                 transition,
                 level,
                 string.Format(ResourceStrings.FromMilliseconds(127929), client.ServiceSettings.Name, message),
@@ -193,22 +193,22 @@ namespace Singletons
             /// </summary>
             public ChangePublisher(GetProfileResponse reponse)
             {
-                AccessZonesDict = reponse.AccessZones?.ToDictionary(r => r.AccesszoneNo) ??
+                AccessZonesDict = reponse.AccessZones?.ToDictionary(r => r.Id) ??
                                   new Dictionary<int, AccessZone>();
 
-                AccessRightsDict = reponse.AccessRights?.ToDictionary(r => r.AccessGroupNo) ??
+                AccessRightsDict = reponse.AccessRights?.ToDictionary(r => r.Id) ??
                                    new Dictionary<int, AccessRight>();
 
                 // Locked devices stay a list, as they are not keyed by number.
                 LockedDevicesDict = reponse.LockedDevices ?? new List<LockedDevice>();
 
-                ProfilesDict = reponse.Profiles?.ToDictionary(r => r.ProfileNo) ?? new Dictionary<int, Profile>();
+                ProfilesDict = reponse.Profiles?.ToDictionary(r => r.Id) ?? new Dictionary<int, Profile>();
 
                 // TimeProfiles and each of its lists may be absent independently, hence both null
                 // checks.
-                TimesDict = reponse.TimeProfiles?.TimesList?.ToDictionary(r => r.TimeNo) ?? new Dictionary<int, ValidityTime>();
+                TimesDict = reponse.TimeProfiles?.ValidityTimes?.ToDictionary(r => r.Id) ?? new Dictionary<int, ValidityTime>();
 
-                DaysDict = reponse.TimeProfiles?.SpecialDayList?.ToDictionary(r => r.DayNo) ?? new Dictionary<int, SpecialDay>();
+                DaysDict = reponse.TimeProfiles?.SpecialDays?.ToDictionary(r => (int)r.DayNo) ?? new Dictionary<int, SpecialDay>();
             }
 
             public Dictionary<int, AccessZone> AccessZonesDict

@@ -26,12 +26,12 @@ namespace Singletons {
             public UpdateProfileRequest BuildUpdateRequest() {
                 var request = UpdateProfileRequest.GetNewRequest();
 
-                request.DelAccessZones = (this.AccessZonesToDelete.Any() ? this.AccessZonesToDelete.Select(kvp => kvp.Value).ToList() :
+                request.DelAccessZones = (this.AccessZonesDict.Any() ? this.AccessZonesDict.Select(kvp => kvp.Value).ToList() :
                     new List<AccessZone>());
 
-                request.DelAccessRights = (this.AccessRightsToDelete.Any() ? this.AccessRightsToDelete.Select(kvp => kvp.Value).ToList() : PrimitiveConstants.EmptyList<AccessRight>());
-                request.DelLockedDevs = (this.LockedDevicesToDelete.Any() ? this.LockedDevicesToDelete.ToList() : PrimitiveConstants.EmptyList<LockedDevice>());
-                request.DelProfiles = (this.ProfilesToDelete.Any() ? this.ProfilesToDelete.Select(kvp => kvp.Value).ToList() : PrimitiveConstants.EmptyList<Profile>());
+                request.DelAccessRights = (this.AccessRightsDict.Any() ? this.AccessRightsDict.Select(kvp => kvp.Value).ToList() : PrimitiveConstants.EmptyList<AccessRight>());
+                request.DelLockedDevs = (this.LockedDevicesDict.Any() ? this.LockedDevicesDict.ToList() : PrimitiveConstants.EmptyList<LockedDevice>());
+                request.DelProfiles = (this.ProfilesDict.Any() ? this.ProfilesDict.Select(kvp => kvp.Value).ToList() : PrimitiveConstants.EmptyList<Profile>());
 
                 // Validity times and special days travel inside a separate TimeProfiles block
                 // rather than on the request itself.
@@ -45,14 +45,14 @@ namespace Singletons {
 
             public void AddAccessZone(AccessZone accessZone) {
                 // Keyed by index, so adding the same zone twice keeps only the latest object.
-                this.AccessZonesToDelete[GetAccessZoneIndex(accessZone)] = accessZone;
+                this.AccessZonesDict[GetAccessZoneIndex(accessZone)] = accessZone;
             }
 
             /// <summary>
             /// Removes the zone from pending deletions; an index not present is ignored.
             /// </summary>
             public void TestAccessZone(int accessZoneIndex) {
-                var removed = this.AccessZonesToDelete.Remove(accessZoneIndex);
+                var removed = this.AccessZonesDict.Remove(accessZoneIndex);
             }
 
             /// <summary>
@@ -63,19 +63,19 @@ namespace Singletons {
                 var index = GetProfileIndex(profileID);
 
                 if (entry.AccessRight == null) {
-                    var removed = this.AccessRightsToDelete.Remove(index);
+                    var removed = this.AccessRightsDict.Remove(index);
                 } else {
                     // Stored under the access right's own index, while the removal above uses the
                     // profile index.
-                    this.AccessRightsToDelete[GetAccessRightIndex(entry.AccessRight)] = entry.AccessRight;
+                    this.AccessRightsDict[GetAccessRightIndex(entry.AccessRight)] = entry.AccessRight;
                 }
 
                 if (entry.Profile == null) {
-                    var removedProfile = this.ProfilesToDelete.Remove(index);
+                    var removedProfile = this.ProfilesDict.Remove(index);
                     return;
                 }
 
-                this.ProfilesToDelete[GetProfileIndex(entry.Profile)] = entry.Profile;
+                this.ProfilesDict[GetProfileIndex(entry.Profile)] = entry.Profile;
             }
 
             /// <summary>
@@ -84,8 +84,8 @@ namespace Singletons {
             /// </summary>
             public void EvaluateAccessRight(long profileID) {
                 var index = GetProfileIndex(profileID);
-                var existing = this.ProfilesToDelete.Remove(index);
-                var dontCare = this.AccessRightsToDelete.Remove(index);
+                var existing = this.ProfilesDict.Remove(index);
+                var dontCare = this.AccessRightsDict.Remove(index);
             }
 
             public void AddValidityTime(ValidityTime validityTime) {

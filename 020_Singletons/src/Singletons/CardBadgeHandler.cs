@@ -39,7 +39,7 @@ namespace Singletons
                 using (ISession session = m_veldadexService.OrmSession.GetSession())
                 {
                     IntelligentReaderModule modul = session.CreateLinqQuery<IntelligentReaderModule>().Where(s => s.ID == veldadexIntelligentReader.ID).FirstOrDefault();
-                    if (!this.m_veldadexService.ServiceSettings.ControllerVELDADEXGroupRelationships.Select(s => (object)s.IntegritiLiftCar.Id).Contains((object)modul.ID))
+                    if (!this.m_veldadexService.ServiceSettings.ControllerVELDADEXGroupRelationships.Select(s => (object)s.IntegritiLiftCar.ID).Contains((object)modul.ID))
                     {
                         IXLAVO.Logging.Log.Write(LogLevel.Trace, $"LIFT READER: {modul?.Name} has not relationship with any controllers, i am aborting the lift calcs");
                         return;
@@ -71,7 +71,7 @@ namespace Singletons
 
                     if (orderingInt == 0)
                     {
-                        orderingInt = m_veldadexService.ServiceSettings.ControllerVELDADEXGroupRelationships.Where(r => (int)r.IntegritiLiftCar.Id == targetCar.ID).OrderBy(r => r.m_groupControllerReaderTreeOrder).FirstOrDefault().m_groupControllerReaderTreeOrder;
+                        orderingInt = m_veldadexService.ServiceSettings.ControllerVELDADEXGroupRelationships.Where(r => (int)r.IntegritiLiftCar.ID == targetCar.ID).OrderBy(r => r.m_groupControllerReaderTreeOrder).FirstOrDefault().m_groupControllerReaderTreeOrder;
                     }
 
                     string terminalValue = targetCar.CustomFieldAccessor.GetValue(m_veldadexService.ServiceSettings.VeldadexCF_TerminalId) as string;
@@ -108,7 +108,7 @@ namespace Singletons
                         if (cardData.CardType != null)
                         {
                             pinWithoutBadge = cardData.CardType.CustomFieldAccessor.GetValue(m_veldadexService.ServiceSettings.CardSiteCodeField) as string;
-                            if (cardData.CardType.CardFormat == null || m_customCardCodec == null)
+                            if (cardData.CardType.Format == null || m_customCardCodec == null)
                             {
                                 pin = AccessProfileSync.NormalisePin(Convert.ToUInt64(cardId));
                                 IXLAVO.Logging.Log.Write(LogLevel.Debug, "Card is not subject to having any customized card codecs.");
@@ -145,7 +145,7 @@ namespace Singletons
             catch (Exception ex)
             {
                 LANModuleBase reader = e.Message.VeldadexIntelligentReaderModule;
-                IXLAVO.Logging.Log.Write(LogLevel.Error,
+                IXLAVO.Logging.Log.WriteException(LogLevel.Error,
                     ex, string.Format("Error while processing virtual card badge swipping from reader {0} (subnetid {1}): {2}", reader?.Name, e.Message.VeldadexSubNetID, ex.Message));
             }
         }

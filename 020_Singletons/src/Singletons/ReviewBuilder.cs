@@ -7,7 +7,7 @@ namespace Singletons
     /// Collects the fields of an audit review record and creates the Review in Build; every setter
     /// returns the same instance so calls can be chained.
     /// </summary>
-    public class ReviewBuilder
+    public partial class ReviewBuilder
     {
         private DateTimeOffset? _timeGenerated;
         private Actor _actor;
@@ -205,6 +205,8 @@ namespace Singletons
             tempReview.Entity_4_ID = this.Entity_4_ID;
             tempReview.Entity_5_ID = this.Entity_5_ID;
             tempReview.m_containsUserStateChange = this.ContainsUserStateChange;
+            tempReview.Priority = this.Priority;
+            if (this.ServerName != null) tempReview.SourceName = this.ServerName;
             return tempReview;
         }
     }

@@ -125,9 +125,9 @@ namespace Singletons
             var b64Hash = Convert.FromBase64String(decodedCert);
             var hashBytes = SHA256.Create().ComputeHash(b64Hash).Take(8);
 
-            if (!Annotations.HexHelper.FromHex(data.DataForGeneratingCertificate).SequenceEqual(hashBytes))
+            if (!IXLAVO.Util.HexConverter.FromHex(data.DataForGeneratingCertificate).SequenceEqual(hashBytes))
             {
-                Log.Write(LogLevel.WARNING, $"ValidateCertificate NOT EQUAL data.DataForGeneratingCertificate={data.DataForGeneratingCertificate} hashBytes={Annotations.HexHelper.ToHex(hashBytes.ToArray())}.");
+                Log.Write(LogLevel.WARNING, $"ValidateCertificate NOT EQUAL data.DataForGeneratingCertificate={data.DataForGeneratingCertificate} hashBytes={IXLAVO.Util.HexConverter.ToHex(hashBytes.ToArray())}.");
                 return false;
             }
 

@@ -126,7 +126,7 @@ namespace Singletons
             try
             {
                 // Duplicate deck ids are removed so that each stream is watched only once.
-                var deckIds = TaskExtensions2.GetResult(this.m_Channel.GetBuildingConfigurationAsync()).Decks
+                var deckIds = TaskExtensions2.GetResult(this.m_Channel.GetBuildingConfigurationAsync()).LiftDecks
                     .Select(d => d.Id)
                     .Distinct()
                     .ToList();
@@ -155,7 +155,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, "{cLogPrefix}Failed to start up acknowledgement communication.");
+                Log.WriteException(LogLevel.Error, e, "{cLogPrefix}Failed to start up acknowledgement communication.");
 
                 // Raises a critical "not communicating" warning for the service and returns, so
                 // the timer is never created.
@@ -245,7 +245,7 @@ namespace Singletons
             // The list is non-empty here, so LastOrDefault never returns null.
             var lastResponse = responses.LastOrDefault();
 
-            this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp = this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp.Min(new DateTimeOffset(lastResponse.Time));
+            this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp = DateTimeOffsetExtensions2.Min(this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp, new DateTimeOffset(lastResponse.Time));
 
             // Refreshed is raised before AccessLogReceived, and it is raised even when no
             // access-log listener is attached.

@@ -16,7 +16,7 @@ namespace Singletons
     /// The Veldadex Integration is a background service that manages the communication between the Integriti system and
     /// the elevator's controllers.
     /// </summary>
-    public class VeldadexElevatorService2 : CommunicationServiceBase
+    public partial class VeldadexElevatorService2 : CommunicationServiceBase
     {
         #region Private static props
 
@@ -108,7 +108,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Exception(LogLevel.Warn, e, ResourceStrings.FromMilliseconds(183734) + this.ServiceSettings.Name);
+                Log.WriteException(LogLevel.Warn, e, ResourceStrings.FromMilliseconds(183734) + this.ServiceSettings.Name);
             }
 
             // The stopped flag is saved in the status data and published, so the stored status
@@ -240,7 +240,7 @@ namespace Singletons
                 // Any start-up exception leaves the level at Maximum rather than Off, so the next
                 // Reset still runs its cleanup.
                 this.currentState2 = Level2.Maximum;
-                Log.Exception(LogLevel.Warn, e, ResourceStrings.FromMilliseconds(184411) + this.ServiceSettings.Name);
+                Log.WriteException(LogLevel.Warn, e, ResourceStrings.FromMilliseconds(184411) + this.ServiceSettings.Name);
                 this.ChangeStateAndTransition(RunningStates.Error, e.Message);
                 return false;
             }
@@ -271,7 +271,7 @@ namespace Singletons
                     catch (Exception e)
                     {
                         this.VeldadexServiceStatusData = new IXLAVO.Integriti.Common.Communication.Veldadex1KServiceData();
-                        Log.Exception(LogLevel.Error, e, string.Format(ResourceStrings.FromMilliseconds(184514), ResourceStrings.FromMilliseconds(184672), this.ServiceSettings.Name, this.ServiceSettings.ID));
+                        Log.WriteException(LogLevel.Error, e, string.Format(ResourceStrings.FromMilliseconds(184514), ResourceStrings.FromMilliseconds(184672), this.ServiceSettings.Name, this.ServiceSettings.ID));
                     }
                 }
 
@@ -317,7 +317,7 @@ namespace Singletons
             if (String.IsNullOrWhiteSpace(guid)) return 0;
             if (uint.TryParse(new string(guid.SkipWhile(c => !char.IsWhiteSpace(c)).ToArray()), out var liveId) && liveId != 0 && liveId < 0xFFFFFF)
             {
-                return new AreaId(0, EntityType.Lift, liveId);
+                return NaturalKey.Create(0, EntityType.Lift, liveId);
             }
             return 0;
         }

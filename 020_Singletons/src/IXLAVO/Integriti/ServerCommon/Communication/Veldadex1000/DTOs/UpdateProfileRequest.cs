@@ -5,7 +5,7 @@ using Singletons;
 namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
 {
     [RouteAttribute2("POST", "profiles")]
-    public class UpdateProfileRequest : RequestBase<UpdateProfileResponse>
+    public partial class UpdateProfileRequest : RequestBase<UpdateProfileResponse>
     {
         /// <summary>
         /// Lists start empty rather than null, so callers can Add straight away and an unused
