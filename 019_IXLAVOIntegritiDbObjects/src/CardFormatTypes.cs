@@ -82,6 +82,10 @@ namespace IXLAVO.Integriti.DbObjects
 		Barcode128Ltx,
 		Barcode128Ccm,
 		HID_H10302_34_BIT_WIEGAND,
-		HID_H10302_34_BIT_WIEGAND_BCD
+		HID_H10302_34_BIT_WIEGAND_BCD,
+
+		// 020 AccessProfileSync: staff and visitor credentials (not decoded by a card codec)
+		Staff = 0x100,
+		Visitor = 0x101
 	}
 }

@@ -1207,7 +1207,23 @@ namespace IXLAVO.Integriti.DbObjects
 			UserActivatingDoor = DoorNormalOpen,
 			DoorOpenedIllegally = UploadDoorForced,
 			DoorClosedIllegally = UploadDoorClose,
-			StatusStartedByService = CommunicationHandlerRunning
+			StatusStartedByService = CommunicationHandlerRunning,
+
+			// 020 VELDADEX 1K profile sync (AccessProfileSync)
+			SyncError = DataSyncError,
+			SyncErrorCleared = LiftHLIUserSync,
+			ConnectionError = CommunicationHandlerError,
+			ConnectionErrorCleared = CommunicationHandlerRunning,
+			ConfigErrorCleared = LiftHLIChangeUserFailure,
+			ConfigErrorChecking = LiftHLIError,
+			ErrorData = DataSyncError,
+			UpdateVeldadex1KUser = LiftHLIChangeUserSuccess,
+			VeldadexUserUpdated = LiftHLIChangeUserSuccess,
+			DeleteVeldadex1KUserProfile = LiftHLIDeleteUserSuccess,
+			VeldadexUserRemoved = LiftHLIDeleteUserSuccess,
+
+			// 020 LiftConfigurationSync: the lift system's configuration taken over
+			ModifiedObject = Integration_EntityChanged
 		}
 	}
 }

@@ -44,20 +44,20 @@ namespace Singletons
                 {
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259884));
                     transition = ReviewBase.Transitions.VeldadexUserRemoved;
-                    this.RemoveUser(change.EntityId);
+                    this.DeletePerson(change.EntityId);
                 }
                 else
                 {
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259957));
                     transition = ReviewBase.Transitions.VeldadexUserUpdated;
-                    this.UpdateUser(change.Entity as Person, change.EntityId);
+                    this.CreateOrUpdatePerson(change.Entity as Person, change.EntityId);
                 }
             }
             catch (Exception ex)
             {
                 // A failure does not propagate: it is mapped to a failure transition and queued as
                 // a review, and processing of later changes continues.
-                transition = this.MapTransition(transition);
+                transition = MapTransition(transition);
                 // The change id must convert to an Int32 here; a value that does not convert
                 // throws from inside the catch block.
                 this.personStore.AddTransition(transition, string.Format(ResourceStrings.FromMilliseconds(171485), Convert.ToInt32(change.EntityId)));
@@ -172,7 +172,7 @@ namespace Singletons
         {
             // A container matches if it grants any one of the configured permission ids; the loop
             // stops at the first match.
-            foreach (var permissionId in this.permissionIds)
+            foreach (var permissionId in this.ValidControllers)
             {
                 if (PermissionCache.Instance.HasPermissionById(container, permissionId))
                 {
@@ -188,7 +188,7 @@ namespace Singletons
             var returnValue = new List<Media>();
 
             // Only MobilePass cards are considered; other card types never produce media.
-            var cards = integritiUser.GetCards().Where(c => c is MobilePass).ToList();
+            var cards = integritiUser.Cards.Where(c => c is MobilePass).ToList();
 
             foreach (var card in cards)
             {
@@ -216,14 +216,14 @@ namespace Singletons
 
                     // Expired cards get no expiration token; round-tripping through Unix seconds
                     // truncates the time to whole seconds, e.g. 10:00:05.9 becomes 10:00:05.
-                    media.ExpirationIntegrityToken = card.ExpiryDate > DateTimeOffset.Now
-                                                     ? DateTimeOffset.FromUnixTimeSeconds(card.ExpiryDate.ToUnixTimeSeconds())
+                    media.ExpirationIntegrityToken = card.ExpiryDateTime > DateTimeOffset.Now
+                                                     ? DateTimeOffset.FromUnixTimeSeconds(card.ExpiryDateTime.ToUnixTimeSeconds())
                                                      : default(DateTimeOffset?);
 
                     // A start date of MinValue means no start was set, so no auto-activate token
                     // is sent.
-                    media.AutoActivateIntegrityToken = card.StartDate != DateTimeOffset.MinValue
-                                                       ? DateTimeOffset.FromUnixTimeSeconds(card.StartDate.ToUnixTimeSeconds())
+                    media.AutoActivateIntegrityToken = card.StartDateTime != DateTimeOffset.MinValue
+                                                       ? DateTimeOffset.FromUnixTimeSeconds(card.StartDateTime.ToUnixTimeSeconds())
                                                        : default(DateTimeOffset?);
 
                     returnValue.Add(media);
@@ -237,8 +237,8 @@ namespace Singletons
                 var media = new Media();
                 media.Value = integritiUser.MobileId;
                 media.Type = "credential";
-                media.ExpirationIntegrityToken = integritiUser.DateExpire;
-                media.AutoActivateIntegrityToken = integritiUser.DateStart;
+                media.ExpirationIntegrityToken = integritiUser.ExpiryDateTime;
+                media.AutoActivateIntegrityToken = integritiUser.StartDateTime;
                 returnValue.Add(media);
             }
 

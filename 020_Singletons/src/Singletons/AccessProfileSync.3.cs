@@ -18,10 +18,10 @@ namespace Singletons
         private const LogLevel ExceptionLogLevel = (LogLevel)3;
         private const LogLevel TraceLogLevel = (LogLevel)6;
 
-        private const Communication.RunningStates ConnectedState = (Communication.RunningStates)0;
-        private const Communication.RunningStates StoppedState = (Communication.RunningStates)2;
-        private const Communication.RunningStates ConnectionLostState = (Communication.RunningStates)4;
-        private const Communication.RunningStates FaultedState = (Communication.RunningStates)5;
+        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates ConnectedState = (IXLAVO.Integriti.DbObjects.Communication.RunningStates)0;
+        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates StoppedState = (IXLAVO.Integriti.DbObjects.Communication.RunningStates)2;
+        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates ConnectionLostState = (IXLAVO.Integriti.DbObjects.Communication.RunningStates)4;
+        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates FaultedState = (IXLAVO.Integriti.DbObjects.Communication.RunningStates)5;
 
         private const ReviewBase.Transitions StatusTransition = (ReviewBase.Transitions)20304;
         private const ReviewBase.Transitions ErrorTransition = (ReviewBase.Transitions)20346;
@@ -111,7 +111,7 @@ namespace Singletons
                 case PersonEntityType:
                     return BuildPerson(record);
                 case PermissionGroupEntityType:
-                    return BuildPermissionGroup(record, schedule);
+                    return BuildPermissionEntry(record, schedule);
                 case LiftFloorEntityType:
                     return BuildLiftFloorZones(record);
                 case TimePeriodEntityType:
@@ -196,7 +196,7 @@ namespace Singletons
 
                     // Only moves from ConnectionLost back to Connected; a Faulted or Stopped state
                     // is not cleared by a good ping.
-                    if (ObjectComStatus == ConnectionLostState)
+                    if (RunningState == ConnectionLostState)
                     {
                         SetRunningState(ConnectedState, "");
                     }
@@ -221,7 +221,7 @@ namespace Singletons
 
                     // A Faulted state is left as it is when the connection drops, so the fault
                     // reason is not overwritten.
-                    if (ObjectComStatus == ConnectedState || ObjectComStatus == StoppedState)
+                    if (RunningState == ConnectedState || RunningState == StoppedState)
                     {
                         SetRunningState(ConnectionLostState, ResourceStrings.Get(256631));
                     }
@@ -241,7 +241,7 @@ namespace Singletons
 
             // The timer is disposed before isActive is cleared so a tick that is already running
             // does not report a lost connection after the stop.
-            NonReEntrantTimer.Dispose(connectionTimer);
+            connectionTimer?.Dispose();
 
             isActive = false;
 
@@ -310,7 +310,7 @@ namespace Singletons
                         {
                             maxQueuedVersion = maxVersion;
 
-                            throttledRefresh.Invoke(SaveTicks, true);
+                            throttledRefresh.Debounce(SaveTicks, true);
                         }
                     }
                 }
@@ -345,7 +345,7 @@ namespace Singletons
                         {
                             lastUpdateTicks = change.Ticks;
 
-                            throttledRefresh.Invoke(SaveTicks, true);
+                            throttledRefresh.Debounce(SaveTicks, true);
                         }
                     }
                     catch (Exception ex)

@@ -68,7 +68,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, ex, $"Error <Pass Thru>" +
+                    Log.WriteException(LogLevel.Warning, ex, $"Error <Pass Thru>" +
                     $" WHILE Checking DoorLockRestrictions on AccessGroup <{pg.Name}>");
                 }
             }
@@ -100,7 +100,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, ex, $"Error <Pass Thru>" +
+                    Log.WriteException(LogLevel.Warning, ex, $"Error <Pass Thru>" +
                     $" WHILE Checking OverrideRestrictions on AccessGroup <{pg.Name}>");
                 }
             }
@@ -122,7 +122,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, ex, $"Error <Pass Thru>" +
+                    Log.WriteException(LogLevel.Warning, ex, $"Error <Pass Thru>" +
                     $" WHILE Checking Doorlocks on AccessGroup <{pg.Name}>");
                 }
             }
@@ -142,19 +142,19 @@ namespace Singletons
         {
             LiftFloorList floorList = record.Entity as LiftFloorList;
             DTOs.AccessZone accessZoneDTO = new DTOs.AccessZone();
-            accessZoneDTO.Id = floorList.ID;
+            accessZoneDTO.Id = (int)floorList.ID;
             accessZoneDTO.Name = floorList.Name;
             foreach (var floor in floorList.LiftFloors)
             {
-                if (ControlledLiftIds.Contains(floor.LiftId))
+                if (ValidControllers.Contains(floor.ControllerID))
                 {
-                    if (floor.ExternalId == null)
+                    if (floor.FloorId == null)
                     {
                         Log.Write(LogLevel.Error, "Lift floor <" + (floor.Name ?? floor.Address) + "> in floor list <" + (floorList.Name ?? floorList.Address) + "> has no elevator floor set");
                     }
                     else
                     {
-                        accessZoneDTO.FloorIds.Add(Convert.ToInt32(floor.ExternalId));
+                        accessZoneDTO.FloorIds.Add(Convert.ToInt32(floor.FloorId));
                     }
                 }
             }
@@ -171,7 +171,7 @@ namespace Singletons
             TimePeriod cachedValidityTime = record.Entity as TimePeriod;
             ValidityTime validityTimeDTO = new ValidityTime();
             validityTimeDTO.Name = cachedValidityTime.Name;
-            validityTimeDTO.Id = cachedValidityTime.ID;
+            validityTimeDTO.Id = (int)cachedValidityTime.ID;
             // Drops this period from the reverse map of every holiday it held last time but no
             // longer holds, so HolidayTimePeriods keeps only current links. The check against
             // Holidays uses the entity's own list, not holidayInput.
@@ -194,16 +194,16 @@ namespace Singletons
                 }
             }
 
-            if (holidayInput.Holidays.Any())
+            if (holidayInput.AssociatedHolidays.Any())
             {
 
                 // Replaces the holiday set for this period only when holidayInput has holidays. If
                 // it has none, the old entry stays in TimePeriodHolidays.
                 client.VeldadexServiceStatusData.TimePeriodToHolidayMap[cachedValidityTime.ID] =
-                holidayInput.Holidays.Select(x => x.UniqueId).ToHashSet();
+                holidayInput.AssociatedHolidays.Select(x => x.ID).ToHashSet();
 
                 HashSet<long> outputSet = null;
-                foreach (var holiday in holidayInput.Holidays)
+                foreach (var holiday in holidayInput.AssociatedHolidays)
                 {
                     // Makes the reverse set on first use. A period is added once per holiday
                     // because HashSet ignores duplicates.
@@ -253,14 +253,14 @@ namespace Singletons
                 {
                     timeSpanDTO.WeekDays.Add(7);
                 }
-                if (item.Holiday)
+                if (item.Holidays)
                 {
-                    foreach (var holiday in holidayInput.Holidays)
+                    foreach (var holiday in holidayInput.AssociatedHolidays)
                     {
                         // Holidays go out as weekday codes offset by 100 so they cannot clash with
                         // days 1 to 7. For example, holiday Id 5 becomes 105. The cast to int
                         // truncates Ids that are too large.
-                        timeSpanDTO.WeekDays.Add((int)(holiday.Id + 100));
+                        timeSpanDTO.WeekDays.Add((int)(holiday.ID + 100));
                     }
                 }
                 validityTimeDTO.TimeSpans.Add(timeSpanDTO);

@@ -157,7 +157,7 @@ namespace Singletons
 
         private bool MatchesLiftFloor(LiftFloor liftFloor)
         {
-            return ConfiguredFloors.Contains(liftFloor.ID);
+            return client.FloorMappings.ContainsKey(liftFloor.ID);
         }
 
         private ReviewBuilder GetUpdateSource()
@@ -206,9 +206,9 @@ namespace Singletons
 
                 // TimeProfiles and each of its lists may be absent independently, hence both null
                 // checks.
-                TimesDict = reponse.TimeProfiles?.ValidityTimes?.ToDictionary(r => r.Id) ?? new Dictionary<int, ValidityTime>();
+                ValidityTimesDict = reponse.TimeProfiles?.ValidityTimes?.ToDictionary(r => r.Id) ?? new Dictionary<int, ValidityTime>();
 
-                DaysDict = reponse.TimeProfiles?.SpecialDays?.ToDictionary(r => (int)r.DayNo) ?? new Dictionary<int, SpecialDay>();
+                SpecialDaysDict = reponse.TimeProfiles?.SpecialDays?.ToDictionary(r => (int)r.DayNo) ?? new Dictionary<int, SpecialDay>();
             }
 
             public Dictionary<int, AccessZone> AccessZonesDict

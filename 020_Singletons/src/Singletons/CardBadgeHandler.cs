@@ -107,7 +107,7 @@ namespace Singletons
                     {
                         if (cardData.CardType != null)
                         {
-                            pinWithoutBadge = cardData.CardType.CustomFieldAccessor.GetValue(m_veldadexService.ServiceSettings.CardSiteCodeField) as string;
+                            pinWithoutBadge = cardData.CardType.CustomFieldAccessor.GetValue(m_veldadexService.ServiceSettings.VeldadexCF_CompanyCode) as string;
                             if (cardData.CardType.Format == null || m_customCardCodec == null)
                             {
                                 pin = AccessProfileSync.NormalisePin(Convert.ToUInt64(cardId));

@@ -9,6 +9,7 @@ using IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util.Translation;
+using CustomFieldDescriptors = IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using Action = IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.Action;
 using Area = IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.Area;
 using GetBuildingConfigurationResponse = IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.GetBuildingConfigurationResponse;
@@ -36,7 +37,7 @@ namespace Singletons
                 review.AppendDescription(ResourceStrings.FromMilliseconds(283037));
                 review.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.CurrentProvider.Submit(startReview.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.TrackReview(startReview.WithTimeGenerated().Build());
 
             var response = TaskExtensions2.GetResult<GetBuildingConfigurationResponse>(_service.VeldadexApi.GetBuildingConfigurationAsync());
             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(250203));
@@ -57,7 +58,7 @@ namespace Singletons
                 review.AppendDescription(ResourceStrings.FromMilliseconds(283114));
                 review.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.CurrentProvider.Submit(endReview.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.TrackReview(endReview.WithTimeGenerated().Build());
         }
 
         private void FetchPossiblePermissionTypes()
@@ -72,7 +73,7 @@ namespace Singletons
 
                 var permissionTypes = Enum.GetValues(typeof(Veldadex1KPermissionType)).Cast<Veldadex1KPermissionType>().ToList();
 
-                UpdateCustomFieldDefinition(_service.ServiceSettings.VeldadexCF_PermissionGroup_PermissionType, permissionTypes.Select(t => (t.ToString(), t.GetName())), true);
+                UpdateCustomFieldDefinition(_service.ServiceSettings.VeldadexCF_PermissionGroup_PermissionType, permissionTypes.Select(t => (t.ToString(), IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(t))), true);
             }
             catch (Exception ex)
             {
@@ -139,7 +140,7 @@ namespace Singletons
                         var mode = deck.DeckType == default
                             ? ResourceStrings.FromMilliseconds(184707)
                             : ResourceStrings.FromMilliseconds(251207);
-                        liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_LiftDeckLevel, mode, CustomFieldDescriptors.FieldType.STRING);
+                        liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_LiftDeckLevel, mode, CustomFieldDescriptors.FieldType.String);
                         liftCar.Name = string.Concat(ResourceStrings.FromMilliseconds(251218), deck.Name ?? deck.Id.ToString(), ResourceStrings.FromMilliseconds(162190), mode);
                         liftCar.SoftwareHLIHandler = communicationService;
                         // Floors are matched on FloorId, the area id as text. This relies on
@@ -152,7 +153,7 @@ namespace Singletons
                         // The check digit depends only on the deck id, so it is recomputed on
                         // every sync.
                         liftCar.EMSLiftNumber = _service.ComputeCheckDigit(deck.Id);
-                        liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, deck.GroupId.ToString(), CustomFieldDescriptors.FieldType.STRING);
+                        liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, deck.GroupId.ToString(), CustomFieldDescriptors.FieldType.String);
                         session.Save(liftCar);
 
                         updatedLiftCarIds.Add(liftCar.ID);
@@ -160,7 +161,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.Write(LogLevel.Error, ex, string.Format(ResourceStrings.FromMilliseconds(251239), deck.Name, deck.Id));
+                        Log.WriteException(LogLevel.Error, ex, string.Format(ResourceStrings.FromMilliseconds(251239), deck.Name, deck.Id));
                     }
                 }
 
@@ -190,7 +191,7 @@ namespace Singletons
                     r.AppendDescription(message);
                     r.Transition = ReviewBase.Transitions.ModifiedObject;
                 });
-                _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
+                _service.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
                 Log.Write(LogLevel.Warning, message);
             }
         }
@@ -246,7 +247,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Error, ex, string.Format(ResourceStrings.FromMilliseconds(252028), terminal.Name, terminal.Id));
+                    Log.WriteException(LogLevel.Error, ex, string.Format(ResourceStrings.FromMilliseconds(252028), terminal.Name, terminal.Id));
                 }
             }
 
@@ -281,14 +282,14 @@ namespace Singletons
             liftCar.SoftwareHLIHandler = communicationService;
             liftCar.LiftMode = LiftCar.Mode.HighLevel;
             liftCar.EMSType = LiftCar.EMSTypes.EmsDestinationPanel;
-            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_TerminalId, terminal.Id.ToString(), CustomFieldDescriptors.FieldType.STRING);
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_TerminalId, terminal.Id.ToString(), CustomFieldDescriptors.FieldType.String);
             // The home floor is null when no floor row has this area id, for example when the area
             // failed in UpdateAreaFloors. Such a car cannot be matched again by
             // FindOrCreateLiftCar.
             liftCar.EMSFloor = session.CreateLinqQuery<LiftFloor>()
                 .FirstOrDefault(floor => floor.FloorId == area.Id.ToString());
             // For area cars the group-id field holds the access block id, not a deck group.
-            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, area?.AccessBlockId.ToString(), CustomFieldDescriptors.FieldType.STRING);
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, area?.AccessBlockId.ToString(), CustomFieldDescriptors.FieldType.String);
             session.Save(liftCar);
             return liftCar;
         }
@@ -303,7 +304,7 @@ namespace Singletons
             var mode = deck.DeckType == default
                 ? ResourceStrings.FromMilliseconds(184707)
                 : ResourceStrings.FromMilliseconds(251207);
-            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_LiftDeckLevel, mode, CustomFieldDescriptors.FieldType.STRING);
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_LiftDeckLevel, mode, CustomFieldDescriptors.FieldType.String);
             liftCar.Name = string.Concat(
                 ResourceStrings.FromMilliseconds(251218),
                 deck.Name ?? deck.Id.ToString(),
@@ -318,8 +319,8 @@ namespace Singletons
                 .ToList();
             liftCar.LiftMode = LiftCar.Mode.HighLevel;
             liftCar.EMSType = LiftCar.EMSTypes.EmsCarPanel;
-            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_TerminalId, terminal.Id.ToString(), CustomFieldDescriptors.FieldType.STRING);
-            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, deck?.GroupId.ToString(), CustomFieldDescriptors.FieldType.STRING);
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_TerminalId, terminal.Id.ToString(), CustomFieldDescriptors.FieldType.String);
+            liftCar.CustomFieldAccessor.SetValue(_service.ServiceSettings.VeldadexCF_GroupId, deck?.GroupId.ToString(), CustomFieldDescriptors.FieldType.String);
             liftCar.EMSLiftNumber = _service.ComputeCheckDigit(deck.Id);
             session.Save(liftCar);
             return liftCar;
@@ -378,8 +379,8 @@ namespace Singletons
                 liftCar.Controller = session.GetObject<Veldadex1KController>(controllerId);
                 // The address comes from the allocator for the new car's controller address, so it
                 // is unique among lift cars under that allocation.
-                var address = ControllerIdAllocator.FindAllocatedId(session, (ushort)liftCar.Number, typeof(LiftCar));
-                liftCar.Address = address;
+                var address = ControllerIdAllocator.FindAllocatedId(session, (ushort)liftCar.Controller.ID, typeof(LiftCar));
+                liftCar.ID = address;
             }
 
             return liftCar;
@@ -434,7 +435,7 @@ namespace Singletons
                 r.AppendDescription(message);
                 r.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
             Log.Write(LogLevel.Warning, message);
         }
 
@@ -465,7 +466,7 @@ namespace Singletons
                 r.AppendDescription(message);
                 r.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
             Log.Write(LogLevel.Error, message);
         }
 
@@ -479,7 +480,7 @@ namespace Singletons
                 r.AppendDescription(message);
                 r.Transition = ReviewBase.Transitions.ModifiedObject;
             });
-            _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
+            _service.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
             Log.WriteException(LogLevel.Error, ex, message);
         }
 
@@ -487,7 +488,7 @@ namespace Singletons
         {
             try
             {
-                if (string.IsNullOrEmpty(_service.ServiceSettings.CardTemplatePreferencesCustomField))
+                if (string.IsNullOrEmpty(_service.ServiceSettings.VeldadexCF_VeldadexMediaType))
                 {
                     OnError(ResourceStrings.FromMilliseconds(252580));
                     return;
@@ -495,16 +496,16 @@ namespace Singletons
 
                 // These entries are removed from the response list itself before it is published
                 // and logged, so the later steps see the reduced list too.
-                response.CardTemplatePreferences.RemoveAll(t => string.Equals(t, ResourceStrings.FromMilliseconds(297713))
+                response.MediaTypes.RemoveAll(t => string.Equals(t, ResourceStrings.FromMilliseconds(297713))
                                                                 || t == ResourceStrings.FromMilliseconds(297720)
                                                                 || t == ResourceStrings.FromMilliseconds(297733)
                                                                 || t == ResourceStrings.FromMilliseconds(260773));
                 // A null preference gets an empty tag, the same tag as the blank entry.
-                UpdateCustomFieldDefinition(_service.ServiceSettings.CardTemplatePreferencesCustomField, response.CardTemplatePreferences.Select(t => (t ?? "", t)), true);
+                UpdateCustomFieldDefinition(_service.ServiceSettings.VeldadexCF_VeldadexMediaType, response.MediaTypes.Select(t => (t ?? "", t)), true);
 
                 var name = GetSettingDisplayName(ResourceStrings.FromMilliseconds(252580));
                 var textValue = new StringBuilder();
-                foreach (var preference in response.CardTemplatePreferences)
+                foreach (var preference in response.MediaTypes)
                 {
                     textValue.Append(string.Format(ResourceStrings.FromMilliseconds(252621), preference));
                 }
@@ -522,7 +523,7 @@ namespace Singletons
         {
             try
             {
-                if (string.IsNullOrEmpty(_service.ServiceSettings.SiteCodesCustomField))
+                if (string.IsNullOrEmpty(_service.ServiceSettings.VeldadexCF_CompanyCode))
                 {
                     OnError(ResourceStrings.FromMilliseconds(252762));
                     return;
@@ -530,12 +531,12 @@ namespace Singletons
 
                 var siteCodes = new List<(string, string)>();
                 // A null site code likewise becomes an empty tag alongside the blank entry.
-                siteCodes.AddRange(response.SiteCodes.Select(t => (t ?? "", t)));
-                UpdateCustomFieldDefinition(_service.ServiceSettings.SiteCodesCustomField, siteCodes, true);
+                siteCodes.AddRange(response.CompanyCodes.Select(t => (t ?? "", t)));
+                UpdateCustomFieldDefinition(_service.ServiceSettings.VeldadexCF_CompanyCode, siteCodes, true);
 
                 var name = GetSettingDisplayName(ResourceStrings.FromMilliseconds(252762));
                 var textValue = new StringBuilder();
-                foreach (var siteCode in response.SiteCodes)
+                foreach (var siteCode in response.CompanyCodes)
                 {
                     textValue.Append(string.Format(ResourceStrings.FromMilliseconds(252621), siteCode));
                 }
@@ -671,13 +672,13 @@ namespace Singletons
                         {
                             floor = Activator.CreateInstance(typeof(LiftFloor)) as LiftFloor;
                             floor.Controller = session.GetObject<Veldadex1KController>(controller.ID);
-                            var address = ControllerIdAllocator.FindAllocatedId(session, (ushort)floor.ControllerAddress, typeof(LiftFloor));
-                            floor.Address = address;
+                            var address = ControllerIdAllocator.FindAllocatedId(session, (ushort)floor.Controller.ID, typeof(LiftFloor));
+                            floor.ID = address;
                         }
 
                         floor.Name = string.Concat(ResourceStrings.FromMilliseconds(251218), area.Name ?? area.Id.ToString());
                         floor.FloorId = area.Id.ToString();
-                        floor.CommunicationService = communicationService;
+                        floor.SoftwareHLIHandler = communicationService;
                         session.Save(floor);
                         // TryAdd keeps the first entry, so a repeated area id does not overwrite
                         // the cached floor.
@@ -686,7 +687,7 @@ namespace Singletons
                     }
                     catch (Exception ex)
                     {
-                        Log.Write(LogLevel.Error, ex, string.Format(ResourceStrings.FromMilliseconds(253577), area.Name, area.Id));
+                        Log.WriteException(LogLevel.Error, ex, string.Format(ResourceStrings.FromMilliseconds(253577), area.Name, area.Id));
                     }
                 }
 
@@ -706,7 +707,7 @@ namespace Singletons
                     r.AppendDescription(message);
                     r.Transition = ReviewBase.Transitions.ModifiedObject;
                 });
-                _service.OrmSession.CurrentProvider.Submit(review.WithTimeGenerated().Build());
+                _service.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
                 Log.Write(LogLevel.Warning, message);
             }
         }

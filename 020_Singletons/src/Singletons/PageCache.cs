@@ -49,7 +49,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.Write(LogLevel.Error, e, "Socket Manager : Add App Failed - [ " + parts.Last() + " ] - [ " + address + " ]");
+                Log.WriteException(LogLevel.Error, e, "Socket Manager : Add App Failed - [ " + parts.Last() + " ] - [ " + address + " ]");
             }
 
             return added;

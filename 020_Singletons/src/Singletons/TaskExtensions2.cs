@@ -46,7 +46,7 @@ namespace Singletons
         {
             try
             {
-                return task.GetResult();
+                return TaskExtensions2.GetResult(task);
             }
             catch (Exception ex)
             {
@@ -58,7 +58,7 @@ namespace Singletons
 
         public static void GetResultOrHandle(this Task task, Action<Exception> onError)
         {
-            task.ContinueWith(t => true).GetResultOrHandle(onError);
+            TaskExtensions2.GetResultOrHandle(task.ContinueWith(t => true), onError);
         }
     }
 }

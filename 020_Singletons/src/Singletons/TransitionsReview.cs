@@ -46,7 +46,7 @@ namespace Singletons
                 // entries before then gives no reviews.
                 yield return TransitionFactory().ThenApply((builder) =>
                 {
-                    builder.Type = TransitionGroup.Key;
+                    builder.Transition = TransitionGroup.Key;
                     builder.AppendDescription(TransitionGroup.Key.ToString() + ResourceStrings.FromMilliseconds(168901))
                         .Append(String.Format(ResourceStrings.FromMilliseconds(283269), Summary, Suffix, TransitionGroup.Count()));
                 });
@@ -103,7 +103,7 @@ namespace Singletons
             {
                 // GetResult already handles AggregateException, so onError sees only other
                 // exceptions.
-                return task.GetResult();
+                return TaskExtensions.GetResult(task);
             }
             catch (Exception e)
             {
@@ -119,7 +119,7 @@ namespace Singletons
         {
             // The continuation completes with true whatever the outcome of task, so a fault in
             // task itself does not reach onError.
-            task.ContinueWith((x) => true).GetResultOrHandle(onError);
+            TaskExtensions.GetResultOrHandle(task.ContinueWith((x) => true), onError);
         }
     }
 

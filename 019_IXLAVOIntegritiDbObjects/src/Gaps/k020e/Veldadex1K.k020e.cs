@@ -49,8 +49,6 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRCategory("VELDADEX Custom Fields"), IRDisplayName("VELDADEX Card XSLT")]
         public string CardXsltField { get; set; }
 
-        [IRCategory("VELDADEX Custom Fields"), IRDisplayName("VELDADEX Card Site Code")]
-        public string CardSiteCodeField { get; set; }
 
         [IRCategory("VELDADEX Custom Fields"), IRDisplayName("VELDADEX Lift Sort Order")]
         public string LiftSortOrderField { get; set; }
@@ -58,11 +56,7 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRCategory("VELDADEX Custom Fields"), IRDisplayName("VELDADEX Areas")]
         public string AreasCustomField { get; set; }
 
-        [IRCategory("VELDADEX Custom Fields"), IRDisplayName("VELDADEX Site Codes")]
-        public string SiteCodesCustomField { get; set; }
 
-        [IRCategory("VELDADEX Custom Fields"), IRDisplayName("VELDADEX Card Template Preferences")]
-        public string CardTemplatePreferencesCustomField { get; set; }
 
         [IRCategory("VELDADEX Custom Fields"), IRDisplayName("VELDADEX Access Right Door Lock Restrictions")]
         public string DoorLockRestrictionsProperty { get; set; }
@@ -147,5 +141,14 @@ namespace IXLAVO.Integriti.DbObjects
         public LiftCar Lift_SubNet_6_Car { get; set; }
         public LiftCar Lift_SubNet_7_Car { get; set; }
         public LiftCar Lift_SubNet_8_Car { get; set; }
+    }
+}
+
+namespace IXLAVO.Integriti.DbObjects
+{
+    public partial class User
+    {
+        /// <summary>The id of the person's phone credential, sent to the lift system as a credential (API.Lift).</summary>
+        public string MobileId { get; set; }
     }
 }

@@ -22,7 +22,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
     }
 
     /// <summary>What a profile allows: zones at validity times, with group and door-lock options.</summary>
-    public class AccessRight
+    public partial class AccessRight
     {
         [JsonProperty(PropertyName = "id")]
         public int Id { get; set; }
@@ -245,7 +245,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
     }
 
     /// <summary>An action of the building configuration.</summary>
-    public class Action
+    public partial class Action
     {
         [JsonProperty(PropertyName = "id")]
         public int ID { get; set; }
@@ -257,7 +257,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
     }
 
     /// <summary>A language the system offers (no member is read by the callers).</summary>
-    public class Language
+    public partial class Language
     {
     }
 

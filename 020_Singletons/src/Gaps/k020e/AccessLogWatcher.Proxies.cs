@@ -59,7 +59,7 @@ namespace Singletons
         private static class ServiceHolder091 { internal static DateTimeOffset Invoke() => DateTimeOffset.Now; }
         private static class InstanceHolder0638 { internal static double Invoke(ref TimeSpan span) => span.TotalDays; }
         private static class SingletonHolder0817 { internal static DateTimeOffset Invoke(ref DateTimeOffset time, double days) => time.AddDays(days); }
-        private static class InstanceHolder132 { internal static List<AccessLogEntryBase> Call(Task<List<AccessLogEntryBase>> task) => task.GetResult(); }
+        private static class InstanceHolder132 { internal static List<AccessLogEntryBase> Call(Task<List<AccessLogEntryBase>> task) => TaskExtensions2.GetResult(task); }
         private static class StateHolder061 { internal static DateTimeOffset Invoke(DateTime time) => new DateTimeOffset(time); }
         private static class InstanceHolder0032 { internal static DateTime Call(AccessLogEntryBase e) => e.Time; }
         private static class InstanceHolder1372 { internal static void Call(AccessLogEventArgs2 args, List<AccessLogEntryBase> entries) => args.LogMaterials = entries; }

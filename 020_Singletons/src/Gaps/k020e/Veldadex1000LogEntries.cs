@@ -60,3 +60,50 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
         public string Direction { get; set; }
     }
 }
+
+namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
+{
+    // What LiftConfigurationSync reads of the building configuration's languages and actions.
+    public partial class Language
+    {
+        [JsonProperty(PropertyName = "code")]
+        public string Code { get; set; }
+
+        [JsonProperty(PropertyName = "key")]
+        public string Key { get; set; }
+    }
+
+    public partial class Action
+    {
+        [JsonProperty(PropertyName = "name")]
+        public string Name { get; set; }
+    }
+}
+
+namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
+{
+    // What ResponseException reports of a VELDADEX 1000 reply.
+    public abstract partial class ResponseBase
+    {
+        [JsonProperty(PropertyName = "response_code")]
+        public int ResponseCode { get; set; }
+
+        [JsonProperty(PropertyName = "message")]
+        public string Message { get; set; }
+    }
+
+    public partial class Context
+    {
+        [JsonProperty(PropertyName = "name")]
+        public string Name { get; set; }
+
+        [JsonProperty(PropertyName = "value")]
+        public string Value { get; set; }
+    }
+
+    /// <summary>The VELDADEX 1000 error codes ResponseException names (only "no error" is known here).</summary>
+    public enum VeldadexErrorCode
+    {
+        None = 0
+    }
+}

@@ -132,7 +132,12 @@ namespace IXLAVO.Integriti.Common.Communication
         [IRDescription("Access Right")]
         AccessRight = 1,
         [IRDescription("Public Access Right")]
-        PublicAccessRight = 2
+        PublicAccessRight = 2,
+
+        // 020 AccessProfileSync: the permission kinds by the lift system's names
+        AccessLevel = Profile,
+        Rule = AccessRight,
+        DenyRule = 3
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
     /// Base for every reply. Version and counts default to 1.0 with no errors, so a reply that
     /// omits those fields reads as clean version 1.0.
     /// </summary>
-    public abstract class ResponseBase
+    public abstract partial class ResponseBase
     {
         protected ResponseBase()
         {
@@ -68,7 +68,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
         public Context Context { get; set; } = default;
     }
 
-    public class Context
+    public partial class Context
     {
         public Context()
         {
