@@ -20,22 +20,22 @@ namespace Singletons
 
                 if (accessTemplateIdList == null || (accessTemplateIdList.Count < 1))
                 {
-                    C.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", "Found no Access Template Id custom fields to migrate to permission groups");
+                    SafeLog.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", "Found no Access Template Id custom fields to migrate to permission groups");
                     return;
                 }
 
-                var apiFieldDefinition = s.CreateQuery<CustomFieldDefinition>().FirstOrDefault(d => d.Name == Constants.IdCustomFieldName);
-                var lifEntriesDefinition = s.CreateQuery<CustomFieldDefinition>().FirstOrDefault(d => d.Name == Constants.LiftEntriesCustomFieldName);
+                var apiFieldDefinition = s.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(d => d.Name == Constants.IdCustomFieldName);
+                var lifEntriesDefinition = s.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(d => d.Name == Constants.LiftEntriesCustomFieldName);
 
                 if (apiFieldDefinition == null)
                 {
-                    C.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", "Couldn't find API ID Field Definition");
+                    SafeLog.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", "Couldn't find API ID Field Definition");
                     return;
                 }
 
                 if (lifEntriesDefinition == null)
                 {
-                    C.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", "Couldn't find Scheindler Lift Entries Field Definition");
+                    SafeLog.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", "Couldn't find Scheindler Lift Entries Field Definition");
                     return;
                 }
 
@@ -50,18 +50,18 @@ namespace Singletons
                     
                     if (s.CreateQuery<PermissionGroup>().AsEnumerable().Any(pg => pg.Name == templateName))
                     {
-                        C.Log(LogLevel.Warning, "ModuleSpecificLogicSVC.cs", $"Permission group with API ID {templateName} already exists in Integriti, skipping creation.");
+                        SafeLog.Log(LogLevel.Warning, "ModuleSpecificLogicSVC.cs", $"Permission group with API ID {templateName} already exists in Integriti, skipping creation.");
                     }
                     else if (templateName.Equals(Constants.EmergencyAccess, StringComparison.OrdinalIgnoreCase))
                     {
                         var prefixLength = Constants.EmergencyAccessPrefix.Length;
                         if (this.SyncControllerVariable(s, templateName.Substring(prefixLength, templateName.Length - prefixLength)))
                         {
-                            C.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", $"Updated controller variable for Schindler Emerg API Template: {accTempId.Id}");
+                            SafeLog.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", $"Updated controller variable for Schindler Emerg API Template: {accTempId.Id}");
                         }
                         else
                         {
-                            C.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", $"Could not update controller variable for Schindler Emerg API Template: {accTempId.Id}");
+                            SafeLog.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", $"Could not update controller variable for Schindler Emerg API Template: {accTempId.Id}");
                         }
                     }
                     else
@@ -78,18 +78,18 @@ namespace Singletons
                         perm.Notes = permissionGroupLiftEntriesJson;
                         perm.Site = sKeyword;
                         perm.ID = (int)(long)ControllerIdAllocator.FindAllocatedId(s, (ushort)sKeyword.Index, typeof(PermissionGroup));
-                        var customValues = perm.CustomValues;
+                        var customValues = perm.CustomFieldAccessor;
                         customValues.SetValue(apiFieldDefinition.Name, apiFieldDefinition.ListValues.ElementAt(1).ToString(), FieldType.String);
                         customValues.SetValue(lifEntriesDefinition.Name, templateName.Trim(), FieldType.String);
                         s.Insert(perm);
                     }
                 }
 
-                C.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", $"Migration of Access Template IDs => Permission Group completed.");
+                SafeLog.Log(LogLevel.Debug, "ModuleSpecificLogicSVC.cs", $"Migration of Access Template IDs => Permission Group completed.");
             }
             catch (Exception ex)
             {
-                C.Log(LogLevel.Error, "ModuleSpecificLogicSVC.cs", ex, $"Copy Over Access Template IDs => Error creating new one.");
+                SafeLog.Log(LogLevel.Error, "ModuleSpecificLogicSVC.cs", ex, $"Copy Over Access Template IDs => Error creating new one.");
             }
         }
     }

@@ -168,7 +168,7 @@ namespace Singletons
                         
                         // The formatted lift name is also written to the text custom field found
                         // above. That field must exist or the sync stops earlier.
-                        liftCar.CustomFields.SetValue(driverIdField.ID, driveration, FieldType.Text);
+                        liftCar.CustomFields.SetValue(driverIdField.ID, driveration, FieldType.String);
                         session.Save(liftCar);
                         
                         Log.Write(LogLevel.Information, 

@@ -22,25 +22,25 @@ namespace Singletons
             try
             {
                 // Get the Terminal custom field definition
-                CustomFieldDefinition terminalField = session.CreateQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(TERMINAL_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
+                CustomFieldDefinition terminalField = session.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(TERMINAL_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
                 if (terminalField == null)
                 {
-                    Log(LogLevel.Information, "Terminal custom field definition not found - cannot run data migration");
+                    Log.Write(LogLevel.Information, "Terminal custom field definition not found - cannot run data migration");
                     return;
                 }
 
                 // Also need the other custom fields
-                CustomFieldDefinition levelField = session.CreateQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(TERMINALLEVEL_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
+                CustomFieldDefinition levelField = session.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(TERMINALLEVEL_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
                 if (levelField == null)
                 {
-                    Log(LogLevel.Information, "TerminalLevel custom field definition not found - cannot run data migration");
+                    Log.Write(LogLevel.Information, "TerminalLevel custom field definition not found - cannot run data migration");
                     return;
                 }
 
-                CustomFieldDefinition descField = session.CreateQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(TERMINALLEVELDESCRIPTION_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
+                CustomFieldDefinition descField = session.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(TERMINALLEVELDESCRIPTION_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
                 if (descField == null)
                 {
-                    Log(LogLevel.Information, "TerminalLevelDescription custom field definition not found - cannot run data migration");
+                    Log.Write(LogLevel.Information, "TerminalLevelDescription custom field definition not found - cannot run data migration");
                     return;
                 }
 
@@ -48,7 +48,7 @@ namespace Singletons
                 List<LiftFloor> allFloors = session.CreateLinqQuery<LiftFloor>().Where(x => x.Controller.ID == parentController.ID).ToList();
                 if (allFloors == null || allFloors.Count == 0)
                 {
-                    Log(LogLevel.Information, "No floors found on parent controller - data migration will have nothing to do");
+                    Log.Write(LogLevel.Information, "No floors found on parent controller - data migration will have nothing to do");
                     return;
                 }
 
@@ -57,12 +57,12 @@ namespace Singletons
                 List<SchindlerTerminal> terminalsDataRaw = elevatorClient.GetLatestTerminalData();
                 if (terminalsDataRaw == null || terminalsDataRaw.Count == 0)
                 {
-                    Log(LogLevel.Information, "No terminal data found in History - data migration will have nothing to do");
+                    Log.Write(LogLevel.Information, "No terminal data found in History - data migration will have nothing to do");
                     return;
                 }
 
                 // Process each terminal
-                Log(LogLevel.Debug, $"Processing {terminalsDataRaw.Count} terminal(s)");
+                Log.Write(LogLevel.Debug, $"Processing {terminalsDataRaw.Count} terminal(s)");
                 foreach (SchindlerTerminal terminal in terminalsDataRaw)
                 {
                     try
@@ -88,10 +88,10 @@ namespace Singletons
                         string modelLabel = $"{cleanIP} [{terminalRfid}]";
 
                         // Find the matching LiftCar device
-                        LiftCar carDevice = allCars.FirstOrDefault((LiftCar x) => modelLabel == x.CustomValues?.GetValue(terminalField.Name)?.ValueAsString());
+                        LiftCar carDevice = allCars.FirstOrDefault((LiftCar x) => modelLabel == x.CustomFieldAccessor?.GetValue(terminalField.Name)?.ValueAsString());
                         if (carDevice != null)
                         {
-                            Log(LogLevel.Debug, $"LiftCar '{modelLabel}' already exists - skipping");
+                            Log.Write(LogLevel.Debug, $"LiftCar '{modelLabel}' already exists - skipping");
                             continue;
                         }
 
@@ -109,7 +109,7 @@ namespace Singletons
                             accessibleFloor = allFloors.FirstOrDefault((LiftFloor x) => token.Equals(x.Description, StringComparison.CurrentCultureIgnoreCase));
                             if (accessibleFloor != null)
                             {
-                                Log(LogLevel.Debug, $"Resolved accessible floor '{accessibleFloor.Description}' for terminal '{cleanIP}' (token '{token}', floor {floorAddress})");
+                                Log.Write(LogLevel.Debug, $"Resolved accessible floor '{accessibleFloor.Description}' for terminal '{cleanIP}' (token '{token}', floor {floorAddress})");
                                 break;
                             }
                         }
@@ -127,7 +127,7 @@ namespace Singletons
                         }
                         else
                         {
-                            Log(LogLevel.Information, $"No floor found for accessible floors '{floorNames}' (floor {floorAddress}) on terminal '{cleanIP}'");
+                            Log.Write(LogLevel.Information, $"No floor found for accessible floors '{floorNames}' (floor {floorAddress}) on terminal '{cleanIP}'");
                         }
 
                         // Build terminal cars JSON
@@ -159,32 +159,32 @@ namespace Singletons
                         liftCar.EMSType = LiftCar.EMSTypes.SchindlerTerminalType;
                         liftCar.ValidatedFloors = validatedFloors;
 
-                        CustomFieldDefinition terminalIPField = session.CreateQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(LIFTCARTERMINALIP_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
+                        CustomFieldDefinition terminalIPField = session.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(LIFTCARTERMINALIP_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
                         if (terminalIPField == null)
                         {
-                            Log(LogLevel.Information, "LiftCarTerminalIP custom field definition not found - cannot run data migration");
+                            Log.Write(LogLevel.Information, "LiftCarTerminalIP custom field definition not found - cannot run data migration");
                             return;
                         }
 
-                        CustomValueAccessor customValues = liftCar.CustomValues;
-                        customValues.SetValue(terminalIPField.Name, terminal?.ip, CustomFieldDescriptors.FieldType.Text);
-                        customValues.SetValue(descField.Name, modelLabel, CustomFieldDescriptors.FieldType.Text);
+                        CustomValueAccessor customValues = liftCar.CustomFieldAccessor;
+                        customValues.SetValue(terminalIPField.Name, terminal?.ip, CustomFieldDescriptors.FieldType.String);
+                        customValues.SetValue(descField.Name, modelLabel, CustomFieldDescriptors.FieldType.String);
                         session.Save(liftCar);
                         allCars.Add(liftCar);
 
-                        Log(LogLevel.Debug, $"Created LiftCar '{modelLabel}' with terminal data ({validatedFloors.Count} validated floors)");
+                        Log.Write(LogLevel.Debug, $"Created LiftCar '{modelLabel}' with terminal data ({validatedFloors.Count} validated floors)");
                     }
                     catch (Exception ex)
                     {
-                        Log(LogLevel.Error, $"Error processing terminal data for '{terminal?.ip ?? "null"}': {ex.Message}", ex);
+                        Log.WriteException(LogLevel.Error, ex, $"Error processing terminal data for '{terminal?.ip ?? "null"}': {ex.Message}");
                     }
                 }
 
-                Log(LogLevel.Information, "SyncSchindlerLifts() completed");
+                Log.Write(LogLevel.Information, "SyncSchindlerLifts() completed");
             }
             catch (Exception ex)
             {
-                Log(LogLevel.Error, $"Exception in SyncSchindlerLifts(): {ex.Message}", ex);
+                Log.WriteException(LogLevel.Error, ex, $"Exception in SyncSchindlerLifts(): {ex.Message}");
             }
         }
     }

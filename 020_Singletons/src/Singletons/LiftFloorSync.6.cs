@@ -127,9 +127,9 @@ namespace Singletons
                             SiteKeyword = floorSiteKeyword,
                             ID = (int)(long)ControllerIdAllocator.FindAllocatedId(session, (ushort)floorSiteKeyword.ID, typeof(LiftFloorList)),
                         };
-                        var customValues = newLiftFloorList.CustomValueAccessor;
-                        customValues.SetValue(getDigiCodeReader.Name, digiCodeReaderValue, FieldType.Entity);
-                        customValues.SetValue(getDigiCarriage.Name, existingElevatorName, FieldType.Entity);
+                        var customValues = newLiftFloorList.CustomFieldAccessor;
+                        customValues.SetValue(getDigiCodeReader.Name, digiCodeReaderValue, FieldType.EntityLink);
+                        customValues.SetValue(getDigiCarriage.Name, existingElevatorName, FieldType.EntityLink);
                         session.Create(newLiftFloorList);
                         floorList.Add(newLiftFloorList);
                         Log.Write(LogLevel.INFORMATION, "SchindlerLiftService", $@"Resulting Lift Floor List {existingElevatorName} has completed creation with {existingFloors.Count} floors found of/on its layout.");

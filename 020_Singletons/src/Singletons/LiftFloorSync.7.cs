@@ -29,7 +29,7 @@ namespace Singletons
                         .FirstOrDefault(x => x.Name == "Assigned Schindler Zones");
                 if (ZoneDefinition == null)
                 {
-                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                    SafeLog.Log(LogLevel.Info, nameof(LiftFloorSync),
                         "Custom field definition not found");
                     return;
                 }
@@ -38,7 +38,7 @@ namespace Singletons
                     .FirstOrDefault(x => x.Name == "Schindler Zone");
                 if (FloorDefinition == null)
                 {
-                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                    SafeLog.Log(LogLevel.Info, nameof(LiftFloorSync),
                         "Custom field definition not found");
                     return;
                 }
@@ -47,7 +47,7 @@ namespace Singletons
                 var FloorFieldDefinition = session.GetObject<CustomFieldDefinition>(fieldId);
                 if (FloorFieldDefinition == null)
                 {
-                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                    SafeLog.Log(LogLevel.Info, nameof(LiftFloorSync),
                         "Custom field definition not found");
                     return;
                 }
@@ -56,7 +56,7 @@ namespace Singletons
                 // sync stops instead.
                 if (FloorFieldDefinition.NumberValue <= 4)
                 {
-                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                    SafeLog.Log(LogLevel.Info, nameof(LiftFloorSync),
                         "Definition ID mismatch");
                     return;
                 }
@@ -76,7 +76,7 @@ namespace Singletons
                 var response = elevatorClient.GetZones();
                 if (response == null)
                 {
-                    IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                    SafeLog.Log(LogLevel.Info, nameof(LiftFloorSync),
                         "Failed to retrieve Schindler Lift Table Layout from controller");
                     return;
                 }
@@ -93,12 +93,12 @@ namespace Singletons
                         // Both fields are compared case-insensitively; the first match wins if
                         // several LiftFloors carry the same pair.
                         var liftFloor = allFloors.FirstOrDefault(c =>
-                            string.Equals(c.CustomValues[ZoneDefinition.SystemKey]?.ToString(), FloorNumber, StringComparison.OrdinalIgnoreCase)
-                            && string.Equals(c.CustomValues[FloorDefinition.SystemKey]?.ToString(), ZoneName, StringComparison.OrdinalIgnoreCase));
+                            string.Equals(c.CustomFieldAccessor.GetValue(ZoneDefinition.SystemKey)?.ToString(), FloorNumber, StringComparison.OrdinalIgnoreCase)
+                            && string.Equals(c.CustomFieldAccessor.GetValue(FloorDefinition.SystemKey)?.ToString(), ZoneName, StringComparison.OrdinalIgnoreCase));
 
                         if (liftFloor == null)
                         {
-                            IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                            SafeLog.Log(LogLevel.Info, nameof(LiftFloorSync),
                                 $"Skipping floor for zone \"{ZoneName}\" because no matching LiftFloor was found for floor ID {FloorNumber}.");
                             continue;
                         }
@@ -123,7 +123,7 @@ namespace Singletons
                                 var fa = floors[0];
                                 if (fa != null)
                                 {
-                                    var flr = (fa.CustomValues);
+                                    var flr = (fa.CustomFieldAccessor);
                                     var des = flr[ZoneDefinition.SystemKey]?.ToString();
                                     var zon = flr[FloorDefinition.SystemKey]?.ToString();
                                     if (string.Equals(des, FloorNumber, StringComparison.OrdinalIgnoreCase))
@@ -131,7 +131,7 @@ namespace Singletons
                                         if (string.Equals(zon, ZoneName,
                                                 StringComparison.OrdinalIgnoreCase))
                                         {
-                                            IntegritiLogger.Log(LogLevel.Trace, nameof(LiftFloorSync),
+                                            SafeLog.Log(LogLevel.Trace, nameof(LiftFloorSync),
                                                 $"Permission group with  Description=\"{ZoneName}\" and CustomField={FloorNumber} already exists {floor.ID}.");
 
                                             floorMatch = true;
@@ -159,7 +159,7 @@ namespace Singletons
                             };
 
                             // The number is stored under a Text field type.
-                            permissionGroup.CustomValues.SetValue(FloorFieldDefinition.SystemKey, ValueLimit, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.Text);
+                            permissionGroup.CustomFieldAccessor.SetValue(FloorFieldDefinition.SystemKey, ValueLimit, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.String);
 
                             permissionGroup.Permissions.Add(new PermissionGroupPermission(liftFloor, null));
 
@@ -168,18 +168,18 @@ namespace Singletons
                             session.Save(permissionGroup);
                             allPermissionGroups.Add( permissionGroup);
 
-                            IntegritiLogger.Log(LogLevel.Trace, nameof(LiftFloorSync),
+                            SafeLog.Log(LogLevel.Trace, nameof(LiftFloorSync),
                                 $"Permission Group {description} with Description {ZoneName} and CustomField {FloorNumber} not found, created new Permission Group");
 
                         }
                     }
                 }
-                IntegritiLogger.Log(LogLevel.Info, nameof(LiftFloorSync),
+                SafeLog.Log(LogLevel.Info, nameof(LiftFloorSync),
                     "Zone Sync Successfully called");
             }
             catch (Exception ex)
             {
-                IntegritiLogger.Log(LogLevel.Error, nameof(LiftFloorSync), ex,
+                SafeLog.Log(LogLevel.Error, nameof(LiftFloorSync), ex,
                     "Sync operation failed");
             }
         }

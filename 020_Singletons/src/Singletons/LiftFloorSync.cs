@@ -127,7 +127,7 @@ namespace Singletons
                     CredentialMode = CredentialModes.CardOnly,
                     Id = doorTypeId
                 };
-                doorType.CustomFieldDescriptors.Add(customFieldDefinition.Address, CustomFieldName, FieldType.Text);
+                doorType.CustomFieldDescriptors.Add(customFieldDefinition.Address, CustomFieldName, FieldType.String);
                 session.Save(doorType);
             }
             catch (Exception ex)
