@@ -24,7 +24,7 @@ namespace Singletons
                 // Each required custom field definition must exist. If one is missing, the whole
                 // sync returns before anything is read from the lift system or saved.
                 var driverIdField = session.CreateQuery<CustomFieldDefinition>().Where(
-                        Restrictions.Eq(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(207517))
+                        Filter.Equal(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(207517))
                     ).FirstOrDefault();
                 if (driverIdField == null)
                 {
@@ -35,7 +35,7 @@ namespace Singletons
                 }
                 
                 var buildingTypeField = session.CreateQuery<CustomFieldDefinition>().Where(
-                        Restrictions.Eq(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(202934))
+                        Filter.Equal(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(202934))
                     ).FirstOrDefault();
                 if (buildingTypeField == null)
                 {
@@ -46,7 +46,7 @@ namespace Singletons
                 }
                 
                 var elevatorIdField = session.CreateQuery<CustomFieldDefinition>().Where(
-                        Restrictions.Eq(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(202973))
+                        Filter.Equal(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(202973))
                     ).FirstOrDefault();
                 if (elevatorIdField == null)
                 {
@@ -157,13 +157,13 @@ namespace Singletons
                         liftCar.Name = driveration;
                         liftCar.Configuration = result;
                         liftCar.Controller = controller;
-                        liftCar.Floors = liftFloorsForCar;
-                        liftCar.SiteKeyword = siteKeyword;
+                        liftCar.LiftFloors = liftFloorsForCar;
+                        liftCar.Site = siteKeyword;
                         // The free ID is looked up for each car before it is saved. The controller
                         // ID is truncated to 16 bits by the cast.
-                        liftCar.CarID = FindFreeLiftCarId(session, (ushort)controller.ID);
-                        liftCar.OperatingMode = LiftCar.Mode.NotSet;
-                        liftCar.CommunicationService = communicationService;
+                        liftCar.ID = FindFreeLiftCarId(session, (ushort)controller.ID);
+                        liftCar.LiftMode = LiftCar.Mode.None;
+                        liftCar.SoftwareHLIHandler = communicationService;
                         liftCar.EMSType = LiftCar.EMSTypes.None;
                         
                         // The formatted lift name is also written to the text custom field found

@@ -145,7 +145,7 @@ namespace Singletons
                         }, Newtonsoft.Json.Formatting.Indented);
 
                         // Get a free LiftCar ID on the controller
-                        int liftCarId = FindFreeLiftCarId(session, (ushort)parentController.ControllerNo);
+                        int liftCarId = FindFreeLiftCarId(session, (ushort)parentController.Number);
 
                         // Create the LiftCar record
                         LiftCar liftCar = new LiftCar();
@@ -153,9 +153,9 @@ namespace Singletons
                         liftCar.Notes = terminalCarsJson;
                         liftCar.Keyword = testInstall;
                         liftCar.Controller = parentController;
-                        liftCar.ControllerNo = liftCarId;
-                        liftCar.HWMode = LiftCar.Mode.NormalControl;
-                        liftCar.Comms = commService;
+                        liftCar.Number = liftCarId;
+                        liftCar.LiftMode = LiftCar.Mode.HighLevel;
+                        liftCar.SoftwareHLIHandler = commService;
                         liftCar.EMSType = LiftCar.EMSTypes.SchindlerTerminalType;
                         liftCar.ValidatedFloors = validatedFloors;
 

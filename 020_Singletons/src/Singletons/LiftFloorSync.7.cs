@@ -25,7 +25,7 @@ namespace Singletons
                 configuration.Refresh();
 
                 var ZoneDefinition =
-                    session.CreateQuery<CustomFieldDefinition>()
+                    session.CreateLinqQuery<CustomFieldDefinition>()
                         .FirstOrDefault(x => x.Name == "Assigned Schindler Zones");
                 if (ZoneDefinition == null)
                 {
@@ -34,7 +34,7 @@ namespace Singletons
                     return;
                 }
 
-                var FloorDefinition = session.CreateQuery<CustomFieldDefinition>()
+                var FloorDefinition = session.CreateLinqQuery<CustomFieldDefinition>()
                     .FirstOrDefault(x => x.Name == "Schindler Zone");
                 if (FloorDefinition == null)
                 {

@@ -31,17 +31,17 @@ namespace Singletons
                     {
                         var field = new CustomFieldTextPreset ();
 
-                        field.name = x;
-                        field.text = x;
+                        field.Value = x;
+                        field.DisplayText = x;
 
                         return field;
                     }).ToList();
 
             //Add to existing door textpresets
-            cfd.textPresets.AddRange(textPresets);
+            cfd.Presets.AddRange(textPresets);
 
             // Saves the definition with its child presets, so the new entries persist.
-            session.PersistWithChildren(cfd);
+            session.Save(cfd);
 
             return cfd;
         }
