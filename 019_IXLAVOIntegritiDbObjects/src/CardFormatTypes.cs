@@ -85,6 +85,9 @@ namespace IXLAVO.Integriti.DbObjects
 		HID_H10302_34_BIT_WIEGAND_BCD,
 
 		// The plain card type (the support data service's last fallback format)
-		Card = Card26Wiegand
+		Card = Card26Wiegand,
+		// 020 AccessProfileSync: staff and visitor credentials (not decoded by a card codec)
+		Staff = 0x100,
+		Visitor = 0x101
 	}
 }

@@ -87,7 +87,9 @@ namespace IXLAVO.Integriti.DbObjects
 			Emergency = Everyone,
 
 			// The application server's own entries
-			SERVER = User
+			SERVER = User,
+			// 020 VELDADEX 1K lift log reviews
+			Location = User
 		}
 
 		/// <summary>

@@ -1239,7 +1239,28 @@ namespace IXLAVO.Integriti.DbObjects
 			Secondary_Authorisation_Entry = 30202,
 			Secondary_Authorisation_Exit = 30203,
 			Two_Person_Authorisation_Entry = 30204,
-			Two_Person_Authorisation_Exit = 30205
+			Two_Person_Authorisation_Exit = 30205,
+			// 020 VELDADEX 1K lift log reviews
+			UserActivatingDoor = DoorNormalOpen,
+			DoorOpenedIllegally = UploadDoorForced,
+			DoorClosedIllegally = UploadDoorClose,
+			StatusStartedByService = CommunicationHandlerRunning,
+
+			// 020 VELDADEX 1K profile sync (AccessProfileSync)
+			SyncError = DataSyncError,
+			SyncErrorCleared = LiftHLIUserSync,
+			ConnectionError = CommunicationHandlerError,
+			ConnectionErrorCleared = CommunicationHandlerRunning,
+			ConfigErrorCleared = LiftHLIChangeUserFailure,
+			ConfigErrorChecking = LiftHLIError,
+			ErrorData = DataSyncError,
+			UpdateVeldadex1KUser = LiftHLIChangeUserSuccess,
+			VeldadexUserUpdated = LiftHLIChangeUserSuccess,
+			DeleteVeldadex1KUserProfile = LiftHLIDeleteUserSuccess,
+			VeldadexUserRemoved = LiftHLIDeleteUserSuccess,
+
+			// 020 LiftConfigurationSync: the lift system's configuration taken over
+			ModifiedObject = Integration_EntityChanged
 		}
 	}
 }

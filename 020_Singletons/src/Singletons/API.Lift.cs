@@ -24,7 +24,7 @@ namespace Singletons
             {
                 // Each review is stamped with its generation time only as it is added, so all
                 // reviews from one reload carry the time of this pass.
-                this.client.OrmSession.Reviews.Add(review.WithTimeGenerated().Build());
+                this.client.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
             }
         }
 
@@ -40,27 +40,27 @@ namespace Singletons
             {
                 // Any action other than Upsert is treated as a removal, so new action values fall
                 // into the remove branch.
-                if (change.Action != ChangeAction.Upsert)
+                if (change.Operation != Oper.Add)
                 {
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259884));
                     transition = ReviewBase.Transitions.VeldadexUserRemoved;
-                    this.RemoveUser(change.Id);
+                    this.DeletePerson(change.EntityId);
                 }
                 else
                 {
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(259957));
                     transition = ReviewBase.Transitions.VeldadexUserUpdated;
-                    this.UpdateUser(change.Data as Person, change.Id);
+                    this.CreateOrUpdatePerson(change.Entity as Person, change.EntityId);
                 }
             }
             catch (Exception ex)
             {
                 // A failure does not propagate: it is mapped to a failure transition and queued as
                 // a review, and processing of later changes continues.
-                transition = this.MapTransition(transition);
+                transition = MapTransition(transition);
                 // The change id must convert to an Int32 here; a value that does not convert
                 // throws from inside the catch block.
-                this.personStore.AddTransition(transition, string.Format(ResourceStrings.FromMilliseconds(171485), Convert.ToInt32(change.Id)));
+                this.personStore.AddTransition(transition, string.Format(ResourceStrings.FromMilliseconds(171485), Convert.ToInt32(change.EntityId)));
                 Log.WriteException(LogLevel.Warning, ex, ex.Message);
             }
         }
@@ -74,15 +74,15 @@ namespace Singletons
             var person = new Person();
 
             person.ExternalRefId = Convert.ToInt32(integritiUser.ID);
-            person.DisplayName = string.Format(string.Concat(integritiUser.FirstName, ResourceStrings.FromMilliseconds(2954), integritiUser.LastName));
+            person.DisplayName = string.Format(string.Concat(integritiUser.FirstName, ResourceStrings.FromMilliseconds(2954), integritiUser.SecondName));
             person.PermissionIds = this.GetPermissionIds(integritiUser);
             person.Media = this.BuildMediaList(integritiUser);
 
             var mobiex = new Mobiex();
             // Mobiex is off when no enabled field is configured, and a missing or null custom
             // value counts as false.
-            mobiex.Enabled = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.MobiexEnabledField)
-                             && (((bool?)integritiUser.CustomValues[this.dbContext.ElevatorSettings.MobiexEnabledField]) ?? false);
+            mobiex.Enabled = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMobiEx)
+                             && (((bool?)integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMobiEx)) ?? false);
             person.Mobiex = mobiex;
 
             // Separate first and last names are required only for Mobiex users; other profiles
@@ -95,10 +95,10 @@ namespace Singletons
                 }
 
                 var firstName = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.FirstNameField)
-                                ? integritiUser.CustomValues[this.dbContext.ElevatorSettings.FirstNameField] as string
+                                ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.FirstNameField) as string
                                 : "";
                 var lastName = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.LastNameField)
-                               ? integritiUser.CustomValues[this.dbContext.ElevatorSettings.LastNameField] as string
+                               ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.LastNameField) as string
                                : "";
 
                 if (string.IsNullOrWhiteSpace(firstName) || string.IsNullOrWhiteSpace(lastName))
@@ -112,8 +112,8 @@ namespace Singletons
 
             // An unconfigured or non-LiftFloor value gives no home floor, and the person is sent
             // with no lift floors.
-            LiftFloor liftFloor = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.LiftFloorField)
-                                  ? integritiUser.CustomValues[this.dbContext.ElevatorSettings.LiftFloorField] as LiftFloor
+            LiftFloor liftFloor = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexUserHomeFloor)
+                                  ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexUserHomeFloor) as LiftFloor
                                   : null;
 
             if (liftFloor != null)
@@ -133,7 +133,7 @@ namespace Singletons
             }
 
             var overrideFloor = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.OverrideFloorsField)
-                                ? integritiUser.CustomValues[this.dbContext.ElevatorSettings.OverrideFloorsField] as string
+                                ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.OverrideFloorsField) as string
                                 : null;
 
             // Override floors are passed on as the raw string without parsing or checking here.
@@ -151,12 +151,12 @@ namespace Singletons
 
             foreach (var permission in integritiUser.Permissions)
             {
-                var permissionContainer = permission.Q as IPermissionContainer;
+                var permissionContainer = permission.What as IPermissionContainer;
                 if (permissionContainer != null)
                 {
                     if (this.HasMatchingPermission(permissionContainer))
                     {
-                        var id = Convert.ToInt32(permission.Q.Id);
+                        var id = Convert.ToInt32(permission.What.ID);
                         // Negative ids are dropped, so only non-negative permission ids reach the
                         // profile.
                         if (id >= 0)
@@ -172,7 +172,7 @@ namespace Singletons
         {
             // A container matches if it grants any one of the configured permission ids; the loop
             // stops at the first match.
-            foreach (var permissionId in this.permissionIds)
+            foreach (var permissionId in this.ValidControllers)
             {
                 if (PermissionCache.Instance.HasPermissionById(container, permissionId))
                 {
@@ -188,21 +188,21 @@ namespace Singletons
             var returnValue = new List<Media>();
 
             // Only MobilePass cards are considered; other card types never produce media.
-            var cards = integritiUser.GetCards().Where(c => c is MobilePass).ToList();
+            var cards = integritiUser.Cards.Where(c => c is MobilePass).ToList();
 
             foreach (var card in cards)
             {
                 if (card == null)
                     continue;
 
-                if (card.CardTemplate == null)
+                if (card.CardType == null)
                     continue;
 
                 // A template with no XSLT value falls back to an empty snippet rather than
                 // skipping the card.
-                var xsltValue = card.CardTemplate.CustomValues?[this.dbContext.ElevatorSettings.CardXsltField] as string ?? "";
+                var xsltValue = card.CardType.CustomFieldAccessor?.GetValue(this.dbContext.ElevatorSettings.CardXsltField) as string ?? "";
 
-                var mediaType = card.CardTemplate.CustomValues?[this.dbContext.ElevatorSettings.CardMediaTypeField] as string;
+                var mediaType = card.CardType.CustomFieldAccessor?.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMediaType) as string;
 
                 // Cards whose template has no media type are skipped entirely.
                 if (!string.IsNullOrWhiteSpace(mediaType))
@@ -216,14 +216,14 @@ namespace Singletons
 
                     // Expired cards get no expiration token; round-tripping through Unix seconds
                     // truncates the time to whole seconds, e.g. 10:00:05.9 becomes 10:00:05.
-                    media.ExpirationIntegrityToken = card.ExpiryDate > DateTimeOffset.Now
-                                                     ? DateTimeOffset.FromUnixTimeSeconds(card.ExpiryDate.ToUnixTimeSeconds())
+                    media.ExpirationIntegrityToken = card.ExpiryDateTime > DateTimeOffset.Now
+                                                     ? DateTimeOffset.FromUnixTimeSeconds(card.ExpiryDateTime.ToUnixTimeSeconds())
                                                      : default(DateTimeOffset?);
 
                     // A start date of MinValue means no start was set, so no auto-activate token
                     // is sent.
-                    media.AutoActivateIntegrityToken = card.StartDate != DateTimeOffset.MinValue
-                                                       ? DateTimeOffset.FromUnixTimeSeconds(card.StartDate.ToUnixTimeSeconds())
+                    media.AutoActivateIntegrityToken = card.StartDateTime != DateTimeOffset.MinValue
+                                                       ? DateTimeOffset.FromUnixTimeSeconds(card.StartDateTime.ToUnixTimeSeconds())
                                                        : default(DateTimeOffset?);
 
                     returnValue.Add(media);
@@ -237,8 +237,8 @@ namespace Singletons
                 var media = new Media();
                 media.Value = integritiUser.MobileId;
                 media.Type = "credential";
-                media.ExpirationIntegrityToken = integritiUser.DateExpire;
-                media.AutoActivateIntegrityToken = integritiUser.DateStart;
+                media.ExpirationIntegrityToken = integritiUser.ExpiryDateTime;
+                media.AutoActivateIntegrityToken = integritiUser.StartDateTime;
                 returnValue.Add(media);
             }
 

@@ -59,7 +59,7 @@ namespace Singletons
                 {
                     // A missing key, or a value that is not a bool, leaves the DTO default
                     // unchanged. Failures are logged and do not stop the sync.
-                    bool? testValue = pg.Properties[client.ServiceSettings.DoorLockRestrictionsProperty] as bool?;
+                    bool? testValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.DoorLockRestrictionsProperty) as bool?;
                     if (testValue.HasValue)
                     {
                         DoolLockRestrictions = testValue.Value;
@@ -68,7 +68,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, ex, $"Error <Pass Thru>" +
+                    Log.WriteException(LogLevel.Warning, ex, $"Error <Pass Thru>" +
                     $" WHILE Checking DoorLockRestrictions on AccessGroup <{pg.Name}>");
                 }
             }
@@ -92,7 +92,7 @@ namespace Singletons
             {
                 try
                 {
-                    bool? overrideValue = pg.Properties[client.ServiceSettings.OverrideRestrictionsProperty] as bool?;
+                    bool? overrideValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.OverrideRestrictionsProperty) as bool?;
                     if (overrideValue.HasValue)
                     {
                         accessRightDTO.OverrideRestrictions = overrideValue.Value;
@@ -100,7 +100,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, ex, $"Error <Pass Thru>" +
+                    Log.WriteException(LogLevel.Warning, ex, $"Error <Pass Thru>" +
                     $" WHILE Checking OverrideRestrictions on AccessGroup <{pg.Name}>");
                 }
             }
@@ -110,11 +110,11 @@ namespace Singletons
             }
 
             if (!string.IsNullOrEmpty(client.ServiceSettings.LiftFloorsProperty)
-                && !string.IsNullOrEmpty(pg.Properties[client.ServiceSettings.LiftFloorsProperty] as string))
+                && !string.IsNullOrEmpty(pg.CustomFieldAccessor.GetValue(client.ServiceSettings.LiftFloorsProperty) as string))
             {
                 try
                 {
-                    string testValue = pg.Properties[client.ServiceSettings.LiftFloorsProperty] as string;
+                    string testValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.LiftFloorsProperty) as string;
                     // The round trip through a HashSet drops duplicate floors. For example, 3,3,5
                     // becomes 3,5, and the list order is not guaranteed.
                     List<int> intList = dbContext.ParseFloorList(testValue).ToHashSet().ToList();
@@ -122,7 +122,7 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, ex, $"Error <Pass Thru>" +
+                    Log.WriteException(LogLevel.Warning, ex, $"Error <Pass Thru>" +
                     $" WHILE Checking Doorlocks on AccessGroup <{pg.Name}>");
                 }
             }
@@ -142,19 +142,19 @@ namespace Singletons
         {
             LiftFloorList floorList = record.Entity as LiftFloorList;
             DTOs.AccessZone accessZoneDTO = new DTOs.AccessZone();
-            accessZoneDTO.Id = floorList.ID;
+            accessZoneDTO.Id = (int)floorList.ID;
             accessZoneDTO.Name = floorList.Name;
-            foreach (var floor in floorList.Floors)
+            foreach (var floor in floorList.LiftFloors)
             {
-                if (ControlledLiftIds.Contains(floor.LiftId))
+                if (ValidControllers.Contains(floor.ControllerID))
                 {
-                    if (floor.ExternalId == null)
+                    if (floor.FloorId == null)
                     {
                         Log.Write(LogLevel.Error, "Lift floor <" + (floor.Name ?? floor.Address) + "> in floor list <" + (floorList.Name ?? floorList.Address) + "> has no elevator floor set");
                     }
                     else
                     {
-                        accessZoneDTO.FloorIds.Add(Convert.ToInt32(floor.ExternalId));
+                        accessZoneDTO.FloorIds.Add(Convert.ToInt32(floor.FloorId));
                     }
                 }
             }
@@ -171,11 +171,11 @@ namespace Singletons
             TimePeriod cachedValidityTime = record.Entity as TimePeriod;
             ValidityTime validityTimeDTO = new ValidityTime();
             validityTimeDTO.Name = cachedValidityTime.Name;
-            validityTimeDTO.Id = cachedValidityTime.ID;
+            validityTimeDTO.Id = (int)cachedValidityTime.ID;
             // Drops this period from the reverse map of every holiday it held last time but no
             // longer holds, so HolidayTimePeriods keeps only current links. The check against
             // Holidays uses the entity's own list, not holidayInput.
-            if (client.ValidityTimeCache.TimePeriodHolidays.TryGetValue(cachedValidityTime.UniqueId, out HashSet<long> accessRightBaseHolidaySet))
+            if (client.VeldadexServiceStatusData.TimePeriodToHolidayMap.TryGetValue(cachedValidityTime.ID, out HashSet<long> accessRightBaseHolidaySet))
             {
                 // Works on a copy so that the cached set for this period is not changed during the
                 // removal.
@@ -183,40 +183,40 @@ namespace Singletons
 
                 foreach (var item in cachedValidityTime.Holidays)
                 {
-                    tempSet.Remove(item.UniqueId);
+                    tempSet.Remove(item.ID);
                 }
                 foreach (var item in tempSet)
                 {
-                    if (client.ValidityTimeCache.HolidayTimePeriods.TryGetValue(item, out HashSet<long> inclusion))
+                    if (client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap.TryGetValue(item, out HashSet<long> inclusion))
                     {
-                        inclusion.Remove(cachedValidityTime.UniqueId);
+                        inclusion.Remove(cachedValidityTime.ID);
                     }
                 }
             }
 
-            if (holidayInput.Holidays.Any())
+            if (holidayInput.AssociatedHolidays.Any())
             {
 
                 // Replaces the holiday set for this period only when holidayInput has holidays. If
                 // it has none, the old entry stays in TimePeriodHolidays.
-                client.ValidityTimeCache.TimePeriodHolidays[cachedValidityTime.UniqueId] =
-                holidayInput.Holidays.Select(x => x.UniqueId).ToHashSet();
+                client.VeldadexServiceStatusData.TimePeriodToHolidayMap[cachedValidityTime.ID] =
+                holidayInput.AssociatedHolidays.Select(x => x.ID).ToHashSet();
 
                 HashSet<long> outputSet = null;
-                foreach (var holiday in holidayInput.Holidays)
+                foreach (var holiday in holidayInput.AssociatedHolidays)
                 {
                     // Makes the reverse set on first use. A period is added once per holiday
                     // because HashSet ignores duplicates.
-                    if (!client.ValidityTimeCache.HolidayTimePeriods.TryGetValue(holiday.UniqueId, out outputSet))
+                    if (!client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap.TryGetValue(holiday.ID, out outputSet))
                     {
                         outputSet = new HashSet<long>();
-                        client.ValidityTimeCache.HolidayTimePeriods[holiday.UniqueId] = outputSet;
+                        client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap[holiday.ID] = outputSet;
                     }
-                    outputSet.Add(cachedValidityTime.UniqueId);
+                    outputSet.Add(cachedValidityTime.ID);
                 }
             }
 
-            foreach (var item in cachedValidityTime.Elements)
+            foreach (var item in cachedValidityTime.Periods)
             {
                 Timespan timeSpanDTO = new Timespan();
                 // The escaped colon is required in TimeSpan custom formats. For example, 9:05
@@ -253,14 +253,14 @@ namespace Singletons
                 {
                     timeSpanDTO.WeekDays.Add(7);
                 }
-                if (item.Holiday)
+                if (item.Holidays)
                 {
-                    foreach (var holiday in holidayInput.Holidays)
+                    foreach (var holiday in holidayInput.AssociatedHolidays)
                     {
                         // Holidays go out as weekday codes offset by 100 so they cannot clash with
                         // days 1 to 7. For example, holiday Id 5 becomes 105. The cast to int
                         // truncates Ids that are too large.
-                        timeSpanDTO.WeekDays.Add((int)(holiday.Id + 100));
+                        timeSpanDTO.WeekDays.Add((int)(holiday.ID + 100));
                     }
                 }
                 validityTimeDTO.TimeSpans.Add(timeSpanDTO);

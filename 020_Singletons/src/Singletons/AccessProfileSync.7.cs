@@ -26,18 +26,18 @@ namespace Singletons
 
             // Walks each calendar day from StartDate to EndDate inclusive; an EndDate earlier than
             // StartDate yields a special day with no dates.
-            for (var date = holiday.StartDate; date.Date <= holiday.EndDate.Date; date = date.AddDays(1))
+            for (var date = holiday.StartDateTime; date.Date <= holiday.EndDateTime.Date; date = date.AddDays(1))
             {
                 // Recurring holidays use a separate format string from one-off holidays for each
                 // date.
-                if (holiday.Recurring)
+                if (holiday.RepeatAnnually)
                 {
                     specialDay.Dates.Add(string.Format(ResourceStrings.FromMilliseconds(263575), date.Date));
                 }
                 else
                 {
                     // A holiday that ends exactly at midnight does not cover its end day
-                    if (date == holiday.EndDate && date.TimeOfDay.Ticks == 0)
+                    if (date == holiday.EndDateTime && date.TimeOfDay.Ticks == 0)
                     {
                         continue;
                     }
@@ -54,8 +54,8 @@ namespace Singletons
         /// </summary>
         private void SaveTicks()
         {
-            client.ServiceStatus.LastUpdateTicks = lastUpdateTicks;
-            client.ServiceStatus.MaxQueuedVersion = maxQueuedVersion;
+            client.VeldadexServiceStatusData.UserSyncRowVersion = lastUpdateTicks;
+            client.VeldadexServiceStatusData.PermissionSyncRowVersion = maxQueuedVersion;
             client.SaveServiceStatus();
         }
 
@@ -82,9 +82,9 @@ namespace Singletons
             {
                 // The force flag is read before being cleared, so this run still honours a
                 // full-sync request while the next run starts incremental.
-                var startingState = client.ServiceStatus.ForceFullSync;
+                var startingState = client.VeldadexServiceStatusData.ForceFullSync;
 
-                client.ServiceStatus.ForceFullSync = false;
+                client.VeldadexServiceStatusData.ForceFullSync = false;
                 // The cleared flag is saved before syncing, so a failed sync is not retried as a
                 // full sync.
                 client.SaveServiceStatus();
@@ -103,14 +103,14 @@ namespace Singletons
         private void SetRunningState(RunningStates runningState, string description = "")
         {
             var previousState = RunningState;
-            var previousDescription = RunningStateDescription;
+            var previousDescription = RunningStateInfo;
 
             RunningState = runningState;
-            RunningStateDescription = description;
+            RunningStateInfo = description;
 
             // The client is refreshed only when the state or its description actually changes, so
             // repeated identical calls trigger no refresh.
-            if (previousState != RunningState || previousDescription != RunningStateDescription)
+            if (previousState != RunningState || previousDescription != RunningStateInfo)
             {
                 client.RefreshStateAfterSettingsChange();
             }
@@ -119,9 +119,9 @@ namespace Singletons
         private void LogEvent(string message, Transitions transition, Levels level = Levels.Information)
         {
             // Reviews are stamped with local time, not UTC.
-            client.OrmSession.Reviews.Add(new Review(
+            client.OrmSession.CurrentProvider.TrackReview(new Review(
                 DateTime.Now,
-                client.OrmSession.Database.ServerID,
+                client.OrmSession.ServerInstance?.Actor,
                 transition,
                 level,
                 string.Format(ResourceStrings.FromMilliseconds(127929), client.ServiceSettings.Name, message),
@@ -157,7 +157,7 @@ namespace Singletons
 
         private bool MatchesLiftFloor(LiftFloor liftFloor)
         {
-            return ConfiguredFloors.Contains(liftFloor.ID);
+            return client.FloorMappings.ContainsKey(liftFloor.ID);
         }
 
         private ReviewBuilder GetUpdateSource()
@@ -193,22 +193,22 @@ namespace Singletons
             /// </summary>
             public ChangePublisher(GetProfileResponse reponse)
             {
-                AccessZonesDict = reponse.AccessZones?.ToDictionary(r => r.AccesszoneNo) ??
+                AccessZonesDict = reponse.AccessZones?.ToDictionary(r => r.Id) ??
                                   new Dictionary<int, AccessZone>();
 
-                AccessRightsDict = reponse.AccessRights?.ToDictionary(r => r.AccessGroupNo) ??
+                AccessRightsDict = reponse.AccessRights?.ToDictionary(r => r.Id) ??
                                    new Dictionary<int, AccessRight>();
 
                 // Locked devices stay a list, as they are not keyed by number.
                 LockedDevicesDict = reponse.LockedDevices ?? new List<LockedDevice>();
 
-                ProfilesDict = reponse.Profiles?.ToDictionary(r => r.ProfileNo) ?? new Dictionary<int, Profile>();
+                ProfilesDict = reponse.Profiles?.ToDictionary(r => r.Id) ?? new Dictionary<int, Profile>();
 
                 // TimeProfiles and each of its lists may be absent independently, hence both null
                 // checks.
-                TimesDict = reponse.TimeProfiles?.TimesList?.ToDictionary(r => r.TimeNo) ?? new Dictionary<int, ValidityTime>();
+                ValidityTimesDict = reponse.TimeProfiles?.ValidityTimes?.ToDictionary(r => r.Id) ?? new Dictionary<int, ValidityTime>();
 
-                DaysDict = reponse.TimeProfiles?.SpecialDayList?.ToDictionary(r => r.DayNo) ?? new Dictionary<int, SpecialDay>();
+                SpecialDaysDict = reponse.TimeProfiles?.SpecialDays?.ToDictionary(r => (int)r.DayNo) ?? new Dictionary<int, SpecialDay>();
             }
 
             public Dictionary<int, AccessZone> AccessZonesDict
