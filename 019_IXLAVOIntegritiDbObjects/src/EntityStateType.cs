@@ -33,6 +33,9 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Location")] Location = 0x10,
 
         // card states travel with their user's state (020 EntitySyncWorker)
-        CardState = User
+        CardState = User,
+
+        // State type the Schindler user sync (020 ReviewSyncClient) follows
+        Online = User
     }
 }

@@ -84,7 +84,10 @@ namespace IXLAVO.Integriti.DbObjects
 			None = Everyone,
 
 			// level of elevator access log reviews (020 LiftAccessReviewer)
-			Emergency = Everyone
+			Emergency = Everyone,
+
+			// Level of the Schindler user sync's review entries (020 ReviewSyncClient)
+			PermissionResolution = Installer
 		}
 
 		/// <summary>

@@ -1201,7 +1201,26 @@ namespace IXLAVO.Integriti.DbObjects
 			VeldadexAccessDenied = LiftHLIAccessDenied,
 			VeldadexAllocationSucceeded = LiftHLIAllocationSucceeded,
 			VeldadexAllocationFailed = LiftHLIAllocationFailed,
-			VeldadexEvent = LiftHLILogger
+			VeldadexEvent = LiftHLILogger,
+
+			// Names the Schindler lift HLI service (020 ReviewListener, ReviewSyncClient, SchindlerLiftFloorCache, SchindlerLiftCardSync) records under
+			AuxStatusChanging = LiftHLILogger,
+			AuxStatusChanged = LiftHLILogger,
+			TransferFailed = LiftHLIUnknown,
+			Begun_IN_Success = LiftHLIUserSync,
+			Notify_OUT_Complete = LiftHLIChangeUserSuccess,
+			Notify_OUT_Failed = LiftHLIChangeUserFailure,
+			Confirmed_IN_Resolved = LiftHLIChangeUserSuccess,
+			Confirmed_IN_Failed = LiftHLIChangeUserFailure,
+			Established_IN_Failed = LiftHLIError,
+			User_Download = LiftHLIUserSync,
+			LiftPhoneHeartBeatFail = LiftHLIHeartbeat,
+			LiftGeneralEvent = LiftHLILogger,
+			RequestGranted = LiftHLIAllocationSucceeded,
+			RequestGrantedAlreadyAllocated = LiftHLIAllocationFailed,
+			RequestLiftingAPersonWithoutAValidFloorID = LiftHLIAccessGranted,
+			RequestGrantedScanRequired = LiftHLIAccessDenied,
+			RequestEIS = LiftHLIAvailability
 		}
 	}
 }

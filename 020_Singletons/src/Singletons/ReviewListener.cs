@@ -8,6 +8,7 @@ using IXLAVO.Integriti.DbObjects;
 using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
+using IXLAVO.Util;
 
 namespace Singletons
 {
@@ -27,6 +28,8 @@ namespace Singletons
         internal EventHandler ReviewChanged;
 
         public int LoggerErrorCount { get; private set; }
+
+        public string LastError { get; private set; }
         
         public SchindlerLiftFloorCache ReviewConverter { get; private set; }
         private readonly SchindlerLiftService2 Service;
@@ -42,7 +45,7 @@ namespace Singletons
             MRunning = true;
             // The handler is attached before the first floor load so floor changes made during
             // that load are not missed.
-            Service.Host.DataLayer.MessageReceived += OnMessageReceived;
+            Service.Host.MessagingServices.MessageReceived += OnMessageReceived;
                 
             // Perform an initial load of the floors.
             ReviewConverter.LoadFloors();
@@ -51,7 +54,7 @@ namespace Singletons
             ClientThread = thread;
             ClientThread.Start();
             
-            Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanging, Translator.Translate("Schindler Lift Service started."), Array.Empty<object>());
+            Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanging, TS.Translate("Schindler Lift Service started."), Array.Empty<object>());
         }
 
         public void Stop()
@@ -64,9 +67,9 @@ namespace Singletons
             TcpClient?.Close();
 
             //Remove the handler
-            Service.Host.DataLayer.MessageReceived -= OnMessageReceived;
+            Service.Host.MessagingServices.MessageReceived -= OnMessageReceived;
 
-            Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanging, Translator.Translate("Schindler Lift Service stopped."), Array.Empty<object>());
+            Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanging, TS.Translate("Schindler Lift Service stopped."), Array.Empty<object>());
         }
 
         private void Receive_Thread()
@@ -78,13 +81,13 @@ namespace Singletons
                     // A new client is made on every pass because a closed TcpClient cannot be
                     // reconnected.
                     TcpClient = new TcpClient();
-                    Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanging, Translator.Translate("Attempting connection to Schindler Host on '{0}:{1}'."), new object[] { Service.Settings.HOST_IP, Service.Settings.HOST_PORT });
-                    TcpClient.Connect(Service.Settings.HOST_IP, Service.Settings.HOST_PORT);
-                    Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanging, Translator.Translate("Schindler Host successfully connected."), Array.Empty<object>());
+                    Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanging, TS.Translate("Attempting connection to Schindler Host on '{0}:{1}'."), new object[] { Service.Settings.Host, Service.Settings.SDLPort_Port });
+                    TcpClient.Connect(Service.Settings.Host, Service.Settings.SDLPort_Port);
+                    Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanging, TS.Translate("Schindler Host successfully connected."), Array.Empty<object>());
                     // The setting is in seconds and the socket expects milliseconds, so 30 becomes
                     // 30000. A read that waits past this throws, and the outer loop treats it like
                     // any other error and reconnects.
-                    TcpClient.ReceiveTimeout = Service.Settings.RECEIVE_TIMEOUT * 1000;
+                    TcpClient.ReceiveTimeout = Service.Settings.SDLPort_HeartbeatTimeoutSec * 1000;
                     using (XmlTextReader xReader = new XmlTextReader(TcpClient.GetStream()))
                     {
                         // DTDs are ignored rather than processed, so a DOCTYPE in the stream does
@@ -150,21 +153,22 @@ namespace Singletons
             // on every failure once it is past MAX_LOG. With MAX_LOG at 3, the fourth failure in a
             // row and each one after it raise ReviewChanged. A negative MAX_LOG never raises it.
             int loggerCount = LoggerErrorCount;
+            LastError = ex.Message;
 
             //Increment the local int
             LoggerErrorCount = loggerCount + 1;
             
             //Close the client.
             TcpClient?.Close();
-            Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanged, Translator.Translate("Tcp Client has been closed to attempt reconnection."), Array.Empty<object>());
+            Service.RecordReviewEvent(Levels.Warning, Transitions.AuxStatusChanged, TS.Translate("Tcp Client has been closed to attempt reconnection."), Array.Empty<object>());
 
             //If we pass our max log count, fire the event
-            if (Service.Settings.MAX_LOG >= 0)
-                if (LoggerErrorCount > Service.Settings.MAX_LOG)
+            if (Service.Settings.SDLPort_ReconnectLimitCount >= 0)
+                if (LoggerErrorCount > Service.Settings.SDLPort_ReconnectLimitCount)
                     CommunicationErrorEvent();
 
             //Wait for the next set amount of time.
-            Thread.Sleep(Service.Settings.SECONDS_TILL_TIMEOUT);
+            Thread.Sleep(Service.Settings.SDLPort_ReconnectPaceMS);
         }
 
         /// <summary>
@@ -191,7 +195,7 @@ namespace Singletons
                 // later children in the same message are not passed on.
                 if (!Enum.TryParse(node.Name, out IXLAVO.Integriti.ServerCommon.Communication.SchindlerLift.LogMessageTypes logMessageType))
                 {
-                    Service.RecordReviewEvent(Levels.Warning, Transitions.TransferFailed, Translator.Translate("{0}: Received unknown message type '{1}'."), new object[] { logType, node.OuterXml });
+                    Service.RecordReviewEvent(Levels.Warning, Transitions.TransferFailed, TS.Translate("{0}: Received unknown message type '{1}'."), new object[] { logType, node.OuterXml });
                     return;
                 }
 
@@ -199,21 +203,21 @@ namespace Singletons
                 {
                     var envelope = new XmlEventEnvelope()
                     {
-                        OperationType = logType,
-                        Node = node
+                        RootName = logType,
+                        XmlEvent = node
                     };
                     Review review = ReviewConverter.GetReview(envelope);
-                    Service.Host.MessageManager.OnMessageReceived(review);
+                    Service.Host.CurrentProvider.TrackReview(review);
                 }
                 catch (InvalidDataException ex)
                 {
-                    Log.WriteException(LogLevel.Warning, ex, "Issue occurred handling the data message recieved from Schindler Host IP: {0}.", new object[] { Service.Settings.NAME });
-                    Service.RecordReviewEvent(Levels.Error, Transitions.TransferFailed, "Exception occurred handling the data message recieved from Schindler Host IP: {0}", new object[] { Service.Settings.NAME, Translator.Translate("Invalid data received.") });
+                    Log.WriteException(LogLevel.Warning, ex, "Issue occurred handling the data message recieved from Schindler Host IP: {0}.", new object[] { Service.Settings.Name });
+                    Service.RecordReviewEvent(Levels.Error, Transitions.TransferFailed, "Exception occurred handling the data message recieved from Schindler Host IP: {0}", new object[] { Service.Settings.Name, TS.Translate("Invalid data received.") });
                 }
                 catch (Exception ex)
                 {
                     Log.WriteException(LogLevel.Warning, ex, "Issue occurred handling the data message recived from Schindler Host.", Array.Empty<object>());
-                    Service.RecordReviewEvent(Levels.Error, Transitions.AuxStatusChanged, "Exception occurred handling the data message recieved from Schindler Host IP: {0}", new object[] { Service.Settings.NAME, Translator.Translate("Issue occurred handling the data message recived from Schindler Host.") });
+                    Service.RecordReviewEvent(Levels.Error, Transitions.AuxStatusChanged, "Exception occurred handling the data message recieved from Schindler Host IP: {0}", new object[] { Service.Settings.Name, TS.Translate("Issue occurred handling the data message recived from Schindler Host.") });
                 }
             }
         }
@@ -223,13 +227,13 @@ namespace Singletons
             var message = e.Message as DataChangedMessage;
             // Only data-change messages about LiftFloor records trigger a refresh of the floor
             // cache.
-            if (message == null || message.DataType != typeof(LiftFloor))
+            if (message == null || message.EntityType != typeof(LiftFloor))
                 return;
 
-            var floorIds = message.Ids.OfType<long>().ToList();
+            var floorIds = message.Identities.OfType<long>().ToList();
             // The ids are copied to a list before the asynchronous call, so the cache refresh
             // works on its own list and does not block the message handler.
-            ThreadHelper.RunAsync(new Action(() => ReviewConverter.CacheFloorsByIds(floorIds)));
+            ThreadHelper.RunAsync(new System.Action(() => ReviewConverter.CacheFloorsByIds(floorIds)));
         }
     }
 }

@@ -41,6 +41,8 @@ namespace Singletons
         private long permissionedToOperatorId;
         private long highestSyncedStateRowVersion;
 
+        public string LastError { get; private set; }
+
         public int UserSyncErrorCount { get => userSyncErrorCount; private set => userSyncErrorCount = value; }
 
         public Guid SourceId => this.service.Id;
@@ -88,7 +90,7 @@ namespace Singletons
             this.service = service;
             // The starting point comes from the service's saved sync state, so sync continues from
             // the last published row version.
-            this.HighestSyncedRowVersion = this.service.SyncState.HighestSyncedRowVersion;
+            this.HighestSyncedRowVersion = this.service.SchindlerStatusData.UserSyncRowVersion;
             this.cardSync = new SchindlerLiftCardSync(this.service.Settings, this.service);
         }
         public void Start()
@@ -130,12 +132,11 @@ namespace Singletons
                         continue;
                     }
 
-                    Log.Write(LogLevel.WRN, String.Format("Unsupported event type for {0}. Id:{1}", this.service.Settings.Name, record.EntityId));
+                    Log.Write(LogLevel.WRN, String.Format("Unsupported event type for {0}. Id:{1}", this.service.Settings.Name, record.EntityID));
 
                     var review = new ReviewBuilder()
                         .ThenApply((r) =>
                         {
-                            r.SiteId = this.service.Host.Site.Id;
                             r.Level = ReviewBase.Levels.PermissionResolution;
                             r.Transition = ReviewBase.Transitions.Begun_IN_Success;
                             r.SetDescription(String.Concat(this.service.Settings.Name, ": ", "Syncing ")).Append(record.Entity?.ToString());
@@ -143,7 +144,7 @@ namespace Singletons
                         .WithActorUser(record.Entity as User)
                         .Build();
 
-                    this.service.Host.CurrentProvider.Add(review);
+                    this.service.Host.CurrentProvider.TrackReview(review);
                 }
                 catch (Exception ex)
                 {
@@ -192,8 +193,8 @@ namespace Singletons
                     // A new TcpClient is created for every connection attempt, because a closed
                     // client cannot be reconnected.
                     client = new TcpClient();
-                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Begun_IN_Success, "User Sync Client connected to server {0}:{1}.", this.service.Settings.Address, this.service.Settings.Port);
-                    this.client.Connect(this.service.Settings.Address, this.service.Settings.Port);
+                    this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Begun_IN_Success, "User Sync Client connected to server {0}:{1}.", this.service.Settings.Host, this.service.Settings.SDLdb_Port);
+                    this.client.Connect(this.service.Settings.Host, this.service.Settings.SDLdb_Port);
                     this.service.RecordReviewEvent(ReviewBase.Levels.PermissionResolution, ReviewBase.Transitions.Begun_IN_Success, "User Sync Client connected.");
                     var stream = this.client.GetStream();
                     try
@@ -204,7 +205,7 @@ namespace Singletons
                             // sent back to back without delay.
                             if (this.queue.IsEmpty)
                             {
-                                this.signal.WaitOne(this.service.Settings.PollInterval);
+                                this.signal.WaitOne(this.service.Settings.SDLdb_HeartbeatPeriodMS);
                             }
 
                             // When no change arrived within PollInterval, an inactive-card message
@@ -222,7 +223,7 @@ namespace Singletons
                             var message = request.Item1.ToString();
                             var data = Encoding.ASCII.GetBytes(message);
 
-                            if (this.service.Settings.TraceLogging) //Unimportant, save on the string concat.
+                            if (this.service.Settings.bDebugLoggingEnabled) //Unimportant, save on the string concat.
                             {
                                 Log.Write(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Sending event", message));
                             }
@@ -276,7 +277,7 @@ namespace Singletons
                             if (this.lastRowVersion < request.Item2) //Workaround so that it saves the syncstate less.
                             {
                                 this.lastRowVersion = request.Item2;
-                                this.saveThrottle.Execute(this.SaveSyncState, true);
+                                this.saveThrottle.Debounce(this.SaveSyncState, true);
                             }
                         }
                     }
@@ -313,13 +314,14 @@ namespace Singletons
         {
             // The published value is the highest row version actually sent and answered, not the
             // highest queued.
-            this.service.SyncState.HighestSyncedRowVersion = this.lastRowVersion;
+            this.service.SchindlerStatusData.UserSyncRowVersion = this.lastRowVersion;
             this.service.PublishServiceData();
         }
 
         private void HandleFailure(Exception exception)
         {
             var errorCount = this.UserSyncErrorCount;
+            this.LastError = exception.Message;
             this.UserSyncErrorCount = errorCount + 1;
             // Closing the client forces the next Run iteration to build a fresh connection.
             this.client?.Close();
@@ -327,16 +329,16 @@ namespace Singletons
 
             // A negative MaxRetries never raises Faulted. Otherwise Faulted is raised on every
             // failure once the count exceeds the limit, not just once.
-            if (this.service.Settings.MaxRetries >= 0)
+            if (this.service.Settings.SDLdb_ReconnectLimitCount >= 0)
             {
-                if (this.UserSyncErrorCount > this.service.Settings.MaxRetries)
+                if (this.UserSyncErrorCount > this.service.Settings.SDLdb_ReconnectLimitCount)
                 {
                     this.RaiseFaulted();
                 }
             }
             // The sleep runs on the calling thread. That is the sync thread when called from Run,
             // and the caller of ApplyChanges when a change fails there.
-            Thread.Sleep(this.service.Settings.RetryDelay);
+            Thread.Sleep(this.service.Settings.SDLdb_ReconnectPaceMS);
         }
 
         private Message2 ReadResponse(System.Net.Sockets.NetworkStream stream)
@@ -344,7 +346,7 @@ namespace Singletons
             StringBuilder builder = new StringBuilder();
             try
             {
-                stream.ReadTimeout = this.service.Settings.ResponseTimeout;
+                stream.ReadTimeout = this.service.Settings.SDLdb_ConnectionTimeoutMS;
 
                 // The first byte waits up to ResponseTimeout. A timeout here surfaces as an
                 // IOException, which propagates to Run, so the connection is closed and retried
@@ -360,7 +362,7 @@ namespace Singletons
                 // After the first byte, a gap longer than CharacterTimeout is taken as the end of
                 // the reply. That timeout exception is swallowed below on purpose, because it is
                 // how the loop normally ends.
-                stream.ReadTimeout = this.service.Settings.CharacterTimeout;
+                stream.ReadTimeout = this.service.Settings.SDLdb_MessageTimeoutMS;
                 while (true)
                 {
                     int value = stream.ReadByte();
@@ -380,12 +382,12 @@ namespace Singletons
             {
                 // The finally block restores the longer timeout so a later first-byte read does
                 // not use the short per-character value.
-                stream.ReadTimeout = this.service.Settings.ResponseTimeout;
+                stream.ReadTimeout = this.service.Settings.SDLdb_ConnectionTimeoutMS;
             }
 
             string text = builder.ToString();
 
-            if (this.service.Settings.TraceLogging) //Unimportant, save on the string concat.
+            if (this.service.Settings.bDebugLoggingEnabled) //Unimportant, save on the string concat.
             {
                 Log.Write(LogLevel.TRC, String.Format("{0} {1}:[{2}]", this.service.Settings.Name, "Received response", text));
             }
@@ -394,7 +396,7 @@ namespace Singletons
             // which drops the connection through the general exception handler.
             if (response.MsgID != this.messageIndex)
             {
-                throw new GenericException("Confirmation idx mismatch for sync event delivery");
+                throw new IXLAVO.Integriti.Common.Exceptions.IntegritiException("Confirmation idx mismatch for sync event delivery");
             }
             return response;
         }

@@ -22,9 +22,9 @@ namespace Singletons
             _schindlerLiftSettings = schindlerLiftSettings;
             _liftService = liftService;
 
-            if (_schindlerLiftSettings.CodeSnippet != null)
+            if (_schindlerLiftSettings.SDLdb_CustomCardCodec != null)
             {
-                _codeSnippetCardCodec = new CodeSnippetCardCodec(_schindlerLiftSettings.CodeSnippet);
+                _codeSnippetCardCodec = new CodeSnippetCardCodec(_schindlerLiftSettings.SDLdb_CustomCardCodec);
             }
         }
 
@@ -44,7 +44,7 @@ namespace Singletons
 
                 if (dbObject is DeletedEntity deletedEntity)
                 {
-                    packet = BuildDeleteUserPacket(deletedEntity.DeletedEntityId);
+                    packet = BuildDeleteUserPacket(deletedEntity.ID);
                 }
                 else if (dbObject is User user)
                 {
@@ -58,7 +58,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.Write(LogLevel.ERROR, ex, $"{nameof(ex.StackTrace)} {(dbObject != null ? dbObject.Id : (object)null)}");
+                Log.WriteException(LogLevel.ERROR, ex, $"{nameof(ex.StackTrace)} {(dbObject != null ? dbObject.GetIdentity() : (object)null)}");
                 packet = CreateInactiveCard();
                 return false;
             }
@@ -108,14 +108,14 @@ namespace Singletons
                 throw new ArgumentNullException($"{nameof(_schindlerLiftSettings)}.{nameof(SchindlerLiftIntegrationServiceSettings)}");
             }
 
-            var customValues = user.CustomValues;
-            var enabledValueName = settings?.EnabledValueName ?? "";
+            var customValues = user.CustomFieldAccessor;
+            var enabledValueName = settings?.SDLdb_IsSchindlerUser ?? "";
 
             // A missing, null or false enabled flag makes the user count as disabled, so a removal
             // is sent instead of user data.
-            if (customValues[enabledValueName] as bool? != true)
+            if (customValues.GetValue(enabledValueName) as bool? != true)
             {
-                return BuildDeleteUserPacket(user.Id);
+                return BuildDeleteUserPacket(user.ID);
             }
 
             // Field order is fixed: id, last name, first name, company, department, position,
@@ -123,22 +123,22 @@ namespace Singletons
             // floors. Every unset value still adds an empty field so positions stay stable.
             Message2 packet = new Message2();
             packet.FType = Message2.MessageType.Event;
-            packet.Params.Add(SchindlerLiftService2.FormatUserId(_schindlerLiftSettings, user.Id));
+            packet.Params.Add(SchindlerLiftService2.FormatUserId(_schindlerLiftSettings, user.ID));
 
             // When the hide-name flag is set, both names are blanked and may then be replaced by
             // "-" below.
-            var firstName = !string.IsNullOrEmpty(settings.HideNameValueName)
-                            && ((bool?)user.CustomValues[settings.HideNameValueName]).GetValueOrDefault()
+            var firstName = !string.IsNullOrEmpty(settings.SDLdb_bHideUserNames)
+                            && ((bool?)user.CustomFieldAccessor.GetValue(settings.SDLdb_bHideUserNames)).GetValueOrDefault()
                 ? ""
                 : user.FirstName;
 
-            var lastName = !string.IsNullOrEmpty(settings.HideNameValueName)
-                           && ((bool?)user.CustomValues[settings.HideNameValueName]).GetValueOrDefault()
+            var lastName = !string.IsNullOrEmpty(settings.SDLdb_bHideUserNames)
+                           && ((bool?)user.CustomFieldAccessor.GetValue(settings.SDLdb_bHideUserNames)).GetValueOrDefault()
                 ? ""
-                : user.LastName;
+                : user.SecondName;
 
             // Last name comes before first name in the message.
-            if (string.IsNullOrEmpty(lastName) && _schindlerLiftSettings.UseDefaultNameWhenEmpty)
+            if (string.IsNullOrEmpty(lastName) && _schindlerLiftSettings.SDLdb_SubstituteNullNameFieldsWithPeriod)
             {
                 packet.Params.Add("-");
             }
@@ -147,7 +147,7 @@ namespace Singletons
                 packet.Params.Add(lastName);
             }
 
-            if (string.IsNullOrEmpty(firstName) && _schindlerLiftSettings.UseDefaultNameWhenEmpty)
+            if (string.IsNullOrEmpty(firstName) && _schindlerLiftSettings.SDLdb_SubstituteNullNameFieldsWithPeriod)
             {
                 packet.Params.Add("-");
             }
@@ -156,17 +156,17 @@ namespace Singletons
                 packet.Params.Add(firstName);
             }
 
-            if (!string.IsNullOrEmpty(settings.CompanyValueName))
+            if (!string.IsNullOrEmpty(settings.SDLdb_Company))
             {
-                packet.Params.Add(user.CustomValues[settings.CompanyValueName] as string ?? "");
+                packet.Params.Add(user.CustomFieldAccessor.GetValue(settings.SDLdb_Company) as string ?? "");
             }
             else
             {
                 packet.Params.Add(string.Empty);
             }
-            if (!string.IsNullOrEmpty(settings.DepartmentValueName))
+            if (!string.IsNullOrEmpty(settings.SDLdb_Department))
             {
-                packet.Params.Add(user.CustomValues[settings.DepartmentValueName] as string ?? "");
+                packet.Params.Add(user.CustomFieldAccessor.GetValue(settings.SDLdb_Department) as string ?? "");
             }
             else
             {
@@ -174,7 +174,7 @@ namespace Singletons
             }
             if (!string.IsNullOrEmpty(settings.PositionValueName))
             {
-                packet.Params.Add(user.CustomValues[settings.PositionValueName] as string ?? "");
+                packet.Params.Add(user.CustomFieldAccessor.GetValue(settings.PositionValueName) as string ?? "");
             }
             else
             {
@@ -182,7 +182,7 @@ namespace Singletons
             }
             if (!string.IsNullOrEmpty(settings.NoteValueName))
             {
-                packet.Params.Add(user.CustomValues[settings.NoteValueName] as string ?? "");
+                packet.Params.Add(user.CustomFieldAccessor.GetValue(settings.NoteValueName) as string ?? "");
             }
             else
             {
@@ -191,7 +191,7 @@ namespace Singletons
 
             // AllCards mode takes up to three active cards from the user's card list. Otherwise
             // the three card numbers are read from custom fields.
-            if (_schindlerLiftSettings.CardSyncMode == UserCardSyncMode.AllCards)
+            if (_schindlerLiftSettings.SDLdb_Mode == UserCardSyncMode.UseAssociatedCardData)
             {
                 var cardList = GetCards(user).Take(3);
                 if (cardList == null || !cardList.Any())
@@ -207,27 +207,27 @@ namespace Singletons
             }
             else
             {
-                if (!string.IsNullOrEmpty(settings.CardNumberValueName))
+                if (!string.IsNullOrEmpty(settings.SDLdb_Badge1))
                 {
-                    packet.Params.Add(user.CustomValues[settings.CardNumberValueName] as string ?? "");
+                    packet.Params.Add(user.CustomFieldAccessor.GetValue(settings.SDLdb_Badge1) as string ?? "");
                 }
                 else
                 {
                     packet.Params.Add(string.Empty);
                 }
 
-                if (!string.IsNullOrEmpty(settings.CardNumberValueName2))
+                if (!string.IsNullOrEmpty(settings.SDLdb_Badge2))
                 {
-                    packet.Params.Add(user.CustomValues[settings.CardNumberValueName2] as string ?? "");
+                    packet.Params.Add(user.CustomFieldAccessor.GetValue(settings.SDLdb_Badge2) as string ?? "");
                 }
                 else
                 {
                     packet.Params.Add(string.Empty);
                 }
 
-                if (!string.IsNullOrEmpty(settings.CardNumberValueName3))
+                if (!string.IsNullOrEmpty(settings.SDLdb_Badge3))
                 {
-                    packet.Params.Add(user.CustomValues[settings.CardNumberValueName3] as string ?? "");
+                    packet.Params.Add(user.CustomFieldAccessor.GetValue(settings.SDLdb_Badge3) as string ?? "");
                 }
                 else
                 {
@@ -235,18 +235,18 @@ namespace Singletons
                 }
             }
 
-            if (user.StartDate.HasValue)
+            if (user.StartDateTime.HasValue)
             {
-                packet.Params.Add(user.StartDate.Value.ToString("yyyy-MM-dd"));
+                packet.Params.Add(user.StartDateTime.Value.ToString("yyyy-MM-dd"));
             }
             else
             {
                 packet.Params.Add(string.Empty);
             }
 
-            if (user.EndDate.HasValue)
+            if (user.ExpiryDateTime.HasValue)
             {
-                packet.Params.Add(user.EndDate.Value.ToString("yyyy-MM-dd"));
+                packet.Params.Add(user.ExpiryDateTime.Value.ToString("yyyy-MM-dd"));
             }
             else
             {
@@ -261,9 +261,9 @@ namespace Singletons
                 return packet;
             }
 
-            if (!string.IsNullOrEmpty(settings.TimeProfileValueName))
+            if (!string.IsNullOrEmpty(settings.SDLdb_ProfileName))
             {
-                packet.Params.Add(user.CustomValues[settings.TimeProfileValueName] as string ?? "");
+                packet.Params.Add(user.CustomFieldAccessor.GetValue(settings.SDLdb_ProfileName) as string ?? "");
             }
             else
             {
@@ -279,26 +279,26 @@ namespace Singletons
             // An explicit floor value takes precedence. When present, its suffix and the allowed
             // floors with their own suffix are comma-joined onto it, and the home and default
             // floors are not used.
-            if (!string.IsNullOrEmpty(settings.FloorValueName))
+            if (!string.IsNullOrEmpty(settings.SDLdb_AutoDestinationFloorID))
             {
-                if (user.CustomValues[settings.FloorValueName] is string floor && !string.IsNullOrEmpty(floor))
+                if (user.CustomFieldAccessor.GetValue(settings.SDLdb_AutoDestinationFloorID) is string floor && !string.IsNullOrEmpty(floor))
                 {
                     floors = floor;
-                    if (!string.IsNullOrEmpty(settings.FloorSuffixValueName))
+                    if (!string.IsNullOrEmpty(settings.SDLdb_AutoDestinationZoneID))
                     {
-                        if (user.CustomValues[settings.FloorSuffixValueName] is string floorSuffix && !string.IsNullOrEmpty(floorSuffix))
+                        if (user.CustomFieldAccessor.GetValue(settings.SDLdb_AutoDestinationZoneID) is string floorSuffix && !string.IsNullOrEmpty(floorSuffix))
                         {
                             floors = string.Concat(floor, ",", floorSuffix);
                         }
                     }
-                    if (!string.IsNullOrEmpty(settings.AllowedFloorsValueName))
+                    if (!string.IsNullOrEmpty(settings.SDLdb_AutoDestinationBoardingFloorID))
                     {
-                        if (user.CustomValues[settings.AllowedFloorsValueName] is string allowedFloors && !string.IsNullOrEmpty(allowedFloors))
+                        if (user.CustomFieldAccessor.GetValue(settings.SDLdb_AutoDestinationBoardingFloorID) is string allowedFloors && !string.IsNullOrEmpty(allowedFloors))
                         {
                             var allowed = allowedFloors;
-                            if (!string.IsNullOrEmpty(settings.AllowedFloorsSuffixValueName))
+                            if (!string.IsNullOrEmpty(settings.SDLdb_AutoDestinationBoardingZoneID))
                             {
-                                if (user.CustomValues[settings.AllowedFloorsSuffixValueName] is string allowedSuffix && !string.IsNullOrEmpty(allowedSuffix))
+                                if (user.CustomFieldAccessor.GetValue(settings.SDLdb_AutoDestinationBoardingZoneID) is string allowedSuffix && !string.IsNullOrEmpty(allowedSuffix))
                                 {
                                     allowed = string.Concat(allowedFloors, ",", allowedSuffix);
                                 }
@@ -313,11 +313,12 @@ namespace Singletons
 
             // The home floor is reloaded from the database by id; id 0 is looked up when none is
             // set.
-            var homeFloor = user.CustomValues[settings.HomeFloorValueName] as LiftFloor;
-            homeFloor = _liftService.Database.LiftFloors.GetById(homeFloor != null ? homeFloor.Id : 0L);
+            var homeFloor = user.CustomFieldAccessor.GetValue(settings.SDLdb_DefaultFloor) as LiftFloor;
+            using (var session = _liftService.Host.GetSession())
+                homeFloor = session.GetObject<LiftFloor>(homeFloor != null ? homeFloor.ID : 0L);
             if (!string.IsNullOrEmpty(homeFloor?.Name))
             {
-                if (homeFloor?.CustomValues?[settings.FloorCodeValueName] is string homeFloorCode)
+                if (homeFloor?.CustomFieldAccessor?.GetValue(settings.SDLPort_FloorID) is string homeFloorCode)
                 {
                     floors = string.Concat(homeFloor.Name, ",", homeFloorCode);
                 }
@@ -325,11 +326,11 @@ namespace Singletons
 
             // The default floor is appended after the home floor. If no home floor was added, the
             // string starts with a comma.
-            if (!string.IsNullOrEmpty(settings.DefaultFloor?.Name))
+            if (!string.IsNullOrEmpty(settings.BoardingFloor?.Name))
             {
-                if (settings.DefaultFloor?.CustomValues?[settings.FloorCodeValueName] is string defaultFloorCode)
+                if (settings.BoardingFloor?.CustomFieldAccessor?.GetValue(settings.SDLPort_FloorID) is string defaultFloorCode)
                 {
-                    floors = string.Concat(new[] { floors, ",", settings.DefaultFloor.Name, ",", defaultFloorCode });
+                    floors = string.Concat(new[] { floors, ",", settings.BoardingFloor.Name, ",", defaultFloorCode });
                 }
             }
 
@@ -345,12 +346,12 @@ namespace Singletons
 
         private bool IncludeFloors()
         {
-            return (int)_schindlerLiftSettings.DataLevel >= 1;
+            return (int)_schindlerLiftSettings.SDLdb_schindlerVersion >= 1;
         }
 
         private bool IncludeTimeProfile()
         {
-            return (int)_schindlerLiftSettings.DataLevel >= 1;
+            return (int)_schindlerLiftSettings.SDLdb_schindlerVersion >= 1;
         }
 
         /// <summary>
@@ -362,7 +363,7 @@ namespace Singletons
         {
             var activeCards = user
                     .Cards
-                    .Where(c => CredentialBase.ActiveCredentialStates.Contains(c.CredentialState));
+                    .Where(c => CredentialBase.ActiveCredentialStates.Contains(c.State));
 
             foreach (var card in activeCards)
             {
@@ -379,12 +380,12 @@ namespace Singletons
                     // the codec can encode. Without a codec, the card data is converted to hex.
                     if (_codeSnippetCardCodec != null)
                     {
-                        if (!_codeSnippetCardCodec.CanEncodeCard(card.CardTemplate.CardFormat, card.CardTemplate, card))
+                        if (!_codeSnippetCardCodec.ToCardData(card.CardType.Format, card.CardType, card))
                         {
                             continue;
                         }
 
-                        valueToMap = card.BadgeNumber;
+                        valueToMap = card.CardNumber;
                     }
                     else
                     {
@@ -393,18 +394,18 @@ namespace Singletons
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.ERROR, ex, string.Concat(
+                    Log.WriteException(LogLevel.ERROR, ex, string.Concat(
                          $"{nameof(GetCards)}(): User ",
                          user.Name,
                          " , Card ",
-                         card.BadgeNumber,
+                         card.CardNumber,
                          " could not be processed."
                         ));
 
                     _liftService.RecordReviewEvent(
                         Levels.ERROR,
                         Transitions.User_Download,
-                        string.Format("GetCards(): Card. User: {0}, Card: {1}", user.Name, card.BadgeNumber));
+                        string.Format("GetCards(): Card. User: {0}, Card: {1}", user.Name, card.CardNumber));
                     continue;
                 }
                 yield return valueToMap;
@@ -427,17 +428,17 @@ namespace Singletons
             {
                 // DesFire cards send only the last 16 characters of the badge number. Shorter
                 // numbers are sent whole.
-                var credential = card.BadgeNumber;
+                var credential = card.CardNumber;
                 return credential.Substring(Math.Max(0, credential.Length - 16));
             }
             else
             {
                 outputBytes = new byte[9];
-                outputBytes[0] = _schindlerLiftSettings.IndexStart;
+                outputBytes[0] = _schindlerLiftSettings.SDLdb_CardTypeByte;
                 // A zero in the first data byte means the length comes from the card format
                 // instead of the card data.
                 bitCount = card.CardData[0] == 0
-                              ? card.CardTemplate.CardFormat.CardLength
+                              ? card.CardType.Format.TotalBits
                               : card.CardData[0];
             }
 
@@ -451,7 +452,7 @@ namespace Singletons
 
             if (cardNumber.Skip(8).Any(b => b != 0))
             {
-                Log.Write(LogLevel.WARNING, string.Concat($"{nameof(SerialAsHex)} : Card Number is larger than 8 bytes (", card.BadgeNumber, "). Truncating."));
+                Log.Write(LogLevel.WARNING, string.Concat($"{nameof(SerialAsHex)} : Card Number is larger than 8 bytes (", card.CardNumber, "). Truncating."));
             }
 
             // Only the low 8 bytes fit into the UInt64 below. Anything higher is dropped after the

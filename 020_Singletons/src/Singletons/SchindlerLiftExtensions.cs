@@ -14,7 +14,7 @@ namespace Singletons
         public static List<string> GetUserValidationErrors( this SchindlerLiftIntegrationServiceSettings settings, User evtUser)
         {
             var results = LiftMiddlewareMessageCommon.GetEmptyStringList();
-            var b = evtUser.CustomValues.Get(settings.CustomFieldCondition ?? "");
+            var b = evtUser.CustomFieldAccessor.GetValue(settings.SDLdb_IsSchindlerUser ?? "");
             if (b != null && !(b is bool))
             {
                 results.AddInformation(ResourceStrings.FromMilliseconds(161452));
@@ -30,22 +30,22 @@ namespace Singletons
 
             // Each field check only adds a message and moves on, so one call can report several
             // problems. A field that is absent (null) raises no message.
-            var cardData = evtUser.CustomValues.Get(settings.CustomFieldCardData ?? "");
+            var cardData = evtUser.CustomFieldAccessor.GetValue(settings.SDLdb_Badge1 ?? "");
             if (cardData != null && !(cardData is string))
             {
                 results.AddInformation(ResourceStrings.FromMilliseconds(161592));
             }
-            var floor = evtUser.CustomValues.Get(settings.CustomFieldLiteralDestination ?? "");
+            var floor = evtUser.CustomFieldAccessor.GetValue(settings.SDLdb_AutoDestinationFloorID ?? "");
             if (floor != null && !(floor is string))
             {
                 results.AddInformation(ResourceStrings.FromMilliseconds(161736));
             }
-            var cardID1 = evtUser.CustomValues.Get(settings.CustomFieldCardID1 ?? "");
+            var cardID1 = evtUser.CustomFieldAccessor.GetValue(settings.SDLdb_Badge2 ?? "");
             if (cardID1 != null && !(cardID1 is string))
             {
                 results.AddInformation(ResourceStrings.FromMilliseconds(161886));
             }
-            var cardID2 = evtUser.CustomValues.Get(settings.CustomFieldCardID2 ?? "");
+            var cardID2 = evtUser.CustomFieldAccessor.GetValue(settings.SDLdb_Badge3 ?? "");
             if (cardID2 != null && !(cardID2 is string))
             {
                 results.AddInformation(ResourceStrings.FromMilliseconds(162036));

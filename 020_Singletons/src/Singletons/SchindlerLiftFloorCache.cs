@@ -9,6 +9,7 @@ using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 
 using IXLAVO.ORM;
+using IXLAVO.Integriti.ServerCommon.Communication.SchindlerLift;
 
 namespace Singletons
 {
@@ -42,7 +43,7 @@ namespace Singletons
         {
             get
             {
-                return !string.IsNullOrEmpty(m_communication.SitecodeForCalculations);
+                return !string.IsNullOrEmpty(m_communication.SDLPort_FloorID);
             }
         }
 
@@ -65,8 +66,8 @@ namespace Singletons
                     disabledFloors = session
                         .CreateQuery<LiftFloor>()?
                         .ToList()?
-                        .Where(x => !string.IsNullOrEmpty((string)x.CustomValues[m_communication.SitecodeForCalculations ?? ""]))
-                        .ToDictionary(x => (string)x.CustomValues[m_communication.SitecodeForCalculations ?? ""], x => x) ?? new Dictionary<string, LiftFloor>();
+                        .Where(x => !string.IsNullOrEmpty((string)x.CustomFieldAccessor.GetValue(m_communication.SDLPort_FloorID ?? "")))
+                        .ToDictionary(x => (string)x.CustomFieldAccessor.GetValue(m_communication.SDLPort_FloorID ?? ""), x => x) ?? new Dictionary<string, LiftFloor>();
                 }
                 else
                 {
@@ -75,7 +76,7 @@ namespace Singletons
                     disabledFloors = session
                         .CreateQuery<LiftFloor>()?
                         .ToList()?
-                        .Where(x => x.CommunicationService?.ID == m_communication.ID)
+                        .Where(x => x.SoftwareHLIHandler?.ID == m_communication.ID)
                         .ToDictionary(x => x.Address, x => x) ?? new Dictionary<string, LiftFloor>();
                 }
 
@@ -86,8 +87,8 @@ namespace Singletons
 
                 // Store the controlling device of the first cached floor that has one.
                 m_integration = m_disabledFloors.Values?
-                    .FirstOrDefault(x => x.ControllingDevice != null)?
-                    .ControllingDevice;
+                    .FirstOrDefault(x => x.Controller != null)?
+                    .Controller;
             }
         }
 
@@ -107,7 +108,7 @@ namespace Singletons
             {
                 var liftFloors = session
                    .CreateQuery<LiftFloor>()?
-                   .Where(ResourceStrings.FromMilliseconds(3385).In(tableIdentity))
+                   .Where(Filter.AnyOf(ResourceStrings.FromMilliseconds(3385), tableIdentity))
                    ?.ToList();
 
                 // No matching rows, or a null query result, leaves the cache unchanged.
@@ -122,7 +123,7 @@ namespace Singletons
 
                     if (UsingDirectCommunication)
                     {
-                        scn = (string)liftFloor.CustomValues[m_communication.SitecodeForCalculations ?? ""];
+                        scn = (string)liftFloor.CustomFieldAccessor.GetValue(m_communication.SDLPort_FloorID ?? "");
                     }
                     else
                     {
@@ -150,7 +151,7 @@ namespace Singletons
         {
             // This scans every cached value, so the cost grows with the number of floors. It
             // returns null when the id is not cached.
-            return m_disabledFloors?.Values?.FirstOrDefault(x => x.GetTableIdentity() == floorId);
+            return m_disabledFloors?.Values?.FirstOrDefault(x => x.ID == floorId);
         }
 
         /// <summary>
@@ -161,7 +162,7 @@ namespace Singletons
         public Review GetReview(XmlEventEnvelope message)
         {
             // A message without a node produces no review, and callers must handle null.
-            XmlNode node = message.Node;
+            XmlNode node = message.XmlEvent;
 
             if (node == null)
             {
@@ -177,8 +178,8 @@ namespace Singletons
 
             ReviewBuilder returnItem = new ReviewBuilder().ThenApply(x =>
             {
-                x.Server = m_sessionProvider.Connection.Server;
-                x.Data = node.OuterXml;
+                x.Actor = m_sessionProvider.ServerInstance?.Actor;
+                x.Object1 = node.OuterXml;
             });
 
             // Every description starts with the service name. Each handler appends to it rather
@@ -193,7 +194,7 @@ namespace Singletons
                         x.Transition = ReviewBase.Transitions.LiftPhoneHeartBeatFail;
                         x.Level = ReviewBase.Levels.Level6;
                     })
-                    .AppendDescription(string.Format(ResourceStrings.FromMilliseconds(162197), message.SourceDevice));
+                    .AppendDescription(string.Format(ResourceStrings.FromMilliseconds(162197), message.RootName));
                     break;
 
                 case LogMessageTypes.Allocation:
@@ -227,7 +228,7 @@ namespace Singletons
                 // every attribute value.
                 default:
                     returnItem.AppendDescription(string.Format(ResourceStrings.FromMilliseconds(162242),
-                        message.SourceDevice,
+                        message.RootName,
                         parsedMessageType,
                         string.Join(ResourceStrings.FromMilliseconds(2954), node.Attributes.Cast<XmlAttribute>().Select(x => x.Value))));
                     returnItem.ThenApply(x =>
@@ -240,15 +241,15 @@ namespace Singletons
 
             // The controller comes from the first cached floor that has one. It is null before
             // LoadFloors runs, when no floor has a device, or when the device is not a Controller.
-            returnItem.WithController(m_integration as Controller);
+            returnItem.Controller = m_integration as Controller;
 
             return returnItem.WithTimeGenerated().Build();
         }
 
         private void HandleAllocationLogMessage(ReviewBuilder returnItem, XmlEventEnvelope message)
         {
-            string scid = message.SourceDevice;
-            XmlNode xmlDetails = message.Node;
+            string scid = message.RootName;
+            XmlNode xmlDetails = message.XmlEvent;
 
             string userText = XmlNodeExtensions.ReadServiceSetting(xmlDetails, m_communication);
             string fullName = XmlNodeExtensions.BuildFullName(xmlDetails);
@@ -285,7 +286,7 @@ namespace Singletons
 
             // The floor area is enabled only when the restricted floor is cached with an area and
             // allocation areas are not ignored.
-            bool enabled = !m_communication.IgnoreAllocationFloorAreas && floorRestriction?.Area != null;
+            bool enabled = !m_communication.SDLPort_bDisableUserMoveOnAllocation && floorRestriction?.Area != null;
 
             LiftFloorExtensions.SetFloorArea(
                     LiftFloorExtensions.SetFloor(
@@ -301,8 +302,8 @@ namespace Singletons
 
         private void HandleAccessLogMessage(ReviewBuilder returnItem, XmlEventEnvelope message)
         {
-            string scid = message.SourceDevice;
-            XmlNode xmlDetails = message.Node;
+            string scid = message.RootName;
+            XmlNode xmlDetails = message.XmlEvent;
 
             string userText = XmlNodeExtensions.ReadServiceSetting(xmlDetails, m_communication);
             string fullName = XmlNodeExtensions.BuildFullName(xmlDetails);
@@ -357,7 +358,7 @@ namespace Singletons
             // This reads the transition set in the branch above, so that assignment must stay
             // before this line. The area is enabled only on the floor-request path.
             bool enabled = floorRestriction?.Area != null
-                && !m_communication.IgnoreAccessFloorAreas
+                && !m_communication.SDLPort_bDisableUserMoveOnAccess
                 && returnItem.Transition == ReviewBase.Transitions.RequestLiftingAPersonWithoutAValidFloorID;
 
             LiftFloorExtensions.SetFloorArea(
@@ -369,15 +370,15 @@ namespace Singletons
                 {
                     // The raw access result from the message is kept as the status, whichever
                     // branch was taken.
-                    x.Status = accessResult;
+                    x.Object2 = accessResult;
                     x.Level = ReviewBase.Levels.Level3;
                 });
         }
 
         private void HandleAvailabilityLogMessage(ReviewBuilder returnItem, XmlEventEnvelope message)
         {
-            string scid = message.SourceDevice;
-            XmlNode xmlDetails = message.Node;
+            string scid = message.RootName;
+            XmlNode xmlDetails = message.XmlEvent;
 
             returnItem.AppendDescription(string.Format(ResourceStrings.FromMilliseconds(162737),
                     scid,
@@ -400,8 +401,8 @@ namespace Singletons
 
         private void HandleFailedAllocationMessage(ReviewBuilder returnItem, XmlEventEnvelope message)
         {
-            string scid = message.SourceDevice;
-            XmlNode xmlDetails = message.Node;
+            string scid = message.RootName;
+            XmlNode xmlDetails = message.XmlEvent;
 
             string userText = XmlNodeExtensions.ReadServiceSetting(xmlDetails, m_communication);
 
@@ -437,8 +438,8 @@ namespace Singletons
 
         private void HandleTimingsListMessage(ReviewBuilder returnItem, XmlEventEnvelope message)
         {
-            string scid = message.SourceDevice;
-            XmlNode xmlDetails = message.Node;
+            string scid = message.RootName;
+            XmlNode xmlDetails = message.XmlEvent;
 
             returnItem.AppendDescription(string.Format(ResourceStrings.FromMilliseconds(162988), scid));
 
@@ -467,8 +468,8 @@ namespace Singletons
 
         private void HandleActiveTimingsMessage(ReviewBuilder returnItem, XmlEventEnvelope message)
         {
-            string scid = message.SourceDevice;
-            XmlNode xmlDetails = message.Node;
+            string scid = message.RootName;
+            XmlNode xmlDetails = message.XmlEvent;
 
             // An element with no children still produces a review, with the alternative text.
             if (xmlDetails.HasChildNodes)

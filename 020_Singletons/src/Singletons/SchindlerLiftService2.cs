@@ -6,7 +6,6 @@ using IXLAVO.Integriti.DbObjects.Communication;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using Common = IXLAVO.Integriti.SkycommandIntegration.Common;
 using ReviewBase = IXLAVO.Integriti.DbObjects.ReviewBase;
 
 namespace Singletons
@@ -43,7 +42,7 @@ namespace Singletons
             {
                 _enhancementState = value;
 
-                if (!Settings.FloorSyncEnabled)
+                if (!Settings.SDLPort_Enabled)
                 {
                     currentState2 = _enhancementState;
                     return;
@@ -73,7 +72,7 @@ namespace Singletons
             set
             {
                 _floorState = value;
-                if (!Settings.ReviewSyncEnabled)
+                if (!Settings.SDLdb_Enabled)
                 {
                     currentState2 = _floorState;
                     return;
@@ -100,15 +99,15 @@ namespace Singletons
                 switch (currentState2)
                 {
                     case default(Level2):
-                        return Common.Localization.Languages.Translate(ResourceStrings.FromMilliseconds(118170));
+                        return TS.Translate(ResourceStrings.FromMilliseconds(118170));
                     case Level2.On:
-                        return Common.Localization.Languages.Translate(ResourceStrings.FromMilliseconds(132730));
+                        return TS.Translate(ResourceStrings.FromMilliseconds(132730));
                     case Level2.Maximum:
                         return EnhancementState == Level2.Maximum && FloorState == Level2.Maximum
-                            ? Common.Localization.Languages.Translate(ResourceStrings.FromMilliseconds(152369))
+                            ? TS.Translate(ResourceStrings.FromMilliseconds(152369))
                             : EnhancementState == Level2.Maximum
-                                ? Common.Localization.Languages.Translate(ResourceStrings.FromMilliseconds(152418))
-                                : Common.Localization.Languages.Translate(ResourceStrings.FromMilliseconds(152471));
+                                ? TS.Translate(ResourceStrings.FromMilliseconds(152418))
+                                : TS.Translate(ResourceStrings.FromMilliseconds(152471));
                     default:
                         return "";
                 }
@@ -129,7 +128,7 @@ namespace Singletons
             base.Start(serviceSettingsBase, databaseManager);
             using (var session = Host.GetSession())
             {
-                var dbCommunicationServices = session.GetObject<CommunicationService>(Settings.CommunicationServiceID);
+                var dbCommunicationServices = session.GetObject<CommunicationService>(Settings.ID);
                 if (dbCommunicationServices == null)
                 {
                     return;
@@ -137,29 +136,29 @@ namespace Singletons
 
                 // Empty or unreadable status data falls back to a fresh object. A corrupt stored
                 // value therefore only logs a warning and does not stop the start.
-                if (string.IsNullOrEmpty(dbCommunicationServices.StatusData))
+                if (string.IsNullOrEmpty(dbCommunicationServices.Status?.ServiceData))
                     SchindlerStatusData = new SchindlerServiceData();
                 else
                 {
                     try
                     {
-                        SchindlerStatusData = dbCommunicationServices.StatusData.DeserializeItem<SchindlerServiceData>();
+                        SchindlerStatusData = dbCommunicationServices.Status?.ServiceData.DeserializeItem<SchindlerServiceData>();
                     }
                     catch (Exception e)
                     {
                         SchindlerStatusData = new SchindlerServiceData();
-                        DebugLog.Log(LogLevel.Warning, e, ResourceStrings.FromMilliseconds(118533), Settings.Name, Settings.CommunicationServiceID);
+                        Log.WriteException(LogLevel.Warning, e, ResourceStrings.FromMilliseconds(118533), Settings.Name, Settings.ID);
                     }
                 }
 
-                if (Settings.EnhancementReference != null)
+                if (Settings.SDLdb_CustomCardCodecSerialized != null)
                 {
-                    Settings.Enhancement = session.GetObject(Settings.EnhancementReference.ObjectType, Settings.EnhancementReference.ObjectID) as CustomEnhancement;
+                    Settings.SDLdb_CustomCardCodec = session.GetObject(Settings.SDLdb_CustomCardCodecSerialized.Type, Settings.SDLdb_CustomCardCodecSerialized.ID) as CustomEnhancement;
                 }
 
-                if (Settings.LiftFloorReference != null)
+                if (Settings.m_boardingFloorTypedId != null)
                 {
-                    Settings.LiftFloor = session.GetObject(Settings.LiftFloorReference.ObjectType, Settings.LiftFloorReference.ObjectID) as LiftFloor;
+                    Settings.BoardingFloor = session.GetObject(Settings.m_boardingFloorTypedId.Type, Settings.m_boardingFloorTypedId.ID) as LiftFloor;
                 }
 
                 // The listener and client are created once here. TryStart and Reset only
@@ -182,7 +181,7 @@ namespace Singletons
                 // point.
                 currentState2 = Level2.On;
 
-                if (Settings.FloorSyncEnabled)
+                if (Settings.SDLPort_Enabled)
                 {
                     // Subscribe before Start so a fault raised during start-up is still seen.
                     ReviewLogger.ReviewChanged += ReviewListenerStateChange;
@@ -190,7 +189,7 @@ namespace Singletons
                     FloorState = Level2.On;
                 }
 
-                if (Settings.ReviewSyncEnabled)
+                if (Settings.SDLdb_Enabled)
                 {
                     _reviewSyncClient.Faulted += SyncClientStateChange;
                     _reviewSyncClient.Start();
@@ -207,7 +206,7 @@ namespace Singletons
                 // Any exception during start-up leaves the combined state at Maximum and reports
                 // Error. Channels that did start stay running until the next Reset.
                 currentState2 = Level2.Maximum;
-                DebugLog.Log(LogLevel.Error, e, ResourceStrings.FromMilliseconds(120458), settings.Name);
+                Log.WriteException(LogLevel.Error, e, ResourceStrings.FromMilliseconds(120458), settings.Name);
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, e.Message), true);
                 return false;
             }
@@ -225,14 +224,14 @@ namespace Singletons
             // state is still raised afterwards.
             try
             {
-                if (Settings.FloorSyncEnabled)
+                if (Settings.SDLPort_Enabled)
                 {
                     ReviewLogger.Stop();
                     ReviewLogger.ReviewChanged -= ReviewListenerStateChange;
                     FloorState = Level2.Off;
                 }
 
-                if (Settings.ReviewSyncEnabled)
+                if (Settings.SDLdb_Enabled)
                 {
                     _reviewSyncClient.Stop();
                     _reviewSyncClient.Faulted -= SyncClientStateChange;
@@ -241,7 +240,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                DebugLog.Log(LogLevel.Error, e, ResourceStrings.FromMilliseconds(120563), settings.Name);
+                Log.WriteException(LogLevel.Error, e, ResourceStrings.FromMilliseconds(120563), settings.Name);
             }
 
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, CommunicationReportError), true);
@@ -269,7 +268,7 @@ namespace Singletons
             var listener = sender as ReviewListener;
             if (sender == null) return;
             FloorState = Level2.Maximum;
-            RecordReviewEvent(ReviewBase.Levels.Error, ReviewBase.Transitions.SchindlerLift_FloorSyncFailed, DB.Translate(ResourceStrings.FromMilliseconds(126467)), listener.LastError, Settings.DisplayName);
+            RecordReviewEvent(ReviewBase.Levels.Error, ReviewBase.Transitions.SchindlerLift_FloorSyncFailed, TS.Translate(ResourceStrings.FromMilliseconds(126467)), listener.LastError, Settings.Name);
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, CommunicationReportError), true);
             RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
         }
@@ -294,7 +293,7 @@ namespace Singletons
             var syncClient = sender as ReviewSyncClient;
             if (sender == null) return;
             EnhancementState = Level2.Maximum;
-            RecordReviewEvent(ReviewBase.Levels.Error, ReviewBase.Transitions.SchindlerLift_ReviewSyncFailed, DB.Translate(ResourceStrings.FromMilliseconds(152520)), syncClient.LastError, Settings.DisplayName);
+            RecordReviewEvent(ReviewBase.Levels.Error, ReviewBase.Transitions.SchindlerLift_ReviewSyncFailed, TS.Translate(ResourceStrings.FromMilliseconds(152520)), syncClient.LastError, Settings.Name);
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, CommunicationReportError), true);
             RaiseNotification(new ServiceDataEventArgs(settings.ID, SchindlerStatusData.SerializeItem()));
         }
@@ -315,15 +314,15 @@ namespace Singletons
         /// <returns></returns>
         internal static string FormatUserId(SchindlerLiftIntegrationServiceSettings serviceSettings, long userID)
         {
-            switch (serviceSettings.UserIDMappingScheme)
+            switch (serviceSettings.SDLdb_UserIDMappingScheme)
             {
-                case UserIDMappingScheme.IntegriPerspect:
+                case UserIDMappingScheme.Legacy:
                     // Keeps only the last eight digits of the index. For example, index 123456789
                     // gives card number 23456789, which is then prefixed with the facility code.
-                    var cardNumber = (int)IntegritiId.GetIndex(userID) % 100000000;
-                    return serviceSettings.IxlevanFacilityCode + cardNumber.ToString(ResourceStrings.FromMilliseconds(152660));
-                case UserIDMappingScheme.IxlevanFacilityPrepended:
-                    return string.Format(ResourceStrings.FromMilliseconds(152665), serviceSettings.IxlevanFacilityCode, IntegritiId.GetControllerId(userID), IntegritiId.GetRecordNumber(userID));
+                    var cardNumber = (int)NaturalKey.GetSubkey(userID) % 100000000;
+                    return serviceSettings.SDLdb_UserIDPrefix + cardNumber.ToString(ResourceStrings.FromMilliseconds(152660));
+                case UserIDMappingScheme.WithPartition:
+                    return string.Format(ResourceStrings.FromMilliseconds(152665), serviceSettings.SDLdb_UserIDPrefix, NaturalKey.GetPartitionOrControllerID(userID), NaturalKey.GetSubkey(userID));
             }
             // Thrown for any mapping scheme not handled above.
             throw new ArgumentOutOfRangeException();
@@ -337,11 +336,11 @@ namespace Singletons
         /// <returns></returns>
         internal static long ParseUserId(SchindlerLiftIntegrationServiceSettings serviceSettings, string cardNumber)
         {
-            switch (serviceSettings.UserIDMappingScheme)
+            switch (serviceSettings.SDLdb_UserIDMappingScheme)
             {
-                case UserIDMappingScheme.IntegriPerspect:
+                case UserIDMappingScheme.Legacy:
                     return GetConvertToIntegratedId(serviceSettings, cardNumber);
-                case UserIDMappingScheme.IxlevanFacilityPrepended:
+                case UserIDMappingScheme.WithPartition:
                     return GetConvertToIxlevanId(serviceSettings, cardNumber);
             }
 
@@ -360,7 +359,7 @@ namespace Singletons
             // always 0.
             if (uint.TryParse(new string(cardNumber.SkipWhile(i => !char.IsDigit(i)).ToArray()), out var number)
                 && number != 0 && number < 16777215)
-                return IntegritiId.MakeId(0, EntityType.User, number);
+                return NaturalKey.Create(0, EntityType.User, number);
 
             return 0;
         }
@@ -370,14 +369,14 @@ namespace Singletons
         {
             // The card must be longer than the facility code, so that something follows the
             // prefix.
-            if (string.IsNullOrEmpty(cardNumber) || cardNumber.Length <= serviceSettings.IxlevanFacilityCode.Length)
+            if (string.IsNullOrEmpty(cardNumber) || cardNumber.Length <= serviceSettings.SDLdb_UserIDPrefix.Length)
             {
                 return 0;
             }
 
             // The text after the facility code must be exactly "controller.record". For example,
             // with code "FC", "FC12.345" gives controller 12 and record 345.
-            var vals = cardNumber.Substring(serviceSettings.IxlevanFacilityCode.Length).Split('.');
+            var vals = cardNumber.Substring(serviceSettings.SDLdb_UserIDPrefix.Length).Split('.');
             if (vals.Length != 2)
             {
                 return 0;
@@ -387,7 +386,7 @@ namespace Singletons
             // the result is 0.
             if (ushort.TryParse(vals[0], out var facilityNumber) && uint.TryParse(vals[1], out var number))
             {
-                return IntegritiId.MakeId(facilityNumber, EntityType.User, number);
+                return NaturalKey.Create(facilityNumber, EntityType.User, number);
             }
 
             return 0;

@@ -12,7 +12,7 @@ using IXLAVO.Util.Translation;
 
 namespace IXLAVO.Integriti.Common.Communication
 {
-    public class SchindlerLiftIntegrationServiceSettings : SchindlerBaseLiftIntegrationServiceSettings, IDynamicPropertyVisibility
+    public partial class SchindlerLiftIntegrationServiceSettings : SchindlerBaseLiftIntegrationServiceSettings, IDynamicPropertyVisibility
     {
         /// <summary>
         /// Defaults for a new settings object; the reconnect and timeout defaults here are the
