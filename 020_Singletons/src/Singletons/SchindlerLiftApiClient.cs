@@ -62,7 +62,7 @@ namespace Singletons
             }
 
             X509Certificate2 clientCertificate = result.ClientCertificate;
-            X509Certificate2 caCertificate = result.CaCertificate;
+            X509Certificate2 caCertificate = result.CACertificate;
             // GetExpirationDateString returns the date in local time using the current culture, so
             // DateTime.Parse here depends on the same culture for the round trip to succeed.
             CertificateExpiry = DateTime.Parse(clientCertificate.GetExpirationDateString());
