@@ -4,8 +4,6 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using IXLAVO.Util.Enums;
-using IXLAVO.Util.Logger;
 
 namespace Singletons
 {

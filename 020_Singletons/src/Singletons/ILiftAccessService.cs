@@ -50,7 +50,7 @@ public interface ILiftAccessService
         List<string> terminalIds,
         List<PermissionGroup> permissionGroups,
         string templateName,
-        List<(string, string, string)> credentials,
+        List<(string InternalId, string InternalReference, string ExternalId)> credentials,
         bool isEnabled);
 
     bool IsUserNameUsed(string userName);

@@ -182,7 +182,7 @@ namespace Singletons
                 // client has reported a disconnect.
                 Level2 state = currentState2;
                 if (state == default(Level2))
-                    return Translation.Translate(ResourceStrings.FromMilliseconds(118170));
+                    return TS.Translate(ResourceStrings.FromMilliseconds(118170));
 
                 if (state != Level2.On)
                     return "";
@@ -193,7 +193,7 @@ namespace Singletons
                 if (portState == Level2.Maximum)
                 {
                     text = string.Concat(text, ResourceStrings.FromMilliseconds(118213));
-                    text = string.Concat(text, Translation.Translate(ResourceStrings.FromMilliseconds(118218)));
+                    text = string.Concat(text, TS.Translate(ResourceStrings.FromMilliseconds(118218)));
                     text = string.Concat(text, ResourceStrings.FromMilliseconds(35279));
                 }
                 return text;
@@ -221,7 +221,7 @@ namespace Singletons
 
                 using (ISession session = context.GetSession())
                 {
-                    CommunicationService service = session.GetObject<CommunicationService>(ServiceSettings.CommunicationServiceID);
+                    CommunicationService service = session.GetObject<CommunicationService>(ServiceSettings.ID);
                     if (service == null)
                     {
                         Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118403));
@@ -230,7 +230,7 @@ namespace Singletons
 
                     // Empty or unreadable stored parameters fall back to fresh status data with no
                     // controller ID. The next get-or-create call then makes a new controller.
-                    if (string.IsNullOrEmpty(service.Parameters.Value))
+                    if (string.IsNullOrEmpty(service.Status?.ServiceData))
                     {
                         _schindlerStatusData = new SchindlerServiceData();
                     }
@@ -238,33 +238,33 @@ namespace Singletons
                     {
                         try
                         {
-                            _schindlerStatusData = SerializeHelper.DeserializeItem<SchindlerServiceData>(service.Parameters.Value);
+                            _schindlerStatusData = SerializeHelper.DeserializeItem<SchindlerServiceData>(service.Status?.ServiceData);
                         }
                         catch (Exception e)
                         {
                             _schindlerStatusData = new SchindlerServiceData();
-                            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118533), ServiceSettings.Name, ServiceSettings.CommunicationServiceID);
+                            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118533), ServiceSettings.Name, ServiceSettings.ID);
                         }
                     }
 
-                    if (ServiceSettings.EnhancementReference != null)
+                    if (ServiceSettings.SDLdb_CustomCardCodecSerialized != null)
                     {
                         try
                         {
-                            ServiceSettings.Enhancement = session.GetObject(ServiceSettings.EnhancementReference.EntityType, ServiceSettings.EnhancementReference.ID) as CustomEnhancement;
-                            if (ServiceSettings.Enhancement == null)
+                            ServiceSettings.SDLdb_CustomCardCodec = session.GetObject(ServiceSettings.SDLdb_CustomCardCodecSerialized.Type, ServiceSettings.SDLdb_CustomCardCodecSerialized.ID) as CustomEnhancement;
+                            if (ServiceSettings.SDLdb_CustomCardCodec == null)
                             {
-                                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118743), ServiceSettings.EnhancementReference.ID, ServiceSettings.Name);
+                                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118743), ServiceSettings.SDLdb_CustomCardCodecSerialized.ID, ServiceSettings.Name);
                             }
                             else
                             {
-                                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118879), ServiceSettings.Enhancement.Name);
+                                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118879), ServiceSettings.SDLdb_CustomCardCodec.Name);
                             }
                         }
                         catch (Exception e)
                         {
                             Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118934), ServiceSettings.Name);
-                            ServiceSettings.Enhancement = null;
+                            ServiceSettings.SDLdb_CustomCardCodec = null;
                         }
                     }
 
@@ -282,7 +282,7 @@ namespace Singletons
 
                     try
                     {
-                        liftAccessService = new SchindlerLiftClient(ServiceSettings.ApiUrl, ServiceSettings.ClientId, ServiceSettings.ClientSecret, ServiceSettings.SiteId, ServiceSettings.RequestTimeoutSeconds, this);
+                        liftAccessService = new SchindlerLiftClient(ServiceSettings.RestAPIURL, ServiceSettings.ClientCertPath, ServiceSettings.CACertificatePath, ServiceSettings.CertificatePassword, ServiceSettings.HttpClientTimeoutSeconds, this);
                     }
                     catch (Exception e)
                     {
@@ -313,9 +313,9 @@ namespace Singletons
                         Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(119546), new object[]
                         {
                             ServiceSettings?.Name,
-                            ServiceSettings?.CommunicationServiceID,
-                            ServiceSettings?.ClientId,
-                            ServiceSettings?.ApiUrl
+                            ServiceSettings?.ID,
+                            ServiceSettings?.ClientCertPath,
+                            ServiceSettings?.RestAPIURL
                         }));
                         portClient = new SchindlerPortClient(this, ServiceSettings, databaseManager);
                     }
@@ -428,7 +428,7 @@ namespace Singletons
         private void StartFloorSyncTimer()
         {
             StopFloorSyncTimer();
-            floorSyncTimer = new NonReEntrantTimer(SyncFloorStates, ResourceStrings.FromMilliseconds(120668), null, ServiceSettings.PollDelaySeconds * 1000);
+            floorSyncTimer = new NonReEntrantTimer(SyncFloorStates, ResourceStrings.FromMilliseconds(120668), null, ServiceSettings.PollFrequency * 1000);
         }
 
         private void StartConnectionTimer()
@@ -619,7 +619,7 @@ namespace Singletons
                     // Stamped before the branch runs so that a long resync does not widen the next
                     // gap. It is stamped again at the end of every successful poll.
                     lastPollTime = now;
-                    if (gap == TimeSpan.MaxValue || gap.TotalSeconds > ServiceSettings.ResyncThresholdSeconds)
+                    if (gap == TimeSpan.MaxValue || gap.TotalSeconds > ServiceSettings.MaxHibernationDuration)
                     {
                         Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122102));
                         // Full resync: all in-memory override and schedule state is dropped before
@@ -736,10 +736,10 @@ namespace Singletons
             // The same get-or-create sequence appears in several methods. A newly created
             // controller has its ID saved into the status data and published, so later calls reuse
             // the same controller instead of creating another.
-            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.ControllerID, out created);
+            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
             if (created && controller != null)
             {
-                _schindlerStatusData.ControllerID = controller.ControllerID;
+                _schindlerStatusData.SchindlerControllerId = controller.ID;
                 PublishStatus();
             }
 
@@ -775,7 +775,7 @@ namespace Singletons
             {
                 // Floors of another controller are skipped. A null floor is counted as a mismatch
                 // here but then logs floor.Name.
-                if (floor?.ControllerID != controller?.ControllerID)
+                if (floor?.ID != controller?.ID)
                 {
                     Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(124060)));
                     continue;
@@ -977,7 +977,7 @@ namespace Singletons
 
                 foreach (LiftFloor floor in floors)
                 {
-                    if (floor.Controller?.ControllerID != _schindlerStatusData?.ControllerID)
+                    if (floor.Controller?.ID != _schindlerStatusData?.SchindlerControllerId)
                     {
                         Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(125558)));
                         continue;
@@ -1120,7 +1120,7 @@ namespace Singletons
             {
                 // Floors not on this service's controller are logged and skipped. This also
                 // applies when the status data has no controller ID yet.
-                if (floor.Controller?.ControllerID != _schindlerStatusData?.ControllerID)
+                if (floor.Controller?.ID != _schindlerStatusData?.SchindlerControllerId)
                 {
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor?.Name, ResourceStrings.FromMilliseconds(125558)));
                 }
@@ -1147,14 +1147,14 @@ namespace Singletons
 
             SchindlerServiceData data = _schindlerStatusData;
             bool created;
-            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.ControllerID, out created);
+            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
             if (created && controller != null)
             {
-                _schindlerStatusData.ControllerID = controller.ControllerID;
+                _schindlerStatusData.SchindlerControllerId = controller.ID;
                 PublishStatus();
             }
 
-            if (floor?.ControllerID != controller?.ControllerID)
+            if (floor?.ID != controller?.ID)
             {
                 Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126144)));
                 return;
@@ -1239,7 +1239,7 @@ namespace Singletons
                 return;
 
             portState = Level2.Maximum;
-            AddReviewEntry(ReviewBase.Levels.Warning, ReviewBase.Transitions.SchindlerPortDisconnected, string.Format(ResourceStrings.FromMilliseconds(126467), new object[] { client.ConsecutiveErrors, client.MaxConsecutiveErrors }));
+            AddReviewEntry(ReviewBase.Levels.Warning, ReviewBase.Transitions.SchindlerPortDisconnected, string.Format(ResourceStrings.FromMilliseconds(126467), new object[] { client.LoggerErrorCount, client.MaxConsecutiveErrors }));
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, GetRunningState(), StatusText), true);
             RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
         }
@@ -1284,16 +1284,16 @@ namespace Singletons
             {
                 SchindlerServiceData data = _schindlerStatusData;
                 bool created;
-                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.ControllerID, out created);
+                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
                 if (created && controller != null)
                 {
-                    _schindlerStatusData.ControllerID = controller.ControllerID;
+                    _schindlerStatusData.SchindlerControllerId = controller.ID;
                     PublishStatus();
                 }
 
                 // All floors are loaded and then filtered in memory by controller, so the cost
                 // grows with every floor in the database.
-                return session.CreateQuery<LiftFloor>().ToList().Where(floor => floor.ControllerID == controller.ControllerID).ToList();
+                return session.CreateQuery<LiftFloor>().ToList().Where(floor => floor.ID == controller.ID).ToList();
             }
         }
 
@@ -1310,10 +1310,10 @@ namespace Singletons
 
                 SchindlerServiceData data = _schindlerStatusData;
                 bool created;
-                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.ControllerID, out created);
+                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
                 if (created && controller != null)
                 {
-                    _schindlerStatusData.ControllerID = controller.ControllerID;
+                    _schindlerStatusData.SchindlerControllerId = controller.ID;
                     PublishStatus();
                 }
 
@@ -1336,7 +1336,7 @@ namespace Singletons
 
                     foreach (LiftFloor floor in floors)
                     {
-                        if (floor?.ControllerID != controller?.ControllerID)
+                        if (floor?.ID != controller?.ID)
                         {
                             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126889)));
                         }

@@ -15,6 +15,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.ORM;
 using IXLAVO.ORM.LinqProvider;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using LogLevel = IXLAVO.Logging.LogLevel;
 namespace Singletons
 {
@@ -683,7 +684,7 @@ namespace Singletons
             string json = InstanceHolder0152.Call(data, Formatting.None, Array.Empty<JsonConverter>());
             builder.AppendDescription(InstanceHolder13010.Invoke(ResourceStrings.FromMilliseconds(213963),
                 messageType, ResourceStrings.FromMilliseconds(168901), json));
-            serviceHost.CurrentProvider.AddReview(builder.WithTimeGenerated()
+            serviceHost.CurrentProvider.TrackReview(builder.WithTimeGenerated()
                 .Build());
         }
 
@@ -706,7 +707,7 @@ namespace Singletons
 
             builder.AppendDescription(TokenHolder084.Invoke(ResourceStrings.FromMilliseconds(213974), reason,
                 ResourceStrings.FromMilliseconds(11049)));
-            serviceHost.CurrentProvider.AddReview(builder.WithTimeGenerated()
+            serviceHost.CurrentProvider.TrackReview(builder.WithTimeGenerated()
                 .Build());
         }
 
@@ -736,7 +737,7 @@ namespace Singletons
                 // Only ids of type long are kept, and the list is copied so the queued reload does
                 // not depend on the message object.
                 List<long> floorIds = ((IEnumerable)ServiceHolder139.Call(dataChangedMessage)).OfType<long>().ToList();
-                Action action = () => ReloadFloors(floorIds);
+                System.Action action = () => ReloadFloors(floorIds);
                 // The reload runs through a separate dispatch call instead of on the notifying
                 // thread, which keeps database queries out of the notification path.
                 DefaultInstanceHolderAJ.Invoke(action, Array.Empty<object>());
@@ -746,7 +747,7 @@ namespace Singletons
             if (SingletonHolder356.Invoke(Holder91.Call(dataChangedMessage), typeof(LiftCar)))
             {
                 List<long> carIds = ((IEnumerable)ServiceHolder139.Call(dataChangedMessage)).OfType<long>().ToList();
-                Action action2 = () => ReloadCars(carIds);
+                System.Action action2 = () => ReloadCars(carIds);
                 DefaultInstanceHolderAJ.Invoke(action2, Array.Empty<object>());
             }
         }

@@ -159,7 +159,7 @@ namespace Singletons
     internal static class SharedHolder10 { internal static long Call(object value) => Convert.ToInt64(value); }
     internal static class ServiceHolder119 { internal static DateTime Call(object value) => Convert.ToDateTime(value); }
     internal static class Holder33 { internal static DateTime Call(ref DateTimeOffset value) => value.UtcDateTime; }
-    internal static class InstanceHolder354 { internal static DateTime Call() => DateTime.Now; }
+    internal static partial class InstanceHolder354 { internal static DateTime Call() => DateTime.Now; }
     internal static class InstanceHolder11412 { internal static bool Call(DateTime a, DateTime b) => a > b; }
     internal static class SelfInstanceHolder080 { internal static DateTime Call(DateTime a, TimeSpan b) => a + b; }
     internal static class SingletonHolder705 { internal static string Call(ref DateTime value) => value.ToShortDateString(); }

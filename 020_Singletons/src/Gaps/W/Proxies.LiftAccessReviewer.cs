@@ -9,7 +9,7 @@ namespace Singletons
     // Call proxies of the elevator access log reviewer (LiftAccessReviewer), each the one call its uses make.
 
     /// <summary>Call proxy: the comparer the reviewer's four event-key sets share (not pinned down by the callers; keys compared ignoring case).</summary>
-    internal static class SingletonHolder1349 { internal static IEqualityComparer<string> Call() => StringComparer.OrdinalIgnoreCase; }
+    internal static partial class SingletonHolder1349 { internal static IEqualityComparer<string> Call() => StringComparer.OrdinalIgnoreCase; }
 
     /// <summary>Call proxy: LiftAccessEvent.User.</summary>
     internal static class MapleHandle { internal static User Invoke(LiftAccessEvent e) => e.User; }
@@ -57,11 +57,11 @@ namespace Singletons
 
     /// <summary>Call proxies of the deferred review fill: actor, the entry's device (not pinned down: Object1), time, transition, level.</summary>
     internal static class StateHolder032 { internal static Actor Invoke(LiftAccessEvent e) => e.Actor; }
-    internal static class PebbleHandle { internal static void Invoke(ReviewBuilder b, Actor actor) => b.Actor = actor; }
+    internal static partial class PebbleHandle { internal static void Invoke(ReviewBuilder b, Actor actor) => b.Actor = actor; }
     internal static class Sentinel006 { internal static string Call(AccessLogEntry entry) => entry.DeviceAddress; }
-    internal static class ValueHolder138 { internal static void Invoke(ReviewBuilder b, object value) => b.Object1 = value; }
+    internal static partial class ValueHolder138 { internal static void Invoke(ReviewBuilder b, object value) => b.Object1 = value; }
     internal static class InstanceHolder0864 { internal static DateTimeOffset Invoke(AccessLogEntry entry) => entry.LogDate; }
-    internal static class InstanceHolder1059 { internal static void Invoke(ReviewBuilder b, DateTimeOffset? time) => b.TimeGenerated = time; }
+    internal static partial class InstanceHolder1059 { internal static void Invoke(ReviewBuilder b, DateTimeOffset? time) => b.TimeGenerated = time; }
     internal static partial class SharedHolder113 { internal static void Invoke(ReviewBuilder b, ReviewBase.Transitions t) => b.Transition = t; }
-    internal static class InstanceHolder0074 { internal static void Invoke(ReviewBuilder b, ReviewBase.Levels level) => b.Level = level; }
+    internal static partial class InstanceHolder0074 { internal static void Invoke(ReviewBuilder b, ReviewBase.Levels level) => b.Level = level; }
 }
