@@ -85,12 +85,12 @@ namespace Singletons
             DayRange singleList = new DayRange();
 
             // Dates are sent as yyyyMMdd in one range covering start to end inclusive.
-            singleList.First = holiday.StartDate.ToString("yyyyMMdd");
-            singleList.Last = holiday.EndDate.ToString("yyyyMMdd");
+            singleList.From = holiday.StartDateTime.ToString("yyyyMMdd");
+            singleList.To = holiday.EndDateTime.ToString("yyyyMMdd");
 
             listOfLists.Add(singleList);
 
-            holidayPostOrPatch.DayRanges = listOfLists;
+            holidayPostOrPatch.Days = listOfLists;
 
             SchindlerHolidayResponseDto schindlerHolidayResponseDto = SchindlerLiftApiClient.PostHolidayAsync(holidayPostOrPatch).Result;
 
@@ -99,7 +99,7 @@ namespace Singletons
                 return null;
             }
 
-            return schindlerHolidayResponseDto.Id;
+            return schindlerHolidayResponseDto.Name;
         }
 
         public string BuildHolidayKey(Holiday holiday)
@@ -123,13 +123,13 @@ namespace Singletons
 
             // Each remote call blocks on .Result, so a failure surfaces as an AggregateException
             // at the caller.
-            return schindlerPermissionGroupResponseDto.Id.ToString();
+            return schindlerPermissionGroupResponseDto.Number.ToString();
         }
 
         public string BuildGroupAccess(PermissionGroup permissionGroup, string oldCommunicationKey, SchindlerController schindlerController)
         {
             // A null patch response throws here. Unlike the post, it does not return null.
-            int id = SchindlerLiftApiClient.PatchPermissionGroupAsync(BuildPermissionGroupRequest(permissionGroup, schindlerController), oldCommunicationKey).Result.Id;
+            int id = SchindlerLiftApiClient.PatchPermissionGroupAsync(BuildPermissionGroupRequest(permissionGroup, schindlerController), oldCommunicationKey).Result.Number;
 
             return id.ToString();
         }
@@ -159,13 +159,13 @@ namespace Singletons
             {
                 // The MaskIdentity custom field is cast to bool?, so a missing value counts as
                 // false. Any value that is not a bool makes the cast throw.
-                bool? maskName = (bool?)user.CustomFields["MaskIdentity"];
+                bool? maskName = (bool?)user.CustomFieldAccessor.GetValue("MaskIdentity");
                 string name = maskName.GetValueOrDefault() ? FormatUserName(schindlerCreatedUser.Trim()) : schindlerCreatedUser.Trim();
 
                 passthroughIntegritiIdentities.Add(new UserIdentity()
                 {
-                    UserName = name,
-                    IdentityType = "PrimaryIdentity"
+                    Id = name,
+                    Type = "PrimaryIdentity"
                 });
             }
 
@@ -173,8 +173,8 @@ namespace Singletons
             {
                 passthroughIntegritiIdentities.Add(new UserIdentity()
                 {
-                    UserName = integritiIdentity.Trim(),
-                    IdentityType = "SecondaryIdentity"
+                    Id = integritiIdentity.Trim(),
+                    Type = "SecondaryIdentity"
                 });
 
                 icoEmployeeId = integritiIdentity.Trim();
@@ -195,7 +195,7 @@ namespace Singletons
 
                     var hw = new UserIdentity()
                     {
-                        IdentityType = internalReference,
+                        Type = internalReference,
                     };
 
                     // A "CC1" mapping puts the card in IntegritiIdentity, a "Covid" mapping puts
@@ -203,11 +203,11 @@ namespace Singletons
                     // set.
                     if (extenededClearanceCode == "CC1")
                     {
-                        hw.IntegritiIdentity = internalId.Trim();
+                        hw.TextId = internalId.Trim();
                     }
                     else if (extenededClearanceCode == "Covid")
                     {
-                        hw.UserName = internalId.Trim();
+                        hw.Id = internalId.Trim();
                     }
 
                     passthroughIntegritiIdentities.Add(hw);
@@ -227,11 +227,11 @@ namespace Singletons
 
             // When MaskIdentity is set, first and last names are replaced by the trimmed secondary
             // identity. They become empty when there is none.
-            bool? maskFirstName = (bool?)user.CustomFields["MaskIdentity"];
+            bool? maskFirstName = (bool?)user.CustomFieldAccessor.GetValue("MaskIdentity");
             schindlerUserResponseDto.FirstName = maskFirstName.GetValueOrDefault() ? icoEmployeeId : user.FirstName;
 
-            bool? maskLastName = (bool?)user.CustomFields["MaskIdentity"];
-            schindlerUserResponseDto.LastName = maskLastName.GetValueOrDefault() ? icoUserName : user.SecondName;
+            bool? maskLastName = (bool?)user.CustomFieldAccessor.GetValue("MaskIdentity");
+            schindlerUserResponseDto.FamilyName = maskLastName.GetValueOrDefault() ? icoUserName : user.SecondName;
 
             schindlerUserResponseDto.CardNumbers = cardNumbers;
 
@@ -260,7 +260,7 @@ namespace Singletons
             if (filteredClearances != null)
             {
                 Access accessControlInDb = new Access();
-                accessControlInDb.ClearanceCode = prefixedClearances;
+                accessControlInDb.Profiles = prefixedClearances;
                 access = accessControlInDb;
             }
 
@@ -273,10 +273,10 @@ namespace Singletons
             foreach (PermissionGroup permissionGroup in permissionGroups)
             {
                 List<LiftFloor> list = new List<LiftFloor>();
-                foreach (PermissionGroupPermission permission in permissionGroup.GetPermissionGroupPermissions())
+                foreach (PermissionGroupPermission permission in permissionGroup.Permissions)
                 {
                     LiftFloor liftFloor;
-                    liftFloor = permission?.GetReferencedEntity() as LiftFloor;
+                    liftFloor = permission?.What as LiftFloor;
                     if (liftFloor != null)
                     {
                         list.Add(liftFloor);
@@ -295,13 +295,13 @@ namespace Singletons
             if (autoDestinations.Count > 0)
             {
                 AccessInDoorMobility mobility = new AccessInDoorMobility();
-                mobility.AutoDestinations = autoDestinations;
+                mobility.AutoDestination = autoDestinations;
                 accessInDoorMobility = mobility;
             }
             else
             {
                 AccessInDoorMobility mobility = new AccessInDoorMobility();
-                mobility.AutoDestinations = new List<AutoDestination>();
+                mobility.AutoDestination = new List<AutoDestination>();
                 accessInDoorMobility = mobility;
             }
 
@@ -362,8 +362,8 @@ namespace Singletons
 
             // Dates are sent as local wall-clock time with no offset. Validity is set only when at
             // least one bound exists, and it is always marked enabled.
-            string validFrom = user.ValidFrom?.DateTime.ToString("yyyy-MM-ddTHH:mm:ss");
-            string validUntil = user.ValidUntil?.DateTime.ToString("yyyy-MM-ddTHH:mm:ss");
+            string validFrom = user.StartDateTime?.DateTime.ToString("yyyy-MM-ddTHH:mm:ss");
+            string validUntil = user.ExpiryDateTime?.DateTime.ToString("yyyy-MM-ddTHH:mm:ss");
 
             if (!string.IsNullOrWhiteSpace(validFrom) || !string.IsNullOrWhiteSpace(validUntil))
             {
@@ -377,11 +377,11 @@ namespace Singletons
 
             SchindlerUserPostOrPatch userPostOrPatch = new SchindlerUserPostOrPatch();
 
-            userPostOrPatch.UserIdentities = passthroughIntegritiIdentities;
+            userPostOrPatch.Identity = passthroughIntegritiIdentities;
             userPostOrPatch.UserData = schindlerUserResponseDto;
             userPostOrPatch.Access = access;
-            userPostOrPatch.AccessInDoorMobility = accessInDoorMobility;
-            userPostOrPatch.PermissionGroupIdentities = permissionGroupIdentities;
+            userPostOrPatch.Options = accessInDoorMobility;
+            userPostOrPatch.Template = permissionGroupIdentities;
             userPostOrPatch.Validity = validity;
 
             string json = JsonConvert.SerializeObject(userPostOrPatch, new JsonSerializerSettings
@@ -394,18 +394,18 @@ namespace Singletons
 
             SchindlerUserResponseDto userResponse = SchindlerLiftApiClient.PostUserAsync(userPostOrPatch).Result;
 
-            if (userResponse == null || userResponse.UserIdentities == null)
+            if (userResponse == null || userResponse.Identity == null)
             {
                 return null;
             }
 
             // The returned key is the user name of the secondary identity as the service echoes it
             // back, or null when the response has none.
-            UserIdentity userIdentity = userResponse.UserIdentities.FirstOrDefault(n => n.IdentityType == "SecondaryIdentity");
+            UserIdentity userIdentity = userResponse.Identity.FirstOrDefault(n => n.Type == "SecondaryIdentity");
 
             if (userIdentity != null)
             {
-                return userIdentity.UserName;
+                return userIdentity.Id;
             }
 
             return null;
@@ -432,7 +432,7 @@ namespace Singletons
             {
                 foreach (var pattern in findTimePatterns)
                 {
-                    timepattterns[pattern.Name] = pattern.Enabled;
+                    timepattterns[pattern.Name] = pattern.State;
                 }
 
                 return timepattterns;
@@ -474,9 +474,9 @@ namespace Singletons
             {
                 AutoDestination autoDestination = new AutoDestination();
                 autoDestination.DestinationFloor = int.Parse(entityFieldFormatter.GetCustomFieldText(floors[1], "FloorNumber"));
-                autoDestination.DestinationReference = entityFieldFormatter.GetCustomFieldText(floors[1], "FloorReference");
-                autoDestination.OriginFloor = int.Parse(entityFieldFormatter.GetCustomFieldText(floors[0], "FloorNumber"));
-                autoDestination.OriginReference = entityFieldFormatter.GetCustomFieldText(floors[0], "FloorReference");
+                autoDestination.DestinationZone = entityFieldFormatter.GetCustomFieldText(floors[1], "FloorReference");
+                autoDestination.StartFloor = int.Parse(entityFieldFormatter.GetCustomFieldText(floors[0], "FloorNumber"));
+                autoDestination.StartZone = entityFieldFormatter.GetCustomFieldText(floors[0], "FloorReference");
                 return autoDestination;
             }
 
@@ -484,7 +484,7 @@ namespace Singletons
             {
                 AutoDestination autoDestination = new AutoDestination();
                 autoDestination.DestinationFloor = int.Parse(entityFieldFormatter.GetCustomFieldText(floors[0], "FloorNumber"));
-                autoDestination.DestinationReference = entityFieldFormatter.GetCustomFieldText(floors[0], "FloorReference");
+                autoDestination.DestinationZone = entityFieldFormatter.GetCustomFieldText(floors[0], "FloorReference");
                 return autoDestination;
             }
 
@@ -496,7 +496,7 @@ namespace Singletons
         {
             // Floors that belong to a different controller address are logged and skipped, so a
             // group only lists floors on the controller being synced.
-            if (liftFloor?.ControllerAddress != schindlerController?.Address)
+            if (liftFloor?.Controller?.ID != schindlerController?.ID)
             {
                 Log.WriteNamed(LogLevel.Trace, "SchindlerLiftIntegration", string.Concat(new string[]
                 {
@@ -526,26 +526,26 @@ namespace Singletons
         {
             EntityLinkCustomFieldValue link = entityFieldFormatter.GetEntityLinkValue(permissionGroup, "ExternalReference");
 
-            string text = link?.Value;
+            string text = link?.Value?.ToString();
 
             List<string> clearanceCodes = new List<string>();
 
-            IEnumerable<PermissionGroupPermission> permissionGroupPermissions = permissionGroup.GetPermissionGroupPermissions();
+            IEnumerable<PermissionGroupPermission> permissionGroupPermissions = permissionGroup.Permissions;
 
             foreach (var permission in permissionGroupPermissions ?? Enumerable.Empty<PermissionGroupPermission>())
             {
-                var entity = permission?.GetReferencedEntity();
+                var entity = permission?.What;
 
                 if (entity != null)
                 {
-                    switch (entity.GetEntityType())
+                    switch (NaturalKey.GetEntityType(entity.ID))
                     {
-                        case EntityType.LiftFloorList:
+                        case EntityType.FloorList:
                             {
                                 var liftFloorListDb = entity as LiftFloorList;
                                 if (liftFloorListDb != null)
                                 {
-                                    foreach (var item in liftFloorListDb.GetLiftFloors() ?? Enumerable.Empty<LiftFloor>())
+                                    foreach (var item in liftFloorListDb.LiftFloors ?? Enumerable.Empty<LiftFloor>())
                                     {
                                         AppendTeamFloorMappings(item, permissionGroup, schindlerController, clearanceCodes);
                                     }
@@ -553,7 +553,7 @@ namespace Singletons
 
                                 break;
                             }
-                        case EntityType.LiftFloor:
+                        case EntityType.Floor:
                             {
                                 var liftFloorDb = entity as LiftFloor;
                                 if (liftFloorDb != null)
@@ -577,8 +577,8 @@ namespace Singletons
             permissionGroupPostOrPatch.Name = string.Concat(SchindlerLiftService.ServiceName, permissionGroup.Name?.Trim() ?? string.Empty);
             // The API key is left null when the group has no external reference, and that null is
             // logged above.
-            permissionGroupPostOrPatch.ApiKey = string.IsNullOrEmpty(text) ? null : string.Concat(SchindlerLiftService.ServiceName, text.Trim());
-            permissionGroupPostOrPatch.ClearanceCodes = clearanceCodes;
+            permissionGroupPostOrPatch.TimePattern = string.IsNullOrEmpty(text) ? null : string.Concat(SchindlerLiftService.ServiceName, text.Trim());
+            permissionGroupPostOrPatch.Zones = clearanceCodes;
 
             return permissionGroupPostOrPatch;
         }
@@ -588,7 +588,7 @@ namespace Singletons
             TimePatternPost timePatternPost = new TimePatternPost();
 
             timePatternPost.Name = string.Concat(SchindlerLiftService.ServiceName, timePeriod.Name.Trim());
-            timePatternPost.TimePatternFrames = BuildTimePatternFrames(timePeriod);
+            timePatternPost.Frame = BuildTimePatternFrames(timePeriod);
 
             return timePatternPost;
         }
@@ -608,45 +608,45 @@ namespace Singletons
             }
             // Holiday names get the service prefix and are de-duplicated, so two holidays both
             // named "Xmas" become one entry. Holidays with an empty name are skipped.
-            List<string> list2 = (timePeriod.GetHolidays() ?? new ObservableCollection<Holiday>())
+            List<string> list2 = ((IEnumerable<Holiday>)timePeriod.Holidays ?? new ObservableCollection<Holiday>())
                                   .Where(x => !string.IsNullOrEmpty(x?.Name))
                                   .Select(x => string.Concat(SchindlerLiftService.ServiceName, x.Name.Trim()))
                                   .Distinct()
                                   .ToList();
-            foreach (TimePeriodElement item in timePeriod.GetTimePeriodElements() ?? Enumerable.Empty<TimePeriodElement>())
+            foreach (TimePeriodElement item in timePeriod.Periods ?? Enumerable.Empty<TimePeriodElement>())
             {
                 List<string> list3 = new List<string>();
-                if (item.MonAsBool)
+                if (item.Monday)
                 {
                     list3.Add("Monday");
                 }
 
-                if (item.TueAsBool)
+                if (item.Tuesday)
                 {
                     list3.Add("Tuesday");
                 }
 
-                if (item.WedAsBool)
+                if (item.Wednesday)
                 {
                     list3.Add("Wednesday");
                 }
 
-                if (item.ThuAsBool)
+                if (item.Thursday)
                 {
                     list3.Add("Thursday");
                 }
 
-                if (item.FriAsBool)
+                if (item.Friday)
                 {
                     list3.Add("Friday");
                 }
 
-                if (item.SatAsBool)
+                if (item.Saturday)
                 {
                     list3.Add("Saturday");
                 }
 
-                if (item.SunAsBool)
+                if (item.Sunday)
                 {
                     list3.Add("Sunday");
                 }
@@ -659,7 +659,7 @@ namespace Singletons
                 bool startOrEndTimeNotZero = TimeSpan.Zero != startTime || TimeSpan.Zero != endTime;
                 // Holiday frames are added only for a weekday element that is not itself marked as
                 // a holiday, and only when the period has at least one named holiday.
-                bool flag = !item.IsHolidayAsBool && list2.Count > 0;
+                bool flag = !item.Holidays && list2.Count > 0;
                 // An element with no weekdays ticked yields either a single holiday-only frame or
                 // nothing at all; it never yields a timed frame.
                 if (list3.Count == 0)
@@ -668,8 +668,8 @@ namespace Singletons
                     {
                         list.Add(new TimePatternFrame
                         {
-                            WeekDay = ((list2.Count == 1) ? list2[0] : null),
-                            WeekDays = ((list2.Count > 1) ? list2.ToList() : null),
+                            Day = ((list2.Count == 1) ? list2[0] : null),
+                            Days = ((list2.Count > 1) ? list2.ToList() : null),
                             HolidayOnly = true
                         });
                     }
@@ -678,17 +678,17 @@ namespace Singletons
                 {
                     list.Add(new TimePatternFrame
                     {
-                        WeekDay = ((list3.Count == 1) ? list3[0] : null),
-                        WeekDays = ((list3.Count > 1) ? list3 : null),
-                        StartTime = (startOrEndTimeNotZero ? startTime.ToString("hh\\:mm\\:ss") : null),
-                        EndTime = (startOrEndTimeNotZero ? endTime.ToString("hh\\:mm\\:ss") : null)
+                        Day = ((list3.Count == 1) ? list3[0] : null),
+                        Days = ((list3.Count > 1) ? list3 : null),
+                        From = (startOrEndTimeNotZero ? startTime.ToString("hh\\:mm\\:ss") : null),
+                        To = (startOrEndTimeNotZero ? endTime.ToString("hh\\:mm\\:ss") : null)
                     });
                     if (flag)
                     {
                         list.Add(new TimePatternFrame
                         {
-                            WeekDay = ((list2.Count == 1) ? list2[0] : null),
-                            WeekDays = ((list2.Count > 1) ? list2.ToList() : null),
+                            Day = ((list2.Count == 1) ? list2[0] : null),
+                            Days = ((list2.Count > 1) ? list2.ToList() : null),
                             HolidayOnly = true
                         });
                     }
@@ -749,7 +749,7 @@ namespace Singletons
                 {
                     if (!string.IsNullOrWhiteSpace(item.Name) && item.Name.IndexOf("elevator", StringComparison.OrdinalIgnoreCase) >= 0)
                     {
-                        items.Add(new SchindlerTimePatternResponseDto { Name = item.Name, Enabled = item.Enabled });
+                        items.Add(new SchindlerTimePatternResponseDto { Name = item.Name, State = item.State });
                     }
                 }
                 return items;
@@ -829,9 +829,9 @@ namespace Singletons
         {
             TimePatternPatch timePatternPatch = new TimePatternPatch
             {
-                Delete = false,
-                Enabled = false,
-                TimePatternFrames = BuildTimePatternFrames(timePeriod)
+                Forced = false,
+                State = false,
+                Frame = BuildTimePatternFrames(timePeriod)
             };
             return timePatternPatch;
         }
@@ -844,9 +844,9 @@ namespace Singletons
         {
             TimePatternPatch timePatternPatch = new TimePatternPatch
             {
-                Delete = true,
-                Enabled = value,
-                TimePatternFrames = null
+                Forced = true,
+                State = value,
+                Frame = null
             };
             return timePatternPatch;
         }
@@ -870,8 +870,8 @@ namespace Singletons
             UserPublish userPublish = new UserPublish();
 
             UserIdentity identities = new UserIdentity();
-            identities.IdentityType = "SecondaryIdentity";
-            identities.UserName = credentialCode;
+            identities.Type = "SecondaryIdentity";
+            identities.Id = credentialCode;
 
             userPublish.UserIdentity = identities;
 

@@ -1386,6 +1386,8 @@ namespace Singletons
             Forced = 0,
             Timed = 1,
             None = 2,
+            Enabled = Timed,
+            Disabled = Forced,
         }
     }
 }

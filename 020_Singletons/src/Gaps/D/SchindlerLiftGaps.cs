@@ -37,3 +37,12 @@ namespace Singletons
         internal static void AddInformation(this List<string> messages, string message) => messages.Add(message);
     }
 }
+
+namespace Singletons
+{
+    internal static class SchindlerLiftTextExtensions
+    {
+        /// <summary>The text of a null-argument failure for the named value (SchindlerLiftClient).</summary>
+        internal static string AsNullException(this string name) => new ArgumentNullException(name).Message;
+    }
+}

@@ -45,5 +45,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.SchindlerLiftV2.DTOs
 		public string To { get; set; }
 		[JsonProperty("disabled")]
 		public bool? Disabled { get; set; }
+		/// <summary>Marks a frame whose days are holiday names (SchindlerLiftClient.BuildTimePatternFrames).</summary>
+		[JsonProperty("holidayOnly")]
+		public bool? HolidayOnly { get; set; }
 	}
 }

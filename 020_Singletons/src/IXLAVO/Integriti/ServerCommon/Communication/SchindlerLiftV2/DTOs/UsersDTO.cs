@@ -13,6 +13,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.SchindlerLiftV2.DTOs
 		public string FamilyName { get; set; }
 		[JsonProperty("department")]
 		public string Department { get; set; }
+		/// <summary>The user's card numbers, each followed by a comma (SchindlerLiftClient.BuildUserRecord).</summary>
+		[JsonProperty("cardNumbers")]
+		public string CardNumbers { get; set; }
 	}
 	/// <summary>
 	/// User as read back; access and options are not mapped, so they are dropped on read.
