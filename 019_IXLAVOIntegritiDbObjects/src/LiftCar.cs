@@ -73,7 +73,10 @@ namespace IXLAVO.Integriti.DbObjects
             /// <summary>
             /// The ems home and user floors client
             /// </summary>
-            [IRDescription("Home and User Floors")]EmsHomeAndUserFloors = 3
+            [IRDescription("Home and User Floors")]EmsHomeAndUserFloors = 3,
+
+            // Cars of the Schindler PORT lift system (020 SchindlerPortClient keys them by their alternate field too)
+            Schindler = 4
         }
 
         /// <summary>

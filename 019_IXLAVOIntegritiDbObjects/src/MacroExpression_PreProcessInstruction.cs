@@ -39,7 +39,10 @@ namespace IXLAVO.Integriti.DbObjects
 
         // The lift view's floor menu: Set secures (and restores, which the action menus send with On), Unset desecures.
         Set = TurnOn,
-        Unset = TurnOff
+        Unset = TurnOff,
+
+        // Locking a floor (020 SchindlerLiftService), the counterpart of Unlock
+        Lock = TurnOff
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode

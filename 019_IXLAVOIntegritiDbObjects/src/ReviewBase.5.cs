@@ -246,7 +246,10 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("None")] None = 9999999,
 
 			// Review type the intruder alert source editor filters on
-			Intruder_EventReviewed = 1034
+			Intruder_EventReviewed = 1034,
+
+			// Lift access reviews the Schindler lift service reads back (020 SchindlerLiftService)
+			Lift = LiftEnables
 		}
 	}
 }

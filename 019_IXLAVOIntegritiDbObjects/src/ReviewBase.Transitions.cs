@@ -1220,7 +1220,13 @@ namespace IXLAVO.Integriti.DbObjects
 			RequestGrantedAlreadyAllocated = LiftHLIAllocationFailed,
 			RequestLiftingAPersonWithoutAValidFloorID = LiftHLIAccessGranted,
 			RequestGrantedScanRequired = LiftHLIAccessDenied,
-			RequestEIS = LiftHLIAvailability
+			RequestEIS = LiftHLIAvailability,
+
+			// Names the Schindler PORT client (020 SchindlerPortClient) records its connection and message reviews under
+			FmControllerCfgDownload = LiftHLIServerStatus,
+			FmControllerCfgDownloadError = LiftHLIError,
+			FmSeaIdInvalidDetail = LiftHLIError,
+			FmFksAuthChallengeError = LiftHLIUnknown
 		}
 	}
 }

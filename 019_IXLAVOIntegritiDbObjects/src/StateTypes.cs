@@ -116,7 +116,10 @@ namespace IXLAVO.Integriti.DbObjects
             Forced,
 
             [IXLAVO.Util.Translation.IRDescription("Unexpected")]
-            Unexpected
+            Unexpected,
+
+            // A floor following its permission group's time period (020 SchindlerLiftService)
+            Normal = Timed
         }
 
         protected override IXLAVO.Integriti.DbObjects.EntityStateType StateType

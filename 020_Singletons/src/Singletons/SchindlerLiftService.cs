@@ -113,7 +113,7 @@ namespace Singletons
                 Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(117844), fieldName, ResourceStrings.FromMilliseconds(117911)));
                 return null;
             }
-            return entity.CustomFieldValues.GetValueOfCustomField(fieldId) as string;
+            return new CustomValueAccessor(entity).GetValue(fieldId) as string;
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace Singletons
             if (values == null)
                 return null;
 
-            return values.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == fieldId);
+            return values.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.FieldDefinitionID == fieldId);
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace Singletons
 
             var values = liftFloor.CustomFieldValues;
 
-            string text = values?.OfType<StringCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == fieldId)?.Value;
+            string text = values?.OfType<StringCustomFieldValue>().FirstOrDefault(value => value.FieldDefinitionID == fieldId)?.Value as string;
 
             if (text != null)
             {
@@ -747,7 +747,7 @@ namespace Singletons
 
             List<LiftFloor> floors = LiftFloorRepository.GetGroupFloors(group, session, controller);
 
-            EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == linkFieldId);
+            EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.FieldDefinitionID == linkFieldId);
             if (link == null)
             {
                 Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123653), group.Name, ResourceStrings.FromMilliseconds(123686)));
@@ -842,7 +842,7 @@ namespace Singletons
             DataChangedMessage dataMessage = e.Message as DataChangedMessage;
             if (dataMessage != null)
             {
-                if (dataMessage.ObjectType == typeof(LiftFloor))
+                if (dataMessage.EntityType == typeof(LiftFloor))
                     ThreadHelper.FireAndForget(new System.Action(() => ProcessDataChanged(dataMessage)));
             }
 
@@ -871,8 +871,8 @@ namespace Singletons
                     // LastReviewID.
                     List<Review> reviews = session.CreateQuery<Review>().Where(FilterExpression.And(new FilterExpression[]
                     {
-                        FilterExpression.GreaterThanOrEqual(ResourceStrings.FromMilliseconds(33258), message.FirstReviewID),
-                        FilterExpression.LessThanOrEqual(ResourceStrings.FromMilliseconds(33258), message.LastReviewID)
+                        Filter.GreaterOrEqual(ResourceStrings.FromMilliseconds(33258), message.OldestReviewTime),
+                        Filter.LessOrEqual(ResourceStrings.FromMilliseconds(33258), message.NewestReviewTime)
                     })).ToList();
 
                     foreach (Review review in reviews)
@@ -881,11 +881,11 @@ namespace Singletons
                             continue;
                         if (!review.Transition.Equals(ReviewBase.Transitions.AccessGranted))
                             continue;
-                        if (!review.ReviewType.Equals(ReviewBase.ReviewTypes.Lift))
+                        if (!review.Type.Equals(ReviewBase.ReviewTypes.Lift))
                             continue;
 
                         int controllerNumber;
-                        if (!LiftFloorRepository.TryParseFloorNumber(review.ExtraInfo, out controllerNumber))
+                        if (!LiftFloorRepository.TryParseFloorNumber(review.Text, out controllerNumber))
                         {
                             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(124680));
                             continue;
@@ -893,28 +893,28 @@ namespace Singletons
 
                         Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(
                             string.Format(ResourceStrings.FromMilliseconds(124743), review.Transition, review.ID),
-                            string.Format(ResourceStrings.FromMilliseconds(124814), review.Entity?.ID, review.User?.Name),
+                            string.Format(ResourceStrings.FromMilliseconds(124814), review.Entity_3?.ID, review.User?.Name),
                             string.Format(ResourceStrings.FromMilliseconds(124863), review.Card?.CardNumber, controllerNumber)));
 
                         // floorReviewMap is loaded once in Start. Floors mapped after that are not
                         // found until the service restarts.
-                        var key = new FloorReviewKey(review.EntityID, controllerNumber);
+                        var key = new FloorReviewKey(review.Entity_3_ID, controllerNumber);
                         string floorText;
                         if (!floorReviewMap.TryGetValue(key, out floorText))
                         {
-                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(124918), review.EntityID));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(124918), review.Entity_3_ID));
                             continue;
                         }
 
-                        User user = session.GetObject<User>(review.UserID);
+                        User user = session.GetObject<User>(review.Entity_1_ID);
                         if (user == null)
                         {
-                            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(125041), review.UserID));
+                            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(125041), review.Entity_1_ID));
                             continue;
                         }
 
                         // A missing or null value counts as not enabled.
-                        bool? liftAccessEnabled = (bool?)user.CustomFields[ResourceStrings.FromMilliseconds(125114)];
+                        bool? liftAccessEnabled = (bool?)user.CustomFieldAccessor.GetValue(ResourceStrings.FromMilliseconds(125114));
                         if (!liftAccessEnabled.GetValueOrDefault())
                         {
                             Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(125151));
@@ -943,9 +943,9 @@ namespace Singletons
         {
             try
             {
-                if (message.ChangeType == ChangeType.Delete)
+                if (message.ChangeType == IXLAVO.ORM.ChangeType.Delete)
                 {
-                    foreach (object id in message.ObjectIDs)
+                    foreach (object id in message.Identities)
                     {
                         // The floor is rebuilt from its ID alone. It therefore finds the stored
                         // entries only as far as LiftFloorComparer matches floors by ID.
@@ -956,9 +956,9 @@ namespace Singletons
                     }
                     LiftFloorRepository.NotifyFloorsChanged(ServiceHost);
                 }
-                else if (message.ChangeType == ChangeType.Update)
+                else if (message.ChangeType == IXLAVO.ORM.ChangeType.Update)
                 {
-                    RefreshFloors(message.ObjectIDs);
+                    RefreshFloors(message.Identities);
                 }
             }
             catch (Exception e)
@@ -986,12 +986,12 @@ namespace Singletons
                     // An empty text, or the same resource value that GetLiftFloorText rejects
                     // (compared here ignoring case), means the floor is no longer mapped. Its
                     // stored state and in-memory entries are then removed.
-                    string floorText = (string)floor.CustomFields[ResourceStrings.FromMilliseconds(118051)];
+                    string floorText = (string)floor.CustomFieldAccessor.GetValue(ResourceStrings.FromMilliseconds(118051));
                     if (string.IsNullOrEmpty(floorText) || string.Equals(floorText, ResourceStrings.FromMilliseconds(118102), StringComparison.OrdinalIgnoreCase))
                     {
                         try
                         {
-                            FloorState floorState = floor.FloorState as FloorState;
+                            FloorState floorState = floor.State as FloorState;
                             if (floorState != null)
                                 session.Delete(floorState);
 
@@ -1027,7 +1027,7 @@ namespace Singletons
                 {
                     // The message is attached to this session before Action is read, so that
                     // related entities load through it.
-                    message.Attach(session);
+                    message.Refresh(session);
                     IXLAVO.Integriti.DbObjects.Action action = message.Action;
 
                     EntityAction entityAction = action as EntityAction;
@@ -1077,27 +1077,27 @@ namespace Singletons
         /// </summary>
         private void HandleFloorLiftAction(ISession session, InvokeActionMessage message, FloorLiftActionBase floorAction)
         {
-            ActionPredicate predicate = floorAction.GetPredicate(message.Parameter);
+            ActionPredicate predicate = floorAction.GetActionToTake(message.EdgeType);
 
             List<LiftFloor> floors;
-            Entity floorTarget = floorAction.Floor;
+            Entity floorTarget = floorAction.FloorEntity;
             if (floorTarget is LiftFloor singleFloor)
                 floors = new List<LiftFloor>(1) { singleFloor };
             else if (floorTarget is LiftFloorList floorList)
-                floors = floorList.Floors ?? new List<LiftFloor>();
+                floors = floorList.LiftFloors ?? new List<LiftFloor>();
             else
                 floors = new List<LiftFloor>();
 
             List<LiftCar> cars;
-            Entity carTarget = floorAction.LiftCar;
+            Entity carTarget = floorAction.LiftEntity;
             if (carTarget is LiftCar singleCar)
                 cars = new List<LiftCar>(1) { singleCar };
             else if (carTarget is LiftCarList carList)
-                cars = carList.Cars ?? new List<LiftCar>();
+                cars = carList.LiftCars ?? new List<LiftCar>();
             else
                 cars = new List<LiftCar>();
 
-            IEnumerable<LiftFloor> carFloors = cars.SelectMany(car => (car != null ? car.Floors : null) ?? Enumerable.Empty<LiftFloor>());
+            IEnumerable<LiftFloor> carFloors = cars.SelectMany(car => (car != null ? car.LiftFloors : null) ?? Enumerable.Empty<LiftFloor>());
             // Floors reached both directly and through a car are sent once: duplicates by ID keep
             // the first occurrence, and nulls are dropped.
             List<LiftFloor> targets = floors.Concat(carFloors)
@@ -1110,9 +1110,9 @@ namespace Singletons
             {
                 Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(
                     ResourceStrings.FromMilliseconds(126010),
-                    floorAction.Floor?.GetType().Name,
+                    floorAction.FloorEntity?.GetType().Name,
                     ResourceStrings.FromMilliseconds(126117),
-                    floorAction.LiftCar?.GetType().Name));
+                    floorAction.LiftEntity?.GetType().Name));
                 return;
             }
 
@@ -1266,7 +1266,7 @@ namespace Singletons
                 {
                     try
                     {
-                        FloorState floorState = floor.FloorState as FloorState;
+                        FloorState floorState = floor.State as FloorState;
                         if (floorState != null)
                             session.Delete(floorState);
                     }
@@ -1326,7 +1326,7 @@ namespace Singletons
                     // only values with descriptor 0 would match.
                     CustomFieldSeeder.FieldIds.TryGetValue(ResourceStrings.FromMilliseconds(123262), out linkFieldId);
 
-                    EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == linkFieldId);
+                    EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.FieldDefinitionID == linkFieldId);
                     TimePeriod period = link == null ? null : session.GetObject<TimePeriod>(link.Value);
                     if (period == null)
                     {

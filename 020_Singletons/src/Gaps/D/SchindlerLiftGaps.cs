@@ -23,10 +23,12 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.SchindlerLift
 
 namespace Singletons
 {
-    /// <summary>Runs work off the calling thread (ReviewListener's floor cache refresh).</summary>
+    /// <summary>Runs work off the calling thread (ReviewListener's floor cache refresh, SchindlerLiftService's message handling).</summary>
     internal static class ThreadHelper
     {
         internal static Task RunAsync(Action action) => Task.Run(action);
+
+        internal static void FireAndForget(Action action) => Task.Run(action);
     }
 
     /// <summary>The message list SchindlerLiftExtensions collects user validation problems in.</summary>
