@@ -118,14 +118,14 @@ public readonly IEntityFieldFormatter TargetSite;
             try
             {
                 var floorGroups = new Dictionary<long, long>();
-                var serviceData = liftService.ServiceData;
-                int? controllerAddress = serviceData != null ? serviceData.ControllerAddress : ( int? )null;
+                var serviceData = liftService._schindlerStatusData;
+                int? controllerAddress = serviceData != null ? serviceData.SchindlerControllerId : ( int? )null;
                 // When the lookup reports a matching system, the service adopts the found
                 // controller's address and republishes its status.
                 var controller = SchindlerLiftQueries.FindController( session, MachineSettings.MachineId, controllerAddress.HasValue ? ( long )controllerAddress.Value : ( long? )null, out bool isIntegritiSystem );
                 if ( isIntegritiSystem && controller != null )
                 {
-                    liftService.ServiceData.ControllerAddress = controller.Address;
+                    liftService._schindlerStatusData.SchindlerControllerId = controller.ID;
                     liftService.PublishStatus();
                 }
 
@@ -143,18 +143,18 @@ public readonly IEntityFieldFormatter TargetSite;
                             bool timePeriodValid;
                             // A schedule with no elements still records its floors, but as locked
                             // (false).
-                            if ( timePeriod.Elements == null || timePeriod.Elements.Count == 0 )
+                            if ( timePeriod.Periods == null || timePeriod.Periods.Count == 0 )
                                 timePeriodValid = false;
                             else
                             {
                                 var recentHolidays = GetHolidayDates( timePeriod, session );
                                 // The current time is in UTC or local time, matching the
                                 // schedule's IsUtc flag.
-                                var local = timePeriod.IsUtc ? DateTime.UtcNow : DateTime.Now;
-                                var active = timePeriod.Elements.Any( element => IsElementActive( element, local ) );
+                                var local = timePeriod.IsUTC ? DateTime.UtcNow : DateTime.Now;
+                                var active = timePeriod.Periods.Any( element => IsElementActive( element, local ) );
                                 // A holiday hit on any element locks the floor even if another
                                 // element is active.
-                                timePeriodValid = !timePeriod.Elements.Any( element => IsExcludedByHoliday( element, local, recentHolidays ) ) && active;
+                                timePeriodValid = !timePeriod.Periods.Any( element => IsExcludedByHoliday( element, local, recentHolidays ) ) && active;
                             }
 
                             foreach ( var floor in SchindlerLiftQueries.GetLiftFloors( group, session, controller ) )
@@ -208,7 +208,7 @@ public readonly IEntityFieldFormatter TargetSite;
                 review.NewValueId = newGroup.ID;
                 review.AppendDescription( string.Format( ResourceStrings.FromMilliseconds( 215598 ),
                     floor.Name, oldGroup.Name, newGroup.Name ) );
-                databaseManager.CurrentProvider.AddReview( review.WithTimeGenerated().Build() );
+                databaseManager.CurrentProvider.TrackReview( review.WithTimeGenerated().Build() );
             }
             catch ( Exception ex )
             {
@@ -287,9 +287,9 @@ public readonly IEntityFieldFormatter TargetSite;
                         if ( holiday == null ) continue;
 
                         var today = DateTime.Now.Date;
-                        var start = holiday.StartDate.Date;
-                        var end = holiday.EndDate.Date;
-                        if ( holiday.Recurring )
+                        var start = holiday.StartDateTime.Date;
+                        var end = holiday.EndDateTime.Date;
+                        if ( holiday.RepeatAnnually )
                         {
                             // Recurring holidays ignore their stored year and are projected onto
                             // the current year.
