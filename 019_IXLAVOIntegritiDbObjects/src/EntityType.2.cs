@@ -183,6 +183,10 @@ namespace IXLAVO.Integriti.DbObjects
         SYSTEM_USER_SUP_SYSTEM = CardTemplate,
         // The navigation tree keys a controller's module 1 (its control module) under these names.
         IntegritiController = ControlModule,
-        MODULE = ControlModule
+        MODULE = ControlModule,
+
+        // Linked entity types of the Schindler custom field seeder's picker fields (020 CustomFieldSeeder)
+        eDoor = Door,
+        eReader = Reader
     }
 }

@@ -43,7 +43,13 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         DestinationValueEmail = EmailAddress,
 
         // The cloud credential settings' name for a telephone field.
-        PhoneNumber = TelephoneNumber
+        PhoneNumber = TelephoneNumber,
+
+        // Editor names the Schindler custom field seeder (020 CustomFieldSeeder) creates fields with
+        eText = Text,
+        eCheckBox = Boolean,
+        eIntegritiCustomFieldPickerSelect = ComboTextList,
+        eIntegritiEntityPicker = EntityLink
     }
 
     /// <summary>

@@ -372,7 +372,7 @@ namespace Singletons
             {
                 // Fields are matched by Code only. If more than one row has the code, the first
                 // one returned is the one created or updated.
-                field = session.CreateQuery<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>().Where(Restriction.Eq("Code", code)).FirstOrDefault();
+                field = session.CreateQuery<IXLAVO.Integriti.DbObjects.CustomFieldDefinition>().Where(Filter.Equal("KeyIdentifier", code)).FirstResult();
             }
             catch (System.Exception ex)
             {
@@ -389,16 +389,16 @@ namespace Singletons
                     var customFieldDefinition = new CustomFieldDefinition()
                     {
                         Name = name,
-                        Code = code,
-                        Description = description ?? string.Empty,
-                        EditorType = editorType,
-                        ObjectType = entityType,
-                        TextValue = textValue,
+                        KeyIdentifier = code,
+                        Notes = description ?? string.Empty,
+                        FieldType = editorType,
+                        EntityType = entityType,
+                        DefaultValue = textValue,
                     };
 
                     if (relatedEntityType.HasValue)
                     {
-                        customFieldDefinition.RelatedEntityType = relatedEntityType.Value;
+                        customFieldDefinition.LinkedEntityType = relatedEntityType.Value;
                     }
 
                     if (presets != null)
@@ -412,7 +412,7 @@ namespace Singletons
                                 var list = customFieldDefinition.Presets;
                                 var preset = new IXLAVO.Integriti.DbObjects.CustomFieldTextPreset();
                                 preset.Value = value;
-                                preset.Text = presetname ?? value;
+                                preset.DisplayText = presetname ?? value;
                                 list.Add(preset);
                             }
                         }
@@ -463,30 +463,30 @@ namespace Singletons
                     // A null description never equals a stored empty string, so passing null marks
                     // the field changed and saves it on every run, even though the stored value
                     // stays empty.
-                    if (field.Description != description)
+                    if (field.Notes != description)
                     {
-                        field.Description = description ?? string.Empty;
+                        field.Notes = description ?? string.Empty;
                         changed = true;
                     }
 
-                    if (field.EditorType != editorType)
+                    if (field.FieldType != editorType)
                     {
-                        field.EditorType = editorType;
+                        field.FieldType = editorType;
                         changed = true;
                     }
 
-                    if (field.ObjectType != entityType)
+                    if (field.EntityType != entityType)
                     {
-                        field.ObjectType = entityType;
+                        field.EntityType = entityType;
                         changed = true;
                     }
                     // A null related type leaves the stored one as it is; this method never clears
                     // it.
                     if (relatedEntityType.HasValue)
                     {
-                        if (field.RelatedEntityType != relatedEntityType.Value)
+                        if (field.LinkedEntityType != relatedEntityType.Value)
                         {
-                            field.RelatedEntityType = relatedEntityType.Value;
+                            field.LinkedEntityType = relatedEntityType.Value;
                             changed = true;
                         }
                     }
@@ -511,9 +511,9 @@ namespace Singletons
                     // Blank text is ignored, so this call cannot clear a stored TextValue.
                     if (!string.IsNullOrWhiteSpace(textValue))
                     {
-                        if (field.TextValue != textValue)
+                        if (field.DefaultValue != textValue)
                         {
-                            field.TextValue = textValue;
+                            field.DefaultValue = textValue;
                             changed = true;
                         }
                     }
@@ -540,13 +540,13 @@ namespace Singletons
                                     var list = field.Presets;
                                     var preset = new IXLAVO.Integriti.DbObjects.CustomFieldTextPreset();
                                     preset.Value = value;
-                                    preset.Text = presetname ?? value;
+                                    preset.DisplayText = presetname ?? value;
                                     list.Add(preset);
                                     changed = true;
                                 }
-                                else if (existingPreset.Text != presetname)
+                                else if (existingPreset.DisplayText != presetname)
                                 {
-                                    existingPreset.Text = presetname;
+                                    existingPreset.DisplayText = presetname;
                                     changed = true;
                                 }
                             }
