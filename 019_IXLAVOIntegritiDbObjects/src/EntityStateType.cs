@@ -36,6 +36,8 @@ namespace IXLAVO.Integriti.DbObjects
         CardState = User,
 
         // 020 AccessProfileSync: card state changes
-        Card = User
+        Card = User,
+        // State type the Schindler user sync (020 ReviewSyncClient) follows
+        Online = User
     }
 }

@@ -196,6 +196,9 @@ namespace IXLAVO.Integriti.DbObjects
         ValidityTime = TimePeriod,
         Card = 0xFE01,
         CodeSnippet = 0xFE02,
-        Profile = 0xFE03
+        Profile = 0xFE03,
+        // Linked entity types of the Schindler custom field seeder's picker fields (020 CustomFieldSeeder)
+        eDoor = Door,
+        eReader = Reader
     }
 }

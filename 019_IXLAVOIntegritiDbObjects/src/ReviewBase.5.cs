@@ -89,7 +89,9 @@ namespace IXLAVO.Integriti.DbObjects
 			// The application server's own entries
 			SERVER = User,
 			// 020 VELDADEX 1K lift log reviews
-			Location = User
+			Location = User,
+			// Level of the Schindler user sync's review entries (020 ReviewSyncClient)
+			PermissionResolution = Installer
 		}
 
 		/// <summary>
@@ -251,7 +253,9 @@ namespace IXLAVO.Integriti.DbObjects
 			Intruder_EventReviewed = 1034,
 
 			// Credential reads (the support data service makes cards of them)
-			Credential = CardInfo
+			Credential = CardInfo,
+			// Lift access reviews the Schindler lift service reads back (020 SchindlerLiftService)
+			Lift = LiftEnables
 		}
 	}
 }

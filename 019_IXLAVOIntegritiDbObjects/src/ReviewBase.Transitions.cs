@@ -1260,7 +1260,31 @@ namespace IXLAVO.Integriti.DbObjects
 			VeldadexUserRemoved = LiftHLIDeleteUserSuccess,
 
 			// 020 LiftConfigurationSync: the lift system's configuration taken over
-			ModifiedObject = Integration_EntityChanged
+			ModifiedObject = Integration_EntityChanged,
+			// Names the Schindler lift HLI service (020 ReviewListener, ReviewSyncClient, SchindlerLiftFloorCache, SchindlerLiftCardSync) records under
+			AuxStatusChanging = LiftHLILogger,
+			AuxStatusChanged = LiftHLILogger,
+			TransferFailed = LiftHLIUnknown,
+			Begun_IN_Success = LiftHLIUserSync,
+			Notify_OUT_Complete = LiftHLIChangeUserSuccess,
+			Notify_OUT_Failed = LiftHLIChangeUserFailure,
+			Confirmed_IN_Resolved = LiftHLIChangeUserSuccess,
+			Confirmed_IN_Failed = LiftHLIChangeUserFailure,
+			Established_IN_Failed = LiftHLIError,
+			User_Download = LiftHLIUserSync,
+			LiftPhoneHeartBeatFail = LiftHLIHeartbeat,
+			LiftGeneralEvent = LiftHLILogger,
+			RequestGranted = LiftHLIAllocationSucceeded,
+			RequestGrantedAlreadyAllocated = LiftHLIAllocationFailed,
+			RequestLiftingAPersonWithoutAValidFloorID = LiftHLIAccessGranted,
+			RequestGrantedScanRequired = LiftHLIAccessDenied,
+			RequestEIS = LiftHLIAvailability,
+
+			// Names the Schindler PORT client (020 SchindlerPortClient) records its connection and message reviews under
+			FmControllerCfgDownload = LiftHLIServerStatus,
+			FmControllerCfgDownloadError = LiftHLIError,
+			FmSeaIdInvalidDetail = LiftHLIError,
+			FmFksAuthChallengeError = LiftHLIUnknown
 		}
 	}
 }

@@ -113,7 +113,7 @@ namespace Singletons
                 Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(117844), fieldName, ResourceStrings.FromMilliseconds(117911)));
                 return null;
             }
-            return entity.CustomFieldValues.GetValueOfCustomField(fieldId) as string;
+            return new CustomValueAccessor(entity).GetValue(fieldId) as string;
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace Singletons
             if (values == null)
                 return null;
 
-            return values.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == fieldId);
+            return values.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.FieldDefinitionID == fieldId);
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace Singletons
 
             var values = liftFloor.CustomFieldValues;
 
-            string text = values?.OfType<StringCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == fieldId)?.Value;
+            string text = values?.OfType<StringCustomFieldValue>().FirstOrDefault(value => value.FieldDefinitionID == fieldId)?.Value as string;
 
             if (text != null)
             {
@@ -182,7 +182,7 @@ namespace Singletons
                 // client has reported a disconnect.
                 Level2 state = currentState2;
                 if (state == default(Level2))
-                    return Translation.Translate(ResourceStrings.FromMilliseconds(118170));
+                    return TS.Translate(ResourceStrings.FromMilliseconds(118170));
 
                 if (state != Level2.On)
                     return "";
@@ -193,7 +193,7 @@ namespace Singletons
                 if (portState == Level2.Maximum)
                 {
                     text = string.Concat(text, ResourceStrings.FromMilliseconds(118213));
-                    text = string.Concat(text, Translation.Translate(ResourceStrings.FromMilliseconds(118218)));
+                    text = string.Concat(text, TS.Translate(ResourceStrings.FromMilliseconds(118218)));
                     text = string.Concat(text, ResourceStrings.FromMilliseconds(35279));
                 }
                 return text;
@@ -221,7 +221,7 @@ namespace Singletons
 
                 using (ISession session = context.GetSession())
                 {
-                    CommunicationService service = session.GetObject<CommunicationService>(ServiceSettings.CommunicationServiceID);
+                    CommunicationService service = session.GetObject<CommunicationService>(ServiceSettings.ID);
                     if (service == null)
                     {
                         Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118403));
@@ -230,7 +230,7 @@ namespace Singletons
 
                     // Empty or unreadable stored parameters fall back to fresh status data with no
                     // controller ID. The next get-or-create call then makes a new controller.
-                    if (string.IsNullOrEmpty(service.Parameters.Value))
+                    if (string.IsNullOrEmpty(service.Status?.ServiceData))
                     {
                         _schindlerStatusData = new SchindlerServiceData();
                     }
@@ -238,33 +238,33 @@ namespace Singletons
                     {
                         try
                         {
-                            _schindlerStatusData = SerializeHelper.DeserializeItem<SchindlerServiceData>(service.Parameters.Value);
+                            _schindlerStatusData = SerializeHelper.DeserializeItem<SchindlerServiceData>(service.Status?.ServiceData);
                         }
                         catch (Exception e)
                         {
                             _schindlerStatusData = new SchindlerServiceData();
-                            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118533), ServiceSettings.Name, ServiceSettings.CommunicationServiceID);
+                            Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118533), ServiceSettings.Name, ServiceSettings.ID);
                         }
                     }
 
-                    if (ServiceSettings.EnhancementReference != null)
+                    if (ServiceSettings.SDLdb_CustomCardCodecSerialized != null)
                     {
                         try
                         {
-                            ServiceSettings.Enhancement = session.GetObject(ServiceSettings.EnhancementReference.EntityType, ServiceSettings.EnhancementReference.ID) as CustomEnhancement;
-                            if (ServiceSettings.Enhancement == null)
+                            ServiceSettings.SDLdb_CustomCardCodec = session.GetObject(ServiceSettings.SDLdb_CustomCardCodecSerialized.Type, ServiceSettings.SDLdb_CustomCardCodecSerialized.ID) as CustomEnhancement;
+                            if (ServiceSettings.SDLdb_CustomCardCodec == null)
                             {
-                                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118743), ServiceSettings.EnhancementReference.ID, ServiceSettings.Name);
+                                Log.Write(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118743), ServiceSettings.SDLdb_CustomCardCodecSerialized.ID, ServiceSettings.Name);
                             }
                             else
                             {
-                                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118879), ServiceSettings.Enhancement.Name);
+                                Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(118879), ServiceSettings.SDLdb_CustomCardCodec.Name);
                             }
                         }
                         catch (Exception e)
                         {
                             Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), e, ResourceStrings.FromMilliseconds(118934), ServiceSettings.Name);
-                            ServiceSettings.Enhancement = null;
+                            ServiceSettings.SDLdb_CustomCardCodec = null;
                         }
                     }
 
@@ -282,7 +282,7 @@ namespace Singletons
 
                     try
                     {
-                        liftAccessService = new SchindlerLiftClient(ServiceSettings.ApiUrl, ServiceSettings.ClientId, ServiceSettings.ClientSecret, ServiceSettings.SiteId, ServiceSettings.RequestTimeoutSeconds, this);
+                        liftAccessService = new SchindlerLiftClient(ServiceSettings.RestAPIURL, ServiceSettings.ClientCertPath, ServiceSettings.CACertificatePath, ServiceSettings.CertificatePassword, ServiceSettings.HttpClientTimeoutSeconds, this);
                     }
                     catch (Exception e)
                     {
@@ -313,9 +313,9 @@ namespace Singletons
                         Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(119546), new object[]
                         {
                             ServiceSettings?.Name,
-                            ServiceSettings?.CommunicationServiceID,
-                            ServiceSettings?.ClientId,
-                            ServiceSettings?.ApiUrl
+                            ServiceSettings?.ID,
+                            ServiceSettings?.ClientCertPath,
+                            ServiceSettings?.RestAPIURL
                         }));
                         portClient = new SchindlerPortClient(this, ServiceSettings, databaseManager);
                     }
@@ -428,7 +428,7 @@ namespace Singletons
         private void StartFloorSyncTimer()
         {
             StopFloorSyncTimer();
-            floorSyncTimer = new NonReEntrantTimer(SyncFloorStates, ResourceStrings.FromMilliseconds(120668), null, ServiceSettings.PollDelaySeconds * 1000);
+            floorSyncTimer = new NonReEntrantTimer(SyncFloorStates, ResourceStrings.FromMilliseconds(120668), null, ServiceSettings.PollFrequency * 1000);
         }
 
         private void StartConnectionTimer()
@@ -619,7 +619,7 @@ namespace Singletons
                     // Stamped before the branch runs so that a long resync does not widen the next
                     // gap. It is stamped again at the end of every successful poll.
                     lastPollTime = now;
-                    if (gap == TimeSpan.MaxValue || gap.TotalSeconds > ServiceSettings.ResyncThresholdSeconds)
+                    if (gap == TimeSpan.MaxValue || gap.TotalSeconds > ServiceSettings.MaxHibernationDuration)
                     {
                         Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(122102));
                         // Full resync: all in-memory override and schedule state is dropped before
@@ -736,10 +736,10 @@ namespace Singletons
             // The same get-or-create sequence appears in several methods. A newly created
             // controller has its ID saved into the status data and published, so later calls reuse
             // the same controller instead of creating another.
-            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.ControllerID, out created);
+            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
             if (created && controller != null)
             {
-                _schindlerStatusData.ControllerID = controller.ControllerID;
+                _schindlerStatusData.SchindlerControllerId = controller.ID;
                 PublishStatus();
             }
 
@@ -747,7 +747,7 @@ namespace Singletons
 
             List<LiftFloor> floors = LiftFloorRepository.GetGroupFloors(group, session, controller);
 
-            EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == linkFieldId);
+            EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.FieldDefinitionID == linkFieldId);
             if (link == null)
             {
                 Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(123653), group.Name, ResourceStrings.FromMilliseconds(123686)));
@@ -775,7 +775,7 @@ namespace Singletons
             {
                 // Floors of another controller are skipped. A null floor is counted as a mismatch
                 // here but then logs floor.Name.
-                if (floor?.ControllerID != controller?.ControllerID)
+                if (floor?.ID != controller?.ID)
                 {
                     Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(124060)));
                     continue;
@@ -842,7 +842,7 @@ namespace Singletons
             DataChangedMessage dataMessage = e.Message as DataChangedMessage;
             if (dataMessage != null)
             {
-                if (dataMessage.ObjectType == typeof(LiftFloor))
+                if (dataMessage.EntityType == typeof(LiftFloor))
                     ThreadHelper.FireAndForget(new System.Action(() => ProcessDataChanged(dataMessage)));
             }
 
@@ -871,8 +871,8 @@ namespace Singletons
                     // LastReviewID.
                     List<Review> reviews = session.CreateQuery<Review>().Where(FilterExpression.And(new FilterExpression[]
                     {
-                        FilterExpression.GreaterThanOrEqual(ResourceStrings.FromMilliseconds(33258), message.FirstReviewID),
-                        FilterExpression.LessThanOrEqual(ResourceStrings.FromMilliseconds(33258), message.LastReviewID)
+                        Filter.GreaterOrEqual(ResourceStrings.FromMilliseconds(33258), message.OldestReviewTime),
+                        Filter.LessOrEqual(ResourceStrings.FromMilliseconds(33258), message.NewestReviewTime)
                     })).ToList();
 
                     foreach (Review review in reviews)
@@ -881,11 +881,11 @@ namespace Singletons
                             continue;
                         if (!review.Transition.Equals(ReviewBase.Transitions.AccessGranted))
                             continue;
-                        if (!review.ReviewType.Equals(ReviewBase.ReviewTypes.Lift))
+                        if (!review.Type.Equals(ReviewBase.ReviewTypes.Lift))
                             continue;
 
                         int controllerNumber;
-                        if (!LiftFloorRepository.TryParseFloorNumber(review.ExtraInfo, out controllerNumber))
+                        if (!LiftFloorRepository.TryParseFloorNumber(review.Text, out controllerNumber))
                         {
                             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(124680));
                             continue;
@@ -893,28 +893,28 @@ namespace Singletons
 
                         Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(
                             string.Format(ResourceStrings.FromMilliseconds(124743), review.Transition, review.ID),
-                            string.Format(ResourceStrings.FromMilliseconds(124814), review.Entity?.ID, review.User?.Name),
+                            string.Format(ResourceStrings.FromMilliseconds(124814), review.Entity_3?.ID, review.User?.Name),
                             string.Format(ResourceStrings.FromMilliseconds(124863), review.Card?.CardNumber, controllerNumber)));
 
                         // floorReviewMap is loaded once in Start. Floors mapped after that are not
                         // found until the service restarts.
-                        var key = new FloorReviewKey(review.EntityID, controllerNumber);
+                        var key = new FloorReviewKey(review.Entity_3_ID, controllerNumber);
                         string floorText;
                         if (!floorReviewMap.TryGetValue(key, out floorText))
                         {
-                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(124918), review.EntityID));
+                            Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(124918), review.Entity_3_ID));
                             continue;
                         }
 
-                        User user = session.GetObject<User>(review.UserID);
+                        User user = session.GetObject<User>(review.Entity_1_ID);
                         if (user == null)
                         {
-                            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(125041), review.UserID));
+                            Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), string.Format(ResourceStrings.FromMilliseconds(125041), review.Entity_1_ID));
                             continue;
                         }
 
                         // A missing or null value counts as not enabled.
-                        bool? liftAccessEnabled = (bool?)user.CustomFields[ResourceStrings.FromMilliseconds(125114)];
+                        bool? liftAccessEnabled = (bool?)user.CustomFieldAccessor.GetValue(ResourceStrings.FromMilliseconds(125114));
                         if (!liftAccessEnabled.GetValueOrDefault())
                         {
                             Log.Write(LogLevel.Trace, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(125151));
@@ -943,9 +943,9 @@ namespace Singletons
         {
             try
             {
-                if (message.ChangeType == ChangeType.Delete)
+                if (message.ChangeType == IXLAVO.ORM.ChangeType.Delete)
                 {
-                    foreach (object id in message.ObjectIDs)
+                    foreach (object id in message.Identities)
                     {
                         // The floor is rebuilt from its ID alone. It therefore finds the stored
                         // entries only as far as LiftFloorComparer matches floors by ID.
@@ -956,9 +956,9 @@ namespace Singletons
                     }
                     LiftFloorRepository.NotifyFloorsChanged(ServiceHost);
                 }
-                else if (message.ChangeType == ChangeType.Update)
+                else if (message.ChangeType == IXLAVO.ORM.ChangeType.Update)
                 {
-                    RefreshFloors(message.ObjectIDs);
+                    RefreshFloors(message.Identities);
                 }
             }
             catch (Exception e)
@@ -977,7 +977,7 @@ namespace Singletons
 
                 foreach (LiftFloor floor in floors)
                 {
-                    if (floor.Controller?.ControllerID != _schindlerStatusData?.ControllerID)
+                    if (floor.Controller?.ID != _schindlerStatusData?.SchindlerControllerId)
                     {
                         Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(125558)));
                         continue;
@@ -986,12 +986,12 @@ namespace Singletons
                     // An empty text, or the same resource value that GetLiftFloorText rejects
                     // (compared here ignoring case), means the floor is no longer mapped. Its
                     // stored state and in-memory entries are then removed.
-                    string floorText = (string)floor.CustomFields[ResourceStrings.FromMilliseconds(118051)];
+                    string floorText = (string)floor.CustomFieldAccessor.GetValue(ResourceStrings.FromMilliseconds(118051));
                     if (string.IsNullOrEmpty(floorText) || string.Equals(floorText, ResourceStrings.FromMilliseconds(118102), StringComparison.OrdinalIgnoreCase))
                     {
                         try
                         {
-                            FloorState floorState = floor.FloorState as FloorState;
+                            FloorState floorState = floor.State as FloorState;
                             if (floorState != null)
                                 session.Delete(floorState);
 
@@ -1027,7 +1027,7 @@ namespace Singletons
                 {
                     // The message is attached to this session before Action is read, so that
                     // related entities load through it.
-                    message.Attach(session);
+                    message.Refresh(session);
                     IXLAVO.Integriti.DbObjects.Action action = message.Action;
 
                     EntityAction entityAction = action as EntityAction;
@@ -1077,27 +1077,27 @@ namespace Singletons
         /// </summary>
         private void HandleFloorLiftAction(ISession session, InvokeActionMessage message, FloorLiftActionBase floorAction)
         {
-            ActionPredicate predicate = floorAction.GetPredicate(message.Parameter);
+            ActionPredicate predicate = floorAction.GetActionToTake(message.EdgeType);
 
             List<LiftFloor> floors;
-            Entity floorTarget = floorAction.Floor;
+            Entity floorTarget = floorAction.FloorEntity;
             if (floorTarget is LiftFloor singleFloor)
                 floors = new List<LiftFloor>(1) { singleFloor };
             else if (floorTarget is LiftFloorList floorList)
-                floors = floorList.Floors ?? new List<LiftFloor>();
+                floors = floorList.LiftFloors ?? new List<LiftFloor>();
             else
                 floors = new List<LiftFloor>();
 
             List<LiftCar> cars;
-            Entity carTarget = floorAction.LiftCar;
+            Entity carTarget = floorAction.LiftEntity;
             if (carTarget is LiftCar singleCar)
                 cars = new List<LiftCar>(1) { singleCar };
             else if (carTarget is LiftCarList carList)
-                cars = carList.Cars ?? new List<LiftCar>();
+                cars = carList.LiftCars ?? new List<LiftCar>();
             else
                 cars = new List<LiftCar>();
 
-            IEnumerable<LiftFloor> carFloors = cars.SelectMany(car => (car != null ? car.Floors : null) ?? Enumerable.Empty<LiftFloor>());
+            IEnumerable<LiftFloor> carFloors = cars.SelectMany(car => (car != null ? car.LiftFloors : null) ?? Enumerable.Empty<LiftFloor>());
             // Floors reached both directly and through a car are sent once: duplicates by ID keep
             // the first occurrence, and nulls are dropped.
             List<LiftFloor> targets = floors.Concat(carFloors)
@@ -1110,9 +1110,9 @@ namespace Singletons
             {
                 Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(
                     ResourceStrings.FromMilliseconds(126010),
-                    floorAction.Floor?.GetType().Name,
+                    floorAction.FloorEntity?.GetType().Name,
                     ResourceStrings.FromMilliseconds(126117),
-                    floorAction.LiftCar?.GetType().Name));
+                    floorAction.LiftEntity?.GetType().Name));
                 return;
             }
 
@@ -1120,7 +1120,7 @@ namespace Singletons
             {
                 // Floors not on this service's controller are logged and skipped. This also
                 // applies when the status data has no controller ID yet.
-                if (floor.Controller?.ControllerID != _schindlerStatusData?.ControllerID)
+                if (floor.Controller?.ID != _schindlerStatusData?.SchindlerControllerId)
                 {
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor?.Name, ResourceStrings.FromMilliseconds(125558)));
                 }
@@ -1147,14 +1147,14 @@ namespace Singletons
 
             SchindlerServiceData data = _schindlerStatusData;
             bool created;
-            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.ControllerID, out created);
+            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
             if (created && controller != null)
             {
-                _schindlerStatusData.ControllerID = controller.ControllerID;
+                _schindlerStatusData.SchindlerControllerId = controller.ID;
                 PublishStatus();
             }
 
-            if (floor?.ControllerID != controller?.ControllerID)
+            if (floor?.ID != controller?.ID)
             {
                 Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126144)));
                 return;
@@ -1239,7 +1239,7 @@ namespace Singletons
                 return;
 
             portState = Level2.Maximum;
-            AddReviewEntry(ReviewBase.Levels.Warning, ReviewBase.Transitions.SchindlerPortDisconnected, string.Format(ResourceStrings.FromMilliseconds(126467), new object[] { client.ConsecutiveErrors, client.MaxConsecutiveErrors }));
+            AddReviewEntry(ReviewBase.Levels.Warning, ReviewBase.Transitions.SchindlerPortDisconnected, string.Format(ResourceStrings.FromMilliseconds(126467), new object[] { client.LoggerErrorCount, client.MaxConsecutiveErrors }));
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, GetRunningState(), StatusText), true);
             RaiseNotification(new ServiceDataEventArgs(settings.ID, SerializeHelper.SerializeItem<SchindlerServiceData>(_schindlerStatusData)));
         }
@@ -1266,7 +1266,7 @@ namespace Singletons
                 {
                     try
                     {
-                        FloorState floorState = floor.FloorState as FloorState;
+                        FloorState floorState = floor.State as FloorState;
                         if (floorState != null)
                             session.Delete(floorState);
                     }
@@ -1284,16 +1284,16 @@ namespace Singletons
             {
                 SchindlerServiceData data = _schindlerStatusData;
                 bool created;
-                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.ControllerID, out created);
+                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
                 if (created && controller != null)
                 {
-                    _schindlerStatusData.ControllerID = controller.ControllerID;
+                    _schindlerStatusData.SchindlerControllerId = controller.ID;
                     PublishStatus();
                 }
 
                 // All floors are loaded and then filtered in memory by controller, so the cost
                 // grows with every floor in the database.
-                return session.CreateQuery<LiftFloor>().ToList().Where(floor => floor.ControllerID == controller.ControllerID).ToList();
+                return session.CreateQuery<LiftFloor>().ToList().Where(floor => floor.ID == controller.ID).ToList();
             }
         }
 
@@ -1310,10 +1310,10 @@ namespace Singletons
 
                 SchindlerServiceData data = _schindlerStatusData;
                 bool created;
-                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.ControllerID, out created);
+                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
                 if (created && controller != null)
                 {
-                    _schindlerStatusData.ControllerID = controller.ControllerID;
+                    _schindlerStatusData.SchindlerControllerId = controller.ID;
                     PublishStatus();
                 }
 
@@ -1326,7 +1326,7 @@ namespace Singletons
                     // only values with descriptor 0 would match.
                     CustomFieldSeeder.FieldIds.TryGetValue(ResourceStrings.FromMilliseconds(123262), out linkFieldId);
 
-                    EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.CustomFieldDescriptor == linkFieldId);
+                    EntityLinkCustomFieldValue link = group.CustomFieldValues?.OfType<EntityLinkCustomFieldValue>().FirstOrDefault(value => value.FieldDefinitionID == linkFieldId);
                     TimePeriod period = link == null ? null : session.GetObject<TimePeriod>(link.Value);
                     if (period == null)
                     {
@@ -1336,7 +1336,7 @@ namespace Singletons
 
                     foreach (LiftFloor floor in floors)
                     {
-                        if (floor?.ControllerID != controller?.ControllerID)
+                        if (floor?.ID != controller?.ID)
                         {
                             Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), string.Concat(ResourceStrings.FromMilliseconds(120790), floor.Name, ResourceStrings.FromMilliseconds(126889)));
                         }
@@ -1386,6 +1386,8 @@ namespace Singletons
             Forced = 0,
             Timed = 1,
             None = 2,
+            Enabled = Timed,
+            Disabled = Forced,
         }
     }
 }
