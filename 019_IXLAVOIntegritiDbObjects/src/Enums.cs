@@ -742,6 +742,9 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDescription("Licence Plate")]
 		LicencePlate = 1,
 		HID_H10302 = 2,
+
+		// codec of the licence plate card format the web service reads plates with (020 RequestHandler2)
+		ISO_HID_26 = 3
 	}
 
 	/// <summary>

@@ -39,7 +39,10 @@ namespace IXLAVO.Integriti.DbObjects
 
         // The lift view's floor menu: Set secures (and restores, which the action menus send with On), Unset desecures.
         Set = TurnOn,
-        Unset = TurnOff
+        Unset = TurnOff,
+
+        // leaves the action's state as it is (020 RequestHandler2)
+        NoChange = None
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode
@@ -64,6 +67,9 @@ namespace IXLAVO.Integriti.DbObjects
         Low = Assert,
 
         // The lift view invokes its operator floor actions with System: run as an assert.
-        System = Assert
+        System = Assert,
+
+        // an action invoked without an edge (020 RequestHandler2)
+        None = 2
     }
 }

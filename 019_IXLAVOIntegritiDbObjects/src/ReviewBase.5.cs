@@ -84,7 +84,10 @@ namespace IXLAVO.Integriti.DbObjects
 			None = Everyone,
 
 			// level of elevator access log reviews (020 LiftAccessReviewer)
-			Emergency = Everyone
+			Emergency = Everyone,
+
+			// level of posted reviews without a level (020 RequestHandler2)
+			Medium = User
 		}
 
 		/// <summary>
@@ -243,7 +246,59 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("None")] None = 9999999,
 
 			// Review type the intruder alert source editor filters on
-			Intruder_EventReviewed = 1034
+			Intruder_EventReviewed = 1034,
+
+			// kinds of review that the xml web service (020 RequestHandler2) reads from posted review XML; numbered from 2001 so they stay apart from the other blocks
+			AreaAlarmSet = 2001,
+			AreaAlarmUnset = 2002,
+			AreaArmed = 2003,
+			AreaCloseDuePreAlert = 2004,
+			AreaCloseDueTimeout = 2005,
+			AreaClosedOutsideSchedule = 2006,
+			AreaEntryDelay = 2007,
+			AreaExitDelay = 2008,
+			AreaOpenDuePreAlert = 2009,
+			AreaOpenDueTimeout = 2010,
+			AreaOpenedOutsideSchedule = 2011,
+			ArmingConditionActivated = 2012,
+			AuxActivated = 2013,
+			CalendarPeriodActivated = 2014,
+			DigitalTamper = 2015,
+			DoorAlarmSet = 2016,
+			DoorControlRequest = 2017,
+			DoorHeld = 2018,
+			DoorHeldActivated = 2019,
+			DoorLocked = 2020,
+			DoorOutOfRange = 2021,
+			DoorUnlocked = 2022,
+			EnrolmentRecommendation = 2023,
+			Ethernet = 2024,
+			FunctionAlarmHealthOk = 2025,
+			FunctionCustomActivated = 2026,
+			GetReviewTransitions = 2027,
+			HoldOpenChanged = 2028,
+			HoldOpenTimeOut = 2029,
+			InputActivated = 2030,
+			InputMasked = 2031,
+			InputUnMasked = 2032,
+			LiftCarCallRequest = 2033,
+			LiftCarTimedOut = 2034,
+			LiftFloorControlRequest = 2035,
+			LockAlarmSet = 2036,
+			SchedCheckFailure = 2037,
+			Schedule = 2038,
+			SequencedActionSet = 2039,
+			SequencedActionUnSet = 2040,
+			SetCodeInvalid = 2041,
+			SetCodeUsed = 2042,
+			TestRequired = 2043,
+			TimerExpDefer = 2044,
+			Unknown = 2045,
+			UserCardControlCompleted = 2046,
+			UserDisabled = 2047,
+			UserKeycardUsed = 2048,
+			VariableSet = 2049,
+			WeeklyCalendar = 2050
 		}
 	}
 }

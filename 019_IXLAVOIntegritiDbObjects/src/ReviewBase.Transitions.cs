@@ -1201,7 +1201,12 @@ namespace IXLAVO.Integriti.DbObjects
 			VeldadexAccessDenied = LiftHLIAccessDenied,
 			VeldadexAllocationSucceeded = LiftHLIAllocationSucceeded,
 			VeldadexAllocationFailed = LiftHLIAllocationFailed,
-			VeldadexEvent = LiftHLILogger
+			VeldadexEvent = LiftHLILogger,
+
+			// transitions the xml web service (020 RequestHandler2) gives posted reviews
+			Unknown = Unknown_ReviewType,
+			Diagnostics = 30046,
+			DatabaseUpgrade = 30047
 		}
 	}
 }

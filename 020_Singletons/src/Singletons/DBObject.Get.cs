@@ -216,7 +216,7 @@ namespace Singletons
         {
             if (StateHolder071.Invoke(InstanceHolder1017.Call(typeof(ReviewBase).TypeHandle), objectType))
             {
-                return context3.CurrentProvider.OpenSession();
+                return (ISession)context3.CurrentProvider.GetReviewSource();
             }
 
             return new OperatorSession(InstanceHolder0618.Invoke(context3), currentOperator);

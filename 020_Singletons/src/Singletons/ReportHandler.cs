@@ -140,7 +140,7 @@ namespace Singletons
 					DBObjectTypeInfo info = DBObjectTypeInfo.Get(type);
 					Write(sb, ResourceStrings.FromMilliseconds(135319));
 					Write(sb, ResourceStrings.FromMilliseconds(135422),
-						request.Url.GetLeftPart(UriPartial.Authority),
+						request.URL.GetLeftPart(UriPartial.Authority),
 						WebUtility.HtmlEncode(type.Name),
 						WebUtility.HtmlEncode(info == null ? ResourceStrings.FromMilliseconds(3385) : info.IdProperty.Column.Name));
 				}
@@ -152,7 +152,7 @@ namespace Singletons
 				Write(sb, ResourceStrings.FromMilliseconds(135910));
 				Write(sb, ResourceStrings.FromMilliseconds(136106));
 				Write(sb, ResourceStrings.FromMilliseconds(136360));
-				Write(sb, ResourceStrings.FromMilliseconds(136369), request.Url.GetLeftPart(UriPartial.Authority), WebUtility.HtmlEncode(type.Name));
+				Write(sb, ResourceStrings.FromMilliseconds(136369), request.URL.GetLeftPart(UriPartial.Authority), WebUtility.HtmlEncode(type.Name));
 				Write(sb, ResourceStrings.FromMilliseconds(136593));
 				Write(sb, ResourceStrings.FromMilliseconds(136725), WebUtility.HtmlEncode(ResourceStrings.FromMilliseconds(137031)));
 			}

@@ -12,16 +12,16 @@ namespace Singletons
 {
     internal partial class RequestHandler2
     {
-        private static void LinkReaderToModule(ApiRequest request, InvokeVirtualCardReadMessage message, ISession session, out long doorId)
+        private static void LinkReaderToModule(RequestHandler request, InvokeVirtualCardReadMessage message, ISession session, out long doorId)
         {
             var locationFilter = new ReaderLocationFilter();
 
-            if (request.ObjectData[nameof(Reader.ParentModuleId)] != null
-                && request.ObjectData[nameof(Reader)] != null)
+            if (request.QueryString[nameof(Reader.ParentModuleId)] != null
+                && request.QueryString[nameof(Reader)] != null)
             {
-                message.Reader = Convert.ToInt32(request.ObjectData[nameof(Reader)]);
+                message.Reader = Convert.ToInt32(request.QueryString[nameof(Reader)]);
 
-                message.Controller =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.ObjectData[nameof(Reader.ParentModuleId)]));
+                message.Controller =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.QueryString[nameof(Reader.ParentModuleId)]));
 
                 if (message.Controller == null)
                     throw new InvalidOperationException("controller was null");
@@ -45,19 +45,19 @@ namespace Singletons
 
             message.Controller = objectFromDatabase as LANModuleBase;
 
-            if (Equals(request.ObjectData["READERS_TO_USE"] ?? "", "INTERNAL_REX"))
+            if (Equals(request.QueryString["READERS_TO_USE"] ?? "", "INTERNAL_REX"))
             {
                 message.Reader = REX;
                 return;
             }
 
-            if (Equals(request.ObjectData["READERS_TO_USE"] ?? "", "OPPOSITE_SIDE_READER"))
+            if (Equals(request.QueryString["READERS_TO_USE"] ?? "", "OPPOSITE_SIDE_READER"))
             {
                 message.Reader = readerFallback;
                 return;
             }
 
-            if (request.ObjectData["READERS_TO_USE"] == null)
+            if (request.QueryString["READERS_TO_USE"] == null)
             {
                 message.Reader = readerFallback > 0 ? readerFallback : REX;
                 return;
@@ -79,7 +79,7 @@ namespace Singletons
             if (door == null)
                 return 0;
 
-            return door.Id;
+            return door.ID;
         }
 
 

@@ -19,7 +19,7 @@ namespace Singletons
         /// by ID, then a licence plate. The first one present wins, and if none is present it
         /// throws.
         /// </summary>
-        private static void ProcessVirtualCardRead(ApiRequest apiRequest, InvokeVirtualCardReadMessage invokeMessage, ISession db)
+        private static void ProcessVirtualCardRead(RequestHandler apiRequest, InvokeVirtualCardReadMessage invokeMessage, ISession db)
         {
             if (apiRequest.QueryString["CardData"] != null)
             {
@@ -47,7 +47,7 @@ namespace Singletons
 
                 // The bit count comes from the card's format, so the template and format must not
                 // be null. The check above guarantees this.
-                invokeMessage.BitCount = card.CardTemplate.CardFormat.NumberOfBits;
+                invokeMessage.BitCount = card.CardTemplate.CardFormat.TotalBits;
                 invokeMessage.CardData = card.CardData;
                 return;
             }
@@ -55,7 +55,7 @@ namespace Singletons
             if (apiRequest.QueryString["LicencePlate"] != null)
             {
                 var cardFormat = db.CreateLinqQuery<CardFormat>()
-                    .Where(th => th.CardType == 14 && th.SoftwareCodecType == SoftwareCodecType.ISO_HID_26 ).OrderByDescending(th => th.ModifiedDate).FirstOrDefault();
+                    .Where(th => th.CardType == CardTypes.CustomSoftwareCodec && th.SoftwareCodecType == SoftwareCodecType.ISO_HID_26 ).OrderByDescending(th => th.ModifiedDate).FirstOrDefault();
                 if (cardFormat == null)
                 {
                     throw new Exception(Macros.WEB_API_RESPONSE_ERROR_OBJECT_EMPTY);
@@ -63,13 +63,13 @@ namespace Singletons
 
                 var cardDataCodec = new LicencePlateCardDataCodec();
                 var card = new Card();
-                card.LicencePlate = apiRequest.QueryString["LicencePlate"];
+                card.CardNumber = apiRequest.QueryString["LicencePlate"];
                 // The codec fills card.CardData from the plate according to the chosen format. The
                 // format's bit count is then sent alongside that data.
-                cardDataCodec.Decode(cardFormat, null, card);
+                cardDataCodec.ToCardData(cardFormat, null, card);
 
                 invokeMessage.CardData = card.CardData;
-                invokeMessage.BitCount = cardFormat.NumberOfBits;
+                invokeMessage.BitCount = cardFormat.TotalBits;
                 return;
             }
 
@@ -114,9 +114,9 @@ namespace Singletons
             return true;
         }
 
-        private void DispatchMessageRequest(ApiRequest apiRequest)
+        private void DispatchMessageRequest(RequestHandler apiRequest)
         {
-            var dispatcher = new RequestDispatcher(apiRequest, response, context3);
+            var dispatcher = new ReportHandler(apiRequest, response, context3);
             dispatcher.ProcessRequest();
         }
 
@@ -130,21 +130,21 @@ namespace Singletons
                 body = reader.ReadToEnd();
             }
 
-            autoLog?.Log("Request received: {0}", new object[] { body ?? "(null)" });
+            autoLog?.AppendToMessage("Request received: {0}", new object[] { body ?? "(null)" });
 
-            var apiRequest = new ApiRequest(request);
-            ApiRequest.RequestTypes requestType = apiRequest.GetRequestType();
+            var apiRequest = new RequestHandler(request);
+            RequestHandler.RequestTypes requestType = apiRequest.RequestType;
             switch (requestType)
             {
-                case ApiRequest.RequestTypes.XML_ControlAsync:
+                case RequestHandler.RequestTypes.XML_ControlAsync:
                     // A zero timeout is used for the async control request, while the plain
                     // control request waits up to five seconds.
                     SendActionMessage(body, TimeSpan.Zero);
                     return;
-                case ApiRequest.RequestTypes.XML_Control:
+                case RequestHandler.RequestTypes.XML_Control:
                     SendActionMessage(body, TimeSpan.FromSeconds(5d));
                     return;
-                case ApiRequest.RequestTypes.XML_Query:
+                case RequestHandler.RequestTypes.XML_Query:
                     ApplyFilter(body, apiRequest);
                     return;
                 default:
@@ -152,7 +152,7 @@ namespace Singletons
                     // answered with its ID.
                     DBObject dbObject = GetDbObject(body);
                     var result = new XElement(XName.Get("Result"));
-                    using (ISession session = new OperatorSession(context3.Database, currentOperator))
+                    using (ISession session = new OperatorSession(context3.GetSession(), currentOperator))
                     {
                         if (dbObject is Review review)
                         {
@@ -173,7 +173,7 @@ namespace Singletons
 
                         // The ID is read after saving so the result carries the value the save
                         // left on the object.
-                        result.Add(new XElement(XName.Get("ID"), dbObject.ID.ToString()));
+                        result.Add(new XElement(XName.Get("ID"), dbObject.Identifier.ToString()));
                         if (dbObject is Entity)
                         {
                             result.Add(new XElement(XName.Get("Address"), ((Entity)dbObject).Address));

@@ -12,7 +12,6 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.XML;
 using IXLAVO.Util;
-using XmlHelper = IXLAVO.Util.XmlHelper;
 using Action = IXLAVO.Integriti.DbObjects.Action;
 
 namespace Singletons
@@ -51,7 +50,7 @@ namespace Singletons
             // just ENROLMENT_MANAGEMENT is not enough.
             LicenseManager2.Instance.RequireFeature(FeatureType.ENROLMENT_MANAGEMENT_ASYNC);
             DBObject review = null;
-            using (var session = SessionFactory.CreateWebSession(context3))
+            using (var session = context3.GetSession())
             {
                 review = new DbObjectXmlReader(session).Deserialise(reviewData);
             }
@@ -63,8 +62,8 @@ namespace Singletons
                 // missing node yields Unknown, but text that is not a ReviewTypes name or number
                 // makes Enum.Parse throw.
                 XmlNode reviewStatusNode = xmlDoc.SelectNodes("Review/ReviewStatus")[0];
-                review1.ReviewStatus = (reviewStatusNode != null ? (ReviewBase.ReviewTypes)Enum.Parse(typeof(ReviewBase.ReviewTypes), reviewStatusNode.InnerText) : ReviewBase.ReviewTypes.Unknown);
-                List<ReviewBase.Transitions> transitions = review1.ReviewStatus.GetReviewTransitions();
+                review1.Type = (reviewStatusNode != null ? (ReviewBase.ReviewTypes)Enum.Parse(typeof(ReviewBase.ReviewTypes), reviewStatusNode.InnerText) : ReviewBase.ReviewTypes.Unknown);
+                List<ReviewBase.Transitions> transitions = TransitionMetadataOracle.GetTransitionsFromType(review1.Type).ToList();
                 // An explicit transition in the XML is kept; only None is replaced by the first
                 // transition allowed for the status.
                 if (transitions.Any() && review1.Transition == ReviewBase.Transitions.None)
@@ -76,12 +75,12 @@ namespace Singletons
 
         }
 
-        private void ApplyFilter(string filterQuery, ApiRequest request)
+        private void ApplyFilter(string filterQuery, RequestHandler request)
         {
             LicenseManager2.Instance.RequireFeature(FeatureType.CUSTOM_CODING_SDK);
             FilterExpression filter =
                 SerializeHelper.DeserializeItem<FilterExpression>(filterQuery);
-            DBObjectTypeInfo dbType = DBObjectMetadataManager.GetMetadata(request.TypeGuid);
+            DBObjectTypeInfo dbType = DBObjectTypeInfo.Get(request.Type);
             ListPage(request, dbType, filter);
 
         }
@@ -93,16 +92,16 @@ namespace Singletons
             XElement dataXml;
             // The session is disposed before waiting, so the message is built first and the wait
             // runs without holding it open.
-            using (var session = new OperatorSession(SessionFactory.CreateWebSession(context3), currentOperator))
+            using (var session = new OperatorSession(context3.GetSession(), currentOperator))
             {
                 Guid guid = Guid.NewGuid();
-                DBObjectXMLSerializer serialiser = session.GetSerialiser();
-                var action = (Action)serialiser.GetObject(actionGuid);
+                DBObjectXMLSerializer serialiser = new DbObjectXmlReader(session);
+                var action = (Action)serialiser.Deserialize(actionGuid);
                 string actionData = actionGuid;
                 // With no current operator the type guid is null rather than throwing on
                 // currentOperator.Id.
-                string objDbTypeGuid = currentOperator == null ? null : serialiser.GetType(currentOperator.Id);
-                msg = InvokeActionMessage.Create(guid, actionData, objDbTypeGuid, ActionEdgeType.None);
+                string objDbTypeGuid = currentOperator == null ? null : serialiser.SerializeRef(currentOperator);
+                msg = new InvokeActionMessage(guid, actionData, objDbTypeGuid, ActionEdgeType.None);
             }
             // The wait call fills this element, and it is sent with 200 regardless of the success
             // flag.
@@ -126,7 +125,7 @@ namespace Singletons
             int reviewTypeValue = ReadInt(dataNode.SelectSingleNode("ReviewType"));
             int levelValue = ReadInt(dataNode.SelectSingleNode("Level"));
             Review review;
-            using (var session = SessionFactory.CreateWebSession(context3))
+            using (var session = context3.GetSession())
             {
                 Actor actor = LoadById<Actor>(dataNode.SelectSingleNode("Actor"), session);
                 XmlNode descriptionNode = dataNode.SelectSingleNode("Description");
@@ -141,7 +140,7 @@ namespace Singletons
                 else
                 {
                     List<ReviewBase.Transitions> transitions = Enum.IsDefined(typeof(ReviewBase.ReviewTypes), reviewTypeValue)
-                        ? ((ReviewBase.ReviewTypes)reviewTypeValue).GetReviewTransitions()
+                        ? TransitionMetadataOracle.GetTransitionsFromType((ReviewBase.ReviewTypes)reviewTypeValue).ToList()
                         : new List<ReviewBase.Transitions>();
                     transition = transitions.Any() ? transitions.First() : ReviewBase.Transitions.Unknown;
                 }
@@ -156,7 +155,7 @@ namespace Singletons
                 {
                     review.Classification = (ReviewBase.ClassificationFlags)classification;
                 }
-                PopulateReview(review, dataNode, session);
+                AssignReviewReferences(review, dataNode, session);
             }
             return review;
         }

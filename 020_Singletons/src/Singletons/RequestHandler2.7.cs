@@ -161,7 +161,7 @@ namespace Singletons
             {
                 InstanceHolder1432.Call(review, SingletonHolder1236.Call(SingletonHolder1362.Call(context3)));
             }
-            context3.CurrentProvider.Save(review);
+            context3.CurrentProvider.TrackReview(review);
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace Singletons
         void HandleRequest()
         {
             LicenseManager2.Instance.RequireFeature(IXLAVO.Integriti.Common.Licensing.FeatureType.WebsiteLogin);
-            ApiRequest apiRequest = new ApiRequest(request);
+            RequestHandler apiRequest = new RequestHandler(request);
             object key;
             key = ConvertValue(InstanceHolder0855.Call(apiRequest), EventBridge.Call(apiRequest));
             ISession session;

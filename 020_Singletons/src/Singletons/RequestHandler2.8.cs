@@ -12,7 +12,7 @@ namespace Singletons
 {
     internal partial class RequestHandler2
     {
-        private TimeSpan ParseTimeSpan(ApiRequest request, string name)
+        private TimeSpan ParseTimeSpan(RequestHandler request, string name)
         {
             var val = request.QueryString[name];
             if (val == null)
@@ -30,7 +30,7 @@ namespace Singletons
             return TimeSpan.FromSeconds(v);
         }
 
-        private void ListPage(ApiRequest request, DBObjectTypeInfo dbo, FilterExpression queryFilter)
+        private void ListPage(RequestHandler request, DBObjectTypeInfo dbo, FilterExpression queryFilter)
         {
             // Review types with a "long" parameter bypass paging entirely and wait for a single
             // new review instead.
@@ -53,7 +53,7 @@ namespace Singletons
             int startIndex = (pageLength - 1) * pageNumber;
 
 
-            var keyProperty = dbo.KeyProperty.Descriptor.Name;
+            var keyProperty = dbo.ORMTypeInfo.PrimaryKey.PropertyName;
             SortExpression sorting = BuildSortExpression(request, dbo);
             FilterExpression filtering = queryFilter;
             
@@ -100,14 +100,14 @@ namespace Singletons
                     return;
                 }
 
-                using (var searcherSession = new OperatorSession(context3.SchemaUID, currentOperator))
+                using (var searcherSession = new OperatorSession(context3.GetSession(), currentOperator))
                 {
                     WriteResults(searcherSession, request, res.Cast<DBObject>(), total, pageLength, pageNumber);
                 }
             }
         }
 
-        private DateTime ParseDateSetting(ApiRequest request, string name, int maxSeconds, DateTime defaultTime)
+        private DateTime ParseDateSetting(RequestHandler request, string name, int maxSeconds, DateTime defaultTime)
         {
             var val = request.QueryString[name];
 
@@ -133,7 +133,7 @@ namespace Singletons
                 $"Invalid format for the '{name}' tlcParameter (value was '{val}'. Parameter '{name}' must be an integer between 0 and {maxSeconds} or a valid date time string.");
         }
 
-        private SortExpression BuildSortExpression(ApiRequest request, DBObjectTypeInfo dbo)
+        private SortExpression BuildSortExpression(RequestHandler request, DBObjectTypeInfo dbo)
         {
             SortExpression sort = new SortExpression();
             SortOrder sortOrder = SortOrder.Ascending;
@@ -166,14 +166,14 @@ namespace Singletons
                 }
                 else
                 {
-                    sortProperty = dbo.KeyProperty.Descriptor.Name;
+                    sortProperty = dbo.ORMTypeInfo.PrimaryKey.PropertyName;
                 }
             }
             sort.Add(sortProperty, sortOrder);
             return sort;
         }
 
-        private void WriteResults(ISession session, ApiRequest request, IEnumerable<DBObject> results, int startIndex, int pageLength, int pageNumber)
+        private void WriteResults(ISession session, RequestHandler request, IEnumerable<DBObject> results, int startIndex, int pageLength, int pageNumber)
         {
             // The third argument is the total passed in by ListPage. This value is divided by the
             // page size and rounded up.
@@ -186,18 +186,18 @@ namespace Singletons
             el.SetAttributeValue("currentPage", currentPage);
             el.SetAttributeValue("count", count);
             DbObjectXmlReader searcher = new DbObjectXmlReader(session);
-            if (request.SequenceNumbers)
+            if (request.GetWithoutImages)
             {
-                searcher.SequenceNumbers = true;
+                searcher.ForcePhotographsToBeReferences = true;
             }
             foreach (var res in results)
             {
-                el.Add(searcher.Deflate(res, false));
+                el.Add(searcher.Serialize(res, false));
             }
             SendResponse(HttpStatusCode.OK, el);
         }
 
-        private void RespondWithReview(ApiRequest request, FilterExpression queryFilter)
+        private void RespondWithReview(RequestHandler request, FilterExpression queryFilter)
         {
             var timeout = ParseTimeSpan(request, "long");
             var timeFrom = "from";
@@ -207,7 +207,7 @@ namespace Singletons
             var lastPoll = ParseDateSetting(request, timeFrom, maxInterval, DateTime.Now.AddSeconds(-3));
             var since = ParseDateSetting(request, "since", 300, DateTime.Now);
 
-            using (var session = context3.CurrentProvider.SessionOpen())
+            using (var session = (ISession)context3.CurrentProvider.GetReviewSource())
             {
                 var result = ActionCommands.FindReviewSince(session, lastPoll, timeout, queryFilter, since);
                 if (result == null)
@@ -219,10 +219,10 @@ namespace Singletons
                 }
 
                 var xml = new XElement("IntegritiResponse");
-                using (var searcherSession = new OperatorSession(context3.SchemaUID, currentOperator))
+                using (var searcherSession = new OperatorSession(context3.GetSession(), currentOperator))
                 {
                     var reviewXml = new DbObjectXmlReader(searcherSession);
-                    xml.Add(reviewXml.Deflate(result, false));
+                    xml.Add(reviewXml.Serialize(result, false));
                 }
 
                 SendResponse(HttpStatusCode.OK, xml);
@@ -232,12 +232,12 @@ namespace Singletons
         private void SendResponse(HttpStatusCode status, XElement xml)
         {
             HttpListenerExtensions.SetStatusCode(response, status);
-            FilterBuilder.WriteResponse(context2, xml, !serviceSettings.CompactXml);
+            FilterBuilder.WriteResponse(context, xml, !serviceSettings.DisableResponseCompression);
         }
 
         private void SendError(string message, HttpStatusCode status = HttpStatusCode.InternalServerError)
         {
-            FilterBuilder.WriteErrorResponse(context2, autoLog, message, status);
+            FilterBuilder.WriteErrorResponse(context, autoLog, message, status);
         }
     }
 }

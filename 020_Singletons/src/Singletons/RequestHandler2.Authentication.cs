@@ -126,30 +126,30 @@ namespace Singletons
 
         void ProcessRequest2()
         {
-            var apiRequest = new ApiRequest(request);
+            var apiRequest = new RequestHandler(request);
             // Every known request type returns after its handler; only unmatched types fall
             // through to the embedded resource lookup below.
             switch (NotifyCenter.Invoke(apiRequest))
             {
-                case ApiRequest.RequestTypes.Info:
+                case RequestHandler.RequestTypes.Info:
                     WriteOkResponse();
                     return;
-                case ApiRequest.RequestTypes.DB:
+                case RequestHandler.RequestTypes.DB:
                     ApplyReviewFilter(apiRequest);
                     return;
-                case ApiRequest.RequestTypes.Review:
+                case RequestHandler.RequestTypes.Review:
                     SearchReviews(apiRequest);
                     return;
-                case ApiRequest.RequestTypes.Control:
+                case RequestHandler.RequestTypes.Control:
                     InvokeReviewAction(apiRequest);
                     return;
-                case ApiRequest.RequestTypes.CardBadge:
-                    HandleCardBadge(apiRequest);
+                case RequestHandler.RequestTypes.CardBadge:
+                    InvokeUntrustedVirtualCardRead(apiRequest);
                     return;
-                case ApiRequest.RequestTypes.Documentation:
+                case RequestHandler.RequestTypes.Documentation:
                     DispatchMessageRequest(apiRequest);
                     return;
-                case ApiRequest.RequestTypes.PreDefinedFilter:
+                case RequestHandler.RequestTypes.PreDefinedFilter:
                     HandlePreDefinedFilter(apiRequest);
                     return;
             }
@@ -168,7 +168,7 @@ namespace Singletons
             }
         }
 
-        void HandlePreDefinedFilter(ApiRequest apiRequest)
+        void HandlePreDefinedFilter(RequestHandler apiRequest)
         {
             // This parameter is refused outright by throwing, so the session below is never opened
             // for such requests.
@@ -180,7 +180,7 @@ namespace Singletons
             var session = new OperatorSession(InstanceHolder0618.Invoke(context3), currentOperator);
             try
             {
-                var filterEntry = GetPreDefinedFilter(apiRequest, session);
+                var filterEntry = GetFilterCacheEntry(apiRequest, session);
                 var isFlagSet = SingletonHolder0932.Create(ResourceStrings.FromMilliseconds(145737), Holder07.Invoke(TokenHolder083.Invoke(SingletonHolder813.Invoke(apiRequest), ResourceStrings.FromMilliseconds(145746)) ?? ""));
                 var filterId = SingletonHolder655.Create(TokenHolder083.Invoke(SingletonHolder813.Invoke(apiRequest), ResourceStrings.FromMilliseconds(145767)) ?? ResourceStrings.FromMilliseconds(9954));
                 // A positive filter id narrows the predefined filter by combining it with an id

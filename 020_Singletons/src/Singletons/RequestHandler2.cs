@@ -12,13 +12,13 @@ namespace Singletons
 {
     internal partial class RequestHandler2
     {
-        private OperatorSession2.CacheEntry GetFilterCacheEntry(ApiRequest request, ISession session)
+        private OperatorSession2.CacheEntry GetFilterCacheEntry(RequestHandler request, ISession session)
         {
-            string filterName = request.Query.Get(ResourceStrings.FromMilliseconds(145659)) ?? "";
-            bool descending = ResourceStrings.FromMilliseconds(145819) == (request.Query.Get(ResourceStrings.FromMilliseconds(145828)) ?? "").ToLower();
-            string sortField = request.Query.Get(ResourceStrings.FromMilliseconds(145857)) ?? ResourceStrings.FromMilliseconds(3385);
-            bool useInnerType = ResourceStrings.FromMilliseconds(145737) == (request.Query.Get(ResourceStrings.FromMilliseconds(145746)) ?? "").ToLower();
-            bool storeInCache = string.Equals(ResourceStrings.FromMilliseconds(145737), (request.Query.Get(ResourceStrings.FromMilliseconds(145884)) ?? "").ToLower());
+            string filterName = request.QueryString.Get(ResourceStrings.FromMilliseconds(145659)) ?? "";
+            bool descending = ResourceStrings.FromMilliseconds(145819) == (request.QueryString.Get(ResourceStrings.FromMilliseconds(145828)) ?? "").ToLower();
+            string sortField = request.QueryString.Get(ResourceStrings.FromMilliseconds(145857)) ?? ResourceStrings.FromMilliseconds(3385);
+            bool useInnerType = ResourceStrings.FromMilliseconds(145737) == (request.QueryString.Get(ResourceStrings.FromMilliseconds(145746)) ?? "").ToLower();
+            bool storeInCache = string.Equals(ResourceStrings.FromMilliseconds(145737), (request.QueryString.Get(ResourceStrings.FromMilliseconds(145884)) ?? "").ToLower());
 
             if (string.IsNullOrEmpty(filterName))
             {
@@ -46,8 +46,8 @@ namespace Singletons
 
             OperatorSession2.CacheEntry entry = new OperatorSession2.CacheEntry
             {
-                EntityType = savedFilter.ObjectType,
-                Filter = savedFilter.Expression,
+                EntityType = savedFilter.TargetType,
+                Filter = savedFilter.FilterExpression,
                 Sort = new SortExpression(sortField, descending ? SortOrder.Descending : SortOrder.Ascending)
             };
 
@@ -73,32 +73,32 @@ namespace Singletons
             return entry;
         }
 
-        private void InvokeUntrustedVirtualCardRead(ApiRequest Payload)
+        private void InvokeUntrustedVirtualCardRead(RequestHandler Payload)
         {
             InvokeVirtualCardReadMessage VirtualCardReadMsg = new InvokeVirtualCardReadMessage();
             XElement ResponseElement = new XElement("Response");
             long SequenceNumber;
 
-            using (ISession DBSession = new OperatorSession(serverConnection.Connection, currentOperator))
+            using (ISession DBSession = new OperatorSession(context3.GetSession(), currentOperator))
             {
                 ProcessVirtualCardRead(Payload, VirtualCardReadMsg, DBSession);
                 LinkReaderToModule(Payload, VirtualCardReadMsg, DBSession, out SequenceNumber);
             }
-            string TimeoutNumberText = Payload.Query.Get("Timeout");
+            string TimeoutNumberText = Payload.QueryString.Get("Timeout");
 
             if (TimeoutNumberText == null)
             {
-                TimeoutNumberText = Payload.Query.Get("TimeoutInSeconds");
+                TimeoutNumberText = Payload.QueryString.Get("TimeoutInSeconds");
             }
 
             TimeSpan UserResponseTimeout = TimeSpan.Zero;
             string UserResponseMessage = string.Format(@"{{""IntegritiMessageType"": 6,""SequenceNumber"": {0}, ""UserResponseTimeout"": {1},""SessionID"": ""{2}"" }}", VirtualCardReadMsg.SequenceNumber, VirtualCardReadMsg.UserResponseTimeout.TimeTimespan.TotalMilliseconds, VirtualCardReadMsg.UserResponseTimeout.TimeUnit, VirtualCardReadMsg.SessionID);
 
-            if (Payload.Query.Get("Timeout") != null)
+            if (Payload.QueryString.Get("Timeout") != null)
             {
                 UserResponseTimeout = ParseTimeSpan(Payload, "Timeout");
             }
-            else if (Payload.Query.Get("TimeoutInSeconds") != null)
+            else if (Payload.QueryString.Get("TimeoutInSeconds") != null)
             {
                 UserResponseTimeout = ParseTimeSpan(Payload, "TimeoutInSeconds");
             }
@@ -110,11 +110,11 @@ namespace Singletons
 
             DateTime UltimateDate = DateTime.Now;
 
-            if (ActionCommands.SendXmlActionAndWait(serverConnection, VirtualCardReadMsg, UserResponseTimeout, ResponseElement, UserResponseMessage))
+            if (ActionCommands.SendXmlActionAndWait(context3, VirtualCardReadMsg, UserResponseTimeout, ResponseElement, UserResponseMessage))
             {
-                if (Payload.Query.Get("Timeout") != null)
+                if (Payload.QueryString.Get("Timeout") != null)
                 {
-                    using (ISession DBSession = serverConnection.CurrentProvider.CreateSession())
+                    using (ISession DBSession = (ISession)context3.CurrentProvider.GetReviewSource())
                     {
                         List<ReviewBase.Transitions> ResultTransitions = ReviewBase.GrantedTransitions.Union(ReviewBase.DeniedTransitions).ToList();
 

@@ -131,6 +131,29 @@ namespace Singletons
         }
 
         /// <summary>
+        /// Creates and starts the listener and waits for the first request.
+        /// </summary>
+        protected override bool TryStart()
+        {
+            try
+            {
+                SetupListener();
+                _httpListener.Start();
+                currentState2 = Level2.On;
+                _httpListener.BeginGetContext(OnGetContext, _httpListener);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, null), true);
+                return true;
+            }
+            catch (Exception e)
+            {
+                currentState2 = Level2.Maximum;
+                Log.WriteException(LogLevel.Error, e, "[{0}]Failed to start http listener", settings.Name);
+                RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Error, e.Message), true);
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Stops the server
         /// </summary>
         public override void Reset()

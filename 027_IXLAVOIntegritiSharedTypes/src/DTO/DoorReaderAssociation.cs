@@ -112,7 +112,10 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
             [IXLAVO.Util.Translation.IRDescription("Lock 7")]
             Lock7,
             [IXLAVO.Util.Translation.IRDescription("Lock 8")]
-            Lock8
+            Lock8,
+
+            // a reader with no lock (020 RequestHandler2)
+            NA = None
         }
 
         List<string> _cblistProgrammingErrors;

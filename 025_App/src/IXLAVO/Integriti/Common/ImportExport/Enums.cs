@@ -25,7 +25,10 @@ namespace IXLAVO.Integriti.Common.ImportExport
         [IRDescription("Skip Row")]
         SkipRow,
         [IRDescription("Take Existing Credential")]
-        TakeExistingCredential
+        TakeExistingCredential,
+
+        // a clashing credential is taken over (020 RequestHandler2)
+        OverWrite = RemoveOrInvalidateCredential
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

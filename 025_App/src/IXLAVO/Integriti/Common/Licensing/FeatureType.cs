@@ -271,6 +271,24 @@ namespace IXLAVO.Integriti.Common.Licensing
         MultiServer = HighAvailabilityMultiActivation,
 
         // The XML web service's licence (its query/control samples check it)
-        XmlWebService = SmartPhoneAppXMLInterface
+        XmlWebService = SmartPhoneAppXMLInterface,
+
+        // names the xml web service (020 WebServiceListener/RequestHandler2) and its documentation pages check: the third-party interface features
+        CommServicesIsEnabled = ThirdPartyIFaceRead,
+        CommServicesCardUpload = ThirdPartyIFaceWrite,
+        CommServicesCardDownload = ThirdPartyIFaceRead,
+        CommServicesEventUpload = ThirdPartyIFaceReviewIO,
+        CommServicesEventDownload = ReviewIO,
+        ENROLMENT_MANAGEMENT = ThirdPartyIFaceAlertManagement,
+        ENROLMENT_MANAGEMENT_ASYNC = ThirdPartyIFaceWrite,
+        INVOKE_ACTIONS = ThirdPartyIFaceControl,
+        CUSTOM_CODING_SDK = ThirdPartyIFaceRead,
+        WebsiteLogin = WebInterface,
+        AuditTrail = ThirdPartyIFaceRead,
+        IntegritiPlatform = ThirdPartyIFaceControl,
+        RestApi = ThirdPartyIFaceRead,
+        RestApiWrite = ThirdPartyIFaceWrite,
+        RestApiControl = ThirdPartyIFaceControl,
+        RestApiAdvanced = ThirdPartyIFaceAlertManagement
     }
 }
