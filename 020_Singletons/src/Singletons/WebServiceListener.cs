@@ -82,11 +82,11 @@ namespace Singletons
             if (!issues.Any())
                 return null;
 
-            warning = WarningType.CommunicationInsecure.ToSystemSecurityWarning();
-            warning.SetPriority(priority);
+            warning = new SystemSecurityWarning(WarningType.CommunicationInsecure);
+            warning.Priority = priority;
             // The issues are joined with a separator string and inserted into the resolution notes
             // text.
-            warning.ResolutionNotes = 3153126.ToIntegritiStringId().FormatSmart(string.Join(3153217.ToIntegritiStringId(), issues));
+            warning.Details = 3153126.ToIntegritiStringId().FormatSmart(string.Join(3153217.ToIntegritiStringId(), issues));
 
             return warning;
         }
@@ -194,23 +194,23 @@ namespace Singletons
 
             if (LicenseManager2.Instance.HasFeature(FeatureType.CommServicesIsEnabled))
             {
-                _licenceExceeded.Add($"License does not allow ({FeatureType.CommServicesIsEnabled.GetDescription()})");
+                _licenceExceeded.Add($"License does not allow ({EnumDescriptionTypeConverter.GetEnumDescription(FeatureType.CommServicesIsEnabled)})");
             }
             if (LicenseManager2.Instance.HasFeature(FeatureType.CommServicesCardUpload))
             {
-                _licenceExceeded.Add($"License does not allow ({FeatureType.CommServicesCardUpload.GetDescription()})");
+                _licenceExceeded.Add($"License does not allow ({EnumDescriptionTypeConverter.GetEnumDescription(FeatureType.CommServicesCardUpload)})");
             }
             if (LicenseManager2.Instance.HasFeature(FeatureType.CommServicesCardDownload))
             {
-                _licenceExceeded.Add($"License does not allow ({FeatureType.CommServicesCardDownload.GetDescription()})");
+                _licenceExceeded.Add($"License does not allow ({EnumDescriptionTypeConverter.GetEnumDescription(FeatureType.CommServicesCardDownload)})");
             }
             if (LicenseManager2.Instance.HasFeature(FeatureType.CommServicesEventUpload))
             {
-                _licenceExceeded.Add($"License does not allow ({FeatureType.CommServicesEventUpload.GetDescription()})");
+                _licenceExceeded.Add($"License does not allow ({EnumDescriptionTypeConverter.GetEnumDescription(FeatureType.CommServicesEventUpload)})");
             }
             if (LicenseManager2.Instance.HasFeature(FeatureType.CommServicesEventDownload))
             {
-                _licenceExceeded.Add($"License does not allow ({FeatureType.CommServicesEventDownload.GetDescription()})");
+                _licenceExceeded.Add($"License does not allow ({EnumDescriptionTypeConverter.GetEnumDescription(FeatureType.CommServicesEventDownload)})");
             }
 
             // An empty list gets one message and the method returns false.
