@@ -16,12 +16,12 @@ namespace Singletons
         {
             var locationFilter = new ReaderLocationFilter();
 
-            if (request.QueryString[nameof(Reader.ParentModuleId)] != null
+            if (request.QueryString["ParentModuleId"] != null
                 && request.QueryString[nameof(Reader)] != null)
             {
                 message.Reader = Convert.ToInt32(request.QueryString[nameof(Reader)]);
 
-                message.Controller =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.QueryString[nameof(Reader.ParentModuleId)]));
+                message.Controller =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.QueryString["ParentModuleId"]));
 
                 if (message.Controller == null)
                     throw new InvalidOperationException("controller was null");
@@ -69,7 +69,7 @@ namespace Singletons
 
         private static long GetReaderDoorId(IDoorAccessModule module, int readerNumber)
         {
-            DoorReaderAssociation.ReaderLock doorLock = (DoorReaderAssociation.ReaderLock)module.Readers[readerNumber - 1].Lock;
+            DoorReaderAssociation.ReaderLock doorLock = (DoorReaderAssociation.ReaderLock)(((int)module.Readers[readerNumber - 1].Location + 1) / 2);
 
             if (doorLock == DoorReaderAssociation.ReaderLock.NA)
                 return 0;
@@ -89,13 +89,13 @@ namespace Singletons
             {
                 var readerXrefs = session.CreateLinqQuery<XRef>();
 
-                List<XRef> xList = readerXrefs.Where(x => x.TypeFrom == FieldTypes.Reader && x.Property.StartsWith("READER") && x.IdTo == doorId).ToList();
+                List<XRef> xList = readerXrefs.Where(x => x.TypeFrom == FieldTypes.Reader && x.Property.StartsWith("READER") && (long)x.IdTo == doorId).ToList();
 
-                foreach (var xRef in xList.Where(x => x.IdFrom >= 1))
+                foreach (var xRef in xList.Where(x => Convert.ToInt64(x.IdFrom) >= 1))
                 {
                     IDoorAccessModule controller = (IDoorAccessModule)session.GetObject<LANModuleBase>(xRef.IdFrom);
 
-                    locationIndex = controller.Doors.FindIndex(d => (d?.Readers?.Count() ?? 0) > 0) + 1;
+                    locationIndex = controller.Doors.FindIndex(d => d != null && d.ID == doorId) + 1;
 
                     if (locationIndex >= 1)
                         return controller;

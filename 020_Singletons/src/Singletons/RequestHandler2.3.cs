@@ -74,7 +74,7 @@ namespace Singletons
 					throw new Exception("Device OR Controller DDID cannot be found");
 
 				if (controllerBase is Controller)
-					return (ushort)(controllerBase as Controller).DDID;
+					return (ushort)(controllerBase as Controller).ID;
 				else
 					return (ushort)controllerBase.ID;
 			

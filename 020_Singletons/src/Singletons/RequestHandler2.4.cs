@@ -40,14 +40,14 @@ namespace Singletons
                     .FirstOrDefault();
 
                 // now check for card as null
-                if (card == null || card.CardTemplate == null || card.CardTemplate.CardFormat == null)
+                if (card == null || card.CardType == null || card.CardType.Format == null)
                 {
                     throw new Exception(Macros.WEB_API_RESPONSE_ERROR_OBJECT_EMPTY);
                 }
 
                 // The bit count comes from the card's format, so the template and format must not
                 // be null. The check above guarantees this.
-                invokeMessage.BitCount = card.CardTemplate.CardFormat.TotalBits;
+                invokeMessage.BitCount = card.CardType.Format.TotalBits;
                 invokeMessage.CardData = card.CardData;
                 return;
             }
@@ -173,7 +173,7 @@ namespace Singletons
 
                         // The ID is read after saving so the result carries the value the save
                         // left on the object.
-                        result.Add(new XElement(XName.Get("ID"), dbObject.Identifier.ToString()));
+                        result.Add(new XElement(XName.Get("ID"), dbObject.GetIdentity().ToString()));
                         if (dbObject is Entity)
                         {
                             result.Add(new XElement(XName.Get("Address"), ((Entity)dbObject).Address));

@@ -52,7 +52,7 @@ namespace Singletons
             DBObject review = null;
             using (var session = context3.GetSession())
             {
-                review = new DbObjectXmlReader(session).Deserialise(reviewData);
+                review = new DbObjectXmlReader(session).Deserialize(reviewData);
             }
 
             if (review is Review)

@@ -59,31 +59,27 @@ namespace Singletons
             
             using (var session = CreateSession(dbo.Type))
             {
-                if (startIndex > 0)
-                {
-                    // Paging is expressed as a key IN subquery that applies the same filter and
-                    // sort and skips the leading rows. The outer query then re-sorts and takes
-                    // from what remains, so both must use the identical sort expression.
-                    filtering = filtering & new InExpression(keyProperty,
-                        new SubQuery(dbo.Type, keyProperty).Where(filtering).OrderBy(sorting).Skip(startIndex));
-                }
+                // The ORM's queries take no offset, so the leading rows of earlier pages are
+                // fetched with this one and dropped here; the sort keeps the pages apart.
                 // One row beyond the page size is fetched only to learn whether more rows follow;
                 // it is never returned to the caller.
-                IList res = session.Query(dbo.Type).Where(filtering).OrderBy(sorting).Take(pageNumber + 1).ToList();
+                IList res = session.CreateQuery(dbo.Type).Where(filtering).OrderBy(sorting).Top(startIndex + pageNumber + 1).List();
+                for (int skipped = 0; skipped < startIndex && res.Count > 0; skipped++)
+                    res.RemoveAt(0);
 
                 int total;
                 // A full extra row means the result set continues past this page, so the real
                 // total needs a separate count over the unpaged filter.
                 if (res.Count == pageNumber + 1)
                 {
-                    total = session.Query(dbo.Type).Where(queryFilter).Count();
+                    total = session.CreateQuery(dbo.Type).Where(queryFilter).Count();
                     res.RemoveAt(res.Count - 1);
                 }
                 else if (res.Count == 0)
                 {
                     // An empty page can mean the requested page lies past the end, so the count
                     // cannot be inferred from the offset and must be queried.
-                    total = session.Query(dbo.Type).Where(queryFilter).Count();
+                    total = session.CreateQuery(dbo.Type).Where(queryFilter).Count();
                 }
                 else
                 {

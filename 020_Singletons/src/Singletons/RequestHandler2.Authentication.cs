@@ -52,7 +52,7 @@ namespace Singletons
                     }
                     if (SingletonHolder0016.Invoke(authenticatedOperator) != null)
                     {
-                        var sites = InstanceHolder0046.Invoke(SingletonHolder0016.Invoke(authenticatedOperator)).Select(x => x.Site).ToList();
+                        var sites = InstanceHolder0046.Invoke(SingletonHolder0016.Invoke(authenticatedOperator)).Select(x => x.Group).ToList();
                         var entities = ServiceHolder034.Invoke(SingletonHolder0016.Invoke(authenticatedOperator)).Select(x => x.View).ToList();
                     }
                 }
@@ -91,7 +91,7 @@ namespace Singletons
                     }
                     if (SingletonHolder0016.Invoke(authenticatedOperator) != null)
                     {
-                        var sites = InstanceHolder0046.Invoke(SingletonHolder0016.Invoke(authenticatedOperator)).Select(x => x.Site).ToList();
+                        var sites = InstanceHolder0046.Invoke(SingletonHolder0016.Invoke(authenticatedOperator)).Select(x => x.Group).ToList();
                         var entities = ServiceHolder034.Invoke(SingletonHolder0016.Invoke(authenticatedOperator)).Select(x => x.View).ToList();
                     }
                 }

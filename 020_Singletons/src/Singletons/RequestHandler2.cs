@@ -59,9 +59,9 @@ namespace Singletons
                     throw new Exception(string.Format(ResourceStrings.FromMilliseconds(146017), entry.EntityType.Name));
                 }
 
-                entry.Filter = Expression.In(
+                entry.Filter = IXLAVO.ORM.Filter.AnyOf(
                     ResourceStrings.FromMilliseconds(3385),
-                    Expression.SubQuery(entry.EntityType, ResourceStrings.FromMilliseconds(3385)).Where(entry.Filter));
+                    IXLAVO.ORM.Filter.Subquery(entry.EntityType, ResourceStrings.FromMilliseconds(3385)).Where(entry.Filter));
                 entry.EntityType = innerType;
             }
 
@@ -118,12 +118,12 @@ namespace Singletons
                     {
                         List<ReviewBase.Transitions> ResultTransitions = ReviewBase.GrantedTransitions.Union(ReviewBase.DeniedTransitions).ToList();
 
-                        AggregateExpression Filter = Expression.And(new FilterExpression[]
+                        AggregateExpression Filter = IXLAVO.ORM.Filter.And(new FilterExpression[]
                         {
-                            Expression.In(ResourceStrings.FromMilliseconds(27300), ResultTransitions),
-                            Expression.Gt(ResourceStrings.FromMilliseconds(33330), (object)UltimateDate),
-                            Expression.Eq(ResourceStrings.FromMilliseconds(146311), (object)VirtualCardReadMsg.UserResponseTimeout.ID),
-                            Expression.Eq(ResourceStrings.FromMilliseconds(146334), (object)SequenceNumber)
+                            IXLAVO.ORM.Filter.AnyOf(ResourceStrings.FromMilliseconds(27300), ResultTransitions),
+                            IXLAVO.ORM.Filter.Greater(ResourceStrings.FromMilliseconds(33330), (object)UltimateDate),
+                            IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(146311), (object)VirtualCardReadMsg.UserResponseTimeout.ID),
+                            IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(146334), (object)SequenceNumber)
                         });
 
                         Review FoundReview = ActionCommands.FindReviewSince(DBSession, UltimateDate.AddSeconds(-3d), UserResponseTimeout, Filter, UltimateDate);
