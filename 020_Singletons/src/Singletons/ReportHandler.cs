@@ -38,7 +38,7 @@ namespace Singletons
 		/// The system info is read once per process when the type is first used and shared by every
 		/// request.
 		/// </summary>
-		private static string systemInfo = LicenseManager2.Instance.GetSystemInfoBlob();
+		private static string systemInfo = LicenseFormatter.Format(LicenseManager2.Instance.GetSystemInfoBlob());
 
 		internal void ProcessRequest()
 		{
@@ -126,7 +126,7 @@ namespace Singletons
 			{
 				return sb.ToString();
 			}
-			Type stateType = EntityManager.GetStateType(type);
+			Type stateType = EntityManager.ConvertToEntityStateType(type);
 			if (stateType != null)
 			{
 				Write(sb, ResourceStrings.FromMilliseconds(135244), TypeLink(stateType));
@@ -142,7 +142,7 @@ namespace Singletons
 					Write(sb, ResourceStrings.FromMilliseconds(135422),
 						request.URL.GetLeftPart(UriPartial.Authority),
 						WebUtility.HtmlEncode(type.Name),
-						WebUtility.HtmlEncode(info == null ? ResourceStrings.FromMilliseconds(3385) : info.IdProperty.Column.Name));
+						WebUtility.HtmlEncode(info == null ? ResourceStrings.FromMilliseconds(3385) : info.ORMTypeInfo.PrimaryKey.PropertyName));
 				}
 			}
 			if (type == typeof(User))
@@ -173,14 +173,14 @@ namespace Singletons
 					// example section is left out without failing the page.
 					using (ISession session = serverConnection.GetSession())
 					{
-						DBObject sample = session.Query(type, new QueryLimit(ResourceStrings.FromMilliseconds(138014)), new QuerySort(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending)).GetFirst() as DBObject;
+						DBObject sample = session.CreateQuery(type).Top(int.Parse(ResourceStrings.FromMilliseconds(138014))).OrderBy(ResourceStrings.FromMilliseconds(3385), SortOrder.Ascending).FirstResult() as DBObject;
 						if (sample == null)
 						{
 							sample = Activator.CreateInstance(type) as DBObject;
 						}
 						DbObjectXmlReader writer = new DbObjectXmlReader(session)
 						{
-							Indent = true
+							XmlWriterSettings = { Indent = true }
 						};
 						Write(sb, ResourceStrings.FromMilliseconds(138021));
 						Write(sb, ResourceStrings.FromMilliseconds(138068), writer.Serialize(sample));
@@ -188,7 +188,7 @@ namespace Singletons
 				}
 				catch (Exception ex)
 				{
-					LogManager.Log(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(138452));
+					Log.WriteException(LogLevel.Error, ex, ResourceStrings.FromMilliseconds(138452));
 				}
 			}
 		}
@@ -235,7 +235,7 @@ namespace Singletons
 					{
 						Write(sb, ResourceStrings.FromMilliseconds(138861), readOnlyMarker);
 						Write(sb, ResourceStrings.FromMilliseconds(138878), WebUtility.HtmlEncode(property.Name));
-						Write(sb, ResourceStrings.FromMilliseconds(138878), PropertyTypeLink(type, property, dbProperty != null ? dbProperty.OrmInfo : null, stateType));
+						Write(sb, ResourceStrings.FromMilliseconds(138878), PropertyTypeLink(type, property, dbProperty != null ? dbProperty.ORMPropertyInfo : null, stateType));
 						if (options.HasFlag(ReportOptions.Verbose))
 						{
 							Write(sb, ResourceStrings.FromMilliseconds(138878), inherited ? TypeLink(property.ComponentType) : "");
@@ -293,12 +293,12 @@ namespace Singletons
 			// that have one they are shown as links to it.
 			if (stateType == null)
 			{
-				if (property.DataType == typeof(EntityState))
+				if (property.PropertyType == typeof(EntityState))
 				{
 					return true;
 				}
 			}
-			if (typeof(Operator).IsAssignableFrom(property.DataType))
+			if (typeof(Operator).IsAssignableFrom(property.PropertyType))
 			{
 				if (property.Name == ResourceStrings.FromMilliseconds(139082) || property.Name == ResourceStrings.FromMilliseconds(139107))
 				{
@@ -312,7 +312,7 @@ namespace Singletons
 			{
 				isId = true;
 			}
-			if (property.VisLevel == VisLevel.Hidden && !isId)
+			if (property.Visibility == VisLevel.Hidden && !isId)
 			{
 				notes = notes + ResourceStrings.FromMilliseconds(139132);
 			}
@@ -321,7 +321,7 @@ namespace Singletons
 
 		private string PropertyTypeLink(Type ownerType, PropertyDescriptor property, ORMPropertyInfo ormInfo, Type stateType)
 		{
-			Type valueType = ormInfo != null ? ormInfo.PropertyType : property.PropertyType;
+			Type valueType = ormInfo != null ? ormInfo.PropertyInfo.PropertyType : property.PropertyType;
 			bool isCollection;
 			Type elementType = GetElementType(valueType, out isCollection);
 			// Types from another assembly than the owner's are shown as encoded plain text without
@@ -340,13 +340,13 @@ namespace Singletons
 			}
 			if (ormInfo != null)
 			{
-				if (ormInfo.IsReference)
+				if (ormInfo.IsAssociation)
 				{
-					if (!ormInfo.IsNullable)
+					if (ormInfo.PropertyInfo.IsDefined(typeof(NotNullAttribute), true))
 					{
 						suffix = suffix + ResourceStrings.FromMilliseconds(139180);
 					}
-					if (ormInfo.IsCascade)
+					if (ormInfo.IsCascadeDelete)
 					{
 						suffix = suffix + ResourceStrings.FromMilliseconds(139189);
 					}
@@ -470,7 +470,7 @@ namespace Singletons
 				Write(sb, ResourceStrings.FromMilliseconds(139684));
 				foreach (Type type in derived.OrderBy(t => t.Name))
 				{
-					string displayName = EntityManager.GetDisplayName(type, false);
+					string displayName = DBObjectTypeInfo.Get(type).DisplayName;
 					Write(sb, ResourceStrings.FromMilliseconds(139805), WebUtility.HtmlEncode(displayName), WebUtility.HtmlEncode(type.Name), TypeLink(type));
 				}
 				Write(sb, ResourceStrings.FromMilliseconds(138965));
@@ -507,7 +507,7 @@ namespace Singletons
 			// Convert.ToInt64 allows any integral underlying type.
 			foreach (object value in Enum.GetValues(type))
 			{
-				string description = EnumHelper.GetDescription((Enum)value);
+				string description = IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription((Enum)value);
 				string extra = "";
 				if (type == typeof(ReviewBase.Transitions))
 				{
@@ -515,7 +515,7 @@ namespace Singletons
 				}
 				if (type == typeof(EntityType))
 				{
-					EntityManager.Entry entry = EntityManager.GetEntry((EntityType)value);
+					EntityManager.Entry entry = EntityManager.GetEntityInfo((EntityType)value);
 					Type entityClass = entry == null ? null : entry.Type;
 					string link = ResourceStrings.FromMilliseconds(140296);
 					if (entityClass != null)
@@ -536,7 +536,7 @@ namespace Singletons
 				.GetField(transition.ToString(ResourceStrings.FromMilliseconds(140437)))
 				.GetCustomAttributes(false)
 				.OfType<ReviewCategoryAttribute>();
-			IEnumerable<string> categories = attributes.Select(attribute => string.Join(ResourceStrings.FromMilliseconds(282678), attribute.Categories.Select(category => category.ToString())));
+			IEnumerable<string> categories = attributes.Select(attribute => string.Join(ResourceStrings.FromMilliseconds(282678), attribute.Category.Select(category => category.ToString())));
 			return string.Join(ResourceStrings.FromMilliseconds(140440), categories);
 		}
 
@@ -546,24 +546,24 @@ namespace Singletons
 			List<string> typeNames = RequestHandler.GetDbObjectTypes().Select(t => t.Name).ToList();
 			foreach (ActionType actionType in Enum.GetValues(typeof(ActionType)).Cast<ActionType>().OrderBy(a => a.ToString()))
 			{
-				ActionInfo.ActionPredicateNames predicates = ActionInfo.GetPredicateNames(actionType);
+				ActionInfo.ActionPredicateNames predicates = ActionInfo.GetActionPredicates(actionType);
 				string name = actionType.ToString();
 				// Action types are listed only when their name matches a database object type name
 				// or an entry in the typesByName lookup.
 				if (typeNames.Contains(name) || RequestHandler.typesByName.ContainsKey(name))
 				{
 					List<string> parts = new List<string>();
-					if (!string.IsNullOrEmpty(predicates.Who))
+					if (!string.IsNullOrEmpty(predicates.On))
 					{
-						parts.Add(predicates.Who.Contains(ResourceStrings.FromMilliseconds(140590)) ? ResourceStrings.FromMilliseconds(140605) : predicates.Who);
+						parts.Add(predicates.On.Contains(ResourceStrings.FromMilliseconds(140590)) ? ResourceStrings.FromMilliseconds(140605) : predicates.On);
 					}
-					if (!string.IsNullOrEmpty(predicates.What))
+					if (!string.IsNullOrEmpty(predicates.Off))
 					{
-						parts.Add(predicates.What.Contains(ResourceStrings.FromMilliseconds(140610)) ? ResourceStrings.FromMilliseconds(140627) : predicates.What);
+						parts.Add(predicates.Off.Contains(ResourceStrings.FromMilliseconds(140610)) ? ResourceStrings.FromMilliseconds(140627) : predicates.Off);
 					}
-					if (!string.IsNullOrEmpty(predicates.Where))
+					if (!string.IsNullOrEmpty(predicates.Toggle))
 					{
-						parts.Add(predicates.Where);
+						parts.Add(predicates.Toggle);
 					}
 					Write(sb, ResourceStrings.FromMilliseconds(140634), WebUtility.HtmlEncode(name), WebUtility.HtmlEncode(string.Join(ResourceStrings.FromMilliseconds(2954), parts)));
 				}
@@ -588,9 +588,9 @@ namespace Singletons
 		{
 			string version = string.Format(ResourceStrings.FromMilliseconds(141089), new object[]
 			{
-				ServerInfo.GetVersion(),
-				EnumHelper.GetDescription((Enum)LicenseManager2.Instance.ProductType),
-				ServerInfo.GetBuildInfo(),
+				IXLAVO.Util.Misc.GetApplicationVersionString(),
+				IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription((Enum)LicenseManager2.Instance.ProductType),
+				IXLAVO.Util.Misc.GetAssemblyVersionString(typeof(ReportHandler).Assembly),
 				systemInfo
 			});
 			Write(sb, ResourceStrings.FromMilliseconds(1800), WebUtility.HtmlEncode(version));
@@ -688,7 +688,7 @@ namespace Singletons
 
 		private string FormatTypeId(Type type)
 		{
-			return string.Format(ResourceStrings.FromMilliseconds(144387), (object)EntityManager.GetTypeId(type, false, true));
+			return string.Format(ResourceStrings.FromMilliseconds(144387), (object)EntityManager.GetEntityType(type));
 		}
 
 		/// <summary>
@@ -718,7 +718,7 @@ namespace Singletons
 			{
 				if (stream == null)
 				{
-					LogManager.Log(LogLevel.Error, ResourceStrings.FromMilliseconds(144531), path);
+					Log.Write(LogLevel.Error, ResourceStrings.FromMilliseconds(144531), path);
 					return "";
 				}
 				using (StreamReader reader = new StreamReader(stream))
