@@ -1206,7 +1206,17 @@ namespace IXLAVO.Integriti.DbObjects
 			// transitions the xml web service (020 RequestHandler2) gives posted reviews
 			Unknown = Unknown_ReviewType,
 			Diagnostics = 30046,
-			DatabaseUpgrade = 30047
+			DatabaseUpgrade = 30047,
+
+			// door entries and exits the visitor auto check-out door reacts to (020 VisitorService)
+			Access_Granted_Entry = DOOR_ENTRY_GRANT,
+			Access_Granted_Exit = DOOR_EXIT_GRANT,
+			Door_Open_Intruder_Entry = 30200,
+			Door_Open_Intruder_Exit = 30201,
+			Secondary_Authorisation_Entry = 30202,
+			Secondary_Authorisation_Exit = 30203,
+			Two_Person_Authorisation_Entry = 30204,
+			Two_Person_Authorisation_Exit = 30205
 		}
 	}
 }
