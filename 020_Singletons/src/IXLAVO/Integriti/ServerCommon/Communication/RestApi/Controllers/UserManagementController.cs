@@ -1,4 +1,3 @@
-using Integriti.Logs;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.ORM;
@@ -280,7 +279,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             )]
         [ModelType(Type = typeof(AddOrUpdateQueryParams))]
         [VersionAttribute(1)]
-        public async Task<IHttpActionResult> UpdateEntity([FromUri] AddOrUpdateQueryParams qParams) => await AddOrUpdateEntityAsync(qParams);
+        public async Task<IHttpActionResult> UpdateEntity([FromUri] AddOrUpdateQueryParams qParams) => await AddOrUpdate(qParams);
 
 
         #endregion
@@ -322,7 +321,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         {
             // The operator session is bound to the caller's identity, so the user lookup and the
             // final save run under the caller's permissions.
-            using (var owInternalSession = new OperatorSession(ApiContext.GetSession(), User))
+            using (ISession owInternalSession = new OperatorSession(ApiContext.GetSession(), Operator))
             {
                 // A second plain session is opened only for PIN generation, separate from the
                 // operator-scoped session used to read and save the user.
@@ -350,7 +349,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                     }
                     // The save must follow the assignment above, or the generated PIN would be
                     // returned to the caller without being stored on the user.
-                    owInternalSession.SaveObject(user);
+                    owInternalSession.Save(user);
                     return BuildMessageResponse(jsonResult);
                 }
             }
@@ -372,16 +371,16 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // selects the communication service used to issue the credential.
             CloudCredentialRequestDetails param = await ApiUtilities.ReadResponseAsync<CloudCredentialRequestDetails>(Request, true);
 
-            using (var integritiPriviledgedSession = new OperatorSession(ApiContext.GetSession(), User))
+            using (ISession integritiPriviledgedSession = new OperatorSession(ApiContext.GetSession(), Operator))
             {
                 // The service is looked up through the operator session, so a service outside the
                 // caller's view can come back as null, which yields the 404 below.
-                var service = integritiPriviledgedSession.GetObject<CommunicationService>(param.ServiceId);
+                var service = integritiPriviledgedSession.GetObject<CommunicationService>(param.CommunicationHandlerId);
 
                 // A missing service ends the request with 404 before the credential gateway is
                 // called, so no card is assigned.
                 if (service == null)
-                    return ResponseMessage(Request.CreateErrorResponse(HttpStatusCode.NotFound, $"CommunicationService {param.ServiceId} not found"));
+                    return ResponseMessage(Request.CreateErrorResponse(HttpStatusCode.NotFound, $"CommunicationService {param.CommunicationHandlerId} not found"));
 
                 // Whatever AssignCard returns is serialized and sent back unchanged in the
                 // response body.
