@@ -70,6 +70,9 @@ namespace IXLAVO.Integriti.DbObjects
         System = Assert,
 
         // an action invoked without an edge (020 RequestHandler2)
-        None = 2
+        None = 2,
+
+        // the edge a REST status-and-control action is carried out on (020 BasicStatusAndControlController)
+        Completion = Assert
     }
 }

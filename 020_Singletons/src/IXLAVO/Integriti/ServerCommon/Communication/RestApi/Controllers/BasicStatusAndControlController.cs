@@ -14,9 +14,6 @@ using Microsoft.Web.Http;
 using IXLAVO.ORM.XML;
 using IXLAVO.Integriti.DbObjects.Messages;
 using System.Net.Http.Headers;
-using IXLAVO.Integriti.Scheduler.Common;
-using IXLAVO.Integriti.DbObjects.Schedules;
-using IXLAVO.Integriti.ServerCommon.XMLCommands;
 using Singletons;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
@@ -169,9 +166,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
 			// The operator session is tied to the calling API user. That user is loaded again in
 			// GetXMLSerializedOperatorUser so the action records who caused it.
-			using (ISession s = new OperatorSession(ApiContext.SessionProvider, this.GetUser<User>(lazyLoad: false)))
+			using (ISession s = new OperatorSession(ApiContext.GetSession(), Operator))
 			{
-				var serializer = new DBObjectXMLSerializer(s);
+				var serializer = new DbObjectXmlReader(s);
 				// The command starts empty here, unlike the entity actions, which build it from
 				// the action's own XML. Any content in the response therefore comes from what
 				// ProcessAction writes back into it.
@@ -202,23 +199,23 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			// instead reads the body by hand and falls back to default options when it is blank.
 			var options = await ApiUtilities.ReadResponseAsync<GrantAccessActionOptions>(this.Request, true);
 
-			using (ISession s = new OperatorSession(ApiContext.SessionProvider, this.GetUser<User>(lazyLoad: false)))
+			using (ISession s = new OperatorSession(ApiContext.GetSession(), Operator))
 			{
 				var door = FindByAddress<Door>(s, doorId);
-				var action = new DoorAction(options, door);
+				var action = options.CreateAction(door);
 				// A zero Duration is taken to mean "not given", so the door's configured unlock
 				// time is used instead. An explicit zero duration can therefore never be requested
 				// through this endpoint.
-				if (action.Duration == TimeSpan.Zero)
+				if (action.UnlockTime == TimeSpan.Zero)
 				{
-					action.Duration = door.Settings.UnlockTime;
+					action.UnlockTime = door.Configuration.UnlockTimeStandard;
 				}
 
-				var serializer = new DBObjectXMLSerializer(s);
+				var serializer = new DbObjectXmlReader(s);
 				// The command is seeded from the action's own Completion-edge XML before sending.
 				// The response thus echoes the requested action even when the controller does not
 				// reply within the wait.
-				var command = ControllerCommand.Create(action.XmlSerialize(ActionEdgeType.Completion));
+				var command = new ControllerCommand(action.GetActionDescription(ActionEdgeType.Completion));
 				// The action is serialized with a serializer bound to session s. It must run
 				// inside the using block, while the door loaded by FindByAddress still belongs to
 				// a live session.
@@ -242,14 +239,14 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 		public async Task<IHttpActionResult> OverrideDoor(string doorId)
 		{
 			var options = await ApiUtilities.ReadResponseAsync<OverrideDoorActionOptions>(this.Request, true);
-			using (ISession s = new OperatorSession(ApiContext.SessionProvider, this.GetUser<User>(lazyLoad: false)))
+			using (ISession s = new OperatorSession(ApiContext.GetSession(), Operator))
 			{
 				var door = FindByAddress<Door>(s, doorId);
-				var action = new DoorAction(options, door);
+				var action = options.CreateAction(door);
 
-				var serializer = new DBObjectXMLSerializer(s);
+				var serializer = new DbObjectXmlReader(s);
 
-				var command = ControllerCommand.Create(action.XmlSerialize(ActionEdgeType.Completion));
+				var command = new ControllerCommand(action.GetActionDescription(ActionEdgeType.Completion));
 
 				ProcessAction(serializer.Serialize(action), GetXMLSerializedOperatorUser(serializer), TimeSpan.FromSeconds(5), command);
 
@@ -276,13 +273,13 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			// RemoveDoorOverrideActionOptions.
 			RemoveDoorOverrideActionOptions p = String.IsNullOrWhiteSpace(config) ? new RemoveDoorOverrideActionOptions() : SerializeHelper.DeserializeItem<RemoveDoorOverrideActionOptions>(config);
 
-			using (ISession s = new OperatorSession(ApiContext.SessionProvider, this.GetUser<User>(lazyLoad: false)))
+			using (ISession s = new OperatorSession(ApiContext.GetSession(), Operator))
 			{
 				var door = FindByAddress<Door>(s, doorId);
-				var action = new DoorAction(p, door);
-				var serializer = new DBObjectXMLSerializer(s);
+				var action = p.CreateAction(door);
+				var serializer = new DbObjectXmlReader(s);
 
-				var command = ControllerCommand.Create(action.XmlSerialize(ActionEdgeType.Completion));
+				var command = new ControllerCommand(action.GetActionDescription(ActionEdgeType.Completion));
 
 				ProcessAction(serializer.Serialize(action), GetXMLSerializedOperatorUser(serializer), TimeSpan.FromSeconds(5), command);
 
@@ -305,16 +302,16 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 		public async Task<IHttpActionResult> SetUserArea(string areaId)
 		{
 			var options = await ApiUtilities.ReadResponseAsync<SetUserAreaActionOptions>(this.Request, true);
-			using (ISession s = new OperatorSession(ApiContext.SessionProvider, this.GetUser<User>(lazyLoad: false)))
+			using (ISession s = new OperatorSession(ApiContext.GetSession(), Operator))
 			{
 				var area = FindByAddress<Area>(s, areaId);
 				// Unlike the other actions, this one receives the session itself, so it must be
 				// constructed before s is disposed.
-				var action = new SetUserAreaAction(options, s, area);
+				var action = options.CreateAction(s, area);
 
-				var serializer = new DBObjectXMLSerializer(s);
+				var serializer = new DbObjectXmlReader(s);
 
-				var command = ControllerCommand.Create(action.XmlSerialize(ActionEdgeType.Completion));
+				var command = new ControllerCommand(action.GetActionDescription(ActionEdgeType.Completion));
 
 				ProcessAction(serializer.Serialize(action), GetXMLSerializedOperatorUser(serializer), TimeSpan.FromSeconds(5), command);
 
@@ -336,14 +333,14 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 		public async Task<IHttpActionResult> GrantUserAmnesty(string userId)
 		{
 			var options = await ApiUtilities.ReadResponseAsync<GrantAmnestyActionOptions>(this.Request, true);
-			using (ISession s = new OperatorSession(ApiContext.SessionProvider, this.GetUser<User>(lazyLoad: false)))
+			using (ISession s = new OperatorSession(ApiContext.GetSession(), Operator))
 			{
 				var user = FindByAddress<User>(s, userId);
-				var action = new GrantAmnestyAction(options, user);
+				var action = options.CreateAction(user);
 
-				var serializer = new DBObjectXMLSerializer(s);
+				var serializer = new DbObjectXmlReader(s);
 
-				var command = ControllerCommand.Create(action.XmlSerialize(ActionEdgeType.Completion));
+				var command = new ControllerCommand(action.GetActionDescription(ActionEdgeType.Completion));
 
 				ProcessAction(serializer.Serialize(action), GetXMLSerializedOperatorUser(serializer), TimeSpan.FromSeconds(5), command);
 
@@ -365,14 +362,14 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 		public async Task<IHttpActionResult> TriggerInput(string inputId)
 		{
 			var options = await ApiUtilities.ReadResponseAsync<TriggerInputActionOptions>(this.Request, true);
-			using (ISession s = new OperatorSession(ApiContext.SessionProvider, this.GetUser<User>(lazyLoad: false)))
+			using (ISession s = new OperatorSession(ApiContext.GetSession(), Operator))
 			{
 				var input = FindByAddress<Input>(s, inputId);
-				var action = new TriggerInputAction(options, input);
+				var action = options.CreateAction(input);
 
-				var serializer = new DBObjectXMLSerializer(s);
+				var serializer = new DbObjectXmlReader(s);
 
-				var command = ControllerCommand.Create(action.XmlSerialize(ActionEdgeType.Completion));
+				var command = new ControllerCommand(action.GetActionDescription(ActionEdgeType.Completion));
 
 				ProcessAction(serializer.Serialize(action), GetXMLSerializedOperatorUser(serializer), TimeSpan.FromSeconds(5), command);
 
@@ -394,14 +391,14 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 		public async Task<IHttpActionResult> IsolateInput(string inputId)
 		{
 			var options = await ApiUtilities.ReadResponseAsync<IsolateInputActionOptions>(this.Request, true);
-			using (ISession s = new OperatorSession(ApiContext.SessionProvider, this.GetUser<User>(lazyLoad: false)))
+			using (ISession s = new OperatorSession(ApiContext.GetSession(), Operator))
 			{
 				var input = FindByAddress<Input>(s, inputId);
-				var action = new IsolateAction(options, input);
+				var action = options.CreateAction(input);
 
-				var serializer = new DBObjectXMLSerializer(s);
+				var serializer = new DbObjectXmlReader(s);
 
-				var command = ControllerCommand.Create(action.XmlSerialize(ActionEdgeType.Completion));
+				var command = new ControllerCommand(action.GetActionDescription(ActionEdgeType.Completion));
 
 				ProcessAction(serializer.Serialize(action), GetXMLSerializedOperatorUser(serializer), TimeSpan.FromSeconds(5), command);
 
@@ -421,7 +418,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 		[NonAction]
 		private string GetXMLSerializedOperatorUser(DBObjectXMLSerializer serializer)
 		{
-			User callingUser = this.GetUser<User>(lazyLoad: false);
+			Operator callingUser = Operator;
 			if (callingUser == null)
 			{
 				return null;
@@ -443,8 +440,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			// OpenBasicStatementsSession is opened separately from the operator session held by
 			// the caller. The message is always sent on the Completion edge, matching the edge
 			// used to seed the command.
-			InvokeActionMessage a = new InvokeActionMessage(OpenBasicStatementsSession(), actionXML, causingEntityXML, ActionEdgeType.Completion);
-			Boolean xx = ActionCommands.SendControllerCommandAndWait(ApiContext, a, waitTime, controllerCommand);
+			InvokeActionMessage a = new InvokeActionMessage(Guid.NewGuid(), actionXML, causingEntityXML, ActionEdgeType.Completion);
+			Boolean xx = Singletons.ActionCommands.SendControllerCommandAndWait(ApiContext, a, waitTime, controllerCommand);
 		}
 		#endregion
 	}
