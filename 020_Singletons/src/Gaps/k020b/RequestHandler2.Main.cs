@@ -22,7 +22,8 @@ namespace Singletons
         /// <summary>The listener's licence messages, listed by the Info answer.</summary>
         private readonly List<string> pathSegments;
         private Operator currentOperator;
-        private OperatorSession2 authResult = new OperatorSession2();
+        /// <summary>This request's cache of predefined filters.</summary>
+        private OperatorSession2 authResult;
         private AutoLog autoLog;
 
         public RequestHandler2(HttpListenerContext context, DatabaseManager databaseManager, List<string> licenceMessages, XMLWebServiceServiceSettings settings)
@@ -51,6 +52,7 @@ namespace Singletons
             {
                 try
                 {
+                    authResult = new OperatorSession2();
                     if (serviceSettings.UseSecurity && !TryAuthenticate(out currentOperator))
                         return;
                     if (request.HttpMethod == "POST")
