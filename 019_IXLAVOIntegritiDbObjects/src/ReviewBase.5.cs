@@ -87,7 +87,10 @@ namespace IXLAVO.Integriti.DbObjects
 			Emergency = Everyone,
 
 			// level of posted reviews without a level (020 RequestHandler2)
-			Medium = User
+			Medium = User,
+
+			// The application server's own entries
+			SERVER = User
 		}
 
 		/// <summary>
@@ -275,7 +278,6 @@ namespace IXLAVO.Integriti.DbObjects
 			Ethernet = 2024,
 			FunctionAlarmHealthOk = 2025,
 			FunctionCustomActivated = 2026,
-			GetReviewTransitions = 2027,
 			HoldOpenChanged = 2028,
 			HoldOpenTimeOut = 2029,
 			InputActivated = 2030,
@@ -298,7 +300,10 @@ namespace IXLAVO.Integriti.DbObjects
 			UserDisabled = 2047,
 			UserKeycardUsed = 2048,
 			VariableSet = 2049,
-			WeeklyCalendar = 2050
+			WeeklyCalendar = 2050,
+
+			// Credential reads (the support data service makes cards of them)
+			Credential = CardInfo
 		}
 	}
 }

@@ -7,10 +7,8 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
-using IXLAVO.Integriti.SharedTypes.RPCInterfaces.Models;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Thrift;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
@@ -137,7 +135,7 @@ namespace App.Reporting
         private void DoSiteKeywordAssociation(ISession session, int keywordID, Type type, IEnumerable entityIDs)
         {
             var objects = session.CreateQuery(type)
-                .Where(Filter.AnyOf(nameof(IPermissionableObject.ID), entityIDs))
+                .Where(Filter.AnyOf("ID", entityIDs))
                 .List()
                 .Cast<IPermissionableObject>();
             var keyword = session.GetObject<SiteKeyword>(keywordID);
