@@ -186,6 +186,16 @@ namespace IXLAVO.Integriti.DbObjects
         MODULE = ControlModule,
 
         // Types whose ids the controllers do not allocate
-        Dynamic = GenericEntity
+        Dynamic = GenericEntity,
+        // VELDADEX 1K lift sync (020 AccessProfileSync): the lift system's objects by the Integriti objects they are built from
+        Lift = LiftCar,
+        LiftFloor = Floor,
+        LiftFloorList = FloorList,
+        AccessZone = FloorList,
+        SpecialDay = Holiday,
+        ValidityTime = TimePeriod,
+        Card = 0xFE01,
+        CodeSnippet = 0xFE02,
+        Profile = 0xFE03
     }
 }

@@ -90,7 +90,9 @@ namespace IXLAVO.Integriti.DbObjects
 			Medium = User,
 
 			// The application server's own entries
-			SERVER = User
+			SERVER = User,
+			// 020 VELDADEX 1K lift log reviews
+			Location = User
 		}
 
 		/// <summary>

@@ -1208,16 +1208,6 @@ namespace IXLAVO.Integriti.DbObjects
 			Diagnostics = 30046,
 			DatabaseUpgrade = 30047,
 
-			// door entries and exits the visitor auto check-out door reacts to (020 VisitorService)
-			Access_Granted_Entry = DOOR_ENTRY_GRANT,
-			Access_Granted_Exit = DOOR_EXIT_GRANT,
-			Door_Open_Intruder_Entry = 30200,
-			Door_Open_Intruder_Exit = 30201,
-			Secondary_Authorisation_Entry = 30202,
-			Secondary_Authorisation_Exit = 30203,
-			Two_Person_Authorisation_Entry = 30204,
-			Two_Person_Authorisation_Exit = 30205,
-
 			// Names the application server's reports and services use
 			UserEnteredArea = LocationChange,
 			CardGrantAccess = AreaArmed,
@@ -1245,7 +1235,37 @@ namespace IXLAVO.Integriti.DbObjects
 			RelayForced = 30217,
 			SensorLost = 30218,
 			SensorLow = 30219,
-			SensorHigh = 30220
+			SensorHigh = 30220,
+			// door entries and exits the visitor auto check-out door reacts to (020 VisitorService)
+			Access_Granted_Entry = DOOR_ENTRY_GRANT,
+			Access_Granted_Exit = DOOR_EXIT_GRANT,
+			Door_Open_Intruder_Entry = 30200,
+			Door_Open_Intruder_Exit = 30201,
+			Secondary_Authorisation_Entry = 30202,
+			Secondary_Authorisation_Exit = 30203,
+			Two_Person_Authorisation_Entry = 30204,
+			Two_Person_Authorisation_Exit = 30205,
+			// 020 VELDADEX 1K lift log reviews
+			UserActivatingDoor = DoorNormalOpen,
+			DoorOpenedIllegally = UploadDoorForced,
+			DoorClosedIllegally = UploadDoorClose,
+			StatusStartedByService = CommunicationHandlerRunning,
+
+			// 020 VELDADEX 1K profile sync (AccessProfileSync)
+			SyncError = DataSyncError,
+			SyncErrorCleared = LiftHLIUserSync,
+			ConnectionError = CommunicationHandlerError,
+			ConnectionErrorCleared = CommunicationHandlerRunning,
+			ConfigErrorCleared = LiftHLIChangeUserFailure,
+			ConfigErrorChecking = LiftHLIError,
+			ErrorData = DataSyncError,
+			UpdateVeldadex1KUser = LiftHLIChangeUserSuccess,
+			VeldadexUserUpdated = LiftHLIChangeUserSuccess,
+			DeleteVeldadex1KUserProfile = LiftHLIDeleteUserSuccess,
+			VeldadexUserRemoved = LiftHLIDeleteUserSuccess,
+
+			// 020 LiftConfigurationSync: the lift system's configuration taken over
+			ModifiedObject = Integration_EntityChanged
 		}
 	}
 }

@@ -55,7 +55,7 @@ namespace Singletons
             // time; otherwise the user's current access is kept.
             if (!hasActiveVisit)
             {
-                (PermissionGroup txVisitingPermissionGroup, List<UserPermission> txVisitingPermissions) = CalculatePermissionGroup(visitorConfig, visit.HostUser);
+                (PermissionGroup txVisitingPermissionGroup, List<UserPermission> txVisitingPermissions) = CalculatePermissionGroup(visitorConfig, visit.Visitor);
                 DateTimeOffset? visitingPGExp = GetDeactivationTime(visit);
 
                 // Clearing first leaves only the visitor permissions, dropping anything the
@@ -107,7 +107,7 @@ namespace Singletons
                     DateTimeOffset fromNow = visit.ScheduledArrivalTime;
                     // AsAmount counts from the moment the visit was created; e.g. created at 09:00
                     // with a 30-minute offset activates at 09:30.
-                    return (DateTimeOffset?)fromNow.Subtract(visit.AssociatedVisitConfiguration.DefaultActivationOffsetTime);
+                    return (DateTimeOffset?)fromNow.Add(visit.AssociatedVisitConfiguration.DefaultActivationOffsetTime);
                 case VisitorManagementConfiguration.VisitorActivationTime.FixedTime:
                     fromNow = visit.ScheduledArrivalTime;
                     DateTime activationDate = fromNow.Date;

@@ -76,7 +76,7 @@ namespace Singletons
             var userCustomFields = session.CreateLinqQuery<CustomFieldDefinition>().Where(d => editorTypes.Contains(d.FieldType));
             foreach (CustomFieldDefinition userCustomField in userCustomFields)
             {
-                destinations.Add(new UserMessageDestination(visit.HostUser)
+                destinations.Add(new UserMessageDestination(visit.Visitor)
                 {
                     CustomFieldID = userCustomField.ID
                 });

@@ -80,7 +80,7 @@ namespace IXLAVO.ORM.Engine
             }
             else if (val != null && !this.PropertyType.IsEnum && !this.PropertyType.IsInstanceOfType(val))
             {
-                if (this.PropertyType == typeof(DateTimeOffset) && val is DateTime)
+                if ((this.PropertyType == typeof(DateTimeOffset) || this.PropertyType == typeof(DateTimeOffset?)) && val is DateTime)
                 {
                     // DateTime.MinValue is given the local UTC offset explicitly rather than going
                     // through the DateTimeOffset constructor.

@@ -101,11 +101,16 @@ namespace IXLAVO.ORM.Query
             }
         }
 
+        /// <summary>
+        /// PostgreSQL keeps only the first 63 characters of a name, so a longer alias is cut to that length
+        /// here, where both the select and the reader's lookup take it.
+        /// </summary>
         public string Alias
         {
             get
             {
-                return m_AliasToUse ?? FullColumnName;
+                string alias = m_AliasToUse ?? FullColumnName;
+                return alias != null && alias.Length > 63 ? alias.Substring(0, 63) : alias;
             }
         }
     }
