@@ -19,14 +19,14 @@ namespace Singletons
             if (request.QueryString["ParentModuleId"] != null
                 && request.QueryString[nameof(Reader)] != null)
             {
-                message.Reader = Convert.ToInt32(request.QueryString[nameof(Reader)]);
+                message.ReaderNumber = Convert.ToInt32(request.QueryString[nameof(Reader)]);
 
-                message.Controller =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.QueryString["ParentModuleId"]));
+                message.Entity =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.QueryString["ParentModuleId"]));
 
-                if (message.Controller == null)
+                if (message.Entity == null)
                     throw new InvalidOperationException("controller was null");
 
-                doorId = GetReaderDoorId(message.Controller as IDoorAccessModule, message.Reader);
+                doorId = GetReaderDoorId(message.Entity as IDoorAccessModule, message.ReaderNumber);
 
                 return;
             }
@@ -43,23 +43,23 @@ namespace Singletons
             var REX = objectFromDatabase.Readers.FindIndex(locationFilter.MatchesLowerLocation) + 1;
             var readerFallback = objectFromDatabase.Readers.FindIndex(locationFilter.MatchesUpperLocation) + 1;
 
-            message.Controller = objectFromDatabase as LANModuleBase;
+            message.Entity = objectFromDatabase as LANModuleBase;
 
             if (Equals(request.QueryString["READERS_TO_USE"] ?? "", "INTERNAL_REX"))
             {
-                message.Reader = REX;
+                message.ReaderNumber = REX;
                 return;
             }
 
             if (Equals(request.QueryString["READERS_TO_USE"] ?? "", "OPPOSITE_SIDE_READER"))
             {
-                message.Reader = readerFallback;
+                message.ReaderNumber = readerFallback;
                 return;
             }
 
             if (request.QueryString["READERS_TO_USE"] == null)
             {
-                message.Reader = readerFallback > 0 ? readerFallback : REX;
+                message.ReaderNumber = readerFallback > 0 ? readerFallback : REX;
                 return;
             }
 

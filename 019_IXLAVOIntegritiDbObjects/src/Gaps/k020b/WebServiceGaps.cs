@@ -16,21 +16,11 @@ namespace IXLAVO.Integriti.DbObjects
 namespace IXLAVO.Integriti.DbObjects.Messages
 {
     /// <summary>
-    /// Asks a controller to act as if a card was read at one of its readers (sent by the xml web
-    /// service, 020 RequestHandler2, and handled by the controller server).
+    /// What the xml web service (020 RequestHandler2) adds to a virtual card read (the message
+    /// stands in Gaps/k020e; its module is Entity, its reader ReaderNumber).
     /// </summary>
-    public class InvokeVirtualCardReadMessage : InvokeNonProgrammableActionMessage
+    public partial class InvokeVirtualCardReadMessage
     {
-        public InvokeVirtualCardReadMessage()
-        {
-            ActionType = NonProgrammableActionTypes.VirtualCardRead;
-        }
-
-        /// <summary>The module whose reader reads the card.</summary>
-        public LANModuleBase Controller { get; set; }
-        /// <summary>The reader number on that module, from 1.</summary>
-        public int Reader { get; set; }
-        public byte[] CardData { get; set; }
         public int BitCount { get; set; }
         public long SequenceNumber { get; set; }
         public Guid SessionID { get; set; }

@@ -112,7 +112,7 @@ namespace IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociation
 namespace IXLAVO.Integriti.DbObjects.Messages
 {
     /// <summary>A card read made up by the server on a reader (an intelligent reader's lift sub-net).</summary>
-    public class InvokeVirtualCardReadMessage : InvokeNonProgrammableActionMessage
+    public partial class InvokeVirtualCardReadMessage : InvokeNonProgrammableActionMessage
     {
         public InvokeVirtualCardReadMessage()
         {
