@@ -42,7 +42,9 @@ namespace IXLAVO.Integriti.DbObjects
         Unset = TurnOff,
 
         // Locking a floor (020 SchindlerLiftService), the counterpart of Unlock
-        Lock = TurnOff
+        Lock = TurnOff,
+        // leaves the action's state as it is (020 RequestHandler2)
+        NoChange = None
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode
@@ -67,6 +69,12 @@ namespace IXLAVO.Integriti.DbObjects
         Low = Assert,
 
         // The lift view invokes its operator floor actions with System: run as an assert.
-        System = Assert
+        System = Assert,
+
+        // an action invoked without an edge (020 RequestHandler2)
+        None = 2,
+
+        // the edge a REST status-and-control action is carried out on (020 BasicStatusAndControlController)
+        Completion = Assert
     }
 }

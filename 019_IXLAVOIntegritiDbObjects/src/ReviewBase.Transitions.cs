@@ -1203,6 +1203,11 @@ namespace IXLAVO.Integriti.DbObjects
 			VeldadexAllocationFailed = LiftHLIAllocationFailed,
 			VeldadexEvent = LiftHLILogger,
 
+			// transitions the xml web service (020 RequestHandler2) gives posted reviews
+			Unknown = Unknown_ReviewType,
+			Diagnostics = 30046,
+			DatabaseUpgrade = 30047,
+
 			// Names the application server's reports and services use
 			UserEnteredArea = LocationChange,
 			CardGrantAccess = AreaArmed,
@@ -1234,12 +1239,12 @@ namespace IXLAVO.Integriti.DbObjects
 			// door entries and exits the visitor auto check-out door reacts to (020 VisitorService)
 			Access_Granted_Entry = DOOR_ENTRY_GRANT,
 			Access_Granted_Exit = DOOR_EXIT_GRANT,
-			Door_Open_Intruder_Entry = 30200,
-			Door_Open_Intruder_Exit = 30201,
-			Secondary_Authorisation_Entry = 30202,
-			Secondary_Authorisation_Exit = 30203,
-			Two_Person_Authorisation_Entry = 30204,
-			Two_Person_Authorisation_Exit = 30205,
+			Door_Open_Intruder_Entry = 30221,
+			Door_Open_Intruder_Exit = 30222,
+			Secondary_Authorisation_Entry = 30223,
+			Secondary_Authorisation_Exit = 30224,
+			Two_Person_Authorisation_Entry = 30225,
+			Two_Person_Authorisation_Exit = 30226,
 			// 020 VELDADEX 1K lift log reviews
 			UserActivatingDoor = DoorNormalOpen,
 			DoorOpenedIllegally = UploadDoorForced,

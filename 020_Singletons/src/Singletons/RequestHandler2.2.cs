@@ -12,21 +12,21 @@ namespace Singletons
 {
     internal partial class RequestHandler2
     {
-        private static void LinkReaderToModule(ApiRequest request, InvokeVirtualCardReadMessage message, ISession session, out long doorId)
+        private static void LinkReaderToModule(RequestHandler request, InvokeVirtualCardReadMessage message, ISession session, out long doorId)
         {
             var locationFilter = new ReaderLocationFilter();
 
-            if (request.ObjectData[nameof(Reader.ParentModuleId)] != null
-                && request.ObjectData[nameof(Reader)] != null)
+            if (request.QueryString["ParentModuleId"] != null
+                && request.QueryString[nameof(Reader)] != null)
             {
-                message.Reader = Convert.ToInt32(request.ObjectData[nameof(Reader)]);
+                message.ReaderNumber = Convert.ToInt32(request.QueryString[nameof(Reader)]);
 
-                message.Controller =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.ObjectData[nameof(Reader.ParentModuleId)]));
+                message.Entity =  session.GetObject<LANModuleBase>(Convert.ToInt32(request.QueryString["ParentModuleId"]));
 
-                if (message.Controller == null)
+                if (message.Entity == null)
                     throw new InvalidOperationException("controller was null");
 
-                doorId = GetReaderDoorId(message.Controller as IDoorAccessModule, message.Reader);
+                doorId = GetReaderDoorId(message.Entity as IDoorAccessModule, message.ReaderNumber);
 
                 return;
             }
@@ -43,23 +43,23 @@ namespace Singletons
             var REX = objectFromDatabase.Readers.FindIndex(locationFilter.MatchesLowerLocation) + 1;
             var readerFallback = objectFromDatabase.Readers.FindIndex(locationFilter.MatchesUpperLocation) + 1;
 
-            message.Controller = objectFromDatabase as LANModuleBase;
+            message.Entity = objectFromDatabase as LANModuleBase;
 
-            if (Equals(request.ObjectData["READERS_TO_USE"] ?? "", "INTERNAL_REX"))
+            if (Equals(request.QueryString["READERS_TO_USE"] ?? "", "INTERNAL_REX"))
             {
-                message.Reader = REX;
+                message.ReaderNumber = REX;
                 return;
             }
 
-            if (Equals(request.ObjectData["READERS_TO_USE"] ?? "", "OPPOSITE_SIDE_READER"))
+            if (Equals(request.QueryString["READERS_TO_USE"] ?? "", "OPPOSITE_SIDE_READER"))
             {
-                message.Reader = readerFallback;
+                message.ReaderNumber = readerFallback;
                 return;
             }
 
-            if (request.ObjectData["READERS_TO_USE"] == null)
+            if (request.QueryString["READERS_TO_USE"] == null)
             {
-                message.Reader = readerFallback > 0 ? readerFallback : REX;
+                message.ReaderNumber = readerFallback > 0 ? readerFallback : REX;
                 return;
             }
 
@@ -69,7 +69,7 @@ namespace Singletons
 
         private static long GetReaderDoorId(IDoorAccessModule module, int readerNumber)
         {
-            DoorReaderAssociation.ReaderLock doorLock = (DoorReaderAssociation.ReaderLock)module.Readers[readerNumber - 1].Lock;
+            DoorReaderAssociation.ReaderLock doorLock = (DoorReaderAssociation.ReaderLock)(((int)module.Readers[readerNumber - 1].Location + 1) / 2);
 
             if (doorLock == DoorReaderAssociation.ReaderLock.NA)
                 return 0;
@@ -79,7 +79,7 @@ namespace Singletons
             if (door == null)
                 return 0;
 
-            return door.Id;
+            return door.ID;
         }
 
 
@@ -89,13 +89,13 @@ namespace Singletons
             {
                 var readerXrefs = session.CreateLinqQuery<XRef>();
 
-                List<XRef> xList = readerXrefs.Where(x => x.TypeFrom == FieldTypes.Reader && x.Property.StartsWith("READER") && x.IdTo == doorId).ToList();
+                List<XRef> xList = readerXrefs.Where(x => x.TypeFrom == FieldTypes.Reader && x.Property.StartsWith("READER") && (long)x.IdTo == doorId).ToList();
 
-                foreach (var xRef in xList.Where(x => x.IdFrom >= 1))
+                foreach (var xRef in xList.Where(x => Convert.ToInt64(x.IdFrom) >= 1))
                 {
                     IDoorAccessModule controller = (IDoorAccessModule)session.GetObject<LANModuleBase>(xRef.IdFrom);
 
-                    locationIndex = controller.Doors.FindIndex(d => (d?.Readers?.Count() ?? 0) > 0) + 1;
+                    locationIndex = controller.Doors.FindIndex(d => d != null && d.ID == doorId) + 1;
 
                     if (locationIndex >= 1)
                         return controller;

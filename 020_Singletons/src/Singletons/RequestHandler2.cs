@@ -12,13 +12,13 @@ namespace Singletons
 {
     internal partial class RequestHandler2
     {
-        private OperatorSession2.CacheEntry GetFilterCacheEntry(ApiRequest request, ISession session)
+        private OperatorSession2.CacheEntry GetFilterCacheEntry(RequestHandler request, ISession session)
         {
-            string filterName = request.Query.Get(ResourceStrings.FromMilliseconds(145659)) ?? "";
-            bool descending = ResourceStrings.FromMilliseconds(145819) == (request.Query.Get(ResourceStrings.FromMilliseconds(145828)) ?? "").ToLower();
-            string sortField = request.Query.Get(ResourceStrings.FromMilliseconds(145857)) ?? ResourceStrings.FromMilliseconds(3385);
-            bool useInnerType = ResourceStrings.FromMilliseconds(145737) == (request.Query.Get(ResourceStrings.FromMilliseconds(145746)) ?? "").ToLower();
-            bool storeInCache = string.Equals(ResourceStrings.FromMilliseconds(145737), (request.Query.Get(ResourceStrings.FromMilliseconds(145884)) ?? "").ToLower());
+            string filterName = request.QueryString.Get(ResourceStrings.FromMilliseconds(145659)) ?? "";
+            bool descending = ResourceStrings.FromMilliseconds(145819) == (request.QueryString.Get(ResourceStrings.FromMilliseconds(145828)) ?? "").ToLower();
+            string sortField = request.QueryString.Get(ResourceStrings.FromMilliseconds(145857)) ?? ResourceStrings.FromMilliseconds(3385);
+            bool useInnerType = ResourceStrings.FromMilliseconds(145737) == (request.QueryString.Get(ResourceStrings.FromMilliseconds(145746)) ?? "").ToLower();
+            bool storeInCache = string.Equals(ResourceStrings.FromMilliseconds(145737), (request.QueryString.Get(ResourceStrings.FromMilliseconds(145884)) ?? "").ToLower());
 
             if (string.IsNullOrEmpty(filterName))
             {
@@ -46,8 +46,8 @@ namespace Singletons
 
             OperatorSession2.CacheEntry entry = new OperatorSession2.CacheEntry
             {
-                EntityType = savedFilter.ObjectType,
-                Filter = savedFilter.Expression,
+                EntityType = savedFilter.TargetType,
+                Filter = savedFilter.FilterExpression,
                 Sort = new SortExpression(sortField, descending ? SortOrder.Descending : SortOrder.Ascending)
             };
 
@@ -59,9 +59,9 @@ namespace Singletons
                     throw new Exception(string.Format(ResourceStrings.FromMilliseconds(146017), entry.EntityType.Name));
                 }
 
-                entry.Filter = Expression.In(
+                entry.Filter = IXLAVO.ORM.Filter.AnyOf(
                     ResourceStrings.FromMilliseconds(3385),
-                    Expression.SubQuery(entry.EntityType, ResourceStrings.FromMilliseconds(3385)).Where(entry.Filter));
+                    IXLAVO.ORM.Filter.Subquery(entry.EntityType, ResourceStrings.FromMilliseconds(3385)).Where(entry.Filter));
                 entry.EntityType = innerType;
             }
 
@@ -73,32 +73,32 @@ namespace Singletons
             return entry;
         }
 
-        private void InvokeUntrustedVirtualCardRead(ApiRequest Payload)
+        private void InvokeUntrustedVirtualCardRead(RequestHandler Payload)
         {
             InvokeVirtualCardReadMessage VirtualCardReadMsg = new InvokeVirtualCardReadMessage();
             XElement ResponseElement = new XElement("Response");
             long SequenceNumber;
 
-            using (ISession DBSession = new OperatorSession(serverConnection.Connection, currentOperator))
+            using (ISession DBSession = new OperatorSession(context3.GetSession(), currentOperator))
             {
                 ProcessVirtualCardRead(Payload, VirtualCardReadMsg, DBSession);
                 LinkReaderToModule(Payload, VirtualCardReadMsg, DBSession, out SequenceNumber);
             }
-            string TimeoutNumberText = Payload.Query.Get("Timeout");
+            string TimeoutNumberText = Payload.QueryString.Get("Timeout");
 
             if (TimeoutNumberText == null)
             {
-                TimeoutNumberText = Payload.Query.Get("TimeoutInSeconds");
+                TimeoutNumberText = Payload.QueryString.Get("TimeoutInSeconds");
             }
 
             TimeSpan UserResponseTimeout = TimeSpan.Zero;
             string UserResponseMessage = string.Format(@"{{""IntegritiMessageType"": 6,""SequenceNumber"": {0}, ""UserResponseTimeout"": {1},""SessionID"": ""{2}"" }}", VirtualCardReadMsg.SequenceNumber, VirtualCardReadMsg.UserResponseTimeout.TimeTimespan.TotalMilliseconds, VirtualCardReadMsg.UserResponseTimeout.TimeUnit, VirtualCardReadMsg.SessionID);
 
-            if (Payload.Query.Get("Timeout") != null)
+            if (Payload.QueryString.Get("Timeout") != null)
             {
                 UserResponseTimeout = ParseTimeSpan(Payload, "Timeout");
             }
-            else if (Payload.Query.Get("TimeoutInSeconds") != null)
+            else if (Payload.QueryString.Get("TimeoutInSeconds") != null)
             {
                 UserResponseTimeout = ParseTimeSpan(Payload, "TimeoutInSeconds");
             }
@@ -110,20 +110,20 @@ namespace Singletons
 
             DateTime UltimateDate = DateTime.Now;
 
-            if (ActionCommands.SendXmlActionAndWait(serverConnection, VirtualCardReadMsg, UserResponseTimeout, ResponseElement, UserResponseMessage))
+            if (ActionCommands.SendXmlActionAndWait(context3, VirtualCardReadMsg, UserResponseTimeout, ResponseElement, UserResponseMessage))
             {
-                if (Payload.Query.Get("Timeout") != null)
+                if (Payload.QueryString.Get("Timeout") != null)
                 {
-                    using (ISession DBSession = serverConnection.CurrentProvider.CreateSession())
+                    using (ISession DBSession = (ISession)context3.CurrentProvider.GetReviewSource())
                     {
                         List<ReviewBase.Transitions> ResultTransitions = ReviewBase.GrantedTransitions.Union(ReviewBase.DeniedTransitions).ToList();
 
-                        AggregateExpression Filter = Expression.And(new FilterExpression[]
+                        AggregateExpression Filter = IXLAVO.ORM.Filter.And(new FilterExpression[]
                         {
-                            Expression.In(ResourceStrings.FromMilliseconds(27300), ResultTransitions),
-                            Expression.Gt(ResourceStrings.FromMilliseconds(33330), (object)UltimateDate),
-                            Expression.Eq(ResourceStrings.FromMilliseconds(146311), (object)VirtualCardReadMsg.UserResponseTimeout.ID),
-                            Expression.Eq(ResourceStrings.FromMilliseconds(146334), (object)SequenceNumber)
+                            IXLAVO.ORM.Filter.AnyOf(ResourceStrings.FromMilliseconds(27300), ResultTransitions),
+                            IXLAVO.ORM.Filter.Greater(ResourceStrings.FromMilliseconds(33330), (object)UltimateDate),
+                            IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(146311), (object)VirtualCardReadMsg.UserResponseTimeout.ID),
+                            IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(146334), (object)SequenceNumber)
                         });
 
                         Review FoundReview = ActionCommands.FindReviewSince(DBSession, UltimateDate.AddSeconds(-3d), UserResponseTimeout, Filter, UltimateDate);
