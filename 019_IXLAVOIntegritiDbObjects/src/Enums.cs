@@ -772,7 +772,11 @@ namespace IXLAVO.Integriti.DbObjects
 		OK = Green,
 		NotUrgent = Blue,
 		Urgent = Yellow,
-		Error = Red
+		Error = Red,
+
+		// The permission editor's colours: orange (High's colour) for a time window in effect, fuchsia for rows Active Directory manages.
+		Orange = High,
+		Fuscia = Alarm + 1
 	}
 
 

@@ -47,6 +47,8 @@ namespace DevExpress.XtraTab
     {
         public XtraTabPageCollection(XtraTabControl owner) : base(owner) { }
         public new XtraTabPage Add(string text) { var page = new XtraTabPage(text); Add(page); return page; }
+        /// <summary>Puts the page at the given position among the shown pages.</summary>
+        public void Move(int newIndex, XtraTabPage page) { Remove(page); Insert(newIndex, page); }
     }
 
     public class XtraTabControl : TabControl, ISupportInitialize

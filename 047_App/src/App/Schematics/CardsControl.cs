@@ -218,7 +218,7 @@ namespace App.Schematics
 
             // Acquiring a card needs the user to be saved first; declining the prompt cancels the
             // whole action.
-            if (AssociatedUser.IsNew() || AssociatedUser.HasChanges())
+            if (AssociatedUser.IsNew() || ORMUtilities.HasChanges(AssociatedUser))
             {
                 if (DevExpress.XtraEditors.XtraMessageBox.Show(TS.Translate("There are unsaved changes to this User. Saving this User is required to generate or acquire a credential. Do you wish to save to continue?"), TS.Translate("Unsaved Changes"), MessageBoxButtons.YesNo) != DialogResult.Yes)
                 {
@@ -237,7 +237,7 @@ namespace App.Schematics
                         {
                             // Acquired cards are saved at once, before being listed, so they exist
                             // before the user is saved.
-                            if (card.IsNew() || card.HasChanges())
+                            if (card.IsNew() || ORMUtilities.HasChanges(card))
                                 ClientContext.ClientSession.DataServices.SaveEntity(card);
 
                             if (DataSource.Find(existing => existing.ID == card.ID) == null)

@@ -287,7 +287,7 @@ public class CommunicationSettingsEditor : XtraUserControl
 			// A user pick discards all existing settings and starts from a fresh instance of the
 			// chosen handler's settings type.
 			CommunicationHandlerRegistration registration = CommunicationHandlerRegistry.Instance.GetHandlerInfo((CommunicationHandlerType)cmbHandlerType.EditValue);
-			settings = CommunicationServiceSettings.Create(registration.CommunicationServiceSettingsType);
+			settings = CommunicationServiceSettings.CreateWithInitialConfig(registration.CommunicationServiceSettingsType);
 			UpdateEditor();
 		}
 	}

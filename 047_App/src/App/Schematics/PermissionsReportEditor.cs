@@ -49,13 +49,13 @@ namespace App.Schematics
             // order, the "User Filter" caption and no user filter target type.
             switch (m_report.Type)
             {
-                case ReportTypes.UserPermissionsDetailsEntityGroup:
+                case ReportTypes.UserPermissions:
                     // Moving a page to index 0 puts the report's main filter on the first tab.
                     m_tabControl.TabPages.Move(0, m_tabUserFilter);
                     m_editUserFilter.TargetType = typeof(User);
                     m_tabUserFilter.Text = DBObjectTypeInfo.Get(typeof(User)).PluralDisplayName;
                     break;
-                case ReportTypes.UserGroupPermissionsDetails:
+                case ReportTypes.EntityPermissions:
                     // The entity filter leads for this type. The user filter targets GlobalEntity
                     // with two presets, so both users and permission groups can be chosen in one
                     // filter.
@@ -69,7 +69,7 @@ namespace App.Schematics
                     m_editUserFilter.TargetType = typeof(GlobalEntity);
                     m_tabUserFilter.Text = userTypeInfo.PluralName + "/" + permGrpInfo.PluralName;
                     break;
-                case ReportTypes.AreasForUserOrGroup:
+                case ReportTypes.PermissionGroupPermissions:
                     m_tabControl.TabPages.Move(0, m_tabUserFilter);
                     m_editUserFilter.TargetType = typeof(PermissionGroup);
                     m_tabUserFilter.Text = DBObjectTypeInfo.Get(typeof(PermissionGroup)).PluralDisplayName;

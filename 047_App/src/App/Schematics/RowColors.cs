@@ -47,6 +47,8 @@ namespace App.Schematics
                     return dark ? Color.FromArgb(70, 70, 70) : Color.FromArgb(215, 215, 215);
                 case StatusIntensity.High:
                     return dark ? Color.FromArgb(150, 75, 0) : Color.FromArgb(255, 190, 110);
+                case StatusIntensity.Fuscia:
+                    return dark ? Color.FromArgb(128, 0, 100) : Color.FromArgb(255, 170, 235);
                 default:
                     // Normal and None have no status colour.
                     return null;

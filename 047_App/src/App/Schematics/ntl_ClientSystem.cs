@@ -117,6 +117,11 @@ namespace App.Schematics
         System.Windows.Forms.Form EditEntityItem(System.Type type, object id, bool show = true);
         System.Windows.Forms.Form OpenEntityList(System.Type type, bool show = true);
         void ShowObject(object item);
+        /// <summary>
+        /// Entities of the type were added, changed or removed outside the open lists (e.g. made by a
+        /// wizard), so the lists of that type load their rows anew.
+        /// </summary>
+        void NotifyTypeChanged(System.Type type, bool added, bool removed);
         void HandlePuppetMasterMessage(IXLAVO.Integriti.DbObjects.Messages.PuppetMasterMessage message);
         System.Guid LayoutId
         {
