@@ -52,7 +52,17 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Network Controller")] NetworkController = 13,
         [IRDescription("M500 Reader")] M500Reader = 14,
         [IRDescription("SIFER Reader (S4)")] Sifer24S4 = 15,
-        Sifer24 = Sifer
+        Sifer24 = Sifer,
+
+        // The Unibus devices the add-Unibus-device form offers (047)
+        [IRDescription("16 Inputs")] UNIBUS_16_INPUTS = 16,
+        [IRDescription("12 Inputs")] UNIBUS_12_INPUTS = 17,
+        [IRDescription("12 Outputs")] UNIBUS_12_OUTPUTS = 18,
+        [IRDescription("8 Inputs")] UNIBUS_8_INPUTS = 19,
+        [IRDescription("8 Outputs")] UNIBUS_8_OUTPUTS = 20,
+        [IRDescription("8 Mixed")] UNIBUS_8_MIXED = 21,
+        [IRDescription("4 Reader")] UNIBUS_4_READER = 22,
+        [IRDescription("4 Keypad")] UNIBUS_4_KEYPAD = 23
     }
     /// <summary>
     /// These are bit flags and combine with OR. A test for one flag must mask it, because most

@@ -86,6 +86,11 @@ namespace IXLAVO.Integriti.DbObjects
         IntelligentReaderTcp = IntelligentReader,
         OctaveDoorModule = 23,
         OctaveSE4DoorModule = 24,
-        LIFT = 25
+        LIFT = 25,
+
+        // The LAN module kinds the add-Unibus-device form offers devices for (047)
+        NKLAN = 26,
+        LANN = 27,
+        LANR = 28
     }
 }

@@ -57,6 +57,9 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 		OperationSuccessful = None,
 
 		// The file is already on the controller (the firmware session treats it as success)
-		FileExists = FileIncompatible + 1
+		FileExists = FileIncompatible + 1,
+
+		// Done, with a warning text the controller file browser shows as success
+		SuccessWithWarning = FileExists + 1
 	}
 }

@@ -80,7 +80,10 @@ namespace IXLAVO.Integriti.DbObjects.Messages
          FAILED = DoneFail,
          Error = DoneFail,
          AsyncError = DoneFail,
-         TimedOut = DoneFail
+         TimedOut = DoneFail,
+
+         // The controller file browser's blocked operation (shows the error text like Error)
+         [IRDescription("Blocked")] Blocked = UnavailableAllDevices + 1
     }
 
     public enum ChangeType

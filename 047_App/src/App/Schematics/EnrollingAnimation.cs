@@ -143,6 +143,10 @@ namespace App.Schematics
             set { this.innerRadius = value; this.Invalidate(); }
         }
 
+        // Set by the enrol-controller form's designer; the spokes are drawn from the inner and outer radii.
+        [IXLAVO.Util.Translation.IRCategory("LoadingCircle")]
+        public int Radius { get; set; }
+
         [IXLAVO.Util.Translation.IRDescription("Gets or sets the number of spoke.")]
         [IXLAVO.Util.Translation.IRCategory("LoadingCircle")]
         public int SpokeCount
