@@ -11,6 +11,7 @@ using System.Windows.Forms;
 
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Svg;
+using DesignTools;
 using IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Schematics;
@@ -19,7 +20,7 @@ using IXLAVO.Integriti.Design.Elements.Shapes;
 using IXLAVO.Integriti.VectorGraphics;
 using IXLAVO.Util;
 
-public class SchematicContextMenuTool : SchematicMapViewBase
+public partial class SchematicContextMenuTool : SchematicMapViewBase
 {
     private ToolStripMenuItem cutToolStripMenuItem;
     private ToolStripMenuItem copyToolStripMenuItem;
@@ -45,14 +46,14 @@ public class SchematicContextMenuTool : SchematicMapViewBase
     private ToolStripMenuItem deleteFovMenuItem;
     private ToolStripMenuItem changePtzIdFovMenuItem;
 
-    public List<MapSelection> Tools = new List<MapSelection>();
+    public List<VectorTool> Tools = new List<VectorTool>();
     bool switchToDefaultToolAfterElementAdd = true;
 
     public SchematicContextMenuTool()
     {
         InitializeComponents();
         InitializeContextMenu();
-        ContextMenuStripOpening += OnContextMenuStripOpening;
+        ContextMenuOpening += OnContextMenuStripOpening;
         VectorGraphicsManager_ManagerCreated();
     }
 
@@ -75,13 +76,13 @@ public class SchematicContextMenuTool : SchematicMapViewBase
 
     private void OnContextMenuStripOpening(object sender, ToolStripItemCollection e)
     {
-        pasteToolStripMenuItem.Enabled = ClientContext3.Current.Clipboard.HasContent;
+        pasteToolStripMenuItem.Enabled = CacheHost.Instance.Settings.HasClipboardData;
         
         var selection = SchematicMapControl.Selection;
 
         // With nothing selected, only Paste is offered. Its Enabled state was set above from the
         // shared clipboard.
-        if (!selection.AnythingSelected)
+        if (!selection.HasElements)
         {
             //add the elements to the paste so that if something was cut and copied the option is there
             e.Add(pasteToolStripMenuItem);
@@ -91,14 +92,14 @@ public class SchematicContextMenuTool : SchematicMapViewBase
         // A selected entry with an AssociatedElement is treated as a field of view. In that case
         // the menu offers only Delete and Change Preset ID, and the cast assumes that element
         // implements IFovElement.
-        if (selection.SelectedSchematicElements.Count > 0 && selection.SelectedSchematicElements[0].AssociatedElement is not null)
+        if (selection.SelectedEntries.Count > 0 && selection.SelectedEntries[0].Selection is not null)
         {
-            var element = selection.SelectedSchematicElements[0].AssociatedElement.Element;
+            var element = selection.SelectedEntries[0].Selection.Element;
             deleteFovMenuItem.Tag = element;
             e.Add(deleteFovMenuItem);
             // Preset IDs apply only to PTZ views, so the item is still shown for fixed views but
             // disabled.
-            changePtzIdFovMenuItem.Enabled = ((IFovElement)element).FovType == FovTypes.PTZ;
+            changePtzIdFovMenuItem.Enabled = ((IFovElement)element).FovType == FovTypes.Ptz;
             changePtzIdFovMenuItem.Tag = element;
             e.Add(changePtzIdFovMenuItem);
             return;
@@ -202,7 +203,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
             return;
 
         // Flatten any group elements to see how they'd look if not grouped
-        var elementsF = this.SchematicMapControl.FlattenGroupElements(elements, false);
+        var elementsF = this.SchematicMapControl.FlattenElements(elements, false);
 
         // Add a menu item for each layer that isn't already a superset of the specified elements
         foreach (var layer in this.SchematicMapControl.Layers)
@@ -214,7 +215,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
                 continue;
 
             var item = new ToolStripMenuItem(layer.Name, null, OnMenuItemClicked);
-            item.Tag = new AddToLayerTag(layer);
+            item.Tag = new AddToLayerCommand(layer);
             parent.DropDownItems.Add(item);
         }
 
@@ -231,7 +232,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
             return;
 
         // Flatten any group elements to see how they'd look if not grouped
-        var elementsF = this.SchematicMapControl.FlattenGroupElements(elements, false);
+        var elementsF = this.SchematicMapControl.FlattenElements(elements, false);
 
         // Add a menu item for each layer that fully contains the elements
         foreach (var layer in this.SchematicMapControl.Layers)
@@ -240,7 +241,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
                 continue;
 
             var item = new ToolStripMenuItem(layer.Name, null, OnMenuItemClicked);
-            item.Tag = new RemoveFromLayerTag(layer);
+            item.Tag = new LayerMoveAction(layer);
             parent.DropDownItems.Add(item);
         }
 
@@ -255,27 +256,27 @@ public class SchematicContextMenuTool : SchematicMapViewBase
         // A new mapper is created and registered each time a schematic loads. Its selection
         // changes deselect the design items.
         var toolManager = new SchematicElementMapper(this);
-        ToolManagers.Add(toolManager);
+        Documents.Add(toolManager);
 
         toolManager.AssignMap(schematicMap);
 
-        toolManager.Selection.SelectionChanged += OnSchematicMapDesignDeselectAll;
+        toolManager.Selection.SelectionChanged += OnSelectionChanged;
 
         // Load layers settings into layer menu
-        toolManager.SchematicMapControl.EnableLayerMenu(true);
+        toolManager.VectorGraphicsManager.EnableLayerMenu(true);
 
-        DesignModeToolStripMenuItems();
+        ReactivateTool();
     }
     
     private void InitializeComponents()
     {
-        Tools.Add(new DefaultTool(this));
-        Tools.Add(new PanTool(this));
+        Tools.Add(new SelectTool2(this));
+        Tools.Add(new PanTool2(this));
         Tools.Add(new ZoomTool(this));
         Tools.Add(new LineTool(this));
         Tools.Add(new RectangleTool(this));
-        Tools.Add(new TextTool(this));
-        Tools.Add(new PlaceElementTool(this));
+        Tools.Add(new LabelTool2(this));
+        Tools.Add(new IconTool(this));
         Tools.Add(new LinkTool(this));
         Tools.Add(new MeasureTool(this));
         Tools.Add(new FovTool(this));
@@ -283,36 +284,36 @@ public class SchematicContextMenuTool : SchematicMapViewBase
 
     private void InitializeContextMenu()
     {
-        this.cutToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Cut"), ImageResources.DBEdit_Cut_16x16, OnMenuItemClicked) {Tag = new CutTag()};
-        this.copyToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Copy"), ImageResources.DBEdit_Copy_16x16, OnMenuItemClicked) {Tag = new CopyTag()};
-        this.pasteToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Paste"), ImageResources.DBEdit_Paste_16x16, OnMenuItemClicked) {Tag = new PasteTag()};
-        this.deleteToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Delete"), new SvgBitmap(ImageResources.Icon_Minus).Render(new Size(16,16), SvgPaletteHelper.GetSvgPalette(DevExpress.LookAndFeel.UserLookAndFeel.Default, ObjectState.Normal), DevExpress.Utils.DefaultBoolean.Default, DevExpress.Utils.DefaultBoolean.Default), OnMenuItemClicked) {Tag = new DeleteTag()};
+        this.cutToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Cut"), ImageResources.DBEdit_Cut_16x16, OnMenuItemClicked) {Tag = new ArrangeSelectionAction()};
+        this.copyToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Copy"), ImageResources.DBEdit_Copy_16x16, OnMenuItemClicked) {Tag = new CopyElementsCommandHandler()};
+        this.pasteToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Paste"), ImageResources.DBEdit_Paste_16x16, OnMenuItemClicked) {Tag = new PasteElementsCommandHandler()};
+        this.deleteToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Delete"), new SvgBitmap(ImageResources.Icon_Minus).Render(new Size(16,16), SvgPaletteHelper.GetSvgPalette(DevExpress.LookAndFeel.UserLookAndFeel.Default, ObjectState.Normal), DevExpress.Utils.DefaultBoolean.Default, DevExpress.Utils.DefaultBoolean.Default), OnMenuItemClicked) {Tag = new CopyToLayersCommandHandler()};
 
-        this.bringToFrontToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Bring To Front"), ImageResources.DBEdit_Bring_To_Front_16x16, OnMenuItemClicked) {Tag = new BringToFrontTag()};
-        this.sendtoBackToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Send To Back"), ImageResources.DBEdit_Send_To_Back_16x16, OnMenuItemClicked) {Tag = new SendToBackTag()};
+        this.bringToFrontToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Bring To Front"), ImageResources.DBEdit_Bring_To_Front_16x16, OnMenuItemClicked) {Tag = new BringToFrontCommandHandler()};
+        this.sendtoBackToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Send To Back"), ImageResources.DBEdit_Send_To_Back_16x16, OnMenuItemClicked) {Tag = new SelectionHistoryCommand()};
 
         this.alignToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Align"), ImageResources.DBEdit_AlignLeft_16x16, OnMenuItemClicked);
 
-        ToolStripMenuItem item = new ToolStripMenuItem(TS.Translate("Align Left"), ImageResources.DBEdit_AlignLeft_16x16, OnMenuItemClicked) {Tag = new AlignmentCommand(AlignmentActions.AlignmentKind.Left)};
+        ToolStripMenuItem item = new ToolStripMenuItem(TS.Translate("Align Left"), ImageResources.DBEdit_AlignLeft_16x16, OnMenuItemClicked) {Tag = new MoveElementsCommand(ElementLayout.AlignmentEdge.Left)};
         alignToolStripMenuItem.DropDownItems.Add(item);
-        item = new ToolStripMenuItem(TS.Translate("Align Center"), ImageResources.DBEdit_AlignCenter_16x16, OnMenuItemClicked) {Tag = new AlignmentCommand(AlignmentActions.AlignmentKind.Center)};
+        item = new ToolStripMenuItem(TS.Translate("Align Center"), ImageResources.DBEdit_AlignCenter_16x16, OnMenuItemClicked) {Tag = new MoveElementsCommand(ElementLayout.AlignmentEdge.HorizontalCenter)};
         alignToolStripMenuItem.DropDownItems.Add(item);
-        item = new ToolStripMenuItem(TS.Translate("Align Right"), ImageResources.DBEdit_AlignRight_16x16, OnMenuItemClicked) {Tag = new AlignmentCommand(AlignmentActions.AlignmentKind.Right)};
+        item = new ToolStripMenuItem(TS.Translate("Align Right"), ImageResources.DBEdit_AlignRight_16x16, OnMenuItemClicked) {Tag = new MoveElementsCommand(ElementLayout.AlignmentEdge.Right)};
         alignToolStripMenuItem.DropDownItems.Add(item);
         alignToolStripMenuItem.DropDownItems.Add(new ToolStripSeparator());
-        item = new ToolStripMenuItem(TS.Translate("Align Top"), ImageResources.DBEdit_AlignTop_16x16, OnMenuItemClicked) {Tag = new AlignmentCommand(AlignmentActions.AlignmentKind.Top)};
+        item = new ToolStripMenuItem(TS.Translate("Align Top"), ImageResources.DBEdit_AlignTop_16x16, OnMenuItemClicked) {Tag = new MoveElementsCommand(ElementLayout.AlignmentEdge.Top)};
         alignToolStripMenuItem.DropDownItems.Add(item);
-        item = new ToolStripMenuItem(TS.Translate("Align Middle"), ImageResources.DBEdit_AlignMiddle_16x16, OnMenuItemClicked) {Tag = new AlignmentCommand(AlignmentActions.AlignmentKind.Middle)};
+        item = new ToolStripMenuItem(TS.Translate("Align Middle"), ImageResources.DBEdit_AlignMiddle_16x16, OnMenuItemClicked) {Tag = new MoveElementsCommand(ElementLayout.AlignmentEdge.VerticalCenter)};
         alignToolStripMenuItem.DropDownItems.Add(item);
-        item = new ToolStripMenuItem(TS.Translate("Align Bottom"), ImageResources.DBEdit_AlignBottom_16x16, OnMenuItemClicked) {Tag = new AlignmentCommand(AlignmentActions.AlignmentKind.Bottom)};
+        item = new ToolStripMenuItem(TS.Translate("Align Bottom"), ImageResources.DBEdit_AlignBottom_16x16, OnMenuItemClicked) {Tag = new MoveElementsCommand(ElementLayout.AlignmentEdge.Bottom)};
         alignToolStripMenuItem.DropDownItems.Add(item);
 
         this.distributeToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Distribute"), ImageResources.Distribute_Horizontal_Center_16x16);
         distributeToolStripMenuItem.DropDownItems.Add(new ToolStripMenuItem(TS.Translate("Distribute Horizontally"), ImageResources.Distribute_Horizontal_Center_16x16, DistributeHorizontally));
         distributeToolStripMenuItem.DropDownItems.Add(new ToolStripMenuItem(TS.Translate("Distribute Vertically"), ImageResources.Distribute_Vertical_Center_16x16, DistributeVertically));
 
-        this.groupToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Group"), ImageResources.DBEdit_Group_16x16, OnMenuItemClicked) {Tag = new GroupTag()};
-        this.ungroupToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Ungroup"), ImageResources.DBEdit_Group_16x16, OnMenuItemClicked) {Tag = new UngroupTag()};    //intentionally the same image as the Group command as they are opposites
+        this.groupToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Group"), ImageResources.DBEdit_Group_16x16, OnMenuItemClicked) {Tag = new ZOrderCommand()};
+        this.ungroupToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Ungroup"), ImageResources.DBEdit_Group_16x16, OnMenuItemClicked) {Tag = new GroupZOrderAction()};    //intentionally the same image as the Group command as they are opposites
 
         this.groupToolStripMenuItem2 = new ToolStripMenuItem(TS.Translate("Group"), ImageResources.DBEdit_Group_16x16, OnMenuItemClicked);
         this.groupToolStripMenuItem2.DropDownItems.Add(this.groupToolStripMenuItem);
@@ -326,11 +327,11 @@ public class SchematicContextMenuTool : SchematicMapViewBase
         Image rotate_left = new SvgBitmap(ImageResources.Icon_Rotate_CounterClockwise).Render(new Size(16,16), SvgPaletteHelper.GetSvgPalette(DevExpress.LookAndFeel.UserLookAndFeel.Default, ObjectState.Normal), DevExpress.Utils.DefaultBoolean.Default, DevExpress.Utils.DefaultBoolean.Default);
         Image rotate_right = new SvgBitmap(ImageResources.Icon_Rotate_Clockwise).Render(new Size(16,16), SvgPaletteHelper.GetSvgPalette(DevExpress.LookAndFeel.UserLookAndFeel.Default, ObjectState.Normal), DevExpress.Utils.DefaultBoolean.Default, DevExpress.Utils.DefaultBoolean.Default);
 
-        this.rotateToolStripMenuItem0 = new ToolStripMenuItem(TS.Translate("Reset To 0°"), null, OnMenuItemClicked) {Tag = new ResetRotationTag()};
-        this.rotateToolStripMenuItem2 = new ToolStripMenuItem(TS.Translate("Left 90°"), rotate_left, OnMenuItemClicked) {Tag = new RotateTag(-90)};
-        this.rotateToolStripMenuItem3 = new ToolStripMenuItem(TS.Translate("Left 45°"), rotate_left, OnMenuItemClicked) {Tag = new RotateTag(-45)};
-        this.rotateToolStripMenuItem4 = new ToolStripMenuItem(TS.Translate("Right 45°"), rotate_right, OnMenuItemClicked) {Tag = new RotateTag(45)};
-        this.rotateToolStripMenuItem5 = new ToolStripMenuItem(TS.Translate("Right 90°"), rotate_right, OnMenuItemClicked) {Tag = new RotateTag(90)};
+        this.rotateToolStripMenuItem0 = new ToolStripMenuItem(TS.Translate("Reset To 0°"), null, OnMenuItemClicked) {Tag = new RotateSelectionAction()};
+        this.rotateToolStripMenuItem2 = new ToolStripMenuItem(TS.Translate("Left 90°"), rotate_left, OnMenuItemClicked) {Tag = new RotateSelectionAction2(-90)};
+        this.rotateToolStripMenuItem3 = new ToolStripMenuItem(TS.Translate("Left 45°"), rotate_left, OnMenuItemClicked) {Tag = new RotateSelectionAction2(-45)};
+        this.rotateToolStripMenuItem4 = new ToolStripMenuItem(TS.Translate("Right 45°"), rotate_right, OnMenuItemClicked) {Tag = new RotateSelectionAction2(45)};
+        this.rotateToolStripMenuItem5 = new ToolStripMenuItem(TS.Translate("Right 90°"), rotate_right, OnMenuItemClicked) {Tag = new RotateSelectionAction2(90)};
         this.rotateToolStripMenuItem = new ToolStripMenuItem(TS.Translate("Rotate Element"), rotate_left, OnMenuItemClicked);
         this.rotateToolStripMenuItem.DropDownItems.Add(this.rotateToolStripMenuItem0);
         this.rotateToolStripMenuItem.DropDownItems.Add(this.rotateToolStripMenuItem2);
@@ -342,8 +343,8 @@ public class SchematicContextMenuTool : SchematicMapViewBase
         addFixedFov.DropDownItems.Add(new ToolStripMenuItem(TS.Translate("Add Simple Field Of View"), null, CustomMenuItem_Click) {Tag = new FovMenuTag(true, FovTypes.Fixed)});
         addFixedFov.DropDownItems.Add(new ToolStripMenuItem(TS.Translate("Add Advanced Field Of View"), null, CustomMenuItem_Click) {Tag = new FovMenuTag(false, FovTypes.Fixed)});
         addPtzFov = new ToolStripMenuItem(TS.Translate("Add PTZ Field Of View"), null);
-        addPtzFov.DropDownItems.Add(new ToolStripMenuItem(TS.Translate("Add Simple Field Of View"), null, CustomMenuItem_Click) {Tag = new FovMenuTag(true, FovTypes.PTZ)});
-        addPtzFov.DropDownItems.Add(new ToolStripMenuItem(TS.Translate("Add Advanced Field Of View"), null, CustomMenuItem_Click) {Tag = new FovMenuTag(false, FovTypes.PTZ)});
+        addPtzFov.DropDownItems.Add(new ToolStripMenuItem(TS.Translate("Add Simple Field Of View"), null, CustomMenuItem_Click) {Tag = new FovMenuTag(true, FovTypes.Ptz)});
+        addPtzFov.DropDownItems.Add(new ToolStripMenuItem(TS.Translate("Add Advanced Field Of View"), null, CustomMenuItem_Click) {Tag = new FovMenuTag(false, FovTypes.Ptz)});
         deleteFovMenuItem = new ToolStripMenuItem(TS.Translate("Delete Field of View"), null, DeleteFovMenuItem_Click);
         changePtzIdFovMenuItem = new ToolStripMenuItem(TS.Translate("Change Preset ID"), null, ChangePtzIdFovMenuItem_Click);
     }
@@ -357,7 +358,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
             return;
 
         // Give instance of the schematic control to the command
-        if (item.Tag is MenuCommand command)
+        if (item.Tag is IEditCommand command)
         {
             command.Execute(this);
             return;
@@ -374,17 +375,17 @@ public class SchematicContextMenuTool : SchematicMapViewBase
         // The undo side re-deletes the view. The redo side recreates it from the element and its
         // current modified properties. The two formats are passed to ElementFovChange in the same
         // order as for creation, which is the order of the Add method below.
-        currentElementFormat.AddFovElementUpdateFormat(new FovUpdateFormat(element.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.Delete));
+        currentElementFormat.AddFovElementUpdateFormat(new ElementUpdateFormat(element.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.Delete));
 
         //create element format for the update
         var elementFormat = new ElementFormat();
-        var fovElementUpdateFormat = new FovUpdateFormat(element.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.Create) {FovElement = element};
-        fovElementUpdateFormat.ElementFormat = SchematicMapControl.GetModifiedPropertiesElementFormat(element);
+        var fovElementUpdateFormat = new ElementUpdateFormat(element.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.Create) {TargetElement = element};
+        fovElementUpdateFormat.ElementFormat = SchematicMapControl.CreateFovElementFormat(element);
 
         elementFormat.AddFovElementUpdateFormat(fovElementUpdateFormat);
 
         ElementFovChange history = new ElementFovChange(SchematicMapControl, ((IFovElement)element).ParentElement, element, elementFormat, currentElementFormat);
-        History.AddCommand(history);
+        History.Do(history);
     }
     
     private void ChangePtzIdFovMenuItem_Click(object sender, EventArgs e)
@@ -402,7 +403,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
 
         //update the current element
         var currentElementFormat = new ElementFormat();
-        var fovElementUpdateFormat = new FovUpdateFormat(element.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.SetPresetId);
+        var fovElementUpdateFormat = new ElementUpdateFormat(element.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.SetPresetId);
         // The new preset ID is paired with the element's current ID as the undo value. Passing
         // them in this order lets the history command apply the change and also undo it.
         fovElementUpdateFormat.ElementFormat = new ElementFormat {FovPresetId = presetId};
@@ -411,13 +412,13 @@ public class SchematicContextMenuTool : SchematicMapViewBase
 
         //create element format for the update
         var elementFormat = new ElementFormat();
-        var fovElementUpdateFormat2 = new FovUpdateFormat(element.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.SetPresetId);
+        var fovElementUpdateFormat2 = new ElementUpdateFormat(element.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.SetPresetId);
         fovElementUpdateFormat2.ElementFormat = new ElementFormat {FovPresetId = ((IFovElement)element).PresetId};
 
         elementFormat.AddFovElementUpdateFormat(fovElementUpdateFormat2);
 
         ElementFovChange history = new ElementFovChange(SchematicMapControl, ((IFovElement)element).ParentElement, element, elementFormat, currentElementFormat);
-        History.AddCommand(history);
+        History.Do(history);
     }
     
     private string GetPtzPresetId(string currentValue)
@@ -460,7 +461,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
 
         // A PTZ view needs a preset ID before it is created. Cancelling the prompt creates no
         // element.
-        if (fovElement.FovType == FovTypes.PTZ)
+        if (fovElement.FovType == FovTypes.Ptz)
         {
             presetId = GetPtzPresetId(null);
             if (presetId is null)
@@ -500,23 +501,23 @@ public class SchematicContextMenuTool : SchematicMapViewBase
 
         //create an element format and an undo format
         var elementFormat = new ElementFormat();
-        var fovUpdateFormat1 = new FovUpdateFormat(newElement.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.Create) {FovElement = newElement};
-        fovUpdateFormat1.ElementFormat = SchematicMapControl.GetModifiedPropertiesElementFormat(newElement);
+        var fovUpdateFormat1 = new ElementUpdateFormat(newElement.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.Create) {TargetElement = newElement};
+        fovUpdateFormat1.ElementFormat = SchematicMapControl.CreateFovElementFormat(newElement);
 
         elementFormat.AddFovElementUpdateFormat(fovUpdateFormat1);
 
         var undoUpdateFormat = new ElementFormat();
-        undoUpdateFormat.AddFovElementUpdateFormat(new FovUpdateFormat(newElement.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.Delete));
+        undoUpdateFormat.AddFovElementUpdateFormat(new ElementUpdateFormat(newElement.ID.ToString(), FovElementUpdateFormat.FovElementUpdateType.Delete));
 
         // The undo format deletes the new element and the redo format creates it. The order of
         // these arguments must match ElementFovChange.
         ElementFovChange history = new ElementFovChange(SchematicMapControl, selectedElement, newElement, undoUpdateFormat, elementFormat);
-        History.AddCommand(history);
+        History.Do(history);
     }
 
     public void DistributeElements(VectorGraphicsManager.ElementDistributionTypes distributionType)
     {
-        SchematicMapControl?.DistributeElements(distributionType);
+        SchematicMapControl?.DistributeSelectedElements(distributionType);
     }
 
     public void DistributeHorizontally(object sender, EventArgs e)
@@ -531,12 +532,12 @@ public class SchematicContextMenuTool : SchematicMapViewBase
 
     public Type GetDefaultToolType()
     {
-        return typeof(DefaultTool);
+        return typeof(SelectTool2);
     }
 
     public bool SwitchToDefaultToolAfterElementAdd { get => switchToDefaultToolAfterElementAdd; set => switchToDefaultToolAfterElementAdd = value; }
 
-    public override void OnElementAdded(Element newElement = null)
+    public override void RefreshElementDetails(Element newElement = null)
     {
         if (SchematicMapControl is null)
             return;
@@ -553,7 +554,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
         }
         else
         {
-            this.DesignModeToolStripMenuItems();
+            this.ReactivateTool();
         }
     }
 
@@ -561,10 +562,10 @@ public class SchematicContextMenuTool : SchematicMapViewBase
     {
         // This reads Selection without a null check before the null-conditional chain below, so
         // SchematicMapControl has to be set when Properties is clicked.
-        if (!SchematicMapControl.Selection.AnythingSelected)
+        if (!SchematicMapControl.Selection.HasElements)
             return;
         
-        this.PopulatePropsPanelOperation(SchematicMapControl?.Selection?.Elements?.ToList() ?? new List<Element>(), BrowserHostedControl.TabElementsEventArgs.ElementTabPage.Properties);
+        this.ShowElementsTab(SchematicMapControl?.Selection?.Elements?.ToList() ?? new List<Element>(), VectorDocumentViewBase.TabbedElementsArgs.ElementTabKind.FirstTab);
     }
 
     private void VectorGraphicsManager_ElementDragDrop(object sender, EntityDroppedEventArgs e)
@@ -619,7 +620,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
             // Objects that are skipped do not move the offset.
             Vec2DHelpers.AddTo(pos, Vec2DHelpers.Div(e.ElementCreationSize, 2));
 
-            element.ElementDetails = CreateElementDetails(element, null);
+            element.ElementDetails = GetElementDetails(element, null);
             var elementDetails = element.ElementDetails as SchematicElementDetails;
 
             if (elementDetails is not null)
@@ -636,7 +637,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
         // All dropped icons go into one paste command, so a single undo removes the whole drop.
         // When no object had a presenter, nothing is recorded.
         if (elements.Count != 0)
-            History.AddCommand(new PasteElementsCommand(SchematicMapControl, this, elements));
+            History.Do(new ElementSelectionCommand(SchematicMapControl, this, elements));
     }
     
     //when dragging one element into an existing one
@@ -700,8 +701,8 @@ public class SchematicContextMenuTool : SchematicMapViewBase
         {
             // RecordCommand is used here, not AddCommand, because the change is already applied to
             // elementDetails above. The element-updated notification then refreshes the map.
-            History.RecordCommand(new ElementFormatChangeCommand(SchematicMapControl, firstSelected, updateFormat, elementDetails.GetLinkedItemUpdateFormat()));
-            SchematicMapControl.OnSchematicMapDesignElementUpdated(firstSelected);
+            History.RecordCommand(new ElementFormatCommand(SchematicMapControl, firstSelected, updateFormat, elementDetails.GetLinkedItemUpdateFormat()));
+            SchematicMapControl.OnElementAdded(firstSelected);
         }
     }
     
@@ -726,7 +727,7 @@ public class SchematicContextMenuTool : SchematicMapViewBase
 
         // This check runs before the preferred-name lookup, so an Input with a type never falls
         // back to another presenter, even when "Analog Value" is missing.
-        if (selected is Input { InputType: not InputType.None } input)
+        if (selected is Input { InputType: not InputType.Normal } input)
             return presenters.FirstOrDefault(z => z.Name == "Analog Value");
 
         return presenters.FirstOrDefault(z => modernPresenters.Contains(z.Name)) ?? presenters.FirstOrDefault();

@@ -38,6 +38,9 @@ namespace App.Schematics
 
         public virtual bool IsEditMode => false;
 
+        /// <summary>Whether the view's maps can have their elements put on layers.</summary>
+        public virtual bool SupportsLayers => false;
+
         /// <summary>Raised when a map has been loaded into the view.</summary>
         public event EventHandler OnMapChanged;
 
@@ -86,9 +89,10 @@ namespace App.Schematics
 
         protected virtual void OnBrowserLoaded(object sender, EventArgs e) => base.OnBrowserReady(sender, e);
 
-        protected virtual void LoadMap(SchematicMap map)
-        {
-        }
+        protected virtual void LoadMap(SchematicMap map) => OnSchematicLoaded(map);
+
+        /// <summary>Called with each map loaded into the view (028's <see cref="VectorDocumentViewBase.OnSchematicLoaded"/> for a map).</summary>
+        protected virtual void OnSchematicLoaded(SchematicMap schematicMap) => base.OnSchematicLoaded(schematicMap);
 
         protected virtual void ShowMap(SchematicMap schematicMap)
         {
