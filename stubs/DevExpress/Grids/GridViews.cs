@@ -52,7 +52,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public virtual void CloseEditor() => GridControl?.EndEdit();
         public virtual void ShowEditor() => GridControl?.BeginEdit(true);
         public virtual bool UpdateCurrentRow() { GridControl?.EndEdit(); return true; }
-        public object ActiveEditor => GridControl?.EditingControl;
+        /// <summary>The in-place editor when it is one of the stand-in's editors (the grid's own cell editors are not).</summary>
+        public DevExpress.XtraEditors.BaseEdit ActiveEditor => GridControl?.EditingControl as DevExpress.XtraEditors.BaseEdit;
         public object EditingValue { get => GridControl?.CurrentCell?.EditedFormattedValue; set { if (GridControl?.CurrentCell != null) GridControl.CurrentCell.Value = value; } }
         public string ActiveFilterString { get; set; }
         public DevExpress.Data.Filtering.CriteriaOperator ActiveFilterCriteria { get; set; }
@@ -143,10 +144,12 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The stand-in has no auto filter row editors to fill from the column filters.</summary>
         public void GuessAutoFilterRowValuesFromFilter() { }
         internal void PopulateColumnsIfEmpty() { }
-        public override void PopulateColumns()
+        public override void PopulateColumns() => PopulateColumns(GridControl?.DataSource == null ? null : ListBindingHelper.GetList(GridControl.DataSource, GridControl.DataMember));
+        /// <summary>One column per browsable property of the given list's items.</summary>
+        public void PopulateColumns(object dataSource)
         {
             Columns.Clear();
-            var props = GridControl?.DataSource == null ? null : ListBindingHelper.GetListItemProperties(ListBindingHelper.GetList(GridControl.DataSource, GridControl.DataMember));
+            var props = dataSource == null ? null : ListBindingHelper.GetListItemProperties(dataSource);
             if (props == null) return;
             foreach (PropertyDescriptor p in props)
                 if (p.IsBrowsable) Columns.AddVisible(p.Name, p.DisplayName);

@@ -81,7 +81,7 @@ namespace App.Schematics
             // 
             // m_modules
             // 
-            this.m_modules.EntityRefreshType = IXLAVO.Integriti.SharedTypes.RPCInterfaces.EntityRefreshTypes.None;
+            this.m_modules.RefreshType = IXLAVO.Integriti.SharedTypes.RPCInterfaces.EntityRefreshTypes.None;
             this.m_modules.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));

@@ -59,7 +59,7 @@ namespace App.Schematics
             AddAssignment(new InputCategoryRow(22, SystemInputCategory.AccessAlarm, TS.Translate("Access alarm")));
             AddAssignment(new InputCategoryRow(23, SystemInputCategory.AccessSilent, TS.Translate("Access silent")));
             AddAssignment(new InputCategoryRow(22, SystemInputCategory.DoorForced, TS.Translate("Door Forced")));
-            AddAssignment(new InputCategoryRow(0, SystemInputCategory.Other, TS.Translate("Other")));
+            AddAssignment(new InputCategoryRow(0, SystemInputCategory.None, TS.Translate("Other")));
         }
 
         private enum ModuleFilter
@@ -176,7 +176,7 @@ namespace App.Schematics
 
             // Other is never filled in from existing assignments, and nothing is filled in when no
             // list was passed. The first matching area wins.
-            if (_assignedInputs != null && row.category != SystemInputCategory.Other)
+            if (_assignedInputs != null && row.category != SystemInputCategory.None)
             {
                 // The first FindEntry call guards against inputs with no mapping before the second
                 // call reads its Category.
@@ -224,7 +224,7 @@ namespace App.Schematics
             // This replaces the checked set with every module that passes the filter, so any
             // manual ticks are lost.
             m_modules.SetCheckedIds(
-                 ClientContext.ClientSession.DataServices.ListAll<LANModuleBase>().Where(filter).List().Select(module => module.ID));
+                 ClientContext.ClientSession.DataServices.CreateQuery<LANModuleBase>().Where(filter).List().Select(module => module.ID));
         }
 
         private void rdoModules_SelectedIndexChanged(object sender, EventArgs e)
@@ -251,7 +251,7 @@ namespace App.Schematics
                 agg.SubExpressions.Add(noneOfAlarmMask);
             }
 
-            m_systemInputs = ClientContext.ClientSession.DataServices.ListAll<Input>().Where(agg).List();
+            m_systemInputs = ClientContext.ClientSession.DataServices.CreateQuery<Input>().Where(agg).List();
         }
 
         private void AnalyseSelectedModules(object sender, EventArgs e)
@@ -317,7 +317,7 @@ namespace App.Schematics
                 return map.Category;
             }
 
-            return SystemInputCategory.Other;
+            return SystemInputCategory.None;
         }
 
         private void btnClearSelection_Click(object sender, EventArgs e)

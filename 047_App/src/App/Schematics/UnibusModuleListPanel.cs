@@ -66,7 +66,7 @@ namespace App.Schematics
 
             // Grid columns and level nodes must not be built in the designer, so everything below
             // runs only at run time.
-            if (Misc.ThoroughIsDesignTime(this))
+            if (IXLAVO.UI.Misc.ThoroughIsDesignTime(this))
                 return;
 
             m_gridView.OptionsDetail.EnableMasterViewMode = true;
@@ -207,7 +207,7 @@ namespace App.Schematics
             // doesnt carry over to other types of modules so we collapse all of the master rows
             SetAllExpanded(false);
 
-            if (type == ModuleType.UNDEFINED)
+            if (type == ModuleType.Undefined)
             {
                 EntityFilter = null;
                 return;
