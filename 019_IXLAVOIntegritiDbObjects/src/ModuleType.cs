@@ -96,6 +96,10 @@ namespace IXLAVO.Integriti.DbObjects
         v3_LSMDoorModule = 44,
         v3_IOD800 = 45,
         v3_IOE800 = 46,
-        v3_LSMIO800 = 47
+        v3_LSMIO800 = 47,
+        // The LAN module kinds the add-Unibus-device form offers devices for (047)
+        NKLAN = 26,
+        LANN = 27,
+        LANR = 28
     }
 }
