@@ -8,6 +8,7 @@ namespace App.Schematics {
   using DevExpress.XtraLayout;
   using IXLAVO.Integriti.DbObjects;
   using IXLAVO.Integriti.Design.Elements;
+  using DesignTools;
   using IXLAVO.Util;
   using IXLAVO.RPC;
 
@@ -123,7 +124,7 @@ namespace App.Schematics {
     /// A null tool clears the legend through plain Text. Otherwise the legend is rebuilt as HTML,
     /// and map must then be non-null for the grid snap hint.
     /// </summary>
-    void UpdateLegend(List<Element> selection, MapSelection tool, SchematicMap map){
+    void UpdateLegend(List<Element> selection, VectorTool tool, SchematicMap map){
       if (tool == null) {
         m_richTextEditLegend.Text = "";
         return;
@@ -136,8 +137,8 @@ namespace App.Schematics {
     /// Sections appear in a fixed order: the current tool, the selection summary, then
     /// tool-specific hints, then copy, paste, delete and undo, which are always shown.
     /// </summary>
-    void BuildLegend(StringBuilder sb, List<Element> selection, MapSelection tool, SchematicMap map) {
-      sb.AppendLine(String.Format("<b>{0}: {1}</b><br>", TS.TranslateHtml("Current Tool"), EnumDescriptionTypeConverter.GetEnumDescription(tool.ToolType)));
+    void BuildLegend(StringBuilder sb, List<Element> selection, VectorTool tool, SchematicMap map) {
+      sb.AppendLine(String.Format("<b>{0}: {1}</b><br>", TS.TranslateHtml("Current Tool"), EnumDescriptionTypeConverter.GetEnumDescription(tool.Kind)));
       sb.AppendLine(TS.TranslateHtml("<br><b>Selected Element:</b><br>"));
       if (selection.Count == 0) {
         sb.AppendLine(TS.TranslateHtml("No elements selected<br>"));
@@ -155,13 +156,13 @@ namespace App.Schematics {
       }
       // Every tool except Pan gets the pan hints, because the other tools use the left button for
       // their own actions.
-      if (tool.ToolType != ToolType.Pan) {
+      if (tool.Kind != DesignTool.PanMode) {
         sb.AppendLine(TS.TranslateHtml("<br><b>To Pan Map</b><br>"));
         sb.AppendLine(TS.TranslateHtml("Hold Space and use Left Mouse Button<br>"));
         sb.AppendLine(TS.TranslateHtml("OR<br>"));
         sb.AppendLine(TS.TranslateHtml("Use Right Mouse Button<br>"));
       }
-      if (tool.ToolType == ToolType.Select) {
+      if (tool.Kind == DesignTool.SelectAndEdit) {
         sb.AppendLine(TS.TranslateHtml("<br><b>To select Element/s</b><br>"));
         sb.AppendLine(TS.TranslateHtml("Left click on Element<br>"));
         sb.AppendLine(TS.TranslateHtml("OR<br>"));
@@ -172,22 +173,22 @@ namespace App.Schematics {
           ElementTypes e = selection[0].ElementType;
           // Segments, curves, polygons and XOR elements have no resize and rotate handles, so they
           // get their own branches below.
-          if (!(e == ElementTypes.Segment || e == ElementTypes.Curve || e == ElementTypes.Polygon || e == ElementTypes.XOR)) {
+          if (!(e == ElementTypes.LineShapeElement || e == ElementTypes.MultiSegmentLineShapeElement || e == ElementTypes.GroupElement || e == ElementTypes.FreeFormShapeElement)) {
             sb.AppendLine(TS.TranslateHtml("<br><b>To resize Element</b><br>"));
             sb.AppendLine(TS.TranslateHtml("Left click on control point and drag.<br>"));
             sb.AppendLine(TS.TranslateHtml("Use Shift key to preserve aspect ratio.<br>"));
             sb.AppendLine(TS.TranslateHtml("<br><b>To rotate Element</b><br>"));
             sb.AppendLine(TS.TranslateHtml("Left click on rotate control point and drag.<br>"));
             sb.AppendLine(TS.TranslateHtml("Use Ctrl key to disable incremental rotation.<br>"));
-          } else if (e == ElementTypes.Segment || e == ElementTypes.Curve) {
+          } else if (e == ElementTypes.LineShapeElement || e == ElementTypes.MultiSegmentLineShapeElement) {
             sb.AppendLine(TS.TranslateHtml("<br><b>To edit path</b><br>"));
             sb.AppendLine(TS.TranslateHtml("<b>Move path point:</b> Left click and drag on blue control point<br>"));
             sb.AppendLine(TS.TranslateHtml("<b>New path point:</b> Left click and drag on green control point<br>"));
             sb.AppendLine(TS.TranslateHtml("<b>Delete path point:</b> Ctrl + left click on blue control point<br>"));
-          } else if (e == ElementTypes.XOR) {
+          } else if (e == ElementTypes.FreeFormShapeElement) {
             sb.AppendLine(TS.TranslateHtml("<br><b>To edit path</b><br>"));
             sb.AppendLine(TS.TranslateHtml("Move path point: Left click and drag on blue control point<br>"));
-          } else if (e == ElementTypes.Polygon) {
+          } else if (e == ElementTypes.GroupElement) {
             sb.AppendLine(TS.TranslateHtml("<br><b>To resize element/s</b><br>"));
             sb.AppendLine(TS.TranslateHtml("Left click on control point and drag.<br>"));
             sb.AppendLine(TS.TranslateHtml("<br><b>To ungroup</b><br>"));
@@ -200,10 +201,10 @@ namespace App.Schematics {
           sb.AppendLine(TS.TranslateHtml("Use Ctrl + G<br>"));
         }
         AppendGridSnapHint(sb, map);
-      } else if (tool.ToolType != ToolType.Pan) {
-        if (tool.ToolType == ToolType.Rectangle || tool.ToolType == ToolType.Icon
-          || tool.ToolType == ToolType.Text || tool.ToolType == ToolType.Ellipse
-          || tool.ToolType == ToolType.Image) {
+      } else if (tool.Kind != DesignTool.PanMode) {
+        if (tool.Kind == DesignTool.AddRectangle || tool.Kind == DesignTool.AddIcon
+          || tool.Kind == DesignTool.AddLabel || tool.Kind == DesignTool.AddEllipse
+          || tool.Kind == DesignTool.AddBitmap) {
           sb.AppendLine(TS.TranslateHtml("<br><b>To add new Element</b><br>"));
           sb.AppendLine(TS.TranslateHtml("Left Click on map<br>"));
           sb.AppendLine(TS.TranslateHtml("OR<br>"));
@@ -212,7 +213,7 @@ namespace App.Schematics {
           sb.AppendLine(TS.TranslateHtml("<br><b>To add new Element</b><br>"));
           sb.AppendLine(TS.TranslateHtml("Left Click on map to insert path points<br>"));
           // Every path tool except Line gets the hint for ending a path.
-          if (tool.ToolType != ToolType.Line) {
+          if (tool.Kind != DesignTool.AddLine) {
             sb.AppendLine(TS.TranslateHtml("Double left click or use Escape key to end drawing path<br>"));
           }
         }

@@ -1,3 +1,4 @@
+using DesignTools;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements;
@@ -61,30 +62,30 @@ namespace App.Schematics
             // panel.
             if (m_diag != null)
             {
-                m_diag.ElementCommitted -= OnDiagElementCommitted;
+                m_diag.ElementFormatChanged -= OnDiagElementCommitted;
                 m_diag = null;
             }
 
-            m_parentView.SelectedElementChanged += OnParentViewSelectedElementChanged;
+            m_parentView.OnMapChanged += OnParentViewSelectedElementChanged;
         }
 
         void OnParentViewSelectedElementChanged(object sender, EventArgs e)
         {
-            LayerContainer diag = m_parentView.SelectedDiagWindow;
+            LayerContainer diag = m_parentView.SchematicMapControl;
             if (diag == null)
                 return;
 
             m_diag = diag;
             // Nothing unsubscribes here when the selection changes, so the same diagram can pick
             // up this handler more than once.
-            m_diag.ElementCommitted += OnDiagElementCommitted;
+            m_diag.ElementFormatChanged += OnDiagElementCommitted;
         }
 
-        void OnDiagElementCommitted(object sender, ElementEventArgs e)
+        void OnDiagElementCommitted(object sender, ElementFormatEventArgs e)
         {
             // Only commits that carry an ActionCommandFormat affect this panel. Other format
             // changes are ignored.
-            if (e.Element == null || e.ElementFormat is not ActionCommandFormat)
+            if (e.Element == null || e.ElementFormat is not LinkedItemFormat)
                 return;
 
             RefreshElement();
@@ -206,11 +207,11 @@ namespace App.Schematics
             // and up actions, and only RepeatedClick shows the repeat frequency.
             layoutItemSingleClickAction.Visibility = mouseActionMode == MouseActionMode.SingleClick ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
         
-            layoutItemMouseDownAction.Visibility = mouseActionMode is MouseActionMode.Drag or MouseActionMode.RepeatedClick
+            layoutItemMouseDownAction.Visibility = mouseActionMode is MouseActionMode.MouseUpMouseDown or MouseActionMode.RepeatedClick
                 ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always
                 : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
 
-            layoutItemMouseUpAction.Visibility = mouseActionMode is MouseActionMode.Drag or MouseActionMode.RepeatedClick
+            layoutItemMouseUpAction.Visibility = mouseActionMode is MouseActionMode.MouseUpMouseDown or MouseActionMode.RepeatedClick
                ? DevExpress.XtraLayout.Utils.LayoutVisibility.Always
                : DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
 
@@ -266,7 +267,7 @@ namespace App.Schematics
 
             // The command goes through History.Do so the format change can be undone. Without a
             // ParentView the change still stays on the details, but no undo step exists.
-            ParentView?.History.Do(new ElementFormatChangeCommand(m_details.VGDocument, element, (ElementFormat)originalFormat, (ElementFormat)updatedFormat));
+            ParentView?.History.Do(new ElementFormatCommand(m_details.VGDocument, element, (ElementFormat)originalFormat, (ElementFormat)updatedFormat));
 
             updatedFormat = null;
             originalFormat = null;

@@ -1,3 +1,4 @@
+using DesignTools;
 using System.ComponentModel;
 using IXLAVO.Integriti.Design.Elements;
 using IXLAVO.Integriti.VectorGraphics;
@@ -131,7 +132,7 @@ namespace App.Schematics
             // ParentView must be set before any edit reaches the grid. When the document is not a
             // SchematicElementMapper, no snapshot is taken, so the matching OnCellValueChanged
             // records no undo step.
-            if (!(ParentView.Document is SchematicElementMapper mapper))
+            if (!(ParentView.SchematicMapControl is SchematicElementMapper mapper))
             {
                 return;
             }
@@ -152,7 +153,7 @@ namespace App.Schematics
                 return;
             }
 
-            SchematicElementMapper mapper = ParentView.Document as SchematicElementMapper;
+            SchematicElementMapper mapper = ParentView.SchematicMapControl as SchematicElementMapper;
             if (mapper == null)
             {
                 return;
@@ -171,7 +172,7 @@ namespace App.Schematics
             // without a preceding OnCellValueChanging produces no undo step.
             if (formatAfterEdit != null && formatBeforeEdit != null)
             {
-                ParentView.History.Add(new ElementFormatChangeCommand(mapper, element, formatBeforeEdit, formatAfterEdit));
+                ParentView.History.Do(new ElementFormatCommand(mapper, element, formatBeforeEdit, formatAfterEdit));
             }
 
             // The snapshot is cleared so that a later change can never pair with an earlier edit's
@@ -229,7 +230,7 @@ namespace App.Schematics
                 return;
             }
 
-            SchematicElementMapper mapper = ParentView.Document as SchematicElementMapper;
+            SchematicElementMapper mapper = ParentView.SchematicMapControl as SchematicElementMapper;
 
             if (mapper == null)
             {
@@ -323,7 +324,7 @@ namespace App.Schematics
                 // describes the picture that was just loaded.
                 newFormat.ImageFormat = mapper.CreateImageFormat(bitmapElement, true);
 
-                ParentView.History.Add(new ElementFormatChangeCommand(mapper, element, oldFormat, newFormat));
+                ParentView.History.Do(new ElementFormatCommand(mapper, element, oldFormat, newFormat));
             }
         }
 

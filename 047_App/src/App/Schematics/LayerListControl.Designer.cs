@@ -55,23 +55,23 @@ namespace App.Schematics
         {
             switch (type)
             {
-                case ElementTypes.Rectangle:
+                case ElementTypes.RectangleShapeElement:
                     return 1;
-                case ElementTypes.Text:
+                case ElementTypes.LabelElement:
                     return 7;
-                case ElementTypes.Ellipse:
+                case ElementTypes.EllipseShapeElement:
                     return 2;
-                case ElementTypes.Line:
+                case ElementTypes.LineShapeElement:
                     return 3;
-                case ElementTypes.PolyLine:
+                case ElementTypes.MultiSegmentLineShapeElement:
                     return 4;
-                case ElementTypes.Icon:
+                case ElementTypes.IconElement:
                     return 6;
-                case ElementTypes.Freeform:
+                case ElementTypes.FreeFormShapeElement:
                     return 5;
-                case ElementTypes.Image:
+                case ElementTypes.BitmapElement:
                     return 8;
-                case ElementTypes.Group:
+                case ElementTypes.GroupElement:
                     return 9;
                 default:
                     return 0;

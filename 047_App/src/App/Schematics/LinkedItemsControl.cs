@@ -1,3 +1,4 @@
+using DesignTools;
 using DevExpress.Accessibility;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
@@ -173,7 +174,7 @@ namespace App.Schematics
             
             // Only a SchematicElementMapper is told to refresh the element; any other mapper is
             // left alone.
-            if (!(ParentView.ElementMapper is SchematicElementMapper mapper))
+            if (!(ParentView.SchematicMapControl is SchematicElementMapper mapper))
             {
                 return;
             }
@@ -196,7 +197,7 @@ namespace App.Schematics
             ApplyPresenterHistory();
             ChangeMultiItemElement(multiItemCheck.Checked);
             
-            if (!(ParentView.ElementMapper is SchematicElementMapper mapper))
+            if (!(ParentView.SchematicMapControl is SchematicElementMapper mapper))
             {
                 return;
             }
@@ -229,7 +230,7 @@ namespace App.Schematics
             {
                 objEdit.EditValue = null;
                 (linkedItemsBindingSource.Current as SchematicObjectInfo).AssociatedObject = null;
-                (ParentView.ElementMapper as SchematicElementMapper)?.OnElementAdded(element);
+                (ParentView.SchematicMapControl as SchematicElementMapper)?.OnElementAdded(element);
                 return;
             }
 
@@ -251,7 +252,7 @@ namespace App.Schematics
                 }
                 (linkedItemsBindingSource.Current as SchematicObjectInfo).AssociatedObject = objEdit.EditValue as DBObject;
 
-                (ParentView.ElementMapper as SchematicElementMapper)?.OnElementAdded(element);
+                (ParentView.SchematicMapControl as SchematicElementMapper)?.OnElementAdded(element);
             }
         }
 
@@ -360,7 +361,7 @@ namespace App.Schematics
         private void ApplyPresenterHistory()
         {
             updatedFormat = SchematicDetails.GetLinkedItemUpdateFormat();
-            ParentView.History.ExecuteCommand(new ElementFormatChangeCommand(SchematicDetails.VGDocument, Element2, originalFormat , updatedFormat));
+            ParentView.History.Do(new ElementFormatCommand(SchematicDetails.VGDocument, Element2, originalFormat , updatedFormat));
         }
 
         protected override void Dispose(bool disposing)

@@ -17,7 +17,8 @@ using DevExpress.XtraEditors.Repository;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Design.Elements;
 using IXLAVO.Integriti.VectorGraphics;
-using IXLAVO.Integriti.VectorGraphics.Formats.ApplicationFormat;
+using static IXLAVO.Integriti.VectorGraphics.Formats.ApplicationFormat;
+using DesignTools;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 
@@ -74,7 +75,7 @@ namespace App.Schematics
         public class SelectionChangedEventArgs2 : EventArgs
         {
             private List<Element> m_currentSelection;
-            private MapSelection m_currentTool;
+            private VectorTool m_currentTool;
             private SchematicMap m_currentMap;
 
             public SelectionChangedEventArgs2()
@@ -82,7 +83,7 @@ namespace App.Schematics
             }
 
             public List<Element> CurrentSelection { get => m_currentSelection; set => m_currentSelection = value; }
-            public MapSelection CurrentTool { get => m_currentTool; set => m_currentTool = value; }
+            public VectorTool CurrentTool { get => m_currentTool; set => m_currentTool = value; }
             public SchematicMap CurrentMap { get => m_currentMap; set => m_currentMap = value; }
         }
         // ##### Event to be delegated to the consuming classes #####  
@@ -96,9 +97,9 @@ namespace App.Schematics
             var args = new SelectionChangedEventArgs2();
             // An empty list is substituted whenever there is no container, selection or element
             // set, so subscribers never receive null.
-            args.CurrentSelection = m_vgMapEditingWorkspace.LayerContainer?.Selection?.Elements?.ToList() ?? new List<Element>();
+            args.CurrentSelection = m_vgMapEditingWorkspace.SchematicMapControl?.Selection?.Elements?.ToList() ?? new List<Element>();
             args.CurrentTool = m_vgMapEditingWorkspace.ActiveTool;
-            args.CurrentMap = m_currentContainer?.Map;
+            args.CurrentMap = m_currentContainer?.CurrentSchematic;
 
             // Invoke blocks until the handlers run on the UI thread, so subscribers always receive
             // the event there, whichever thread raised the change.
@@ -127,13 +128,13 @@ namespace App.Schematics
             }
 
             m_vgMapEditingWorkspace.VectorGraphicsManager.BrowserReady += VectorGraphicsManager_BrowserReady;
-            m_vgMapEditingWorkspace.ActiveToolChanged += VgManager_ActiveToolChanged;
-            m_vgMapEditingWorkspace.History.HistoryChanged += History_HistoryChanged;
+            m_vgMapEditingWorkspace.ToolChanged += VgManager_ActiveToolChanged;
+            m_vgMapEditingWorkspace.History.Changed += History_HistoryChanged;
             m_vgMapEditingWorkspace.VectorGraphicsManager.ZoomUpdate += OnZoomChangedEvent;
-            m_vgMapEditingWorkspace.SelectionChanged += VgManager_SelectionChanged;
-            m_vgMapEditingWorkspace.TabElementsSelected += OnTabElementsSelected;
+            m_vgMapEditingWorkspace.OnObjectDoubleClicked += VgManager_SelectionChanged;
+            m_vgMapEditingWorkspace.ElementsTabRequested += OnTabElementsSelected;
             m_vgMapEditingWorkspace.VectorGraphicsManager.MouseMove += VgManager_MouseMove;
-            m_vgMapEditingWorkspace.MapUpdateReceived += VgManager_MapGet;
+            m_vgMapEditingWorkspace.OnMapChanged += VgManager_MapGet;
 
             // The checkbox starts from the workspace's current setting, which the designer sets to
             // true.
@@ -176,24 +177,24 @@ namespace App.Schematics
             // A new map invalidates whatever element the panels were showing, so all three are
             // cleared before the container changes.
             m_ctlElementProperties.SetElement(null);
-            m_ctlElementLinkedItems.SetElement(null);
+            m_ctlElementLinkedItems.LoadElement(null);
             m_ctlElementActionAndCommand.SetElement(null);
 
             // Unhook the previous container before switching, so a container that is no longer
             // current cannot keep driving commits into the properties panel.
             if (m_currentContainer != null)
             {
-                m_currentContainer.ElementChanged -= LayerContainer_ElementChanged;
+                m_currentContainer.ElementFormatChanged -= LayerContainer_ElementChanged;
             }
 
-            var layerContainer = m_vgMapEditingWorkspace.LayerContainer;
+            var layerContainer = m_vgMapEditingWorkspace.SchematicMapControl;
             // With no map loaded the editor keeps no container reference, and
             // LayerContainer_ElementChanged is left attached to none.
             if (layerContainer == null)
             {
                 if (m_currentContainer != null)
                 {
-                    m_currentContainer.ElementChanged -= LayerContainer_ElementChanged;
+                    m_currentContainer.ElementFormatChanged -= LayerContainer_ElementChanged;
                 }
 
                 m_currentContainer = null;
@@ -201,12 +202,12 @@ namespace App.Schematics
             }
 
             m_currentContainer = layerContainer;
-            m_currentContainer.ElementChanged += LayerContainer_ElementChanged;
+            m_currentContainer.ElementFormatChanged += LayerContainer_ElementChanged;
         }
 
         private void VectorGraphicsManager_BrowserReady(object sender, EventArgs e)
         {
-            m_vgMapEditingWorkspace.SelectTool(m_vgMapEditingWorkspace.GetDefaultToolType());
+            m_vgMapEditingWorkspace.ActivateTool(m_vgMapEditingWorkspace.GetDefaultToolType());
         }
 
         private void History_HistoryChanged(object sender, EventArgs e)
@@ -233,7 +234,7 @@ namespace App.Schematics
         private void InitToolbar()
         {
             ImageCollection imageCollection = new ImageCollection();
-            foreach (MapSelection toolData in m_vgMapEditingWorkspace.Tools)
+            foreach (VectorTool toolData in m_vgMapEditingWorkspace.Tools)
             {
                 // The image index returned here ties each button to its icon. The collection is
                 // assigned to the bar manager only after every tool has been added.
@@ -257,16 +258,16 @@ namespace App.Schematics
             ActionHelpers.PopulateEnumItems(m_repoItemCboTooltip, typeof(ShowTooltips));
             // The combos are filled before their values are set, so the current mode matches an
             // existing item.
-            m_barEditItemTooltip.EditValue = m_vgMapEditingWorkspace.ToolTipShowMode;
+            m_barEditItemTooltip.EditValue = m_vgMapEditingWorkspace.TooltipMode;
             ActionHelpers.PopulateEnumItems(m_repoItemCboShowFov, typeof(ShowFovs));
-            m_barEditItemShowFov.EditValue = m_vgMapEditingWorkspace.FovShowMode;
+            m_barEditItemShowFov.EditValue = m_vgMapEditingWorkspace.FovMode;
         }
 
         private void BarItem_ItemClick(object sender, ItemClickEventArgs e)
         {
             // Tool selection currently acts more like a toggle, so ignore ItemClick if button was unpressed
             if (e.Item.Tag is ToolInfo toolInfo && e.Item is BarButtonItem barButtonItem && barButtonItem.Down)
-                m_vgMapEditingWorkspace.SelectTool(toolInfo.ToolType);
+                m_vgMapEditingWorkspace.ActivateTool(toolInfo.ToolType);
         }
 
         internal void SetSchematic(SchematicMap schematicMapFromTechList)
@@ -285,7 +286,7 @@ namespace App.Schematics
 
         public void ReloadView()
         {
-            m_vgMapEditingWorkspace.LayerContainer?.ReloadView();
+            m_vgMapEditingWorkspace.SchematicMapControl?.ReloadView();
         }
 
         private void VgManager_SelectionChanged(object sender, EventArgs e)
@@ -295,15 +296,15 @@ namespace App.Schematics
             SchematicSelection selection = sender as SchematicSelection;
             SelectionChangedEvent();
             var elements = selection.Elements;
-            OnTabElementsSelected(elements, BrowserHostedControl.TabElementsEventArgs.ElementTabPage.Properties);
+            OnTabElementsSelected(elements, VectorDocumentViewBase.TabbedElementsArgs.ElementTabKind.FirstTab);
         }
 
-        private void OnTabElementsSelected(object sender, BrowserHostedControl.TabElementsEventArgs e)
+        private void OnTabElementsSelected(object sender, VectorDocumentViewBase.TabbedElementsArgs e)
         {
             OnTabElementsSelected(e.Elements, e.TabPage);
         }
 
-        private void OnTabElementsSelected(IEnumerable<Element> elements, BrowserHostedControl.TabElementsEventArgs.ElementTabPage tabPage)
+        private void OnTabElementsSelected(IEnumerable<Element> elements, VectorDocumentViewBase.TabbedElementsArgs.ElementTabKind tabPage)
         {
             // Group elements are dropped, and the panels get an element only when exactly one
             // non-group element is selected. Zero, or two or more, clears them to null.
@@ -311,10 +312,10 @@ namespace App.Schematics
             Element singleElement = nonGroupElements.Count() == 1 ? nonGroupElements.First() : null;
             m_ctlElementProperties.SetElement(singleElement);
             m_ctlElementActionAndCommand.SetElement(singleElement);
-            m_ctlElementLinkedItems.SetElement(singleElement);
+            m_ctlElementLinkedItems.LoadElement(singleElement);
         }
 
-        private void LayerContainer_ElementChanged(object sender, ElementEventArgs e)
+        private void LayerContainer_ElementChanged(object sender, ElementFormatEventArgs e)
         {
             // Only changes to the element shown in the properties panel need committing. Changes
             // to other elements in the container are ignored.
@@ -369,12 +370,12 @@ namespace App.Schematics
         {
             // These toggles only simulate dynamic size and visibility while editing. They do
             // nothing when no map is loaded.
-            m_vgMapEditingWorkspace.LayerContainer?.ToggleSimulatedDynamicSizeBehaviour(((BarCheckItem)sender).Checked);
+            m_vgMapEditingWorkspace.SchematicMapControl?.SetElementDynamicSize(((BarCheckItem)sender).Checked);
         }
 
         private void m_barCheckItemDynamicVisibility_CheckedChanged(object sender, ItemClickEventArgs e)
         {
-            m_vgMapEditingWorkspace.LayerContainer?.ToggleSimulatedDynamicVisibilityBehaviour(((BarCheckItem)sender).Checked);
+            m_vgMapEditingWorkspace.SchematicMapControl?.SetElementDynamicVisibility(((BarCheckItem)sender).Checked);
         }
 
         /// <summary>
@@ -471,7 +472,7 @@ namespace App.Schematics
             // SelectedIndex is -1 when nothing is chosen. The combo items are filled from the
             // ShowTooltips enum, so the item value casts back to it.
             if (toolTip.SelectedIndex >= 0)
-                m_vgMapEditingWorkspace.SetToolTipShowMode((ShowTooltips)((ImageComboBoxItem)toolTip.SelectedItem).Value);
+                m_vgMapEditingWorkspace.SetTooltipMode((ShowTooltips)((ImageComboBoxItem)toolTip.SelectedItem).Value);
         }
 
         private void m_repoItemCboShowFov_EditValueChanged(object sender, EventArgs e)
@@ -479,7 +480,7 @@ namespace App.Schematics
             ImageComboBoxEdit fov = sender as ImageComboBoxEdit;
             // Same rule as the tooltip combo, here using the ShowFovs enum.
             if (fov.SelectedIndex >= 0)
-                m_vgMapEditingWorkspace.SetFovShowMode((ShowFovs)((ImageComboBoxItem)fov.SelectedItem).Value);
+                m_vgMapEditingWorkspace.SetFovMode((ShowFovs)((ImageComboBoxItem)fov.SelectedItem).Value);
         }
 
 
@@ -487,32 +488,32 @@ namespace App.Schematics
 
         private void btnAlignLeft_ItemClick(object sender, ItemClickEventArgs e)
         {
-            AlignElements(AlignmentActions.AlignmentKind.Left);
+            AlignElements(ElementLayout.AlignmentEdge.Left);
         }
 
         private void btnAlignCenter_ItemClick(object sender, ItemClickEventArgs e)
         {
-            AlignElements(AlignmentActions.AlignmentKind.Center);
+            AlignElements(ElementLayout.AlignmentEdge.HorizontalCenter);
         }
 
         private void btnAlignRight_ItemClick(object sender, ItemClickEventArgs e)
         {
-            AlignElements(AlignmentActions.AlignmentKind.Right);
+            AlignElements(ElementLayout.AlignmentEdge.Right);
         }
 
         private void btnAlignTop_ItemClick(object sender, ItemClickEventArgs e)
         {
-            AlignElements(AlignmentActions.AlignmentKind.Top);
+            AlignElements(ElementLayout.AlignmentEdge.Top);
         }
 
         private void btnAlignMiddle_ItemClick(object sender, ItemClickEventArgs e)
         {
-            AlignElements(AlignmentActions.AlignmentKind.Middle);
+            AlignElements(ElementLayout.AlignmentEdge.VerticalCenter);
         }
 
         private void btnAlignBottom_ItemClick(object sender, ItemClickEventArgs e)
         {
-            AlignElements(AlignmentActions.AlignmentKind.Bottom);
+            AlignElements(ElementLayout.AlignmentEdge.Bottom);
         }
 
         private void btnDistributeHorizontally_ItemClick(object sender, ItemClickEventArgs e)
@@ -530,14 +531,14 @@ namespace App.Schematics
         /// The type of alignment that will be done on selected elements.
         /// </summary>
         /// <param name="alignmentKind"></param>
-        private void AlignElements(AlignmentActions.AlignmentKind alignmentKind)
+        private void AlignElements(ElementLayout.AlignmentEdge alignmentKind)
         {
-            new AlignmentCommand(alignmentKind).Execute(m_vgMapEditingWorkspace);
+            new MoveElementsCommand(alignmentKind).Execute(m_vgMapEditingWorkspace);
         }
 
         public void ApplyElementChanges()
         {
-            m_vgMapEditingWorkspace.LayerContainer?.ApplyElementChanges();
+            m_vgMapEditingWorkspace.SchematicMapControl?.SerializeToMapData();
         }
 
         private void btnUndo_ItemClick(object sender, ItemClickEventArgs e)
@@ -728,7 +729,7 @@ namespace App.Schematics
             this.panelContainer2 = new DockPanel();
             this.m_dockPanelElementList = new DockPanel();
             this.controlContainer2 = new ControlContainer();
-            this.m_elementList = new ElementListControl();
+            this.m_elementList = new VectorGraphicsElementsList();
             this.panelContainer1 = new DockPanel();
             this.m_dockPanelElementProperty = new DockPanel();
             this.controlContainer3 = new ControlContainer();
@@ -1666,7 +1667,7 @@ namespace App.Schematics
         private BarButtonItem barButtonUndo;
         private BarButtonItem barButtonRedo;
         private LayerListControl m_ctlLayerList;
-        private ElementListControl m_elementList;
+        private VectorGraphicsElementsList m_elementList;
         private Bar barStatus;
         private BarStaticItem barStatusMouse;
         private BarStaticItem barStaticItem1;

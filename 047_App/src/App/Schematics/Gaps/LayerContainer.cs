@@ -92,6 +92,9 @@ namespace App.Schematics
         {
         }
 
+        /// <summary>Builds the map's view again (what <see cref="InitializeMapState"/> does for a newly set map).</summary>
+        public void ReloadView() => InitializeMapState();
+
         public virtual void RefreshLayers()
         {
         }
