@@ -1,3 +1,4 @@
+using DesignTools;
 using IXLAVO.Integriti.Client.UI.Modules.Schematics;
 using IXLAVO.Integriti.Client.UI.RepositoryItems;
 using IXLAVO.Integriti.DbObjects;
@@ -84,7 +85,7 @@ namespace App.Schematics
         private void ConnectEvents_Remove()
         {
             if (m_document == null) return;
-            m_document.Initialised -= m_entityController_Initialised;
+            m_document.OnMapChanged -= m_entityController_Initialised;
         }
 
         /// <summary>
@@ -96,13 +97,13 @@ namespace App.Schematics
          
             if (m_schematicRepo != null)
             {
-                m_schematicRepo.LayerPropertyUpdated -= m_schematicRepo_LayerPropertyUpdated;
-                m_schematicRepo.LayerPropertyListUpdated -= m_schematicRepo_LayerPropertyListUpdated;
+                m_schematicRepo.LayerPropertiesChanged -= m_schematicRepo_LayerPropertyUpdated;
+                m_schematicRepo.LayersChanged -= m_schematicRepo_LayerPropertyListUpdated;
                 m_schematicRepo = null;
             }
 
             // when the schematic repository is first loaded we can rebuild all our stuff
-            m_document.Initialised += m_entityController_Initialised;
+            m_document.OnMapChanged += m_entityController_Initialised;
         }
 
         /// <summary>
@@ -114,8 +115,8 @@ namespace App.Schematics
             if (schematicRepo == null) return;
 
             m_schematicRepo = schematicRepo;
-            m_schematicRepo.LayerPropertyUpdated += m_schematicRepo_LayerPropertyUpdated;
-            m_schematicRepo.LayerPropertyListUpdated += m_schematicRepo_LayerPropertyListUpdated;
+            m_schematicRepo.LayerPropertiesChanged += m_schematicRepo_LayerPropertyUpdated;
+            m_schematicRepo.LayersChanged += m_schematicRepo_LayerPropertyListUpdated;
         }
 
         /// <summary>
@@ -123,7 +124,7 @@ namespace App.Schematics
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void m_schematicRepo_LayerPropertyUpdated(object sender, LayerContainer.LayerChangedEventArgs e)
+        private void m_schematicRepo_LayerPropertyUpdated(object sender, LayerContainer.LayerPropertiesChangedEventArgs e)
         {
 
             if (InvokeRequired)
@@ -136,7 +137,7 @@ namespace App.Schematics
                 {
                     linkedItemsView.RefreshData();
 
-                    int modIndex = m_schematicRepo.LayerInfoList.FindIndex(x => x.ID == e.LayerInfo.ID);
+                    int modIndex = m_schematicRepo.Layers.FindIndex(x => x.ID == e.LayerInfo.ID);
                     if (modIndex < 0) return;
 
                     // update our row selections
@@ -174,7 +175,7 @@ namespace App.Schematics
             LayerContainer schematicRepo = m_document.SchematicRepository;
             if (schematicRepo == null) return;
 
-            BindingList<SchematicLayerInfo> layerInfos = new BindingList<SchematicLayerInfo>(new ListAdapter<LayerInfo, SchematicLayerInfo>(schematicRepo.LayerInfoList));
+            BindingList<SchematicLayerInfo> layerInfos = new BindingList<SchematicLayerInfo>(new ListAdapter<LayerInfo, SchematicLayerInfo>(schematicRepo.Layers));
             
             m_schematicLayerInfosBindingSource.DataSource = layerInfos;
         }
@@ -195,7 +196,7 @@ namespace App.Schematics
                 PreviewVisibility = true
             };
 
-            new AddLayerCommand(newLayer).AddCommandAndExecute(Document);
+            new RemoveFromLayerAction(newLayer).Execute(Document);
 
             linkedItemsView.RefreshData();
             UpdateButtonsEnabled();
@@ -208,7 +209,7 @@ namespace App.Schematics
         private int GetNextAvailableLayerPosition()
         {
             int index = 0;
-            while (m_document.SchematicRepository.LayerInfoList.Any(x => x.ID == index)) index += 1;
+            while (m_document.SchematicRepository.Layers.Any(x => x.ID == index)) index += 1;
             return index;
         }
 
@@ -226,7 +227,7 @@ namespace App.Schematics
 
             if (si != null)
             {
-                new RemoveLayerCommand(si).AddCommandAndExecute(Document);
+                new AddToLayerAction2(si).Execute(Document);
             }
 
             linkedItemsView.RefreshData();
@@ -278,7 +279,7 @@ namespace App.Schematics
             if (element != null)
             {
                 // highlight the element
-                m_schematicRepo.CmpHighlightItemInList(element, m_elementEditorLayout);
+                m_schematicRepo.ZoomToElement(element, m_elementEditorLayout);
             }
         }
 
@@ -308,7 +309,7 @@ namespace App.Schematics
 
                 LayerFormat newLayerFormat = new LayerFormat() { Name = layer.Name };
 
-                ModifyLayer(new LayerFormatChangeCommand(m_schematicRepo, layer, m_defaultLayerFormat, newLayerFormat));
+                ModifyLayer(new LayerVisibilityCommand(m_schematicRepo, layer, m_defaultLayerFormat, newLayerFormat));
             }
         }
 
@@ -331,7 +332,7 @@ namespace App.Schematics
 
             LayerLinkEdit newLayerFormat = new LayerLinkEdit() { Name = layer.Name, AssociatedLayerItem = new LayerLinkEdit.LayerItemReference(layer.AssociatedLayerTypedId) };
 
-            ModifyLayer(new LayerFormatChangeCommand(m_schematicRepo, layer, oldLayerFormat, newLayerFormat));
+            ModifyLayer(new LayerVisibilityCommand(m_schematicRepo, layer, oldLayerFormat, newLayerFormat));
         }
 
         private void m_CheckEditDefaultVisibility_CheckedChanged(object sender, EventArgs e)
@@ -346,7 +347,7 @@ namespace App.Schematics
 
             LayerFormat newLayerFormat = new LayerFormat() { DefaultVisibility = layer.Visible };
 
-            ModifyLayer(new LayerFormatChangeCommand(m_schematicRepo, layer, oldLayerFormat, newLayerFormat));
+            ModifyLayer(new LayerVisibilityCommand(m_schematicRepo, layer, oldLayerFormat, newLayerFormat));
 
         }
 
@@ -358,7 +359,7 @@ namespace App.Schematics
 
             SchematicLayerInfo layer = linkedItemsView.GetFocusedRow() as SchematicLayerInfo;
 
-            m_schematicRepo.ModifyLayer(layer, new LayerFormat() { IsVisible = (bool)checkEdit.EditValue });
+            m_schematicRepo.UpdateLayer(layer, new LayerFormat() { IsVisible = (bool)checkEdit.EditValue });
             
             linkedItemsView.CloseEditor();
         }
@@ -407,7 +408,7 @@ namespace App.Schematics
                 LayerFormat oldReOrder = new LayerFormat() { Index = indexToRemove };
                 LayerFormat newReOrder = new LayerFormat() { Index = indexToAdd };
 
-                ModifyLayer(new LayerFormatChangeCommand(m_schematicRepo, item, oldReOrder, newReOrder));
+                ModifyLayer(new LayerVisibilityCommand(m_schematicRepo, item, oldReOrder, newReOrder));
 
                 m_schematicLayerInfosBindingSource.RemoveAt(indexToRemove);
                 m_schematicLayerInfosBindingSource.Insert(indexToAdd, row);
@@ -416,9 +417,9 @@ namespace App.Schematics
             }
         }
 
-        private void ModifyLayer(LayerFormatChangeCommand command)
+        private void ModifyLayer(LayerVisibilityCommand command)
         {
-            m_document.History.AddAndExecute(command);
+            m_document.History.Do(command);
         }
 
         private void m_gridView_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)

@@ -1,3 +1,4 @@
+using DesignTools;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -30,7 +31,7 @@ namespace App.Schematics
         {
             InitializeComponent();
             propertyGridControl1.CustomRepositoryEditor += new EventHandler<CustomRepositoryEditorEventArgs>(propertyGridControl1_CustomRepositoryEditor);
-            propertyGridControl1.RowChanged += new EventHandler<RowChangedEventArgs>(propertyGridControl1_RowChanged);
+            propertyGridControl1.RowChanged += propertyGridControl1_RowChanged;
             propertyGridControl1.CellValueChanged += new EventHandler<CellValueChangedEventArgs>(propertyGridControl1_CellValueChanged);
             propertyGridControl1.CellValueChanging += new EventHandler<DevExpress.XtraVerticalGrid.Events.CellValueChangedEventArgs>(propertyGridControl1_CellValueChanging);
             propertyGridControl1.RowVisible += new EventHandler<RowVisibleEventArgs>(propertyGridControl1_OnRowVisible);
@@ -56,7 +57,7 @@ namespace App.Schematics
         {
             if (m_MapInteraction == null)
                 return;
-            m_MapInteraction.PresenterChanged -= MapInteraction_PresenterChanged;
+            m_MapInteraction.OnMapChanged -= MapInteraction_PresenterChanged;
         }
 
         private void SubscribeToMapInteraction()
@@ -67,23 +68,23 @@ namespace App.Schematics
             // longer drives this panel. The new presenter is attached when PresenterChanged fires.
             if (m_MapPresenter != null)
             {
-                m_MapPresenter.FormatChanged -= Presenter_FormatChanged;
+                m_MapPresenter.MapFormatChanged -= Presenter_FormatChanged;
                 m_MapPresenter = null;
             }
 
-            m_MapInteraction.PresenterChanged += MapInteraction_PresenterChanged;
+            m_MapInteraction.OnMapChanged += MapInteraction_PresenterChanged;
         }
 
         private void MapInteraction_PresenterChanged(object sender, EventArgs e)
         {
-            LayerContainer presenter = m_MapInteraction.MapPresenter;
+            LayerContainer presenter = m_MapInteraction.SchematicMapControl;
             // A null presenter leaves the previous map and its subscription in place.
             if (presenter == null)
                 return;
 
             m_MapPresenter = presenter;
-            m_MapPresenter.FormatChanged += Presenter_FormatChanged;
-            schematicMap = m_MapPresenter.Model;
+            m_MapPresenter.MapFormatChanged += Presenter_FormatChanged;
+            schematicMap = m_MapPresenter.CurrentSchematic;
             refreshImageSize();
             propertyGridControl1.SelectedObject = schematicMap;
         }
@@ -161,7 +162,7 @@ namespace App.Schematics
             // Presenter_FormatChanged ignore that echo so the grid is not refreshed in the middle
             // of the edit.
             _ignorePropertyChanges = true;
-            Editor.History.AddActionStep(new FormatChangeCommand(m_MapPresenter, mapFormatOld, mapFormatNew));
+            Editor.History.Do(new MapVisibilityCommand(m_MapPresenter, mapFormatOld, mapFormatNew));
             _ignorePropertyChanges = false;
         }
 
@@ -215,15 +216,15 @@ namespace App.Schematics
                     format = new MapFormat() { GridFormat = new GridFormat() { SelectedGridLineColor = schematicMap.SelectedGridLineColor, HTMLSelectedGridLineColor = ConvertColor.ToRGBA(schematicMap.SelectedGridLineColor) } };
                     break;
                 case "ElementPresenter":
-                    format = new ElementFormat2() { ElementPresenterItemUpdate = new ElementFormat2.ElementPresenterUpdate() { ElementPresenter = schematicMap.ElementPresenter } };
+                    format = new SchematicMapFormat() { ElementPresenterItemUpdate = new SchematicMapFormat.ElementPresenterUpdate() { ElementPresenter = schematicMap.ElementPresenter } };
                     break;
                 case "DefaultTextFont":
                     // A new Font is built here, so the format holds its own instance rather than
                     // the model's font object.
-                    format = new ElementFormat2() { DefaultTextFont = new Font(schematicMap.DefaultTextFont, schematicMap.DefaultTextFont.Style) };
+                    format = new SchematicMapFormat() { DefaultTextFont = new Font(schematicMap.DefaultTextFont, schematicMap.DefaultTextFont.Style) };
                     break;
                 case "AlertSize":
-                    format = new ElementFormat2() { AlertSize = schematicMap.AlertSize };
+                    format = new SchematicMapFormat() { AlertSize = schematicMap.AlertSize };
                     break;
                 case "FovOutlineColor":
                 case "FovOpacity":
@@ -235,7 +236,7 @@ namespace App.Schematics
                         FovShapeFormat = new ShapeFormat()
                         {
                             IsStrokeEnabled = schematicMap.FovDrawOutline,
-                            StrokeWidth = schematicMap.FovOutlineThickness,
+                            StrokeWidth = (int)schematicMap.FovOutlineThickness,
                             StrokeColor = schematicMap.FovOutlineColor,
                             HTMLStrokeColor = ConvertColor.ToRGBA(schematicMap.FovOutlineColor),
                             FillColor = schematicMap.FovInteriorColor,
@@ -275,14 +276,14 @@ namespace App.Schematics
 
                 // The "before" and "after" formats are both read from the presenter, on each side
                 // of clearing the image. That way undo restores exactly what the presenter held.
-                mapFormatOld = new MapFormat() { BackgroundImageFormat = m_MapPresenter.GetBackgroundImageFormat() };
+                mapFormatOld = new MapFormat() { BackgroundImageFormat = m_MapPresenter.CreateImageFormat() };
                 schematicMap.BackgroundImage = null;
-                mapFormatNew = new MapFormat() { BackgroundImageFormat = m_MapPresenter.GetBackgroundImageFormat() };
+                mapFormatNew = new MapFormat() { BackgroundImageFormat = m_MapPresenter.CreateImageFormat() };
                 refreshImageSize();
                 propertyGridControl1.UpdateData();
 
                 _ignorePropertyChanges = true;
-                Editor.History.AddActionStep(new FormatChangeCommand(m_MapPresenter, mapFormatOld, mapFormatNew));
+                Editor.History.Do(new MapVisibilityCommand(m_MapPresenter, mapFormatOld, mapFormatNew));
                 _ignorePropertyChanges = false;
             }
 
@@ -338,7 +339,7 @@ namespace App.Schematics
                 {
                     // The "before" state includes Size, because loading an image also changes the
                     // height. Undo then restores both the image and the size.
-                    mapFormatOld = new MapFormat() { Size = new VGVec2D((double)schematicMap.Width, (double)schematicMap.Height), BackgroundImageFormat = m_MapPresenter.GetBackgroundImageFormat() };
+                    mapFormatOld = new MapFormat() { Size = new VGVec2D((double)schematicMap.Width, (double)schematicMap.Height), BackgroundImageFormat = m_MapPresenter.CreateImageFormat() };
 
                     string path = dlg.FileName;
                     double width, height;
@@ -373,7 +374,7 @@ namespace App.Schematics
 
                     schematicMap.Height = (int)(schematicMap.Width * ratio);
 
-                    mapFormatNew = new MapFormat() { Size = new VGVec2D((double)schematicMap.Width, (double)schematicMap.Height), BackgroundImageFormat = m_MapPresenter.GetBackgroundImageFormat() };
+                    mapFormatNew = new MapFormat() { Size = new VGVec2D((double)schematicMap.Width, (double)schematicMap.Height), BackgroundImageFormat = m_MapPresenter.CreateImageFormat() };
                 }
                 catch (Exception ex)
                 {
@@ -384,7 +385,7 @@ namespace App.Schematics
                 refreshImageSize();
                 propertyGridControl1.UpdateData();
                 _ignorePropertyChanges = true;
-                Editor.History.AddActionStep(new FormatChangeCommand(m_MapPresenter, mapFormatOld, mapFormatNew));
+                Editor.History.Do(new MapVisibilityCommand(m_MapPresenter, mapFormatOld, mapFormatNew));
                 _ignorePropertyChanges = false;
             }
         }

@@ -24,6 +24,9 @@ namespace App.Schematics
 
         public SchematicDocument ElementsManager => CurrentDocument;
 
+        /// <summary>The current map document as the map screens' document type.</summary>
+        public LayerContainer SchematicRepository => CurrentDocument as LayerContainer;
+
         /// <summary>The map documents the view holds.</summary>
         public System.Collections.Generic.IEnumerable<LayerContainer> Content => System.Linq.Enumerable.OfType<LayerContainer>(Documents);
 
