@@ -432,6 +432,10 @@ namespace App.Schematics
         {
             return CheckUserCards();
         }
+
+        SaveResult IHighlightable.GetMarginOptions() => SaveUser();
+
+        SaveResult IHighlightable.GetPaddingOptions() => SkipSave();
         #endregion
     }
 }
