@@ -28,10 +28,10 @@ namespace Singletons
             this.jsonSerializerSettings = new JsonSerializerSettings();
             // The contract resolver is keyed to the portal version and is used for every request
             // body and response body, so the serialized field names follow the configured portal.
-            jsonSerializerSettings.ContractResolver = new PortalVersionContractResolver(hidCloudSettings.IntegritiHidPortalVersion);
+            jsonSerializerSettings.ContractResolver = new PortalVersionContractResolver(hidCloudSettings.ClientPortalVersion);
             // Endpoint paths are appended directly to this base with no separator, e.g. "users" or
             // "credential-containers/5", so HidOrganisationPath must end in a slash.
-            this.hidRelativeUri = hidCloudSettings.HIDUri + "/api/" + hidCloudSettings.HidOrganisationPath;
+            this.hidRelativeUri = hidCloudSettings.RequestEndpoint + "/" + hidCloudSettings.CustomerId + "/";
         }
 
         /// <summary>
@@ -51,14 +51,14 @@ namespace Singletons
         /// </summary>
         private void Login()
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(hidCloudSettings.HIDAuthUri);
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(hidCloudSettings.AuthenticationEndpoint);
             request.Method = HttpMethod.Post.Method;
             request.ContentType = "application/json;charset=UTF-8";
             request.Accept = "application/json";
             // The body is built by string concatenation, so the ID and secret are inserted without
             // JSON escaping; a quote or backslash in either would produce invalid JSON.
-            string postData = "{\"grant_type\":\"" + HIDMobileCredentialSettings.HidAuthGrantType + "\",\"client_id\":\"" + hidCloudSettings.HidEnterprisePhysicalId
-                              + "\",\"client_secret\":\"" + hidCloudSettings.HidEnterpriseEncodedSecret + "\"}";
+            string postData = "{\"grant_type\":\"" + HIDMobileCredentialSettings.HidAuthGrantType + "\",\"client_id\":\"" + hidCloudSettings.ClientId
+                              + "\",\"client_secret\":\"" + hidCloudSettings.ClientSecret + "\"}";
             WriteRequest(request, postData);
 
             using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
@@ -88,14 +88,14 @@ namespace Singletons
                 request.Headers.Add("Authorization", hidAuthentication.token_type + " " + hidAuthentication.access_token);
                 // The media type embeds the portal version enum name, and must match the version
                 // the contract resolver serializes for.
-                request.ContentType = "application/vnd.hid." + hidCloudSettings.IntegritiHidPortalVersion.ToString() + "+json;charset=UTF-8";
+                request.ContentType = "application/vnd.hid." + hidCloudSettings.ClientPortalVersion.ToString() + "+json;charset=UTF-8";
                 request.Accept = "application/json";
                 // Portal versions other than V1 require organisation and application identifiers
                 // on every call.
-                if (hidCloudSettings.IntegritiHidPortalVersion != HIDPortalVersion.PortalV1)
+                if (hidCloudSettings.ClientPortalVersion != HIDPortalVersion.SecureIdentityServices)
                 {
-                    request.Headers.Add("Organization-ID", hidCloudSettings.HIDPortalV2OrganisationID);
-                    request.Headers.Add("Application-ID", hidCloudSettings.HIDPortalV2ApplicationID);
+                    request.Headers.Add("Organization-ID", hidCloudSettings.CustomerId);
+                    request.Headers.Add("Application-ID", hidCloudSettings.ApplicationID);
                 }
                 if (jsonData != null)
                 {
@@ -140,10 +140,10 @@ namespace Singletons
                         ScimError scimError = Newtonsoft.Json.JsonConvert.DeserializeObject<ScimError>(ExtractRespondPayloadAsJsonString(failedResponse));
                         // A Status of 0 means the body did not carry a SCIM error, so the HTTP
                         // status is reported instead.
-                        if (scimError != null && scimError.Status != 0)
+                        if (scimError != null && scimError.status != 0)
                         {
                             errorMessage = string.Format("HID Host responded with: {0}, Code {1}, Error: {2}",
-                            scimError.Detail, scimError.Status, scimError.ScimType);
+                            scimError.detail, scimError.status, scimError.scimType);
                         }
                         else
                         {
@@ -181,9 +181,9 @@ namespace Singletons
                 ListResponse responseCount = httpListFunction();
                 // ResultSetCount, not the length of Resources, drives termination, so the two must
                 // agree for the result list to match the total.
-                totalCnt += responseCount.ResultSetCount;
-                totalPossibleCnt = responseCount.TotalCount;
-                resources.AddRange(responseCount.Resources);
+                totalCnt += responseCount.ItemsPerPage;
+                totalPossibleCnt = responseCount.TotalResults;
+                resources.AddRange(responseCount.GetResources());
             }
             while (totalCnt < totalPossibleCnt);
             return resources;
@@ -210,15 +210,15 @@ namespace Singletons
         public UserResource FindUser(string employeeID, string emailAddress, string[] attributes)
         {
             SearchRequest filter = new SearchRequest();
-            filter.attributes = attributes;
+            filter.Attributes = attributes;
             // The values are placed inside quoted filter terms without escaping, so a double quote
             // in either value changes the query.
-            filter.query = "employeeId eq \"" + employeeID + "\" and emails.value eq \"" + emailAddress + "\"";
+            filter.Filter = "employeeId eq \"" + employeeID + "\" and emails.value eq \"" + emailAddress + "\"";
             // Only the first match is requested and returned; further users matching both fields
             // are ignored.
-            filter.count = 1; // we are expecting a single match
+            filter.Count = 1; // we are expecting a single match
 
-            var results = SendRequest<UserListResponse>(HttpMethod.Post, hidRelativeUri + "users", filter).UserResources;
+            var results = SendRequest<UserListResponse>(HttpMethod.Post, hidRelativeUri + "users", filter).Resources;
             if (results == null) { return null; }
 
             return results.FirstOrDefault();
@@ -270,8 +270,8 @@ namespace Singletons
             // Like GetUserDetails, accountId here is a full URI and "/action" is appended to it.
             string uri = accountId + "/action";
             UserDetailsBase userDetails = new UserDetailsBase();
-            userDetails.userAction = userAction;
-            userDetails.integritiHidPortalVersion = hidCloudSettings.IntegritiHidPortalVersion;
+            userDetails.UserAction = userAction;
+            userDetails.IntegritiHidPortalVersion = hidCloudSettings.ClientPortalVersion;
             return SendRequest<UserDetailsUpdateResponse>(httpMethod, uri, userDetails);
         }
 
@@ -322,13 +322,13 @@ namespace Singletons
         public List<CredentialResource> ListCredentials(string accountID, DateTime latestSignalUtc)
         {
             var filter = new SearchRequest();
-            string portalVersion = hidCloudSettings.IntegritiHidPortalVersion.ToString();
-            filter.attributes = new string[] { "credential:" + portalVersion + ":State", "credential:" + portalVersion + ":MobileId", "account.username" };
+            string portalVersion = hidCloudSettings.ClientPortalVersion.ToString();
+            filter.Attributes = new string[] { "credential:" + portalVersion + ":State", "credential:" + portalVersion + ":MobileId", "account.username" };
             // Only credentials changed at or after latestSignalUtc are returned. The K specifier
             // writes "Z" for UTC values, an offset for local values, and nothing for unspecified
             // kinds.
-            filter.query = "changed ge " + FormatDateTime(latestSignalUtc);
-            filter.count = 25;
+            filter.Filter = "changed ge " + FormatDateTime(latestSignalUtc);
+            filter.Count = 25;
             var results = HidApiListRequest(() => SendRequest<CredentialListResponse>(HttpMethod.Post, hidRelativeUri + "users/" + accountID + "/credentials", filter)).OfType<CredentialResource>();
             return results.ToList();
         }
@@ -336,13 +336,13 @@ namespace Singletons
         public List<CredentialResource> ListFilteredCredentials(string accountID, List<string> mobileIds)
         {
             var filter = new SearchRequest();
-            string portalVersion = hidCloudSettings.IntegritiHidPortalVersion.ToString();
-            filter.attributes = new string[] { "credential:" + portalVersion + ":State", "credential:" + portalVersion + ":MobileId", "account.username" };
+            string portalVersion = hidCloudSettings.ClientPortalVersion.ToString();
+            filter.Attributes = new string[] { "credential:" + portalVersion + ":State", "credential:" + portalVersion + ":MobileId", "account.username" };
             // Mobile IDs are joined unquoted, e.g. "mobileId eq 1 or mobileId eq 2". An empty list
             // yields an empty query.
-            filter.query = string.Join(" or ", mobileIds.Select(x => "mobileId eq " + x));
+            filter.Filter = string.Join(" or ", mobileIds.Select(x => "mobileId eq " + x));
 
-            filter.count = 25;
+            filter.Count = 25;
             var results = HidApiListRequest(() => SendRequest<CredentialListResponse>(HttpMethod.Post, hidRelativeUri + "users/" + accountID + "/credentials", filter)).OfType<CredentialResource>();
             return results.ToList();
         }

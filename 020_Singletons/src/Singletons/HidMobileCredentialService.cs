@@ -31,7 +31,7 @@ namespace Singletons
 
 		public HidMobileCredentialService(CloudCredentialServiceSettings settings) : base(settings)
 		{
-			_settings = settings.ProviderSettings as HIDMobileCredentialSettings;
+			_settings = settings.Settings as HIDMobileCredentialSettings;
 			_webService = new HidMobileCredentialClient(_settings);
 		}
 
@@ -96,12 +96,12 @@ namespace Singletons
 			catch (Exception ex)
 			{
 				Log.WriteException(LogLevel.Error, ex,
-					"{0} - Updating Cloud Credentials Details Error", _settings.Name);
+					"{0} - Updating Cloud Credentials Details Error", Settings.Name);
 			}
 			_lastResourceUpdate = DateTimeOffset.UtcNow;
 
 			if (_refreshCredentialsTimer != null)
-				_refreshCredentialsTimer.ExecuteAfter(TimeSpan.FromMilliseconds(_settings.RefreshIntervalMs));
+				_refreshCredentialsTimer.ChangeDueTime(_settings.PollFrequency * 1000);
 		}
 
 		private void RefreshCloudCredentialsTimerLoop(object state)
@@ -127,12 +127,12 @@ namespace Singletons
 			catch (Exception ex)
 			{
 				Log.WriteException(LogLevel.Error, ex,
-					"{0} - Updating Cloud Credentials Details Error", _settings.Name);
+					"{0} - Updating Cloud Credentials Details Error", Settings.Name);
 			}
 			finally
 			{
 				if (_refreshCredentialsTimer != null)
-					_refreshCredentialsTimer.ExecuteAfter(TimeSpan.FromMilliseconds(_settings.RefreshIntervalMs));
+					_refreshCredentialsTimer.ChangeDueTime(_settings.PollFrequency * 1000);
 			}
 		}
 
@@ -184,9 +184,9 @@ namespace Singletons
 					continue;
 
 				var newState = GetIssuedApplicationState(credential.Status);
-				if (card.CloudCredentialState == newState) continue;
+				if (card.State == newState) continue;
 
-				card.CloudCredentialState = newState;
+				card.State = newState;
 				session.Save(card);
 			}
 		}
@@ -196,25 +196,25 @@ namespace Singletons
 			switch (status)
 			{
 				case HIDCredential.CredentialStatus.Issued:
-					return CredentialState.Cc_Active;
+					return CredentialState.ActiveIssued;
 				case HIDCredential.CredentialStatus.Issue_Initiated:
-					return CredentialState.Cc_IssuingInProgress;
+					return CredentialState.ActiveIssueInitiated;
 				case HIDCredential.CredentialStatus.Issuing:
-					return CredentialState.Cc_Issued;
+					return CredentialState.ActiveIssuing;
 
 				case HIDCredential.CredentialStatus.Issuing_Failure:
-					return CredentialState.Cc_IssueFailed;
+					return CredentialState.IssuingFailure;
 				case HIDCredential.CredentialStatus.Revoked:
-					return CredentialState.Cc_Revoked;
+					return CredentialState.Revoked;
 				case HIDCredential.CredentialStatus.Revoke_Initiated:
-					return CredentialState.Cc_ExpiredInProgress;
+					return CredentialState.RevokeInitiated;
 				case HIDCredential.CredentialStatus.Revoking:
-					return CredentialState.Cc_Expired;
+					return CredentialState.Revoking;
 				case HIDCredential.CredentialStatus.Revoking_Failure:
-					return CredentialState.Cc_ExpireFailed;
+					return CredentialState.RevokingFailure;
 				case HIDCredential.CredentialStatus.Unbound:
 				default:
-					return CredentialState.Cc_Pending;
+					return CredentialState.Unbound;
 			}
 		}
 
@@ -234,7 +234,7 @@ namespace Singletons
 				if (partNumber != null)
 					_partNumbers.Add(partNumber);
 			}
-			return _partNumbers.Select(part => new CloudCredentialPoolDetails(part.Id, part.PartNumber, part.FriendlyName, part.Description, Settings.Id, part.AvailableQuantity)).ToList();
+			return _partNumbers.Select(part => new CloudCredentialPoolDetails(part.FriendlyName, part.Id, part.Description, part.AvailableQty, Settings.ID, part.PartNumber)).ToList();
 		}
 
 		public override CloudCredentialPoolDetails GetPoolDetailsById(string poolId)
@@ -242,7 +242,7 @@ namespace Singletons
 			var cloudCredentialProfile = _webService.FindPartNumber(poolId);
 			if (cloudCredentialProfile == null) return null;
 
-			return new CloudCredentialPoolDetails(cloudCredentialProfile.Id, cloudCredentialProfile.PartNumber, cloudCredentialProfile.FriendlyName, cloudCredentialProfile.Description, Settings.Id, cloudCredentialProfile.AvailableQuantity);
+			return new CloudCredentialPoolDetails(cloudCredentialProfile.FriendlyName, cloudCredentialProfile.Id, cloudCredentialProfile.Description, cloudCredentialProfile.AvailableQty, Settings.ID, cloudCredentialProfile.PartNumber);
 		}
 
 		public override ExistingCredentialsContainer GetExistingCredentials(string credentialPoolId, int credentialSlotNumber,
@@ -259,22 +259,22 @@ namespace Singletons
 			var userInvites = userDetailsFull.UserInvites.Where(invite => invite.Status == HIDUserInvitation.InvitationStatus.Pending).Select(invite => new CloudCredentialInvitationDetails(invite.Email, invite.InvitationCode, invite.Status.ToString())).ToList();
 
 			var result = new ExistingCredentialsContainer();
-			result.Cards = userCards;
-			result.Invitations = userInvites;
+			result.ExistingCredentials = userCards;
+			result.PendingInvitations = userInvites;
 			return result;
 		}
 
 		public override CloudCredentialAssignCardResponse AssignCard(CloudCredentialRequestDetails requestDetails)
 		{
-			if (!LicenseManager2.Instance.HasFeature(FeatureType.CredentialA9100F))
+			if (!LicenseManager2.Instance.HasFeature(FeatureType.MobileCredentialIntegration))
 				throw new Exception(Strings.LICENSE_AddAssignCloudCredentialNotEnabled);
 
 
-			var externalReference = MakeExternalReference(requestDetails.CredentialPoolId, requestDetails.CredentialSlotNumber);
+			var externalReference = MakeExternalReference(requestDetails.PoolId, requestDetails.Partition);
 
 
 			UserDetailsUpdateResponse updateResportResponse = null;
-			var resource = _webService.FindUser(externalReference, requestDetails.CredentialPoolId, new string[]{
+			var resource = _webService.FindUser(externalReference, requestDetails.PoolId, new string[]{
 				HIDUserDetailsExtension.FULL_USER_FETCH_SUPPORT_KEY,
 				HIDUserDetailsExtension.GET_EXISTING_HID_CARDS_SUPPORT_KEY,
 				HIDUserDetailsExtension.GET_PROFILE_IMAGE_SUPPORT_KEY});
@@ -284,15 +284,15 @@ namespace Singletons
 				var resourceUser = _webService.GetUserDetails(resource.Id.ToString());
 
 				var skipUserUpdate = resourceUser.ExtendedFields != null
-					&& (String.IsNullOrEmpty(requestDetails.ExternalReference) ||
-						resourceUser.ExtendedFields.Contains(new HIDValue(requestDetails.ExternalReference)))
-					&& !Equals(resourceUser.Name?.GivenName, requestDetails.Firstname)
-					&& !Equals(resourceUser.Name?.FamilyName, requestDetails.Lastname)
+					&& (String.IsNullOrEmpty(requestDetails.UserAddress) ||
+						resourceUser.ExtendedFields.Contains(new HIDValue(requestDetails.UserAddress)))
+					&& !Equals(resourceUser.Name?.GivenName, requestDetails.UserGivenName)
+					&& !Equals(resourceUser.Name?.FamilyName, requestDetails.UserSurname)
 					&& !Equals(resourceUser.ExternalId, externalReference);
 
 				if (!skipUserUpdate)
 				{
-					if (String.IsNullOrEmpty(requestDetails.ExternalReference))
+					if (String.IsNullOrEmpty(requestDetails.UserAddress))
 						throw new Exception(Strings.CLOUD_CREDENTIAL_HID_USER_ALREADY_EXISTS);
 
 					var updateDetails = GetUserActionDetails(requestDetails);
@@ -303,7 +303,7 @@ namespace Singletons
 			}
 			else
 			{
-				if(String.IsNullOrEmpty(requestDetails.ExternalReference))
+				if(String.IsNullOrEmpty(requestDetails.UserAddress))
 					throw new Exception(Strings.CLOUD_CREDENTIAL_HID_USER_DOES_NOT_EXIST);
 
 				var newUser = GetUserActionDetails(requestDetails);
@@ -313,7 +313,7 @@ namespace Singletons
 
 			var result = updateResportResponse?.Credentials?.FirstOrDefault();
 			var invitation = updateResportResponse?.UserInvites?.FirstOrDefault();
-			return new CloudCredentialAssignCardResponse(result?.Id, result?.Name, invitation != null ? invitation.Email : null, invitation != null ? invitation.InvitationCode : null, result != null ? GetIssuedApplicationState(result.Status) : CredentialState.Cc_Pending);
+			return new CloudCredentialAssignCardResponse(result?.Id, result?.Name, invitation != null ? invitation.Email : null, invitation != null ? invitation.InvitationCode : null, result != null ? GetIssuedApplicationState(result.Status) : CredentialState.Unbound);
 		}
 
 		private UserDetailsBase GetUserActionDetails(CloudCredentialRequestDetails requestDetails)
@@ -322,14 +322,14 @@ namespace Singletons
 			newUser.Schemas = _settings.Schemas;
 
 			UserDetailsBase target = newUser;
-			if (!String.IsNullOrEmpty(requestDetails.ExternalReference))
+			if (!String.IsNullOrEmpty(requestDetails.UserAddress))
 			{
 				var extFields = new List<HIDValue>();
-				extFields.Add(new HIDValue(requestDetails.ExternalReference));
+				extFields.Add(new HIDValue(requestDetails.UserAddress));
 				target.ExtendedFields = extFields;
 			}
-			target.Name = new HIDName(requestDetails.Firstname, requestDetails.Lastname);
-			target.ExternalId = MakeExternalReference(requestDetails.CredentialPoolId, requestDetails.CredentialSlotNumber);
+			target.Name = new HIDName(requestDetails.UserGivenName, requestDetails.UserSurname);
+			target.ExternalId = MakeExternalReference(requestDetails.PoolId, requestDetails.Partition);
 
 			return target;
 		}
@@ -350,13 +350,13 @@ namespace Singletons
 			action.InviteUser(invite: false);
 			action.UpdateLanguage(language: requestDetails.Language);
 			var userAction = action;
-			userAction.UpdateEmail(email: !String.IsNullOrEmpty(requestDetails.Email) ? requestDetails.Email : "");
+			userAction.UpdateEmail(email: !String.IsNullOrEmpty(requestDetails.EmailAddress) ? requestDetails.EmailAddress : "");
 			return action;
 		}
 
 		public override void OnCredentialStateChanged(string email, string cloudCredentialId, CredentialState state)
 		{
-			if (state == CredentialState.Cc_IssuingInProgress)
+			if (state == CredentialState.ActiveIssueInitiated)
 			{
 				if (!String.IsNullOrEmpty(cloudCredentialId))
 				{
@@ -371,7 +371,7 @@ namespace Singletons
 
 		protected override bool RemoveCredential(string cloudCredentialId)
 		{
-			if (_settings.IsUserMobileCredentialModuleEnabled)
+			if (_settings.SendHIDInvitations)
 			{
 				if (!String.IsNullOrEmpty(cloudCredentialId))
 				{

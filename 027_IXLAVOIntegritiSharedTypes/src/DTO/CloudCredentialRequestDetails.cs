@@ -16,5 +16,6 @@ namespace IXLAVO.Integriti.SharedTypes.DTO
         public string EmailAddress { get; set; }
         public string PoolId { get; set; }
         public string CardNumber { get; set; }
+        public string Language { get; set; }
     }
 }

@@ -19,6 +19,14 @@ namespace Singletons
 
         public CloudCredentialServiceSettings Settings { get; }
 
+        /// <summary>The server's database, set by the provider's Start.</summary>
+        protected DatabaseManager serverConnection;
+
+        protected static IXLAVO.ORM.ISession GetDatabaseSession(DatabaseManager server)
+        {
+            return server.GetSession();
+        }
+
         /// <summary>The client for the settings' provider.</summary>
         public static CloudCredentialClient Create(CloudCredentialServiceSettings settings)
         {

@@ -65,7 +65,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.CloudCredential.HIDMobileC
         }
 
         [JsonProperty(PropertyName = "id")]
-        public int Id { get; set; }
+        public string Id { get; set; }
 
         [JsonProperty(PropertyName = "name", NullValueHandling = NullValueHandling.Ignore)]
         public string Name { get; set; }

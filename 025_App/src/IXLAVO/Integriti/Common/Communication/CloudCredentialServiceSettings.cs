@@ -154,7 +154,7 @@ namespace IXLAVO.Integriti.Common.Communication
         }
     }
 
-    public class HIDMobileCredentialSettings : CloudCredentialSettings, DbObjects.IDynamicPropertyVisibility
+    public partial class HIDMobileCredentialSettings : CloudCredentialSettings, DbObjects.IDynamicPropertyVisibility
     {
         public HIDMobileCredentialSettings() { }
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.CloudCredential.HIDMobileCredential
 {
-    public class UserAction
+    public partial class UserAction
     {
         /// <summary>
         /// Left null, the field is omitted from the JSON body rather than sent as null.
@@ -135,6 +135,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.CloudCredential.HIDMobileC
 
     public class Resource
     {
+        public string Id { get; set; }
         public ResourceMeta Meta { get; set; }
     }
 
@@ -146,7 +147,6 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.CloudCredential.HIDMobileC
 
     public class CredentialResource : Resource
     {
-        public string Id { get; set; }
         public string PartNumber { get; set; }
         public string CardNumber { get; set; }
         /// <summary>
