@@ -1289,7 +1289,11 @@ namespace IXLAVO.Integriti.DbObjects
 			FmControllerCfgDownload = LiftHLIServerStatus,
 			FmControllerCfgDownloadError = LiftHLIError,
 			FmSeaIdInvalidDetail = LiftHLIError,
-			FmFksAuthChallengeError = LiftHLIUnknown
+			FmFksAuthChallengeError = LiftHLIUnknown,
+
+			// A floor's permission group changed (020 LiftAccessSynchroniser)
+			Update = Integration_EntityChanged,
+			Delete = Integration_EntityDeleted
 		}
 	}
 }

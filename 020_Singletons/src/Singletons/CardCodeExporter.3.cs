@@ -30,7 +30,7 @@ namespace Singletons
 
             // now get the schindler controller
             long? serviceInstance = reviewService?.ServiceData?.ServiceInstance;
-            SchindlerController schindlerController = SchindlerControllerStore.FindConfigDataFromController(databaseConnection, MachineSettings.MachineId, serviceInstance, out bool isNew);
+            SchindlerController schindlerController = LiftFloorRepository.GetOrCreateController(databaseConnection, MachineSettings.MachineId, serviceInstance, out bool isNew);
             if (isNew && schindlerController != null)
             {
                 reviewService.ServiceData.ServiceInstance = schindlerController.ServiceInstance;

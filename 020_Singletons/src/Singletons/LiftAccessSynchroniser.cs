@@ -122,19 +122,19 @@ public readonly IEntityFieldFormatter TargetSite;
                 int? controllerAddress = serviceData != null ? serviceData.SchindlerControllerId : ( int? )null;
                 // When the lookup reports a matching system, the service adopts the found
                 // controller's address and republishes its status.
-                var controller = SchindlerLiftQueries.FindController( session, MachineSettings.MachineId, controllerAddress.HasValue ? ( long )controllerAddress.Value : ( long? )null, out bool isIntegritiSystem );
+                var controller = LiftFloorRepository.GetOrCreateController( session, MachineSettings.MachineId, controllerAddress.HasValue ? ( long )controllerAddress.Value : ( long? )null, out bool isIntegritiSystem );
                 if ( isIntegritiSystem && controller != null )
                 {
                     liftService._schindlerStatusData.SchindlerControllerId = controller.ID;
                     liftService.PublishStatus();
                 }
 
-                foreach ( var group in SchindlerLiftQueries.GetPermissionGroups( session, TargetSite ) )
+                foreach ( var group in LiftFloorRepository.GetPermissionGroups( session, TargetSite ) )
                 {
                     // Groups without this schedule link are skipped, and their floors are not
                     // added to floorStates at all.
                     var fieldId = CustomFieldSeeder.FieldIds[ ResourceStrings.FromMilliseconds( 123262 ) ];
-                    var customField = group.CustomFieldValues?.OfType<IXLAVO.Integriti.DbObjects.EntityLinkCustomFieldValue>().FirstOrDefault( x => x.CustomFieldId == fieldId );
+                    var customField = group.CustomFieldValues?.OfType<IXLAVO.Integriti.DbObjects.EntityLinkCustomFieldValue>().FirstOrDefault( x => x.FieldDefinitionID == fieldId );
                     if ( customField != null )
                     {
                         var timePeriod = session.GetObject<IXLAVO.Integriti.DbObjects.TimePeriod>( customField.LinkedId );
@@ -157,7 +157,7 @@ public readonly IEntityFieldFormatter TargetSite;
                                 timePeriodValid = !timePeriod.Periods.Any( element => IsExcludedByHoliday( element, local, recentHolidays ) ) && active;
                             }
 
-                            foreach ( var floor in SchindlerLiftQueries.GetLiftFloors( group, session, controller ) )
+                            foreach ( var floor in LiftFloorRepository.GetGroupFloors( group, session, controller ) )
                             {
                                 if ( floor != null )
                                 {
@@ -180,8 +180,8 @@ public readonly IEntityFieldFormatter TargetSite;
                                         }
                                     }
                                     floorStates[ floor ] = timePeriodValid; // When multiple PermissionGroups have the same floor, the last one processed wins.
-                                    if ( !LiftFloorCache.SeenFloors.ContainsKey( floor ) )
-                                        LiftFloorCache.SeenFloors[ floor ] = true;
+                                    if ( !LiftFloorRepository.SeenFloors.ContainsKey( floor ) )
+                                        LiftFloorRepository.SeenFloors[ floor ] = true;
                                 }
                             }
                         }
@@ -203,9 +203,9 @@ public readonly IEntityFieldFormatter TargetSite;
             {
                 var review = new ReviewBuilder();
                 review.ThenApply( ApplyReviewDefaults );
-                review.ObjectId = floor.ID;
-                review.OldValueId = oldGroup.ID;
-                review.NewValueId = newGroup.ID;
+                review.Entity_1_ID = floor.ID;
+                review.Entity_2_ID = oldGroup.ID;
+                review.Entity_3_ID = newGroup.ID;
                 review.AppendDescription( string.Format( ResourceStrings.FromMilliseconds( 215598 ),
                     floor.Name, oldGroup.Name, newGroup.Name ) );
                 databaseManager.CurrentProvider.TrackReview( review.WithTimeGenerated().Build() );
@@ -258,7 +258,7 @@ public readonly IEntityFieldFormatter TargetSite;
             // With no holiday in effect today, nothing is excluded.
             if ( holidays == null || holidays.Count == 0 ) return false;
 
-            if ( element.IgnoreHolidays ) return false;
+            if ( element.Holidays ) return false;
 
             var time = dateTime.TimeOfDay;
 
@@ -320,7 +320,7 @@ public readonly IEntityFieldFormatter TargetSite;
         }
         void ApplyReviewDefaults( ReviewBuilder review )
         {
-            review.Origin = databaseManager.Settings.ServerName;
+            review.ServerName = databaseManager.ServerInstance.Name;
             review.Level = IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Warning;
             review.Transition = IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.Update | IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.Delete;
             // The review time is stored in UTC with a zero offset.

@@ -86,7 +86,7 @@ namespace Singletons
 
             if (target == diagnosticsId)
             {
-                LiftFloorSync sync = new LiftFloorSync(GetType(), context, liftAccessService, this);
+                LiftFloorSync sync = new LiftFloorSync(Id, context, liftAccessService, this);
                 sync.Run();
                 return ResourceStrings.FromMilliseconds(117839);
             }
