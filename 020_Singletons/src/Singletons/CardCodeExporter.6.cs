@@ -76,7 +76,7 @@ namespace Singletons {
 					// lastEntityId and the row version move forward before the remote call, so a
 					// throwing delete does not make this user be picked up again.
 					TrySyncRowVersion();
-					if (errorHandler.DeleteUser(SingletonHolder12111.Call(existingId))) {
+					if (errorHandler.IsUserNameUsed(SingletonHolder12111.Call(existingId))) {
 						SingletonHolder12811.Invoke((LogLevel)4, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 							ResourceStrings.FromMilliseconds(198124),
 							InstanceHolder097.Call(user),
@@ -188,7 +188,7 @@ namespace Singletons {
 			}
 
 			try {
-				string remoteId = errorHandler.UpsertUser(user, portCardId, cardCode, groupNames, groupCodes, matchedGroups, ServiceAddress, cardEntries, flag);
+				string remoteId = errorHandler.BuildUserRecord(user, portCardId, cardCode, groupNames, groupCodes, matchedGroups, ServiceAddress, cardEntries, flag);
 				// An empty or invalid remote ID is treated as a failed push. Nothing is stored,
 				// and the sync position is not advanced.
 				if (!SingletonHolder11911.Invoke(remoteId)) {

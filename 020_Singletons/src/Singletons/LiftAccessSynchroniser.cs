@@ -137,7 +137,7 @@ public readonly IEntityFieldFormatter TargetSite;
                     var customField = group.CustomFieldValues?.OfType<IXLAVO.Integriti.DbObjects.EntityLinkCustomFieldValue>().FirstOrDefault( x => x.FieldDefinitionID == fieldId );
                     if ( customField != null )
                     {
-                        var timePeriod = session.GetObject<IXLAVO.Integriti.DbObjects.TimePeriod>( customField.LinkedId );
+                        var timePeriod = session.GetObject<IXLAVO.Integriti.DbObjects.TimePeriod>( customField.Value );
                         if ( timePeriod != null )
                         {
                             bool timePeriodValid;

@@ -48,7 +48,7 @@ namespace Singletons
                         continue;
                     }
                     
-                    if (s.CreateQuery<PermissionGroup>().AsEnumerable().Any(pg => pg.Name == templateName))
+                    if (s.CreateQuery<PermissionGroup>().List().Any(pg => pg.Name == templateName))
                     {
                         SafeLog.Log(LogLevel.Warning, "ModuleSpecificLogicSVC.cs", $"Permission group with API ID {templateName} already exists in Integriti, skipping creation.");
                     }
@@ -77,11 +77,11 @@ namespace Singletons
                         perm.Name = templateName.Trim();
                         perm.Notes = permissionGroupLiftEntriesJson;
                         perm.Site = sKeyword;
-                        perm.ID = (int)(long)ControllerIdAllocator.FindAllocatedId(s, (ushort)sKeyword.Index, typeof(PermissionGroup));
+                        perm.ID = (int)(long)ControllerIdAllocator.FindAllocatedId(s, (ushort)sKeyword.ID, typeof(PermissionGroup));
                         var customValues = perm.CustomFieldAccessor;
                         customValues.SetValue(apiFieldDefinition.Name, apiFieldDefinition.ListValues.ElementAt(1).ToString(), FieldType.String);
                         customValues.SetValue(lifEntriesDefinition.Name, templateName.Trim(), FieldType.String);
-                        s.Insert(perm);
+                        s.Save(perm);
                     }
                 }
 

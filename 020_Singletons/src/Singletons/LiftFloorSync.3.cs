@@ -25,7 +25,7 @@ namespace Singletons
                 // sync returns before anything is read from the lift system or saved.
                 var driverIdField = session.CreateQuery<CustomFieldDefinition>().Where(
                         Filter.Equal(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(207517))
-                    ).FirstOrDefault();
+                    ).FirstResult();
                 if (driverIdField == null)
                 {
                     Log.Write(LogLevel.Debug, 
@@ -36,7 +36,7 @@ namespace Singletons
                 
                 var buildingTypeField = session.CreateQuery<CustomFieldDefinition>().Where(
                         Filter.Equal(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(202934))
-                    ).FirstOrDefault();
+                    ).FirstResult();
                 if (buildingTypeField == null)
                 {
                     Log.Write(LogLevel.Debug, 
@@ -47,7 +47,7 @@ namespace Singletons
                 
                 var elevatorIdField = session.CreateQuery<CustomFieldDefinition>().Where(
                         Filter.Equal(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(202973))
-                    ).FirstOrDefault();
+                    ).FirstResult();
                 if (elevatorIdField == null)
                 {
                     Log.Write(LogLevel.Debug, 

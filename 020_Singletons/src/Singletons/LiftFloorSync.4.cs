@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Controllers;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
+using CustomFieldDescriptors = IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.ServerCommon.Communication.SchindlerLiftV2.DTOs;
 using IXLAVO.Logging;
 using Newtonsoft.Json;
@@ -54,7 +56,7 @@ namespace Singletons
 
                 // Get all cars in the parent controller
                 List<LiftCar> allCars = session.CreateLinqQuery<LiftCar>().Where(x => x.Controller.ID == parentController.ID).ToList();
-                List<SchindlerTerminal> terminalsDataRaw = elevatorClient.GetLatestTerminalData();
+                List<SchindlerTerminal> terminalsDataRaw = elevatorClient.GetTerminals();
                 if (terminalsDataRaw == null || terminalsDataRaw.Count == 0)
                 {
                     Log.Write(LogLevel.Information, "No terminal data found in History - data migration will have nothing to do");
@@ -88,7 +90,7 @@ namespace Singletons
                         string modelLabel = $"{cleanIP} [{terminalRfid}]";
 
                         // Find the matching LiftCar device
-                        LiftCar carDevice = allCars.FirstOrDefault((LiftCar x) => modelLabel == x.CustomFieldAccessor?.GetValue(terminalField.Name)?.ValueAsString());
+                        LiftCar carDevice = allCars.FirstOrDefault((LiftCar x) => modelLabel == x.CustomFieldAccessor?.GetValue(terminalField.Name)?.ToString());
                         if (carDevice != null)
                         {
                             Log.Write(LogLevel.Debug, $"LiftCar '{modelLabel}' already exists - skipping");

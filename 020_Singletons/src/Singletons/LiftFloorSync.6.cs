@@ -130,7 +130,7 @@ namespace Singletons
                         var customValues = newLiftFloorList.CustomFieldAccessor;
                         customValues.SetValue(getDigiCodeReader.Name, digiCodeReaderValue, FieldType.EntityLink);
                         customValues.SetValue(getDigiCarriage.Name, existingElevatorName, FieldType.EntityLink);
-                        session.Create(newLiftFloorList);
+                        session.Save(newLiftFloorList);
                         floorList.Add(newLiftFloorList);
                         Log.Write(LogLevel.INFORMATION, "SchindlerLiftService", $@"Resulting Lift Floor List {existingElevatorName} has completed creation with {existingFloors.Count} floors found of/on its layout.");
                     }

@@ -70,9 +70,9 @@ namespace Singletons
 
                 // Loaded once before the loop; groups created below are appended so a later
                 // duplicate floor in the response finds them and is not created twice.
-                var allPermissionGroups = session.CreateQuery<PermissionGroup>()
+                var allPermissionGroups = session.CreateQuery<PermissionGroup>().List()
                     .Where(g =>
-                        g.Permissions.Any(p => p.Entity is LiftFloor)).ToList();
+                        g.Permissions.Any(p => p.What is LiftFloor)).ToList();
                 var response = elevatorClient.GetZones();
                 if (response == null)
                 {
@@ -93,8 +93,8 @@ namespace Singletons
                         // Both fields are compared case-insensitively; the first match wins if
                         // several LiftFloors carry the same pair.
                         var liftFloor = allFloors.FirstOrDefault(c =>
-                            string.Equals(c.CustomFieldAccessor.GetValue(ZoneDefinition.SystemKey)?.ToString(), FloorNumber, StringComparison.OrdinalIgnoreCase)
-                            && string.Equals(c.CustomFieldAccessor.GetValue(FloorDefinition.SystemKey)?.ToString(), ZoneName, StringComparison.OrdinalIgnoreCase));
+                            string.Equals(c.CustomFieldAccessor.GetValue(ZoneDefinition.KeyIdentifier)?.ToString(), FloorNumber, StringComparison.OrdinalIgnoreCase)
+                            && string.Equals(c.CustomFieldAccessor.GetValue(FloorDefinition.KeyIdentifier)?.ToString(), ZoneName, StringComparison.OrdinalIgnoreCase));
 
                         if (liftFloor == null)
                         {
@@ -112,9 +112,9 @@ namespace Singletons
                             List<LiftFloor> floors = new List<LiftFloor>();
                             foreach (var perm in floor.Permissions)
                             {
-                                if (perm.Entity != null && perm.Entity.EntityType == EntityType.LiftFloor)
+                                if (perm.What != null && perm.What.Type == EntityType.LiftFloor)
                                 {
-                                    floors.Add((LiftFloor)perm.Entity);
+                                    floors.Add((LiftFloor)perm.What);
                                 }
                             }
 
@@ -124,8 +124,8 @@ namespace Singletons
                                 if (fa != null)
                                 {
                                     var flr = (fa.CustomFieldAccessor);
-                                    var des = flr[ZoneDefinition.SystemKey]?.ToString();
-                                    var zon = flr[FloorDefinition.SystemKey]?.ToString();
+                                    var des = flr.GetValue(ZoneDefinition.KeyIdentifier)?.ToString();
+                                    var zon = flr.GetValue(FloorDefinition.KeyIdentifier)?.ToString();
                                     if (string.Equals(des, FloorNumber, StringComparison.OrdinalIgnoreCase))
                                     {
                                         if (string.Equals(zon, ZoneName,
@@ -159,7 +159,7 @@ namespace Singletons
                             };
 
                             // The number is stored under a Text field type.
-                            permissionGroup.CustomFieldAccessor.SetValue(FloorFieldDefinition.SystemKey, ValueLimit, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.String);
+                            permissionGroup.CustomFieldAccessor.SetValue(FloorFieldDefinition.KeyIdentifier, ValueLimit, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.String);
 
                             permissionGroup.Permissions.Add(new PermissionGroupPermission(liftFloor, null));
 
