@@ -3,7 +3,7 @@ using System.Linq;
 using IXLAVO.ORM;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
-using Level = IXLAVO.Logging.LogLevel;
+using IXLAVO.Logging;
 using IXLAVO.Integriti.ServerCommon.Communication.SchindlerLiftV2.DTOs;
 
 namespace Singletons
@@ -30,7 +30,7 @@ namespace Singletons
             {
                 // This time period isn't mapped to any permission group
                 SingletonHolder12811.Invoke(
-                    Level.DEBUG,
+                    LogLevel.DEBUG,
                     DefaultLogCategory,
                     string.Format("mapping not found for Time Period: {0}", periodId));
             }
@@ -48,7 +48,7 @@ namespace Singletons
                     if (permissionGroup != null)
                     {
                         SingletonHolder12811.Invoke(
-                            Level.INFO,
+                            LogLevel.INFO,
                             DefaultLogCategory,
                             string.Format("Updating TimePeriodID: {0} found in PermissionGroup: {1}",
                             InstanceHolder097.Call(timePeriod), 
@@ -58,7 +58,7 @@ namespace Singletons
                     }
                     else
                     {
-                        SingletonHolder12811.Invoke(Level.INFO, DefaultLogCategory, string.Format("Couldn't find PermissionGroupID: {0}", groupId));
+                        SingletonHolder12811.Invoke(LogLevel.INFO, DefaultLogCategory, string.Format("Couldn't find PermissionGroupID: {0}", groupId));
                     }
                 }
             }
@@ -86,7 +86,7 @@ namespace Singletons
                         // being overwritten.
                         if (PatternFormatter.IsValidTemplateName(templateId))
                         {
-                            SingletonHolder12811.Invoke(Level.INFO, DefaultLogCategory, SingletonHolder24.Invoke("Schindler time pattern: {0} found in local mappings", templateId));
+                            SingletonHolder12811.Invoke(LogLevel.INFO, DefaultLogCategory, SingletonHolder24.Invoke("Schindler time pattern: {0} found in local mappings", templateId));
 
                             AuditTrail.AddReviewEntry(
                                 ReviewBase.Levels.Information,
@@ -96,7 +96,7 @@ namespace Singletons
                         else
                         {
                             SingletonHolder12811.Invoke(
-                                Level.INFO,
+                                LogLevel.INFO,
                                 DefaultLogCategory,
                                 TokenHolder084.Invoke("Couldn't find Schindler time pattern: {0} in local mapping. Generated new time pattern: {1}", templateId, "create new time pattern"));
                         }
@@ -120,14 +120,14 @@ namespace Singletons
                                 SingletonHolder14010.Invoke("Generated new Schindler time pattern: {0} for Integriti time pattern: {1}", templateId, InstanceHolder097.Call(timePeriod)));
 
                             SingletonHolder12811.Invoke(
-                                Level.INFO,
+                                LogLevel.INFO,
                                 DefaultLogCategory,
                                 InstanceHolder13010.Invoke("Generated Schindler time pattern: ", templateId, " for Integriti time pattern: ", InstanceHolder097.Call(timePeriod)));
                         }
                         else
                         {
                             SingletonHolder12811.Invoke(
-                                Level.INFO,
+                                LogLevel.INFO,
                                 DefaultLogCategory,
                                 TokenHolder084.Invoke("Did not generate Schindler time pattern for Integriti time pattern: {0}. Class instance is {1}", InstanceHolder097.Call(timePeriod), ""));
                         }
@@ -137,7 +137,7 @@ namespace Singletons
                         // The error is logged and swallowed, so the caller never sees it.
                         // Permission groups mapped to this period have already been resynced by
                         // this point.
-                        TabStrip.Invoke(Level.ERROR, DefaultLogCategory, ex, "Error updating time period in Schindler");
+                        TabStrip.Invoke(LogLevel.ERROR, DefaultLogCategory, ex, "Error updating time period in Schindler");
                     }
                 }
                 else
@@ -167,21 +167,21 @@ namespace Singletons
                                 SingletonHolder14010.Invoke("Generated new Schindler time pattern for Integriti time pattern: {0}", InstanceHolder097.Call(timePeriod)));
 
                             SingletonHolder12811.Invoke(
-                                Level.INFO,
+                                LogLevel.INFO,
                                 DefaultLogCategory,
                                 SingletonHolder24.Invoke("Generated Schindler time pattern for Integriti time pattern: {0}", InstanceHolder097.Call(timePeriod)));
                         }
                         else
                         {
                             SingletonHolder12811.Invoke(
-                                Level.INFO,
+                                LogLevel.INFO,
                                 DefaultLogCategory,
                                 TokenHolder084.Invoke("Did not generate Schindler time pattern for Integriti time pattern: {0}. Class instance is {1}", InstanceHolder097.Call(timePeriod), ""));
                         }
                     }
                     catch (Exception ex)
                     {
-                        TabStrip.Invoke(Level.ERROR, DefaultLogCategory, ex, "Error sending time period to Schindler");
+                        TabStrip.Invoke(LogLevel.ERROR, DefaultLogCategory, ex, "Error sending time period to Schindler");
                     }
                 }
             }
@@ -210,7 +210,7 @@ namespace Singletons
 
                         TrySyncRowVersion();
                         SingletonHolder12811.Invoke(
-                            Level.INFO,
+                            LogLevel.INFO,
                             DefaultLogCategory,
                             SingletonHolder24.Invoke("Generated third party entity id for Integriti time pattern: {0}", InstanceHolder097.Call(timePeriod)));
                         AuditTrail.AddReviewEntry(
@@ -221,7 +221,7 @@ namespace Singletons
                     else
                     {
                         SingletonHolder12811.Invoke(
-                            Level.INFO,
+                            LogLevel.INFO,
                             DefaultLogCategory,
                             TokenHolder084.Invoke("Did not generate Schindler time pattern for Integriti time pattern: {0}. Class instance is {1}", InstanceHolder097.Call(timePeriod), ""));
                     }
@@ -230,7 +230,7 @@ namespace Singletons
                 {
                     // Failures while creating the link are logged only. No partial link is saved
                     // unless the save call itself succeeded.
-                    TabStrip.Invoke(Level.ERROR, DefaultLogCategory, ex, "Error generating integration id");
+                    TabStrip.Invoke(LogLevel.ERROR, DefaultLogCategory, ex, "Error generating integration id");
                 }
             }
         }

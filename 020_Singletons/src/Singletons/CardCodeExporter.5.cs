@@ -4,6 +4,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using IXLAVO.Logging;
 
 namespace Singletons
 {
@@ -35,13 +36,13 @@ namespace Singletons
                     // update below runs either way.
                     if (errorHandler.IsGroupNameUsed(remoteId))
                     {
-                        Log.Trace($"Received third party reference id will be assigned to entity {remoteId}");
+                        Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received third party reference id will be assigned to entity {remoteId}");
                         reviewService.AddReviewEntry(ReviewBase.Levels.Trace, ReviewBase.Transitions.ThirdPartyIntegratedAction,
                             $"Third party integration received reference id {remoteId} to be assigned");
                     }
                     else
                     {
-                        Log.Debug($"Received {remoteId} third party reference id couldn't be assigned. Duplication.");
+                        Log.Write(LogLevel.Debug, DefaultLogCategory, $"Received {remoteId} third party reference id couldn't be assigned. Duplication.");
                     }
 
                     try
@@ -61,19 +62,19 @@ namespace Singletons
 
                             TrySyncRowVersion();
 
-                            Log.Trace($"Applied remote reference {remoteId}" + $" with remote name {remoteName}");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference {remoteId}" + $" with remote name {remoteName}");
                             reviewService.AddReviewEntry(ReviewBase.Levels.Trace, ReviewBase.Transitions.ThirdPartyIntegratedAction, $"Third party integration" + $" received new reference and applied " +
                                                               $"with remote [{remoteId}] and " +
                                                               $"remote name [{remoteName}]");
                         }
                         else
                         {
-                            Log.Trace($"Applied remote reference on entity {holiday.Reference}" + $" name wasn't updated as it doesn't contain a valid name");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference on entity {holiday.Reference}" + $" name wasn't updated as it doesn't contain a valid name");
                         }
                     }
                     catch (Exception ex)
                     {
-                        Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                        Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Reference}", ex);
                     }
                 }
                 else
@@ -92,7 +93,7 @@ namespace Singletons
                                 session.Save(entityId);
                             }
 
-                            Log.Trace($"Applied remote reference with name {name}");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference with name {name}");
                             lastEntityId = holiday.ID;
 
                             TrySyncRowVersion();
@@ -102,12 +103,12 @@ namespace Singletons
                         }
                         else
                         {
-                            Log.Trace($"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
                         }
                     }
                     catch (Exception ex)
                     {
-                        Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                        Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Reference}", ex);
                     }
                 }
             }
@@ -129,7 +130,7 @@ namespace Singletons
                         // An insert happens only when no row was found for this holiday ID, and
                         // only with a non-blank name.
                         session.Save(inserted);
-                        Log.Trace($"Applied remote reference with name {name}");
+                        Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference with name {name}");
                         lastEntityId = holiday.ID;
                         TrySyncRowVersion();
 
@@ -139,12 +140,12 @@ namespace Singletons
                     }
                     else
                     {
-                        Log.Trace($"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
+                        Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
                     }
                 }
                 catch (Exception ex)
                 {
-                    Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                    Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Reference}", ex);
                 }
             }
         }
