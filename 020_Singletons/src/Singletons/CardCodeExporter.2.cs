@@ -30,12 +30,12 @@ namespace Singletons
                 {              
                     // Changes already applied are skipped. This makes a repeated batch harmless
                     // only while the list keeps ascending Index order.
-                    if (review.Index <= lastEntityId)
+                    if (review.RowVersion <= lastEntityId)
                     {
                         continue;
                     }
 
-                    if (review.Index > lastEntityId)
+                    if (review.RowVersion > lastEntityId)
                     {
                         if (review.Entity is DeletedEntity deletedEntity)
                         {
@@ -52,7 +52,7 @@ namespace Singletons
                                 IntegritiLogging.Log(LogLevel.Info, "DataSynchronisationConfiguration", $"Unable to find third party id for Entity Type['{type.EntityType}'] EntityId['{deletedEntity.EntityID}']");
                                 // After this, the change counts as applied even though nothing was
                                 // deleted.
-                                lastEntityId = review.Index;
+                                lastEntityId = review.RowVersion;
                                 TrySyncRowVersion();
                                 continue;
                             }
@@ -76,7 +76,7 @@ namespace Singletons
                                         // lastEntityId moves forward only after the delete
                                         // succeeds. If an exception is thrown before this point,
                                         // the change can be retried on a later pass.
-                                        lastEntityId = review.Index;
+                                        lastEntityId = review.RowVersion;
                                         TrySyncRowVersion();
                                     }
                                     catch (ApiRequestException blockedException)
@@ -84,7 +84,7 @@ namespace Singletons
                                         // RecordSyncEvent receives the link record and the change
                                         // Index, so whatever happens after a blocked removal is
                                         // decided there.
-                                        RecordSyncEvent(session, thirdPartyRecord, review.Index, thirdPartyId, blockedException, "Attempting to remove card type Third Party ID in review");
+                                        RecordSyncEvent(session, thirdPartyRecord, review.RowVersion, thirdPartyId, blockedException, "Attempting to remove card type Third Party ID in review");
 
                                     }
                                     catch (Exception e)
@@ -101,12 +101,12 @@ namespace Singletons
                                         IntegritiLogging.Log(LogLevel.Info, "DataSynchronisationConfiguration", $"Removing  {EntityType.UserType.ToString()} with Third Party Id {thirdPartyId}");
                                         reviewService.AddReviewEntry(ReviewBase.Levels.Critical, ReviewBase.Transitions.Unknown, string.Format("Removing User Type reference in Integration for {0}.", thirdPartyId));
                                         session.Delete(thirdPartyRecord);
-                                        lastEntityId = review.Index;
+                                        lastEntityId = review.RowVersion;
                                         TrySyncRowVersion();
                                     }
                                     catch (ApiRequestException blockedException)
                                     {
-                                        RecordSyncEvent(session, thirdPartyRecord, review.Index, thirdPartyId, blockedException, "Attempting to remove user type Third Party ID");
+                                        RecordSyncEvent(session, thirdPartyRecord, review.RowVersion, thirdPartyId, blockedException, "Attempting to remove user type Third Party ID");
 
                                     }
                                     catch (Exception e)
@@ -122,12 +122,12 @@ namespace Singletons
                                         IntegritiLogging.Log(LogLevel.Info, "DataSynchronisationConfiguration", $"Removing  {EntityType.User.ToString()} with Third Party Id {thirdPartyId}");
                                         reviewService.AddReviewEntry(ReviewBase.Levels.Critical, ReviewBase.Transitions.Unknown, string.Format("Removing User reference in Integration for {0}.", thirdPartyId));
                                         session.Delete(thirdPartyRecord);
-                                        lastEntityId = review.Index;
+                                        lastEntityId = review.RowVersion;
                                         TrySyncRowVersion();
                                     }
                                     catch (ApiRequestException ex)
                                     {
-                                        RecordSyncEvent(session, thirdPartyRecord, review.Index, thirdPartyId, ex, "Attempting to remove user Third Party ID");
+                                        RecordSyncEvent(session, thirdPartyRecord, review.RowVersion, thirdPartyId, ex, "Attempting to remove user Third Party ID");
                                     }
                                     catch (Exception e)
                                     {
@@ -143,12 +143,12 @@ namespace Singletons
                                         IntegritiLogging.Log(LogLevel.Info, "DataSynchronisationConfiguration", $"Removing  {EntityType.Schedule.ToString()} with Third Party Id {thirdPartyId}");
                                         reviewService.AddReviewEntry(ReviewBase.Levels.Critical, ReviewBase.Transitions.Unknown, string.Format("Removing Schedule reference in Integration for {0}.", thirdPartyId));
                                         session.Delete(thirdPartyRecord);
-                                        lastEntityId = review.Index;
+                                        lastEntityId = review.RowVersion;
                                         TrySyncRowVersion();
                                     }
                                     catch (ApiRequestException ex)
                                     {
-                                        RecordSyncEvent(session, thirdPartyRecord, review.Index, thirdPartyId, ex, "Attempting to remove user Third Party ID");
+                                        RecordSyncEvent(session, thirdPartyRecord, review.RowVersion, thirdPartyId, ex, "Attempting to remove user Third Party ID");
                                     }
                                     catch (Exception e)
                                     {

@@ -24,16 +24,16 @@ namespace Singletons
 
             if (groupModelName == null)
             {
-                this.LogDebug($"Controller {group.PI} can't properly configure, Schindler Service Instance is NOT set");
+                this.LogDebug($"Controller {group.Address} can't properly configure, Schindler Service Instance is NOT set");
                 return;
             }
 
             // now get the schindler controller
-            long? serviceInstance = reviewService?.ServiceData?.ServiceInstance;
+            long? serviceInstance = reviewService?._schindlerStatusData?.SchindlerControllerId;
             SchindlerController schindlerController = LiftFloorRepository.GetOrCreateController(databaseConnection, MachineSettings.MachineId, serviceInstance, out bool isNew);
             if (isNew && schindlerController != null)
             {
-                reviewService.ServiceData.ServiceInstance = schindlerController.ServiceInstance;
+                reviewService._schindlerStatusData.SchindlerControllerId = schindlerController.ID;
                 reviewService.PublishStatus();
             }
 
@@ -56,7 +56,7 @@ namespace Singletons
                     int slavePortFieldId = CustomFieldSeeder.FieldIds[ResourceStrings.FromMilliseconds(123262)];
                     if (databaseConnection.GetObject<CustomFieldDefinition>(slavePortFieldId) == null)
                     {
-                        this.LogDebug($"{group.PI} Can't find custom field definition for Slave Port!");
+                        this.LogDebug($"{group.Address} Can't find custom field definition for Slave Port!");
                         return;
                     }
                     var thirdPartyEntityId = databaseConnection.CreateLinqQuery<ThirdPartyEntityId>().Where(e => e.Entity_ID == group.ID).FirstOrDefault();
@@ -76,12 +76,12 @@ namespace Singletons
                                 TrySyncRowVersion();
 
                                 //we want to log any changes made by this process.
-                                reviewService.AddReviewEntry(ReviewBase.Levels.Standard, ReviewBase.Transitions.ThirdPartyChange, string.Format(Strings.ThirdPartyOtherListUpdateFormat, group.PI, integrationData));
-                                this.LogDebug($"{group.PI} was synced with third party creator with integrationData:{integrationData}");
+                                reviewService.AddReviewEntry(ReviewBase.Levels.Standard, ReviewBase.Transitions.ThirdPartyChange, string.Format(Strings.ThirdPartyOtherListUpdateFormat, group.Address, integrationData));
+                                this.LogDebug($"{group.Address} was synced with third party creator with integrationData:{integrationData}");
                             }
                             else
                             {
-                                this.LogDebug($"{group.PI} thirdPartyEntityId data is NULL or invalid (schindler panel not known?)");
+                                this.LogDebug($"{group.Address} thirdPartyEntityId data is NULL or invalid (schindler panel not known?)");
                             }
                         }
                         catch (Exception e)
@@ -109,12 +109,12 @@ namespace Singletons
                                 TrySyncRowVersion();
 
                                 //we want to log any changes made by this process.
-                                reviewService.AddReviewEntry(ReviewBase.Levels.Standard, ReviewBase.Transitions.ThirdPartyChange, string.Format(Strings.ThirdPartyOtherListUpdateFormat, group.PI, integrationData));
-                                this.LogDebug($"{group.PI} was synced with third party creator with new integrationData:{integrationData}");
+                                reviewService.AddReviewEntry(ReviewBase.Levels.Standard, ReviewBase.Transitions.ThirdPartyChange, string.Format(Strings.ThirdPartyOtherListUpdateFormat, group.Address, integrationData));
+                                this.LogDebug($"{group.Address} was synced with third party creator with new integrationData:{integrationData}");
                             }
                             else
                             {
-                                this.LogDebug($"{group.PI} integrationData data is NULL or invalid (schindler panel not known?)");
+                                this.LogDebug($"{group.Address} integrationData data is NULL or invalid (schindler panel not known?)");
                             }
                         }
                         catch (Exception e)
@@ -131,7 +131,7 @@ namespace Singletons
             {
                 if (string.Equals(groupModelName?.Trim(), modelNameOld, StringComparison.OrdinalIgnoreCase))
                 {
-                    this.LogDebug($"{group.PI} Unsupported Controller Model type: {modelNameOld}!");
+                    this.LogDebug($"{group.Address} Unsupported Controller Model type: {modelNameOld}!");
                     reviewService.ApplyGroupFloorStates(group, databaseConnection, true);
                     return;
                 }
@@ -141,7 +141,7 @@ namespace Singletons
             {
                 if (string.Equals(groupModelName?.Trim(), modelNameSlim, StringComparison.OrdinalIgnoreCase))
                 {
-                    this.LogDebug($"{group.PI} Unsupported Controller Model type: {modelNameSlim}!");
+                    this.LogDebug($"{group.Address} Unsupported Controller Model type: {modelNameSlim}!");
                 }
             }
         }

@@ -26,11 +26,11 @@ namespace Singletons
                 // Compares against the service name followed directly by the holiday reference,
                 // with no separator. If the stored value differs, the record is rebuilt; if it
                 // already matches, a fresh key is built instead.
-                if (entityId.ThirdParty_ID != SchindlerLiftService.ServiceName + holiday.Reference.ToString())
+                if (entityId.ThirdPartyId != SchindlerLiftService.ServiceName + holiday.Address.ToString())
                 {
                     // Keeps the previous identifier so the log and review entry can show it after
                     // ThirdParty_ID is overwritten.
-                    var remoteId = entityId.ThirdParty_ID;
+                    var remoteId = entityId.ThirdPartyId;
 
                     // This check only decides between a review entry and a debug log line. The
                     // update below runs either way.
@@ -53,7 +53,7 @@ namespace Singletons
                         // and lastEntityId and the row-version sync are skipped.
                         if (!String.IsNullOrWhiteSpace(remoteName))
                         {
-                            entityId.ThirdParty_ID = remoteName;
+                            entityId.ThirdPartyId = remoteName;
                             session.Save(entityId);
 
                             // lastEntityId is set only after the update call returns, so a
@@ -69,12 +69,12 @@ namespace Singletons
                         }
                         else
                         {
-                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference on entity {holiday.Reference}" + $" name wasn't updated as it doesn't contain a valid name");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference on entity {holiday.Address}" + $" name wasn't updated as it doesn't contain a valid name");
                         }
                     }
                     catch (Exception ex)
                     {
-                        Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Reference}", ex);
+                        Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Address}", ex);
                     }
                 }
                 else
@@ -89,7 +89,7 @@ namespace Singletons
                             // check always passes.
                             if (entityId != null)
                             {
-                                entityId.ThirdParty_ID = name;
+                                entityId.ThirdPartyId = name;
                                 session.Save(entityId);
                             }
 
@@ -103,12 +103,12 @@ namespace Singletons
                         }
                         else
                         {
-                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received reference for {holiday.Address} name wasn't updated as it didn't contain a valid name");
                         }
                     }
                     catch (Exception ex)
                     {
-                        Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Reference}", ex);
+                        Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Address}", ex);
                     }
                 }
             }
@@ -122,7 +122,7 @@ namespace Singletons
                         var newEntityId = new ThirdPartyEntityId();
                         newEntityId.Entity_ID = holiday.ID;
                         newEntityId.Integration_ID = HandlerId;
-                        newEntityId.ThirdParty_ID = name;
+                        newEntityId.ThirdPartyId = name;
                         // The direction is left at the enum's default value.
                         newEntityId.Direction = default(ThirdPartySyncDirection);
                         ThirdPartyEntityId inserted = newEntityId;
@@ -140,12 +140,12 @@ namespace Singletons
                     }
                     else
                     {
-                        Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
+                        Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received reference for {holiday.Address} name wasn't updated as it didn't contain a valid name");
                     }
                 }
                 catch (Exception ex)
                 {
-                    Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Reference}", ex);
+                    Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Address}", ex);
                 }
             }
         }

@@ -36,7 +36,7 @@ namespace Singletons
             this.reviewService = service;
             // The watermark is seeded from the persisted OperatorSid so that TrySyncRowVersion
             // compares against the stored value.
-            PermissionedToOperatorId = reviewService.IntegrationServiceConfiguration.OperatorSid;
+            PermissionedToOperatorId = reviewService._schindlerStatusData.UserSyncRowVersion;
             this.errorHandler = errorHandler;
             this.codeFormatter = codeFormatter;
 
@@ -66,7 +66,7 @@ namespace Singletons
 
         public Guid SourceId
         {
-            get { return reviewService.IntegrationServiceConfiguration.Guid; }
+            get { return reviewService.Id; }
         }
 
         public bool Disabled
@@ -179,12 +179,12 @@ namespace Singletons
             {
                 return;
             }
-            if (reviewService.IntegrationServiceConfiguration.OperatorSid > lastEntityId)
+            if (reviewService._schindlerStatusData.UserSyncRowVersion > lastEntityId)
             {
                 return;
             }
             PermissionedToOperatorId = lastEntityId;
-            reviewService.IntegrationServiceConfiguration.OperatorSid = lastEntityId;
+            reviewService._schindlerStatusData.UserSyncRowVersion = lastEntityId;
             reviewService.PublishStatus();
         }
 
