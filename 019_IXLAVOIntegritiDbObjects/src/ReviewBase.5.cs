@@ -94,7 +94,10 @@ namespace IXLAVO.Integriti.DbObjects
 			// 020 VELDADEX 1K lift log reviews
 			Location = User,
 			// Level of the Schindler user sync's review entries (020 ReviewSyncClient)
-			PermissionResolution = Installer
+			PermissionResolution = Installer,
+
+			// Schindler PORT card exporter's start/stop reviews (020 CardCodeExporter)
+			Admin = Installer
 		}
 
 		/// <summary>

@@ -1293,7 +1293,15 @@ namespace IXLAVO.Integriti.DbObjects
 
 			// A floor's permission group changed (020 LiftAccessSynchroniser)
 			Update = Integration_EntityChanged,
-			Delete = Integration_EntityDeleted
+			Delete = Integration_EntityDeleted,
+
+			// Schindler PORT card exporter reviews (020 CardCodeExporter)
+			ThirdPartyChange = Integration_EntityChanged,
+			ThirdPartyIntegratedAction = Integration_EntityChanged,
+			SchindlerTimePatternSync = LiftHLITimingList,
+			CardExportError = LiftHLIChangeUserFailure,
+			SCHIDLERPORT_EVENT_ENTITYID = LiftHLIService,
+			DriverCommand = CommunicationHandlerInfo
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace Singletons
                             // retried.
                             if (thirdPartyRecord == null)
                             {
-                                IntegritiLogging.Log(LogLevel.Info, "DataSynchronisationConfiguration", $"Unable to find third party id for Entity Type['{type.EntityType}'] EntityId['{deletedEntity.EntityID}']");
+                                IntegritiLogging.Log(LogLevel.Info, "DataSynchronisationConfiguration", $"Unable to find third party id for Entity Type['{type.EntityType}'] EntityId['{deletedEntity.ID}']");
                                 // After this, the change counts as applied even though nothing was
                                 // deleted.
                                 lastEntityId = review.RowVersion;
@@ -200,7 +200,7 @@ namespace Singletons
                         {
                             // Only the first user linked to the card is synced. A card with no
                             // linked user is skipped without a warning.
-                            var link = session.CreateQuery<User>()
+                            var link = session.CreateQuery<User>().List()
                                 .FirstOrDefault(c => c.CardLinks.Any(o => o.Card.EntityID == card.EntityID));
                             if (link != null)
                             {

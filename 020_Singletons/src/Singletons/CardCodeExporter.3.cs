@@ -65,12 +65,12 @@ namespace Singletons
                     {
                         try
                         {
-                            var existingData = thirdPartyEntityId.ThirdPartyData;
+                            var existingData = thirdPartyEntityId.ThirdPartyId;
                             var integrationData = errorHandler.BuildGroupAccess(group, existingData, schindlerController);
 
                             if (!string.IsNullOrEmpty(integrationData))
                             {
-                                thirdPartyEntityId.ThirdPartyData = integrationData;
+                                thirdPartyEntityId.ThirdPartyId = integrationData;
                                 databaseConnection.Save(thirdPartyEntityId);
                                 lastEntityId = group.GetUserChangesRevision();
                                 TrySyncRowVersion();
@@ -98,9 +98,9 @@ namespace Singletons
                             {
                                 ThirdPartyEntityId thirdPartyEntityId1 = new ThirdPartyEntityId();
                                 thirdPartyEntityId1.Entity_ID = group.ID;
-                                thirdPartyEntityId1.ClientID = HandlerId;
-                                thirdPartyEntityId1.ThirdPartyData = integrationData;
-                                thirdPartyEntityId1.ThirdPartySyncDirection = ThirdPartySyncDirection.Both;
+                                thirdPartyEntityId1.IntegratedDevice_ID = HandlerId;
+                                thirdPartyEntityId1.ThirdPartyId = integrationData;
+                                thirdPartyEntityId1.SyncDirection = ThirdPartySyncDirection.BiDirectional;
                                 ThirdPartyEntityId obj = thirdPartyEntityId1;
 
                                 databaseConnection.Save(obj);

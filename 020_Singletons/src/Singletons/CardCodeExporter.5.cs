@@ -121,10 +121,10 @@ namespace Singletons
                     {
                         var newEntityId = new ThirdPartyEntityId();
                         newEntityId.Entity_ID = holiday.ID;
-                        newEntityId.Integration_ID = HandlerId;
+                        newEntityId.IntegratedDevice_ID = HandlerId;
                         newEntityId.ThirdPartyId = name;
                         // The direction is left at the enum's default value.
-                        newEntityId.Direction = default(ThirdPartySyncDirection);
+                        newEntityId.SyncDirection = default(ThirdPartySyncDirection);
                         ThirdPartyEntityId inserted = newEntityId;
 
                         // An insert happens only when no row was found for this holiday ID, and
