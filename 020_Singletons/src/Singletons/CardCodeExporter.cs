@@ -40,7 +40,7 @@ namespace Singletons
             this.errorHandler = errorHandler;
             this.codeFormatter = codeFormatter;
 
-            ServiceAddress = reviewService.ServiceSettings.Address;
+            ServiceAddress = reviewService.ServiceSettings.RestAPIURL;
             Settings = reviewService.ServiceSettings;
 
             // Without UserSynchronisationCode, cardCodec stays null.
