@@ -1289,7 +1289,19 @@ namespace IXLAVO.Integriti.DbObjects
 			FmControllerCfgDownload = LiftHLIServerStatus,
 			FmControllerCfgDownloadError = LiftHLIError,
 			FmSeaIdInvalidDetail = LiftHLIError,
-			FmFksAuthChallengeError = LiftHLIUnknown
+			FmFksAuthChallengeError = LiftHLIUnknown,
+
+			// A floor's permission group changed (020 LiftAccessSynchroniser)
+			Update = Integration_EntityChanged,
+			Delete = Integration_EntityDeleted,
+
+			// Schindler PORT card exporter reviews (020 CardCodeExporter)
+			ThirdPartyChange = Integration_EntityChanged,
+			ThirdPartyIntegratedAction = Integration_EntityChanged,
+			SchindlerTimePatternSync = LiftHLITimingList,
+			CardExportError = LiftHLIChangeUserFailure,
+			SCHIDLERPORT_EVENT_ENTITYID = LiftHLIService,
+			DriverCommand = CommunicationHandlerInfo
 		}
 	}
 }

@@ -24,16 +24,16 @@ namespace Singletons
 
             if (groupModelName == null)
             {
-                this.LogDebug($"Controller {group.PI} can't properly configure, Schindler Service Instance is NOT set");
+                this.LogDebug($"Controller {group.Address} can't properly configure, Schindler Service Instance is NOT set");
                 return;
             }
 
             // now get the schindler controller
-            long? serviceInstance = reviewService?.ServiceData?.ServiceInstance;
-            SchindlerController schindlerController = SchindlerControllerStore.FindConfigDataFromController(databaseConnection, MachineSettings.MachineId, serviceInstance, out bool isNew);
+            long? serviceInstance = reviewService?._schindlerStatusData?.SchindlerControllerId;
+            SchindlerController schindlerController = LiftFloorRepository.GetOrCreateController(databaseConnection, MachineSettings.MachineId, serviceInstance, out bool isNew);
             if (isNew && schindlerController != null)
             {
-                reviewService.ServiceData.ServiceInstance = schindlerController.ServiceInstance;
+                reviewService._schindlerStatusData.SchindlerControllerId = schindlerController.ID;
                 reviewService.PublishStatus();
             }
 
@@ -56,7 +56,7 @@ namespace Singletons
                     int slavePortFieldId = CustomFieldSeeder.FieldIds[ResourceStrings.FromMilliseconds(123262)];
                     if (databaseConnection.GetObject<CustomFieldDefinition>(slavePortFieldId) == null)
                     {
-                        this.LogDebug($"{group.PI} Can't find custom field definition for Slave Port!");
+                        this.LogDebug($"{group.Address} Can't find custom field definition for Slave Port!");
                         return;
                     }
                     var thirdPartyEntityId = databaseConnection.CreateLinqQuery<ThirdPartyEntityId>().Where(e => e.Entity_ID == group.ID).FirstOrDefault();
@@ -65,23 +65,23 @@ namespace Singletons
                     {
                         try
                         {
-                            var existingData = thirdPartyEntityId.ThirdPartyData;
+                            var existingData = thirdPartyEntityId.ThirdPartyId;
                             var integrationData = errorHandler.BuildGroupAccess(group, existingData, schindlerController);
 
                             if (!string.IsNullOrEmpty(integrationData))
                             {
-                                thirdPartyEntityId.ThirdPartyData = integrationData;
+                                thirdPartyEntityId.ThirdPartyId = integrationData;
                                 databaseConnection.Save(thirdPartyEntityId);
                                 lastEntityId = group.GetUserChangesRevision();
                                 TrySyncRowVersion();
 
                                 //we want to log any changes made by this process.
-                                reviewService.AddReviewEntry(ReviewBase.Levels.Standard, ReviewBase.Transitions.ThirdPartyChange, string.Format(Strings.ThirdPartyOtherListUpdateFormat, group.PI, integrationData));
-                                this.LogDebug($"{group.PI} was synced with third party creator with integrationData:{integrationData}");
+                                reviewService.AddReviewEntry(ReviewBase.Levels.Standard, ReviewBase.Transitions.ThirdPartyChange, string.Format(Strings.ThirdPartyOtherListUpdateFormat, group.Address, integrationData));
+                                this.LogDebug($"{group.Address} was synced with third party creator with integrationData:{integrationData}");
                             }
                             else
                             {
-                                this.LogDebug($"{group.PI} thirdPartyEntityId data is NULL or invalid (schindler panel not known?)");
+                                this.LogDebug($"{group.Address} thirdPartyEntityId data is NULL or invalid (schindler panel not known?)");
                             }
                         }
                         catch (Exception e)
@@ -98,9 +98,9 @@ namespace Singletons
                             {
                                 ThirdPartyEntityId thirdPartyEntityId1 = new ThirdPartyEntityId();
                                 thirdPartyEntityId1.Entity_ID = group.ID;
-                                thirdPartyEntityId1.ClientID = HandlerId;
-                                thirdPartyEntityId1.ThirdPartyData = integrationData;
-                                thirdPartyEntityId1.ThirdPartySyncDirection = ThirdPartySyncDirection.Both;
+                                thirdPartyEntityId1.IntegratedDevice_ID = HandlerId;
+                                thirdPartyEntityId1.ThirdPartyId = integrationData;
+                                thirdPartyEntityId1.SyncDirection = ThirdPartySyncDirection.BiDirectional;
                                 ThirdPartyEntityId obj = thirdPartyEntityId1;
 
                                 databaseConnection.Save(obj);
@@ -109,12 +109,12 @@ namespace Singletons
                                 TrySyncRowVersion();
 
                                 //we want to log any changes made by this process.
-                                reviewService.AddReviewEntry(ReviewBase.Levels.Standard, ReviewBase.Transitions.ThirdPartyChange, string.Format(Strings.ThirdPartyOtherListUpdateFormat, group.PI, integrationData));
-                                this.LogDebug($"{group.PI} was synced with third party creator with new integrationData:{integrationData}");
+                                reviewService.AddReviewEntry(ReviewBase.Levels.Standard, ReviewBase.Transitions.ThirdPartyChange, string.Format(Strings.ThirdPartyOtherListUpdateFormat, group.Address, integrationData));
+                                this.LogDebug($"{group.Address} was synced with third party creator with new integrationData:{integrationData}");
                             }
                             else
                             {
-                                this.LogDebug($"{group.PI} integrationData data is NULL or invalid (schindler panel not known?)");
+                                this.LogDebug($"{group.Address} integrationData data is NULL or invalid (schindler panel not known?)");
                             }
                         }
                         catch (Exception e)
@@ -131,7 +131,7 @@ namespace Singletons
             {
                 if (string.Equals(groupModelName?.Trim(), modelNameOld, StringComparison.OrdinalIgnoreCase))
                 {
-                    this.LogDebug($"{group.PI} Unsupported Controller Model type: {modelNameOld}!");
+                    this.LogDebug($"{group.Address} Unsupported Controller Model type: {modelNameOld}!");
                     reviewService.ApplyGroupFloorStates(group, databaseConnection, true);
                     return;
                 }
@@ -141,7 +141,7 @@ namespace Singletons
             {
                 if (string.Equals(groupModelName?.Trim(), modelNameSlim, StringComparison.OrdinalIgnoreCase))
                 {
-                    this.LogDebug($"{group.PI} Unsupported Controller Model type: {modelNameSlim}!");
+                    this.LogDebug($"{group.Address} Unsupported Controller Model type: {modelNameSlim}!");
                 }
             }
         }

@@ -4,6 +4,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using IXLAVO.Logging;
 
 namespace Singletons
 {
@@ -25,23 +26,23 @@ namespace Singletons
                 // Compares against the service name followed directly by the holiday reference,
                 // with no separator. If the stored value differs, the record is rebuilt; if it
                 // already matches, a fresh key is built instead.
-                if (entityId.ThirdParty_ID != SchindlerLiftService.ServiceName + holiday.Reference.ToString())
+                if (entityId.ThirdPartyId != SchindlerLiftService.ServiceName + holiday.Address.ToString())
                 {
                     // Keeps the previous identifier so the log and review entry can show it after
                     // ThirdParty_ID is overwritten.
-                    var remoteId = entityId.ThirdParty_ID;
+                    var remoteId = entityId.ThirdPartyId;
 
                     // This check only decides between a review entry and a debug log line. The
                     // update below runs either way.
                     if (errorHandler.IsGroupNameUsed(remoteId))
                     {
-                        Log.Trace($"Received third party reference id will be assigned to entity {remoteId}");
+                        Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received third party reference id will be assigned to entity {remoteId}");
                         reviewService.AddReviewEntry(ReviewBase.Levels.Trace, ReviewBase.Transitions.ThirdPartyIntegratedAction,
                             $"Third party integration received reference id {remoteId} to be assigned");
                     }
                     else
                     {
-                        Log.Debug($"Received {remoteId} third party reference id couldn't be assigned. Duplication.");
+                        Log.Write(LogLevel.Debug, DefaultLogCategory, $"Received {remoteId} third party reference id couldn't be assigned. Duplication.");
                     }
 
                     try
@@ -52,7 +53,7 @@ namespace Singletons
                         // and lastEntityId and the row-version sync are skipped.
                         if (!String.IsNullOrWhiteSpace(remoteName))
                         {
-                            entityId.ThirdParty_ID = remoteName;
+                            entityId.ThirdPartyId = remoteName;
                             session.Save(entityId);
 
                             // lastEntityId is set only after the update call returns, so a
@@ -61,19 +62,19 @@ namespace Singletons
 
                             TrySyncRowVersion();
 
-                            Log.Trace($"Applied remote reference {remoteId}" + $" with remote name {remoteName}");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference {remoteId}" + $" with remote name {remoteName}");
                             reviewService.AddReviewEntry(ReviewBase.Levels.Trace, ReviewBase.Transitions.ThirdPartyIntegratedAction, $"Third party integration" + $" received new reference and applied " +
                                                               $"with remote [{remoteId}] and " +
                                                               $"remote name [{remoteName}]");
                         }
                         else
                         {
-                            Log.Trace($"Applied remote reference on entity {holiday.Reference}" + $" name wasn't updated as it doesn't contain a valid name");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference on entity {holiday.Address}" + $" name wasn't updated as it doesn't contain a valid name");
                         }
                     }
                     catch (Exception ex)
                     {
-                        Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                        Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Address}", ex);
                     }
                 }
                 else
@@ -88,11 +89,11 @@ namespace Singletons
                             // check always passes.
                             if (entityId != null)
                             {
-                                entityId.ThirdParty_ID = name;
+                                entityId.ThirdPartyId = name;
                                 session.Save(entityId);
                             }
 
-                            Log.Trace($"Applied remote reference with name {name}");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference with name {name}");
                             lastEntityId = holiday.ID;
 
                             TrySyncRowVersion();
@@ -102,12 +103,12 @@ namespace Singletons
                         }
                         else
                         {
-                            Log.Trace($"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
+                            Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received reference for {holiday.Address} name wasn't updated as it didn't contain a valid name");
                         }
                     }
                     catch (Exception ex)
                     {
-                        Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                        Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Address}", ex);
                     }
                 }
             }
@@ -120,16 +121,16 @@ namespace Singletons
                     {
                         var newEntityId = new ThirdPartyEntityId();
                         newEntityId.Entity_ID = holiday.ID;
-                        newEntityId.Integration_ID = HandlerId;
-                        newEntityId.ThirdParty_ID = name;
+                        newEntityId.IntegratedDevice_ID = HandlerId;
+                        newEntityId.ThirdPartyId = name;
                         // The direction is left at the enum's default value.
-                        newEntityId.Direction = default(ThirdPartySyncDirection);
+                        newEntityId.SyncDirection = default(ThirdPartySyncDirection);
                         ThirdPartyEntityId inserted = newEntityId;
 
                         // An insert happens only when no row was found for this holiday ID, and
                         // only with a non-blank name.
                         session.Save(inserted);
-                        Log.Trace($"Applied remote reference with name {name}");
+                        Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference with name {name}");
                         lastEntityId = holiday.ID;
                         TrySyncRowVersion();
 
@@ -139,12 +140,12 @@ namespace Singletons
                     }
                     else
                     {
-                        Log.Trace($"Received reference for {holiday.Reference} name wasn't updated as it didn't contain a valid name");
+                        Log.Write(LogLevel.Trace, DefaultLogCategory, $"Received reference for {holiday.Address} name wasn't updated as it didn't contain a valid name");
                     }
                 }
                 catch (Exception ex)
                 {
-                    Log.Warning($"Error thrown updating party with reference {holiday.Reference}", ex);
+                    Log.Write(LogLevel.Warning, DefaultLogCategory, $"Error thrown updating party with reference {holiday.Address}", ex);
                 }
             }
         }
