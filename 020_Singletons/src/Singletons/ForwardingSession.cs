@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Microsoft.Win32;
 using IXLAVO.Skytunnel.Client;
 using IXLAVO.Skytunnel.Common.Messages;
+using ClientMessage = App.Mqtt.ISkyConnectionSettings;
 
 namespace Singletons
 {
@@ -184,8 +185,8 @@ namespace Singletons
             }
             ForwardingSession sender = this;
             ConnectionWelcomeEventArgs args = new ConnectionWelcomeEventArgs();
-            args.Connection = connection;
-            args.Message = response;
+            args.Client = connection;
+            args.SkyWelcomeMessage = response;
             eventHandler?.Invoke(sender, args);
         }
 
@@ -198,7 +199,7 @@ namespace Singletons
             }
             ForwardingSession sender = this;
             ClientConnectedEventArgs args = new ClientConnectedEventArgs();
-            args.Connection = connection;
+            args.Client = connection;
             eventHandler?.Invoke(sender, args);
         }
 
@@ -208,8 +209,8 @@ namespace Singletons
         /// </summary>
         public void SendMessage(ClientMessage message)
         {
-            SkytunnelPath = message.SkytunnelPath;
-            SkySerialNumber = message.SkySerialNumber;
+            SkytunnelPath = message.SkyConnectionServicePath;
+            SkySerialNumber = message.SkyConnectionSecurityToken;
         }
 
         public async Task<GeneralSkytunnelClientConnection> ConnectAsync()
@@ -240,26 +241,26 @@ namespace Singletons
         /// </summary>
         private void OnWelcomeMessage(object sender, OnConnectionWelcomeMessageEventArgs e)
         {
-            IConnectionWelcomeMessage message = e.Message;
+            IConnectionWelcomeMessage message = e.WelcomeMessage;
             SkyWebForwardingServiceConnectionResponse connectionWelcomeMessage = message as SkyWebForwardingServiceConnectionResponse;
             if (connectionWelcomeMessage != null)
             {
                 // A rejected login is logged and stopped, and it returns before DataReceived is
                 // raised, so subscribers only see successful or non-forwarding welcomes.
-                if (!connectionWelcomeMessage.ConnectionSuccessful)
+                if (!connectionWelcomeMessage.Success)
                 {
-                    log.LogError(() => "Failed to login to skytunnel service: " + connectionWelcomeMessage.ErrorMessage);
-                    Client.Stop();
+                    log.LogError(() => "Failed to login to skytunnel service: " + connectionWelcomeMessage.Message);
+                    Client.Close();
                     return;
                 }
                 // Path and serial are stored before the handler is registered, so any message
                 // stamped by ApplySessionInfo carries the values from this login.
-                SkySerialNumber = connectionWelcomeMessage.SkySerialNumber;
-                SkytunnelPath = connectionWelcomeMessage.SkytunnelPath;
+                SkySerialNumber = connectionWelcomeMessage.SecurityToken;
+                SkytunnelPath = connectionWelcomeMessage.RegisteredUrlPath;
                 RegisterMessageHandler();
-                log.LogDebug(() => "Successfully connected to skytunnel service with connection info: " + connectionWelcomeMessage.SkytunnelPath);
+                log.LogDebug(() => "Successfully connected to skytunnel service with connection info: " + connectionWelcomeMessage.RegisteredUrlPath);
             }
-            OnDataReceived(sender as GeneralSkytunnelClientConnection, e.Message);
+            OnDataReceived(sender as GeneralSkytunnelClientConnection, e.WelcomeMessage);
         }
 
         private void RegisterMessageHandler()
@@ -288,14 +289,14 @@ namespace Singletons
                 // Handlers come off the old connection before Stop, so stopping it cannot raise
                 // Disconnected or a welcome for a connection this session is discarding.
                 previousConnection.OnConnectionWelcomeMessage -= OnWelcomeMessage;
-                previousConnection.ConnectionDroppedCausingShutdown -= OnConnectionDropped;
-                previousConnection.Stop();
+                previousConnection.Disconnected -= OnConnectionDropped;
+                previousConnection.Close();
             }
             GeneralSkytunnelClientConnection generalSkytunnelClientConnection = new GeneralSkytunnelClientConnection(GetHost(), GetPort(), log);
             // Handlers are attached before Start so a welcome message that arrives while Start is
             // still running is not missed.
             generalSkytunnelClientConnection.OnConnectionWelcomeMessage += OnWelcomeMessage;
-            generalSkytunnelClientConnection.ConnectionDroppedCausingShutdown += OnConnectionDropped;
+            generalSkytunnelClientConnection.Disconnected += OnConnectionDropped;
             ISkyWebForwardingServiceConnectionRequest request = requestFactory();
             // Kept from the same request object that is sent, so SecurityToken matches the token
             // used for this login.
@@ -310,7 +311,7 @@ namespace Singletons
                 // caller. Client is assigned only after Start succeeds, so a failed attempt is
                 // never published through Client.
                 log.LogError(() => "Unable to establish connection with skytunnel service: " + exception.Message + "\r\n" + exception.StackTrace + "\r\n");
-                generalSkytunnelClientConnection.Stop();
+                generalSkytunnelClientConnection.Close();
                 throw;
             }
             Client = generalSkytunnelClientConnection;
@@ -324,7 +325,7 @@ namespace Singletons
             if (generalSkytunnelClientConnection != null)
             {
                 generalSkytunnelClientConnection.OnConnectionWelcomeMessage -= OnWelcomeMessage;
-                generalSkytunnelClientConnection.ConnectionDroppedCausingShutdown -= OnConnectionDropped;
+                generalSkytunnelClientConnection.Disconnected -= OnConnectionDropped;
                 generalSkytunnelClientConnection.Dispose();
             }
             // After this, ConnectAsync throws ObjectDisposedException from WaitAsync.
@@ -337,8 +338,8 @@ namespace Singletons
         /// </summary>
         private void ApplySessionInfo(ClientMessage message)
         {
-            message.SkytunnelPath = SkytunnelPath;
-            message.SkySerialNumber = SkySerialNumber;
+            message.SkyConnectionServicePath = SkytunnelPath;
+            message.SkyConnectionSecurityToken = SkySerialNumber;
         }
     }
 }

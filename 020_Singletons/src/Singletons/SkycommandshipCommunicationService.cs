@@ -210,25 +210,26 @@ namespace Singletons
 			m_ForwarderManager.Register(m_PushNotificationSender);
 		}
 
-		private WebForwarderSettings CreateWebForwarderSettings()
+		private SkytunnelWebRequestForwarderSettings CreateWebForwarderSettings()
 		{
-			var options = new WebForwarderSettings()
+			var options = new SkytunnelWebRequestForwarderSettings()
 			{
-				TargetHost = m_DataSettings().WebServerHost,
-				TargetPort = m_DataSettings().WebServerPort,
-				TargetAddress = m_DataSettings().WebServerAddress,
-				HostHeader = m_DataSettings().WebServerAddress,
-				UseSsl = m_DataSettings().WebServerUseSsl,
-				BasePath = m_DataSettings().WebServerBasePath,
-				DisplayName = m_DataSettings().Name,
-				Headers = new List<ForwardedHeader>()
+				ID = m_DataSettings().ID,
+				TargetDomainName = m_DataSettings().HostURL,
+				TargetHttpPort = m_DataSettings().PortNumber,
+				TargetHttpsPort = m_DataSettings().PortNumber,
+				UseHttps = m_DataSettings().UseHttps,
+				TargetServicePath = m_DataSettings().ApplicationPath,
+				SkipCertificateCheck = m_DataSettings().SkipCertificateCheck,
+				Name = m_DataSettings().Name,
+				ExtraHttpHeaders = new List<App.Mqtt.HttpHeaderEntry>()
 				{
-					new ForwardedHeader()
+					new App.Mqtt.HttpHeaderEntry()
 					{
 						// The header value is read from m_Data when the settings are built, so
 						// Start must have set the token before SetupManagers runs.
 						Name = ResourceStrings.FromMilliseconds(185451),
-						Value = m_Data.AccessToken
+						RawValue = m_Data.AccessToken
 					}
 				}
 			};

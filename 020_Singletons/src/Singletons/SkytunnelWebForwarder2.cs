@@ -35,11 +35,11 @@ namespace Singletons
                 throw new ArgumentNullException();
             this.log = log;
             this.connection = con ?? throw new ArgumentException();
-            this.connection.OnDisconnected += OnDisconnectedFromSkytunnel;
+            this.connection.Disconnected += OnDisconnectedFromSkytunnel;
             this.defragmentor = new SkyHttpPacketDefragmentor(null);
             this.defragmentor.OnFoundHttpWebRequest += OnSkytunnelHttpReceived;
             //send the packet through to be defragmented, the defragmented web request eventargs will then be raised and we can process it
-            this.connection.CommunicationHandler.AddConsumer(this.defragmentor);
+            this.connection.ClientFeatures.Add(this.defragmentor);
             this.forwarderSettings = forwarderSettings;
             this.SkytunnelAppPath = appPath;
             this.SkytunnelSecurityToken = appToken;
@@ -111,10 +111,10 @@ namespace Singletons
             // must follow the last fragment for the same request id.
             List<SkytunnelPacket> fragments = responsePacket.Fragment(rules);
             for (int i = 0; i < fragments.Count; ++i)
-                this.connection.Write(fragments[i]);
+                this.connection.Send(fragments[i]);
             var packetToSend = this.WrapInSkytunnelDataPacket(webPacket.RequestId);
             this.log.RecordEntry(LogLevel.Information, () => "wrapped packet as skytunnel packket to send. " + webPacket.RequestId);
-            this.connection.Write(packetToSend);
+            this.connection.Send(packetToSend);
             this.log.RecordEntry(LogLevel.Information, () => "Sent packet " + webPacket.RequestId + " to Skytunnel - Configuration.LocalProxyWorker.LocalHttpWebRequest");
         }
 
@@ -164,7 +164,7 @@ namespace Singletons
 
         public void Dispose()
         {
-            this.connection.OnDisconnected -= OnDisconnectedFromSkytunnel;
+            this.connection.Disconnected -= OnDisconnectedFromSkytunnel;
             this.defragmentor.OnFoundHttpWebRequest -= OnSkytunnelHttpReceived;
         }
     }
