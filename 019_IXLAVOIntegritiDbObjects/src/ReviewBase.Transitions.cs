@@ -1289,7 +1289,11 @@ namespace IXLAVO.Integriti.DbObjects
 			FmControllerCfgDownload = LiftHLIServerStatus,
 			FmControllerCfgDownloadError = LiftHLIError,
 			FmSeaIdInvalidDetail = LiftHLIError,
-			FmFksAuthChallengeError = LiftHLIUnknown
+			FmFksAuthChallengeError = LiftHLIUnknown,
+
+			// Skytunnel web forwarder's session start/stop review entries (basic and verbose logging)
+			LogBasic = SkyTunnel,
+			LogVerbose = SkyTunnel
 		}
 	}
 }

@@ -110,7 +110,7 @@ public class SkytunnelWebForwarder : IStatusProvider, IDisposable
       // Any previous session is stopped first, so only one SkytunnelWebForwarder2 is ever held.
       // The stopped one is not disposed here.
       StopSession();
-      _forwarder = new SkytunnelWebForwarder2(connection, Settings, token, endpoint, InstanceHolder10911.Instance);
+      _forwarder = new SkytunnelWebForwarder2(connection, Settings, endpoint, token, InstanceHolder10911.Instance);
       _reviewSender.SendReviewTransition(string.Format("Sc2", _forwarder.ToString()), IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.LogBasic, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Debug);
    }
 
@@ -123,7 +123,7 @@ public class SkytunnelWebForwarder : IStatusProvider, IDisposable
       if (forwarder == null)
          return;
       _reviewSender.SendReviewTransition(string.Format("Sc1", _forwarder.ToString()), IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.LogVerbose, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Debug);
-      forwarder.Stop();
+      forwarder.Dispose();
    }
 
    /// <summary> Starts this object. </summary>
@@ -135,12 +135,12 @@ public class SkytunnelWebForwarder : IStatusProvider, IDisposable
          return;
       _session.DataReceived += OnDataReceived;
       _session.Disconnected += OnDisconnected;
-      var connection = _session.Connection;
+      var connection = _session.Client;
       // If the session is already connected, the forwarding session is started now instead of
       // waiting for a connection response.
       if (connection != null && connection.IsConnected)
       {
-         StartSession(_session.Connection, _session.Token, _session.Endpoint);
+         StartSession(_session.Client, _session.SecurityToken, _session.SkytunnelPath);
       }
       SetStatus(Level.One, "");
    }
@@ -162,14 +162,14 @@ public class SkytunnelWebForwarder : IStatusProvider, IDisposable
    {
       // Any other message, or a response without Success, stops the session and sets Level.Two.
       // Level.Two is not treated as faulted, so the manager does not retry it.
-      var response = e.Message as IXLAVO.Skytunnel.Common.Messages.SkyWebForwardingServiceConnectionResponse;
+      var response = e.SkyWelcomeMessage as IXLAVO.Skytunnel.Common.Messages.SkyWebForwardingServiceConnectionResponse;
       if (response != null)
       {
          if (response.Success)
          {
-            // The connection from the event is used, not _session.Connection, so the session is
+            // The connection from the event is used, not _session.Client, so the session is
             // bound to the connection that accepted it.
-            StartSession(e.Connection, response.Token, response.Endpoint);
+            StartSession(e.Client, response.SecurityToken, response.RegisteredUrlPath);
             SetStatus(Level.One, "");
             return;
          }

@@ -9,6 +9,8 @@ using IXLAVO.Skytunnel.Client;
 using IXLAVO.Skytunnel.Client.ClientFeatures;
 using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.Logging;
+using IXLAVO.Integriti.Common.Exceptions;
+using System.Text.RegularExpressions;
 
 namespace Singletons
 {
@@ -79,9 +81,9 @@ namespace Singletons
             HttpWebRequest request;
             // A request that fails the rules is dropped silently, and no response or completion
             // packet is sent for its id.
-            if (!webPacket.TryCreateRequest(rules, out request))
+            if (!webPacket.ToHttpWebRequest(rules, out request))
                 return;
-            this.log.RecordEntry(LogLevel.Information, () => "Forwarded Http request " + webPacket.RequestId + " allowed to " + webPacket.Url);
+            this.log.RecordEntry(LogLevel.Information, () => "Forwarded Http request " + webPacket.RequestID + " allowed to " + webPacket.Url);
 
             HttpWebPacketWrapped responsePacket;
 
@@ -89,9 +91,9 @@ namespace Singletons
             try
             {
                 var response = await request.GetResponseAsync();
-                this.log.RecordEntry(LogLevel.Information, () => "Received response from local server for " + webPacket.RequestId + " - Configuration.LocalProxyWorker.LocalHttpWebRequest");
+                this.log.RecordEntry(LogLevel.Information, () => "Received response from local server for " + webPacket.RequestID + " - Configuration.LocalProxyWorker.LocalHttpWebRequest");
                 //package the web response as a skytunnel data packet and send it back to the skytunnel server
-                responsePacket = new HttpWebPacketWrapped((HttpWebResponse)response, webPacket.RequestId);
+                responsePacket = HttpWebPacketWrapped.FromWebResponse((HttpWebResponse)response, webPacket.RequestID);
                 //dispose our response object
                 response.Dispose();
             }
@@ -101,21 +103,21 @@ namespace Singletons
                 // ends in an exception and the tunnel side gets no fragments or completion packet
                 // for this id.
                 if (wEx.Response == null)
-                    throw new IntegritiException(nameof(WebException) + " Occurred but no response - Configuration.LocalProxyWorker.LocalHttpWebRequest: " + this.forwarderSettings.Integriti_Api_Url);
+                    throw new IntegritiException(nameof(WebException) + " Occurred but no response - Configuration.LocalProxyWorker.LocalHttpWebRequest: " + this.forwarderSettings.TargetDomainName);
                 // Error statuses from the local server still carry a response, which is forwarded
                 // back like a success so the caller sees the real status.
-                responsePacket = new HttpWebPacketWrapped((HttpWebResponse)wEx.Response, webPacket.RequestId);
+                responsePacket = HttpWebPacketWrapped.FromWebResponse((HttpWebResponse)wEx.Response, webPacket.RequestID);
             }
-            this.log.RecordEntry(LogLevel.Information, () => "Wrapped HttpWebResponse " + webPacket.RequestId + " ready to package as skytunnel packet: " + responsePacket.Url);
+            this.log.RecordEntry(LogLevel.Information, () => "Wrapped HttpWebResponse " + webPacket.RequestID + " ready to package as skytunnel packet: " + responsePacket.Url);
             // Fragments are written in order before the completion packet; the completion packet
             // must follow the last fragment for the same request id.
-            List<SkytunnelPacket> fragments = responsePacket.Fragment(rules);
+            List<SkytunnelPacket> fragments = responsePacket.ToSkyPackets(rules);
             for (int i = 0; i < fragments.Count; ++i)
                 this.connection.Send(fragments[i]);
-            var packetToSend = this.WrapInSkytunnelDataPacket(webPacket.RequestId);
-            this.log.RecordEntry(LogLevel.Information, () => "wrapped packet as skytunnel packket to send. " + webPacket.RequestId);
+            var packetToSend = this.WrapInSkytunnelDataPacket(webPacket.RequestID);
+            this.log.RecordEntry(LogLevel.Information, () => "wrapped packet as skytunnel packket to send. " + webPacket.RequestID);
             this.connection.Send(packetToSend);
-            this.log.RecordEntry(LogLevel.Information, () => "Sent packet " + webPacket.RequestId + " to Skytunnel - Configuration.LocalProxyWorker.LocalHttpWebRequest");
+            this.log.RecordEntry(LogLevel.Information, () => "Sent packet " + webPacket.RequestID + " to Skytunnel - Configuration.LocalProxyWorker.LocalHttpWebRequest");
         }
 
         /// <summary>
@@ -125,22 +127,24 @@ namespace Singletons
         private HttpWebForwardingRules GetForwardingRules()
         {
             HttpWebForwardingRules rules = new HttpWebForwardingRules();
-            rules.AllowedIps = this.forwarderSettings.Foriwardeed_Integriti_Ips;
-            rules.TargetUrl = this.forwarderSettings.Integriti_Api_Url;
-            rules.Username = this.forwarderSettings.Integriti_Api_Username;
-            rules.Password = this.forwarderSettings.Integriti_Api_Password;
-            rules.AppPath = "" + this.SkytunnelAppPath + "";
-            rules.BasePath = this.forwarderSettings.BasePath;
-            rules.Timeout = this.forwarderSettings.Timeout;
             rules.UseHttps = this.forwarderSettings.UseHttps;
-            if (!rules.BasePath.StartsWith(""))
-                rules.BasePath = "" + rules.BasePath;
-            // Dictionary-style Add throws on a duplicate key if ForwardingRules rejects repeats;
-            // each call starts from a fresh rules object, so only duplicates within the settings
-            // matter.
-            foreach (var rule in this.forwarderSettings.ForwardingRules)
+            rules.TargetDomainName = this.forwarderSettings.TargetDomainName;
+            rules.TargetHttpPort = this.forwarderSettings.TargetHttpPort;
+            rules.TargetHttpsPort = this.forwarderSettings.TargetHttpsPort;
+            rules.SkipCertificateCheck = this.forwarderSettings.SkipCertificateCheck;
+            rules.SkyPacketSizeLimit = this.forwarderSettings.SkyPacketSizeLimit;
+            // The Skytunnel application path at the front of each request path is replaced by the
+            // target service path.
+            string basePath = this.forwarderSettings.TargetServicePath;
+            if (!basePath.StartsWith("/"))
+                basePath = "/" + basePath;
+            rules.UrlPathRegexReplaceFrom = "^/*" + Regex.Escape(("" + this.SkytunnelAppPath + "").Trim('/')) + "/*";
+            rules.UrlPathRegexReplaceTo = basePath;
+            // Dictionary-style Add throws on a duplicate header name; each call starts from a
+            // fresh rules object, so only duplicates within the settings matter.
+            foreach (var header in this.forwarderSettings.ExtraHttpHeaders)
             {
-                rules.ForwardingRules.Add(rule.Key, rule.Value);
+                rules.InjectHttpHeaders.Add(header.Name, header.RawValue);
             }
 
             return rules;

@@ -10,7 +10,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace IXLAVO.Skytunnel.Client.ClientFeatures
 {
-	public class HttpWebPacketWrapped
+	public partial class HttpWebPacketWrapped
 	{
 		public string RequestID { get; set; }
 		public byte[] Data { get; set; }
@@ -58,6 +58,7 @@ namespace IXLAVO.Skytunnel.Client.ClientFeatures
 				string rewritenPath = regex.Replace(httpPath, forwardingRules.UrlPathRegexReplaceTo);
 				string url = $"{proto}://{forwardingRules.TargetDomainName}:{port}{rewritenPath}";
 				httpRequest = (HttpWebRequest)WebRequest.CreateHttp(url);
+				Url = url;
 				if (forwardingRules.SkipCertificateCheck)
 				{
 					httpRequest.ServerCertificateValidationCallback += delegate { return true; };
@@ -183,7 +184,7 @@ namespace IXLAVO.Skytunnel.Client.ClientFeatures
 
 		public static HttpWebPacketWrapped FromWebResponse(HttpWebResponse response, string requestId)
 		{
-			HttpWebPacketWrapped returnHttpPacket = new HttpWebPacketWrapped() { RequestID = requestId };
+			HttpWebPacketWrapped returnHttpPacket = new HttpWebPacketWrapped() { RequestID = requestId, Url = response.ResponseUri?.ToString() };
 			using (var memStream = new MemoryStream())
 			using (var writer = new StreamWriter(memStream))
 			{
