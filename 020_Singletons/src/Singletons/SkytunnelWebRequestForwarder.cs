@@ -36,7 +36,7 @@ namespace Singletons
             currentState2 = Level2.Off;
             _manager.Stop();
 
-            RaiseStateChanged(new ServiceStateEventArgs(GetType().FullName,
+            RaiseStateChanged(new ServiceStateEventArgs(_settings.ID,
                 RunningStates.Stopped,
                 null), true);
         }
@@ -55,7 +55,7 @@ namespace Singletons
                 CreateAndRegisterNewCallingHub();
                 _manager.Start();
 
-                RaiseStateChanged(new ServiceStateEventArgs(GetType().FullName,
+                RaiseStateChanged(new ServiceStateEventArgs(_settings.ID,
                     RunningStates.Running,
                     null), true);
                 return true;
@@ -67,7 +67,7 @@ namespace Singletons
                 currentState2 = Level2.Maximum;
 
                 Log.WriteException(LogLevel.Error, ex, "Failed to start the web request forwarder");
-                RaiseStateChanged(new ServiceStateEventArgs(GetType().FullName,
+                RaiseStateChanged(new ServiceStateEventArgs(_settings.ID,
                     RunningStates.FailedToStart,
                     ex.ToString()), true);
 
@@ -82,8 +82,8 @@ namespace Singletons
             ISession session = context.GetSession();
             try
             {
-                var communicationService = session.GetObject<CommunicationService>(_settings.CommunicationServiceId);
-                if (string.IsNullOrEmpty(communicationService.ServiceData.Value))
+                var communicationService = session.GetObject<CommunicationService>(_settings.ID);
+                if (string.IsNullOrEmpty(communicationService.Status?.ServiceData))
                 {
                     _data = new SkytunnelWebForwarderServiceData();
                     return;
@@ -93,7 +93,7 @@ namespace Singletons
                 {
                     // The stored text is parsed only when non-empty; an empty or missing value
                     // starts from fresh defaults without logging.
-                    _data = SerializeHelper.DeserializeItem<SkytunnelWebForwarderServiceData>(communicationService.ServiceData.Value);
+                    _data = SerializeHelper.DeserializeItem<SkytunnelWebForwarderServiceData>(communicationService.Status?.ServiceData);
                 }
                 catch (Exception ex)
                 {
@@ -103,7 +103,7 @@ namespace Singletons
                     Log.WriteException(LogLevel.Warning, ex, string.Format("The {0} '{1}' found invalid service data for service id '{2}' ",
                         "SkyWebRequestForwarderService",
                         _settings.Name,
-                        _settings.CommunicationServiceId));
+                        _settings.ID));
                 }
             }
             finally
@@ -120,7 +120,7 @@ namespace Singletons
         public void RegisterHandler(Action<App.Mqtt.ISkyConnectionSettings> saveMethod)
         {
             saveMethod.Invoke(_data);
-            RaiseNotification(new ServiceDataEventArgs(_settings.CommunicationServiceId, SerializeHelper.SerializeItem(_data)));
+            RaiseNotification(new ServiceDataEventArgs(_settings.ID, SerializeHelper.SerializeItem(_data)));
         }
 
         private void CreateAndRegisterNewCallingHub()
@@ -129,7 +129,7 @@ namespace Singletons
 
             // The session asks for a fresh connection request through this callback, so each
             // request gets a new owner Guid.
-            _session = new ForwardingSession(this, CreateWebServiceConnectionRequest, Logger.Instance);
+            _session = new ForwardingSession(this, CreateWebServiceConnectionRequest, IXLAVO.Skytunnel.Client.LogProvider.Instance);
             _manager = new ForwarderManager(this, _session);
 
             _webForwarder = new SkytunnelWebForwarder(context, _settings);
@@ -141,7 +141,7 @@ namespace Singletons
 
         void INotifier.Initialize()
         {
-            RaiseStateChanged(new ServiceStateEventArgs(GetType().FullName,
+            RaiseStateChanged(new ServiceStateEventArgs(_settings.ID,
                 RunningStates.Suspended,
                 "Suspended"), true);
         }
@@ -150,9 +150,9 @@ namespace Singletons
         {
             // Leaving suspension reports Running again, with the manager's status text as the
             // message.
-            RaiseStateChanged(new ServiceStateEventArgs(GetType().FullName,
+            RaiseStateChanged(new ServiceStateEventArgs(_settings.ID,
                 RunningStates.Running,
-                _manager.GetStatusText()), true);
+                _manager.StatusSummary), true);
         }
 
         protected override void ReleaseResources(bool disposing)
@@ -174,18 +174,13 @@ namespace Singletons
         private ISkyWebForwardingServiceConnectionRequest CreateWebServiceConnectionRequest()
         {
             var request = new SkyWebForwardingServiceConnectionRequest();
-            request.UserAgent = "";
-            request.ConnectionType=NewConnectionRequest.ConnectionTypes.WebForwardingServiceConnection;
-            request.IntegritiId=_settings.CommunicationServiceId;
-            request.HubConnectionId=_settings.Name;
-            request.AccessKey=_settings.AccessKey;
-            // A new Guid per request, so no two connection requests share an owner.
-            request.OwnerGuid=Guid.NewGuid();
-            request.IsLicensed=PermissionChecker.IsLicensed();
-            request.SkytunnelProtocolVersion=SkyUtil.CurrentSkyTunnelProtocolVersion.ToString("G");
-            request.GuaranteeMessageOrder=true;
-            request.ClientHubConnectionIdHash="abcd";
-            request.IPEndpoint=_session.ToString();
+            request.ConnectionType = NewConnectionRequest.ConnectionTypes.HttpWebForward;
+            request.SerialNumber = _settings.SkySerial;
+            request.Name = _settings.Name;
+            request.ServiceProviderTypeName = _settings.SkyServiceTypeName;
+            // The token of the last login, kept in the service data, so the tunnel keeps its path.
+            request.SecurityToken = _data.SkyConnectionSecurityToken;
+            request.ProtocolVersion = SkyUtil.CurrentSkyTunnelProtocolVersion.ToString("G");
             return request;
         }
     }
