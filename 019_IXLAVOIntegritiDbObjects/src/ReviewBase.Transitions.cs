@@ -1293,7 +1293,11 @@ namespace IXLAVO.Integriti.DbObjects
 
 			// Skytunnel web forwarder's session start/stop review entries (basic and verbose logging)
 			LogBasic = SkyTunnel,
-			LogVerbose = SkyTunnel
+			LogVerbose = SkyTunnel,
+
+			// A floor's permission group changed (020 LiftAccessSynchroniser)
+			Update = Integration_EntityChanged,
+			Delete = Integration_EntityDeleted
 		}
 	}
 }
