@@ -38,7 +38,7 @@ namespace Singletons
             var actionMap = permissionCache.GetActionMap(user, typeFilter);
             // Keeps entities whose condition is anything other than never, so conditionally
             // controllable ones are included; duplicate entity ids collapse into one set entry.
-            return actionMap.Where(entry => entry.Value.ToConditionType() != ConditionType.NEVER).Select(entry => entry.Key.EntityId).ToHashSet();
+            return actionMap.Where(entry => entry.Value.ToConditionType() != ConditionType.Never).Select(entry => entry.Key.EntityId).ToHashSet();
         }
     }
 }
