@@ -67,7 +67,7 @@ namespace Singletons
 			currentState2 = Level2.Off;
 
 			m_ForwarderManager.Stop();
-			RaiseStateChanged(new ServiceStateEventArgs(ServiceID, RunningStates.Terminating, null), true);
+			RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Terminating, null), true);
 		}
 
 		protected override bool IsStartAllowed()
@@ -102,7 +102,7 @@ namespace Singletons
 				switch (communicationService.RunMode)
 				{
 					// A decommissioned service adds a high-priority warning and refuses to start.
-					case CommsServiceRunMode.Decommissioned:
+					case CommsServiceRunMode.Disabled:
 						SystemSecurityWarning warning = new SystemSecurityWarning();
 						warning.Priority = WarningPriority.High;
 						warning.AffectedCommunicationHandler = communicationService;
@@ -146,7 +146,7 @@ namespace Singletons
 				SetupManagers();
 				m_ForwarderManager.Start();
 
-				RaiseStateChanged(new ServiceStateEventArgs(ServiceID, RunningStates.Running, null), true);
+				RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, null), true);
 				return true;
 			}
 			catch (Exception ex)
@@ -154,8 +154,8 @@ namespace Singletons
 				// Any failure during setup leaves the state at Maximum and reports Failed with the
 				// exception message.
 				currentState2 = Level2.Maximum;
-				Log(LogLevel.Error, ex, "Failed to setup Skycommandship service");
-				RaiseStateChanged(new ServiceStateEventArgs(ServiceID, RunningStates.Failed, ex.Message), true);
+				Log.WriteException(LogLevel.Error, ex, "Failed to setup Skycommandship service");
+				RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Failed, ex.Message), true);
 				return false;
 			}
 		}
@@ -229,7 +229,7 @@ namespace Singletons
 						// The header value is read from m_Data when the settings are built, so
 						// Start must have set the token before SetupManagers runs.
 						Name = ResourceStrings.FromMilliseconds(185451),
-						RawValue = m_Data.AccessToken
+						RawValue = m_Data.ClientAgentSecret
 					}
 				}
 			};
@@ -251,7 +251,7 @@ namespace Singletons
 				CommunicationService communicationService = session.GetObject<CommunicationService>(m_DataSettings().ID);
 				// Empty stored data, or data that fails to deserialize, falls back to a fresh
 				// object. Only the failure case is logged, as a warning.
-				if (string.IsNullOrEmpty(communicationService.Settings.Data))
+				if (string.IsNullOrEmpty(communicationService.Status?.ServiceData))
 				{
 					m_Data = new SkycommandshipServiceData();
 				}
@@ -259,12 +259,12 @@ namespace Singletons
 				{
 					try
 					{
-						m_Data = SerializeHelper.DeserializeItem<SkycommandshipServiceData>(communicationService.Settings.Data);
+						m_Data = SerializeHelper.DeserializeItem<SkycommandshipServiceData>(communicationService.Status?.ServiceData);
 					}
 					catch (Exception ex)
 					{
 						m_Data = new SkycommandshipServiceData();
-						Log(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(185488), ResourceStrings.FromMilliseconds(185662), m_DataSettings().Name, m_DataSettings().ID));
+						Log.WriteException(LogLevel.Warning, ex, string.Format(ResourceStrings.FromMilliseconds(185488), ResourceStrings.FromMilliseconds(185662), m_DataSettings().Name, m_DataSettings().ID));
 					}
 				}
 
@@ -274,7 +274,7 @@ namespace Singletons
 				{
 					byte[] tokenBytes = new byte[32];
 					random.GetBytes(tokenBytes);
-					m_Data.AccessToken = Convert.ToBase64String(tokenBytes);
+					m_Data.ClientAgentSecret = Convert.ToBase64String(tokenBytes);
 				}
 
 				// Publishes the data with the new token so the stored copy matches what the
@@ -287,12 +287,12 @@ namespace Singletons
 		{
 			// While the notifier is active the service reports Warning; Release returns it to
 			// Running with the manager's current status text.
-			RaiseStateChanged(new ServiceStateEventArgs(ServiceID, RunningStates.Warning, ResourceStrings.FromMilliseconds(185713)), true);
+			RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Warning, ResourceStrings.FromMilliseconds(185713)), true);
 		}
 
 		void INotifier.Release()
 		{
-			RaiseStateChanged(new ServiceStateEventArgs(ServiceID, RunningStates.Running, m_ForwarderManager.StatusMessage), true);
+			RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, m_ForwarderManager.StatusSummary), true);
 		}
 
 		public void SendMessage(CommunicationMessage message)
@@ -302,7 +302,7 @@ namespace Singletons
 			var pushNotificationMessage = message as PushNotificationMessage;
 			if (pushNotificationMessage == null)
 			{
-				Log(LogLevel.Critical, $"Unhandled {nameof(SendMessage)} event type {message.MessageType}");
+				Log.Write(LogLevel.Critical, $"Unhandled {nameof(SendMessage)} event type {message.MessageType}");
 				return;
 			}
 
@@ -311,7 +311,7 @@ namespace Singletons
 
 		public CommonMessageServiceSettings GetSettings()
 		{
-			return m_DataSettings().MessageSettings;
+			return m_DataSettings().PushNotificationSenderSettings;
 		}
 
 		protected override void ReleaseResources(bool isStillIntended)
