@@ -1291,6 +1291,10 @@ namespace IXLAVO.Integriti.DbObjects
 			FmSeaIdInvalidDetail = LiftHLIError,
 			FmFksAuthChallengeError = LiftHLIUnknown,
 
+			// Skytunnel web forwarder's session start/stop review entries (basic and verbose logging)
+			LogBasic = SkyTunnel,
+			LogVerbose = SkyTunnel,
+
 			// A floor's permission group changed (020 LiftAccessSynchroniser)
 			Update = Integration_EntityChanged,
 			Delete = Integration_EntityDeleted,
