@@ -97,6 +97,11 @@ namespace IXLAVO.Integriti.DbObjects
 		SMS = TextMessageServiceSettings,
 
 		// Handler type the settings editor leaves out of its list
-		LanguageClient = 24
+		LanguageClient = 24,
+
+		// The services visitor management sends its notifications through (047)
+		SMTP = EmailServiceSettings,
+		Integriti = 25,
+		ScheduleNotification = 26
 	}
 }

@@ -730,7 +730,10 @@ namespace IXLAVO.Integriti.DbObjects
 
 		// The integration device editor lists the servers that run integrations (Service) and workstations (Client).
 		Service = CCTVServer64,
-		Client = CCTVServer32
+		Client = CCTVServer32,
+
+		// The add-user-from-scanner form's name for a workstation's local viewer (047)
+		ThickViewer = CCTVServer32
 	}
 
 

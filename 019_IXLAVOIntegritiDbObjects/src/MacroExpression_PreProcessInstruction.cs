@@ -39,7 +39,10 @@ namespace IXLAVO.Integriti.DbObjects
 
         // The lift view's floor menu: Set secures (and restores, which the action menus send with On), Unset desecures.
         Set = TurnOn,
-        Unset = TurnOff
+        Unset = TurnOff,
+
+        // The door schedule list's unlock-then-lock before it deletes a schedule (047)
+        UnlockAndLockDoor = Or + 1
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode

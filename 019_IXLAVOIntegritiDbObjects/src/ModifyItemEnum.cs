@@ -94,6 +94,9 @@ namespace IXLAVO.Integriti.DbObjects
 
         // Restrictions the filter editor's entity-type list names
         Management = 128,
-        READ = 256
+        READ = 256,
+
+        // Not offered in drop-down lists of types (047's custom enhancement editor)
+        DropDownList = 512
     }
 }

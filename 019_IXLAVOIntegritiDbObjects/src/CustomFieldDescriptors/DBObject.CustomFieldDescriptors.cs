@@ -43,7 +43,13 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         DestinationValueEmail = EmailAddress,
 
         // The cloud credential settings' name for a telephone field.
-        PhoneNumber = TelephoneNumber
+        PhoneNumber = TelephoneNumber,
+
+        // The visitor management settings' names for the fields a visitor's value can be copied to (047)
+        String = Text,
+        Email = EmailAddress,
+        [IRDescription("File")] File = EntityLink + 1,
+        [IRDescription("URI")] URI = EntityLink + 2
     }
 
     /// <summary>

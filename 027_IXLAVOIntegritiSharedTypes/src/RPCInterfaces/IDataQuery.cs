@@ -48,6 +48,9 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         // Names the client's lists use.
         none = None,
         Refresh_Both = Entity | State,
+
+        // The door schedule list's setting (047)
+        Fast = 0x10
     }
 
     /// <summary>

@@ -122,7 +122,7 @@ namespace App.Schematics
                 m_lastUsedPluginIds.Insert(0, m_plugin.PluginId);
 
                 var criteria = Filter.And(Filter.Equal("HostName", IXLAVO.Integriti.Common.Util.GetHostName()), Filter.Equal("PluginGuid", m_plugin.PluginId));
-                m_scannerSystems = ClientContext.ClientSession.DataServices.ListAll<ScannerSystem>()?.Where(criteria)?.List();
+                m_scannerSystems = ClientContext.ClientSession.DataServices.CreateQuery<ScannerSystem>()?.Where(criteria)?.List();
 
                 if (m_scannerSystems == null || !m_scannerSystems.Any())
                 {
@@ -162,7 +162,7 @@ namespace App.Schematics
             // are persisted after a successful scan.
             m_lastUsedDeviceIds.Insert(0, deviceEndpoint.ID);
 
-            DeviceInfo deviceInfo = IntegrationHelper.ConvertExtendedDeviceInfo(deviceEndpoint); // We can do this because every endpoint will obviously have a parent integration system.
+            DeviceInfo deviceInfo = IntegrationHelper.ConvertDeviceInfo(deviceEndpoint); // We can do this because every endpoint will obviously have a parent integration system.
 
             ConnectScanControl(deviceInfo);
             LoadScannerCapabilities();
@@ -191,7 +191,7 @@ namespace App.Schematics
         /// </summary>
         public static bool IsScannerConfigured()
         {
-            var scannerIntegrations = IntegrationManager.Instance.PluginsManager.GetPlugins()?.Where((pluginDesc) => pluginDesc.RetrieveNewDeviceType() == DeviceType.ScannerClient);
+            var scannerIntegrations = IntegrationManager.Instance.PluginsManager.GetPlugins()?.Where((pluginDesc) => pluginDesc.RetrieveNewDeviceType() == DeviceType.ScannerSystem);
             if (scannerIntegrations?.Any() != true)
             {
                 return false;
@@ -201,7 +201,7 @@ namespace App.Schematics
             // host.
             AggregateExpression criteria = Filter.And(Filter.Equal("HostName", IXLAVO.Integriti.Common.Util.GetHostName()), Filter.Equal("PluginGuid", scannerIntegrations.FirstOrDefault().PluginId));
 
-            List<ScannerSystem> systems = ClientContext.ClientSession.DataServices.ListAll<ScannerSystem>()?.Where(criteria)?.List();
+            List<ScannerSystem> systems = ClientContext.ClientSession.DataServices.CreateQuery<ScannerSystem>()?.Where(criteria)?.List();
             if (systems == null)
             {
                 return false;
@@ -264,23 +264,23 @@ namespace App.Schematics
             // stops the remaining properties from being applied.
             switch (fieldType)
             {
-                case FieldType.NumericRange:
+                case FieldType.Double:
                     value = double.Parse(propertyInfo.PropertyValue);
                     break;
 
-                case FieldType.Number:
+                case FieldType.Long:
                     value = long.Parse(propertyInfo.PropertyValue);
                     break;
 
-                case FieldType.HardwareMap:
+                case FieldType.Guid:
                     value = Guid.Parse(propertyInfo.PropertyValue);
                     break;
 
-                case FieldType.TimeDateOffset:
+                case FieldType.DateTimeOffset:
                     value = DateTimeOffset.Parse(propertyInfo.PropertyValue);
                     break;
 
-                case FieldType.TimeDate:
+                case FieldType.DateTime:
                     value = DateTime.Parse(propertyInfo.PropertyValue);
                     break;
 
@@ -288,14 +288,14 @@ namespace App.Schematics
                     value = bool.Parse(propertyInfo.PropertyValue);
                     break;
 
-                case FieldType.Text:
+                case FieldType.String:
                 // Text and any unlisted field type keep the scanned string unchanged.
                 default:
                     value = propertyInfo.PropertyValue;
                     break;
             }
 
-            user.CustomFieldAccessor.SetValue(propertyInfo.PropertyName, value, FieldType.Text);
+            user.CustomFieldAccessor.SetValue(propertyInfo.PropertyName, value, FieldType.String);
             return true;
         }
 
@@ -331,7 +331,7 @@ namespace App.Schematics
         {
             try
             {
-                var scannerPlugins = IntegrationManager.Instance.PluginsManager.GetPlugins()?.Where((pluginDesc) => pluginDesc.RetrieveNewDeviceType() == DeviceType.ScannerClient)?.ToList() ?? new List<IPluginDescription>();
+                var scannerPlugins = IntegrationManager.Instance.PluginsManager.GetPlugins()?.Where((pluginDesc) => pluginDesc.RetrieveNewDeviceType() == DeviceType.ScannerSystem)?.ToList() ?? new List<IPluginDescription>();
 
                 if (!scannerPlugins.Any())
                 {
@@ -379,7 +379,7 @@ namespace App.Schematics
                     var isLocal = system.AssociatedServer?.ServerType == ServerType.ThickViewer;
                     ProcessorType processingMode = isLocal ? ProcessorType.LocalViewer : ProcessorType.RemoteViewer;
 
-                    DeviceInfo scannerSystemInfo = IntegrationHelper.ConvertExtendedDeviceInfo(system);
+                    DeviceInfo scannerSystemInfo = IntegrationHelper.ConvertDeviceInfo(system);
 
                     // The call waits at most 10000 ms. A null reply is treated as a timeout for
                     // this system and aborts the whole device load.

@@ -48,7 +48,7 @@ namespace App.Schematics
                                 // Drop any local card with the same number before adding the other
                                 // person's card object, so the user never holds two entries for
                                 // one card number.
-                                user.Cards.RemoveAll(c => c.IsCardNumber(ex.ClashObject.CardNumber, !ex.ClashObject.CardFormatUnknown));
+                                user.Cards.RemoveAll(new ClashCardDataFilter { Clash = ex }.HasMatchingCardData);
                                 user.Cards.Add((Card)ex.ClashObject);
                             }
                             else
@@ -72,7 +72,7 @@ namespace App.Schematics
 
                 // Cards still reporting pending changes after AcceptChanges are saved one by one
                 // once the user itself has saved.
-                foreach (var card in user.Cards.Where(c => !c.AcceptChanges()))
+                foreach (var card in user.Cards.Where(PinPermissionFilters.Shared.HasCardChanged))
                 {
                     ClientContext.ClientSession.DataServices.SaveEntity(card);
                 }
@@ -107,6 +107,10 @@ namespace App.Schematics
             return SaveResult.NotSaved;
         }
 
+        SaveResult IHighlightable.GetMarginOptions() => SaveUser();
+
+        SaveResult IHighlightable.GetPaddingOptions() => SkipSave();
+
         void OnPinButtonPressed(object sender, ButtonPressedEventArgs e)
         {
             var user = editedItem as User;
@@ -140,7 +144,7 @@ namespace App.Schematics
                 ClientContext.ClientSession.Services.UtilityServices
                     .LogReview(TS.TranslateFS("Operator {0} Inspected the PIN of {1} ({2})", operatorName,
                         user.Name, user.Address),
-                        ReviewBase.Transitions.RevealPIN, ReviewBase.Levels.Info);
+                        ReviewBase.Transitions.PinRevealed, ReviewBase.Levels.Info);
 
                 string translateFS;
                 if (isQualify)
@@ -194,7 +198,7 @@ namespace App.Schematics
             // Revealing also requires the operator to have an operator type.
             bool canReveal = ClientContext.ClientSession.CurrentOperator.OperatorType != null && ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanInspectPINs);
 
-            bool canGenerate = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanGeneratePINs);
+            bool canGenerate = ClientContext.ClientSession.Permissions.IsFeaturePermitted(PinPermissionFilters.Shared.CanGeneratePins);
 
             bool canSend = ClientContext.ClientSession.Permissions.IsFeaturePermitted(p => p.CanSendPINs);
 

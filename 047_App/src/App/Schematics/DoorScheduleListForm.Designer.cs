@@ -68,7 +68,7 @@ namespace App.Schematics
             // 
             // ctlEntityList1
             // 
-            ctlEntityList1.DrawingPhase = IXLAVO.Integriti.SharedTypes.RPCInterfaces.EntityRefreshTypes.Fast;
+            ctlEntityList1.EntityRefreshType = IXLAVO.Integriti.SharedTypes.RPCInterfaces.EntityRefreshTypes.Fast;
             ctlEntityList1.AllowFilter = true;
             ctlEntityList1.AllowModifyColumns = true;
             ctlEntityList1.AllowSort = true;

@@ -60,7 +60,7 @@ namespace App.Schematics
 
             // Manually deserialize the settings, as the SettingsXML type cannot be known in advance
             // (and therefore can't be an XML Child Entity)
-            m_customEnhancement.Settings = CodeProviderHelper.DeserializeSettings(m_customEnhancement, m_customEnhancement.CustomSettingsXML, "GetCustomSettingsType") as SettingsBase;
+            m_customEnhancement.Settings = CodeProviderHelper.GetCustomSettings(m_customEnhancement, m_customEnhancement.CustomSettingsXML, "GetCustomSettingsType") as SettingsBase;
 
             this.bindingSource1.DataSource = m_customEnhancement;
             propertyGrid.SelectedObject = m_customEnhancement;
@@ -75,11 +75,11 @@ namespace App.Schematics
                 SettingsBase settings = ((CustomEnhancement)propertyGrid.SelectedObject).Settings;
                 // A null result is stored as an empty string, so CustomSettingsXML is never set to
                 // null here.
-                string settingsXml = CodeProviderHelper.SerializeSettings(m_customEnhancement, settings, "GetCustomSettingsType") ?? "";
+                string settingsXml = CodeProviderHelper.SerializeOptions(m_customEnhancement, settings, "GetCustomSettingsType") ?? "";
 
                 // CustomSettingsXML is assigned only when the value differs, so an unchanged grid
                 // doesn't touch the entity.
-                if (!Misc.NullSafeEquals(settingsXml, m_customEnhancement.CustomSettingsXML))
+                if (!IXLAVO.Util.Misc.NullSafeEquals(settingsXml, m_customEnhancement.CustomSettingsXML))
                 {
                     m_customEnhancement.CustomSettingsXML = settingsXml;
                 }
@@ -195,7 +195,7 @@ namespace App.Schematics
                     // The settings are serialized before Code and the other fields are
                     // overwritten, so the old settings values carry over when they are
                     // deserialized again against the new code below.
-                    string settingsXml = CodeProviderHelper.SerializeSettings(m_customEnhancement, entity.Settings, "GetCustomSettingsType");
+                    string settingsXml = CodeProviderHelper.SerializeOptions(m_customEnhancement, entity.Settings, "GetCustomSettingsType");
                     // save the source code to the database object
                     m_customEnhancement.Code = source.SourceCode;
                     m_customEnhancement.Usings = source.Usings;
@@ -206,7 +206,7 @@ namespace App.Schematics
                     GetDescription();
 
                     // need to reserialise the Settings to update the property form
-                    SettingsBase settings = CodeProviderHelper.DeserializeSettings(m_customEnhancement, settingsXml, "GetCustomSettingsType") as SettingsBase;
+                    SettingsBase settings = CodeProviderHelper.GetCustomSettings(m_customEnhancement, settingsXml, "GetCustomSettingsType") as SettingsBase;
                     m_customEnhancement.Settings = settings;
 
                     // force the property grid to update
@@ -233,28 +233,27 @@ namespace App.Schematics
             try
             {
                 // Get the description method
-                CustomCodeManager.GetEntryPointResult ep = CodeProviderHelper.GetEntryPointDescription(m_customEnhancement, "GetDescription",
-                    false);
+                CustomCodeManager.GetEntryPointResult ep = CodeProviderHelper.GetEntryPoint(m_customEnhancement, "GetDescription");
                 switch (ep.Result)
                 {
-                    case CustomCodeManager.GetEntryPointResult.Results.Success: // Valid code
-                        m_customEnhancement.Status = CustomEnhancement.EnhancementStatus.Valid;
+                    case CustomCodeManager.GetEntryPointResult.Results.OK: // Valid code
+                        m_customEnhancement.Status = CustomEnhancement.EnhancementStatus.OK;
                         // The entry point is invoked with a null target and no arguments, so it
                         // must be a static method that takes no parameters. Its result becomes
                         // Description only if it is a string; any other return value sets
                         // Description to null.
                         m_customEnhancement.Description = ep.Method.Invoke(null, new object[] { }) as string;
                         break;
-                    case CustomCodeManager.GetEntryPointResult.Results.CompileFail: // bad code
-                        m_customEnhancement.Status = CustomEnhancement.EnhancementStatus.Invalid;
+                    case CustomCodeManager.GetEntryPointResult.Results.FailedCompile: // bad code
+                        m_customEnhancement.Status = CustomEnhancement.EnhancementStatus.Error;
                         m_customEnhancement.Description = "Compile Error";
                         break;
                     case CustomCodeManager.GetEntryPointResult.Results.ClassNotFound: // no description method
-                        m_customEnhancement.Status = CustomEnhancement.EnhancementStatus.Invalid;
+                        m_customEnhancement.Status = CustomEnhancement.EnhancementStatus.Error;
                         m_customEnhancement.Description = "Class Not Found";
                         break;
                     case CustomCodeManager.GetEntryPointResult.Results.MethodNotFound: // not custom code
-                        m_customEnhancement.Status = CustomEnhancement.EnhancementStatus.Invalid;
+                        m_customEnhancement.Status = CustomEnhancement.EnhancementStatus.Error;
                         m_customEnhancement.Description = "Custom Enhancement";
                         break;
                 }
