@@ -107,10 +107,6 @@ namespace App.Schematics
             return SaveResult.NotSaved;
         }
 
-        SaveResult IHighlightable.GetMarginOptions() => SaveUser();
-
-        SaveResult IHighlightable.GetPaddingOptions() => SkipSave();
-
         void OnPinButtonPressed(object sender, ButtonPressedEventArgs e)
         {
             var user = editedItem as User;

@@ -26,8 +26,8 @@ namespace App.Schematics
         private DevExpress.XtraBars.BarDockControl barDockControl2;
         private DevExpress.XtraBars.BarDockControl barDockControl3;
         private DevExpress.XtraBars.BarDockControl barDockControl4;
-        private CountLabel m_lblNotInList;
-        private CountLabel m_lblInList;
+        private VerticalLabel m_lblNotInList;
+        private VerticalLabel m_lblInList;
         private DevExpress.XtraGrid.Columns.GridColumn colControllerName1;
         private DevExpress.XtraGrid.Columns.GridColumn colAddress1;
         private DevExpress.XtraGrid.Columns.GridColumn colAddressID1;
@@ -59,7 +59,7 @@ namespace App.Schematics
         {
             components = new System.ComponentModel.Container();
             splitContainerControl1 = new DevExpress.XtraEditors.SplitContainerControl();
-            m_lblInList = new CountLabel();
+            m_lblInList = new VerticalLabel();
             m_gridInList = new DevExpress.XtraGrid.GridControl();
             bindingSource1 = new System.Windows.Forms.BindingSource(components);
             m_gridViewInList = new DevExpress.XtraGrid.Views.Grid.GridView();
@@ -68,7 +68,7 @@ namespace App.Schematics
             colAddressID = new DevExpress.XtraGrid.Columns.GridColumn();
             colEntity = new DevExpress.XtraGrid.Columns.GridColumn();
             repositoryItemHyperLinkEdit1 = new IXLAVO.Integriti.Client.UI.RepositoryItems.RepositoryItemIRHyperlinkEdit();
-            m_lblNotInList = new CountLabel();
+            m_lblNotInList = new VerticalLabel();
             m_gridNotInList = new DevExpress.XtraGrid.GridControl();
             m_gridViewNotInList = new DevExpress.XtraGrid.Views.Grid.GridView();
             colControllerName1 = new DevExpress.XtraGrid.Columns.GridColumn();
