@@ -44,7 +44,9 @@ namespace IXLAVO.Integriti.DbObjects
         // Locking a floor (020 SchindlerLiftService), the counterpart of Unlock
         Lock = TurnOff,
         // leaves the action's state as it is (020 RequestHandler2)
-        NoChange = None
+        NoChange = None,
+        // The door schedule list's unlock-then-lock before it deletes a schedule (047)
+        UnlockAndLockDoor = Or + 1
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode

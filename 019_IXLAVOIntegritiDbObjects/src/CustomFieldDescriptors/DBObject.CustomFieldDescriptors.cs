@@ -49,7 +49,12 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         eText = Text,
         eCheckBox = Boolean,
         eIntegritiCustomFieldPickerSelect = ComboTextList,
-        eIntegritiEntityPicker = EntityLink
+        eIntegritiEntityPicker = EntityLink,
+        // The visitor management settings' names for the fields a visitor's value can be copied to (047)
+        String = Text,
+        Email = EmailAddress,
+        [IRDescription("File")] File = EntityLink + 1,
+        [IRDescription("URI")] URI = EntityLink + 2
     }
 
     /// <summary>
