@@ -730,7 +730,10 @@ namespace IXLAVO.Integriti.DbObjects
 
 		// The integration device editor lists the servers that run integrations (Service) and workstations (Client).
 		Service = CCTVServer64,
-		Client = CCTVServer32
+		Client = CCTVServer32,
+
+		// A scanner system on a client workstation runs in the local (thick) viewer, as IntegratedDeviceUserControl maps Client to the local processor.
+		ThickViewer = Client
 	}
 
 

@@ -12,7 +12,7 @@ namespace IXLAVO.Integriti.Integration.Common
     /// <summary>
     /// Helpers shared by the hosts of integration plugins.
     /// </summary>
-    public static class IntegrationHelper
+    public static partial class IntegrationHelper
     {
         /// <summary>
         /// Maps a plugin's property support to the Integriti support of the same name, or returns

@@ -67,7 +67,15 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         DateTime,
         IndexedString,
         Boolean,
-        EntityLink
+        EntityLink,
+
+        // Names the scanned-user form uses for the same value types.
+        NumericRange = Double,
+        Number = Long,
+        HardwareMap = Guid,
+        TimeDateOffset = DateTimeOffset,
+        TimeDate = DateTime,
+        Text = String
     }
 
     public interface ICustomFieldAccessor

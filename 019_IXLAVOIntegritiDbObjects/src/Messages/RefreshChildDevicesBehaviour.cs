@@ -21,6 +21,10 @@ namespace IXLAVO.Integriti.DbObjects.Messages
             [IRDescription("Update Only")]
             UpdateOnly,
             [IRDescription("Add Only")]
-            AddOnly
+            AddOnly,
+
+            // Name the scanner form uses: existing children are overwritten, missing ones added, none deleted.
+            [IRDescription("Add or Update Only (No Delete)")]
+            OverwriteExisting = AddOrUpdate
         }
 }

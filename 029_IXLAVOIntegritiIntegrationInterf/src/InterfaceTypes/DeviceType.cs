@@ -59,5 +59,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         NotSet = Unknown,
         Undefined = Unknown,
         VideoServer = Recorder,
+
+        // A scanner integration's new device is its scanner system.
+        ScannerClient = ScannerSystem
     }
 }

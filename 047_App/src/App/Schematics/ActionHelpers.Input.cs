@@ -16,7 +16,7 @@ namespace App.Schematics
             using (var form = new XtraForm { Text = title, StartPosition = FormStartPosition.CenterParent, Width = 360, Height = 150 })
             {
                 var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Dock = DockStyle.Top };
-                combo.Items.AddRange(Enum.GetValues(typeof(T)).Cast<object>().ToArray());
+                combo.Items.AddRange(Enum.GetValues(typeof(T)).Cast<object>().Distinct().ToArray());
                 combo.SelectedItem = defaultValue;
                 var btnOk = new Button { Text = TS.Translate("OK"), DialogResult = DialogResult.OK, Dock = DockStyle.Right };
                 var btnCancel = new Button { Text = TS.Translate("Cancel"), DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };

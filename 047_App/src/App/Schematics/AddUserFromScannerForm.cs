@@ -53,7 +53,7 @@ namespace App.Schematics
         private LayoutControlItem m_okBtnLayoutControlItem;
         private LayoutControlGroup m_userIdInfoLayoutControlGroup;
         private LayoutControlGroup m_settingsLayoutControlGroup;
-        private UserPictureEdit m_userPictureEdit;
+        private PhotoEditor m_userPictureEdit;
         private LayoutControlItem m_pictureEditLayoutControlItem;
         private ImageComboBoxEdit m_selectIdTypeComboBoxEdit;
         private LayoutControlItem m_selectIdTypeLayoutControlItem;
@@ -162,7 +162,7 @@ namespace App.Schematics
             // are persisted after a successful scan.
             m_lastUsedDeviceIds.Insert(0, deviceEndpoint.ID);
 
-            DeviceInfo deviceInfo = IntegrationHelper.ConvertExtendedDeviceInfo(deviceEndpoint); // We can do this because every endpoint will obviously have a parent integration system.
+            DeviceInfo deviceInfo = IntegrationHelper.ConvertDeviceInfo(deviceEndpoint); // We can do this because every endpoint will obviously have a parent integration system.
 
             ConnectScanControl(deviceInfo);
             LoadScannerCapabilities();
@@ -379,7 +379,7 @@ namespace App.Schematics
                     var isLocal = system.AssociatedServer?.ServerType == ServerType.ThickViewer;
                     ProcessorType processingMode = isLocal ? ProcessorType.LocalViewer : ProcessorType.RemoteViewer;
 
-                    DeviceInfo scannerSystemInfo = IntegrationHelper.ConvertExtendedDeviceInfo(system);
+                    DeviceInfo scannerSystemInfo = IntegrationHelper.ConvertDeviceInfo(system);
 
                     // The call waits at most 10000 ms. A null reply is treated as a timeout for
                     // this system and aborts the whole device load.
@@ -628,7 +628,7 @@ namespace App.Schematics
             this.m_scanDataGridView = new GridView();
             this.m_selectDeviceComboBoxEdit = new ImageComboBoxEdit();
             this.m_selectIdTypeComboBoxEdit = new ImageComboBoxEdit();
-            this.m_userPictureEdit = new UserPictureEdit();
+            this.m_userPictureEdit = new PhotoEditor();
             this.btnSave = new SimpleButton();
             this.btnScan = new SimpleButton();
             this.Root = new LayoutControlGroup();
