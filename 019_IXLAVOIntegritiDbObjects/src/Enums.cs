@@ -732,8 +732,8 @@ namespace IXLAVO.Integriti.DbObjects
 		Service = CCTVServer64,
 		Client = CCTVServer32,
 
-		// The add-user-from-scanner form's name for a workstation's local viewer (047)
-		ThickViewer = CCTVServer32
+		// A scanner system on a client workstation runs in the local (thick) viewer, as IntegratedDeviceUserControl maps Client to the local processor.
+		ThickViewer = Client
 	}
 
 

@@ -53,7 +53,7 @@ namespace App.Schematics
         private LayoutControlItem m_okBtnLayoutControlItem;
         private LayoutControlGroup m_userIdInfoLayoutControlGroup;
         private LayoutControlGroup m_settingsLayoutControlGroup;
-        private UserPictureEdit m_userPictureEdit;
+        private PhotoEditor m_userPictureEdit;
         private LayoutControlItem m_pictureEditLayoutControlItem;
         private ImageComboBoxEdit m_selectIdTypeComboBoxEdit;
         private LayoutControlItem m_selectIdTypeLayoutControlItem;
@@ -628,7 +628,7 @@ namespace App.Schematics
             this.m_scanDataGridView = new GridView();
             this.m_selectDeviceComboBoxEdit = new ImageComboBoxEdit();
             this.m_selectIdTypeComboBoxEdit = new ImageComboBoxEdit();
-            this.m_userPictureEdit = new UserPictureEdit();
+            this.m_userPictureEdit = new PhotoEditor();
             this.btnSave = new SimpleButton();
             this.btnScan = new SimpleButton();
             this.Root = new LayoutControlGroup();
