@@ -295,8 +295,8 @@ namespace Holders
 
             // Partition id 0 is accepted on any controller. Any other partition must match this
             // controller's partition, or the request fails with AuthenticationError.
-            if (globalEntity != null && globalEntity.PartitionId != 0
-                && globalEntity.PartitionId != Connection.Controller.PartitionID)
+            if (globalEntity != null && globalEntity.PartitionOrControllerID != 0
+                && globalEntity.PartitionOrControllerID != Connection.Controller.PartitionID)
             {
                 message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
@@ -312,8 +312,8 @@ namespace Holders
             {
                 GlobalEntity actionGlobalEntity = entityAction.Entity as GlobalEntity;
 
-                if (actionGlobalEntity != null && actionGlobalEntity.PartitionId != 0
-                    && actionGlobalEntity.PartitionId != Connection.Controller.PartitionID)
+                if (actionGlobalEntity != null && actionGlobalEntity.PartitionOrControllerID != 0
+                    && actionGlobalEntity.PartitionOrControllerID != Connection.Controller.PartitionID)
                 {
                     message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                         AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,

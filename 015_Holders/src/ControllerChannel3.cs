@@ -200,8 +200,8 @@ namespace Holders
                     return;
                 }
             }
-            LicenseKeyCommand command = new LicenseKeyCommand(default(WELLEVIO_CHANNEL_TYPES_T));
-            command.Key = licenseKey;
+            WriteSimLicenseCommand command = new WriteSimLicenseCommand(default(WELLEVIO_CHANNEL_TYPES_T));
+            command.License = licenseKey;
             SendMessage(command, null);
         }
 

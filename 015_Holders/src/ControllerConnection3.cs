@@ -785,8 +785,8 @@ namespace Holders
                     using (IXLAVO.ORM.ITransaction transaction = session.BeginTransaction(System.Data.IsolationLevel.Serializable))
                     {
                         SqlCommands.For(session).Execute(session, StringResources.GetString(20539));
-                        IXLAVO.Integriti.DbObjects.ModuleState module = session.GetObject<IXLAVO.Integriti.DbObjects.ModuleState>(ModuleKey.Create((ushort)this.Controller.ID, IXLAVO.Integriti.DbObjects.EntityType.Controller, 1u));
-                        module.IsConnected = false;
+                        IXLAVO.Integriti.DbObjects.ModuleState module = session.GetObject<IXLAVO.Integriti.DbObjects.ModuleState>(IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)this.Controller.ID, IXLAVO.Integriti.DbObjects.EntityType.Controller, 1u));
+                        module.Online = false;
                         session.Save(module);
                         transaction.Commit();
                         SqlCommands.For(session).Execute(session, StringResources.GetString(20546));
@@ -854,9 +854,9 @@ namespace Holders
             {
                 return false;
             }
-            if (0 != globalEntity.Universe)
+            if (0 != globalEntity.PartitionOrControllerID)
             {
-                if (globalEntity.Universe != this.Controller.PartitionID)
+                if (globalEntity.PartitionOrControllerID != this.Controller.PartitionID)
                 {
                     return true;
                 }
@@ -1043,7 +1043,7 @@ namespace Holders
                 this.reviewSyncChannel.SendPointerManipulation(message, this.canSyncReviews);
                 return;
             }
-            this.reviewSyncChannel.SyncReviews(message.Type, true, false, this.canSyncReviews);
+            this.reviewSyncChannel.SyncReviews(message.ReviewMode, true, false, this.canSyncReviews);
         }
 
         internal void SetAddress(System.Net.IPAddress address)

@@ -107,7 +107,7 @@ namespace Holders
             cmd.m_function = WELLEVIO_REVIEW_FUNCTION_T.WELLEVIO_REVIEW_CONTROL;
 
             // Convert to UTC
-            WellevioTime.ToWellevioTimestamp(new DateTimeOffset(message.Timestamp, TimeSpan.Zero), ref cmd.m_tstamp);
+            WellevioTime.ToWellevioTimestamp(new DateTimeOffset(message.StartTimeUTC, TimeSpan.Zero), ref cmd.m_tstamp);
             // The pointer id is cast to ushort, so values above 65535 wrap.
             cmd.m_number = (ushort)message.ReviewPointerId;
 

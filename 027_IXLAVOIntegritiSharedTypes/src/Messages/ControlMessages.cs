@@ -97,6 +97,9 @@ namespace IXLAVO.Integriti.DbObjects.Messages
         /// <summary>The user of the operator who sent the command.</summary>
         public IXLAVO.Integriti.DbObjects.User DoerUser { get; set; }
 
+        /// <summary>The user a user operation (SendUser, RemoveUser, the digests) is for.</summary>
+        public new IXLAVO.Integriti.DbObjects.User Target { get; set; }
+
         /// <summary>SetOSDPAddress: the reader's current and new OSDP bus address.</summary>
         public byte OSDPFromAddress { get; set; }
         public byte OSDPToAddress { get; set; }
