@@ -153,14 +153,14 @@ namespace Holders
                 case ActionType.SetUserArea:
                     SetUserAreaAction setUserAreaAction = (SetUserAreaAction)action;
 
-                    if (setUserAreaAction.TargetEntity is IControllerEntity)
+                    if (setUserAreaAction.AreaOrLocation is IControllerEntity)
                     {
-                        return connections.Where(c => c.Controller.ID == ((IControllerEntity)setUserAreaAction.TargetEntity).Controller.Id);
+                        return connections.Where(c => c.Controller.ID == ((IControllerEntity)setUserAreaAction.AreaOrLocation).Controller.Id);
                     }
 
                     // A target that is neither controller-owned nor a Location falls through to
                     // the empty result. A null target or a Location goes to all connections.
-                    if (setUserAreaAction.TargetEntity != null && !(setUserAreaAction.TargetEntity is Location))
+                    if (setUserAreaAction.AreaOrLocation != null && !(setUserAreaAction.AreaOrLocation is Location))
                     {
                         break;
                     }
@@ -176,19 +176,19 @@ namespace Holders
 
                     if (floorLiftAction != null)
                     {
-                        ControllerEntity liftController = floorLiftAction.LiftController as ControllerEntity;
+                        ControllerEntity liftController = floorLiftAction.LiftEntity as ControllerEntity;
                         if (liftController != null)
                         {
                             return connections.Where(c => c.Controller.ID == liftController.Controller.ID);
                         }
 
-                        ControllerEntity doorController = floorLiftAction.Target as ControllerEntity;
+                        ControllerEntity doorController = floorLiftAction.FloorEntity as ControllerEntity;
                         if (doorController != null)
                         {
                             return connections.Where(c => c.Controller.ID == doorController.Controller.ID);
                         }
 
-                        IListEntity listEntity = floorLiftAction.Target as IListEntity;
+                        IListEntity listEntity = floorLiftAction.FloorEntity as IListEntity;
                         if (listEntity != null)
                         {
                             return connections.Where(c => listEntity.Members

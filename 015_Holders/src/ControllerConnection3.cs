@@ -583,7 +583,7 @@ namespace Holders
                     // A new reader is made for every frame, so no decode state carries over from
                     // one frame to the next.
                     PacketDecoder reader = new PacketDecoder("", (IPanelCrypto)this.settings);
-                    if (!reader.TryDecode(frame))
+                    if (!reader.TryDecodeResponse(frame))
                     {
                         // Extra decode diagnostics are written only when the install path contains
                         // certain markers. Any failure here is ignored so the FormatException

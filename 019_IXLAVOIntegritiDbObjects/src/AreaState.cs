@@ -30,7 +30,10 @@ namespace IXLAVO.Integriti.DbObjects
             ASECUREFULL = Armed,
             AUNSECURED = Disarmed,
             [IRDescription("Partly Armed")] ASECUREHALF = DisarmedNo24H + 1,
-            [IRDescription("Unknown")] AUNKNOWN = DisarmedNo24H + 2
+            [IRDescription("Unknown")] AUNKNOWN = DisarmedNo24H + 2,
+
+            // the controller server's (015) name for a disarmed (unset) area
+            Unset = Disarmed
         }
 
         public AreaState(long id) : base(id)

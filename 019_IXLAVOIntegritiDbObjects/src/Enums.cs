@@ -99,7 +99,10 @@ namespace IXLAVO.Integriti.DbObjects
 
 		// SIFER reader hardware the firmware update form (047) tells apart
 		SIP2 = 12,
-		MercSifer24S4 = 13
+		MercSifer24S4 = 13,
+
+		// the controller server's (015) name for the onboard Wiegand reader
+		Wiegand = OnboardWiegand
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]

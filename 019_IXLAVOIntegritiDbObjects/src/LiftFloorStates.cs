@@ -47,6 +47,10 @@ namespace IXLAVO.Integriti.DbObjects
         DesecuredUnexpected = 6,
 
         // The lift view's name for Desecured.
-        Unsecured = Desecured
+        Unsecured = Desecured,
+
+        // the controller server's (015) lift status: a free floor is desecured, one without free access secured
+        Free = Desecured,
+        NoAccess = Secured
     }
 }

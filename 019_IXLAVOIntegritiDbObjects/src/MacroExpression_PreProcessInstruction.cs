@@ -75,6 +75,10 @@ namespace IXLAVO.Integriti.DbObjects
         None = 2,
 
         // the edge a REST status-and-control action is carried out on (020 BasicStatusAndControlController)
-        Completion = Assert
+        Completion = Assert,
+
+        // the controller server's (015) edges of an invoked action: Activate asserts, Deactivate de-asserts
+        Activate = Assert,
+        Deactivate = DeAssert
     }
 }

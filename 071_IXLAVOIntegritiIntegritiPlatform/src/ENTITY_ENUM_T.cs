@@ -266,6 +266,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         MACROB = ET_OFFLINE + 11,
         ENT_ENUM_INTERFACE_BOOLEAN_STATE = ET_OFFLINE + 12,
         ENT_ENUM_INTERFACE_BOOLEAN_STATE_STATEOBJECT = ET_OFFLINE + 13,
-        ENT_ENUM_INTERFACE_FLAG = ET_OFFLINE + 14
+        ENT_ENUM_INTERFACE_FLAG = ET_OFFLINE + 14,
+
+        // the controller server's (015) names for the comms task and the lift
+        ENTITY_COMMS_TASK = ET_CTASK,
+        ENTITY_TYPE_LIFT = ET_LIFT
     }
 }

@@ -177,7 +177,10 @@ namespace IXLAVO.Integriti.DbObjects.Controllers
             [IRDescription("Flashing")]
             PCS_ONLINE_FLASHING,
             PCS_ONLINE = Connected,
-            PCS_OFFLINE = Missing
+            PCS_OFFLINE = Missing,
+
+            // the controller server's (015) name for a missing peripheral
+            Disconnected = Missing
         }
 
         [IRCategory("State")]
