@@ -155,7 +155,7 @@ namespace Holders
 
                     if (setUserAreaAction.AreaOrLocation is IControllerEntity)
                     {
-                        return connections.Where(c => c.Controller.ID == ((IControllerEntity)setUserAreaAction.AreaOrLocation).Controller.Id);
+                        return connections.Where(c => c.Controller.ID == ((IControllerEntity)setUserAreaAction.AreaOrLocation).Controller.ID);
                     }
 
                     // A target that is neither controller-owned nor a Location falls through to
@@ -362,7 +362,7 @@ namespace Holders
 
             // Only receipt responses are forwarded. VirtualCardRead and unknown operations return
             // without sending.
-            switch (message.ActionType)
+            switch (message.Action)
             {
                 case ControllerOperationMessage.Operation.ReceiptResponse:
                     command.MiscControlType = WELLEVIO_MISC_CONTROL_TYPE.WELLEVIO_MISC_CONTROL_TYPE_CARD_READER_ACTION_RESULT;
@@ -383,8 +383,8 @@ namespace Holders
                     command.MiscControlType = WELLEVIO_MISC_CONTROL_TYPE.WELLEVIO_MISC_CONTROL_TYPE_UNLOCK_CREDENTIALS_ACTION_RESULT;
                     // Only unlock-credential results carry the current and destination OSDP
                     // addresses.
-                    command.Payload.m_current_osdp_addr = message.ControllerIndex;
-                    command.Payload.m_dest_ospd_addr = message.OSDPAddress;
+                    command.Payload.m_current_osdp_addr = message.OSDPFromAddress;
+                    command.Payload.m_dest_ospd_addr = message.OSDPToAddress;
                     break;
                 case ControllerOperationMessage.Operation.VirtualCardRead:
                     return;
@@ -395,7 +395,7 @@ namespace Holders
             command.Payload.m_doer.m_context = DOER_CONTEXT_T.DOER_CONTEXT_USER_INTERFACE;
 
             // A null doer is sent as a null offline reference with id 0.
-            EntityKey doer = message.Doer != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO((Entity)message.Doer) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
+            EntityKey doer = message.DoerUser != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO((Entity)message.DoerUser) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
             command.Payload.m_doer.m_entity = doer.m_doer_entity;
 
             // The module type and number come from the container's controller mapping, not from
@@ -406,7 +406,7 @@ namespace Holders
             int seq = SendMessage(command, null);
 
             Logger.Log(LogLevel.DEBUG2, StringResources.GetString(39783),
-                message.ActionType.ToString(), Connection.Controller.Name, seq);
+                message.Action.ToString(), Connection.Controller.Name, seq);
         }
 
         /// <summary>
