@@ -10,10 +10,8 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Util;
 using IXLAVO.Integriti.ServerCommon;
 using IXLAVO.Integriti.WELLEVIO;
-using IXLAVO.Integriti.Defaults.Messages;
 using Action = IXLAVO.Integriti.DbObjects.Action;
 using Message = IXLAVO.ORM.Message;
 
@@ -73,7 +71,7 @@ namespace Holders
             {
                 // Check Doors
                 var doors = session.CreateQuery<Door>()
-                    .Where(Restriction.Equal(StringResources.GetString(13919), Connection.Controller.ID))
+                    .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller.ID))
                     .ToList();
 
                 foreach (Door door in doors)
@@ -94,7 +92,7 @@ namespace Holders
 
                 // Check Areas
                 var areas = session.CreateQuery<Area>()
-                    .Where(Restriction.Equal(StringResources.GetString(13919), Connection.Controller.ID))
+                    .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller.ID))
                     .ToList();
 
                 foreach (Area area in areas)

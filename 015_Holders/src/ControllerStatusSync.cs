@@ -59,7 +59,7 @@ namespace Holders
                     floorState.FloorID = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.LiftFloor, (UInt32)(floor + 1));
                     floorState.LiftID = liftId;
                     floorState.State = status.m_free_floors[floor] ? LiftFloorStates.Free : LiftFloorStates.NoAccess;
-                    floors[floorState.Key] = floorState;
+                    floors[floorState.NaturalKey] = floorState;
                 }
             }
             // A lift report with no changed floors queues nothing and does not wake the worker.
@@ -81,7 +81,7 @@ namespace Holders
                     var pendingFloors = pending.Entities[liftId].LiftFloors;
                     foreach (var floorState in floors.Values)
                     {
-                        pendingFloors[floorState.Key] = floorState;
+                        pendingFloors[floorState.NaturalKey] = floorState;
                     }
                 }
             }
@@ -596,15 +596,15 @@ namespace Holders
                 // save above failed, since that failure is only logged.
                 if (moduleState != null && EntityIdHelper.GetModuleType(moduleState.ID) == ModuleType.UNIBUS)
                 {
-                    int progress = moduleState.FirmwareUpdateProgress;
+                    int progress = moduleState.DownloadPercent;
 
                     // With no firmware error the module progress is mapped into the upper half of
                     // the published range, e.g. a raw progress of 40 is published as 70; on error
                     // the raw value is passed through.
-                    if (moduleState.FirmwareUpdateState == ModuleState.FirmwareUpdateError.None)
-                        progress = 50 + (moduleState.FirmwareUpdateProgress / 2);
+                    if (moduleState.DownloadError == ModuleState.FirmwareUpdateError.None)
+                        progress = 50 + (moduleState.DownloadPercent / 2);
 
-                    ControllerCoordinator.Instance.PublishMessage(new ModuleStatusMessage(update.Controller.ID, moduleState.ModuleNumber, moduleState.FirmwareUpdateState, progress, moduleState.FirmwareUpdateProgress));
+                    ControllerCoordinator.Instance.PublishMessage(new ModuleStatusMessage(update.Controller.ID, moduleState.ModuleNumber, moduleState.DownloadError, progress, moduleState.DownloadPercent));
                 }
             }
             catch (Exception ex)
