@@ -91,11 +91,11 @@ namespace Holders
             string timestamp = DateTime.Now.ToString(StringResources.GetString(8239));
             using (StreamWriter sw = new StreamWriter(Path.Combine(logDirectory, pattern.Replace(StringResources.GetString(8172), timestamp)), true))
             {
-                sw.WriteLine(StringResources.GetString(8262), new object[] { cEvent.ReceivedTime, cEvent.ReceivedTime, cEvent.Header.Command, cEvent.Header.Address, 0, 0, cEvent.Header.Length });
+                sw.WriteLine(StringResources.GetString(8262), new object[] { cEvent.TimeReceived, cEvent.TimeReceived, cEvent.Header.Command, cEvent.Header.Address, 0, 0, cEvent.Header.Length });
                 sw.WriteLine(StringResources.GetString(8406), new object[] { cEvent.Source.Host, cEvent.Source.Port, cEvent.Source.ControllerId, cEvent.Source.SessionId });
                 sw.Write(StringResources.GetString(8507));
                 sw.WriteLine();
-                foreach (Frame item in cEvent.Channels)
+                foreach (Frame item in cEvent.ChannelPackets)
                 {
                     string flagFormat = StringResources.GetString(8546);
                     IC_FLAGS_T flags = item.Header.Flags;
