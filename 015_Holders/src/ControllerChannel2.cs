@@ -72,7 +72,7 @@ namespace Holders
                 // Check Doors
                 var doors = session.CreateQuery<Door>()
                     .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller.ID))
-                    .ToList();
+                    .List();
 
                 foreach (Door door in doors)
                 {
@@ -93,7 +93,7 @@ namespace Holders
                 // Check Areas
                 var areas = session.CreateQuery<Area>()
                     .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller.ID))
-                    .ToList();
+                    .List();
 
                 foreach (Area area in areas)
                 {

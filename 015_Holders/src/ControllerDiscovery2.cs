@@ -420,12 +420,12 @@ namespace Holders
 				var unsolicitedIpCmd = new ConnectionRequest(WELLEVIO_CHANNEL_TYPES_T.CH_TYPE_WELLEVIO);
 				if (IPAddress.TryParse(connRequest.ServerIPAddress ?? "", out serverIpAddr))
 				{
-					unsolicitedIpCmd.server_endpoint = new IPEndPoint(serverIpAddr, TryParseServerPort(connRequest.Port));
+					unsolicitedIpCmd.InsightServerEndPoint = new IPEndPoint(serverIpAddr, TryParseServerPort(connRequest.Port));
 				}
 				unsolicitedIpCmd.invoking_command_result = isUnsolicitedNotProgrammedCommand;
-				unsolicitedIpCmd.path_type = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.Path);
-				unsolicitedIpCmd.server_heartbeat_period_ms = 90 * 1000;
-				unsolicitedIpCmd.unsolicited_network_keepalive_interval_ms = 30 * 1000;
+				unsolicitedIpCmd.Path = DbObject.Parse<WELLEVIO_PATH_TYPES_T>(connRequest.Path);
+				unsolicitedIpCmd.InsightHeartbeatPeriodMs = 90 * 1000;
+				unsolicitedIpCmd.PanelHeartbeatPeriodMs = 30 * 1000;
 				return unsolicitedIpCmd;
 			}
 		}
