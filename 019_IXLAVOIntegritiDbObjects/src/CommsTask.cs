@@ -135,7 +135,10 @@ namespace IXLAVO.Integriti.DbObjects
             FirePanel = 19,
             
             [IRDescription("Alarm Reporting")]
-            AlarmReporting = 20
+            AlarmReporting = 20,
+
+            // the controller server's (015) name for the Integriti communication task
+            IntegritiCommunication = Integriti
         }
 
         /// <summary>

@@ -42,6 +42,9 @@ namespace IXLAVO.Integriti.DbObjects
             Grant,
             [IRDescription("Deny")]
             Deny,
+
+            // the controller server's (015) name: the enhancement has no opinion
+            NoOpinion = DontCare
         }
 
         [TypeConverter(typeof(EnumDescriptionTypeConverter))]

@@ -36,5 +36,11 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         SEC_BIG_SIM_STATUS = REPORT_STATUS_TYPE_SIM_BIG,
         SEC_BIG_DOOR_STATUS = REPORT_STATUS_TYPE_DOOR,
         SEC_BIG_LIFT_STATUS = REPORT_STATUS_TYPE_LIFT_BIG,
+
+        // the controller server's (015) report-state names for the big status arrays it reads
+        REPORT_MODULE_HARDWARE = REPORT_STATUS_TYPE_MODULE_BIG,
+        REPORT_LIFT_HARDWARE = REPORT_STATUS_TYPE_LIFT_BIG,
+        REPORT_OSDP_READERS = REPORT_STATUS_TYPE_OSDP_BIG,
+        REPORT_UEK_LIST = REPORT_STATUS_TYPE_UEK_BIG
     }
 }
