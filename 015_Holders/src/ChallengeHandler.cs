@@ -315,7 +315,7 @@ namespace Holders
                                 accessRequest,
                                 securityAPI,
                                 step.custEnhancement})));
-                    if ((result != CustomEnhancement.AccessResult.NoOpinion))
+                    if ((result != CustomEnhancement.AccessResult.DontCare))
                     {
                         bool approve = (result == CustomEnhancement.AccessResult.Grant);
                         ChallengeHandler.SendChallengeResponse(OperatorChallengeResponseMessage.Create(processedChallengeMessage.ControllerID, processedChallengeMessage.ControllerEventID, processedChallengeMessage.UserID, approve));

@@ -602,7 +602,7 @@ namespace Holders
                 long commsTaskId = IdProvider.CreateGlobalId((ushort)connection.Controller.ID, EntityType.CommsTask, connection.CommsTaskReference.Index);
                 CommsTask commsTask = session.GetObject<CommsTask>(commsTaskId);
                 if (commsTask == null || commsTask.CommsTaskConfiguration == null
-                    || commsTask.CommsTaskConfiguration.CommsTaskType != CommsTask.CommsTaskType.IntegritiCommunication)
+                    || commsTask.CommsTaskConfiguration.CommsTaskType != CommsTask.CommsTaskType.Integriti)
                 {
                     Logger.Action(LogLevel.Error, StringResources.GetString(23727),
                         connection.Controller.SerialNumber, connection.CommsTaskReference.Index);

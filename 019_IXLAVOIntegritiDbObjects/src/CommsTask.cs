@@ -135,10 +135,7 @@ namespace IXLAVO.Integriti.DbObjects
             FirePanel = 19,
             
             [IRDescription("Alarm Reporting")]
-            AlarmReporting = 20,
-
-            // the controller server's (015) name for the Integriti communication task
-            IntegritiCommunication = Integriti
+            AlarmReporting = 20
         }
 
         /// <summary>

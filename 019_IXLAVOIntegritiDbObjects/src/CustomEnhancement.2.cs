@@ -42,9 +42,6 @@ namespace IXLAVO.Integriti.DbObjects
             Grant,
             [IRDescription("Deny")]
             Deny,
-
-            // the controller server's (015) name: the enhancement has no opinion
-            NoOpinion = DontCare
         }
 
         [TypeConverter(typeof(EnumDescriptionTypeConverter))]
