@@ -46,7 +46,7 @@ namespace Holders
                 return;
             }
 
-            long liftId = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.Lift, status.m_entity.m_lift.m_num);
+            long liftId = NaturalKey.Create((ushort)controller.ID, EntityType.Lift, status.m_entity.m_lift.m_num);
 
             var floors = new Dictionary<string, LiftFloorState>();
             // Floors 0 to 254 are scanned; the byte counter stops before Byte.MaxValue so it
@@ -56,7 +56,7 @@ namespace Holders
                 if (status.m_changed_floors[floor])
                 {
                     var floorState = new LiftFloorState();
-                    floorState.FloorID = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.LiftFloor, (UInt32)(floor + 1));
+                    floorState.FloorID = NaturalKey.Create((ushort)controller.ID, EntityType.LiftFloor, (UInt32)(floor + 1));
                     floorState.LiftID = liftId;
                     floorState.State = status.m_free_floors[floor] ? LiftFloorStates.Free : LiftFloorStates.NoAccess;
                     floors[floorState.NaturalKey] = floorState;
@@ -594,7 +594,7 @@ namespace Holders
                 ModuleState moduleState = state as ModuleState;
                 // Only UNIBUS module states publish a status message; the publish runs even if the
                 // save above failed, since that failure is only logged.
-                if (moduleState != null && EntityIdHelper.GetModuleType(moduleState.ID) == ModuleType.UNIBUS)
+                if (moduleState != null && NaturalKey.GetModuleType(moduleState.ID) == ModuleType.UNIBUS)
                 {
                     int progress = moduleState.DownloadPercent;
 
@@ -617,9 +617,9 @@ namespace Holders
         {
             var seenIds = new HashSet<long>();
 
-            var controllerNumber = EntityIdHelper.GetControllerNumber(update.EntityId);
-            var moduleType = EntityIdHelper.GetModuleType(update.EntityId);
-            var moduleNumber = EntityIdHelper.GetModuleNumber(update.EntityId);
+            var controllerNumber = NaturalKey.GetPartitionOrControllerID(update.EntityId);
+            var moduleType = NaturalKey.GetModuleType(update.EntityId);
+            var moduleNumber = NaturalKey.GetModuleNumber(update.EntityId);
 
             // All UNIBUS modules under this module, from the lowest to the highest UNIBUS type and
             // address, are loaded once so each reported slot can be matched without a query.

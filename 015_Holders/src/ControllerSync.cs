@@ -599,7 +599,7 @@ namespace Holders
             {
                 // The comms task id is built from the controller id, truncated to ushort, together
                 // with the connection's comms-task index.
-                long commsTaskId = IdProvider.CreateGlobalId((ushort)connection.Controller.ID, EntityType.CommsTask, connection.CommsTaskReference.Index);
+                long commsTaskId = NaturalKey.Create((ushort)connection.Controller.ID, EntityType.CommsTask, connection.CommsTaskReference.Index);
                 CommsTask commsTask = session.GetObject<CommsTask>(commsTaskId);
                 if (commsTask == null || commsTask.CommsTaskConfiguration == null
                     || commsTask.CommsTaskConfiguration.CommsTaskType != CommsTask.CommsTaskType.Integriti)
@@ -1200,7 +1200,7 @@ namespace Holders
                         try
                         {
                             long globalId = EntityIdResolver.Resolve(item.TheId, Controller, StringResources.GetString(26871));
-                            EntityType entityType = IdProvider.GetEntityType(globalId);
+                            EntityType entityType = NaturalKey.GetEntityType(globalId);
                             // When users are managed externally, a panel deletion of a user is
                             // ignored.
                             if (entityType == EntityType.User & usersManagedExternally)
