@@ -10,10 +10,8 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.Common.Util;
 using IXLAVO.Integriti.ServerCommon;
 using IXLAVO.Integriti.WELLEVIO;
-using IXLAVO.Integriti.Defaults.Messages;
 using Action = IXLAVO.Integriti.DbObjects.Action;
 using Message = IXLAVO.ORM.Message;
 
@@ -73,8 +71,8 @@ namespace Holders
             {
                 // Check Doors
                 var doors = session.CreateQuery<Door>()
-                    .Where(Restriction.Equal(StringResources.GetString(13919), Connection.Controller.ID))
-                    .ToList();
+                    .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller.ID))
+                    .List();
 
                 foreach (Door door in doors)
                 {
@@ -94,8 +92,8 @@ namespace Holders
 
                 // Check Areas
                 var areas = session.CreateQuery<Area>()
-                    .Where(Restriction.Equal(StringResources.GetString(13919), Connection.Controller.ID))
-                    .ToList();
+                    .Where(IXLAVO.ORM.Filter.Equal(StringResources.GetString(13919), Connection.Controller.ID))
+                    .List();
 
                 foreach (Area area in areas)
                 {
@@ -153,14 +151,14 @@ namespace Holders
                 case ActionType.SetUserArea:
                     SetUserAreaAction setUserAreaAction = (SetUserAreaAction)action;
 
-                    if (setUserAreaAction.TargetEntity is IControllerEntity)
+                    if (setUserAreaAction.AreaOrLocation is IControllerEntity)
                     {
-                        return connections.Where(c => c.Controller.ID == ((IControllerEntity)setUserAreaAction.TargetEntity).Controller.Id);
+                        return connections.Where(c => c.Controller.ID == ((IControllerEntity)setUserAreaAction.AreaOrLocation).Controller.ID);
                     }
 
                     // A target that is neither controller-owned nor a Location falls through to
                     // the empty result. A null target or a Location goes to all connections.
-                    if (setUserAreaAction.TargetEntity != null && !(setUserAreaAction.TargetEntity is Location))
+                    if (setUserAreaAction.AreaOrLocation != null && !(setUserAreaAction.AreaOrLocation is Location))
                     {
                         break;
                     }
@@ -176,19 +174,19 @@ namespace Holders
 
                     if (floorLiftAction != null)
                     {
-                        ControllerEntity liftController = floorLiftAction.LiftController as ControllerEntity;
+                        ControllerEntity liftController = floorLiftAction.LiftEntity as ControllerEntity;
                         if (liftController != null)
                         {
                             return connections.Where(c => c.Controller.ID == liftController.Controller.ID);
                         }
 
-                        ControllerEntity doorController = floorLiftAction.Target as ControllerEntity;
+                        ControllerEntity doorController = floorLiftAction.FloorEntity as ControllerEntity;
                         if (doorController != null)
                         {
                             return connections.Where(c => c.Controller.ID == doorController.Controller.ID);
                         }
 
-                        IListEntity listEntity = floorLiftAction.Target as IListEntity;
+                        IListEntity listEntity = floorLiftAction.FloorEntity as IListEntity;
                         if (listEntity != null)
                         {
                             return connections.Where(c => listEntity.Members
@@ -295,8 +293,8 @@ namespace Holders
 
             // Partition id 0 is accepted on any controller. Any other partition must match this
             // controller's partition, or the request fails with AuthenticationError.
-            if (globalEntity != null && globalEntity.PartitionId != 0
-                && globalEntity.PartitionId != Connection.Controller.PartitionID)
+            if (globalEntity != null && globalEntity.PartitionOrControllerID != 0
+                && globalEntity.PartitionOrControllerID != Connection.Controller.PartitionID)
             {
                 message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                     AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
@@ -312,8 +310,8 @@ namespace Holders
             {
                 GlobalEntity actionGlobalEntity = entityAction.Entity as GlobalEntity;
 
-                if (actionGlobalEntity != null && actionGlobalEntity.PartitionId != 0
-                    && actionGlobalEntity.PartitionId != Connection.Controller.PartitionID)
+                if (actionGlobalEntity != null && actionGlobalEntity.PartitionOrControllerID != 0
+                    && actionGlobalEntity.PartitionOrControllerID != Connection.Controller.PartitionID)
                 {
                     message.Reply(new InvokeActionStatusMessage(message.ActionId, Connection.Controller.ID,
                         AsyncOperationState.Failed, InvokeActionStatusMessage.ActionErrors.AuthenticationError,
@@ -362,7 +360,7 @@ namespace Holders
 
             // Only receipt responses are forwarded. VirtualCardRead and unknown operations return
             // without sending.
-            switch (message.ActionType)
+            switch (message.Action)
             {
                 case ControllerOperationMessage.Operation.ReceiptResponse:
                     command.MiscControlType = WELLEVIO_MISC_CONTROL_TYPE.WELLEVIO_MISC_CONTROL_TYPE_CARD_READER_ACTION_RESULT;
@@ -383,8 +381,8 @@ namespace Holders
                     command.MiscControlType = WELLEVIO_MISC_CONTROL_TYPE.WELLEVIO_MISC_CONTROL_TYPE_UNLOCK_CREDENTIALS_ACTION_RESULT;
                     // Only unlock-credential results carry the current and destination OSDP
                     // addresses.
-                    command.Payload.m_current_osdp_addr = message.ControllerIndex;
-                    command.Payload.m_dest_ospd_addr = message.OSDPAddress;
+                    command.Payload.m_current_osdp_addr = message.OSDPFromAddress;
+                    command.Payload.m_dest_ospd_addr = message.OSDPToAddress;
                     break;
                 case ControllerOperationMessage.Operation.VirtualCardRead:
                     return;
@@ -395,7 +393,7 @@ namespace Holders
             command.Payload.m_doer.m_context = DOER_CONTEXT_T.DOER_CONTEXT_USER_INTERFACE;
 
             // A null doer is sent as a null offline reference with id 0.
-            EntityKey doer = message.Doer != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO((Entity)message.Doer) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
+            EntityKey doer = message.DoerUser != null ? CONVERT.EntityReference_IRDB_TO_WELLEVIO((Entity)message.DoerUser) : new EntityKey(STRUCT_TYPE_T.STRUCT_TYPE_NULL_OFFLINE, 0);
             command.Payload.m_doer.m_entity = doer.m_doer_entity;
 
             // The module type and number come from the container's controller mapping, not from
@@ -406,7 +404,7 @@ namespace Holders
             int seq = SendMessage(command, null);
 
             Logger.Log(LogLevel.DEBUG2, StringResources.GetString(39783),
-                message.ActionType.ToString(), Connection.Controller.Name, seq);
+                message.Action.ToString(), Connection.Controller.Name, seq);
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace Holders
                 return;
             }
 
-            long liftId = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.Lift, status.m_entity.m_lift.m_num);
+            long liftId = NaturalKey.Create((ushort)controller.ID, EntityType.Lift, status.m_entity.m_lift.m_num);
 
             var floors = new Dictionary<string, LiftFloorState>();
             // Floors 0 to 254 are scanned; the byte counter stops before Byte.MaxValue so it
@@ -56,10 +56,10 @@ namespace Holders
                 if (status.m_changed_floors[floor])
                 {
                     var floorState = new LiftFloorState();
-                    floorState.FloorID = EntityIdHelper.CreateEntityId((ushort)controller.ID, EntityType.LiftFloor, (UInt32)(floor + 1));
+                    floorState.FloorID = NaturalKey.Create((ushort)controller.ID, EntityType.LiftFloor, (UInt32)(floor + 1));
                     floorState.LiftID = liftId;
                     floorState.State = status.m_free_floors[floor] ? LiftFloorStates.Free : LiftFloorStates.NoAccess;
-                    floors[floorState.Key] = floorState;
+                    floors[floorState.NaturalKey] = floorState;
                 }
             }
             // A lift report with no changed floors queues nothing and does not wake the worker.
@@ -81,7 +81,7 @@ namespace Holders
                     var pendingFloors = pending.Entities[liftId].LiftFloors;
                     foreach (var floorState in floors.Values)
                     {
-                        pendingFloors[floorState.Key] = floorState;
+                        pendingFloors[floorState.NaturalKey] = floorState;
                     }
                 }
             }
@@ -594,17 +594,17 @@ namespace Holders
                 ModuleState moduleState = state as ModuleState;
                 // Only UNIBUS module states publish a status message; the publish runs even if the
                 // save above failed, since that failure is only logged.
-                if (moduleState != null && EntityIdHelper.GetModuleType(moduleState.ID) == ModuleType.UNIBUS)
+                if (moduleState != null && NaturalKey.GetModuleType(moduleState.ID) == ModuleType.UNIBUS)
                 {
-                    int progress = moduleState.FirmwareUpdateProgress;
+                    int progress = moduleState.DownloadPercent;
 
                     // With no firmware error the module progress is mapped into the upper half of
                     // the published range, e.g. a raw progress of 40 is published as 70; on error
                     // the raw value is passed through.
-                    if (moduleState.FirmwareUpdateState == ModuleState.FirmwareUpdateError.None)
-                        progress = 50 + (moduleState.FirmwareUpdateProgress / 2);
+                    if (moduleState.DownloadError == ModuleState.FirmwareUpdateError.None)
+                        progress = 50 + (moduleState.DownloadPercent / 2);
 
-                    ControllerCoordinator.Instance.PublishMessage(new ModuleStatusMessage(update.Controller.ID, moduleState.ModuleNumber, moduleState.FirmwareUpdateState, progress, moduleState.FirmwareUpdateProgress));
+                    ControllerCoordinator.Instance.PublishMessage(new ModuleStatusMessage(update.Controller.ID, moduleState.ModuleNumber, moduleState.DownloadError, progress, moduleState.DownloadPercent));
                 }
             }
             catch (Exception ex)
@@ -617,9 +617,9 @@ namespace Holders
         {
             var seenIds = new HashSet<long>();
 
-            var controllerNumber = EntityIdHelper.GetControllerNumber(update.EntityId);
-            var moduleType = EntityIdHelper.GetModuleType(update.EntityId);
-            var moduleNumber = EntityIdHelper.GetModuleNumber(update.EntityId);
+            var controllerNumber = NaturalKey.GetPartitionOrControllerID(update.EntityId);
+            var moduleType = NaturalKey.GetModuleType(update.EntityId);
+            var moduleNumber = NaturalKey.GetModuleNumber(update.EntityId);
 
             // All UNIBUS modules under this module, from the lowest to the highest UNIBUS type and
             // address, are loaded once so each reported slot can be matched without a query.
