@@ -786,10 +786,7 @@ namespace IXLAVO.Integriti.DbObjects
             Controller = ControllerWins,
 
             // The connect form's default sync policy when the server is reachable: merge.
-            ConflictAlert = Merge,
-
-            // The controller server (015): conflicts are left alone, clashing users are not merged
-            Ignore = 3
+            ConflictAlert = Merge
         }
 
         /// <summary>

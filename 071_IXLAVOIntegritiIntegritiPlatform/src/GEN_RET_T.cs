@@ -450,10 +450,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         GEN_RET_INVALID = RET_INVALID,
         GEN_RET_NO_SPACE = RET_NO_FREE_RECORDS,
         GEN_RET_NOT_LICENSED = RET_UNLICENSED,
-        GEN_RET_DUPLICATE = RET_INDEX_COLLISION,
-
-        // The controller server's (015) write-failure results: a record refers to a missing one; a record's name is taken
-        GEN_RET_INVALID_REFERENCE = 0x3000,
-        GEN_RET_DUPLICATE_NAME = 0x3001
+        GEN_RET_DUPLICATE = RET_INDEX_COLLISION
     };
 }

@@ -11,9 +11,6 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         GL_CLASH_REMOTE,
 
         // The controller server's (015) name for a card clash
-        GL_CLASH_CARD = GL_CLASH_CREDENTIAL,
-
-        // The controller server's (015) write-failure report: a clash on the user's name
-        GL_CLASH_NAME = 4
+        GL_CLASH_CARD = GL_CLASH_CREDENTIAL
     }
 }
