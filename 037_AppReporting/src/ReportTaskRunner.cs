@@ -60,7 +60,7 @@ namespace App.Reporting
             }
 
             // Instantiate the report based off the definition
-            m_ReportBase = ReportFactory.CreateReport(m_ReportDefinition);
+            m_ReportBase = ReportFactory.CreateReportRunner(m_ReportDefinition);
 
             // Assign an operator if one has been specified otherwise it uses default
             if (m_Action.OperatorToRunAs != null)
