@@ -446,7 +446,7 @@ namespace App.Reporting
         
         public void EnableFeature(IXLAVO.Integriti.Common.Licensing.FeatureType feature)
         {
-            LicenseManager2.Instance.EnableFeature(feature);
+            LicenseManager2.Instance.RequireFeature(feature);
         }
         
         public object LoadEntity(IXLAVO.ORM.ISession session, int id, System.Type type)

@@ -304,5 +304,10 @@ namespace App.Reporting {
 		}
 
 		protected override ReportTypes ReportType => ReportTypes.AdvancedCustomReport;
+
+		// How the report's compiled code is entered is given nowhere; the runner refuses rather than guess.
+		internal override void ExecuteReport() {
+			throw new NotSupportedException(string.Format("Report type {0} cannot be run by this server", ReportType));
+		}
 	}
 }
