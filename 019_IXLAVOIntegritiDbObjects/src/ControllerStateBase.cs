@@ -161,7 +161,12 @@ namespace IXLAVO.Integriti.DbObjects
 			// the controller server's (015) sync steps: starting, running, and back to idle when complete
 			Starting = Doing,
 			Synchronising = Ongoing,
-			Complete = NotStarted
+			Complete = NotStarted,
+
+			// data sync states the application server's hardware status reads
+			NoNeedForSync = NotStarted,
+			NeedsSyncing = Paused,
+			InProgress = Doing
 		}
 
 		/// <summary>
