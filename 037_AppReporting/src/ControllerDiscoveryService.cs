@@ -177,7 +177,7 @@ namespace App.Reporting
 
                     if (connectPacket.Path == Controller.ConnectionTypes.IPController || connectPacket.Path == Controller.ConnectionTypes.InbuiltModem)
                     {
-                        controller = new Controller(ObjectLoader.GetControllerModel(session, ControllerConstants.DefaultControllerModel, ControllerType.Integriti))
+                        controller = new Controller(Singletons.ControllerIdAllocator.AllocateControllerId(session, Guid.Empty, ControllerType.Integriti))
                         {
                             SerialNumber = connectPacket.ControllerSerialNumber,
                             ConnectionMode = Controller.ConnectionModes.Uknown

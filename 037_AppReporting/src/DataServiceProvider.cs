@@ -15,7 +15,7 @@ using System.Linq;
 namespace App.Reporting
 {
     [RPCServerInterface]
-    sealed public class DataServiceProvider : IDataServices
+    sealed public partial class DataServiceProvider : IDataServices
     {
         public event EventHandler CustomFieldDefinitionChanged;
         public event EventHandler CustomItemDefinitionChanged;
@@ -315,7 +315,7 @@ namespace App.Reporting
         {
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
-                return ControllerFactory.GetAvailableControllerID(session, ControllerConstants.MaxControllerID, controllerType);
+                return Singletons.ControllerIdAllocator.AllocateControllerId(session, Guid.Empty, controllerType);
             }
         }
 

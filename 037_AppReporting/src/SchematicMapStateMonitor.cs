@@ -275,7 +275,7 @@ namespace App.Reporting
             {
                 foreach (var providerType in stateProviders.GroupBy(provider => provider.Type))
                 {
-                    var results = session.CreateQuery(providerType.Key).Where(Filter.AnyOf(StringPool.ReadString(1952), providerType.Select(provider => provider.ID).Distinct())).List();
+                    var results = ((IXLAVO.ORM.ISession)session).CreateQuery(providerType.Key).Where(Filter.AnyOf(StringPool.ReadString(1952), providerType.Select(provider => provider.ID).Distinct())).List();
                     var stateProviderObjects = results.OfType<DBObject>();
 
                     foreach (var stateProvider in stateProviderObjects)
@@ -359,7 +359,7 @@ namespace App.Reporting
                     var providerResults = from typeGroup in locationChanges.GroupBy(identifier => identifier.Type)
                                           let providers = session.CreateQuery(typeGroup.Key).Where(Filter.AnyOf(StringPool.ReadString(1952), typeGroup.Select(identifier => identifier.ID))).List()
                                           from provider in providers.OfType<ILocationProvider>()
-                                          let insideMap = GeoLocationHelper.Intersects(provider, map)
+                                          let insideMap = App.Mqtt.GeoHelpers.IsInsideContainer(provider, map)
                                           let providerAlert = provider as IXLAVO.Integriti.DbObjects.Alert.Alert
                                           let isCleared = (providerAlert != null &&
                                                            providerAlert.State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Cleared)
@@ -786,7 +786,7 @@ namespace App.Reporting
 
         bool IsInsideMap(IXLAVO.Integriti.DbObjects.Alert.Alert alert)
         {
-            return GeoLocationHelper.Intersects(alert, map);
+            return App.Mqtt.GeoHelpers.IsInsideContainer(alert, map);
         }
     }
 }
