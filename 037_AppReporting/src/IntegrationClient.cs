@@ -3,6 +3,7 @@ using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Integriti.Integration.Common.DTO;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
@@ -152,7 +153,7 @@ namespace App.Reporting
             return server;
         }
 
-        public List<(Guid pluginTypeId, string pluginName)> KnownPlugins()
+        public List<(Guid Guid, string Name)> KnownPlugins()
         {
             //Get all servers supporting communications - we need to communicate with them all.
             using var session = ServerApplication.Current.GetDatabaseSession();
@@ -279,7 +280,7 @@ namespace App.Reporting
 		/// and the credentials already present, for use in the keep-alive, generate, remove, verify
 		/// and close calls that follow.
 		/// </summary>
-		public (Guid sessionId, DateTimeOffset sessionExpiry, List<ExternalCredentialSummary> existingCredentials) StartUpdateExternalCredential(IntegratedDevice device, long userId, Guid existingCardId, string desiredCardNumber, bool useSession)
+		public (Guid sessionId, DateTimeOffset sessionExpiry, List<ExternalCredentialSummary> currentExternalCredentials) StartUpdateExternalCredential(IntegratedDevice device, long userId, Guid existingCardId, string desiredCardNumber, bool useSession)
 		{
 			var targetServer = GetAssociatedServer(device);
 

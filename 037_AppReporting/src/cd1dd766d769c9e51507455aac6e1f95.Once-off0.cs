@@ -10,6 +10,7 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.XML;
 using IXLAVO.RPC;
 using IXLAVO.Util;
+using Singletons;
 using Action = IXLAVO.Integriti.DbObjects.Action;
 
 /// <summary>
