@@ -164,7 +164,7 @@ namespace App.Reporting
 
                 foundItem = session.CreateLinqQuery<CardTemplate>().Where(x => x.ID == cardTemplateId).FirstOrDefault();
 
-                foreach (Card card in session.CreateQuery<Card>().Where(Filter.Equal(nameof(Card.CardTypeID), cardTemplateId)).List())
+                foreach (Card card in session.CreateQuery<Card>().Where(Filter.Equal(nameof(Card.CardType) + ".ID", cardTemplateId)).List())
                 {
                     try
                     {
@@ -203,7 +203,7 @@ namespace App.Reporting
             {
                 foundItem = session.CreateLinqQuery<CardTemplate>().Where(x => x.ID == cardTemplateId).FirstOrDefault();
 
-                foreach (Card card in session.CreateQuery<Card>().Where(Filter.Equal(nameof(Card.CardTypeID), cardTemplateId)).List())
+                foreach (Card card in session.CreateQuery<Card>().Where(Filter.Equal(nameof(Card.CardType) + ".ID", cardTemplateId)).List())
                 {
                     try
                     {

@@ -288,7 +288,7 @@ namespace App.Reporting
 
                 List<LANModuleBase> lanModules = session.CreateQuery<LANModuleBase>().Where(Filter.AnyOf("ID", moduleIDs)).List();
 
-                foreach (IGrouping<int, LANModuleBase> grouping in lanModules.GroupBy(x => x.ParentId))
+                foreach (IGrouping<int, LANModuleBase> grouping in lanModules.GroupBy(x => x.Site.ID))
                 {
                     CardFormat cardFormat = null;
 
@@ -343,9 +343,9 @@ namespace App.Reporting
                 List<SiteKeyword> sites = new List<SiteKeyword>(){site};
                 sites.AddRange(site.TraverseAllChildren().OfType<SiteKeyword>());
 
-                List<LANModuleBase> lanModules = session.CreateQuery<LANModuleBase>().Where(Filter.AnyOf("ParentId", sites)).List();
+                List<LANModuleBase> lanModules = session.CreateQuery<LANModuleBase>().Where(Filter.AnyOf(nameof(LANModuleBase.Site), sites)).List();
 
-                foreach (IGrouping<int, LANModuleBase> grouping in lanModules.GroupBy(x => x.ParentId))
+                foreach (IGrouping<int, LANModuleBase> grouping in lanModules.GroupBy(x => x.Site.ID))
                 {
                     CardFormat cardFormat = null;
 
