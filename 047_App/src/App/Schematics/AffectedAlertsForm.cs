@@ -1,5 +1,6 @@
 using DevExpress.XtraEditors;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.ORM;
 using IXLAVO.Util;
 using System;
@@ -36,8 +37,8 @@ namespace App.Schematics
             // IDs, so an alert touching two selected entities still appears once; an empty ID list
             // leaves the filter matching nothing.
             m_ctlAlertView1.CustomFilter = Filter.CollectionContains(nameof(Alert.AffectedEntities),
-                Filter.Subquery(typeof(Alert.AlertAfectedEntity), nameof(Alert.AlertAfectedEntity.ID))
-                      .Where(Filter.AnyOf(nameof(Alert.AlertAfectedEntity.Entity), selectedEntityIds)));
+                Filter.Subquery(typeof(AlertAfectedEntity), nameof(AlertAfectedEntity.ID))
+                      .Where(Filter.AnyOf(nameof(AlertAfectedEntity.Entity), selectedEntityIds)));
         }
 
         /// <summary>

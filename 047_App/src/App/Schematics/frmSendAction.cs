@@ -66,12 +66,12 @@ namespace App.Schematics
         private void btnSendAssert_Click(object sender, EventArgs e)
         {
             // Rising edge means assert; btnSendDeassert_Click sends the falling edge.
-            this.SendAction(ActionEdgeType.Rising);
+            this.SendAction(ActionEdgeType.Assert);
         }
 
         private void btnSendDeassert_Click(object sender, EventArgs e)
         {
-            this.SendAction(ActionEdgeType.Falling);
+            this.SendAction(ActionEdgeType.DeAssert);
         }
 
         #endregion
@@ -89,7 +89,7 @@ namespace App.Schematics
             m_popupEditGenerateRest.Hide();
 
             List<CommunicationService> activedService = ClientContext.ClientSession.DataServices.ListAll<CommunicationService>()
-                .Where(cs => cs.RunMode != CommunicationRunMode.NotRunning && 
+                .Where(cs => cs.RunMode != CommsServiceRunMode.Disabled && 
                 (cs.HandlerType == CommunicationHandlerType.RestApiServiceSettings || cs.HandlerType == CommunicationHandlerType.XMLWebServiceServiceSettings)
                 ).ToList();
 
@@ -110,9 +110,9 @@ namespace App.Schematics
         {
             if(_cht == CommunicationHandlerType.XMLWebServiceServiceSettings)
             {
-                // Without the XmlRestApiEndpoint licence the XML web service is never offered, so
+                // Without the XML web service licence the XML web service is never offered, so
                 // the popup stays hidden when it is the only running integration.
-                if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.XmlRestApiEndpoint))
+                if (!global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.XmlWebService))
                     return null;
 
                 CommunicationService foundService = _services.FirstOrDefault(service => service.HandlerType == _cht);
