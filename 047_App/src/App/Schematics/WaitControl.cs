@@ -42,7 +42,7 @@ namespace App.Schematics
 					{
 						// no animations.
 							m_enrollingAnimation.Visible = false;
-							m_enrollingAnimation.IsRunning = false;
+							m_enrollingAnimation.IsActive = false;
 							m_lblStatusImage.Image = null;
 							m_lblStatusImage.Visible = true;
 						break;
@@ -51,7 +51,7 @@ namespace App.Schematics
 					{
 						// idle image
 							m_enrollingAnimation.Visible = false;
-							m_enrollingAnimation.IsRunning = false;
+							m_enrollingAnimation.IsActive = false;
 							m_lblStatusImage.Image = ImageResources.Controls_Wait_Idle_48x48;
 							m_lblStatusImage.Visible = true;
 						break;
@@ -60,7 +60,7 @@ namespace App.Schematics
 					{
 						// enable animation
 							m_enrollingAnimation.Visible = true;
-							m_enrollingAnimation.IsRunning = true;
+							m_enrollingAnimation.IsActive = true;
 							m_lblStatusImage.Visible = false;
 						break;
 					}
@@ -68,7 +68,7 @@ namespace App.Schematics
 					{
 						// success image
 							m_enrollingAnimation.Visible = false;
-							m_enrollingAnimation.IsRunning = false;
+							m_enrollingAnimation.IsActive = false;
 							m_lblStatusImage.Image = ImageResources.Controls_Wait_Success_48x48;
 							m_lblStatusImage.Visible = true;
 						break;
@@ -77,7 +77,7 @@ namespace App.Schematics
 					{
 						// failure image
 							m_enrollingAnimation.Visible = false;
-							m_enrollingAnimation.IsRunning = false;
+							m_enrollingAnimation.IsActive = false;
 							m_lblStatusImage.Image = ImageResources.Controls_Wait_Failed_48x48;
 							m_lblStatusImage.Visible = true;
 						break;
@@ -111,17 +111,17 @@ namespace App.Schematics
 			// 
 			// m_enrollingAnimation
 			// 
-			this.m_enrollingAnimation.IsRunning = false;
+			this.m_enrollingAnimation.IsActive = false;
 			this.m_enrollingAnimation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
-			this.m_enrollingAnimation.InnerCircleRadius = 17;
+			this.m_enrollingAnimation.InnerRadius = 17;
 			this.m_enrollingAnimation.Location = new System.Drawing.Point(3, 14);
 			this.m_enrollingAnimation.Name = "m_enrollingAnimation";
-			this.m_enrollingAnimation.NumberSpoke = 10;
+			this.m_enrollingAnimation.SpokeCount = 10;
 			this.m_enrollingAnimation.SpokeThickness = 4;
-			this.m_enrollingAnimation.StrokeColor = System.Drawing.Color.DarkGray;
+			this.m_enrollingAnimation.SpokeColor = System.Drawing.Color.DarkGray;
 			this.m_enrollingAnimation.Size = new System.Drawing.Size(624, 48);
-			this.m_enrollingAnimation.OuterCircleRadius = 10;
-			this.m_enrollingAnimation.RotationSpeed = 100;
+			this.m_enrollingAnimation.OuterRadius = 10;
+			this.m_enrollingAnimation.RotationInterval = 100;
 			this.m_enrollingAnimation.TabIndex = 12;
 			this.m_enrollingAnimation.Text = TS.Translate("loadingCircle1");
 			this.m_enrollingAnimation.Visible = false;

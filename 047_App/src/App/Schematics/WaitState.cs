@@ -14,5 +14,12 @@ namespace App.Schematics
         High = 3,
 
         Critical = 4,
+
+        // The wait control's states, in the same order
+        Reference = None,
+        Waiting = Low,
+        Busy = Medium,
+        Success = High,
+        Failed = Critical,
     }
 }
