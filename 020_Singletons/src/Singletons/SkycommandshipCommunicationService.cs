@@ -169,7 +169,7 @@ namespace Singletons
 			var integritiSkyConnectionRequestFunc = new Func<ISkyWebForwardingServiceConnectionRequest>(() => new IntegritiSkyConnectionRequest()
 			{
 				DestinationAddress = "{93647D41-A791-42B1-8238-4C32EC10B908}",
-				SkyConnectionType = NewConnectionRequest.ConnectionTypes.WebForwardingService,
+				SkyConnectionType = NewConnectionRequest.ConnectionTypes.HttpWebForward,
 				IntegritiSkyAccountGuid = m_DataSettings().ID,
 				IntegritiSkyAccountName = m_DataSettings().Name,
 				ServerName = serverName,
@@ -184,7 +184,7 @@ namespace Singletons
 
 			// Every manager below takes this session, so it must exist before any of them is
 			// constructed.
-			m_ForwardingSession = new ForwardingSession(this, integritiSkyConnectionRequestFunc, CommonHelper.CreateNewOAuthManager());
+			m_ForwardingSession = new ForwardingSession(this, integritiSkyConnectionRequestFunc, IXLAVO.Skytunnel.Client.LogProvider.Instance);
 			m_ForwardingSession.SendMessage(m_Data);
 			m_ForwarderManager = new ForwarderManager(this, m_ForwardingSession);
 
@@ -206,7 +206,7 @@ namespace Singletons
 			m_ForwarderManager.Register(m_UserSyncService);
 
 			m_PushNotificationSender = new PushNotificationSender(m_ForwardingSession, m_DataSettings());
-			m_PushNotificationSender.StatusChanged += OnMessageStatusChanged;
+			m_PushNotificationSender.OnMessageStatusChanged += OnMessageStatusChanged;
 			m_ForwarderManager.Register(m_PushNotificationSender);
 		}
 
@@ -325,7 +325,7 @@ namespace Singletons
 				// MessageReceived during teardown.
 				if (m_PushNotificationSender != null)
 				{
-					m_PushNotificationSender.StatusChanged -= OnMessageStatusChanged;
+					m_PushNotificationSender.OnMessageStatusChanged -= OnMessageStatusChanged;
 				}
 
 				if (m_ForwarderManager != null)
