@@ -16,7 +16,7 @@ namespace IXLAVO.Integriti.Common.Communication
     /// which only accepts constant, filter and user destinations.
     /// </summary>
     [MessageHandler(DestinationFieldRetrieverType = typeof(SkytunnelDestinationProvider))]
-    public class SkycommandshipServiceSettings : CommunicationServiceSettings, ISkySerialized, IDynamicPropertyVisibility
+    public partial class SkycommandshipServiceSettings : CommunicationServiceSettings, ISkySerialized, IDynamicPropertyVisibility
     {
         [IRDisplayName("Enable Push Notification")]
         [IRCategory(category: "Push Notification Sender Configuration")]
