@@ -174,6 +174,14 @@ namespace Singletons
         private ISkyWebForwardingServiceConnectionRequest CreateWebServiceConnectionRequest()
         {
             var request = new SkyWebForwardingServiceConnectionRequest();
+            request.UserAgent = "";
+            request.IntegritiId=_settings.ID;
+            request.HubConnectionId=_settings.Name;
+            // A new Guid per request, so no two connection requests share an owner.
+            request.OwnerGuid=Guid.NewGuid();
+            request.GuaranteeMessageOrder=true;
+            request.ClientHubConnectionIdHash="abcd";
+            request.IPEndpoint=_session.ToString();
             request.ConnectionType = NewConnectionRequest.ConnectionTypes.HttpWebForward;
             request.SerialNumber = _settings.SkySerial;
             request.Name = _settings.Name;

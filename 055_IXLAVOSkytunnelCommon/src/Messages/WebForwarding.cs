@@ -23,6 +23,15 @@ namespace IXLAVO.Skytunnel.Common.Messages
 		/// A string here, unlike the int ProtocolVersion on the crypt messages.
 		/// </summary>
 		public string ProtocolVersion { get; set; }
+
+		// Filled by the web request forwarder's connection request (SkytunnelWebRequestForwarder).
+		public string UserAgent { get; set; }
+		public Guid IntegritiId { get; set; }
+		public string HubConnectionId { get; set; }
+		public Guid OwnerGuid { get; set; }
+		public bool GuaranteeMessageOrder { get; set; }
+		public string ClientHubConnectionIdHash { get; set; }
+		public string IPEndpoint { get; set; }
 	}
 
 	public class IntegritiSkyConnectionRequest : SkyWebForwardingServiceConnectionRequest
@@ -41,7 +50,6 @@ namespace IXLAVO.Skytunnel.Common.Messages
 		public string IntegritiSkyAccountName { get; set; }
 		public string ServerName { get; set; }
 		public string SkyAccountSecurityPassword { get; set; }
-		public string IntegritiId { get; set; }
 		public bool HasPermission { get; set; }
 		public string ClientProtocolVersion { get; set; }
 		public bool IsClient { get; set; }
