@@ -169,14 +169,14 @@ namespace Singletons
 			var integritiSkyConnectionRequestFunc = new Func<ISkyWebForwardingServiceConnectionRequest>(() => new IntegritiSkyConnectionRequest()
 			{
 				DestinationAddress = "{93647D41-A791-42B1-8238-4C32EC10B908}",
-				SkyConnectionType = NewConnectionRequest.ConnectionTypes.HttpWebForward,
+				ConnectionType = NewConnectionRequest.ConnectionTypes.HttpWebForward,
 				IntegritiSkyAccountGuid = m_DataSettings().ID,
 				IntegritiSkyAccountName = m_DataSettings().Name,
 				ServerName = serverName,
 				SkyAccountSecurityPassword = m_DataSettings().SkyAccountSecurityPassword,
 				IntegritiId = _Platform.IntegritiId(),
 				HasPermission = PermissionChecker.HasPermission(),
-				ClientProtocolVersion = IXLAVO.Skytunnel.Common.SkyUtil.CurrentSkyTunnelProtocolVersion.ToString(ResourceStrings.FromMilliseconds(186181)),
+				ProtocolVersion = IXLAVO.Skytunnel.Common.SkyUtil.CurrentSkyTunnelProtocolVersion.ToString(ResourceStrings.FromMilliseconds(186181)),
 				IsClient = true,
 				ClientType = ResourceStrings.FromMilliseconds(288859),
 				SkyAccountPublicKey = m_ForwardingSession.PublicKey

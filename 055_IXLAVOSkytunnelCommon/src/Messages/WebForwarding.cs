@@ -45,13 +45,11 @@ namespace IXLAVO.Skytunnel.Common.Messages
 
 		// Filled by the Skycommandship service's connection request (SkycommandshipCommunicationService.SetupManagers).
 		public string DestinationAddress { get; set; }
-		public ConnectionTypes SkyConnectionType { get; set; }
 		public Guid IntegritiSkyAccountGuid { get; set; }
 		public string IntegritiSkyAccountName { get; set; }
 		public string ServerName { get; set; }
 		public string SkyAccountSecurityPassword { get; set; }
 		public bool HasPermission { get; set; }
-		public string ClientProtocolVersion { get; set; }
 		public bool IsClient { get; set; }
 		public string ClientType { get; set; }
 		public string SkyAccountPublicKey { get; set; }
