@@ -242,7 +242,7 @@ namespace Singletons
             var xmlDocument = new System.Xml.XmlDocument();
             xmlDocument.LoadXml(originalValue);
 
-            if (entry.Operation == AuditChangeType.Delete)
+            if (entry.ChangeType == AuditChangeType.Delete)
             {
                 return true;
             }
@@ -263,7 +263,7 @@ namespace Singletons
 
                     if (customFieldValue != null)
                     {
-                        var customFieldId = customFieldValue.CustomField;
+                        var customFieldId = customFieldValue.FieldDefinitionID;
                         if (customFieldIds.Contains(customFieldId))
                         {
                             return true;
