@@ -23,6 +23,15 @@ namespace IXLAVO.Skytunnel.Common.Messages
 		/// A string here, unlike the int ProtocolVersion on the crypt messages.
 		/// </summary>
 		public string ProtocolVersion { get; set; }
+
+		// Filled by the web request forwarder's connection request (SkytunnelWebRequestForwarder).
+		public string UserAgent { get; set; }
+		public Guid IntegritiId { get; set; }
+		public string HubConnectionId { get; set; }
+		public Guid OwnerGuid { get; set; }
+		public bool GuaranteeMessageOrder { get; set; }
+		public string ClientHubConnectionIdHash { get; set; }
+		public string IPEndpoint { get; set; }
 	}
 
 	public class IntegritiSkyConnectionRequest : SkyWebForwardingServiceConnectionRequest
@@ -33,6 +42,17 @@ namespace IXLAVO.Skytunnel.Common.Messages
 		}
 
 		public string ProductKeyString { get; set; }
+
+		// Filled by the Skycommandship service's connection request (SkycommandshipCommunicationService.SetupManagers).
+		public string DestinationAddress { get; set; }
+		public Guid IntegritiSkyAccountGuid { get; set; }
+		public string IntegritiSkyAccountName { get; set; }
+		public string ServerName { get; set; }
+		public string SkyAccountSecurityPassword { get; set; }
+		public bool HasPermission { get; set; }
+		public bool IsClient { get; set; }
+		public string ClientType { get; set; }
+		public string SkyAccountPublicKey { get; set; }
 	}
 
 	/// <summary>
