@@ -94,7 +94,7 @@ namespace Singletons
                 {
                     // The user's LtaDatetime becomes the cut-off; audit entries at or before it
                     // are skipped.
-                    SetLastProcessed(id, user.LtaDatetime);
+                    SetLastProcessed(id, user.ModifiedDate);
                 }
 
                 return true;
@@ -124,7 +124,7 @@ namespace Singletons
                     }
                     else
                     {
-                        SetLastProcessed(userId, user.LtaDatetime);
+                        SetLastProcessed(userId, user.ModifiedDate);
                     }
                 }
 
@@ -238,7 +238,7 @@ namespace Singletons
                 return false;
             }
 
-            var originalValue = entry.OriginalValue;
+            var originalValue = entry.XmlChangeToken;
             var xmlDocument = new System.Xml.XmlDocument();
             xmlDocument.LoadXml(originalValue);
 

@@ -135,6 +135,18 @@ namespace Singletons
             }
         }
 
+        /// <summary>
+        /// The ID of this system's IntegritiSystemInfo record; Guid.Empty while there is none.
+        /// </summary>
+        public Guid GetIntegritiId()
+        {
+            using (var session = serverConnection.GetSession())
+            {
+                var info = session.CreateQuery<IntegritiSystemInfo>().FirstResult();
+                return info != null ? info.ID : Guid.Empty;
+            }
+        }
+
         public string GetSystemInfoHash()
         {
             return IXLAVO.Skytunnel.Common.Licensing.KeyFormatter.FormatSoftwareKeyData(cachedActivation.KeyData.KeyData);

@@ -75,14 +75,14 @@ namespace Singletons
                 {
                     // With an empty queue the worker sleeps up to 5000 ms, and Enqueue's Set wakes
                     // it early.
-                    if (PendingMessages.Count() > 0)
+                    if (PendingMessages.Count > 0)
                         ProcessNextMessageFromQueue();
                     else
                         m_resetEvent.WaitOne(5000);
                 }
                 catch (Exception e)
                 {
-                    Log.LogMessage(LogLevel.Error, e, "PushNotification Send to {0} Queue Item Failed With {1}", m_skycommandshipServiceSettings, e.Message);
+                    Log.WriteException(LogLevel.Error, e, "PushNotification Send to {0} Queue Item Failed With {1}", m_skycommandshipServiceSettings, e.Message);
                     UpdateStatusText(Level.Three);
                 }
             }
@@ -90,29 +90,29 @@ namespace Singletons
 
         private void ProcessNextMessageFromQueue()
         {
-            PushNotificationMessage message = PendingMessages.DequeueMessage();
+            PushNotificationMessage message = PendingMessages.Dequeue();
             try
             {
-                Log.LogMessage(LogLevel.Trace, "PushNotification Processing: {0} - {1}", message.Id, message.SkytunnelDeviceGuid);
+                Log.Write(LogLevel.Trace, "PushNotification Processing: {0} - {1}", message.ID, message.Destination);
 
                 //notify that message is being processed
-                OnMessageStatusChanged(new MessageStatusEventArgs(message.Id, CommunicationMessageStatus.Processing, ""));
+                OnMessageStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Processing, ""));
 
                 // Blocking here keeps delivery strictly sequential in queue order; a fault in the
                 // task surfaces as an exception caught below.
-                SendMessageToSkycommandship(message.Id, message.Message, message.SkytunnelDeviceGuid).Wait();
+                SendMessageToSkycommandship(message.ID, message.Content, message.Destination).Wait();
 
-                Log.LogMessage(LogLevel.Trace, "PushNotification Sent: {0}", message.Id);
+                Log.Write(LogLevel.Trace, "PushNotification Sent: {0}", message.ID);
 
                 //notify that message has been sent
-                OnMessageStatusChanged(new MessageStatusEventArgs(message.Id, CommunicationMessageStatus.Sent, ""));
+                OnMessageStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Sent, ""));
             }
             catch (Exception e)
             {
-                Log.LogMessage(LogLevel.Trace, e, "PushNotification Processing of message {0} for {1} has exception", message.Id, message.SkytunnelDeviceGuid);
+                Log.WriteException(LogLevel.Trace, e, "PushNotification Processing of message {0} for {1} has exception", message.ID, message.Destination);
                 // A failed message is reported once as ProcessingFailed with "Unknown" and is not
                 // put back on the queue.
-                OnMessageStatusChanged(new MessageStatusEventArgs(message.Id, CommunicationMessageStatus.ProcessingFailed, "Unknown"));
+                OnMessageStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Failed, "Unknown"));
             }
         }
 
@@ -132,21 +132,21 @@ namespace Singletons
             }
 
             SendPushNotification aSkytunnelMsg = new SendPushNotification();
-            aSkytunnelMsg.message = messageContent;
-            aSkytunnelMsg.toDeviceGuid = aDeviceGUID;
-            aSkytunnelMsg.sendingDriverGuid = Guid.Parse(Driver.GUID);
-            aSkytunnelMsg.sendingProductGuid = Guid.Parse(Driver.ProductGUID);
-            aSkytunnelMsg.fromCloudDeviceGuid = m_session.CloudDeviceGuid;
+            aSkytunnelMsg.Content = messageContent;
+            aSkytunnelMsg.SkyCommandUserID = aDeviceGUID;
+            aSkytunnelMsg.MessageTimeUTC = DateTimeOffset.UtcNow;
+            aSkytunnelMsg.MessageTimeLocal = DateTimeOffset.Now;
+            aSkytunnelMsg.SerialNumber = m_session.SkySerialNumber;
 
             var aResponse = await aConn.SendRequestAsync(aSkytunnelMsg);
 
-            Log.LogMessage(LogLevel.Trace, "SendMessage ({0}): {1}", messageID, aResponse?.deliveryStatus);
+            Log.Write(LogLevel.Trace, "SendMessage ({0}): {1}", messageID, aResponse?.StatusCode);
 
             // Only DeliverNoResponse counts as success; a null response yields a null status,
             // which differs and therefore throws.
-            if (aResponse?.deliveryStatus != SkyMessageDeliveryResponse.DeliveryStatuses.DeliverNoResponse)
+            if (aResponse?.StatusCode != SkyMessageDeliveryResponse.DeliveryStatuses.OK)
             {
-                throw new ForwarderException($"{Strings.SKY_MSG_SEND_FAIL}: {aResponse?.deliveryStatus}");
+                throw new ForwarderException($"{Strings.SKY_MSG_SEND_FAIL}: {aResponse?.StatusCode}");
             }
         }
 
@@ -156,7 +156,7 @@ namespace Singletons
             if (Status == Level.Zero)
                 return;
 
-            PendingMessages.QueueMessage(pushNotificationMessage);
+            PendingMessages.Enqueue(pushNotificationMessage);
 
             m_resetEvent.Set();
         }
@@ -195,7 +195,7 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                Log.LogMessage(LogLevel.Error, e, "PushNotification Stop for {0} Failed", m_skycommandshipServiceSettings);
+                Log.WriteException(LogLevel.Error, e, "PushNotification Stop for {0} Failed", m_skycommandshipServiceSettings);
             }
             finally
             {
@@ -222,7 +222,7 @@ namespace Singletons
             // Reset runs before the wait handle is disposed, because it signals that handle.
             Reset();
 
-            PendingMessages.ClearQueue();
+            PendingMessages.Reset();
             m_resetEvent.Dispose();
         }
     }

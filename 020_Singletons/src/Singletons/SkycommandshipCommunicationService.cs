@@ -174,12 +174,12 @@ namespace Singletons
 				IntegritiSkyAccountName = m_DataSettings().Name,
 				ServerName = serverName,
 				SkyAccountSecurityPassword = m_DataSettings().SkyAccountSecurityPassword,
-				IntegritiId = _Platform.IntegritiId(),
+				IntegritiId = LicenseManager2.Instance.GetIntegritiId(),
 				HasPermission = PermissionChecker.HasPermission(),
 				ProtocolVersion = IXLAVO.Skytunnel.Common.SkyUtil.CurrentSkyTunnelProtocolVersion.ToString(ResourceStrings.FromMilliseconds(186181)),
 				IsClient = true,
 				ClientType = ResourceStrings.FromMilliseconds(288859),
-				SkyAccountPublicKey = m_ForwardingSession.PublicKey
+				SkyAccountPublicKey = m_ForwardingSession.SkySerialNumber
 			});
 
 			// Every manager below takes this session, so it must exist before any of them is

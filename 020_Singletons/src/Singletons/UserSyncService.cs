@@ -13,6 +13,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
+using ChangeType = IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services.ChangeType;
 
 namespace Singletons
 {
@@ -185,7 +186,7 @@ namespace Singletons
         private void ProcessSettings(SkycommandshipServiceSettings svcSettings)
         {
             // A setting that is not a whole number excludes no field.
-            if (Int32.TryParse(svcSettings.UserConfigCustomField, out var fieldNumber))
+            if (Int32.TryParse(svcSettings.CF_UserEmail, out var fieldNumber))
             {
                 auditSyncService.ExcludeField(fieldNumber);
             }
@@ -198,9 +199,9 @@ namespace Singletons
         /// <param name="e"></param>
         private void Session_MessageRecieved(object sender, IXLAVO.ORM.MessageReceivedEventArgs e)
         {
-            if (e.ReceivedMessage is IXLAVO.ORM.DataChangedMessage message)
+            if (e.Message is IXLAVO.ORM.DataChangedMessage message)
             {
-                if (message.TypeOfChange == typeof(IXLAVO.Integriti.DbObjects.User))
+                if (message.EntityType == typeof(IXLAVO.Integriti.DbObjects.User))
                 {
                     // Only User changes wake the thread; all other messages are ignored.
                     syncLock.Set();
@@ -217,15 +218,15 @@ namespace Singletons
             // Registers a hand-over only when the audit position has moved, so an idle loop does
             // not queue a new handler every pass. SetSyncTarget must have been called first,
             // because syncTarget is dereferenced here.
-            if (syncTarget.UserLinkAuditTimeStamp != auditService.LastAuditTime || syncTarget.UserLinkAuditID != auditService.LastAuditId)
+            if (syncTarget.UserLinkAuditTimeStamp != auditService.AuditUTCTimeStamp || syncTarget.UserLinkAuditID != auditService.AuditID)
             {
                 handlerRegistry.RegisterHandler(target =>
                 {
                     // Writes the new position to both the handed target and the local syncTarget,
                     // so the next comparison sees it as current and does not register the same
                     // update again.
-                    target.UserLinkAuditTimeStamp = syncTarget.UserLinkAuditTimeStamp = auditService.LastAuditTime;
-                    target.UserLinkAuditID = syncTarget.UserLinkAuditID = auditService.LastAuditId;
+                    target.UserLinkAuditTimeStamp = syncTarget.UserLinkAuditTimeStamp = auditService.AuditUTCTimeStamp;
+                    target.UserLinkAuditID = syncTarget.UserLinkAuditID = auditService.AuditID;
                 });
             }
         }
@@ -305,7 +306,7 @@ namespace Singletons
                     catch (Exception e)
                     {
                         // Writing to the logger there was some issue.
-                        IXLAVO.Logging.Logger.LogMessage(LogLevel.ERROR, e, e.Message);
+                        Log.WriteException(LogLevel.ERROR, e, e.Message);
                         // RetryFailureCount counts consecutive failures and is raised after this
                         // check. Failures seen at counts 0, 1 and 2 report Level.Two; from count 3
                         // on, every failure reports Level.Three until a successful pass resets it
@@ -313,12 +314,12 @@ namespace Singletons
                         if (RetryFailureCount < MaxRetryCount)
                         {
                             UpdateStatus(Level.Two);
-                            reviewSender.SendReviewTransition(string.Format(ResourceStrings.FromMilliseconds(182260), RetryFailureCount), ReviewBase.Transitions.RunTimeError, ReviewBase.Levels.Error);
+                            reviewSender.SendReviewTransition(string.Format(ResourceStrings.FromMilliseconds(182260), RetryFailureCount), ReviewBase.Transitions.CommunicationHandlerError, ReviewBase.Levels.Error);
                         }
                         else
                         {
                             UpdateStatus(Level.Three);
-                            reviewSender.SendReviewTransition(ResourceStrings.FromMilliseconds(182345), ReviewBase.Transitions.RunTimeError, ReviewBase.Levels.Error);
+                            reviewSender.SendReviewTransition(ResourceStrings.FromMilliseconds(182345), ReviewBase.Transitions.CommunicationHandlerError, ReviewBase.Levels.Error);
                         }
                         var failureCount = RetryFailureCount;
                         RetryFailureCount = failureCount + 1;
@@ -378,16 +379,16 @@ namespace Singletons
                     ChangeType = ChangeType.delete_type,
                     User = new UserModel()
                     {
-                        Id = modifiedUserID,
-                        ModifiedDate = long.MaxValue,
+                        EntityId = modifiedUserID,
+                        RowVersion = long.MaxValue,
                     },
                 };
-                messaging.SendMessage( changed );
+                messaging.BroadcastMessage( changed );
                 return;
             }
 
-            var isSkycommandUser = modified.SkycommandEnabled;
-            if (!modified.Disabled && !modified.Expired && isSkycommandUser)
+            var isSkycommandUser = modified.EnableSkycommand;
+            if (!modified.Disabled && !modified.UserExpired && isSkycommandUser)
             {
                 using (var random = new RNGCryptoServiceProvider())
                 {
@@ -396,7 +397,7 @@ namespace Singletons
                     // all.
                     var ba = new byte[32];
                     random.GetBytes(ba);
-                    modified.IntegrationSkytunnelID = BitConverter.ToString(ba);
+                    modified.SkycommandSecretPhrase = BitConverter.ToString(ba);
                 }
 
                 // Create a cloud association with this user.
@@ -411,23 +412,23 @@ namespace Singletons
 
                 // Guid.Parse throws if the returned id is not in GUID form. The exception reaches
                 // the retry handling in ProcessService.
-                modified.State.IntegrationRegistrationResult = Guid.Parse(senderID);
+                modified.State.SkycommandUserId = Guid.Parse(senderID);
 
                 // Send addition message about the skycommander
                 IXLAVO.ORM.IMessagingServices messaging = serverConnection.MessagingServices;
                 var changed = new SkycommandUserChangedMessage
                 {
                     ChangeType = ChangeType.update_type,
-                    User = new UserModel(modified, new CustomFieldConfig
+                    User = UserModel.Create(modified, new CustomFieldConfig
                     {
-                        CustomField = ServiceSettings.UserConfigCustomField,
+                        CF_UserEmail = ServiceSettings.CF_UserEmail,
                     }),
                 };
-                messaging.SendMessage(changed);
+                messaging.BroadcastMessage(changed);
             }
             else
             {
-                modified.IntegrationSkytunnelID = String.Empty;
+                modified.SkycommandSecretPhraseEncrypted = String.Empty;
                 RemoveAssociation(session, modified).Wait();
 
                 // Send removal message about the skycommander
@@ -435,12 +436,12 @@ namespace Singletons
                 var changed = new SkycommandUserChangedMessage
                 {
                     ChangeType = ChangeType.delete_type,
-                    User = new UserModel(modified, new CustomFieldConfig
+                    User = UserModel.Create(modified, new CustomFieldConfig
                     {
-                        CustomField = ServiceSettings.UserConfigCustomField,
+                        CF_UserEmail = ServiceSettings.CF_UserEmail,
                     }),
                 };
-                messaging.SendMessage( changed );
+                messaging.BroadcastMessage( changed );
             }
 
             // The state is saved before the user. Both branches reach here with State set, because
@@ -459,7 +460,7 @@ namespace Singletons
         {
             // Read before the try block, so an exception from this lookup is not recorded as an
             // association failure and propagates to the caller.
-            string configurationInformation = modified.CustomFields[ServiceSettings.UserConfigCustomField] as string;
+            string configurationInformation = modified.CustomFieldAccessor.GetValue(ServiceSettings.CF_UserEmail) as string;
             try
             {
                 ValidatePermissions(session, modified);
@@ -475,18 +476,18 @@ namespace Singletons
 
                 var associate_req = new AssociateSkyCommandUserMessage
                 {
-                    IntegritiSerial = skytunnelSession.IntegritiSerialNumber,
-                    ConfigurationInformation = configurationInformation,
-                    SenderId = modified.IntegrationSkytunnelID,
+                    SerialNumber = skytunnelSession.SkySerialNumber,
+                    SkyCommandUsername = configurationInformation,
+                    Token = modified.SkycommandSecretPhrase,
                     // Encodes/translates skycommander id to something more user friendly for scripts, etc
                     UserName = modified.Name.Replace(' ', '_'),
                 };
 
                 var response = await client.SendRequestAsync<AssociateSkyCommandUserResponse>(associate_req);
                 session = serverConnection.GetSession();
-                if (response.Response != SkyDeviceResponse.ResponseCodes.None)
+                if (response.ResponseCode != SkyDeviceResponse.ResponseCodes.OK)
                 {
-                    throw new ForwarderException(response.ErrorMessage);
+                    throw new ForwarderException(response.Message);
                 }
                 ClearAssociationFailure(session, modified);
                 reviewSender.SendReviewTransition(string.Concat(new string[]
@@ -496,8 +497,8 @@ namespace Singletons
                     ResourceStrings.FromMilliseconds(287783),
                     configurationInformation,
                     ResourceStrings.FromMilliseconds(10862),
-                }), ReviewBase.Transitions.SkycommandUserChanged, ReviewBase.Levels.Information);
-                return response.SkycommandUserId.ToString();
+                }), ReviewBase.Transitions.SkycommandUserAssociationSuccess, ReviewBase.Levels.Information);
+                return response.SkyCommandUserID.ToString();
             }
             catch (Exception e)
             {
@@ -517,7 +518,7 @@ namespace Singletons
                     configurationInformation,
                     ResourceStrings.FromMilliseconds(287912),
                     error,
-                }), ReviewBase.Transitions.SkycommandUserChangeFailed, ReviewBase.Levels.Information);
+                }), ReviewBase.Transitions.SkycommandUserAssociationFail, ReviewBase.Levels.Information);
                 return null;
             }
         }
@@ -541,11 +542,11 @@ namespace Singletons
         {
             // == binds tighter than ^, so this passes only when exactly one of Allow being true
             // and Qualifier being null holds.
-            if (!(permission.Allow ^ permission.Qualifier == null))
+            if (!(!permission.Deny ^ permission.When == null))
             {
                 return false;
             }
-            if (permission.Item is IXLAVO.Integriti.DbObjects.MenuGroup m)
+            if (permission.What is IXLAVO.Integriti.DbObjects.MenuGroup m)
             {
                 return m.SkycommandAreas
                     || m.SkycommandDoors
@@ -555,7 +556,7 @@ namespace Singletons
                     || m.SkycommandLifts
                     || m.SkycommandVariables;
             }
-            if (permission.Item is IXLAVO.Integriti.DbObjects.PermissionGroup p)
+            if (permission.What is IXLAVO.Integriti.DbObjects.PermissionGroup p)
             {
                 // Permission groups are searched recursively; one valid nested permission is
                 // enough.
@@ -575,13 +576,13 @@ namespace Singletons
             var inputs = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(this.ServiceSettings.ID);
             var warning = new IXLAVO.Integriti.DbObjects.IntegrationWarning
             {
-                User = modified,
-                Source = inputs,
-                Warning = IXLAVO.Integriti.DbObjects.WarningType.SkycommandAssociationFailure,
+                AffectedEntity = modified,
+                AffectedCommunicationHandler = inputs,
+                WarningType = IXLAVO.Integriti.DbObjects.WarningType.SkycommandAssociationFailure,
                 Details = error,
-                Timestamp = DateTime.Now,
+                CreationDate = DateTime.Now,
             };
-            WarningCache.Instance.AddWarning(warning);
+            WarningCache.Instance.AddOrUpdateWarning(warning);
 
             // The state object is created on first need, keyed by the user's id.
             if (modified.State == null)
@@ -602,11 +603,11 @@ namespace Singletons
             var inputs = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(this.ServiceSettings.ID);
             var warning = new IXLAVO.Integriti.DbObjects.IntegrationWarning
             {
-                User = modified,
-                Source = inputs,
-                Warning = IXLAVO.Integriti.DbObjects.WarningType.SkycommandAssociationFailure,
+                AffectedEntity = modified,
+                AffectedCommunicationHandler = inputs,
+                WarningType = IXLAVO.Integriti.DbObjects.WarningType.SkycommandAssociationFailure,
             };
-            WarningCache.Instance.RemoveWarning(warning);
+            WarningCache.Instance.ClearWarnings(warning);
 
             if (modified.State == null)
             {
@@ -614,14 +615,14 @@ namespace Singletons
             }
             // Association results good
             modified.State.FailedSkycommandRegistration = false;
-            modified.State.IntegrationRegistrationResult = Guid.Empty;
+            modified.State.SkycommandUserId = Guid.Empty;
             session.Save(modified.State);
         }
         
         private Task RemoveAssociation(ISession session, IXLAVO.Integriti.DbObjects.User modified)
         {
             ClearAssociationFailure(session, modified);
-            reviewSender.SendReviewTransition(string.Concat(ResourceStrings.FromMilliseconds(182700), modified.Name, ResourceStrings.FromMilliseconds(182739)), ReviewBase.Transitions.SkycommandUserChanged, ReviewBase.Levels.Information);
+            reviewSender.SendReviewTransition(string.Concat(ResourceStrings.FromMilliseconds(182700), modified.Name, ResourceStrings.FromMilliseconds(182739)), ReviewBase.Transitions.SkycommandUserAssociationSuccess, ReviewBase.Levels.Information);
             return Task.CompletedTask;
         }
 

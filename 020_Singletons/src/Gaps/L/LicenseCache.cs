@@ -27,6 +27,15 @@ namespace Singletons
         {
             return false;
         }
+
+        /// <summary>
+        /// Whether this server runs a licensed (not a trial or unlicensed) product; the
+        /// Skycommandship connection request reports it to the tunnel.
+        /// </summary>
+        internal static bool HasPermission()
+        {
+            return LicenseManager2.Instance.IsLicensedProduct();
+        }
     }
 
     /// <summary>
