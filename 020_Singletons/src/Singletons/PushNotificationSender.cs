@@ -142,7 +142,7 @@ namespace Singletons
 
             Log.Write(LogLevel.Trace, "SendMessage ({0}): {1}", messageID, aResponse?.StatusCode);
 
-            // Only DeliverNoResponse counts as success; a null response yields a null status,
+            // Only OK counts as success; a null response yields a null status,
             // which differs and therefore throws.
             if (aResponse?.StatusCode != SkyMessageDeliveryResponse.DeliveryStatuses.OK)
             {
