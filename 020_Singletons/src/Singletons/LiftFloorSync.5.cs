@@ -25,7 +25,7 @@ namespace Singletons
             var entityType = Schema.GetEntityType(typeof(LiftCar));
 
             // Only entity types known to the schema have per-server id ranges.
-            if (entityType == EntityType.Unknown)
+            if (entityType == EntityType.None)
                 throw new Exception("Entity Does Not Support Multi Server Integrity: [" + 209812 + "]");
 
             long min = GetIdRange(carIdMatcher.CarId, entityType, 1u);
@@ -38,7 +38,7 @@ namespace Singletons
             var liftCarIds = session.CreateQuery<LiftCar>()
                 .ToList()
                 .Where(carIdMatcher.MatchesCarId)
-                .Select(g => g.id)
+                .Select(g => g.ID)
                 .ToList();
 
             // Ids are scanned in ascending order, so the lowest free id in the inclusive range
