@@ -39,7 +39,7 @@ namespace Singletons
                     {
                         if (review.Entity is DeletedEntity deletedEntity)
                         {
-                            var type = EntityManager.Entry.FromType(deletedEntity.EntityType);
+                            var type = EntityManager.GetEntityInfo(deletedEntity.GetEntityType());
                             // The external link is found by the internal EntityID of the change.
                             // Only the first match is used and deleted, so if an entity has
                             // duplicate links, the others remain.
@@ -201,7 +201,7 @@ namespace Singletons
                             // Only the first user linked to the card is synced. A card with no
                             // linked user is skipped without a warning.
                             var link = session.CreateQuery<User>().List()
-                                .FirstOrDefault(c => c.CardLinks.Any(o => o.Card.EntityID == card.EntityID));
+                                .FirstOrDefault(c => c.Cards.Any(o => o.ID == card.ID));
                             if (link != null)
                             {
                                 SyncUserCard(session, link);

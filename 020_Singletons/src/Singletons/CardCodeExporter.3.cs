@@ -39,15 +39,15 @@ namespace Singletons
 
             int modelFieldId = CustomFieldSeeder.FieldIds[ResourceStrings.FromMilliseconds(186888)];
             CustomFieldDefinition cf = databaseConnection.GetObject<CustomFieldDefinition>(modelFieldId);
-            if (cf == null || cf?.PublicInterface == null)
+            if (cf == null || cf?.Presets == null)
             {
                 this.LogError($"Can't find custom field definition for Subpanel Model!");
                 return;
             }
 
-            var modelName = cf?.PublicInterface.ElementAtOrDefault(0)?.AsString();
-            var modelNameOld = cf?.PublicInterface.ElementAtOrDefault(2)?.AsString();
-            var modelNameSlim = cf?.PublicInterface.ElementAtOrDefault(4)?.AsString();
+            var modelName = cf?.Presets.ElementAtOrDefault(0)?.Value;
+            var modelNameOld = cf?.Presets.ElementAtOrDefault(2)?.Value;
+            var modelNameSlim = cf?.Presets.ElementAtOrDefault(4)?.Value;
 
             if (!string.IsNullOrEmpty(modelName))
             {
@@ -72,7 +72,7 @@ namespace Singletons
                             {
                                 thirdPartyEntityId.ThirdPartyId = integrationData;
                                 databaseConnection.Save(thirdPartyEntityId);
-                                lastEntityId = group.GetUserChangesRevision();
+                                lastEntityId = group.RowVersion;
                                 TrySyncRowVersion();
 
                                 //we want to log any changes made by this process.
@@ -105,7 +105,7 @@ namespace Singletons
 
                                 databaseConnection.Save(obj);
 
-                                lastEntityId = group.GetUserChangesRevision();
+                                lastEntityId = group.RowVersion;
                                 TrySyncRowVersion();
 
                                 //we want to log any changes made by this process.

@@ -201,7 +201,7 @@ namespace Singletons
                         SingletonHolder0483.Call(entityId, EntityIdProvider.Call(timePeriod));
                         SyncGuidSetter.Call(entityId, HandlerId);
                         StateHolder100.Call(entityId, templateId);
-                        SingletonHolder0252.Call(entityId, IXLAVO.Integriti.DbObjects.Integrations.ThirdPartySyncDirection.Incoming);
+                        SingletonHolder0252.Call(entityId, IXLAVO.Integriti.DbObjects.Integrations.ThirdPartySyncDirection.FromThirdParty);
 
                         IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId savedEntityId = entityId;
                         DefaultHolder059.Call(session, savedEntityId);

@@ -6,6 +6,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
+using CustomFieldDescriptors = IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 
 namespace Singletons {
 	internal partial class CardCodeExporter : ISyncState {

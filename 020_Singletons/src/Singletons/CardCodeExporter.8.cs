@@ -21,7 +21,7 @@ namespace Singletons
 			Stack<PermissionGroup> groupsToAdd = new Stack<PermissionGroup>();
 			HashSet<long> groups = new HashSet<long>();
 
-			PermissionGroup singleUserGroup = user.GetPermissionGroup();
+			PermissionGroup singleUserGroup = user.PrimaryPermissionGroup;
 			// Permission groups directly held by the user are queued here; groups reached through
 			// other groups are added from the stack below.
 			if (singleUserGroup != null)
@@ -32,7 +32,7 @@ namespace Singletons
 			{
 				foreach (UserPermission permission in user.Permissions)
 				{
-					var entity = permission?.GetEntity();
+					var entity = permission?.What;
 					if (entity is PermissionGroup group)
 					{
 						groupsToAdd.Push(group);
@@ -49,12 +49,12 @@ namespace Singletons
 				if (group != null && groups.Add(group.ID))
 				{
 					returnValue.Add(group);
-					var permissions = group.GetPermissionGroupPermissions();
+					var permissions = group.Permissions;
 					if (permissions != null)
 					{
 						foreach (var permission in permissions)
 						{
-							var permissionEntity = permission?.GetEntity();
+							var permissionEntity = permission?.What;
 							if (permissionEntity is PermissionGroup includedGroup)
 							{
 								groupsToAdd.Push(includedGroup);
@@ -83,9 +83,9 @@ namespace Singletons
 				// Options 0, 1 and 4 of the field definition set which field values mean an
 				// address, a classification or a supplementary group. An empty option value never
 				// matches.
-				var read = cfd.Options[0].Value;
-				var write = cfd.Options[1].Value;
-				var trinary = cfd.Options[4].Value;
+				var read = cfd.Presets[0].Value;
+				var write = cfd.Presets[1].Value;
+				var trinary = cfd.Presets[4].Value;
 				if (!string.IsNullOrEmpty(read))
 				{
 					if (string.Equals(address?.Trim(), read, StringComparison.OrdinalIgnoreCase))
@@ -100,7 +100,7 @@ namespace Singletons
 				{
 					if (string.Equals(address?.Trim(), write, StringComparison.OrdinalIgnoreCase))
 					{
-						AllowedClassification.Add((string)group.CustomFields[ResourceStrings.FromMilliseconds(201891).Trim()]);
+						AllowedClassification.Add((string)group.CustomFieldAccessor.GetValue(ResourceStrings.FromMilliseconds(201891).Trim()));
 						continue;
 					}
 				}
@@ -110,7 +110,7 @@ namespace Singletons
 					{
 						// A supplementary group that has no permission list is left out and is not
 						// reported as bad data.
-						if (group.GetPermissionGroupPermissions() == null)
+						if (group.Permissions == null)
 						{
 							continue;
 						}
@@ -143,7 +143,7 @@ namespace Singletons
 			// The suffix keeps the last eight decimal digits of the absolute ID. For example,
 			// 1234567890 gives 34567890.
 			int suffix = (int)Math.Abs(id) % 100000000;
-			return string.Concat(schindlerPortSettings.CredentialPrefix, suffix.ToString(ResourceStrings.FromMilliseconds(152660)));
+			return string.Concat(schindlerPortSettings.SDLdb_UserIDPrefix, suffix.ToString(ResourceStrings.FromMilliseconds(152660)));
 		}
 
 		private void RecordSyncEvent(ISession session, ThirdPartyEntityId entity, long workingId, string eventTimeStampAst, ApiRequestException exception, string receivedFromPoint)
@@ -193,7 +193,7 @@ namespace Singletons
 				builder.Source = owner.reviewService.ServiceHost.Controller.Name;
 				builder.Level = ReviewBase.Levels.Warning;
 				builder.Transition = ReviewBase.Transitions.SCHIDLERPORT_EVENT_ENTITYID;
-				StringBuilder description = builder.SetDescription(string.Concat(owner.reviewService.ServiceSettings.Name, ResourceStrings.FromMilliseconds(162190), string.Format(ResourceStrings.FromMilliseconds(289739), (object)card.EntityId).Trim()));
+				StringBuilder description = builder.SetDescription(string.Concat(owner.reviewService.ServiceSettings.Name, ResourceStrings.FromMilliseconds(162190), string.Format(ResourceStrings.FromMilliseconds(289739), (object)card.EntityID).Trim()));
 				DBObject entity = card.Entity;
 				string entityText = entity?.ToString();
 				// When the entity is null, the appended text is null, and the description stays as

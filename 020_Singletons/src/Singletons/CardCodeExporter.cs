@@ -44,9 +44,9 @@ namespace Singletons
             Settings = reviewService.ServiceSettings;
 
             // Without UserSynchronisationCode, cardCodec stays null.
-            if (Settings.UserSynchronisationCode != null)
+            if (Settings.SDLdb_CustomCardCodec != null)
             {
-                cardCodec = new IXLAVO.Integriti.DbObjects.CodeSnippetCardCodec(reviewService.ServiceSettings.UserSynchronisationCode);
+                cardCodec = new IXLAVO.Integriti.DbObjects.CodeSnippetCardCodec(reviewService.ServiceSettings.SDLdb_CustomCardCodec);
             }
         }
 
@@ -126,8 +126,8 @@ namespace Singletons
             }
             enabled = true;
 
-            Domain.Get().RegisterSyncState(this);
-            Domain.Get().StartSyncTracking(SourceId);
+            DeviceSyncManager.Instance.Register(this);
+            DeviceSyncManager.Instance.RequestSync(SourceId);
             reviewService.PublishStatus();
             reviewService.AddReviewEntry(ReviewBase.Levels.Admin, ReviewBase.Transitions.DriverCommand, string.Format(ResourceStrings.FromMilliseconds(191739), reviewService.ServiceSettings.Name));
         }
@@ -162,8 +162,8 @@ namespace Singletons
 
             // Tracking stops before the sync state is unregistered, which is the reverse of the
             // order in Register.
-            Domain.Get().StopSyncTracking(SourceId);
-            Domain.Get().UnregisterSyncState(SourceId);
+            DeviceSyncManager.Instance.CancelPendingSync(SourceId);
+            DeviceSyncManager.Instance.Unregister(SourceId);
             TrySyncRowVersion();
             reviewService.AddReviewEntry(ReviewBase.Levels.Admin, ReviewBase.Transitions.DriverCommand, string.Format(ResourceStrings.FromMilliseconds(191818), reviewService.ServiceSettings.Name));
         }
