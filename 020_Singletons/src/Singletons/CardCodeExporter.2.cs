@@ -220,7 +220,7 @@ namespace Singletons
 
                     // The information review goes to the service host's information reviews,
                     // separate from the critical entries added through AddReviewEntry.
-                    reviewService.ServiceHost.InformationReviews.Notify(notifyReview);
+                    reviewService.ServiceHost.CurrentProvider.TrackReview(notifyReview);
 
                 }
                 catch (Exception ex)

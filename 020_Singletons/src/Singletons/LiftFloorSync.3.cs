@@ -155,7 +155,7 @@ namespace Singletons
                         
                         var liftCar = new LiftCar();
                         liftCar.Name = driveration;
-                        liftCar.Configuration = result;
+                        liftCar.Notes = result;
                         liftCar.Controller = controller;
                         liftCar.LiftFloors = liftFloorsForCar;
                         liftCar.Site = siteKeyword;
@@ -168,7 +168,7 @@ namespace Singletons
                         
                         // The formatted lift name is also written to the text custom field found
                         // above. That field must exist or the sync stops earlier.
-                        liftCar.CustomFields.SetValue(driverIdField.ID, driveration, FieldType.String);
+                        liftCar.CustomFieldAccessor.SetValue(driverIdField.ID, driveration, FieldType.String);
                         session.Save(liftCar);
                         
                         Log.Write(LogLevel.Information, 

@@ -147,19 +147,19 @@ namespace Singletons
                         }, Newtonsoft.Json.Formatting.Indented);
 
                         // Get a free LiftCar ID on the controller
-                        int liftCarId = FindFreeLiftCarId(session, (ushort)parentController.Number);
+                        int liftCarId = FindFreeLiftCarId(session, (ushort)parentController.ID);
 
                         // Create the LiftCar record
                         LiftCar liftCar = new LiftCar();
-                        liftCar.Description = modelLabel;
+                        liftCar.Name = modelLabel;
                         liftCar.Notes = terminalCarsJson;
-                        liftCar.Keyword = testInstall;
+                        liftCar.Site = testInstall;
                         liftCar.Controller = parentController;
                         liftCar.Number = liftCarId;
                         liftCar.LiftMode = LiftCar.Mode.HighLevel;
                         liftCar.SoftwareHLIHandler = commService;
-                        liftCar.EMSType = LiftCar.EMSTypes.SchindlerTerminalType;
-                        liftCar.ValidatedFloors = validatedFloors;
+                        liftCar.EMSType = LiftCar.EMSTypes.Schindler;
+                        liftCar.LiftFloors = validatedFloors;
 
                         CustomFieldDefinition terminalIPField = session.CreateLinqQuery<CustomFieldDefinition>().FirstOrDefault(x => x.Name.Equals(LIFTCARTERMINALIP_FIELD_NAME, System.StringComparison.CurrentCultureIgnoreCase));
                         if (terminalIPField == null)

@@ -122,9 +122,9 @@ namespace Singletons
                         var newLiftFloorList = new LiftFloorList
                         {
                             Name = existingElevatorName,
-                            ElevatorInfo = elevatorInfo,
-                            Floors = existingFloors,
-                            SiteKeyword = floorSiteKeyword,
+                            Notes = elevatorInfo,
+                            LiftFloors = existingFloors,
+                            Site = floorSiteKeyword,
                             ID = (int)(long)ControllerIdAllocator.FindAllocatedId(session, (ushort)floorSiteKeyword.ID, typeof(LiftFloorList)),
                         };
                         var customValues = newLiftFloorList.CustomFieldAccessor;

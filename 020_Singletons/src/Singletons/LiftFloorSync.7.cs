@@ -155,7 +155,7 @@ namespace Singletons
                             {
                                 Name = description,
                                 Site = filterSite,
-                                ControllerAccessBitMask = controllerAccessLevelId
+                                ID = controllerAccessLevelId
                             };
 
                             // The number is stored under a Text field type.

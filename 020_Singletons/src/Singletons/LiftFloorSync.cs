@@ -57,7 +57,7 @@ namespace Singletons
                     // Returns the channel for this machine and the current channel id, and sets
                     // settingsChanged when its options differ from the ones this instance holds; a
                     // null result stops the whole run.
-                    var schindlerService = SchindlerControllerHelper.GetCommonMasterCommunicationPlatform(session, MachineSettings.MachineId, controller.Options?.ChannelId, out var settingsChanged);
+                    var schindlerService = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, controller._schindlerStatusData?.SchindlerControllerId, out var settingsChanged);
                     if (schindlerService == null)
                     {
                         SafeLog.Log(IXLAVO.Logging.LogLevel.DEBUG, "Schindler Platform", "No linked communication channel");
@@ -69,7 +69,7 @@ namespace Singletons
                     // them.
                     if (settingsChanged && schindlerService != null)
                     {
-                        controller.Options.Update(schindlerService.Options);
+                        controller._schindlerStatusData.SchindlerControllerId = schindlerService.ID;
                         controller.PublishStatus();
                     }
 
@@ -125,7 +125,7 @@ namespace Singletons
                 {
                     Name = CustomFieldName,
                     CredentialMode = CredentialModes.CardOnly,
-                    Id = doorTypeId
+                    ID = doorTypeId
                 };
                 doorType.CustomFieldDescriptors.Add(customFieldDefinition.Address, CustomFieldName, FieldType.String);
                 session.Save(doorType);
