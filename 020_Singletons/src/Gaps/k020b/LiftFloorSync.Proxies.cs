@@ -112,3 +112,13 @@ namespace Singletons
         private static class SingletonHolder03810 { internal static bool Call(ISession session, object entity) => session.Delete(entity); }
     }
 }
+
+namespace Singletons
+{
+    internal static class CustomFieldDefinitionQueries
+    {
+        /// <summary>The custom field definitions with the given name (LiftFloorSync's door type field).</summary>
+        internal static System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.CustomFieldDefinition> ByName(this IXLAVO.ORM.IQuery<IXLAVO.Integriti.DbObjects.CustomFieldDefinition> query, string name)
+            => query.Where(IXLAVO.ORM.Filter.Equal(nameof(IXLAVO.Integriti.DbObjects.CustomFieldDefinition.Name), name)).List();
+    }
+}
