@@ -38,6 +38,20 @@ namespace IXLAVO.Integriti.DbObjects.Reports
 
         public abstract ReportTypes Type { get; }
 
+        /// <summary>A new configuration of the given report type; null for None or a type no configuration class has.</summary>
+        public static ReportConfiguration Create(ReportTypes type)
+        {
+            foreach (System.Type configType in typeof(ReportConfiguration).Assembly.GetTypes())
+            {
+                if (configType.IsAbstract || !typeof(ReportConfiguration).IsAssignableFrom(configType) || configType.GetConstructor(System.Type.EmptyTypes) == null)
+                    continue;
+                var configuration = (ReportConfiguration)Activator.CreateInstance(configType);
+                if (configuration.Type == type)
+                    return configuration;
+            }
+            return null;
+        }
+
         /// <summary>The isolation a report reads under; the runner starts no transaction for None.</summary>
         public enum DatabaseTransactionLevels
         {
@@ -101,8 +115,16 @@ namespace IXLAVO.Integriti.DbObjects.Reports
         public string ReportLayoutXML { get; set; }
         public ReportConfiguration Configuration { get; set; }
 
-        /// <summary>The type of the report's configuration.</summary>
-        public ReportTypes ReportType => Configuration?.Type ?? ReportTypes.None;
+        /// <summary>The type of the report's configuration; setting another type starts a new configuration of that type.</summary>
+        public ReportTypes ReportType
+        {
+            get => Configuration?.Type ?? ReportTypes.None;
+            set
+            {
+                if (value != ReportType)
+                    Configuration = ReportConfiguration.Create(value);
+            }
+        }
 
         public List<ReportGlobalParameter> GetGlobalParameters()
         {

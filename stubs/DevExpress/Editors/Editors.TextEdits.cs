@@ -155,10 +155,12 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles ButtonsStyle { get; set; }
         public bool UseReadOnlyAppearance { get; set; } = true;
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
+        // ButtonPressed handlers are kept in Events under this key (code looks for a subscriber through it).
+        static readonly object buttonPressed = new object();
+        public event ButtonPressedEventHandler ButtonPressed { add => Events.AddHandler(buttonPressed, value); remove => Events.RemoveHandler(buttonPressed, value); }
         public virtual void CreateDefaultButton() { Buttons.Add(new EditorButton()); autoDefaultButton = true; }
         protected internal virtual void RaiseButtonClick(ButtonPressedEventArgs e) => ButtonClick?.Invoke(OwnerEdit ?? (object)this, e);
-        protected internal virtual void RaiseButtonPressed(ButtonPressedEventArgs e) => ButtonPressed?.Invoke(OwnerEdit ?? (object)this, e);
+        protected internal virtual void RaiseButtonPressed(ButtonPressedEventArgs e) => (Events[buttonPressed] as ButtonPressedEventHandler)?.Invoke(OwnerEdit ?? (object)this, e);
         // Designer code adds its own buttons between BeginInit and EndInit: the automatic default button gives way.
         public override void BeginInit()
         {
@@ -172,7 +174,7 @@ namespace DevExpress.XtraEditors.Repository
             if (item is RepositoryItemButtonEdit b)
             {
                 Buttons.Assign(b.Buttons); fTextEditStyle = b.fTextEditStyle; autoDefaultButton = false;
-                ButtonClick = b.ButtonClick; ButtonPressed = b.ButtonPressed;
+                ButtonClick = b.ButtonClick; Events[buttonPressed] = b.Events[buttonPressed];
             }
         }
     }

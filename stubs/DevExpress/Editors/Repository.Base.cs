@@ -68,6 +68,8 @@ namespace DevExpress.XtraEditors.Repository
         // Each Raise* method fires the event with the editor as sender (the grid passes its active editor).
         protected internal virtual void RaiseEditValueChanged(EventArgs e) => RaiseEditValueChangedCore(e);
         protected virtual void RaiseEditValueChangedCore(EventArgs e) => EditValueChanged?.Invoke(OwnerEdit ?? (object)this, e);
+        /// <summary>The sender the Raise* methods pass: the editor, or the item itself when it has none.</summary>
+        protected internal virtual object GetEventSender() => OwnerEdit ?? (object)this;
         /// <summary>Keys the editor handles itself (not passed on to its container).</summary>
         protected virtual bool NeededKeysContains(Keys key) => false;
         /// <summary>Keys that open an in-place editor.</summary>

@@ -44,7 +44,7 @@ namespace App.Schematics
 
         async void frmEnrolOAuth_Load(object sender, EventArgs e)
         {
-            var request = new OAuthService.AuthorizeRequest(OAuthService.AuthorizeMode.Interactive, true);
+            var request = new Authentication.OpenIdConnectClient.AuthorizationRequest(Authentication.OpenIdConnectClient.UseCase2.Login, true);
             // Authenticate runs off the UI thread so the dialog stays responsive and Cancel can
             // still be clicked.
             var result = await Task.Run(() => launcher.Authenticate(request));
@@ -54,7 +54,7 @@ namespace App.Schematics
             if (_cancellationTokenSource.IsCancellationRequested)
                 return;
 
-            if (!result.IsLogginSucessful)
+            if (!result.IsSuccess)
             {
                 DialogResult = DialogResult.Cancel;
                 Close();

@@ -24,13 +24,13 @@ namespace App.Schematics
             var viewInfo = info.ViewInfo as ButtonEditViewInfo;
 
             // No image area was laid out, so nothing is drawn.
-            if (viewInfo.ImageBounds.IsEmpty){ return;}
+            if (viewInfo.ImageRect.IsEmpty){ return;}
 
             // The source rectangle starts at the image origin with the target size, so the image
             // is drawn unscaled and is clipped if larger.
-            info.Cache.Paint.DrawImage(info.Graphics, viewInfo.ImageItem.Image, 
-            viewInfo.ImageBounds, new Rectangle(Point.Empty,
-            viewInfo.ImageBounds.Size), viewInfo.Enabled);
+            info.Cache.Paint.DrawImage(info.Graphics, viewInfo.HyperlinkItem.Image, 
+            viewInfo.ImageRect, new Rectangle(Point.Empty,
+            viewInfo.ImageRect.Size), viewInfo.Enabled);
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace App.Schematics
             // content or is empty, or when there is no image.
             if (!viewInfo.FillBackground ||
              viewInfo.MaskBoxRect == viewInfo.ContentRect ||
-             viewInfo.MaskBoxRect.IsEmpty || viewInfo.ImageBounds.IsEmpty) {
+             viewInfo.MaskBoxRect.IsEmpty || viewInfo.ImageRect.IsEmpty) {
              return;
              }
             Rectangle fillRect = new Rectangle(viewInfo.ContentRect.Left,
@@ -82,7 +82,7 @@ namespace App.Schematics
             }
             // A selected cell keeps its normal fore colour so the text stays readable on the
             // selection highlight.
-            var b = info.Cache.GetSolidBrush(ivi.IsCellSelected ? appearance.ForeColor : ivi.GetLinkColor());
+            var b = info.Cache.GetSolidBrush(ivi.IsCellSelected ? appearance.ForeColor : ivi.HyperlinkItem.GetLinkColor());
             // The underlined font is taken from the shared cache, so the font is reused across
             // paints.
             var f = DevExpress.Utils.Drawing.ResourceCache.DefaultCache.GetFont(appearance.Font, appearance.Font.Style | FontStyle.Underline);

@@ -92,7 +92,7 @@ namespace App.Schematics
             {
                 // Plugins that are not video integrations pass unfiltered; video integrations must
                 // support snapshot export, so the picker only offers cameras that can capture.
-                var allPlugins = IntegrationManager.Instance.PluginsManager.GetPlugins().Where(x => !(x is IVideoIntegration videoIntegration) || videoIntegration.GetSupportedExportCommands(InterfaceTypes.DeviceType.IntegritiDevice).HasFlag(InterfaceTypes.ExportCommand.ExportSnapshotVideo)).Select(x=>x.PluginId).ToList();
+                var allPlugins = IntegrationManager.Instance.PluginsManager.GetPlugins().Where(x => !(x is IVideoIntegration videoIntegration) || videoIntegration.GetSupportedExportCommands(InterfaceTypes.DeviceType.Camera).HasFlag(InterfaceTypes.ExportCommand.ExportSnapshotVideo)).Select(x=>x.PluginId).ToList();
   
                 cboCameraFilter = new FindEntityForm.EntityCategory(TS.Translate("Cameras"),
                     ImageResources.DBEdit_IntegratedDevice_CCTVCamera,

@@ -159,40 +159,40 @@ namespace App.Schematics
             // settings panel.
             switch (m_dataReport.ReportType)
             {
-                case ReportTypes.ArmingMap:
+                case ReportTypes.FilteredData:
                     return typeof(FilteredReportEditor);
-                case ReportTypes.ArmingMatrix:
+                case ReportTypes.XReference:
                     return typeof(FilteredReportEditor);
 
-                case ReportTypes.BillableFloors:
+                case ReportTypes.TimeOnSite:
                     return typeof(TimeOnSiteReportEditor);
 
-                case ReportTypes.CustomReport:
+                case ReportTypes.UserAccess:
                     return typeof(UserAccessReportControl);
 
-                case ReportTypes.Event:
+                case ReportTypes.Muster:
                     return typeof(MusterReportEditor);
 
-                case ReportTypes.FloorplanMap:
+                case ReportTypes.UserPermissions:
                     return typeof(PermissionsReportEditor);
-                case ReportTypes.FloorplanMatrix:
+                case ReportTypes.EntityPermissions:
                     return typeof(PermissionsReportEditor);
-                case ReportTypes.DeviceMatrix:
+                case ReportTypes.PermissionGroupPermissions:
                     return typeof(PermissionsReportEditor);
 
-                case ReportTypes.Occupancy:
+                case ReportTypes.Audit:
                     return typeof(AuditReportEditor);
 
-                case ReportTypes.ReportServices:
+                case ReportTypes.AlarmReporting:
                     return typeof(CommissioningReportEditor);
 
-                case ReportTypes.Transaction:
+                case ReportTypes.CardHistory:
                     return typeof(CardHistoryReportEditor);
-                case ReportTypes.Slot:
+                case ReportTypes.AdvancedCustomReport:
                     return typeof(AdvancedCustomReportEditor);
-                case ReportTypes.CameraImages:
+                case ReportTypes.ListContentsReport:
                     return typeof(ListContentsReportEditor);
-                case ReportTypes.BleDevice:
+                case ReportTypes.ContactTrace:
                     return typeof(EditGenericIntegritiObject);
             }
             return null;
@@ -218,7 +218,7 @@ namespace App.Schematics
             // Show returns.
             using (new WaitFormScope(TS.TranslateFS("Loading Report Designer"), TS.Translate("Initializing Report Designer")))
             {
-                DesignSurface reportDesigner = DesignForm.Instance();
+                IReportDesigner reportDesigner = ReportDesignerLoader.CreateReportDesigner();
                 reportDesigner.OpenReport(m_dataReport);
                 reportDesigner.Show(ClientMetadataHolder.Instance.MainForm);
             }

@@ -54,11 +54,11 @@ namespace App.Schematics
 
             // Only macros belonging to this module's controller are listed, so the controller
             // column is redundant and is hidden below.
-            ctlDashboardList1.SetListQuery(new App.Grid.ListQuery(typeof(Macro), Filter.Equal("Controller", ModuleCache.Controller)));
+            ctlDashboardList1.SetQuery(new App.Grid.ListQuery(typeof(Macro), Filter.Equal("Controller", ModuleCache.Controller)));
 
             // Columns are matched by exact field name; a column whose field path changes would
             // reappear.
-            foreach (DevExpress.XtraGrid.Columns.GridColumn column in ctlDashboardList1.DashboardView.Columns)
+            foreach (DevExpress.XtraGrid.Columns.GridColumn column in ctlDashboardList1.View.Columns)
             {
                 if (column.FieldName.Equals("Controller.Name"))
                 {
@@ -87,8 +87,8 @@ namespace App.Schematics
         void btnEdit_Click(object sender, EventArgs e)
         {
             // The focused row may not be an Entity, in which case null is passed on.
-            Entity selectedEntity = ctlDashboardList1.DashboardView.GetFocusedRow() as Entity;
-            ClientMetadataHolder.Instance.InitNewInstanceChanges(selectedEntity);
+            Entity selectedEntity = ctlDashboardList1.View.GetFocusedRow() as Entity;
+            ClientMetadataHolder.Instance.OpenEntityEditor(selectedEntity);
         }
 
         void btnStartMacro_Click(object sender, EventArgs e)

@@ -172,7 +172,7 @@ namespace App.Schematics
             // Negative handles are headers and other non-data rows, so double-clicking those opens
             // no editor.
             if (info.RowHandle >= 0)
-                EditLayoutSetForm.ShowEditor((EditorLayoutSet)linkedItemsView.GetRow(info.RowHandle));
+                ClientMetadataHolder.Instance.OpenEntityEditor((EditorLayoutSet)linkedItemsView.GetRow(info.RowHandle));
         }
 
         /// <summary>

@@ -80,8 +80,8 @@ namespace App.Schematics
                     layoutItemEmail.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
                     layoutItemSMS.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
                     break;
-                case IXLAVO.Integriti.DbObjects.CommunicationMessageType.Fax:
-                case IXLAVO.Integriti.DbObjects.CommunicationMessageType.VOICE:
+                case IXLAVO.Integriti.DbObjects.CommunicationMessageType.Pager:
+                case IXLAVO.Integriti.DbObjects.CommunicationMessageType.PushNotification:
                 case IXLAVO.Integriti.DbObjects.CommunicationMessageType.SMS:
                     m_editSMS.DataSource = m_dataSource;
                     layoutItemSMS.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;

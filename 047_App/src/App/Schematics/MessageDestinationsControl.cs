@@ -63,9 +63,9 @@ namespace App.Schematics
 
         List<CustomFieldEditorType> m_allowedFieldTypes = new List<CustomFieldEditorType>()
         {
-            CustomFieldEditorType.additionalUser,
-            CustomFieldEditorType.User,
-            CustomFieldEditorType.AdditionalUserField
+            CustomFieldEditorType.Text,
+            CustomFieldEditorType.EmailAddress,
+            CustomFieldEditorType.TelephoneNumber
         };
         /// <summary>
         /// Chooses the contact field types allowed for the channel, then rebuilds both field lists
@@ -76,24 +76,24 @@ namespace App.Schematics
         {
             switch (messageType)
             {
-                case CommunicationMessageType.direct_mail:
-                    m_allowedFieldTypes = new List<CustomFieldEditorType>() { CustomFieldEditorType.User };
+                case CommunicationMessageType.Email:
+                    m_allowedFieldTypes = new List<CustomFieldEditorType>() { CustomFieldEditorType.EmailAddress };
                     break;
-                case CommunicationMessageType.email:
-                    m_allowedFieldTypes = new List<CustomFieldEditorType>() { CustomFieldEditorType.AdditionalUserField };
+                case CommunicationMessageType.SMS:
+                    m_allowedFieldTypes = new List<CustomFieldEditorType>() { CustomFieldEditorType.TelephoneNumber };
                     break;
-                case CommunicationMessageType.sms:
-                    m_allowedFieldTypes = new List<CustomFieldEditorType>() { CustomFieldEditorType.AdditionalUserField, CustomFieldEditorType.additionalUser };
+                case CommunicationMessageType.Pager:
+                    m_allowedFieldTypes = new List<CustomFieldEditorType>() { CustomFieldEditorType.TelephoneNumber, CustomFieldEditorType.Text };
                     break;
-                case CommunicationMessageType.pager:
+                case CommunicationMessageType.PushNotification:
                     m_allowedFieldTypes = new List<CustomFieldEditorType>();
                     break;
                 default:
                     m_allowedFieldTypes = new List<CustomFieldEditorType>()
                     {
-                        CustomFieldEditorType.User,
-                        CustomFieldEditorType.AdditionalUserField,
-                        CustomFieldEditorType.additionalUser
+                        CustomFieldEditorType.EmailAddress,
+                        CustomFieldEditorType.TelephoneNumber,
+                        CustomFieldEditorType.Text
                     };
                     break;
             }
