@@ -38,7 +38,7 @@ namespace App.Reporting
             try
             {
                 Stopwatch overallStopwatch = Stopwatch.StartNew();
-                if (databaseManager.Context.GetRole() != ServiceState.Role.Master)
+                if (databaseManager.CurrentProvider.GetRole() != ServiceState.Role.Master)
                 {
                     Log.Write(IXLAVO.Logging.LogLevel.INFORM, "This Integriti system is not a master database (or is not configured as such). Database synchronisation will only happen on master systems only, so this thread will terminate.");
                     return;
@@ -122,7 +122,7 @@ namespace App.Reporting
             // Group by day, each group is written to the database configured for that day
             foreach (var dayGroup in entries.GroupBy(entry => TimeFormatter.FormatDay(entry.ReviewRecord.UTCTimeGenerated)))
             {
-                var destination = ConnectionFactory.ForTime(dayGroup.First().ReviewRecord.UTCTimeGenerated).GetDriverConfiguration(databaseManager.Context);
+                var destination = FiscalQuarter.ForTime(dayGroup.First().ReviewRecord.UTCTimeGenerated).GetDriverConfiguration(databaseManager.CurrentProvider);
                 WriteBatch(dayGroup, destination);
             }
         }
@@ -143,7 +143,7 @@ namespace App.Reporting
                         command.Transaction = transaction;
                         foreach (var entry in entries)
                         {
-                            databaseManager.Context.ReviewWriter.Insert(command, entry.ReviewRecord);
+                            ProviderExtensions.ToDialect(connection).InsertReview(command, entry.ReviewRecord);
                             lastSyncedId = entry.ReviewRecord.ID;
                             totalSyncedRows += 1;
                         }
@@ -249,7 +249,7 @@ namespace App.Reporting
                     // The cutoff is the start of the period containing the newest insert time
                     // across all tracked databases, so only events generated after that period
                     // began are pulled; older events in those databases are not copied.
-                    var timeCutoff = ConnectionFactory.ForTime(latestInsertTimes.Max()).GetStartTime();
+                    var timeCutoff = FiscalQuarter.ForTime(latestInsertTimes.Max()).GetStartDate();
 
                     foreach (var dbName in trackedDatabases)
                     {

@@ -14,6 +14,7 @@ using System.Threading;
 namespace App.Reporting
 {
     using ChangeType = IXLAVO.ORM.ChangeType;
+    using ReviewPagedQuery = Singletons.ICountableQuery;
     public sealed class ReviewQueryFactory : IReviewServices
     {
         public IReviewQuery CreateQuery()
@@ -277,7 +278,7 @@ namespace App.Reporting
                         var newFilter = Filter.AndIfNotEmpty(Filter.LessOrEqual(c_utcTimeGenerated, now),
                                             Filter.AndIfNotEmpty(CreateTimeExp(m_timeFilter, m_inputfilter), m_permissionsexpression));
 
-                        int updateCount = m_tuningQuery.Requery(m_lastUpdate, newFilter);
+                        int updateCount = m_tuningQuery.CountFiltered(m_lastUpdate, newFilter);
                         autoLogg.AppendToMessage("+ updateCount={0}", updateCount);
 
                         // Advancing the mark only after Requery succeeds means a failed refresh

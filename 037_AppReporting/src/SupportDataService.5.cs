@@ -14,6 +14,7 @@ namespace App.Reporting
     using IXLAVO.Integriti.DbObjects.Messages;
     using IXLAVO.Integriti.SharedTypes.DTO;
     using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
+    using Singletons;
 
     using PlatformDefs     = IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
@@ -25,7 +26,7 @@ namespace App.Reporting
 
             using (var completedLog = new AutoLog(LogLevel.INFO, "Completed deletion", new object[] { }))
             {
-                using (var session = ServerApplication.Current.DbManager.ConnectionManager.GetSession(ConnectionFactory.ResolveCorrectDatabase(db, ServerApplication.Current.DbManager)))
+                using (var session = ServerApplication.Current.DbManager.ConnectionManager.GetSession(db.ResolveDriverConfiguration(ServerApplication.Current.DbManager)))
                 {
                     var q = session.CreateLinqQuery<Review>();
                     // All IDs are read once at the start. Rows are then fetched and processed in

@@ -17,6 +17,8 @@ using IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs;
 using IXLAVO.Integriti.DbObjects.Permissions;
 using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations;
+using Singletons;
+using RpcComponent = Singletons.ICommunicationService;
 
 namespace App.Reporting
 {

@@ -15,7 +15,6 @@ namespace App.Reporting
     using IXLAVO.RPC.Server;
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Scheduler;
-    using IR.Types;
     using IXLAVO.Integriti.Scheduler.Actions;
     using IXLAVO.ORM.LinqProvider;
 

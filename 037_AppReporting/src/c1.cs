@@ -28,6 +28,7 @@ using IXLAVO.Util;
 
 namespace App.Reporting {
 	using DiscoveredSiferReader = IXLAVO.Integriti.SharedTypes.DTO.DiscoveredSiferReader;
+	using RpcComponent = Singletons.ICommunicationService;
 	public sealed partial class SupportDataService : IUtilityServices, IRPCInterface {
 		private sealed partial class DelegateCache {
 			internal SupportDataHWModuleInfo CreateHWModuleInfo(DiscoveredSiferReader hwModule) {

@@ -115,6 +115,12 @@ namespace Singletons
             private set { this.id = value; }
         }
 
+        /// <summary>The quarter a time falls in.</summary>
+        public static FiscalQuarter ForTime(DateTime time)
+        {
+            return new FiscalQuarter(time, ComputeId(time));
+        }
+
         public static string ComputeId(DateTime maxDt)
         {
             return String.Format("LOGS{0}Q{1}", maxDt.Year, (maxDt.Month + 2) / 3);
