@@ -29,7 +29,7 @@ namespace App.Reporting
         }
 
         /// <summary>The context of the connection whose call the current thread serves; null off an RPC call.</summary>
-        public static OperatorContext2 OperatorContext => Util.GetCurrentHostSession()?.UserSession as OperatorContext2;
+        public static OperatorContext2 OperatorContext => IXLAVO.RPC.Util.GetCurrentHostSession()?.UserSession as OperatorContext2;
 
         public static bool IsAvailable => OperatorContext != null;
 
@@ -87,7 +87,7 @@ namespace App.Reporting
         /// <summary>Calls for this connection must come on its own RPC thread and after sign-in.</summary>
         public void ValidateInvokingThread()
         {
-            if (Util.GetCurrentHostSession() != HostSession)
+            if (IXLAVO.RPC.Util.GetCurrentHostSession() != HostSession)
                 throw new SecurityException(TS.Translate("Call made outside the client's session"));
             VerifyLoggedIn();
         }

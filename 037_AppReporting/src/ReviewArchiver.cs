@@ -165,7 +165,7 @@ namespace App.Reporting
 
                     // Selects review databases not flagged as being in the main database (false or
                     // unset), with status not 4 and no DumpsterID.
-                    var dbsFull = session.CreateLinqQuery<ReviewDB>().Where(db => (!db.IsInMainDatabase || db.IsInMainDatabase == null) && db.Status != 4 && (db.DumpsterID == null || db.DumpsterID == "")).ToList();
+                    var dbsFull = session.CreateLinqQuery<ReviewDB>().Where(db => (!db.IsInMainDatabase || db.IsInMainDatabase == null) && db.Status != ReviewDB.RegistrationStatus.Disabled && (db.DumpsterID == null || db.DumpsterID == "")).ToList();
 
                     Log.Write(IXLAVO.Logging.LogLevel.INFORM, "Found {Count} additional databases to review: {List}", dbsFull.Count, String.Join(", ", dbsFull.Select(db => db.Name)));
 
@@ -446,7 +446,7 @@ namespace App.Reporting
             ref ReviewActionHandler ruleAction)
         {
             var availableTransitions = TransitionMetadataOracle.GetTransitionsFromType(review.Type);
-            if (availableTransitions.Count == 1)
+            if (availableTransitions.Count() == 1)
             {
                 // A lone transition counts only if it is fixed; a lone transition in the 1000 to
                 // 2000 range still goes on to rule resolution.

@@ -15,6 +15,7 @@ namespace App.Reporting
 {
     using ChangeType = IXLAVO.ORM.ChangeType;
     using ReviewPagedQuery = Singletons.ICountableQuery;
+    using WrappedSession = Singletons.SessionWrapperBase;
     public sealed class ReviewQueryFactory : IReviewServices
     {
         public IReviewQuery CreateQuery()
@@ -27,7 +28,7 @@ namespace App.Reporting
     {
         public ReviewQuery()
         {
-            m_Session = ServerApplication.Current.DbManager.Sessions.GetPagedQuerySession();
+            m_Session = (ISession)ServerApplication.Current.DbManager.CurrentProvider.GetReviewSource();
             m_LastSrv = OperatorContext2.OperatorContext;
             m_permissionsexpression = m_LastSrv.Permissions.BuildViewFilter();
 
@@ -165,7 +166,7 @@ namespace App.Reporting
                     }
                     catch (Exception){}
 
-                    m_Session = ServerApplication.Current.DbManager.Sessions.GetPagedQuerySession();
+                    m_Session = (ISession)ServerApplication.Current.DbManager.CurrentProvider.GetReviewSource();
 
 					m_Session.ProgressAction = HandleQueryProgress;
 

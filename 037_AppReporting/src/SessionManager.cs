@@ -45,6 +45,7 @@ using ActionCommands;
 namespace App.Reporting
 { 
     using System;
+    using Resources = IR.Properties.Resources;
     
     
     public sealed class SessionManager : IWebInterfaceEnvironment

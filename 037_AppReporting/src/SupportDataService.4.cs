@@ -235,7 +235,7 @@ namespace App.Reporting
         {
             using (IXLAVO.ORM.ISession session = ServerApplication.Current.DbManager.GetSession())
             {
-                ServerApplication.Current.DbManager.ReviewDBManager.generateView(session);
+                ServerApplication.Current.DbManager.CurrentProvider.ReadSettings(session);
             }
         }
 
@@ -244,7 +244,7 @@ namespace App.Reporting
             using (IXLAVO.ORM.ISession session = ServerApplication.Current.DbManager.GetSession())
             {
                 var objects = session.CreateLinqQuery<ReviewDB>().Where(db => reviewDBs.Contains(db.ID)).ToList();
-                ServerApplication.Current.DbManager.ReviewDBManager.enableReviewDBs(session, objects);
+                ServerApplication.Current.DbManager.CurrentProvider.SaveDumpsters(session, objects);
             }
         }
 
@@ -253,7 +253,7 @@ namespace App.Reporting
             using (IXLAVO.ORM.ISession session = ServerApplication.Current.DbManager.GetSession())
             {
                 var objects = session.CreateLinqQuery<ReviewDB>().Where(db => reviewDBs.Contains(db.ID)).ToList();
-                ServerApplication.Current.DbManager.ReviewDBManager.disableReviewDBs(session, objects);
+                ServerApplication.Current.DbManager.CurrentProvider.StoreDumpsters(session, objects);
             }
         }
 

@@ -108,7 +108,7 @@ namespace App.Reporting
             var existingObject1 = review.Object_1;
             var existingObject2 = review.Object_2;
 
-            using (new Entity.SetEntityLoading(review))
+            using (new IXLAVO.ORM.Entity.SetEntityLoading(review))
             {
                 ReviewArchiver.ApplyReviewFlags(review, ReviewArchiver.ReviewFlags.Transition | ReviewArchiver.ReviewFlags.Archive, source);
             }
@@ -206,14 +206,14 @@ namespace App.Reporting
                 foreach (var grouping in dbIds.GroupBy(item => item.Type))
                 {
                     var query = session.CreateQuery(grouping.Key);
-                    var entities = query.Where(Filter.AnyOf(PlatformDefs.ID.Name, grouping.Select(item => (object)item.ID).Distinct()))
+                    var entities = query.Where(Filter.AnyOf("ID", grouping.Select(item => (object)item.ID).Distinct()))
                                         .List().OfType<DBObject>();
                     
                     entitiesToProcess.AddRange(entities);
                 }
 
                 // Entities are passed grouped by type, not in the order of the input list.
-                var result = EnhancementRunner.ExecuteCommand(ce, entitiesToProcess, extraOptionsSerialized, OperatorContext2.OperatorContext.CurrentOperator);
+                var result = CustomEnhancementRunner.Execute(ce, entitiesToProcess, extraOptionsSerialized, OperatorContext2.OperatorContext.CurrentOperator);
                     
                 return result;
             }
@@ -228,7 +228,7 @@ namespace App.Reporting
                 // Only application-server handlers that are not running in plugin mode are asked
                 // for pools.
                 var comms = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.CommunicationService>()
-                    .Where(obj => obj.HandlerType == (int)CommunicationHandlers.ApplicationServer && obj.RunMode != (int)RunMode.Plugin)
+                    .Where(obj => obj.HandlerType == CommunicationHandlerType.CloudCredentialService && obj.RunMode != CommsServiceRunMode.Disabled)
                     .ToList();
 
                 foreach (var comm in comms)
@@ -237,7 +237,7 @@ namespace App.Reporting
                     // still queried.
                     try
                     {
-                        result.AddRange(CloudCredentialOperations.GetAvailablePools(comm));
+                        result.AddRange(CloudCredentialGateway.GetCloudCredentialPools(comm));
                     }
                     catch (Exception)
                     { }
@@ -254,7 +254,7 @@ namespace App.Reporting
                 // The handler is loaded inside the session, and the session remains open for the
                 // cloud call that follows.
                 var comm = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(communicationServiceId);
-                return CloudCredentialOperations.GetCloudCredentialInformation(comm, poolId);
+                return CloudCredentialGateway.FindCloudCredentialPool(comm, poolId);
             }
         }
 
@@ -263,7 +263,7 @@ namespace App.Reporting
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
                 var comm = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(communicationServiceId);
-                return CloudCredentialOperations.GetExistingCredentials(comm, userAddress, userPartition, poolId);
+                return CloudCredentialGateway.GetExistingCredentials(comm, userAddress, userPartition, poolId);
             }
         }
 
@@ -272,7 +272,7 @@ namespace App.Reporting
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
                 var comm = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(credentialRequest.CommunicationHandlerId);
-                return CloudCredentialOperations.AssignCardCredential(comm, credentialRequest);
+                return CloudCredentialGateway.AssignCard(comm, credentialRequest);
             }
         }
 
@@ -286,7 +286,7 @@ namespace App.Reporting
                 parameters.User.SetValue(session.GetObject<User>(parameters.User.ID));
                 parameters.Card.SetValue(session.GetObject<Card>(parameters.Card.ID));
 
-                return CloudCredentialOperations.SendCloudCredentialInvitations(parameters);
+                return CloudCredentialGateway.SendInvitation(parameters);
             }
         }
 
@@ -295,7 +295,7 @@ namespace App.Reporting
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
                 var comm = session.GetObject<IXLAVO.Integriti.DbObjects.CommunicationService>(communicationServiceId);
-                CloudCredentialOperations.RevokeCreds(comm, credentialId, invitationId, cardState);
+                CloudCredentialGateway.SetCredentialState(comm, credentialId, invitationId, cardState);
             }
         }
 

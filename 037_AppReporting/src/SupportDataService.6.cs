@@ -67,7 +67,7 @@ namespace App.Reporting
                 // runs the query before the session is disposed, so the list is complete when it
                 // is returned.
                 return session.CreateLinqQuery<ServerInstance>()
-                    .Where(n => n.ServerType == ISTServerTypes.Standard)
+                    .Where(n => n.ServerType == ServerType.ControllerServer)
                     .OrderByDescending(n => n.Heartbeat)
                     .ToList();
             }
@@ -85,7 +85,7 @@ namespace App.Reporting
             // A false result covers two cases: no certificate is needed, or another supervisor or
             // building is already creating the pair. Throwing keeps the caller from receiving
             // empty details.
-            if (!Veldadex1KHelper.TryCreateCertificate(serialisedSettings, request, out var veldadex1KCertificateDetails))
+            if (!Veldadex1KCertificateService.GenerateCertificate(serialisedSettings, request, out var veldadex1KCertificateDetails))
                 throw new Exception("The VELDADEX 1K Certificate does not require creation, or another supervisor/building is currently creating the pair");
 
             return veldadex1KCertificateDetails;
@@ -102,7 +102,7 @@ namespace App.Reporting
         {
             // A false result means no renewal is needed or the pair is being created elsewhere.
             // Both cases surface as one exception.
-            if (!Veldadex1KHelper.TryRenewCertificate(serialisedSettings, serialisedServiceData, out var veldadex1KCertificateDetails))
+            if (!Veldadex1KCertificateService.RetrieveCertificate(serialisedSettings, serialisedServiceData, out var veldadex1KCertificateDetails))
                 throw new Exception("The VELDADEX 1K Certificate does not require renewal, another supervisor/building is currently creating the pair");
 
             return veldadex1KCertificateDetails;
@@ -118,7 +118,7 @@ namespace App.Reporting
             var connection = CreateVeldadex1KClient(serialisedSettings, serialisedServiceData);
             // The update is built from an empty cardholder list, which is how the users on the
             // elevator side are cleared.
-            Veldadex1KRequestInvoker.Invoke(connection.generateUpdateAccessUserRequestFromCardholder(new List<Person>()));
+            connection.OverwriteAllPersonsAsync(new List<Person>()).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace App.Reporting
             // A new, unfilled profile request is sent so that the update carries no profiles,
             // which clears them.
             var request = new UpdateProfileRequest();
-            Veldadex1KRequestInvoker.Invoke(connection.generateUpdateProfileRequestFromAccessProfile(request));
+            connection.UpdateProfileAsync(request).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -148,8 +148,8 @@ namespace App.Reporting
             // The service data is validated before any client is built. If the certificate pair
             // fails the check below, the settings are never deserialised and no connection is
             // made.
-            Veldadex1KHelper.ValidateServiceData(serviceData);
-            if (Veldadex1KHelper.IsServiceDataInvalid(serviceData))
+            Veldadex1KCertificateService.ValidateServiceData(serviceData);
+            if (Veldadex1KCertificateService.IsRecentlyIssued(serviceData))
             {
                 throw new Exception("The VELDADEX1K Certificate pair has failed validation");
             }
@@ -171,9 +171,9 @@ namespace App.Reporting
             var serviceData = IXLAVO.Util.SerializeHelper.DeserializeItem<Veldadex1KServiceData>(serialisedServiceData);
             // This follows the same validate-then-check order as CreateVeldadex1KClient, so an invalid
             // certificate pair throws before the building structure is requested.
-            Veldadex1KHelper.ValidateServiceData(serviceData);
+            Veldadex1KCertificateService.ValidateServiceData(serviceData);
 
-            if (Veldadex1KHelper.IsServiceDataInvalid(serviceData))
+            if (Veldadex1KCertificateService.IsRecentlyIssued(serviceData))
             {
                 throw new Exception("The VELDADEX1K Certificate pair has failed validation");
             }
@@ -181,7 +181,7 @@ namespace App.Reporting
             var settings = IXLAVO.Util.SerializeHelper.DeserializeItem<Veldadex1KElevatorIntegrationServiceSettings>(serialisedSettings);
             var connection = new Veldadex1KClient(settings, serviceData);
 
-            var response = Veldadex1KRequestInvoker.Invoke<GetBuildingConfigurationResponse>(connection.generateGetBuildingStructureRequest());
+            var response = connection.GetBuildingConfigurationAsync().GetAwaiter().GetResult();
             // Distinct drops repeated ids. For example, lift decks with ids 3, 3 and 7 give
             // GroupIds [3, 7]. Area ids become the access blocks.
             return new Veldadex1KObjects { GroupIds = response.LiftDecks.Select(x => x.Id).Distinct().ToList(), AccessBlocks = response.Areas.Select(x => x.Id).Distinct().ToList() };

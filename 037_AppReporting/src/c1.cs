@@ -79,7 +79,7 @@ namespace App.Reporting {
 			}
 
 			internal int GetAreaAccessBlock(IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.Area area) {
-				return area.AccessBlock;
+				return area.AccessBlockId;
 			}
 
 			internal bool IsRPCCommandsHandler(RpcComponent component) {
@@ -288,7 +288,7 @@ namespace App.Reporting {
 			/// shares the ID, nothing matches.
 			/// </summary>
 			internal bool MatchesCommunicationService(RpcComponent component) {
-				return component.Id == ((Entity)CommunicationService).ID;
+				return component.Id == CommunicationService.ID;
 			}
 		}
 	}

@@ -94,6 +94,6 @@ public sealed class LoginService : ILogin, IRPCInterface
 	{
 		Actor actor = ServerApplication.Current.DbManager.ServerInstance.Actor;
 		IXLAVO.Integriti.DbObjects.Review o = new IXLAVO.Integriti.DbObjects.Review(DateTimeOffset.Now, actor, transition, ReviewBase.Levels.Audit, description, null);
-		ServerApplication.Current.DbManager.Persistence.SaveObject(o);
+		ServerApplication.Current.DbManager.InsertObject(o);
 	}
 }

@@ -85,7 +85,7 @@ public sealed class EntityControlContext : IEntityControlContext, IRPCInterface,
 			review.Entity_2_ID = ((action.Qualifier != null) ? action.Qualifier.ID : 0);
 			// The audit entry is saved before the action is sent, so every broadcast action has a
 			// review.
-			ServerApplication.Current.DbManager.Persistence.SaveObject(review);
+			ServerApplication.Current.DbManager.InsertObject(review);
 			DBObjectXMLSerializer dBObjectXMLSerializer = session.CreateXMLSerializer();
 			action.PrepareActionForUse();
 			Guid x = _m_guid;

@@ -650,7 +650,7 @@ namespace Singletons
         /// Returns true when the filtered ScheduledTask query, limited by 1, yields a value above
         /// 0.
         /// </summary>
-        public override bool IsEnabled(IXLAVO.ORM.ISession session)
+        public override bool HasExportTasks(IXLAVO.ORM.ISession session)
         {
             return SingletonHolder1425.Invoke(StaticHolder056.Invoke(SingletonHolder423.Invoke(SelfInstanceHolder065.Invoke(session.CreateQuery<IXLAVO.Integriti.DbObjects.Scheduler.ScheduledTask>(), InstanceHolder5.Call(ResourceStrings.FromMilliseconds(87475), ResourceStrings.FromMilliseconds(66058))), 1))) > 0;
         }
@@ -658,7 +658,7 @@ namespace Singletons
         /// Maps column 0 of each row to a pair made from columns 1 and 2. All three columns are
         /// read as int.
         /// </summary>
-        public override System.Collections.Generic.Dictionary<int, System.Tuple<int, int>> LoadLimitMap(IXLAVO.ORM.ISession session)
+        public override System.Collections.Generic.Dictionary<int, System.Tuple<int, int>> GetPendingSyncAndWarningCounts(IXLAVO.ORM.ISession session)
         {
             string sql = ResourceStrings.FromMilliseconds(87522);
             IDataReader reader = InstanceHolder1347.Invoke(session, sql, System.Array.Empty<object>());
@@ -1268,8 +1268,25 @@ namespace Singletons
         /// <summary>
         /// The method body is empty, so no rows are removed.
         /// </summary>
-        public override void DeleteByGuids(IXLAVO.ORM.ISession session, string tableName, System.Collections.Generic.List<System.Guid> guids)
+        public override void ProcessSourceRecords(IXLAVO.ORM.ISession session, string tableName, System.Collections.Generic.List<System.Guid> guids)
         {
+        }
+        /// <summary>
+        /// Takes a transaction-scoped advisory lock named by lockName; it is held until the
+        /// session's transaction ends.
+        /// </summary>
+        public override void AcquireLock(IXLAVO.ORM.ISession session, string lockName)
+        {
+            session.ExecuteScalar("SELECT pg_advisory_xact_lock(hashtext(@0))", lockName);
+        }
+        /// <summary>
+        /// The database's clock: "UTCNOW()" is the current UTC time, any other expression is
+        /// read as a timestamp expression of the database.
+        /// </summary>
+        public override System.DateTime QueryDateTime(IXLAVO.ORM.ISession session, string expression)
+        {
+            string sql = expression == "UTCNOW()" ? "SELECT (now() AT TIME ZONE 'utc')" : "SELECT " + expression;
+            return System.Convert.ToDateTime(session.ExecuteScalar(sql));
         }
         public override IXLAVO.Integriti.DbObjects.Card FindCardByNumber(IXLAVO.ORM.ISession session, string cardNumber)
         {

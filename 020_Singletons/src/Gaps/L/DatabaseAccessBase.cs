@@ -95,15 +95,19 @@ namespace Singletons
         public virtual long CountByKey(IXLAVO.ORM.ISession session, int key) { throw Unsupported(); }
         public virtual long CountByOwner(IXLAVO.ORM.ISession session, int key) { throw Unsupported(); }
         public virtual long CountByGroup(IXLAVO.ORM.ISession session, int key) { throw Unsupported(); }
-        public virtual bool IsEnabled(IXLAVO.ORM.ISession session) { throw Unsupported(); }
-        public virtual System.Collections.Generic.Dictionary<int, System.Tuple<int, int>> LoadLimitMap(IXLAVO.ORM.ISession session) { throw Unsupported(); }
+        public virtual bool HasExportTasks(IXLAVO.ORM.ISession session) { throw Unsupported(); }
+        public virtual System.Collections.Generic.Dictionary<int, System.Tuple<int, int>> GetPendingSyncAndWarningCounts(IXLAVO.ORM.ISession session) { throw Unsupported(); }
         public virtual void ExecuteRawScript(IXLAVO.ORM.ISession session, string script) { throw Unsupported(); }
         public virtual void SaveCrossReferences(IXLAVO.ORM.ISession session, System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.XRef> references) { throw Unsupported(); }
         public virtual bool SaveReviewRecord(System.Data.Common.DbCommand command, IXLAVO.Integriti.DbObjects.Review review, string tableName, string commandFormat, string description, bool keepAddedTime) { throw Unsupported(); }
         public virtual bool SyncReviews(System.Data.IDbConnection connection, ReviewCache2 cache, System.Collections.Generic.IEnumerable<IXLAVO.Integriti.DbObjects.Review> reviews, string description, bool keepAddedTime, out System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.Review> savedReviews, out System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.Review> failedReviews) { throw Unsupported(); }
         public virtual System.Data.IDataReader OpenDataReader(IXLAVO.ORM.ISession session) { throw Unsupported(); }
         public virtual IXLAVO.ORM.Criteria.RawSQLExpression BuildRawExpression(System.Type type, bool withPrefix) { throw Unsupported(); }
-        public virtual void DeleteByGuids(IXLAVO.ORM.ISession session, string tableName, System.Collections.Generic.List<System.Guid> guids) { throw Unsupported(); }
+        public virtual void ProcessSourceRecords(IXLAVO.ORM.ISession session, string tableName, System.Collections.Generic.List<System.Guid> guids) { throw Unsupported(); }
+        public virtual void AcquireLock(IXLAVO.ORM.ISession session, string lockName) { throw Unsupported(); }
+        public virtual System.DateTime QueryDateTime(IXLAVO.ORM.ISession session, string expression) { throw Unsupported(); }
+        public virtual long GetMaxRowVersion(IXLAVO.ORM.ISession session, string filter) { throw Unsupported(); }
+        public virtual long GetLicenseCount(IXLAVO.ORM.ISession session, string filter) { throw Unsupported(); }
         public virtual IXLAVO.Integriti.DbObjects.Card FindCardByNumber(IXLAVO.ORM.ISession session, string cardNumber) { throw Unsupported(); }
         /// <summary>
         /// Whether the controller the natural key names is among the first limit controllers of its
