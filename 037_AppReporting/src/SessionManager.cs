@@ -458,12 +458,12 @@ namespace App.Reporting
         
         public IXLAVO.Integriti.DbObjects.Card FindCard(IXLAVO.ORM.ISession session, IXLAVO.Integriti.DbObjects.Card card, int cardNumber)
         {
-            return PermissionQuery.LoadCard(session, card, cardNumber);
+            return PermissionQuery.RetrieveMatchingCard(session, card, cardNumber);
         }
         
         public IXLAVO.Integriti.DbObjects.SiteKeyword FindSiteKeyword(IXLAVO.ORM.ISession session, OperatorPermissionSet permissions, System.Type type, long id, object value)
         {
-            return PermissionQuery.GetSiteKeyword(session, ((AclFilterBuilder)(permissions)), type, id, value);
+            return PermissionQuery.GetHighestSiteWithCreatePermissions(session, ((AclFilterBuilder)(permissions)), type, id, value);
         }
         
         public string GetSiteKeywordPath(IXLAVO.Integriti.DbObjects.SiteKeyword keyword, bool includeDetails)

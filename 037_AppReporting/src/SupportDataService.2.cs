@@ -37,7 +37,7 @@ namespace App.Reporting
                         fieldType = CustomFieldEditorType.DestinationValueEmail;
                     }
 
-                    foreach (var cusf in session.CreateQuery<CustomFieldDefinition>().Where(Filter.And(Filter.Equal(nameof(CustomFieldDefinition.TypeName), user.GetType().FullName), Filter.Equal(nameof(CustomFieldDefinition.EditorType), fieldType))).List().Where(x => !string.IsNullOrEmpty(user.CustomFieldAccessor.GetValue(x.ID) as string)))
+                    foreach (var cusf in session.CreateQuery<CustomFieldDefinition>().Where(Filter.And(Filter.Equal(nameof(CustomFieldDefinition.EntityTypeName), user.GetType().FullName), Filter.Equal(nameof(CustomFieldDefinition.FieldType), fieldType))).List().Where(x => !string.IsNullOrEmpty(user.CustomFieldAccessor.GetValue(x.ID) as string)))
                     {
 
                         SendCommunicationMessageTaskAction messageTask = new SendCommunicationMessageTaskAction();
@@ -119,7 +119,7 @@ namespace App.Reporting
 
                 string pin = PermissionQuery.GetGeneratedPinForSite(session, site, bQualifyPin);
 
-                bool hasUserEditPermission = OperatorContext2.OperatorContext.Permissions.IsFeatureActionPermitted(x => x.Feature == PreBuildFeatures.UserSelfPin && x.Action == PreBuildFeatureActions.Edit);
+                bool hasUserEditPermission = OperatorContext2.OperatorContext.Permissions.HasFeaturePermission(x => x.CanSetAnyPIN);
 
                 return (pin, hasUserEditPermission);
             }

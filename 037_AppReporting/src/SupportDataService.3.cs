@@ -312,7 +312,7 @@ namespace App.Reporting
                 var lst = session.CreateQuery<IXLAVO.Integriti.DbObjects.DiscoveredSiferReader>().List();
                 // Readers that already have the filtered field set count as in use. Discovered
                 // readers are then matched against them by serial number.
-                var assgn = session.CreateQuery<SiferReader>().Where(Filter.IsNotNull(StringPool.ReadString(19970))).List().Select(v => v.ReaderSerial);
+                var assgn = session.CreateQuery<SiferReader>().Where(Filter.IsNotNull(StringPool.ReadString(19970))).List().Select(v => v.SerialNumber);
                 var lookup = new HashSet<string>(assgn);
                 foreach (var it in lst)
                 {

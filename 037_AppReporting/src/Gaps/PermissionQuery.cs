@@ -8,7 +8,7 @@ namespace App.Reporting
     /// <summary>
     /// Call proxies of the application server's services: each makes one call.
     /// </summary>
-    internal static class PermissionQuery
+    internal static partial class PermissionQuery
     {
         // The CCTV associations of the entities (all of them video devices), inactive devices included.
         internal static List<IntegratedDeviceWithAssociation> PerformGetAssociatedDevices(ISession session, IEnumerable<TypedIdentifier> dbs, bool videoDevicesOnly) => Singletons.EvidenceService.GetIntegratedDevices(session, dbs, true);
