@@ -69,11 +69,11 @@ namespace App.Reporting{
 			importSettings = SerializeHelper.DeserializeItem<ImportSettings>(importSettingsXML);
 			dataToImport = importData;
 			isEncrypted = bEncrypted;
-			importer = DataImporter.Create(new OperatorSessionProvider((IXLAVO.ORM.ISessionProvider)(ServerApplication.Current.DbManager), OperatorContext2.OperatorContext.CurrentOperator, OperatorContext2.OperatorContext.Permissions), ServerApplication.Current.DbManager, importSettings);
+			importer = Singletons.CredentialImporterBase.Create(new Singletons.OperatorSessionProvider((IXLAVO.ORM.ISessionProvider)(ServerApplication.Current.DbManager), OperatorContext2.OperatorContext.CurrentOperator, OperatorContext2.OperatorContext.Permissions), ServerApplication.Current.DbManager, importSettings);
 			// Importer progress is forwarded to this object's subscribers with this instance as
 			// sender.
 			importer.Progress += new System.EventHandler<ProgressEventArgs>(OnImporterProgress);
-			importer.Prepare(importSettings);
+			importer.Import(importSettings);
 			importThread = new System.Threading.Thread(new System.Threading.ThreadStart(RunImport));
 			// Background so a running import does not keep the process alive at shutdown.
 			importThread.IsBackground = true;
@@ -97,7 +97,7 @@ namespace App.Reporting{
 		{
 			// Null until the first ImportData call; Abort before then does nothing.
 			if( importer != null )
-				importer.Abort();
+				importer.Cancel();
 		}
 
 		public 					IXLAVO.Integriti.SharedTypes.RPCInterfaces.ImportOperationSummary GetImportSummary()
@@ -122,17 +122,17 @@ namespace App.Reporting{
 		{
 			try
 			{
-				importer.Import(dataToImport, isEncrypted);
+				importer.ImportFile(dataToImport, isEncrypted);
 				RaiseImportProgress(new ProgressEventArgs(ProgressEventArgs.ProgressStatus.Completed, 1, 1, IXLAVO.Util.TS.Translate("Import complete")));
 			}
 			catch(OperationCanceledException)
 			{
-				importer.Cleanup();
+				importer.Complete();
 				RaiseImportProgress(new ProgressEventArgs(ProgressEventArgs.ProgressStatus.Aborted, 1, 1, IXLAVO.Util.TS.Translate("Import aborted")));
 			}
 			catch(Exception exception)
 			{
-				importer.Cleanup();
+				importer.Complete();
 				RaiseImportProgress(new ProgressEventArgs(ProgressEventArgs.ProgressStatus.Exception, 1, 1, IXLAVO.Util.TS.Translate("Import aborted due to exception") 
 				              , exception));
 			}
@@ -175,7 +175,7 @@ namespace App.Reporting{
 		/// <summary>
 		/// The importer which the above settings will be used to import
 		/// </summary>
-		private 				DataImporter importer;
+		private 				Singletons.CredentialImporterBase importer;
 	}
 }
 namespace App.Reporting{

@@ -255,15 +255,15 @@ namespace App.Reporting
         {
             // A blank or whitespace path falls back to the default LDAP path. That effective path
             // is returned so the caller can see which one was used.
-            var effectiveAdPath = string.IsNullOrWhiteSpace(adPath) ? DefaultSettings.DefaultLdapPath() : adPath;   // default path when blank
-            using (var ad = new ActiveDirectoryConnection(effectiveAdPath, username))
+            var effectiveAdPath = string.IsNullOrWhiteSpace(adPath) ? Singletons.DomainLoginService.ResolveDomainName() : adPath;   // default path when blank
+            using (var ad = new Singletons.DirectoryConnection(effectiveAdPath, null) { UserName = username })
             {
                 ad.OU = containerOU;
-                ad.SetEncryptedPassword(passwordEncrypted);
+                ad.SetPassword(passwordEncrypted);
 
-                var users = ActiveDirectoryImporter.GetUserNames(ad);
-                var usersDetails = ActiveDirectoryImporter.GetUserDescriptors(ad);
-                var groupsDetails = ActiveDirectoryImporter.GetGroups(ad);
+                var users = Singletons.ActiveDirectoryHelper.GetAttributeNames(ad);
+                var usersDetails = Singletons.ActiveDirectoryHelper.GetEntryDetails(ad);
+                var groupsDetails = Singletons.ActiveDirectoryHelper.GetMemberEntries(ad);
 
                 return new ActiveDirectorySchemaDetails(users, usersDetails, groupsDetails, effectiveAdPath);
             }
@@ -273,12 +273,12 @@ namespace App.Reporting
         {
             // Unlike GetADSchemaDetails, a blank path is passed through here without applying a
             // default.
-            using (var ad = new ActiveDirectoryConnection(adPath, username))
+            using (var ad = new Singletons.DirectoryConnection(adPath, null) { UserName = username })
             {
                 ad.OU = containerOU;
-                ad.SetEncryptedPassword(passwordEncrypted);
+                ad.SetPassword(passwordEncrypted);
 
-                return ActiveDirectoryImporter.ReadUsersUsingParameters(propertiesToImport, groupNames, ad);
+                return Singletons.ActiveDirectoryHelper.GetEntriesTable(propertiesToImport, groupNames, ad);
             }
         }
 
