@@ -23,7 +23,7 @@ namespace IXLAVO.Integriti.SharedTypes.SupportData
             ID = service.ID.ToString();
             Name = service.Name;
             IntegrationType = service.HandlerType.ToString();
-            Status = service.Status.ToString();
+            Status = service.Status?.ToString();
         }
 
         public string ID { get; set; }
