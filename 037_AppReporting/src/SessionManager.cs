@@ -473,7 +473,7 @@ namespace App.Reporting
             IXLAVO.ORM.ISession session = this.databaseManager.GetSession();
             try
             {
-                return PermissionQuery.GetKeywordText(session, keyword, includeDetails);
+                return PermissionQuery.GetGeneratedPinForSite(session, keyword, includeDetails);
             }
             finally
             {
