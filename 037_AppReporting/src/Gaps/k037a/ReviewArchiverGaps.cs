@@ -30,16 +30,4 @@ namespace App.Reporting
             return store.GetSettingsLevel() == ReviewCacheBase.SettingsLevel.Site ? Role.Subordinate : Role.Master;
         }
     }
-
-    /// <summary>The running communication services of this server (CommunicationServiceManager).</summary>
-    internal static class ComponentHost
-    {
-        internal static class ComponentLocator
-        {
-            internal static System.Collections.Generic.IEnumerable<T> GetAll<T>() where T : ICommunicationService
-            {
-                return CommunicationServiceManager.Current.GetServicesOfType<T>();
-            }
-        }
-    }
 }
