@@ -14,6 +14,8 @@ using System.Threading;
 namespace App.Reporting
 {
     using ChangeType = IXLAVO.ORM.ChangeType;
+    using ReviewPagedQuery = Singletons.ICountableQuery;
+    using WrappedSession = Singletons.SessionWrapperBase;
     public sealed class ReviewQueryFactory : IReviewServices
     {
         public IReviewQuery CreateQuery()
@@ -26,7 +28,7 @@ namespace App.Reporting
     {
         public ReviewQuery()
         {
-            m_Session = ServerApplication.Current.DbManager.Sessions.GetPagedQuerySession();
+            m_Session = (ISession)ServerApplication.Current.DbManager.CurrentProvider.GetReviewSource();
             m_LastSrv = OperatorContext2.OperatorContext;
             m_permissionsexpression = m_LastSrv.Permissions.BuildViewFilter();
 
@@ -164,7 +166,7 @@ namespace App.Reporting
                     }
                     catch (Exception){}
 
-                    m_Session = ServerApplication.Current.DbManager.Sessions.GetPagedQuerySession();
+                    m_Session = (ISession)ServerApplication.Current.DbManager.CurrentProvider.GetReviewSource();
 
 					m_Session.ProgressAction = HandleQueryProgress;
 
@@ -277,7 +279,7 @@ namespace App.Reporting
                         var newFilter = Filter.AndIfNotEmpty(Filter.LessOrEqual(c_utcTimeGenerated, now),
                                             Filter.AndIfNotEmpty(CreateTimeExp(m_timeFilter, m_inputfilter), m_permissionsexpression));
 
-                        int updateCount = m_tuningQuery.Requery(m_lastUpdate, newFilter);
+                        int updateCount = m_tuningQuery.CountFiltered(m_lastUpdate, newFilter);
                         autoLogg.AppendToMessage("+ updateCount={0}", updateCount);
 
                         // Advancing the mark only after Requery succeeds means a failed refresh

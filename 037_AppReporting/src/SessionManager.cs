@@ -45,6 +45,7 @@ using ActionCommands;
 namespace App.Reporting
 { 
     using System;
+    using Resources = IR.Properties.Resources;
     
     
     public sealed class SessionManager : IWebInterfaceEnvironment
@@ -419,7 +420,7 @@ namespace App.Reporting
             // "/app/api/x" gives a redirect path of "app/".
             UriBuilder redirectBuilder = new UriBuilder(request.RequestUri) {Path = request.RequestUri.Segments[1]};  // First element is "/"
             var requestBuilder = new OAuthRequestBuilder(providerId, clientId, null);
-            var pkceState = new OAuthCallback.PkceState(OAuthCallback.OAuthRequestMode.StartChallenge, isWebClient, redirectBuilder.ToString());
+            var pkceState = new Authentication.OpenIdConnectClient.AuthorizationRequest(Authentication.OpenIdConnectClient.UseCase2.Login, isWebClient, redirectBuilder.ToString());
             return new IXLAVO.Integriti.WebInterface.Controllers.WIUserController.GetOAuthTokenResponse(requestBuilder.BuildAuthorizationUri(pkceState), pkceState.Verifier, pkceState.State, pkceState.RedirectUri);
         }
         
@@ -457,12 +458,12 @@ namespace App.Reporting
         
         public IXLAVO.Integriti.DbObjects.Card FindCard(IXLAVO.ORM.ISession session, IXLAVO.Integriti.DbObjects.Card card, int cardNumber)
         {
-            return PermissionQuery.LoadCard(session, card, cardNumber);
+            return PermissionQuery.RetrieveMatchingCard(session, card, cardNumber);
         }
         
         public IXLAVO.Integriti.DbObjects.SiteKeyword FindSiteKeyword(IXLAVO.ORM.ISession session, OperatorPermissionSet permissions, System.Type type, long id, object value)
         {
-            return PermissionQuery.GetSiteKeyword(session, ((AclFilterBuilder)(permissions)), type, id, value);
+            return PermissionQuery.GetHighestSiteWithCreatePermissions(session, ((AclFilterBuilder)(permissions)), type, id, value);
         }
         
         public string GetSiteKeywordPath(IXLAVO.Integriti.DbObjects.SiteKeyword keyword, bool includeDetails)
@@ -472,7 +473,7 @@ namespace App.Reporting
             IXLAVO.ORM.ISession session = this.databaseManager.GetSession();
             try
             {
-                return PermissionQuery.GetKeywordText(session, keyword, includeDetails);
+                return PermissionQuery.GetGeneratedPinForSite(session, keyword, includeDetails);
             }
             finally
             {

@@ -28,6 +28,7 @@ using IXLAVO.Util;
 
 namespace App.Reporting {
 	using DiscoveredSiferReader = IXLAVO.Integriti.SharedTypes.DTO.DiscoveredSiferReader;
+	using RpcComponent = Singletons.ICommunicationService;
 	public sealed partial class SupportDataService : IUtilityServices, IRPCInterface {
 		private sealed partial class DelegateCache {
 			internal SupportDataHWModuleInfo CreateHWModuleInfo(DiscoveredSiferReader hwModule) {
@@ -78,7 +79,7 @@ namespace App.Reporting {
 			}
 
 			internal int GetAreaAccessBlock(IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.Area area) {
-				return area.AccessBlock;
+				return area.AccessBlockId;
 			}
 
 			internal bool IsRPCCommandsHandler(RpcComponent component) {
@@ -287,7 +288,7 @@ namespace App.Reporting {
 			/// shares the ID, nothing matches.
 			/// </summary>
 			internal bool MatchesCommunicationService(RpcComponent component) {
-				return component.Id == ((Entity)CommunicationService).ID;
+				return component.Id == CommunicationService.ID;
 			}
 		}
 	}
