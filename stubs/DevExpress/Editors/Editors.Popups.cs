@@ -173,6 +173,11 @@ namespace DevExpress.XtraEditors.Repository
             if (item is RepositoryItemLookUpEdit l && !ReferenceEquals(Columns, l.Columns)) { Columns.Clear(); foreach (var c in l.Columns) Columns.Add(c); }
         }
     }
+    /// <summary>A look-up whose drop-down is described by a grid view (its columns, filter row); edited by the LookUpEdit.</summary>
+    public class RepositoryItemGridLookUpEdit : RepositoryItemLookUpEdit
+    {
+        public DevExpress.XtraGrid.Views.Grid.GridView View { get; } = new DevExpress.XtraGrid.Views.Grid.GridView();
+    }
     public enum BestFitMode { None, BestFit, BestFitResizePopup }
     public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
 

@@ -19,7 +19,7 @@ namespace App.Schematics
     /// <summary>
     /// This class is used to edit the maps of a schematic map group.
     /// </summary>
-    public class SchematicMapEditor : SchematicMapGroupLoader
+    public partial class SchematicMapEditor : SchematicMapGroupLoader
     {
         /// <summary>
         /// The map group can be edited in this control.
@@ -51,6 +51,7 @@ namespace App.Schematics
             // it. Maps whose coordinates are not yet finalized start unlocked.
             schematicMap.MapUnlocked = !schematicMap.GeoReferencedCoordinatesFinalized;
             base.ShowMap(schematicMap);
+            MapGroupRefs.Add(mapGroup.SchematicMapGroupRefs.FirstOrDefault(c => c.SchematicMap.ID == schematicMap.ID));
 
             // Each shown map gets its own sub control in SchematicMapSubControls. RemoveMapGroups
             // later finds it there by map ID.
@@ -151,6 +152,7 @@ namespace App.Schematics
 
                         //Remove the Ref schematic from the schematic map group.
                         mapGroup.SchematicMapGroupRefs.Remove(map);
+                        MapGroupRefs.Remove(map);
                     }
 
                     SchematicMapSubControls.Remove(schematicMapSubControl);
@@ -368,7 +370,7 @@ namespace App.Schematics
     /// <summary>
     /// This class is needed to render a single map inside the schematic map group.
     /// </summary>
-    public class SchematicElementMapper : SchematicMapDocument
+    public partial class SchematicElementMapper : SchematicMapDocument
     {
         public SchematicElementMapper(BrowserHostedControl owner) : base(owner)
         {
