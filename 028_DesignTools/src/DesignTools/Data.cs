@@ -315,7 +315,7 @@ namespace DesignTools
         #endregion
     }
 
-    public class ElementStyle
+    public partial class ElementStyle
     {
         #region Fields
 

@@ -116,7 +116,8 @@ namespace DesignTools
         {            
             // Every tool type needs a public constructor taking a single DesignCanvas. Otherwise
             // GetConstructor yields null and this line throws NullReferenceException.
-            return (ToolBase)toolType.GetConstructor(new Type[] { typeof(DesignCanvas) }).Invoke(new object[] { canvas });
+            // A tool may also take the canvas as a derived designer type.
+            return (ToolBase)(toolType.GetConstructor(new Type[] { typeof(DesignCanvas) }) ?? toolType.GetConstructors().First(c => c.GetParameters().Length == 1 && typeof(DesignCanvas).IsAssignableFrom(c.GetParameters()[0].ParameterType))).Invoke(new object[] { canvas });
         }
 
         /// <summary>Sets the current tool</summary>

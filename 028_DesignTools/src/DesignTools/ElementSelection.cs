@@ -9,7 +9,7 @@ namespace DesignTools
 	/// Keeps the selected elements in order and raises Changing, Changed, Cleared, ElementAdded and
 	/// ElementRemoved events; Changed is held back while updates are suspended.
 	/// </summary>
-	public class ElementSelection
+	public partial class ElementSelection
 	{
 		// Fields
 		private int updateDepth;

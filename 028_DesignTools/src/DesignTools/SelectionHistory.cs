@@ -7,7 +7,7 @@ namespace DesignTools
     /// Undo and redo for element order on a design canvas. It follows the same stack rules as the
     /// vector view history but has no Clear.
     /// </summary>
-    public class SelectionHistory
+    public partial class SelectionHistory
     {
         private Stack<IElementOrder> undoStack;
         private Stack<IElementOrder> redoStack;

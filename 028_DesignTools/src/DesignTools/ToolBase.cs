@@ -9,7 +9,7 @@ namespace DesignTools
     /// Base class for canvas tools. It routes mouse and keyboard input to the virtual handlers,
     /// pans while the spacebar is held, and auto-scrolls during drags.
     /// </summary>
-    public class ToolBase
+    public partial class ToolBase
         : IDisposable
     {
         /// <summary>

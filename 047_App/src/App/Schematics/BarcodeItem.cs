@@ -1,3 +1,5 @@
+using IXLAVO.Integriti.Design.Elements;
+using IXLAVO.Integriti.Client.UI.Modules.PhotoID.Elements;
 using System.Drawing;
 using IXLAVO.Util;
 

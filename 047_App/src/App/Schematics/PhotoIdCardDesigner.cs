@@ -1,3 +1,5 @@
+using IXLAVO.Integriti.Client.UI.Modules.PhotoID;
+using IXLAVO.Integriti.Client.UI.Modules.PhotoID.Elements;
 using System.Linq;
 using DevExpress.XtraReports.UI;
 

@@ -1,3 +1,4 @@
+using DesignTools;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Repository;
 using IXLAVO.Integriti.Client;
@@ -148,7 +149,7 @@ namespace App.Schematics
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [RefreshProperties(RefreshProperties.All)]
         [Bindable(true)]
-        [Translation.IRCategory("Data")]
+        [IXLAVO.Util.Translation.IRCategory("Data")]
         public PhotoIDDesignData DataSource
         {
             // Reading this property never returns null. A missing value is replaced by a new empty

@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.Design.Elements;
 using System.Drawing;
 using IXLAVO.Util;
 using System.Drawing.Imaging;

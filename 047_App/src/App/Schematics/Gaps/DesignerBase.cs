@@ -17,7 +17,7 @@ namespace App.Schematics
     /// names its callers use. The element types it knows (for saving and loading documents) are
     /// the canvas's registered element types.
     /// </summary>
-    public abstract class DesignerBase : DesignCanvas
+    public abstract partial class DesignerBase : DesignCanvas
     {
         /// <summary>Adds the element types documents of this designer may hold.</summary>
         protected virtual void AddKnownTypes(List<Type> list) => base.RegisterElementTypes(list);

@@ -193,7 +193,14 @@ namespace IXLAVO.Integriti.Design.Elements
         Map,
 
         [IRDescription("Layer")]
-        Layer
+        Layer,
+        // Kinds the card designer's property list names (PhotoIdElementPropertiesControl).
+        [IRDescription("Marker")]
+        Marker,
+        [IRDescription("Tile")]
+        Tile,
+        [IRDescription("Background")]
+        Background
     }        
     
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

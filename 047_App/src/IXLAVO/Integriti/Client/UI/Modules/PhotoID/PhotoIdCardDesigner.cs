@@ -1,3 +1,4 @@
+using DesignTools;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
