@@ -20,6 +20,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication {
     public enum ItemChoiceType4 { ok, fault }
     public enum ItemChoiceType6 { batch_id, fault }
     public enum ItemChoiceType7 { apiMsgId, fault }
+    // XmlHelper.cs: ind_pushResp, si_pushResp, tokenPayResp, routeCoverageResp.
+    public enum ItemChoiceType11 { apiMsgId, fault }
+    public enum ItemChoiceType12 { apiMsgId, fault }
+    public enum ItemChoiceType13 { fault, ok }
+    public enum ItemChoiceType14 { fault, ok }
 
     [XmlType(Namespace="", AnonymousType=true)]
     public class sendItem {

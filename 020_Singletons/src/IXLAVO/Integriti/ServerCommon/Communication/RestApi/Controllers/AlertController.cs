@@ -1,13 +1,7 @@
-using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Helpers;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models;
-using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Services;
-using IXLAVO.Integriti.ServerCommon.DBObjects;
-using IXLAVO.Integriti.ServerCommon.Helpers;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.Util;
-using IXLAVO.Util.Expressions;
-using IXLAVO.Util.Extensions;
 using Microsoft.Web.Http;
 using Singletons;
 using System;

@@ -7,10 +7,8 @@ using System.Web.Http;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models;
-using IXLAVO.Integriti.ServerCommon.Communication.RestApi.ServerServices;
 using Newtonsoft.Json;
 using System.Net.Http;
-using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Helpers;
 using Singletons;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers

@@ -1,9 +1,7 @@
 using Singletons;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator;
-using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Hypermedia;
 using System.Text;
-using VersionedControllers.v2;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 {

@@ -1,6 +1,5 @@
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator;
-using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.Documentation;
 using Singletons;
 using System;
 using System.Collections.Generic;

@@ -1,12 +1,5 @@
-using IXLAVO.Core;
-using IXLAVO.Core.Documentation;
-using IXLAVO.Integriti.InstallerSupport.Builder;
-using IXLAVO.Integriti.ORM.Builder;
-using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Middleware;
-using IXLAVO.Integriti.ServerCommon.Communication.WebApi.Common.Users;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Util;
-using IXLAVO.Util.Extensions;
 using Microsoft.Web.Http;
 using Singletons;
 using System;

@@ -1,13 +1,11 @@
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.ServerCommon.SpecialEvents;
-using IXLAVO.Integriti.Common.Interfaces;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator;
 using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models;
 using IXLAVO.ORM;
 using IXLAVO.SchemaManager.Common.DbObjects;
 using IXLAVO.Util;
-using IXLAVO.Util.Http;
+using IXLAVO.Util.Translation;
 using Microsoft.Owin;
 using Newtonsoft.Json;
 using System;
@@ -18,7 +16,6 @@ using Microsoft.Web.Http;
 using System.Threading.Tasks;
 using System.Web.Http;
 using System.Web.UI;
-using IXLAVO.Integriti.IntegritiPlatformDefinitions.DbObjects;
 using Singletons;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers

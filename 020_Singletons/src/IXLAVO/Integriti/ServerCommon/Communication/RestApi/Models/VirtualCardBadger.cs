@@ -1,6 +1,5 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
-using IXLAVO.Integriti.SharedTypes.DTO.DoorReaderAssociation;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.LinqProvider;
