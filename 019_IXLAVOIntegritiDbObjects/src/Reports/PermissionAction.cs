@@ -9,6 +9,9 @@ namespace IXLAVO.Integriti.DbObjects.Reports
 		Arm,
 		DisArm,
 		Entry,
-		Exit
+		Exit,
+
+		// The rule PermissionResolver records for an entity that is neither door nor area (020).
+		Read = UseEntity
 	}
 }

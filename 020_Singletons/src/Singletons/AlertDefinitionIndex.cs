@@ -1,7 +1,6 @@
 using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.ORM;
-using IXLAVO.ORM.Extensions;
 using IXLAVO.ORM.LinqProvider;
 using System;
 using System.Collections.Generic;

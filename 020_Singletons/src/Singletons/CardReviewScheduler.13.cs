@@ -1,11 +1,9 @@
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.ServerCommon;
-using IXLAVO.Integriti.SharedTypes.Extensions;
 using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;
 using IXLAVO.ORM.LinqProvider;
-using IXLAVO.Util.Extensions;
 using System;
 using System.Data;
 using System.IO;

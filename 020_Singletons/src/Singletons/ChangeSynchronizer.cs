@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.Entity;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Engine;
 using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Mapping;
 using IXLAVO.Util;
-using IXLAVO.Integriti.ServerCommon.Helpers;
 using IXLAVO.Logging;
-using static IXLAVO.ORM.Mapping.MetaData;
 
 namespace Singletons
 {

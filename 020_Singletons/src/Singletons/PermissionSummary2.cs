@@ -70,7 +70,7 @@ namespace Singletons
             {
                 // One list that resolves to All covers the whole set, so it replaces every entry
                 // and the rest of the pass is skipped.
-                if (role.Resolve() == QualEntity.QualTypes.All)
+                if (role.Resolve() == QualEntity.QualTypes.Always)
                 {
                     entries = new List<QualEntityList>();
                     entries.Add(role);
@@ -78,7 +78,7 @@ namespace Singletons
                 }
                 // Lists that resolve to None add nothing and are gathered here, then removed after
                 // the loop so that entries is not changed while it is being enumerated.
-                if (role.Resolve() == QualEntity.QualTypes.None)
+                if (role.Resolve() == QualEntity.QualTypes.Never)
                 {
                     super_role.Add(role);
                 }

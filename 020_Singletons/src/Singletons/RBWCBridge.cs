@@ -28,7 +28,7 @@ namespace Singletons
             if (who is null)
                 return !invert;
 
-            StatusDisplayHint hint = who.StatusProvider.GetStatusDisplayHint(who);
+            StatusDisplayHint hint = who.State?.SummaryDisplayHint(who);
             if (hint is null)
                 return !invert;
 
@@ -182,22 +182,22 @@ namespace Singletons
             {
                 switch (entity.QualType)
                 {
-                    case QualEntity.QualTypes.Specific:
+                    case QualEntity.QualTypes.Variable:
                         // The == comparison skips repeats of the same entry.
                         if (!expandedEntities.Exists(e => e == entity))
                             expandedEntities.Add(entity);
                         break;
-                    case QualEntity.QualTypes.Everyone:
+                    case QualEntity.QualTypes.Always:
                         included = true;
                         break;
-                    case QualEntity.QualTypes.Nobody:
+                    case QualEntity.QualTypes.Never:
                         this.Entities = new List<QualEntity>()
                         {
                             entity
                         };
                         // Returns at once, so entries after the first Nobody in sorted order are
                         // never looked at.
-                        return QualEntity.QualTypes.Nobody;
+                        return QualEntity.QualTypes.Never;
                 }
             }
 
@@ -210,12 +210,12 @@ namespace Singletons
                     {
                        EmptyEntity
                     };
-                    return QualEntity.QualTypes.Everyone;
+                    return QualEntity.QualTypes.Always;
                 }
             }
 
             this.Entities = expandedEntities;
-            return QualEntity.QualTypes.Specific;
+            return QualEntity.QualTypes.Variable;
         }
 
         /// <summary>
