@@ -184,7 +184,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
 			// The serializer depends on the session, so the request doc is generated before the
 			// session is disposed at the end of the using block.
-			using (ISession session = new OperatorSession(this.ApiContext.CustomerDatabase, this.User))
+			using (ISession session = new OperatorSession(this.ApiContext.GetSession(), this.Operator))
 			{
 				IntegritiXmlSerializer data = new IntegritiXmlSerializer(session);
 				return requestAttribute.GenerateDoc(this, ApiCategories.ApiCategory.Unassigned, data);
@@ -229,23 +229,23 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
 				// Now we check if the MethodParam has a type specified that we can use to fill the param options.
 				if (apiCatagory != ApiCategories.ApiCategory.Unassigned &&
-					method_param.AllowedParamType != QueryParamAttribute.ParamKind.None)
+					method_param.AllowedParamType != QueryParamAttribute.ParamKind.Text)
 				{
 					List<Type> allowed_types = new List<Type>();
 					if (method_param.AllowedParamType == QueryParamAttribute.ParamKind.Number)
 					{
 						// Number parameters list the Select types first, followed by the
 						// ContainsSelect types, in that order.
-						allowed_types = ApiCategories.GetApiMethodFilterTypes(apiCatagory, ApiCategories.AccessOperation.Select).Select(p => p.Item1).ToList();
-						allowed_types.AddRange(ApiCategories.GetApiMethodFilterTypes(apiCatagory, ApiCategories.AccessOperation.ContainsSelect).Select(p => p.Item1).ToList());
+						allowed_types = ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Select).Select(p => p.Type).ToList();
+						allowed_types.AddRange(ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.ContainsSelect).Select(p => p.Type).ToList());
 					}
 					else if (method_param.AllowedParamType == QueryParamAttribute.ParamKind.Boolean)
 					{
-						allowed_types = ApiCategories.GetApiMethodFilterTypes(apiCatagory, ApiCategories.AccessOperation.Column).Select(p => p.Item1).ToList();
+						allowed_types = ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Column).Select(p => p.Type).ToList();
 					}
 					else if (method_param.AllowedParamType == QueryParamAttribute.ParamKind.Select)
 					{
-						allowed_types = ApiCategories.GetApiMethodFilterTypes(apiCatagory, ApiCategories.AccessOperation.String).Select(p => p.Item1).ToList();
+						allowed_types = ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.String).Select(p => p.Type).ToList();
 					}
 
 					// The parameter becomes a Select whenever its kind is not None. If the kind
@@ -274,12 +274,12 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			}
 
 			// Generate some content for the HtmlContent
-			StringBuilder html_content = new StringBuilder(Res.QueryParamsDefined);
+			StringBuilder html_content = new StringBuilder(Resources.QueryParamsDefined);
 
 			// Add our queries
 			if (!string.IsNullOrEmpty(method_param.Description))
 			{
-				html_content.Append(string.Format(Res.QueryParamDescription, method_param.Description));
+				html_content.Append(string.Format(Resources.QueryParamDescription, method_param.Description));
 			}
 
 			// Add the Html
@@ -288,8 +288,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			{
 				// The model type's HTML is wrapped in the same description format as the free-text
 				// description, after it.
-				html_content.Append(string.Format(Res.QueryParamDescription, this.QueryParamClassToHtml(method_param.Type, null, true)));
-				content.QueryParams = this.QueryParamClassToJsonQueryParams(method_param.Type);
+				html_content.Append(string.Format(Resources.QueryParamDescription, this.MakeHelpLink(method_param.Type, null, true)));
+				content.QueryParams = this.GenerateQueryParams(method_param.Type);
 			}
 
 			content.HtmlContent.Content = html_content.ToString();

@@ -8,6 +8,8 @@ using System.Linq;
 using System.Reflection;
 using System.Web.Http;
 using static IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator.QueryParam;
+using static IXLAVO.Util.Numeric;
+using Types = IXLAVO.Integriti.ServerCommon.Communication.RestApi.ContentGenerator.QueryParam.Types;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 {
@@ -52,7 +54,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 {
                     // The second argument tells Version whether a description already exists, so
                     // the note can be joined to it or stand alone.
-                    description += Version(versionAttribute.Version, !string.IsNullOrEmpty(description));
+                    description += GetProtocolVersionDescription(versionAttribute.Version, !string.IsNullOrEmpty(description));
                 }
                 queryParam.Description = (description);
                 queryParam.Selected = false;
@@ -97,22 +99,22 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         {
             var table = new TableContent(Strings.Types, Strings.Name);
             table.SortBy = Strings.Name;
-            table.ColDefinitions.Add(new TableContent.Col(Strings.Types, Strings.DownloadCSV));
-            table.ColDefinitions.Add(new TableContent.Col(Strings.Name, Strings.Name));
-            table.ColDefinitions.Add(new TableContent.Col(Strings.DisplayName, Strings.DisplayName));
-            table.ColDefinitions.Add(new TableContent.Col(Strings.Permission, Strings.Permission));
-            table.ColDefinitions.Add(new TableContent.Col(Strings.Info, Strings.Info));
+            table.ColDefinitions.Add(new ColDefinition(Strings.Types, Strings.DownloadCSV));
+            table.ColDefinitions.Add(new ColDefinition(Strings.Name, Strings.Name));
+            table.ColDefinitions.Add(new ColDefinition(Strings.DisplayName, Strings.DisplayName));
+            table.ColDefinitions.Add(new ColDefinition(Strings.Permission, Strings.Permission));
+            table.ColDefinitions.Add(new ColDefinition(Strings.Info, Strings.Info));
 
-            var rows = GenerateQueryableTable(ApiCategories.ApiCategory.Core, apiV).Values.ToList();
-            rows.AddRange(GenerateQueryableTable(ApiCategories.ApiCategory.DeviceDriver, apiV).Values.ToList());
-            rows.AddRange(GenerateQueryableTable(ApiCategories.ApiCategory.Integration, apiV).Values.ToList());
-            rows.AddRange(GenerateQueryableTable(ApiCategories.ApiCategory.Music, apiV).Values.ToList());
+            var rows = GenerateTableRows(ApiCategories.ApiCategory.Core, apiV).Values.ToList();
+            rows.AddRange(GenerateTableRows(ApiCategories.ApiCategory.DeviceDriver, apiV).Values.ToList());
+            rows.AddRange(GenerateTableRows(ApiCategories.ApiCategory.Integration, apiV).Values.ToList());
+            rows.AddRange(GenerateTableRows(ApiCategories.ApiCategory.Music, apiV).Values.ToList());
 
             // A type found in several areas appears once. Rows count as duplicates only when Name,
             // DisplayName, Permission and Info all match, and the first one found is kept, so Core
             // wins over the later areas.
             table.Rows = rows.GroupBy(r => new { r.Name, r.DisplayName, r.Permission, r.Info }).Select(g => g.First()).ToList<object>();
-            page.Add(table);
+            page.AddContent(table);
         }
 
         /// <summary>
@@ -123,15 +125,15 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         {
             var table = new TableContent(Strings.Types, Strings.Name);
             table.SortBy = Strings.Name;
-            table.ColDefinitions.Add(new TableContent.Col(Strings.Types, Strings.DownloadCSV));
-            table.ColDefinitions.Add(new TableContent.Col(Strings.Name, Strings.Name));
-            table.ColDefinitions.Add(new TableContent.Col(Strings.DisplayName, Strings.DisplayName));
-            table.ColDefinitions.Add(new TableContent.Col(Strings.Permission, Strings.Permission));
-            table.ColDefinitions.Add(new TableContent.Col(Strings.Info, Strings.Info));
+            table.ColDefinitions.Add(new ColDefinition(Strings.Types, Strings.DownloadCSV));
+            table.ColDefinitions.Add(new ColDefinition(Strings.Name, Strings.Name));
+            table.ColDefinitions.Add(new ColDefinition(Strings.DisplayName, Strings.DisplayName));
+            table.ColDefinitions.Add(new ColDefinition(Strings.Permission, Strings.Permission));
+            table.ColDefinitions.Add(new ColDefinition(Strings.Info, Strings.Info));
 
-            var products = GenerateQueryableTable(apiCatagory, 0);
+            var products = GenerateTableRows(apiCatagory, 0);
             table.Rows = products.Values.ToList<object>();
-            page.Add(table);
+            page.AddContent(table);
         }
     }
 }

@@ -22,29 +22,29 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
       Dictionary<Type, QueryableTypeRow> result = new Dictionary<Type, QueryableTypeRow>();
       // Query and Delete use Add, so a type listed under both, or twice under one, throws
       // ArgumentException on the duplicate key.
-      foreach (ApiCategories.ApiCategoryMember j in ApiCategories.GetApiMetaRows(apiCatagory, ApiCategories.AccessOperation.Query).OrderBy(p => p.Method.Name))
-        if (j.ApiVersion.IsBetweenInc(1, apiV) || apiV == 0)
-          result.Add(j.Method, new QueryableTypeRow(j.Method, String.Format(ResourceStrings.Get(240671), j.ApiVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Method, "Description")));
-      foreach (ApiCategories.ApiCategoryMember j in ApiCategories.GetApiMetaRows(apiCatagory, ApiCategories.AccessOperation.Delete).OrderBy(p => p.Method.Name))
-        if (j.ApiVersion.IsBetweenInc(1, apiV) || apiV == 0)
-          result.Add(j.Method, new QueryableTypeRow(j.Method, String.Format(ResourceStrings.Get(240698), j.ApiVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Method, "Description")));
-      foreach (ApiCategories.ApiCategoryMember j in ApiCategories.GetApiMetaRows(apiCatagory, ApiCategories.AccessOperation.Patch).OrderBy(p => p.Method.Name))
+      foreach (ApiCategories.PermissionEntry j in ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Get).OrderBy(p => p.Type.Name))
+        if (j.ProtocolVersion.IsBetweenInc(1, apiV) || apiV == 0)
+          result.Add(j.Type, new QueryableTypeRow(j.Type, String.Format(ResourceStrings.Get(240671), j.ProtocolVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Type, "Description")));
+      foreach (ApiCategories.PermissionEntry j in ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Delete).OrderBy(p => p.Type.Name))
+        if (j.ProtocolVersion.IsBetweenInc(1, apiV) || apiV == 0)
+          result.Add(j.Type, new QueryableTypeRow(j.Type, String.Format(ResourceStrings.Get(240698), j.ProtocolVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Type, "Description")));
+      foreach (ApiCategories.PermissionEntry j in ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Put).OrderBy(p => p.Type.Name))
       {
         // An existing row gets the Patch text appended whatever its version, because the apiV
         // filter applies only when a new row is created.
-        if (result.TryGetValue(j.Method, out QueryableTypeRow r))
-          r.Permission += String.Format(ResourceStrings.Get(240741), j.ApiVersion);
-        else if (j.ApiVersion.IsBetweenInc(1, apiV) || apiV == 0)
-          result.Add(j.Method, new QueryableTypeRow(j.Method, String.Format(ResourceStrings.Get(240774), j.ApiVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Method, "Description")));
+        if (result.TryGetValue(j.Type, out QueryableTypeRow r))
+          r.Permission += String.Format(ResourceStrings.Get(240741), j.ProtocolVersion);
+        else if (j.ProtocolVersion.IsBetweenInc(1, apiV) || apiV == 0)
+          result.Add(j.Type, new QueryableTypeRow(j.Type, String.Format(ResourceStrings.Get(240774), j.ProtocolVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Type, "Description")));
       }
       // Post runs after Patch, so a row's permission text lists Query/Delete, then Patch, then
       // Post.
-      foreach (ApiCategories.ApiCategoryMember j in ApiCategories.GetApiMetaRows(apiCatagory, ApiCategories.AccessOperation.Post).OrderBy(p => p.Method.Name))
+      foreach (ApiCategories.PermissionEntry j in ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Post).OrderBy(p => p.Type.Name))
       {
-        if (result.TryGetValue(j.Method, out QueryableTypeRow r))
-          r.Permission += String.Format(ResourceStrings.Get(240803), j.ApiVersion);
-        else if (j.ApiVersion.IsBetweenInc(1, apiV) || apiV == 0)
-          result.Add(j.Method, new QueryableTypeRow(j.Method, String.Format(ResourceStrings.Get(240838), j.ApiVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Method, "Description")));
+        if (result.TryGetValue(j.Type, out QueryableTypeRow r))
+          r.Permission += String.Format(ResourceStrings.Get(240803), j.ProtocolVersion);
+        else if (j.ProtocolVersion.IsBetweenInc(1, apiV) || apiV == 0)
+          result.Add(j.Type, new QueryableTypeRow(j.Type, String.Format(ResourceStrings.Get(240838), j.ProtocolVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Type, "Description")));
       }
 
       return result;
