@@ -137,9 +137,11 @@ namespace DevExpress.Utils
 
     /// <summary>An indexed list of images with names, like an ImageList.</summary>
     [ToolboxItem(false)]
-    public class ImageCollection : Component, IList<Image>
+    public class ImageCollection : Component, IList<Image>, ISupportInitialize
     {
         public ImageCollection() { Images = new Images(this); }
+        public void BeginInit() { }
+        public void EndInit() { }
         public ImageCollection(IContainer container) : this() { container?.Add(this); }
         public Images Images { get; }
         public Size ImageSize { get; set; } = new Size(16, 16);
