@@ -25,12 +25,12 @@ namespace Singletons
             {
                 state = new AuxState();
             }
-            number = auxiliary.Number;
-            designator = auxiliary.Designator;
+            number = auxiliary.ID;
+            designator = auxiliary.Address;
             // state and bool_state hold the same converted value; neither is reduced to 0 or 1
             // here.
-            this.state = Convert.ToInt32(state.State);
-            bool_state = Convert.ToInt32(state.State);
+            this.state = Convert.ToInt32(state.IsOn);
+            bool_state = Convert.ToInt32(state.IsOn);
         }
 
         /// <summary>

@@ -34,17 +34,17 @@ namespace Singletons
                         if (doorId.Equals(siteId))
                         {
                             // The door refers to this site, so detach it from the module.
-                            lanModuleBaseAssociated.SetDoorBase(i, null);
+                            lanModuleBaseAssociated.SetDoor(i, null);
 
                             // Take the readers off the detached door.
                             foreach (Reader reader in lanModuleBaseAssociated.Readers)
                             {
-                                ReaderLock readerLock = ToReaderLock(reader.Location);
+                                ReaderLock readerLock = GetLockFromReaderLocation(reader.Location);
                                 // Lock values are one-based and door indexes zero-based, so lock 1
                                 // belongs to door 0. None is skipped so it never matches a door.
                                 if (readerLock != ReaderLock.None && (int)readerLock - 1 == i)
                                 {
-                                    reader.Location = ReaderLocations.NoReader;
+                                    reader.Location = ReaderLocations.None;
                                 }
                             }
                         }

@@ -3,7 +3,7 @@ using IXLAVO.ORM;
 namespace Singletons
 {
     // The server's own session for the floor sync (LiftFloorSync.Run): the database manager's session.
-    internal static class SessionFactory
+    internal static partial class SessionFactory
     {
         internal static ISession GetNewAuthenticatedSession(DatabaseManager databaseManager) => databaseManager.GetSession();
     }
