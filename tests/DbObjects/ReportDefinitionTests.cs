@@ -17,5 +17,19 @@ namespace Security.Tests
             // Without a configuration there is nothing to hand on.
             Assert.Empty(new ReportDefinition().GetGlobalParameters());
         }
+
+        [Fact]
+        public void ChoosingAReportTypeStartsAConfigurationOfThatTypeAndKeepsItWhenChosenAgain()
+        {
+            // The report definition editor sets ReportType from its type combo.
+            var definition = new ReportDefinition();
+
+            definition.ReportType = ReportTypes.Muster;
+            var configuration = Assert.IsType<MusterReportConfiguration>(definition.Configuration);
+            Assert.Equal(ReportTypes.Muster, definition.ReportType);
+
+            definition.ReportType = ReportTypes.Muster;
+            Assert.Same(configuration, definition.Configuration);
+        }
     }
 }
