@@ -170,6 +170,8 @@ namespace IXLAVO.Integriti.DbObjects
         ServerStartupError = ServerServiceExceptionStartingApp,
         DatabaseConnectionLost = DatabaseDisconnectedReviewDatabase,
         ReportGenerationError = ReportExceptionRunningReport,
+        // the server restarting itself after its database connection was lost (020's HealthWatcher)
+        ServerRestarting = DatabaseSevereError,
 
         // names the controller server (015) reports under
         LE_ERROR_INVALID_PACKET = WellevioTCPSocketReaderInvalidPacketHeader,

@@ -23,7 +23,7 @@ namespace Singletons
             // Loading before subscribing means message handlers always start from a populated
             // definition list and maps.
             LoadRefreshDefinitions();
-            this.Source.MessageTransport.MessageReceived += MessageReceived;
+            this.Source.MessagingServices.MessageReceived += MessageReceived;
         }
 
         private void LoadRefreshDefinitions()
@@ -41,18 +41,18 @@ namespace Singletons
                 {
                     // An alert is indexed under each non-null affected entity, plus its own
                     // entity, sector and result when set.
-                    var values = alert.AfectedEntities.Where(o => o.StateAfectedEntity != null).Select(o => new TypedIdentifier(o.StateAfectedEntity)).ToList();
+                    var values = alert.AffectedEntities.Where(o => o.Entity != null).Select(o => new TypedIdentifier(o.Entity)).ToList();
 
-                    if (alert.StateAfectedEntity != null)
-                        values.Add(new TypedIdentifier(alert.StateAfectedEntity));
+                    if (alert.IntegratedDevice != null)
+                        values.Add(new TypedIdentifier(alert.IntegratedDevice));
 
-                    if (alert.Sector != null)
-                        values.Add(new TypedIdentifier(alert.Sector));
+                    if (alert.CustomItem != null)
+                        values.Add(new TypedIdentifier(alert.CustomItem));
 
-                    if (alert.Result != null)
-                        values.Add(new TypedIdentifier(alert.Result));
+                    if (alert.RTLSAsset != null)
+                        values.Add(new TypedIdentifier(alert.RTLSAsset));
 
-                    MapNewAlert(alert.AlertGuid, values);
+                    MapNewAlert(alert.ID, values);
                 }
             }
         }
@@ -97,7 +97,7 @@ namespace Singletons
 
         private void AlertUpdated(AlertUpdatedMessage updatedMessage)
         {
-            if (alertToDefinitionMap.TryGetValue(updatedMessage.ID, out var prev))
+            if (alertToDefinitionMap.TryGetValue(updatedMessage.AlertID, out var prev))
             {
                 foreach (var item in prev)
                 {
@@ -106,21 +106,21 @@ namespace Singletons
                         // An alert leaves an entity's list only when it is cleared or no longer
                         // names that entity; entities it still names keep it and are not added
                         // twice below.
-                        if (updatedMessage.State == Alert.AlertStates.Cleared || !updatedMessage.TypedIdentifiers.Contains(item))
-                            existingAlerts.Remove(updatedMessage.ID);
+                        if (updatedMessage.AlertState == Alert.AlertStates.Cleared || !updatedMessage.AffectedEntityIDs.Contains(item))
+                            existingAlerts.Remove(updatedMessage.AlertID);
                     }
                 }
             }
 
             // Entity lists were pruned above, so a cleared alert only needs dropping from the
             // alert map.
-            if (updatedMessage.State == Alert.AlertStates.Cleared) // no further processing required
+            if (updatedMessage.AlertState == Alert.AlertStates.Cleared) // no further processing required
             {
-                alertToDefinitionMap.Remove(updatedMessage.ID);
+                alertToDefinitionMap.Remove(updatedMessage.AlertID);
                 return;
             }
 
-            MapNewAlert(updatedMessage.ID, updatedMessage.TypedIdentifiers);
+            MapNewAlert(updatedMessage.AlertID, updatedMessage.AffectedEntityIDs);
         }
 
         private void MapNewAlert(Guid foundID, List<TypedIdentifier> toProcess)
@@ -182,7 +182,7 @@ namespace Singletons
         protected override void DisposeManaged()
         {
             // Unsubscribing stops the transport from calling into this instance after disposal.
-            this.Source.MessageTransport.MessageReceived -= MessageReceived;
+            this.Source.MessagingServices.MessageReceived -= MessageReceived;
             base.DisposeManaged();
         }
     }

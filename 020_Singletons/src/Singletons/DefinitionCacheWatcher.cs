@@ -22,7 +22,7 @@ namespace Singletons
         {
             // The handler is attached before the initial load, so a change arriving during the
             // load still triggers a reload.
-            serverConnection.LocalMessageBus.MessageReceived += LocalMessageBus_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived += LocalMessageBus_MessageReceived;
             registeredHandlers = true;
             // there may have been installed new ScriptItemDef configuration items
             // into the db, without us being informed.
@@ -37,7 +37,7 @@ namespace Singletons
             {
                 return;
             }
-            serverConnection.LocalMessageBus.MessageReceived -= LocalMessageBus_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived -= LocalMessageBus_MessageReceived;
             registeredHandlers = false;
         }
 
@@ -61,24 +61,24 @@ namespace Singletons
         }
         private void CacheCustomItemDefinitions()
         {
-            using (var session = serverConnection.GetSessionAndBeginTransaction())
+            using (var session = serverConnection.GetSession())
             {
-                CustomItemRegister.CachedCustomItemDefinitions = session.CreateQuery<CustomItemDefinition>().ToList();
+                DBObjectTypeInfo.UpdateCustomItemDefs(session.CreateQuery<CustomItemDefinition>().ToList());
             }
         }
         private void CacheCustomFieldDefinitions()
         {
-            using (var session = serverConnection.GetSessionAndBeginTransaction())
+            using (var session = serverConnection.GetSession())
             {
                 var customFieldDefs = session.CreateQuery<CustomFieldDefinition>().ToList();
                 // Only definitions not yet registered are logged as added; the cache is still
                 // replaced with the full list.
-                var filtered = customFieldDefs.Where(x => CustomFieldRegister.IsUnregistered(x.ID));
+                var filtered = customFieldDefs.Where(x => !DBObjectTypeInfo.CustomFieldIdMap.ContainsKey(x.ID));
                 foreach (var added in filtered)
                 {
-                    Log.Write(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_CustomFieldAdded, added.DisplayName);
+                    Log.Write(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_CustomFieldAdded, added.Name);
                 }
-                CustomFieldRegister.CachedCustomFieldDefinitions = customFieldDefs;
+                DBObjectTypeInfo.UpdateCustomFields(customFieldDefs);
 
             }
         }

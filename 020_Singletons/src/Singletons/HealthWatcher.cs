@@ -81,9 +81,9 @@ namespace Singletons
         {
             try
             {
-                if (!this.serverConnection.CurrentProvider.IsConnectionValid())
+                if (!this.serverConnection.CurrentProvider.HasPendingReviews())
                 {
-                    this.serverConnection.CurrentProvider.CloseConnection();
+                    this.serverConnection.CurrentProvider.BeginRefresh();
                     Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(5536));
                     HealthMonitorService.Instance.HandleHealthEvent(HealthMonitorLogEventTypes.DatabaseConnectionLost);
                     return true;
@@ -104,7 +104,7 @@ namespace Singletons
                 if (DateTime.Now < nextRefresh)
                     return;
 
-                this.serverConnection.CurrentProvider.RefreshConnection();
+                this.serverConnection.CurrentProvider.CompleteRefresh();
 
                 // A refresh at 10:00:00 makes the next one due at 10:02:00.
                 nextRefresh = DateTime.Now + TimeSpan.FromMinutes(2);

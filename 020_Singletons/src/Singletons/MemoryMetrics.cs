@@ -4,7 +4,7 @@ using System.Diagnostics;
 
 namespace Singletons
 {
-    public static class MemoryMetrics
+    public static partial class MemoryMetrics
     {
         private static PerformanceCounter processorTimeCounter;
 
