@@ -43,18 +43,18 @@ namespace Singletons
             PermissionRule rule;
 
             // Pairs with no entity cannot match anything and are dropped up front.
-            var workingPermissions = permissionContainer.GetPermissions().Where(p => p.Entity != null);
+            var workingPermissions = permissionContainer.PermissionRows.Where(p => p.What != null);
 
             foreach (PermissionQPair item in workingPermissions)
             {
-                if (item.Entity.ID == searchEntity.ID)
+                if (item.What.ID == searchEntity.ID)
                 {
                     if (MatchesAction(item, action))
                     {
                         // Pairs whose qualifier the limiter rejects are ignored entirely, so a
                         // rejected deny does not block. A matching deny returns at once, whatever
                         // was granted before it.
-                        if (!limiter.IsAllowed(item.Qualifier, item.QualifierNegated)) { continue; }
+                        if (!limiter.IsAllowed(item.When, item.Invert)) { continue; }
 
                         if (item.Deny)
                         {
@@ -67,13 +67,13 @@ namespace Singletons
 
                 // A list grants or denies by item type, so every entity of the list's item type
                 // matches, not only the listed members.
-                if (item.Entity is IListEntity)
+                if (item.What is IListEntity)
                 {
-                    if ((item.Entity as IListEntity).ItemType.IsInstanceOfType(searchEntity))
+                    if ((item.What as IListEntity).ItemType.IsInstanceOfType(searchEntity))
                     {
                         if (MatchesAction(item, action))
                         {
-                            if (limiter.IsAllowed(item.Qualifier, item.QualifierNegated))
+                            if (limiter.IsAllowed(item.When, item.Invert))
                             {
                                 if (item.Deny)
                                 {
@@ -84,16 +84,16 @@ namespace Singletons
                         }
                     }
                 }
-                else if (item.Entity is PermissionGroup)
+                else if (item.What is PermissionGroup)
                 {
-                    if (!limiter.IsAllowed(item.Qualifier, item.QualifierNegated)) { continue; }
+                    if (!limiter.IsAllowed(item.When, item.Invert)) { continue; }
 
                     var group_rules = new List<PermissionRule>();
 
                     // Looks up the rules computed by LoadPermissions for the nested group itself.
                     // That means EntriesByKey must already be filled for the group's ID, or group
                     // grants contribute nothing here.
-                    if (EntriesByKey.TryGetValue(Tuple.Create(item.Entity.ID, new EntityActionKey(searchEntity, action)), out rule))
+                    if (EntriesByKey.TryGetValue(Tuple.Create(item.What.ID, new EntityActionKey(searchEntity, action)), out rule))
                     {
                         group_rules.Add(rule);
                     }
@@ -102,11 +102,11 @@ namespace Singletons
                     // Likewise, reading an area is allowed by an Arm or Disarm rule.
                     if (action == PermissionAction.Read && searchEntity is Door)
                     {
-                        if (EntriesByKey.TryGetValue(Tuple.Create(item.Entity.ID, new EntityActionKey(searchEntity, PermissionAction.Entry)), out rule))
+                        if (EntriesByKey.TryGetValue(Tuple.Create(item.What.ID, new EntityActionKey(searchEntity, PermissionAction.Entry)), out rule))
                         {
                             group_rules.Add(rule);
                         }
-                        if (EntriesByKey.TryGetValue(Tuple.Create(item.Entity.ID, new EntityActionKey(searchEntity, PermissionAction.Exit)), out rule))
+                        if (EntriesByKey.TryGetValue(Tuple.Create(item.What.ID, new EntityActionKey(searchEntity, PermissionAction.Exit)), out rule))
                         {
                             group_rules.Add(rule);
                         }
@@ -114,11 +114,11 @@ namespace Singletons
 
                     if (action == PermissionAction.Read && searchEntity is Area)
                     {
-                        if (EntriesByKey.TryGetValue(Tuple.Create(item.Entity.ID, new EntityActionKey(searchEntity, PermissionAction.Arm)), out rule))
+                        if (EntriesByKey.TryGetValue(Tuple.Create(item.What.ID, new EntityActionKey(searchEntity, PermissionAction.Arm)), out rule))
                         {
                             group_rules.Add(rule);
                         }
-                        if (EntriesByKey.TryGetValue(Tuple.Create(item.Entity.ID, new EntityActionKey(searchEntity, PermissionAction.Disarm)), out rule))
+                        if (EntriesByKey.TryGetValue(Tuple.Create(item.What.ID, new EntityActionKey(searchEntity, PermissionAction.DisArm)), out rule))
                         {
                             group_rules.Add(rule);
                         }
@@ -129,11 +129,11 @@ namespace Singletons
                         // Denies are checked before grants for each rule. A deny from any
                         // collected rule ends the search with false, even if an earlier item
                         // granted access.
-                        if (group_rule.Denied.HasAnyMatch(limiter))
+                        if (group_rule.DenyWhen.HasAnyMatch(limiter))
                         {
                             return false;
                         }
-                        if (group_rule.Granted.HasAnyMatch(limiter))
+                        if (group_rule.IfNotDeniedGrantWhen.HasAnyMatch(limiter))
                         {
                             has_permission = true;
                         }
@@ -149,13 +149,13 @@ namespace Singletons
             switch (action)
             {
                 case PermissionAction.Arm:
-                    return pair.ArmAccess;
-                case PermissionAction.Disarm:
-                    return pair.DisarmAccess;
+                    return pair.Arm;
+                case PermissionAction.DisArm:
+                    return pair.Disarm;
                 case PermissionAction.Entry:
-                    return pair.EntryAccess;
+                    return pair.DoorEntryPermitted;
                 case PermissionAction.Exit:
-                    return pair.ExitAccess;
+                    return pair.DoorExitPermitted;
                 case PermissionAction.Read:
                     return pair.ReadAccess;
                 // Actions without a flag of their own are treated as matching every pair.
@@ -184,7 +184,7 @@ namespace Singletons
                 // Each root starts its own path with its own ID. This means a group that lists
                 // itself is caught as a loop immediately.
                 HashSet<long> seen = new HashSet<long>();
-                seen.Add(searchUserGroup.ID);
+                seen.Add(searchUserGroup.EntityID);
 
                 ComputeReportFromEntity(searchUserGroup, searchUserGroup, seen, new List<QualEntity>(), ForMessage($"while processing Usergroup"));
             }
@@ -202,9 +202,9 @@ namespace Singletons
 
                 // User entries with only denies and no grants are dropped. Entries for groups are
                 // kept even when empty.
-                if (rule.Container is User)
+                if (rule.Who is User)
                 {
-                    if (rule.Granted.IsEmpty)
+                    if (rule.IfNotDeniedGrantWhen.IsEmpty)
                     {
                         empty_user_entries.Add(entry.Key);
                     }
@@ -224,17 +224,17 @@ namespace Singletons
             // appear in them.
             foreach (var report in EntriesByKey.Values)
             {
-                if (!EntityActionsById.TryGetValue(report.Container.ID, out ValueMap<EntityActionKey> by_action))
+                if (!EntityActionsById.TryGetValue(report.Who.EntityID, out ValueMap<EntityActionKey> by_action))
                 {
-                    EntityActionsById[report.Container.ID] = by_action = new ValueMap<EntityActionKey>();
+                    EntityActionsById[report.Who.EntityID] = by_action = new ValueMap<EntityActionKey>();
                 }
-                by_action.Put(report.Key, report);
+                by_action.Put(report.What, report);
 
-                if (!IdsByEntityAction.TryGetValue(report.Key, out ValueMap<long> by_id))
+                if (!IdsByEntityAction.TryGetValue(report.What, out ValueMap<long> by_id))
                 {
-                    IdsByEntityAction[report.Key] = by_id = new ValueMap<long>();
+                    IdsByEntityAction[report.What] = by_id = new ValueMap<long>();
                 }
-                by_id.Put(report.Container.ID, report);
+                by_id.Put(report.Who.EntityID, report);
             }
         }
 
@@ -247,24 +247,24 @@ namespace Singletons
             // the exit lookup. A door with both sides set is listed under both keys.
             foreach (var door in db.CreateQuery<Door>().ToList())
             {
-                if (door.Areas.InsideArea != null)
+                if (door.Areas.EntryArea != null)
                 {
-                    append_lookup(door.Areas.InsideArea, door, entry_door_lookup);
+                    append_lookup(door.Areas.EntryArea, door, entry_door_lookup);
                 }
 
-                if (door.Areas.OutsideArea != null)
+                if (door.Areas.ExitArea != null)
                 {
-                    append_lookup(door.Areas.OutsideArea, door, exit_door_lookup);
+                    append_lookup(door.Areas.ExitArea, door, exit_door_lookup);
                 }
 
-                if (door.Areas.InsideLocation != null)
+                if (door.Areas.SecondEntryArea != null)
                 {
-                    append_lookup(door.Areas.InsideLocation, door, entry_door_lookup);
+                    append_lookup(door.Areas.SecondEntryArea, door, entry_door_lookup);
                 }
 
-                if (door.Areas.OutsideLocation != null)
+                if (door.Areas.SecondExitArea != null)
                 {
-                    append_lookup(door.Areas.OutsideLocation, door, exit_door_lookup);
+                    append_lookup(door.Areas.SecondExitArea, door, exit_door_lookup);
                 }
             }
         }
@@ -280,40 +280,40 @@ namespace Singletons
 
         void ComputeReportFromEntity(IPermissionContainer rootContainer, IPermissionContainer container, HashSet<long> seen, List<QualEntity> parentQuals, string logHeader)
         {
-            var container_perms = container.GetPermissions();
+            var container_perms = container.PermissionRows;
 
             // Skips pairs with no entity, and pairs marked negated that carry no qualifier. Every
             // other pair is expanded.
-            foreach (var perm in container_perms.Where(p => p.Entity != null && (p.Qualifier != null || !p.QualifierNegated)))
+            foreach (var perm in container_perms.Where(p => p.What != null && (p.When != null || !p.Invert)))
             {
-                if (ExcludeNotInControllerPermissions && !perm.InController)
+                if (ExcludeNotInControllerPermissions && !perm.BelongsInControllers())
                 {
                     continue;
                 }
 
-                if (perm.Entity is PermissionGroup)
+                if (perm.What is PermissionGroup)
                 {
-                    var asPerm = perm.Entity as PermissionGroup;
+                    var asPerm = perm.What as PermissionGroup;
                     // The seen set holds only the current path from the root. A repeat here means
                     // a cycle, so the group is skipped rather than recursed into forever.
                     if (seen.Contains(asPerm.ID))
                     {
-                        Log.Write(LogLevel.Warning, "Detected permission group loop though {0} ({1}) {2}", asPerm.Name, asPerm.DisplayName, logHeader);
+                        Log.Write(LogLevel.Warning, "Detected permission group loop though {0} ({1}) {2}", asPerm.Name, asPerm.ToString(), logHeader);
                     }
                     else
                     {
                         seen.Add(asPerm.ID);
-                        parentQuals.Add(new QualEntity(perm.Qualifier, perm.QualifierNegated));
+                        parentQuals.Add(new QualEntity(perm.When, perm.Invert));
 
                         // Warns once the chain of containers reaches a fixed depth. For a group
                         // root that is the root plus three nested groups; for any other root it is
                         // the root plus four. Resolution continues past the warning.
                         if ((seen.Count == 4 && rootContainer is PermissionGroup) || (seen.Count == 5 && !(rootContainer is PermissionGroup)))
                         {
-                            Log.Write(LogLevel.Warning, "Detected permission group recursion around {0} ({1}) {2}", asPerm.Name, asPerm.DisplayName, logHeader);
+                            Log.Write(LogLevel.Warning, "Detected permission group recursion around {0} ({1}) {2}", asPerm.Name, asPerm.ToString(), logHeader);
                         }
 
-                        ComputeReportFromEntity(rootContainer, asPerm, seen, parentQuals, string.Format("{0} -> {1}", logHeader, asPerm.DisplayName));
+                        ComputeReportFromEntity(rootContainer, asPerm, seen, parentQuals, string.Format("{0} -> {1}", logHeader, asPerm.ToString()));
 
                         // Pops the qualifier and the seen entry pushed above, so sibling groups
                         // start from the same parent chain. A group reached twice through
@@ -325,16 +325,16 @@ namespace Singletons
                 }
                 else
                 {
-                    if (perm.Entity is IListEntity)
+                    if (perm.What is IListEntity)
                     {
-                        var as_list = perm.Entity as IListEntity;
+                        var as_list = perm.What as IListEntity;
                         if (typeof(Entity).IsAssignableFrom(as_list.ItemType))
                         {
                             foreach (var searchEntity in as_list.Items.OfType<Entity>())
                             {
                                 // Each member of an entity list is recorded as if granted
                                 // directly, with the list's name appended to the log path.
-                                handlePermissionPair(rootContainer, searchEntity, parentQuals, perm, string.Format("{0} -> {1}", logHeader, perm.Entity.DisplayName));
+                                handlePermissionPair(rootContainer, searchEntity, parentQuals, perm, string.Format("{0} -> {1}", logHeader, perm.What.ToString()));
                             }
                             // Skips the direct record of the list entity itself once its members
                             // have been expanded. Lists whose item type is not an Entity fall
@@ -343,7 +343,7 @@ namespace Singletons
                         }
                     }
 
-                    handlePermissionPair(rootContainer, perm.Entity, parentQuals, perm, logHeader);
+                    handlePermissionPair(rootContainer, perm.What, parentQuals, perm, logHeader);
                 }
             }
         }
@@ -354,21 +354,21 @@ namespace Singletons
             // list is otherwise mutated as recursion unwinds.
             var qual_list = new List<QualEntity>();
             qual_list.AddRange(parentQuals);
-            qual_list.Add(new QualEntity(perm.Qualifier, perm.QualifierNegated));
+            qual_list.Add(new QualEntity(perm.When, perm.Invert));
 
             bool deny = perm.Deny;
 
             if (entity is Door)
             {
-                if (perm.EntryAccess)
+                if (perm.DoorEntryPermitted)
                 {
                     record_permission(deny, logHeader, rootContainer, entity, qual_list, PermissionAction.Entry);
                 }
-                if (perm.ExitAccess)
+                if (perm.DoorExitPermitted)
                 {
                     record_permission(deny, logHeader, rootContainer, entity, qual_list, PermissionAction.Exit);
                 }
-                if (perm.ExitAccess)
+                if (perm.DoorExitPermitted)
                 {
                     record_permission(deny, logHeader, rootContainer, entity, qual_list, PermissionAction.Exit);
                 }
@@ -378,17 +378,17 @@ namespace Singletons
 
             if (entity is Area)
             {
-                if (perm.ArmAccess)
+                if (perm.Arm)
                 {
                     record_permission(deny, logHeader, rootContainer, entity, qual_list, PermissionAction.Arm);
                 }
-                if (perm.DisarmAccess)
+                if (perm.Disarm)
                 {
-                    record_permission(deny, logHeader, rootContainer, entity, qual_list, PermissionAction.Disarm);
+                    record_permission(deny, logHeader, rootContainer, entity, qual_list, PermissionAction.DisArm);
                 }
                 // Doors are expanded from an area only when the pair asks for it. A location
                 // always expands to its doors, and still gets its own Read rule below.
-                if (perm.IncludeDoors)
+                if (perm.IncludesDoors)
                 {
                     if (entry_door_lookup.ContainsKey(entity.ID))
                     {
@@ -436,14 +436,14 @@ namespace Singletons
             var action_key = new EntityActionKey(entity, action);
             // Rules are keyed by the root container, not by the nested group they came from.
             // Grants inherited through groups therefore merge into the root's rule.
-            var entry_key = Tuple.Create(rootContainer.ID, action_key);
+            var entry_key = Tuple.Create(rootContainer.EntityID, action_key);
 
             if (!EntriesByKey.TryGetValue(entry_key, out PermissionRule rule))
             {
                 rule = new PermissionRule
                 {
-                    Container = rootContainer,
-                    Key = action_key
+                    Who = rootContainer,
+                    What = action_key
                 };
                 EntriesByKey.Add(entry_key, rule);
             }
@@ -451,7 +451,7 @@ namespace Singletons
             // Grants and denies for the same key accumulate in separate summaries. Each added
             // entry keeps its qualifier chain, and the path name is stored alongside it for
             // logging.
-            var summary = deny ? rule.Denied : rule.Granted;
+            var summary = deny ? rule.DenyWhen : rule.IfNotDeniedGrantWhen;
             summary.AddEntry(new QualEntityList(qualList));
             summary.Names.Add(logHeader);
         }

@@ -44,21 +44,21 @@ namespace Singletons
             if (dbObject == null)
                 return;
 
-            ORMTypeInfo ormType = ORMTypeInfo.GetOrLoad(dbObject.GetType());
+            ORMTypeInfo ormType = ORMTypeInfo.Get(dbObject.GetType());
 
             // Macro and map contents are parsed before the properties are walked, so their
             // references come first in the list. For these the parent is the macro or map itself,
             // not the root.
             AddGeneratorSpecificProperties(xRefs, dbObject, currentProperty);
 
-            foreach(var property in ormType.PropertyInfoCollection)
+            foreach(var property in ormType.Properties)
             {
                 string fullPath = GetFullPath(currentProperty, property.PropertyName);
 
                 // Value properties are owned and walked recursively. Other properties are
                 // references and are only recorded, never followed, so a reference loop cannot
                 // recurse forever.
-                if(property.IsValue)
+                if(property.IsComposition)
                 {
                     RecurseIntoProperty(xRefs, dbObject, fullPath, property);
                     continue;
@@ -69,16 +69,16 @@ namespace Singletons
                 // only record of where it was found.
                 DBObject parent = initialObject;
 
-                switch(property.Mapped)
+                switch(property.CollectionType)
                 {
                     case CollectionType.None:
-                        var referencedObject = property.Value(dbObject) as DBObject;
+                        var referencedObject = property.GetValue(dbObject) as DBObject;
                         if (referencedObject != null)
                             CheckAddXRef(xRefs, parent, referencedObject, fullPath);
                         break;
 
                     case CollectionType.List:
-                        var collectionobjects = property.Value(dbObject) as System.Collections.IList;
+                        var collectionobjects = property.GetValue(dbObject) as System.Collections.IList;
                         if (collectionobjects == null) continue;
                         foreach (DBObject o in collectionobjects)
                         {
@@ -92,14 +92,14 @@ namespace Singletons
 
         private void RecurseIntoProperty(List<XRef> xRefs, DBObject dbObject, string currentProperty, ORMPropertyInfo property)
         {
-            switch(property.Mapped)
+            switch(property.CollectionType)
             {
                 case CollectionType.None:
-                    RecursiveDependencyMethod(xRefs, property.Value(dbObject) as DBObject, currentProperty);
+                    RecursiveDependencyMethod(xRefs, property.GetValue(dbObject) as DBObject, currentProperty);
                     break;
 
                 case CollectionType.List:
-                    var collectionobjects = property.Value(dbObject) as System.Collections.IList;
+                    var collectionobjects = property.GetValue(dbObject) as System.Collections.IList;
                     if (collectionobjects == null) return;
                     foreach (DBObject o in collectionobjects)
                     {
@@ -114,7 +114,7 @@ namespace Singletons
             if (type == null) 
                 return false;
 
-            if (type.IsAssignableTo(typeof(BaseLuaGeneratorCollectedDbObjectCollection)))
+            if (typeof(BaseLuaGeneratorCollectedDbObjectCollection).IsAssignableFrom(type))
                 return true;
 
             if (type == typeof(SchematicMap))
@@ -143,11 +143,11 @@ namespace Singletons
             XRef xRef = new XRef(parent, fromPath, fullPath);
 
             // A surrogate identity is unwrapped so the reference carries the underlying key value.
-            if (xRef.SourceObjectID is SurrogateIdentity)
-                xRef.SourceObjectID = ((SurrogateIdentity)xRef.SourceObjectID).Value;
+            if (xRef.IdFrom is SurrogateIdentity)
+                xRef.IdFrom = ((SurrogateIdentity)xRef.IdFrom).ID;
 
-            if (xRef.TargetObjectID is SurrogateIdentity)
-                xRef.TargetObjectID = ((SurrogateIdentity)xRef.TargetObjectID).Value;
+            if (xRef.IdTo is SurrogateIdentity)
+                xRef.IdTo = ((SurrogateIdentity)xRef.IdTo).ID;
 
             xRefs.Add(xRef);
         }
@@ -185,7 +185,7 @@ namespace Singletons
         {
             try
             {
-                string validLinksAndMiniContacts = (singleObject?.MapDatum?.MapData);
+                string validLinksAndMiniContacts = (singleObject?.MapData?.MapDataXML);
                 if (string.IsNullOrWhiteSpace(validLinksAndMiniContacts))
                     return;
 
@@ -226,7 +226,7 @@ namespace Singletons
 
                     // The string is converted with the converter for the runtime type of the
                     // default ID. This depends on a fresh instance already having a non-null ID.
-                    dbObject.ID = TypeDescriptor.GetConverter(dbObject.ID.GetType()).ConvertFromString(obj.ID);
+                    dbObject.SetIdentity(TypeDescriptor.GetConverter(dbObject.GetIdentity().GetType()).ConvertFromString(obj.ID));
                     CheckAddXRef(xRefs, singleObject, dbObject, currentProperty);
 
                 }
@@ -252,14 +252,14 @@ namespace Singletons
             }
             catch (Exception e)
             {
-                LogSender.Log(LogLevel.Error, e, $"ServerLogic.PushPersistedFieldsScript exception parsing schematic map");
+                Log.WriteException(LogLevel.Error, e, $"ServerLogic.PushPersistedFieldsScript exception parsing schematic map");
             }
         }
 
         private void ParseMacroText(List<XRef> xRefs, Macro singleObject, string currentProperty)
         {
-            var statements = singleObject.Statements();
-            foreach (MacroStatement statement in statements.Where(x => !string.IsNullOrEmpty(x.CommandOrFunctionOrExpression)))
+            var statements = singleObject.Statements;
+            foreach (MacroStatement statement in statements.Where(x => !string.IsNullOrEmpty(x.Expression)))
             {
                 try
                 {
@@ -268,7 +268,7 @@ namespace Singletons
                     // skipped silently and the rest are still scanned.
                     MacroExpressionParser expressionParser = new MacroExpressionParser((Controller)singleObject.Controller);
                     MacroRefFinder customWalker = new MacroRefFinder();
-                    object lastResult = expressionParser.Parse(statement.CommandOrFunctionOrExpression).Eval(customWalker);
+                    object lastResult = expressionParser.Parse(statement.Expression).Accept(customWalker);
 
                     // The finder collects the objects named during evaluation. Each one still
                     // passes the same self and type checks as the other references.
