@@ -196,8 +196,10 @@ namespace DevExpress.Utils
     }
 
     /// <summary>An indexed, named list of SVG images.</summary>
-    public class SvgImageCollection : Component, IEnumerable<SvgImage>
+    public class SvgImageCollection : Component, IEnumerable<SvgImage>, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         readonly List<KeyValuePair<string, SvgImage>> items = new List<KeyValuePair<string, SvgImage>>();
         public SvgImageCollection() { }
         public SvgImageCollection(IContainer container) : this() { container?.Add(this); }

@@ -556,7 +556,7 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A context menu of bar items.</summary>
-    public class PopupMenu : PopupControl
+    public class PopupMenu : PopupControl, ISupportInitialize
     {
         ContextMenuStrip strip;
         public PopupMenu() { LinksPersistInfo = new LinksInfo(ItemLinks); }
