@@ -88,8 +88,10 @@ namespace DevExpress.Utils
     public delegate void FlyoutPanelButtonClickEventHandler(object sender, FlyoutPanelButtonClickEventArgs e);
 
     /// <summary>A panel that pops up over its owner control (ShowPopup / HidePopup), with an optional button bar.</summary>
-    public class FlyoutPanel : XtraEditors.XtraUserControl
+    public class FlyoutPanel : XtraEditors.XtraUserControl, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         readonly FlowLayoutPanel buttonBar = new FlowLayoutPanel { Height = 30, FlowDirection = FlowDirection.RightToLeft, Visible = false };
         public FlyoutPanel() { Visible = false; Controls.Add(buttonBar); }
         public Control OwnerControl { get; set; }

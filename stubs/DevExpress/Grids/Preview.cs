@@ -10,8 +10,10 @@ namespace DevExpress.XtraPrinting.Preview
     public enum PrintPreviewRibbonPageGroupKind { Document, Print, PageSetup, Navigation, Zoom, Background, Export, Close }
 
     /// <summary>Ties the preview items to the print control whose document they act on.</summary>
-    public class PrintRibbonController : Component
+    public class PrintRibbonController : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public PrintRibbonController() { }
         public PrintRibbonController(IContainer container) { container?.Add(this); }
         public PrintControl PrintControl { get; set; }

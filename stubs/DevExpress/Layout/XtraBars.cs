@@ -528,8 +528,10 @@ namespace DevExpress.XtraBars
     }
 
     /// <summary>A panel of controls that pops up under a bar item.</summary>
-    public class PopupControlContainer : Panel
+    public class PopupControlContainer : Panel, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         ToolStripDropDown drop;
         public PopupControlContainer() { Visible = false; }
         public PopupControlContainer(IContainer container) : this() { container?.Add(this); }
