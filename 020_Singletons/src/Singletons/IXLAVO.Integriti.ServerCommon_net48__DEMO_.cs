@@ -183,7 +183,7 @@ namespace Singletons
     /// Script updater that takes its domain types from the assembly holding
     /// DomainAssemblyIdentifier and its database name from the driver configuration.
     /// </summary>
-    internal class DomainScriptUpdater : IXLAVO.SchemaManager.ScriptUpdater
+    internal partial class DomainScriptUpdater : IXLAVO.SchemaManager.ScriptUpdater
     {
         public DomainScriptUpdater(IXLAVO.ORM.Driver.DriverConfiguration driverConfig, string databaseName) : base(driverConfig, databaseName)
         {

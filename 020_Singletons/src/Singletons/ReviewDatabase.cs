@@ -51,14 +51,14 @@ namespace Singletons
                     bool first = true;
                     foreach (DDLColumn column in table.Columns)
                     {
-                        builder.AppendFormat(ResourceStrings.FromMilliseconds(35078), first ? ResourceStrings.FromMilliseconds(13032) : ResourceStrings.FromMilliseconds(10939), column.Name);
+                        builder.AppendFormat(ResourceStrings.FromMilliseconds(35078), first ? ResourceStrings.FromMilliseconds(13032) : ResourceStrings.FromMilliseconds(10939), column.ColumnName);
                         first = false;
                     }
                     builder.Append(ResourceStrings.FromMilliseconds(35227));
                     first = true;
                     foreach (DDLColumn column in table.Columns)
                     {
-                        builder.AppendFormat(ResourceStrings.FromMilliseconds(35254), first ? ResourceStrings.FromMilliseconds(13032) : ResourceStrings.FromMilliseconds(10939), column.Name);
+                        builder.AppendFormat(ResourceStrings.FromMilliseconds(35254), first ? ResourceStrings.FromMilliseconds(13032) : ResourceStrings.FromMilliseconds(10939), column.ColumnName);
                         first = false;
                     }
                     builder.Append(ResourceStrings.FromMilliseconds(35279));
@@ -115,12 +115,12 @@ namespace Singletons
                         {
                             review = new ReviewDB();
                             review.Name = databaseName;
-                            review.Status = ReviewDB.RegistrationStatus.UNREGISTERED;
-                            review.TimeoutSeconds = GetReviewTimeoutSeconds();
+                            review.Status = ReviewDB.RegistrationStatus.UnRegistered;
+                            review.Quota = GetReviewTimeoutSeconds();
                             session.Save(review);
-                            autoLog.Log(ResourceStrings.FromMilliseconds(35404), databaseName);
+                            autoLog.AppendToMessage(ResourceStrings.FromMilliseconds(35404), databaseName);
                         }
-                        else if (review.Status != ReviewDB.RegistrationStatus.UNREGISTERED)
+                        else if (review.Status != ReviewDB.RegistrationStatus.UnRegistered)
                         {
                             // Only archives with a quarter, either stored or assigned now, count
                             // as found. The others end up OFFLINE below.
@@ -156,16 +156,16 @@ namespace Singletons
                 // above.
                 foreach (ReviewDB review in registered)
                 {
-                    if (review.Status != ReviewDB.RegistrationStatus.UNREGISTERED && !review.IsInMainDatabase)
+                    if (review.Status != ReviewDB.RegistrationStatus.UnRegistered && !review.IsInMainDatabase)
                     {
                         if (found.Find(x => x.ID == review.ID) != null)
                         {
-                            review.Status = ReviewDB.RegistrationStatus.ACTIVE;
-                            review.Size = Context.Configuration.Driver.GetDatabaseSize(session, review.Name, review.TableName);
+                            review.Status = ReviewDB.RegistrationStatus.Registered;
+                            review.Size = Context.DriverConfiguration.Helper.GetTableRowCountEstimate(session, review.Name, review.TableName);
                         }
                         else
                         {
-                            review.Status = ReviewDB.RegistrationStatus.OFFLINE;
+                            review.Status = ReviewDB.RegistrationStatus.Disabled;
                         }
                         session.Save(review);
                     }
@@ -184,8 +184,8 @@ namespace Singletons
                 // reject the assignment, so FetchReviews never pairs an archive with the wrong
                 // period.
                 FiscalQuarter quarter = FiscalQuarter.ParseQuarter(review.Name, out number);
-                object first = CommandUtils.ExecuteScalar(session, string.Format(ResourceStrings.FromMilliseconds(35566), review.Name, review.TableName), Array.Empty<object>());
-                object last = CommandUtils.ExecuteScalar(session, string.Format(ResourceStrings.FromMilliseconds(35659), review.Name, review.TableName), Array.Empty<object>());
+                object first = session.ExecuteScalar(string.Format(ResourceStrings.FromMilliseconds(35566), review.Name, review.TableName), Array.Empty<object>());
+                object last = session.ExecuteScalar(string.Format(ResourceStrings.FromMilliseconds(35659), review.Name, review.TableName), Array.Empty<object>());
                 // An empty table returns DBNull, and an empty archive passes the date checks.
                 if (!(first is DBNull))
                 {
@@ -202,7 +202,7 @@ namespace Singletons
                     }
                 }
                 review.DumpsterID = quarter.ID;
-                review.ReviewNumber = number;
+                review.DumpsterIndex = number;
                 return true;
             }
             catch (Exception ex)
@@ -221,9 +221,9 @@ namespace Singletons
                     ReviewDB review = new ReviewDB
                     {
                         IsInMainDatabase = true,
-                        TimeoutSeconds = int.MaxValue,
-                        Name = Context.Configuration.Database,
-                        Status = ReviewDB.RegistrationStatus.ACTIVE
+                        Quota = int.MaxValue,
+                        Name = Context.DriverConfiguration.GetInitialCatalog(),
+                        Status = ReviewDB.RegistrationStatus.Registered
                     };
                     session.Save(review);
                 }
@@ -247,12 +247,12 @@ namespace Singletons
             List<ReviewContext> result = new List<ReviewContext>();
             using (ISession session = Context.GetSession())
             {
-                List<ReviewDB> reviews = session.CreateLinqQuery<ReviewDB>().Where(x => x.Status == ReviewDB.RegistrationStatus.ACTIVE).ToList();
+                List<ReviewDB> reviews = session.CreateLinqQuery<ReviewDB>().Where(x => x.Status == ReviewDB.RegistrationStatus.Registered).ToList();
                 // Keeps the main entry's name in step with the configured database if that was
                 // renamed.
                 foreach (ReviewDB review in reviews.Where(IsRenamedMainDatabase))
                 {
-                    review.Name = Context.Configuration.Database;
+                    review.Name = Context.DriverConfiguration.GetInitialCatalog();
                     session.Save(review);
                 }
 
@@ -279,8 +279,8 @@ namespace Singletons
                     {
                         continue;
                     }
-                    using (ISession reviewSession = Context.SessionFactory.CreateSession(ReviewDbExtensions.ResolveDriverConfiguration(review, Context)))
-                    using (IDataReader reader = CommandUtils.ExecuteReader(reviewSession, ResourceStrings.FromMilliseconds(36127), Array.Empty<object>()))
+                    using (ISession reviewSession = Context.ConnectionManager.GetSession(ReviewDbExtensions.ResolveDriverConfiguration(review, Context)))
+                    using (IDataReader reader = reviewSession.ExecuteReader(ResourceStrings.FromMilliseconds(36127), Array.Empty<object>()))
                     {
                         reader.Read();
                         // An empty archive yields nulls here and is left out of the result.
@@ -292,8 +292,8 @@ namespace Singletons
                         DateTime last = reader.GetDateTime(1);
                         if (refresh)
                         {
-                            review.StartDate = first;
-                            review.EndDate = last;
+                            review.EarliestRecord = first;
+                            review.LatestRecord = last;
                             session.Save(review);
                         }
                         // Skips the archive when the range ends before its first row, or when it
@@ -324,7 +324,7 @@ namespace Singletons
             using (ISession session = Context.GetSession())
             {
                 List<string> activeNames = session.CreateLinqQuery<ReviewDB>()
-                    .Where(x => !x.IsInMainDatabase && x.Status == ReviewDB.RegistrationStatus.ACTIVE)
+                    .Where(x => !x.IsInMainDatabase && x.Status == ReviewDB.RegistrationStatus.Registered)
                     .Select(x => x.Name)
                     .ToList();
                 // Only connections to active, non-main archives are checked.
@@ -386,7 +386,7 @@ namespace Singletons
         {
             // The main database is handled first. A null list returns before pruning, so cached
             // connections are kept.
-            DeleteDumpster(Context.Configuration.Database);
+            DeleteDumpster(Context.DriverConfiguration.GetInitialCatalog());
             if (reviews == null)
             {
                 return;
@@ -400,7 +400,7 @@ namespace Singletons
                 // Drops cached connections for archives not in the list, except the main
                 // database's.
                 List<string> staleNames = Connections.Keys.Except(reviews.Select(x => x.Name)).ToList();
-                staleNames.Remove(Context.Configuration.Database);
+                staleNames.Remove(Context.DriverConfiguration.GetInitialCatalog());
                 foreach (string staleName in staleNames)
                 {
                     Connections.Remove(staleName);
@@ -417,7 +417,7 @@ namespace Singletons
                 // connection. It stays cached for later calls.
                 if (!Connections.TryGetValue(name, out connection))
                 {
-                    DbConnection newConnection = Context.Configuration.ForDatabase(name).Driver.CreateConnection();
+                    DbConnection newConnection = Context.DriverConfiguration.GetDriverConfiguration(name).Helper.GetConnection();
                     newConnection.Open();
                     Connections.Add(name, newConnection);
                     connection = newConnection;
@@ -430,7 +430,7 @@ namespace Singletons
 
         private bool CreateDatabase(string name)
         {
-            using (DbConnection connection = Context.Configuration.Driver.CreateConnection())
+            using (DbConnection connection = Context.DriverConfiguration.Helper.GetConnection())
             {
                 connection.Open();
                 using (DbCommand command = connection.CreateCommand())
@@ -482,7 +482,7 @@ namespace Singletons
 
         private string FindFreeDatabaseName(string prefix, ref int number, NameSuffixFactory nameFactory)
         {
-            List<string> existingNames = Context.Configuration.Driver.ListDatabases(prefix);
+            List<string> existingNames = Context.DriverConfiguration.Helper.GetDatabaseList(prefix + "%");
             string result = "";
             int candidate = number;
             // Allows 11 candidates, counting up from number. For example, with number 3 and
@@ -510,7 +510,7 @@ namespace Singletons
             List<ReviewDB> existing = session.CreateLinqQuery<ReviewDB>().Where(x => x.DumpsterID == dumpster.ID).ToList();
             // The next number is one past the highest already used for this quarter, or 0 for its
             // first archive.
-            int number = existing.Any() ? existing.Select(x => x.ReviewNumber).Max() + 1 : 0;
+            int number = existing.Any() ? existing.Select(x => x.DumpsterIndex).Max() + 1 : 0;
             string name = FindFreeDatabaseName(dumpster.DisplayLabel, ref number, new NameSuffixFactory(dumpster.FormatLabelPart));
             // Raised when FindFreeDatabaseName found no free name in its attempts.
             if (string.IsNullOrEmpty(name))
@@ -519,14 +519,14 @@ namespace Singletons
             }
             if (CreateDatabase(name))
             {
-                RunDatabaseScripts(false, Context.Configuration.ForDatabase(name));
+                RunDatabaseScripts(false, Context.DriverConfiguration.GetDriverConfiguration(name));
             }
             ReviewDB review = new ReviewDB();
             review.Name = name;
-            review.TimeoutSeconds = GetReviewTimeoutSeconds();
-            review.Status = ReviewDB.RegistrationStatus.CREATING;
+            review.Quota = GetReviewTimeoutSeconds();
+            review.Status = ReviewDB.RegistrationStatus.RegistrationPending;
             review.DumpsterID = dumpster.ID;
-            review.ReviewNumber = number;
+            review.DumpsterIndex = number;
             session.Save(review);
             // Rereads settings so the new CREATING entry is matched to the database just created.
             ReadSettings(session);
@@ -535,7 +535,7 @@ namespace Singletons
 
         private void RunDatabaseScripts(bool isMainDatabase, DriverConfiguration configuration)
         {
-            using (DbConnection connection = configuration.Driver.CreateConnection())
+            using (DbConnection connection = configuration.Helper.GetConnection())
             {
                 // The two variables swap values between the main database and an archive.
                 Dictionary<string, string> variables = new Dictionary<string, string>
@@ -548,8 +548,8 @@ namespace Singletons
                 {
                     new DriverConfiguration.SqlScriptID(ResourceStrings.FromMilliseconds(37440), DriverConfiguration.ProvideType.Embedded)
                 };
-                List<string> scripts = configuration.Driver.GetScripts(scriptIds);
-                DomainScriptUpdater updater = new DomainScriptUpdater(configuration, Context.Configuration.Database);
+                List<string> scripts = configuration.Helper.GetUpdateScripts(scriptIds);
+                DomainScriptUpdater updater = new DomainScriptUpdater(configuration, Context.DriverConfiguration.GetInitialCatalog());
                 foreach (string script in scripts)
                 {
                     updater.Execute(script, connection, variables);
@@ -563,7 +563,7 @@ namespace Singletons
             {
                 // Marking entries CREATING makes Flush select them for upgrade, as long as they
                 // are listed as pending.
-                review.Status = ReviewDB.RegistrationStatus.CREATING;
+                review.Status = ReviewDB.RegistrationStatus.RegistrationPending;
                 session.Save(review);
             }
             Flush();
@@ -576,7 +576,7 @@ namespace Singletons
             {
                 // Entries are marked UNREGISTERED before their databases are dropped in
                 // CountSince, so ReadSettings no longer treats them as live archives.
-                review.Status = ReviewDB.RegistrationStatus.UNREGISTERED;
+                review.Status = ReviewDB.RegistrationStatus.UnRegistered;
                 session.Save(review);
             }
             ReadSettings(session);
@@ -592,9 +592,9 @@ namespace Singletons
                     HashSet<string> pendingNames = new HashSet<string>(ProviderExtensions.ToDialect(session).ListColumnNames(session, SyncState.Pending, false), StringComparer.InvariantCultureIgnoreCase);
                     List<ReviewDB.RegistrationStatus> statuses = new List<ReviewDB.RegistrationStatus>
                     {
-                        ReviewDB.RegistrationStatus.ACTIVE,
-                        ReviewDB.RegistrationStatus.CREATING,
-                        ReviewDB.RegistrationStatus.OFFLINE
+                        ReviewDB.RegistrationStatus.Registered,
+                        ReviewDB.RegistrationStatus.RegistrationPending,
+                        ReviewDB.RegistrationStatus.Disabled
                     };
                     reviews.AddRange(session.CreateLinqQuery<ReviewDB>()
                         .Where(x => statuses.Contains(x.Status))
@@ -609,7 +609,7 @@ namespace Singletons
                     reviews.Add(new ReviewDB
                     {
                         IsInMainDatabase = true,
-                        Name = Context.Configuration.Database
+                        Name = Context.DriverConfiguration.GetInitialCatalog()
                     });
                 }
                 // Archives are upgraded in parallel. UpgradeDatabase logs each failure, so one
@@ -633,8 +633,8 @@ namespace Singletons
                 {
                     ids = session.CreateQuery<Review>()
                         .Where(filter)
-                        .Take(1000)
-                        .SelectColumns(new string[] { ResourceStrings.FromMilliseconds(3385) })
+                        .Top(1000)
+                        .Project(new string[] { ResourceStrings.FromMilliseconds(3385) })
                         .OfType<Guid>()
                         .Distinct()
                         .ToList();
@@ -675,9 +675,9 @@ namespace Singletons
                     HashSet<string> activeNames = new HashSet<string>(ProviderExtensions.ToDialect(session).ListColumnNames(session, SyncState.Active, false), StringComparer.InvariantCultureIgnoreCase);
                     List<ReviewDB.RegistrationStatus> statuses = new List<ReviewDB.RegistrationStatus>
                     {
-                        ReviewDB.RegistrationStatus.ACTIVE,
-                        ReviewDB.RegistrationStatus.CREATING,
-                        ReviewDB.RegistrationStatus.OFFLINE
+                        ReviewDB.RegistrationStatus.Registered,
+                        ReviewDB.RegistrationStatus.RegistrationPending,
+                        ReviewDB.RegistrationStatus.Disabled
                     };
                     databases.AddRange(session.CreateLinqQuery<ReviewDB>()
                         .Where(x => statuses.Contains(x.Status))
@@ -692,7 +692,7 @@ namespace Singletons
                     databases.Add(new ReviewDB
                     {
                         IsInMainDatabase = true,
-                        Name = Context.Configuration.Database
+                        Name = Context.DriverConfiguration.GetInitialCatalog()
                     });
                 }
             }
@@ -705,12 +705,12 @@ namespace Singletons
             foreach (ReviewDB database in databases)
             {
                 // A failure in one archive is logged and the others are still processed.
-                using (ISession session = Context.SessionFactory.CreateSession(ReviewDbExtensions.ResolveDriverConfiguration(database, Context)))
+                using (ISession session = Context.ConnectionManager.GetSession(ReviewDbExtensions.ResolveDriverConfiguration(database, Context)))
                 {
                     try
                     {
                         string sql = string.Format(ResourceStrings.FromMilliseconds(37649), database.TableName);
-                        total += CommandUtils.ExecuteNonQuery(session, sql, new object[] { ids });
+                        total += session.ExecuteNonQuery(sql, new object[] { ids });
                     }
                     catch (Exception ex)
                     {
@@ -744,9 +744,9 @@ namespace Singletons
                     try
                     {
                         DriverConfiguration configuration = ReviewDbExtensions.ResolveDriverConfiguration(review, Context);
-                        if (configuration.Driver.CanDropDatabase)
+                        if (configuration.Helper.DoesDatabaseExist())
                         {
-                            configuration.Driver.DropDatabase(review.Name);
+                            configuration.Helper.DropDatabase(review.Name);
                         }
                         // The entry is deleted and counted only if the drop did not throw.
                         // Failures leave it registered as UNREGISTERED.
@@ -768,7 +768,7 @@ namespace Singletons
         {
             if (review.IsInMainDatabase)
             {
-                return review.Name != Context.Configuration.Database;
+                return review.Name != Context.DriverConfiguration.GetInitialCatalog();
             }
             return false;
         }

@@ -29,6 +29,16 @@ namespace Singletons
         }
 
         /// <summary>
+        /// Whether the current call is limited to the main database (ReviewDatabase leaves the
+        /// review archives out then). As with IsUnrestricted, the server code holds no caller
+        /// context that marks a call so, so none is.
+        /// </summary>
+        internal static bool IsRestricted()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// Whether this server runs a licensed (not a trial or unlicensed) product; the
         /// Skycommandship connection request reports it to the tunnel.
         /// </summary>
