@@ -24,6 +24,7 @@ using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Singletons;
 
 namespace App.Ribbons
 {
@@ -113,10 +114,10 @@ namespace App.Ribbons
             if (!m_isInstallerMode)
             {
                 m_serviceStatusMonitor.StatusChanged += serviceControllerBLL_ServiceStatusUpdated;
-                m_serviceStatusMonitor.AddService(".", "IntegritiApplicationServer", ServiceNames.ServiceStatus_Application, btnAppServerStatus);
-                m_serviceStatusMonitor.AddService(".", "IntegritiControllerServer", ServiceNames.ServiceStatus_Controller, btnControllerServerStatus);
-                m_serviceStatusMonitor.AddService(".", "IntegritiIntegrationServer32", ServiceNames.ServiceStatus_Integration32, btnCCTV32ServerStatus);
-                m_serviceStatusMonitor.AddService(".", "IntegritiIntegrationServer64", ServiceNames.ServiceStatus_Integration64, btnCCTV64ServerStatus);
+                m_serviceStatusMonitor.AddService(".", "IntegritiApplicationServer", ClientResources.ServiceStatus_Application, btnAppServerStatus);
+                m_serviceStatusMonitor.AddService(".", "IntegritiControllerServer", ClientResources.ServiceStatus_Controller, btnControllerServerStatus);
+                m_serviceStatusMonitor.AddService(".", "IntegritiIntegrationServer32", ClientResources.ServiceStatus_Integration32, btnCCTV32ServerStatus);
+                m_serviceStatusMonitor.AddService(".", "IntegritiIntegrationServer64", ClientResources.ServiceStatus_Integration64, btnCCTV64ServerStatus);
             }
 
             FormStateRestorer.Attach(this);

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Singletons;
 
 namespace App.Ribbons
 {
@@ -20,7 +21,7 @@ namespace App.Ribbons
         /// </summary>
         static object lockSingle = new object();
 
-        internal static void Setup(ISplashForm p)
+        internal static void Setup(IProgressReporter p)
         {
             lock (lockSingle)
             {
@@ -28,7 +29,7 @@ namespace App.Ribbons
                 if (singleRun != null)
                     return;
 
-                p.Update(IXLAVO.Util.ProgressEventArgs.ProgressStatus.Working, 1, 100, TS.Translate("Performing Preflight Checks"), null);
+                p.ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.Working, 1, 100, TS.Translate("Performing Preflight Checks"), null);
                 singleRun = new PresentationModule();
                 // Client operations are registered on the instance before PerformSetup runs, so
                 // the permission registry already knows this module while columns and actions are

@@ -8,6 +8,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Singletons;
 using IXLAVO.Integriti.SharedTypes.Exceptions;
 
 namespace App.Ribbons
@@ -55,9 +56,9 @@ namespace App.Ribbons
 
 			// A null result means the connection did not complete, so Main exits without showing
 			// the main window or running the shutdown steps below.
-			var sdkClientRpc = PermissionService.Current.StartStandAlone(delegate (ISplashForm speedProgressFrm)
+			var sdkClientRpc = PermissionService.Current.StartStandAlone(delegate (IProgressReporter speedProgressFrm)
 			{
-				speedProgressFrm.BeginSetProgress(TS.Translate("Starting Integriti System Designer"), 25, 100);
+				speedProgressFrm.ReportProgress(TS.Translate("Starting Integriti System Designer"), 25, 100);
 				PresentationModule.Initialise(speedProgressFrm);
 			});
 

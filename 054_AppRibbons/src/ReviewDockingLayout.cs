@@ -5,7 +5,7 @@ using DevExpress.XtraBars.Ribbon;
 using IXLAVO.Integriti.Client.UI.Docking;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.ORM;
 
 namespace App.Ribbons

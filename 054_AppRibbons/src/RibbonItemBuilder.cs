@@ -3,13 +3,13 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Permissions;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using static App.Ribbons.RibbonImages;
+using static App.Schematics.ImageResources;
 
 namespace App.Ribbons
 {
