@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using App.Schematics;
 using static App.Schematics.ImageResources;
 
 namespace App.Ribbons
@@ -22,19 +23,19 @@ namespace App.Ribbons
     {
         readonly MainForm mainForm;
         public RibbonItemBuilder(MainForm mainForm) => this.mainForm = mainForm;
-        protected override List<RibbonBuilderBase.RibbonItemDescriptor> BuildRibbonItems()
+        protected override List<RibbonBuilderBase.RibbonButtonSpec> GetExtraButtonSpecs()
         {
-            var d = base.BuildRibbonItems();
+            var d = base.GetExtraButtonSpecs();
             // The same enrolment button is added to both Home and System Setup. Both share the
             // EnrolControllers permission, so they show or hide together.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Connect New Controller"),
                 RibbonPages.Home,
                 RibbonGroups.Controllers,
                 0,
                 DBEdit_Controller_Add,
-                new RibbonActionCommand(c => c.EnrolControllers, () =>
+                new PermissionCommand(c => c.EnrolControllers, () =>
                 {
                     // The dialog is modal and owned by the main form. Disposal happens once it
                     // closes.
@@ -44,14 +45,14 @@ namespace App.Ribbons
                     }
                 })
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Connect New Controller"),
                 RibbonPages.SystemSetup,
                 RibbonGroups.Entities,
                 0,
                 DBEdit_Controller_Add,
-                new RibbonActionCommand(c => c.EnrolControllers, () =>
+                new PermissionCommand(c => c.EnrolControllers, () =>
                 {
                     using (ControllerEnrolForm form = new ControllerEnrolForm())
                     {
@@ -61,71 +62,71 @@ namespace App.Ribbons
             );
             // Holding Ctrl while clicking passes true to ShowNavigation. The other window buttons
             // that read Control.ModifierKeys follow the same convention.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Navigation"),
                 RibbonPages.Home,
                 RibbonGroups.Windows,
                 0,
                 DBEdit_NavigationTree,
-                new RibbonActionCommand(_ => true, () => ReviewDockingLayout.Instance.ShowNavigation(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(_ => true, () => ReviewDockingLayout.Instance.ShowNavigation(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
             // Always visible, so no permission can remove the navigation tree from the View page.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Navigation"),
                 RibbonPages.View,
                 RibbonGroups.Windows,
                 0,
                 DBEdit_NavigationTree,
-                new RibbonActionCommand(_ => true, () => ReviewDockingLayout.Instance.ShowNavigation(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(_ => true, () => ReviewDockingLayout.Instance.ShowNavigation(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Global Audit"),
                 RibbonPages.Home,
                 RibbonGroups.Windows,
                 5,
                 DBEdit_GlobalAudit,
-                new RibbonActionCommand(c => c.CanSeeAudit, () => ReviewDockingLayout.Instance.ShowGlobalAudit(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(c => c.CanSeeAudit, () => ReviewDockingLayout.Instance.ShowGlobalAudit(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Performance History"),
                 RibbonPages.Administration,
                 RibbonGroups.Diagnostics,
                 6,
                 DBEdit_ServerInstance,
-                new RibbonActionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.ShowPerformanceHistory(Control.ModifierKeys.HasFlag(Keys.Control))),
+                new PermissionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.ShowPerformanceHistory(Control.ModifierKeys.HasFlag(Keys.Control))),
                 RibbonItemStyles.SmallWithText
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Recent System Changes"),
                 RibbonPages.Administration,
                 RibbonGroups.Diagnostics,
                 7,
                 DBEdit_SystemChanges,
-                new RibbonActionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.ShowRecentSystemChanges(Control.ModifierKeys.HasFlag(Keys.Control))),
+                new PermissionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.ShowRecentSystemChanges(Control.ModifierKeys.HasFlag(Keys.Control))),
                 RibbonItemStyles.SmallWithText
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Blank Entities"),
                 RibbonPages.SystemSetup,
                 RibbonGroups.Entities,
                 2,
                 DBEdit_BlankEntity,
-                new GhostsRibbonCommand("Ghosts", c => c.CanSeeBlankEntities)
+                new FeatureOrListPermissionItem("Ghosts", c => c.CanSeeBlankEntities)
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Send Action"),
                 RibbonPages.Operations,
                 RibbonGroups.SendAction,
                 0,
                 DBEdit_SendAction,
-                new RibbonActionCommand(c => c.SendAction, () =>
+                new PermissionCommand(c => c.SendAction, () =>
                 {
                     // Opened modeless and not disposed here; the form's lifetime follows its own
                     // closing.
@@ -135,26 +136,26 @@ namespace App.Ribbons
             );
             // Visibility comes from view permission on the IntercomSystemDevice type rather than
             // from a feature flag on the passed permissions object.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Show Intercom Call Queue"),
                 RibbonPages.Integrations,
                 RibbonGroups.Intercom,
                 1,
                 DBEdit_IntercomCallQueue,
-                new RibbonActionCommand(c => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(IntercomSystemDevice)).View, SystemActions.ShowIntercomCallQueue)
+                new PermissionCommand(c => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(IntercomSystemDevice)).View, SystemActions.ShowIntercomCallQueue)
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("License Manager"),
                 RibbonPages.Administration,
                 RibbonGroups.Licensing,
                 0,
                 DBEdit_LicenseManager,
-                new RibbonActionCommand(c => c.CanManageLicenses, SystemActions.ShowLicenseManager)
+                new PermissionCommand(c => c.CanManageLicenses, SystemActions.ShowLicenseManager)
             );
             // Passes separate 16x16 and 32x32 images, unlike most items that pass one image.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Firmware Update"),
                 RibbonPages.Hardware,
@@ -162,39 +163,39 @@ namespace App.Ribbons
                 1,
                 DBEdit_UpdateFirmware_16x16,
                 DBEdit_UpdateFirmware_32x32,
-                new RibbonActionCommand(c => c.UpgradeControllerFirmware, SystemActions.UpdateFirmware)
+                new PermissionCommand(c => c.UpgradeControllerFirmware, SystemActions.UpdateFirmware)
             );
             // A null site is passed, so the new device is not tied to any site keyword.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("New Integrated Device..."),
                 RibbonPages.Integrations,
                 RibbonGroups.IntegratedDevices,
                 0,
                 DBEdit_NewIntegratedDevice,
-                new RibbonActionCommand(c => c.CanEnrolCCTVDevice, () => SystemActions.NewIntegratedDevice((SiteKeyword)null))
+                new PermissionCommand(c => c.CanEnrolCCTVDevice, () => SystemActions.NewIntegratedDevice((SiteKeyword)null))
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Import Data"),
                 RibbonPages.Administration,
                 RibbonGroups.Import,
                 1,
                 DBEdit_ImportData,
-                new RibbonActionCommand(c => c.CanImportData, ImportActions.ShowImportData)
+                new PermissionCommand(c => c.CanImportData, ImportActions.ShowImportData)
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Actions"),
                 RibbonPages.View,
                 RibbonGroups.Windows,
                 1,
                 DBEdit_Actions_Window,
-                new RibbonActionCommand(c => c.SendAction, () => ReviewDockingLayout.Instance.ShowActions(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(c => c.SendAction, () => ReviewDockingLayout.Instance.ShowActions(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
             // The same 32x32 image is passed for both the small and large slot. The style renders
             // it small with text.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Factory Reset Layout"),
                 RibbonPages.View,
@@ -202,54 +203,54 @@ namespace App.Ribbons
                 6,
                 DBEdit_Confirm_Cancel_32x32,
                 DBEdit_Confirm_Cancel_32x32,
-                new RibbonActionCommand(c => c.CanFactoryResetLayout, () => mainForm.ResetLayout()),
+                new PermissionCommand(c => c.CanFactoryResetLayout, () => mainForm.ResetLayout()),
                 RibbonItemStyles.SmallWithText
             );
             // Always visible. Reapplies the last layout, with true as the second argument.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Restore Layout"),
                 RibbonPages.View,
                 RibbonGroups.Layout,
                 3,
                 DBEdit_Layout_Restore,
-                new RibbonActionCommand(_ => true, () => mainForm.ApplyLayout(ApplicationHost.Current.GetLastLayout(), true))
+                new PermissionCommand(_ => true, () => mainForm.ApplyLayout(ApplicationHost.Current.GetLastLayout(), true))
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Personal Layouts"),
                 RibbonPages.View,
                 RibbonGroups.Layout,
                 0,
                 DBEdit_Layout_Personal,
-                new RibbonActionCommand(c => c.CanUsePersonalLayouts, () => mainForm.ShowPersonalLayouts())
+                new PermissionCommand(c => c.CanUsePersonalLayouts, () => mainForm.ShowPersonalLayouts())
             );
             // Visible when the operator can edit or delete system layouts. Create alone is not
             // enough to show this button.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("System Layouts"),
                 RibbonPages.View,
                 RibbonGroups.Layout,
                 1,
                 DBEdit_Layout_System,
-                new ConditionalRibbonCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Delete, () => mainForm.ShowSystemLayouts())
+                new ConditionalCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Delete, () => mainForm.ShowSystemLayouts())
             );
             // Visible with edit rights on system layouts or the personal-layouts feature. This
             // lets an operator without system-layout rights still update their own layouts.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Update Existing"),
                 RibbonPages.View,
                 RibbonGroups.Layout,
                 5,
                 DBEdit_Layout_Save,
-                new ConditionalRibbonCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || PermissionService.Instance.Permissions.HasFeature(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutDesigner()),
+                new ConditionalCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || PermissionService.Instance.Permissions.HasFeature(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutDesigner()),
                 RibbonItemStyles.SmallWithText
             );
             // Uses create rather than edit rights on system layouts, plus the personal-layouts
             // feature as an alternative.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Save As New"),
                 RibbonPages.View,
@@ -257,90 +258,90 @@ namespace App.Ribbons
                 4,
                 DBEdit_SaveAs_16x16,
                 DBEdit_SaveAs_32x32,
-                new ConditionalRibbonCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Create || PermissionService.Instance.Permissions.HasFeature(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutViewer()),
+                new ConditionalCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Create || PermissionService.Instance.Permissions.HasFeature(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutViewer()),
                 RibbonItemStyles.SmallWithText
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Load"),
                 RibbonPages.View,
                 RibbonGroups.Layout,
                 2,
                 DBEdit_Layout_Load,
-                new RibbonActionCommand(c => c.CanSwitchDockLayouts, () => mainForm.LoadLayoutFromDatabase())
+                new PermissionCommand(c => c.CanSwitchDockLayouts, () => mainForm.LoadLayoutFromDatabase())
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("System Settings..."),
                 RibbonPages.SystemSetup,
                 RibbonGroups.Settings,
                 0,
                 DBEdit_SystemSettings,
-                new RibbonActionCommand(c => c.CanAdministerServers, () => mainForm.OpenSystemSettings())
+                new PermissionCommand(c => c.CanAdministerServers, () => mainForm.OpenSystemSettings())
             );
             // Visibility ignores the permission argument and depends only on whether warnings are
             // available.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("System Warnings"),
                 RibbonPages.Administration,
                 RibbonGroups.Warnings,
                 0,
                 DBEdit_Warning,
-                new RibbonActionCommand(c => SystemActions.AreWarningsAvailable(), () => ReviewDockingLayout.Instance.ShowSystemWarnings(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(c => SystemActions.AreWarningsAvailable(), () => ReviewDockingLayout.Instance.ShowSystemWarnings(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
             // The null category and null third argument open review across all categories.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("All Review"),
                 RibbonPages.View,
                 RibbonGroups.Review,
                 4,
                 DBEdit_Review_All,
-                new RibbonActionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.ShowReview(false, null, null)),
+                new PermissionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.ShowReview(false, null, null)),
                 RibbonItemStyles.SmallWithText
             );
             // Shown only when the operator can see all review and either has no transition
             // restriction (null list) or is permitted at least one transition from the Access
             // category. An empty but non-null list hides the button.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Access Review"),
                 RibbonPages.View,
                 RibbonGroups.Review,
                 0,
                 DBEdit_Review_Access,
-                new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Access, null))
+                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Access, null))
             );
             // Same rule as Access Review but for the Security category. An operator restricted to
             // access transitions only sees Access Review and not this one.
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Intruder Review"),
                 RibbonPages.View,
                 RibbonGroups.Review,
                 1,
                 DBEdit_Review_Intruder,
-                new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Security).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Security, null))
+                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Security).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Security, null))
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Software Review"),
                 RibbonPages.View,
                 RibbonGroups.Review,
                 2,
                 DBEdit_Review_Software,
-                new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Software).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Software, null)),
+                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Software).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Software, null)),
                 RibbonItemStyles.SmallWithText
             );
-            base.AddRibbonItem(
+            base.AddButton(
                 d,
                 TS.Translate("Integrations Review"),
                 RibbonPages.View,
                 RibbonGroups.Review,
                 3,
                 DBEdit_Review_Integration,
-                new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Integration).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Integration, null)),
+                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Integration).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Integration, null)),
                 RibbonItemStyles.SmallWithText
             );
             // With combined review on, Home gets a single Review button at position 0. Otherwise
@@ -348,37 +349,37 @@ namespace App.Ribbons
             // View page keeps all five review buttons.
             if (FeatureFlags.IsCombinedReviewEnabled())
             {
-                base.AddRibbonItem(
+                base.AddButton(
                     d,
                     TS.Translate("Review"),
                     RibbonPages.Home,
                     RibbonGroups.Windows,
                     0,
                     DBEdit_Review_All,
-                    new RibbonActionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.ShowReview(false, null, null))
+                    new PermissionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.ShowReview(false, null, null))
                 );
             }
             else
             {
                 // Repeats the View page's Access Review visibility rule, so both buttons appear or
                 // hide together for a given operator.
-                base.AddRibbonItem(
+                base.AddButton(
                     d,
                     TS.Translate("Access Review"),
                     RibbonPages.Home,
                     RibbonGroups.Windows,
                     1,
                     DBEdit_Review_Access,
-                    new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Access, null))
+                    new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Access, null))
                 );
-                base.AddRibbonItem(
+                base.AddButton(
                     d,
                     TS.Translate("Intruder Review"),
                     RibbonPages.Home,
                     RibbonGroups.Windows,
                     2,
                     DBEdit_Review_Intruder,
-                    new RibbonActionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Security).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Security, null))
+                    new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Security).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Security, null))
                 );
             }
             return d;
@@ -389,7 +390,7 @@ namespace App.Ribbons
         /// page/group pair missing here, such as a group not listed for its page, has no group to
         /// appear in.
         /// </summary>
-        public override Dictionary<RibbonPages, List<RibbonGroups>> PageGroups => new Dictionary<RibbonPages, List<RibbonGroups>>()
+        public override Dictionary<RibbonPages, List<RibbonGroups>> PageGroupMap => new Dictionary<RibbonPages, List<RibbonGroups>>()
         {
             [RibbonPages.Home] = new List<RibbonGroups>() { RibbonGroups.Controllers, RibbonGroups.New, RibbonGroups.Edit, RibbonGroups.Find, RibbonGroups.Windows },
             [RibbonPages.Users] = new List<RibbonGroups>() { RibbonGroups.Edit, RibbonGroups.New, RibbonGroups.UserTools, RibbonGroups.Export },
