@@ -16,6 +16,7 @@ using IXLAVO.Integriti.Integration.Client;
 using IXLAVO.Integriti.SharedTypes;
 using IXLAVO.Integriti.SharedTypes.RPCInterfaces;
 using IXLAVO.ORM;
+using Message = System.Windows.Forms.Message;
 using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
