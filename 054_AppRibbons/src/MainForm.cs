@@ -25,6 +25,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Singletons;
+using App.Schematics;
 
 namespace App.Ribbons
 {
@@ -34,7 +35,7 @@ namespace App.Ribbons
         private ReviewDockingLayout m_dockingLayout;
         private SiteTreeService m_siteBLL;
         private LogoutForm m_logoutForm;
-        private AlertMonitor m_alertMonitor;
+        private TaskbarWarningBadge m_alertMonitor;
         private bool m_isInstallerMode;
         private bool m_applicationIsCurrentlyClosing;
         private NotificationForm m_alertViewer = null;
@@ -76,7 +77,7 @@ namespace App.Ribbons
         private BarButtonItem btnGenerateSupportData;
         private BarButtonItem btnSystemWarnings;
 
-        private ServiceStatusMonitor m_serviceStatusMonitor = new ServiceStatusMonitor();
+        private SvgImageCache m_serviceStatusMonitor = new SvgImageCache();
         private SessionMonitor m_sessionMonitor = new SessionMonitor();
         private List<BarItem> m_toggleableBarItems = new List<BarItem>();
 
@@ -113,11 +114,11 @@ namespace App.Ribbons
             // Local service status is not monitored in installer mode.
             if (!m_isInstallerMode)
             {
-                m_serviceStatusMonitor.StatusChanged += serviceControllerBLL_ServiceStatusUpdated;
-                m_serviceStatusMonitor.AddService(".", "IntegritiApplicationServer", ClientResources.ServiceStatus_Application, btnAppServerStatus);
-                m_serviceStatusMonitor.AddService(".", "IntegritiControllerServer", ClientResources.ServiceStatus_Controller, btnControllerServerStatus);
-                m_serviceStatusMonitor.AddService(".", "IntegritiIntegrationServer32", ClientResources.ServiceStatus_Integration32, btnCCTV32ServerStatus);
-                m_serviceStatusMonitor.AddService(".", "IntegritiIntegrationServer64", ClientResources.ServiceStatus_Integration64, btnCCTV64ServerStatus);
+                m_serviceStatusMonitor.StateChanged += serviceControllerBLL_ServiceStatusUpdated;
+                m_serviceStatusMonitor.Register("IntegritiApplicationServer", ".", ClientResources.ServiceStatus_Application, btnAppServerStatus);
+                m_serviceStatusMonitor.Register("IntegritiControllerServer", ".", ClientResources.ServiceStatus_Controller, btnControllerServerStatus);
+                m_serviceStatusMonitor.Register("IntegritiIntegrationServer32", ".", ClientResources.ServiceStatus_Integration32, btnCCTV32ServerStatus);
+                m_serviceStatusMonitor.Register("IntegritiIntegrationServer64", ".", ClientResources.ServiceStatus_Integration64, btnCCTV64ServerStatus);
             }
 
             FormStateRestorer.Attach(this);
@@ -134,7 +135,7 @@ namespace App.Ribbons
 
             this.SetupSiteTree();
 
-            m_alertMonitor = new AlertMonitor(btnSystemWarnings, true);
+            m_alertMonitor = new TaskbarWarningBadge(btnSystemWarnings, true);
             m_dockManager.ForceInitialize();
         }
 
@@ -157,7 +158,7 @@ namespace App.Ribbons
                 // Unhook before restarting so this form's close handler is not left attached
                 // during shutdown.
                 m_logoutForm.FormClosed -= LogoutForm_FormClosed;
-                PermissionService.Instance.ResetSession();
+                ClientSession.Current.ResetSession();
                 try
                 {
                     // Shutdown failures are ignored so the restart still takes place.
@@ -243,15 +244,15 @@ namespace App.Ribbons
         public void ShowPersonalLayouts()
         {
             this.UpdateOperatorTheme();
-            LayoutApplier.Show(PermissionService.Instance.DataServices.GetList<PersonalLayout>().Where(Filter.Equal("Operator", PermissionService.Instance.CurrentOperator)).List(),
+            LayoutApplier.Show(ClientSession.Current.DataServices.GetList<PersonalLayout>().Where(Filter.Equal("Operator", ClientSession.Current.CurrentOperator)).List(),
                                ReviewDockingLayout.Instance.ApplyLayoutCallback);
         }
 
         public void ShowSystemLayouts()
         {
             this.UpdateOperatorTheme();
-            List<SystemLayout> layouts = PermissionService.Instance.DataServices.GetList<SystemLayout>().List();
-            PermissionService.Instance.DataServices.GetList<Layout>().List();
+            List<SystemLayout> layouts = ClientSession.Current.DataServices.GetList<SystemLayout>().List();
+            ClientSession.Current.DataServices.GetList<Layout>().List();
             LayoutApplier.Show(layouts, ReviewDockingLayout.Instance.ApplyLayoutCallback);
         }
 
@@ -270,12 +271,12 @@ namespace App.Ribbons
         public void LoadLayoutFromDatabase()
         {
             List<Layout> layouts = new List<Layout>();
-            List<SystemLayout> systemLayouts = PermissionService.Instance.DataServices.GetList<SystemLayout>().Where(Filter.Equal("ApplicationType", PermissionService.Instance.ApplicationType)).List();
+            List<SystemLayout> systemLayouts = ClientSession.Current.DataServices.GetList<SystemLayout>().Where(Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType)).List();
             layouts.AddRange(systemLayouts);
 
-            if (PermissionService.Instance.Permissions.GetFeaturePermission(fp => fp.CanUsePersonalLayouts))
+            if (ClientSession.Current.Permissions.GetFeaturePermission(fp => fp.CanUsePersonalLayouts))
             {
-                List<PersonalLayout> personalLayouts = PermissionService.Instance.DataServices.GetList<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", PermissionService.Instance.CurrentOperator), Filter.Equal("ApplicationType", PermissionService.Instance.ApplicationType))).List();
+                List<PersonalLayout> personalLayouts = ClientSession.Current.DataServices.GetList<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
                 layouts.AddRange(personalLayouts);
             }
 
@@ -293,7 +294,7 @@ namespace App.Ribbons
 
         public void OpenSystemSettings()
         {
-            if (!PermissionService.Instance.Permissions.GetFeaturePermission(fp => fp.CanAdministerServers))
+            if (!ClientSession.Current.Permissions.GetFeaturePermission(fp => fp.CanAdministerServers))
             {
                 XtraMessageBox.Show(TS.Translate("Only the System Administrator (operator with 'Can Administer Servers') can see and edit System Settings"));
                 return;
@@ -353,13 +354,13 @@ namespace App.Ribbons
 
         private void UpdateStatusCaptions()
         {
-            EndPoint remoteEndPoint = PermissionService.Instance.CurrentConnection.RemoteEndPoint;
-            Operator op = PermissionService.Instance.CurrentOperator;
+            EndPoint remoteEndPoint = ClientSession.Current.CurrentConnection.RemoteEndPoint;
+            Operator op = ClientSession.Current.CurrentOperator;
             // Falls back to the user name when the display name is empty.
             string operatorName = op.Name.Length > 0 ? op.Name : op.UserName;
             InstallerSystemDetails installerDetails = null;
             if (m_isInstallerMode)
-                installerDetails = PermissionService.Instance.DataServices.GetList<InstallerSystemDetails>().FirstResult();
+                installerDetails = ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().FirstResult();
 
             // The values are gathered on a background task, and the labels are set on the UI
             // thread.
@@ -367,7 +368,7 @@ namespace App.Ribbons
             {
                 this.lblLoginStatus.Caption = TS.TranslateFS("Logged In as {0} (Connected to {1})", operatorName, remoteEndPoint);
                 this.lblVersionInfo.Caption = TS.TranslateFS("Integriti - {0} - Client Version: {1}",
-                    EnumDescriptionTypeConverter.GetEnumDescription(LicenseInfoHelper.GetLicenseType(PermissionService.Instance.SoftwareLicenseInfo)),
+                    EnumDescriptionTypeConverter.GetEnumDescription(LicenseInfoHelper.GetLicenseType(ClientSession.Current.SoftwareLicenseInfo)),
                     Misc.GetApplicationVersionString());
                 if (m_isInstallerMode)
                     this.lblInstallerData.Caption = this.GetSystemDetailsString(installerDetails);
@@ -389,8 +390,8 @@ namespace App.Ribbons
 
             this.LoadLayoutSet();
 
-            PermissionService.Instance.Services.NotificationServices.NotificationReceived += NotificationService_ReceivedNotification;
-            PermissionService.Instance.Services.NotificationServices.ClientControlCommandReceived += NotificationService_ClientCommandReceived;
+            ClientSession.Current.Services.NotificationServices.NotificationReceived += NotificationService_ReceivedNotification;
+            ClientSession.Current.Services.NotificationServices.ClientControlCommandReceived += NotificationService_ClientCommandReceived;
         }
 
         private void InitializeIntegrations()
@@ -408,7 +409,7 @@ namespace App.Ribbons
         private void LoadLayoutSet()
         {
             LayoutSettings.Initialize();
-            LayoutSettings.Instance.CurrentLayoutSetID = PermissionService.Instance.Services.UtilityServices.GetLayoutSetForOperator(PermissionService.Instance.CurrentOperator);
+            LayoutSettings.Instance.CurrentLayoutSetID = ClientSession.Current.Services.UtilityServices.GetLayoutSetForOperator(ClientSession.Current.CurrentOperator);
         }
 
         private void LoadPreferredLayout()
@@ -417,10 +418,10 @@ namespace App.Ribbons
             // then the application layout when personal layouts are not allowed, then the
             // operator's default personal layout. A new default layout is created and saved when
             // the operator has none.
-            Layout layout = PermissionService.Instance.CurrentOperator.PreferredLayoutSystemDesigner;
-            if (layout == null && PermissionService.Instance.CurrentOperator.OperatorType != null)
+            Layout layout = ClientSession.Current.CurrentOperator.PreferredLayoutSystemDesigner;
+            if (layout == null && ClientSession.Current.CurrentOperator.OperatorType != null)
             {
-                layout = PermissionService.Instance.CurrentOperator.OperatorType.PreferredLayoutSystemDesigner;
+                layout = ClientSession.Current.CurrentOperator.OperatorType.PreferredLayoutSystemDesigner;
             }
             if (layout != null)
             {
@@ -428,26 +429,26 @@ namespace App.Ribbons
                 return;
             }
 
-            if (!PermissionService.Instance.Permissions.GetFeaturePermission(fp => fp.CanUsePersonalLayouts))
+            if (!ClientSession.Current.Permissions.GetFeaturePermission(fp => fp.CanUsePersonalLayouts))
             {
                 ReviewDockingLayout.Instance.LoadApplicationLayout();
                 return;
             }
 
-            List<PersonalLayout> layouts = PermissionService.Instance.DataServices.GetList<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", PermissionService.Instance.CurrentOperator), Filter.Equal("ApplicationType", PermissionService.Instance.ApplicationType))).List();
+            List<PersonalLayout> layouts = ClientSession.Current.DataServices.GetList<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
             if (layouts.Count == 0)
             {
                 PersonalLayout layout1 = new PersonalLayout()
                 {
-                    Operator = PermissionService.Instance.CurrentOperator,
+                    Operator = ClientSession.Current.CurrentOperator,
                     IsDefaultLayout = true,
                     UpdateOnExit = true,
                     Name = "Default",
-                    ApplicationType = PermissionService.Instance.ApplicationType
+                    ApplicationType = ClientSession.Current.ApplicationType
                 };
                 layout = layout1;
 
-                PermissionService.Instance.DataServices.SaveObject(layout);
+                ClientSession.Current.DataServices.SaveObject(layout);
             }
             else
                 layout = layouts.FirstOrDefault(item => item.IsDefaultLayout == true);
@@ -503,16 +504,16 @@ namespace App.Ribbons
         /// </summary>
         private void ValidateAgainstIntegritiPermissions()
         {
-            bool canSetTheme = PermissionService.Instance.Permissions.GetFeaturePermission(pc => pc.CanCustomiseTheme);
+            bool canSetTheme = ClientSession.Current.Permissions.GetFeaturePermission(pc => pc.CanCustomiseTheme);
             this.m_applicationTheme.Enabled = this.m_applicationThemePalette.Enabled = canSetTheme;
             
-            var themeName = PermissionService.Instance.CurrentOperator.Theme;
-            var themePalette = PermissionService.Instance.CurrentOperator.ThemePaletteName;
+            var themeName = ClientSession.Current.CurrentOperator.Theme;
+            var themePalette = ClientSession.Current.CurrentOperator.ThemePaletteName;
             // Operators who may not customise the theme, or who have no saved theme, get their
             // operator type's default theme with no palette.
             if (string.IsNullOrEmpty(themeName) || !canSetTheme)
             {
-                themeName = PermissionService.Instance.CurrentOperator.OperatorType?.DefaultThemeName;
+                themeName = ClientSession.Current.CurrentOperator.OperatorType?.DefaultThemeName;
                 themePalette = null;
             }
 
@@ -527,7 +528,7 @@ namespace App.Ribbons
         {
             try
             {
-                PermissionService.Instance.Services.OperatorAdmin.UpdateCurrentOperatorTheme(
+                ClientSession.Current.Services.OperatorAdmin.UpdateCurrentOperatorTheme(
                     this.defaultLookAndFeel.LookAndFeel.SkinName, 
                     this.defaultLookAndFeel.LookAndFeel.ActiveSvgPaletteName);
             }
@@ -537,7 +538,7 @@ namespace App.Ribbons
 
         private void EnrollTwoFactor()
         {
-            using (XtraForm form = TwoFactorEnrollmentFactory.CreateEnrollmentForm(PermissionService.Instance.CurrentOperator))
+            using (XtraForm form = TwoFactorEnrollmentFactory.CreateEnrollmentForm(ClientSession.Current.CurrentOperator))
             {
                 // Any result other than OK shuts the application down, so two-factor enrolment
                 // can't be skipped.
@@ -551,11 +552,11 @@ namespace App.Ribbons
 
         private bool IsTwoFactorEnrollmentRequired()
         {
-            SystemSettings settings = PermissionService.Instance.DataServices.GetList<SystemSettings>().FirstResult();
+            SystemSettings settings = ClientSession.Current.DataServices.GetList<SystemSettings>().FirstResult();
             if (settings.TwoFactorAuthMode == TwoFactorAuthMode.Disabled)
                 return false;
 
-            Operator op = PermissionService.Instance.CurrentOperator;
+            Operator op = ClientSession.Current.CurrentOperator;
             SecurityPolicy policy = LoginParameters.DetermineRelevantSecurityPolicy(settings, op.OperatorType);
             // Enrolment is required only when a relevant policy enforces 2FA and the operator is
             // not yet enrolled. Missing enrolment data counts as not enrolled.
@@ -576,13 +577,13 @@ namespace App.Ribbons
             this.m_applicationIsCurrentlyClosing = true;
 
             m_sessionMonitor.Stop();
-            m_alertMonitor.Stop();
+            m_alertMonitor.StopMonitoring();
             IntegrationManager.Instance.Shutdown();
             m_serviceStatusMonitor.Dispose();
 
             // With no session there is nothing to log out and no operator to save a layout for, so
             // the application exits straight away.
-            if (!PermissionService.Instance.IsLoggedIn)
+            if (!ClientSession.Current.IsLoggedIn)
             {
                 Application.Exit();
                 return;
@@ -596,7 +597,7 @@ namespace App.Ribbons
             foreach (Form form in this.OwnedForms)
                 form.Close();
 
-            PermissionService.Instance.Services.OperatorAdmin.Logout();
+            ClientSession.Current.Services.OperatorAdmin.Logout();
         }
 
         private string GetSystemDetailsString(InstallerSystemDetails installerSystemDetails)
@@ -609,7 +610,7 @@ namespace App.Ribbons
 
         private bool SaveBeforeExit()
         {
-            InstallerSystemDetails details = PermissionService.Instance.DataServices.GetList<InstallerSystemDetails>().FirstResult();
+            InstallerSystemDetails details = ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().FirstResult();
             DialogResult result = XtraMessageBox.Show(TS.Translate("Do you want to save this Integriti System?"), TS.Translate("Save System"), MessageBoxButtons.YesNoCancel);
 
             // Yes saves first and only proceeds if the save succeeds. No proceeds without saving.
@@ -644,12 +645,12 @@ namespace App.Ribbons
         private void frmMain_Shown(object sender, EventArgs e)
         {
             SystemActions.RegisterRibbon(Ribbon);
-            m_serviceStatusMonitor.StartMonitoring();
+            m_serviceStatusMonitor.StartAll();
             this.StartStatusCaptionUpdate();
-            PermissionService.Instance.Services.AlertServices.CreateAlertChangedQuery();
-            m_alertMonitor.Start();
+            ClientSession.Current.Services.AlertServices.CreateAlertChangedQuery();
+            m_alertMonitor.StartMonitoring();
 
-            LicenseKeyInfo activationKey = PermissionService.Instance.SoftwareLicenseInfo.LicenseKeys.Where(key => key.Description.Equals("Server Activation")).FirstOrDefault();
+            LicenseKeyInfo activationKey = ClientSession.Current.SoftwareLicenseInfo.LicenseKeys.Where(key => key.Description.Equals("Server Activation")).FirstOrDefault();
             if (activationKey != null)
             {
                 // Whole days are truncated, so 30 days 23 hours shows as 30. An expiry already
@@ -660,7 +661,7 @@ namespace App.Ribbons
                     XtraMessageBox.Show(string.Format("Your activation will expire in {0} days.", remaining.Days), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
 
-            Operator currentOperator = PermissionService.Instance.CurrentOperator;
+            Operator currentOperator = ClientSession.Current.CurrentOperator;
             // Only internally authenticated operators manage their own password here.
             if (currentOperator.PasswordExpired && currentOperator.AuthenticationMode == AuthenticationMode.Internal)
                 this.ChangePassword(true);
@@ -668,16 +669,16 @@ namespace App.Ribbons
             if (this.IsTwoFactorEnrollmentRequired())
                 this.EnrollTwoFactor();
 
-            this.btnChangePassword.Enabled = PermissionService.Instance.CurrentOperator.AuthenticationMode == AuthenticationMode.Internal;
+            this.btnChangePassword.Enabled = ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.Internal;
 
-            SecurityPolicy policy = LoginParameters.DetermineRelevantSecurityPolicy(PermissionService.Instance.DataServices.GetList<SystemSettings>().FirstResult(), PermissionService.Instance.CurrentOperator.OperatorType);
+            SecurityPolicy policy = LoginParameters.DetermineRelevantSecurityPolicy(ClientSession.Current.DataServices.GetList<SystemSettings>().FirstResult(), ClientSession.Current.CurrentOperator.OperatorType);
             int daysUntilPasswordExpiry = -1;
             // The date the password was last set plus the policy's expiry days, minus now,
             // truncated to whole days. Set 80 days ago with a 90-day policy gives 10, which shows
             // the warning. An already expired password gives a negative value and is skipped by
             // the range check below.
             if (policy != null && policy.AutomaticExpiryDays > 0)
-                daysUntilPasswordExpiry = (PermissionService.Instance.CurrentOperator.DateTimePasswordLastSet.AddDays(policy.AutomaticExpiryDays) - DateTimeOffset.Now).Days;
+                daysUntilPasswordExpiry = (ClientSession.Current.CurrentOperator.DateTimePasswordLastSet.AddDays(policy.AutomaticExpiryDays) - DateTimeOffset.Now).Days;
 
             // Warns only for 0 to 13 whole days left. The value stays -1 when there is no policy
             // or AutomaticExpiryDays is zero or less, so those operators never see this warning.
@@ -700,7 +701,7 @@ namespace App.Ribbons
             // The save prompt is shown only in installer mode and only when the close did not
             // start from ShutDownTheApplication, which already asked. Returning false keeps the
             // window open.
-            if (m_isInstallerMode && !m_applicationIsCurrentlyClosing && PermissionService.Instance.IsLoggedIn && !this.SaveBeforeExit())
+            if (m_isInstallerMode && !m_applicationIsCurrentlyClosing && ClientSession.Current.IsLoggedIn && !this.SaveBeforeExit())
             {
                 e.Cancel = true;
                 return;
@@ -731,7 +732,7 @@ namespace App.Ribbons
             {
                 form.ShowDialog();
 
-                this.lblInstallerData.Caption = this.GetSystemDetailsString(PermissionService.Instance.DataServices.GetList<InstallerSystemDetails>().Where((FilterExpression)null).FirstResult());
+                this.lblInstallerData.Caption = this.GetSystemDetailsString(ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().Where((FilterExpression)null).FirstResult());
             }
         }
 
@@ -756,7 +757,7 @@ namespace App.Ribbons
                     // own errors and does not throw, so this still runs after a failed backup.
                     this.m_fileSaveLocation = form.FileName;
 
-                    this.lblInstallerData.Caption = this.GetSystemDetailsString(PermissionService.Instance.DataServices.GetList<InstallerSystemDetails>().FirstResult());
+                    this.lblInstallerData.Caption = this.GetSystemDetailsString(ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().FirstResult());
 
                     return true;
                 }
@@ -767,17 +768,17 @@ namespace App.Ribbons
 
         private void SaveToFile(string fileName)
         {
-            InstallerSystemDetails details = PermissionService.Instance.DataServices.GetList<InstallerSystemDetails>().FirstResult();
-            Operator op = PermissionService.Instance.CurrentOperator;
+            InstallerSystemDetails details = ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().FirstResult();
+            Operator op = ClientSession.Current.CurrentOperator;
 
             if (details != null)
             {
                 // The current maximum row version and the save path are stored in the details
                 // before the backup is taken, so the backup contains them.
-                details.KnownRowVersion = PermissionService.Instance.Services.UtilityServices.GetMaxRowVersion();
+                details.KnownRowVersion = ClientSession.Current.Services.UtilityServices.GetMaxRowVersion();
 
                 details.LastSavePath = fileName;
-                PermissionService.Instance.DataServices.SaveObject(details);
+                ClientSession.Current.DataServices.SaveObject(details);
             }
 
             string systemName = "";
@@ -801,7 +802,7 @@ namespace App.Ribbons
             {
                 using (var loader = new ProgressDialog(TS.Translate("Saving System"), TS.Translate("Saving changes to the system, please wait...")))
                 {
-                    PermissionService.Instance.Services.UtilityServices.BackupDatabase(fileName, "", "", FeatureFlags.AddBackupExtendedProperties(systemName, clientCode, systemNotes, operatorName));
+                    ClientSession.Current.Services.UtilityServices.BackupDatabase(fileName, "", "", FeatureFlags.AddBackupExtendedProperties(systemName, clientCode, systemNotes, operatorName));
                 }
             }
             catch (Exception err)
@@ -857,7 +858,7 @@ namespace App.Ribbons
             // Commands carry a list of target client ids. Anything not addressed to this
             // connection, including commands with no list, is dropped before it is marshalled to
             // the UI thread.
-            if (e.Command.ToClientIds == null || !e.Command.ToClientIds.Contains(PermissionService.Instance.ClientConnectionId))
+            if (e.Command.ToClientIds == null || !e.Command.ToClientIds.Contains(ClientSession.Current.ClientConnectionId))
                 return;
 
             if (this.InvokeRequired)
@@ -919,7 +920,7 @@ namespace App.Ribbons
         private void m_dockManager_StartDocking(object sender, DockPanelCancelEventArgs e)
         {
             // Operators without dock-layout permission can't drag panels.
-            if (!PermissionService.Instance.Permissions.GetFeaturePermission(fp => fp.CanChangeDockLayouts))
+            if (!ClientSession.Current.Permissions.GetFeaturePermission(fp => fp.CanChangeDockLayouts))
                 e.Cancel = true;
         }
 

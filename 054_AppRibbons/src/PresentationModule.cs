@@ -8,10 +8,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Singletons;
+using App.Schematics;
 
 namespace App.Ribbons
 {
-    public sealed class PresentationModule : ModuleBase
+    public sealed class PresentationModule : ActionMenuRegistry
     {
         static PresentationModule singleRun = null;
         public PresentationModule() { }
@@ -41,36 +42,36 @@ namespace App.Ribbons
             }
         }
 
-        protected override void RegisterColumns()
+        protected override void RegisterEntities()
         {
-            base.RegisterColumns();
+            base.RegisterEntities();
 
-            OverrideTypeSettings(typeof(Controller))
-                .Column("FirmwareVersionFormatted")
-                .Column("PrimaryConnectionType")
-                .Column("ConnectionMode")
-                .Column("ConflictResolutionMode")
-                .Column("State.ConnectionStatus", v=>v.DisplayName = TS.Translate("State"))
-                .Column("State.UEKConnection", v => v.DisplayName = TS.Translate("UEK State"))
-                .Column("State.UserExpansionKitVersion", v => v.DisplayName = TS.Translate("UEK Version"))
+            GetTypeInfo(typeof(Controller))
+                .CreateColumn("FirmwareVersionFormatted")
+                .CreateColumn("PrimaryConnectionType")
+                .CreateColumn("ConnectionMode")
+                .CreateColumn("ConflictResolutionMode")
+                .CreateColumn("State.ConnectionStatus", v=>v.DisplayName = TS.Translate("State"))
+                .CreateColumn("State.UEKConnection", v => v.DisplayName = TS.Translate("UEK State"))
+                .CreateColumn("State.UserExpansionKitVersion", v => v.DisplayName = TS.Translate("UEK Version"))
                 ;
 
 
             // Shared columns for all entities. Notes gets a high index weight and fills the
             // remaining width. Timestamp columns are registered but hidden by default.
-            OverrideTypeSettings(typeof(Entity))
-                .Column("Site.Name")
-                .Column("Address", v => v.ColumnWidth = 50)
-                .Column("Name")
-                .Column("ModifiedDate", v => v.ColumnWidth = 150)
-                .Column("ModifiedBy.Name")
-                .Column("State.TimeStamp", v => v.DefaultVisible = false)
-                .Column("State.TimeSinceLastUpdateText", v => v.DefaultVisible = false)
-                .Column("Notes", v => { v.ViewIndexWeight = 100; v.IsAutoFillColumn = true; })
+            GetTypeInfo(typeof(Entity))
+                .CreateColumn("Site.Name")
+                .CreateColumn("Address", v => v.ColumnWidth = 50)
+                .CreateColumn("Name")
+                .CreateColumn("ModifiedDate", v => v.ColumnWidth = 150)
+                .CreateColumn("ModifiedBy.Name")
+                .CreateColumn("State.TimeStamp", v => v.DefaultVisible = false)
+                .CreateColumn("State.TimeSinceLastUpdateText", v => v.DefaultVisible = false)
+                .CreateColumn("Notes", v => { v.ViewIndexWeight = 100; v.IsAutoFillColumn = true; })
                 ;
 
-            OverrideTypeSettings(typeof(ControllerEntity))
-                .Column("Controller.Name", v =>
+            GetTypeInfo(typeof(ControllerEntity))
+                .CreateColumn("Controller.Name", v =>
                 {
                     v.ViewIndexWeight = 5;
                     v.DisplayName = TS.Translate("Controller");
@@ -82,8 +83,8 @@ namespace App.Ribbons
                 })
                 ;
 
-            OverrideTypeSettings(typeof(ModuleEntity))
-                .Column("Controller.Name", v =>
+            GetTypeInfo(typeof(ModuleEntity))
+                .CreateColumn("Controller.Name", v =>
                 {
                     v.ViewIndexWeight = 5;
                     v.DisplayName = TS.Translate("Controller");
@@ -97,28 +98,28 @@ namespace App.Ribbons
 
             // Serial number and firmware columns allow custom colours, so cell colouring is
             // permitted on these columns.
-            OverrideTypeSettings(typeof(LANModuleBase))
-                .Column("State.SerialNumber", v => { v.DisplayName = TS.Translate("Serial Number"); v.AllowCustomColors = true; })
-                .Column("State.FirmwareVersion", v => { v.DisplayName = TS.Translate("Firmware Version"); v.AllowCustomColors = true; })
+            GetTypeInfo(typeof(LANModuleBase))
+                .CreateColumn("State.SerialNumber", v => { v.DisplayName = TS.Translate("Serial Number"); v.AllowCustomColors = true; })
+                .CreateColumn("State.FirmwareVersion", v => { v.DisplayName = TS.Translate("Firmware Version"); v.AllowCustomColors = true; })
                 ;
 
-            OverrideTypeSettings(typeof(Door))
-                .Column("Configuration.InsideArea.Name", v => v.DisplayName = TS.Translate("Inside Area"))
-                .Column("Configuration.OutsideArea.Name", v => v.DisplayName = TS.Translate("Outside Area"))
+            GetTypeInfo(typeof(Door))
+                .CreateColumn("Configuration.InsideArea.Name", v => v.DisplayName = TS.Translate("Inside Area"))
+                .CreateColumn("Configuration.OutsideArea.Name", v => v.DisplayName = TS.Translate("Outside Area"))
                 ;
 
             // Review data is hidden from these lists entirely.
-            OverrideTypeSettings(typeof(ReviewJoinEntities))
+            GetTypeInfo(typeof(ReviewJoinEntities))
                 .HideAllColumns(ModifyItemEnum.All);
 
-            OverrideTypeSettings(typeof(Review))
+            GetTypeInfo(typeof(Review))
                .HideAllColumns(ModifyItemEnum.All);
 
             // Index weight 80 keeps the modified columns behind lower-weighted columns such as
             // Controller at 5. Notes, at 100, still comes after them.
-            OverrideTypeSettings(typeof(IntegritiObject))
-                .Column("ModifiedDate", v => v.ViewIndexWeight = 80)
-                .Column("ModifiedBy.Name", v => v.ViewIndexWeight = 80);
+            GetTypeInfo(typeof(IntegritiObject))
+                .CreateColumn("ModifiedDate", v => v.ViewIndexWeight = 80)
+                .CreateColumn("ModifiedBy.Name", v => v.ViewIndexWeight = 80);
         }
 
         protected override void RegisterActions()
@@ -132,117 +133,117 @@ namespace App.Ribbons
             // The enable check uses p.GetType(), so edit permission is checked on the runtime
             // subtype rather than on Entity. An item is also skipped unless it actually has a
             // location to clear.
-            OperationsFor(typeof(Entity)).AddTreeListOperation(new Guid("{AFF5D333-C8AD-4631-92D4-3B3A88CB6491}"), TS.Translate("Clear Positions"),
-              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ListActionCommand(SystemActions.ClearLocations),
-              p => PermissionService.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+            GetCommandInfo(typeof(Entity)).AddCommand(new Guid("{AFF5D333-C8AD-4631-92D4-3B3A88CB6491}"), TS.Translate("Clear Positions"),
+              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
 
 
             // The condition is always true and no enable predicate is passed, so bulk add is
             // offered with no permission check of its own. The final false registers it as a
             // single-item action.
-            OperationsFor(typeof(User)).AddTreeListOperation(
-                new ActionDescriptor(new Guid("{CEEF7930-1077-4089-84A5-3983B103A9C9}"),
+            GetCommandInfo(typeof(User)).AddCommand(
+                new CommandDefinition(new Guid("{CEEF7930-1077-4089-84A5-3983B103A9C9}"),
                     TS.Translate("Bulk Add Cards and Users"), RibbonImages.Icon_Plus,
                     new ConditionalRibbonCommand(() => true, () => new BulkAddDialog().ShowDialog()), null, false));
 
 
-            OperationsFor(typeof(Area)).AddTreeListOperation(new Guid("{41264AA0-C54B-463B-AD54-17ED2B0233BB}"), TS.Translate("Edit Inputs"),
+            GetCommandInfo(typeof(Area)).AddCommand(new Guid("{41264AA0-C54B-463B-AD54-17ED2B0233BB}"), TS.Translate("Edit Inputs"),
               RibbonImages.DBEdit_Input, new EditActionCommand((items, prime) => AreaOperations.ShowInputConfigDialog(items.OfType<Area>(), prime as Area)), null, multiSelect)
-                .AddTreeListOperation(new Guid("{359980D7-0A77-419D-95AF-511D28891F1D}"), TS.Translate("Show Commissioning Report"),
-              RibbonImages.DBEdit_Print_16x16, new ListActionCommand(items => SystemActions.ShowAreaCommissioningReport(items)),
-              p => PermissionService.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+                .AddCommand(new Guid("{359980D7-0A77-419D-95AF-511D28891F1D}"), TS.Translate("Show Commissioning Report"),
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.ShowAreaCommissioningReport(items)),
+              p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
 
-            OperationsFor(typeof(AreaList)).AddTreeListOperation(new Guid("{87B94B96-8578-460D-8D22-CB2FBD26D610}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ListActionCommand(items => SystemActions.PrintListContentsReport(items)), p => PermissionService.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+            GetCommandInfo(typeof(AreaList)).AddCommand(new Guid("{87B94B96-8578-460D-8D22-CB2FBD26D610}"), TS.Translate("Show List Contents Report"),
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
 
 
-            OperationsFor(typeof(Auxiliary)).AddTreeListOperation(new Guid("{0BB76180-1676-40A7-9FDB-FAD3D8304F65}"), TS.Translate("Set Name To Default"),
-              RibbonImages.DBEdit_Auxiliary, new ListActionCommand(items => SystemActions.SetToDefaultName(items)),
-              p => PermissionService.Current.Permissions.TypePermissionsSummary.Get(typeof(Auxiliary)).Edit, true);
+            GetCommandInfo(typeof(Auxiliary)).AddCommand(new Guid("{0BB76180-1676-40A7-9FDB-FAD3D8304F65}"), TS.Translate("Set Name To Default"),
+              RibbonImages.DBEdit_Auxiliary, new ActionAdapter(items => SystemActions.SetToDefaultName(items)),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(Auxiliary)).Edit, true);
 
 
             // The cast to CommsTask relies on the operation being registered only for CommsTask
             // items. Only InputTest tasks get this action; AuxiliaryTest tasks get the next one,
             // so a task never shows both.
-            OperationsFor(typeof(CommsTask)).AddTreeListOperation(new Guid("{9DE92CE2-5849-4672-B779-75E1B94EE0C8}"), TS.Translate("Set Associated Input Names To Default"),
-              RibbonImages.DBEdit_Input, new ListActionCommand(items => SystemActions.SetInputNamesToDefault(items)),
-              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.InputTest && PermissionService.Current.Permissions.TypePermissionsSummary.Get(typeof(CommsTask)).Edit, true)
+            GetCommandInfo(typeof(CommsTask)).AddCommand(new Guid("{9DE92CE2-5849-4672-B779-75E1B94EE0C8}"), TS.Translate("Set Associated Input Names To Default"),
+              RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetInputNamesToDefault(items)),
+              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.InputTest && ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(CommsTask)).Edit, true)
 
-                .AddTreeListOperation(new Guid("{DFFC182B-40DD-4C7E-99EA-5AF048372265}"), TS.Translate("Set Associated Aux & Input Names To Default"),
-              RibbonImages.DBEdit_Input, new ListActionCommand(items => SystemActions.SetAuxAndInputNamesToDefault(items)),
-              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.AuxiliaryTest && PermissionService.Current.Permissions.TypePermissionsSummary.Get(typeof(CommsTask)).Edit, true);
+                .AddCommand(new Guid("{DFFC182B-40DD-4C7E-99EA-5AF048372265}"), TS.Translate("Set Associated Aux & Input Names To Default"),
+              RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetAuxAndInputNamesToDefault(items)),
+              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.AuxiliaryTest && ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(CommsTask)).Edit, true);
 
 
-            OperationsFor(typeof(DoorList)).AddTreeListOperation(new Guid("{BB6927C2-ADF2-4D61-9198-294E49F2C24F}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ListActionCommand(items => SystemActions.PrintListContentsReport(items)), p => PermissionService.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+            GetCommandInfo(typeof(DoorList)).AddCommand(new Guid("{BB6927C2-ADF2-4D61-9198-294E49F2C24F}"), TS.Translate("Show List Contents Report"),
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
 
-            OperationsFor(typeof(Input)).AddTreeListOperation(new Guid("{B2AAE309-AD76-4F0C-8445-37A5366D6F2E}"), TS.Translate("Set Name To Default"),
-              RibbonImages.DBEdit_Input, new ListActionCommand(items => SystemActions.SetToDefaultName(items)),
-              p => PermissionService.Current.Permissions.TypePermissionsSummary.Get(typeof(Input)).Edit, true);
+            GetCommandInfo(typeof(Input)).AddCommand(new Guid("{B2AAE309-AD76-4F0C-8445-37A5366D6F2E}"), TS.Translate("Set Name To Default"),
+              RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetToDefaultName(items)),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(Input)).Edit, true);
 
-            OperationsFor(typeof(LiftCarList)).AddTreeListOperation(new Guid("{BE3D016B-92D3-4AF5-8813-B10DC7E2697B}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ListActionCommand(items => SystemActions.PrintListContentsReport(items)), p => PermissionService.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+            GetCommandInfo(typeof(LiftCarList)).AddCommand(new Guid("{BE3D016B-92D3-4AF5-8813-B10DC7E2697B}"), TS.Translate("Show List Contents Report"),
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
 
-            OperationsFor(typeof(LiftFloorList)).AddTreeListOperation(new Guid("{0744CC81-441C-428E-8AC3-C6ECBEE28AE2}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ListActionCommand(items => SystemActions.PrintListContentsReport(items)), p => PermissionService.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+            GetCommandInfo(typeof(LiftFloorList)).AddCommand(new Guid("{0744CC81-441C-428E-8AC3-C6ECBEE28AE2}"), TS.Translate("Show List Contents Report"),
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
 
 
             // Map import is enabled unconditionally in the same way as bulk add.
-            OperationsFor(typeof(SchematicMap)).AddTreeListOperation(
-                new ActionDescriptor(new Guid("{C9F2E2E7-646D-41B7-A45C-45D7941E46A6}"),
+            GetCommandInfo(typeof(SchematicMap)).AddCommand(
+                new CommandDefinition(new Guid("{C9F2E2E7-646D-41B7-A45C-45D7941E46A6}"),
                     TS.Translate("Bulk Import Maps"), RibbonImages.DBEdit_ImportData,
                     new ConditionalRibbonCommand(() => true, () => SystemActions.BulkImportMaps()), null, false));
 
 
-            OperationsFor(typeof(SchematicMapElementPresenter)).AddTreeListOperation(new Guid("{129F6901-C091-4522-83A0-1A9719A37ED9}"), TS.Translate("Set as Default Presenter"),
-                RibbonImages.DBEdit_Schematic_Presenter_16x16, new ObjectActionCommand(SetDefaultPresenterForTypeAndContext), null, true);
+            GetCommandInfo(typeof(SchematicMapElementPresenter)).AddCommand(new Guid("{129F6901-C091-4522-83A0-1A9719A37ED9}"), TS.Translate("Set as Default Presenter"),
+                RibbonImages.DBEdit_Schematic_Presenter_16x16, new SingleActionHandler(SetDefaultPresenterForTypeAndContext), null, true);
 
 
             // Both card actions act on one template at a time and require edit permission on
             // CardTemplate.
-            OperationsFor(typeof(CardTemplate)).AddTreeListOperation(new Guid("{8618C808-9B28-4DCF-A564-F7AB519C8C31}"), TS.Translate("Re Generate Card Data"),
-                RibbonImages.DBEdit_User, new ObjectActionCommand(GenerateCardData), d => PermissionService.Current.Permissions.TypePermissionsSummary.Get(typeof(CardTemplate)).Edit, false)
-                .AddTreeListOperation(new Guid("{19F3620F-BC00-4F9F-871A-ACA7CED6DB17}"), TS.Translate("Recover Card Numbers"),
-                RibbonImages.DBEdit_User, new ObjectActionCommand(RecoverCardNumbers), d => PermissionService.Current.Permissions.TypePermissionsSummary.Get(typeof(CardTemplate)).Edit, false);
+            GetCommandInfo(typeof(CardTemplate)).AddCommand(new Guid("{8618C808-9B28-4DCF-A564-F7AB519C8C31}"), TS.Translate("Re Generate Card Data"),
+                RibbonImages.DBEdit_User, new SingleActionHandler(GenerateCardData), d => ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(CardTemplate)).Edit, false)
+                .AddCommand(new Guid("{19F3620F-BC00-4F9F-871A-ACA7CED6DB17}"), TS.Translate("Recover Card Numbers"),
+                RibbonImages.DBEdit_User, new SingleActionHandler(RecoverCardNumbers), d => ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(CardTemplate)).Edit, false);
 
             // Same bulk add dialog as on users, registered again so it also appears in card lists.
-            OperationsFor(typeof(Card)).AddTreeListOperation(
-                new ActionDescriptor(new Guid("{F78A0DE5-A7A1-4893-B27C-6A3C8A41962A}"),
+            GetCommandInfo(typeof(Card)).AddCommand(
+                new CommandDefinition(new Guid("{F78A0DE5-A7A1-4893-B27C-6A3C8A41962A}"),
                     TS.Translate("Bulk Add Cards and Users"), RibbonImages.Icon_Plus,
                     new ConditionalRibbonCommand(() => true, () => new BulkAddDialog().ShowDialog()), null, false));
 
             // prime as AlertView passes null for any other type.
-            OperationsFor(typeof(AlertView)).AddTreeListOperation(new Guid("{9E96E692-E8EB-4058-8F42-C2C618DCC90E}"), TS.Translate("Show Alert View"),
-                RibbonImages.DBEdit_Alert_Group, new ObjectActionCommand(prime => ApplicationHost.Instance.ShowAlertViewWindow(prime as AlertView, false, false)), null, true);
+            GetCommandInfo(typeof(AlertView)).AddCommand(new Guid("{9E96E692-E8EB-4058-8F42-C2C618DCC90E}"), TS.Translate("Show Alert View"),
+                RibbonImages.DBEdit_Alert_Group, new SingleActionHandler(prime => ApplicationHost.Instance.ShowAlertViewWindow(prime as AlertView, false, false)), null, true);
 
-            OperationsFor(typeof(IntegratedDevice)).AddTreeListOperation(new Guid("{E8FD46BC-9F7D-4C04-9FEC-50DDEA497808}"), TS.Translate("Clear Positions"),
-              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ListActionCommand(SystemActions.ClearLocations),
-              p => PermissionService.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+            GetCommandInfo(typeof(IntegratedDevice)).AddCommand(new Guid("{E8FD46BC-9F7D-4C04-9FEC-50DDEA497808}"), TS.Translate("Clear Positions"),
+              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
 
             // Enabled only when the item really is an endpoint that has a parent device. The
             // as-cast gives null for other types instead of throwing.
-            OperationsFor(typeof(IntegratedDeviceEndpoint)).AddTreeListOperation(new Guid("{9DE90211-BA2E-4149-8D60-616BE49B8016}"), TS.Translate("Edit Parent Device"),
-              RibbonImages.DBEdit_IntegratedDevice_CCTVRecorder, new ObjectActionCommand(SystemActions.EditParentDevice),
+            GetCommandInfo(typeof(IntegratedDeviceEndpoint)).AddCommand(new Guid("{9DE90211-BA2E-4149-8D60-616BE49B8016}"), TS.Translate("Edit Parent Device"),
+              RibbonImages.DBEdit_IntegratedDevice_CCTVRecorder, new SingleActionHandler(SystemActions.EditParentDevice),
                 p =>
                 {
                     IntegratedDeviceEndpoint endpoint = p as IntegratedDeviceEndpoint;
                     return endpoint != null && endpoint.Parent != null;
                 }, true);
 
-            OperationsFor(typeof(RTLSAsset)).AddTreeListOperation(new Guid("{7F1E1065-CADD-4B1D-ABD8-733CE5657646}"), TS.Translate("Clear Positions"),
-              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ListActionCommand(SystemActions.ClearLocations),
-              p => PermissionService.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+            GetCommandInfo(typeof(RTLSAsset)).AddCommand(new Guid("{7F1E1065-CADD-4B1D-ABD8-733CE5657646}"), TS.Translate("Clear Positions"),
+              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
 
-            OperationsFor(typeof(CustomItemInstance)).AddTreeListOperation(new Guid("{853763CC-6866-4A37-8318-04118DC45DF0}"), TS.Translate("Clear Positions"),
-              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ListActionCommand(SystemActions.ClearLocations),
-              p => PermissionService.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+            GetCommandInfo(typeof(CustomItemInstance)).AddCommand(new Guid("{853763CC-6866-4A37-8318-04118DC45DF0}"), TS.Translate("Clear Positions"),
+              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
         }
 
         void SetDefaultPresenterForTypeAndContext(DBObject prime)
         {
             // Looks up the stored default for this presenter's DBObjectTypeName. FirstResult is
             // expected to give null when there is none, and that case is handled just below.
-            var defPr = PermissionService.Current.DataServices.Query<SchematicMapDefaultPresenter>()
+            var defPr = ClientSession.Current.DataServices.Query<SchematicMapDefaultPresenter>()
                 .Where(Filter.Equal("DBObjectTypeName", ((SchematicMapElementPresenter)prime).DBObjectTypeName)).FirstResult();
             if (defPr == null)
             {
@@ -254,7 +255,7 @@ namespace App.Ribbons
             // An existing record is repointed rather than a second one added. Running the action
             // twice for the same type only replaces the presenter.
             defPr.Presenter = (SchematicMapElementPresenter)prime;
-            PermissionService.Current.DataServices.StoreObject(defPr);
+            ClientSession.Current.DataServices.StoreObject(defPr);
         }
 
         void GenerateCardData(DBObject item)
@@ -262,7 +263,7 @@ namespace App.Ribbons
             // Keeps the wait cursor up for the whole blocking service call. The cursor is restored
             // on dispose, even if the call throws.
             using (new WaitCursorScope(Cursors.WaitCursor))
-                PermissionService.Current.Services.UtilityServices.RegenerateCredentials((long)item.GetIdentity());
+                ClientSession.Current.Services.UtilityServices.RegenerateCredentials((long)item.GetIdentity());
         }
 
         void RecoverCardNumbers(DBObject item)
@@ -270,7 +271,7 @@ namespace App.Ribbons
             // The identity is cast to long, so it must hold a boxed long. Any other identity type
             // makes the unboxing cast throw.
             using (new WaitCursorScope(Cursors.WaitCursor))
-                PermissionService.Current.Services.UtilityServices.RegenerateCardNumbers((long)item.GetIdentity());
+                ClientSession.Current.Services.UtilityServices.RegenerateCardNumbers((long)item.GetIdentity());
         }
     }
 }

@@ -52,14 +52,14 @@ namespace App.Ribbons
 			WindowsFormsSettings.AnimationMode = AnimationMode.DisableAll;
 			FormStateRestorer.InitialiseProducerManager(null);
 
-			PermissionService.Initialise(new PermissionService(ClientApplicationType.SystemDesigner));
+			ClientSession.SetCurrent(new ClientSession(ClientApplicationType.SystemDesigner));
 
 			// A null result means the connection did not complete, so Main exits without showing
 			// the main window or running the shutdown steps below.
-			var sdkClientRpc = PermissionService.Current.StartStandAlone(delegate (IProgressReporter speedProgressFrm)
+			var sdkClientRpc = ClientSession.Current.ConnectFromCommandLine(delegate (IProgressReporter speedProgressFrm)
 			{
 				speedProgressFrm.ReportProgress(TS.Translate("Starting Integriti System Designer"), 25, 100);
-				PresentationModule.Initialise(speedProgressFrm);
+				PresentationModule.Setup(speedProgressFrm);
 			});
 
 			if (sdkClientRpc == null)
@@ -79,7 +79,7 @@ namespace App.Ribbons
 			// logging last so the earlier steps can still log.
 			ComponentHost.Stop();
 
-			PermissionService.Current.IntShutdown();
+			ClientSession.Current.Disconnect();
 
 			Log.Shutdown();
 		}

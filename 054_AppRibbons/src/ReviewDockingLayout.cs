@@ -7,10 +7,11 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
 using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using IXLAVO.ORM;
+using App.Schematics;
 
 namespace App.Ribbons
 {
-    public sealed class ReviewDockingLayout : DockLayoutModule
+    public sealed class ReviewDockingLayout : DockPanelFactory
     {
         private static ReviewDockingLayout instance;
 
