@@ -274,7 +274,7 @@ namespace App.Ribbons
             List<SystemLayout> systemLayouts = ClientSession.Current.DataServices.GetList<SystemLayout>().Where(Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType)).List();
             layouts.AddRange(systemLayouts);
 
-            if (ClientSession.Current.Permissions.GetFeaturePermission(fp => fp.CanUsePersonalLayouts))
+            if (ClientSession.Current.Permissions.IsFeaturePermitted(fp => fp.CanUsePersonalLayouts))
             {
                 List<PersonalLayout> personalLayouts = ClientSession.Current.DataServices.GetList<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
                 layouts.AddRange(personalLayouts);
@@ -294,7 +294,7 @@ namespace App.Ribbons
 
         public void OpenSystemSettings()
         {
-            if (!ClientSession.Current.Permissions.GetFeaturePermission(fp => fp.CanAdministerServers))
+            if (!ClientSession.Current.Permissions.IsFeaturePermitted(fp => fp.CanAdministerServers))
             {
                 XtraMessageBox.Show(TS.Translate("Only the System Administrator (operator with 'Can Administer Servers') can see and edit System Settings"));
                 return;
@@ -429,7 +429,7 @@ namespace App.Ribbons
                 return;
             }
 
-            if (!ClientSession.Current.Permissions.GetFeaturePermission(fp => fp.CanUsePersonalLayouts))
+            if (!ClientSession.Current.Permissions.IsFeaturePermitted(fp => fp.CanUsePersonalLayouts))
             {
                 ReviewDockingLayout.Instance.LoadApplicationLayout();
                 return;
@@ -504,7 +504,7 @@ namespace App.Ribbons
         /// </summary>
         private void ValidateAgainstIntegritiPermissions()
         {
-            bool canSetTheme = ClientSession.Current.Permissions.GetFeaturePermission(pc => pc.CanCustomiseTheme);
+            bool canSetTheme = ClientSession.Current.Permissions.IsFeaturePermitted(pc => pc.CanCustomiseTheme);
             this.m_applicationTheme.Enabled = this.m_applicationThemePalette.Enabled = canSetTheme;
             
             var themeName = ClientSession.Current.CurrentOperator.Theme;
@@ -920,7 +920,7 @@ namespace App.Ribbons
         private void m_dockManager_StartDocking(object sender, DockPanelCancelEventArgs e)
         {
             // Operators without dock-layout permission can't drag panels.
-            if (!ClientSession.Current.Permissions.GetFeaturePermission(fp => fp.CanChangeDockLayouts))
+            if (!ClientSession.Current.Permissions.IsFeaturePermitted(fp => fp.CanChangeDockLayouts))
                 e.Cancel = true;
         }
 

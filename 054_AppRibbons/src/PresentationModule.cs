@@ -135,7 +135,7 @@ namespace App.Ribbons
             // location to clear.
             GetCommandInfo(typeof(Entity)).AddCommand(new Guid("{AFF5D333-C8AD-4631-92D4-3B3A88CB6491}"), TS.Translate("Clear Positions"),
               RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && SystemActions.HasLocation(p), true);
 
 
             // The condition is always true and no enable predicate is passed, so bulk add is
@@ -144,22 +144,22 @@ namespace App.Ribbons
             GetCommandInfo(typeof(User)).AddCommand(
                 new CommandDefinition(new Guid("{CEEF7930-1077-4089-84A5-3983B103A9C9}"),
                     TS.Translate("Bulk Add Cards and Users"), RibbonImages.Icon_Plus,
-                    new ConditionalRibbonCommand(() => true, () => new BulkAddDialog().ShowDialog()), null, false));
+                    new ConditionalCommand(() => true, () => new BulkAddDialog().ShowDialog()), null, false));
 
 
             GetCommandInfo(typeof(Area)).AddCommand(new Guid("{41264AA0-C54B-463B-AD54-17ED2B0233BB}"), TS.Translate("Edit Inputs"),
               RibbonImages.DBEdit_Input, new EditActionCommand((items, prime) => AreaOperations.ShowInputConfigDialog(items.OfType<Area>(), prime as Area)), null, multiSelect)
                 .AddCommand(new Guid("{359980D7-0A77-419D-95AF-511D28891F1D}"), TS.Translate("Show Commissioning Report"),
               RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.ShowAreaCommissioningReport(items)),
-              p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+              p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
             GetCommandInfo(typeof(AreaList)).AddCommand(new Guid("{87B94B96-8578-460D-8D22-CB2FBD26D610}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
 
             GetCommandInfo(typeof(Auxiliary)).AddCommand(new Guid("{0BB76180-1676-40A7-9FDB-FAD3D8304F65}"), TS.Translate("Set Name To Default"),
               RibbonImages.DBEdit_Auxiliary, new ActionAdapter(items => SystemActions.SetToDefaultName(items)),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(Auxiliary)).Edit, true);
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(Auxiliary)).Edit, true);
 
 
             // The cast to CommsTask relies on the operation being registered only for CommsTask
@@ -167,32 +167,32 @@ namespace App.Ribbons
             // so a task never shows both.
             GetCommandInfo(typeof(CommsTask)).AddCommand(new Guid("{9DE92CE2-5849-4672-B779-75E1B94EE0C8}"), TS.Translate("Set Associated Input Names To Default"),
               RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetInputNamesToDefault(items)),
-              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.InputTest && ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(CommsTask)).Edit, true)
+              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.InputTest && ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CommsTask)).Edit, true)
 
                 .AddCommand(new Guid("{DFFC182B-40DD-4C7E-99EA-5AF048372265}"), TS.Translate("Set Associated Aux & Input Names To Default"),
               RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetAuxAndInputNamesToDefault(items)),
-              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.AuxiliaryTest && ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(CommsTask)).Edit, true);
+              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.AuxiliaryTest && ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CommsTask)).Edit, true);
 
 
             GetCommandInfo(typeof(DoorList)).AddCommand(new Guid("{BB6927C2-ADF2-4D61-9198-294E49F2C24F}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
             GetCommandInfo(typeof(Input)).AddCommand(new Guid("{B2AAE309-AD76-4F0C-8445-37A5366D6F2E}"), TS.Translate("Set Name To Default"),
               RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetToDefaultName(items)),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(Input)).Edit, true);
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(Input)).Edit, true);
 
             GetCommandInfo(typeof(LiftCarList)).AddCommand(new Guid("{BE3D016B-92D3-4AF5-8813-B10DC7E2697B}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
             GetCommandInfo(typeof(LiftFloorList)).AddCommand(new Guid("{0744CC81-441C-428E-8AC3-C6ECBEE28AE2}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.CheckPermission(f => f.CanViewControllerData));
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
 
             // Map import is enabled unconditionally in the same way as bulk add.
             GetCommandInfo(typeof(SchematicMap)).AddCommand(
                 new CommandDefinition(new Guid("{C9F2E2E7-646D-41B7-A45C-45D7941E46A6}"),
                     TS.Translate("Bulk Import Maps"), RibbonImages.DBEdit_ImportData,
-                    new ConditionalRibbonCommand(() => true, () => SystemActions.BulkImportMaps()), null, false));
+                    new ConditionalCommand(() => true, () => SystemActions.BulkImportMaps()), null, false));
 
 
             GetCommandInfo(typeof(SchematicMapElementPresenter)).AddCommand(new Guid("{129F6901-C091-4522-83A0-1A9719A37ED9}"), TS.Translate("Set as Default Presenter"),
@@ -202,15 +202,15 @@ namespace App.Ribbons
             // Both card actions act on one template at a time and require edit permission on
             // CardTemplate.
             GetCommandInfo(typeof(CardTemplate)).AddCommand(new Guid("{8618C808-9B28-4DCF-A564-F7AB519C8C31}"), TS.Translate("Re Generate Card Data"),
-                RibbonImages.DBEdit_User, new SingleActionHandler(GenerateCardData), d => ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(CardTemplate)).Edit, false)
+                RibbonImages.DBEdit_User, new SingleActionHandler(GenerateCardData), d => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CardTemplate)).Edit, false)
                 .AddCommand(new Guid("{19F3620F-BC00-4F9F-871A-ACA7CED6DB17}"), TS.Translate("Recover Card Numbers"),
-                RibbonImages.DBEdit_User, new SingleActionHandler(RecoverCardNumbers), d => ClientSession.Current.Permissions.TypePermissionsSummary.Get(typeof(CardTemplate)).Edit, false);
+                RibbonImages.DBEdit_User, new SingleActionHandler(RecoverCardNumbers), d => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CardTemplate)).Edit, false);
 
             // Same bulk add dialog as on users, registered again so it also appears in card lists.
             GetCommandInfo(typeof(Card)).AddCommand(
                 new CommandDefinition(new Guid("{F78A0DE5-A7A1-4893-B27C-6A3C8A41962A}"),
                     TS.Translate("Bulk Add Cards and Users"), RibbonImages.Icon_Plus,
-                    new ConditionalRibbonCommand(() => true, () => new BulkAddDialog().ShowDialog()), null, false));
+                    new ConditionalCommand(() => true, () => new BulkAddDialog().ShowDialog()), null, false));
 
             // prime as AlertView passes null for any other type.
             GetCommandInfo(typeof(AlertView)).AddCommand(new Guid("{9E96E692-E8EB-4058-8F42-C2C618DCC90E}"), TS.Translate("Show Alert View"),
@@ -218,7 +218,7 @@ namespace App.Ribbons
 
             GetCommandInfo(typeof(IntegratedDevice)).AddCommand(new Guid("{E8FD46BC-9F7D-4C04-9FEC-50DDEA497808}"), TS.Translate("Clear Positions"),
               RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && SystemActions.HasLocation(p), true);
 
             // Enabled only when the item really is an endpoint that has a parent device. The
             // as-cast gives null for other types instead of throwing.
@@ -232,11 +232,11 @@ namespace App.Ribbons
 
             GetCommandInfo(typeof(RTLSAsset)).AddCommand(new Guid("{7F1E1065-CADD-4B1D-ABD8-733CE5657646}"), TS.Translate("Clear Positions"),
               RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && SystemActions.HasLocation(p), true);
 
             GetCommandInfo(typeof(CustomItemInstance)).AddCommand(new Guid("{853763CC-6866-4A37-8318-04118DC45DF0}"), TS.Translate("Clear Positions"),
               RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.Get(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && SystemActions.HasLocation(p), true);
         }
 
         void SetDefaultPresenterForTypeAndContext(DBObject prime)
@@ -255,7 +255,7 @@ namespace App.Ribbons
             // An existing record is repointed rather than a second one added. Running the action
             // twice for the same type only replaces the presenter.
             defPr.Presenter = (SchematicMapElementPresenter)prime;
-            ClientSession.Current.DataServices.StoreObject(defPr);
+            ClientSession.Current.DataServices.SaveEntity(defPr);
         }
 
         void GenerateCardData(DBObject item)
