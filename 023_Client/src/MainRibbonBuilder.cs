@@ -6,6 +6,8 @@ using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using App.Schematics;
+using Singletons;
 
 namespace Client
 {
@@ -26,99 +28,99 @@ namespace Client
         /// Starts from the base list so shared items are kept; every item below is appended to it,
         /// and the list is returned to the caller.
         /// </summary>
-        protected override List<RibbonItem> BuildRibbonItems()
+        protected override List<RibbonButtonSpec> GetExtraButtonSpecs()
         {
-            List<RibbonItem> list = base.BuildRibbonItems();
+            List<RibbonButtonSpec> list = base.GetExtraButtonSpecs();
             // EnabledRibbonItem takes a parameterless check that reads permissions from
             // IntegritiApp.Client2 itself, while PermissionRibbonItem and NamedRibbonItem are
             // handed a FeaturePermissions value.
-            AddRibbonItem(list, TS.Translate("Finalized Alerts"), RibbonPages.Home, RibbonGroups.MonitoringGroup, 1, IconResources.DBEdit_Alert_Finalised, new EnabledRibbonItem(() => IntegritiApp.Client2.Permissions.HasFeature(((FeaturePermissions permissions) => permissions.CanViewFinalizedAlerts))), delegate
+            AddButton(list, TS.Translate("Finalized Alerts"), RibbonPages.Home, RibbonGroups.MonitoringGroup, 1, ImageResources.DBEdit_Alert_Finalised, new ConditionalCommand(() => ClientSession.Current.Permissions.IsFeaturePermitted(((FeaturePermissions permissions) => permissions.CanViewFinalizedAlerts))), delegate
             {
-                ShellContext.Instance.ShowFinalizedAlerts();
+                ClientMetadataHolder.Instance.OpenFinalizedAlertsPanel();
             });
-            AddRibbonItem(list, TS.Translate("Guard Tours"), RibbonPages.Home, RibbonGroups.NavigateGroup, 5, IconResources.DBEdit_GuardTour, new EnabledRibbonItem(() => IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(GuardTourDefinition)).View), delegate
+            AddButton(list, TS.Translate("Guard Tours"), RibbonPages.Home, RibbonGroups.NavigateGroup, 5, ImageResources.DBEdit_GuardTour, new ConditionalCommand(() => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(GuardTourDefinition)).View), delegate
             {
-                ShellContext.Instance.ShowGuardTours((GuardTourDefinition)null);
+                ClientMetadataHolder.Instance.ShowGuardTour((GuardTourDefinition)null);
             });
             // NamedRibbonItem carries a name and no click delegate here; the item shows only when
             // the operator can view cameras and LayoutService has the camera type enabled.
-            AddRibbonItem(list, TS.Translate("CCTV Cameras"), RibbonPages.IntegratedDevice, RibbonGroups.Functions, 0, IconResources.DBEdit_IntegratedDevice_CCTVCamera, new NamedRibbonItem("ConnectedCameras", (FeaturePermissions permissions) => IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(CCTVCamera)).View && LayoutService.IsTypeEnabled(typeof(CCTVCamera))));
-            AddRibbonItem(list, TS.Translate("Intercom Points"), RibbonPages.IntegratedDevice, RibbonGroups.IntegratedDeviceNavigateGroup, 0, IconResources.DBEdit_IntegratedDevice_IntercomPoint, new NamedRibbonItem("ConnectedIntercomPoints", (FeaturePermissions permissions) => IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(IntercomPointDevice)).View && LayoutService.IsTypeEnabled(typeof(IntercomPointDevice))));
+            AddButton(list, TS.Translate("CCTV Cameras"), RibbonPages.IntegratedDevice, RibbonGroups.Functions, 0, ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new FeatureOrListPermissionItem("ConnectedCameras", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CCTVCamera)).View && LayoutService.IsTypeEnabled(typeof(CCTVCamera))));
+            AddButton(list, TS.Translate("Intercom Points"), RibbonPages.IntegratedDevice, RibbonGroups.IntegratedDeviceNavigateGroup, 0, ImageResources.DBEdit_IntegratedDevice_IntercomPoint, new FeatureOrListPermissionItem("ConnectedIntercomPoints", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(IntercomPointDevice)).View && LayoutService.IsTypeEnabled(typeof(IntercomPointDevice))));
             // This item checks View on IntercomSystemDevice, not on IntercomPointDevice as the
             // Intercom Points item does, so one can appear without the other.
-            AddRibbonItem(list, TS.Translate("Show Intercom Call Queue"), RibbonPages.IntegratedDevice, RibbonGroups.IntercomIntegrationGroup, 1, IconResources.DBEdit_IntercomCallQueue, new PermissionRibbonItem((FeaturePermissions permissions) => IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(IntercomSystemDevice)).View, delegate
+            AddButton(list, TS.Translate("Show Intercom Call Queue"), RibbonPages.IntegratedDevice, RibbonGroups.IntercomIntegrationGroup, 1, ImageResources.DBEdit_IntercomCallQueue, new PermissionCommand((FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(IntercomSystemDevice)).View, delegate
             {
                 LayoutService.ShowIntercomCallQueue();
             }));
-            AddRibbonItem(list, TS.Translate("Programmed Inputs"), RibbonPages.Home, RibbonGroups.DevicesGroup, 2, IconResources.DBEdit_Input, new NamedRibbonItem("ProgrammedInputs", (FeaturePermissions permissions) => IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(Input)).View));
+            AddButton(list, TS.Translate("Programmed Inputs"), RibbonPages.Home, RibbonGroups.DevicesGroup, 2, ImageResources.DBEdit_Input, new FeatureOrListPermissionItem("ProgrammedInputs", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(Input)).View));
             // All Review passes only aims: false with no category, and it needs CanSeeAllReview
             // alone, with no transition filter.
-            AddRibbonItem(list, TS.Translate("All Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 4, IconResources.DBEdit_Review_All, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanSeeAllReview, delegate
+            AddButton(list, TS.Translate("All Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 4, ImageResources.DBEdit_Review_All, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview, delegate
             {
-                ShellContext.Instance.OpenReview(aims: false);
+                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, null);
             }), RibbonItemStyles.SmallWithText);
             // The Home and Reviews pages each get their own Access Review button with the same
             // rule and action, so changing one without the other makes the two pages disagree.
-            AddRibbonItem(list, TS.Translate("Access Review"), RibbonPages.Home, RibbonGroups.ReviewGroup, 0, IconResources.DBEdit_Review_Access, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Access).Contains(transition))), delegate
+            AddButton(list, TS.Translate("Access Review"), RibbonPages.Home, RibbonGroups.ReviewGroup, 0, ImageResources.DBEdit_Review_Access, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Access).Contains(transition))), delegate
             {
-                ShellContext.Instance.OpenReview(aims: false, ReviewBase.Categories.Access);
+                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Access);
             }));
-            AddRibbonItem(list, TS.Translate("Access Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 0, IconResources.DBEdit_Review_Access, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Access).Contains(transition))), delegate
+            AddButton(list, TS.Translate("Access Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 0, ImageResources.DBEdit_Review_Access, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Access).Contains(transition))), delegate
             {
-                ShellContext.Instance.OpenReview(aims: false, ReviewBase.Categories.Access);
+                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Access);
             }));
             // Same paired layout as Access Review: one Intruder Review item per page, and the
             // permission rule must be kept identical in both.
-            AddRibbonItem(list, TS.Translate("Intruder Review"), RibbonPages.Home, RibbonGroups.ReviewGroup, 1, IconResources.DBEdit_Review_Intruder, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Intruder).Contains(transition))), delegate
+            AddButton(list, TS.Translate("Intruder Review"), RibbonPages.Home, RibbonGroups.ReviewGroup, 1, ImageResources.DBEdit_Review_Intruder, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Intruder).Contains(transition))), delegate
             {
-                ShellContext.Instance.OpenReview(aims: false, ReviewBase.Categories.Intruder);
+                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Intruder);
             }));
-            AddRibbonItem(list, TS.Translate("Intruder Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 1, IconResources.DBEdit_Review_Intruder, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Intruder).Contains(transition))), delegate
+            AddButton(list, TS.Translate("Intruder Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 1, ImageResources.DBEdit_Review_Intruder, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Intruder).Contains(transition))), delegate
             {
-                ShellContext.Instance.OpenReview(aims: false, ReviewBase.Categories.Intruder);
+                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Intruder);
             }));
             // Software Review opens the SoftwareAndNotifications category, so the transitions it
             // tests come from that category.
-            AddRibbonItem(list, TS.Translate("Software Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 2, IconResources.DBEdit_Review_Software, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.SoftwareAndNotifications).Contains(transition))), delegate
+            AddButton(list, TS.Translate("Software Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 2, ImageResources.DBEdit_Review_Software, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.SoftwareAndNotifications).Contains(transition))), delegate
             {
-                ShellContext.Instance.OpenReview(aims: false, ReviewBase.Categories.SoftwareAndNotifications);
+                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.SoftwareAndNotifications);
             }), RibbonItemStyles.SmallWithText);
-            AddRibbonItem(list, TS.Translate("Integrations Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 3, IconResources.DBEdit_Review_Integration, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Integrations).Contains(transition))), delegate
+            AddButton(list, TS.Translate("Integrations Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 3, ImageResources.DBEdit_Review_Integration, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Integrations).Contains(transition))), delegate
             {
-                ShellContext.Instance.OpenReview(aims: false, ReviewBase.Categories.Integrations);
+                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Integrations);
             }), RibbonItemStyles.SmallWithText);
             // This call passes the same icon twice, once per icon size, where most items give only
             // one.
-            AddRibbonItem(list, TS.Translate("Factory Reset Layout"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 6, IconResources.DBEdit_Confirm_Cancel_32x32, IconResources.DBEdit_Confirm_Cancel_32x32, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanFactoryResetLayout, delegate
+            AddButton(list, TS.Translate("Factory Reset Layout"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 6, ImageResources.DBEdit_Confirm_Cancel_32x32, ImageResources.DBEdit_Confirm_Cancel_32x32, new PermissionCommand((FeaturePermissions permissions) => permissions.CanFactoryResetLayout, delegate
             {
                 mainForm.ResetLayoutToDefault();
             }), RibbonItemStyles.SmallWithText);
             // A predicate that returns true makes this item always available, whatever the
             // operator's permissions.
-            AddRibbonItem(list, TS.Translate("Restore Layout"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 3, IconResources.DBEdit_Layout_Restore, new PermissionRibbonItem((FeaturePermissions permissions) => true, delegate
+            AddButton(list, TS.Translate("Restore Layout"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 3, ImageResources.DBEdit_Layout_Restore, new PermissionCommand((FeaturePermissions permissions) => true, delegate
             {
                 // restoreToSavedLayout: true goes with the default layout, so the choice between
                 // default and saved layout is left to ApplyLayout.
                 mainForm.ApplyLayout(LayoutDefaults.Current.GetDefaultLayout(), restoreToSavedLayout: true);
             }));
-            AddRibbonItem(list, TS.Translate("Personal Layouts"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 0, IconResources.DBEdit_Layout_Personal, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts, delegate
+            AddButton(list, TS.Translate("Personal Layouts"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 0, ImageResources.DBEdit_Layout_Personal, new PermissionCommand((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts, delegate
             {
                 mainForm.ShowPersonalLayoutMenu();
             }));
             // Either Edit or Delete on SystemLayout is enough to open the system layout menu.
-            AddRibbonItem(list, TS.Translate("System Layouts"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 1, IconResources.DBEdit_Layout_System, new EnabledRibbonItem(() => IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(SystemLayout)).Edit || IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(SystemLayout)).Delete, delegate
+            AddButton(list, TS.Translate("System Layouts"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 1, ImageResources.DBEdit_Layout_System, new ConditionalCommand(() => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Delete, delegate
             {
                 mainForm.ShowSystemLayoutMenu();
             }));
             // Enabled when the operator can edit SystemLayout, or, failing that, has the
             // CanUsePersonalLayouts feature.
-            AddRibbonItem(list, TS.Translate("Update Existing"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 5, IconResources.DBEdit_Layout_Save, new EnabledRibbonItem(delegate
+            AddButton(list, TS.Translate("Update Existing"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 5, ImageResources.DBEdit_Layout_Save, new ConditionalCommand(delegate
             {
                 // The personal-layout feature is checked only when Edit on SystemLayout is
                 // missing; with Edit the result is true without asking.
-                if (!IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(SystemLayout)).Edit)
+                if (!ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit)
                 {
-                    return IntegritiApp.Client2.Permissions.HasFeature(((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts));
+                    return ClientSession.Current.Permissions.IsFeaturePermitted(((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts));
                 }
                 return true;
             }, delegate
@@ -127,11 +129,11 @@ namespace Client
             }), RibbonItemStyles.SmallWithText);
             // Same shape as Update Existing, but the check is Create on SystemLayout rather than
             // Edit.
-            AddRibbonItem(list, TS.Translate("Save As New"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 4, IconResources.DBEdit_SaveAs_16x16, IconResources.DBEdit_SaveAs_32x32, new EnabledRibbonItem(delegate
+            AddButton(list, TS.Translate("Save As New"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 4, ImageResources.DBEdit_SaveAs_16x16, ImageResources.DBEdit_SaveAs_32x32, new ConditionalCommand(delegate
             {
-                if (!IntegritiApp.Client2.Permissions.TypePermissionsSummary.GetTypePermissions(typeof(SystemLayout)).Create)
+                if (!ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Create)
                 {
-                    return IntegritiApp.Client2.Permissions.HasFeature(((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts));
+                    return ClientSession.Current.Permissions.IsFeaturePermitted(((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts));
                 }
                 return true;
             }, delegate
@@ -140,14 +142,14 @@ namespace Client
             }), RibbonItemStyles.SmallWithText);
             // Load needs CanSwitchDockLayouts, which is separate from the personal and system
             // layout permissions.
-            AddRibbonItem(list, TS.Translate("Load"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 2, IconResources.DBEdit_Layout_Load, new PermissionRibbonItem((FeaturePermissions permissions) => permissions.CanSwitchDockLayouts, delegate
+            AddButton(list, TS.Translate("Load"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 2, ImageResources.DBEdit_Layout_Load, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSwitchDockLayouts, delegate
             {
                 mainForm.LoadLayoutFromDatabase();
             }));
             // Always available, like Restore Layout.
-            AddRibbonItem(list, TS.Translate("Enter Full Screen"), RibbonPages.ReviewsPage, RibbonGroups.MainScreenGroup, 0, IconResources.DBEdit_FullScreen, new PermissionRibbonItem((FeaturePermissions permissions) => true, delegate
+            AddButton(list, TS.Translate("Enter Full Screen"), RibbonPages.ReviewsPage, RibbonGroups.MainScreenGroup, 0, ImageResources.DBEdit_FullScreen, new PermissionCommand((FeaturePermissions permissions) => true, delegate
             {
-                ShellContext.Instance.EnterFullScreen();
+                ClientMetadataHolder.Instance.EnterFullScreen();
             }));
             return list;
         }
@@ -156,7 +158,7 @@ namespace Client
         /// A new dictionary is built on every read, so callers can change the lists they get
         /// without touching later reads.
         /// </summary>
-        public override Dictionary<RibbonPages, List<RibbonGroups>> RibbonGroupsByPage
+        public override Dictionary<RibbonPages, List<RibbonGroups>> PageGroupMap
         {
             get
             {

@@ -14,6 +14,7 @@ using IXLAVO.Logging;
 using IXLAVO.RPC;
 using IXLAVO.Util;
 using Microsoft.Win32;
+using Singletons;
 
 namespace Client
 {
@@ -56,8 +57,8 @@ namespace Client
             WindowsFormsSettings.AnimationMode = AnimationMode.DisableAll;
 
             AppStarter.Start(null);
-            IntegritiApp.Build(new IntegritiApp(ClientApplicationType.GateKeeper));
-            var client = IntegritiApp.Client2.DefaultClient(StartupPluginClientRPC);
+            ClientSession.SetCurrent(new ClientSession(ClientApplicationType.GateKeeper));
+            var client = ClientSession.Current.ConnectFromCommandLine(StartupPluginClientRPC);
             // A null client means no server connection was made, so the app exits before any UI or
             // skins are loaded.
             if (client == null)
@@ -75,14 +76,14 @@ namespace Client
             // Runs only after the main window closes, in this order: session, client connection,
             // then the log last so earlier shutdown steps can still write.
             SessionLifecycle.Close();
-            IntegritiApp.Client2.Shutdown();
+            ClientSession.Current.Disconnect();
             Log.Shutdown();
         }
 
-        private static void StartupPluginClientRPC(ProgressReporter sender)
+        private static void StartupPluginClientRPC(IProgressReporter sender)
         {
             // Progress status is reported at 25 of 100 before the pre-flight checks run.
-            sender.RaiseStatus(TS.Translate("Starting Integriti GateKeeper"), 25, 100);
+            sender.ReportProgress(TS.Translate("Starting Integriti GateKeeper"), 25, 100);
             PreflightPlugin.RunPreflight(sender);
         }
 
