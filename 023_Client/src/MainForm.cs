@@ -26,18 +26,20 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using App.Schematics;
+using Singletons;
 
 namespace Client
 {
 	public sealed class MainForm : RibbonForm
 	{
-		private ShellContext shellContext;
+		private DockPanelFactory shellContext;
 
 		private bool isShutDown;
 
-		private LayoutManager layoutManager;
+		private ClientControlReceiver layoutManager;
 
-		private SiteFilter siteFilter;
+		private AlertStatusFlasher siteFilter;
 
 		private ClientServices clientServices;
 
@@ -115,7 +117,7 @@ namespace Client
 
 		private BarButtonItem btnSystemWarnings;
 
-		private StatusPoller statusPoller = new StatusPoller();
+		private ServerHeartbeat statusPoller = new ServerHeartbeat();
 
 		public MainForm()
 		{
@@ -131,7 +133,7 @@ namespace Client
 			if(PluginRegistry.HasPlugins)
 			{
 				MainRibbonBuilder builder = new(this);
-				builder.Build(Ribbon);
+				builder.BuildRibbon(Ribbon);
 			}
 			ribbonControl.Minimized = true;
 			InitializeNavigation();
@@ -139,17 +141,17 @@ namespace Client
 			((BarItem)btnSystemWarnings).Visibility = BarItemVisibility.Never;
 			clientServices = new();
 			clientServices.Start();
-			statusPoller.Start();
+			statusPoller.StartHeartbeat();
 			dockManager.ForceInitialize();
 			StartupSettings startupSettings = SerializeHelper.DeserializeItem<StartupSettings>(new IXLAVO.Util.EasyCrypto
 			{
 				UseTimecodedHeader = true
-			}.Decrypt(IntegritiApp.Client2.GetStartupSettingsData(), "<STARTUP_SETTINGS_KEY>", null));
+			}.Decrypt(ClientSession.Current.GetStartupSettingsData(), "<STARTUP_SETTINGS_KEY>", null));
 			// Fullscreen at start applies only to non-normal login types; a normal interactive
 			// login always opens windowed, even if Fullscreen is set.
 			if(startupSettings != null && startupSettings.Fullscreen && startupSettings.LoginType != StartupSettings.LoginTypes.NormalLogin)
 			{
-				shellContext.EnterFullscreen();
+				shellContext.EnterFullScreen();
 			}
 			AppStarter.OnMainFormCreated(this);
 		}
@@ -171,7 +173,7 @@ namespace Client
 			if(((Form)closedLoginForm).DialogResult == DialogResult.Yes)
 			{
 				((Form)loginForm).FormClosed -= new FormClosedEventHandler(OnLoginFormClosed);
-				IntegritiApp.Client2.PrepareRestart();
+				ClientSession.Current.PrepareRestart();
 				try
 				{
 					restartRequested = true;
@@ -191,7 +193,7 @@ namespace Client
 		protected override void OnLoad(System.EventArgs e)
 		{
 			base.OnLoad(e);
-			layoutManager = new LayoutManager((IShellHost)shellContext, this);
+			layoutManager = new ClientControlReceiver(shellContext, this);
 			using(new WaitScope(TS.TranslateFS("Loading Layout"), TS.Translate("Initializing Window Layout")))
 			{
 				// Redraw of the dock manager is turned off while the layout loads, so panels are
@@ -208,24 +210,24 @@ namespace Client
 		{
 			if(((Control)this).DesignMode)
 				return;
-			((Form)this).MinimizeBox = IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanMinimizeGateKeeper);
-			this.CloseBox = IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanCloseGateKeeper);
-			((Form)this).MaximizeBox = IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanRestoreDownGateKeeper);
+			((Form)this).MinimizeBox = ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanMinimizeGateKeeper);
+			this.CloseBox = ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanCloseGateKeeper);
+			((Form)this).MaximizeBox = ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanRestoreDownGateKeeper);
 			// With no restore permission the maximize box is hidden, so the window must already be
 			// maximized; otherwise it would stay at its normal size with no way to enlarge it.
 			if(!((Form)this).MaximizeBox)
 			{
 				((Form)this).WindowState = FormWindowState.Maximized;
 			}
-			((BarItem)btnSlideShowSettings).Visibility = (IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanControlSlideshow)) ? BarItemVisibility.Always : BarItemVisibility.Never;
+			((BarItem)btnSlideShowSettings).Visibility = (ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanControlSlideshow)) ? BarItemVisibility.Always : BarItemVisibility.Never;
 		}
 
 		private void InitializeShell()
 		{
-			ShellContext.Initialize(dockManager, tabbedView, this, ribbonControl);
-			shellContext = ShellContext.Instance;
+			shellContext = new GateKeeperPanelFactory(dockManager, tabbedView, this, ribbonControl);
+			ClientMetadataHolder.Initialize(shellContext);
 			InitializeLayoutSet();
-			IntegritiApp.Client2.Services.NotificationServices.ClientControlCommandReceived += new EventHandler<ClientControlCommandEventArgs>(OnClientControlCommandReceived);
+			ClientSession.Current.Services.NotificationServices.ClientControlCommandReceived += new EventHandler<ClientControlCommandEventArgs>(OnClientControlCommandReceived);
 		}
 
 		private void InitializeIntegration()
@@ -236,7 +238,7 @@ namespace Client
 		private void InitializeLayoutSet()
 		{
 			LayoutState.Initialize();
-			LayoutState.Instance.CurrentLayoutSetID = IntegritiApp.Client2.Services.UtilityServices.GetLayoutSetForOperator(IntegritiApp.Client2.CurrentOperator);
+			LayoutState.Instance.CurrentLayoutSetID = ClientSession.Current.Services.UtilityServices.GetLayoutSetForOperator(ClientSession.Current.CurrentOperator);
 		}
 
 		private void InitializeStatusBar()
@@ -250,21 +252,21 @@ namespace Client
 					e.Info = null;
 				}
 			};
-			siteFilter = new SiteFilter(btnUnclaimedAlerts, btnClaimedAlerts);
+			siteFilter = new AlertStatusFlasher(btnUnclaimedAlerts, btnClaimedAlerts);
 		}
 
 		private void ApplyOperatorTheme()
 		{
-			bool flag = IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanCustomiseTheme);
+			bool flag = ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanCustomiseTheme);
 			((BarItem)applicationTheme).Enabled = ((BarItem)applicationThemePalette).Enabled = flag;
-			string text = IntegritiApp.Client2.CurrentOperator.Theme;
-			string text2 = IntegritiApp.Client2.CurrentOperator.ThemePaletteName;
+			string text = ClientSession.Current.CurrentOperator.Theme;
+			string text2 = ClientSession.Current.CurrentOperator.ThemePaletteName;
 			// The operator's saved skin is used only when it is set and customising is allowed;
 			// otherwise the operator type's default theme is used with no palette. The default
 			// name may be null when there is no operator type.
 			if(string.IsNullOrEmpty(text) || !flag)
 			{
-				text = IntegritiApp.Client2.CurrentOperator.OperatorType?.DefaultThemeName;
+				text = ClientSession.Current.CurrentOperator.OperatorType?.DefaultThemeName;
 				text2 = null;
 			}
 			defaultLookAndFeel.LookAndFeel.SetSkinStyle(text, text2);
@@ -276,7 +278,7 @@ namespace Client
 			{
 				// Theme saving is best effort; failures are ignored so they cannot block logout or
 				// the layout menus.
-				IntegritiApp.Client2.Services.OperatorAdmin.UpdateCurrentOperatorTheme(defaultLookAndFeel.LookAndFeel.SkinName, defaultLookAndFeel.LookAndFeel.ActiveSvgPaletteName);
+				ClientSession.Current.Services.OperatorAdmin.UpdateCurrentOperatorTheme(defaultLookAndFeel.LookAndFeel.SkinName, defaultLookAndFeel.LookAndFeel.ActiveSvgPaletteName);
 			}
 			catch
 			{
@@ -287,12 +289,12 @@ namespace Client
 		{
 			LayoutService.RegisterRibbon(Ribbon);
 			StartStatusUpdate();
-			IAlertChangedQuery iAlertChangedQuery = IntegritiApp.Client2.Services.AlertServices.CreateAlertChangedQuery();
+			IAlertChangedQuery iAlertChangedQuery = ClientSession.Current.Services.AlertServices.CreateAlertChangedQuery();
 			iAlertChangedQuery.InitializeGroups(LayoutService.GetAlertGroups());
-			siteFilter.Subscribe(iAlertChangedQuery);
+			siteFilter.AttachQuery(iAlertChangedQuery);
 			// A forced password change is shown only for local accounts; passwords for other
 			// authentication modes are not managed here.
-			if(IntegritiApp.Client2.CurrentOperator.PasswordExpired && IntegritiApp.Client2.CurrentOperator.AuthenticationMode == AuthenticationMode.Local)
+			if(ClientSession.Current.CurrentOperator.PasswordExpired && ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.Local)
 			{
 				ShowChangePassword(true);
 			}
@@ -300,15 +302,15 @@ namespace Client
 			{
 				EnrollTwoFactorAuth();
 			}
-			((BarItem)btnChangePassword).Enabled = IntegritiApp.Client2.CurrentOperator.AuthenticationMode == AuthenticationMode.Local;
-			SecurityPolicy securityPolicy = LoginParameters.DetermineRelevantSecurityPolicy(IntegritiApp.Client2.DataServices.Query<SystemSettings>().FirstResult(), IntegritiApp.Client2.CurrentOperator.OperatorType);
+			((BarItem)btnChangePassword).Enabled = ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.Local;
+			SecurityPolicy securityPolicy = LoginParameters.DetermineRelevantSecurityPolicy(ClientSession.Current.DataServices.Query<SystemSettings>().FirstResult(), ClientSession.Current.CurrentOperator.OperatorType);
 			int num = -1;
 			if(securityPolicy != null && securityPolicy.AutomaticExpiryDays > 0)
 			{
 				// Days left until expiry, truncated toward zero. For example, last set 80.5 days
 				// ago with a 90-day policy gives 9 days. Expiry of 0 or less days in the policy
 				// leaves num at -1, so no warning is shown.
-				num = (IntegritiApp.Client2.CurrentOperator.DateTimePasswordLastSet.AddDays(securityPolicy.AutomaticExpiryDays) - DateTimeOffset.Now).Days;
+				num = (ClientSession.Current.CurrentOperator.DateTimePasswordLastSet.AddDays(securityPolicy.AutomaticExpiryDays) - DateTimeOffset.Now).Days;
 			}
 			// The warning covers 0 to 13 days; an already expired password gives a negative value
 			// and was handled by the forced change above.
@@ -320,7 +322,7 @@ namespace Client
 
 		private void EnrollTwoFactorAuth()
 		{
-			using XtraForm xtraForm = EnrollmentFormFactory.CreateEnrollmentForm(IntegritiApp.Client2.CurrentOperator);
+			using XtraForm xtraForm = EnrollmentFormFactory.CreateEnrollmentForm(ClientSession.Current.CurrentOperator);
 			// Cancelling two-factor enrolment when it is enforced ends the session rather than
 			// letting the operator in unenrolled.
 			if(((Form)xtraForm).ShowDialog() != DialogResult.OK)
@@ -332,12 +334,12 @@ namespace Client
 
 		private bool IsTwoFactorEnrollmentRequired()
 		{
-			SystemSettings result = IntegritiApp.Client2.DataServices.Query<SystemSettings>().FirstResult();
+			SystemSettings result = ClientSession.Current.DataServices.Query<SystemSettings>().FirstResult();
 			if(result.TwoFactorAuthMode == TwoFactorAuthMode.Disabled)
 			{
 				return false;
 			}
-			Operator currentOperator = IntegritiApp.Client2.CurrentOperator;
+			Operator currentOperator = ClientSession.Current.CurrentOperator;
 			SecurityPolicy securityPolicy = LoginParameters.DetermineRelevantSecurityPolicy(result, currentOperator.OperatorType);
 			if(securityPolicy != null && securityPolicy.Enforce2FA)
 			{
@@ -440,19 +442,19 @@ namespace Client
 			// restart is pending.
 			if(!restartRequested)
 			{
-				return IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanCloseGateKeeper);
+				return ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanCloseGateKeeper);
 			}
 			return true;
 		}
 
 		private bool CanMinimize()
 		{
-			return IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanMinimizeGateKeeper);
+			return ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanMinimizeGateKeeper);
 		}
 
 		private bool CanRestore()
 		{
-			return IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanRestoreDownGateKeeper);
+			return ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanRestoreDownGateKeeper);
 		}
 
 		private void Shutdown()
@@ -464,12 +466,12 @@ namespace Client
 				return;
 			isShutDown = true;
 			clientServices.Stop();
-			statusPoller.Stop();
-			siteFilter.Stop();
+			statusPoller.StopHeartbeat();
+			siteFilter.Shutdown();
 			IntegrationManager.Instance.Shutdown();
 			// When the server connection is gone, the layout, theme save and logout below all need
 			// the server, so the application exits straight away without saving.
-			if(!IntegritiApp.Client2.IsConnected)
+			if(!ClientSession.Current.IsConnected)
 			{
 				Application.Exit();
 				return;
@@ -478,35 +480,35 @@ namespace Client
 			// closed.
 			layoutManager.Dispose();
 			SaveLayoutOnExit();
-			shellContext.CloseAllViews();
+			shellContext.CloseAllPanels();
 			foreach(Form item in base.OwnedForms)
 			{
 				item.Close();
 			}
-			IntegritiApp.Client2.Services.OperatorAdmin.Logout();
+			ClientSession.Current.Services.OperatorAdmin.Logout();
 		}
 
 		private void LoadInitialLayout()
 		{
-			Layout layout = IntegritiApp.Client2.CurrentOperator.PreferredLayoutGateKeeper;
-			if(layout == null && IntegritiApp.Client2.CurrentOperator.OperatorType != null)
+			Layout layout = ClientSession.Current.CurrentOperator.PreferredLayoutGateKeeper;
+			if(layout == null && ClientSession.Current.CurrentOperator.OperatorType != null)
 			{
-				layout = IntegritiApp.Client2.CurrentOperator.OperatorType.PreferredLayoutGateKeeper;
+				layout = ClientSession.Current.CurrentOperator.OperatorType.PreferredLayoutGateKeeper;
 			}
 			if(layout != null)
 			{
 				ApplyLayout(layout, false);
 				return;
 			}
-			if(!IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts))
+			if(!ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts))
 			{
-				ShellContext.Instance.ApplyDefaultLayout();
+				ClientMetadataHolder.Instance.ApplyDefaultLayout();
 				return;
 			}
-			List<PersonalLayout> source = IntegritiApp.Client2.DataServices.Query<PersonalLayout>().Where(
+			List<PersonalLayout> source = ClientSession.Current.DataServices.Query<PersonalLayout>().Where(
 				Filter.And(
-				Filter.Equal("Operator", IntegritiApp.Client2.CurrentOperator),
-				Filter.Equal("ApplicationType", IntegritiApp.Client2.ApplicationType)
+				Filter.Equal("Operator", ClientSession.Current.CurrentOperator),
+				Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType)
 				)).List();
 			// On first use a personal default layout is created and saved with UpdateOnExit set.
 			// Otherwise the one flagged as default is used, which can be null if none is flagged.
@@ -514,14 +516,14 @@ namespace Client
 			{
 				PersonalLayout obj = new()
 				{
-					Operator = IntegritiApp.Client2.CurrentOperator,
+					Operator = ClientSession.Current.CurrentOperator,
 					IsDefaultLayout = true,
 					UpdateOnExit = true,
 					Name = "Default",
-					ApplicationType = IntegritiApp.Client2.ApplicationType
+					ApplicationType = ClientSession.Current.ApplicationType
 				};
 				layout = obj;
-				IntegritiApp.Client2.DataServices.Save(layout);
+				ClientSession.Current.DataServices.Save(layout);
 			}
 			else
 			{
@@ -598,7 +600,7 @@ namespace Client
 
 		private void dockManager_StartDocking(object sender, DevExpress.XtraBars.Docking.DockPanelCancelEventArgs e)
 		{
-			if(!IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanChangeDockLayouts))
+			if(!ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanChangeDockLayouts))
 			{
 				e.Cancel = true;
 			}
@@ -616,11 +618,11 @@ namespace Client
 		{
 			if(keyData == Keys.F11)
 			{
-				ShellContext.Instance.ToggleFullscreen();
+				ClientMetadataHolder.Instance.ToggleFullScreen();
 			}
 			else if(keyData == Keys.Escape)
 			{
-				ShellContext.Instance.SetFullscreen(false);
+				ClientMetadataHolder.Instance.SetFullscreen(false);
 			}
 			// F11 and Escape change fullscreen but are still passed to the base handler, so other
 			// controls see these keys too.
@@ -630,13 +632,13 @@ namespace Client
 		public void ShowPersonalLayoutMenu()
 		{
 			SaveOperatorTheme();
-			LayoutMenuBuilder.Show(IntegritiApp.Client2.DataServices.Query<PersonalLayout>().Where(Filter.Equal("Operator", IntegritiApp.Client2.CurrentOperator)).List(), ShellContext.Instance.CurrentLayout);
+			LayoutMenuBuilder.Show(ClientSession.Current.DataServices.Query<PersonalLayout>().Where(Filter.Equal("Operator", ClientSession.Current.CurrentOperator)).List(), ClientMetadataHolder.Instance.CurrentLayout);
 		}
 
 		public void ShowSystemLayoutMenu()
 		{
 			SaveOperatorTheme();
-			LayoutMenuBuilder.Show(IntegritiApp.Client2.DataServices.Query<SystemLayout>().List(), ShellContext.Instance.CurrentLayout);
+			LayoutMenuBuilder.Show(ClientSession.Current.DataServices.Query<SystemLayout>().List(), ClientMetadataHolder.Instance.CurrentLayout);
 		}
 
 		public void ResetPersonalLayouts()
@@ -654,11 +656,11 @@ namespace Client
 		public void LoadLayoutFromDatabase()
 		{
 			List<Layout> list = new List<Layout>();
-			List<SystemLayout> collection = IntegritiApp.Client2.DataServices.Query<SystemLayout>().Where(Filter.Equal("ApplicationType", IntegritiApp.Client2.ApplicationType)).List();
+			List<SystemLayout> collection = ClientSession.Current.DataServices.Query<SystemLayout>().Where(Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType)).List();
 			list.AddRange(collection);
-			if(IntegritiApp.Client2.Permissions.HasPermission((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts))
+			if(ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts))
 			{
-				List<PersonalLayout> collection2 = IntegritiApp.Client2.DataServices.Query<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", IntegritiApp.Client2.CurrentOperator), Filter.Equal("ApplicationType", IntegritiApp.Client2.ApplicationType))).List();
+				List<PersonalLayout> collection2 = ClientSession.Current.DataServices.Query<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
 				list.AddRange(collection2);
 			}
 			Layout layout = DefaultLayoutPicker.Show(list);
@@ -678,8 +680,8 @@ namespace Client
 			using(new WaitScope(TS.TranslateFS("Resetting Layout"), TS.Translate("Resetting layout to Default")))
 			{
 				SetDockRedraw(false);
-				ShellContext.Instance.CloseAllViews();
-				Layout layout = ShellContext.Instance.GetDefaultLayout();
+				ClientMetadataHolder.Instance.CloseAllViews();
+				Layout layout = ClientMetadataHolder.Instance.GetDefaultLayout();
 				// A failure restoring the stored default layout is ignored, and the built-in
 				// default is applied anyway.
 				try
@@ -692,7 +694,7 @@ namespace Client
 				catch
 				{
 				}
-				ShellContext.Instance.ApplyDefaultLayout();
+				ClientMetadataHolder.Instance.ApplyDefaultLayout();
 				Ribbon.Minimized = false;
 				SetDockRedraw(true);
 			}
@@ -700,7 +702,7 @@ namespace Client
 
 		private void btnSilenceNoise_ItemClick(object sender, ItemClickEventArgs e)
 		{
-			layoutManager.SilenceAudio();
+			layoutManager.StopSound();
 		}
 
 		private void btnSlideShowSettings_ItemClick(object sender, ItemClickEventArgs e)
@@ -710,12 +712,12 @@ namespace Client
 
 		private void btnUnclaimedAlerts_ItemClick(object sender, ItemClickEventArgs e)
 		{
-			shellContext.ShowAlerts((AlertView)null, true, false);
+			shellContext.OpenAlertViewPanel((AlertView)null, true, false);
 		}
 
 		private void btnClaimedAlerts_ItemClick(object sender, ItemClickEventArgs e)
 		{
-			shellContext.ShowAlerts((AlertView)null, true, true);
+			shellContext.OpenAlertViewPanel((AlertView)null, true, true);
 		}
 
 		private void btnSystemWarnings_ItemClick(object sender, ItemClickEventArgs e)
@@ -727,7 +729,7 @@ namespace Client
 		{
 			// Commands are broadcast; only those addressed to this client's connection id are
 			// handled. Calls arriving on other threads are re-posted to the UI thread.
-			if(e.Command.ToClientIds != null && e.Command.ToClientIds.Contains(IntegritiApp.Client2.ClientConnectionId))
+			if(e.Command.ToClientIds != null && e.Command.ToClientIds.Contains(ClientSession.Current.ClientConnectionId))
 			{
 				if(((Control)this).InvokeRequired)
 				{
@@ -793,8 +795,8 @@ namespace Client
 
 		private void UpdateStatusBar()
 		{
-			System.Net.EndPoint remoteEndPoint = IntegritiApp.Client2.CurrentConnection.RemoteEndPoint;
-			Operator currentOperator = IntegritiApp.Client2.CurrentOperator;
+			System.Net.EndPoint remoteEndPoint = ClientSession.Current.CurrentConnection.RemoteEndPoint;
+			Operator currentOperator = ClientSession.Current.CurrentOperator;
 			// Name is dereferenced without a null check; an empty name falls back to the user
 			// name.
 			string displayName = currentOperator.Name.Length > 0 ? currentOperator.Name : currentOperator.UserName;
@@ -947,7 +949,7 @@ namespace Client
 			btnChangePassword.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			btnChangePassword.Description = TS.Translate("Change the password of the current operator");
 			btnChangePassword.Id = 67;
-			btnChangePassword.ImageOptions.SvgImage = IconResources.DBEdit_Password;
+			btnChangePassword.ImageOptions.SvgImage = ImageResources.DBEdit_Password;
 			btnChangePassword.ImageOptions.SvgImageColorizationMode = SvgImageColorizationMode.Full;
 			btnChangePassword.Name = "btnChangePassword";
 			btnChangePassword.ItemClick += new ItemClickEventHandler(btnChangePassword_ItemClick);
@@ -958,7 +960,7 @@ namespace Client
 			btnLogOut.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			btnLogOut.Description = TS.Translate("Log Out of Integriti");
 			btnLogOut.Id = 68;
-			btnLogOut.ImageOptions.SvgImage = IconResources.DBEdit_LogOut;
+			btnLogOut.ImageOptions.SvgImage = ImageResources.DBEdit_LogOut;
 			btnLogOut.ImageOptions.SvgImageColorizationMode = SvgImageColorizationMode.Full;
 			btnLogOut.Name = "btnLogOut";
 			btnLogOut.ItemClick += new ItemClickEventHandler(btnLogOut_ItemClick);
@@ -969,7 +971,7 @@ namespace Client
 			btnQuit.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			btnQuit.Description = TS.Translate("Close the Application");
 			btnQuit.Id = 69;
-			btnQuit.ImageOptions.SvgImage = IconResources.DBEdit_Exit;
+			btnQuit.ImageOptions.SvgImage = ImageResources.DBEdit_Exit;
 			btnQuit.ImageOptions.SvgImageColorizationMode = SvgImageColorizationMode.Full;
 			btnQuit.Name = "btnQuit";
 			btnQuit.ItemClick += new ItemClickEventHandler(btnQuit_ItemClick);
@@ -1004,7 +1006,7 @@ namespace Client
 			btnShowLogViewer.Caption = TS.Translate("Show Log Viewer");
 			btnShowLogViewer.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			btnShowLogViewer.Id = 80;
-			btnShowLogViewer.ImageOptions.Image = IconResources.DBEdit_Log_Viewer_16x16;
+			btnShowLogViewer.ImageOptions.Image = ImageResources.DBEdit_Log_Viewer_16x16;
 			btnShowLogViewer.Name = "btnShowLogViewer";
 			toolTipTitleItem1.Text = TS.Translate("Show Log Viewer");
 			superToolTip1.Items.Add(toolTipTitleItem1);
@@ -1016,7 +1018,7 @@ namespace Client
 			btnSilenceNoise.Caption = TS.Translate("Silence Audio");
 			btnSilenceNoise.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			btnSilenceNoise.Id = 91;
-			btnSilenceNoise.ImageOptions.Image = IconResources.mute_16x16;
+			btnSilenceNoise.ImageOptions.Image = ImageResources.mute_16x16;
 			btnSilenceNoise.Name = "btnSilenceNoise";
 			btnSilenceNoise.ItemClick += new ItemClickEventHandler(btnSilenceNoise_ItemClick);
 			// 
@@ -1025,7 +1027,7 @@ namespace Client
 			btnSlideShowSettings.Caption = TS.Translate("Slide Show Settings");
 			btnSlideShowSettings.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			btnSlideShowSettings.Id = 100;
-			btnSlideShowSettings.ImageOptions.Image = IconResources.DBEdit_Slide_Show_16x16;
+			btnSlideShowSettings.ImageOptions.Image = ImageResources.DBEdit_Slide_Show_16x16;
 			btnSlideShowSettings.Name = "btnSlideShowSettings";
 			btnSlideShowSettings.ItemClick += new ItemClickEventHandler(btnSlideShowSettings_ItemClick);
 			// 
@@ -1035,7 +1037,7 @@ namespace Client
 			barStaticItem1.Caption = TS.Translate("Alerts -");
 			barStaticItem1.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			barStaticItem1.Id = 101;
-			barStaticItem1.ImageOptions.Image = IconResources.DBEdit_Alert_16x16;
+			barStaticItem1.ImageOptions.Image = ImageResources.DBEdit_Alert_16x16;
 			barStaticItem1.Name = "barStaticItem1";
 			barStaticItem1.PaintStyle = BarItemPaintStyle.CaptionGlyph;
 			// 
@@ -1112,7 +1114,7 @@ namespace Client
 			barBtnUnfiltered.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			barBtnUnfiltered.GroupIndex = 1;
 			barBtnUnfiltered.Id = 196;
-			barBtnUnfiltered.ImageOptions.SvgImage = IconResources.FilterDisable;
+			barBtnUnfiltered.ImageOptions.SvgImage = ImageResources.FilterDisable;
 			barBtnUnfiltered.Name = "barBtnUnfiltered";
 			barBtnUnfiltered.ItemClick += new ItemClickEventHandler(barBtnUnfiltered_ItemClick);
 			// 
@@ -1123,7 +1125,7 @@ namespace Client
 			barBtnFilterToSite.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			barBtnFilterToSite.GroupIndex = 1;
 			barBtnFilterToSite.Id = 197;
-			barBtnFilterToSite.ImageOptions.SvgImage = IconResources.FilterEnable;
+			barBtnFilterToSite.ImageOptions.SvgImage = ImageResources.FilterEnable;
 			barBtnFilterToSite.Name = "barBtnFilterToSite";
 			barBtnFilterToSite.ItemClick += new ItemClickEventHandler(barBtnFilterToSite_ItemClick);
 			// 
@@ -1134,7 +1136,7 @@ namespace Client
 			barBtnFilterToSubsites.CategoryGuid = new Guid("ae87c07c-3816-40c8-839c-4b3abaf19a96");
 			barBtnFilterToSubsites.GroupIndex = 1;
 			barBtnFilterToSubsites.Id = 198;
-			barBtnFilterToSubsites.ImageOptions.SvgImage = IconResources.FilterSubItems;
+			barBtnFilterToSubsites.ImageOptions.SvgImage = ImageResources.FilterSubItems;
 			barBtnFilterToSubsites.Name = "barBtnFilterToSubsites";
 			barBtnFilterToSubsites.ItemClick += new ItemClickEventHandler(barBtnFilterToSubsites_ItemClick);
 			// 
@@ -1144,7 +1146,7 @@ namespace Client
 			btnSystemWarnings.AllowHtmlText = DefaultBoolean.True;
 			btnSystemWarnings.Caption = TS.Translate("<backcolor=gold><color=black><b> System Warnings: 0 </b></color></backcolor>");
 			btnSystemWarnings.Id = 132;
-			btnSystemWarnings.ImageOptions.SvgImage = IconResources.DBEdit_Warning;
+			btnSystemWarnings.ImageOptions.SvgImage = ImageResources.DBEdit_Warning;
 			btnSystemWarnings.ImageOptions.SvgImageColorizationMode = SvgImageColorizationMode.Full;
 			btnSystemWarnings.Name = "btnSystemWarnings";
 			btnSystemWarnings.VisibleInSearchMenu = false;

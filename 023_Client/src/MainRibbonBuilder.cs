@@ -34,14 +34,14 @@ namespace Client
             // EnabledRibbonItem takes a parameterless check that reads permissions from
             // IntegritiApp.Client2 itself, while PermissionRibbonItem and NamedRibbonItem are
             // handed a FeaturePermissions value.
-            AddButton(list, TS.Translate("Finalized Alerts"), RibbonPages.Home, RibbonGroups.MonitoringGroup, 1, ImageResources.DBEdit_Alert_Finalised, new ConditionalCommand(() => ClientSession.Current.Permissions.IsFeaturePermitted(((FeaturePermissions permissions) => permissions.CanViewFinalizedAlerts))), delegate
+            AddButton(list, TS.Translate("Finalized Alerts"), RibbonPages.Home, RibbonGroups.MonitoringGroup, 1, ImageResources.DBEdit_Alert_Finalised, new ConditionalCommand(() => ClientSession.Current.Permissions.IsFeaturePermitted(((FeaturePermissions permissions) => permissions.CanViewFinalizedAlerts)), delegate
             {
-                ClientMetadataHolder.Instance.OpenFinalizedAlertsPanel();
-            });
-            AddButton(list, TS.Translate("Guard Tours"), RibbonPages.Home, RibbonGroups.NavigateGroup, 5, ImageResources.DBEdit_GuardTour, new ConditionalCommand(() => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(GuardTourDefinition)).View), delegate
+                ((DockPanelFactory)ClientMetadataHolder.Instance).OpenFinalizedAlertsPanel();
+            }));
+            AddButton(list, TS.Translate("Guard Tours"), RibbonPages.Home, RibbonGroups.NavigateGroup, 5, ImageResources.DBEdit_GuardTour, new ConditionalCommand(() => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(GuardTourDefinition)).View, delegate
             {
                 ClientMetadataHolder.Instance.ShowGuardTour((GuardTourDefinition)null);
-            });
+            }));
             // NamedRibbonItem carries a name and no click delegate here; the item shows only when
             // the operator can view cameras and LayoutService has the camera type enabled.
             AddButton(list, TS.Translate("CCTV Cameras"), RibbonPages.IntegratedDevice, RibbonGroups.Functions, 0, ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new FeatureOrListPermissionItem("ConnectedCameras", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CCTVCamera)).View && LayoutService.IsTypeEnabled(typeof(CCTVCamera))));
@@ -57,37 +57,37 @@ namespace Client
             // alone, with no transition filter.
             AddButton(list, TS.Translate("All Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 4, ImageResources.DBEdit_Review_All, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview, delegate
             {
-                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, null);
+                ClientMetadataHolder.Instance.CreateReviewPanel(false, null);
             }), RibbonItemStyles.SmallWithText);
             // The Home and Reviews pages each get their own Access Review button with the same
             // rule and action, so changing one without the other makes the two pages disagree.
             AddButton(list, TS.Translate("Access Review"), RibbonPages.Home, RibbonGroups.ReviewGroup, 0, ImageResources.DBEdit_Review_Access, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Access).Contains(transition))), delegate
             {
-                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Access);
+                ClientMetadataHolder.Instance.CreateReviewPanel(false, ReviewBase.Categories.Access);
             }));
             AddButton(list, TS.Translate("Access Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 0, ImageResources.DBEdit_Review_Access, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Access).Contains(transition))), delegate
             {
-                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Access);
+                ClientMetadataHolder.Instance.CreateReviewPanel(false, ReviewBase.Categories.Access);
             }));
             // Same paired layout as Access Review: one Intruder Review item per page, and the
             // permission rule must be kept identical in both.
             AddButton(list, TS.Translate("Intruder Review"), RibbonPages.Home, RibbonGroups.ReviewGroup, 1, ImageResources.DBEdit_Review_Intruder, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Intruder).Contains(transition))), delegate
             {
-                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Intruder);
+                ClientMetadataHolder.Instance.CreateReviewPanel(false, ReviewBase.Categories.Intruder);
             }));
             AddButton(list, TS.Translate("Intruder Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 1, ImageResources.DBEdit_Review_Intruder, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Intruder).Contains(transition))), delegate
             {
-                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Intruder);
+                ClientMetadataHolder.Instance.CreateReviewPanel(false, ReviewBase.Categories.Intruder);
             }));
             // Software Review opens the SoftwareAndNotifications category, so the transitions it
             // tests come from that category.
-            AddButton(list, TS.Translate("Software Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 2, ImageResources.DBEdit_Review_Software, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.SoftwareAndNotifications).Contains(transition))), delegate
+            AddButton(list, TS.Translate("Software Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 2, ImageResources.DBEdit_Review_Software, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Software).Contains(transition))), delegate
             {
-                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.SoftwareAndNotifications);
+                ClientMetadataHolder.Instance.CreateReviewPanel(false, ReviewBase.Categories.Software);
             }), RibbonItemStyles.SmallWithText);
             AddButton(list, TS.Translate("Integrations Review"), RibbonPages.ReviewsPage, RibbonGroups.ReviewGroup, 3, ImageResources.DBEdit_Review_Integration, new PermissionCommand((FeaturePermissions permissions) => permissions.CanSeeAllReview && (permissions.PermittedReviewTransitions == null || permissions.PermittedReviewTransitions.Any((ReviewBase.Transitions transition) => TransitionMetadataOracle.GetTransitionsFromCategory(ReviewBase.Categories.Integrations).Contains(transition))), delegate
             {
-                ClientMetadataHolder.Instance.CreateReviewPanel(isAlarm: false, ReviewBase.Categories.Integrations);
+                ClientMetadataHolder.Instance.CreateReviewPanel(false, ReviewBase.Categories.Integrations);
             }), RibbonItemStyles.SmallWithText);
             // This call passes the same icon twice, once per icon size, where most items give only
             // one.
