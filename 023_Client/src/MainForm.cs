@@ -194,7 +194,7 @@ namespace Client
 		{
 			base.OnLoad(e);
 			layoutManager = new ClientControlReceiver(shellContext, this);
-			using(new WaitScope(TS.TranslateFS("Loading Layout"), TS.Translate("Initializing Window Layout")))
+			using(new WaitFormScope(TS.TranslateFS("Loading Layout"), TS.Translate("Initializing Window Layout")))
 			{
 				// Redraw of the dock manager is turned off while the layout loads, so panels are
 				// not repainted one at a time. Window permissions are applied after the layout, so
@@ -666,7 +666,7 @@ namespace Client
 			Layout layout = DefaultLayoutPicker.Show(list);
 			if(layout != null)
 			{
-				using(new WaitScope(TS.TranslateFS("Loading Layout"), TS.Translate("Loading Layout from Database")))
+				using(new WaitFormScope(TS.TranslateFS("Loading Layout"), TS.Translate("Loading Layout from Database")))
 				{
 					SetDockRedraw(false);
 					ApplyLayout(layout, true);
@@ -677,7 +677,7 @@ namespace Client
 
 		public void ResetLayoutToDefault()
 		{
-			using(new WaitScope(TS.TranslateFS("Resetting Layout"), TS.Translate("Resetting layout to Default")))
+			using(new WaitFormScope(TS.TranslateFS("Resetting Layout"), TS.Translate("Resetting layout to Default")))
 			{
 				SetDockRedraw(false);
 				ClientMetadataHolder.Instance.CloseAllViews();

@@ -50,7 +50,7 @@ namespace Client
             // Intercom Points item does, so one can appear without the other.
             AddButton(list, TS.Translate("Show Intercom Call Queue"), RibbonPages.IntegratedDevice, RibbonGroups.IntercomIntegrationGroup, 1, ImageResources.DBEdit_IntercomCallQueue, new PermissionCommand((FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(IntercomSystemDevice)).View, delegate
             {
-                LayoutService.ShowIntercomCallQueue();
+                ActionHelpers.ShowIntercomCallQueue();
             }));
             AddButton(list, TS.Translate("Programmed Inputs"), RibbonPages.Home, RibbonGroups.DevicesGroup, 2, ImageResources.DBEdit_Input, new FeatureOrListPermissionItem("ProgrammedInputs", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(Input)).View));
             // All Review passes only aims: false with no category, and it needs CanSeeAllReview
