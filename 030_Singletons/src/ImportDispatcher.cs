@@ -65,7 +65,7 @@ namespace Singletons
 
             // The value defaults to 0 when it is absent, so the cap of 8 applies unless the
             // setting is exactly 1.
-            bool highConcurrencyConfigured = (int)Registry.LocalMachine.GetValue( RegistryConstant.REGISTRY_PATH,
+            bool highConcurrencyConfigured = (int)RegistryPaths.GetValue( Registry.LocalMachine, RegistryPaths.ServerKey,
                 RegistryValues.ALLOW_MAXIMUM_INTEGRATIONS_DB_CONCURRENCY, 0 ) == 1;
 
             if ( !highConcurrencyConfigured && numberOfConcurrentSubControllers > 8 )
@@ -84,7 +84,7 @@ namespace Singletons
         {
             // A device always maps to the same worker, so its imports are handled by one worker in
             // order.
-            int controllerIndex = GetSlot( entityImport.Sender.Id );
+            int controllerIndex = GetSlot( entityImport.CallingDevice.ID );
 
             // The lookup fails if Start has not been called, because the workers map is still
             // empty.
@@ -100,14 +100,14 @@ namespace Singletons
 
             // A device's rule is queued only on its first import; later imports with a different
             // EntityType keep the first rule.
-            if ( !subController.DeviceRules.TryGetValue( entityImport.Sender.Id, out ImportRule _ ) )
+            if ( !subController.DeviceRules.TryGetValue( entityImport.CallingDevice.ID, out IntegrationMappingImportSettings _ ) )
             {
-                subController.QueueDeviceUpdate( new ImportRule( entityImport.EntityType ), entityImport.Sender );
+                subController.QueueDeviceUpdate( entityImport.ImportSettings, entityImport.CallingDevice );
             }
 
             Guid newGuid = Guid.NewGuid();
 
-            List<ImportGroup> entities = entityImport.CachedImportEntities.ToImportList();
+            List<IntegrationEntityPropertyMappings> entities = entityImport.ToImport;
 
             subController.ImportEntities( entities, newGuid, entityImport );
 
@@ -127,7 +127,7 @@ namespace Singletons
         /// </summary>
         public void CloseImporter( DeviceInfo callingDevice )
         {
-            int controllerIndex = GetSlot( callingDevice.Id );
+            int controllerIndex = GetSlot( callingDevice.ID );
 
             if ( !this.workers.TryGetValue( controllerIndex, out ImportCoordinator subController ) )
             {
