@@ -10,7 +10,7 @@ using System.Xml.Serialization;
 namespace IXLAVO.Integriti.DbObjects
 {
     [EntityDisplayName("Custom Enhancement", "Custom Enhancements"), Table]
-    public class CustomEnhancement : IntegritiObject, ICustomEnhancementCodeProvider 
+    public partial class CustomEnhancement : IntegritiObject, ICustomEnhancementCodeProvider 
     {
         [TypeConverter(typeof(EnumDescriptionTypeConverter))]
         public enum EnhancementType

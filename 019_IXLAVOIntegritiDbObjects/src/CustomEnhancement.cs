@@ -32,7 +32,7 @@ namespace IXLAVO.Integriti.DbObjects
         }
     }
 
-    public class CustomEnhancementResult
+    public partial class CustomEnhancementResult
     {
         public bool Success { get; set; }
         public string Message { get; set; }

@@ -31,7 +31,7 @@ namespace Singletons
 
             // A failed compile stays cached too, so every later run of that version takes this
             // path without rebuilding.
-            if (cachedAssembly.tryCompileResult != CustomCodeManager.GetEntryPointResult.Results.Success)
+            if (cachedAssembly.tryCompileResult != CustomCodeManager.GetEntryPointResult.Results.OK)
             {
                 Log.Write(LogLevel.DEBUG, LocalizableStrings.STR_LAZY_LOAD_FailedToRunScript, cachedAssembly.entryPointClassName, cachedAssembly.tryCompileResult);
                 ///failed to Compile or getEntryPointType
@@ -130,7 +130,7 @@ namespace Singletons
                     {
                         if (item.CustomItemID != customEnhancement.ID) return false;
                         //include check  revision to allow consistancy during editing saves
-                        return (item.CustomItemDefinitionRevision == customEnhancement.Revision);
+                        return (item.CustomItemDefinitionRevision == customEnhancement.RowVersion);
                     });
                 }
                 if (loadedPluginInstance == null)
@@ -139,7 +139,7 @@ namespace Singletons
                     loadedPluginInstance = new EnhancementState(customEnhancement, LocalizableStrings.STR_LAZY_LOAD_BuildForLoad);
                     // Plugins that fail to compile are left out of the new map, so they drop out
                     // of the registry.
-                    if (loadedPluginInstance.tryCompileResult != CustomCodeManager.GetEntryPointResult.Results.Success)
+                    if (loadedPluginInstance.tryCompileResult != CustomCodeManager.GetEntryPointResult.Results.OK)
                     {
                         //supress error on failed compile
                         continue;

@@ -4,7 +4,7 @@ namespace Singletons
     /// Log texts of the server's lazily loaded definitions and scripts (format strings, named by
     /// their callers).
     /// </summary>
-    internal static class LocalizableStrings
+    internal static partial class LocalizableStrings
     {
         public const string STR_LAZY_LOAD_CustomFieldAdded = "Custom field definition added: {0}";
     }
