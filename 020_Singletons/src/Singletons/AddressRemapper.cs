@@ -159,7 +159,7 @@ namespace Singletons
                     CacheModule(module);
                 }
             }
-            serverConnection.Dispatcher.MessageReceived += new EventHandler<MessageReceivedEventArgs>(OnMessageReceived);
+            serverConnection.MessagingServices.MessageReceived += new EventHandler<MessageReceivedEventArgs>(OnMessageReceived);
         }
         private void OnMessageReceived(object sender, MessageReceivedEventArgs e)
         {
@@ -170,7 +170,7 @@ namespace Singletons
                 {
                     switch (message.ChangeType)
                     {
-                        case ChangeType.Added:
+                        case ChangeType.Create:
                             ((Action)delegate
                             {
                                 using (ISession session = serverConnection.GetSession())
@@ -198,7 +198,7 @@ namespace Singletons
                                 }
                             })();
                             break;
-                        case ChangeType.Modified:
+                        case ChangeType.Update:
                             ((Action)delegate
                             {
                                 using (ISession session = serverConnection.GetSession())
@@ -224,7 +224,7 @@ namespace Singletons
         {
             // A new delegate over the same method and instance compares equal, so this detaches
             // the handler added in Initialize.
-            serverConnection.Dispatcher.MessageReceived -= new EventHandler<MessageReceivedEventArgs>(OnMessageReceived);
+            serverConnection.MessagingServices.MessageReceived -= new EventHandler<MessageReceivedEventArgs>(OnMessageReceived);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Singletons
             BoundingBox = bounds.BoundingBox();
 
             // The outline is flat, so the box depth collapses to the single floor depth.
-            BoundingBox.MinDepth = BoundingBox.MaxDepth = ilp.FloorDepth;
+            BoundingBox.MinZ = BoundingBox.MaxZ = ilp.FloorDepth;
 
             CentrePoint = new Vec2D( ilp.CentreX(), ilp.CentreY());
         }
@@ -54,7 +54,7 @@ namespace Singletons
             m_dboTypesFloorMonitor.Add(new AlertDefinitionIndex(serverConnection));
             m_dboTypesFloorMonitor.Add(new LocationBoundsTracker(serverConnection));
 
-            serverConnection.WebConnection.MessageReceived += ReceiveMessages;
+            serverConnection.MessagingServices.MessageReceived += ReceiveMessages;
             m_locationTreeListenerActive = true;
         }
         public void Unsubscribe()
@@ -63,7 +63,7 @@ namespace Singletons
             // disposes the handlers again.
             if (!m_locationTreeListenerActive) return;
 
-            serverConnection.WebConnection.MessageReceived -= ReceiveMessages;
+            serverConnection.MessagingServices.MessageReceived -= ReceiveMessages;
 
             foreach (var receiver in m_dboTypesFloorMonitor)
                 receiver.Dispose();
@@ -78,7 +78,7 @@ namespace Singletons
             lock (m_throttleLocationUpdateLock)
                 m_updatedLocationIds.Add(pcm.ID);
 
-            m_throttledLocationChangeTrigger.TriggerAction(FlushPendingIdentifiers, true);
+            m_throttledLocationChangeTrigger.Debounce(FlushPendingIdentifiers, true);
         }
         public void FlushPendingIdentifiers()
         {

@@ -43,11 +43,11 @@ namespace Singletons
             public List<(SchematicBounds, string)> FieldOfViewBounds { get; set; }
 
             public FieldOfViewEntry(ILocationProvider location, IFieldOfViewProvider fov)
-                : base(location, fov.FieldsOfView)
+                : base(location, fov.Bounds)
             {
                 // A missing region list becomes an empty list, so the entry still carries the
                 // bounds of its own location and fields of view.
-                FieldOfViewBounds = fov.FieldOfViewsBounds?.Select(ce => (new SchematicBounds(ce, ce.Points), ce.OwnerId))?.ToList() ?? new List<(SchematicBounds, string)>();
+                FieldOfViewBounds = fov.FieldsOfView?.Select(ce => (new SchematicBounds(ce, ce.Bounds), ce.PtzId))?.ToList() ?? new List<(SchematicBounds, string)>();
                 // Widen the entry's overall bounds to take in every region, so a coarse bounds
                 // test on the entry can only rule out locations no region could contain.
                 foreach ((SchematicBounds, string) cep in FieldOfViewBounds)
@@ -70,12 +70,12 @@ namespace Singletons
 
             // Subscribe only after the initial load, so changes are merged into a cache that
             // already exists.
-            serverConnection.Session.MessageReceived += session_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived += session_MessageReceived;
         }
 
         public void Dispose()
         {
-            serverConnection.Session.MessageReceived -= session_MessageReceived;
+            serverConnection.MessagingServices.MessageReceived -= session_MessageReceived;
         }
 
         void session_MessageReceived(object sender, MessageReceivedEventArgs e)
@@ -89,7 +89,7 @@ namespace Singletons
             }
 
             // Bursts of change messages are throttled to one reload of every id gathered so far.
-            _throttledAction.DoAction(OnFOVBoundsConfigurationChanged, true);
+            _throttledAction.Debounce(OnFOVBoundsConfigurationChanged, true);
         }
         HashSet<Guid> hasFOVChanges = new HashSet<Guid>();
 
@@ -119,7 +119,7 @@ namespace Singletons
         }
         void CheckForCachingFOV(IntegratedDeviceEndpoint endpoint)
         {
-            if (!LocationHelper.HasLocation((ILocationProvider)endpoint.Location))
+            if (!LocationHelper.HasLocation((ILocationProvider)endpoint.LocationProvider))
                 return;
 
             var fovs = endpoint.FieldsOfView;
@@ -128,7 +128,7 @@ namespace Singletons
 
             // A device is only added or overwritten here, never removed; one that loses its
             // location or fields of view keeps its older entry.
-            _cachedFOVs[endpoint.ID] = new FieldOfViewEntry(endpoint.Location, endpoint);
+            _cachedFOVs[endpoint.ID] = new FieldOfViewEntry(endpoint.LocationProvider, endpoint);
         }
 
         public List<(Guid, string)> GetEndpointsInView(ILocationProvider location)
