@@ -147,11 +147,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         {
             var response = new IXLAVO.Integriti.DbObjects.Alert.AlertResponse();
             response.Message = message;
-            response.ResponseType = responseType;
-            response.Operator = base.GetOperator().Reference;
-            response.Computer = "";
-            response.ClientApplicationType = ClientApplicationType.Rest;
-            response.Time = DateTimeOffset.Now;
+            response.Type = responseType;
+            response.Actor = this.Operator.Actor;
+            response.WorkstationHostName = "";
+            response.WorkstationType = DbObjects.ClientApplicationType.IntegritiRestApi;
+            response.DateTime = DateTimeOffset.Now;
             response.Alert = alert;
             // The description is refreshed only after every field has been set, so it reflects the
             // final values.
@@ -205,7 +205,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             string id,
             out Guid alertId)
         {
-            if (!id.TryParseGuid(out alertId))
+            if (!Guid.TryParse(id, out alertId))
             {
                 result.Status = Models.AlertResult.StatusTypes.Fail;
                 result.FailReason = Models.AlertResult.FailReasons.AlertNotFound;
@@ -242,8 +242,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
             // The session is opened on behalf of the calling operator, so the writes below are
             // made as that operator.
-            using (var session = new OperatorSession(this.ApiContext.Session, base.GetOperator()))
-            using (InstrumentedLock instrument = AlertController.s_alertServiceStick.AcquireInstrumentedLock(GetLockName(alertId), LogLevel.Debug, 1000))
+            using (ISession session = new OperatorSession(this.ApiContext.GetSession(), this.Operator))
+            using (InstrumentedLock instrument = InstrumentedLock.CreateAndEnter(AlertController.s_alertServiceStick, GetLockName(alertId), LogLevel.Debug, 1000))
             {
                 IXLAVO.Integriti.DbObjects.Alert.Alert alert;
                 if (!TryGetUnFinalizedAlert(session, result, alertId, Strings._verb_claim, out alert))
@@ -270,27 +270,27 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // operator.
             var message = String.IsNullOrEmpty(alertOptions.Message) == false
                 ? alertOptions.Message
-                : String.Format(Strings._claimAlertMessageDefault, base.GetOperator().DisplayName);
+                : String.Format(Strings._claimAlertMessageDefault, this.Operator.Name);
 
             alert.State = IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Claimed;
-            alert.Operator = base.GetOperator().Reference;
+            alert.Actor = this.Operator.Actor;
             // Claiming resets the last response time to MinValue and advances the response index,
             // so a new claim starts a fresh response cycle. UnClaim changes neither value.
-            alert.LastResponseTime = DateTimeOffset.MinValue;
+            alert.ClaimTimeout = DateTimeOffset.MinValue;
             // The index is only read and written here. Calling ClaimAndFinalize or claiming again
             // raises it by one each time.
-            alert.CurrentResponseIndex++;
-            alert.LastResponse = message;
+            alert.ClaimCount++;
+            alert.LatestResponse = message;
             // The alert is written before the response entry that refers to it.
-            session.Write(alert);
+            session.Save(alert);
 
-            var response = CreateAlertResponse(message, alert, DbObjects.Alert.AlertResponse.ResponseType.Claim);
-            session.Write(response);
+            var response = CreateAlertResponse(message, alert, DbObjects.Alert.AlertResponse.ResponseType.Claimed);
+            session.Save(response);
 
             // Only alerts bound to a device group update the device's active alert. Alerts without
             // a group are stored and nothing further is pushed.
             if (alert.DeviceGroup != null)
-                alert.DeviceGroup.Device.SetActiveAlert(alert.ToActiveAlert(base.GetOperator()));
+                alert.DeviceGroup.Device.SetActiveAlert(alert.ToActiveAlert(this.Operator));
 
             return response;
         }
@@ -317,8 +317,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             if (!ParseAlertID(result, id, out alertId))
                 return this.ResponseMessage(this.Request.CreateResponse(result));
 
-            using (var session = new OperatorSession(this.ApiContext.Session, base.GetOperator()))
-            using (InstrumentedLock instrument = AlertController.s_alertServiceStick.AcquireInstrumentedLock(GetLockName(alertId), LogLevel.Debug, 1000))
+            using (ISession session = new OperatorSession(this.ApiContext.GetSession(), this.Operator))
+            using (InstrumentedLock instrument = InstrumentedLock.CreateAndEnter(AlertController.s_alertServiceStick, GetLockName(alertId), LogLevel.Debug, 1000))
             {
                 IXLAVO.Integriti.DbObjects.Alert.Alert alert;
                 if (!TryGetUnFinalizedAlert(session, result, alertId, Strings._verb_unclaim, out alert))
@@ -328,20 +328,20 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 // operator-based default.
                 var message = String.IsNullOrEmpty(options.Message) == false
                     ? options.Message
-                    : String.Format(Strings._unClaimAlertMessageDefault, base.GetOperator().DisplayName);
+                    : String.Format(Strings._unClaimAlertMessageDefault, this.Operator.Name);
 
                 // Unclaiming puts the alert back in Pending and removes the operator, and these
                 // two changes always happen together here.
                 alert.State = IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Pending;
-                alert.Operator = null;
-                alert.LastResponse = message;
-                session.Write(alert);
+                alert.Actor = null;
+                alert.LatestResponse = message;
+                session.Save(alert);
 
-                var response = CreateAlertResponse(message, alert, DbObjects.Alert.AlertResponse.ResponseType.Unclaim);
-                session.Write(response);
+                var response = CreateAlertResponse(message, alert, DbObjects.Alert.AlertResponse.ResponseType.Unclaimed);
+                session.Save(response);
 
                 if (alert.DeviceGroup != null)
-                    alert.DeviceGroup.Device.SetActiveAlert(alert.ToActiveAlert(base.GetOperator()));
+                    alert.DeviceGroup.Device.SetActiveAlert(alert.ToActiveAlert(this.Operator));
   
                 result.Status = Models.AlertResult.StatusTypes.Success;
                 result.Message = response.Message;
@@ -372,7 +372,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             if (!ParseAlertID(result, id, out alertId))
                 return this.ResponseMessage(this.Request.CreateResponse(result));
 
-            using (var session = new OperatorSession(this.ApiContext.Session, base.GetOperator()))
+            using (ISession session = new OperatorSession(this.ApiContext.GetSession(), this.Operator))
             {
                 // Declared outside the lock block so the written response can still be serialised
                 // after the lock has been released.
@@ -380,7 +380,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 // The lock covers only the read, the state change and the two writes. It is
                 // released before the response is turned into XML, so the serialisation does not
                 // hold up other requests on the same alert.
-                using (InstrumentedLock instrument = AlertController.s_alertServiceStick.AcquireInstrumentedLock(GetLockName(alertId), LogLevel.Debug, 1000))
+                using (InstrumentedLock instrument = InstrumentedLock.CreateAndEnter(AlertController.s_alertServiceStick, GetLockName(alertId), LogLevel.Debug, 1000))
                 {
                     IXLAVO.Integriti.DbObjects.Alert.Alert alert;
                     if (!TryGetUnFinalizedAlert(session, result, alertId, Strings._verb_mute, out alert))
@@ -388,24 +388,24 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
                     var message = String.IsNullOrEmpty(options.Message) == false
                             ? options.Message
-                            : String.Format(Strings._muteAlertMessageDefault, base.GetOperator().DisplayName, options.LastTime.ToString());
+                            : String.Format(Strings._muteAlertMessageDefault, this.Operator.Name, options.MutedUntil.ToString());
 
                     // The mute lasts until the supplied LastTime; that value is also placed into
                     // the default message, so a caller that omits both Message and LastTime gets a
                     // message built from the default LastTime value.
-                    alert.UnMuteTime = options.LastTime;
-                    alert.LastResponse = message;
-                    session.Write(alert);
+                    alert.MutedUntil = options.MutedUntil;
+                    alert.LatestResponse = message;
+                    session.Save(alert);
 
-                    response = CreateAlertResponse(message, alert, DbObjects.Alert.AlertResponse.ResponseType.Mute);
-                    session.Write(response);
+                    response = CreateAlertResponse(message, alert, DbObjects.Alert.AlertResponse.ResponseType.Muted);
+                    session.Save(response);
                 }
 
                 // Mute and UnMute return the stored response entry as XML, unlike the other
                 // actions, which return an AlertResult. This differs from the AlertResult named in
                 // ResponseDoc.
-                XElement responseXml = new DbObjectXmlReader(session).ToXml(response, false);
-                return this.ResponseMessage(await base.BuildMessageResponseAsync(responseXml.ToString()));
+                XElement responseXml = new DbObjectXmlReader(session).Serialize(response, false);
+                return this.ResponseMessage(base.BuildMessageResponse(responseXml.ToString()));
             }
         }
 
@@ -431,10 +431,10 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             if (!ParseAlertID(result, id, out alertId))
                 return this.ResponseMessage(this.Request.CreateResponse(result));
 
-            using (var session = new OperatorSession(this.ApiContext.Session, base.GetOperator()))
+            using (ISession session = new OperatorSession(this.ApiContext.GetSession(), this.Operator))
             {
                 IXLAVO.Integriti.DbObjects.Alert.AlertResponse response;
-                using (InstrumentedLock instrument = AlertController.s_alertServiceStick.AcquireInstrumentedLock(GetLockName(alertId), LogLevel.Debug, 1000))
+                using (InstrumentedLock instrument = InstrumentedLock.CreateAndEnter(AlertController.s_alertServiceStick, GetLockName(alertId), LogLevel.Debug, 1000))
                 {
                     IXLAVO.Integriti.DbObjects.Alert.Alert alert;
                     if (!TryGetUnFinalizedAlert(session, result, alertId, Strings._verb_unmute, out alert))
@@ -442,21 +442,21 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 
                     var message = String.IsNullOrEmpty(options.Message) == false
                             ? options.Message
-                            : String.Format(Strings._unMuteAlertMessageDefault, base.GetOperator().DisplayName);
+                            : String.Format(Strings._unMuteAlertMessageDefault, this.Operator.Name);
 
                     // Unmuting sets the unmute time one day in the past rather than clearing it,
                     // so a check of the form "unmute time is later than now" is false straight
                     // away and the alert counts as unmuted.
-                    alert.UnMuteTime = DateTimeOffset.Now.Subtract(TimeSpan.FromDays(1));
-                    alert.LastResponse = message;
-                    session.Write(alert);
+                    alert.MutedUntil = DateTimeOffset.Now.Subtract(TimeSpan.FromDays(1));
+                    alert.LatestResponse = message;
+                    session.Save(alert);
 
-                    response = CreateAlertResponse(message, alert, DbObjects.Alert.AlertResponse.ResponseType.Unmute);
-                    session.Write(response);
+                    response = CreateAlertResponse(message, alert, DbObjects.Alert.AlertResponse.ResponseType.UnMuted);
+                    session.Save(response);
                 }
 
-                XElement responseXml = new DbObjectXmlReader(session).ToXml(response, false);
-                return this.ResponseMessage(await base.BuildMessageResponseAsync(responseXml.ToString()));
+                XElement responseXml = new DbObjectXmlReader(session).Serialize(response, false);
+                return this.ResponseMessage(base.BuildMessageResponse(responseXml.ToString()));
             }
         }
 
@@ -479,13 +479,13 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             var result = new IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models.AlertResult();
 
             //insufficient permissions to continue with force operation (according to the provided options)
-            if (options.IsForceFinalize
-                && base.GetOperator().Permissions.FeaturePermissions.IsForceFinalize == false)
+            if (options.ForceFinalize
+                && this.Operator.OperatorType.FeaturePermissions.CanForceFinalize == false)
             {
                 // The permission's display name is looked up only to build the message. If the
                 // named property is missing, the null descriptor would throw when DisplayName is
                 // read.
-                DbObjects.DBObjectPropertyDescriptor permission = DbObjects.DBObjectTypeDescriptor.GetDescriptor(typeof(DbObjects.Permissions.FeaturePermissions)).GetProperty(Strings._checkPermission_message);
+                System.ComponentModel.PropertyDescriptor permission = System.ComponentModel.TypeDescriptor.GetProperties(typeof(DbObjects.Permissions.FeaturePermissions))[Strings._checkPermission_message];
                 result.Status = Models.AlertResult.StatusTypes.Fail;
                 result.FailReason = Models.AlertResult.FailReasons.InsufficientPermissionToForceFinalize;
                 result.Message = String.Format(Strings._insufficientPermissionToForceFinalize, permission.DisplayName);
@@ -496,8 +496,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             if (!ParseAlertID(result, id, out alertId))
                 return this.ResponseMessage(this.Request.CreateResponse(result));
 
-            using (var session = new OperatorSession(this.ApiContext.Session, base.GetOperator()))
-            using (InstrumentedLock instrument = AlertController.s_alertServiceStick.AcquireInstrumentedLock(GetLockName(alertId), LogLevel.Debug, 1000))
+            using (ISession session = new OperatorSession(this.ApiContext.GetSession(), this.Operator))
+            using (InstrumentedLock instrument = InstrumentedLock.CreateAndEnter(AlertController.s_alertServiceStick, GetLockName(alertId), LogLevel.Debug, 1000))
             {
                 IXLAVO.Integriti.DbObjects.Alert.Alert alert;
                 if (!TryGetUnFinalizedAlert(session, result, alertId, Strings._verb_finalize, out alert))
@@ -534,10 +534,10 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             var result = new IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models.AlertResult();
 
             //insufficient permissions to continue with force operation (according to the provided options)
-            if (options.IsForceFinalize
-                && base.GetOperator().Permissions.FeaturePermissions.IsForceFinalize == false)
+            if (options.ForceFinalize
+                && this.Operator.OperatorType.FeaturePermissions.CanForceFinalize == false)
             {
-                DbObjects.DBObjectPropertyDescriptor permission = DbObjects.DBObjectTypeDescriptor.GetDescriptor(typeof(DbObjects.Permissions.FeaturePermissions)).GetProperty(Strings._checkPermission_message);
+                System.ComponentModel.PropertyDescriptor permission = System.ComponentModel.TypeDescriptor.GetProperties(typeof(DbObjects.Permissions.FeaturePermissions))[Strings._checkPermission_message];
                 result.Status = Models.AlertResult.StatusTypes.Fail;
                 result.FailReason = Models.AlertResult.FailReasons.InsufficientPermissionToForceFinalize;
                 result.Message = String.Format(Strings._insufficientPermissionToForceFinalize, permission.DisplayName);
@@ -548,8 +548,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             if (!ParseAlertID(result, id, out alertId))
                 return this.ResponseMessage(this.Request.CreateResponse(result));
 
-            using (var session = new OperatorSession(this.ApiContext.Session, base.GetOperator()))
-            using (InstrumentedLock instrument = AlertController.s_alertServiceStick.AcquireInstrumentedLock(GetLockName(alertId), LogLevel.Debug, 1000))
+            using (ISession session = new OperatorSession(this.ApiContext.GetSession(), this.Operator))
+            using (InstrumentedLock instrument = InstrumentedLock.CreateAndEnter(AlertController.s_alertServiceStick, GetLockName(alertId), LogLevel.Debug, 1000))
             {
                 IXLAVO.Integriti.DbObjects.Alert.Alert alert;
                 if (!TryGetUnFinalizedAlert(session, result, alertId, Strings._verb_claimAndFinalize, out alert))
@@ -558,11 +558,11 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 // Claim and finalize share one session and one lock hold, so no other request on
                 // this alert can run between the two steps. An alert that is not yet claimed is
                 // therefore always claimed by this operator before finalizing.
-                var claimResponse = ClaimAlert(session, alert, new ClaimAlertOptions { Message = options.ClaimMessage });
+                var claimResponse = ClaimAlert(session, alert, new ClaimAlertOptions { Message = options.ClaimAlertMessage });
 
                 // The same alert instance returned by ClaimAlert is passed on, so finalizing sees
                 // the state set by the claim without reading it again.
-                var finalizeResponse = FinalizeAlert(session, alert, new FinalizeAlertOptions { Message = options.FinalizeMessage, IsForceFinalize = options.IsForceFinalize });
+                var finalizeResponse = FinalizeAlert(session, alert, new FinalizeAlertOptions { Message = options.FinalizeAlertMessage, ForceFinalize = options.ForceFinalize });
 
                 result.Status = Models.AlertResult.StatusTypes.Success;
                 // The combined message is the claim message, a separator and then the finalize
