@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			{
 				// The requested name is HTML-encoded because it is echoed back into page content.
 				stringBuilder.AppendFormat("Could not find Lookup {0}", WebUtility.HtmlEncode(enumName));
-				value.Nodes.Add(new HtmlContent
+				value.AddContent(new HtmlContent
 				{
 					Content = stringBuilder.ToString()
 				});
@@ -42,18 +42,18 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			}
 
 			TableContent tableContent = new TableContent("Flags in " + type.FullName.ToHtmlWithBreakPoints(), "Description");
-			tableContent.ColDefinitions.Add(new KeyValuePair<string, string>("TypeCode", "TypeCode"));
-			tableContent.ColDefinitions.Add(new KeyValuePair<string, string>("Description", "Description"));
+			tableContent.ColDefinitions.Add(new ColDefinition("TypeCode", "TypeCode"));
+			tableContent.ColDefinitions.Add(new ColDefinition("Description", "Description"));
 			// Column keys must match the dictionary keys set per row below, including this long
 			// "Unique Integriti ID (UIID)" key.
-			tableContent.ColDefinitions.Add(new KeyValuePair<string, string>("Unique Integriti ID (UIID)", "UIID"));
+			tableContent.ColDefinitions.Add(new ColDefinition("Unique Integriti ID (UIID)", "UIID"));
 			if (type.Equals(typeof(Transitions)))
 			{
-				tableContent.ColDefinitions.Add(new KeyValuePair<string, string>("name", "Name"));
+				tableContent.ColDefinitions.Add(new ColDefinition("name", "Name"));
 			}
 			else if (type.Equals(typeof(EntityType)))
 			{
-				tableContent.ColDefinitions.Add(new KeyValuePair<string, string>("iconurl", "Icon URL"));
+				tableContent.ColDefinitions.Add(new ColDefinition("iconurl", "Icon URL"));
 			}
 			// Enum.GetValues yields one row per defined value; aliases sharing a number each get
 			// their own row.
@@ -63,14 +63,14 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 				// Convert.ToInt32 overflows for enums whose values exceed the Int32 range.
 				dictionary["TypeCode"] = Convert.ToInt32(value3);
 				dictionary["Description"] = value3.ToString();
-				string description = ((Enum)value3).GetCustomDescription();
+				string description = IXLAVO.Util.EnumDescriptionExtensions.GetEnumDescription((Enum)value3);
 				// GetField(value3.ToString()) finds the member's attributes; for an alias,
 				// ToString may return another member's name.
 				VersionAttribute versionAttribute = type.GetField(value3.ToString()).GetCustomAttribute<VersionAttribute>(false);
 				if (versionAttribute != null)
 				{
 					// The flag tells the version note whether a description already precedes it.
-					description += GetVersionInfoHtml(versionAttribute.Version, !string.IsNullOrEmpty(description));
+					description += GetProtocolVersionDescription(versionAttribute.Version, !string.IsNullOrEmpty(description));
 				}
 				dictionary["Unique Integriti ID (UIID)"] = description;
 				if (type.Equals(typeof(Transitions)))
@@ -79,7 +79,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 				}
 				else if (type.Equals(typeof(EntityType)))
 				{
-					EntityManager.Entry entry = ((EntityType)value3).Entry();
+					EntityManager.Entry entry = EntityManager.GetEntityInfo((EntityType)value3);
 					// EntityType values with no registry entry or no icon get an empty icon URL
 					// instead of failing.
 					Type iconType = ((entry == null) ? null : entry.Icon);
@@ -92,8 +92,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 				}
 				tableContent.Rows.Add(dictionary);
 			}
-			value.Nodes.Add(tableContent);
-			HttpResponseMessage result2 = await BuildStatusResponseAsync(JsonConvert.SerializeObject((object)value, jsonSerializerSettings));
+			value.AddContent(tableContent);
+			HttpResponseMessage result2 = BuildStatusResponse(JsonConvert.SerializeObject((object)value, jsonSerializerSettings));
 			return ResponseMessage(result2);
 		}
 	}
