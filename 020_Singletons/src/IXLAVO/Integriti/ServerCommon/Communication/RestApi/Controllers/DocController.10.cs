@@ -40,8 +40,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             {
                 //If its not a known type
                 sb.AppendFormat("This is not a known type, cant provide more info for type={0}", System.Net.WebUtility.HtmlEncode(typeName ?? ""));
-                content.Pages.Add(new HtmlContent() {Content = sb.ToString()});
-                return m_response(BuildStatusResponse(JsonConvert.SerializeObject(content, jssettings)));
+                content.AddContent(new HtmlContent() {Content = sb.ToString()});
+                return ResponseMessage(BuildStatusResponse(JsonConvert.SerializeObject(content, jssettings)));
             }
             else
             {
@@ -64,9 +64,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 sb.AppendFormat("BaseType = {0}<br />", resType.BaseType.FindGenericName(false));
 
                 //Add in a datatable type
-                sb.AppendFormat("SplittableType = {0}<br />", CreateUriLink(FindDataTableType(resType), null, false));
+                sb.AppendFormat("SplittableType = {0}<br />", MakeHelpLink(FindDataTableType(resType), null, false));
 
-                content.Pages.Add(new HtmlContent() {Content = sb.ToString()});
+                content.AddContent(new HtmlContent() {Content = sb.ToString()});
 
                 // Types from the same assembly as User get the base-type page added before the
                 // checks below.
@@ -81,16 +81,16 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 {
                     this.GetDocPageForResourceList(content, resType, null);
                     var tstString = JsonConvert.SerializeObject(content, jssettings);
-                    var tstRequest = await this.BuildStatusResponseAsync(tstString);
-                    return this.m_response(tstRequest);
+                    var tstRequest = this.BuildStatusResponse(tstString);
+                    return this.ResponseMessage(tstRequest);
                 }
                 // Types that are not base types stop here with only the summary page and no model
                 // link or resource list.
                 if (!isBaseType)
                 {
                     var str = JsonConvert.SerializeObject(content, jssettings);
-                    var tmpRequest = await this.BuildStatusResponseAsync(str);
-                    return this.m_response(tmpRequest);
+                    var tmpRequest = this.BuildStatusResponse(str);
+                    return this.ResponseMessage(tmpRequest);
                 }
 
                 var modelType = FindModelType(resType);
@@ -99,12 +99,12 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 sb = new StringBuilder();
                 if (modelType != null)
                 {
-                    sb.AppendFormat("{0}<br />", CreateUriLink(modelType, null, false));
+                    sb.AppendFormat("{0}<br />", MakeHelpLink(modelType, null, false));
                 }
-                content.Pages.Add(new HtmlContent() { Content = sb.ToString() });
+                content.AddContent(new HtmlContent() { Content = sb.ToString() });
                 this.GetDocPageForResourceList(content, resType, modelType);
-                var resRequest = await this.BuildStatusResponseAsync(JsonConvert.SerializeObject(content, jssettings));
-                return this.m_response(resRequest);
+                var resRequest = this.BuildStatusResponse(JsonConvert.SerializeObject(content, jssettings));
+                return this.ResponseMessage(resRequest);
             }
         }
 
@@ -145,9 +145,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             //Populate out doc
             var json = JsonConvert.SerializeObject(doc, jssettings);
 
-            var resRequest = await this.BuildStatusResponseAsync(json);
+            var resRequest = this.BuildStatusResponse(json);
 
-            return this.m_response(resRequest);
+            return this.ResponseMessage(resRequest);
         }
     }
 }
