@@ -71,6 +71,7 @@ namespace Singletons
         {
             running = false;
             wake.Set();
+            if (thread != null && thread != Thread.CurrentThread) thread.Join();
         }
 
         public void Dispose() => Stop();
