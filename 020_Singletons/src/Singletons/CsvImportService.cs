@@ -221,7 +221,7 @@ namespace Singletons
 					m_Importer = CredentialImporterBase.Create(context, context, m_Settings);
 					m_Importer.Import(m_Settings);
 
-					m_Importer.ImportFile(m_SettingsBytes, Path.GetExtension(filename).Equals("yyyy-MM-dd (HH-mm-ss)", StringComparison.OrdinalIgnoreCase));
+					m_Importer.ImportFile(m_SettingsBytes, Path.GetExtension(filename).Equals(".IRCSV", StringComparison.OrdinalIgnoreCase));
 
 					log.AppendToMessage("Importing");
 					RecordTransition(
