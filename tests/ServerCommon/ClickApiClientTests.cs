@@ -67,7 +67,7 @@ namespace Security.Tests
                     using (var client = new ClickApiClient(settings))
                     {
                         client.EnsureConnected();
-                        return client.SendMessage(new SMSCommunicationMessage { Destination = "0400111222", SentBy = "Site" });
+                        return client.SendMessage(new SMSCommunicationMessage { Destination = "0400111222", SentBy = "Site", Content = "Door 3 forced" });
                     }
                 }
                 finally
@@ -90,6 +90,7 @@ namespace Security.Tests
             Assert.Contains("<batch_id>B7</batch_id>", item);
             Assert.Contains("<session_id>S1</session_id>", item);
             Assert.Contains("0400111222", item);
+            Assert.Contains(posted, x => x.Contains("<startBatch>") && x.Contains("<template>Door 3 forced</template>"));
         }
 
         [Fact]

@@ -77,7 +77,7 @@ namespace Singletons
 			}
 
 			//Start a batch to send the message in
-			string batchId = StartBatch();
+			string batchId = StartBatch(message.Content);
 
 			//Send the message
 			var item = AddSendMessage(batchId, message.SentBy, message.Destination).sendItemResp;
@@ -166,10 +166,10 @@ namespace Singletons
 		}
 
 		/// <summary>
-		/// Starts a batch to send the message in
+		/// Starts a batch to send the message in; its template is the message text
 		/// </summary>
 		/// <returns>the batch id</returns>
-		string StartBatch()
+		string StartBatch(string template)
 		{
 			//the clickAPI element
 			var click = new clickAPI();
@@ -180,7 +180,7 @@ namespace Singletons
 			// entry i of the other, so both must keep the same length and order.
 			click.startBatch.Items = new string[] { _SessionID };
 			click.startBatch.ItemsElementName = new ItemsChoiceType6[] { ItemsChoiceType6.session_id };
-			click.startBatch.template = "TEMPLATE";
+			click.startBatch.template = template;
 			click.startBatch.from = _Settings.From;
 
 			//get the response
