@@ -23,8 +23,9 @@ namespace ServiceHost
 				 Stream resourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream( resourceName );
 				// This runs once, on first use of the class, so every ReadString call reads from
 				// the same decoded table.
-				stringData = ResourceDecoder.DecodeResource( 97, 
-					  resourceStream );
+				if ( resourceStream != null )
+					stringData = ResourceDecoder.DecodeResource( 97, 
+						  resourceStream );
 			}
 		}
 		/// <summary>
@@ -33,6 +34,8 @@ namespace ServiceHost
 		/// </summary>
 		internal static  String ReadString( int offset )
 		{
+			if ( stringData == null )
+				throw new MissingManifestResourceException( "Hidden string " + offset + " of " + typeof( StringTable ).Assembly.GetName().Name + " is not shipped." );
 			 int length = 0;
 			// If the top bit is clear, one byte holds a length of 0 to 127.
 			if ( ( stringData[offset] & 128 ) == 0 )

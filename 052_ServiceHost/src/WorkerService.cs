@@ -5,7 +5,7 @@ using System.Threading;
 using IXLAVO.Logging;
 using IR.ServiceCommon;
 using IXLAVO.Util;
-using IXLAVO.Integriti.Integration.ServerCore;
+using Singletons;
 
 namespace ServiceHost
 {
@@ -50,11 +50,11 @@ namespace ServiceHost
 
             try
             {
-                c277a3c377191edcf8416d40d1dee632d.c979fc1c4addaff902b60ebf9423a8659();
-                c277a3c377191edcf8416d40d1dee632d.Instance.ce1e403e8846226df2ec033408dd7d102();
-                c277a3c377191edcf8416d40d1dee632d.Instance.cf38782f91adc586e05893ab6e5993d0e();
-                c277a3c377191edcf8416d40d1dee632d.Instance.c08d4725bac8c85c199cd70c048491d00();
-                c277a3c377191edcf8416d40d1dee632d.Instance.c0db24f09b2fcddc841e8f09c50bce093();
+                Server.CreateContext();
+                Server.ServerContext.ConnectDatabase();
+                Server.ServerContext.LoadPlugins();
+                Server.ServerContext.StartEventHandlers();
+                Server.ServerContext.StartRequestHandlers();
 
                 Log.Write(LogLevel.INFO, StringTable.ReadString(26), serviceProperties.DisplayName);
             }
@@ -74,7 +74,7 @@ namespace ServiceHost
             Log.Write(LogLevel.INFO,  StringTable.ReadString(116));
             try
             {
-                c277a3c377191edcf8416d40d1dee632d.Instance.ce1bc721488ae792877292117287d620f();
+                Server.ServerContext.Stop();
             }
             catch (Exception ex)
             {

@@ -7,7 +7,7 @@ namespace Singletons
     /// The integration server's running context (IntegrationBridge, the call proxies of 030's
     /// handlers): its database manager and its plug-ins. The server that starts sets it.
     /// </summary>
-    public static class Server
+    public static partial class Server
     {
         public static IntegrationServerContext ServerContext { get; set; }
     }
