@@ -240,6 +240,25 @@ namespace IXLAVO.Integriti.Integration.Interface
         AlarmConnected = 8084,
         AlarmDisconnected = 8085,
 
+        // Transitions that the intercom plug-ins (065, 066) name; nothing gives their numbers, so
+        // they take the next free values.
+        Activation = 8086,
+        Deactivation = 8087,
+        Initiated = 8088,
+        OutgoingCall = 8089,
+        PredeterminedFail = 8090,
+        GeneralCheck = 8091,
+        GetState = 8092,
+        HistoryRecord = 8093,
+        Unlocked = 8094,
+        ProcessorChannelCatch = 8095,
+        AccessGranted = 8096,
+        DoorLeftOpen = 8097,
+        FirmwareApplicationStarted = 8098,
+        LineActive = 8099,
+        LineRinging = 8100,
+        SystemAuthenticationSuccessful = 8101,
+
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,
         DeviceConnectionFailed = PersistedConnectionFailed,

@@ -42,6 +42,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         RemoteViewer = Server,
         Remote = Server,
         Mixed = Server | Viewer,
+        // The intercom plug-ins (065, 066), which run in the server and show their device in the viewer.
+        PANEL_AND_SERVER = Mixed,
+        Auxiliary = Mixed,
     }
 
     /// <summary>

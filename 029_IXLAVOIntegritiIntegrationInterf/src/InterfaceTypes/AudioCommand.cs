@@ -35,5 +35,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         UnMute = AudioOn,
         ReceiveUnMute = AudioOn,
         SetVolume = SetVolumePercentage,
+        // The intercom station viewer (065): mute on turns the received audio off, mute off on again.
+        MuteOn = AudioOff,
+        MuteOff = AudioOn,
+        VoiceDirect = SetVolumePercentage,
     }
 }

@@ -26,5 +26,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         NA = Unknown,
         FAULT = Error,
         OK = Online,
+        // The intercom plug-ins (065): a station that is not set up, in a call, calling or called.
+        NotInitialised = Unknown,
+        Busy = Connected,
+        Dialing = Dialling,
+        IncommingCall = Ringing,
     }
 }

@@ -47,6 +47,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
 
         // Names that plugins use for the same values.
         Intercom = IntercomPoint,
+        Station = IntercomPoint,
         IntercomController = IntercomSystem,
         IntercomGateway = IntercomSystem,
         NVR = Recorder,

@@ -62,10 +62,10 @@ namespace AiphonePlugin
             // with message ID 110 gives 200000003, and with any other ID gives 100000003.
             if (type == 1011)
             {
-                if (programmingDetails.MessageID == 110)
-                    type = 200000000 + callingDetails.SetValue_control_point_status;
+                if (programmingDetails.EventType_int == 110)
+                    type = 200000000 + callingDetails.SupervisionEventDetail;
                 else
-                    type = 100000000 + callingDetails.mode_setting_status;
+                    type = 100000000 + callingDetails.exEventKindDetail;
             }
 
             // A value with no matching EventType member becomes Unknown instead of being cast to
@@ -74,29 +74,29 @@ namespace AiphonePlugin
 
             // The terminal IDs may be composite when the second body is present, so the device
             // lookup uses that combined key.
-            SourceDevice = connectionDetails.SelectDevice(nameof(connectionDetails.Device), GetSourceTerminalID());
-            DestinationDevice = connectionDetails.SelectDevice(nameof(connectionDetails.Device), GetDestTerminalID());
+            SourceDevice = connectionDetails.GetDeviceFromId(nameof(connectionDetails.Device), GetSourceTerminalID());
+            DestinationDevice = connectionDetails.GetDeviceFromId(nameof(connectionDetails.Device), GetDestTerminalID());
 
             // Any non-zero contact_type is treated as type 1.
-            ContactType = (ContactType)(callingDetails.contact_type == 0 ? 0 : 1);
+            ContactType = (ContactType)(callingDetails.ContactName == 0 ? 0 : 1);
             // A contact status of 0 means open.
-            ContactOpen = (callingDetails.contact_status == 0);
+            ContactOpen = (callingDetails.ContactOpen == 0);
 
             // Only error_type 3 is a DHCP error. Every other value, including 0, becomes
             // ConnectionError.
-            ErrorType = (ErrorTypes)(callingDetails.error_type == 3 ? 0 : 1);
+            ErrorType = (ErrorTypes)(callingDetails.ErrorType == 3 ? 0 : 1);
             // A clear status of 0 means the error has cleared.
-            ErrorCleared = (callingDetails.clear_error_status == 0);
+            ErrorCleared = (callingDetails.ErrorState == 0);
 
             // A zero timeout marks the door release as not valid.
-            DoorReleaseValid = !(callingDetails.timeout_setting == 0);
+            DoorReleaseValid = !(callingDetails.DoorReleaseValid == 0);
 
-            TransferSourceDevice = connectionDetails.SelectDevice(nameof(connectionDetails.Device), callingDetails.completion_destination_station_number);
-            TransferDestinationDevice = connectionDetails.SelectDevice(nameof(connectionDetails.Device), callingDetails.completion_worksation_name);
+            TransferSourceDevice = connectionDetails.GetDeviceFromId(nameof(connectionDetails.Device), callingDetails.TransferSourceDeviceId);
+            TransferDestinationDevice = connectionDetails.GetDeviceFromId(nameof(connectionDetails.Device), callingDetails.TransferDestinationDeviceId);
 
 
             // Priority stays null when the header's value is not a defined AiphoneCallPriority.
-            Priority = Enum.IsDefined(typeof(AiphoneCallPriority), header.EventPriority) ? (AiphoneCallPriority?)header.EventPriority : null;
+            Priority = Enum.IsDefined(typeof(AiphoneCallPriority), header.priority) ? (AiphoneCallPriority?)header.priority : null;
         }
 
         public EventType EventType
@@ -140,30 +140,30 @@ namespace AiphonePlugin
         /// </summary>
         public int ProgramType => programmingDetails.ProgramType;
         public string EventString => programmingDetails.EventString;
-        public string TransferSourceDeviceId => callingDetails.completion_destination_station_number;
-        public string TransferDestinationDeviceId => callingDetails.completion_worksation_name;
+        public string TransferSourceDeviceId => callingDetails.TransferSourceDeviceId;
+        public string TransferDestinationDeviceId => callingDetails.TransferDestinationDeviceId;
 
         #region Source/Destination terminals
         public string GetSourceTerminalID()
         {
             if (destinationDetails == null)
-                return callingDetails.source_station_number;
+                return callingDetails.SourceDeviceId;
             else
             {
-                Trace.WriteLine("Body2 used for SourceTerminal - Body1: " + callingDetails.source_station_number + "    Body2:" + destinationDetails.ip_address_setting1);
+                Trace.WriteLine("Body2 used for SourceTerminal - Body1: " + callingDetails.SourceDeviceId + "    Body2:" + destinationDetails.SrcTermID);
                 // The station number and the IP setting are joined with no separator.
-                return callingDetails.source_station_number + destinationDetails.ip_address_setting1;
+                return callingDetails.SourceDeviceId + destinationDetails.SrcTermID;
             }
         }
 
         public string GetDestTerminalID()
         {
             if (destinationDetails == null)
-                return callingDetails.destination_station_number;
+                return callingDetails.DestinationDeviceId;
             else
             {
-                Trace.WriteLine("Body2 used for DestinationTerminal - Body1: " + callingDetails.destination_station_number + "    Body2:" + destinationDetails.ip_address_setting2);
-                return callingDetails.destination_station_number + destinationDetails.ip_address_setting2;
+                Trace.WriteLine("Body2 used for DestinationTerminal - Body1: " + callingDetails.DestinationDeviceId + "    Body2:" + destinationDetails.DestTermID01);
+                return callingDetails.DestinationDeviceId + destinationDetails.DestTermID01;
             }
         }
         #endregion

@@ -69,8 +69,8 @@ namespace AiphonePlugin
         /// </summary>
         public string Username
         {
-            get { return base.Username; }
-            set { base.Username = value; }
+            get { return base.Name; }
+            set { base.Name = value; }
         }
 
         /// <summary>

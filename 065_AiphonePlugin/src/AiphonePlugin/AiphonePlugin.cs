@@ -6,6 +6,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using App.Holders;
+using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
 using DisplayNameAttribute = App.Holders.DisplayNameAttribute;
 using IXLAVO.Util.Translation;
@@ -29,13 +30,13 @@ namespace AiphonePlugin
             this.Location = location;
             this.IPAddress = ipAddress;
             // Any device type other than the single matching string is classed as Door.
-            this.StationType = dvcDescription.Type == ResourceTable.ReadString(1988) ? StationType.Master : StationType.Door;
+            this.StationType = dvcDescription.DoorOrMaster == ResourceTable.ReadString(1988) ? StationType.Master : StationType.Door;
             this.UnitNumber = unitNumber;
             this.Username = username;
             this.Password = password;
             this.ModelType = dvcDescription.ModelType;
             this.HasCamera = dvcDescription.HasCamera;
-            this.IsIXG = dvcDescription.IsIXG;
+            this.IsIXG = dvcDescription.IXG;
             if (!this.IsIXG)
             {
                 // Non-IXG stations fall back to the station name when no unit number is given. A
@@ -88,7 +89,7 @@ namespace AiphonePlugin
         {
             get
             {
-                return Program.crypt.Decrypt(this.EncryptedPassword);
+                return Encryption.DecryptIntegrationPassword(this.EncryptedPassword);
             }
             set
             {
@@ -99,7 +100,7 @@ namespace AiphonePlugin
                         // A value longer than 25 characters that decrypts to something other than
                         // itself is taken as already encrypted and stored unchanged. This lets a
                         // loaded encrypted value round-trip without being encrypted a second time.
-                        if (!Program.crypt.Decrypt(value).Equals(value))
+                        if (!Encryption.DecryptIntegrationPassword(value).Equals(value))
                         {
                             this.EncryptedPassword = value;
                             return;
@@ -108,7 +109,7 @@ namespace AiphonePlugin
                 }
                 // Any other value, including null, goes through Encrypt. So the getter always
                 // returns the decrypted form of EncryptedPassword.
-                this.EncryptedPassword = Program.crypt.Encrypt(value);
+                this.EncryptedPassword = Encryption.EncryptIntegrationPassword(value);
             }
         }
 
@@ -123,6 +124,12 @@ namespace AiphonePlugin
 
         [Browsable(false)]
         public string EncryptedPassword { get; set; }
+
+        /// <summary>
+        /// The station's last reported error; 14 shows it as idle.
+        /// </summary>
+        [Browsable(false)]
+        public int StationErrorReason { get; set; }
 
         [IRDescription("The name of the Intercom device")]
         [ReadOnly(true)]
@@ -257,6 +264,10 @@ namespace App.Holders
 
         internal static string ReadString(int index)
         {
+            if (ResourceTable.ResourceBytes == null)
+            {
+                throw new System.Resources.MissingManifestResourceException("Hidden string " + index + " of " + typeof(ResourceTable).Assembly.GetName().Name + " is not shipped.");
+            }
             int length = 0;
             // The prefix holds a byte count, not a character count. A clear high bit means a
             // one-byte length from 0 to 127.

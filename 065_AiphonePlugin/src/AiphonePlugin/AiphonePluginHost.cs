@@ -10,11 +10,11 @@ namespace AiphonePlugin
         }
 
         /// <summary>
-        /// Builds a new list holding one new PluginDescription on every call.
+        /// Builds a new list holding one new AiphonePluginDescription on every call.
         /// </summary>
         public List<IPluginDescription> GetPluginDescriptors()
         {
-            return new List<IPluginDescription>() { new PluginDescription() };
+            return new List<IPluginDescription>() { new PluginDescription.AiphonePluginDescription() };
         }
     }
 }

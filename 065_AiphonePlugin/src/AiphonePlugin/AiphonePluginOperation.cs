@@ -1,7 +1,6 @@
 using App.Holders;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.Integration.Interface.InterfaceMessages;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;

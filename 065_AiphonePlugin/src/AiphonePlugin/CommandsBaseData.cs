@@ -1,5 +1,4 @@
 using App.Holders;
-using IXLAVO.Integriti.Integration.Interface.ApplicationParts;
 using System.Xml.Serialization;
 using IXLAVO.Util.Translation;
 

@@ -28,8 +28,6 @@ namespace AiphonePlugin
             // Substring throws if s is shorter than the offset, and Convert throws FormatException
             // on non-hex characters.
             SeqNo = Convert.ToInt32(s.Substring(0, 4), 16);
-            if (EventType_int != 100)
-                return;
             // Five hex digits at characters 8 to 12. Characters 13 to 15 are not read.
             exEventType = Convert.ToInt32(s.Substring(8, 5), 16);
             priority = Convert.ToInt32(s.Substring(16, 4), 16);

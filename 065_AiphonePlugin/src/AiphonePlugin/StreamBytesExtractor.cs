@@ -43,4 +43,12 @@ namespace AiphonePlugin
 
 
 
+    /// <summary>
+    /// Marks in the station's messages.
+    /// </summary>
+    public static class AiMessage
+    {
+        /// <summary>The padding character of a message's text fields.</summary>
+        public const string StringNull = "\0";
+    }
 }

@@ -23,26 +23,26 @@ namespace AiphonePlugin.PluginDescription
         public static bool InvokeCommand(InterfaceTypes.DeviceInfo selectedIntercomDevice, AiphoneCommandType commandType, BaseCommand commandData)
         {
             // Devices of other types are refused quietly rather than with an exception.
-            if (selectedIntercomDevice.DeviceType != InterfaceTypes.DeviceType.AiphoneIntercom)
+            if (selectedIntercomDevice.DeviceType != InterfaceTypes.DeviceType.Station)
             {
                 return false;
             }
 
             // Connection data and command data are stored separately on the device, so each is
             // deserialized on its own.
-            var intercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(selectedIntercomDevice.DeviceConnectionData);
+            var intercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(selectedIntercomDevice.ParentDevice.Attributes);
 
-            var stationData = IntegrationSerializeHelper.DeserializeItem<AiphoneStationDetails>(selectedIntercomDevice.DeviceCommandData);
+            var stationData = IntegrationSerializeHelper.DeserializeItem<AiphoneStationDetails>(selectedIntercomDevice.Attributes);
 
             if (stationData == null)
             {
-                throw new Exception("Unable to invoke command on intercom "+selectedIntercomDevice.DeviceHostName+" because it has no station data.");
+                throw new Exception("Unable to invoke command on intercom "+selectedIntercomDevice.Name+" because it has no station data.");
             }
 
-            Trace.WriteLine("Station Type "+stationData.StationTypeName+" Station Name  "+stationData.StationName+" Station ID "+stationData.StationId);
+            Trace.WriteLine("Station Type "+stationData.StationType+" Station Name  "+stationData.StationName+" Station ID "+stationData.StationNumber);
             // Its StationsStore maps station names and ids to the stations known on this
             // connection.
-            var persistedConnectionDetails = AiphoneCommunicationsProvider.GetCommunicationsObject(intercomData.ConnectionDetails);
+            var persistedConnectionDetails = AiphonePersistedConnection.GetPersistedConnectionForDevice(selectedIntercomDevice.ParentDevice.ID);
 
             var loggingOracle = CreateLoggingOracle(selectedIntercomDevice);
 
@@ -50,22 +50,22 @@ namespace AiphonePlugin.PluginDescription
             {
                 case AiphoneCommandType.CallIntercom:
                     {
-                        using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, stationData))
+                        using (var cgiManager = new AiphoneCGIManager(loggingOracle, stationData))
                         {
                             var callCommandData = commandData as AiphoneCallUpCommandData;
-                            loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.CallIntercom.ToString(), string.Format("StationID {0} called intercom with ID {1} and CallReason {2}",stationData.StationId, callCommandData.IntercomId, callCommandData.CallReason));
+                            loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.CallIntercom.ToString(), string.Format("StationID {0} called intercom with ID {1} and CallReason {2}",stationData.StationNumber, callCommandData.DestinationIntercomId, callCommandData.CallPriority));
 
-                            Trace.WriteLine("Calling Intercom : " + callCommandData.IntercomId);
+                            Trace.WriteLine("Calling Intercom : " + callCommandData.DestinationIntercomId);
                             // With an empty IntercomId, no target is selected and the auto call
                             // goes out with only the call reason.
-                            if (!string.IsNullOrWhiteSpace(callCommandData.IntercomId))
+                            if (!string.IsNullOrWhiteSpace(callCommandData.DestinationIntercomId))
                             {
-                                if (persistedConnectionDetails.StationsStore.TryGetValue(callCommandData.IntercomId, out var remoteIntercomDetails))
+                                if (persistedConnectionDetails.StationDetailsMap.TryGetValue(callCommandData.DestinationIntercomId, out var remoteIntercomDetails))
                                 {
                                     Trace.WriteLine(string.Format("Found remote intercom {0}", remoteIntercomDetails));
                                     // Known panels are addressed by the requested id, and other
                                     // known stations by their station type name.
-                                    if (!cgiManager.SendCGICommand(remoteIntercomDetails.IsPanel ? callCommandData.IntercomId : remoteIntercomDetails.StationTypeName))
+                                    if (!cgiManager.SendCGICommand(remoteIntercomDetails.StationType == StationType.Door ? callCommandData.DestinationIntercomId : remoteIntercomDetails.StationName))
                                     {
                                         return false;
                                     }
@@ -74,7 +74,7 @@ namespace AiphonePlugin.PluginDescription
                                 {
                                     // An id that is not in the store is still sent unchanged, so
                                     // the device can resolve it itself.
-                                    if (!cgiManager.SendCGICommand(callCommandData.IntercomId))
+                                    if (!cgiManager.SendCGICommand(callCommandData.DestinationIntercomId))
                                     {
                                         return false;
                                     }
@@ -83,7 +83,7 @@ namespace AiphonePlugin.PluginDescription
 
                             // This line is reached only after target selection succeeded or was
                             // skipped.
-                            return cgiManager.TriggerAutoCall(callCommandData.CallReason);
+                            return cgiManager.TriggerAutoCall(callCommandData.CallPriority);
                         }
 
 
@@ -93,17 +93,17 @@ namespace AiphonePlugin.PluginDescription
                         var callWorkstationData = commandData as AiphoneCallWorkstationCommandData;
                         // Returns null when no mapping exists for the workstation, which leads to
                         // the error branch below.
-                        var intercomStationName = GetAssociatedIntercomIdFromWorkstation(intercomData, callWorkstationData.DestWorkstation);
+                        var intercomStationName = GetAssociatedIntercomIdFromWorkstation(intercomData, callWorkstationData.Workstation);
 
                         Trace.WriteLine("StationName to call: " + intercomStationName);
-                        loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.CallWorkstation.ToString(), string.Format("StationID {0} called intercom with ID {1} and CallReason {2}", stationData.StationId, intercomStationName, callWorkstationData.WorkstationCaller)); ;
+                        loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.CallWorkstation.ToString(), string.Format("StationID {0} called intercom with ID {1} and CallReason {2}", stationData.StationNumber, intercomStationName, callWorkstationData.Workstation)); ;
 
                         //Lets see if we can find a station 
                         if (!string.IsNullOrWhiteSpace(intercomStationName))
                         {
 
                             //Immediately match up the station from the workstation call and attempt to call it
-                            if (persistedConnectionDetails.StationsStore.TryGetValue(intercomStationName, out var remoteStationDetails))
+                            if (persistedConnectionDetails.StationDetailsMap.TryGetValue(intercomStationName, out var remoteStationDetails))
                             {
                                 Trace.WriteLine(string.Format("Found remote station {0}", remoteStationDetails));
 
@@ -112,14 +112,14 @@ namespace AiphonePlugin.PluginDescription
                                 // The direction is reversed here. The manager is opened on the
                                 // remote station and selects this device's station, so the call
                                 // starts at the remote end.
-                                using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, remoteStationDetails))
+                                using (var cgiManager = new AiphoneCGIManager(loggingOracle, remoteStationDetails))
                                 {
                                     // Uses the same addressing rule as CallIntercom: a panel by
                                     // station name, other stations by type name.
-                                    cgiManager.SendCGICommand(stationData.IsPanel ? stationData.StationName : stationData.StationTypeName);
+                                    cgiManager.SendCGICommand(stationData.StationType == StationType.Door ? stationData.StationName : stationData.StationType.ToString());
                                     // The call priority depends on whether the remote station is a
                                     // panel.
-                                    return cgiManager.TriggerAutoCall(remoteStationDetails.IsPanel ? AiphoneCallPriority.Panel : AiphoneCallPriority.Station);
+                                    return cgiManager.TriggerAutoCall(callWorkstationData.CallPriority);
                                 }
                             }
                             else
@@ -128,7 +128,7 @@ namespace AiphonePlugin.PluginDescription
 
                                 // Lists every known key so a mapping mismatch can be diagnosed
                                 // from the trace.
-                                foreach (var availableStation in persistedConnectionDetails.StationsStore.Keys)
+                                foreach (var availableStation in persistedConnectionDetails.StationDetailsMap.Keys)
                                 {
                                     Trace.WriteLine("Available station : " + availableStation);
                                 }
@@ -140,83 +140,83 @@ namespace AiphonePlugin.PluginDescription
                         {
                             Trace.WriteLine("Worksation call failed");
 
-                            loggingOracle.WriteLog(AiphoneLoggingOracle.LogType.Error, "Failed to locate the associated intercom from the workstation call, please update the mapping of this workstation : " + callWorkstationData.WorkstationCaller);
+                            loggingOracle.WriteToLog(IXLAVO.Logging.LogLevel.Error, "Failed to locate the associated intercom from the workstation call, please update the mapping of this workstation : " + callWorkstationData.Workstation);
                             return false;
                         }
                     }
 
                 case AiphoneCommandType.EndCall:
                     {
-                        using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, stationData))
+                        using (var cgiManager = new AiphoneCGIManager(loggingOracle, stationData))
                         {
-                            loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.EndCall.ToString(), " On Station Id " + stationData.StationId);
+                            loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.EndCall.ToString(), " On Station Id " + stationData.StationNumber);
                             return cgiManager.EndCall();
                         }
                     }
                 case AiphoneCommandType.SetDoorReleaseAbility:
                     {
-                        using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, stationData))
+                        using (var cgiManager = new AiphoneCGIManager(loggingOracle, stationData))
                         {
                             var setDoorReleaseData = commandData as AiphoneSetDoorReleaseCommandData;
 
-                            loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.SetDoorReleaseAbility.ToString(), string.Format("On Station Id {0} while setting door release ability to {1}", stationData.StationId, setDoorReleaseData.AbilityToSet));
+                            loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.SetDoorReleaseAbility.ToString(), string.Format("On Station Id {0} while setting door release ability to {1}", stationData.StationNumber, setDoorReleaseData.Enable));
 
-                            return cgiManager.SetDoorReleaseAbility(setDoorReleaseData.AbilityToSet);
+                            return cgiManager.SetDoorReleaseAbility(setDoorReleaseData.Enable);
                         }
                     }
                 case AiphoneCommandType.SetContactState:
                     {
-                        using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, stationData))
+                        using (var cgiManager = new AiphoneCGIManager(loggingOracle, stationData))
                         {
                             var setContactState = commandData as AiphoneSetContactStateCommandData;
 
-                            loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.SetContactState.ToString(), string.Format(" On Station Id + {0} while setting contact state {1} on contact id {2} ", new object[] { stationData.StationId, setContactState.ContactId, setContactState.IsLit, setContactState.Identifier }));
+                            loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.SetContactState.ToString(), string.Format(" On Station Id + {0} while setting contact state {1} on contact id {2} ", new object[] { stationData.StationNumber, setContactState.ContactNumber, setContactState.Status, setContactState.Kind }));
 
                             // Identifier is passed along with the contact and its lit state.
-                            return cgiManager.SetLightOnOff(setContactState.ContactId, setContactState.IsLit, setContactState.Identifier);
+                            return cgiManager.SetLightOnOff(setContactState.ContactNumber, setContactState.Status, setContactState.Kind);
                         }
                     }
                 case AiphoneCommandType.RestartIntercom:
                     {
-                        using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, stationData))
+                        using (var cgiManager = new AiphoneCGIManager(loggingOracle, stationData))
                         {
-                            loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.RestartIntercom.ToString(), " On Station Id " + stationData.StationId);
+                            loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.RestartIntercom.ToString(), " On Station Id " + stationData.StationNumber);
                             return cgiManager.RestartStation();
                         }
                     }
                 case AiphoneCommandType.ChangeSound:
                     {
-                        using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, stationData))
+                        using (var cgiManager = new AiphoneCGIManager(loggingOracle, stationData))
                         {
                             var changeSound = commandData as AiphoneChangeSoundCommandData;
 
-                            loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.ChangeSound.ToString(), string.Format(" On Station Id + {0} while changing ringing state to {1} on ring Id {2} with volume {3}", stationData.StationId, changeSound.IsEnabled, changeSound.DestRing, changeSound.Volume));
+                            loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.ChangeSound.ToString(), string.Format(" On Station Id + {0} while changing ringing state to {1} on ring Id {2} with volume {3}", stationData.StationNumber, changeSound.Kind, changeSound.TermId, changeSound.FileNumber));
 
-                            return cgiManager.SetRinging(changeSound.IsEnabled, changeSound.DestRing, changeSound.Volume);
+                            return cgiManager.SetRinging(changeSound.Kind, changeSound.TermId, changeSound.FileNumber);
                         }
 
                     }
                 case AiphoneCommandType.Talk:
                     {
-                        using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, stationData))
+                        using (var cgiManager = new AiphoneCGIManager(loggingOracle, stationData))
                         {
-                            loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.Talk.ToString(), " On Station Id " + stationData.StationId);
+                            loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.Talk.ToString(), " On Station Id " + stationData.StationNumber);
                             return cgiManager.Talk();
                         }
                     }
                 case AiphoneCommandType.AdvancedCommand:
                     {
-                        using (var cgiManager = AiphoneCGIManagerProvider.GetCGIManager(loggingOracle, stationData))
+                        using (var cgiManager = new AiphoneCGIManager(loggingOracle, stationData))
                         {
                             var advancedCommand = commandData as AiphoneAdvancedCommandData;
 
-                            loggingOracle.WriteLog(selectedIntercomDevice, AiphoneCommandType.AdvancedCommand.ToString(), " On Station Id " + stationData.StationId + " Raw Command : " + advancedCommand.CGIJob + " Parameters " + advancedCommand.Parameters);
+                            loggingOracle.LogInvokeCommand(selectedIntercomDevice, AiphoneCommandType.AdvancedCommand.ToString(), " On Station Id " + stationData.StationNumber + " Raw Command : " + advancedCommand.FunctionName + " Parameters " + advancedCommand.Parameters);
 
                             // Only the file name without its extension is used as the job, so
                             // "jobs/example.cgi" becomes "example". Parameters are parsed as a
                             // query string, such as "a=1&b=2". Only a Normal response counts as
                             // success.
-                            return cgiManager.AttemptAdvancedCommand(Path.GetFileNameWithoutExtension(advancedCommand.CGIJob), HttpUtility.ParseQueryString(advancedCommand.Parameters)) == AiphoneCGIManager.CGIFunctionResponse.Normal;
+                            return cgiManager.AttemptAdvancedCommand(Path.GetFileNameWithoutExtension(advancedCommand.FunctionName), HttpUtility.ParseQueryString(advancedCommand.Parameters)) == AiphoneCGIManager.CGIFunctionResponse.Normal;
                         }
                     }
                 default:
@@ -232,8 +232,8 @@ namespace AiphonePlugin.PluginDescription
         /// </summary>
         public static LoggingOracle CreateLoggingOracle(InterfaceTypes.DeviceInfo deviceInfo)
         {
-            var intercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(deviceInfo.DeviceConnectionData);
-            return LoggingOracleCreator.Create(IntegritiIntegrationProvider.IntegitiIntegrationHost, IntegritiIntegrationProvider.PluginLogger, intercomData);
+            var intercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(deviceInfo.ParentDevice.Attributes);
+            return new LoggingOracle(AiphonePluginDescription.IntegrationName, AiphonePluginDescription.HostInterface, intercomData.LogVerbosity);
         }
 
         /// <summary>
@@ -244,12 +244,12 @@ namespace AiphonePlugin.PluginDescription
         public static string GetAssociatedIntercomIdFromWorkstation(AiphoneIntercomData intercomData, string workstationHostName)
         {
             var workstationMapping =
-                intercomData.WorkstationStationNumberMappings().FirstOrDefault(wm =>
+                intercomData.WorkstationToStationNumberMapping.FirstOrDefault(wm =>
                 {
-                    return wm.WorkStationHostName != null && wm.WorkStationHostName.Equals(workstationHostName, StringComparison.CurrentCultureIgnoreCase);
+                    return wm.Workstation != null && wm.Workstation.Equals(workstationHostName, StringComparison.CurrentCultureIgnoreCase);
                 });
 
-            return workstationMapping == null ? null : workstationMapping.StationIdAssociatedWithOccupyingIntercom;
+            return workstationMapping == null ? null : workstationMapping.StationNumber;
         }
     }
 }

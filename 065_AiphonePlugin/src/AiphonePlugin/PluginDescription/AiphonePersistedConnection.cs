@@ -14,6 +14,7 @@ namespace AiphonePlugin.PluginDescription
     using IXLAVO.Integration.Util;
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+    using IXLAVO.Util;
     using LogLevel = IXLAVO.Logging.LogLevel;
 
     public class AiphonePersistedConnection
@@ -57,7 +58,7 @@ namespace AiphonePlugin.PluginDescription
 
         private static AiphoneConnectionDetails InitialisePersistedConnection(DeviceInfo deviceInfo)
         {
-            var aiphoneIntercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(deviceInfo.SerialNumber1);
+            var aiphoneIntercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(deviceInfo.Attributes);
 
             var connection = new AiphoneConnectionDetails();
 
@@ -67,9 +68,9 @@ namespace AiphonePlugin.PluginDescription
 
             connection.Device = deviceInfo;
 
-            connection.ValidEventTypes = Misc.ConvertCommaSeparatedStringToEnumList<EventType>(aiphoneIntercomData.Events);
+            connection.ValidEventTypes = IXLAVO.Util.Misc.ConvertCommaSeparatedStringToEnumList<EventType>(aiphoneIntercomData.ValidEvents);
 
-            connection.LoggingOracle = new Logger(MethodBase.GetCurrentMethod(), new StackFrame(), aiphoneIntercomData.LogLevel);
+            connection.LoggingOracle = new LoggingOracle(AiphonePluginDescription.IntegrationName, AiphonePluginDescription.HostInterface, aiphoneIntercomData.LogVerbosity);
 
             return connection;
         }
@@ -97,36 +98,36 @@ namespace AiphonePlugin.PluginDescription
         private static void StartListenerForIntercom(AiphoneConnectionDetails aiphoneConnection)
         {
             aiphoneConnection.Running = true;
-            aiphoneConnection.Listener = new TcpListener(IPAddress.Any, (int)aiphoneConnection.LoginDetails.EventMessagePort);
+            aiphoneConnection.Listener = new TcpListener(IPAddress.Any, (int)aiphoneConnection.LoginDetails.Port);
             aiphoneConnection.Listener.Start();
 
             // Loop forever while we wait for a client to connect.Then, we will create a new thread and pass the new client to it.
-            Log.Write(aiphoneConnection.Id, LogLevel.Verbose, "START" + aiphoneConnection.Device.Name + "1344");
+            aiphoneConnection.LoggingOracle.WriteToLog(LogLevel.Verbose, "START" + aiphoneConnection.Device.Name + "1344");
             aiphoneConnection.EventThread = new Thread(CallServerThread);
             aiphoneConnection.EventThread.IsBackground = true;
             aiphoneConnection.EventThread.Start(aiphoneConnection);
-            Log.Write(aiphoneConnection.Id, LogLevel.Verbose, "STOP" + aiphoneConnection.Device.Name + "1344");
+            aiphoneConnection.LoggingOracle.WriteToLog(LogLevel.Verbose, "STOP" + aiphoneConnection.Device.Name + "1344");
         }
 
         private static void StartCallThreadForIntercom(AiphoneConnectionDetails aiphoneConnection)
         {
             foreach (var deviceInfo in aiphoneConnection.Device.ChildDevices)
             {
-                var item = IntegrationSerializeHelper.DeserializeItem<AiphoneStationDetails>(deviceInfo.SerialNumber1);
+                var item = IntegrationSerializeHelper.DeserializeItem<AiphoneStationDetails>(deviceInfo.Attributes);
 
                 if (item != null)
                 {
-                    aiphoneConnection.StationDevicesById[item.StationId] = deviceInfo;
-                    aiphoneConnection.StationDetailsMap[item.StationId] = item;
-                    aiphoneConnection.StationConnections[item.StationId] = new AiphoneCGIManager(aiphoneConnection.Id, item);
-                    GenerateStationInfo(aiphoneConnection, item.StationId);
+                    aiphoneConnection.DeviceMap[item.StationNumber] = deviceInfo;
+                    aiphoneConnection.StationDetailsMap[item.StationNumber] = item;
+                    aiphoneConnection.StationConnections[item.StationNumber] = new AiphoneCGIManager(aiphoneConnection.Id, item);
+                    GenerateStationInfo(aiphoneConnection, item.StationNumber);
                 }
             }
 
             aiphoneConnection.StatusThread = new Thread(CheckIntercomStatus);
             aiphoneConnection.StatusThread.IsBackground = true;
             aiphoneConnection.StatusThread.Start(aiphoneConnection);
-            Log.Write(aiphoneConnection.Id, LogLevel.Verbose, "STOP" + aiphoneConnection.Device.Name + "1344");
+            aiphoneConnection.LoggingOracle.WriteToLog(LogLevel.Verbose, "STOP" + aiphoneConnection.Device.Name + "1344");
         }
 
         public static void StopPersistedConnection(Guid deviceId)
@@ -164,7 +165,7 @@ namespace AiphonePlugin.PluginDescription
         {
             if (!(connection is AiphoneConnectionDetails aiphoneConnection))
             {
-                Trace.Fail(Log.CleanMessage(MethodBase.GetCurrentMethod(), new StackFrame()));
+                Trace.Fail(MethodBase.GetCurrentMethod().Name);
                 return;
             }
 
@@ -174,7 +175,7 @@ namespace AiphonePlugin.PluginDescription
                 {
                     foreach (var stationDetails in aiphoneConnection.StationDetailsMap.Values)
                     {
-                        GenerateStationInfo(aiphoneConnection, stationDetails.StationId);
+                        GenerateStationInfo(aiphoneConnection, stationDetails.StationNumber);
                     }
 
                     Thread.Sleep(TimeSpan.FromSeconds(30));
@@ -189,7 +190,7 @@ namespace AiphonePlugin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    Log.Error(aiphoneConnection.Id, "Exception checking connection station " + aiphoneConnection.Device.Name + "1344", ex);
+                    aiphoneConnection.LoggingOracle.WriteExceptionToLog("Exception checking connection station " + aiphoneConnection.Device.Name + "1344", ex);
                     Thread.Sleep(TimeSpan.FromSeconds(60));
                 }
             }
@@ -199,7 +200,7 @@ namespace AiphonePlugin.PluginDescription
         {
             if (!(connection is AiphoneConnectionDetails aiphoneConnection))
             {
-                Trace.Fail(Log.CleanMessage(MethodBase.GetCurrentMethod(), new StackFrame()));
+                Trace.Fail(MethodBase.GetCurrentMethod().Name);
                 return;
             }
 
@@ -243,37 +244,37 @@ namespace AiphonePlugin.PluginDescription
                         {
                             string[] messages = s_incommingMessageVerifier.TakeBufferedPackets(iPAddress);
 
-                            EventMessage_Header header = EventMessageUnpack.Header_Unpack(messages[0]);
+                            EventMessage_Header header = new EventMessage_Header(messages[0]);
                             Trace.WriteLine(header);
-                            EventMessage_Body1 body = EventMessageUnpack.Body1_Unpack(messages[0]);
+                            EventMessage_Body1 body = new EventMessage_Body1(messages[0]);
                             Trace.WriteLine(body);
                             EventMessage_Body2 body2 = null;
 
                             if (messages.Length > 1)
                             {
-                                EventMessage_Header header2 = EventMessageUnpack.Header_Unpack(messages[1]);
-                                body2 = EventMessageUnpack.Body2_Unpack(messages[1]);
+                                EventMessage_Header header2 = new EventMessage_Header(messages[1]);
+                                body2 = new EventMessage_Body2(messages[1]);
                             }
 
-                            GenerateEvent(EventMessageConstructor.GenerateEventDetails(aiphoneConnection, header, body, body2), aiphoneConnection);
+                            GenerateEvent(new AiphoneEventDetails(aiphoneConnection, header, body, body2), aiphoneConnection);
                         }
                     }
                     catch (SocketException ioex)
                     {
                         Trace.WriteLine(string.Format("Nope, no we have an exception!!! {0}", ioex));
-                        Log.Error(aiphoneConnection.Id, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ioex);
+                        aiphoneConnection.LoggingOracle.WriteExceptionToLog("Exception polling station " + aiphoneConnection.Device.Name + "1344", ioex);
                         return;
                     }
                     catch (IOException ioex)
                     {
                         Trace.WriteLine(string.Format("Nope, no we have an exception!!! {0}", ioex));
-                        Log.Error(aiphoneConnection.Id, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ioex);
+                        aiphoneConnection.LoggingOracle.WriteExceptionToLog("Exception polling station " + aiphoneConnection.Device.Name + "1344", ioex);
                         return;
                     }
                     catch (Exception ex)
                     {
                         Trace.WriteLine(string.Format("Nope, no we have an exception!!! {0}", ex));
-                        Log.Error(aiphoneConnection.Id, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ex);
+                        aiphoneConnection.LoggingOracle.WriteExceptionToLog("Exception polling station " + aiphoneConnection.Device.Name + "1344", ex);
                         return;
                     }
                 }
@@ -287,7 +288,7 @@ namespace AiphonePlugin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    Log.Error(aiphoneConnection.Id, "Exception polling station " + aiphoneConnection.Device.Name + "1344", ex);
+                    aiphoneConnection.LoggingOracle.WriteExceptionToLog("Exception polling station " + aiphoneConnection.Device.Name + "1344", ex);
                     Thread.Sleep(TimeSpan.FromSeconds(30));
                 }
             }
@@ -302,67 +303,67 @@ namespace AiphonePlugin.PluginDescription
             string reasonDetails = null;
             StringBuilder message = new StringBuilder();
 
-            if ((eventDetails.SourceDevice != null) || !string.IsNullOrWhiteSpace(eventDetails.SourceDeviceAddress))
+            if ((eventDetails.SourceDevice != null) || !string.IsNullOrWhiteSpace(eventDetails.GetSourceTerminalID()))
             {
-                message.Append($"Source = {eventDetails.SourceDevice?.Name ?? eventDetails.SourceDeviceAddress}.");
+                message.Append($"Source = {eventDetails.SourceDevice?.Name ?? eventDetails.GetSourceTerminalID()}.");
             }
 
-            if ((eventDetails.DestinationDevice != null) || !string.IsNullOrWhiteSpace(eventDetails.DestinationDeviceAddress))
+            if ((eventDetails.DestinationDevice != null) || !string.IsNullOrWhiteSpace(eventDetails.GetDestTerminalID()))
             {
-                message.Append($"Destination = {eventDetails.DestinationDevice?.Name ?? eventDetails.DestinationDeviceAddress}.");
+                message.Append($"Destination = {eventDetails.DestinationDevice?.Name ?? eventDetails.GetDestTerminalID()}.");
             }
 
             DeviceInfo sourceDevice = eventDetails.SourceDevice;
             DeviceInfo destinationDevice = eventDetails.DestinationDevice;
 
-            switch (eventDetails.Event)
+            switch (eventDetails.EventType)
             {
                 case EventType.BeginCall:
                 case EventType.BeginCommunication:
                 case EventType.EndCommunication:
                 case EventType.BeginBroadcast:
                 case EventType.EndBroadcast:
-                    if (!connection.LoginDetails.CallDirectionSourceToDestination)
+                    if (!connection.LoginDetails.CallEventSourceIsPrimary)
                     {
                         sourceDevice = eventDetails.DestinationDevice;
                         destinationDevice = eventDetails.SourceDevice;
                     }
 
-                    message.Append($"Call priority = {eventDetails.CallPriority?.ToString()}");
+                    message.Append($"Call priority = {eventDetails.Priority?.ToString()}");
                     break;
                 case EventType.BeginTransfer:
                 case EventType.EndTransfer:
-                    message.Append($"Source address = {eventDetails.TransferSourceDevice?.Name ?? eventDetails.TransferSourceDeviceAddress}. Transfer destination device = {eventDetails.TransferDestinationDevice?.Name ?? eventDetails.TransferDestinationDeviceAddress}");
+                    message.Append($"Source address = {eventDetails.TransferSourceDevice?.Name ?? eventDetails.TransferSourceDeviceId}. Transfer destination device = {eventDetails.TransferDestinationDevice?.Name ?? eventDetails.TransferDestinationDeviceId}");
                     break;
 
                 case EventType.ChangeContact:
                     message.Append("Contact status = ");
                     if (eventDetails.ContactOpen)
                     {
-                        message.Append(Misc.Translate("Opened"));
-                        reasonDetails = "Open";
+                        message.Append(TS.Translate("Opened"));
+                        reasonDetails = "true";
                     }
                     else
                     {
-                        message.Append(Misc.Translate("Closed"));
-                        reasonDetails = "Closed";
+                        message.Append(TS.Translate("Closed"));
+                        reasonDetails = "false";
                     }
 
                     break;
                 case EventType.DoorRelease:
-                    if (!connection.LoginDetails.DoorReleaseDirectionSourceToDestination)
+                    if (!connection.LoginDetails.DoorReleaseSourceIsPrimary)
                     {
                         sourceDevice = eventDetails.DestinationDevice;
                         destinationDevice = eventDetails.SourceDevice;
                     }
 
-                    message.Append($"Door release status = {(eventDetails.LockReleased ? Misc.Translate("Yes") : Misc.Translate("No"))}");
+                    message.Append($"Door release status = {(eventDetails.DoorReleaseValid ? TS.Translate("Yes") : TS.Translate("No"))}");
                     break;
                 case EventType.UnitError:
-                    message.Append($"Error reason = {eventDetails.StationErrorReason}. Recovery status = {(eventDetails.ErrorRecovered ? Misc.Translate("OK") : Misc.Translate("Recovery Fail"))}");
+                    message.Append($"Error reason = {eventDetails.ErrorType}. Recovery status = {(eventDetails.ErrorCleared ? TS.Translate("OK") : TS.Translate("Recovery Fail"))}");
                     break;
                 case EventType.Unknown:
-                    message = new StringBuilder(eventDetails.UnknownEventBody);
+                    message = new StringBuilder(eventDetails.EventString);
                     break;
                 case EventType.PeriodicalTransmission:
                     break;
@@ -372,9 +373,9 @@ namespace AiphonePlugin.PluginDescription
                     break;
             }
 
-            var value = EventProcessor.GenerateEventValue(eventDetails.Event, EventValueTransition, reasonDetails);
+            var value = EventProcessor.GenerateEventValue(eventDetails.EventType, EventValueTransition, reasonDetails);
 
-            EventProcessor.GenerateNewEvent(connection.Id, sourceDevice, destinationDevice, eventDetails.Event.ToString(), message.ToString(), value, DateTimeOffset.Now);
+            EventProcessor.GenerateNewEvent(connection.Id, sourceDevice, destinationDevice, eventDetails.EventType.ToString(), message.ToString(), value, DateTimeOffset.Now);
         }
 
         private static string SubstringSafe(string source, int startIndex, int length)
@@ -393,7 +394,7 @@ namespace AiphonePlugin.PluginDescription
 
         private static void GenerateStationInfo(AiphoneConnectionDetails aiphoneConnection, string stationId)
         {
-            if (!aiphoneConnection.StationDevicesById.TryGetValue(stationId, out DeviceInfo device))
+            if (!aiphoneConnection.DeviceMap.TryGetValue(stationId, out DeviceInfo device))
             {
                 return;
             }
@@ -423,7 +424,7 @@ namespace AiphonePlugin.PluginDescription
                 return;
             }
 
-            DeviceHelper.SetDeviceState(aiphoneConnection.Id, device, aiphoneConnection.Device, StationStatusToDeviceState(stationStatus), stationStatus.ToString());
+            aiphoneConnection.LoggingOracle.LogDeviceStateChanged(device, aiphoneConnection.Device, StationStatusToDeviceState(stationStatus), stationStatus.ToString());
             aiphoneConnection.StateMap[device.ID] = stationStatus;
         }
 
@@ -536,7 +537,7 @@ namespace AiphonePlugin.PluginDescription
             /// <returns></returns>
             public DeviceInfo GetDeviceFromId(string context, string stationId)
             {
-                if (!this.StationDevicesById.TryGetValue(stationId, out var result))
+                if (!this.DeviceMap.TryGetValue(stationId, out var result))
                 {
                     Trace.WriteLine("Cannot Find " + context + " " + stationId + " for connection:");
                     result = null;
@@ -553,14 +554,14 @@ namespace AiphonePlugin.PluginDescription
             internal bool AddPacketAndCheckComplete(IPAddress iPAddress, byte[] recievedBuffer)
             {
                 string messageAsString = Encoding.ASCII.GetString(recievedBuffer);
-                EventMessage_Header incommingMessageHeader = EventMessageUnpack.Header_Unpack(messageAsString);
+                EventMessage_Header incommingMessageHeader = new EventMessage_Header(messageAsString);
                 if (!_incommingMessageStack.Keys.Contains(iPAddress))
                 {
                     _incommingMessageStack.Add(iPAddress, new List<string>());
                 }
                 else
                 {
-                    if (_incommingMessageStack[iPAddress].Count >= incommingMessageHeader.PacketSequenceCount)
+                    if (_incommingMessageStack[iPAddress].Count >= incommingMessageHeader.PacketNumber)
                     {
                         Trace.Write(string.Format("Error in Message Verifier: {0} : Current_Packet_Count -> {1}", iPAddress, _incommingMessageStack[iPAddress].Count));
                         _incommingMessageStack[iPAddress] = new List<string>();

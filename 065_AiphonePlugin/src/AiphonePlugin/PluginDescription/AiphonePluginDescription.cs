@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using App.Holders;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Attributes;
 
 namespace AiphonePlugin.PluginDescription
 {
@@ -63,9 +63,8 @@ namespace AiphonePlugin.PluginDescription
         /// </summary>
         public string PluginName
         {
-            // Gives "Aiphone: " followed by whatever Misc.GetExecutingVersion returns for this
-            // assembly's file.
-            get { return IntegrationName + ": " + Misc.GetExecutingVersion(Assembly.GetExecutingAssembly().Location); }
+            // Gives "Aiphone: " followed by the file version of this assembly's file.
+            get { return IntegrationName + ": " + FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion; }
         }
 
         /// <summary>
@@ -74,13 +73,13 @@ namespace AiphonePlugin.PluginDescription
         /// <param name="hostInterface"></param>
         public void Initialize(IHostInterface hostInterface)
         {
-            // The host interface is stored first because both registrations below go through the
+            // The host interface is stored first because both calls below go through the
             // static property, which would still be null otherwise.
             HostInterface = hostInterface;
-            // This registers with true; BeginPersistedConnection registers the same receiver again
+            // This checks with true; BeginPersistedConnection checks the version licence again
             // with false.
-            HostInterface.RegisterPluginEventReceiver(Oracle.PluginId, this, true);
-            HostInterface.RegisterPluginDescription(Oracle.PluginId, this);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
         }
 
         /// <summary>
@@ -88,12 +87,12 @@ namespace AiphonePlugin.PluginDescription
         /// </summary>
         public void Unload()
         {
-            HostInterface.UnregisterPluginDescription(Oracle.PluginId);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
         }
 
         public DeviceType RetrieveNewDeviceType()
         {
-            return DeviceType.Intercom;
+            return DeviceType.IntercomController;
         }
 
         /// <summary>
@@ -181,7 +180,7 @@ namespace AiphonePlugin.PluginDescription
         {
             // A null result from deserialising falls back to a default object, so the editor
             // always gets data for intercoms and stations.
-            if (context.DeviceType == DeviceType.Intercom)
+            if (context.DeviceType == DeviceType.IntercomController)
             {
                 var data = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(context.Attributes);
                 return data ?? new AiphoneIntercomData();
@@ -198,7 +197,7 @@ namespace AiphonePlugin.PluginDescription
         {
             // Returns null when the attributes do not match the class expected for the device
             // type.
-            if (context.DeviceType == DeviceType.Intercom && attributes is AiphoneIntercomData)
+            if (context.DeviceType == DeviceType.IntercomController && attributes is AiphoneIntercomData)
             {
                 return IntegrationSerializeHelper.SerializeItem(attributes as AiphoneIntercomData);
             }
@@ -238,7 +237,7 @@ namespace AiphonePlugin.PluginDescription
         public List<Transitions> GetSupportedTransitions()
         {
             var list = new List<Transitions>();
-            list.AddRange(Misc.GetTransitionsForEnum(typeof (EventType), DeviceType.Intercom));
+            list.AddRange(TransitionHelpers.GetTransitionsFromEventEnum(typeof (EventType), DeviceType.IntercomController));
 
             // Distinct depends on how Transitions defines equality.
             return list.Distinct().ToList();
@@ -248,7 +247,7 @@ namespace AiphonePlugin.PluginDescription
         {
             // Returns null rather than an empty list for non-intercom devices and for data that
             // fails to deserialise.
-            if (device.DeviceType != DeviceType.Intercom)
+            if (device.DeviceType != DeviceType.IntercomController)
             {
                 return null;
             }
@@ -261,9 +260,9 @@ namespace AiphonePlugin.PluginDescription
             // SupportedEvents is a comma-separated string that is converted to EventType values.
             // Each value adds its transitions with ProcessorChannelCatch.
             foreach (EventType type in 
-                Misc.ConvertCommaSeparatedStringToEnumList<EventType>(data.SupportedEvents))
+                IXLAVO.Util.Misc.ConvertCommaSeparatedStringToEnumList<EventType>(data.ValidEvents))
             {
-                returnTransitions.AddRange(Misc.GetTransitionsForEnum(type,
+                returnTransitions.AddRange(type.GetAllAssociatedTransitions(
                     Transitions.ProcessorChannelCatch));
             }
             // Distinct removes transitions that more than one event produced, using the equality
@@ -275,36 +274,35 @@ namespace AiphonePlugin.PluginDescription
         {
             // Only the intercom holds a persisted connection, so every other device type is
             // ignored.
-            if (device.DeviceType != DeviceType.Intercom)
+            if (device.DeviceType != DeviceType.IntercomController)
             {
                 return;
             }
-            // Order matters: the receiver and the device are registered before monitoring starts.
-            HostInterface.RegisterPluginEventReceiver(Oracle.PluginId, this, false);
-            HostInterface.RegisterDevice(Oracle.PluginId, device);
-            HostInterface.StartConnectionAndMonitor(device);
+            // Order matters: the version licence is checked before monitoring starts.
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
+            AiphonePersistedConnection.BeginPersistedConnection(device);
         }
 
         public void StopPersistedConnection(Guid deviceId)
         {
-            HostInterface.StopConnectionAndMonitor(deviceId);
+            AiphonePersistedConnection.StopPersistedConnection(deviceId);
         }
 
         public Type RetrieveCommandEditorType(long commandId)
         {
             // commandId is cast straight to AiphoneCommandType, so the ids must be values of that
             // enum.
-            return Misc.RetrieveCommandEditor((AiphoneCommandType)commandId);
+            return ((AiphoneCommandType)commandId).GetCommandEditorType();
         }
 
         public List<PluginCommand> GetCommands(DeviceInfo device)
         {
-            return Misc.RetrieveListOfCommands(typeof (AiphoneCommandType), device.DeviceType);
+            return CommandHelper.GeneratePluginCommands(typeof (AiphoneCommandType), device.DeviceType);
         }
 
         public object GetCommand(long commandId, string serializedCommandData)
         {
-            return Misc.CreateCommand((AiphoneCommandType)commandId,
+            return ((AiphoneCommandType)commandId).GetCommandData(
                 IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
@@ -315,42 +313,42 @@ namespace AiphonePlugin.PluginDescription
         public bool InvokeCommand(DeviceInfo deviceInfo, long commandId, string serializedCommandData)
         {
             return
-                Misc.SendCommand(deviceInfo, (AiphoneCommandType) commandId,
+                AiphoneCommandInvoker.InvokeCommand(deviceInfo, (AiphoneCommandType) commandId,
                     IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
         public bool InitialiseCall(DeviceInfo device)
         {
-            return Misc.SendCommand(device, AiphoneCommandType.CallIntercom, Misc.CreateCallCommand());
+            return AiphoneCommandInvoker.InvokeCommand(device, AiphoneCommandType.CallIntercom, new AiphoneCallUpCommandData());
         }
 
         public bool AnswerCall(DeviceInfo device, Object callId)
         {
-            return Misc.SendCommand(device, AiphoneCommandType.Talk, null);
+            return AiphoneCommandInvoker.InvokeCommand(device, AiphoneCommandType.Talk, null);
         }
 
         public bool EndCall(DeviceInfo device, Object callId)
         {
-            return Misc.SendCommand(device, AiphoneCommandType.EndCall, null);
+            return AiphoneCommandInvoker.InvokeCommand(device, AiphoneCommandType.EndCall, null);
         }
 
         public bool InitialiseCallFromWorkstation(DeviceInfo device, String workstationHostName)
         {
             // The workstation host name is passed on exactly as given.
-            return Misc.SendCommand(device, AiphoneCommandType.CallWorkstationStation,
-                new AiphoneCallWorkstationCommandData {HostName = workstationHostName});
+            return AiphoneCommandInvoker.InvokeCommand(device, AiphoneCommandType.CallWorkstation,
+                new AiphoneCallWorkstationCommandData {Workstation = workstationHostName});
         }
 
         public bool UnlockAssociatedDoor(DeviceInfo device)
         {
             // Unlock sets Make on output 1. LockAssociatedDoor sets Break on the same output, so
             // both must keep the same Number.
-            return Misc.SendCommand(device, AiphoneCommandType.SetContactState, new AiphoneSetContactStateCommandData { Type = ContactType.Output, Number = 1, Value = ContactStatus.Make });
+            return AiphoneCommandInvoker.InvokeCommand(device, AiphoneCommandType.SetContactState, new AiphoneSetContactStateCommandData { Kind = ContactType.Output, ContactNumber = 1, Status = ContactStatus.Make });
         }
 
         public bool LockAssociatedDoor(DeviceInfo device)
         {
-            return Misc.SendCommand(device, AiphoneCommandType.SetContactState, new AiphoneSetContactStateCommandData { Type = ContactType.Output, Number = 1, Value = ContactStatus.Break });
+            return AiphoneCommandInvoker.InvokeCommand(device, AiphoneCommandType.SetContactState, new AiphoneSetContactStateCommandData { Kind = ContactType.Output, ContactNumber = 1, Status = ContactStatus.Break });
         }
     }
 }

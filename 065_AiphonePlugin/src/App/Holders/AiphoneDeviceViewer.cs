@@ -7,6 +7,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using Vlc.DotNet.Core;
 using Vlc.DotNet.Core.Interops;
+using Signatures = Vlc.DotNet.Core.Interops.Signatures;
 using Vlc.DotNet.Forms;
 using Integration.Common;
 using LogLevel = IXLAVO.Logging.LogLevel;

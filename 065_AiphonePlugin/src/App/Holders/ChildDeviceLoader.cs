@@ -24,18 +24,16 @@ namespace App.Holders
         {
             List<DeviceInfo> devices = new List<DeviceInfo>();
             AiphoneIntercomData intercomData = IntegrationSerializeHelper.DeserializeItem<AiphoneIntercomData>(parentInfo.Attributes);
-            LoggingOracle logger = new LoggingOracle(AiphonePluginDescription.IntegrationName, Oracle.PluginId, intercomData.LoggingLevel);
-            logger.LogRefreshStarted(parentInfo);
+            LoggingOracle logger = new LoggingOracle(AiphonePluginDescription.IntegrationName, AiphonePluginDescription.HostInterface, intercomData.LogVerbosity);
+            logger.LogRefreshingChildDevices(parentInfo);
             AiphoneStationDetails connectionDetails = new AiphoneStationDetails
             {
-                IPAddress = intercomData.IPAddress,
-                Port = intercomData.Port,
+                IPAddress = intercomData.MasterStationAddress,
                 Username = intercomData.Username,
                 Password = intercomData.Password,
-                UseHttps = intercomData.UseHttps,
-                Timeout = intercomData.Timeout
+                UseHttps = intercomData.UseHttps
             };
-            Trace.WriteLine(ResourceTable.ReadString(9864) + intercomData.IPAddress);
+            Trace.WriteLine(ResourceTable.ReadString(9864) + intercomData.MasterStationAddress);
             List<AiphoneStationDetails> stations = new List<AiphoneStationDetails>();
             // The using block disposes the manager as soon as the stations are read, even if
             // RetrieveStations throws.
@@ -43,17 +41,17 @@ namespace App.Holders
             {
                 stations = cgiManager.RetrieveStations();
             }
-            logger.LogStationsFound(parentInfo, stations.Count);
+            logger.LogRefreshChildDevicesNumRetrieved(parentInfo, stations.Count);
             foreach (AiphoneStationDetails station in stations)
             {
                 // A null station name becomes an empty string, and existing children are reused
                 // where GetOrCreateChildDevice matches them.
-                DeviceInfo device = Misc.GetOrCreateChildDevice(parentInfo.Children, station.Name ?? "", station.StationNumber, DeviceType.Station);
+                DeviceInfo device = DeviceHelper.CreateOrUpdateChildDevice(parentInfo.Children, station.StationNumber, station.StationName ?? "", DeviceType.Station);
                 device.Attributes = IntegrationSerializeHelper.SerializeItem(station);
                 devices.Add(device);
             }
             // The returned list holds only the stations reported in this refresh.
-            logger.LogRefreshCompleted(parentInfo, parentInfo.Children, devices);
+            logger.LogRefreshChildDevicesChanges(parentInfo, parentInfo.Children, devices);
             return devices;
         }
     }
