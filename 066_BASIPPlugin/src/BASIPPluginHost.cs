@@ -15,7 +15,7 @@ namespace BASIPPlugin
 
         public List<IPluginDescription> GetPluginDescriptors()
         {
-            return new List<IPluginDescription> { GetBASIPPluginDescriptor.GetPluginDescriptors() };
+            return new List<IPluginDescription> { new BASIPPluginDescription() };
         }
     }
 }
