@@ -9,7 +9,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
     [Index("IX_EntityId", false, "EntityID")]
     [Index("IX_LocalDateTime", false, "LocalDateTime", "EntityType", "ChangeType")]
-    [Index("IX_RowVersion", false, "RowVersion", "EntityType", "ChangeType", "EntityID")]
+    [Index("IX_Audit_RowVersion", false, "RowVersion", "EntityType", "ChangeType", "EntityID")]
     [Table(Name = "Audit")]
     [EntityDisplayName("Audit Row", "Audit Rows")]
     public class AuditEntry : DBObject, IRowVersionedObject

@@ -200,7 +200,10 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                     continue;
                 }
 
-                var columnTypeAreDifferent = !modelColumn.ColumnType.IsEquivalent(column.ColumnType);
+                // DateTime and DateTime2 are both written as TIMESTAMP, which reads back as
+                // DateTime2, so a model DateTime column matches it.
+                var columnTypeAreDifferent = !modelColumn.ColumnType.IsEquivalent(column.ColumnType)
+                    && !(modelColumn.ColumnType.DbType == DbType.DateTime && column.ColumnType.DbType == DbType.DateTime2);
                 var columnNullTypeDifferent = !(modelColumn.NotNull == column.NotNull);
                 if (columnNullTypeDifferent || columnTypeAreDifferent)
                 {
