@@ -67,6 +67,10 @@ namespace App.Maintenance
     {
         public ApplicationDbManager(ORMConfiguration config) : base(config)
         {
+            RealizedReviewsStore = new RealizedReviewsStore(this);
         }
+
+        /// <summary>The review store this database is set up for.</summary>
+        public RealizedReviewsStore RealizedReviewsStore { get; }
     }
 }
