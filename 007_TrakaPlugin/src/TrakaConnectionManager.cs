@@ -5,6 +5,8 @@ using AssemblyMetadata;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integration.Util;
+using IXLAVO.Logging;
+using IXLAVO.Util;
 using TrakaPlugin;
 
 namespace TrakaPlugin
@@ -59,10 +61,10 @@ namespace TrakaPlugin
                     return;
                 }
 
-                IntegrationManager.Instance.Logger.WriteToLog(Constants.MessageTerminatingConnection);
+                new LoggingOracle(TrakaPluginDescription.IntegrationName, TrakaPluginDescription.HostInterface).WriteToLog(LogLevel.Information, Constants.MessageTerminatingConnection);
 
                 //ensure the connection terminated
-                trakaConnectionForSDM.TerminateConnection();
+                trakaConnectionForSDM.Disconnect();
                 // Removal happens only after TerminateConnection returns; if it throws, the entry
                 // stays cached.
                 m_trakaConnectionDictionary.Remove(sdmGUID);
@@ -71,13 +73,13 @@ namespace TrakaPlugin
 
         private static ITrakaConnection GetNewTrakaConnection(LoggingOracle loggingOracle, DeviceInfo deviceInfo, TrakaDeviceData trakaDeviceData)
         {
-            loggingOracle.WriteToTrace(deviceInfo, $"Creating new connection. Connection ID {trakaDeviceData.ConnectionId} and Connection type {trakaDeviceData.ConnectionTypeName}", trakaDeviceData.EnableTraceLogging);
+            loggingOracle.WriteToLog(LogLevel.Debug, $"Creating new connection. Address {trakaDeviceData.Address} and Connection type {trakaDeviceData.ConnectionType}");
 
             ITrakaConnection trakaConnectionForSDM = null;
             switch (trakaDeviceData.ConnectionType)
             {
-                case TrakaConnectionType.HardStoreRESTFul:
-                    trakaConnectionForSDM = new RestConnection();
+                case TrakaConnectionType.Traka:
+                    trakaConnectionForSDM = new TrakaRESTConnection();
                     break;
 
                 case TrakaConnectionType.MuleSoft:
@@ -86,20 +88,20 @@ namespace TrakaPlugin
                     break;
 
                 default:
-                    throw new Exception(MessageFormatter.Format("Leave_Empty_Cannot_Get_Connection_Manager_WithDeviceId_GUID_0_And_ConnectionID_1", deviceInfo.ID, trakaDeviceData.ConnectionType));
+                    throw new Exception(string.Format("Leave_Empty_Cannot_Get_Connection_Manager_WithDeviceId_GUID_0_And_ConnectionID_1", deviceInfo.ID, trakaDeviceData.ConnectionType));
             }
 
             // The MuleSoft branch leaves the connection null, so this call throws for that type.
-            trakaConnectionForSDM.ConnectSDM(trakaDeviceData);
+            trakaConnectionForSDM.Connect(trakaDeviceData);
             // Throwing here keeps a half-open connection out of the cache, because the caller only
             // stores what is returned.
-            if (!trakaConnectionForSDM.SDMConnectionState)
+            if (!trakaConnectionForSDM.Connected)
             {
                 //if we cannot connect, then ensure we don't have a bad connection, before reaturning the connection
-                throw new Exception(MessageFormatter.Format("Leave_Empty_Cannot_Establish_Connection_With_Device_0_And_ConnectionId_1", deviceInfo.ID, trakaDeviceData.ConnectionId));
+                throw new Exception(string.Format("Leave_Empty_Cannot_Establish_Connection_With_Device_0_And_ConnectionId_1", deviceInfo.ID, trakaDeviceData.Address));
             }
 
-            loggingOracle.WriteToTrace(deviceInfo, $"Creating new connection. Connection ID {trakaDeviceData.ConnectionId} and Connection type {trakaDeviceData.ConnectionTypeName}");
+            loggingOracle.WriteToLog(LogLevel.Debug, $"Creating new connection. Address {trakaDeviceData.Address} and Connection type {trakaDeviceData.ConnectionType}");
 
             //only add to dictionary if connection is fully established
             return trakaConnectionForSDM;
@@ -110,7 +112,7 @@ namespace TrakaPlugin
             lock (m_Lock)
             {
                 TrakaSystemData trakaSystemData = deviceInfo.Attributes.DeserializeItem<TrakaSystemData>();
-                IXLAVO.Integration.Util.LoggingOracle loggingOracle = new IXLAVO.Integration.Util.LoggingOracle(IntegrationManager.Instance, TrakaModule.LOGGING_LOCATION, trakaSystemData.DeviceData.AutomaticLoggingDuration);
+                IXLAVO.Integration.Util.LoggingOracle loggingOracle = new IXLAVO.Integration.Util.LoggingOracle(TrakaPluginDescription.IntegrationName, TrakaPluginDescription.HostInterface, trakaSystemData.DeviceData.LogVerbosity);
 
                 //Update deviceInfo cache
                 if (m_deviceInfoDictionary.TryGetValue(deviceInfo.ID, out DeviceInfo cachedDeviceInfo))
@@ -120,7 +122,7 @@ namespace TrakaPlugin
                     if (cachedDeviceInfo.Attributes != deviceInfo.Attributes)
                     {
                         //remove the cached connection
-                        loggingOracle.WriteToTrace(deviceInfo, $"System data has changed now updating cache and recreating connection for deviceInfo {deviceInfo.ToString()}");
+                        loggingOracle.WriteToLog(LogLevel.Debug, $"System data has changed now updating cache and recreating connection for deviceInfo {deviceInfo.ToString()}");
                         Disconnect(deviceInfo.ID);
                     }
                 }
@@ -134,14 +136,14 @@ namespace TrakaPlugin
                 {
                     //ok so this device has been cached before, so there will already be a connection handler
                     //ok let's get this connection handler and see if it is connected
-                    if (trakaConnection.SDMConnectionState)
+                    if (trakaConnection.Connected)
                     {
-                        loggingOracle.WriteToTrace(deviceInfo, $"Using cached TrakaConnection for deviceInfo {deviceInfo.ToString()}");
+                        loggingOracle.WriteToLog(LogLevel.Debug, $"Using cached TrakaConnection for deviceInfo {deviceInfo.ToString()}");
                         return trakaConnection;
                     }
 
                     //connection does not appear to be connected so terminate it and let it recreate
-                    loggingOracle.WriteToLog($"The cached connection {trakaConnection.ConnectionTypeAsString} with Id {trakaConnection.ConnectionId.ToString()} failed so terminating and will attempt recreating the connection.", LogType.Error);
+                    loggingOracle.WriteToLog(LogLevel.Error, $"The cached connection {trakaConnection.ConnectionType} with Id {deviceInfo.ID} failed so terminating and will attempt recreating the connection.");
 
                     // A cached connection that reports itself disconnected is dropped and rebuilt
                     // below rather than reused.

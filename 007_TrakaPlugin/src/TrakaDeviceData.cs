@@ -154,7 +154,7 @@ namespace TrakaPlugin
 
         [Visibility(VisLevel.Admin)]
         [IRCategory("User Sync")]
-        [CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.EmailOutputEditor, DefaultCategory = "Traka Locker/Keylocker System Integration", DefaultName = "Email Address", EntityType = typeof(User))]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.EmailAddress, DefaultCategory = "Traka Locker/Keylocker System Integration", DefaultName = "Email Address", EntityType = typeof(User))]
         [Display(GroupName = "User Sync/")]
         [IRDescription("Select the Email Address Custom Field to use when synchronising users to Traka.")]
         [IRDisplayName("Email Custom Field")]
@@ -165,7 +165,7 @@ namespace TrakaPlugin
         [Visibility(VisLevel.Admin)]
         [IRDescription("Select the TelephoneNo Custom Field to use when synchronising users to Traka.")]
         [Display(GroupName = "User Sync/")]
-        [CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.TextOutputEditor, DefaultCategory = "Traka Locker/Keylocker System Integration", DefaultName = "Telephone number", EntityType = typeof(User))]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.Text, DefaultCategory = "Traka Locker/Keylocker System Integration", DefaultName = "Telephone number", EntityType = typeof(User))]
         public string TelephoneNoCustomFieldKeyName { get; set; }
 
         [IRCategory("Event Manager")]

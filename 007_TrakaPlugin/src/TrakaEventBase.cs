@@ -20,4 +20,6 @@ public abstract class TrakaEventBase
     public string IFobSerialNumber { get; set; }
 
     public int? Position { get; set; }
+
+    public int? UserEventNo { get; set; }
 }

@@ -42,23 +42,23 @@ namespace TrakaPlugin
     {
       var hostname = System.Net.Dns.GetHostName();
 
-      byte[] bytes = Encoding.UTF8.GetBytes(string.Format("{0}:{1}", _systemData.Settings.Username, _systemData.Settings.Password));
+      byte[] bytes = Encoding.UTF8.GetBytes(string.Format("{0}:{1}", _systemData.DeviceData.Name, _systemData.DeviceData.Password));
       string plainCreds = "Basic " + Convert.ToBase64String(bytes);
 
       _listener = new TrakaRESTListener(
-      new string[] { string.Format("http://{0}:{1}/", hostname, _systemData.Settings.TrakaListenerPort) },
+      new string[] { string.Format("http://{0}:{1}/", hostname, _systemData.DeviceData.EventListenerPort) },
       HttpListenerManager.SecurityTypes.None,
-      _systemData.Settings.Username,
-      _systemData.Settings.Password,
+      _systemData.DeviceData.Name,
+      _systemData.DeviceData.Password,
       _logger);
 
       var realtimeModule = new TrakaModule();
 
       realtimeModule.Name = "realtime_" + _deviceInfo.ToString() + "_module";
       realtimeModule.Key = "";
-      realtimeModule.Active = true;
+      realtimeModule.RegisterForEvents = true;
       realtimeModule.Type = "rs_modules";
-      realtimeModule.Url = string.Format("{0}:{1}", hostname, _systemData.Settings.TrakaListenerPort);
+      realtimeModule.EventCallbackUrl = string.Format("{0}:{1}", hostname, _systemData.DeviceData.EventListenerPort);
 
       List<TrakaCustomHeader> realtimeHeaders = new List<TrakaCustomHeader>();
       var authHeader = new TrakaCustomHeader();
@@ -79,7 +79,7 @@ namespace TrakaPlugin
 
       try
       {
-        _connection.CreateRealtimeModule(_trakaModule);
+        _connection.RegisterIntegrationModule(_trakaModule);
       }
       catch (Exception ex)
       {
@@ -108,11 +108,11 @@ namespace TrakaPlugin
       {
         try
         {
-          _connection.DestoryRealtimeModule(_trakaModule.Id);
+          _connection.RemoveIntegrationModule(_trakaModule.Name);
         }
         catch (Exception ex)
         {
-          _logger.WriteExceptionToLog($"Failed to delete realtime module {_trakaModule.Id}.", ex);
+          _logger.WriteExceptionToLog($"Failed to delete realtime module {_trakaModule.Name}.", ex);
         }
       }
 
@@ -129,39 +129,39 @@ namespace TrakaPlugin
 
       while (_running)
       {
-        _logger.WriteToLog(LogLevel.Debug, $"Attempting to update realtime module {_trakaModule?.Id ?? "none"}.");
+        _logger.WriteToLog(LogLevel.Debug, $"Attempting to update realtime module {_trakaModule?.Name ?? "none"}.");
 
         try
         {
-          _connection.UpdateRealtimeModule(_trakaModule.Id);
+          _connection.PingIntegrationModule(_trakaModule.Name);
         }
         catch (Exception ex)
         {
-          _logger.WriteExceptionToLog($"Failed to update realtime module {_trakaModule?.Id}.", ex);
+          _logger.WriteExceptionToLog($"Failed to update realtime module {_trakaModule?.Name}.", ex);
         }
 
-        _reconnectTrigger.WaitOne(_systemData.Settings.ReconnectionInterval * 1000);
+        _reconnectTrigger.WaitOne(_systemData.DeviceData.ModulePingIntervalInSeconds * 1000);
       }
     }
 
-    public void OnTrakaEventReceived(object sender, CacheUpdateArgs<TrakaEventBase> realtimeEventArgs)
+    public void OnTrakaEventReceived(object sender, IXLAVO.Util.EventArgs<TrakaEventBase> realtimeEventArgs)
     {
       
-      var realtimeRealtimeEvent = realtimeEventArgs.Value as TrakaRealtimeEvent;
+      var realtimeRealtimeEvent = realtimeEventArgs.Data as TrakaRealtimeEvent;
       if (realtimeRealtimeEvent != null)
       {
         ProcessRealtimeEvt(realtimeRealtimeEvent);
         return;
       }
 
-      var offlineRealtimeEvent = realtimeEventArgs.Value as TrakaOfflineEvent;
+      var offlineRealtimeEvent = realtimeEventArgs.Data as TrakaOfflineEvent;
       if (offlineRealtimeEvent != null)
       {
         ProcessOfflineEvt(offlineRealtimeEvent);
         return;
       }
 
-      _logger.WriteToLog(LogLevel.Warning, $"Unhandled Traka Event: {realtimeEventArgs.Value.GetType().Name} {realtimeEventArgs.Value}, from {_deviceInfo} device");
+      _logger.WriteToLog(LogLevel.Warning, $"Unhandled Traka Event: {realtimeEventArgs.Data.GetType().Name} {realtimeEventArgs.Data}, from {_deviceInfo} device");
     }
 
     /// <summary>
@@ -178,28 +178,24 @@ namespace TrakaPlugin
         formattedComments.Add($"User: {ir4User.Name ?? "Unknown"}");
 
       // Rfid/ Pin
-      if (!string.IsNullOrWhiteSpace(realtimeEvent.UserRfid))
-        formattedComments.Add($"Token Serial Number: {realtimeEvent.UserRfid}");
+      if (!string.IsNullOrWhiteSpace(realtimeEvent.IFobSerialNumber))
+        formattedComments.Add($"Token Serial Number: {realtimeEvent.IFobSerialNumber}");
 
       string formattedComment = FormatEventTypeToIr4(realtimeEvent, formattedComments);
-      var ir4TransitionType = GetTransitionFromString(realtimeEvent.EventTypeId.ToString());
-      var time = realtimeEvent.EventTime != DateTime.MinValue ? realtimeEvent.EventTime : DateTime.Now;
+      var ir4TransitionType = GetTransitionFromString(realtimeEvent.EventCode.ToString());
+      var time = realtimeEvent.Timestamp != DateTime.MinValue ? realtimeEvent.Timestamp : DateTime.Now;
 
       Func<Review> review = () => {
 
-        var reviewObj = new Review(time: time,
-                                           userField: null,
-                                        transition: TrakaOfflineTransition,
-                                          severity: ReviewBase.Levels.High, 
-                                           comment: formattedComment);
+        var reviewObj = new Review(new DateTimeOffset(time), null, TrakaOfflineTransition, ReviewBase.Levels.High, formattedComment);
 
-        reviewObj.SetObject(ir4User?.Key ?? 0);
-        reviewObj.SetStringTwo(realtimeEvent.CabinetGuid);
+        reviewObj.Entity_1_ID = ir4User?.ID ?? 0;
+        reviewObj.Object_2 = realtimeEvent.LastCabinetSystemId;
 
         return reviewObj;
       };
       
-      IXLAVO.Integration.Util.HttpListenerManager.AddReviewToContx(_logger, review, ir4TransitionType, _api);
+      _logger.SaveReview(review, ir4TransitionType, _api);
     }
 
     private void ProcessOfflineEvt(TrakaOfflineEvent offlineEvent)
@@ -211,32 +207,28 @@ namespace TrakaPlugin
       var ir4User = findUser(offlineEvent);
       if (ir4User != null)
       {
-        var userName = ir4User.Name ?? $"Unknown ({offlineEvent?.UserGuid})";
+        var userName = ir4User.Name ?? $"Unknown ({offlineEvent?.UserForeignKey})";
         formattedComments.Add($"User: {userName}");
       }
 
       TrakaCabinetSystem cabin;
-      if (!string.IsNullOrWhiteSpace(offlineEvent.CabinetGuid) && _systemData.TrakaCabinetSystems.TryGetValue(offlineEvent.CabinetGuid, out cabin))
-        formattedComments.Add($"Cabinet: {cabin?.Name ?? offlineEvent?.CabinetGuid}");
+      if (!string.IsNullOrWhiteSpace(offlineEvent.SystemPrimaryKey) && _systemData.TrakaCabinetsMap.TryGetValue(offlineEvent.SystemPrimaryKey, out cabin))
+        formattedComments.Add($"Cabinet: {cabin?.Description ?? offlineEvent?.SystemPrimaryKey}");
 
       string formattedComment = FormatEventTypeToIr4(offlineEvent, formattedComments);
-      var ir4TransitionType = GetTransitionFromString(offlineEvent.EventTypeId?.ToString(), offlineEvent.DoorStatus == true);
+      var ir4TransitionType = GetTransitionFromString(offlineEvent.EventCode?.ToString(), offlineEvent.DoorStatus == true);
 
       Func<Review> review = () => {
 
-        var reviewObj = new Review(time: DateTime.Now,
-                                           userField: null,
-                                        transition: TrakaOfflineTransition,
-                                          severity: ReviewBase.Levels.High,
-                                           comment: formattedComment);
+        var reviewObj = new Review(DateTimeOffset.Now, null, TrakaOfflineTransition, ReviewBase.Levels.High, formattedComment);
 
-        reviewObj.SetObject(ir4User?.Key ?? 0);
-        reviewObj.SetStringTwo(offlineEvent.CabinetGuid);
+        reviewObj.Entity_1_ID = ir4User?.ID ?? 0;
+        reviewObj.Object_2 = offlineEvent.SystemPrimaryKey;
 
         return reviewObj;
       };
 
-      IXLAVO.Integration.Util.HttpListenerManager.AddReviewToContx(_logger, review, ir4TransitionType, _api);
+      _logger.SaveReview(review, ir4TransitionType, _api);
     }
 
     private string FormatEventTypeToIr4(TrakaEventBase eventProcessing, List<string> formattedComments)
@@ -244,15 +236,15 @@ namespace TrakaPlugin
       StringBuilder str = new StringBuilder();
       TrakaEventDefinition eventData;
 
-      if (_systemData.TrakaEventDefinitions != null && _systemData.TrakaEventDefinitions.TryGetValue(eventProcessing.EventTypeId.ToString(), out eventData))
+      if (_systemData.TrakaEventDefinitionMap != null && _systemData.TrakaEventDefinitionMap.TryGetValue(eventProcessing.EventCode.ToString(), out eventData))
       {
-        str.Append($"{eventData.Description}\n\nController: {_deviceInfo}\n{eventData.Name}");
+        str.Append($"{eventData.Description}\n\nController: {_deviceInfo}\n{eventData.Description}");
       }
       else
       {
         var rtEvt = eventProcessing as TrakaRealtimeEvent;
-        var timeString = rtEvt != null ? $"\nEvent Time: {rtEvt.EventTime}" : "";
-        str.Append($"Unknown Event Type {eventProcessing.EventTypeId}\n\nController: {_deviceInfo}{timeString}");
+        var timeString = rtEvt != null ? $"\nEvent Time: {rtEvt.Timestamp}" : "";
+        str.Append($"Unknown Event Type {eventProcessing.EventCode}\n\nController: {_deviceInfo}{timeString}");
       }
 
       if (eventProcessing.UserEventNo != null)
@@ -275,12 +267,12 @@ namespace TrakaPlugin
 
     private User findUser(TrakaEventBase evt)
     {
-      if (String.IsNullOrWhiteSpace(evt.UserGuid))
+      if (String.IsNullOrWhiteSpace(evt.UserForeignKey))
         return null;
 
       long userKey;
 
-      if (!long.TryParse(evt.UserGuid.Replace("PadID:", ""), out userKey))
+      if (!long.TryParse(evt.UserForeignKey.Replace("PadID:", ""), out userKey))
         return null;
 
       return _api.GetObject<User>(userKey);
@@ -289,25 +281,25 @@ namespace TrakaPlugin
     private Transitions GetTransitionFromString(string eventId, bool openAndClosed = false)
     {
       TrakaEventDefinition eventDefinition;
-      if (eventId == null || _systemData.TrakaEventDefinitions == null || !_systemData.TrakaEventDefinitions.TryGetValue(eventId, out eventDefinition))
+      if (eventId == null || _systemData.TrakaEventDefinitionMap == null || !_systemData.TrakaEventDefinitionMap.TryGetValue(eventId, out eventDefinition))
       {
         _logger.WriteToLog(LogLevel.Warning, "Event ID " + eventId + " not found in proxy.");
         return openAndClosed ? Transitions.CustomNonASDPlugin_OpenDoor: Transitions.CustomNonASDPlugin;
       }
 
       // Event names
-      if (eventDefinition.Name.Contains("Access Granted") || eventDefinition.Name.Contains("Access granted"))
+      if (eventDefinition.Description.Contains("Access Granted") || eventDefinition.Description.Contains("Access granted"))
         return openAndClosed ? Transitions.CustomNonASDPlugin_AccessGranted_OpenDoor : Transitions.CustomNonASDPlugin_AccessGranted;
 
       // Force Open
-      if (eventDefinition.Name.Contains("Forced Open") || eventDefinition.Name.Contains("Forced open"))
+      if (eventDefinition.Description.Contains("Forced Open") || eventDefinition.Description.Contains("Forced open"))
         return Transitions.CustomNonASDPlugin_CoNetObh;
 
       // Force Closed
-      if (eventDefinition.Name.Contains("Forced Closed"))
+      if (eventDefinition.Description.Contains("Forced Closed"))
         return openAndClosed ? Transitions.CustomNonASDPlugin_ForcedClosed_OpenDoor : Transitions.CustomNonASDPlugin_ForcedClosed;
 
-      if (eventDefinition.Name.Contains("Door Closed"))
+      if (eventDefinition.Description.Contains("Door Closed"))
         return openAndClosed ? Transitions.CustomNonASDPlugin_DoorClosed_OpenDoor : Transitions.CustomNonASDPlugin_DoorClosed;
 
       return openAndClosed ? Transitions.CustomNonASDPlugin_OpenDoor : Transitions.CustomNonASDPlugin;

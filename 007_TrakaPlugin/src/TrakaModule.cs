@@ -26,6 +26,12 @@ public class TrakaModule
 
     public string Version { get; set; }
 
+    public string Key { get; set; }
+
+    public string Type { get; set; }
+
+    public object RawJsonEnvelope { get; set; }
+
     /// <summary>
     /// Typed as object, so any JSON shape serializes as given.
     /// </summary>

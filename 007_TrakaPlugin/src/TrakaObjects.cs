@@ -1,4 +1,3 @@
-using Integriti.Common;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util;
@@ -6,7 +5,6 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.CompilerServices;
 using TrakaPlugin;
-using Utilities;
 using IXLAVO.Util.Translation;
 
 namespace TrakaPlugin

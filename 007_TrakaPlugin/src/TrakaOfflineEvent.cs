@@ -22,4 +22,6 @@ public class TrakaOfflineEvent : TrakaEventBase
     public int? FaultNumber { get; set; }
 
     public bool? Alarm { get; set; }
+
+    public bool? DoorStatus { get; set; }
 }

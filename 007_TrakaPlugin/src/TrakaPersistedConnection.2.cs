@@ -6,7 +6,6 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using Utilities;
 
 namespace TrakaPlugin
 {
@@ -28,7 +27,7 @@ namespace TrakaPlugin
 		/// </summary>
 		private static Timer s_retryTimer = new Timer(RetryPendingConnections, null, -1, 60000);
 
-		private static IHostInterface Host => TrakaPlugin.HostInterface;
+		private static IHostInterface Host => TrakaPluginDescription.HostInterface;
 
 		public class TrakaInstance : ConnectionDetails
 		{
@@ -40,7 +39,7 @@ namespace TrakaPlugin
 
 			private TrakaUserSyncManager _userSyncManager;
 
-			private EventHandler<CacheUpdateArgs<long>> _rowUpdateEvent;
+			private EventHandler<IXLAVO.Util.EventArgs<long>> _rowUpdateEvent;
 
 			private EventHandler _persistStateData;
 
@@ -94,7 +93,7 @@ namespace TrakaPlugin
 				}
 			}
 
-			public EventHandler<CacheUpdateArgs<long>> RowUpdateEvent
+			public EventHandler<IXLAVO.Util.EventArgs<long>> RowUpdateEvent
 			{
 				get
 				{
@@ -145,7 +144,7 @@ namespace TrakaPlugin
 		{
 			// The current active entry for this device is replaced without being stopped, so any
 			// managers it started are not stopped here.
-			Host.Notify(21, false);
+			Licensing.EnsureVersionLicensed(Host, 21, false);
 
 			TrakaInstance trakaInstance = CreateInstance(device);
 			trakaInstance.IntegritiAPI = integritiApi;
@@ -180,10 +179,10 @@ namespace TrakaPlugin
 
 			// Verbosity falls back to Info when the settings or their DeviceData section are
 			// absent.
-			trakaInstance.LoggingOracle = new IntegrationLogger(
-				TrakaPlugin.PluginName,
+			trakaInstance.LoggingOracle = new LoggingOracle(
+				TrakaPluginDescription.IntegrationName,
 				Host,
-				trakaSystemData?.DeviceData?.LogVerbositySetting ?? LogVerbosity.Info);
+				trakaSystemData?.DeviceData?.LogVerbosity ?? LogVerbosity.Message);
 
 			// These handlers capture this instance, so they keep writing to its own StateData
 			// after it moves between the active and pending maps.
@@ -198,11 +197,11 @@ namespace TrakaPlugin
 			Host.SetStateCache(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
 		}
 
-		private static void UpdateLastRow(TrakaInstance instance, CacheUpdateArgs<long> args)
+		private static void UpdateLastRow(TrakaInstance instance, IXLAVO.Util.EventArgs<long> args)
 		{
 			// The row id is updated in memory before the whole state is saved, so a restart
 			// resumes user sync after the last reported row.
-			instance.StateData.LastRowId = args.Value;
+			instance.StateData.LastRowVersion = args.Data;
 			Host.SetStateCache(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
 		}
 
@@ -244,19 +243,19 @@ namespace TrakaPlugin
 		private static void StartManagers(TrakaInstance instance)
 		{
 			ITrakaConnection connection = TrakaConnectionManager.GetConnection(instance.Device);
-			if (instance.SystemData.DeviceData.EnableUserSync)
+			if (instance.SystemData.DeviceData.SyncUsers)
 			{
 				instance.UserSyncManager = new TrakaUserSyncManager(instance.Id, instance.IntegritiAPI, Host, instance.Device.Name, instance.LoggingOracle, instance.Device, instance.SystemData, instance.StateData, connection);
-				instance.UserSyncManager.RowUpdated += instance.RowUpdateEvent;
-				instance.UserSyncManager.StateDataChanged += instance.PersistStateData;
-				instance.UserSyncManager.Start(instance.StateData.LastRowId);
+				instance.UserSyncManager.RowVersionUpdate += instance.RowUpdateEvent;
+				instance.UserSyncManager.PersistStateData += instance.PersistStateData;
+				instance.UserSyncManager.Start(instance.StateData.LastRowVersion);
 			}
-			if (instance.SystemData.DeviceData.EnableEvents)
+			if (instance.SystemData.DeviceData.ListenForEvents)
 			{
 				instance.EventManager = new TrakaEventManager(instance.Device, instance.LoggingOracle, instance.SystemData, instance.IntegritiAPI, connection);
 				instance.EventManager.Start();
 			}
-			instance.LoggingOracle.LogStarted(instance.Device);
+			instance.LoggingOracle.LogPersistedConnectionStarted(instance.Device);
 		}
 
 		private static void RetryPendingConnections(object state)
@@ -310,7 +309,7 @@ namespace TrakaPlugin
 			TrakaInstance instance = activeInstance ?? pendingInstance;
 			if (instance != null)
 			{
-				instance.LoggingOracle.LogStopped(instance.Device);
+				instance.LoggingOracle.LogPersistedConnectionStopped(instance.Device);
 			}
 		}
 
@@ -320,13 +319,13 @@ namespace TrakaPlugin
 			{
 				// Handlers are detached before Stop so no state saves are triggered during
 				// shutdown.
-				instance.UserSyncManager.RowUpdated -= instance.RowUpdateEvent;
-				instance.UserSyncManager.StateDataChanged -= instance.PersistStateData;
+				instance.UserSyncManager.RowVersionUpdate -= instance.RowUpdateEvent;
+				instance.UserSyncManager.PersistStateData -= instance.PersistStateData;
 				instance.UserSyncManager.Stop();
 			}
 			if (instance.EventManager != null)
 			{
-				instance.EventManager.Stop();
+				instance.EventManager.Shutdown();
 			}
 			TrakaConnectionManager.Disconnect(instance.Id);
 		}

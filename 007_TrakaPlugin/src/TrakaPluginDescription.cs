@@ -9,7 +9,6 @@ namespace TrakaPlugin
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
     using IXLAVO.Integriti.Integration.IntegritiInterface;
-    using IXLAVO.Integriti.Integration.Util;
     using IXLAVO.Util;
 
     /// <summary>
@@ -35,19 +34,19 @@ namespace TrakaPlugin
         /// The executing assembly's product version is appended, so the name logged on load and
         /// unload tells builds apart.
         /// </summary>
-        public string PluginName => IntegrationName+" - "+Utilities.GetVersionInfoProductVersion(System.Reflection.Assembly.GetExecutingAssembly().Location);
+        public string PluginName => IntegrationName+" - "+System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).ProductVersion;
 
         public void Initialize(IHostInterface hostInterface)
         {
             HostInterface = hostInterface;
-            HostInterface.VersionCheck(REQUIRED_VERSION_NUMBER, true);
-            LoggingHelper.SubmitMessageS(LoggingHelper.GetLogger(IntegrationName), PluginName);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
             TrakaConnectionManager.Initialize();
         }
         public void Unload()
         {
-            LoggingHelper.SubmitMessageS(LoggingHelper.GetLogger(IntegrationName), PluginName);
-            TrakaConnectionManager.DeInitialize();
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
+            TrakaConnectionManager.DisconnectAll();
         }
 
         // Defines which types of devices this plugin can create and manage.
@@ -94,7 +93,7 @@ namespace TrakaPlugin
 
         public void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiAPI)
         {
-            TrakaConnectionManager.AssignDeviceIntegritiAPI(device, integritiAPI);
+            TrakaPersistedConnection.AssignDeviceIntegritiAPI(device, integritiAPI);
         }
         public ProcessorType GetTargetProcessorType()
         {
@@ -103,10 +102,10 @@ namespace TrakaPlugin
 
         public object RetrieveAttributesForDefaultEditor(DeviceInfo context)
         {
-            var data = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context);
+            var data = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context.Attributes);
             // With no stored settings, the default editor gets a fresh TrakaDeviceData, so it
             // always has an object to show.
-            return data != null ? data.SystemData : new TrakaDeviceData();
+            return data != null ? data.DeviceData : new TrakaDeviceData();
         }
         public string SerializeDeviceAttributes(DeviceInfo context, object attributes)
         {
@@ -114,8 +113,8 @@ namespace TrakaPlugin
             {
                 // Only SystemData is replaced, so the cached groups, regions, cabinets and events
                 // stored with the device survive an edit of the settings.
-                var systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context) ?? new TrakaSystemData();
-                systemData.SystemData = (TrakaDeviceData)data;
+                var systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context.Attributes) ?? new TrakaSystemData();
+                systemData.DeviceData = (TrakaDeviceData)data;
                 return IntegrationSerializeHelper.SerializeItem(systemData);
             }
 
@@ -124,7 +123,7 @@ namespace TrakaPlugin
         }
         public object RetrieveCustomRepositoryEditorForField(DeviceInfo context, string fieldName)
         {
-            var systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context);
+            var systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(context.Attributes);
             switch (fieldName)
             {
                 case nameof(TrakaDeviceData.ConnectionType):
@@ -143,19 +142,19 @@ namespace TrakaPlugin
         }
         public void BeginPersistedConnection(DeviceInfo device)
         {
-            HostInterface.VersionCheck(REQUIRED_VERSION_NUMBER, false);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
             // The connection is registered with the host before TriggerDevice starts the Traka
             // side.
-            HostInterface.StartContinuousConnection(device, RequiredFeatureLicenses.First(), PluginName);
-            TrakaConnectionManager.TriggerDevice(device);
+            Licensing.EnsureFeatureLicenseAvailable(HostInterface, device, RequiredFeatureLicenses.First(), PluginName);
+            TrakaPersistedConnection.BeginPersistedConnection(device);
         }
         public void StopPersistedConnection(Guid deviceId)
         {
-            TrakaConnectionManager.StopDevice(deviceId);
+            TrakaPersistedConnection.StopPersistedConnection(deviceId);
         }
         public void RefreshDevice(DeviceInfo deviceInfo)
         {
-            var systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo);
+            var systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.Attributes);
             // Throwing here leaves the stored settings untouched instead of saving caches that
             // have no device configuration.
             if (systemData == null)
@@ -164,25 +163,25 @@ namespace TrakaPlugin
             }
             var integrationName = IntegrationName;
             var hostInterface = HostInterface;
-            var log = new LoggingOracle(integrationName, hostInterface, systemData?.SystemData?.LogVerbosity ?? LogVerbosity.Low);
+            var log = new LoggingOracle(integrationName, hostInterface, systemData?.DeviceData?.LogVerbosity ?? LogVerbosity.Warning);
             var conn = TrakaConnectionManager.GetConnection(deviceInfo);
-            systemData.UserAccessGroups = LogUserAccessGroups(conn, log, deviceInfo);
-            systemData.Regions = LogRegions(conn, log, deviceInfo);
-            systemData.Cabinets = LogCabinets(conn, log, deviceInfo);
-            systemData.EventDefs = LogEvents(conn, log, deviceInfo);
+            systemData.TrakaItemAccessGroupsMap = LogUserAccessGroups(conn, log, deviceInfo);
+            systemData.TrakaRegionsMap = LogRegions(conn, log, deviceInfo);
+            systemData.TrakaCabinetsMap = LogCabinets(conn, log, deviceInfo);
+            systemData.TrakaEventDefinitionMap = LogEvents(conn, log, deviceInfo);
             // This must run after Regions is filled above, because it only queries the regions
             // fetched there. If region fetching failed, no region-to-door entries are built.
-            systemData.RegionDoors = LogR2D(conn, log, deviceInfo, systemData.Regions.Values.ToList());
+            systemData.TrakaRegionToItemAccessGroupsMap = LogR2D(conn, log, deviceInfo, systemData.TrakaRegionsMap.Values.ToList());
             // Each fetch catches its own errors, so a failed call still overwrites the stored
             // cache with an empty or partly filled collection rather than keeping the previous
             // one.
-            deviceInfo.SetPluginSettings(IntegrationSerializeHelper.SerializeItem(systemData));
+            deviceInfo.Attributes = IntegrationSerializeHelper.SerializeItem(systemData);
         }
 
-        private XmlDictionary<string, List<string>> LogR2D(ITrakaConnection conn, LoggingOracle log,
+        private IXLAVO.Integration.Util.XmlDictionary<string, List<string>> LogR2D(ITrakaConnection conn, LoggingOracle log,
             DeviceInfo deviceInfo, List<TrakaRegion> regions)
         {
-            var itemsToReturn = new XmlDictionary<string, List<string>>();
+            var itemsToReturn = new IXLAVO.Integration.Util.XmlDictionary<string, List<string>>();
             foreach (var region in regions)
             {
                 if(region is not null)
@@ -192,13 +191,13 @@ namespace TrakaPlugin
                         // The try sits inside the loop so that one failing region is logged and
                         // skipped while the rest are still mapped. Regions that return no groups
                         // get no key at all, not an empty list.
-                        var items = conn.GetAccessGroupsForRegionId(region.GetId());
+                        var items = conn.GetItemAccessGroupsByRegion(region.PrimaryKey);
                         if (items is not null && items.Any())
-                            itemsToReturn.Add(region.GetId(), items.Select(x => x.GetId()).ToList());
+                            itemsToReturn.Add(region.PrimaryKey, items.Select(x => x.PrimaryKey).ToList());
                     }
                     catch (Exception ex)
                     {
-                        log.WriteExceptionToLog($"Error in GetAccessGroupsByRegionId '{region.GetId()}' [{deviceInfo.Common.FullName}]", ex);
+                        log.WriteExceptionToLog($"Error in GetAccessGroupsByRegionId '{region.PrimaryKey}' [{deviceInfo.Name}]", ex);
                     }
                 }
             }
@@ -209,80 +208,80 @@ namespace TrakaPlugin
         /// <summary>
         /// The result always contains the "none" key, even when fetching the groups fails.
         /// </summary>
-        private XmlDictionary<string, TrakaItemAccessGroup> LogUserAccessGroups(ITrakaConnection conn,
+        private IXLAVO.Integration.Util.XmlDictionary<string, TrakaItemAccessGroup> LogUserAccessGroups(ITrakaConnection conn,
             LoggingOracle log, DeviceInfo deviceInfo)
         {
-            var itemsToReturn = new XmlDictionary<string, TrakaItemAccessGroup>();
+            var itemsToReturn = new IXLAVO.Integration.Util.XmlDictionary<string, TrakaItemAccessGroup>();
             itemsToReturn.Add("none", null);//set default item to be blank. used in popup editors for default value
             try
             {
-                foreach (var site in conn.GetUserAccessGroups())
+                foreach (var site in conn.GetAllItemAccessGroups())
                 {
-                    itemsToReturn.Add(site.GetId(), site);
+                    itemsToReturn.Add(site.PrimaryKey, site);
                 }
             }
             catch (Exception ex)
             {
-                log.WriteExceptionToLog($"Error in $GetAccessGroups[{deviceInfo.Common.FullName}]", ex);
+                log.WriteExceptionToLog($"Error in $GetAccessGroups[{deviceInfo.Name}]", ex);
             }
 
             return itemsToReturn;
         }
 
-        private XmlDictionary<string, TrakaRegion> LogRegions(ITrakaConnection conn, LoggingOracle log,
+        private IXLAVO.Integration.Util.XmlDictionary<string, TrakaRegion> LogRegions(ITrakaConnection conn, LoggingOracle log,
             DeviceInfo deviceInfo)
         {
-            var itemsToReturn = new XmlDictionary<string, TrakaRegion>();
+            var itemsToReturn = new IXLAVO.Integration.Util.XmlDictionary<string, TrakaRegion>();
             try
             {
                 // An exception partway through keeps the regions already added, so the result can
                 // be incomplete rather than empty.
-                foreach (var region in conn.GetRegions())
+                foreach (var region in conn.GetAllRegions())
                 {
-                    itemsToReturn.Add(region.GetId(), region);
+                    itemsToReturn.Add(region.PrimaryKey, region);
                 }
             }
             catch (Exception ex)
             {
-                log.WriteExceptionToLog($"Error in $GetRegions[{deviceInfo.Common.FullName}]", ex);
+                log.WriteExceptionToLog($"Error in $GetRegions[{deviceInfo.Name}]", ex);
             }
 
             return itemsToReturn;
         }
 
-        private XmlDictionary<string, TrakaCabinetSystem> LogCabinets(ITrakaConnection conn, LoggingOracle log,
+        private IXLAVO.Integration.Util.XmlDictionary<string, TrakaCabinetSystem> LogCabinets(ITrakaConnection conn, LoggingOracle log,
             DeviceInfo deviceInfo)
         {
-            var itemsToReturn = new XmlDictionary<string, TrakaCabinetSystem>();
+            var itemsToReturn = new IXLAVO.Integration.Util.XmlDictionary<string, TrakaCabinetSystem>();
             try
             {
-                foreach (var doors in conn.GetPeripherals())
+                foreach (var doors in conn.GetAllCabinets())
                 {
-                    itemsToReturn.Add(doors.GetId(), doors);
+                    itemsToReturn.Add(doors.PrimaryKey, doors);
                 }
             }
             catch (Exception ex)
             {
-                log.WriteExceptionToLog($"Error in $GetCabinets[{deviceInfo.Common.FullName}]", ex);
+                log.WriteExceptionToLog($"Error in $GetCabinets[{deviceInfo.Name}]", ex);
             }
 
             return itemsToReturn;
         }
 
-        private XmlDictionary<string, TrakaEventDefinition> LogEvents(ITrakaConnection conn, LoggingOracle log,
+        private IXLAVO.Integration.Util.XmlDictionary<string, TrakaEventDefinition> LogEvents(ITrakaConnection conn, LoggingOracle log,
             DeviceInfo deviceInfo)
         {
-            var itemsToReturn = new XmlDictionary<string, TrakaEventDefinition>();
+            var itemsToReturn = new IXLAVO.Integration.Util.XmlDictionary<string, TrakaEventDefinition>();
             try
             {
-                foreach (var events in conn.GetEvents())
+                foreach (var events in conn.GetAllEventDefinitions())
                 {
-                    itemsToReturn.Add(events.GetId(), events);
+                    itemsToReturn.Add(events.EventCode, events);
                 }
             }
             catch (Exception ex)
             {
-                log.WriteExceptionToLog($"Error in $GetEvents [{deviceInfo.Common.FullName}]", ex);
+                log.WriteExceptionToLog($"Error in $GetEvents [{deviceInfo.Name}]", ex);
             }
 
             return itemsToReturn;
@@ -293,8 +292,8 @@ namespace TrakaPlugin
             // The order is the standard actions, then SendUserWithAccessGroup, then the nine
             // forced events ForceEvent0 to ForceEvent8.
             var tran = new List<Transitions>();
-            tran.AddRange(Transition.GetStandardActions());
-            tran.Add(StandardTransitions.SendUserWithAccessGroup);
+            tran.AddRange(TransitionHelpers.GetDefaultGenericIntegrationTransitions());
+            tran.Add(Transitions.SendUserWithAccessGroup);
             tran.Add(Transitions.ForceEvent0);
             tran.Add(Transitions.ForceEvent1);
             tran.Add(Transitions.ForceEvent2);

@@ -22,7 +22,7 @@ namespace TrakaPlugin
             // host exposes exactly one descriptor.
             return new List<IPluginDescription>()
             {
-                new TrakaPluginDescriptor()
+                new TrakaPluginDescription()
             };
         }
     }

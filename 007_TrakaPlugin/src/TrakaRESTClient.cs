@@ -20,7 +20,7 @@ namespace TrakaPlugin
         public TrakaRESTClient(TrakaDeviceData deviceData, LoggingOracle loggingOracle)
         {
             m_deviceData = deviceData;
-            m_requestAPI = new HttpRequestManager(loggingOracle, m_deviceData, HttpRequestManager.DataFormat.Json, HttpRequestManager.AuthenticationType.None) { RequestMediaType = HttpRequestManager.MediaType.Application_Json };
+            m_requestAPI = new HttpRequestManager(loggingOracle, m_deviceData, HttpRequestManager.DataFormat.JSON, HttpRequestManager.AuthenticationType.None) { ContentMediaType = HttpRequestManager.MediaType.Application };
         }
 
         #region Generic Methods
@@ -38,7 +38,7 @@ namespace TrakaPlugin
             string url = string.Format("{0}/ID={1}", resourceType, resourceID);
             // The returned status is ignored, so a failed delete only surfaces if the request
             // manager throws.
-            HttpStatusCode status = m_requestAPI.SendHttpDeleteRequest(url, new NameValueCollection());
+            HttpStatusCode status = m_requestAPI.SendHttpDelete(url, new NameValueCollection());
         }
 
         public string GetIntegrationEngineVersion()
@@ -74,7 +74,7 @@ namespace TrakaPlugin
         public bool CheckResourceExists(string resourceType, string resourceID)
         {
             string url = string.Format("{0}/ID={1}", resourceType, resourceID);
-            System.Net.Http.HttpResponseMessage response = m_requestAPI.SendHttpHeadRequest(url, new NameValueCollection());
+            System.Net.Http.HttpResponseMessage response = m_requestAPI.RetrieveHeadRequestResponse(url, new NameValueCollection());
 
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -126,9 +126,9 @@ namespace TrakaPlugin
             do
             {
                 // pageNumber is pre-incremented, so the first value sent is 1, not 0.
-                string url = string.Format("{0}?limit={1}&page={2}", resourceType, ++pageNumber, limitPerPage);
+                NameValueCollection query = new NameValueCollection { { "limit", limitPerPage.ToString() }, { "page", (++pageNumber).ToString() } };
 
-                List<T> pagedRecords = m_requestAPI.SendHttpGetRequest<List<T>>(url, new NameValueCollection());
+                List<T> pagedRecords = m_requestAPI.SendHttpGetRequest<List<T>>(resourceType, query);
                 thisPageCount = pagedRecords.Count;
                 records.AddRange(pagedRecords);
             }
@@ -142,7 +142,7 @@ namespace TrakaPlugin
         public bool CheckModuleExists(string moduleName)
         {
             string url = string.Format("/modules/ID={0}", moduleName);
-            System.Net.Http.HttpResponseMessage response = m_requestAPI.SendHttpHeadRequest(url, new NameValueCollection());
+            System.Net.Http.HttpResponseMessage response = m_requestAPI.RetrieveHeadRequestResponse(url, new NameValueCollection());
 
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -158,7 +158,7 @@ namespace TrakaPlugin
         // Add if not exists. Put if exists.
         public void AddOrUpdateModule(TrakaModule module)
         {
-            if (CheckModuleExists(module.ID))
+            if (CheckModuleExists(module.Name))
             {
                 string url = "/modules";
 
@@ -178,7 +178,7 @@ namespace TrakaPlugin
 
             // The delete status is discarded, so removing a missing module does not report
             // anything here.
-            HttpStatusCode status = m_requestAPI.SendHttpDeleteRequest(url, new NameValueCollection());
+            HttpStatusCode status = m_requestAPI.SendHttpDelete(url, new NameValueCollection());
         }
     }
 }

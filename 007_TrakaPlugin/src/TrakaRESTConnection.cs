@@ -56,7 +56,7 @@ namespace TrakaPlugin
         /// </summary>
         public void AddOrUpdateUser(TrakaUser user)
         {
-            if (m_restClient.CheckResourceExists("users", user.ID))
+            if (m_restClient.CheckResourceExists("users", user.PrimaryKey))
             {
                 UpdateUser(user);
             }
@@ -71,40 +71,40 @@ namespace TrakaPlugin
         /// </summary>
         private void UpdateUser(TrakaUser user)
         {
-            TrakaUser userFromServer = m_restClient.GetResource<TrakaUser>("users", user.ID);
+            TrakaUser userFromServer = m_restClient.GetResource<TrakaUser>("users", user.PrimaryKey);
 
             // These queries are deferred. They are evaluated when each foreach runs, against the
             // lists as they stand at that point.
-            IEnumerable<TrakaRegion> regionsNeedingPost = user.Regions.Where(r => !userFromServer.Regions.Any(r2 => r.ID == r2.ID));
-            IEnumerable<TrakaRegion> regionsNeedingDelete = userFromServer.Regions.Where(r => !user.Regions.Any(r2 => r2.ID == r.ID));
+            IEnumerable<TrakaRegion> regionsNeedingPost = user.Regions.Where(r => !userFromServer.Regions.Any(r2 => r.PrimaryKey == r2.PrimaryKey));
+            IEnumerable<TrakaRegion> regionsNeedingDelete = userFromServer.Regions.Where(r => !user.Regions.Any(r2 => r2.PrimaryKey == r.PrimaryKey));
 
             foreach (TrakaRegion region in regionsNeedingPost)
             {
                 string resourceString = "/users/ID={0}/regions/ID={1}";
-                m_restClient.AddOrUpdateResource<TrakaUser>(string.Format(resourceString, region.ID, userFromServer.ID), userFromServer);
+                m_restClient.AddOrUpdateResource<TrakaUser>(string.Format(resourceString, region.PrimaryKey, userFromServer.PrimaryKey), userFromServer);
             }
 
             foreach (TrakaRegion region in regionsNeedingDelete)
             {
                 string resourceString = "/users/ID={0}/regions/ID={1}";
-                m_restClient.DeleteResource(string.Format(resourceString, region.ID), userFromServer.ID);
+                m_restClient.DeleteResource(string.Format(resourceString, region.PrimaryKey), userFromServer.PrimaryKey);
             }
 
             IEnumerable<TrakaItemAccessGroup> itemAccessGroupsNeedingPost
-                = user.ItemAccessGroups.Where(iag => !userFromServer.ItemAccessGroups.Any(iag2 => iag.ID == iag2.ID));
+                = user.ItemAccessGroups.Where(iag => !userFromServer.ItemAccessGroups.Any(iag2 => iag.PrimaryKey == iag2.PrimaryKey));
             IEnumerable<TrakaItemAccessGroup> itemAccessGroupsNeedingDelete
-                = userFromServer.ItemAccessGroups.Where(iag => !user.ItemAccessGroups.Any(iag2 => iag2.ID == iag.ID));
+                = userFromServer.ItemAccessGroups.Where(iag => !user.ItemAccessGroups.Any(iag2 => iag2.PrimaryKey == iag.PrimaryKey));
 
             foreach (TrakaItemAccessGroup itemAccessGroup in itemAccessGroupsNeedingPost)
             {
                 string resourceString = "/users/ID={0}/ItemAccessGroups/ID={1}";
-                m_restClient.AddOrUpdateResource(string.Format(resourceString, itemAccessGroup.ID, userFromServer.ID), itemAccessGroup);
+                m_restClient.AddOrUpdateResource(string.Format(resourceString, itemAccessGroup.PrimaryKey, userFromServer.PrimaryKey), itemAccessGroup);
             }
 
             foreach (TrakaItemAccessGroup itemAccessGroup in itemAccessGroupsNeedingDelete)
             {
                 string resourceString = "/users/ID={0}/ItemAccessGroups/ID={1}";
-                m_restClient.DeleteResource(string.Format(resourceString, itemAccessGroup.ID), userFromServer.ID);
+                m_restClient.DeleteResource(string.Format(resourceString, itemAccessGroup.PrimaryKey), userFromServer.PrimaryKey);
             }
         }
 

@@ -12,7 +12,7 @@ namespace TrakaPlugin
     /// </summary>
     public class TrakaRESTListener : HttpListenerManager
     {
-        public EventHandler<CacheUpdateArgs<TrakaEventBase>> EventReceived;
+        public EventHandler<IXLAVO.Util.EventArgs<TrakaEventBase>> EventReceived;
 
         public TrakaRESTListener(int listenerPort, SecurityTypes securityType, string username, string password, LoggingOracle loggingOracle)
             : base(listenerPort, securityType, username, password, loggingOracle)
@@ -28,7 +28,7 @@ namespace TrakaPlugin
         {
             try
             {
-                HttpListenerRequest request = requestContainer.HttpRequest;
+                HttpListenerRequest request = requestContainer.Request;
 
                 // Upper-casing lets a lower-case method name still match the GET and POST
                 // constants.
@@ -44,44 +44,44 @@ namespace TrakaPlugin
                 }
                 else
                 {
-                    Respond(requestContainer, "Request method not implemented", HttpStatusCode.NotImplemented);
+                    SendResponse(requestContainer, "Request method not implemented", HttpStatusCode.NotImplemented);
                 }
             }
             catch (Exception ex)
             {
-                m_loggingOracle.WriteToLog("Failed to process request", ex);
-                Respond(requestContainer, "Failed to process request", HttpStatusCode.InternalServerError);
+                m_loggingOracle.WriteExceptionToLog("Failed to process request", ex);
+                SendResponse(requestContainer, "Failed to process request", HttpStatusCode.InternalServerError);
             }
         }
 
         private void ProcessGetRequest(ListenerRequestContainer requestContainer)
         {
             //ensure basic authorization
-            string authorization = requestContainer.HttpRequest.GetUrlSegment(0);
+            string authorization = requestContainer.URLInfo.UrlSegment(0);
             // A GET only checks the key in the address, so a 200 reply tells the caller the key is
             // accepted.
             if (string.IsNullOrWhiteSpace(authorization) || !authorization.Equals(Constants.SupportModuleApiKeyHeaderValue))
             {
-                Respond(requestContainer, "", HttpStatusCode.BadRequest);
+                SendResponse(requestContainer, "", HttpStatusCode.BadRequest);
                 return;
             }
 
-            Respond(requestContainer, "", HttpStatusCode.OK);
+            SendResponse(requestContainer, "", HttpStatusCode.OK);
         }
 
         private void ProcessPostRequest(ListenerRequestContainer requestContainer)
         {
             //ensure basic authorization
-            string authorization = requestContainer.HttpRequest.GetUrlSegment(0);
+            string authorization = requestContainer.URLInfo.UrlSegment(0);
             if (string.IsNullOrWhiteSpace(authorization) || !authorization.Equals(Constants.SupportModuleApiKeyHeaderValue))
             {
-                Respond(requestContainer, Constants.MessageBadOAuthKey, HttpStatusCode.BadRequest);
+                SendResponse(requestContainer, Constants.MessageBadOAuthKey, HttpStatusCode.BadRequest);
                 return;
             }
 
             // The second segment picks the handler, so the path is shaped as key/type with nothing
             // after it for modules.
-            string requestType = requestContainer.HttpRequest.GetUrlSegment(1);
+            string requestType = requestContainer.URLInfo.UrlSegment(1);
 
             if (requestType == Constants.RequestTypeModule)
             {
@@ -97,7 +97,7 @@ namespace TrakaPlugin
             }
             else
             {
-                Respond(requestContainer, Constants.MessageBadModuleName, HttpStatusCode.BadRequest);
+                SendResponse(requestContainer, Constants.MessageBadModuleName, HttpStatusCode.BadRequest);
             }
         }
 
@@ -105,18 +105,18 @@ namespace TrakaPlugin
         {
             // A module path must stop at the type segment; a third segment is rejected before the
             // body is read.
-            if (!string.IsNullOrWhiteSpace(requestContainer.HttpRequest.GetUrlSegment(2)))
+            if (!string.IsNullOrWhiteSpace(requestContainer.URLInfo.UrlSegment(2)))
             {
-                Respond(requestContainer, Constants.MessageUnexpectedRequestPath, HttpStatusCode.BadRequest);
+                SendResponse(requestContainer, Constants.MessageUnexpectedRequestPath, HttpStatusCode.BadRequest);
                 return;
             }
 
-            string content = GetPayload(requestContainer);
+            string content = RetrieveRequestContentString(requestContainer);
 
             //content cannot be empty
             if (string.IsNullOrWhiteSpace(content))
             {
-                Respond(requestContainer, Constants.MessageNoRequestContent, HttpStatusCode.BadRequest);
+                SendResponse(requestContainer, Constants.MessageNoRequestContent, HttpStatusCode.BadRequest);
                 return;
             }
 
@@ -129,23 +129,23 @@ namespace TrakaPlugin
             }
             catch (Exception ex)
             {
-                m_loggingOracle.WriteToLog("Failed to deserialize module", ex);
-                Respond(requestContainer, Constants.MessageInvalidRequestContent, HttpStatusCode.BadRequest);
+                m_loggingOracle.WriteExceptionToLog("Failed to deserialize module", ex);
+                SendResponse(requestContainer, Constants.MessageInvalidRequestContent, HttpStatusCode.BadRequest);
                 return;
             }
 
             //finish returning back to traka
-            Respond(requestContainer, "", HttpStatusCode.OK);
+            SendResponse(requestContainer, "", HttpStatusCode.OK);
         }
 
         private void ProcessOfflineEventRequest(ListenerRequestContainer requestContainer)
         {
-            string content = GetPayload(requestContainer);
+            string content = RetrieveRequestContentString(requestContainer);
 
             //content cannot be empty
             if (string.IsNullOrWhiteSpace(content))
             {
-                Respond(requestContainer, Constants.MessageNoRequestContent, HttpStatusCode.BadRequest);
+                SendResponse(requestContainer, Constants.MessageNoRequestContent, HttpStatusCode.BadRequest);
                 return;
             }
 
@@ -154,12 +154,11 @@ namespace TrakaPlugin
             TrakaOfflineEvent trakaEvent = JsonConvert.DeserializeObject<TrakaOfflineEvent>(content);
 
             //finish returning back to traka
-            TrakaResponse response = TrakaResponse.GetInstance();
-            response.AddMessage(Constants.RequestCompletedSuccessfully);
+            TrakaResponse response = new TrakaResponse { Message = Constants.RequestCompletedSuccessfully };
             string successResponseAsString = JsonConvert.SerializeObject(response);
             // The reply is sent before the event is raised, so a slow or failing subscriber never
             // delays or changes the answer already sent.
-            Respond(requestContainer, successResponseAsString, HttpStatusCode.OK, "application/json");
+            SendResponse(requestContainer, successResponseAsString, HttpStatusCode.OK, "application/json");
 
             // An exception thrown by a subscriber still reaches the outer catch, which then tries
             // to respond a second time.
@@ -168,12 +167,12 @@ namespace TrakaPlugin
 
         public void ProcessRealtimeEventRequest(ListenerRequestContainer requestContainer)
         {
-            string content = GetPayload(requestContainer);
+            string content = RetrieveRequestContentString(requestContainer);
 
             //content cannot be empty
             if (string.IsNullOrWhiteSpace(content))
             {
-                Respond(requestContainer, Constants.MessageNoRequestContent, HttpStatusCode.BadRequest);
+                SendResponse(requestContainer, Constants.MessageNoRequestContent, HttpStatusCode.BadRequest);
                 return;
             }
 
@@ -182,10 +181,9 @@ namespace TrakaPlugin
             TrakaEventBase trakaEvent = JsonConvert.DeserializeObject<TrakaRealtimeEvent>(content);
 
             //finish returning back to traka
-            TrakaResponse response = TrakaResponse.GetInstance();
-            response.AddMessage(Constants.RequestCompletedSuccessfully);
+            TrakaResponse response = new TrakaResponse { Message = Constants.RequestCompletedSuccessfully };
             string successResponseAsString = JsonConvert.SerializeObject(response);
-            Respond(requestContainer, successResponseAsString, HttpStatusCode.OK, "application/json");
+            SendResponse(requestContainer, successResponseAsString, HttpStatusCode.OK, "application/json");
 
             OnEventReceived(trakaEvent);
         }
@@ -196,9 +194,9 @@ namespace TrakaPlugin
         {
             // Copying the delegate first keeps the null check and the call on the same instance if
             // a subscriber unsubscribes in between.
-            EventHandler<CacheUpdateArgs<TrakaEventBase>> handler = EventReceived;
+            EventHandler<IXLAVO.Util.EventArgs<TrakaEventBase>> handler = EventReceived;
 
-            handler?.Invoke(this, new CacheUpdateArgs<TrakaEventBase>(trakaEventBase));
+            handler?.Invoke(this, new IXLAVO.Util.EventArgs<TrakaEventBase>(trakaEventBase));
         }
 
         #endregion Socket Events

@@ -5,6 +5,7 @@ using System.Reflection;
 using AssemblyMetadata;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
@@ -575,13 +576,13 @@ namespace TrakaPlugin
             return true;
         }
 
-        private void OnCardTemplateCacheUpdated(object sender, CacheUpdateArgs<List<IRowVersionedObject>> e)
+        private void OnCardTemplateCacheUpdated(object sender, IXLAVO.Util.EventArgs<List<IRowVersionedObject>> e)
         {
             // find any card template relation that has been added or removed and
             // update our traka users accordingly.
             try
             {
-                List<long> changes = FindChangedEntityIDs(e.Value);
+                List<long> changes = FindChangedEntityIDs(e.Data);
 
                 // Users whose cached template IDs touch a changed or deleted template are
                 // re-synced.
@@ -598,11 +599,11 @@ namespace TrakaPlugin
             }
         }
 
-        private void OnPermissionGroupCacheUpdated(object sender, CacheUpdateArgs<List<IRowVersionedObject>> e)
+        private void OnPermissionGroupCacheUpdated(object sender, IXLAVO.Util.EventArgs<List<IRowVersionedObject>> e)
         {
             try
             {
-                List<long> changes = FindChangedEntityIDs(e.Value);
+                List<long> changes = FindChangedEntityIDs(e.Data);
 
                 var effected = m_stateData.m_cachedUsers.Where((user) => user.Value.m_groupIds.Any((id) => changes.Contains(id))).ToList();
 
@@ -688,9 +689,9 @@ namespace TrakaPlugin
 
             var trakaPinOptions = new FieldEntryInfo("Traka Pin Options", TrakaUserSyncManager.TRAKA_PIN_OPTIONS_KEYNAME, FieldRole.String, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.SELECT_ENFORCED);
             trakaPinOptions.Description = "Define how the PIN is synchronised for a user." +
-                MessageFormatter.Format("\n" + TrakaUserPinOptions.IntegratedDeviceSettings.ToString() + " - the device settings decide whether the PIN is synchronised.") +
-                MessageFormatter.Format("\n" + TrakaUserPinOptions.SyncPin.ToString() + " - the PIN is synchronised.") +
-                MessageFormatter.Format("\n" + TrakaUserPinOptions.DoNotSyncPin.ToString() + " - the PIN is not synchronised.");
+                string.Format("\n" + TrakaUserPinOptions.IntegratedDeviceSettings.ToString() + " - the device settings decide whether the PIN is synchronised.") +
+                string.Format("\n" + TrakaUserPinOptions.SyncPin.ToString() + " - the PIN is synchronised.") +
+                string.Format("\n" + TrakaUserPinOptions.DoNotSyncPin.ToString() + " - the PIN is not synchronised.");
 
             // The select list offers exactly the keys of PinOptionMappings, which
             // HandleTrakaPinOptions expects.

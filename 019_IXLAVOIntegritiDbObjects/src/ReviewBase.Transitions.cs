@@ -351,6 +351,7 @@ namespace IXLAVO.Integriti.DbObjects
 			Integration_DoorConnected = 8083,
 			Integration_AlarmConnected = 8084,
 			Integration_AlarmDisconnected = 8085,
+			CustomNonASDPlugin = 8086, // the key-cabinet plug-in's (007) event transition, as in the integration Transitions
 			CTFault = 20000,
 			CTArc = 20001,
 			CTAutomation = 20002,

@@ -239,6 +239,27 @@ namespace IXLAVO.Integriti.Integration.Interface
         DoorConnected = 8083,
         AlarmConnected = 8084,
         AlarmDisconnected = 8085,
+        // Key-cabinet plug-in (007) event transitions; no source gives their numbers, so the next free ones.
+        CustomNonASDPlugin = 8086,
+        CustomNonASDPlugin_OpenDoor = 8087,
+        CustomNonASDPlugin_AccessGranted = 8088,
+        CustomNonASDPlugin_AccessGranted_OpenDoor = 8089,
+        CustomNonASDPlugin_CoNetObh = 8090,
+        CustomNonASDPlugin_ForcedClosed = 8091,
+        CustomNonASDPlugin_ForcedClosed_OpenDoor = 8092,
+        CustomNonASDPlugin_DoorClosed = 8093,
+        CustomNonASDPlugin_DoorClosed_OpenDoor = 8094,
+        // The key-cabinet plug-in's (007) supported transitions; no source gives their numbers either.
+        SendUserWithAccessGroup = 8095,
+        ForceEvent0 = 8096,
+        ForceEvent1 = 8097,
+        ForceEvent2 = 8098,
+        ForceEvent3 = 8099,
+        ForceEvent4 = 8100,
+        ForceEvent5 = 8101,
+        ForceEvent6 = 8102,
+        ForceEvent7 = 8103,
+        ForceEvent8 = 8104,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,

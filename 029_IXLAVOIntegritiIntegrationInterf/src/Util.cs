@@ -41,6 +41,7 @@ namespace IXLAVO.Integriti.Integration.Interface
         LocalViewer = Viewer,
         RemoteViewer = Server,
         Remote = Server,
+        Enterprise = Server,
         Mixed = Server | Viewer,
     }
 

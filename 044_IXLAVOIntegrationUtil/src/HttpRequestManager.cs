@@ -134,7 +134,12 @@ namespace IXLAVO.Integration.Util
             /// (usually pre-purchased separately) and set it on the HttpRequestManager using
             /// the HttpRequestManager.SetBearerToken(string) method.
             /// </summary>
-            BearerToken
+            BearerToken,
+
+            /// <summary>
+            /// No Authorization header and no credentials (the key-cabinet plug-in's REST client).
+            /// </summary>
+            None
         }
 
         /// <summary>

@@ -59,6 +59,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         NotSet = Unknown,
         Undefined = Unknown,
         VideoServer = Recorder,
+        // The key-cabinet plug-in's (007) new device: a controller.
+        PeripheralController = Controller,
 
         // A scanner integration's new device is its scanner system.
         ScannerClient = ScannerSystem
