@@ -91,11 +91,11 @@ namespace TrakaPlugin
         [Display(GroupName = "Connection/")]
         public string TrakaHostname { get; set; }
 
-        public override string Address => $"{this.Prefix}{TrakaHostname}:{this.Port}";
+        public override string Address => TrakaHostname;
 
         public TrakaConnectionType ConnectionType { get; set; }
 
-        public string Prefix => "http://";
+        public string Prefix => "";
 
         [Display(GroupName = "Connection/")]
         [IRDescription("If set, the Integration will use HTTPS when connecting to Traka.")]

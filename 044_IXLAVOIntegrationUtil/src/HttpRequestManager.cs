@@ -882,7 +882,9 @@ namespace IXLAVO.Integration.Util
         public Uri BuildUri(string path, NameValueCollection parameters)
         {
             UriBuilder uri;
-            if (Uri.TryCreate(path, UriKind.Absolute, out var initialPath) && initialPath.IsAbsoluteUri)
+            // Under Mono a rooted path such as "/regions" parses as an absolute file: URI, so only a
+            // path that is not a file URI is taken as a whole address.
+            if (Uri.TryCreate(path, UriKind.Absolute, out var initialPath) && initialPath.IsAbsoluteUri && !initialPath.IsFile)
             {
                 uri = new UriBuilder(initialPath);
             }
