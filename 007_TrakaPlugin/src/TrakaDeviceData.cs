@@ -91,11 +91,11 @@ namespace TrakaPlugin
         [Display(GroupName = "Connection/")]
         public string TrakaHostname { get; set; }
 
-        public override string Address => $"{this.Prefix}{TrakaHostname}:{this.Port}";
+        public override string Address => TrakaHostname;
 
         public TrakaConnectionType ConnectionType { get; set; }
 
-        public string Prefix => "http://";
+        public string Prefix => "";
 
         [Display(GroupName = "Connection/")]
         [IRDescription("If set, the Integration will use HTTPS when connecting to Traka.")]
@@ -154,7 +154,7 @@ namespace TrakaPlugin
 
         [Visibility(VisLevel.Admin)]
         [IRCategory("User Sync")]
-        [CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.EmailOutputEditor, DefaultCategory = "Traka Locker/Keylocker System Integration", DefaultName = "Email Address", EntityType = typeof(User))]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.EmailAddress, DefaultCategory = "Traka Locker/Keylocker System Integration", DefaultName = "Email Address", EntityType = typeof(User))]
         [Display(GroupName = "User Sync/")]
         [IRDescription("Select the Email Address Custom Field to use when synchronising users to Traka.")]
         [IRDisplayName("Email Custom Field")]
@@ -165,7 +165,7 @@ namespace TrakaPlugin
         [Visibility(VisLevel.Admin)]
         [IRDescription("Select the TelephoneNo Custom Field to use when synchronising users to Traka.")]
         [Display(GroupName = "User Sync/")]
-        [CustomFieldIdentifier(CustomFieldDescriptors.CustomFieldEditorType.TextOutputEditor, DefaultCategory = "Traka Locker/Keylocker System Integration", DefaultName = "Telephone number", EntityType = typeof(User))]
+        [CustomFieldIdentifier(IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.Text, DefaultCategory = "Traka Locker/Keylocker System Integration", DefaultName = "Telephone number", EntityType = typeof(User))]
         public string TelephoneNoCustomFieldKeyName { get; set; }
 
         [IRCategory("Event Manager")]

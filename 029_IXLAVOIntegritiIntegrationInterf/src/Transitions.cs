@@ -239,6 +239,27 @@ namespace IXLAVO.Integriti.Integration.Interface
         DoorConnected = 8083,
         AlarmConnected = 8084,
         AlarmDisconnected = 8085,
+        // Key-cabinet plug-in (007) event transitions; no source gives their numbers, so the next free ones.
+        CustomNonASDPlugin = 8102,
+        CustomNonASDPlugin_OpenDoor = 8103,
+        CustomNonASDPlugin_AccessGranted = 8104,
+        CustomNonASDPlugin_AccessGranted_OpenDoor = 8105,
+        CustomNonASDPlugin_CoNetObh = 8106,
+        CustomNonASDPlugin_ForcedClosed = 8107,
+        CustomNonASDPlugin_ForcedClosed_OpenDoor = 8108,
+        CustomNonASDPlugin_DoorClosed = 8109,
+        CustomNonASDPlugin_DoorClosed_OpenDoor = 8110,
+        // The key-cabinet plug-in's (007) supported transitions; no source gives their numbers either.
+        SendUserWithAccessGroup = 8111,
+        ForceEvent0 = 8112,
+        ForceEvent1 = 8113,
+        ForceEvent2 = 8114,
+        ForceEvent3 = 8115,
+        ForceEvent4 = 8116,
+        ForceEvent5 = 8117,
+        ForceEvent6 = 8118,
+        ForceEvent7 = 8119,
+        ForceEvent8 = 8120,
 
         // Transitions that the intercom plug-ins (065, 066) name; nothing gives their numbers, so
         // they take the next free values.

@@ -41,6 +41,7 @@ namespace IXLAVO.Integriti.Integration.Interface
         LocalViewer = Viewer,
         RemoteViewer = Server,
         Remote = Server,
+        Enterprise = Server,
         Mixed = Server | Viewer,
         // The intercom plug-ins (065, 066), which run in the server and show their device in the viewer.
         PANEL_AND_SERVER = Mixed,
