@@ -28,6 +28,8 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         Client = 2,
 
         // The hand enrolment form's name for client-side generation.
-        ClientSide = Client
+        ClientSide = Client,
+        // The QR code plug-in generates on either side.
+        Always = Server | Client
     }
 }

@@ -88,6 +88,8 @@ namespace IXLAVO.Integriti.DbObjects
 		Card = Card26Wiegand,
 		// 020 AccessProfileSync: staff and visitor credentials (not decoded by a card codec)
 		Staff = 0x100,
-		Visitor = 0x101
+		Visitor = 0x101,
+		// 080: the QR code credential plug-in's card format, read by an external reader
+		ExternalReader
 	}
 }

@@ -168,6 +168,9 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         [IRDescription("Secure 40")]
         W40Bit,
+
+        // The name the QR code credential plug-in gives the 40 bit format.
+        Integriti40Bit = W40Bit,
     }
     /// <summary>
     /// Members are numbered implicitly from None = 0. Put new warnings at the end so that numbers

@@ -27,6 +27,7 @@ namespace IXLAVO.Integriti.DbObjects
         // The enrolment forms' names.
         FINGERPRINT = Fingerprint,
         Image = ImageCredential,
+        QRCode = ImageCredential,
         Biometric_Fingerprint = Fingerprint,
         Biometric_Face = Face,
         Biometric_Hand = Hand

@@ -87,5 +87,11 @@ namespace IXLAVO.Integriti.Integration.Interface
         public static void SetDeviceState(this IHostInterface host, Guid deviceId, DeviceState state, string status) => host.NotifyState(deviceId, state, status);
         public static string FetchPluginSetting(this IHostInterface host, int keyNumber) => host.RequestLicenseInfo(keyNumber);
         public static void PersistStateData(this IHostInterface host, Guid deviceId, string data) => host.SetStateCache(deviceId, data);
+
+        // The host's plug-in manager keeps each loaded plug-in by its id and reads its device types
+        // through IIntegrationSummary itself, so these calls leave it nothing more to record.
+        public static void RegisterPlugin(this IHostInterface host, string name, Guid pluginId) { }
+        public static void UnregisterPlugin(this IHostInterface host, string name, Guid pluginId) { }
+        public static void UpdateOrCreateDeviceType(this IHostInterface host, IPluginDescription plugin, bool initialising) { }
     }
 }

@@ -42,6 +42,7 @@ namespace IXLAVO.Integriti.Integration.Interface
         RemoteViewer = Server,
         Remote = Server,
         Mixed = Server | Viewer,
+        Dual = Server | Viewer,
     }
 
     /// <summary>

@@ -163,6 +163,10 @@ namespace IXLAVO.Integration.Util
             );
         }
 
+        // The names the QR code credential plug-in starts and stops its device's logging by.
+        public void UpdateDeviceStatusString(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device) => LogPersistedConnectionStarted(device);
+        public void RemoveLoggingInterface(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device) => LogPersistedConnectionStopped(device);
+
         public void LogPersistedConnectionFailedToBegin(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
             Exception ex)

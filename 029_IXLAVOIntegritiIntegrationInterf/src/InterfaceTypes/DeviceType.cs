@@ -60,6 +60,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Undefined = Unknown,
         VideoServer = Recorder,
 
+        // The QR code credential plug-in's device is an image credential module.
+        ExternalCredentialReaderQRCode = ImageCredentialModule,
+
         // A scanner integration's new device is its scanner system.
         ScannerClient = ScannerSystem
     }

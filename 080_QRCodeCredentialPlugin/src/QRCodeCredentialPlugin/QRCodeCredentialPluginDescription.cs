@@ -212,8 +212,8 @@ namespace QRCodeCredentialPlugin
             {
                 GeneratedCredential = new ImageCredentialCardData()
                 {
-                    Data = imageData,
-                    CredentialData = (config.DataInCode == DataInQRCodeType.CardNumber ? stringData : generateParams.CardNumber)
+                    CredentialData = imageData,
+                    ExternalCardNumber = (config.DataInQRCode == DataInQRCodeType.CardNumber ? stringData : generateParams.CardNumber)
                 }
             };
         }
@@ -221,14 +221,14 @@ namespace QRCodeCredentialPlugin
         private static string GetOutputDataFromGenerateParams(DeviceInfo deviceInfo,
             GenerateExternalCredentialParams generateParams, QRCodeGeneratorConfiguration c)
         {
-            switch (c.DataInCode)
+            switch (c.DataInQRCode)
             {
                 case DataInQRCodeType.CardNumber:
                     return GetOutputForCardNumberStyle(deviceInfo, generateParams);
                 case DataInQRCodeType.CardNumberAndSiteCode:
                     return GetOutputForSiteCodeCardNumberStyle(deviceInfo, generateParams);
                 default:
-                    throw new Exception("Config type not supported yet: " + c.DataInCode + ". Please add it.");
+                    throw new Exception("Config type not supported yet: " + c.DataInQRCode + ". Please add it.");
             }
         }
 
@@ -307,7 +307,7 @@ namespace QRCodeCredentialPlugin
 
             var config = IntegrationSerializeHelper.DeserializeItem<QRCodeGeneratorConfiguration>(device.Attributes);
 
-            var li = new LoggingOracle(IntegrationName, HostInterface, config.ImlId);
+            var li = new LoggingOracle(IntegrationName, HostInterface, config.LogVerbosity);
 
             s_activePersistedConnections.AddOrUpdate(device.UniqueId, (li, device),
                 (deviceId, devTuple) => (li, device));
@@ -337,11 +337,11 @@ namespace QRCodeCredentialPlugin
                         genericCardFormat = new CardFormat
                         {
                             Name = QRCODE_CARD_FORMAT_NAME,
-                            Type = WiegandType.Integriti40Bit,
+                            RdrWiegandType = WiegandType.Integriti40Bit,
                             CardNumberLength = 26,
                             SiteCodeLength = 1,
-                            TotalLength = 24,
-                            Flags = CardTypes.ExternalReader,
+                            TotalBits = 24,
+                            CardType = CardTypes.ExternalReader,
                         };
                         apiSession.Save(genericCardFormat);
                     }
@@ -355,7 +355,7 @@ namespace QRCodeCredentialPlugin
                         genericCardTemplate = new CardTemplate
                         {
                             Name = QRCODE_CARD_TEMPLATE_NAME,
-                            CardFormat = genericCardFormat
+                            Format = genericCardFormat
                         };
                         apiSession.Save(genericCardTemplate);
                     }

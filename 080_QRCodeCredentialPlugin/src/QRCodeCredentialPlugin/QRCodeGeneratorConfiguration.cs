@@ -33,7 +33,7 @@ namespace QRCodeCredentialPlugin {
         public QRCodeGeneratorConfiguration() {
             // Runs after the property initializers above, so whatever
             // ConfigurationHelper.Initialize assigns overrides those defaults; the Warning passed
-            // here is the level given to that call, separate from the LogVerbosity property.
+            // here is the LogVerbosity a new configuration starts with.
             ConfigurationHelper.Initialize(this, LogVerbosity.Warning);
         }
         /// <summary>
