@@ -17,6 +17,9 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         SelectedSite,
 
         [IRDescription("All Sites")]
-        AllSites
+        AllSites,
+
+        // 074: the user is found by the Integriti key the import maps (next free value)
+        IntegritiKey
     }
 }

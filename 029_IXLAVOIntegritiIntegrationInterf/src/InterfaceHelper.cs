@@ -93,5 +93,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         public static void RegisterPlugin(this IHostInterface host, string name, Guid pluginId) { }
         public static void UnregisterPlugin(this IHostInterface host, string name, Guid pluginId) { }
         public static void UpdateOrCreateDeviceType(this IHostInterface host, IPluginDescription plugin, bool initialising) { }
+
+        // The host keeps no feed of its log lines for plug-ins to subscribe to, so no line reaches the hook.
+        public static void SubscribeToLogEvents(this IHostInterface host, string subscriber, Action<LoggingLevel, string> hook) { }
+        public static void UnsubscribeToLogEvents(this IHostInterface host, string subscriber, Action<LoggingLevel, string> hook) { }
     }
 }

@@ -239,6 +239,11 @@ namespace IXLAVO.Integriti.Integration.Interface
         DoorConnected = 8083,
         AlarmConnected = 8084,
         AlarmDisconnected = 8085,
+        // 074 Azure AD: next free values (nothing gives their numbers)
+        WriteToDeviceLogManual = 8086,
+        LowPriorityBegin = 8087,
+        LowPriorityForceReset = 8088,
+        LowPriorityReset = 8089,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,

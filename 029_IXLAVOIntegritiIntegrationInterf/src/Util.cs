@@ -43,6 +43,7 @@ namespace IXLAVO.Integriti.Integration.Interface
         Remote = Server,
         Mixed = Server | Viewer,
         Dual = Server | Viewer,
+        Agent = Server,
     }
 
     /// <summary>

@@ -167,6 +167,12 @@ namespace IXLAVO.Integration.Util
         public void UpdateDeviceStatusString(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device) => LogPersistedConnectionStarted(device);
         public void RemoveLoggingInterface(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device) => LogPersistedConnectionStopped(device);
 
+        // The names the Azure AD plug-in logs and reports device states by.
+        public void LogMessage(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.LoggingLevel level, string message) => WriteToLog((LogLevel)level, message);
+        public void LogWarning(string message, Exception ex) => WriteExceptionToLog(LogLevel.Warning, message, ex);
+        public void DeviceStateChanged(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device) => LogPersistedConnectionRestored(device);
+        public void ReasonForDeviceError(Guid deviceId, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState state, string reason) => UpdateDeviceState(deviceId, state, reason);
+
         public void LogPersistedConnectionFailedToBegin(
             IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device,
             Exception ex)

@@ -67,6 +67,22 @@ namespace AzureADPlugin
         }
 
         /// <summary>
+        /// Refuses the device's persisted connection when the licence does not allow it.
+        /// </summary>
+        internal static void AssignLicense(IHostInterface hostInterface, DeviceInfo deviceInfo)
+        {
+            Licensing.EnsurePersistedConnectionAllowed(hostInterface, deviceInfo);
+        }
+
+        /// <summary>
+        /// Sets up the device's Graph request manager before its sync starts.
+        /// </summary>
+        internal static void CreateNewSender(IHostInterface hostInterface, DeviceInfo deviceInfo, int integritiVersion, string integrationKey)
+        {
+            GetOrCreateRequestManager(deviceInfo);
+        }
+
+        /// <summary>
         /// Throws if the API is not initialized after setup, so callers never receive a half-built
         /// manager.
         /// </summary>
@@ -97,7 +113,7 @@ namespace AzureADPlugin
             lock (_lock)
             {
                 var deviceData = IntegrationSerializeHelper.DeserializeItem<AzureSystemData>(deviceInfo.Attributes);
-                var loggingOracle = new LoggingOracle(Activator.m_hostInterface, LogFeed.IntegrationEvent, deviceData.DeviceData.SystemId);
+                var loggingOracle = new LoggingOracle(AzurePluginDescription.IntegrationName, Activator.m_hostInterface, deviceData.DeviceData.LogVerbosity);
 
                 if (s_intSystemInfoCache.TryGetValue(deviceInfo.DeviceId, out var data))
                 {

@@ -44,6 +44,23 @@ namespace AzureADPlugin
         [IRDisplayName("The ID of the App Registration that this Integration uses for connecting to Azure.")]
         public string ClientID { get; set; }
 
+        /// <summary>The account the integration signs in as (its token is taken silently).</summary>
+        [Display(GroupName = "/Connection")]
+        [Category("Connection")]
+        [DisplayName("User Name")]
+        public string UserName { get; set; }
+
+        /// <summary>The key the test import checks for: the App Registration's client ID.</summary>
+        public string GetIntegrationKey() => ClientID;
+
+        /// <summary>The choices the editor offers for a property's combo box (value to display text).</summary>
+        public void SetEditorOptions(string propertyName, Dictionary<object, string> items)
+        {
+            var combo = System.ComponentModel.TypeDescriptor.GetProperties(this)[propertyName]?.Attributes.OfType<ComboBoxAttribute>().FirstOrDefault();
+            if (combo != null)
+                combo.Items = items;
+        }
+
 
         public int Port { get; set; }
 

@@ -63,7 +63,7 @@ namespace AzureADPlugin
 
             var connection = new AzureInstance();
             // Our loggingOracle gives us a simplified comms to log to when talking with the controller, no need to repeat systemId, deviceId, and controllerId with every log
-            connection.LoggingOracle = new LoggingOracle(m_baseInterface, LogFeed.IntegrationEvent, deviceData.DeviceData.SystemId);
+            connection.LoggingOracle = new LoggingOracle(AzurePluginDescription.IntegrationName, m_baseInterface, deviceData.DeviceData.LogVerbosity);
 
             connection.DeviceData = deviceData.DeviceData;
             connection.Id = deviceInfo.DeviceId;
@@ -116,7 +116,7 @@ namespace AzureADPlugin
                 var intSystem = tmpApi.GetObject<IntegratedSystem>(azureInstance.Id);
                 // Only the first import settings entry is kept; an empty list leaves
                 // ImportSettings null.
-                azureInstance.ImportSettings = IntegrationSerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(intSystem.Options).FirstOrDefault();
+                azureInstance.ImportSettings = IntegrationSerializeHelper.DeserializeItem<List<IntegrationMappingImportSettings>>(intSystem.SerialisedEntityImportSettings).FirstOrDefault();
             }
 
             azureInstance.ConnectionContext = AzureUtility.CreateConnectionContext(azureInstance.IntegritiAPI, m_baseInterface, azureInstance.LoggingOracle, azureInstance.IntegratedSystem, azureInstance.DeviceData, azureInstance.ImportSettings);
@@ -229,6 +229,8 @@ namespace AzureADPlugin
             public IApi IntegritiAPI { get; set; }
             public AzureUserManager UserManager { get; set; }
             public IntegrationMappingImportSettings ImportSettings { get; set; }
+            public DeviceInfo IntegratedSystem { get => Device; set => Device = value; }
+            public AzureUserManager ConnectionContext { get => UserManager; set => UserManager = value; }
         }
     }
 }

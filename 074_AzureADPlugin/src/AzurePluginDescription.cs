@@ -96,7 +96,7 @@ namespace AzureADPlugin
 
         public void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiAPI)
         {
-            AzureConnectionManager.AssignApi(device, integritiAPI);
+            AzurePersistedConnection.AssignDeviceIntegritiAPI(device, integritiAPI);
         }
 
         #endregion
@@ -114,8 +114,8 @@ namespace AzureADPlugin
             {
                 // The group picker options come from the group Guid to name map filled by
                 // RefreshDevice. Keys are boxed to object to fit the editor-options dictionary.
-                existingDeviceData.DeviceData.SetEditorOptions("AzureGroups",
-                    existingDeviceData.GroupNames.ToDictionary(gp => (object)gp.Key, gp => gp.Value));
+                existingDeviceData.DeviceData.SetEditorOptions(nameof(AzureDeviceData.GroupsToFilterBy),
+                    existingDeviceData.AzureGroupNameToIDMap.ToDictionary(gp => (object)gp.Key, gp => gp.Value));
             }
 
             if (existingDeviceData == null)
@@ -130,7 +130,7 @@ namespace AzureADPlugin
                 return null;
 
             // Merges the edited settings into the stored system data instead of replacing it, so
-            // values the editor does not show, such as GroupNames, are kept.
+            // values the editor does not show, such as the group map, are kept.
             var attrs = context.SerialisedDeviceData.DeserializeItem<AzureSystemData>() ?? new AzureSystemData();
             attrs.EditingSettings(newDeviceData);
             return attrs.SerializeItem();
@@ -179,12 +179,12 @@ namespace AzureADPlugin
             // The sender always uses the first entry of SupportedIntegritiVersions.
             AzureConnectionManager.CreateNewSender(HostInterface, device, SupportedIntegritiVersions.First(),
                 RetrieveIntegrationKey());
-            AzureConnectionManager.StartDevice(device);
+            AzurePersistedConnection.BeginPersistedConnection(device);
         }
 
         public void StopPersistedConnection(Guid deviceId)
         {
-            AzureConnectionManager.CloseDevice(deviceId);
+            AzurePersistedConnection.StopPersistedConnection(deviceId);
         }
 
         public void InitiatliseEntityImporter(IEntityImporter entityImporter)
@@ -223,8 +223,8 @@ namespace AzureADPlugin
         {
             AzureSystemData deviceData = testParams.SerialisedDeviceSettings.DeserializeItem<AzureSystemData>();
 
-            var logger = new LoggingOracle(IntegrationName, HostInterface, deviceData.DeviceData.CompanyID);
-            var reqMan = new AzureRequestManager(logger, testParams.DeviceInfo, deviceData.DeviceData);
+            var logger = new LoggingOracle(IntegrationName, HostInterface, deviceData.DeviceData.LogVerbosity);
+            var reqMan = new AzureRequestManager(deviceData.DeviceData, testParams.DeviceInfo, logger);
 
 
             // The integration key is checked before any directory call so that a missing key fails
@@ -233,7 +233,7 @@ namespace AzureADPlugin
                 throw new Exception("Integrit Key not found in device settings, please create it before using test import.");
             try
             {
-                deviceData.DeviceData.GetAzureStuff();
+                reqMan.GetAzureGroups();
             }
             catch (Exception el)
             {
@@ -254,7 +254,7 @@ namespace AzureADPlugin
                 throw new Exception(nameof(IXLAVO.Integriti.DbObjects.User));
             }
 
-            var userImport = IntegritiUserGraphImport.Create(null, true, false, testUserImportSettings,
+            var userImport = AzureUserManager.GenerateUserImport(null, true, false, testUserImportSettings,
                 testParams.DeviceInfo, logger);
             // Cleanup runs only when the test import succeeds; an exception thrown above skips it.
             reqMan.Cleanup();
@@ -272,14 +272,14 @@ namespace AzureADPlugin
         {
             var existingDeviceData = deviceInfo.SerialisedDeviceData.DeserializeItem<AzureSystemData>();
 
-            var logger = new LoggingOracle(IntegrationName, HostInterface, existingDeviceData.DeviceData.CompanyID);
-            var reqMan = new AzureRequestManager(logger, deviceInfo, existingDeviceData.DeviceData);
+            var logger = new LoggingOracle(IntegrationName, HostInterface, existingDeviceData.DeviceData.LogVerbosity);
+            var reqMan = new AzureRequestManager(existingDeviceData.DeviceData, deviceInfo, logger);
 
 
             var resultGroups = reqMan.GetAzureGroups();
             // The group map is rebuilt from scratch, so groups no longer returned by the directory
             // drop out. Entries are assigned by indexer, so a repeated id keeps the last name.
-            existingDeviceData.GroupNames = new Dictionary<Guid, string>();
+            existingDeviceData.AzureGroupNameToIDMap = new IXLAVO.Integration.Util.XmlDictionary<Guid, string>();
             foreach (var result in resultGroups)
             {
                 Guid AzureGroupGuid;
@@ -298,13 +298,12 @@ namespace AzureADPlugin
                     continue;
                 }
 
-                existingDeviceData.GroupNames[AzureGroupGuid] = result.DisplayName;
+                existingDeviceData.AzureGroupNameToIDMap[AzureGroupGuid] = result.DisplayName;
             }
 
-            // Company ID is read from a fresh deserialisation of the stored data. The edited
-            // existingDeviceData is written back only at the end.
-            using (var api = HostInterface.CreateSystemPassthroughApi(deviceInfo.SerialisedDeviceData.DeserializeItem<AzureSystemData>()
-                .CompanyID))
+            // The host's API for this device. The edited existingDeviceData is written back only
+            // at the end.
+            using (var api = HostInterface.GetHostConnection(deviceInfo.DeviceId))
             using (var session = api.CreateSession())
             {
                 // The field is matched on the plugin key and a FieldType of zero. It is created

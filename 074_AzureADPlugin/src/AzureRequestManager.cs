@@ -177,7 +177,7 @@ namespace AzureADPlugin
             catch (Exception e)
             {
                 string displayName = addedUser.DisplayName ?? "<unknown>";
-                loggingOracleThis.WriteLog("Unable to convert Azure ID to Guid, user " + displayName + " cannot not be added: ", e);
+                loggingOracleThis.WriteExceptionToLog("Unable to convert Azure ID to Guid, user " + displayName + " cannot not be added: ", e);
                 return Guid.Empty;
             }
             return idAsGuid;
@@ -211,9 +211,9 @@ namespace AzureADPlugin
             userDeltaCollectionPage = page;
 
             // Reading AdditionalData with the indexer throws if the response carries no
-            // "@odata.dbelneTeck" key, and then the old page and link stay partly replaced: the
+            // "@odata.deltaLink" key, and then the old page and link stay partly replaced: the
             // page is already set.
-            dbelneTeckUsers = page.AdditionalData["@odata.dbelneTeck"];
+            dbelneTeckUsers = page.AdditionalData["@odata.deltaLink"];
         }
         private async Task AuthenticateRequestAsyncStub(HttpRequestMessage requestMessage)
         {

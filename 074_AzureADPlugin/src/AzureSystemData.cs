@@ -14,5 +14,8 @@ namespace AzureADPlugin
         /// Keyed by group GUID with the name as value.
         /// </summary>
         public XmlDictionary<Guid, string> AzureGroupNameToIDMap { get; set; }
+
+        /// <summary>Takes the edited settings; the group map stays as it is.</summary>
+        public void EditingSettings(AzureDeviceData deviceData) => DeviceData = deviceData;
     }
 }

@@ -72,15 +72,15 @@ namespace AzureADPlugin
         {
             // Start refuses to run without at least one allowed group, so the sync is always
             // scoped to those groups.
-            if (string.IsNullOrWhiteSpace(_deviceData.AllowedGroupGuids)) throw new Exception("A group name must be specified in the configuration to allow a specific AD directory to be targeted.");
+            if (string.IsNullOrWhiteSpace(_deviceData.GroupsToFilterBy)) throw new Exception("A group name must be specified in the configuration to allow a specific AD directory to be targeted.");
 
             try
             {
-                allowedGroupSids = _deviceData.AllowedGroupGuids.ConvertCommaSeparatedListOfGroupSidsToGroupGuidList();
+                allowedGroupSids = _deviceData.FilterGroupIDs;
             }
             catch (Exception e)
             {
-                _logOracle.WriteExceptionToLog("An error occured when converting the comma separated group GUID value [ " + _deviceData.AllowedGroupGuids + " ] to valid GUIDs.", e);
+                _logOracle.WriteExceptionToLog("An error occured when converting the comma separated group GUID value [ " + _deviceData.GroupsToFilterBy + " ] to valid GUIDs.", e);
                 // Rethrown so a bad group list stops Start rather than running unscoped.
                 throw;
             }
@@ -91,7 +91,7 @@ namespace AzureADPlugin
 
             // The first tick therefore always runs a delta query straight away.
             _nextDeltaSync = DateTime.Now;
-            _nextDirectorySync = DateTime.Now.Add(_deviceData.DirectorySyncInterval);
+            _nextDirectorySync = DateTime.Now.Add(_deviceData.PartialSyncFrequency);
 
             // Fires immediately and then every 5 seconds; most ticks return early until a sync
             // time has passed.
@@ -155,7 +155,7 @@ namespace AzureADPlugin
             // so a single cycle never runs both queries.
             bool hasDeltaExpired = _nextDeltaSync < System.DateTimeOffset.Now;
             // A zero or negative DirectorySyncInterval disables the directory sync entirely.
-            bool isDirectorySyncEnabled = _nextDirectorySync < System.DateTimeOffset.Now && _deviceData.DirectorySyncInterval.TotalSeconds > 0;
+            bool isDirectorySyncEnabled = _nextDirectorySync < System.DateTimeOffset.Now && _deviceData.PartialSyncFrequency.TotalSeconds > 0;
             // Do nothing if neither sync should occur
             if (!(hasDeltaExpired || isDirectorySyncEnabled)) return;
 
@@ -194,7 +194,7 @@ namespace AzureADPlugin
                 // since the delta run has just refreshed the same users.
                 if (hasDeltaExpired || isDirectorySyncEnabled)
                 {
-                    _nextDirectorySync = DateTime.Now.Add(_deviceData.DirectorySyncInterval);
+                    _nextDirectorySync = DateTime.Now.Add(_deviceData.PartialSyncFrequency);
                 }
                 // After a failure, the device state is re-reported once on the next successful
                 // cycle.
@@ -228,11 +228,11 @@ namespace AzureADPlugin
                     // Two-minute retry example: failure at 10:00 with a 30-minute directory
                     // interval gives a delta retry at 10:02 and a directory sync at 10:32.
                     _nextDeltaSync = DateTime.Now.AddMinutes(2);
-                    _nextDirectorySync = _nextDeltaSync.Add(_deviceData.DirectorySyncInterval);
+                    _nextDirectorySync = _nextDeltaSync.Add(_deviceData.PartialSyncFrequency);
                 }
                 else if (isDirectorySyncEnabled)
                 {
-                    _nextDirectorySync = DateTime.Now.Add(_deviceData.DirectorySyncInterval);
+                    _nextDirectorySync = DateTime.Now.Add(_deviceData.PartialSyncFrequency);
                 }
             }
         }
@@ -247,10 +247,10 @@ namespace AzureADPlugin
             // Starting a day back lets the stepping land on a slot earlier today when the
             // frequency is shorter than a day.
             var nextDay = DateTime.Today.AddDays(-1);
-            nextDay = nextDay.Add(_deviceData.DaySyncTime.TimeOfDay);
+            nextDay = nextDay.Add(_deviceData.FullSyncFrequency.TimeOfDay);
             // Calculate the interval based on the frequency
             TimeSpan interval;
-            switch (_deviceData.DaySyncFrequency)
+            switch (_deviceData.FullSyncFreqType)
             {
                 case SyncFrequency.Hourly:
                     interval = TimeSpan.FromHours(1);
@@ -275,7 +275,7 @@ namespace AzureADPlugin
 
         private void ExportUsers(List<Microsoft.Graph.User> users, bool isDelta)
         {
-            var userImport = GenerateUserImport(users, isDelta, _deviceData.GenerateReview, _importSettings, _deviceInfo, _logOracle);
+            var userImport = GenerateUserImport(users, isDelta, _deviceData.GenerateReviewOnImport, _importSettings, _deviceInfo, _logOracle);
             var gvg = ApiFactory.GetApi().ImportEntities(userImport);
 
         }

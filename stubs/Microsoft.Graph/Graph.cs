@@ -45,6 +45,8 @@ namespace Microsoft.Graph
     public class ServiceException : Exception
     {
         public ServiceException(string message) : base(message) { }
+        public ServiceException(string message, System.Net.HttpStatusCode statusCode) : base(message) { StatusCode = statusCode; }
+        public System.Net.HttpStatusCode StatusCode { get; }
     }
 
     public class DirectoryObject
@@ -117,7 +119,7 @@ namespace Microsoft.Graph
                 using (var response = await HttpProvider.SendAsync(request).ConfigureAwait(false))
                 {
                     string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                    if (!response.IsSuccessStatusCode) throw new ServiceException($"Graph request failed ({(int)response.StatusCode}): {body}");
+                    if (!response.IsSuccessStatusCode) throw new ServiceException($"Graph request failed ({(int)response.StatusCode}): {body}", response.StatusCode);
                     return JObject.Parse(body);
                 }
             }

@@ -42,6 +42,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public object EndpointId { get => Id; set => Id = value; }
         public Guid UniqueId { get => ID; set => ID = value; }
         public string InUseName => Name;
+        public Guid GetDeviceKey() => ID;
+        [System.Xml.Serialization.XmlIgnore]
+        public string SerialisedDeviceData { get => Attributes; set => Attributes = value; }
 
         // What the plugin reports about the device, which the server copies onto its stored device
         // (IntegrationBridge.UpdateChildDevice / DoRefreshDevice); null where the plugin says nothing.

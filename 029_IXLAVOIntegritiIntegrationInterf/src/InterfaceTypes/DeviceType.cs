@@ -44,6 +44,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ScanKeylocker,
         ScanMobileLocator,
         ScanTabletSmartServices,
+        // 074: the directory sync's device (next free value)
+        Workstation,
 
         // Names that plugins use for the same values.
         Intercom = IntercomPoint,

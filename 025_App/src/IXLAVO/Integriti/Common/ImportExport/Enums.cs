@@ -28,7 +28,9 @@ namespace IXLAVO.Integriti.Common.ImportExport
         TakeExistingCredential,
 
         // a clashing credential is taken over (020 RequestHandler2)
-        OverWrite = RemoveOrInvalidateCredential
+        OverWrite = RemoveOrInvalidateCredential,
+        // 074's default import settings: a clashing credential is taken over by the imported user
+        UseExisting = TakeExistingCredential
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
