@@ -279,6 +279,11 @@ namespace IXLAVO.Integriti.Integration.Interface
         LineActive = 8099,
         LineRinging = 8100,
         SystemAuthenticationSuccessful = 8101,
+        // 074 Azure AD: next free values (nothing gives their numbers)
+        WriteToDeviceLogManual = 8121,
+        LowPriorityBegin = 8122,
+        LowPriorityForceReset = 8123,
+        LowPriorityReset = 8124,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,

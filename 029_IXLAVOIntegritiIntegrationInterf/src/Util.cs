@@ -46,6 +46,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         // The intercom plug-ins (065, 066), which run in the server and show their device in the viewer.
         PANEL_AND_SERVER = Mixed,
         Auxiliary = Mixed,
+        Dual = Server | Viewer,
+        Agent = Server,
     }
 
     /// <summary>

@@ -44,6 +44,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ScanKeylocker,
         ScanMobileLocator,
         ScanTabletSmartServices,
+        // 074: the directory sync's device (next free value)
+        Workstation,
 
         // Names that plugins use for the same values.
         Intercom = IntercomPoint,
@@ -62,6 +64,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         VideoServer = Recorder,
         // The key-cabinet plug-in's (007) new device: a controller.
         PeripheralController = Controller,
+
+        // The QR code credential plug-in's device is an image credential module.
+        ExternalCredentialReaderQRCode = ImageCredentialModule,
 
         // A scanner integration's new device is its scanner system.
         ScannerClient = ScannerSystem
