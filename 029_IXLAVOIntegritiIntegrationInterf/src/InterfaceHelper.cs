@@ -40,8 +40,25 @@ namespace IXLAVO.Integriti.Integration.Interface
     /// </summary>
     public static class IntegrationSerializeHelper
     {
+        /// <summary>
+        /// An item that SerializeItem wrote under its own type reads back through the base class
+        /// that lists that type with XmlInclude (a command read as its plugin's BaseCommand).
+        /// </summary>
         public static T DeserializeItem<T>(string xmlString) where T : class
         {
+            var includes = (XmlIncludeAttribute[])typeof(T).GetCustomAttributes(typeof(XmlIncludeAttribute), true);
+            if (includes.Length > 0 && !string.IsNullOrEmpty(xmlString))
+            {
+                var root = System.Xml.Linq.XElement.Parse(xmlString).Name.LocalName;
+                foreach (var include in includes)
+                {
+                    if (include.Type.Name == root)
+                    {
+                        using (var reader = new StringReader(xmlString))
+                            return new XmlSerializer(include.Type).Deserialize(reader) as T;
+                    }
+                }
+            }
             return SerializeHelper.DeserializeItem<T>(xmlString);
         }
 

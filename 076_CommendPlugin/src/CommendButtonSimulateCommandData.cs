@@ -23,5 +23,12 @@ namespace CommendPlugin
 		[DisplayName("Press/Release")]
 		[Description("True to simulate pressing the selected button, false to simulate releasing it")]
 		public bool Press { get; set; }
+
+		/// <summary>
+		/// Sent after the press/release flag in the simulate-button frame.
+		/// </summary>
+		[DisplayName("Disable Buttons")]
+		[Description("True to disable the station's buttons")]
+		public bool DisableButtons { get; set; }
 	}
 }

@@ -9,7 +9,6 @@ using System.Threading;
 using Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using TcpIO;
 
 namespace CommendPlugin
 {
@@ -44,6 +43,7 @@ namespace CommendPlugin
         public void Initialize(IHostInterface hostInterface)
         {
             HostInterface = hostInterface;
+            Global.Plugin = this;
         }
 
         public DeviceType RetrieveNewDeviceType()
@@ -103,7 +103,7 @@ namespace CommendPlugin
             public string Name { get; set; }
             public IntercomConnectionDetails LoginDetails { get; set; }
             public DeviceInfo DeviceInfo { get; set; }
-            public TcpIO.TcpIO TcpIO { get; set; }
+            public TcpIO TcpIO { get; set; }
             public bool MonitorData { get; set; }
             public bool MonitorChallenges { get; set; }
 
@@ -115,12 +115,12 @@ namespace CommendPlugin
                     return false;
                 }
 
-                return castObj.LoginDetails.Server.Equals(this.LoginDetails.Server);
+                return castObj.LoginDetails.IPAddress.Equals(this.LoginDetails.IPAddress);
             }
 
             public override int GetHashCode()
             {
-                return this.LoginDetails.Server.GetHashCode();
+                return this.LoginDetails.IPAddress.GetHashCode();
             }
         }
 
@@ -151,7 +151,7 @@ namespace CommendPlugin
 
             listenerDescriptions[newDescription.Id] = newDescription;
 
-            serversByPersistedId[newDescription.LoginDetails.Server] = newDescription.Id;
+            serversByPersistedId[newDescription.LoginDetails.IPAddress] = newDescription.Id;
 
             if(!ConnectClient(newDescription))
             {
@@ -166,23 +166,23 @@ namespace CommendPlugin
             try
             {
                 // Initiate client
-                description.TcpIO = new TcpIO.TcpIO();
+                description.TcpIO = new TcpIO();
 
                 if (description.MonitorData)
                 {
                     // Assign method to new data event
-                    description.TcpIO.NewData += ClientNewDataEvent;
+                    description.TcpIO.NewDataReceived += ClientNewDataEvent;
                 }
 
                 if (description.MonitorChallenges)
                 {
-                    description.TcpIO.NewData += ClientNewChallengeEvent;
+                    description.TcpIO.NewChallengeReceived += ClientNewChallengeEvent;
                 }
 
                 // Assign method to error event
                 description.TcpIO.ClientError += ClientErrorEvent;
-                description.TcpIO.Connect(description.LoginDetails.Server, description.LoginDetails.Port);
-                description.TcpIO.Timeout = 10000;
+                description.TcpIO.Connect(description.LoginDetails.IPAddress, description.LoginDetails.Port);
+                description.TcpIO.SendIdleInterval = 10000;
 
                 HostInterface.CreateEvent(new Event("Commend Call Point Device", new List<DeviceInfo>(), EventCategory.Information));
 
@@ -207,7 +207,7 @@ namespace CommendPlugin
             {
                 // Close connection and destroy client
                 CloseConnection(description);
-                serversByPersistedId.Remove(description.LoginDetails.Server);
+                serversByPersistedId.Remove(description.LoginDetails.IPAddress);
                 listenerDescriptions.Remove(deviceId);
             }
             else
@@ -226,7 +226,7 @@ namespace CommendPlugin
         static void CloseConnection(PluginConnection description)
         {
             // Close connection and destroy client
-            description.TcpIO.Kill();
+            description.TcpIO.Disconnect();
         }
 
         static Dictionary<Guid, PluginConnection> listenerDescriptions = new Dictionary<Guid, PluginConnection>();
@@ -323,7 +323,7 @@ namespace CommendPlugin
 
         }
 
-        static void ClientNewDataEvent(object sender, NewDataEventArgs e)
+        static void ClientNewDataEvent(object sender, TcpIO.NewDataEventArgs e)
         {
 
             StringBuilder images = new StringBuilder();
@@ -379,7 +379,7 @@ namespace CommendPlugin
 
             // Prepare username/challenge combo
             Byte[] tempArray = new Byte[e.Data.Length / 2 + 2];
-            UInt16 serverPassword = CalculateServerPassword(description.LoginDetails.Password, true);
+            UInt16 serverPassword = CalculateServerPassword(description.LoginDetails.ServerPassword, true);
 
             // Get raw data out
             Byte[] tempRecvData = new Byte[e.Data.Length / 2];
@@ -405,7 +405,7 @@ namespace CommendPlugin
             }
 
             // And send back
-            description.TcpIO.SendData(sb.ToString().Replace(";", ""), IpDataType.ChallengeResponse);
+            description.TcpIO.Send(sb.ToString().Replace(";", ""), TcpIO.IpDataType.ChallengeResponse);
 
             List<DeviceInfo> affected = new List<DeviceInfo>();
             var di = new DeviceInfo();
@@ -714,8 +714,8 @@ namespace CommendPlugin
 
                         operation = 0x40;
                         auto = 0x80;
-                        L = tempData.DeviceNumber ?? loginDetails.UnitNumber;
-                        P = tempData.IncallRoute;
+                        L = tempData.StationFrom ?? loginDetails.AssociatedStationNumber;
+                        P = tempData.StationTo;
                     }
                     break;
 
@@ -731,8 +731,8 @@ namespace CommendPlugin
                         operation = 0x40;
                         auto = 0xF4;
 
-                        L = loginDetails.UnitNumber;
-                        P = tempData.NormalCallRoute;
+                        L = loginDetails.AssociatedStationNumber;
+                        P = tempData.StationFrom;
                     }
                     break;
 
@@ -741,7 +741,7 @@ namespace CommendPlugin
                     {
                         operation = 0x40;
                         auto = 0x80;
-                        L = loginDetails.UnitNumber;
+                        L = loginDetails.AssociatedStationNumber;
                     }
                     break;
 
@@ -750,7 +750,7 @@ namespace CommendPlugin
                     {
                         operation = 0x40;
                         auto = 0x82;
-                        L = loginDetails.UnitNumber;
+                        L = loginDetails.AssociatedStationNumber;
                         P = "00";
                     }
                     break;
@@ -766,8 +766,8 @@ namespace CommendPlugin
                         operation = 0x40;
                         auto = 0x40;
 
-                        L = tempData.Port.ToString();
-                        P = (tempData.RelayOpen) ? "0001" : "0011";
+                        L = tempData.OutputNumber;
+                        P = (tempData.State) ? "0001" : "0011";
                     }
                     break;
                 //Volume control
@@ -781,8 +781,8 @@ namespace CommendPlugin
                         operation = 0x40;
                         auto = 0xAE;
 
-                        L = tempData.VolumeLevel.ToString();
-                        P = string.Format("00{0}", tempData.DeviceVolumeEnabled);
+                        L = tempData.Volume.ToString();
+                        P = string.Format("00{0}", tempData.StationNumber);
                     }
                     break;
                 
@@ -798,7 +798,7 @@ namespace CommendPlugin
                         auto = 0x82;
 
                         L = tempData.Button.ToString();
-                        P = string.Format("00{0}{1}", (tempData.PressButton) ? "01" : "00", tempData.DisableButtons.ToString());
+                        P = string.Format("00{0}{1}", (tempData.Press) ? "01" : "00", tempData.DisableButtons.ToString());
                     }
                     break;
                 
@@ -812,7 +812,7 @@ namespace CommendPlugin
                         }
 
 
-                        Action<TcpIO.TcpIO> a = client => client.SendData(tempData.Data);
+                        Action<TcpIO> a = client => client.Send(tempData.Data);
                         SendData(deviceInfo, a);
 
                         return true;
@@ -830,19 +830,19 @@ namespace CommendPlugin
                                         P.PadLeft(4, 'F'),
                                         auto);
 
-            Action<TcpIO.TcpIO> b = client => client.SendData(data);
+            Action<TcpIO> b = client => client.Send(data);
             SendData(deviceInfo, b);
 
             return true;
         }
 
-        static void SendData(DeviceInfo deviceInfo, Action<TcpIO.TcpIO> sendMethod)
+        static void SendData(DeviceInfo deviceInfo, Action<TcpIO> sendMethod)
         {
             DeviceInfo connectionInfo = deviceInfo.DeviceType == DeviceType.IntercomCallpoint ? deviceInfo.Parent : deviceInfo;
                         
             IntercomConnectionDetails loginDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(connectionInfo.CommunicationsSettings);
 
-            TcpIO.TcpIO client = new TcpIO.TcpIO();
+            TcpIO client = new TcpIO();
 
             PluginConnection listener;
             
@@ -854,7 +854,7 @@ namespace CommendPlugin
 
             if (!client.Connected)
             {
-                client.Connect(loginDetails.Server, loginDetails.Port);
+                client.Connect(loginDetails.IPAddress, loginDetails.Port);
             }
 
             sendMethod(client);
@@ -862,7 +862,7 @@ namespace CommendPlugin
             //if we are using our persistent connection, dont close it
             if (listener == null)
             {
-                client.Kill();
+                client.Disconnect();
             }
 
             

@@ -46,7 +46,8 @@ namespace CommendPlugin
 
         public bool Connected
         {
-            get { return mTcpClient.Connected; }
+            // A TcpIO that has not connected yet has no client.
+            get { return mTcpClient != null && mTcpClient.Connected; }
         }
 
         #endregion

@@ -40,6 +40,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public Guid UID { get => ID; set => ID = value; }
         public DeviceInfo Parent { get => ParentDevice; set => ParentDevice = value; }
         public object EndpointId { get => Id; set => Id = value; }
+        public string CommunicationsSettings { get => Attributes; set => Attributes = value; }
+        public string FullName { get => Name; set => Name = value; }
+        public Guid ObjectID { get => ID; set => ID = value; }
 
         // What the plugin reports about the device, which the server copies onto its stored device
         // (IntegrationBridge.UpdateChildDevice / DoRefreshDevice); null where the plugin says nothing.

@@ -26,5 +26,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         NA = Unknown,
         FAULT = Error,
         OK = Online,
+        Active = Connected,
     }
 }

@@ -45,6 +45,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ScanMobileLocator,
         ScanTabletSmartServices,
 
+        // A call point under an intercom server (076's commands go through its parent's link).
+        IntercomCallpoint,
+
         // Names that plugins use for the same values.
         Intercom = IntercomPoint,
         IntercomController = IntercomSystem,

@@ -9,6 +9,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Info,
         Alarm,
         Unspecified,
+        Error,
 
         // Names that plugins use for the same values.
         Information = Info,

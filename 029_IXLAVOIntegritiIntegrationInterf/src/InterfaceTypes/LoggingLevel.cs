@@ -17,5 +17,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Verbose = Trace,
         Summary = Message,
         NORMAL = Message,
+        ERROR = Error,
     }
 }

@@ -36,6 +36,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public string CommandName { get => Name; set => Name = value; }
         public string Description { get => Name; set => Name = value; }
         public string CommandDescription { get => Name; set => Name = value; }
+        public string FullName { get => Name; set => Name = value; }
         public bool ShowInContextMenu { get => InsertContextMenu; set => InsertContextMenu = value; }
         public bool BeginsGroup { get => ContextMenuGroup; set => ContextMenuGroup = value; }
     }
