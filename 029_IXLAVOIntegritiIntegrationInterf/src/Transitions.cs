@@ -310,5 +310,23 @@ namespace IXLAVO.Integriti.Integration.Interface
         CameraDefocusDetection = FocusEvent,
         CameraLowFPS = VideoDegradation,
         CameraAudioStreamChange = CCTVAudioEvent,
+
+        // Names that the intercom plug-ins (073) use for the same values.
+        IntegritiSendPluginEvent = IntegrationEvent,
+        SendAudioTestResult = IntercomAudioEvent,
+        NoiseDetected = IntercomAudioEvent,
+        CodeEntered = IntercomButtonEvent,
+        CardEntered = IntercomCardEvent,
+        FingerEntered = IntercomBiometrics,
+        InputActive = Active,
+        InputInactive = Inactive,
+        DoorState = IntercomContactOpen,
+        SwitchInactive = IntercomContactClose,
+        CallConnecting = Dialling,
+        TamperSwitchActivated = IntercomTampering,
+        UnauthorizedDoorOpen = DoorAlarm,
+        UsernameToken = IntercomLoginEvent,
+        RexActivated = IntercomExitRequest,
+        Alarm = IntercomAlarm,
     }
 }

@@ -14,7 +14,7 @@ namespace IXLAVO.Integration.Util
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
     public class CommandSupportedDeviceTypesAttribute : Attribute
     {
-        public CommandSupportedDeviceTypesAttribute(DeviceType[] supportedDeviceTypes)
+        public CommandSupportedDeviceTypesAttribute(params DeviceType[] supportedDeviceTypes)
         {
             SupportedDeviceTypes = supportedDeviceTypes;
         }

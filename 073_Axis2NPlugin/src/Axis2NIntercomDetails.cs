@@ -110,13 +110,13 @@ namespace Axis2NPlugin
 
         private string EncryptOnvifPassword(string password)
         {
-            return PasswordEncryption.Encrypt(password);
+            return EncryptIntegrationPassword(password);
             
         }
 
         private string DecryptOnvifPassword(string encryptedPassword)
         {
-            return PasswordEncryption.Decrypt(encryptedPassword);
+            return DecryptIntegrationPassword(encryptedPassword);
         }
         #endregion
 
@@ -144,6 +144,12 @@ namespace Axis2NPlugin
         public TimeSpan RequestTimeout { get { return TimeSpan.FromSeconds(30); } }
         #endregion
 
+        /// <summary>
+        /// The intercom's id, shown with its address.
+        /// </summary>
+        [Browsable(false)]
+        public Guid Guid { get; set; }
+
         public Axis2NIntercomDetails()
         {
             
@@ -152,7 +158,7 @@ namespace Axis2NPlugin
         public override string ToString()
         {
             // Shows the intercom by IP address and Guid.
-            return string.Format(Axis2NPluginRes.Axis2NIntercomDetailsToStringHeader, IpAddress, Guid);
+            return string.Format(Axis2NPluginRes.Axis2NIntercomDetailsToStringHeader, Address, Guid);
         }
 
         public bool IsPropertyVisible(string propertyName)

@@ -77,8 +77,8 @@ namespace Axis2NPlugin
             // Details, response timeout and port are never shown; each intercom derives its own
             // port from UseHttps.
             if (propertyName == nameof(Axis2NIntercomData.Details) ||
-                propertyName == nameof(ServerConnectionDetailsBase.ResponseTimeoutSeconds) ||
-                propertyName == nameof(ServerConnectionDetailsBase.Port))
+                propertyName == "ResponseTimeoutSeconds" ||
+                propertyName == "Port")
             {
                 return false;
             }

@@ -50,6 +50,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
 
         // Names that plugins use for the same values.
         Intercom = IntercomPoint,
+        Integriti_Intercom = IntercomPoint,
+        Audio = IntercomSystem,
         IntercomController = IntercomSystem,
         IntercomGateway = IntercomSystem,
         NVR = Recorder,
