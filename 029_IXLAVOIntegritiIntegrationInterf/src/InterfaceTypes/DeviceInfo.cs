@@ -45,6 +45,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public Guid GetDeviceKey() => ID;
         [System.Xml.Serialization.XmlIgnore]
         public string SerialisedDeviceData { get => Attributes; set => Attributes = value; }
+        public string CommunicationsSettings { get => Attributes; set => Attributes = value; }
+        public string FullName { get => Name; set => Name = value; }
+        public Guid ObjectID { get => ID; set => ID = value; }
 
         // What the plugin reports about the device, which the server copies onto its stored device
         // (IntegrationBridge.UpdateChildDevice / DoRefreshDevice); null where the plugin says nothing.

@@ -31,5 +31,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Busy = Connected,
         Dialing = Dialling,
         IncommingCall = Ringing,
+        Active = Connected,
     }
 }

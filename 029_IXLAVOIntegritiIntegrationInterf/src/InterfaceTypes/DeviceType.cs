@@ -47,9 +47,14 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         // 074: the directory sync's device (next free value)
         Workstation,
 
+        // A call point under an intercom server (076's commands go through its parent's link).
+        IntercomCallpoint,
+
         // Names that plugins use for the same values.
         Intercom = IntercomPoint,
         Station = IntercomPoint,
+        Integriti_Intercom = IntercomPoint,
+        Audio = IntercomSystem,
         IntercomController = IntercomSystem,
         IntercomGateway = IntercomSystem,
         NVR = Recorder,

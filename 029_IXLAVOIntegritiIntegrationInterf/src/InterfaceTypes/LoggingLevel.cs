@@ -18,5 +18,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Summary = Message,
         NORMAL = Message,
         Brief = Message,
+        ERROR = Error,
     }
 }
