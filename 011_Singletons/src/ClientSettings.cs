@@ -25,6 +25,8 @@ namespace Singletons
         public bool UseOAuth { get; set; }
         public OAuthProviderInformation OAuth { get; set; }
         public Guid OAuthProviderId { get; set; }
+        /// <summary>Whether GateKeeper (023) opens full screen after a login that was not made in the dialog.</summary>
+        public bool Fullscreen { get; set; }
     }
 
     internal static class RegistryKeys

@@ -97,6 +97,12 @@ namespace IXLAVO.Integriti.DbObjects
         READ = 256,
 
         // Not offered in drop-down lists of types (047's custom enhancement editor)
-        DropDownList = 512
+        DropDownList = 512,
+
+        // What the client refreshes after an item of the type is saved (023's PreflightPlugin)
+        SaveTabsMessage = 1024,
+        SaveParentMessage = 2048,
+        ClearListsMessage = 4096,
+        UpdateAllFieldEditorsMessage = 8192
     }
 }

@@ -287,7 +287,11 @@ namespace IXLAVO.Integriti.DbObjects
             IntegrationExternalDevice,
 
 			// Category the integration alert source editor filters on
-			Alerts
+			Alerts,
+
+			// the general and the interactive review lists of the System Designer's default layout (054 ReviewDockingLayout)
+			General,
+			Interactive
         }
 
 		/// <summary>

@@ -41,9 +41,9 @@ namespace Client
 
 		private AlertStatusFlasher siteFilter;
 
-		private ClientServices clientServices;
+		private InactivityTimeoutManager clientServices;
 
-		private LoginForm loginForm;
+		private LogoutForm loginForm;
 
 		private bool restartRequested;
 
@@ -130,7 +130,7 @@ namespace Client
 			ApplyOperatorTheme();
 			InitializeShell();
 			InitializeIntegration();
-			if(PluginRegistry.HasPlugins)
+			if(EntityInfo.HasRegistry)
 			{
 				MainRibbonBuilder builder = new(this);
 				builder.BuildRibbon(Ribbon);
@@ -140,20 +140,20 @@ namespace Client
 			InitializeStatusBar();
 			((BarItem)btnSystemWarnings).Visibility = BarItemVisibility.Never;
 			clientServices = new();
-			clientServices.Start();
+			clientServices.StartTimer();
 			statusPoller.StartHeartbeat();
 			dockManager.ForceInitialize();
-			StartupSettings startupSettings = SerializeHelper.DeserializeItem<StartupSettings>(new IXLAVO.Util.EasyCrypto
+			ClientSettings startupSettings = SerializeHelper.DeserializeItem<ClientSettings>(new IXLAVO.Util.EasyCrypto
 			{
 				UseTimecodedHeader = true
-			}.Decrypt(ClientSession.Current.GetStartupSettingsData(), "<STARTUP_SETTINGS_KEY>", null));
+			}.Decrypt(ClientSession.Current.SerializeSettings(), "<STARTUP_SETTINGS_KEY>", null));
 			// Fullscreen at start applies only to non-normal login types; a normal interactive
 			// login always opens windowed, even if Fullscreen is set.
-			if(startupSettings != null && startupSettings.Fullscreen && startupSettings.LoginType != StartupSettings.LoginTypes.NormalLogin)
+			if(startupSettings != null && startupSettings.Fullscreen && startupSettings.Mode != ClientSettings.ConnectionMode.Default)
 			{
 				shellContext.EnterFullScreen();
 			}
-			AppStarter.OnMainFormCreated(this);
+			FormStateRestorer.Attach(this);
 		}
 
 		private void CreateLoginForm()
@@ -164,7 +164,7 @@ namespace Client
 
 		private void OnLoginFormClosed(object sender, FormClosedEventArgs e)
 		{
-			LoginForm closedLoginForm = sender as LoginForm;
+			LogoutForm closedLoginForm = sender as LogoutForm;
 			if(closedLoginForm == null)
 				return;
 			// DialogResult.Yes from the login form requests a restart. The handler is detached
@@ -173,7 +173,7 @@ namespace Client
 			if(((Form)closedLoginForm).DialogResult == DialogResult.Yes)
 			{
 				((Form)loginForm).FormClosed -= new FormClosedEventHandler(OnLoginFormClosed);
-				ClientSession.Current.PrepareRestart();
+				ClientSession.Current.DetachDisconnectHandler();
 				try
 				{
 					restartRequested = true;
@@ -208,7 +208,7 @@ namespace Client
 
 		private void ApplyWindowPermissions()
 		{
-			if(((Control)this).DesignMode)
+			if(DesignMode)
 				return;
 			((Form)this).MinimizeBox = ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanMinimizeGateKeeper);
 			this.CloseBox = ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanCloseGateKeeper);
@@ -237,8 +237,7 @@ namespace Client
 
 		private void InitializeLayoutSet()
 		{
-			LayoutState.Initialize();
-			LayoutState.Instance.CurrentLayoutSetID = ClientSession.Current.Services.UtilityServices.GetLayoutSetForOperator(ClientSession.Current.CurrentOperator);
+			LayoutContext.LayoutSetStore.CurrentLayoutSetID = ClientSession.Current.Services.UtilityServices.GetLayoutSetForOperator(ClientSession.Current.CurrentOperator);
 		}
 
 		private void InitializeStatusBar()
@@ -287,14 +286,14 @@ namespace Client
 
 		private void MainForm_Shown(object sender, EventArgs e)
 		{
-			LayoutService.RegisterRibbon(Ribbon);
+			ActionHelpers.UpdateRibbonVisibility(Ribbon);
 			StartStatusUpdate();
 			IAlertChangedQuery iAlertChangedQuery = ClientSession.Current.Services.AlertServices.CreateAlertChangedQuery();
-			iAlertChangedQuery.InitializeGroups(LayoutService.GetAlertGroups());
+			iAlertChangedQuery.InitializeGroups(ActionHelpers.GetAlertGroupIds());
 			siteFilter.AttachQuery(iAlertChangedQuery);
 			// A forced password change is shown only for local accounts; passwords for other
 			// authentication modes are not managed here.
-			if(ClientSession.Current.CurrentOperator.PasswordExpired && ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.Local)
+			if(ClientSession.Current.CurrentOperator.PasswordExpired && ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.BuiltIn)
 			{
 				ShowChangePassword(true);
 			}
@@ -302,8 +301,8 @@ namespace Client
 			{
 				EnrollTwoFactorAuth();
 			}
-			((BarItem)btnChangePassword).Enabled = ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.Local;
-			SecurityPolicy securityPolicy = LoginParameters.DetermineRelevantSecurityPolicy(ClientSession.Current.DataServices.Query<SystemSettings>().FirstResult(), ClientSession.Current.CurrentOperator.OperatorType);
+			((BarItem)btnChangePassword).Enabled = ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.BuiltIn;
+			SecurityPolicy securityPolicy = LoginParameters.DetermineRelevantSecurityPolicy(ClientSession.Current.DataServices.CreateQuery<SystemSettings>().FirstResult(), ClientSession.Current.CurrentOperator.OperatorType);
 			int num = -1;
 			if(securityPolicy != null && securityPolicy.AutomaticExpiryDays > 0)
 			{
@@ -322,7 +321,7 @@ namespace Client
 
 		private void EnrollTwoFactorAuth()
 		{
-			using XtraForm xtraForm = EnrollmentFormFactory.CreateEnrollmentForm(ClientSession.Current.CurrentOperator);
+			using XtraForm xtraForm = TwoFactorAuthHelper.ShowTwoFactorPrompt(ClientSession.Current.CurrentOperator);
 			// Cancelling two-factor enrolment when it is enforced ends the session rather than
 			// letting the operator in unenrolled.
 			if(((Form)xtraForm).ShowDialog() != DialogResult.OK)
@@ -334,8 +333,8 @@ namespace Client
 
 		private bool IsTwoFactorEnrollmentRequired()
 		{
-			SystemSettings result = ClientSession.Current.DataServices.Query<SystemSettings>().FirstResult();
-			if(result.TwoFactorAuthMode == TwoFactorAuthMode.Disabled)
+			SystemSettings result = ClientSession.Current.DataServices.CreateQuery<SystemSettings>().FirstResult();
+			if(result.TwoFactorAuthMode == TwoFactorAuthMode.None)
 			{
 				return false;
 			}
@@ -354,15 +353,15 @@ namespace Client
 		{
 			// The status text needs the connection and operator details, so it is built off the UI
 			// thread and then marshalled back with BeginInvoke.
-			Task task = new(new Action(UpdateStatusBar));
+			Task task = new(new System.Action(UpdateStatusBar));
 			task.Start();
 		}
 
 		private void InitializeNavigation()
 		{
-			NavigationService.Initialize(this);
-			NavigationService.Instance.LoadSites();
-			NavigationService.Instance.BindSiteEditor(barItemSiteEdit);
+			NavigationState.CreateInstance(this);
+			NavigationState.Instance.LoadNavigation();
+			NavigationState.Instance.BindToolbarItem(barItemSiteEdit);
 		}
 
 		private void SetDockRedraw(bool redraw)
@@ -465,7 +464,7 @@ namespace Client
 			if(isShutDown)
 				return;
 			isShutDown = true;
-			clientServices.Stop();
+			clientServices.StopTimer();
 			statusPoller.StopHeartbeat();
 			siteFilter.Shutdown();
 			IntegrationManager.Instance.Shutdown();
@@ -502,7 +501,7 @@ namespace Client
 			}
 			if(!ClientSession.Current.Permissions.IsFeaturePermitted((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts))
 			{
-				ClientMetadataHolder.Instance.ApplyDefaultLayout();
+				ClientMetadataHolder.Instance.ResetLayout();
 				return;
 			}
 			List<PersonalLayout> source = ClientSession.Current.DataServices.Query<PersonalLayout>().Where(
@@ -523,7 +522,7 @@ namespace Client
 					ApplicationType = ClientSession.Current.ApplicationType
 				};
 				layout = obj;
-				ClientSession.Current.DataServices.Save(layout);
+				ClientSession.Current.DataServices.SaveEntity(layout);
 			}
 			else
 			{
@@ -562,7 +561,7 @@ namespace Client
 		private void SaveLayoutOnExit()
 		{
 			SaveOperatorTheme();
-			shellContext.SaveCurrentLayout(false);
+			shellContext.SavePersonalLayoutOnExit(false);
 		}
 
 		private void btnViewMode_DownChanged(object sender, ItemClickEventArgs e)
@@ -608,7 +607,7 @@ namespace Client
 
 		private void ribbonControl_ItemClick(object sender, ItemClickEventArgs e)
 		{
-			if(e.Item.Tag is ActionCommand actionCommand)
+			if(e.Item.Tag is EntityTarget actionCommand)
 			{
 				actionCommand.Execute();
 			}
@@ -622,7 +621,7 @@ namespace Client
 			}
 			else if(keyData == Keys.Escape)
 			{
-				ClientMetadataHolder.Instance.SetFullscreen(false);
+				ClientMetadataHolder.Instance.ExitFullScreen();
 			}
 			// F11 and Escape change fullscreen but are still passed to the base handler, so other
 			// controls see these keys too.
@@ -632,25 +631,25 @@ namespace Client
 		public void ShowPersonalLayoutMenu()
 		{
 			SaveOperatorTheme();
-			LayoutMenuBuilder.Show(ClientSession.Current.DataServices.Query<PersonalLayout>().Where(Filter.Equal("Operator", ClientSession.Current.CurrentOperator)).List(), ClientMetadataHolder.Instance.CurrentLayout);
+			ManageLayoutsForm.ShowManageDialog(ClientSession.Current.DataServices.Query<PersonalLayout>().Where(Filter.Equal("Operator", ClientSession.Current.CurrentOperator)).List(), ClientMetadataHolder.Instance.LayoutId);
 		}
 
 		public void ShowSystemLayoutMenu()
 		{
 			SaveOperatorTheme();
-			LayoutMenuBuilder.Show(ClientSession.Current.DataServices.Query<SystemLayout>().List(), ClientMetadataHolder.Instance.CurrentLayout);
+			ManageLayoutsForm.ShowManageDialog(ClientSession.Current.DataServices.Query<SystemLayout>().List(), ClientMetadataHolder.Instance.LayoutId);
 		}
 
 		public void ResetPersonalLayouts()
 		{
 			SaveOperatorTheme();
-			PersonalLayoutCommand.Run();
+			ClientMetadataHolder.Instance.SaveTrackedLayout();
 		}
 
 		public void ResetSystemLayouts()
 		{
 			SaveOperatorTheme();
-			SystemLayoutCommand.Run();
+			LayoutSaver.SaveAsNew();
 		}
 
 		public void LoadLayoutFromDatabase()
@@ -663,7 +662,7 @@ namespace Client
 				List<PersonalLayout> collection2 = ClientSession.Current.DataServices.Query<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
 				list.AddRange(collection2);
 			}
-			Layout layout = DefaultLayoutPicker.Show(list);
+			Layout layout = LayoutSelector.Show(list);
 			if(layout != null)
 			{
 				using(new WaitFormScope(TS.TranslateFS("Loading Layout"), TS.Translate("Loading Layout from Database")))
@@ -680,21 +679,21 @@ namespace Client
 			using(new WaitFormScope(TS.TranslateFS("Resetting Layout"), TS.Translate("Resetting layout to Default")))
 			{
 				SetDockRedraw(false);
-				ClientMetadataHolder.Instance.CloseAllViews();
-				Layout layout = ClientMetadataHolder.Instance.GetDefaultLayout();
+				shellContext.CloseAllPanels();
+				Layout layout = ClientMetadataHolder.Instance.GetLayout();
 				// A failure restoring the stored default layout is ignored, and the built-in
 				// default is applied anyway.
 				try
 				{
 					if(layout != null)
 					{
-						LayoutService.RestoreLayout(layout);
+						ActionHelpers.ResetLayout(layout);
 					}
 				}
 				catch
 				{
 				}
-				ClientMetadataHolder.Instance.ApplyDefaultLayout();
+				ClientMetadataHolder.Instance.ResetLayout();
 				Ribbon.Minimized = false;
 				SetDockRedraw(true);
 			}
@@ -707,7 +706,7 @@ namespace Client
 
 		private void btnSlideShowSettings_ItemClick(object sender, ItemClickEventArgs e)
 		{
-			shellContext.SlideShowManager.Mode = SlideShowToggler.Toggle(shellContext.SlideShowManager.Mode);
+			shellContext.SlideShowManager.Settings = SlideShowToggler.Toggle(shellContext.SlideShowManager.Settings);
 		}
 
 		private void btnUnclaimedAlerts_ItemClick(object sender, ItemClickEventArgs e)
@@ -722,7 +721,7 @@ namespace Client
 
 		private void btnSystemWarnings_ItemClick(object sender, ItemClickEventArgs e)
 		{
-			shellContext.ShowView(typeof(SystemWarning), false, false);
+			shellContext.OpenSystemWarningPanel(false);
 		}
 
 		private void OnClientControlCommandReceived(object sender, ClientControlCommandEventArgs e)
@@ -748,25 +747,25 @@ namespace Client
 
 		private void HandleLogoutCommand(ClientControlLogoutCommand command)
 		{
-			loginForm.HandleLogout(command);
+			loginForm.HandleLogoutCommand(command);
 		}
 
 		private void barBtnUnfiltered_ItemClick(object sender, ItemClickEventArgs e)
 		{
 			((BarBaseButtonItem)barBtnUnfiltered).Down = true;
-			NavigationService.Instance.ApplySiteFilter(false, false);
+			NavigationState.Instance.UpdateItemVisibility(false, false);
 		}
 
 		private void barBtnFilterToSite_ItemClick(object sender, ItemClickEventArgs e)
 		{
 			((BarBaseButtonItem)barBtnFilterToSite).Down = true;
-			NavigationService.Instance.ApplySiteFilter(true, false);
+			NavigationState.Instance.UpdateItemVisibility(true, false);
 		}
 
 		private void barBtnFilterToSubsites_ItemClick(object sender, ItemClickEventArgs e)
 		{
 			((BarBaseButtonItem)barBtnFilterToSubsites).Down = true;
-			NavigationService.Instance.ApplySiteFilter(true, true);
+			NavigationState.Instance.UpdateItemVisibility(true, true);
 		}
 
 		private void barItemSiteEdit_EditValueChanged(object sender, EventArgs e)
@@ -800,7 +799,7 @@ namespace Client
 			// Name is dereferenced without a null check; an empty name falls back to the user
 			// name.
 			string displayName = currentOperator.Name.Length > 0 ? currentOperator.Name : currentOperator.UserName;
-			BeginInvoke((Action)delegate
+			BeginInvoke((System.Action)delegate
 			{
 				((BarItem)lblLoginStatus).Caption = TS.TranslateFS("Logged In as {0} (Connected to {1})", new object[2] { displayName, remoteEndPoint });
 				((BarItem)lblVersionInfo).Caption = TS.TranslateFS("Integriti Client Version: {0}", new object[1] { IXLAVO.Util.Misc.GetApplicationVersionString() });

@@ -44,8 +44,8 @@ namespace Client
             }));
             // NamedRibbonItem carries a name and no click delegate here; the item shows only when
             // the operator can view cameras and LayoutService has the camera type enabled.
-            AddButton(list, TS.Translate("CCTV Cameras"), RibbonPages.IntegratedDevice, RibbonGroups.Functions, 0, ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new FeatureOrListPermissionItem("ConnectedCameras", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CCTVCamera)).View && LayoutService.IsTypeEnabled(typeof(CCTVCamera))));
-            AddButton(list, TS.Translate("Intercom Points"), RibbonPages.IntegratedDevice, RibbonGroups.IntegratedDeviceNavigateGroup, 0, ImageResources.DBEdit_IntegratedDevice_IntercomPoint, new FeatureOrListPermissionItem("ConnectedIntercomPoints", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(IntercomPointDevice)).View && LayoutService.IsTypeEnabled(typeof(IntercomPointDevice))));
+            AddButton(list, TS.Translate("CCTV Cameras"), RibbonPages.IntegratedDevice, RibbonGroups.Functions, 0, ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new FeatureOrListPermissionItem("ConnectedCameras", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CCTVCamera)).View && ActionHelpers.IsDeviceTypeAvailable(typeof(CCTVCamera))));
+            AddButton(list, TS.Translate("Intercom Points"), RibbonPages.IntegratedDevice, RibbonGroups.IntegratedDeviceNavigateGroup, 0, ImageResources.DBEdit_IntegratedDevice_IntercomPoint, new FeatureOrListPermissionItem("ConnectedIntercomPoints", (FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(IntercomPointDevice)).View && ActionHelpers.IsDeviceTypeAvailable(typeof(IntercomPointDevice))));
             // This item checks View on IntercomSystemDevice, not on IntercomPointDevice as the
             // Intercom Points item does, so one can appear without the other.
             AddButton(list, TS.Translate("Show Intercom Call Queue"), RibbonPages.IntegratedDevice, RibbonGroups.IntercomIntegrationGroup, 1, ImageResources.DBEdit_IntercomCallQueue, new PermissionCommand((FeaturePermissions permissions) => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(IntercomSystemDevice)).View, delegate
@@ -101,7 +101,7 @@ namespace Client
             {
                 // restoreToSavedLayout: true goes with the default layout, so the choice between
                 // default and saved layout is left to ApplyLayout.
-                mainForm.ApplyLayout(LayoutDefaults.Current.GetDefaultLayout(), restoreToSavedLayout: true);
+                mainForm.ApplyLayout(ClientMetadataHolder.Instance.GetLayout(), reload: true);
             }));
             AddButton(list, TS.Translate("Personal Layouts"), RibbonPages.ReviewsPage, RibbonGroups.LayoutGroup, 0, ImageResources.DBEdit_Layout_Personal, new PermissionCommand((FeaturePermissions permissions) => permissions.CanUsePersonalLayouts, delegate
             {

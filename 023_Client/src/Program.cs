@@ -15,6 +15,7 @@ using IXLAVO.RPC;
 using IXLAVO.Util;
 using Microsoft.Win32;
 using Singletons;
+using App.Schematics;
 
 namespace Client
 {
@@ -26,8 +27,7 @@ namespace Client
         [STAThread]
         private static void Main(string[] args)
         {
-            StartupConfig.SetupAssemblyResolve();
-            ServiceBootstrap.Initialize();
+            StartupInitializer.Start();
             UpdateUtil.StartLastCachedClientVersion();
             // Resolves relative paths against the executable's folder rather than the folder the
             // console was launched from.
@@ -44,19 +44,19 @@ namespace Client
             Application.SetCompatibleTextRenderingDefault(false);
 
             TS.LoadDefaultTranslationLanguageFromRegistry();
-            SessionLifecycle.Initialize();
+            ComponentHost.Start();
 
             // Any nonzero registry value forces DirectX painting; a missing value is written as 0
             // and leaves default painting.
-            if ((int)RegistryHelper.GetValueSetDefault(Registry.CurrentUser, RegistrySettings.ForceDirectXPath,
-                    RegistrySettings.ForceDirectXName, 0) != 0)
+            if ((int)RegistryHelper.GetValueSetDefault(Registry.CurrentUser, RegistryKeys.SettingsKey,
+                    RegistryKeys.ForceDirectXPaint, 0) != 0)
             {
                 WindowsFormsSettings.ForceDirectXPaint();
             }
 
             WindowsFormsSettings.AnimationMode = AnimationMode.DisableAll;
 
-            AppStarter.Start(null);
+            FormStateRestorer.InitialiseProducerManager(null);
             ClientSession.SetCurrent(new ClientSession(ClientApplicationType.GateKeeper));
             var client = ClientSession.Current.ConnectFromCommandLine(StartupPluginClientRPC);
             // A null client means no server connection was made, so the app exits before any UI or
@@ -75,7 +75,7 @@ namespace Client
 
             // Runs only after the main window closes, in this order: session, client connection,
             // then the log last so earlier shutdown steps can still write.
-            SessionLifecycle.Close();
+            ComponentHost.Stop();
             ClientSession.Current.Disconnect();
             Log.Shutdown();
         }

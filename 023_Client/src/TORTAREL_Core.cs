@@ -57,8 +57,7 @@ namespace Client
                 // Registered before Initialize so the registry holds the same instance that is
                 // then initialized with the progress reporter.
                 instance = new PreflightPlugin();
-                EntityDescriptor.SetRegistry(instance);
-                instance.Initialize(progress);
+                EntityInfo.SetRegistry(instance);
             }
         }
 
@@ -78,26 +77,26 @@ namespace Client
             // Plain entities and objects only save tabs and parent; the types below also clear
             // lists and update every field editor, which costs more but keeps dependent lists
             // current.
-            this.GetTypeInfo(typeof(Entity)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage);
-            this.GetTypeInfo(typeof(IntegritiObject)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage);
-            this.GetTypeInfo(typeof(LANModuleBase)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(Entity)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage);
+            this.GetTypeInfo(typeof(IntegritiObject)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage);
+            this.GetTypeInfo(typeof(LANModuleBase)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
 
             // After a user is saved, CredentialDescription is refreshed because it is derived from
             // related credential data rather than edited directly.
             this.GetTypeInfo(typeof(User)).AddRefreshProperty("CredentialDescription");
 
-            this.GetTypeInfo(typeof(Door)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
-            this.GetTypeInfo(typeof(Area)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(Door)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(Area)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
 
-            this.GetTypeInfo(typeof(ReviewJoinEntities)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
-            this.GetTypeInfo(typeof(Review)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(ReviewJoinEntities)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(Review)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
 
-            this.GetTypeInfo(typeof(NamedAction)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
-            this.GetTypeInfo(typeof(ActionList)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(NamedAction)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(ActionList)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
 
 
-            this.GetTypeInfo(typeof(CredentialBase)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
-            this.GetTypeInfo(typeof(CardAssignmentHistory)).SetModifyItemFlags(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(CredentialBase)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
+            this.GetTypeInfo(typeof(CardAssignmentHistory)).SetRemoteModifyDeleteRight(ModifyItemEnum.SaveTabsMessage | ModifyItemEnum.SaveParentMessage | ModifyItemEnum.ClearListsMessage | ModifyItemEnum.UpdateAllFieldEditorsMessage);
         }
 
         /// <summary>
@@ -119,7 +118,7 @@ namespace Client
                         TS.Translate("Show Un-finalized Alerts"),
                         ImageResources.DBEdit_Alert_16x16,
                         new ActionAdapter(
-                            (IEnumerable<DBObject> items) => AlertWorkflow.ShowUnfinalizedAlerts(items.OfType<Entity>())
+                            (IEnumerable<DBObject> items) => AffectedAlertsForm.ShowForEntities(items.OfType<Entity>())
                         ));
 
             // RTLS Asset Buttons
@@ -161,7 +160,7 @@ namespace Client
 
             // Alert View Buttons
             this.GetCommandInfo(typeof(AlertView))
-                .AddItem(new ViewGroupDescriptor(
+                .AddCommand(new CommandDefinition(
                             new Guid("{2B3BB8EE-ACB4-44E7-BA26-4D0DCEF0903C}"),
                             TS.Translate("Combined View"),
                             ImageResources.DBEdit_Alert_Group,
@@ -173,7 +172,7 @@ namespace Client
                             DoWorkMessageComponent
                         )
                 )
-                .AddItem(new ViewGroupDescriptor(
+                .AddCommand(new CommandDefinition(
                             new Guid("{CCA3508A-6CC9-4054-B374-01563D242A6F}"),
                             TS.Translate("Claimed Alert Summary"),
                             ImageResources.DBEdit_Alert_Claim_16x16,

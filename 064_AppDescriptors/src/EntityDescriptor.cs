@@ -230,6 +230,16 @@ namespace App.Schematics
             return this;
         }
 
+        /// <summary>Properties that are read again after an item of this type is saved (derived values such as a user's credential description).</summary>
+        public List<string> RefreshProperties { get; } = new List<string>();
+
+        public EntityInfo AddRefreshProperty(string name)
+        {
+            RefreshProperties.Add(name);
+
+            return this;
+        }
+
         /// <summary>
         /// Add a ribbon button
         /// </summary>

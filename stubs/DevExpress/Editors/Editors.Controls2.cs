@@ -83,6 +83,8 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public SvgImageIcon IconOptions { get; } = new SvgImageIcon();
+        /// <summary>Whether the title bar shows the close button; WinForms keeps its own, so this is only kept.</summary>
+        public bool CloseBox { get; set; } = true;
     }
 
     /// <summary>The icon of an XtraForm: an image, an SVG image or a plain icon.</summary>

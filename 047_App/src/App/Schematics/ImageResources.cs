@@ -590,5 +590,25 @@ namespace App.Schematics
         public static Bitmap RibbonPrintPreview_ZoomLarge => Blank(32, 32);
         public static Bitmap RibbonPrintPreview_ZoomOut => Blank(16, 16);
         public static Bitmap RibbonPrintPreview_ZoomOutLarge => Blank(32, 32);
+
+        // Images the GateKeeper and System Designer windows and ribbons name (023, 054).
+        public static byte[] DBEdit_Actions_Window => Svg;
+        public static Bitmap DBEdit_Confirm_Cancel_32x32 => Blank(32, 32);
+        public static byte[] DBEdit_Exit => Svg;
+        public static byte[] DBEdit_FullScreen => Svg;
+        public static Bitmap DBEdit_Help_16x16 => Blank(16, 16);
+        public static Bitmap DBEdit_Help_32x32 => Blank(32, 32);
+        public static byte[] DBEdit_IntercomCallQueue => Svg;
+        public static byte[] DBEdit_Layout_Restore => Svg;
+        public static Bitmap DBEdit_Log_Viewer_16x16 => Blank(16, 16);
+        public static byte[] DBEdit_LogOut => Svg;
+        public static byte[] DBEdit_Password => Svg;
+        public static Bitmap DBEdit_SaveAs_16x16 => Blank(16, 16);
+        public static Bitmap DBEdit_SaveAs_32x32 => Blank(32, 32);
+        public static byte[] DBEdit_SendAction => Svg;
+        public static Bitmap DBEdit_Slide_Show_16x16 => Blank(16, 16);
+        public static Bitmap DBEdit_UpdateFirmware_16x16 => Blank(16, 16);
+        public static byte[] Icon_IRLogo => Svg;
+        public static Bitmap mute_16x16 => Blank(16, 16);
     }
 }

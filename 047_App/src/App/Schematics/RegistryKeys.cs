@@ -12,5 +12,7 @@ namespace App.Schematics
         public const string SettingsKey = IntegritiPath + @"\Settings";
         public const string IntegritiSettingsRegKeyLocal = SettingsKey;
         public const string HCSDKeys = IntegritiPath + @"\HCSD";
+        /// <summary>Under SettingsKey (HKCU): any value but 0 makes the desktop programs paint through DirectX.</summary>
+        public const string ForceDirectXPaint = "ForceDirectXPaint";
     }
 }
