@@ -33,7 +33,7 @@ namespace App.Ribbons
     {
         #region Private Variables
         private ReviewDockingLayout m_dockingLayout;
-        private SiteTreeService m_siteBLL;
+        private NavigationState m_siteBLL;
         private LogoutForm m_logoutForm;
         private TaskbarWarningBadge m_alertMonitor;
         private bool m_isInstallerMode;
@@ -78,7 +78,7 @@ namespace App.Ribbons
         private BarButtonItem btnSystemWarnings;
 
         private SvgImageCache m_serviceStatusMonitor = new SvgImageCache();
-        private SessionMonitor m_sessionMonitor = new SessionMonitor();
+        private InactivityTimeoutManager m_sessionMonitor = new InactivityTimeoutManager();
         private List<BarItem> m_toggleableBarItems = new List<BarItem>();
 
         private string m_fileSaveLocation = "";
@@ -104,9 +104,9 @@ namespace App.Ribbons
             this.InitializeIntegrations();
             this.SetupCommandTags();
 
-            if (EditPermissionRegistry.PoorPerfMode)
+            if (EntityInfo.HasRegistry)
             {
-                new RibbonItemBuilder(this).DoLoginStatusWithPerfService(ribbon);
+                new RibbonItemBuilder(this).BuildRibbon(ribbon);
             }
 
             ribbon.ToolbarLocation = RibbonQuickAccessToolbarLocation.Default;
@@ -122,7 +122,7 @@ namespace App.Ribbons
             }
 
             FormStateRestorer.Attach(this);
-            m_sessionMonitor.Start();
+            m_sessionMonitor.StartTimer();
             GridView.GuessAutoFilterRowValuesFromFilterAfterRestoreLayout = true;
 
             this.InitializeLayout();
@@ -158,7 +158,7 @@ namespace App.Ribbons
                 // Unhook before restarting so this form's close handler is not left attached
                 // during shutdown.
                 m_logoutForm.FormClosed -= LogoutForm_FormClosed;
-                ClientSession.Current.ResetSession();
+                ClientSession.Current.DetachDisconnectHandler();
                 try
                 {
                     // Shutdown failures are ignored so the restart still takes place.
@@ -177,7 +177,7 @@ namespace App.Ribbons
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            using (var loading = new ProgressDialog(TS.TranslateFS("Loading Layout"), TS.Translate("Initializing Window Layout")))
+            using (var loading = new WaitFormScope(TS.TranslateFS("Loading Layout"), TS.Translate("Initializing Window Layout")))
             {
                 // Redraw is suspended while panels are rebuilt so the user doesn't see every
                 // intermediate step.
@@ -220,21 +220,21 @@ namespace App.Ribbons
 
         public void ResetLayout()
         {
-            using (new ProgressDialog(TS.TranslateFS("Resetting Layout"), TS.Translate("Resetting layout to Default")))
+            using (new WaitFormScope(TS.TranslateFS("Resetting Layout"), TS.Translate("Resetting layout to Default")))
             {
                 this.SuspendRedraw(false);
 
-                ReviewDockingLayout.Instance.ClosePanels();
-                Layout currentLayout = ReviewDockingLayout.Instance.GetCurrentLayout();
+                ReviewDockingLayout.Instance.CloseAllPanels();
+                Layout currentLayout = ReviewDockingLayout.Instance.GetLayout();
                 try
                 {
                     if (currentLayout != null)
-                        SystemActions.DeleteLayout(currentLayout);
+                        ActionHelpers.ResetLayout(currentLayout);
                 }
                 catch
                 { }
 
-                ReviewDockingLayout.Instance.LoadApplicationLayout();
+                ReviewDockingLayout.Instance.ResetLayout();
                 Ribbon.Minimized = false;
 
                 this.SuspendRedraw(true);
@@ -244,39 +244,39 @@ namespace App.Ribbons
         public void ShowPersonalLayouts()
         {
             this.UpdateOperatorTheme();
-            LayoutApplier.Show(ClientSession.Current.DataServices.GetList<PersonalLayout>().Where(Filter.Equal("Operator", ClientSession.Current.CurrentOperator)).List(),
-                               ReviewDockingLayout.Instance.ApplyLayoutCallback);
+            ManageLayoutsForm.ShowManageDialog(ClientSession.Current.DataServices.CreateQuery<PersonalLayout>().Where(Filter.Equal("Operator", ClientSession.Current.CurrentOperator)).List(),
+                               ReviewDockingLayout.Instance.LayoutId);
         }
 
         public void ShowSystemLayouts()
         {
             this.UpdateOperatorTheme();
-            List<SystemLayout> layouts = ClientSession.Current.DataServices.GetList<SystemLayout>().List();
-            ClientSession.Current.DataServices.GetList<Layout>().List();
-            LayoutApplier.Show(layouts, ReviewDockingLayout.Instance.ApplyLayoutCallback);
+            List<SystemLayout> layouts = ClientSession.Current.DataServices.CreateQuery<SystemLayout>().List();
+            ClientSession.Current.DataServices.CreateQuery<Layout>().List();
+            ManageLayoutsForm.ShowManageDialog(layouts, ReviewDockingLayout.Instance.LayoutId);
         }
 
         public void OpenLayoutDesigner()
         {
             this.UpdateOperatorTheme();
-            LayoutDesignerLauncher.Launch();
+            ClientMetadataHolder.Instance.SaveTrackedLayout();
         }
 
         public void OpenLayoutViewer()
         {
             this.UpdateOperatorTheme();
-            LayoutViewerLauncher.Launch();
+            LayoutSaver.SaveAsNew();
         }
 
         public void LoadLayoutFromDatabase()
         {
             List<Layout> layouts = new List<Layout>();
-            List<SystemLayout> systemLayouts = ClientSession.Current.DataServices.GetList<SystemLayout>().Where(Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType)).List();
+            List<SystemLayout> systemLayouts = ClientSession.Current.DataServices.CreateQuery<SystemLayout>().Where(Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType)).List();
             layouts.AddRange(systemLayouts);
 
             if (ClientSession.Current.Permissions.IsFeaturePermitted(fp => fp.CanUsePersonalLayouts))
             {
-                List<PersonalLayout> personalLayouts = ClientSession.Current.DataServices.GetList<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
+                List<PersonalLayout> personalLayouts = ClientSession.Current.DataServices.CreateQuery<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
                 layouts.AddRange(personalLayouts);
             }
 
@@ -284,7 +284,7 @@ namespace App.Ribbons
             if (selected == null)
                 return;
 
-            using (new ProgressDialog(TS.TranslateFS("Loading Layout"), TS.TranslateFS("Loading Layout from Database")))
+            using (new WaitFormScope(TS.TranslateFS("Loading Layout"), TS.TranslateFS("Loading Layout from Database")))
             {
                 this.SuspendRedraw(false);
                 this.ApplyLayout(selected, true);
@@ -360,11 +360,11 @@ namespace App.Ribbons
             string operatorName = op.Name.Length > 0 ? op.Name : op.UserName;
             InstallerSystemDetails installerDetails = null;
             if (m_isInstallerMode)
-                installerDetails = ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().FirstResult();
+                installerDetails = ClientSession.Current.DataServices.CreateQuery<InstallerSystemDetails>().FirstResult();
 
             // The values are gathered on a background task, and the labels are set on the UI
             // thread.
-            this.BeginInvoke(new Action(() =>
+            this.BeginInvoke(new System.Action(() =>
             {
                 this.lblLoginStatus.Caption = TS.TranslateFS("Logged In as {0} (Connected to {1})", operatorName, remoteEndPoint);
                 this.lblVersionInfo.Caption = TS.TranslateFS("Integriti - {0} - Client Version: {1}",
@@ -377,10 +377,10 @@ namespace App.Ribbons
 
         private void SetupSiteTree()
         {
-            SiteTreeService.Initialize(this);
-            this.m_siteBLL = SiteTreeService.Instance;
-            this.m_siteBLL.LoadSites();
-            this.m_siteBLL.AttachSiteEditor(this.barItemSiteEdit);
+            NavigationState.CreateInstance(this);
+            this.m_siteBLL = NavigationState.Instance;
+            this.m_siteBLL.LoadNavigation();
+            this.m_siteBLL.BindToolbarItem(this.barItemSiteEdit);
         }
 
         private void SetupLayout()
@@ -408,8 +408,7 @@ namespace App.Ribbons
 
         private void LoadLayoutSet()
         {
-            LayoutSettings.Initialize();
-            LayoutSettings.Instance.CurrentLayoutSetID = ClientSession.Current.Services.UtilityServices.GetLayoutSetForOperator(ClientSession.Current.CurrentOperator);
+            LayoutContext.LayoutSetStore.CurrentLayoutSetID = ClientSession.Current.Services.UtilityServices.GetLayoutSetForOperator(ClientSession.Current.CurrentOperator);
         }
 
         private void LoadPreferredLayout()
@@ -431,11 +430,11 @@ namespace App.Ribbons
 
             if (!ClientSession.Current.Permissions.IsFeaturePermitted(fp => fp.CanUsePersonalLayouts))
             {
-                ReviewDockingLayout.Instance.LoadApplicationLayout();
+                ReviewDockingLayout.Instance.ResetLayout();
                 return;
             }
 
-            List<PersonalLayout> layouts = ClientSession.Current.DataServices.GetList<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
+            List<PersonalLayout> layouts = ClientSession.Current.DataServices.CreateQuery<PersonalLayout>().Where(Filter.And(Filter.Equal("Operator", ClientSession.Current.CurrentOperator), Filter.Equal("ApplicationType", ClientSession.Current.ApplicationType))).List();
             if (layouts.Count == 0)
             {
                 PersonalLayout layout1 = new PersonalLayout()
@@ -448,7 +447,7 @@ namespace App.Ribbons
                 };
                 layout = layout1;
 
-                ClientSession.Current.DataServices.SaveObject(layout);
+                ClientSession.Current.DataServices.SaveEntity(layout);
             }
             else
                 layout = layouts.FirstOrDefault(item => item.IsDefaultLayout == true);
@@ -476,12 +475,12 @@ namespace App.Ribbons
         private void SaveCurrentLayout()
         {
             this.UpdateOperatorTheme();
-            m_dockingLayout.SaveLayout(false);
+            m_dockingLayout.SavePersonalLayoutOnExit(false);
         }
 
         private void SetupCommandTags()
         {
-            this.btnSystemSettings.Tag = new RibbonActionCommand(fp => fp.CanAdministerServers, OpenSystemSettings);
+            this.btnSystemSettings.Tag = new PermissionCommand(fp => fp.CanAdministerServers, OpenSystemSettings);
         }
 
         /// <summary>
@@ -538,7 +537,7 @@ namespace App.Ribbons
 
         private void EnrollTwoFactor()
         {
-            using (XtraForm form = TwoFactorEnrollmentFactory.CreateEnrollmentForm(ClientSession.Current.CurrentOperator))
+            using (XtraForm form = TwoFactorAuthHelper.ShowTwoFactorPrompt(ClientSession.Current.CurrentOperator))
             {
                 // Any result other than OK shuts the application down, so two-factor enrolment
                 // can't be skipped.
@@ -552,8 +551,8 @@ namespace App.Ribbons
 
         private bool IsTwoFactorEnrollmentRequired()
         {
-            SystemSettings settings = ClientSession.Current.DataServices.GetList<SystemSettings>().FirstResult();
-            if (settings.TwoFactorAuthMode == TwoFactorAuthMode.Disabled)
+            SystemSettings settings = ClientSession.Current.DataServices.CreateQuery<SystemSettings>().FirstResult();
+            if (settings.TwoFactorAuthMode == TwoFactorAuthMode.None)
                 return false;
 
             Operator op = ClientSession.Current.CurrentOperator;
@@ -576,14 +575,14 @@ namespace App.Ribbons
 
             this.m_applicationIsCurrentlyClosing = true;
 
-            m_sessionMonitor.Stop();
+            m_sessionMonitor.StopTimer();
             m_alertMonitor.StopMonitoring();
             IntegrationManager.Instance.Shutdown();
             m_serviceStatusMonitor.Dispose();
 
             // With no session there is nothing to log out and no operator to save a layout for, so
             // the application exits straight away.
-            if (!ClientSession.Current.IsLoggedIn)
+            if (!ClientSession.Current.IsConnected)
             {
                 Application.Exit();
                 return;
@@ -592,7 +591,7 @@ namespace App.Ribbons
             // The layout is saved while panels are still open so their state is captured. Closing
             // the panels before saving would lose it.
             this.SaveCurrentLayout();
-            m_dockingLayout.ClosePanels();
+            m_dockingLayout.CloseAllPanels();
 
             foreach (Form form in this.OwnedForms)
                 form.Close();
@@ -610,7 +609,7 @@ namespace App.Ribbons
 
         private bool SaveBeforeExit()
         {
-            InstallerSystemDetails details = ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().FirstResult();
+            InstallerSystemDetails details = ClientSession.Current.DataServices.CreateQuery<InstallerSystemDetails>().FirstResult();
             DialogResult result = XtraMessageBox.Show(TS.Translate("Do you want to save this Integriti System?"), TS.Translate("Save System"), MessageBoxButtons.YesNoCancel);
 
             // Yes saves first and only proceeds if the save succeeds. No proceeds without saving.
@@ -621,7 +620,7 @@ namespace App.Ribbons
 
         private void ChangePassword(bool expired = false)
         {
-            using (PasswordChangeForm f = new PasswordChangeForm(expired))
+            using (ChangePasswordForm f = new ChangePasswordForm(expired))
             {
                 // Abort closes the application. This is how the forced change of an expired
                 // password is made mandatory.
@@ -644,7 +643,7 @@ namespace App.Ribbons
 
         private void frmMain_Shown(object sender, EventArgs e)
         {
-            SystemActions.RegisterRibbon(Ribbon);
+            ActionHelpers.UpdateRibbonVisibility(Ribbon);
             m_serviceStatusMonitor.StartAll();
             this.StartStatusCaptionUpdate();
             ClientSession.Current.Services.AlertServices.CreateAlertChangedQuery();
@@ -663,15 +662,15 @@ namespace App.Ribbons
 
             Operator currentOperator = ClientSession.Current.CurrentOperator;
             // Only internally authenticated operators manage their own password here.
-            if (currentOperator.PasswordExpired && currentOperator.AuthenticationMode == AuthenticationMode.Internal)
+            if (currentOperator.PasswordExpired && currentOperator.AuthenticationMode == AuthenticationMode.BuiltIn)
                 this.ChangePassword(true);
 
             if (this.IsTwoFactorEnrollmentRequired())
                 this.EnrollTwoFactor();
 
-            this.btnChangePassword.Enabled = ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.Internal;
+            this.btnChangePassword.Enabled = ClientSession.Current.CurrentOperator.AuthenticationMode == AuthenticationMode.BuiltIn;
 
-            SecurityPolicy policy = LoginParameters.DetermineRelevantSecurityPolicy(ClientSession.Current.DataServices.GetList<SystemSettings>().FirstResult(), ClientSession.Current.CurrentOperator.OperatorType);
+            SecurityPolicy policy = LoginParameters.DetermineRelevantSecurityPolicy(ClientSession.Current.DataServices.CreateQuery<SystemSettings>().FirstResult(), ClientSession.Current.CurrentOperator.OperatorType);
             int daysUntilPasswordExpiry = -1;
             // The date the password was last set plus the policy's expiry days, minus now,
             // truncated to whole days. Set 80 days ago with a 90-day policy gives 10, which shows
@@ -701,7 +700,7 @@ namespace App.Ribbons
             // The save prompt is shown only in installer mode and only when the close did not
             // start from ShutDownTheApplication, which already asked. Returning false keeps the
             // window open.
-            if (m_isInstallerMode && !m_applicationIsCurrentlyClosing && ClientSession.Current.IsLoggedIn && !this.SaveBeforeExit())
+            if (m_isInstallerMode && !m_applicationIsCurrentlyClosing && ClientSession.Current.IsConnected && !this.SaveBeforeExit())
             {
                 e.Cancel = true;
                 return;
@@ -732,7 +731,7 @@ namespace App.Ribbons
             {
                 form.ShowDialog();
 
-                this.lblInstallerData.Caption = this.GetSystemDetailsString(ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().Where((FilterExpression)null).FirstResult());
+                this.lblInstallerData.Caption = this.GetSystemDetailsString(ClientSession.Current.DataServices.CreateQuery<InstallerSystemDetails>().Where((FilterExpression)null).FirstResult());
             }
         }
 
@@ -757,7 +756,7 @@ namespace App.Ribbons
                     // own errors and does not throw, so this still runs after a failed backup.
                     this.m_fileSaveLocation = form.FileName;
 
-                    this.lblInstallerData.Caption = this.GetSystemDetailsString(ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().FirstResult());
+                    this.lblInstallerData.Caption = this.GetSystemDetailsString(ClientSession.Current.DataServices.CreateQuery<InstallerSystemDetails>().FirstResult());
 
                     return true;
                 }
@@ -768,7 +767,7 @@ namespace App.Ribbons
 
         private void SaveToFile(string fileName)
         {
-            InstallerSystemDetails details = ClientSession.Current.DataServices.GetList<InstallerSystemDetails>().FirstResult();
+            InstallerSystemDetails details = ClientSession.Current.DataServices.CreateQuery<InstallerSystemDetails>().FirstResult();
             Operator op = ClientSession.Current.CurrentOperator;
 
             if (details != null)
@@ -778,7 +777,7 @@ namespace App.Ribbons
                 details.KnownRowVersion = ClientSession.Current.Services.UtilityServices.GetMaxRowVersion();
 
                 details.LastSavePath = fileName;
-                ClientSession.Current.DataServices.SaveObject(details);
+                ClientSession.Current.DataServices.SaveEntity(details);
             }
 
             string systemName = "";
@@ -800,7 +799,7 @@ namespace App.Ribbons
 
             try
             {
-                using (var loader = new ProgressDialog(TS.Translate("Saving System"), TS.Translate("Saving changes to the system, please wait...")))
+                using (var loader = new WaitFormScope(TS.Translate("Saving System"), TS.Translate("Saving changes to the system, please wait...")))
                 {
                     ClientSession.Current.Services.UtilityServices.BackupDatabase(fileName, "", "", FeatureFlags.AddBackupExtendedProperties(systemName, clientCode, systemNotes, operatorName));
                 }
@@ -928,7 +927,7 @@ namespace App.Ribbons
         {
             // Ribbon items that carry a command in their Tag run it here. Other items handle their
             // own clicks.
-            IRibbonCommand command = e.Item.Tag as IRibbonCommand;
+            EntityTarget command = e.Item.Tag as EntityTarget;
             if (command != null)
             {
                 command.Execute();
@@ -938,7 +937,7 @@ namespace App.Ribbons
 
         private void btnSystemWarnings_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ReviewDockingLayout.Instance.ShowWarnings(true);
+            ReviewDockingLayout.Instance.OpenSystemWarningPanel(true);
         }
 
         /// <summary>
@@ -1053,19 +1052,19 @@ namespace App.Ribbons
             if (this.barItemSiteEdit.Tag is bool && (bool)this.barItemSiteEdit.Tag)
             {
                 this.barBtnUnfiltered.Down = true;
-                SiteTreeService.Instance.ApplyFiltering(false, false);
+                NavigationState.Instance.UpdateItemVisibility(false, false);
             }
             else if (this.barBtnUnfiltered.Down)
             {
-                SiteTreeService.Instance.ApplyFiltering(false, false);
+                NavigationState.Instance.UpdateItemVisibility(false, false);
             }
             else if (this.barBtnFilterToSite.Down)
             {
-                SiteTreeService.Instance.ApplyFiltering(true, false);
+                NavigationState.Instance.UpdateItemVisibility(true, false);
             }
             else if (this.barBtnFilterToSubsites.Down)
             {
-                SiteTreeService.Instance.ApplyFiltering(true, true);
+                NavigationState.Instance.UpdateItemVisibility(true, true);
             }
         }
 
@@ -1076,17 +1075,17 @@ namespace App.Ribbons
 
         private void barBtnUnfilterTreeNodes_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SiteTreeService.Instance.ApplyFiltering(false, false);
+            NavigationState.Instance.UpdateItemVisibility(false, false);
         }
 
         private void barBtnFilterToSites_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SiteTreeService.Instance.ApplyFiltering(true, false);
+            NavigationState.Instance.UpdateItemVisibility(true, false);
         }
 
         private void barBtnFilterToSubsites_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SiteTreeService.Instance.ApplyFiltering(true, true);
+            NavigationState.Instance.UpdateItemVisibility(true, true);
         }
 
         #endregion

@@ -30,12 +30,12 @@ namespace App.Ribbons
                 if (singleRun != null)
                     return;
 
-                p.ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.Working, 1, 100, TS.Translate("Performing Preflight Checks"), null);
+                p.ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.InProgress, 1, 100, TS.Translate("Performing Preflight Checks"), null);
                 singleRun = new PresentationModule();
                 // Client operations are registered on the instance before PerformSetup runs, so
                 // the permission registry already knows this module while columns and actions are
                 // being set up.
-                EditPermissionRegistry.AddClientOperations(singleRun);
+                EntityInfo.SetRegistry(singleRun);
                 // singleRun is assigned before PerformSetup runs, so if setup throws, later calls
                 // still return early and setup is never retried in this process.
                 singleRun.PerformSetup(p);
@@ -134,8 +134,8 @@ namespace App.Ribbons
             // subtype rather than on Entity. An item is also skipped unless it actually has a
             // location to clear.
             GetCommandInfo(typeof(Entity)).AddCommand(new Guid("{AFF5D333-C8AD-4631-92D4-3B3A88CB6491}"), TS.Translate("Clear Positions"),
-              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(ActionHelpers.ClearLocationBounds),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && ActionHelpers.HasLocationProvider(p), true);
 
 
             // The condition is always true and no enable predicate is passed, so bulk add is
@@ -154,11 +154,11 @@ namespace App.Ribbons
               p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
             GetCommandInfo(typeof(AreaList)).AddCommand(new Guid("{87B94B96-8578-460D-8D22-CB2FBD26D610}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => ActionHelpers.ShowListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
 
             GetCommandInfo(typeof(Auxiliary)).AddCommand(new Guid("{0BB76180-1676-40A7-9FDB-FAD3D8304F65}"), TS.Translate("Set Name To Default"),
-              RibbonImages.DBEdit_Auxiliary, new ActionAdapter(items => SystemActions.SetToDefaultName(items)),
+              RibbonImages.DBEdit_Auxiliary, new ActionAdapter(items => ActionHelpers.ResetInputNames(items)),
               p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(Auxiliary)).Edit, true);
 
 
@@ -166,26 +166,26 @@ namespace App.Ribbons
             // items. Only InputTest tasks get this action; AuxiliaryTest tasks get the next one,
             // so a task never shows both.
             GetCommandInfo(typeof(CommsTask)).AddCommand(new Guid("{9DE92CE2-5849-4672-B779-75E1B94EE0C8}"), TS.Translate("Set Associated Input Names To Default"),
-              RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetInputNamesToDefault(items)),
-              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.InputTest && ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CommsTask)).Edit, true)
+              RibbonImages.DBEdit_Input, new ActionAdapter(items => ActionHelpers.ResetFenceInputNames(items)),
+              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.Intrepid && ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CommsTask)).Edit, true)
 
                 .AddCommand(new Guid("{DFFC182B-40DD-4C7E-99EA-5AF048372265}"), TS.Translate("Set Associated Aux & Input Names To Default"),
-              RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetAuxAndInputNamesToDefault(items)),
-              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.AuxiliaryTest && ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CommsTask)).Edit, true);
+              RibbonImages.DBEdit_Input, new ActionAdapter(items => ActionHelpers.ResetAuxAndInputNames(items)),
+              p => ((CommsTask)p).CommsType == CommsTask.CommsTaskType.NemTek && ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(CommsTask)).Edit, true);
 
 
             GetCommandInfo(typeof(DoorList)).AddCommand(new Guid("{BB6927C2-ADF2-4D61-9198-294E49F2C24F}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => ActionHelpers.ShowListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
             GetCommandInfo(typeof(Input)).AddCommand(new Guid("{B2AAE309-AD76-4F0C-8445-37A5366D6F2E}"), TS.Translate("Set Name To Default"),
-              RibbonImages.DBEdit_Input, new ActionAdapter(items => SystemActions.SetToDefaultName(items)),
+              RibbonImages.DBEdit_Input, new ActionAdapter(items => ActionHelpers.ResetInputNames(items)),
               p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(Input)).Edit, true);
 
             GetCommandInfo(typeof(LiftCarList)).AddCommand(new Guid("{BE3D016B-92D3-4AF5-8813-B10DC7E2697B}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => ActionHelpers.ShowListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
             GetCommandInfo(typeof(LiftFloorList)).AddCommand(new Guid("{0744CC81-441C-428E-8AC3-C6ECBEE28AE2}"), TS.Translate("Show List Contents Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.PrintListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => ActionHelpers.ShowListContentsReport(items)), p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
 
             // Map import is enabled unconditionally in the same way as bulk add.
@@ -214,11 +214,11 @@ namespace App.Ribbons
 
             // prime as AlertView passes null for any other type.
             GetCommandInfo(typeof(AlertView)).AddCommand(new Guid("{9E96E692-E8EB-4058-8F42-C2C618DCC90E}"), TS.Translate("Show Alert View"),
-                RibbonImages.DBEdit_Alert_Group, new SingleActionHandler(prime => ApplicationHost.Instance.ShowAlertViewWindow(prime as AlertView, false, false)), null, true);
+                RibbonImages.DBEdit_Alert_Group, new SingleActionHandler(prime => ClientMetadataHolder.Instance.OpenAlertViewPanel(prime as AlertView, false, false)), null, true);
 
             GetCommandInfo(typeof(IntegratedDevice)).AddCommand(new Guid("{E8FD46BC-9F7D-4C04-9FEC-50DDEA497808}"), TS.Translate("Clear Positions"),
-              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(ActionHelpers.ClearLocationBounds),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && ActionHelpers.HasLocationProvider(p), true);
 
             // Enabled only when the item really is an endpoint that has a parent device. The
             // as-cast gives null for other types instead of throwing.
@@ -231,12 +231,12 @@ namespace App.Ribbons
                 }, true);
 
             GetCommandInfo(typeof(RTLSAsset)).AddCommand(new Guid("{7F1E1065-CADD-4B1D-ABD8-733CE5657646}"), TS.Translate("Clear Positions"),
-              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(ActionHelpers.ClearLocationBounds),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && ActionHelpers.HasLocationProvider(p), true);
 
             GetCommandInfo(typeof(CustomItemInstance)).AddCommand(new Guid("{853763CC-6866-4A37-8318-04118DC45DF0}"), TS.Translate("Clear Positions"),
-              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(SystemActions.ClearLocations),
-              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && SystemActions.HasLocation(p), true);
+              RibbonImages.DBEdit_IntegratedDevice_RTLSSystem, new ActionAdapter(ActionHelpers.ClearLocationBounds),
+              p => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(p.GetType()).Edit && ActionHelpers.HasLocationProvider(p), true);
         }
 
         void SetDefaultPresenterForTypeAndContext(DBObject prime)

@@ -9,6 +9,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Singletons;
+using App.Schematics;
 using IXLAVO.Integriti.SharedTypes.Exceptions;
 
 namespace App.Ribbons
@@ -46,7 +47,7 @@ namespace App.Ribbons
 
 			// A missing registry value is created with 0, so DirectX painting stays off unless a
 			// user setting turns it on.
-			if ((int)RegistryHelper.GetValueSetDefault(Microsoft.Win32.Registry.CurrentUser, DirectXRegistrySettings.SettingsSubKey, DirectXRegistrySettings.ForceDirectXPaintValueName, 0) != 0)
+			if ((int)RegistryHelper.GetValueSetDefault(Microsoft.Win32.Registry.CurrentUser, RegistryKeys.SettingsKey, RegistryKeys.ForceDirectXPaint, 0) != 0)
 				WindowsFormsSettings.ForceDirectXPaint();
 
 			WindowsFormsSettings.AnimationMode = AnimationMode.DisableAll;

@@ -26,41 +26,41 @@ namespace App.Ribbons
             // Each call replaces the stored instance and registers it again as a layout handler,
             // so Instance stays null until the first call.
             instance = new ReviewDockingLayout();
-            instance.Init(dockManager, tabbedView, mainForm, ribbon);
-            ApplicationHost.RegisterLayoutHandler(instance);
+            instance.Attach(dockManager, tabbedView, mainForm, ribbon);
+            ClientMetadataHolder.Initialize(instance);
         }
 
-        protected override void CreateDefaultPanels()
+        protected override void OnLayoutRestored()
         {
-            base.CreateDefaultPanels();
-            var reviewPanel = GetMaintenancePanel(false, Categories.General, reviewTimeFilter: null);
+            base.OnLayoutRestored();
+            var reviewPanel = CreateReviewPanel(false, Categories.General, null);
             reviewPanel.Panel.Visibility = DockVisibility.Visible;
             // Sizes follow the main window at this moment; a 1200x800 window gives a 600x200
             // panel.
             reviewPanel.Panel.Size = new System.Drawing.Size(base.MainForm.Width / 2, base.MainForm.Height / 4);
             reviewPanel.Panel.DockTo(DockingStyle.Bottom);
-            var auditPanel = GetAuditPanel(false);
+            var auditPanel = OpenAuditInvestigationPanel(false);
             auditPanel.Panel.Visibility = DockVisibility.Visible;
             auditPanel.Panel.DockTo(reviewPanel.Panel);
-            var interactivePanel = GetMaintenancePanel(false, Categories.Interactive, reviewTimeFilter: null);
+            var interactivePanel = CreateReviewPanel(false, Categories.Interactive, null);
             interactivePanel.Panel.Visibility = DockVisibility.Visible;
             // Index 0 puts the interactive list first in the tab group shared with the general
             // review list.
             interactivePanel.Panel.DockAsTab(reviewPanel.Panel, 0);
-            var controlPanel = GetControlPanel(false);
+            var controlPanel = CreateNavigationPanel(false);
             controlPanel.Panel.Visibility = DockVisibility.Visible;
             // With a 1200x800 window this gives 200x400 before docking on the left.
             controlPanel.Panel.Size = new System.Drawing.Size(base.MainForm.Width / 6, base.MainForm.Height / 2);
             controlPanel.Panel.DockTo(DockingStyle.Left);
         }
 
-        public override ManagedDockPanel CreatePanel(bool visible, string configType)
+        public ManagedDockPanel CreatePanel(bool visible, string configType)
         {
             // No configuration type yields a panel here.
             return null;
         }
 
-        public override void HandleObjectEdit(object item)
+        public override void ShowObject(object item)
         {
             var dbObject = item as DBObject;
             // Only DBObject items carry the identity the editor needs; anything else, including
@@ -70,20 +70,20 @@ namespace App.Ribbons
                 return;
             }
 
-            var permissions = EditPermissionRegistry.Instance.GetPermissions(item.GetType());
+            var permissions = EntityInfo.Registry.GetTypeInfo(item.GetType());
             if (permissions != null && permissions.CanModifyItem.HasFlag(ModifyItemEnum.AllowUpdate))
             {
                 return;
             }
 
             // With no registered permissions, the editor opens without its list.
-            EditItem(item.GetType(), dbObject.GetIdentity(), permissions?.ShowListWhenEditing ?? false);
+            EditEntityItem(item.GetType(), dbObject.GetIdentity(), permissions?.ShowListWhenEditing ?? false);
         }
 
         /// <summary>
         /// Incoming messages leave this layout unchanged.
         /// </summary>
-        public override void HandleMessage(PuppetMasterMessage message)
+        public override void HandlePuppetMasterMessage(PuppetMasterMessage message)
         {
         }
     }

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using App.Schematics;
+using Singletons;
 using static App.Schematics.ImageResources;
 
 namespace App.Ribbons
@@ -39,9 +40,9 @@ namespace App.Ribbons
                 {
                     // The dialog is modal and owned by the main form. Disposal happens once it
                     // closes.
-                    using (ControllerEnrolForm form = new ControllerEnrolForm())
+                    using (EnrolControllerForm form = new EnrolControllerForm())
                     {
-                        form.ShowDialog(ApplicationHost.Current.MainForm);
+                        form.ShowDialog(ClientMetadataHolder.Instance.MainForm);
                     }
                 })
             );
@@ -54,9 +55,9 @@ namespace App.Ribbons
                 DBEdit_Controller_Add,
                 new PermissionCommand(c => c.EnrolControllers, () =>
                 {
-                    using (ControllerEnrolForm form = new ControllerEnrolForm())
+                    using (EnrolControllerForm form = new EnrolControllerForm())
                     {
-                        form.ShowDialog(ApplicationHost.Current.MainForm);
+                        form.ShowDialog(ClientMetadataHolder.Instance.MainForm);
                     }
                 })
             );
@@ -69,7 +70,7 @@ namespace App.Ribbons
                 RibbonGroups.Windows,
                 0,
                 DBEdit_NavigationTree,
-                new PermissionCommand(_ => true, () => ReviewDockingLayout.Instance.ShowNavigation(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(_ => true, () => ReviewDockingLayout.Instance.CreateNavigationPanel(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
             // Always visible, so no permission can remove the navigation tree from the View page.
             base.AddButton(
@@ -79,7 +80,7 @@ namespace App.Ribbons
                 RibbonGroups.Windows,
                 0,
                 DBEdit_NavigationTree,
-                new PermissionCommand(_ => true, () => ReviewDockingLayout.Instance.ShowNavigation(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(_ => true, () => ReviewDockingLayout.Instance.CreateNavigationPanel(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
             base.AddButton(
                 d,
@@ -88,7 +89,7 @@ namespace App.Ribbons
                 RibbonGroups.Windows,
                 5,
                 DBEdit_GlobalAudit,
-                new PermissionCommand(c => c.CanSeeAudit, () => ReviewDockingLayout.Instance.ShowGlobalAudit(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(c => c.CanSeeAudit, () => ReviewDockingLayout.Instance.OpenAuditInvestigationPanel(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
             base.AddButton(
                 d,
@@ -97,7 +98,7 @@ namespace App.Ribbons
                 RibbonGroups.Diagnostics,
                 6,
                 DBEdit_ServerInstance,
-                new PermissionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.ShowPerformanceHistory(Control.ModifierKeys.HasFlag(Keys.Control))),
+                new PermissionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.OpenPerformanceHistoryPanel(Control.ModifierKeys.HasFlag(Keys.Control))),
                 RibbonItemStyles.SmallWithText
             );
             base.AddButton(
@@ -107,7 +108,7 @@ namespace App.Ribbons
                 RibbonGroups.Diagnostics,
                 7,
                 DBEdit_SystemChanges,
-                new PermissionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.ShowRecentSystemChanges(Control.ModifierKeys.HasFlag(Keys.Control))),
+                new PermissionCommand(c => c.CanAdministerServers, () => ReviewDockingLayout.Instance.OpenSystemChangesPanel(Control.ModifierKeys.HasFlag(Keys.Control))),
                 RibbonItemStyles.SmallWithText
             );
             base.AddButton(
@@ -130,7 +131,7 @@ namespace App.Ribbons
                 {
                     // Opened modeless and not disposed here; the form's lifetime follows its own
                     // closing.
-                    NavigationTreeForm form = new NavigationTreeForm();
+                    SendActionForm form = new SendActionForm();
                     form.Show(ReviewDockingLayout.Instance.MainForm);
                 })
             );
@@ -143,7 +144,7 @@ namespace App.Ribbons
                 RibbonGroups.Intercom,
                 1,
                 DBEdit_IntercomCallQueue,
-                new PermissionCommand(c => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(IntercomSystemDevice)).View, SystemActions.ShowIntercomCallQueue)
+                new PermissionCommand(c => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(IntercomSystemDevice)).View, ActionHelpers.ShowIntercomCallQueue)
             );
             base.AddButton(
                 d,
@@ -191,7 +192,7 @@ namespace App.Ribbons
                 RibbonGroups.Windows,
                 1,
                 DBEdit_Actions_Window,
-                new PermissionCommand(c => c.SendAction, () => ReviewDockingLayout.Instance.ShowActions(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(c => c.SendAction, () => ReviewDockingLayout.Instance.OpenActionPanel(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
             // The same 32x32 image is passed for both the small and large slot. The style renders
             // it small with text.
@@ -214,7 +215,7 @@ namespace App.Ribbons
                 RibbonGroups.Layout,
                 3,
                 DBEdit_Layout_Restore,
-                new PermissionCommand(_ => true, () => mainForm.ApplyLayout(ApplicationHost.Current.GetLastLayout(), true))
+                new PermissionCommand(_ => true, () => mainForm.ApplyLayout(ClientMetadataHolder.Instance.GetLayout(), true))
             );
             base.AddButton(
                 d,
@@ -234,7 +235,7 @@ namespace App.Ribbons
                 RibbonGroups.Layout,
                 1,
                 DBEdit_Layout_System,
-                new ConditionalCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Delete, () => mainForm.ShowSystemLayouts())
+                new ConditionalCommand(() => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Delete, () => mainForm.ShowSystemLayouts())
             );
             // Visible with edit rights on system layouts or the personal-layouts feature. This
             // lets an operator without system-layout rights still update their own layouts.
@@ -245,7 +246,7 @@ namespace App.Ribbons
                 RibbonGroups.Layout,
                 5,
                 DBEdit_Layout_Save,
-                new ConditionalCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || PermissionService.Instance.Permissions.HasFeature(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutDesigner()),
+                new ConditionalCommand(() => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Edit || ClientSession.Current.Permissions.IsFeaturePermitted(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutDesigner()),
                 RibbonItemStyles.SmallWithText
             );
             // Uses create rather than edit rights on system layouts, plus the personal-layouts
@@ -258,7 +259,7 @@ namespace App.Ribbons
                 4,
                 DBEdit_SaveAs_16x16,
                 DBEdit_SaveAs_32x32,
-                new ConditionalCommand(() => PermissionService.Instance.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Create || PermissionService.Instance.Permissions.HasFeature(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutViewer()),
+                new ConditionalCommand(() => ClientSession.Current.Permissions.TypePermissionsSummary.ForType(typeof(SystemLayout)).Create || ClientSession.Current.Permissions.IsFeaturePermitted(c => c.CanUsePersonalLayouts), () => mainForm.OpenLayoutViewer()),
                 RibbonItemStyles.SmallWithText
             );
             base.AddButton(
@@ -288,7 +289,7 @@ namespace App.Ribbons
                 RibbonGroups.Warnings,
                 0,
                 DBEdit_Warning,
-                new PermissionCommand(c => SystemActions.AreWarningsAvailable(), () => ReviewDockingLayout.Instance.ShowSystemWarnings(Control.ModifierKeys.HasFlag(Keys.Control)))
+                new PermissionCommand(c => ActionHelpers.CanViewAnySystemWarning(), () => ReviewDockingLayout.Instance.OpenSystemWarningPanel(Control.ModifierKeys.HasFlag(Keys.Control)))
             );
             // The null category and null third argument open review across all categories.
             base.AddButton(
@@ -298,7 +299,7 @@ namespace App.Ribbons
                 RibbonGroups.Review,
                 4,
                 DBEdit_Review_All,
-                new PermissionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.ShowReview(false, null, null)),
+                new PermissionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.CreateReviewPanel(false, null, null)),
                 RibbonItemStyles.SmallWithText
             );
             // Shown only when the operator can see all review and either has no transition
@@ -311,7 +312,7 @@ namespace App.Ribbons
                 RibbonGroups.Review,
                 0,
                 DBEdit_Review_Access,
-                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Access, null))
+                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.CreateReviewPanel(false, Categories.Access, null))
             );
             // Same rule as Access Review but for the Security category. An operator restricted to
             // access transitions only sees Access Review and not this one.
@@ -322,7 +323,7 @@ namespace App.Ribbons
                 RibbonGroups.Review,
                 1,
                 DBEdit_Review_Intruder,
-                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Security).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Security, null))
+                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Intruder).Contains(t))), () => ReviewDockingLayout.Instance.CreateReviewPanel(false, Categories.Intruder, null))
             );
             base.AddButton(
                 d,
@@ -331,7 +332,7 @@ namespace App.Ribbons
                 RibbonGroups.Review,
                 2,
                 DBEdit_Review_Software,
-                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Software).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Software, null)),
+                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Software).Contains(t))), () => ReviewDockingLayout.Instance.CreateReviewPanel(false, Categories.Software, null)),
                 RibbonItemStyles.SmallWithText
             );
             base.AddButton(
@@ -341,7 +342,7 @@ namespace App.Ribbons
                 RibbonGroups.Review,
                 3,
                 DBEdit_Review_Integration,
-                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Integration).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Integration, null)),
+                new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Integrations).Contains(t))), () => ReviewDockingLayout.Instance.CreateReviewPanel(false, Categories.Integrations, null)),
                 RibbonItemStyles.SmallWithText
             );
             // With combined review on, Home gets a single Review button at position 0. Otherwise
@@ -356,7 +357,7 @@ namespace App.Ribbons
                     RibbonGroups.Windows,
                     0,
                     DBEdit_Review_All,
-                    new PermissionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.ShowReview(false, null, null))
+                    new PermissionCommand(c => c.CanSeeAllReview, () => ReviewDockingLayout.Instance.CreateReviewPanel(false, null, null))
                 );
             }
             else
@@ -370,7 +371,7 @@ namespace App.Ribbons
                     RibbonGroups.Windows,
                     1,
                     DBEdit_Review_Access,
-                    new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Access, null))
+                    new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Access).Contains(t))), () => ReviewDockingLayout.Instance.CreateReviewPanel(false, Categories.Access, null))
                 );
                 base.AddButton(
                     d,
@@ -379,7 +380,7 @@ namespace App.Ribbons
                     RibbonGroups.Windows,
                     2,
                     DBEdit_Review_Intruder,
-                    new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Security).Contains(t))), () => ReviewDockingLayout.Instance.ShowReview(false, Categories.Security, null))
+                    new PermissionCommand(c => c.CanSeeAllReview && (c.PermittedReviewTransitions == null || c.PermittedReviewTransitions.Any(t => TransitionMetadataOracle.GetTransitionsFromCategory(Categories.Intruder).Contains(t))), () => ReviewDockingLayout.Instance.CreateReviewPanel(false, Categories.Intruder, null))
                 );
             }
             return d;

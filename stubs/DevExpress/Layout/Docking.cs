@@ -187,6 +187,8 @@ namespace DevExpress.XtraBars.Docking
         public void DockTo(DockingStyle style) { Dock = style; if (Manager?.Form != null && Parent != Manager.Form) Manager.Form.Controls.Add(this); }
         public void DockTo(DockPanel panel) { Dock = DockingStyle.Fill; panel.ControlContainer.Controls.Add(this); }
         public void DockTo(DockPanel panel, int index) => DockTo(panel);
+        /// <summary>Docks this panel as a tab of the given panel at the given tab position; the stand-in puts it into that panel.</summary>
+        public void DockAsTab(DockPanel panel, int index) => DockTo(panel, index);
         public void DockTo(DockingStyle style, int index) => DockTo(style);
         public void DockAsTabbedDocument() => DockTo(DockingStyle.Fill);
         public void MakeFloat() => MakeFloat(FloatLocation);
