@@ -31,7 +31,7 @@ namespace SaltoPlugin
         {
             // Identifiers are compared as text, so "9" ranks above "10". An empty list gives null
             // here, and a null list throws.
-            return SaltoDBZoneList.Select(x => x.IntegritiDoorOrArea.IntegritiID).Max();
+            return SaltoDBZoneList.Select(x => x.ExtZoneID).Max();
         }
 
         public override void RemoveID(string id)
@@ -39,7 +39,7 @@ namespace SaltoPlugin
             // ToList takes a snapshot first. Removing from the list while the Where query is still
             // reading it would throw InvalidOperationException. Every entry with a matching
             // identifier is removed, and no match leaves the list unchanged.
-            foreach (SaltoDBZone zone in SaltoDBZoneList.Where(x => x.IntegritiDoorOrArea.IntegritiID == id).ToList())
+            foreach (SaltoDBZone zone in SaltoDBZoneList.Where(x => x.ExtZoneID == id).ToList())
             {
                 SaltoDBZoneList.Remove(zone);
             }
@@ -62,12 +62,12 @@ namespace SaltoPlugin
 
         public override string GetMaxID()
         {
-            return SaltoDBGroupList.Select(x => x.IntegritiAccessGroup.IntegritiID).Max();
+            return SaltoDBGroupList.Select(x => x.ExtGroupID).Max();
         }
 
         public override void RemoveID(string id)
         {
-            foreach (SaltoDBGroup group in SaltoDBGroupList.Where(x => x.IntegritiAccessGroup.IntegritiID == id).ToList())
+            foreach (SaltoDBGroup group in SaltoDBGroupList.Where(x => x.ExtGroupID == id).ToList())
             {
                 SaltoDBGroupList.Remove(group);
             }
@@ -93,14 +93,14 @@ namespace SaltoPlugin
             // Identifiers are parsed as integers so that 10 ranks above 9. A null identifier
             // counts as 0, and non-numeric text throws FormatException. An empty list throws
             // InvalidOperationException.
-            return SaltoDBTimedPeriodTableList.Select(x => Convert.ToInt32(x.IntegritiTime.IntegritiID)).Max().ToString();
+            return SaltoDBTimedPeriodTableList.Select(x => Convert.ToInt32(x.TimedPeriodTableID)).Max().ToString();
         }
 
         public override void RemoveID(string id)
         {
             // The match is on the exact identifier string, so "07" does not remove an entry stored
             // as "7", even though GetMaxID treats them as equal.
-            foreach (SaltoDBTimedPeriodTable timedperiod in SaltoDBTimedPeriodTableList.Where(x => x.IntegritiTime.IntegritiID == id).ToList())
+            foreach (SaltoDBTimedPeriodTable timedperiod in SaltoDBTimedPeriodTableList.Where(x => x.TimedPeriodTableID == id).ToList())
             {
                 SaltoDBTimedPeriodTableList.Remove(timedperiod);
             }
@@ -125,12 +125,12 @@ namespace SaltoPlugin
         {
             // Identifiers are compared numerically here, as in the period table, so an empty list
             // throws rather than returning null.
-            return SaltoDBTimezoneTableList.Select(x => Convert.ToInt32(x.IntegritiTimezone.IntegritiID)).Max().ToString();
+            return SaltoDBTimezoneTableList.Select(x => Convert.ToInt32(x.TimezoneTableID)).Max().ToString();
         }
 
         public override void RemoveID(string id)
         {
-            foreach (SaltoDBTimezoneTable timezone in SaltoDBTimezoneTableList.Where(x => x.IntegritiTimezone.IntegritiID == id).ToList())
+            foreach (SaltoDBTimezoneTable timezone in SaltoDBTimezoneTableList.Where(x => x.TimezoneTableID == id).ToList())
             {
                 SaltoDBTimezoneTableList.Remove(timezone);
             }

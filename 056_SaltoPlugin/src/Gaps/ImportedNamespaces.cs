@@ -27,3 +27,18 @@ namespace IXLAVO.Integriti.Integration.Configuration.XtraFormsGui
 namespace IXLAVO.Integriti.Integration.SaltoPlugin
 {
 }
+
+// Types the read-response file imports statically; nothing of them is used there, so they hold nothing here.
+namespace IXLAVO.Integriti.Integration
+{
+    internal static class IntegritiIntegrationPluginV1
+    {
+    }
+}
+
+namespace SaltoPlugin
+{
+    internal static class SaltoCommunicationClass
+    {
+    }
+}
