@@ -88,9 +88,10 @@ namespace SaltoPlugin
             // The monitor is created with 0 and then started from the stored row version.
             m_monitor = new IntegritiEntityMonitor(m_api, 0L);
             // Only door list changes are watched.
-            m_monitor.IncludeTypes(new List<Type>() { typeof(DoorList) });
-            m_monitor.OnUpdateSignal += m_monitor_DoorListMonitor_OnUpdateSignal;
-            m_monitor.Start(lastRowVersion);
+            m_monitor.RegisterTypes(new List<Type>() { typeof(DoorList) });
+            m_monitor.CachedObjectsChanged += m_monitor_DoorListMonitor_OnUpdateSignal;
+            m_monitor.Initialize(lastRowVersion);
+            m_monitor.Start();
 
         }
 
@@ -99,35 +100,35 @@ namespace SaltoPlugin
         /// </summary>
         public void Start()
         {
-            m_monitor.ManualSignal();
+            m_monitor.Poll();
         }
         public void Stop()
         {
             // Safe to call before Initialise or more than once.
             if (m_monitor != null)
             {
-                m_monitor.OnUpdateSignal -= m_monitor_DoorListMonitor_OnUpdateSignal;
+                m_monitor.CachedObjectsChanged -= m_monitor_DoorListMonitor_OnUpdateSignal;
                 m_monitor.Stop();
             }
         }
 
-        void m_monitor_DoorListMonitor_OnUpdateSignal(object sender, ValueEventArgs<List<IRowVersionedObject>> e)
+        void m_monitor_DoorListMonitor_OnUpdateSignal(object sender, IXLAVO.Util.EventArgs<List<IRowVersionedObject>> e)
         {
             // Empty signals leave both the cache and the monitor's row version untouched.
-            if (e.Value.Any() == false)
+            if (e.Data.Any() == false)
                 return;
 
             // The cache is updated from every item, even ones at or below the initial row version.
-            UpdateCachedInfo(e.Value);
+            UpdateCachedInfo(e.Data);
 
-            long lastRowVersion = e.Value.Max(x => x.RowVersion);
+            long lastRowVersion = e.Data.Max(x => x.RowVersion);
             // Advances the monitor so the same changes are not signalled again.
-            m_monitor.LastRowVersion = lastRowVersion;
+            m_monitor.LastSyncedRowVersion = lastRowVersion;
 
 
             // Only changes newer than the version given to Initialise reach subscribers; with an
             // initial version of 100, items at 100 or below update the cache silently.
-            List<IRowVersionedObject> signalToSend = e.Value.Where(x => x.RowVersion > m_lastDoorListRowVersion).ToList();
+            List<IRowVersionedObject> signalToSend = e.Data.Where(x => x.RowVersion > m_lastDoorListRowVersion).ToList();
 
             HandleCacheUpdated(signalToSend);
         }

@@ -183,6 +183,10 @@ namespace SaltoPlugin
         [XmlIgnore]
         public CardTemplate CachedEncoderTemplate { get; set; }
 
+        /// <summary>The ids of the doors linked to the lock system (read by SaltoDoorListCache).</summary>
+        [XmlIgnore]
+        public HashSet<long> LocksList { get; set; } = new HashSet<long>();
+
         /// <summary>
         /// Controls which properties the property grid shows. Any property not listed is always
         /// shown.

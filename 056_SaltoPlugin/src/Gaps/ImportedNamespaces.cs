@@ -42,3 +42,12 @@ namespace SaltoPlugin
     {
     }
 }
+
+// Namespaces the import editor and the connection import; nothing of them is used there.
+namespace IntegritiIntegrationDemo
+{
+}
+
+namespace IXLAVO.Integration.Extensions
+{
+}
