@@ -96,6 +96,11 @@ namespace IXLAVO.Integriti.DbObjects
         InPropertyGrid_Hidden = 0x200,
 
         /// <summary>
+        /// Hidden in the add dialog only (the plug-in settings' HTTPS options); the next free bit.
+        /// </summary>
+        InvisibleInAdd = 0x400,
+
+        /// <summary>
         /// Default sets the bits 0x01, 0x02, 0x04, 0x10, 0x40 and 0x80, giving 0xD7. It leaves out
         /// AutoExpand, AlwaysInPropertyGrid, ImportKey and InPropertyGrid_Hidden.
         /// </summary>

@@ -359,6 +359,11 @@ namespace IXLAVO.Integration.Util
         }
 
         
+        /// <summary>
+        /// Cancels the requests still waiting for an answer; they end with TaskCanceledException.
+        /// </summary>
+        public void CancelPendingRequests() => _httpClient.CancelPendingRequests();
+
         public void SetDefaultRequestHeaders(List<(string,string)> requestHeaders)
         {
             _httpClient.DefaultRequestHeaders.Clear();

@@ -26,13 +26,20 @@ namespace BASIPPlugin
         public BASIPApiBase(IntercomConnectionDetails connectionDetails, LoggingOracle loggingOracle)
         {
             _httpService = new HttpRequestManager(loggingOracle, connectionDetails, HttpRequestManager.DataFormat.JSON,
-                                                  HttpRequestManager.AuthenticationType.JsonWebToken);
-            _httpService.SetAuthenticationHeader(HttpRequestManager.MediaType.JSON);
+                                                  HttpRequestManager.AuthenticationType.BearerToken);
+            _httpService.ContentMediaType = HttpRequestManager.MediaType.Application;
 
-            _httpService.SetAuthenticationHeader(options => GetAuthorizationKey(this, connectionDetails));
+            _httpService.GetAuthenticationToken = options => GetAuthorizationKey(this, connectionDetails);
         }
 
         public string AuthenticateUser(IntercomConnectionDetails connectionDetail)
+        {
+            var result = _httpService.SendHttpGetRequest<BASIPAuthenticationResult>("/api/auth/login", LoginProperties(connectionDetail));
+
+            return result.account_type;
+        }
+
+        private NameValueCollection LoginProperties(IntercomConnectionDetails connectionDetail)
         {
             var responseProperties = new NameValueCollection();
             var basicAuthenticationKey = string.Empty;
@@ -46,9 +53,7 @@ namespace BASIPPlugin
             responseProperties.Add(new NameValueCollection {{"project", connectionDetail.ProjectNumber}});
             responseProperties.Add(new NameValueCollection {{"Authorization", basicAuthenticationKey}});
 
-            var result = _httpService.SendHttpGetRequest<BASIPAuthenticationResult>("/api/auth/login", responseProperties);
-
-            return result.account_type;
+            return responseProperties;
         }
 
         public void CallIntercom(string number, string commandDescription)

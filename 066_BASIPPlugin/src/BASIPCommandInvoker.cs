@@ -1,3 +1,4 @@
+using Annotations;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
@@ -18,12 +19,12 @@ namespace BASIPPlugin
         /// </summary>
         public static bool InvokeCommand(DeviceInfo deviceInfo, BASIPCommandType commandType, BaseCommand commandData)
         {
-            Runner.Log(deviceInfo, LogLevel.Debug, "ENTERING " + MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name);
-
             // The hardware config is read on every call, so a change to the device settings
             // applies to the next command.
-            var configData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(deviceInfo.HardwareConfig);
-            var logData = new LoggingOracle(configData._ntpEnabled, string.Format("{0}.{1}", MethodBase.GetCurrentMethod().ReflectedType.Name, MethodBase.GetCurrentMethod().Name));
+            var configData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(deviceInfo.Attributes);
+            var logData = new LoggingOracle(BASIPPluginDescription.IntegrationName, BASIPPluginDescription.HostInterface, configData.Details.LogVerbosity);
+
+            logData.WriteToLog(LogLevel.Debug, "ENTERING " + MethodBase.GetCurrentMethod().ReflectedType.Name + "." + MethodBase.GetCurrentMethod().Name);
 
             switch (commandType)
             {
@@ -31,24 +32,24 @@ namespace BASIPPlugin
                     {
                         var callIntercomCommandData = commandData as BASIPCallIntercomCommandData;
 
-                        Runner.Log(logData, deviceInfo, commandType.ToEnumString(), "callNumber = " + callIntercomCommandData?.CallNumber);
+                        logData.LogInvokeCommand(deviceInfo, commandType.GetDescription(), "callNumber = " + callIntercomCommandData?.DestinationIntercomId);
 
                         // The null-conditional guard also covers command data of the wrong type,
                         // since the "as" cast yields null and the call is rejected here.
-                        if (string.IsNullOrWhiteSpace(callIntercomCommandData?.CallNumber))
+                        if (string.IsNullOrWhiteSpace(callIntercomCommandData?.DestinationIntercomId))
                             throw new Exception("Call number field is empty.");
 
-                        var callNumber = callIntercomCommandData.CallNumber;
+                        var callNumber = callIntercomCommandData.DestinationIntercomId;
 
                         // The number is only checked to fit an unsigned 64-bit integer; the
                         // original string, including any leading zeros, is what the device
                         // receives.
-                        if (!ulong.TryParse(callIntercomCommandData.CallNumber, out var _))
+                        if (!ulong.TryParse(callIntercomCommandData.DestinationIntercomId, out var _))
                             throw new Exception("Call number contains non-numeric characters.");
 
                         InvokeApiCommand(logData, configData, deviceInfo, camera =>
                         {
-                            camera.SetCallAddress(callNumber, commandType.ToEnumString());
+                            camera.CallIntercom(callNumber, commandType.GetDescription());
                         });
 
                         break;
@@ -56,11 +57,11 @@ namespace BASIPPlugin
 
                 case BASIPCommandType.EndCall:
                     {
-                        Runner.Log(logData, deviceInfo, commandType.ToEnumString(), string.Empty);
+                        logData.LogInvokeCommand(deviceInfo, commandType.GetDescription(), string.Empty);
 
                         InvokeApiCommand(logData, configData, deviceInfo, camera =>
                         {
-                            camera.SetCallEnd(commandType.ToEnumString());
+                            camera.EndIntercomCall(commandType.GetDescription());
                         });
 
                         break;
@@ -72,11 +73,11 @@ namespace BASIPPlugin
                         // command data throws when its state is read for logging.
                         var controlIntercomDoorCommandData = commandData as BASIPControlIntercomDoorCommandData;
 
-                        Runner.Log(logData, deviceInfo, commandType.ToEnumString(), "state = " + controlIntercomDoorCommandData._state.ToEnumString());
+                        logData.LogInvokeCommand(deviceInfo, commandType.GetDescription(), "state = " + controlIntercomDoorCommandData.Lock.GetDescription());
 
                         InvokeApiCommand(logData, configData, deviceInfo, camera =>
                         {
-                            camera.SetIntercomDoor((int)controlIntercomDoorCommandData._state, commandType.ToEnumString());
+                            camera.OpenLock((int)controlIntercomDoorCommandData.Lock, commandType.GetDescription());
                         });
 
                         break;
@@ -86,11 +87,11 @@ namespace BASIPPlugin
                     {
                         var setVolumeCommandData = commandData as BASIPSetVolumeCommandData;
 
-                        Runner.Log(logData, deviceInfo, commandType.ToEnumString(), string.Format("volume = {0}", setVolumeCommandData._volume));
+                        logData.LogInvokeCommand(deviceInfo, commandType.GetDescription(), string.Format("volume = {0}", setVolumeCommandData.Volume));
 
                         InvokeApiCommand(logData, configData, deviceInfo, camera =>
                         {
-                            camera.SetVolume(setVolumeCommandData._volume, commandType.ToEnumString());
+                            camera.SetSpeakerVolume(setVolumeCommandData.Volume, commandType.GetDescription());
                         });
 
                         break;
@@ -98,18 +99,18 @@ namespace BASIPPlugin
 
                 case BASIPCommandType.Reboot:
                     {
-                        Runner.Log(logData, deviceInfo, commandType.ToEnumString(), string.Empty);
+                        logData.LogInvokeCommand(deviceInfo, commandType.GetDescription(), string.Empty);
 
                         InvokeApiCommand(logData, configData, deviceInfo, camera =>
                         {
-                            camera.SetRebootDevice(commandType.ToEnumString());
+                            camera.RebootPanel(commandType.GetDescription());
                         });
 
                         break;
                     }
 
                 default:
-                    throw new Exception("Unknown command " + commandType.ToEnumString());
+                    throw new Exception("Unknown command " + commandType.GetDescription());
             }
 
             return true;
@@ -121,13 +122,13 @@ namespace BASIPPlugin
         /// </summary>
         private static void InvokeApiCommand(LoggingOracle logData, BASIPIntercomData configuration, DeviceInfo deviceInfo, Action<BASIPApiBase> apiCommand)
         {
-            using (var api = BASIPApiFactory.GetConfiguredBasipApiObject(configuration, logData))
+            using (var api = BASIPApiBase.Create(configuration.Details, logData))
             {
-                Runner.LogSessionStarted(logData, deviceInfo);
+                logData.LogInvokeCommandConnected(deviceInfo);
                 apiCommand(api);
                 // The finished entry is written only when the command returns normally; if it
                 // throws, the session still ends through disposal but no finish is logged.
-                Runner.LogSessionFinished(logData, deviceInfo);
+                logData.LogInvokeCommandDisconnected(deviceInfo);
             }
         }
 

@@ -1,5 +1,6 @@
 using Integration.Common;
 using PluginSupport;
+using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.Util.Translation;
 

@@ -25,8 +25,8 @@ namespace BASIPPlugin
         public BASIPDeviceViewer(DeviceInfo deviceInfo)
         {
             mDeviceInfo = deviceInfo;
-            mPluginDeviceData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(deviceInfo.Definition);
-            mLoggingOracle = new LoggingOracle(Globals.PluginVersion.GetValue(), Globals.PluginName.GetValue(), mPluginDeviceData.ConnectionDetails.BaipAddress);
+            mPluginDeviceData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(deviceInfo.Attributes);
+            mLoggingOracle = new LoggingOracle(BASIPPluginDescription.IntegrationName, BASIPPluginDescription.HostInterface, mPluginDeviceData.Details.LogVerbosity);
             _videoError = new Integration.Common.VideoErrorControl();
         }//end constructor
 
@@ -34,7 +34,8 @@ namespace BASIPPlugin
             Control parentPanel,
             IViewerNotification notifier)
         {
-            Source.Trace.Method(Globals.PluginName.GetValue(), 21, false);
+            // Runs before any UI is created, so a version mismatch stops setup early.
+            Licensing.EnsureVersionLicensed(BASIPPluginDescription.HostInterface, 21, false);
             this.mNotifier = notifier;
 
             // The player must exist before Connect, IsConnected or SendPtzCommand are called,
@@ -44,8 +45,8 @@ namespace BASIPPlugin
             mRTSPPlayer.Dock = DockStyle.Fill;
 
             parentPanel.Controls.Add(mRTSPPlayer);
-            _videoError.Show(mRTSPPlayer);
-            mLoggingOracle.DeviceCreated(mDeviceInfo);
+            _videoError.Initialise(mRTSPPlayer);
+            mLoggingOracle.LogVideoViewerInitialised(mDeviceInfo);
             mRTSPPlayer.Click += MediaElement_Click;
             mRTSPPlayer.DoubleClick += VideoPlayerMediaElement_DoubleClick;
 
@@ -62,31 +63,31 @@ namespace BASIPPlugin
 
         void MediaElement_Click(object sender, EventArgs e)
         {
-            mNotifier.NotifySingleClick();
+            mNotifier.NotifyClick();
         }//end MediaElement_Click
 
         /// <summary>
         /// The result of opening the source is not returned; the connected state is read back
-        /// through Source.Gets instead.
+        /// through IsConnected instead.
         /// </summary>
         public bool Connect(bool wait)
         {
-            var rtspUri = CreateRtspUri(mPluginDeviceData.ConnectionDetails);
-            mLoggingOracle.Connect(mDeviceInfo);
+            var rtspUri = CreateRtspUri(mPluginDeviceData.Details);
+            mLoggingOracle.LogVideoViewerConnected(mDeviceInfo);
             bool success = mRTSPPlayer.OpenVideoSourceAsync(rtspUri);
-            return Source.Gets.IsConnected(this);
+            return IsConnected();
         }//end connect
 
         Uri CreateRtspUri(IntercomConnectionDetails details)
         {
-            // The station credentials take precedence, and the camera credentials are used only
-            // when the station username or password is blank.
-            string username = (String.IsNullOrWhiteSpace(details.BaipUsername)) ? details.CameraUsername : details.BaipUsername;
-            string password = (String.IsNullOrWhiteSpace(details.BaipPassword)) ? details.CameraPassword : details.BaipPassword;
+            // The RTSP credentials take precedence, and the login name and password are used only
+            // when the RTSP username or password is blank.
+            string username = (String.IsNullOrWhiteSpace(details.RtspUsername)) ? details.Name : details.RtspUsername;
+            string password = (String.IsNullOrWhiteSpace(details.RtspPassword)) ? details.Password : details.RtspPassword;
             // Credentials are set on the player before the URI is opened, because the URI itself
             // carries none.
             mRTSPPlayer.SetUserNameAndPassword(username, password);
-            return new Uri("rtsp://" + details.CameraAddress + "/stream3");
+            return new Uri("rtsp://" + details.Address + "/stream3");
         }//end createRtspUri
 
         /// <summary>
@@ -106,13 +107,13 @@ namespace BASIPPlugin
             _workQueue?.Stop();
             mRTSPPlayer?.CloseVideoSource();
             mRTSPPlayer?.Dispose();
-            mLoggingOracle.Disconnect(mDeviceInfo);
+            mLoggingOracle.LogVideoViewerDisconnected(mDeviceInfo);
         }//end destroy connection
 
         public void SendPtzCommand(PtzCommand command, int argument)
         {
-            mLoggingOracle.SendPtzCommand(mDeviceInfo, command, argument);
-            _workQueue.SendPtzCommand(command, argument);
+            mLoggingOracle.LogVideoViewerPtzCommand(mDeviceInfo, command, argument);
+            _workQueue.DigitalPtzCommand(command, argument);
         }//end sendPtzCommand
 
         /// <summary>
@@ -120,7 +121,7 @@ namespace BASIPPlugin
         /// </summary>
         public void GotoPtzPreset(int preset)
         {
-            mLoggingOracle.GotoPtzPreset(mDeviceInfo, preset);
+            mLoggingOracle.LogVideoViewerPtzPreset(mDeviceInfo, preset);
         }//end gotoPtzPreset
     }//end BASIPDeviceViewer
 }//end namespace BASIPPlugin

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using IXLAVO.Util;
 using Newtonsoft.Json;
 
 namespace BASIPPlugin
@@ -11,32 +12,39 @@ namespace BASIPPlugin
     public class BASIPListenerManager : HttpListenerManager
     {
         public BASIPListenerManager(string[] prefixes, string password, LoggingOracle loggingOracle, SecurityTypes securityType) 
-            : base(prefixes, securityType, string.Empty, password, loggingOracle, DataFormat.Json) { }
+            : base(prefixes, securityType, string.Empty, password, loggingOracle, DataFormat.JSON) { }
 
         private Dictionary<string, IClientInfo> m_clientInfos = new Dictionary<string, IClientInfo>();
         private object m_clientLock = new object();
 
         public void AddClient(IClientInfo clientInfo)
         {
-            if (string.IsNullOrWhiteSpace(clientInfo.NotificationUrl)) return;
+            if (string.IsNullOrWhiteSpace(clientInfo.Address)) return;
             lock (m_clientLock)
             {
-                m_clientInfos[clientInfo.NotificationUrl] = clientInfo;
+                m_clientInfos[clientInfo.Address] = clientInfo;
             }
         }
         public void RemoveClient(IClientInfo clientInfo)
         {
             lock (m_clientLock)
             {
-                m_clientInfos.Remove(clientInfo.NotificationUrl);
+                m_clientInfos.Remove(clientInfo.Address);
             }
         }
         public bool HasClientsConnected => m_clientInfos.Any();
+
+        private static HttpListenerRequest RequestContext(ListenerRequestContainer requestContainer) => requestContainer?.Request;
+
+        /// <summary>
+        /// The endpoint a request names: the last segment of its path, upper case (LOGIN, REFRESH, EVENTS).
+        /// </summary>
+        private static string RequestEndpoint(HttpListenerRequest request) => request.Url.Segments.Last().Trim('/').ToUpperInvariant();
         #region Events
-        public event EventHandler<HttpListenerEventArgs<BASIPErrorEventArgs>> OnErrorEvent;
-        protected void RaiseOnErrorEvent(HttpListenerEventArgs<BASIPErrorEventArgs> args) => OnErrorEvent?.Invoke(this, args);
-        public event EventHandler<HttpListenerEventArgs<BASIPEvents>> OnReceivedEvent;
-        protected void RaiseOnReceivedEvent(HttpListenerEventArgs<BASIPEvents> args) => OnReceivedEvent?.Invoke(this, args);
+        public event EventHandler<EventArgs<BASIPErrorEventArgs>> OnErrorEvent;
+        protected void RaiseOnErrorEvent(EventArgs<BASIPErrorEventArgs> args) => OnErrorEvent?.Invoke(this, args);
+        public event EventHandler<EventArgs<BASIPEvents>> OnReceivedEvent;
+        protected void RaiseOnReceivedEvent(EventArgs<BASIPEvents> args) => OnReceivedEvent?.Invoke(this, args);
         #endregion
         protected override bool CheckSecurity(HttpListenerContext context, ListenerRequestContainer requestContainer)
         {
@@ -46,19 +54,19 @@ namespace BASIPPlugin
                 {
                     var errorMessage = new BASIPErrorMessage
                     {
-                        ErrorDescription = "Client has disconnected."
+                        message = "Client has disconnected."
                     };
-                    SendMessage(requestContainer, JsonConvert.SerializeObject(errorMessage), HttpStatusCode.NotFound);
+                    SendResponse(requestContainer, JsonConvert.SerializeObject(errorMessage), HttpStatusCode.NotFound);
                     return false;
                 }
-                if (!clientInfo.IsAuthenticated)
+                if (!clientInfo.IsLoggedIn)
                 {
                     if (RequestContext(requestContainer).HttpMethod.ToUpper() == "POST" && RequestEndpoint(RequestContext(requestContainer)) == "LOGIN") return true;
                     SendFailResponse(requestContainer, "Unauthorized Client", HttpStatusCode.Unauthorized);
                     return false;
                 }
                 if (RequestContext(requestContainer).HttpMethod.ToUpper() == "POST" && RequestEndpoint(RequestContext(requestContainer)) == "LOGIN") return true;
-                if (!clientInfo.IsRefreshed)
+                if (!clientInfo.IsLoggedIn)
                 {
                     SendFailResponse(requestContainer, "Unauthorized Client", HttpStatusCode.Unauthorized);
                     return false;
@@ -71,7 +79,7 @@ namespace BASIPPlugin
 
         protected override void ProcessRequest(ListenerRequestContainer requestContainer)
         {
-            var payloadString = GetRequestString(this, requestContainer);
+            var payloadString = RetrieveRequestContentString(requestContainer);
             if (string.IsNullOrWhiteSpace(payloadString))
             {
                 SendFailResponse(requestContainer, "No Payload Data", HttpStatusCode.BadRequest);
@@ -101,12 +109,12 @@ namespace BASIPPlugin
         private void SendFailResponse(ListenerRequestContainer requestContainer, string message, HttpStatusCode code)
         {
             var errorMessage = new BASIPErrorMessage();
-            errorMessage.SetError(message);
+            errorMessage.message = message;
             var errorEvent = new BASIPErrorEventArgs();
-            errorEvent.SetError($"{message} for client address {RequestContext(requestContainer)?.RemoteEndPoint?.Address?.ToString()} status code {code}");
-            errorEvent.SetClientIp(RequestContext(requestContainer)?.RemoteEndPoint?.Address?.ToString());
-            SendMessage(requestContainer, JsonConvert.SerializeObject(errorMessage), code);
-            RaiseOnErrorEvent(new HttpListenerEventArgs<BASIPErrorEventArgs>(errorEvent));
+            errorEvent.message = $"{message} for client address {RequestContext(requestContainer)?.RemoteEndPoint?.Address?.ToString()} status code {code}";
+            errorEvent.SourceIPAddress = RequestContext(requestContainer)?.RemoteEndPoint?.Address?.ToString();
+            SendResponse(requestContainer, JsonConvert.SerializeObject(errorMessage), code);
+            RaiseOnErrorEvent(new EventArgs<BASIPErrorEventArgs>(errorEvent));
         }
 
         private void ProcessPostRequest(string payloadString, ListenerRequestContainer requestContainer)
@@ -128,7 +136,7 @@ namespace BASIPPlugin
         private void ProcessLoginRequest(string payloadString, ListenerRequestContainer requestContainer)
         {
             var data = JsonConvert.DeserializeObject<BASIPLoginData>(payloadString);
-            if (string.IsNullOrWhiteSpace(data?.Username))
+            if (string.IsNullOrWhiteSpace(data?.login))
             {
                 SendFailResponse(requestContainer, "Process login message no login data", HttpStatusCode.BadRequest);
                 return;
@@ -139,63 +147,63 @@ namespace BASIPPlugin
                 {
                     var errorMessage = new BASIPErrorMessage
                     {
-                        ErrorDescription = "Client has disconnected."
+                        message = "Client has disconnected."
                     };
-                    SendMessage(requestContainer, JsonConvert.SerializeObject(errorMessage), HttpStatusCode.NotFound);
+                    SendResponse(requestContainer, JsonConvert.SerializeObject(errorMessage), HttpStatusCode.NotFound);
                     return;
                 }
-                if (data.Username != clientInfo.UserName)
+                if (data.login != clientInfo.Name)
                 {
                     var errorEvent = new BASIPErrorEventArgs();
-                    errorEvent.SetError("Process Login Invalid UserName");
-                    errorEvent.SetClientIp(RequestContext(requestContainer).RemoteEndPoint.Address.ToString());
+                    errorEvent.message = "Process Login Invalid UserName";
+                    errorEvent.SourceIPAddress = RequestContext(requestContainer).RemoteEndPoint.Address.ToString();
                     var errorMessage = new BASIPErrorMessage();
-                    errorMessage.SetError("Process Login Invalid UserName");
-                    SendMessage(requestContainer, JsonConvert.SerializeObject(errorMessage), HttpStatusCode.Unauthorized);
-                    RaiseOnErrorEvent(new HttpListenerEventArgs<BASIPErrorEventArgs>(errorEvent));
+                    errorMessage.message = "Process Login Invalid UserName";
+                    SendResponse(requestContainer, JsonConvert.SerializeObject(errorMessage), HttpStatusCode.Unauthorized);
+                    RaiseOnErrorEvent(new EventArgs<BASIPErrorEventArgs>(errorEvent));
                     return;
                 }
-                clientInfo.SetAuthenticated(true);
+                clientInfo.IsLoggedIn = true;
             }
             m_bearerAuthenticationData.Token = Guid.NewGuid().ToString();
-            m_bearerAuthenticationData.TokenExpiry =
-                DateTimeOffset.Now.Add(AuthenticationDuration);
+            m_bearerAuthenticationData.TokenExpiryTime =
+                DateTimeOffset.Now.Add(BearerTokenLifeSpan);
             m_bearerAuthenticationData.RefreshToken = Guid.NewGuid().ToString();
-            m_bearerAuthenticationData.RefreshTokenExpiry = DateTimeOffset.Now.Add(AuthenticationDuration);
+            m_bearerAuthenticationData.RefreshTokenExpiryTime = DateTimeOffset.Now.Add(BearerTokenLifeSpan);
             var resultMessage = new BASIPPluginAuthenticationResponse();
-            resultMessage.SetToken(m_bearerAuthenticationData.Token);
-            resultMessage.SetRefreshToken(m_bearerAuthenticationData.RefreshToken);
-            SendMessage(requestContainer, JsonConvert.SerializeObject(resultMessage), HttpStatusCode.OK);
+            resultMessage.token = m_bearerAuthenticationData.Token;
+            resultMessage.refresh = m_bearerAuthenticationData.RefreshToken;
+            SendResponse(requestContainer, JsonConvert.SerializeObject(resultMessage), HttpStatusCode.OK);
         }
 
         private void ProcessRefreshRequest(string payloadString, ListenerRequestContainer requestContainer)
         {
             var data = JsonConvert.DeserializeObject<BASIPBearerRefreshRequestData>(payloadString);
-            if (string.IsNullOrWhiteSpace(data?.RefreshToken))
+            if (string.IsNullOrWhiteSpace(data?.token))
             {
                 SendFailResponse(requestContainer, "Process refresh message no refresh data", HttpStatusCode.BadRequest);
                 return;
             }
             //expired refresh token
-            if (DateTimeOffset.Now > m_bearerAuthenticationData.RefreshTokenExpiry)
+            if (DateTimeOffset.Now > m_bearerAuthenticationData.RefreshTokenExpiryTime)
             {
                 SendFailResponse(requestContainer, "Process refresh token expired", HttpStatusCode.Unauthorized);
                 return;
             }
             //invalid refresh token
-            if (m_bearerAuthenticationData.RefreshToken != data.RefreshToken)
+            if (m_bearerAuthenticationData.RefreshToken != data.token)
             {
                 SendFailResponse(requestContainer, "Process refresh token invalid", HttpStatusCode.Unauthorized);
                 return;
             }
             m_bearerAuthenticationData.Token = Guid.NewGuid().ToString();
-            m_bearerAuthenticationData.TokenExpiry =
-                DateTimeOffset.Now.Add(AuthenticationDuration);
+            m_bearerAuthenticationData.TokenExpiryTime =
+                DateTimeOffset.Now.Add(BearerTokenLifeSpan);
 
             var resultMessage = new BASIPPluginAuthenticationResponse();
-            resultMessage.SetToken(m_bearerAuthenticationData.Token);
-            resultMessage.SetRefreshToken(m_bearerAuthenticationData.RefreshToken);
-            SendMessage(requestContainer, JsonConvert.SerializeObject(resultMessage), HttpStatusCode.OK);
+            resultMessage.token = m_bearerAuthenticationData.Token;
+            resultMessage.refresh = m_bearerAuthenticationData.RefreshToken;
+            SendResponse(requestContainer, JsonConvert.SerializeObject(resultMessage), HttpStatusCode.OK);
 
         }
 
@@ -217,10 +225,10 @@ namespace BASIPPlugin
                 SendFailResponse(requestContainer, "Process BASIP message no event data", HttpStatusCode.BadRequest);
                 return;
             }
-            SendMessage(requestContainer, string.Empty, HttpStatusCode.OK);
-            if (events?.GetLogs().Any() != true) return;
-            events.SetClientIp(RequestContext(requestContainer)?.RemoteEndPoint?.Address?.ToString());
-            RaiseOnReceivedEvent(new HttpListenerEventArgs<BASIPEvents>(events));
+            SendResponse(requestContainer, string.Empty, HttpStatusCode.OK);
+            if (events?.events?.Any() != true) return;
+            events.SourceIPAddress = RequestContext(requestContainer)?.RemoteEndPoint?.Address?.ToString();
+            RaiseOnReceivedEvent(new EventArgs<BASIPEvents>(events));
         }
 
     }

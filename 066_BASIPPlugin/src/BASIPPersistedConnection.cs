@@ -18,6 +18,8 @@ namespace BASIPPlugin
     using IXLAVO.Integriti.Integration.Interface;
     using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
+    using IXLAVO.Util;
+    using Annotations;
     using PluginSupport;
     using LogLevel = IXLAVO.Logging.LogLevel;
 
@@ -36,7 +38,7 @@ namespace BASIPPlugin
         private static Dictionary<string, BASIPListenerManager> s_baseStationListenerManagers = new Dictionary<string, BASIPListenerManager>();
 
         private static object s_disabledPersistedConnectionPoolLock = new object();
-        private static PluginTimer s_disabledPersistedConnectionPoolTimer = new PluginTimer(HandleDisabledPersistedConnections, null, null, 60000);
+        private static NonReEntrantTimer s_disabledPersistedConnectionPoolTimer = new NonReEntrantTimer(HandleDisabledPersistedConnections, null, null, 60000);
 
         public static bool PersistedConnectionEnabled(Guid deviceId)
         {
@@ -46,7 +48,7 @@ namespace BASIPPlugin
         public static void BeginPersistedConnection(DeviceInfo deviceInfo)
         {
             // An empty id is ignored, because the id is the key for both connection pools.
-            if (deviceInfo.Id == Guid.Empty)
+            if (deviceInfo.ID == Guid.Empty)
             {
                 return;
             }
@@ -65,13 +67,13 @@ namespace BASIPPlugin
 
         private static BASIPConnectionDetails CreatePersistedConnectionDetails(DeviceInfo persistedConnectionInfo)
         {
-            BASIPIntercomData intercomData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(persistedConnectionInfo.DeviceDetailsXml);
+            BASIPIntercomData intercomData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(persistedConnectionInfo.Attributes);
 
             BASIPConnectionDetails persistedConnectionDetails = new BASIPConnectionDetails();
-            persistedConnectionDetails.LoginDetails = intercomData.ConnectionDetails;
-            persistedConnectionDetails.Id = persistedConnectionInfo.Id;
-            persistedConnectionDetails.DoorInfo = persistedConnectionInfo;
-            persistedConnectionDetails.LoggingOracle = new LoggingOracle(BASIPIntegration.PluginName, BASIPIntegration.PluginId, intercomData.ConnectionDetails.LoggingLevel);
+            persistedConnectionDetails.LoginDetails = intercomData.Details;
+            persistedConnectionDetails.Id = persistedConnectionInfo.ID;
+            persistedConnectionDetails.Device = persistedConnectionInfo;
+            persistedConnectionDetails.LoggingOracle = new LoggingOracle(BASIPPluginDescription.IntegrationName, BASIPPluginDescription.HostInterface, intercomData.Details.LogVerbosity);
 
             return persistedConnectionDetails;
         }
@@ -86,11 +88,11 @@ namespace BASIPPlugin
 
                 connectionSetup = true;
 
-                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionStarted(persistedConnectionDetails.DoorInfo);
+                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionStarted(persistedConnectionDetails.Device);
             }
             catch (Exception ex)
             {
-                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionFailed(persistedConnectionDetails.DoorInfo, ex);
+                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionFailedToBegin(persistedConnectionDetails.Device, ex);
             }
 
             return connectionSetup;
@@ -105,7 +107,7 @@ namespace BASIPPlugin
         {
             // Fails before anything is created or started, so a missing address leaves no worker
             // or listener behind.
-            if (string.IsNullOrWhiteSpace(persistedConnectionDetails.LoginDetails.IpAddress))
+            if (string.IsNullOrWhiteSpace(persistedConnectionDetails.LoginDetails.Address))
             {
                 throw new Exception(StringTable.ReadString(1882));
             }
@@ -124,37 +126,37 @@ namespace BASIPPlugin
             // One listener manager is shared by every device with the same ListenerId, keyed by
             // its string form. Later devices only register their login details with the existing
             // listener.
-            if (!s_baseStationListenerManagers.TryGetValue(persistedConnectionDetails.LoginDetails.ListenerId.ToString(), out listenerManager))
+            if (!s_baseStationListenerManagers.TryGetValue(persistedConnectionDetails.LoginDetails.ListenerBaseURLPath.ToString(), out listenerManager))
             {
                 // Setup the Listener Manager in case the device sends events. 
                 listenerManager = new BASIPListenerManager(new string[]
                 {
-                    string.Format(StringTable.ReadString(1953), persistedConnectionDetails.LoginDetails.ListenerId),
-                    string.Format(StringTable.ReadString(1988), persistedConnectionDetails.LoginDetails.ListenerId),
-                    string.Format(StringTable.ReadString(2025), persistedConnectionDetails.LoginDetails.ListenerId)
-                }, persistedConnectionDetails.LoginDetails.ListenerPort, persistedConnectionDetails.LoggingOracle, c_listenerSecurityType);
-                bool started = listenerManager.Setup();
-                listenerManager.StartListening(persistedConnectionDetails.LoginDetails);
+                    string.Format(StringTable.ReadString(1953), persistedConnectionDetails.LoginDetails.ListenerBaseURLPath),
+                    string.Format(StringTable.ReadString(1988), persistedConnectionDetails.LoginDetails.ListenerBaseURLPath),
+                    string.Format(StringTable.ReadString(2025), persistedConnectionDetails.LoginDetails.ListenerBaseURLPath)
+                }, persistedConnectionDetails.LoginDetails.ServerPassword, persistedConnectionDetails.LoggingOracle, c_listenerSecurityType);
+                bool started = listenerManager.Start();
+                listenerManager.AddClient(persistedConnectionDetails.LoginDetails);
 
                 // Handlers are attached only when the manager is created, so a shared listener
                 // raises each event once, not once per device.
                 AttachListenerManagerHandlers(persistedConnectionDetails, listenerManager);
 
-                s_baseStationListenerManagers[persistedConnectionDetails.LoginDetails.ListenerId.ToString()] = listenerManager;
+                s_baseStationListenerManagers[persistedConnectionDetails.LoginDetails.ListenerBaseURLPath.ToString()] = listenerManager;
             }
             else
             {
-                listenerManager.StartListening(persistedConnectionDetails.LoginDetails);
+                listenerManager.AddClient(persistedConnectionDetails.LoginDetails);
             }
 
-            persistedConnectionDetails.LoggingOracle.LogPersistedConnectionSetup(persistedConnectionDetails.DoorInfo);
+            persistedConnectionDetails.LoggingOracle.LogPersistedConnectionConnected(persistedConnectionDetails.Device);
         }
 
         private static void AttachListenerManagerHandlers(BASIPConnectionDetails baseStationDetails, BASIPListenerManager bas)
         {
-            bas.OnEvent += BAS_OnEvent;
-            bas.OnError += BAS_OnError;
-            baseStationDetails.LoggingOracle.LogListenerHandlersAttached(baseStationDetails.DoorInfo);
+            bas.OnReceivedEvent += BAS_OnEvent;
+            bas.OnErrorEvent += BAS_OnError;
+            baseStationDetails.LoggingOracle.LogPersistedConnectionSubscribedEvents(baseStationDetails.Device);
         }
 
         public static void StopPersistedConnection(Guid deviceId)
@@ -182,7 +184,7 @@ namespace BASIPPlugin
 
             if (persistedConnectionDetails != null)
             {
-                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionStopped(persistedConnectionDetails.DoorInfo);
+                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionStopped(persistedConnectionDetails.Device);
             }
         }
 
@@ -200,35 +202,35 @@ namespace BASIPPlugin
                 BASIPListenerManager listenerManager;
                 // No listener manager for this ListenerId means there is nothing to unregister;
                 // the pending requests are already cancelled.
-                if (!s_baseStationListenerManagers.TryGetValue(persistedConnectionDetails.LoginDetails.ListenerId.ToString(), out listenerManager))
+                if (!s_baseStationListenerManagers.TryGetValue(persistedConnectionDetails.LoginDetails.ListenerBaseURLPath.ToString(), out listenerManager))
                 {
                     return;
                 }
 
-                listenerManager.StopListening(persistedConnectionDetails.LoginDetails);
+                listenerManager.RemoveClient(persistedConnectionDetails.LoginDetails);
 
                 // Other devices still use this shared listener, so it stays up. Handlers are
                 // detached and the listener stopped only after its last device has unregistered.
-                if (listenerManager.IsListening)
+                if (listenerManager.HasClientsConnected)
                 {
                     return;
                 }
 
                 DetachBASListenerHandlers(persistedConnectionDetails, listenerManager);
                 listenerManager.Stop();
-                s_baseStationListenerManagers.Remove(persistedConnectionDetails.LoginDetails.ListenerId.ToString());
+                s_baseStationListenerManagers.Remove(persistedConnectionDetails.LoginDetails.ListenerBaseURLPath.ToString());
             }
             catch (Exception ex)
             {
-                persistedConnectionDetails.LoggingOracle.LogStopPersistedConnectionFailed(persistedConnectionDetails.DoorInfo, ex);
+                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionFailedToStop(persistedConnectionDetails.Device, ex);
             }
         }
 
         private static void DetachBASListenerHandlers(BASIPConnectionDetails baseStationDetails, BASIPListenerManager bas)
         {
-            bas.OnEvent -= BAS_OnEvent;
-            bas.OnError -= BAS_OnError;
-            baseStationDetails.LoggingOracle.LogListenerHandlersDetached(baseStationDetails.DoorInfo);
+            bas.OnReceivedEvent -= BAS_OnEvent;
+            bas.OnErrorEvent -= BAS_OnError;
+            baseStationDetails.LoggingOracle.LogPersistedConnectionUnsubscribedEvents(baseStationDetails.Device);
         }
 
         private static void DisablePersistedConnection(BASIPConnectionDetails persistedConnectionDetails, bool versionError)
@@ -237,7 +239,7 @@ namespace BASIPPlugin
 
             if (versionError)
             {
-                persistedConnectionDetails.LoggingOracle.LogDeviceOffline(persistedConnectionDetails.DoorInfo);
+                persistedConnectionDetails.LoggingOracle.LogPersistedConnectionLost(persistedConnectionDetails.Device);
             }
 
             // A connection not in the active pool, such as one already stopped, is not queued for
@@ -257,7 +259,8 @@ namespace BASIPPlugin
 
             // The first retry runs ten seconds after a failure, then every sixty seconds. Each new
             // failure resets the timer to this schedule.
-            s_disabledPersistedConnectionPoolTimer.Change(10000, 60000);
+            s_disabledPersistedConnectionPoolTimer.ChangePeriod(60000);
+            s_disabledPersistedConnectionPoolTimer.ChangeDueTime(10000);
         }
 
         private static void HandleDisabledPersistedConnections(object _)
@@ -276,7 +279,7 @@ namespace BASIPPlugin
                         {
                             s_disabledPersistedConnections.Remove(persistedConnectionDetails.Id);
                             s_activePersistedConnections[persistedConnectionDetails.Id] = persistedConnectionDetails;
-                            persistedConnectionDetails.LoggingOracle.LogDeviceOnline(persistedConnectionDetails.DoorInfo);
+                            persistedConnectionDetails.LoggingOracle.LogPersistedConnectionRestored(persistedConnectionDetails.Device);
                         }
                         else
                         {
@@ -296,7 +299,7 @@ namespace BASIPPlugin
 
         #region RawEventProcessing
 
-        private static void BAS_OnError(object sender, GenericEventArgs<BASIPErrorEventArgs> e)
+        private static void BAS_OnError(object sender, EventArgs<BASIPErrorEventArgs> e)
         {
             if (!(sender is BASIPListenerManager))
             {
@@ -306,7 +309,7 @@ namespace BASIPPlugin
             // Events are matched to a device by comparing its configured IP address with the
             // sender's address. An event from an address that is not in the active pool is
             // dropped, and so are events for devices waiting to reconnect.
-            BASIPConnectionDetails baseStationDetails = s_activePersistedConnections.FirstOrDefault(b => b.Value.LoginDetails.IpAddress == e.Data.RemoteAddress).Value;
+            BASIPConnectionDetails baseStationDetails = s_activePersistedConnections.FirstOrDefault(b => b.Value.LoginDetails.Address == e.Data.SourceIPAddress).Value;
 
             if (baseStationDetails == null)
             {
@@ -315,24 +318,24 @@ namespace BASIPPlugin
 
             // One status code is logged at info level, and every other status is logged as an
             // error.
-            if (e.Data.StatusCode == StringTable.ReadString(1171))
+            if (e.Data.message == StringTable.ReadString(1171))
             {
-                baseStationDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(2066) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2179));
+                baseStationDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(2066) + baseStationDetails.Device.Name + StringTable.ReadString(2179));
             }
             else
             {
-                baseStationDetails.LoggingOracle.WriteToLog(LogLevel.Error, StringTable.ReadString(2329) + baseStationDetails.DoorInfo.Name + StringTable.ReadString(2418) + e.Data.StatusCode + StringTable.ReadString(682));
+                baseStationDetails.LoggingOracle.WriteToLog(LogLevel.Error, StringTable.ReadString(2329) + baseStationDetails.Device.Name + StringTable.ReadString(2418) + e.Data.message + StringTable.ReadString(682));
             }
         }
 
-        private static void BAS_OnEvent(object sender, GenericEventArgs<BASIPEvents> e)
+        private static void BAS_OnEvent(object sender, EventArgs<BASIPEvents> e)
         {
             if (!(sender is BASIPListenerManager))
             {
                 return;
             }
 
-            BASIPConnectionDetails baseStationDetails = s_activePersistedConnections.FirstOrDefault(b => b.Value.LoginDetails.IpAddress == e.Data.RemoteAddress).Value;
+            BASIPConnectionDetails baseStationDetails = s_activePersistedConnections.FirstOrDefault(b => b.Value.LoginDetails.Address == e.Data.SourceIPAddress).Value;
 
             if (baseStationDetails == null)
             {
@@ -340,7 +343,7 @@ namespace BASIPPlugin
             }
 
             // A payload can carry several log entries, and each one becomes its own access event.
-            foreach (BASIPLogEntry entry in e.Data.Entries)
+            foreach (BASIPLogEntry entry in e.Data.events)
             {
                 BuildAndProcessAxisEvent(entry, baseStationDetails);
             }
@@ -350,19 +353,19 @@ namespace BASIPPlugin
         {
             // The device time is in Unix milliseconds; for example 1000 maps to one second after
             // the epoch, then converted to local time.
-            DateTimeOffset time = DateTimeOffset.FromUnixTimeMilliseconds(basLogEntry.Time).ToLocalTime();
+            DateTimeOffset time = DateTimeOffset.FromUnixTimeMilliseconds(basLogEntry.created_at).ToLocalTime();
 
-            string message = StringTable.ReadString(2427) + basLogEntry.Name + StringTable.ReadString(2450) + basLogEntry.Id + StringTable.ReadString(682);
+            string message = StringTable.ReadString(2427) + basLogEntry.category + StringTable.ReadString(2450) + basLogEntry.priority + StringTable.ReadString(682);
 
             // An event type that is not a known enum name is still logged with the raw type text
             // and the unknown-event transition, not dropped.
-            if (!Enum.TryParse(basLogEntry.EventType, out BASIPEventTypes eventType))
+            if (!Enum.TryParse(basLogEntry.code, out BASIPEventTypes eventType))
             {
-                baseStationDetails.LoggingOracle.LogEvent(null, baseStationDetails.DoorInfo, basLogEntry.EventType, message, c_unknownEventTransition, time);
+                baseStationDetails.LoggingOracle.LogEvent(null, baseStationDetails.Device, basLogEntry.code, message, c_unknownEventTransition, time);
                 return;
             }
 
-            baseStationDetails.LoggingOracle.LogEvent(null, baseStationDetails.DoorInfo, eventType.GetDescription(), message, eventType.ToTransition(c_unknownEventTransition, null), time);
+            baseStationDetails.LoggingOracle.LogEvent(null, baseStationDetails.Device, eventType.GetDescription(), message, eventType.GetAssociatedTransition(c_unknownEventTransition, null), time);
         }
 
         #endregion RawEventProcessing
@@ -375,7 +378,7 @@ namespace BASIPPlugin
 
             if (d == null)
             {
-                new LoggingOracle(BASIPIntegration.PluginName, BASIPIntegration.PluginId).LogMissingConnectionDetails();
+                new LoggingOracle(BASIPPluginDescription.IntegrationName, BASIPPluginDescription.HostInterface).LogConnectionDetailsNotFoundForThread();
                 return;
             }
 
@@ -394,7 +397,7 @@ namespace BASIPPlugin
                     // so one outage produces exactly one offline and one online entry.
                     if (reallyDisconnected)
                     {
-                        d.LoggingOracle.LogDeviceOnline(d.DoorInfo);
+                        d.LoggingOracle.LogPersistedConnectionRestored(d.Device);
                         reallyDisconnected = false;
                     }
 
@@ -420,7 +423,7 @@ namespace BASIPPlugin
                         // has no stray separator.
                         string separator = !string.IsNullOrWhiteSpace(extraInputState) && !string.IsNullOrWhiteSpace(extra) ? StringTable.ReadString(2552) : string.Empty;
 
-                        d.LoggingOracle.LogDeviceState(d.DoorInfo.Id, c_stateUpdateDeviceState, string.Format(StringTable.ReadString(2533), extraInputState, separator, extra));
+                        d.LoggingOracle.UpdateDeviceState(d.Device.ID, c_stateUpdateDeviceState, string.Format(StringTable.ReadString(2533), extraInputState, separator, extra));
                     }
                     Thread.Sleep(TimeSpan.FromSeconds(1));
                 }
@@ -441,7 +444,7 @@ namespace BASIPPlugin
                     {
                         if (!reallyDisconnected)
                         {
-                            d.LoggingOracle.LogDeviceOffline(d.DoorInfo);
+                            d.LoggingOracle.LogPersistedConnectionLost(d.Device);
                             d.CurrentCallState = string.Empty;
                             d.CurrentDoorState = string.Empty;
                         }
@@ -450,7 +453,7 @@ namespace BASIPPlugin
                     }
                     else
                     {
-                        d.LoggingOracle.WriteExceptionToLog(string.Concat(StringTable.ReadString(2557), d.DoorInfo.Name, StringTable.ReadString(2672)), ex);
+                        d.LoggingOracle.WriteExceptionToLog(string.Concat(StringTable.ReadString(2557), d.Device.Name, StringTable.ReadString(2672)), ex);
                     }
                     Thread.Sleep(TimeSpan.FromSeconds(10));
                 }
@@ -468,7 +471,7 @@ namespace BASIPPlugin
                 }
 
                 // Get the door output state
-                string outputResponse = persistedConnectionDetails.RequestManager.DoorOutputStatus();
+                string outputResponse = persistedConnectionDetails.RequestManager.GetDoorStatus();
                 // Compared against the cached value; an unchanged reply returns empty so no update
                 // is sent. The first reply always differs from the initial empty cache.
                 if (outputResponse == persistedConnectionDetails.CurrentDoorState)
@@ -506,7 +509,7 @@ namespace BASIPPlugin
             // for this connection for good, and only one info entry is logged, not one every
             // second.
             persistedConnectionDetails.ProcessingDoorState = false;
-            persistedConnectionDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(2908) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(2977) + response);
+            persistedConnectionDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(2908) + persistedConnectionDetails.Device.Name + StringTable.ReadString(2977) + response);
 
             return string.Empty;
         }
@@ -522,7 +525,7 @@ namespace BASIPPlugin
                 }
 
                 // Get the door input state
-                string callResponse = persistedConnectionDetails.RequestManager.DoorInputStatus();
+                string callResponse = persistedConnectionDetails.RequestManager.GetCallStatus();
                 if (callResponse == persistedConnectionDetails.CurrentCallState)
                 {
                     return string.Empty;
@@ -548,7 +551,7 @@ namespace BASIPPlugin
             // After this, GetCallStatus returns empty at once on every later poll of this
             // connection.
             persistedConnectionDetails.ProcessingCallState = false;
-            persistedConnectionDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(3458) + persistedConnectionDetails.DoorInfo.Name + StringTable.ReadString(3527) + response);
+            persistedConnectionDetails.LoggingOracle.WriteToLog(LogLevel.Info, StringTable.ReadString(3458) + persistedConnectionDetails.Device.Name + StringTable.ReadString(3527) + response);
 
             return string.Empty;
         }

@@ -13,6 +13,7 @@ using IXLAVO.Integriti.DbObjects;
 
 using IXLAVO.Integration.Util;
 
+using IXLAVO.Util;
 using PluginSupport;
 
 namespace BASIPPlugin
@@ -60,8 +61,7 @@ namespace BASIPPlugin
             // make sure this version of the plugin works with the system that's trying to load it
             Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
-            // Subscribe to events we're interested in and perform any loading needed
-            IntegrationEventHub.SubscribeToDataEvents(IntegrationEventHub.ForIntegration(IntegrationName), new IntegrationEventSubscriber(this));
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
         }
 
         /// <summary>
@@ -69,8 +69,7 @@ namespace BASIPPlugin
         /// </summary>
         public void Unload()
         {
-            // Unsubscribe from events we subscribed to during the init step
-            IntegrationEventHub.UnsubscribeFromDataEvents(IntegrationEventHub.ForIntegration(IntegrationName), new IntegrationEventSubscriber(this));
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
         }
 
         /// <summary>
@@ -124,7 +123,7 @@ namespace BASIPPlugin
         {
             if (deviceInfo.DeviceType == DeviceType.Intercom)
             {
-                return new BASIPDeviceConnection(deviceInfo); 
+                return new BASIPDeviceViewer(deviceInfo);
             }
             else
             {
@@ -198,7 +197,7 @@ namespace BASIPPlugin
                 return null;
             }
 
-            var intercomData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(context.PluginData) ?? new BASIPIntercomData();
+            var intercomData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(context.Attributes) ?? new BASIPIntercomData();
 
             return intercomData.Details;
         }
@@ -217,7 +216,7 @@ namespace BASIPPlugin
                 return null;
             }
 
-            var intercomData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(context.PluginData) ?? new BASIPIntercomData();
+            var intercomData = IntegrationSerializeHelper.DeserializeItem<BASIPIntercomData>(context.Attributes) ?? new BASIPIntercomData();
 
             intercomData.Details = attributes as IntercomConnectionDetails;
 
@@ -242,8 +241,8 @@ namespace BASIPPlugin
         /// <returns>A list of transitions that can be programmed against. The 'transition' value in the TransitionEvent is unique on the DeviceType bound to the driver so multiple drivers can announce the same transition (i.e. ClientData) and if they are bound to different DeviceTypes there won't be a clash.</returns>
         public List<Transitions> GetSupportedTransitions()
         {
-			List<Transitions> transitions = Extensions.SupportedTransitions();
-            transitions.AddRange(Extensions.SupportedTransitionsFromEnum(typeof(BASIPEventTypes), DeviceType.Intercom));
+			List<Transitions> transitions = TransitionHelpers.GetDefaultGenericIntegrationTransitions();
+            transitions.AddRange(TransitionHelpers.GetTransitionsFromEventEnum(typeof(BASIPEventTypes), DeviceType.Intercom));
 			return transitions.Distinct().ToList();
         }
 
@@ -269,9 +268,9 @@ namespace BASIPPlugin
             }
 
             Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
-            HostInterface.CheckLicense(device);
+            Licensing.EnsurePersistedConnectionAllowed(HostInterface, device);
 
-            BASIPDeviceConnection.Begin(device);
+            BASIPPersistedConnection.BeginPersistedConnection(device);
         }
 
         /// <summary>
@@ -282,7 +281,7 @@ namespace BASIPPlugin
         /// <param name="deviceId">The unique device instance id which was supplied in StartPersistedConnection</param>
         public void StopPersistedConnection(Guid deviceId)
         {
-            BASIPDeviceConnection.Stop(deviceId);
+            BASIPPersistedConnection.StopPersistedConnection(deviceId);
         }
 
         /// <summary>
@@ -307,7 +306,7 @@ namespace BASIPPlugin
         /// <returns>The plugin commands or null if no commands support.</returns>
         public List<PluginCommand> GetCommands(DeviceInfo device)
         {
-            return Extensions.BuildSupportedCommands(typeof(BASIPCommandType), device.DeviceType);
+            return CommandHelper.GeneratePluginCommands(typeof(BASIPCommandType), device.DeviceType);
         }
 
         /// <summary>
@@ -318,7 +317,7 @@ namespace BASIPPlugin
         /// <returns></returns>
         public object GetCommand(long commandId, string serializedCommandData)
         {
-            return ((BASIPCommandType)commandId).Construct(IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            return ((BASIPCommandType)commandId).GetCommandData(IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
         /// <summary>
@@ -329,7 +328,7 @@ namespace BASIPPlugin
         /// <param name="serializedCommandData">The plugin command instance that defines the attributes for the command with the 'Options' property for the command.</param>
         public bool InvokeCommand(DeviceInfo deviceInfo, long commandId, String serializedCommandData)
         {
-            return BASIPDeviceConnection.InvokeCommand(deviceInfo, ((BASIPCommandType)commandId), IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            return BASIPCommandInvoker.InvokeCommand(deviceInfo, ((BASIPCommandType)commandId), IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
         /// <summary>
@@ -338,7 +337,7 @@ namespace BASIPPlugin
         /// </summary>
         public bool InitialiseCall(DeviceInfo device)
         {
-            throw new Exception("BASIP: this intercom driver cannot be used as the source for the 'Initialise call' command, or any other action that modifies the intercom. Instead, choose one of the " + device.TypeStr + " devices on the master as the source. You'll find these available in the action or command device selectors");
+            throw new Exception("BASIP: this intercom driver cannot be used as the source for the 'Initialise call' command, or any other action that modifies the intercom. Instead, choose one of the " + device.DeviceType + " devices on the master as the source. You'll find these available in the action or command device selectors");
         }
 
         /// <summary>
@@ -356,7 +355,7 @@ namespace BASIPPlugin
         /// </summary>
         public bool EndCall(DeviceInfo device, object callId)
         {
-            return BASIPDeviceConnection.InvokeCommand(device, BASIPCommandType.EndCall, null);
+            return BASIPCommandInvoker.InvokeCommand(device, BASIPCommandType.EndCall, null);
 
         }
 
@@ -366,7 +365,7 @@ namespace BASIPPlugin
         /// </summary>
         public bool UnlockAssociatedDoor(DeviceInfo device)
         {
-            return BASIPDeviceConnection.InvokeCommand(device, BASIPCommandType.UnlockLock1, new BASIPControlIntercomDoorCommandData { MappedLockNumber = LockNumber.FirstLock });
+            return BASIPCommandInvoker.InvokeCommand(device, BASIPCommandType.ControlIntercomDoor, new BASIPControlIntercomDoorCommandData { Lock = LockNumber.FirstLock });
         }
 
         /// <summary>
@@ -383,7 +382,7 @@ namespace BASIPPlugin
             //For simplicity we'll simply convert the percent here to actual device valid values
             var intVol = percent * 6 / 100;
 
-            return BASIPDeviceConnection.InvokeCommand(device, BASIPCommandType.SetVolume, new BASIPSetVolumeCommandData { Volume = intVol });
+            return BASIPCommandInvoker.InvokeCommand(device, BASIPCommandType.SetVolume, new BASIPSetVolumeCommandData { Volume = intVol });
         }
     }
 
@@ -421,7 +420,7 @@ namespace BASIPPlugin
         [Visibility(VisLevel.InvisibleInAdd)]
         [DisplayName("Certificate Validation Mode")]
         [Category("Connection")]
-        public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; } = HttpRequestManager.CertificateValidationMode.IgnoreSslErrors;
+        public HttpRequestManager.CertificateValidationMode CertificateValidationMode { get; set; } = HttpRequestManager.CertificateValidationMode.AcceptAll;
 
         public TimeSpan RequestTimeout { get; } = TimeSpan.FromSeconds(30);
 
@@ -459,6 +458,12 @@ namespace BASIPPlugin
 
         [Browsable(false)]
         public string EncryptedServerPassword { get; set; }
+
+        /// <summary>
+        /// The project the panel's login names.
+        /// </summary>
+        [Browsable(false)]
+        public string ProjectNumber { get; set; }
 
         public bool IsLoggedIn { get; set; } = false;
 
@@ -513,7 +518,7 @@ namespace BASIPPlugin
     {
         [Label("The Address that #@PRODUCT_NAME@# will listen on for events from the intercom point")]
         [DisplayName("Address")]
-        public string Address { get; set; } = DefaultSettings.GetLocalIP();
+        public string Address { get; set; } = QueryLocalEnvironment.LocalIPAddress();
 
         [DisplayName("Port")]
         [Label("The Port that #@PRODUCT_NAME@# will listen on for events from the intercom point")]

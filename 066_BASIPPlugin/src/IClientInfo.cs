@@ -7,6 +7,11 @@ namespace BASIPPlugin
     {
         string Address { get; set; }
 
+        /// <summary>
+        /// The login name the panel's listener login must give.
+        /// </summary>
+        string Name { get; }
+
         string ServerPassword { get; set; }
 
         bool RequireClientAuthentication { get; set; }
