@@ -882,7 +882,9 @@ namespace IXLAVO.Integration.Util
         public Uri BuildUri(string path, NameValueCollection parameters)
         {
             UriBuilder uri;
-            if (Uri.TryCreate(path, UriKind.Absolute, out var initialPath) && initialPath.IsAbsoluteUri)
+            // Under Mono a rooted path ("/api/x") also parses as an absolute file URI; it is a path
+            // on the server.
+            if (Uri.TryCreate(path, UriKind.Absolute, out var initialPath) && initialPath.IsAbsoluteUri && !initialPath.IsFile)
             {
                 uri = new UriBuilder(initialPath);
             }

@@ -108,7 +108,9 @@ namespace BASIPPlugin
         {
             if (data is BaseCommand)
             {
-                return IntegrationSerializeHelper.SerializeItem(data as BaseCommand);
+                // Written as BaseCommand (its XmlInclude names the command types), so that InvokeCommand
+                // and GetCommand read it back as BaseCommand.
+                return IntegrationSerializeHelper.SerializeItem(data, typeof(BaseCommand), false);
             }
 
             return null;        
