@@ -28,5 +28,11 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         /// If this property should be stored ecrypted on the PC
         /// </summary>
         public bool IsEncrypted { get; set; }
+
+        /// <summary>A new value takes effect after the server restarts (the mobile credential key).</summary>
+        public bool RequiresReboot { get; set; }
+
+        /// <summary>The plug-in's devices start again by themselves after that restart.</summary>
+        public bool AutoStartOnReboot { get; set; }
     }
 }

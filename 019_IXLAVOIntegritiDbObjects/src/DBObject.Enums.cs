@@ -115,7 +115,7 @@ namespace IXLAVO.Integriti.DbObjects
 
         // Operator-level names the service settings use: levels above the standard operator are
         // still shown like Default; developer, support and "not for the user" levels are Hidden.
-        Standard = Default, Advanced = Default, Escalated = Default, Expert = Default, ExpertLevel = Default, Installer = Default,
+        Standard = Default, Advanced = Default, Escalated = Default, Expert = Default, ExpertLevel = Default, Installer = Default, Simpleton = Default,
         Developer = Hidden, Support = Hidden, InvisibleReadOnly = Hidden, invisible = Hidden,
         // Operator types the workstation-control action names: all shown like Default.
         SystemDesigner = Default, Admin = Default, SystemIntegrator = Default, Technician = Default, Operator = Default, Reports = Default, Custom = Default,

@@ -16,4 +16,20 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
     public interface IThirdPartyControllerSyncProvider
     {
     }
+
+    /// <summary>
+    /// A plug-in that issues mobile credentials (Salto, the mobile credential plug-in name it among
+    /// their interfaces); no member is called.
+    /// </summary>
+    public interface IMobileCredentialIntegration
+    {
+    }
+
+    /// <summary>
+    /// A plug-in that keeps the credentials it issued in step with the users'; named among the
+    /// plug-ins' interfaces beside IExternalCredentialSyncProvider; no member is called.
+    /// </summary>
+    public interface IExternalCredentialSynchroniser
+    {
+    }
 }

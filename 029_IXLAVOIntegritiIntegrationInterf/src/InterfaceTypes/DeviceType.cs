@@ -56,6 +56,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         CCTVCamera = Camera,
         EXTERNAL_ENCODER = ExternalEncoder,
         MobileAccessPlugin = MobileCredentialSystem,
+        // The mobile credential plug-in (038) names its one device (GetCreatableDeviceTypes) so too.
+        ExternalCredentialGenerator = MobileCredentialSystem,
+        ExternalReader = MobileCredentialSystem,
+        CyvoLin = MobileCredentialSystem,
         None = Unknown,
         NotSet = Unknown,
         Undefined = Unknown,

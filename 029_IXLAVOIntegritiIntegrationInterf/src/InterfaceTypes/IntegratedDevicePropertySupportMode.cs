@@ -8,5 +8,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         NotSupported,
         Supported,
         Required,
+
+        // The mobile credential plug-in (038) names "not supported" so.
+        None = NotSupported,
     }
 }

@@ -30,6 +30,12 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public string FilePath { get; set; }
 
         // Names that plugins and hosts use for the same values.
+        /// <summary>The command answers with a result (the mobile credential plug-in's commands).</summary>
+        public bool ReturnsResult { get; set; }
+
+        /// <summary>The command may be run through a remote Integriti API.</summary>
+        public bool AllowRemoteIntegritiAPIUse { get; set; }
+
         public long CommandId { get => Id; set => Id = value; }
         public long CommandID { get => Id; set => Id = value; }
         public long Command { get => Id; set => Id = value; }

@@ -10,10 +10,8 @@ using System.Linq;
 
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util.Translation;
-using IXLAVO.Util.SerializeQL;
 
 using CyvoLin.PluginDescription;
-using CyvoLin.Annotations;
 
 
 using IXLAVO.ORM;
@@ -258,7 +256,7 @@ namespace CyvoLin
         /// </summary>
         protected string EncryptIntegrationPassword(string password)
         {
-            return new EasyCrypto(Guid.Parse(@"{00000000-0000-0000-0000-000000000000}")).Encrypt(password, Encoding.Unicode.GetBytes("SALT_PLACEHOLDER"), null);
+            return new EasyCrypto(Guid.Parse(@"{00000000-0000-0000-0000-000000000000}")).Encrypt(password, "SALT_PLACEHOLDER", null);
         }
 
         protected string DecryptIntegrationPassword(string encryptedPassword)
@@ -272,7 +270,7 @@ namespace CyvoLin
                 return encryptedPassword;
 
             // Decrypt it using the stored salt
-            var success = cn.Decrypt(encryptedPassword, ref strDecrypted, Encoding.Unicode.GetBytes("SALT_PLACEHOLDER"), null);
+            var success = cn.TryDecrypt(encryptedPassword, out strDecrypted, "SALT_PLACEHOLDER", null);
 
             if (success)
                 return strDecrypted;

@@ -5,6 +5,7 @@ using System.Security.Cryptography;
 using System;
 using IXLAVO.ORM;
 using IXLAVO.Util;
+using IXLAVO.Integration.Util;
 using IXLAVO.Logging;
 using CyvoLin;
 using CyvoLin.PluginDescription;
@@ -33,13 +34,13 @@ namespace Sentinels
             {
                 ActiveConnections = new ConcurrentDictionary<Guid, MobileAccessIntegration>();
                 KnownConnectionSettings = new ConcurrentDictionary<Guid, DeviceInfo>();
-                Logger = LoggingDecorator.MakeLoggingOracle(LogVerbosity.Trace, "DorteVio");
+                Logger = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)IXLAVO.Integration.Util.LogVerbosity.Trace);
             }
             catch (Exception e)
             {
                 // If the logger creation on the previous line is what threw, Logger may still be
                 // null here.
-                Logger.Log("DorteVio Mobile Credential System encountered an error initializing the connection manager", e, LogLevel.Error);
+                Logger.WriteExceptionToLog(LogLevel.Error, "DorteVio Mobile Credential System encountered an error initializing the connection manager", e);
             }
         }
         internal static void Shutdown()
@@ -56,7 +57,7 @@ namespace Sentinels
             }
             catch (Exception e)
             {
-                Logger.Log("DorteVio Mobile Credential System encountered an error shutting down the connection manager", e, LogLevel.Error);
+                Logger.WriteExceptionToLog(LogLevel.Error, "DorteVio Mobile Credential System encountered an error shutting down the connection manager", e);
             }
         }
         /// <summary>
@@ -70,7 +71,7 @@ namespace Sentinels
             if (!ActiveConnections.TryRemove(guid, out var connection))
                 return;
 
-            Logger.Log($"Removing connection to device at {connection}", LogLevel.Debug);
+            Logger.WriteToLog(LogLevel.Debug, $"Removing connection to device at {connection}");
             connection.Logout();
         }
 
@@ -84,16 +85,16 @@ namespace Sentinels
         {
             VerifyConnectionDetails(SerializeConnectionDetails);
 
-            var log = LoggingDecorator.MakeLoggingOracle(SerializeConnectionDetails.LogVerbosity, "DorteVio");
-            log.Log("'" + deviceInfo.Name + "' connecting to device at " + SerializeConnectionDetails.Address, LogLevel.Debug);
+            var log = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)SerializeConnectionDetails.LogVerbosity);
+            log.WriteToLog(LogLevel.Debug, "'" + deviceInfo.Name + "' connecting to device at " + SerializeConnectionDetails.Address);
 
             var connection = new MobileAccessIntegration(log);
             connection.Connect(SerializeConnectionDetails, deviceInfo.ID);
             if (!connection.IsAuthenticated())
             {
-                throw new Exception(LoggingDecorator.Localise($"Unable to begin connection: {connection.LastState}"));
+                throw new Exception(Token43.Call($"Unable to begin connection: {Token26.Invoke(connection.Client).Result}"));
             }
-            log.Log("'" + deviceInfo.Name + "' successfully connected to device at " + SerializeConnectionDetails.Address, LogLevel.Debug);
+            log.WriteToLog(LogLevel.Debug, "'" + deviceInfo.Name + "' successfully connected to device at " + SerializeConnectionDetails.Address);
             return connection;
         }
 
@@ -112,18 +113,18 @@ namespace Sentinels
         internal static MobileAccessIntegration GetConnection(DeviceInfo deviceInfo)
         {
             //Decode the connection from the DB
-            var DeserializeConnectionDetails = SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Settings);
+            var DeserializeConnectionDetails = SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Attributes);
             // Each call builds a logger at the device's own verbosity, so a verbosity change in
             // the settings applies straight away.
-            var log = LoggingDecorator.MakeLoggingOracle(DeserializeConnectionDetails.Details.LogVerbosity, "DorteVio");
+            var log = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)DeserializeConnectionDetails.Details.LogVerbosity);
 
             if (KnownConnectionSettings.TryGetValue(deviceInfo.ID, out var existingDeviceInfo))
             {
                 // Compares the serialized settings text, so any edit, including a log level
                 // change, drops the old connection.
-                if (existingDeviceInfo.Settings != deviceInfo.Settings)
+                if (existingDeviceInfo.Attributes != deviceInfo.Attributes)
                 {
-                    log.Log("Settings modified for '" + deviceInfo.Name + "' since last connection. Restarting any existing connections", LogLevel.Debug);
+                    log.WriteToLog(LogLevel.Debug, "Settings modified for '" + deviceInfo.Name + "' since last connection. Restarting any existing connections");
                     Disconnect(deviceInfo.ID);
                 }
             }
@@ -136,12 +137,12 @@ namespace Sentinels
             {
                 if (connection.IsAuthenticated())
                 {
-                    log.Log("Existing online system found for '" + deviceInfo.Name + "'", LogLevel.Debug);
+                    log.WriteToLog(LogLevel.Debug, "Existing online system found for '" + deviceInfo.Name + "'");
                     return connection;
                 }
                 else
                 {
-                    log.Log("Existing connection found for '" + deviceInfo.Name + "' is offline: Restarting connection", LogLevel.Debug);
+                    log.WriteToLog(LogLevel.Debug, "Existing connection found for '" + deviceInfo.Name + "' is offline: Restarting connection");
                     Disconnect(deviceInfo.ID);
                 }
 

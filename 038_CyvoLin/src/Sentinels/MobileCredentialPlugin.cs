@@ -9,6 +9,9 @@ using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects.Messages;
 using IXLAVO.Util;
+using IXLAVO.Integration.Util;
+using LogLevel = IXLAVO.Logging.LogLevel;
+using LogVerbosity = CyvoLin.PluginDescription.LogVerbosity;
 using CyvoLin;
 using CyvoLin.PluginDescription;
 
@@ -111,14 +114,14 @@ namespace Sentinels
             HostInterface = hostInterface;
             // PluginName includes the assembly version, so this log line records which build was
             // loaded.
-            new LoggingOracle(LogVerbosity.Message, VendorName).WriteLog($"Initialising {PluginName}");
+            new LoggingOracle(VendorName, HostInterface, (IXLAVO.Integration.Util.LogVerbosity)LogVerbosity.Message).WriteToLog(LogLevel.Application, $"Initialising {PluginName}");
 
             ConnectionManager.Initialize();
         }
 
         public void Unload()
         {
-            new LoggingOracle(LogVerbosity.Message, VendorName).WriteLog($"Shutting Down {PluginName}");
+            new LoggingOracle(VendorName, HostInterface, (IXLAVO.Integration.Util.LogVerbosity)LogVerbosity.Message).WriteToLog(LogLevel.Application, $"Shutting Down {PluginName}");
             ConnectionManager.Shutdown();
         }
 
@@ -184,8 +187,8 @@ namespace Sentinels
 
             // If ExtraData is missing or cannot be read, a fresh default object is used, so the
             // editor always receives a details object.
-            var deviceInfoData = IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(context.ExtraData) ?? new DorteVioCredentialData();
-            return deviceInfoData.CredentialConnectionDetails;
+            var deviceInfoData = IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(context.Attributes) ?? new DorteVioCredentialData();
+            return deviceInfoData.Details;
         }
 
         public string SerializeDeviceAttributes(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo context, object attributes)
@@ -198,8 +201,8 @@ namespace Sentinels
 
             // Reading the existing data first keeps any other fields stored in ExtraData. Only the
             // connection details are replaced.
-            var deviceInfoData = IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(context.ExtraData) ?? new DorteVioCredentialData();
-            deviceInfoData.CredentialConnectionDetails = attributes as CredentialConnectionDetails;
+            var deviceInfoData = IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(context.Attributes) ?? new DorteVioCredentialData();
+            deviceInfoData.Details = attributes as CredentialConnectionDetails;
             return IXLAVO.Util.SerializeHelper.SerializeItem(deviceInfoData);
         }
 
@@ -313,7 +316,7 @@ namespace Sentinels
         {
             get
             {
-                return IXLAVO.Integriti.DbObjects.ExternalCredentialType.MobileAccess;
+                return IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile;
             }
         }
 
@@ -379,7 +382,7 @@ namespace Sentinels
             // RequiresReboot is set because the key is only applied through
             // SetGlobalIntegrationSettings. The new key takes effect once the host restarts and
             // loads the settings again.
-            settings.Add(new GlobalIntegrationSettingsDefinition() { ColumnName = "EncryptionKey", RequiresReboot = true, AutoStartOnReboot = true });
+            settings.Add(new GlobalIntegrationSettingsDefinition() { PropertyName = "EncryptionKey", RequiresReboot = true, AutoStartOnReboot = true });
             return settings;
         }
 
@@ -480,7 +483,7 @@ namespace Sentinels
             // Other DeviceInfo types get no feature settings.
             if (deviceInfo is ExternalReaderDeviceInfo erdi)
             {
-                ExternalCredentialTypeFeatureSetter.Invoke(erdi, IXLAVO.Integriti.DbObjects.ExternalCredentialType.MobileAccess);
+                ExternalCredentialTypeFeatureSetter.Invoke(erdi, IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile);
                 Sentinel85.Invoke(erdi, IntegratedDevicePropertySupportMode.None);
                 // This is the only property given a mode other than None.
                 Sentinel96.Invoke(erdi, (IntegratedDevicePropertySupportMode)2);

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using BrivaRia.GeneralTools;
 using CyvoLin;
-using IR.CommonCloudUtilities;
+using IXLAVO.CommonCloudUtilities;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Integrations;
@@ -18,7 +18,7 @@ using IXLAVO.Skytunnel.Common;
 using IXLAVO.Skytunnel.Common.Messages;
 using IXLAVO.Util;
 using DataObject = IXLAVO.Integriti.Integration.Interface.EventData;
-using LoggingOracle = CyvoLin.PluginDescription.LoggingOracle;
+using LoggingOracle = IXLAVO.Integration.Util.LoggingOracle;
 using LogVerbosity = CyvoLin.PluginDescription.LogVerbosity;
 using SkytunnelConnection = CyvoLin.PluginDescription.SkytunnelConnection;
 
@@ -31,7 +31,7 @@ namespace Sentinels
         private readonly object skytunnelLock = new object();
 
         private LoggingOracle integrationLogger =
-            new LoggingOracle(LogVerbosity.Debug, "DorteVio");
+            new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)LogVerbosity.Debug);
 
 
         public MobileAccessIntegration(LoggingOracle logger)
@@ -155,7 +155,7 @@ namespace Sentinels
             {
                 if (exception.InnerException is LoginException loginException)
                 {
-                    if (Sentinel24.Invoke(loginException) == AuthenticationStatus.InvalidCredentials)
+                    if (Sentinel24.Invoke(loginException) == AuthenticationStatus.IncorrectCredentials)
                     {
                         Sentinel11.Invoke(integrationLogger, loginException,
                             "Error Logging into DorteVio Mobile Access Server. Please relink Mobile Access System.", LogLevel.warn);
@@ -198,40 +198,40 @@ namespace Sentinels
 
             switch (status)
             {
-                case AuthenticationStatus.InvalidAuthenticationToken:
+                case AuthenticationStatus.InvalidAuthenToken:
                     statusText = Token43.Call("Invalid Authentication Token");
                     break;
-                case AuthenticationStatus.InvalidCredentials:
+                case AuthenticationStatus.IncorrectCredentials:
                     statusText = Token43.Call("Invalid Credentials");
                     break;
                 case AuthenticationStatus.SessionExpired:
                     statusText = Token43.Call("Session Expired");
                     break;
-                case AuthenticationStatus.UserIsInActive:
+                case AuthenticationStatus.UserInactive:
                     statusText = Token43.Call("User Inactive");
                     break;
-                case AuthenticationStatus.UserAcHasBeenLockedOut:
+                case AuthenticationStatus.UserAccountLocked:
                     statusText = Token43.Call("User Account Locked");
                     break;
-                case AuthenticationStatus.PasswordIsIncorrect:
+                case AuthenticationStatus.PasswordIncorrect:
                     statusText = Token43.Call("Password Incorrect");
                     break;
-                case AuthenticationStatus.MultiFactorAuthenticationIsNotSetupForUser:
+                case AuthenticationStatus.MfaNotSetup:
                     statusText = Token43.Call("Multi Factor Authentication not setup");
                     break;
-                case AuthenticationStatus.TimeBaseOneTimePasswordRequired:
+                case AuthenticationStatus.TotpRequired:
                     statusText = Token43.Call("Time based one time password required");
                     break;
-                case AuthenticationStatus.PushAuthenticationRequired:
+                case AuthenticationStatus.PushAuthenRequired:
                     statusText = Token43.Call("Push Authentication Required");
                     break;
-                case AuthenticationStatus.MultiFactorCheckFailed:
+                case AuthenticationStatus.MfaCheckFailed:
                     statusText = Token43.Call("Multi Factor Check Failed");
                     break;
                 case AuthenticationStatus.UnknownError:
                     statusText = Token43.Call("Unknown Error");
                     break;
-                case AuthenticationStatus.InvalidIpAddress:
+                case AuthenticationStatus.IpAddressNotWhiteListed:
                     statusText = Token43.Call("IP Address not white listed");
                     break;
                 case AuthenticationStatus.EmailDoesNotExist:
@@ -240,7 +240,7 @@ namespace Sentinels
                 case AuthenticationStatus.WrongApiCalled:
                     statusText = Token43.Call("Wrong Api Called");
                     break;
-                case AuthenticationStatus.PasswordFailsPolicyCheck:
+                case AuthenticationStatus.PasswordFailedPolicyCheck:
                     statusText = Token43.Call("Password Failed Policy Check");
                     break;
                 default:
@@ -378,14 +378,14 @@ namespace Sentinels
                 case CredentialHoldersActionType.Validate:
                     DtoChangedCredential validated = ChangedCredentialFactory.Call();
                     ChangedCredentialHolderIdAccessor.Invoke(validated, holderGuid);
-                    Sentinel44.Invoke(validated, CredentialStatus.Applied);
+                    Sentinel44.Invoke(validated, CredentialStatus.Valid);
                     changedCredentials.Add(validated);
                     break;
 
                 case CredentialHoldersActionType.RevokeCredentials:
                     DtoChangedCredential revoked = ChangedCredentialFactory.Call();
                     ChangedCredentialHolderIdAccessor.Invoke(revoked, holderGuid);
-                    Sentinel44.Invoke(revoked, CredentialStatus.RemoveCredential);
+                    Sentinel44.Invoke(revoked, CredentialStatus.Revoked);
                     changedCredentials.Add(revoked);
                     break;
 
@@ -746,7 +746,7 @@ namespace Sentinels
         private void OnSkytunnelMessage(object sender, MAMessage message, PersistedConnectionManager.PersistedConnection connection)
         {
             MAMessageResponse initialResponse = MessageResponseFactory.Call();
-            Sentinel7.Invoke(initialResponse, MAMessageResponseStatus.Success);
+            Sentinel7.Invoke(initialResponse, MAMessageResponseStatus.OK);
             Sentinel110.Invoke(initialResponse, MessageIdAccessor.Invoke(message));
             Sentinel130.Invoke(initialResponse, Token37.Invoke(message));
             Sentinel53.Invoke(initialResponse, MessageSessionAccessor.Invoke(message));
@@ -781,7 +781,7 @@ namespace Sentinels
                         IHostInterface configHost = Token29.Invoke(connection);
                         DataObject configEvent = EventDataFactory.Call(Sentinel84.Call(
                                 "DorteVio Mobile Access Skytunnel Event: Configuring Sifer Reader", Array.Empty<object>()), Sentinel79.Invoke(connection),
-                            null, Transitions.Transition_026, Levels.Level04, DateTimeOffset.Now, null);
+                            null, Transitions.MobileCredentialEvent, Levels.Installer, DateTimeOffset.Now, null);
 
                         Token38.Invoke(configEvent, (object)DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
 
@@ -797,7 +797,7 @@ namespace Sentinels
 
                         DataObject initialEvent = EventDataFactory.Call(Sentinel84.Call(
                                 "DorteVio Mobile Access Skytunnel Event: Initialising Sifer Reader", Array.Empty<object>()), Sentinel79.Invoke(connection),
-                            null, Transitions.Transition_026, Levels.Level04, DateTimeOffset.Now, null);
+                            null, Transitions.MobileCredentialEvent, Levels.Installer, DateTimeOffset.Now, null);
 
                         Token38.Invoke(initialEvent, (object)DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
 
@@ -816,7 +816,7 @@ namespace Sentinels
                         DataObject unknownEvent =
                             EventDataFactory.Call(Sentinel84.Call(
                                     string.Format("{0} Mobile Access Unknown Skytunnel Event: {1}", "DorteVio", dto.GetType()), Array.Empty<object>()), Sentinel79.Invoke(connection),
-                                null, Transitions.Transition_026, Levels.Level04, DateTimeOffset.Now, null);
+                                null, Transitions.MobileCredentialEvent, Levels.Installer, DateTimeOffset.Now, null);
 
                         Token38.Invoke(unknownEvent, (object)DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
 
@@ -825,13 +825,13 @@ namespace Sentinels
                         throw new Exception(string.Format("ACS received a DTO object of unexpected type \"{0}\".", dto.GetType()));
                 }
 
-                Sentinel7.Invoke(response, MAMessageResponseStatus.Success);
+                Sentinel7.Invoke(response, MAMessageResponseStatus.OK);
                 Token35.Invoke(response, result != null ? DtoSerializer.Call(result) : null);
             }
             catch (Exception ex)
             {
                 Sentinel11.Invoke(integrationLogger, ex, "Error Processing SkytunnelMessage", LogLevel.error);
-                Sentinel7.Invoke(response, MAMessageResponseStatus.ServerError);
+                Sentinel7.Invoke(response, MAMessageResponseStatus.UnknownError);
             }
 
             try
@@ -888,7 +888,7 @@ namespace Sentinels
                     string eventCardNumber = eventCard != null ? Sentinel82.Call(eventCard) : null;
                     DataObject sentEvent = EventDataFactory.Call(Sentinel84.Call(
                             "DorteVio Mobile Access Invitation Sent for Card Number: '" + eventCardNumber + "'", Array.Empty<object>()),
-                        deviceInfo, null, Transitions.Transition_024, Levels.Level04, DateTimeOffset.Now, null);
+                        deviceInfo, null, Transitions.MobileCredentialInvitationSent, Levels.Installer, DateTimeOffset.Now, null);
 
                     Token38.Invoke(sentEvent, (object)DeviceIdProvider.Invoke(deviceInfo));
 
@@ -959,7 +959,7 @@ namespace Sentinels
                     IHostInterface eventHost = hostInterface;
                     DataObject acceptedEvent = EventDataFactory.Call(Sentinel84.Call(
                             "DorteVio Mobile Access Invitation Accepted for Card Number: '" + (credential != null ? CardNumberAccessor.Call(credential) : null) + "'", Array.Empty<object>()), deviceInfo,
-                        null, Transitions.Transition_025, Levels.Level04, DateTimeOffset.Now, null);
+                        null, Transitions.MobileCredentialInvitationAccepted, Levels.Installer, DateTimeOffset.Now, null);
 
                     Token38.Invoke(acceptedEvent, (object)DeviceIdProvider.Invoke(deviceInfo));
 
@@ -991,7 +991,7 @@ namespace Sentinels
 
                 Token06.Invoke(acceptResponse, (int)templateNumber);
 
-                EasyCrypto configuredCrypto = Token10.Call(CryptoDefaults.Mode);
+                EasyCrypto configuredCrypto = Token10.Call();
                 Sentinel61.Invoke(configuredCrypto, true);
                 EasyCrypto crypto = configuredCrypto;
 
@@ -1001,7 +1001,7 @@ namespace Sentinels
                     "IDontCare", null)));
 
                 Token31.Invoke(session, credential);
-                Token28.Invoke(Sentinel76.Invoke(credential), CredentialState.CompletedProvisioning);
+                Token28.Invoke(Sentinel76.Invoke(credential), CredentialState.ActiveIssued);
                 Token31.Invoke(session, Sentinel76.Invoke(credential));
                 InviteCodesAccessor.Invoke(connection).Remove(InvitationCodeAccessor.Invoke(request));
 
@@ -1020,7 +1020,7 @@ namespace Sentinels
             IHostInterface eventHost = hostInterface;
             DataObject disconnectedEvent = EventDataFactory.Call(Sentinel84.Call(
                     "SkyTunnel Connection to DorteVio Mobile Access Disconnected on '" + DeviceDisplayName.Invoke(deviceInfo) + "'", Array.Empty<object>()), deviceInfo, null,
-                Transitions.Transition_2004, Levels.Level04, DateTimeOffset.Now, null);
+                Transitions.PersistedConnectionLost, Levels.Installer, DateTimeOffset.Now, null);
 
             Token38.Invoke(disconnectedEvent, (object)DeviceIdProvider.Invoke(deviceInfo));
 
@@ -1038,7 +1038,7 @@ namespace Sentinels
             IHostInterface eventHost = hostInterface;
             DataObject connectedEvent = EventDataFactory.Call(Sentinel84.Call(
                     "SkyTunnel Connection to DorteVio Mobile Access Connected on '" + DeviceDisplayName.Invoke(deviceInfo) + "'", Array.Empty<object>()), deviceInfo, null,
-                Transitions.Transition_2005, Levels.Level04, DateTimeOffset.Now, null);
+                Transitions.PersistedConnectionRestored, Levels.Installer, DateTimeOffset.Now, null);
 
             Token38.Invoke(connectedEvent, (object)DeviceIdProvider.Invoke(deviceInfo));
 
@@ -1050,7 +1050,7 @@ namespace Sentinels
             byte[] key = null;
             byte[] iv = null;
 
-            Sentinel65.Call(AesEncryptionKeySize.BitLength256, ref key, ref iv);
+            Sentinel65.Call(AesEncryptionKeySize.KeySize256, ref key, ref iv);
 
             return key;
         }

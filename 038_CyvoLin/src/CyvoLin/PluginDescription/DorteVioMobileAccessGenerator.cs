@@ -6,7 +6,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Logging;
-using IXLAVO.MobileAccess.CredentialHelper;
+using IXLAVO.Integration.Util;
 using Sentinels;
 
 namespace CyvoLin.PluginDescription
@@ -21,7 +21,7 @@ namespace CyvoLin.PluginDescription
         {
             // The log label comes from the device's stored connection details, so every log line
             // is tagged with that connection.
-            var log = new LoggingOracle(BraroZoCloudUtilities.GetLogLabelFromJSON(IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.ExtendedProperties).ConnectionDetails), "DorteVio");
+            var log = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Attributes).Details.LogVerbosity);
 
             if (deviceInfo?.DeviceType != DeviceType.ExternalReader)
                 throw new Exception(String.Format("Unsupported device type ({0})", deviceInfo?.DeviceType));
@@ -30,7 +30,7 @@ namespace CyvoLin.PluginDescription
             if (!(generateParams is GenerateMobileCredentialParams mobileParams))
                 throw new Exception(String.Format("Generating Credentials of type ({0}) not supported", generateParams.GetType()));
 
-            log.Log($"Generating Credential for User '{user}' on '{deviceInfo}'");
+            log.WriteToLog(LogLevel.Application, $"Generating Credential for User '{user}' on '{deviceInfo}'");
 
             // A persisted connection entry must already exist for this device, because its custom
             // field is passed to the service; without it the call throws before anything is
@@ -40,13 +40,13 @@ namespace CyvoLin.PluginDescription
 
             var ret = GenerateCredentialExtendedInternal(mobileParams, user, existingThirdPartyUserID, link, deviceInfo.ID, log);
 
-            log.Log($"Credential '{ret?.Data}' Generated for User '{user}' on '{deviceInfo}'");
+            log.WriteToLog(LogLevel.Application, $"Credential '{ret?.GeneratedCredential}' Generated for User '{user}' on '{deviceInfo}'");
 
             // Connections not tracked by the persisted manager are closed once the call is done;
             // tracked ones stay open for reuse.
             if (!PersistedConnectionManager.IsTracked(deviceInfo.ID))
             {
-                log.Log($"Generate Credential disconnecting from server for '{deviceInfo}'");
+                log.WriteToLog(LogLevel.Application, $"Generate Credential disconnecting from server for '{deviceInfo}'");
                 ConnectionManager.Disconnect(deviceInfo.ID);
             }
 
@@ -59,11 +59,11 @@ namespace CyvoLin.PluginDescription
         /// </summary>
         static GenerateCredentialResult GenerateCredentialExtendedInternal(GenerateMobileCredentialParams generateParams, User user, string thirdPartyID, PersistedConnectionManager.PersistedConnection serverLink, Guid deviceId, LoggingOracle log)
         {
-            var generatedCredential = ConnectionManager.GetConnection(serverLink.DeviceInfo).CreateMobileCredential(Guid.Empty, user.ID.ToString(), user, serverLink.CustomField, deviceId, log, generateParams.SendInvitation, "");
+            var generatedCredential = ConnectionManager.GetConnection(serverLink.Device).CreateMobileCredential(Guid.Empty, user.ID.ToString(), user, serverLink.EmailAddressCustomField, deviceId, log, generateParams.SendInvitation, "");
 
             var ret = new GenerateCredentialResult();
-            ret.ExternalId = generatedCredential.ExternalId;
-            ret.Data = generatedCredential;
+            ret.CreatedThirdPartyUserId = generatedCredential.ThirdPartyCredentialId;
+            ret.GeneratedCredential = generatedCredential;
             return ret;
         }
 
@@ -73,19 +73,19 @@ namespace CyvoLin.PluginDescription
         /// </summary>
         public static List<MobileCredentialData> GetCurrentCredentials(DeviceInfo deviceInfo, User user, string thirdPartyId)
         {
-            LoggingOracle log = new LoggingOracle(BraroZoCloudUtilities.GetLogLabelFromJSON(IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.ExtendedProperties).ConnectionDetails), "DorteVio");
+            LoggingOracle log = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Attributes).Details.LogVerbosity);
 
             if (deviceInfo?.DeviceType != DeviceType.ExternalReader)
                 throw new Exception(String.Format("Invalid Device Type ({0})", deviceInfo?.DeviceType));
 
-            log.Log($"Retrieving Credential for User '{user}' on '{deviceInfo}'");
+            log.WriteToLog(LogLevel.Application, $"Retrieving Credential for User '{user}' on '{deviceInfo}'");
 
             List<MobileCredentialData> credentials = ConnectionManager.GetConnection(deviceInfo).GetMobileCredentialsForUser(thirdPartyId, user);
-            log.Log($"Credentials '{credentials.Count}' Retrieved for User '{user}' on '{deviceInfo}'");
+            log.WriteToLog(LogLevel.Application, $"Credentials '{credentials.Count}' Retrieved for User '{user}' on '{deviceInfo}'");
 
             if (!PersistedConnectionManager.IsTracked(deviceInfo.ID))
             {
-                log.Log($"Retrieve Current Credential disconnecting from server for '{deviceInfo}'");
+                log.WriteToLog(LogLevel.Application, $"Retrieve Current Credential disconnecting from server for '{deviceInfo}'");
                 ConnectionManager.Disconnect(deviceInfo.ID);
             }
 
@@ -98,7 +98,7 @@ namespace CyvoLin.PluginDescription
         /// </summary>
         public static ExternalCredentialData SendCredential(DeviceInfo deviceInfo, ExternalCredentialData externalCredentialData)
         {
-            LoggingOracle log = new LoggingOracle(BraroZoCloudUtilities.GetLogLabelFromJSON(IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.ExtendedProperties).ConnectionDetails), "DorteVio");
+            LoggingOracle log = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Attributes).Details.LogVerbosity);
 
             if (!(externalCredentialData is MobileCredentialData credentialData))
             {
@@ -119,15 +119,15 @@ namespace CyvoLin.PluginDescription
                 throw new Exception("Please save the Credential to the User before performing this action");
             }
 
-            log.Log($"Send Invitation connecting to server for '{deviceInfo}'");
+            log.WriteToLog(LogLevel.Application, $"Send Invitation connecting to server for '{deviceInfo}'");
 
             if (!PersistedConnectionManager.ActiveConnections.TryGetValue(deviceInfo.ID, out PersistedConnectionManager.PersistedConnection link))
                 throw new Exception("No Persisted Connection");
 
-            log.Log($"Sending Invitation for {user} on '{deviceInfo}'");
+            log.WriteToLog(LogLevel.Application, $"Sending Invitation for {user} on '{deviceInfo}'");
 
             // An external ID that is not a GUID, or is missing, is sent as Guid.Empty.
-            if (!Guid.TryParse(externalCredentialData.ExternalId, out Guid credentialId))
+            if (!Guid.TryParse(externalCredentialData.ThirdPartyCredentialId, out Guid credentialId))
                 credentialId = Guid.Empty;
 
             // Whether an invitation goes out depends on the persisted connection's SendInvitation
@@ -135,19 +135,19 @@ namespace CyvoLin.PluginDescription
             MobileCredentialData creds = ConnectionManager.GetConnection(deviceInfo)
                                         .CreateMobileCredential(
                                         credentialId,
-                                        externalCredentialData.ThirdPartyId,
+                                        externalCredentialData.ThirdPartyCredentialId,
                                         user,
-                                        link.CustomField,
+                                        link.EmailAddressCustomField,
                                         deviceInfo.ID,
                                         log,
-                                        link.SendInvitation,
-                                        externalCredentialData.ExternalData);
+                                        link.Send3rdPartyInvite,
+                                        externalCredentialData.CredentialLinkCode);
 
-            log.Log($"Sent Invitation for {user} on '{deviceInfo}'");
+            log.WriteToLog(LogLevel.Application, $"Sent Invitation for {user} on '{deviceInfo}'");
 
             if (!PersistedConnectionManager.IsTracked(deviceInfo.ID))
             {
-                log.Log($"Send Invitation disconnecting from server for '{deviceInfo}'");
+                log.WriteToLog(LogLevel.Application, $"Send Invitation disconnecting from server for '{deviceInfo}'");
                 ConnectionManager.Disconnect(deviceInfo.ID);
             }
 
@@ -160,14 +160,14 @@ namespace CyvoLin.PluginDescription
         /// </summary>
         public static string GenerateCredentialLink(string credentialLinkCode, DeviceInfo deviceInfo, ExternalCredentialData credentialData)
         {
-            new LoggingOracle(BraroZoCloudUtilities.GetLogLabelFromJSON(IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.ExtendedProperties).ConnectionDetails), "DorteVio").Log("Generating Credential Link: " + credentialLinkCode + " on " + deviceInfo);
+            new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Attributes).Details.LogVerbosity).WriteToLog(LogLevel.Application, "Generating Credential Link: " + credentialLinkCode + " on " + deviceInfo);
             // Non-mobile credential data has no invitation code, so null is returned.
             if (!(credentialData is MobileCredentialData mobileCredentialData))
             {
                 return null;
             }
 
-            string link = mobileCredentialData.FirebaseInvitationCode();
+            string link = mobileCredentialData.CredentialLink;
             return link;
         }
 
@@ -176,9 +176,9 @@ namespace CyvoLin.PluginDescription
         /// </summary>
         public static string GetCredentialLinkCode(DeviceInfo deviceInfo, ExternalCredentialData credentialData)
         {
-            LoggingOracle log = new LoggingOracle(BraroZoCloudUtilities.GetLogLabelFromJSON(IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.ExtendedProperties).ConnectionDetails), "DorteVio");
-            log.Log("Getting Credential Code for user: " + credentialData?.Card?.User + " on " + deviceInfo);
-            return (credentialData.ExternalData);
+            LoggingOracle log = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Attributes).Details.LogVerbosity);
+            log.WriteToLog(LogLevel.Application, "Getting Credential Code for user: " + credentialData?.Card?.User + " on " + deviceInfo);
+            return (credentialData.CredentialLinkCode);
         }
     }
 }

@@ -4,7 +4,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Logging;
-using IXLAVO.MobileAccess.CredentialHelper;
+using IXLAVO.Integration.Util;
 using Sentinels;
 
 namespace CyvoLin.PluginDescription
@@ -17,8 +17,8 @@ namespace CyvoLin.PluginDescription
         /// </summary>
         public static void RefreshDevice(DeviceInfo device)
         {
-            var deviceProperties = IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(device.ExtendedProperties);
-            LoggingOracle log = new LoggingOracle(BraroZoCloudUtilities.GetLogLabelFromJSON(deviceProperties.ConnectionDetails), "DorteVio");
+            var deviceProperties = IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(device.Attributes);
+            LoggingOracle log = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)deviceProperties.Details.LogVerbosity);
             // This links when no server address is stored or when a connection code has been
             // entered. A device that has an address but no code counts as already linked.
             if (string.IsNullOrWhiteSpace(deviceProperties.ConnectionDetails.ServerAddress)
@@ -64,28 +64,28 @@ namespace CyvoLin.PluginDescription
                 deviceProperties.ConnectionDetails = details;
                 // The details are serialized back into ExtendedProperties, which is where these
                 // changes are kept on the device.
-                device.ExtendedProperties = IXLAVO.Util.SerializeHelper.SerializeItem<DorteVioCredentialData>(deviceProperties);
-                log.Log($"Integrated System linked to DorteVio Mobile Access Server for '{device}'");
+                device.Attributes = IXLAVO.Util.SerializeHelper.SerializeItem<DorteVioCredentialData>(deviceProperties);
+                log.WriteToLog(LogLevel.Application, $"Integrated System linked to DorteVio Mobile Access Server for '{device}'");
             }
             else
             {
-                log.Log($"Integrated System already linked to DorteVio Mobile Access Server for '{device}'");
+                log.WriteToLog(LogLevel.Application, $"Integrated System already linked to DorteVio Mobile Access Server for '{device}'");
             }
 
             // This runs on every refresh, even when the device was already linked, so the
             // authentication status is always reported.
             var link2 = ConnectionManager.GetConnection(device);
-            log.Log($"Refresh Device connected to server for '{device}'");
+            log.WriteToLog(LogLevel.Application, $"Refresh Device connected to server for '{device}'");
             link2.ReportAuthenticationStatus(device);
 
             // Connections opened only for this refresh are closed, and tracked ones stay open.
             if (!PersistedConnectionManager.IsTracked(device.ID))
             {
                 ConnectionManager.Disconnect(device.ID);
-                log.Log($"Refresh Device disconnecting from server for '{device}'");
+                log.WriteToLog(LogLevel.Application, $"Refresh Device disconnecting from server for '{device}'");
             }
 
-            log.Log($"Refreshed Device for '{device}'");
+            log.WriteToLog(LogLevel.Application, $"Refreshed Device for '{device}'");
         }
     }
 }

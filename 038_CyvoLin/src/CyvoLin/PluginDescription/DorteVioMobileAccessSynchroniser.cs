@@ -1,25 +1,15 @@
 using System;
-using System.CodeDom;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Policy;
 using IXLAVO.ORM;
-using IXLAVO.Integriti.Client.BI;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
-using IXLAVO.Integriti.Common.Authentication;
-using IXLAVO.Integriti.Core.Common;
-using IXLAVO.Integriti.DbObjects.DbObjects;
-using IXLAVO.Integriti.Integration.Descriptions;
+using IXLAVO.Integration.Util;
 using IXLAVO.Logging;
-using IXLAVO.MobileAccess.Models;
 using IXLAVO.Util;
-using IXLAVO.Util.Encrypt;
-using IXLAVO.Util.Extensions;
-using IXLAVO.Integriti.DbObjects.DbObjects.Schema;
 using Sentinels;
 namespace CyvoLin.PluginDescription
 {
@@ -82,7 +72,7 @@ namespace CyvoLin.PluginDescription
             if (!PersistedConnectionManager.ActiveConnections.TryGetValue(deviceInfo.GetUniqueId(), out var active)) return null;
 
             MobileAccessIntegration mac = ConnectionManager.GetConnection(deviceInfo);
-            active.Logger.Log($"Processing {changes.Count()} Entity changes for '{deviceInfo.GetName()}'", LogLevel.Verbose);
+            active.LoggingOracle.WriteToLog(LogLevel.Verbose, $"Processing {changes.Count()} Entity changes for '{deviceInfo.GetName()}'");
 
             foreach (var change in changes)
             {
@@ -101,7 +91,7 @@ namespace CyvoLin.PluginDescription
                 {
                     //process the dto
 
-                    ProcessEntityChange(deviceInfo, change, mac, active.Logger);
+                    ProcessEntityChange(deviceInfo, change, mac, active.LoggingOracle);
                 }
                 catch (Exception ex)
                 {
@@ -111,7 +101,7 @@ namespace CyvoLin.PluginDescription
                     warning.SetErrorCode($"Error Processing Entity Change");
                     warning.SetErrorMessage(ex.Message);
                     syncResultRef.SetWarning(warning);
-                    active.Logger.Log(ex, $"Error Processing Entity Changes for {change.GetDescription()} on '{deviceInfo?.GetName()}'", LogLevel.Warning);
+                    active.LoggingOracle.WriteExceptionToLog(LogLevel.Warning, $"Error Processing Entity Changes for {change.GetDescription()} on '{deviceInfo?.GetName()}'", ex);
                 }
 
                 results.Add(syncResult);

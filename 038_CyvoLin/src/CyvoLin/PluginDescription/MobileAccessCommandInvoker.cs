@@ -1,10 +1,11 @@
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.MobileAccess.WebApiClientToolkits.Commands;
+using IXLAVO.Integration.Util;
 using System;
 using System.Linq;
 using IXLAVO.MobileAccess.WebApiClientToolkits;
 using IXLAVO.Util;
 using Sentinels;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace CyvoLin.PluginDescription;
 
@@ -21,9 +22,9 @@ public static class MobileAccessCommandInvoker
     public static bool InvokeCommand(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo, MobileAccessCommandType commandType, BaseCommand commandData)
     {
         // Deserialized once up front so the key commands below share the same credential data.
-        DorteVioCredentialData credData = SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Config);
+        DorteVioCredentialData credData = SerializeHelper.DeserializeItem<DorteVioCredentialData>(deviceInfo.Attributes);
 
-        LoggingOracle _o = MobileAccessLoggingMessages.CreateLogToSection(MobileAccessLoggingMessages.MobileAccessLoggingTarget.Driver);
+        LoggingOracle _o = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)credData.Details.LogVerbosity);
 
         EasyCrypto _localEasyCrypto = new EasyCrypto(new Guid("{00000000-0000-0000-0000-000000000000}"));
 
@@ -36,8 +37,8 @@ public static class MobileAccessCommandInvoker
                 {
                     if (PersistedConnectionManager.ActiveConnections.TryGetValue(deviceInfo.ID, out PersistedConnectionManager.PersistedConnection c))
                     {
-                        _o.Information($"Sending '{commandType}' command on '{deviceInfo.SerialNumber}'", MobileAccessLoggingMessages.MobileAccessLoggingTarget.Driver);
-                        sa.SendUnsentInvitations(c.Api, c.CustomFieldDefinition, deviceInfo.ID, _o);
+                        _o.WriteToLog(LogLevel.Information, $"Sending '{commandType}' command on '{deviceInfo.Name}'");
+                        sa.SendUnsentInvitations(c.IntegritiApi, c.EmailAddressCustomField, deviceInfo.ID, _o);
                     }
                 });
                 return true;
@@ -46,8 +47,8 @@ public static class MobileAccessCommandInvoker
                 {
                     if (PersistedConnectionManager.ActiveConnections.TryGetValue(deviceInfo.ID, out PersistedConnectionManager.PersistedConnection c))
                     {
-                        _o.Information($"Sending '{commandType}' command on '{deviceInfo.SerialNumber}'", MobileAccessLoggingMessages.MobileAccessLoggingTarget.Driver);
-                        sa.SetDeviceToGlobalKey(c.Api, credData, deviceInfo, _o);
+                        _o.WriteToLog(LogLevel.Information, $"Sending '{commandType}' command on '{deviceInfo.Name}'");
+                        sa.SetDeviceToGlobalKey(c.IntegritiApi, credData, deviceInfo, _o);
                     }
                 });
                 return true;
@@ -56,8 +57,8 @@ public static class MobileAccessCommandInvoker
                 {
                     if (PersistedConnectionManager.ActiveConnections.TryGetValue(deviceInfo.ID, out PersistedConnectionManager.PersistedConnection c))
                     {
-                        _o.Information($"Sending '{commandType}' command on '{deviceInfo.SerialNumber}'", MobileAccessLoggingMessages.MobileAccessLoggingTarget.Driver);
-                        sa.UpdateGlobalEncryptionKey(c.Api, credData, deviceInfo, _localEasyCrypto, _o);
+                        _o.WriteToLog(LogLevel.Information, $"Sending '{commandType}' command on '{deviceInfo.Name}'");
+                        sa.UpdateGlobalEncryptionKey(c.IntegritiApi, credData, deviceInfo, _localEasyCrypto, _o);
                     }
 
                 });
@@ -75,22 +76,22 @@ public static class MobileAccessCommandInvoker
     {
         var sa = ConnectionManager.GetConnection(deviceInfo);
 
-        _o.Information("Invoke Command connected to server for '" + deviceInfo.SerialNumber + "'", MobileAccessLoggingMessages.MobileAccessLoggingTarget.Driver);
+        _o.WriteToLog(LogLevel.Information, "Invoke Command connected to server for '" + deviceInfo.Name + "'");
 
         // A null action still gets the connect and disconnect steps.
         action?.Invoke(sa);
 
-        _o.Information($"Command executed on '{deviceInfo.SerialNumber}'", MobileAccessLoggingMessages.MobileAccessLoggingTarget.Driver);
+        _o.WriteToLog(LogLevel.Information, $"Command executed on '{deviceInfo.Name}'");
         // Checked after the action so a connection that becomes tracked during the command is not
         // torn down.
         if (!PersistedConnectionManager.IsTracked(deviceInfo.ID))
         {
             ConnectionManager.Disconnect(deviceInfo.ID);
-            _o.Information("Invoke Command Disconnected from server for '" + deviceInfo.SerialNumber + "'", MobileAccessLoggingMessages.MobileAccessLoggingTarget.Driver);
+            _o.WriteToLog(LogLevel.Information, "Invoke Command Disconnected from server for '" + deviceInfo.Name + "'");
         }
 
 
     }
 
-    public static string GetDescription(this Enum  val) => MobileAccessCommandInvokerAttribute.GetDescription(val);
+    public static string GetDescription(this Enum  val) => EnumDescriptionTypeConverter.GetEnumDescription(val);
 }

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integration.Util;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 #pragma warning disable 1591

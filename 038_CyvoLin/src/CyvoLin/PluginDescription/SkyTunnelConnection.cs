@@ -30,20 +30,20 @@ public class SkytunnelConnection : SkytunnelClientConnectionBase
     protected override void OnHandshakeComplete()
     {
         var na = new NewConnectionRequest();
-        na.SetConnectionType(NewConnectionRequest.ConnectionTypes.ProductProtocol);
-        na.SetProtocolVersion(ProtocolVersion.ToString("D"));
-        na.SetApplicationGuid(this.GetUpdatedProductVersionGuid());
-        na.AddRequiredProperty(NewConnectionRequest.PropertyKeys.TechnologyName, this.GetUpdatedProductVersionGuid());
+        na.ConnectionType = NewConnectionRequest.ConnectionTypes.IntegritiSwMobileAccess;
+        na.Version = ProtocolVersion.ToString("D");
+        na.ID = Sentinels.MobileCredentialPlugin.PluginIdentifier;
+        na.SerialNumber = SerialNumber;
 
         var cm = na;
 
-        this.SendMessage(SKY_MESSAGE_TYPE.NEW_CONNECTION_REQUEST, cm.ToBytes());
+        this.SendMessage(SKY_MESSAGE_TYPE.SKY_NEW_CONNECTION_REQUEST, System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(cm)));
     }
 
     protected override void OnSkyMessage(BaseMessage message)
     {
         // Only mobile-access messages are forwarded; every other message type is dropped here.
-        if (message.MessageType == SKY_MESSAGE_TYPE.IR_MOBILE_ACCESS_EX)
+        if (message.PacketType() == SKY_MESSAGE_TYPE.SKY_MA_MESSAGE)
         {
 
 
@@ -55,10 +55,12 @@ public class SkytunnelConnection : SkytunnelClientConnectionBase
 
     protected override void OnConnected()
     {
+        Connected?.Invoke(this, EventArgs.Empty);
     }
 
     protected override void OnDisconnected()
     {
+        Disconnected?.Invoke(this, EventArgs.Empty);
     }
 
     protected override void OnSkyTunnelPacket(SkytunnelPacket skyPacket)
@@ -72,5 +74,9 @@ public class SkytunnelConnection : SkytunnelClientConnectionBase
     }
 
     public event EventHandler<MAMessage> GenericMessageReceived;
+
+    // The integration's handlers for the tunnel session going up and down.
+    public event EventHandler Connected;
+    public event EventHandler Disconnected;
 
 }

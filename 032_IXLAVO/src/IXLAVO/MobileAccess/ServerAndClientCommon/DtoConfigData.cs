@@ -16,5 +16,7 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         }
         
         public DtoCredentialData CredentialData { get; set; }
+        
+        public long EncryptionKeyNumber { get; set; }
     }
 }

@@ -13,5 +13,8 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoConfigDataRequest(System.Exception ex) : 
                 base(ex) {
         }
+        
+        public byte[] PhoneIdHash { get; set; }
+        public IXLAVO.CommonCloudUtilities.ConfigCredentialPermissions Permissions { get; set; }
     }
 }

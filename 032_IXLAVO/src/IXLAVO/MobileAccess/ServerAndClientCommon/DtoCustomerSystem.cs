@@ -6,6 +6,8 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
     /// record types the other DTOs carry.
     /// </summary>
     public class DtoCustomerSystem {
+        public string Name { get; set; }
+        public long EncryptionKeyNumber { get; set; }
     }
     
     public class DtoLeanBusiness {

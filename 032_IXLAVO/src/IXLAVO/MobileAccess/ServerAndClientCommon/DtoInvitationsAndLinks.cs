@@ -14,6 +14,9 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
                 base(ex) {
         }
         
+        /// <summary>The phone's id hash the credential data is made for (CredentialHelper's phoneIdHash).</summary>
+        public byte[] PhoneIdHash { get; set; }
+        
         public string InvitationCode { get; set; }
     }
     
@@ -57,6 +60,11 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoLinkAcsToCustomerSystemRequest(System.Exception ex) : 
                 base(ex) {
         }
+        
+        public ACSDeviceType AcsType { get; set; }
+        public string SecondaryAcsId { get; set; }
+        /// <summary>The connection code the portal gave for the link.</summary>
+        public string ConnectionCode { get; set; }
     }
     
     
@@ -71,6 +79,10 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoLinkAcsToCustomerSystemResponse(System.Exception ex) : 
                 base(ex) {
         }
+        
+        public System.Guid AcsId { get; set; }
+        public string ApiKey { get; set; }
+        public DtoCustomerSystem CustomerSystem { get; set; }
     }
     
     
@@ -85,6 +97,10 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoSendInvitationsRequest(System.Exception ex) : 
                 base(ex) {
         }
+        
+        /// <summary>Send again to holders that were invited before.</summary>
+        public bool Force { get; set; }
+        public System.Collections.Generic.List<DtoSendInvitationRequest> Invitations { get; set; }
     }
     
     
@@ -99,6 +115,8 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoSendInvitationsResponse(System.Exception ex) : 
                 base(ex) {
         }
+        
+        public System.Collections.Generic.List<DtoSendInvitationResponse> Invitations { get; set; }
     }
     
     
@@ -113,6 +131,11 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoSendInvitationRequest(System.Exception ex) : 
                 base(ex) {
         }
+        
+        public System.Guid CredentialHolderId { get; set; }
+        public string FirstName { get; set; }
+        public string LastName { get; set; }
+        public string Email { get; set; }
     }
     
     
@@ -127,6 +150,12 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoSendInvitationResponse(System.Exception ex) : 
                 base(ex) {
         }
+        
+        public System.Guid CredentialHolderId { get; set; }
+        public string InvitationId { get; set; }
+        public string InvitationCode { get; set; }
+        public string InvitationLink { get; set; }
+        public long CredentialNumber { get; set; }
     }
     
     
@@ -141,6 +170,8 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoInitialConfigDataRequest(System.Exception ex) : 
                 base(ex) {
         }
+        
+        public byte[] PhoneIdHash { get; set; }
     }
     
     
@@ -155,6 +186,9 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoInvitationCodeSentNotification(System.Exception ex) : 
                 base(ex) {
         }
+        
+        /// <summary>The invitations whose codes the portal has sent.</summary>
+        public System.Collections.Generic.List<DtoSendInvitationResponse> Invitations { get; set; }
     }
     
     
@@ -169,5 +203,8 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon {
         public DtoInitialConfigData(System.Exception ex) : 
                 base(ex) {
         }
+        
+        public long EncryptionKeyNumber { get; set; }
+        public DtoCredentialData CredentialData { get; set; }
     }
 }

@@ -26,6 +26,7 @@ namespace IXLAVO.MobileAccess.ServerAndClientCommon
     public enum ACSDeviceType
     {
         Inception = 1,
-        IntegritiSW = 2
+        IntegritiSW = 2,
+        IntegritiIntegration = 3
     }
 }
