@@ -90,6 +90,8 @@ namespace IXLAVO.Integriti.DbObjects
 		Staff = 0x100,
 		Visitor = 0x101,
 		// 080: the QR code credential plug-in's card format, read by an external reader
-		ExternalReader
+		ExternalReader,
+		// 082: the visitor service plug-in's QR card format (next free value)
+		Magnetic
 	}
 }

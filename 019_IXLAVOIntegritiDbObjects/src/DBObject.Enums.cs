@@ -123,8 +123,8 @@ namespace IXLAVO.Integriti.DbObjects
 
         // Names the client's property grids and column lists use: Visible is the attribute's
         // default level; the select-mode, force-show and expand names are the bits that carry them.
-        Visible = Default, Normal = Default, Detailed = Default, Integrator = Default, SuperAdvanced = Default,
-        List = InGrid, Hide = Hidden, Internal = Hidden, Unused = Hidden,
+        Visible = Default, Common = Default, Normal = Default, Detailed = Default, Integrator = Default, SuperAdvanced = Default,
+        List = InGrid, Hide = Hidden, Hiding = Hidden, Internal = Hidden, Unused = Hidden,
         SingleSelectMode = InPropertyGrid, MultipleSelectMode = InMultiSelect, MultipleSingleSelectMode = InPropertyGrid_Hidden,
         ForceShowAlways = AlwaysInPropertyGrid, DefaultExpandCategory = AutoExpand
     }
@@ -148,6 +148,8 @@ namespace IXLAVO.Integriti.DbObjects
         NBit,
         [IRDescription("26 Bit")]
         W26Bit,
+        // The visitor service plug-in's (082) name for the standard 26 bit format.
+        StandardWiegand = W26Bit,
         [IRDescription("27 Bit")]
         W27Bit,
         [IRDescription("30 Bit")]

@@ -48,6 +48,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         Auxiliary = Mixed,
         Dual = Server | Viewer,
         Agent = Server,
+        // The visitor service plug-in (082) listens in the server.
+        Pod = Server,
     }
 
     /// <summary>

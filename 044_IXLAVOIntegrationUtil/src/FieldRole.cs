@@ -6,6 +6,8 @@ namespace IXLAVO.Integration.Util
     public enum FieldRole
     {
         DataAttribute,
-        Identifier
+        Identifier,
+        // A field the integration keeps but neither reads as data nor matches by (082; next free value)
+        None
     }
 }

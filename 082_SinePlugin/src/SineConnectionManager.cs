@@ -77,7 +77,7 @@ namespace SinePlugin
       string empty = (opcDeviceData.SineURL.ToString() ?? "");
       LoggingOracleExtensions.LogAction(logger, deviceInfo, empty, opcDeviceData.ToString());
       object obj = new object();
-      IXLAVO.Integriti.Integration.Util.LoggingOracleExtensions.LogConnectionCreated(log, scheduledDeviceInfo, opcDeviceData.SineURL.ToString() ?? "");
+      LoggingOracleExtensions.LogConnectionCreated(log, scheduledDeviceInfo, opcDeviceData.SineURL.ToString() ?? "");
       return obj;
     }
 
@@ -90,7 +90,7 @@ namespace SinePlugin
       lock (m_Lock)
       {
         var opcDeviceData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(scheduledDeviceInfo.Attributes);
-        LoggingOracle logging = new LoggingOracle(new Action<Log>(PluginMain.LogMessageHandler), new Action<LogLevel>(PluginMain.SetMinLogLevelHandler), string.Format("{0}({1})", scheduledDeviceInfo.Name, scheduledDeviceInfo.ID));
+        LoggingOracle logging = new LoggingOracle(string.Format("{0}({1})", scheduledDeviceInfo.Name, scheduledDeviceInfo.ID), SinePluginDescription.HostInterface);
 
         DeviceInfo storedDeviceInfo;
         if (m_ConnectionIDToLatestDeviceInfo.TryGetValue(scheduledDeviceInfo.ID, out storedDeviceInfo))

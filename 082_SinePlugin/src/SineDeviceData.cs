@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
+using CustomFieldDescriptors = IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 
 namespace SinePlugin
 {

@@ -1,5 +1,6 @@
 using DelegateBinding;
 using IXLAVO.Integration.Util;
+using IXLAVO.Util;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
@@ -9,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using LogLevel = IXLAVO.Logging.LogLevel;
+using DeviceState = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState;
 
 namespace SinePlugin
 {
@@ -50,9 +52,9 @@ namespace SinePlugin
 				set { _visitManager = value; }
 			}
 
-			private EventHandler<RequestEventArgs<EntitySyncManager.ConnectionState>> _ConnectionStateEvent;
+			private EventHandler<EventArgs<EntitySyncManager.ConnectionState>> _ConnectionStateEvent;
 
-			public EventHandler<RequestEventArgs<EntitySyncManager.ConnectionState>> ConnectionStateEvent
+			public EventHandler<EventArgs<EntitySyncManager.ConnectionState>> ConnectionStateEvent
 			{
 				get { return _ConnectionStateEvent; }
 				set { _ConnectionStateEvent = value; }
@@ -84,7 +86,7 @@ namespace SinePlugin
 		{
 			get
 			{
-				return SineMonitor.HostInterface;
+				return SinePluginDescription.HostInterface;
 			}
 		}
 
@@ -118,7 +120,7 @@ namespace SinePlugin
 		private static SineInstance GetVisitManagerAndVisitor(DeviceInfo device)
 		{
 
-			var settings = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(device.Settings);
+			var settings = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(device.Attributes);
 
 			// No saved state, or only whitespace, starts the device with a fresh SineStateData
 			// instead of deserializing.
@@ -134,10 +136,6 @@ namespace SinePlugin
 			persistedConnection.Id = device.ID;
 
 			persistedConnection.Device = device;
-			// GetOrAdd reuses an existing manager for the same settings; the new SineVisitManager
-			// argument is still constructed on each call even when it is not stored.
-			persistedConnection.VisitManager = SineConnectionManager.VisitManagers.GetOrAdd(persistedConnection.SystemData,
-				new SineVisitManager(settings.ServerAddress, hostInterface, SinePluginCore.HTTP_CLIENT_NAME, settings.LastUpdateTime));
 
             // The handlers capture this instance so logging and persisting always refer to the
             // device that owns the sync.
@@ -145,9 +143,10 @@ namespace SinePlugin
 			persistedConnection.PersistStateData += (o, d) => ConnectionStatePersist(persistedConnection);
 			return persistedConnection;
 		}
-		private static void ConnectionStateEvent(SineInstance persistedConnection, RequestEventArgs<EntitySyncManager.ConnectionState> e)
+		private static void ConnectionStateEvent(SineInstance persistedConnection, EventArgs<EntitySyncManager.ConnectionState> e)
 		{
-			hostInterface.Log(LogLevel.debug, $"Device connection state persisted connection {persistedConnection.Id}", $"Changing device state to {e.Value.ToString()} isActive: {e.Value == EntitySyncManager.ConnectionState.Active} isLocalNetConnection: {e.Value == EntitySyncManager.ConnectionState.LocalNet}");
+			hostInterface.Log(LogLevel.debug, $"Device connection state persisted connection {persistedConnection.Id}", $"Changing device state to {e.Data.State} isActive: {e.Data.State == DeviceState.Active} isLocalNetConnection: {e.Data.State == DeviceState.LocalNet}");
+			hostInterface.NotifyState(persistedConnection.Id, e.Data.State, e.Data.Message);
 		}
 
 		private static void ConnectionStatePersist(SineInstance persistedConnection)
@@ -188,7 +187,7 @@ namespace SinePlugin
 			}
 			catch (Exception ex)
 			{
-				hostInterface.Log(LogLevel.error, persistedConnection.Name, ex);
+				hostInterface.Log(LogLevel.error, persistedConnection.Device.Name, ex);
 			}
 			return success;
 		}
@@ -196,17 +195,16 @@ namespace SinePlugin
 		private static void InitializeConnection(SineInstance persistedConnection)
 		{
 			var visitor = SineConnectionManager.GetVisitState(persistedConnection.Device);
-			// AddOrUpdate replaces any manager cached for these settings, so the connection always
-			// runs on a freshly built manager rather than the one picked up when the device was
-			// assigned.
-			persistedConnection.VisitManager = SineConnectionManager.VisitManagers.AddOrUpdate(persistedConnection.SystemData, GetHelperSetNicManager(persistedConnection.Name, persistedConnection.Id, persistedConnection.StateData, persistedConnection.Name, persistedConnection.SystemData));
+			// The connection always runs on a freshly built manager.
+			persistedConnection.VisitManager = new SineVisitManager(persistedConnection.IntegritiAPI, hostInterface, persistedConnection.SystemData, persistedConnection.StateData, persistedConnection.Device,
+				new LoggingOracle(persistedConnection.Device.Name, hostInterface, persistedConnection.SystemData.DeviceData.LogVerbosity));
 			// Sync status and progress events are forwarded to this instance's handlers, which log
 			// state changes and save StateData; CleanupConnectionResources removes the same
 			// handlers.
-			persistedConnection.VisitManager.VisitHistorySync.VisitSyncStatus += persistedConnection.ConnectionStateEvent;
-			persistedConnection.VisitManager.VisitHistorySync.VisitSyncProgress += persistedConnection.PersistStateData;
-			persistedConnection.VisitManager.Connect();
-			hostInterface.Log(LogLevel.info, persistedConnection.Name, "Sine connection programmed.");
+			persistedConnection.VisitManager.ConnectionStateUpdate += persistedConnection.ConnectionStateEvent;
+			persistedConnection.VisitManager.PersistStateData += persistedConnection.PersistStateData;
+			persistedConnection.VisitManager.Start();
+			hostInterface.Log(LogLevel.info, persistedConnection.Device.Name, "Sine connection programmed.");
 		}
 
 		/// <summary>
@@ -241,7 +239,7 @@ namespace SinePlugin
 
 				((IDisposable)conn.VisitManager).Dispose();
 
-				hostInterface.Log(LogLevel.info, conn.Name, "Sine connection stopped.");
+				hostInterface.Log(LogLevel.info, conn.Device.Name, "Sine connection stopped.");
 
 			}
 		}
@@ -250,9 +248,9 @@ namespace SinePlugin
 		{
 			if (persistedConnection.VisitManager != null)
 			{
-				persistedConnection.VisitManager.VisitHistorySync.StopSync();
-				persistedConnection.VisitManager.VisitHistorySync.VisitSyncStatus -= persistedConnection.ConnectionStateEvent;
-				persistedConnection.VisitManager.VisitHistorySync.VisitSyncProgress -= persistedConnection.PersistStateData;
+				persistedConnection.VisitManager.Stop();
+				persistedConnection.VisitManager.ConnectionStateUpdate -= persistedConnection.ConnectionStateEvent;
+				persistedConnection.VisitManager.PersistStateData -= persistedConnection.PersistStateData;
 			}
 			SineConnectionManager.RemoveVisitState(persistedConnection.Id);
 		}
@@ -262,7 +260,7 @@ namespace SinePlugin
 			CleanupConnectionResources(persistedConnection);
 			if (logCritical)
 			{
-				hostInterface.Log(LogLevel.critical, persistedConnection.Name, "Sine Connection failed to connect it will try again later.");
+				hostInterface.Log(LogLevel.critical, persistedConnection.Device.Name, "Sine Connection failed to connect it will try again later.");
 			}
 
 			// Only a connection still in the active set is moved to the failed set, so a device
@@ -297,7 +295,7 @@ namespace SinePlugin
 						{
 							s_failedPersistedConnections.Remove(instance.Id);
 							s_activePersistedConnections[instance.Id] = instance;
-							hostInterface.Log(LogLevel.info, instance.Name, "Sine Connection retry succeeded.");
+							hostInterface.Log(LogLevel.info, instance.Device.Name, "Sine Connection retry succeeded.");
 						}
 						else
 						{

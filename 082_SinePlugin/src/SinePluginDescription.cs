@@ -71,7 +71,7 @@ namespace SinePlugin
         public void Initialize(IHostInterface hostInterface)
         {
             HostInterface = hostInterface;
-            LicencingHelper.GetLicences(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
             // The message name is keyed by the integration name, and Unload uses the same key.
             EventQueue.BroadcastMessage(IPCMessages.GetMessageName(IntegrationName), PluginName);
             SineConnectionManager.InitializeCaches();
@@ -125,7 +125,7 @@ namespace SinePlugin
 
         public List<int> RequiredFeatureLicenses
         {
-            // Feature licence 34 is also the value passed to InitialiseConnection.
+            // Feature licence 34 is also the value BeginPersistedConnection checks.
             get { return new List<int> { 34 }; }
         }
 
@@ -138,7 +138,7 @@ namespace SinePlugin
 
         public void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiAPI)
         {
-            SineConnectionManager.AssignDeviceIntegritiAPI(device, integritiAPI);
+            SinePersistedConnection.AssignDeviceIntegritiAPI(device, integritiAPI);
         }
 
 
@@ -156,9 +156,9 @@ namespace SinePlugin
             Dictionary<object, string> customFields = new Dictionary<object, string>();
             // The fields are sorted by display name before filtering. Duplicate property names
             // would make Dictionary.Add throw.
-            var props = TypedDescriptor.GetProperties(typeof(User))
+            var props = DBObjectTypeInfo.Get(typeof(User)).Properties
                                         .OrderBy(c => c.DisplayName)
-                                        .Where(c => c.VisLevel.HasFlag(VisLevel.Common));
+                                        .Where(c => c.Visibility.HasFlag(VisLevel.Common));
 
             foreach (var item in props)
             {
@@ -169,7 +169,7 @@ namespace SinePlugin
             {
                 return new SineDeviceData();
             }
-            return data.BaseDeviceData;
+            return data.DeviceData;
         }
 
 
@@ -183,7 +183,7 @@ namespace SinePlugin
             // Only BaseDeviceData is replaced. Other stored parts such as PermissionGroups are
             // kept from the existing config.
             var editorData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(context.Attributes) ?? new SineSystemData();
-            editorData.BaseDeviceData = (SineDeviceData)attributes;
+            editorData.DeviceData = (SineDeviceData)attributes;
             return IntegrationSerializeHelper.SerializeItem(editorData);
         }
 
@@ -197,18 +197,17 @@ namespace SinePlugin
         public void BeginPersistedConnection(DeviceInfo device)
         {
             // The final argument here is false, while Initialize passes true.
-            LicencingHelper.GetLicences(HostInterface, REQUIRED_VERSION_NUMBER, false);
-            SineConnectionManager.WatchDevice(HostInterface, device);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
             // This uses the first feature licence, so RequiredFeatureLicenses must never be empty
             // or First() throws.
-            SineConnectionManager.InitialiseConnection(HostInterface, device, this.RequiredFeatureLicenses.First(), PluginName);
-            SineConnectionManager.SetDeviceState(device);
+            Licensing.EnsureFeatureLicenseAvailable(HostInterface, device, this.RequiredFeatureLicenses.First(), PluginName);
+            SinePersistedConnection.BeginPersistedConnection(device);
         }
 
         
         public void StopPersistedConnection(Guid deviceId)
         {
-            SineConnectionManager.RemoveDevice(deviceId);
+            SinePersistedConnection.StopPersistedConnection(deviceId);
         }
 
 
@@ -218,7 +217,7 @@ namespace SinePlugin
             // A missing or unreadable config is a hard failure. Nothing is created in the host
             // before this check passes.
             if (editorData == null) throw new Exception("Failed to create the initial Sine Config. Please create a new site and take note of the forms and verify that they were created OK.");
-            using (var integritiApi = ApiManager.GetApi(HostInterface, deviceInfo.DeviceId))
+            using (var integritiApi = HostInterface.GetHostConnection(deviceInfo.DeviceId))
             {
                 using (var session = integritiApi.CreateSession())
                 {
@@ -229,11 +228,11 @@ namespace SinePlugin
                     {
                         format = new CardFormat();
                         format.Name = SINE_CARD_FORMAT_NAME;
-                        format.WiegandType = WiegandType.StandardWiegand;
-                        format.FacilityNumber = 26;
-                        format.FacilityPosition = 1;
+                        format.RdrWiegandType = WiegandType.StandardWiegand;
+                        format.TotalBits = 26;
+                        format.SiteCodeOffset = 1;
                         format.CardNumberLength = 24;
-                        format.CardTypes = CardTypes.Magnetic;
+                        format.CardType = CardTypes.Magnetic;
                         session.Save(format);
                     }
 
@@ -242,45 +241,45 @@ namespace SinePlugin
                     {
                         template = new CardTemplate();
                         template.Name = SINE_CARD_TEMPLATE_NAME;
-                        template.CardFormat = format;
+                        template.Format = format;
                         session.Save(template);
                     }
 
                     // A new reference is only assigned when none is stored yet. An existing
                     // selection is never overwritten. BaseDeviceData must not be null here or this
                     // throws.
-                    if (editorData.BaseDeviceData.CardTemplateRef == null)
+                    if (editorData.DeviceData.SineCardTemplate == null)
                     {
-                        SineDeviceData baseData = editorData.BaseDeviceData;
+                        SineDeviceData baseData = editorData.DeviceData;
                         var cardTemplateRef = new SerializedEntityRef<CardTemplate>();
-                        cardTemplateRef.Set(template);
-                        baseData.CardTemplateRef = cardTemplateRef;
+                        cardTemplateRef.StubValue = template;
+                        baseData.SineCardTemplate = cardTemplateRef;
 
                     }
                     // The template is looked up by the stored reference, not by name. A template
                     // the user picked earlier stays in use even when the default one was just
                     // created.
-                    CardTemplate finalTemplate = session.GetObject<CardTemplate>(editorData.BaseDeviceData.CardTemplateRef.Guid);
+                    CardTemplate finalTemplate = session.GetObject<CardTemplate>(editorData.DeviceData.SineCardTemplate.ID);
                     // Worked example: the default format's 24-bit card number gives 2^24 =
                     // 16,777,216 numbers. Math.Pow returns a double, which is exact for powers of
                     // two in this range before the cast to long.
-                    var max = (long)Math.Pow(2, finalTemplate.CardFormat.CardNumberLength);
+                    var max = (long)Math.Pow(2, finalTemplate.Format.CardNumberLength);
                     // This only warns and never stops the refresh. The attributes are still saved
                     // below with the oversized request.
-                    if (max < editorData.BaseDeviceData.NumberOfCardsRequired)
+                    if (max < editorData.DeviceData.MinimumCardNumber)
                     {
                         MessageBox.Show("Please make sure that the number of cards is less the maximum range allowed by card template");
                     }
-                    XmlDictionary<string, object> permissionGroupList = new XmlDictionary<string, object>();
+                    IXLAVO.Integration.Util.XmlDictionary<string, object> permissionGroupList = new IXLAVO.Integration.Util.XmlDictionary<string, object>();
                     // The "none" entry is added first so it leads the list. Add on duplicate keys
                     // depends on XmlDictionary, so two permission groups with the same name may
                     // clash.
                     permissionGroupList.Add(SineUserCustomFieldCache.SINE_PERMISSION_GROUP_NAME_NONE, null);
                     foreach (var item in session.Query<PermissionGroup>().ToList())
                     {
-                        permissionGroupList.Add(item.Name, item.Guid);
+                        permissionGroupList.Add(item.Name, item.ID);
                     }
-                    editorData.PermissionGroups = permissionGroupList;
+                    editorData.PermissionGroupNameIDMap = permissionGroupList;
                 }
             }
             // The updated config is written back only after the session and API are disposed. An

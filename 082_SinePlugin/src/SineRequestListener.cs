@@ -1,5 +1,6 @@
 using DelegateBinding;
 using IXLAVO.Integration.Util;
+using IXLAVO.Util;
 using Newtonsoft.Json;
 using System;
 using System.Net;
@@ -17,7 +18,7 @@ namespace SinePlugin
         /// Raised only for requests that passed every check; handlers reply through
         /// SendSineResponse.
         /// </summary>
-        public event EventHandler<RequestEventArgs<SineRequestBase>> RequestReceived;
+        public event EventHandler<EventArgs<SineRequestBase>> RequestReceived;
 
         public SineRequestListener(string[] prefixes, SecurityTypes security, string username, string password, LoggingOracle loggingOracle) : base(prefixes, security, username, password, loggingOracle)
         { }
@@ -25,7 +26,7 @@ namespace SinePlugin
         protected override void ProcessRequest(ListenerRequestContainer requestContainer)
         {
             //Get the request body content.
-            var content = GetRequestBodyContent(requestContainer);
+            var content = RetrieveRequestContentString(requestContainer);
 
             // An empty or whitespace-only body is rejected before the URL is looked at, so a bad
             // body is reported even when the URL is also wrong.
@@ -48,9 +49,9 @@ namespace SinePlugin
             // The last URL segment must match a SineRequestType member name exactly, since
             // Enum.TryParse here is case-sensitive; a trailing slash makes the last segment end in
             // "/" and fails to parse.
-            if (!Enum.TryParse(requestContainer.ContextRequest.Url.Segments[requestContainer.ContextRequest.Url.Segments.Length - 1], out requestType))
+            if (!Enum.TryParse(requestContainer.Request.Url.Segments[requestContainer.Request.Url.Segments.Length - 1], out requestType))
             {
-                m_loggingOracle.WriteToLog(LogLevel.Error, "Request URL " + requestContainer.ContextRequest.Url.Segments[requestContainer.ContextRequest.Url.Segments.Length - 1] + " unknown.");
+                m_loggingOracle.WriteToLog(LogLevel.Error, "Request URL " + requestContainer.Request.Url.Segments[requestContainer.Request.Url.Segments.Length - 1] + " unknown.");
 
                 var error = new SineResponseError();
                 error.Message = "The request could not be processed.";
@@ -88,14 +89,18 @@ namespace SinePlugin
                         typedRequest = JsonConvert.DeserializeObject<SineDeprovisionVisitRequest>(content);
                         break;
 
+                    case SineRequestType.Modify:
+                        typedRequest = JsonConvert.DeserializeObject<SineModifyVisitRequest>(content);
+                        break;
+
                     // Reached when the URL names a request type that parses but has no typed
                     // request class mapped here; a new enum member needs its own case.
                     default:
-                        m_loggingOracle.WriteToLog(LogLevel.Error, "Failed to deserialize request body based on URL " + (requestContainer.ContextRequest.Url.Segments[requestContainer.ContextRequest.Url.Segments.Length - 1]) + ". Invalid URL.");
+                        m_loggingOracle.WriteToLog(LogLevel.Error, "Failed to deserialize request body based on URL " + (requestContainer.Request.Url.Segments[requestContainer.Request.Url.Segments.Length - 1]) + ". Invalid URL.");
 
                         var invalidUrlError = new SineResponseError();
                         invalidUrlError.Message = "The request could not be processed.";
-                        invalidUrlError.Reason = "Failed to deserialize request body based on URL " + (requestContainer.ContextRequest.Url.Segments[requestContainer.ContextRequest.Url.Segments.Length - 1]) + ". Invalid URL.";
+                        invalidUrlError.Reason = "Failed to deserialize request body based on URL " + (requestContainer.Request.Url.Segments[requestContainer.Request.Url.Segments.Length - 1]) + ". Invalid URL.";
 
                         SendResponse(requestContainer, JsonConvert.SerializeObject(invalidUrlError), HttpStatusCode.BadRequest, "application/json; charset=utf-8");
 
@@ -104,7 +109,7 @@ namespace SinePlugin
             }
             catch (Exception ex)
             {
-                m_loggingOracle.WriteToLog("Failed to deserialize request body.", ex);
+                m_loggingOracle.WriteExceptionToLog("Failed to deserialize request body.", ex);
 
                 var deserializationError = new SineResponseError();
                 deserializationError.Message = "The request could not be processed.";
@@ -119,7 +124,7 @@ namespace SinePlugin
             typedRequest.RequestContainer = requestContainer;
 
             //Send typed request off to core to be processed.
-            RequestReceived?.Invoke(this, new RequestEventArgs<SineRequestBase>(typedRequest));
+            RequestReceived?.Invoke(this, new EventArgs<SineRequestBase>(typedRequest));
         }
 
         /// <summary>

@@ -26,6 +26,12 @@ namespace SinePlugin
 
         [JsonProperty(PropertyName = "message")]
         public string Message { get; set; }
+
+        /// <summary>
+        /// Why the request failed, beside the general message.
+        /// </summary>
+        [JsonProperty(PropertyName = "reason")]
+        public string Reason { get; set; }
     }
 
     public class SineProvisionedResponse : SineResponse

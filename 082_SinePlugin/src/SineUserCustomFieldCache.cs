@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
@@ -24,38 +25,49 @@ namespace SinePlugin
 
         public static string SINE_HOST_PERMISSION_GROUP_KEYNAME = "SINE_HOST_PERMISSION_GROUP";
 
+        /// <summary>
+        /// The user fields (name to display name) that an integration's settings offer, kept under
+        /// the integration and list name.
+        /// </summary>
+        public static readonly Dictionary<string, Dictionary<object, string>> CustomFieldLists = new Dictionary<string, Dictionary<object, string>>();
+
+        public static void AddCustomFields(string integrationName, string listName, Dictionary<object, string> customFields)
+        {
+            lock (CustomFieldLists)
+            {
+                CustomFieldLists[integrationName + listName] = customFields;
+            }
+        }
+
         protected override void DefineRequiredCustomFields()
         {
             // Deserialized from the device info but not read by any of the field definitions
             // below.
-            var systemData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(m_deviceInfo);
+            var systemData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(m_deviceInfo.Attributes);
 
             //Add the fields we need.
-            AddCustomField( //Forename
-                new CustomFieldData(m_api.GetTableDefinition(typeof(User)),
+            GetCustomFieldData(typeof(User)).Add( //Forename
                 "Forenames",
                 PerformanceDeclarations.GetStandardCustomFieldProperty(FieldNames.Forenames),
                 FieldRole.None,
                 CustomFieldEditorType.Short,
-                true));
+                true);
 
-            AddCustomField( //Surname
-                new CustomFieldData(m_api.GetTableDefinition(typeof(User)),
+            GetCustomFieldData(typeof(User)).Add( //Surname
                 "Surname",
                 PerformanceDeclarations.GetStandardCustomFieldProperty(FieldNames.Surname),
                 FieldRole.None,
                 CustomFieldEditorType.Short,
-                true));
+                true);
 
             // Uses the plugin's own key name instead of a standard field, and unlike the name
             // fields passes false as the last argument.
-            AddCustomField( //PermGroup field.
-                new CustomFieldData(m_api.GetTableDefinition(typeof(User)),
+            GetCustomFieldData(typeof(User)).Add( //PermGroup field.
                 "Permissions Group",
                 SINE_HOST_PERMISSION_GROUP_KEYNAME,
                 FieldRole.None,
                 CustomFieldEditorType.User,
-                false));
+                false);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using DelegateBinding;
+using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
 namespace SinePlugin
@@ -8,7 +9,7 @@ namespace SinePlugin
     /// Labels come from HelpText through OptionTypeConverter; reordering members changes their
     /// stored numbers.
     /// </summary>
-    [TypeConverter(typeof(OptionTypeConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum SineVisitorAreaLocationOptions
     {
         [IRDescription("Set None")]

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using DelegateBinding;
+using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
 namespace SinePlugin
@@ -7,7 +8,7 @@ namespace SinePlugin
     /// <summary>
     /// Where a visitor detail comes from; ClearValue empties it rather than copying.
     /// </summary>
-    [TypeConverter(typeof(OptionTypeConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum SineVisitorInfoSource
     {
         [IRDescription("From Host")]

@@ -1,10 +1,11 @@
 using System.ComponentModel;
 using DelegateBinding;
+using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
 namespace SinePlugin
 {
-    [TypeConverter(typeof(OptionTypeConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum SineVisitorPermissionsSource
     {
         /// <summary>

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using DelegateBinding;
+using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
 namespace SinePlugin
@@ -7,7 +8,7 @@ namespace SinePlugin
     /// <summary>
     /// PGNameCustomField reads the group name from a custom field on the host.
     /// </summary>
-    [TypeConverter(typeof(OptionTypeConverter))]
+    [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum SineVisitorPrimaryPermissionGroupSource
     {
         [IRDescription("From Host")]

@@ -15,6 +15,13 @@ namespace IXLAVO.Integriti.DbObjects
             FieldType = fieldType;
         }
 
+        /// <summary>
+        /// A field of any editor type.
+        /// </summary>
+        public CustomFieldIdentifierAttribute()
+        {
+        }
+
         public CustomFieldEditorType? FieldType { get; }
 
         public Type EntityType { get; set; }

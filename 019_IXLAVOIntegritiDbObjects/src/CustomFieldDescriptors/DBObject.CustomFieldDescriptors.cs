@@ -53,6 +53,8 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         // The visitor management settings' names for the fields a visitor's value can be copied to (047)
         String = Text,
         Email = EmailAddress,
+        // The visitor service plug-in's names for its e-mail and mobile number fields (082)
+        STRING_Email = EmailAddress, STRING_Mobile = TelephoneNumber, Short = Text, User = Text,
         [IRDescription("File")] File = EntityLink + 1,
         [IRDescription("URI")] URI = EntityLink + 2
     }

@@ -32,5 +32,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Dialing = Dialling,
         IncommingCall = Ringing,
         Active = Connected,
+        // The visitor service plug-in (082): connected over the local network (next free value).
+        LocalNet = Error + 1,
     }
 }

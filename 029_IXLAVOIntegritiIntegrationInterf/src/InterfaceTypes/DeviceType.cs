@@ -73,6 +73,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         // The QR code credential plug-in's device is an image credential module.
         ExternalCredentialReaderQRCode = ImageCredentialModule,
 
+        // The visitor service plug-in's (082) device stands for no hardware.
+        VirtualDevice = GenericDevice,
+
         // A scanner integration's new device is its scanner system.
         ScannerClient = ScannerSystem
     }

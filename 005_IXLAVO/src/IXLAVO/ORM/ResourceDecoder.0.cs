@@ -190,6 +190,15 @@ namespace IXLAVO.ORM
 		{
 			return m_stateManager.State == App.Persistence.EntityTracker.EntityState.New;
 		}
+
+		/// <summary>
+		/// Marks an instance made in memory as one that is already stored, so that saving it updates
+		/// the stored row instead of inserting one.
+		/// </summary>
+		public void MarkAsExisting()
+		{
+			m_stateManager.State = App.Persistence.EntityTracker.EntityState.Stub;
+		}
 		
 		
 		protected bool IsLoading()

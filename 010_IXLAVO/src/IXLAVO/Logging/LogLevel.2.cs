@@ -13,7 +13,7 @@ namespace IXLAVO.Logging
         None = 0, Test = None,
         [IRDescription("Fatal")]
         Fatal = 1,
-        FATAL = Fatal, FatalPlus1 = Fatal, Critical = Fatal, CRITICAL = Fatal, Emergency = Fatal, Severe = Fatal, SEVERE = Fatal, SYSTEM_ERROR = Fatal,
+        FATAL = Fatal, FatalPlus1 = Fatal, Critical = Fatal, CRITICAL = Fatal, critical = Fatal, Emergency = Fatal, Severe = Fatal, SEVERE = Fatal, SYSTEM_ERROR = Fatal,
         [IRDescription("Error")]
         Error = 2,
         ERROR = Error, error = Error, ERR = Error, Errors = Error, Exception = Error, Failure = Error, APPERROR = Error, LOG_ERROR = Error, LEVEL_ERROR = Error, LOGLEVEL_ERROR = Error, ServerPerformanceLoggingError = Error,
@@ -22,7 +22,7 @@ namespace IXLAVO.Logging
         WARNING = Warning, WARN = Warning, Warn = Warning, warn = Warning, WRN = Warning, LOG_WARN = Warning, LEVEL_WARN = Warning, Important = Warning,
         [IRDescription("Message")]
         Message = 4,
-        MESSAGE = Message, Info = Message, INFO = Message, Information = Message, INFORMATION = Message, INFORM = Message, INF = Message, LEVEL_INFO = Message, LOGLEVEL_INFO = Message, NOTICE = Message, Notice = Message, CONFIG = Message, GENERAL = Message, Narrative = Message, Act = Message, MANDATORY = Message, Application = Message, Performance = Message, ServerPerformanceLoggingRunning = Message, Heartbeat = Message,
+        MESSAGE = Message, Info = Message, INFO = Message, Information = Message, INFORMATION = Message, info = Message, INFORM = Message, INF = Message, LEVEL_INFO = Message, LOGLEVEL_INFO = Message, NOTICE = Message, Notice = Message, CONFIG = Message, GENERAL = Message, Narrative = Message, Act = Message, MANDATORY = Message, Application = Message, Performance = Message, ServerPerformanceLoggingRunning = Message, Heartbeat = Message,
         [IRDescription("Trace")]
         Trace = 5,
         TRACE = Trace, trace = Trace, TRC = Trace, Verbose = Trace, VERBOSE = Trace, Detail = Trace, Detailed = Trace, MOREINFO = Trace, Diagnostic = Trace, DiagnosticData = Trace, Data = Trace, Packets = Trace, Low2 = Trace,
