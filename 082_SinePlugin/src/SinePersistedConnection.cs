@@ -237,7 +237,7 @@ namespace SinePlugin
 			if (conn != null)
 			{
 
-				((IDisposable)conn.VisitManager).Dispose();
+				((IDisposable)conn.VisitManager)?.Dispose();
 
 				hostInterface.Log(LogLevel.info, conn.Device.Name, "Sine connection stopped.");
 
