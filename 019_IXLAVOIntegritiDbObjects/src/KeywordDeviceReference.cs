@@ -18,7 +18,7 @@ namespace IXLAVO.Integriti.DbObjects
             ID = Guid.NewGuid();
         }
 
-        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBSequentialIdentifier)]
+        [PrimaryKey(GeneratorType = IdentityGeneratorType.DBUniqueIdentifier)]
         public Guid ID { get; set; }
 
         [Column(ColumnName = "NavigationGroup_ID")]

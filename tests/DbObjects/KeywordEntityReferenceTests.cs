@@ -67,14 +67,7 @@ namespace Security.Tests
             Assert.True(_db.Driver.Helper.DoesTableExist("RefKeywordEntity"));
         }
 
-        /// <summary>
-        /// Fails today: the constructor gives each link its Guid, and the ORM turns the save of a
-        /// new object whose database-generated key (DBSequentialIdentifier) is already set into an
-        /// UPDATE (EntityMapping.CreateUpdateStatement), so no row is written. That conversion is
-        /// a stated rule of 005 (a set database-generated key marks a stored row, as for entities
-        /// saved by reference), not a plain slip, so it is left as it is.
-        /// </summary>
-        [Fact(Skip = "005 saves a new KeywordEntityReference as an UPDATE of its preset key; see report")]
+        [Fact]
         public void LinksOfAKeywordAreFoundByItsID()
         {
             using (ISession session = _db.Manager.GetSession())
