@@ -178,6 +178,11 @@ namespace IXLAVO.Integriti.DbObjects
         public bool HasDefaultValue => this.DefaultValue != null;
 
         /// <summary>
+        /// The number the definition stores (its default value; 0 when it has none), as 020's lift floor sync reads it.
+        /// </summary>
+        public decimal NumberValue => HasDefaultValue ? Convert.ToDecimal(DefaultValue, System.Globalization.CultureInfo.InvariantCulture) : 0;
+
+        /// <summary>
         /// Retrieve the client friendly value for the default value ( some need to be auto generate, like dates )
         /// </summary>
         /// <returns></returns>

@@ -199,6 +199,12 @@ namespace IXLAVO.Integriti.DbObjects
         Profile = 0xFE03,
         // Linked entity types of the Schindler custom field seeder's picker fields (020 CustomFieldSeeder)
         eDoor = Door,
-        eReader = Reader
+        eReader = Reader,
+        // The Schindler PORT exporter's types (020 CardCodeExporter); no source gives their codes: the next free ones
+        Unknown = UnknownEntity,
+        CardType = 0xFE04,
+        UserType = 0xFE05,
+        Group = 0xFE06,
+        AccessGroup = 0xFE07
     }
 }

@@ -76,7 +76,10 @@ namespace IXLAVO.Integriti.DbObjects
             [IRDescription("Home and User Floors")]EmsHomeAndUserFloors = 3,
 
             // Cars of the Schindler PORT lift system (020 SchindlerPortClient keys them by their alternate field too)
-            Schindler = 4
+            Schindler = 4,
+
+            // Cars the Schindler lift import makes (020 LiftFloorSync); no source gives its number: the next free one
+            None = 5
         }
 
         /// <summary>

@@ -45,5 +45,12 @@ namespace IXLAVO.Integriti.DbObjects
         [ManyToOne(ColumnName = "Area_ID")]
         public Area Area { get; set; }  
 
+        /// <summary>The lift system's layout type and degree of the floor (020 LiftFloorSync makes and matches floors by them).</summary>
+        [Column(FieldLength = 50)]
+        public string WKCDLayoutType { get; set; }
+
+        [Column(FieldLength = 50)]
+        public string WKCDLayoutDegree { get; set; }
+
     }
 }

@@ -46,7 +46,9 @@ namespace IXLAVO.Integriti.DbObjects
         // leaves the action's state as it is (020 RequestHandler2)
         NoChange = None,
         // The door schedule list's unlock-then-lock before it deletes a schedule (047)
-        UnlockAndLockDoor = Or + 1
+        UnlockAndLockDoor = Or + 1,
+        // The lift sync's variable-setting step (020 LiftFloorSync); no source gives its number: the next free one
+        IsEqualTo = UnlockAndLockDoor + 1
     }
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]
     public enum ActionIsolateMode

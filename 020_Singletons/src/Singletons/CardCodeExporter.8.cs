@@ -90,9 +90,9 @@ namespace Singletons
 				{
 					if (string.Equals(address?.Trim(), read, StringComparison.OrdinalIgnoreCase))
 					{
-						// The group's trimmed description is stored as the address. The set
-						// ignores case, so descriptions differing only in case count once.
-						AllowedAddresses.Add(group.Description.Trim());
+						// The group's trimmed name is stored as the address. The set
+						// ignores case, so names differing only in case count once.
+						AllowedAddresses.Add(group.Name.Trim());
 						continue;
 					}
 				}
@@ -122,11 +122,11 @@ namespace Singletons
 				// a value that is present and for one that is empty or blank.
 				if (!string.IsNullOrWhiteSpace(address))
 				{
-					invalidInputs.Add(string.Concat(group.Description, ResourceStrings.FromMilliseconds(201922), address, ResourceStrings.FromMilliseconds(8149)));
+					invalidInputs.Add(string.Concat(group.Name, ResourceStrings.FromMilliseconds(201922), address, ResourceStrings.FromMilliseconds(8149)));
 				}
 				else
 				{
-					invalidInputs.Add(string.Concat(group.Description, ResourceStrings.FromMilliseconds(201939)));
+					invalidInputs.Add(string.Concat(group.Name, ResourceStrings.FromMilliseconds(201939)));
 				}
 			}
 			addresses = AllowedAddresses.ToList();
@@ -190,7 +190,7 @@ namespace Singletons
 
 			internal void AppendReviewNote(ReviewBuilder builder)
 			{
-				builder.Source = owner.reviewService.ServiceHost.Controller.Name;
+				builder.ServerName = owner.reviewService.ServiceHost.ServerInstance.Name;
 				builder.Level = ReviewBase.Levels.Warning;
 				builder.Transition = ReviewBase.Transitions.SCHIDLERPORT_EVENT_ENTITYID;
 				StringBuilder description = builder.SetDescription(string.Concat(owner.reviewService.ServiceSettings.Name, ResourceStrings.FromMilliseconds(162190), string.Format(ResourceStrings.FromMilliseconds(289739), (object)card.EntityID).Trim()));

@@ -79,7 +79,7 @@ namespace Singletons
                         perm.Site = sKeyword;
                         perm.ID = (int)(long)ControllerIdAllocator.FindAllocatedId(s, (ushort)sKeyword.ID, typeof(PermissionGroup));
                         var customValues = perm.CustomFieldAccessor;
-                        customValues.SetValue(apiFieldDefinition.Name, apiFieldDefinition.ListValues.ElementAt(1).ToString(), FieldType.String);
+                        customValues.SetValue(apiFieldDefinition.Name, apiFieldDefinition.Presets.ElementAt(1).Value, FieldType.String);
                         customValues.SetValue(lifEntriesDefinition.Name, templateName.Trim(), FieldType.String);
                         s.Save(perm);
                     }

@@ -81,9 +81,9 @@ namespace Singletons
                     {
                         var driveration = string.Format(ResourceStrings.FromMilliseconds(207887), elevatorInfo.Name);
                         
-                        // Existing cars are matched on InternalReference against the formatted
+                        // Existing cars are matched on their name against the formatted
                         // lift name. A lift already imported is left untouched and is not updated.
-                        if (liftCars.Any(x => x.InternalReference == driveration))
+                        if (liftCars.Any(x => x.Name == driveration))
                         {
                             Log.Write(LogLevel.Information,
                                 ResourceStrings.FromMilliseconds(1571),
@@ -101,7 +101,7 @@ namespace Singletons
                             // A missing label counts as empty, so the key still builds and the
                             // reference alone decides the match.
                             var tagValue = layout.Label ?? string.Empty;
-                            // A layout matches a floor only when the floor's InternalReference
+                            // A layout matches a floor only when the floor's FloorId
                             // equals this composite of label, separator and layout reference.
                             // Floors stored under any other format never match.
                             var matchStatus = string.Concat(tagValue, ResourceStrings.FromMilliseconds(163419), floorRefId);
@@ -111,7 +111,7 @@ namespace Singletons
                             if (!seenFloors.Contains(matchStatus))
                             {
                                 seenFloors.Add(matchStatus);
-                                var flood = liftFloors.FirstOrDefault(x => x.InternalReference == matchStatus);
+                                var flood = liftFloors.FirstOrDefault(x => x.FloorId == matchStatus);
                                 if (flood != null)
                                 {
                                     liftFloorsForCar.Add(flood);

@@ -108,10 +108,10 @@ namespace Singletons
                         LiftFloor accessibleFloor = null;
                         foreach (string token in floorTokens)
                         {
-                            accessibleFloor = allFloors.FirstOrDefault((LiftFloor x) => token.Equals(x.Description, StringComparison.CurrentCultureIgnoreCase));
+                            accessibleFloor = allFloors.FirstOrDefault((LiftFloor x) => token.Equals(x.Name, StringComparison.CurrentCultureIgnoreCase));
                             if (accessibleFloor != null)
                             {
-                                Log.Write(LogLevel.Debug, $"Resolved accessible floor '{accessibleFloor.Description}' for terminal '{cleanIP}' (token '{token}', floor {floorAddress})");
+                                Log.Write(LogLevel.Debug, $"Resolved accessible floor '{accessibleFloor.Name}' for terminal '{cleanIP}' (token '{token}', floor {floorAddress})");
                                 break;
                             }
                         }
@@ -119,7 +119,7 @@ namespace Singletons
                         {
                             if (!string.IsNullOrEmpty(floorNames))
                             {
-                                accessibleFloor = allFloors.FirstOrDefault((LiftFloor x) => floorNames.Trim().Equals(x.Description, StringComparison.CurrentCultureIgnoreCase));
+                                accessibleFloor = allFloors.FirstOrDefault((LiftFloor x) => floorNames.Trim().Equals(x.Name, StringComparison.CurrentCultureIgnoreCase));
                             }
                         }
                         List<LiftFloor> validatedFloors = new List<LiftFloor>();

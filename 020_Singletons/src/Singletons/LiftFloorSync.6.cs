@@ -17,28 +17,28 @@ namespace Singletons
         {
             try
             {
-                var getSchindlerLift = session.CreateQuery<CustomFieldDefinition>().Where(Wkcd.ByWellKnownId(Wkcd.Schindler, Wkcd.SchindlerLift)).FirstOrDefault();
+                var getSchindlerLift = session.CreateQuery<CustomFieldDefinition>().Where(Wkcd.ByWellKnownId(Wkcd.Schindler, Wkcd.SchindlerLift)).FirstResult();
                 if (getSchindlerLift == null)
                 {
                     Log.Write(LogLevel.WARNING, "SchindlerLiftService", "WKCD for Schindler lift types not found.");
                     return;
                 }
 
-                var getLocalCarriage = session.CreateQuery<CustomFieldDefinition>().Where(Wkcd.ByWellKnownId(Wkcd.Schindler, Wkcd.LocalCarriage)).FirstOrDefault();
+                var getLocalCarriage = session.CreateQuery<CustomFieldDefinition>().Where(Wkcd.ByWellKnownId(Wkcd.Schindler, Wkcd.LocalCarriage)).FirstResult();
                 if (getLocalCarriage == null)
                 {
                     Log.Write(LogLevel.WARNING, "SchindlerLiftService", "WKCD for Local Carriage not found");
                     return;
                 }
 
-                var getDigiCodeReader = session.CreateQuery<CustomFieldDefinition>().Where(Wkcd.ByWellKnownId(Wkcd.Schindler, Wkcd.DigiCodeReader)).FirstOrDefault();
+                var getDigiCodeReader = session.CreateQuery<CustomFieldDefinition>().Where(Wkcd.ByWellKnownId(Wkcd.Schindler, Wkcd.DigiCodeReader)).FirstResult();
                 if (getDigiCodeReader == null)
                 {
                     Log.Write(LogLevel.WARNING, "SchindlerLiftService", "WKCD for Digi Code Reader not found");
                     return;
                 }
 
-                var getDigiCarriage = session.CreateQuery<CustomFieldDefinition>().Where(Wkcd.ByWellKnownId(Wkcd.Schindler, Wkcd.DigiCarriage)).FirstOrDefault();
+                var getDigiCarriage = session.CreateQuery<CustomFieldDefinition>().Where(Wkcd.ByWellKnownId(Wkcd.Schindler, Wkcd.DigiCarriage)).FirstResult();
                 if (getDigiCarriage == null)
                 {
                     Log.Write(LogLevel.WARNING, "SchindlerLiftService", "WKCD for Digi Carriage not found");
@@ -58,7 +58,7 @@ namespace Singletons
                 }
 
                 var floorList = session.CreateQuery<LiftFloorList>().ToList();
-                var digiCodeReaderValue = getDigiCodeReader.Options.ElementAt(0).Value;
+                var digiCodeReaderValue = getDigiCodeReader.Presets.ElementAt(0).Value;
 
                 foreach (var elevator in existingElevators)
                 {

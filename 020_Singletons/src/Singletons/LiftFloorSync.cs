@@ -124,10 +124,10 @@ namespace Singletons
                 var doorType = new DoorType
                 {
                     Name = CustomFieldName,
-                    CredentialMode = CredentialModes.CardOnly,
+                    EntryCredentialMode = CredentialModes.CardOnly,
                     ID = doorTypeId
                 };
-                doorType.CustomFieldDescriptors.Add(customFieldDefinition.Address, CustomFieldName, FieldType.String);
+                doorType.CustomFieldAccessor.SetValue(customFieldDefinition.ID, CustomFieldName, FieldType.String);
                 session.Save(doorType);
             }
             catch (Exception ex)
