@@ -3,7 +3,7 @@ using IXLAVO.Integriti.Integration.IntegritiInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.DbObjects;
 using System.Timers;
 

@@ -46,7 +46,7 @@ namespace KeyWatcherPlugin.KWAdminSys
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MW_Key))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MW_UserSiteAccessList))]
     [System.Runtime.Serialization.KnownTypeAttribute(typeof(MW_KeyAuthorization))]
-    public partial class MW_DataContractCommon : object
+    public partial class MW_DataContractCommon : base_object
     {
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]

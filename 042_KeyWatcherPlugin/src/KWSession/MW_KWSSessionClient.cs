@@ -47,7 +47,7 @@ namespace KeyWatcherPlugin.KWSession {
             base.Channel.Logout();
         }
 
-        public KeyWatcherPlugin.KWReporting.MW_SystemUser GetMyInfo()
+        public KeyWatcherPlugin.KWSession.MW_SystemUser GetMyInfo()
         {
             return base.Channel.GetMyInfo();
         }
@@ -62,26 +62,26 @@ namespace KeyWatcherPlugin.KWSession {
             return base.Channel.GetToken();
         }
         
-        public KeyWatcherPlugin.KWReporting.MW_InterfaceVersion GetServerVersion()
+        public KeyWatcherPlugin.KWSession.MW_InterfaceVersion GetServerVersion()
         {
             return base.Channel.GetServerVersion();
         }
 
-        public KeyWatcherPlugin.KWReporting.MW_SystemStatus GetSystemStatus(int iObjNo) {
+        public KeyWatcherPlugin.KWSession.MW_SystemStatus GetSystemStatus(int iObjNo) {
             return base.Channel.GetSystemStatus(iObjNo);
         }
 
-        public KeyWatcherPlugin.KWReporting.MW_InterfaceVersion[] GetInterfaceVersions()
+        public KeyWatcherPlugin.KWSession.MW_InterfaceVersion[] GetInterfaceVersions()
         {
             return base.Channel.GetInterfaceVersions();
         }
 
-        public KeyWatcherPlugin.KWReporting.MW_SystemCollectionLimits SystemCollectionLimits()
+        public KeyWatcherPlugin.KWSession.MW_SystemCollectionLimits SystemCollectionLimits()
         {
             return base.Channel.SystemCollectionLimits();
         }
 
-        public KeyWatcherPlugin.KWReporting.MW_Error GetLastError() {
+        public KeyWatcherPlugin.KWSession.MW_Error GetLastError() {
             return base.Channel.GetLastError();
         }
         
@@ -104,7 +104,7 @@ namespace KeyWatcherPlugin.KWSession {
             return base.Channel.StartGetList(iSiteID, iCollectionType, ref iListInfo);
         }
 
-        public int ContinueGetList(int iCount, ref KeyWatcherPlugin.KWReporting.MW_DataContractCommon[] iList) {
+        public int ContinueGetList(int iCount, ref KeyWatcherPlugin.KWSession.MW_DataContractCommon[] iList) {
             return base.Channel.ContinueGetList(iCount, ref iList);
         }
 
@@ -112,12 +112,12 @@ namespace KeyWatcherPlugin.KWSession {
             return base.Channel.StopGetList();
         }
 
-        public bool Add(int iSiteID, int iCollectionType, ref KeyWatcherPlugin.KWReporting.MW_DataContractCommon iRecord)
+        public bool Add(int iSiteID, int iCollectionType, ref KeyWatcherPlugin.KWSession.MW_DataContractCommon iRecord)
         {
             return base.Channel.Add(iSiteID, iCollectionType, ref iRecord);
         }
 
-        public bool Update(int iSiteID, int iCollectionType, ref KeyWatcherPlugin.KWReporting.MW_DataContractCommon iRecord)
+        public bool Update(int iSiteID, int iCollectionType, ref KeyWatcherPlugin.KWSession.MW_DataContractCommon iRecord)
         {
             return base.Channel.Update(iSiteID, iCollectionType, ref iRecord);
         }
