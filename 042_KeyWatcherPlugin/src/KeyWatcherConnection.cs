@@ -129,10 +129,10 @@ namespace KeyWatcherPlugin
                 {
                     mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcher {0}:{1} Monitoring", DeviceData.ServerName, DeviceData.HttpEndPoint));
 
-                    mSessionClient.Heartbeat();
-                    mSystemAdminClient.Heartbeat();
-                    mSiteAdminClient.Heartbeat();
-                    mReportingClient.Heartbeat();
+                    mSessionClient.KeepAlive();
+                    mSystemAdminClient.KeepAlive();
+                    mSiteAdminClient.KeepAlive();
+                    mReportingClient.KeepAlive();
 
                     // A shutdown that arrives during the heartbeats skips the wait.
                     if (mClosing)
@@ -182,7 +182,7 @@ namespace KeyWatcherPlugin
                     // is already done. The server session is closed only from the remaining
                     // states.
                     if (mReportingClient.State != System.ServiceModel.CommunicationState.Closed && mReportingClient.State != System.ServiceModel.CommunicationState.Closing && mReportingClient.State != CommunicationState.Created)
-                        mReportingClient.MW_CloseSession(mConnectionSessionID);
+                        mReportingClient.TerminateConnection(mConnectionSessionID);
                     mReportingClient = null;
                 }
 
@@ -191,7 +191,7 @@ namespace KeyWatcherPlugin
                     mHost.LogMessage(LoggingLevel.Summary, "Site Client " + DeviceData.ServerName + ": " + mSiteAdminClient.State.ToString());
 
                     if (mSiteAdminClient.State != System.ServiceModel.CommunicationState.Closed && mSiteAdminClient.State != System.ServiceModel.CommunicationState.Closing && mSiteAdminClient.State != CommunicationState.Created)
-                        mSiteAdminClient.MW_CloseSession(mConnectionSessionID);
+                        mSiteAdminClient.TerminateConnection(mConnectionSessionID);
                     mSiteAdminClient = null;
                 }
                 
@@ -200,7 +200,7 @@ namespace KeyWatcherPlugin
                     mHost.LogMessage(LoggingLevel.Summary, "System Client " + DeviceData.ServerName + ": "+ mSystemAdminClient.State.ToString());
 
                     if (mSystemAdminClient.State != System.ServiceModel.CommunicationState.Closed && mSystemAdminClient.State != System.ServiceModel.CommunicationState.Closing && mSystemAdminClient.State != CommunicationState.Created)
-                        mSystemAdminClient.MW_CloseSession(mConnectionSessionID);
+                        mSystemAdminClient.TerminateConnection(mConnectionSessionID);
                     mSystemAdminClient = null;
                 }
 
@@ -211,7 +211,7 @@ namespace KeyWatcherPlugin
                     if(mSessionClient.State != System.ServiceModel.CommunicationState.Closed && mSessionClient.State != System.ServiceModel.CommunicationState.Closing && mSessionClient.State != CommunicationState.Created)
                     { 
                         mSessionClient.Close();
-                        mSessionClient.MW_CloseSession(mConnectionSessionID);
+                        mSessionClient.TerminateConnection(mConnectionSessionID);
                     }
                     mSessionClient = null;
                 }
@@ -350,53 +350,53 @@ namespace KeyWatcherPlugin
 
                 // The session client creates and logs in the session. Its key is then handed to
                 // the other three clients, so this must succeed before any of them open.
-                if (!mSessionClient.MW_CreateSession(null))
+                if (!mSessionClient.InitiateConnection(null))
                 {
-                    KWSession.MW_Error error = mSessionClient.MW_GetLastError();
+                    KWSession.MW_Error error = mSessionClient.GetLastError();
                     throw new Exception("MW_CreateSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
                 mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting System Session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
 
-                if (!mSessionClient.MW_OpenSession(DeviceData.UserName, DeviceData.UserPasswordEncrypted))
+                if (!mSessionClient.Login(DeviceData.UserName, DeviceData.UserPasswordEncrypted))
                 {
-                    KWSession.MW_Error error = mSessionClient.MW_GetLastError();
+                    KWSession.MW_Error error = mSessionClient.GetLastError();
                     throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
                 // This key is shared by all four clients and is passed to MW_CloseSession in
                 // Shutdown.
-                mConnectionSessionID = mSessionClient.MW_GetSessionKey();
+                mConnectionSessionID = mSessionClient.GetToken();
                 mHost.LogMessage(LoggingLevel.Debug, "KeyWatcherPlugin: Session started.");
 
                 // A session that opened without a logged-in user is treated as a failure.
-                if (mSessionClient.MW_GetSessionUser().Name == null)
+                if (mSessionClient.GetMyInfo().Name == null)
                     throw new Exception("KeyWatcherPlugin: No user is logged in to the session.");
 
                 // Normal is published before the other three sessions open. If one of them fails,
                 // the catch below republishes Offline.
                 ChangeAndPublishNewState(DeviceState.Normal, String.Empty);
 
-                if (!mSystemAdminClient.MW_OpenSession(mConnectionSessionID))
+                if (!mSystemAdminClient.InitiateConnection(mConnectionSessionID))
                 {
-                    KWAdminSys.MW_Error error = mSystemAdminClient.MW_GetLastError();
+                    KWAdminSys.MW_Error error = mSystemAdminClient.GetLastError();
                     throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
                 mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: System Client Session started ({0}) for {1}:{2}", mSystemAdminClient.State.ToString(), DeviceData.ServerName, DeviceData.HttpEndPoint));
 
-                if (!mSiteAdminClient.MW_OpenSession(mConnectionSessionID))
+                if (!mSiteAdminClient.InitiateConnection(mConnectionSessionID))
                 {
-                    KWAdminSite.MW_Error error = mSiteAdminClient.MW_GetLastError();
+                    KWAdminSite.MW_Error error = mSiteAdminClient.GetLastError();
                     throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
                 mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Site Admin Client Session started ({0}) for {1}:{2}", mSiteAdminClient.State.ToString(), DeviceData.ServerName, DeviceData.HttpEndPoint));
 
 
-                if (!mReportingClient.MW_OpenSession(mConnectionSessionID))
+                if (!mReportingClient.InitiateConnection(mConnectionSessionID))
                 {
-                    KWReporting.MW_Error error = mReportingClient.MW_GetLastError();
+                    KWReporting.MW_Error error = mReportingClient.GetLastError();
                     throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
                 }
 
@@ -459,14 +459,14 @@ namespace KeyWatcherPlugin
                     // the first call skips older history.
                     if (sitePair.TransactionKey == 0)
                     {
-                        sitePair.TransactionKey = mReportingClient.MW_GetLatestTransactionKey(sitePair.SiteID);
+                        sitePair.TransactionKey = mReportingClient.GetTransactionStartKey(sitePair.SiteID);
                     }
 
                     KWReporting.MW_Transaction[] transactions = null;
 
                     do
                     {
-                        transactions = mReportingClient.MW_GetTransactionsSinceKey(sitePair.SiteID, sitePair.TransactionKey, TRANSACTION_RECORD_COUNT);
+                        transactions = mReportingClient.GetTransactions(sitePair.SiteID, sitePair.TransactionKey, TRANSACTION_RECORD_COUNT);
 
                         if (transactions == null)
                             break;
@@ -521,7 +521,7 @@ namespace KeyWatcherPlugin
                 lock (lockObject)
                 {
                     // A rejected filter yields an empty list, not an exception.
-                    if (!mSiteAdminClient.SetFilter(siteID, (int)objectType, -1))
+                    if (!mSiteAdminClient.StartGetList(siteID, (int)objectType, -1))
                         return items;
 
                     KWAdminSite.MW_ContinueStatusEnum continueRetrieving = KWAdminSite.MW_ContinueStatusEnum.CONTINUE_MORE;
@@ -530,7 +530,7 @@ namespace KeyWatcherPlugin
                     {
                         KWAdminSite.MW_DataContractCommon[] transactions = null;
 
-                        continueRetrieving = (KWAdminSite.MW_ContinueStatusEnum)mSiteAdminClient.MW_GetListCommon(recordCount, ref transactions);
+                        continueRetrieving = (KWAdminSite.MW_ContinueStatusEnum)mSiteAdminClient.ContinueGetList(recordCount, ref transactions);
 
                         // A null page ends the read even if the status asked for more.
                         if (transactions == null)
@@ -542,7 +542,7 @@ namespace KeyWatcherPlugin
                         }
                     }
 
-                    mSiteAdminClient.MW_ClearFilter();
+                    mSiteAdminClient.StopGetList();
                 }
             }
             catch (Exception exception)
@@ -556,7 +556,7 @@ namespace KeyWatcherPlugin
                 {
                     // The filter is cleared here because the retry calls SetFilter again from
                     // scratch.
-                    var clearSucceeded = mSiteAdminClient.MW_ClearFilter();
+                    var clearSucceeded = mSiteAdminClient.StopGetList();
 
                     if (recordCount == 1)
                     {
@@ -604,7 +604,7 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    if (!mSystemAdminClient.SetFilter(-1, (int)objectType, -1))
+                    if (!mSystemAdminClient.StartGetList(-1, (int)objectType, -1))
                         return items;
 
                     KWAdminSys.MW_ContinueStatusEnum continueRetrieving = KWAdminSys.MW_ContinueStatusEnum.CONTINUE_MORE;
@@ -613,7 +613,7 @@ namespace KeyWatcherPlugin
                     {
                         KWAdminSys.MW_DataContractCommon[] transactions = null;
 
-                        continueRetrieving = (KWAdminSys.MW_ContinueStatusEnum)mSystemAdminClient.MW_GetListCommon(recordCount, ref transactions);
+                        continueRetrieving = (KWAdminSys.MW_ContinueStatusEnum)mSystemAdminClient.ContinueGetList(recordCount, ref transactions);
 
                         if (transactions == null)
                             break;
@@ -624,14 +624,14 @@ namespace KeyWatcherPlugin
                         }
                     }
 
-                    mSystemAdminClient.MW_ClearFilter();
+                    mSystemAdminClient.StopGetList();
                 }
             }
             catch (Exception exception)
             {
                 if (exception.InnerException is System.ServiceModel.QuotaExceededException)
                 { 
-                    var succeeded = mSystemAdminClient.MW_ClearFilter();
+                    var succeeded = mSystemAdminClient.StopGetList();
 
                     if (recordCount == 1)
                     {
@@ -669,7 +669,7 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    return mReportingClient.MW_GetLatestTransactionKey(siteID);
+                    return mReportingClient.GetTransactionStartKey(siteID);
                 }
             }
             catch (Exception exception)
@@ -701,12 +701,12 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    object dataContractItem = mSiteAdminClient.MW_ReadCommon(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref filterObject);
+                    object dataContractItem = mSiteAdminClient.Find(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref filterObject);
 
                     if (filterObject == null || (filterObject as KWAdminSite.MW_FindIDInfo).FilterType != (int)(KWAdminSite.MW_FindTypesEnum.ID))
                         return null;
 
-                    mSiteAdminClient.ClearFilter();
+                    mSiteAdminClient.StopFind();
 
                     return dataContractItem as KWAdminSite.MW_User;
                 }
@@ -737,12 +737,12 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    object dataContractItem = mSystemAdminClient.MW_ReadCommon(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref filterObject);
+                    object dataContractItem = mSystemAdminClient.Find(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref filterObject);
 
                     if (filterObject == null || (filterObject as KWAdminSys.MW_FindIDInfo).FilterType != (int)KWAdminSys.MW_FindTypesEnum.ID)
                         return null;
 
-                    mSystemAdminClient.ClearFilter();
+                    mSystemAdminClient.StopFind();
 
                     return dataContractItem as KWAdminSys.MW_SystemUser;
                 }
@@ -778,12 +778,12 @@ namespace KeyWatcherPlugin
                 {
                     if (updatedUser.ID == -1)
                     {
-                        if (!mSystemAdminClient.MW_AddCommon(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref dataContract))
+                        if (!mSystemAdminClient.Add(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref dataContract))
                             return -1;                        
                     }
                     else
                     {
-                        if (!mSystemAdminClient.MW_EditCommon(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref dataContract))
+                        if (!mSystemAdminClient.Update(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref dataContract))
                             return -1;
                     }
                 }
@@ -822,14 +822,14 @@ namespace KeyWatcherPlugin
                 {
                     lock (lockObject)
                     {
-                        return mSiteAdminClient.MW_EditCommon(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref dataContract);
+                        return mSiteAdminClient.Update(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref dataContract);
                     }
                 }
                 else
                 {
                     lock (lockObject)
                     {
-                        return mSiteAdminClient.MW_AddCommon(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref dataContract);
+                        return mSiteAdminClient.Add(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref dataContract);
                     }
                 }
             }
@@ -858,9 +858,9 @@ namespace KeyWatcherPlugin
                     // siteID -1 targets the system-level user list; any other value targets that
                     // site.
                     if (siteID == -1)
-                        return mSystemAdminClient.MW_DeleteCommon(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, userID);
+                        return mSystemAdminClient.Delete(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, userID);
                     else
-                        return mSiteAdminClient.MW_DeleteCommon(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, userID);
+                        return mSiteAdminClient.Delete(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, userID);
                 }
             }
             catch (Exception exception)
@@ -887,7 +887,7 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    return mSiteAdminClient.MW_AddCommon(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.RESERVATIONS, ref dataContract);
+                    return mSiteAdminClient.Add(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.RESERVATIONS, ref dataContract);
                 }
             }
             catch (Exception exception)
@@ -912,7 +912,7 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    return mSiteAdminClient.MW_DeleteCommon(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.RESERVATIONS, reservationID);
+                    return mSiteAdminClient.Delete(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.RESERVATIONS, reservationID);
                 }
             }
             catch (Exception exception)
@@ -938,7 +938,7 @@ namespace KeyWatcherPlugin
                 return null;
 
             lock(lockObject)
-                return mSystemAdminClient.MW_GetLastError();
+                return mSystemAdminClient.GetLastError();
         }
 
         /// <summary>
@@ -950,7 +950,7 @@ namespace KeyWatcherPlugin
             if (mClosing)
                 return null;
             lock(lockObject)
-                return mSiteAdminClient.MW_GetLastError();
+                return mSiteAdminClient.GetLastError();
         }
 
 

@@ -37,7 +37,7 @@ namespace KeyWatcherPlugin
         public KeyWatcherConnectionManager(IHostInterface hostInterface)
         {
             _hostInterface = hostInterface;
-            _hostInterface.InsertLogMessage(LoggingLevel.Information, "Starting KeyWatcher Plugin");
+            _hostInterface.LogMessage(LoggingLevel.Message, "Starting KeyWatcher Plugin");
             _connectionsDictionary = new Dictionary<KeyWatcherConnectionDetails, KeyWatcherConnection>();
         }
 
@@ -61,7 +61,7 @@ namespace KeyWatcherPlugin
 
         public KeyWatcherConnection GetConnection(KeyWatcherConnectionDetails deviceData, Guid deviceID)
         {
-            _hostInterface.InsertLogMessage(LoggingLevel.Debug, "GetConnection");
+            _hostInterface.LogMessage(LoggingLevel.Debug, "GetConnection");
             lock (_connectionsLock)
             {
                 // Keys are matched by KeyWatcherConnectionDetails equality, so every device with
@@ -73,23 +73,23 @@ namespace KeyWatcherPlugin
                 }
             }
             KeyWatcherConnection conn = _connectionsDictionary[deviceData];
-            conn.AddDevice(deviceID);
+            conn.AddPluginID(deviceID);
             return conn;
         }
 
         public KeyWatcherConnection CreateNewConnection(KeyWatcherConnectionDetails deviceData, Guid deviceID)
         {
-            _hostInterface.InsertLogMessage(LoggingLevel.Information, $"Creating new device connection - deviceData [{deviceData.ID}], deviceID [{deviceData.MasterIP}], guid [{deviceID}]");
+            _hostInterface.LogMessage(LoggingLevel.Message, $"Creating new device connection - deviceData [{deviceData.ID}], deviceID [{deviceData.MasterIP}], guid [{deviceID}]");
             KeyWatcherConnection newConn = new KeyWatcherConnection(deviceData, _hostInterface);
-            newConn.AddDevice(deviceID);
+            newConn.AddPluginID(deviceID);
             // The connection is registered before Connect runs, so it stays shared even when
             // connecting fails. A failure is only logged and the unconnected object is still
             // returned.
             _connectionsDictionary.Add(deviceData, newConn);
 
-            if (!newConn.Connect())
+            if (!newConn.Start())
             {
-                _hostInterface.InsertLogMessage(LoggingLevel.Error, $"Unable to connect to IConnect_API device [{deviceData.ID}]");
+                _hostInterface.LogMessage(LoggingLevel.Error, $"Unable to connect to IConnect_API device [{deviceData.ID}]");
             }
             return newConn;
         }
@@ -102,15 +102,15 @@ namespace KeyWatcherPlugin
                 return;
             }
             KeyWatcherConnection conn = _connectionsDictionary[deviceData];
-            conn.RemoveDevice(deviceID);
+            conn.RemovePluginID(deviceID);
             // The connection stays open while any device still uses it. Only removing the last
             // device drops the entry and disconnects.
-            if (conn.AnyDeviceRegistered())
+            if (conn.ArePluginsConnected())
             {
                 return;
             }
-            bool isDevRemoved = _connectionsDictionary.Remove(conn.ConnectionDetails);
-            conn.Disconnect();
+            bool isDevRemoved = _connectionsDictionary.Remove(conn.DeviceData);
+            conn.Shutdown();
         }
     }
 }
