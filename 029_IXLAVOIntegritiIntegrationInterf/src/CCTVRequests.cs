@@ -24,6 +24,7 @@ namespace IXLAVO.Integriti.Integration.Interface
 
         // Name that plugins use for the same value.
         public DateTime SetTime { get => SpecificTime; set => SpecificTime = value; }
+        public double PlaySpeed { get => Speed; set => Speed = value; }
     }
 
     /// <summary>
@@ -60,11 +61,17 @@ namespace IXLAVO.Integriti.Integration.Interface
         public string PresetIdentifier { get; set; }
         public int Speed { get; set; }
 
+        // Absolute position (PtzCommand.Absolute).
+        public int Pan { get; set; }
+        public int Tilt { get; set; }
+        public int Zoom { get; set; }
+
         // Names that plugins and hosts use for the same values.
         public DeviceInfo Device { get => DeviceInfo; set => DeviceInfo = value; }
         public PtzCommand Command { get => PtzCommand; set => PtzCommand = value; }
         public bool Start { get => StartMovement; set => StartMovement = value; }
         public bool PtzActive { get => StartMovement; set => StartMovement = value; }
+        public string Parameter1 { get => PresetIdentifier; set => PresetIdentifier = value; }
         public int FocusSpeed() => Speed;
         public int PanSpeed() => Speed;
         public int TiltSpeed() => Speed;
@@ -187,6 +194,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         public PtzCommand PtzCommandsSupported { get => SupportedPtzCommands; set => SupportedPtzCommands = value; }
         public List<double> PlaybackSpeedOptions { get => SupportedPlaySpeeds; set => SupportedPlaySpeeds = value; }
         public List<PtzPresetDetails> PtzPresetDetails_Read { get => PtzPresets; set => PtzPresets = value; }
+        public List<double> PlaybackSpeedsSupported_read { get => SupportedPlaySpeeds; set => SupportedPlaySpeeds = value; }
+        // The presets a viewer can store (PtzCommand.AddOrUpdatePreset).
+        public List<PtzPresetDetails> PtzPresetDetails_Write { get; set; } = new List<PtzPresetDetails>();
         public List<PtzPresetDetails> AvailableTours { get => PtzTours; set => PtzTours = value; }
         public bool PtzControlEnabled { get => SupportsPhysicalPtz; set => SupportsPhysicalPtz = value; }
 

@@ -373,5 +373,10 @@ namespace IXLAVO.Integriti.Integration.Interface
         UsernameToken = IntercomLoginEvent,
         RexActivated = IntercomExitRequest,
         Alarm = IntercomAlarm,
+
+        // Names that the VMS plug-in (053) uses: a camera's device state change, any other VMS event, and an alarm.
+        OnDeviceStatusChanged = CCTVServerStatus,
+        OnText1 = CCTVEvent,
+        OnRaw = CCTVAlarm,
     }
 }

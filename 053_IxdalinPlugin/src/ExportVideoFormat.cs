@@ -6,7 +6,7 @@ namespace IxdalinPlugin
     /// Determine the video format of the exported video.
     /// Asf is left for backwards compatability with previous versions.
     /// </summary>
-    [TypeConverter(typeof(global::Markers.SelectableEnumConverter))]
+    [TypeConverter(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
     public enum ExportVideoFormat
     {
         /// <summary>
@@ -14,7 +14,7 @@ namespace IxdalinPlugin
         /// MP4.
         /// </summary>
         [Browsable(false), EditorBrowsable(EditorBrowsableState.Never)] Asf,
-        [global::Markers.DisplayText(".mov")]Mov,
-        [global::Markers.DisplayText(".mp4")]MP4,
+        [IXLAVO.Util.Translation.IRDescription(".mov")]Mov,
+        [IXLAVO.Util.Translation.IRDescription(".mp4")]MP4,
     }
 }

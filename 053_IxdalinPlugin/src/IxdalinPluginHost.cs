@@ -1,4 +1,4 @@
-using IXLAVO.Integration.IxdalinPlugin;
+using IxdalinPlugin.PluginDescription;
 using IXLAVO.Integriti.Integration.Interface;
 using System.Collections.Generic;
 

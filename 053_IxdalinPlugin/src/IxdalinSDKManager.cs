@@ -9,7 +9,8 @@ using Ixdalin.VideoSDK;
 using Ixdalin.VideoSDK.Device;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
-using Markers;
+using IxdalinPlugin.PluginDescription;
+using IxdalinPlugin.Utility;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using LogLevel = IXLAVO.Logging.LogLevel;
 
@@ -68,7 +69,7 @@ namespace IxdalinPlugin
                 CreateInstance(instanceIdentifier, recorderData);
             }
 
-            LoggingOracle log = IntegrationLogger.CreateOrRetrieveLogger(NameOfShameStr);
+            LoggingOracle log = new LoggingOracle(NameOfShameStr, IxdalinPluginDescription.HostInterface);
 
             log.WriteToLog(LogLevel.Info, "Initialising VideoSDK.  Marking `Needs Initialise` as false");
 
@@ -148,7 +149,7 @@ namespace IxdalinPlugin
                 return;
             }
 
-            LoggingOracle log = IntegrationLogger.CreateOrRetrieveLogger(NameOfShameStr);
+            LoggingOracle log = new LoggingOracle(NameOfShameStr, IxdalinPluginDescription.HostInterface);
 
             log.WriteToLog(LogLevel.Verbose, string.Format("Found Device {0} With IP Address {1} Type {2} and Subtype {3}", deviceInfo.Name, deviceInfo.URL, deviceInfo.Type, deviceInfo.SubType));
         }
@@ -169,37 +170,37 @@ namespace IxdalinPlugin
             // s_cameoSdk is shared.
             lock (_lockObject)
             {
-                var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Attributes).ToConnectionDetails();
+                var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Attributes)?.DeviceConfigurationAttributes;
 
                 // DeviceAddress is required because it is both the startup target and the key for
                 // the connection state query.
-                if (recorderData == null || recorderData.DeviceAddress == null)
+                if (recorderData == null || recorderData.ServerAddress == null)
                     throw new ArgumentException("There Was Insufficient Device Information to Connect to Host");
 
-                var log = IntegrationLogger.CreateOrRetrieveLogger(NameOfShameStr, IntegrationLogClasses.General, recorderData.DeviceName);
+                var log = new LoggingOracle(NameOfShameStr, IxdalinPluginDescription.HostInterface, recorderData.LogVerbosity);
 
-                var address = recorderData.DeviceAddress;
+                var address = recorderData.ServerAddress;
                 bool needInitialise = false;
 
                 // A changed Data string for a known device means its settings were edited, so the
                 // session is started again with the new details.
-                if (CameoOrders.TryGetValue(deviceInfo.Id, out var existingOrder))
+                if (CameoOrders.TryGetValue(deviceInfo.ID, out var existingOrder))
                 {
                     if (existingOrder.Attributes != deviceInfo.Attributes)
                     {
-                        log.LogDeviceUpdated(deviceInfo);
+                        log.LogSdkManagerAttributesChanged(deviceInfo);
                         needInitialise = true;
                     }
                 }
 
                 // Stored even when unchanged, so the next call compares against the latest
                 // settings.
-                CameoOrders[deviceInfo.Id] = deviceInfo;
+                CameoOrders[deviceInfo.ID] = deviceInfo;
 
                 if (s_cameoSdk == null)
                 {
                     Trace.WriteLine("SdkNull!");
-                    log.Log(LogLevel.Info, string.Format("Null SDK connecting with {0}", deviceInfo.Name));
+                    log.WriteToLog(LogLevel.Info, string.Format("Null SDK connecting with {0}", deviceInfo.Name));
                     CreateInstance(instanceIdentifier, recorderData);
                     Trace.WriteLine("SDK Instance Created.");
                     needInitialise = true;
@@ -209,9 +210,9 @@ namespace IxdalinPlugin
                 // triggers a new Startup.
                 if (needInitialise || GetServerConnectionState(address) == ServerConnectionState.Disconnected)
                 {
-                    log.Action(deviceInfo, string.Format("Starting SDK for {0} ({1})", address, recorderData.Port), recorderData.UserName);
+                    log.LogSdkManagerConnecting(deviceInfo, address, recorderData.Username);
                     Trace.WriteLine("SDK Not Connected.");
-                    var startupResult = s_cameoSdk.Startup(address, recorderData.UserName, recorderData.PassWord, StartupMode.ManualOnly);
+                    var startupResult = s_cameoSdk.Startup(address, recorderData.Username, recorderData.Password, StartupMode.ManualOnly);
                     Trace.WriteLine("SDK Startup Finished.");
                     // Any result other than Success throws while the lock is held; the device is
                     // already recorded in CameoOrders, so a retry with the same Data depends on
@@ -248,7 +249,7 @@ namespace IxdalinPlugin
         private static void CreateInstance(string instanceIdentifier, RecorderConnectionDetails connectionDetails)
         {
             s_cameoSdk = EntryPoint.GetSdk(
-                new CameoSdkParameters($"{instanceIdentifier} CameoSdk SDK", connectionDetails.AppPluginLocation, true, _invisibleForm));
+                new CameoSdkParameters($"{instanceIdentifier} CameoSdk SDK", System.IO.Path.GetDirectoryName(typeof(IxdalinSDKManager).Assembly.Location), true, _invisibleForm));
         }
 
         /// <summary>
@@ -276,6 +277,18 @@ namespace IxdalinPlugin
             }
         }
 
+
+        /// <summary>Waits until the SDK session has reached its server.</summary>
+        internal static void WaitForServerConnection()
+        {
+            s_cameoSdk.WaitForServerConnection();
+        }
+
+        /// <summary>Whether the SDK session is still synchronising the server's configuration.</summary>
+        internal static bool IsInitializingConfiguration()
+        {
+            return s_cameoSdk.IsInitializingConfiguration();
+        }
 
         public static Uri AddressToUri(string address)
         {

@@ -13,7 +13,7 @@ using Ixdalin.VideoSDK.Device;
 using System.Diagnostics;
 using Ixdalin.VideoSDK;
 using System.Web;
-using Markers;
+using IxdalinPlugin.PluginDescription;
 using LogLevel = IXLAVO.Logging.LogLevel;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
@@ -58,17 +58,17 @@ namespace IxdalinPlugin
             _deviceInfo = deviceInfo;
 
             _ixdalinCameraAttributes = IntegrationSerializeHelper.DeserializeItem<IxdalinCameraAttributes>(_deviceInfo.Attributes)
-                ?? new IxdalinCameraAttributes() { VideoInput = 1 };
+                ?? new IxdalinCameraAttributes() { LogicalNumber = 1 };
 
-            _recorderConnectionDetails = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(_deviceInfo.DeviceConnectionInfo.Attributes).ConnectionDetails;
+            _recorderConnectionDetails = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(_deviceInfo.ParentDevice.Attributes).DeviceConfigurationAttributes;
 
-            _loggerOracle = new LoggingOracle(nameof(IxdalinVideoViewer), _deviceInfo?.Name ?? string.Empty, _recorderConnectionDetails);
+            _loggerOracle = new LoggingOracle(IxdalinPluginDescription.IntegrationName, IxdalinPluginDescription.HostInterface, _recorderConnectionDetails.LogVerbosity);
             _videoErrorControl = new Integration.Common.VideoErrorControl();
         }
 
         private void ThrowCustomError(string message)
         {
-            _videoErrorControl.ShowError(message);
+            _videoErrorControl.Show(message);
 
             throw new Exception(message);
         }
@@ -86,13 +86,13 @@ namespace IxdalinPlugin
             m_axCameo.Dock = System.Windows.Forms.DockStyle.Fill;
 
             //Add ixdalin SDK controls to video error control
-            _videoErrorControl.AddControl(m_axCameo);
-            _loggerOracle.Debug(_deviceInfo);
+            _videoErrorControl.Initialise(parentPanel);
+            _loggerOracle.LogVideoViewerInitialised(_deviceInfo);
 
             if (!string.IsNullOrWhiteSpace(_recorderConnectionDetails?.CameraLabel))
             {
                 m_axCameo.TextOverlay.Text = _recorderConnectionDetails.CameraLabel;
-                _loggerOracle.Debug(_deviceInfo);
+                _loggerOracle.LogVideoViewerOverlaysConfigured(_deviceInfo);
             }
 
             m_axCameo.MouseAction += new _ICameoEvents_MouseActionEventHandler(cameo_MouseAction);
@@ -107,11 +107,11 @@ namespace IxdalinPlugin
         {
             if (e.evt == MouseEventEnum.Mouse1Down || e.evt == MouseEventEnum.Mouse2Down)
             {
-                _m_notifier.MouseDown();
+                _m_notifier.NotifyClick();
             }
             else if (e.evt == MouseEventEnum.Mouse1Up || e.evt == MouseEventEnum.Mouse2Up)
             {
-                _m_notifier.MouseUp();
+                _m_notifier.NotifyClick();
             }
         }
 
@@ -122,7 +122,7 @@ namespace IxdalinPlugin
 
         internal static DeviceProxy CreateDeviceProxy(InterfaceTypes.DeviceInfo deviceInfo, string hostname, string username, string password, string destination, string syntax, LoggingOracle loggerOracle, DeviceConnector deviceConnector, DeviceTypeEnum deviceType = DeviceTypeEnum.Unknown)
         {
-            loggerOracle.Add(LogLevel.DEBUG, $"Attempting to connect to Ixdalin host {hostname}, Syntax {destination}");
+            loggerOracle.WriteToLog(LogLevel.DEBUG, $"Attempting to connect to Ixdalin host {hostname}, Syntax {destination}");
             Trace.WriteLine($"Attempting to connect to Ixdalin host {hostname}, Syntax {destination},user:{username}");
 
             var hostURI = new Uri(hostname);
@@ -148,7 +148,7 @@ namespace IxdalinPlugin
                 }
             }
 
-            loggerOracle.Add(LogLevel.DEBUG, $"Connecting {deviceInfo.Name} to host {uriBuilder.Host} with syntax {connectionSyntax}");
+            loggerOracle.WriteToLog(LogLevel.DEBUG, $"Connecting {deviceInfo.Name} to host {uriBuilder.Host} with syntax {connectionSyntax}");
 
             // Try connecting
             string deviceUri = uriBuilder.Uri.ToString();
@@ -177,7 +177,7 @@ namespace IxdalinPlugin
 
         internal static DeviceProxy ConnectDevice(InterfaceTypes.DeviceInfo deviceInfo, IxdalinCameraAttributes ixdalinCameraAttributes, RecorderConnectionDetails recorderConnectionDetails, DeviceConnector deviceConnector, LoggingOracle loggerOracle)
         {
-            string host = recorderConnectionDetails.Host;
+            string host = IxdalinSDKManager.AddressToUri(recorderConnectionDetails.ServerAddress)?.ToString();
             string playbackUsername = recorderConnectionDetails.Username;
             string playbackPassword = recorderConnectionDetails.Password;
 
@@ -192,7 +192,7 @@ namespace IxdalinPlugin
                 host = recorderConnectionDetails.PlaybackHost;
             }
 
-            Trace.WriteLine($"Attempting to connect to Ixdalin host for {deviceInfo.Name}-{deviceInfo.DeviceID} at host {host}, user: {playbackUsername}");
+            Trace.WriteLine($"Attempting to connect to Ixdalin host for {deviceInfo.Name}-{deviceInfo.ID} at host {host}, user: {playbackUsername}");
 
             return CreateDeviceProxy(
                 deviceInfo,
@@ -211,11 +211,11 @@ namespace IxdalinPlugin
         {
             if (_streamMode == StreamMode.Playback)
             {
-                _m_notifier.CurrentTime(time.UTC.ToLocalTime());
+                _m_notifier.NotifyReceivedFrame(time.UTC.ToLocalTime());
                 return;
             }
 
-            _m_notifier.CurrentTime(DateTime.Now);
+            _m_notifier.NotifyReceivedFrame(DateTime.Now);
         }
 
         public bool IsConnected()
@@ -233,30 +233,30 @@ namespace IxdalinPlugin
         {
             Trace.WriteLine("ENTERING DESTROY IXDALIN CONNECTION");
 
-            _digitalPtzController?.Dispose();
+            _digitalPtzController?.Stop();
             _playbackController?.Play(0);
             m_cameo?.SetVideoStream(null);
             _deviceProxyLive?.Disconnect();
             _deviceProxyPlayback?.Disconnect();
             m_axCameo?.Dispose();
-            _loggerOracle.Debug(_deviceInfo);
+            _loggerOracle.LogVideoViewerDisconnected(_deviceInfo);
 
             Trace.WriteLine("DESTROYING IXDALIN CONNECTION END");
         }
 
         public void SendLiveCommand()
         {
-            _videoErrorControl.HideError();
+            _videoErrorControl.Hide();
 
-            _digitalPtzController.Reset();
+            _digitalPtzController.ResetDigitalPTZ();
 
             if (_streamMode == StreamMode.Live || _playbackController == null || !IsConnected()) return;
 
-            _loggerOracle.Debug(_deviceInfo);
+            _loggerOracle.LogVideoViewerSwitchToLive(_deviceInfo);
 
             _playbackController.Play(0);
             m_cameo.SetVideoStream(null);
-            m_cameo.SetVideoStream(_deviceProxyLive.VideoInputs[_ixdalinCameraAttributes.VideoInput].Stream);
+            m_cameo.SetVideoStream(_deviceProxyLive.VideoInputs[_ixdalinCameraAttributes.LogicalNumber].Stream);
 
             if (_recorderConnectionDetails.ShowVcaOverlay)
             {
@@ -277,9 +277,9 @@ namespace IxdalinPlugin
                 return;
             }
 
-            _videoErrorControl.HideError();
+            _videoErrorControl.Hide();
 
-            _loggerOracle.Debug(_deviceInfo, request.PlaybackCommand);
+            _loggerOracle.LogVideoViewerPlaybackCommand(_deviceInfo, request.PlaybackCommand);
             m_playbackCommand = request;
 
             if (request.PlaybackCommand == InterfaceTypes.PlaybackCommand.Clip)
@@ -298,9 +298,9 @@ namespace IxdalinPlugin
                                        != StreamMode.Playback ||
                 request.SetTime != DateTimeOffset.MinValue)
             {
-                _digitalPtzController.Reset();
+                _digitalPtzController.ResetDigitalPTZ();
 
-                _loggerOracle.Debug(_deviceInfo, request.SetTime);
+                _loggerOracle.LogVideoViewerPlaybackTime(_deviceInfo, request.SetTime);
 
                 _streamMode = StreamMode.Playback;
                 Initialise_PlaybackSearch();
@@ -358,7 +358,7 @@ namespace IxdalinPlugin
                 ThrowCustomError($"Track had not been received yet for device {_deviceInfo.Name}");
             }
 
-            _loggerOracle.Add(LogLevel.DEBUG, $"Attempting to play track for {_deviceInfo.Name}: {_eventTrack.TrackID} - {_eventTrack.Name} - {_eventTrack.SourceURL}");
+            _loggerOracle.WriteToLog(LogLevel.DEBUG, $"Attempting to play track for {_deviceInfo.Name}: {_eventTrack.TrackID} - {_eventTrack.Name} - {_eventTrack.SourceURL}");
 
             MediaSession mediaSession = _eventTrack.GetMediaSession(_playbackController);
 
@@ -375,11 +375,11 @@ namespace IxdalinPlugin
             }
 
             m_cameo.SetVideoStream(dataStream);
-            _loggerOracle.Debug(_deviceInfo, m_playbackCommand.SetTime);
+            _loggerOracle.LogVideoViewerPlaybackTime(_deviceInfo, m_playbackCommand.SetTime);
 
             Time64Class time64 = new Time64Class
             {
-                UTC = m_playbackCommand.SetTime.UtcDateTime
+                UTC = m_playbackCommand.SetTime.ToUniversalTime()
             };
 
             _playbackController.Seek(time64);
@@ -404,7 +404,7 @@ namespace IxdalinPlugin
         {
             try
             {
-                loggerOracle.Add(LogLevel.DEBUG, $"Received database callback for '{deviceInfo.Name}', TRACK {track.TrackID}, {track.Name} {track.SourceURL}");
+                loggerOracle.WriteToLog(LogLevel.DEBUG, $"Received database callback for '{deviceInfo.Name}', TRACK {track.TrackID}, {track.Name} {track.SourceURL}");
 
                 var recorderUri = new UriBuilder(track.SourceURL);
 
@@ -424,15 +424,15 @@ namespace IxdalinPlugin
                 {
                     if (set_pb)
                     {
-                        if (track.SourceID == ixdalinCameraAttributes.VideoInput)
+                        if (track.SourceID == ixdalinCameraAttributes.LogicalNumber)
                         {
                             return track;
                         }
                     }
 
-                    if(recorderUri.Host == ixdalinCameraAttributes.Host)
+                    if(recorderUri.Host == IxdalinSDKManager.AddressToUri(ixdalinCameraAttributes.NetworkAddress)?.Host)
                     {
-                        if (track.SourceID == ixdalinCameraAttributes.VideoInput)
+                        if (track.SourceID == ixdalinCameraAttributes.LogicalNumber)
                         {
                             return track;
                         }
@@ -457,7 +457,7 @@ namespace IxdalinPlugin
 
         private void AddTrackToJoin(Track track)
         {
-            _loggerOracle.Add(LogLevel.DEBUG, $"Set database callback for '{_deviceInfo.Name}', TRACK {track.TrackID}, {track.Name} {track.SourceURL}");
+            _loggerOracle.WriteToLog(LogLevel.DEBUG, $"Set database callback for '{_deviceInfo.Name}', TRACK {track.TrackID}, {track.Name} {track.SourceURL}");
 
             if (_eventTrack == null || _eventTrack.TrackID > track.TrackID)
             {
@@ -472,7 +472,7 @@ namespace IxdalinPlugin
                 if (progress >= MAX_TRACK_SEARCH_TIME_MS)
                 {
                     Initialise_PlaybackTrack();
-                    m_playbackCommand.SetTime = DateTimeOffset.MinValue;
+                    m_playbackCommand.SetTime = DateTime.MinValue;
                     SendPlaybackCommand(m_playbackCommand);
                 }
             }
@@ -510,42 +510,42 @@ namespace IxdalinPlugin
 
         public ExportCCTVFootageResult Export(ExportCCTVFootageRequest request)
         {
-            return new IxdalinFootageExporter().Export(request, _loggerOracle);
+            return new IxdalinFootageExporter().ExportVideo(request, _loggerOracle);
         }
 
         public void SendPTZCommand(AdvancedCCTVPtzControlRequest request)
         {
             if (!IsConnected()) return;
 
-            _loggerOracle.Debug(_deviceInfo, request);
+            _loggerOracle.LogVideoViewerPtzCommand(_deviceInfo, request);
 
             // Process the send request only when it is in Connected or Settled (primary and secondary) mode
 
             if (_streamMode == StreamMode.Playback || !_deviceCapabilities.PtzControlEnabled)
             {
-                if (_digitalPtzController.IsCommandSupported(request.PtzCommand))
+                if (_digitalPtzController.IsSupportedCommand(request.PtzCommand))
                 {
-                    _digitalPtzController.RunCommand(request.PtzCommand, request.Start ? 1 : 0);
+                    _digitalPtzController.DigitalPtzCommand(request.PtzCommand, request.Start ? 1 : 0);
                     return;
                 }
             }
 
-            _loggerOracle.RunCommand(request, _cameraController);
+            IxdalinPTZController.SendPTZCommand(_loggerOracle, request, _cameraController);
         }
 
         public void SendPtzCommand(InterfaceTypes.PtzCommand command, int argument)
         {
-            SendPTZCommand(_deviceInfo.SendPtzCommand(command, argument != 0));
+            SendPTZCommand(new AdvancedCCTVPtzControlRequest(_deviceInfo, command, argument != 0));
         }
 
         public void GotoPtzPreset(int preset)
         {
-            SendPTZCommand(_deviceInfo.SendPtzCommand(preset.ToString()));
+            SendPTZCommand(new AdvancedCCTVPtzControlRequest(_deviceInfo, preset.ToString()));
         }
 
         public void SendAudioCommand(InterfaceTypes.AudioCommand command, int argument)
         {
-            _loggerOracle.Debug(_deviceInfo, command, argument);
+            _loggerOracle.LogVideoViewerAudioCommand(_deviceInfo, command, argument);
 
             if (!_audioInitialised)
             {
@@ -559,7 +559,7 @@ namespace IxdalinPlugin
 
                     if (_audioInput == null)
                     {
-                        _loggerOracle.Add(LogLevel.WARN, $"_audioInput is null for device {_deviceInfo.Name}");
+                        _loggerOracle.WriteToLog(LogLevel.WARN, $"_audioInput is null for device {_deviceInfo.Name}");
                         return;
                     }
 
@@ -569,7 +569,7 @@ namespace IxdalinPlugin
 
                     if (_audioInput == null)
                     {
-                        _loggerOracle.Add(LogLevel.WARN, $"_audioInput is null for device {_deviceInfo.Name}");
+                        _loggerOracle.WriteToLog(LogLevel.WARN, $"_audioInput is null for device {_deviceInfo.Name}");
                         return;
                     }
 
@@ -587,7 +587,7 @@ namespace IxdalinPlugin
                 case InterfaceTypes.AudioCommand.MicOn:
                     if (_audioSource == null || _audioOutput == null)
                     {
-                        _loggerOracle.Add(LogLevel.WARN, $"_audioSource is null for device {_deviceInfo.Name}");
+                        _loggerOracle.WriteToLog(LogLevel.WARN, $"_audioSource is null for device {_deviceInfo.Name}");
                         return;
                     }
 
@@ -600,24 +600,24 @@ namespace IxdalinPlugin
 
         private void Initialise_PlaybackAudio()
         {
-            _loggerOracle.Debug(_deviceInfo);
+            _loggerOracle.LogVideoViewerAudioControlInitialising(_deviceInfo);
 
-            if (_deviceProxyLive.AudioInputs == null || ((IAudioInputs)_deviceProxyLive.AudioInputs).Count < _ixdalinCameraAttributes.VideoInput)
+            if (_deviceProxyLive.AudioInputs == null || ((IAudioInputs)_deviceProxyLive.AudioInputs).Count < _ixdalinCameraAttributes.LogicalNumber)
             {
-                _loggerOracle.Add(LogLevel.WARN, $"Invalid audio inputs for device {_deviceInfo.Name}, input {_ixdalinCameraAttributes.VideoInput}");
+                _loggerOracle.WriteToLog(LogLevel.WARN, $"Invalid audio inputs for device {_deviceInfo.Name}, input {_ixdalinCameraAttributes.LogicalNumber}");
             }
             else
             {
-                _audioInput = ((IAudioInputs)_deviceProxyLive.AudioInputs)[_ixdalinCameraAttributes.VideoInput];
+                _audioInput = ((IAudioInputs)_deviceProxyLive.AudioInputs)[_ixdalinCameraAttributes.LogicalNumber];
             }
 
-            if (_deviceProxyLive.AudioOutputs == null || ((IAudioOutputs)_deviceProxyLive.AudioOutputs).Count < _ixdalinCameraAttributes.VideoInput)
+            if (_deviceProxyLive.AudioOutputs == null || ((IAudioOutputs)_deviceProxyLive.AudioOutputs).Count < _ixdalinCameraAttributes.LogicalNumber)
             {
-                _loggerOracle.Add(LogLevel.WARN, $"Invalid audio outputs for device {_deviceInfo.Name}, output {_ixdalinCameraAttributes.VideoInput}");
+                _loggerOracle.WriteToLog(LogLevel.WARN, $"Invalid audio outputs for device {_deviceInfo.Name}, output {_ixdalinCameraAttributes.LogicalNumber}");
             }
             else
             {
-                _audioOutput = ((IAudioOutputs)_deviceProxyLive.AudioOutputs)[_ixdalinCameraAttributes.VideoInput];
+                _audioOutput = ((IAudioOutputs)_deviceProxyLive.AudioOutputs)[_ixdalinCameraAttributes.LogicalNumber];
             }
 
             if (_audioInput != null)
@@ -645,7 +645,7 @@ namespace IxdalinPlugin
         {
             if (_audioInput == null)
             {
-                _loggerOracle.Add(LogLevel.WARN, $"_audioInput is null for device {_deviceInfo.Name}");
+                _loggerOracle.WriteToLog(LogLevel.WARN, $"_audioInput is null for device {_deviceInfo.Name}");
                 return;
             }
 
@@ -679,7 +679,7 @@ namespace IxdalinPlugin
             _volume = targetVolume;
 
 
-            _loggerOracle.Debug(_deviceInfo, _volume);
+            _loggerOracle.LogVideoViewerAudioVolumeUpdated(_deviceInfo, _volume);
         }
 
         private void UpdateCapabilities()
@@ -688,7 +688,7 @@ namespace IxdalinPlugin
             capabilities.PtzPresetDetails_Read = new List<PtzPresetDetails>(); ;
             capabilities.PtzPresetDetails_Write = new List<PtzPresetDetails>(); ;
             capabilities.AudioCommandsSupported = InterfaceTypes.AudioCommand.On | InterfaceTypes.AudioCommand.Off | InterfaceTypes.AudioCommand.VolumeIncrease | InterfaceTypes.AudioCommand.VolumeDescrease | InterfaceTypes.AudioCommand.VolumeSetAbsolute | InterfaceTypes.AudioCommand.MicOn;
-            capabilities.ExportCommandsSupported = InterfaceTypes.ExportCommand.Request;
+            capabilities.ExportCommandsSupported = InterfaceTypes.ExportCommand.ExportVideo;
             capabilities.PlaybackCommandsSupported = InterfaceTypes.PlaybackCommand.Play | InterfaceTypes.PlaybackCommand.PlayForward | InterfaceTypes.PlaybackCommand.PlayRewind | InterfaceTypes.PlaybackCommand.Pause |
                                                      InterfaceTypes.PlaybackCommand.PlayBackward | InterfaceTypes.PlaybackCommand.StepForward | InterfaceTypes.PlaybackCommand.StepBackward | InterfaceTypes.PlaybackCommand.GoLive |
                                                      InterfaceTypes.PlaybackCommand.Clip;
@@ -712,7 +712,7 @@ namespace IxdalinPlugin
 
         private void SendClipCommand()
         {
-            _m_notifier?.SendClipCommand(m_playbackCommand);
+            _m_notifier?.NotifyPlaybackModeChange();
         }
 
         private void SearchTypeDurationCallback(SearchTypeEnum searcheType, Track track, SearchSession searchSession)

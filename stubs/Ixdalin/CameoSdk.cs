@@ -32,6 +32,8 @@ namespace Ixdalin.Vms.CameoSdk
         IExporterFactory ExporterFactory { get; }
         StartupResult Startup(string serverAddress, string userName, string password, StartupMode mode);
         ServerConnectionState GetServerConnectionState(string serverAddress);
+        void WaitForServerConnection();
+        bool IsInitializingConfiguration();
         void Shutdown();
     }
 
@@ -42,6 +44,8 @@ namespace Ixdalin.Vms.CameoSdk
         public IExporterFactory ExporterFactory => this;
         public StartupResult Startup(string serverAddress, string userName, string password, StartupMode mode) => StartupResult.NoConnection;
         public ServerConnectionState GetServerConnectionState(string serverAddress) => ServerConnectionState.Disconnected;
+        public void WaitForServerConnection() { }
+        public bool IsInitializingConfiguration() => false;
         public void Shutdown() { }
         public IEnumerable<T> GetDevices<T>() where T : IDevice => new T[0];
         public IDevice GetDevice(InstanceId id) => null;

@@ -39,5 +39,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         MuteOn = AudioOff,
         MuteOff = AudioOn,
         VoiceDirect = SetVolumePercentage,
+        // The VMS plug-in (053): absolute volume, volume up and down, and the microphone.
+        VolumeSetAbsolute = SetVolumePercentage,
+        VolumeIncrease = VolumeUp,
+        VolumeDescrease = VolumeDown,
+        MicOn = PTT,
     }
 }

@@ -74,6 +74,13 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ExternalCredentialReaderQRCode = ImageCredentialModule,
 
         // A scanner integration's new device is its scanner system.
-        ScannerClient = ScannerSystem
+        ScannerClient = ScannerSystem,
+
+        // The VMS plug-in (053): a recorder is a direct device, which holds the connection and the
+        // infrastructure commands; its cameras are its children.
+        Direct = Recorder,
+        Infrastructure = Recorder,
+        VirtualChild = Recorder,
+        Child = Camera
     }
 }

@@ -24,6 +24,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         SetTime = 4096, // 0x00001000
         Seek = 8192, // 0x00002000
         PreLoaded = 16384, // 0x00004000
+        // The VMS plug-in (053): hand the current clip to the viewer's host (next free bit).
+        Clip = 32768, // 0x00008000
 
         // Names that plugins use for the same values.
         FastForward = FastFwd,
@@ -34,5 +36,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         GoLive = Live,
         StartPlaying = Live,
         PausePlayback = Pause,
+        PlayForward = FastFwd,
+        PlayRewind = Rewind,
+        PlayBackward = ReversePlay,
     }
 }

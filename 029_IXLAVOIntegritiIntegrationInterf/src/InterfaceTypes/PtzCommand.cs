@@ -82,5 +82,19 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         DiagonalDownLeftPartialWithPan = DownLeft,
         DiagonalDownRightPartialWithPan = DownRight,
         StopWithPan = None,
+        // The VMS plug-in (053): pan and tilt by direction, home, a numbered preset and absolute
+        // pan/tilt/zoom, and every command.
+        PanLeft = Left,
+        PanRight = Right,
+        PanUp = Up,
+        PanDown = Down,
+        PanUpLeft = UpLeft,
+        PanUpRight = UpRight,
+        PanDownLeft = DownLeft,
+        PanDownRight = DownRight,
+        HomePosition = Home,
+        Preset = Presets,
+        PTZControl = Absolute,
+        All = PanTilt | Zoom | Focus | Brarozo | Presets | Tour | Home | Absolute | AutoBrarozo | AddOrUpdatePreset | ClearPreset | AbsoluteFocus,
     }
 }

@@ -1,9 +1,7 @@
 using IxdalinPlugin;
 using IXLAVO.Integration.Util;
-using IXLAVO.Integriti.Enums;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using Markers;
 using System;
 using LogLevel = IXLAVO.Logging.LogLevel;
 
@@ -24,7 +22,7 @@ namespace IxdalinPlugin.PluginDescription
             // (the recorder's) property data for the connection.
             var actualDeviceInfo = deviceInfo.DeviceType == DeviceType.VirtualChild ? deviceInfo : deviceInfo.ParentDevice;
             IxdalinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(actualDeviceInfo.Attributes);
-            LoggingOracle loggingOracle = new LoggingOracle(IxdalinPlugin.ModuleName, IxdalinPlugin.SubModuleName, IntegritiRecorderConnectionDetailsAdaptor.CreateFromIxdalinRecorderData(recorderData).RecorderName);
+            LoggingOracle loggingOracle = new LoggingOracle(IxdalinPluginDescription.IntegrationName, IxdalinPluginDescription.HostInterface, recorderData.DeviceConfigurationAttributes.LogVerbosity);
             // Each case casts commandData with "as", so the data type must match commandType or
             // the log line below fails on null.
             switch (commandType)
@@ -38,7 +36,7 @@ namespace IxdalinPlugin.PluginDescription
                     {
                         // The preset is resolved against the invoked device's own instance id, not
                         // the connection device, so a camera child moves its own dome.
-                        var instanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>(deviceInfo.Attributes as string);
+                        var instanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>(deviceInfo.Id as string);
                         var camera = remoteServerApi.DomeCameraManager.GetDomeCameraById(instanceId.DeviceId);
                         remoteServerApi.DomeCameraManager.MoveToPredefinedPosition(camera, ptzData.PredefinedPosition);
                     });
@@ -98,18 +96,18 @@ namespace IxdalinPlugin.PluginDescription
             // otherwise a new RemoteServerApi is built for this one command.
             if (IxdalinPersistedConnection.s_activePersistedConnections.TryGetValue(deviceInfo.ID, out IxdalinPersistedConnection.IxdalinConnectionDetails existingConnection))
             {
-                if (existingConnection.IxdalinRemoteServer != null)
+                if (existingConnection.ServerApi != null)
                 {
                     loggingOracle.WriteToLog(LogLevel.Debug, "Invoke Command on " + deviceInfo.ID + ", Using existing Connection");
-                    commandToExecute(existingConnection.IxdalinRemoteServer);
+                    commandToExecute(existingConnection.ServerApi);
                     loggingOracle.WriteToLog(LogLevel.Debug, "Invoke Command for " + deviceInfo.ID + ", after event fired");
                     return;
                 }
             }
-            RecorderConnectionDetails desiredConn = IntegritiRecorderConnectionDetailsAdaptor.CreateFromIxdalinRecorderData(IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Attributes));
-            // The port comes from the persisted entry, so this path relies on TryGetValue having
-            // found an entry even though its server was null.
-            var remoteServerApi = new Ixdalin.Vms.SDK.RemoteServerApi(string.Format("{0}:{1}", desiredConn.IpAddress, existingConnection.ConnectionDetails.RecorderPort), desiredConn.Username, desiredConn.Password);
+            RecorderConnectionDetails desiredConn = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Attributes).DeviceConfigurationAttributes;
+            // The server is reached at the recorder's own address and port, as the persisted
+            // connection reaches it.
+            var remoteServerApi = new Ixdalin.Vms.SDK.RemoteServerApi(string.Format("http://{0}:{1}/RemoteServerApi/v1", desiredConn.ServerAddress, desiredConn.ReplayPort), desiredConn.Username, desiredConn.Password);
             loggingOracle.WriteToLog(LogLevel.Debug, "Invoke Command on " + deviceInfo.ID + ", Using new Connection");
             commandToExecute(remoteServerApi);
             loggingOracle.WriteToLog(LogLevel.Debug, "Invoke Command for " + deviceInfo.ID + ", after event fired");

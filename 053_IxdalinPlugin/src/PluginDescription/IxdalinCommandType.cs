@@ -7,25 +7,25 @@ namespace IxdalinPlugin.PluginDescription
     /// <summary>
     /// Values are explicit and start at 1, so the default 0 names no command.
     /// </summary>
-    [TypeConverter(typeof(global::Markers.SelectableEnumConverter))]
+    [TypeConverter(typeof(IXLAVO.Util.EnumDescriptionTypeConverter))]
     public enum IxdalinCommandType
     {
         /// <summary>
         /// Each command names the device type it applies to and the class carrying its data.
         /// </summary>
-        [global::Markers.DisplayText("Send Camera To PTZ Preset")]
+        [IXLAVO.Util.Translation.IRDescription("Send Camera To PTZ Preset")]
         [CommandSupportedDeviceTypes(DeviceType.Camera)]
         [CommandDataType(typeof(IxdalinPtzCommandData))]
         PtzPreset = 1,
 
-        [global::Markers.DisplayText("Control Virtual Input")]
+        [IXLAVO.Util.Translation.IRDescription("Control Virtual Input")]
         [CommandSupportedDeviceTypes(DeviceType.Infrastructure)]
         [CommandDataType(typeof(IxdalinControlVirtualInputCommandData))]
         VirtualInput = 2,
 
         [CommandSupportedDeviceTypes(DeviceType.Infrastructure)]
         [CommandDataType(typeof(IxdalinControlRelayCommandData))]
-        [global::Markers.DisplayText("Control Relay")]
+        [IXLAVO.Util.Translation.IRDescription("Control Relay")]
         ControlRelay = 3
     }
 }

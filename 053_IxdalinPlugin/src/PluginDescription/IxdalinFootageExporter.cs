@@ -1,9 +1,7 @@
 using Ixdalin.Vms.CameoSdk;
 using IXLAVO.Integration.Util;
-using IXLAVO.Integriti.Enums;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using Markers;
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -33,10 +31,10 @@ namespace IxdalinPlugin.PluginDescription
                 throw new Exception($"Ixdalin Footage Exporter Received the wrong type of Footage Export Request:{request.ExportCommand}, Extra Display:{request.CameraDeviceInfo.ID}");
             }
             var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(request.CameraDeviceInfo.ParentDevice.Attributes);
-            var desiredCameraInstanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>((string)request.CameraDeviceInfo.Attributes);
+            var desiredCameraInstanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>((string)request.CameraDeviceInfo.Id);
             if (loggingOracle == null)
             {
-                loggingOracle = new LoggingOracle(IxdalinPlugin.ModuleName, IxdalinPlugin.SubModuleName, IntegritiRecorderConnectionDetailsAdaptor.CreateFromIxdalinRecorderData(recorderData).RecorderName);
+                loggingOracle = new LoggingOracle(IxdalinPluginDescription.IntegrationName, IxdalinPluginDescription.HostInterface, recorderData.DeviceConfigurationAttributes.LogVerbosity);
             }
             string tempPath = Path.GetTempPath();
             // A new GUID per export gives each request its own folder under the temp path, so
@@ -48,11 +46,11 @@ namespace IxdalinPlugin.PluginDescription
             ICameoSdk cameo = IxdalinSDKManager.EnsureRecorderConnected(request.CameraDeviceInfo.ParentDevice, "DLE CCTV Video_Export", true);
             try
             {
-                if (cameo.DeviceManager.GetDevice(new Ixdalin.Vms.CameoSdk.InstanceId(desiredCameraInstanceId.RecorderId, desiredCameraInstanceId.DeviceId)) is ICamera exportSourceCamera)
+                if (cameo.DeviceManager.GetDevice(new Ixdalin.Vms.CameoSdk.InstanceId(desiredCameraInstanceId.ServerId, desiredCameraInstanceId.DeviceId)) is ICamera exportSourceCamera)
                 {
                     // Only MP4 and Mov exporters can be created; Asf and unknown formats throw
                     // before any export starts.
-                    IExporter exporter = IntegritiRecorderConnectionDetailsAdaptor.CreateFromIxdalinRecorderData(recorderData).VideoFormat switch
+                    IExporter exporter = recorderData.DeviceConfigurationAttributes.VideoFormat switch
                     {
                         ExportVideoFormat.MP4 => cameo.ExporterFactory.CreateMp4Exporter(),
                         ExportVideoFormat.Mov => cameo.ExporterFactory.CreateMovExporter(),
@@ -63,7 +61,7 @@ namespace IxdalinPlugin.PluginDescription
                     bool isSuccess = false;
                     exporter.ProgressChanged += delegate (object sender, ProgressChangedEventArgs e)
                     {
-                        loggingOracle.WriteLog(LogLevel.Debug, string.Format("Export progress: {0}", e.ProgressPercent));
+                        loggingOracle.WriteToLog(LogLevel.Debug, string.Format("Export progress: {0}", e.ProgressPercent));
                     };
                     exporter.ExportComplete += delegate (object sender, ExportCompleteEventArgs e)
                     {
@@ -72,7 +70,7 @@ namespace IxdalinPlugin.PluginDescription
                         isSuccess = e.Succeeded.Any();
                         _ = doneEvent.Set();
                     };
-                    exporter.AddCamera(cameo.DeviceManager.GetDevice(new Ixdalin.Vms.CameoSdk.InstanceId(desiredCameraInstanceId.RecorderId, desiredCameraInstanceId.DeviceId)) as ICamera);
+                    exporter.AddCamera(cameo.DeviceManager.GetDevice(new Ixdalin.Vms.CameoSdk.InstanceId(desiredCameraInstanceId.ServerId, desiredCameraInstanceId.DeviceId)) as ICamera);
                     exporter.StartExportAsync(request.StartTime.UtcDateTime, request.EndTime.UtcDateTime, tempPath, exportFileName);
                     // Waits up to 1200 x 100 ms = 120 seconds for ExportComplete before cancelling
                     // and timing out.
@@ -154,7 +152,7 @@ namespace IxdalinPlugin.PluginDescription
             }
             catch (IOException e)
             {
-                loggingOracle.WriteToLog(LogLevel.Warning, "FootageRequest FullId: " + exportRequest.CameraDeviceInfo.ID + " Is still locked.", e);
+                loggingOracle.WriteExceptionToLog(LogLevel.Warning, "FootageRequest FullId: " + exportRequest.CameraDeviceInfo.ID + " Is still locked.", e);
             }
         }
     }

@@ -2,7 +2,6 @@ using System;
 using IxdalinPlugin.Utility;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
-using IXLAVO.Integriti.Integration.Interface.PTZControl;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 
 namespace IxdalinPlugin.PluginDescription

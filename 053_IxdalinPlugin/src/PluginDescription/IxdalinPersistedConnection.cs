@@ -10,6 +10,7 @@ using IXLAVO.Integration.Util;
 using IxdalinPluginEventBroker;
 
 using Ixdalin.Vms.SDK;
+using EventData = Ixdalin.Vms.SDK.EventData;
 
 namespace IxdalinPlugin.PluginDescription
 {
@@ -22,7 +23,7 @@ namespace IxdalinPlugin.PluginDescription
         /// Gets the host interface.
         /// </summary>
         /// <value>The host interface.</value>
-        private static IHostInterface HostInterface => IntegritiPluginInterface.Instance.IIntegration.HostInterface;
+        private static IHostInterface HostInterface => IxdalinPluginDescription.HostInterface;
 
         /// <summary>
         /// The s_active persisted connections
@@ -63,7 +64,7 @@ namespace IxdalinPlugin.PluginDescription
         {
             // Repeated calls for a device already active or awaiting retry do nothing; stop the
             // connection first to apply changed settings.
-            if (PersistedConnectionEnabled(deviceInfo.Id))
+            if (PersistedConnectionEnabled(deviceInfo.ID))
             {
                 return;
             }
@@ -88,15 +89,13 @@ namespace IxdalinPlugin.PluginDescription
         /// <returns>Connection details</returns>
         private static IxdalinConnectionDetails GenerateConnectionDetails(DeviceInfo deviceInfo)
         {
-            IxdalinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo);
+            IxdalinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Attributes) ?? new IxdalinRecorderData();
             IxdalinConnectionDetails connectionDetails = new IxdalinConnectionDetails
             {
-                LoginDetails = new RecorderConnectionDetails(recorderData)
-                {
-                },
-                Id = deviceInfo.Id,
+                LoginDetails = recorderData.DeviceConfigurationAttributes,
+                Id = deviceInfo.ID,
                 Device = deviceInfo,
-                LoggingOracle = new IxdalinLoggingHelper(IntegritiPluginInterface.ModuleName, HostInterface, new RecorderConnectionDetails(recorderData).Id),
+                LoggingOracle = new LoggingOracle(IxdalinPluginDescription.IntegrationName, HostInterface, recorderData.DeviceConfigurationAttributes.LogVerbosity),
             };
 
             // Extra event types are appended to ValidEventTypes, which starts empty; with no
@@ -171,7 +170,7 @@ namespace IxdalinPlugin.PluginDescription
 
             connectionDetails.ServerApi.ConnectionLostEvent += connectionDetails.ConnectionLostHandler;
 
-            connectionDetails.LoggingOracle.LogServerApiCreated(connectionDetails.Device);
+            connectionDetails.LoggingOracle.LogPersistedConnectionStarting(connectionDetails.Device);
 
             // When the recorder reports no system time entry, TimeZone stays null and event times
             // fall back to the local machine zone.
@@ -197,7 +196,7 @@ namespace IxdalinPlugin.PluginDescription
             // Register receiver for all events
             connectionDetails.ServerApi.EventManager.Register(connectionDetails.EventReceiver);
 
-            connectionDetails.LoggingOracle.LogEventReceiverCreated(connectionDetails.Device);
+            connectionDetails.LoggingOracle.LogPersistedConnectionSubscribedEvents(connectionDetails.Device);
         }
 
         /// <summary>
@@ -219,7 +218,7 @@ namespace IxdalinPlugin.PluginDescription
             // Register receiver for all alarms
             connectionDetails.ServerApi.AlarmManager.Register(connectionDetails.AlarmReceiver);
 
-            connectionDetails.LoggingOracle.LogAlarmReceiverCreated(connectionDetails.Device);
+            connectionDetails.LoggingOracle.LogPersistedConnectionSubscribedAlarms(connectionDetails.Device);
         }
 
         /// <summary>
@@ -233,9 +232,9 @@ namespace IxdalinPlugin.PluginDescription
             connectionDetails.ChildDeviceMap.Clear();
 
             // Get all child devices and generate a map between Ixdalin and Integriti IDs
-            foreach (DeviceInfo childDeviceInfo in IntegrationSerializeHelper.DeserializeItems<DeviceInfo>(connectionDetails.Device))
+            foreach (DeviceInfo childDeviceInfo in connectionDetails.Device.ChildDevices)
             {
-                IxdalinInstanceId ixdalinInstanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>(childDeviceInfo.MiscData as string);
+                IxdalinInstanceId ixdalinInstanceId = IntegrationSerializeHelper.DeserializeItem<IxdalinInstanceId>(childDeviceInfo.Id as string);
 
                 // Setup the list
                 if (!connectionDetails.ChildDeviceMap.ContainsKey(ixdalinInstanceId.ToString()))
@@ -245,7 +244,7 @@ namespace IxdalinPlugin.PluginDescription
 
                 connectionDetails.ChildDeviceMap[ixdalinInstanceId.ToString()].Add(childDeviceInfo);
 
-                Device device = ((IDeviceManager)connectionDetails.ServerApi.CameraManager).GetDeviceById(ixdalinInstanceId.ID);
+                Device device = ((IDeviceManager)connectionDetails.ServerApi.CameraManager).GetDeviceById(ixdalinInstanceId.DeviceId);
 
                 if (device != null)
                 {
@@ -253,11 +252,11 @@ namespace IxdalinPlugin.PluginDescription
 
                     // Only the texts "Connected" and "Disconnected" map to known states; any other
                     // state reports Unknown with the raw text.
-                    connectionDetails.LoggingOracle.UpdateDeviceState(childDeviceInfo.Id, ConvertDeviceState(state.ToString()), state.ToString());
+                    connectionDetails.LoggingOracle.UpdateDeviceState(childDeviceInfo.ID, ConvertDeviceState(state.ToString()), state.ToString());
                 }
                 else
                 {
-                    connectionDetails.LoggingOracle.UpdateDeviceState(childDeviceInfo.Id, DeviceState.Disconnected, IxdalinTextResources.GetText("Failed to find camera"));
+                    connectionDetails.LoggingOracle.UpdateDeviceState(childDeviceInfo.ID, DeviceState.Offline, IXLAVO.Util.TS.Translate("Failed to find camera"));
                 }
             }
         }
@@ -289,7 +288,7 @@ namespace IxdalinPlugin.PluginDescription
             // cancellation log.
             if ((connectionDetails ?? connectionDetailsFailed) is IxdalinConnectionDetails connection)
             {
-                connection.LoggingOracle.LogConnectionCancelled(connection.Device);
+                connection.LoggingOracle.LogPersistedConnectionStopped(connection.Device);
             }
         }
 
@@ -347,7 +346,7 @@ namespace IxdalinPlugin.PluginDescription
                 connectionDetails.LoggingOracle.WriteExceptionToLog("Failed to remove receiver for " + connectionDetails.Device.Name, e);
             }
 
-            connectionDetails.LoggingOracle.LogConnectionClosed(connectionDetails.Device);
+            connectionDetails.LoggingOracle.LogPersistedConnectionUnsubscribedEvents(connectionDetails.Device);
         }
 
         /// <summary>
@@ -431,7 +430,7 @@ namespace IxdalinPlugin.PluginDescription
             // transition is sent.
             if (!connectionDetails.ValidEventTypes.Contains(eventData.Type))
             {
-                connectionDetails.LoggingOracle.LogEventIgnored(connectionDetails.Device, eventData.Type);
+                connectionDetails.LoggingOracle.LogUnmonitoredEvent(connectionDetails.Device, eventData.Type);
                 return;
             }
 
@@ -453,7 +452,7 @@ namespace IxdalinPlugin.PluginDescription
 
             // The transition is sent even when no platform device matches the camera; the first
             // mapped device is used when several share it.
-            connectionDetails.LoggingOracle.SendEventTransition(deviceInfos?.FirstOrDefault(), connectionDetails.Device,
+            connectionDetails.LoggingOracle.LogEvent(deviceInfos?.FirstOrDefault(), connectionDetails.Device,
                 eventData.State.IsValid ? eventData.State.New + ":" + eventData.Type + ":" : eventData.Type, string.Empty,
                 EventTypeToTransition(eventData.Type), eventTime);
 
@@ -465,7 +464,7 @@ namespace IxdalinPlugin.PluginDescription
                 {
                     foreach (DeviceInfo deviceInfo in deviceInfos)
                     {
-                        connectionDetails.LoggingOracle.SendDeviceState(deviceInfo, connectionDetails.Device, ConvertDeviceState(eventData.State.New), eventData.State.New);
+                        connectionDetails.LoggingOracle.UpdateDeviceState(deviceInfo.ID, ConvertDeviceState(eventData.State.New), eventData.State.New);
                     }
                 }
             }
@@ -495,7 +494,7 @@ namespace IxdalinPlugin.PluginDescription
 
             // Every alarm is reported as a raw on transition regardless of its state; the state
             // only appears in the text.
-            connectionDetails.LoggingOracle.SendAlarmTransition(deviceInfos?.FirstOrDefault(), connectionDetails.Device,
+            connectionDetails.LoggingOracle.LogAlarm(deviceInfos?.FirstOrDefault(), connectionDetails.Device,
                 alarmData.DisplayName, $"Alarm Received: State: {alarmData.State}",
                 Transitions.OnRaw, eventTime);
         }
@@ -521,7 +520,7 @@ namespace IxdalinPlugin.PluginDescription
             return state switch
             {
                 "Connected" => DeviceState.Connected,
-                "Disconnected" => DeviceState.Disconnected,
+                "Disconnected" => DeviceState.Offline,
                 _ => DeviceState.Unknown,
             };
         }

@@ -1,21 +1,14 @@
 using IXLAVO.Integriti.Integration.Interface;
 using System;
 using System.Collections.Generic;
-using IxdalinPlugin.UI.DefaultConfigEditor;
-using static IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using System.IO;
 using System.Security.Policy;
 using IXLAVO.Integration.Util;
 using System.Web.ModelBinding;
-using PrilavanModels;
 using System.Linq;
 using Ixdalin.VideoSDK.Live;
 using System.Reflection;
-using IxdalinPlugin.UI.CCTV;
-using IXLAVO.Integriti.Integration.Interface.ExporterFootage;
-using Ixdalin.Video.Encoder.Data;
-using IXLAVO.Integriti.Integration.Interface.ExporterFootage.Enum;
-using IXLAVO.Integriti.Integration.Interface.PTZControl;
 
 namespace IxdalinPlugin.PluginDescription
 {
@@ -65,10 +58,9 @@ namespace IxdalinPlugin.PluginDescription
         public void Initialize(IHostInterface hostInterface)
         {
             HostInterface = hostInterface;
-            LoggingOracle.WriteExceptionToLog(Logging.GetLogConf(), new GenericMessageSource(this), true);
-            // A listener is attached here and a fresh GenericMessageSyndicationListener is passed
-            // to RemoveListener in Unload. The two calls pair up for the same integration name.
-            LoggingOracle.WriteExceptionToLog(Prilavan_IxdalinPluginHelper_EventBroker.GetBrokerByName(IntegrationName), new GenericMessageSyndicationListener(this));
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            // The initialising line here pairs with the shutting down line in Unload.
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
             // The device cache is cleared on every initialize, so state from an earlier load is
             // not reused.
             IxdalinSDKManager.ResetDeviceCache();
@@ -76,8 +68,8 @@ namespace IxdalinPlugin.PluginDescription
 
         public void Unload()
         {
-            Prilavan_IxdalinPluginHelper_EventBroker.RemoveListener(Prilavan_IxdalinPluginHelper_EventBroker.GetBrokerByName(IntegrationName), new GenericMessageSyndicationListener(this));
-            // The video SDK is shut down last, after the event listener has been removed.
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
+            // The video SDK is shut down last, after the shutting down line.
             IxdalinSDKManager.ShutdownVideoSdk();
         }
 
@@ -182,7 +174,7 @@ namespace IxdalinPlugin.PluginDescription
         {
             if(context.RetrieveDeviceType() == DeviceType.Direct)
             {
-                var connectionData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(context.DeviceConfigurationAttributes) ?? new IxdalinRecorderData();
+                var connectionData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(context.Attributes) ?? new IxdalinRecorderData();
                 // The names already held in serialized form are stored under
                 // _IGNORE_SERIALIZED_FIELDS, which lets the default editor leave those fields
                 // alone. Each name maps to itself, for example "X" -> "X".
@@ -195,7 +187,7 @@ namespace IxdalinPlugin.PluginDescription
             {
                 // For a camera the stored attributes are returned as they are, or a new default
                 // object when none are stored.
-                return IntegrationSerializeHelper.DeserializeItem<IxdalinCameraAttributes>(context.DeviceConfigurationAttributes) ?? new IxdalinCameraAttributes();
+                return IntegrationSerializeHelper.DeserializeItem<IxdalinCameraAttributes>(context.Attributes) ?? new IxdalinCameraAttributes();
             }
 
             return null;
@@ -210,7 +202,7 @@ namespace IxdalinPlugin.PluginDescription
             // merged into it. Any other stored recorder state survives the save.
             if(context.RetrieveDeviceType() == DeviceType.Direct && attributes is RecorderConnectionDetails)
             {
-                var connectionData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(context.DeviceConfigurationAttributes) ?? new IxdalinRecorderData();
+                var connectionData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(context.Attributes) ?? new IxdalinRecorderData();
                 connectionData.SaveChangesToRecorderAttributes(attributes as RecorderConnectionDetails);
                 return IntegrationSerializeHelper.SerializeItem(connectionData);
             }
@@ -236,12 +228,12 @@ namespace IxdalinPlugin.PluginDescription
 
         public List<DeviceInfo> RefreshChildDevices(DeviceInfo parentInfo)
         {
-            return IxdalinDevicesChildRefresh.RefreshChildDevicesList(parentInfo);
+            return IxdalinRefreshChildDevices.RefreshChildDevices(parentInfo);
         }
 
         public void RefreshDevice(DeviceInfo deviceInfo)
         {
-            BoshDevicesChildRefreshConnection.RefreshDeviceConnection(deviceInfo);
+            IxdalinRefreshDevice.RefreshDevice(deviceInfo);
         }
 
         #endregion IHasChildDevices Implementation
@@ -254,17 +246,14 @@ namespace IxdalinPlugin.PluginDescription
             if (device.RetrieveDeviceType() != DeviceType.Direct)
                 return;
 
-            LoggingOracle.WriteExceptionToLog(Logging.GetLogConf(), new GenericMessageSource(this), false);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
 
-            // The record must be added before the connection is established, which suggests
-            // EstablishConnection looks it up.
-            IxdalinConnectionManager.AddRecord(Logging.GetLogConf(), device);
-            IxdalinConnectionManager.EstablishConnection(device);
+            IxdalinPersistedConnection.BeginPersistedConnection(device);
         }
 
         public void StopPersistedConnection(Guid deviceId)
         {
-            IxdalinConnectionManager.KillThreadRecord(deviceId);
+            IxdalinPersistedConnection.StopPersistedConnection(deviceId);
         }
 
 
@@ -292,7 +281,7 @@ namespace IxdalinPlugin.PluginDescription
         /// <returns></returns>
         public ExportCCTVFootageResult Export(ExportCCTVFootageRequest request)
         {
-            return IxdalinFootageExport.ExportFootage(Logging.GetLogConf(), request, null);
+            return new IxdalinFootageExporter().ExportVideo(request);
         }
         #endregion
 
@@ -307,9 +296,15 @@ namespace IxdalinPlugin.PluginDescription
 
             // The hostname comes from the parent recorder's configuration, so the camera must have
             // a parent with recorder data.
-            var bschRecorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(request.DeviceInfo.Parent.DeviceConfigurationAttributes);
-            IxdalinConnectionManager.SendPTZCommand(new LoggingOracle(IntegrationName, Logging.GetLogConf(),
-                                                  bschRecorderData.DeviceConfigurationAttributes.RecorderHostname), request, null);
+            var bschRecorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(request.DeviceInfo.Parent.Attributes);
+            var loggingOracle = new LoggingOracle(IntegrationName, HostInterface, bschRecorderData.DeviceConfigurationAttributes.LogVerbosity);
+            // The camera's video input is reached through the VideoSDK as the viewer reaches it,
+            // and its camera controller moves it.
+            var cameraAttributes = IntegrationSerializeHelper.DeserializeItem<IxdalinCameraAttributes>(request.DeviceInfo.Attributes) ?? new IxdalinCameraAttributes { LogicalNumber = 1 };
+            var deviceProxy = IxdalinVideoViewer.ConnectDevice(request.DeviceInfo, cameraAttributes, bschRecorderData.DeviceConfigurationAttributes, new Ixdalin.VideoSDK.Device.DeviceConnectorClass(), loggingOracle);
+            if (deviceProxy?.ConnectionState != Ixdalin.VideoSDK.Device.ConnectResultEnum.Connected && deviceProxy?.ConnectionState != Ixdalin.VideoSDK.Device.ConnectResultEnum.Settled)
+                throw new Exception($"Camera {request.DeviceInfo.Name} is not connected");
+            IxdalinPTZController.SendPTZCommand(loggingOracle, request, deviceProxy.GetCameraController(cameraAttributes.LogicalNumber));
         }
 
         #endregion
@@ -320,22 +315,22 @@ namespace IxdalinPlugin.PluginDescription
         {
             // Command ids are cast straight to IxdalinCommandType and are expected to match its
             // values.
-            return CCTVCommandEditorHelper.RetrieveCommandLookUp((IxdalinCommandType)commandId);
+            return ((IxdalinCommandType)commandId).GetCommandEditorType();
         }
 
         public List<PluginCommand> GetCommands(DeviceInfo device)
         {
-            return typeof(IxdalinCommandType).GetCommandAvailableBasedOnDeviceType(device.RetrieveDeviceType());
+            return CommandHelper.GeneratePluginCommands(typeof(IxdalinCommandType), device.RetrieveDeviceType());
         }
 
         public object GetCommand(long commandId, string serializedCommandData)
         {
-            return RetrieveCommandType.GetCommandModel((IxdalinCommandType)(int)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            return ((IxdalinCommandType)(int)commandId).GetCommandData(IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
         public bool InvokeCommand(DeviceInfo deviceInfo, long commandId, string serializedCommandData)
         {
-            return CommandInvoker.InvokeCommand(deviceInfo, (IxdalinCommandType)(int)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            return IxdalinCommandInvoker.InvokeCommand(deviceInfo, (IxdalinCommandType)(int)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
 

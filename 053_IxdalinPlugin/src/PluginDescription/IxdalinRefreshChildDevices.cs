@@ -28,17 +28,17 @@ namespace IxdalinPlugin.PluginDescription
 
             var childDevices = new List<DeviceInfo>();
             //get recorder model data
-            var recorderData = parentInfo.Attributes.DeserializeItem<IxdalinRecorderData>();
-            var dgvLogger = new LoggingOracle(nameof(IxdalinRefreshChildDevices), nameof(RefreshChildDevices),
-                recorderData.IntegrationData.GetStrMacAddress());
+            var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(parentInfo.Attributes) ?? new IxdalinRecorderData();
+            var dgvLogger = new LoggingOracle(IxdalinPluginDescription.IntegrationName, IxdalinPluginDescription.HostInterface,
+                recorderData.DeviceConfigurationAttributes.LogVerbosity);
             const string defaultModel =
                 "IxdalinRecorder"; //defaults the model to Ixdalin.  Will try to detect model from device description
-            dgvLogger.LogDebug(parentInfo);
+            dgvLogger.LogRefreshingChildDevices(parentInfo);
 
             var sdk = IxdalinSDKManager.EnsureRecorderConnected(parentInfo, "", false);
 
             Trace.WriteLine("Attempting to get Server Devices");
-            dgvLogger.LogInfo(parentInfo);
+            dgvLogger.LogRefreshChildDevicesConnected(parentInfo);
             // Before accessing Config files we must ensure the configuration has been synchronised
             IxdalinSDKManager.WaitForServerConnection();
             // Polls once per second with no upper bound until the configuration sync finishes, so
@@ -52,14 +52,14 @@ namespace IxdalinPlugin.PluginDescription
             //Get all cameras in SDK
             var cameras = sdk.DeviceManager.GetDevices<ICamera>();
             Trace.WriteLine("Got Cameras");
-            dgvLogger.LogDebug(parentInfo, cameras.Count());
+            dgvLogger.LogRefreshChildDevicesNumRetrieved(parentInfo, cameras.Count());
             //connect to device to get all VideoInputs
             DeviceConnectorClass deviceConn = new Ixdalin.VideoSDK.Device.DeviceConnectorClass();
             foreach (var device in cameras)
             {
                 Trace.WriteLine(
                     $"NetworkAddress: {device.NetworkAddress}, DisplayName: {device.DisplayName}, Item: {device.Id}, LogicalNumber:{device.LogicalNumber}");
-                var uriNetworkAddress = IxdalinSDKManager.GetUri(device.NetworkAddress);
+                var uriNetworkAddress = IxdalinSDKManager.AddressToUri(device.NetworkAddress);
                 // Cameras whose network address cannot be parsed into a Uri produce no child
                 // devices at all.
                 if (uriNetworkAddress == null) continue;
@@ -126,7 +126,7 @@ namespace IxdalinPlugin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    dgvLogger.WriteExceptionToLog(Markers.LogLevel.Error, $"Error when Getting video feeds of camera = {device?.DisplayName}",
+                    dgvLogger.WriteExceptionToLog(IXLAVO.Logging.LogLevel.Error, $"Error when Getting video feeds of camera = {device?.DisplayName}",
                         ex);
                 }
 
@@ -134,16 +134,15 @@ namespace IxdalinPlugin.PluginDescription
                 {
                     // The child id combines server id, device id and input number, so each video
                     // input of one camera becomes a distinct device.
-                    var cameraId = new IxdalinInstanceId(device.Id.ServerId, device.Id.DeviceId, input.Key)
-                        .SerializeItem();
+                    var cameraId = IntegrationSerializeHelper.SerializeItem(new IxdalinInstanceId(device.Id.ServerId, device.Id.DeviceId, input.Key));
 
-                    var camera = DeviceInfoHelper.GetInfoInstance(parentInfo.MacAddress, cameraId, input.Value, DeviceType.Camera);
+                    var camera = DeviceHelper.CreateOrUpdateChildDevice(parentInfo.ChildDevices, cameraId, input.Value, DeviceType.Camera);
                     var ixdalinAttr = string.IsNullOrWhiteSpace(camera.Attributes)
                         ? new IxdalinCameraAttributes()
-                        : camera.Attributes.DeserializeItem<IxdalinCameraAttributes>();
+                        : IntegrationSerializeHelper.DeserializeItem<IxdalinCameraAttributes>(camera.Attributes);
 
                     //use VideoSDK network address for channel if available
-                    var uriNetwork = IxdalinSDKManager.GetUri(ixdalinAttr.NetworkAddress);
+                    var uriNetwork = IxdalinSDKManager.AddressToUri(ixdalinAttr.NetworkAddress);
                     // The stored address is kept only when its host matches the address resolved
                     // above; otherwise it is reset to the VMS address.
                     if (uriNetwork == null || uriNetwork.Host != uriNetworkAddress.Host)
@@ -176,7 +175,7 @@ namespace IxdalinPlugin.PluginDescription
                         }
                     }
 
-                    camera.Attributes = ixdalinAttr.SerializeItem();
+                    camera.Attributes = IntegrationSerializeHelper.SerializeItem(ixdalinAttr);
                     childDevices.Add(camera);
                 }
             }
@@ -187,7 +186,7 @@ namespace IxdalinPlugin.PluginDescription
             IxdalinSDKManager.ShutdownVideoSdk();
             Trace.WriteLine("Tear Down SDK Complete, return Child Devices");
             Trace.WriteLine("Refersh Child Devices immediately so all devices are in same state");
-            dgvLogger.LogDebug(parentInfo, parentInfo.MacAddress, childDevices);
+            DeviceHelper.LogRefreshChildDevicesChanges(IxdalinPluginDescription.IntegrationName, parentInfo.Name, parentInfo.ChildDevices, childDevices);
             return childDevices;
         }
     }

@@ -23,10 +23,10 @@ namespace IxdalinPlugin.PluginDescription
             // This is called to refresh the overall device (including children) so we need to sync our parent device with any changes it may need
 
             // Get the object that describes the device
-            var recorderData = deviceInfo.Attributes.DeserializeItem<IxdalinRecorderData>();
-            var dgvLogger = new LoggingOracle(nameof(IxdalinRefreshDevice), nameof(RefreshDevice),
-                recorderData.IntegrationData.GetStrMacAddress());
-            dgvLogger.LogDebug(deviceInfo);
+            var recorderData = IntegrationSerializeHelper.DeserializeItem<IxdalinRecorderData>(deviceInfo.Attributes) ?? new IxdalinRecorderData();
+            var dgvLogger = new LoggingOracle(IxdalinPluginDescription.IntegrationName, IxdalinPluginDescription.HostInterface,
+                recorderData.DeviceConfigurationAttributes.LogVerbosity);
+            dgvLogger.LogRefreshDevice(deviceInfo);
 
             //Device info may not have username and password.   Pick it up from persisted connection if it exists...
             IxdalinPersistedConnection.IxdalinConnectionDetails r_bcd;
@@ -34,26 +34,25 @@ namespace IxdalinPlugin.PluginDescription
             // A live persisted connection for this address is reused because the stored device
             // info may lack the username and password.
             if (IxdalinPersistedConnection.s_activePersistedConnections
-                    .TryGetValue(deviceInfo.Id, out r_bcd) &&
-                (r_bcd?.RApi != null))
-                rApi = r_bcd.RApi;
+                    .TryGetValue(deviceInfo.ID, out r_bcd) &&
+                (r_bcd?.ServerApi != null))
+                rApi = r_bcd.ServerApi;
             else
                 rApi = new RemoteServerApi(
-                    $"http://{recorderData.IntegrationData.NetworkAddress}:{recorderData.IntegrationData.IxdalinWebPort}",
-                    recorderData.IntegrationData.Username,
-                    recorderData.IntegrationData.Password);
+                    $"http://{recorderData.DeviceConfigurationAttributes.ServerAddress}:{recorderData.DeviceConfigurationAttributes.ReplayPort}/RemoteServerApi/v1",
+                    recorderData.DeviceConfigurationAttributes.Username,
+                    recorderData.DeviceConfigurationAttributes.Password);
 
-            dgvLogger.LogDebug(deviceInfo);
+            dgvLogger.LogRefreshDeviceConnected(deviceInfo);
             recorderData.EventTypes.Clear();
             // The event type list is replaced as a whole, so types removed on the recorder
             // disappear here too.
             recorderData.EventTypes = rApi.EventManager.GetAllEventTypes().ToList();
             // Only the serialized attributes carry the new list back; without this assignment the
             // refresh would be lost.
-            deviceInfo.Attributes = recorderData.SerializeItem();
+            deviceInfo.Attributes = IntegrationSerializeHelper.SerializeItem(recorderData);
 
-            dgvLogger.LogDebug(deviceInfo,
-                new Dictionary<string, int>() {{"Number of event types found", recorderData.EventTypes.Count}});
+            dgvLogger.WriteToLog(IXLAVO.Logging.LogLevel.Debug, "Number of event types found: " + recorderData.EventTypes.Count);
         }
     }
 }
