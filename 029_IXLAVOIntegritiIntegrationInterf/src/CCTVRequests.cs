@@ -69,6 +69,12 @@ namespace IXLAVO.Integriti.Integration.Interface
         public int PanSpeed() => Speed;
         public int TiltSpeed() => Speed;
         public int ZoomSpeed() => Speed;
+        // The camera plug-in (068): the camera, the direction (digital PTZ's argument) and the
+        // tilt and zoom speeds, which are the one speed as above.
+        public DeviceInfo Source { get => DeviceInfo; set => DeviceInfo = value; }
+        public bool Forward { get => StartMovement; set => StartMovement = value; }
+        public int PlusSpeed { get => Speed; set => Speed = value; }
+        public int PlusSpeed2 { get => Speed; set => Speed = value; }
     }
 
     /// <summary>

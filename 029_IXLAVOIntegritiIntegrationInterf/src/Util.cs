@@ -48,6 +48,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         Auxiliary = Mixed,
         Dual = Server | Viewer,
         Agent = Server,
+        // The video plug-ins (067, 068): a persisted connection in the server and a viewer in the client.
+        Dca3 = Server | Viewer,
+        IIP3 = Server | Viewer,
     }
 
     /// <summary>

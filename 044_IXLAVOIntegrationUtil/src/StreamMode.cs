@@ -7,6 +7,9 @@ namespace IXLAVO.Integration.Util
         /// </summary>
         None,
         Live,
-        Playback
+        Playback,
+
+        // The name the video plug-ins (067, 068) use for recorded footage.
+        Archive = Playback
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using HanwhaTechwinPlugin.PluginDescription;
 using IXLAVO.Integriti.Integration.Interface;
 
 namespace HanwhaTechwinPlugin
@@ -15,7 +16,7 @@ namespace HanwhaTechwinPlugin
       /// </summary>
       public List<IPluginDescription> GetPluginDescriptors()
       {
-         return new List<IPluginDescription> { new HanwhaPlugin() };
+         return new List<IPluginDescription> { new HanwhaTechwinPluginDescription() };
       }
    }
 }

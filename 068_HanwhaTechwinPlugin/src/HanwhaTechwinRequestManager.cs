@@ -1,4 +1,7 @@
+using HanwhaTechwinPlugin.PluginDescription;
 using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -17,7 +20,53 @@ namespace HanwhaTechwinPlugin
         {
             // Every request made by this class uses JSON replies and Basic authentication with the
             // recorder's details.
-            _httpRequestManager = new HttpRequestManager(loggingOracle, recorderData, HttpRequestManager.DataFormat.Json, HttpRequestManager.AuthenticationType.Basic);
+            _httpRequestManager = new HttpRequestManager(loggingOracle, recorderData, HttpRequestManager.DataFormat.JSON, HttpRequestManager.AuthenticationType.Basic);
+        }
+
+        // The request managers of the recorders whose persisted connection has begun, by device.
+        static readonly Dictionary<Guid, HanwhaTechwinRequestManager> _requestManagers = new Dictionary<Guid, HanwhaTechwinRequestManager>();
+
+        /// <summary>
+        /// The recorder's request manager: the one its persisted connection made, else a new one
+        /// (kept only when the recorder data names its device).
+        /// </summary>
+        public static HanwhaTechwinRequestManager DetermineRequestManagerByRecorder(LoggingOracle loggingOracle, HanwhaTechwinRecorderData recorderData)
+        {
+            lock (_requestManagers)
+            {
+                if (_requestManagers.TryGetValue(recorderData.RecorderId, out var requestManager))
+                    return requestManager;
+                requestManager = new HanwhaTechwinRequestManager(loggingOracle, recorderData);
+                if (recorderData.RecorderId != Guid.Empty)
+                    _requestManagers[recorderData.RecorderId] = requestManager;
+                return requestManager;
+            }
+        }
+
+        public static HanwhaTechwinRequestManager DetermineRequestManagerByRecorder(DeviceInfo recorder)
+        {
+            var recorderData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(recorder.Attributes);
+            recorderData.RecorderId = recorder.ID;
+            return DetermineRequestManagerByRecorder(new LoggingOracle(HanwhaTechwinPluginDescription.IntegrationName, HanwhaTechwinPluginDescription.HostInterface, recorderData.LogVerbosity), recorderData);
+        }
+
+        public static void DisableRequestManagerByRecorder(Guid recorderId)
+        {
+            lock (_requestManagers)
+            {
+                if (_requestManagers.TryGetValue(recorderId, out var requestManager))
+                {
+                    _requestManagers.Remove(recorderId);
+                    requestManager._httpRequestManager.Dispose();
+                }
+            }
+        }
+
+        /// <summary>Forgets every recorder's request manager, so the next requests go through new ones.</summary>
+        public static void ClearCache()
+        {
+            lock (_requestManagers)
+                _requestManagers.Clear();
         }
 
         /// <summary>
@@ -50,7 +99,7 @@ namespace HanwhaTechwinPlugin
 
             if (_result == null) { return null; }
 
-            return _result.ToList();
+            return _result.RegisteredCameras;
         }
 
         public List<VideoSource> GetVideoSources()
@@ -60,7 +109,7 @@ namespace HanwhaTechwinPlugin
 
             if (_result == null) { return null; }
 
-            return _result.ToList();
+            return _result.VideoSources;
         }
 
         public List<VideoProfileChannelCollection> GetVideoProfiles()
@@ -69,7 +118,7 @@ namespace HanwhaTechwinPlugin
 
             if (_result == null) { return null; }
 
-            return _result.ToList();
+            return _result.VideoProfiles;
         }
 
         public List<VideoProfilePolicy> GetVideoProfilePolicies()
@@ -78,7 +127,7 @@ namespace HanwhaTechwinPlugin
 
             if (_result == null) { return null; }
 
-            return _result.ToList();
+            return _result.VideoProfilePolicies;
         }
 
         /// <summary>
@@ -138,7 +187,7 @@ namespace HanwhaTechwinPlugin
             if (channelsToSearch.Any()) { _parameters.Add("searchChannel", string.Join("+", channelsToSearch)); }
             // A null response becomes an empty list here, while SearchTimeline returns null in the
             // same case. Callers must handle both.
-            return (_httpRequestManager.SendHttpGetRequest<CalendarSearch>("/stw-cgi/media.cgi", CreateDefaultParamaters(SubMenuTypes.calendarsearch, ActionTypes.view, _parameters)))?.ToList() ?? new List<CalendarSearchResult>();
+            return (_httpRequestManager.SendHttpGetRequest<CalendarSearch>("/stw-cgi/media.cgi", CreateDefaultParamaters(SubMenuTypes.calendarsearch, ActionTypes.view, _parameters)))?.CalendarSearchResults ?? new List<CalendarSearchResult>();
         }
 
         public List<TimelineSearchResult> SearchTimeline(List<int> channelsToSearch, RecordingType type, DateTimeOffset fromDate, DateTimeOffset toDate)
@@ -147,7 +196,7 @@ namespace HanwhaTechwinPlugin
             // "...T10:15:00.0000000+02:00".
             var _parameters = new NameValueCollection { { "type", type.ToString() }, { "from", fromDate.ToString("o") }, { "to", toDate.ToString("o") } };
             if (channelsToSearch.Any()) { _parameters.Add("searchChannel", string.Join("+", channelsToSearch)); }
-            return (_httpRequestManager.SendHttpGetRequest<Timeline>("/stw-cgi/media.cgi", CreateDefaultParamaters(SubMenuTypes.timeline, ActionTypes.view, _parameters)))?.ToList();
+            return (_httpRequestManager.SendHttpGetRequest<Timeline>("/stw-cgi/media.cgi", CreateDefaultParamaters(SubMenuTypes.timeline, ActionTypes.view, _parameters)))?.TimeLineSearchResults;
         }
 
         public OverlappedRecording GetOverlappedRecordingIdList(List<int> channelsToSearch, DateTimeOffset fromDate, DateTimeOffset toDate)
@@ -217,7 +266,7 @@ namespace HanwhaTechwinPlugin
         /// </summary>
         public System.IO.Stream StartEventMonitoring()
         {
-            return _httpRequestManager.SendHttpGetStreamRequest("/stw-cgi/eventstatus.cgi", CreateDefaultParamaters(SubMenuTypes.eventstatus, ActionTypes.monitordiff));
+            return _httpRequestManager.GetStream("/stw-cgi/eventstatus.cgi", CreateDefaultParamaters(SubMenuTypes.eventstatus, ActionTypes.monitordiff));
         }
 
         public EventCollection GetEvents(DateTime fromDateTime, DateTime toDateTime)

@@ -9,6 +9,7 @@ using IXLAVO.Integration.Util;
 using Integration.Common;
 using System.Windows.Forms;
 using IXLAVO.Integriti.DbObjects;
+using HanwhaTechwinPlugin.PluginDescription;
 
 namespace HanwhaTechwinPlugin
 {
@@ -44,14 +45,14 @@ namespace HanwhaTechwinPlugin
             m_DeviceData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(deviceInfo.ParentDevice.Attributes);
             m_CameraData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinCameraData>(deviceInfo.Attributes);
 
-            _logOracle = new LoggingOracle(Constants.LogCategory, Constants.PluginName, m_DeviceData.ToString());
+            _logOracle = new LoggingOracle(PluginConstants.ProductName, HanwhaTechwinPluginDescription.HostInterface, m_DeviceData.LogVerbosity);
 
             m_VideoErrorControl = new VideoErrorControl();
         }
 
         private void ReportConnectionError(string errorMessage)
         {
-            m_VideoErrorControl.SetError(errorMessage);
+            m_VideoErrorControl.Show(errorMessage);
             // The error is shown in the error control first and then thrown, so the caller's
             // connect attempt fails and does not return normally.
             throw new Exception(errorMessage);
@@ -61,7 +62,7 @@ namespace HanwhaTechwinPlugin
         {
             // The player library must be initialised before the first player control is created
             // below.
-            IXLAVO.Integration.RTSP.ctlRTSPPlayer.InitialiseLibrary(Constants.PluginName, 20, false);
+            IXLAVO.Integration.RTSP.ctlRTSPPlayer.InitialiseLibrary(PluginConstants.ProductName, 20, false);
             m_Notifier = notifier;
 
             m_rtspPlayer = new IXLAVO.Integration.RTSP.ctlRTSPPlayer();
@@ -74,18 +75,18 @@ namespace HanwhaTechwinPlugin
 
             m_DigitalPtzController = new DigitalPtzController(m_rtspPlayer);
 
-            _logOracle.LogInitialised(m_DeviceInfo);
+            _logOracle.LogVideoViewerInitialised(m_DeviceInfo);
             return true;
         }
 
         private void m_rtspPlayer_Doubleclicked(object sender, EventArgs e)
         {
-            m_Notifier.ForceMaxiumise();
+            m_Notifier.NotifyDoubleClick();
         }
 
         private void m_rtspPlayer_Clicked(object sender, EventArgs e)
         {
-            m_Notifier.Notify();
+            m_Notifier.NotifyClick();
         }
 
         void m_rtspPlayer_FrameCaptured(object sender, EventArgs e)
@@ -113,7 +114,7 @@ namespace HanwhaTechwinPlugin
 
         public bool Connect(bool wait)
         {
-            _logOracle.LogConnecting(m_DeviceInfo);
+            _logOracle.LogVideoViewerConnected(m_DeviceInfo);
 
             m_RequestManager = new HanwhaTechwinRequestManager(_logOracle, m_DeviceData);
             m_DeviceInformation = m_RequestManager.GetDeviceInformation();
@@ -123,11 +124,11 @@ namespace HanwhaTechwinPlugin
             {
                 // ReportConnectionError throws, so the lines below never run with null device
                 // information.
-                ReportConnectionError(String.Format(Strings.ErrorDeviceDidNotRespond, m_DeviceInfo.UniqueName));
+                ReportConnectionError(String.Format(Strings.ErrorDeviceDidNotRespond, m_DeviceInfo.Name));
             }
             // Credentials must be on the player before any stream starts; both stream commands
             // rely on this.
-            m_rtspPlayer.SetCredentials(m_DeviceData.UserName, m_DeviceData.Password);
+            m_rtspPlayer.SetCredentials(m_DeviceData.Name, m_DeviceData.Password);
 
             // ConfigureLiveUri reads m_DeviceInformation and m_RequestManager, so it must come
             // after both are set above.
@@ -146,24 +147,24 @@ namespace HanwhaTechwinPlugin
                 // For a camera (NWC) no session key is needed; the address is built from the
                 // camera's DeviceId and uses the device port.
                 m_LiveUri = new UriBuilder(string.Format(HanwhaTechwinRequestGenerator.CommandServerIPCameraClipLiveStream, 
-                                                        m_DeviceData.IPAddress, 
-                                                        m_DeviceInfo.Port, 
-                                                        m_CameraData.DeviceId));
+                                                        m_DeviceData.Address, 
+                                                        m_DeviceData.Port, 
+                                                        m_DeviceInfo.Id));
             }
             else
             {
                 // For a recorder, the session key supplies the video channel for the address.
-                m_LiveVideoSessionKey = m_RequestManager.GetLiveVideoSessionKey();
+                m_LiveVideoSessionKey = m_RequestManager.GetSessionKey();
 
                 // With no session key the channel part is left empty and the address carries no
                 // channel.
                 string idPartString = m_LiveVideoSessionKey != null ?
-                    string.Format(HanwhaTechwinRequestGenerator.CommandServerIDPartString, m_LiveVideoSessionKey?.VideoChannel) :
+                    string.Format(HanwhaTechwinRequestGenerator.CommandServerIDPartString, m_LiveVideoSessionKey?.SessionKey) :
                     string.Empty; // No secondary stream available in the system
 
                 m_LiveUri = new UriBuilder(string.Format(HanwhaTechwinRequestGenerator.CommandServerLiveStream,
-                                m_DeviceData.IPAddress,
-                                m_DeviceInfo.Port,
+                                m_DeviceData.Address,
+                                m_DeviceData.Port,
                                 idPartString));
                 // The recorder's live stream uses the ONVIF port from the recorder data, which
                 // replaces the device port formatted into the address above.
@@ -171,7 +172,7 @@ namespace HanwhaTechwinPlugin
             }
 
             // The scheme is set last so it overrides whatever scheme the address format carried.
-            m_LiveUri.Scheme = Constants.RTSPScheme;
+            m_LiveUri.Scheme = PluginConstants.RTSPScheme;
         }
 
         public void ConfigureArchiveUri(DateTimeOffset goToTime)
@@ -179,15 +180,15 @@ namespace HanwhaTechwinPlugin
             if (m_DeviceInformation.DeviceType == HanwhaDeviceType.NWC)
             {
                 m_PlaybackUri = new UriBuilder(string.Format(HanwhaTechwinRequestGenerator.CommandServerIPCameraClipPlaybackStream, 
-                                                            m_DeviceData.IPAddress, 
-                                                            m_DeviceInfo.Port, 
+                                                            m_DeviceData.Address, 
+                                                            m_DeviceData.Port, 
                                                             goToTime.ToString(HanwhaTechwinRequestGenerator.PlaybackTimeFormat)));
             }
             else
             {
                 // The session key is fetched once and reused for every later go-to-time, so
                 // repeated seeks do not ask the device again.
-                m_PlaybackSessionKey = m_PlaybackSessionKey ?? m_RequestManager.GetLiveVideoSessionKey();
+                m_PlaybackSessionKey = m_PlaybackSessionKey ?? m_RequestManager.GetSessionKey();
                 // Unlike the camera branch, which formats goToTime as given, the recorder branch
                 // converts the start and end times to UTC first.
                 string remoteGoToTime = goToTime.UtcDateTime.ToString(HanwhaTechwinRequestGenerator.BeginPlaybackTimeFormat);
@@ -196,8 +197,8 @@ namespace HanwhaTechwinPlugin
                 string remoteEndTime= goToTime.UtcDateTime.AddHours(1).ToString(HanwhaTechwinRequestGenerator.BeginPlaybackTimeFormat);
                 // The check is on the playback key, but the channel put into the address comes
                 // from the live key.
-                string playbackIdPartString = m_PlaybackSessionKey?.VideoChannel != null ?
-                    string.Format(HanwhaTechwinRequestGenerator.CommandServerIDPartString, m_LiveVideoSessionKey?.VideoChannel) :
+                string playbackIdPartString = m_PlaybackSessionKey?.SessionKey != null ?
+                    string.Format(HanwhaTechwinRequestGenerator.CommandServerIDPartString, m_LiveVideoSessionKey?.SessionKey) :
                     "";
                 string playbackQueryString = string.Concat(HanwhaTechwinRequestGenerator.PlaybackUriString2,
                                     remoteGoToTime,
@@ -205,15 +206,15 @@ namespace HanwhaTechwinPlugin
                                     remoteEndTime,
                                     playbackIdPartString);
                 string playbackUriString = string.Format(HanwhaTechwinRequestGenerator.PlaybackUriString1,
-                                    m_DeviceData.IPAddress,
-                                    m_DeviceInfo.Port,
+                                    m_DeviceData.Address,
+                                    m_DeviceData.Port,
                                     playbackQueryString);
                 
                 m_PlaybackUri = new UriBuilder(playbackUriString);
             }
 
             // The scheme is forced to RTSP for both device types, as it is for the live address.
-            m_PlaybackUri.Scheme = Constants.RTSPScheme;
+            m_PlaybackUri.Scheme = PluginConstants.RTSPScheme;
         }
 
         public bool IsConnected()
@@ -224,22 +225,22 @@ namespace HanwhaTechwinPlugin
         public void DestroyConnection()
         {
             // Digital PTZ is disabled before the player it wraps is disposed.
-            m_DigitalPtzController.DisableDigitalPtz();
+            m_DigitalPtzController.Stop();
             m_rtspPlayer.Dispose();
-            _logOracle.LogDisconnected(m_DeviceInfo);
+            _logOracle.LogVideoViewerDisconnected(m_DeviceInfo);
         }
 
         public void SendLiveCommand()
         {
-            m_VideoErrorControl.SetNoError();
-            m_DigitalPtzController.EnableDigitalPtz();
+            m_VideoErrorControl.Hide();
+            m_DigitalPtzController.ResetDigitalPTZ();
 
             // Digital PTZ is re-enabled even when live is already running; only the stream restart
             // is skipped.
             if (m_StreamMode == StreamMode.Live || !IsConnected())
                 return;
 
-            _logOracle.LogLiveCommand(m_DeviceInfo);
+            _logOracle.LogVideoViewerSwitchToLive(m_DeviceInfo);
 
             m_rtspPlayer.StartStream(m_LiveUri.Uri);
             m_StreamMode = StreamMode.Live;
@@ -247,9 +248,9 @@ namespace HanwhaTechwinPlugin
 
         public void SendPlaybackCommand(AdvancedCCTVPlaybackControlRequest request)
         {
-            m_VideoErrorControl.SetNoError();
+            m_VideoErrorControl.Hide();
 
-            _logOracle.LogPlaybackCommand(m_DeviceInfo, request.PlaybackCommand);
+            _logOracle.LogVideoViewerPlaybackCommand(m_DeviceInfo, request.PlaybackCommand);
             if( request.PlaybackCommand == PlaybackCommand.Live )
             {
                 SendLiveCommand();
@@ -259,8 +260,8 @@ namespace HanwhaTechwinPlugin
             // Go to time
             if ((m_StreamMode != StreamMode.Archive) || (request.SpecificTime != DateTimeOffset.MinValue))
             {
-                m_DigitalPtzController.EnableDigitalPtz();
-                _logOracle.LogGoToTime(m_DeviceInfo, request.SpecificTime);
+                m_DigitalPtzController.ResetDigitalPTZ();
+                _logOracle.LogVideoViewerPlaybackTime(m_DeviceInfo, request.SpecificTime);
                 ConfigureArchiveUri(request.SpecificTime);
 
                 m_rtspPlayer.StartStream(m_PlaybackUri.Uri);
@@ -287,7 +288,7 @@ namespace HanwhaTechwinPlugin
                 // PlaybackCommands.
                 default:
                     throw new Exception(string.Format("Unsupported playback command {0} for device {1}.",
-                                                       request.PlaybackCommand, m_DeviceInfo.UniqueName));
+                                                       request.PlaybackCommand, m_DeviceInfo.Name));
 
             }
         }
@@ -320,7 +321,7 @@ namespace HanwhaTechwinPlugin
             if (!IsConnected())
                 return;
 
-            _logOracle.LogPtzCommand(m_DeviceInfo, request);
+            _logOracle.LogVideoViewerPtzCommand(m_DeviceInfo, request);
 
             // When digital PTZ is supported, live streams send PTZ to the device and archive
             // streams use digital PTZ. When it is not supported, digital PTZ is tried in live mode
@@ -328,15 +329,15 @@ namespace HanwhaTechwinPlugin
             if (m_StreamMode == StreamMode.Archive || !_deviceCapabilities.DigitalPtzSupported)
             {
                 // Commands that digital PTZ cannot handle fall through and are sent to the device.
-                if (m_DigitalPtzController.IsDigitalPtzCommand(request.PtzCommand))
+                if (m_DigitalPtzController.IsSupportedCommand(request.PtzCommand))
                 {
                     // Forward is passed as 1 and backward as 0.
-                    m_DigitalPtzController.SendDigitalPtzCommand(request.PtzCommand, request.Forward ? 1 : 0);
+                    m_DigitalPtzController.DigitalPtzCommand(request.PtzCommand, request.Forward ? 1 : 0);
                     return;
                 }
             }
 
-            HanwhaTechwinPtzCommandSender.Send(_logOracle, request, m_RequestManager);
+            HanwhaTechwinPTZController.SendPTZCommand(_logOracle, request, m_RequestManager);
         }
 
         public void SendPtzCommand(PtzCommand command, int argument)

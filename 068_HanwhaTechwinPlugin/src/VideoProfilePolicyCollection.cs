@@ -28,5 +28,10 @@ namespace HanwhaTechwinPlugin
         public int? RecordProfile { get; set; }
         public int? NetworkProfile { get; set; }
         public int? LiveProfile { get; set; }
+
+        // The profile versions the child refresh gives a camera's MJPEG and H.264 profiles.
+        public int? LatestVersion { get; set; }
+        public int? LatestMJPEGVersion { get; set; }
+        public int? LatestH264Version { get; set; }
     }
 }

@@ -61,6 +61,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Server = Recorder,
         CctvCamera = Camera,
         CCTVCamera = Camera,
+        // 068: a camera on a recorder, reached over TCP/IP.
+        TcpIpDevice = Camera,
         EXTERNAL_ENCODER = ExternalEncoder,
         MobileAccessPlugin = MobileCredentialSystem,
         None = Unknown,

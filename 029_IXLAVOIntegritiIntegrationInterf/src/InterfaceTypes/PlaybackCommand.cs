@@ -24,6 +24,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         SetTime = 4096, // 0x00001000
         Seek = 8192, // 0x00002000
         PreLoaded = 16384, // 0x00004000
+        // 068: slow play back and forth (next free bits; nothing gives their numbers).
+        SlowReverse = 32768, // 0x00008000
+        SlowForward = 65536, // 0x00010000
 
         // Names that plugins use for the same values.
         FastForward = FastFwd,
@@ -34,5 +37,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         GoLive = Live,
         StartPlaying = Live,
         PausePlayback = Pause,
+        GoToTime = SetTime,
+        FastReverse = Rewind,
     }
 }

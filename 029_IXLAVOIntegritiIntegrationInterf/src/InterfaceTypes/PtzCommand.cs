@@ -35,6 +35,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ClearPreset = 4194304, // 0x00400000
         AbsoluteFocus = 8388608, // 0x00800000
         /// <summary>
+        /// 068: store the current position as home (next free bit; nothing gives its number).
+        /// </summary>
+        SetHome = 16777216, // 0x01000000
+        /// <summary>
         /// Union of the eight direction bits, 1 through 128, giving 0xFF.
         /// </summary>
         PanTilt = UpLeft | Up | UpRight | Left | Right | DownLeft | Down | DownRight, // 0x000000FF
@@ -82,5 +86,19 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         DiagonalDownLeftPartialWithPan = DownLeft,
         DiagonalDownRightPartialWithPan = DownRight,
         StopWithPan = None,
+        // The camera plug-in (068): lens, focus and preset commands, and the speed-driven moves.
+        CameraBrarozoIncrease = BrarozoOpen,
+        CameraBrarozoDecrease = BrarozoClose,
+        CameraFocusIn = FocusNear,
+        CameraFocusOut = FocusFar,
+        GoToPreset = Presets,
+        GotoPreset = Presets,
+        SetPreset = AddOrUpdatePreset,
+        SpeedDeviceMoveLeft = Left,
+        SpeedDeviceMoveRight = Right,
+        SpeedDeviceMoveUp = Up,
+        SpeedDeviceMoveDown = Down,
+        LensZoomNearDevice = ZoomOut,
+        LensZoomFarDevice = ZoomIn,
     }
 }

@@ -3,7 +3,6 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using System.Threading;
-using IXLAVO.Integriti.Util;
 using HanwhaTechwinPlugin.PluginDescription;
 
 namespace HanwhaTechwinPlugin.PluginDescription
@@ -15,8 +14,8 @@ namespace HanwhaTechwinPlugin.PluginDescription
             Thread.Sleep(20);
             // Settings are always read from the recorder: a child device (camera) uses its root
             // device's properties, so recorder-level connection data applies to every channel.
-            HanwhaTechwinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(deviceInfo.DeviceType == DeviceType.Recorder ? deviceInfo.Properties : deviceInfo.GetRootDevice().Properties);
-            LoggingOracle logger = new LoggingOracle(OracleType.PluginInterface, deviceInfo, recorderData);
+            HanwhaTechwinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(deviceInfo.DeviceType == DeviceType.Recorder ? deviceInfo.Attributes : deviceInfo.ParentDevice.Attributes);
+            LoggingOracle logger = new LoggingOracle(HanwhaTechwinPluginDescription.IntegrationName, HanwhaTechwinPluginDescription.HostInterface, recorderData.LogVerbosity);
             HanwhaTechwinRequestManager manager = new HanwhaTechwinRequestManager(logger, recorderData);
             switch (commandType)
             {
@@ -24,15 +23,15 @@ namespace HanwhaTechwinPlugin.PluginDescription
                     HanwhaTechwinPtzPresetCommandData ptzPresetCommandData = commandData as HanwhaTechwinPtzPresetCommandData;
                     // The transaction is logged before the request is sent, so an attempt is
                     // recorded even if the call throws.
-                    logger.WriteTransaction(deviceInfo, commandType.ToString(), string.Format("Try to set PTZ preset: [{0}].", ptzPresetCommandData.GetPresetToken()));
-                    manager.PtzPreset(logger, deviceInfo.GetDevicePolicyAddress(), ptzPresetCommandData.GetPresetToken().ToString());
+                    logger.LogInvokeCommand(deviceInfo, commandType.ToString(), string.Format("Try to set PTZ preset: [{0}].", ptzPresetCommandData.GetPresetToken()));
+                    manager.SendCameraToPtzPreset(Convert.ToInt32(deviceInfo.Id), ptzPresetCommandData.GetPresetToken().ToString());
                     return true;
                 case HanwhaTechwinCommandType.PtzPattern:
                     HanwhaTechwinPtzTourCommandData patternCommandData = commandData as HanwhaTechwinPtzTourCommandData;
-                    logger.WriteTransaction(deviceInfo, commandType.ToString(), string.Format("Try to {1} PTZ pattern: [{0}].", patternCommandData.GetPatternToken(), patternCommandData.GetOperationType() ? "start" : "stop"));
+                    logger.LogInvokeCommand(deviceInfo, commandType.ToString(), string.Format("Try to {1} PTZ pattern: [{0}].", patternCommandData.GetPatternToken(), patternCommandData.GetOperationType() ? "start" : "stop"));
                     // The profile token selects the channel; the operation flag maps true to Start
                     // and false to Stop, matching the wording logged above.
-                    manager.PtzPattern((int)deviceInfo.GetProfileToken(), patternCommandData.GetPatternToken(), patternCommandData.GetOperationType() ? ControlType.Start : ControlType.Stop);
+                    manager.ControlPtzTourOnCamera(Convert.ToInt32(deviceInfo.Id), patternCommandData.GetPatternToken(), patternCommandData.GetOperationType() ? ControlType.Start : ControlType.Stop);
                     return true;
                 default:
                     // Unrecognised command types fail loudly instead of returning false.

@@ -30,7 +30,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
             var tiltMaxValue = 4;
             // The recorder's settings come from the source's parent item and supply the speeds
             // used when the request gives zero.
-            var deserializeItem = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(request.Source.Parent.Item);
+            var deserializeItem = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(request.Source.Parent.Attributes);
             // A nonzero request speed is a percentage scaled with integer division, so 50 gives 50
             // * 6 / 100 = 3 and 10 gives 0. A zero request speed falls back to the recorder's
             // stored setting.
@@ -81,16 +81,16 @@ namespace HanwhaTechwinPlugin.PluginDescription
                 case InterfaceTypes.PtzCommand.CameraBrarozoIncrease:
                     // Brarozo and focus commands leave all three speeds at zero, so the move call
                     // below is skipped for them.
-                    requestManager.SetBrarozoBrarozo((int)request.Source.Id, BrarozoControlType.Open);
+                    requestManager.PTZBrarozoControl((int)request.Source.Id, BrarozoControlType.Open);
                     break;
                 case InterfaceTypes.PtzCommand.CameraBrarozoDecrease:
-                    requestManager.SetBrarozoBrarozo((int)request.Source.Id, BrarozoControlType.Close);
+                    requestManager.PTZBrarozoControl((int)request.Source.Id, BrarozoControlType.Close);
                     break;
                 case InterfaceTypes.PtzCommand.CameraFocusIn:
-                    requestManager.SetFocus((int)request.Source.Id, FocusControlType.Near);
+                    requestManager.PTZFocusControl((int)request.Source.Id, FocusControlType.Near);
                     break;
                 case InterfaceTypes.PtzCommand.CameraFocusOut:
-                    requestManager.SetFocus((int)request.Source.Id, FocusControlType.Far);
+                    requestManager.PTZFocusControl((int)request.Source.Id, FocusControlType.Far);
                     break;
                 default:
                     // Commands not listed here, such as preset commands reaching this point, are
@@ -100,7 +100,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
             // No move is sent when every axis works out to zero, including when a small percentage
             // truncates to 0.
             if (panSpeedSetting != 0 || tiltSpeedSetting != 0 || zoomSpeedSetting != 0)
-                requestManager.PanTiltZoomMove((int)request.Source.Id, panSpeedSetting, tiltSpeedSetting, zoomSpeedSetting);
+                requestManager.PTZControl((int)request.Source.Id, panSpeedSetting, tiltSpeedSetting, zoomSpeedSetting);
         }
 
         static bool HandleStopCommand(LoggingOracle loggingOracle, AdvancedCCTVPtzControlRequest request, HanwhaTechwinRequestManager requestManager)
@@ -122,15 +122,15 @@ namespace HanwhaTechwinPlugin.PluginDescription
                 case InterfaceTypes.PtzCommand.ZoomOut:
                     // One stop call halts pan, tilt and zoom together, whichever direction was
                     // being driven.
-                    requestManager.PanTiltZoomMoveStop((int)request.Source.Id);
+                    requestManager.StopPtzControl((int)request.Source.Id);
                     break;
                 case InterfaceTypes.PtzCommand.CameraBrarozoIncrease:
                 case InterfaceTypes.PtzCommand.CameraBrarozoDecrease:
-                    requestManager.SetBrarozoBrarozo((int)request.Source.Id, BrarozoControlType.Stop);
+                    requestManager.PTZBrarozoControl((int)request.Source.Id, BrarozoControlType.Stop);
                     return true;
                 case InterfaceTypes.PtzCommand.CameraFocusIn:
                 case InterfaceTypes.PtzCommand.CameraFocusOut:
-                    requestManager.SetFocus((int)request.Source.Id, FocusControlType.Stop);
+                    requestManager.PTZFocusControl((int)request.Source.Id, FocusControlType.Stop);
                     return true;
             }
             // Returns true for every non-start request, including None and unlisted commands, so
@@ -145,13 +145,13 @@ namespace HanwhaTechwinPlugin.PluginDescription
                 // Returning true stops the dispatcher from passing these commands to the stop and
                 // continuous handlers.
                 case InterfaceTypes.PtzCommand.GoToPreset:
-                    requestManager.DevicePresetActivate((int)request.Source.Id, request.PresetIdentifier);
+                    requestManager.SendCameraToPtzPreset((int)request.Source.Id, request.PresetIdentifier);
                     return true;
                 case InterfaceTypes.PtzCommand.SetPreset:
                     // SetPreset and SetHome are consumed here without any device call.
                     return true;
                 case InterfaceTypes.PtzCommand.Home:
-                    requestManager.GoToHomePosition((int)request.Source.Id);
+                    requestManager.SendCameraToHomePosition((int)request.Source.Id);
                     return true;
                 case InterfaceTypes.PtzCommand.SetHome:
                     return true;
@@ -186,7 +186,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
             }
 
             // If we still can't find the preset, log the issue
-            loggingOracle.LogInformationEvent(device, $"Preset with ID/name {presetIdentifier} not found in local cache, attempting direct preset move command");
+            loggingOracle.WriteToLog(IXLAVO.Logging.LogLevel.Info, $"Preset with ID/name {presetIdentifier} not found in local cache, attempting direct preset move command");
             // A null return means no matching preset was found, and the log message is written
             // before returning.
             return null;

@@ -42,14 +42,14 @@ namespace HanwhaTechwinPlugin.PluginDescription
             // The version check runs before the logger is initialized, and here it shows an
             // interface error; BeginPersistedConnection repeats the check with showInterfaceError
             // false.
-            LoggingOracle.RequireMinimumVersion( LoggingOracle.ApplicationCategories.IntegrationPlugins, REQUIRED_VERSION_NUMBER, showInterfaceError: true );
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
-            LoggingOracle.InitializeLogger(LoggingOracle.WriteExceptionToLog(IntegrationName), PluginId);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
         }
 
         public void Unload()
         {
-            LoggingOracle.UnLoggerG(LoggingOracle.WriteExceptionToLog(IntegrationName), PluginId);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
         }
 
         // Used to determine what device types this plugin supports
@@ -135,7 +135,7 @@ namespace HanwhaTechwinPlugin.PluginDescription
         public object RetrieveCustomRepositoryEditorForField(InterfaceTypes.DeviceInfo context, string fieldName) => null;
 
         public List<InterfaceTypes.DeviceInfo> RefreshChildDevices(InterfaceTypes.DeviceInfo parentInfo) =>
-            HanwhaTechwinHelpers.RefreshCameraGroupAsync(parentInfo);
+            HanwhaTechwinRefreshChildDevices.RefreshChildDevices(parentInfo);
 
         // Bring the device online
         public void BeginPersistedConnection(InterfaceTypes.DeviceInfo device)
@@ -145,11 +145,11 @@ namespace HanwhaTechwinPlugin.PluginDescription
                 return;
 
             // Ensure the logger is up to date
-            LoggingOracle.RequireMinimumVersion(LoggingOracle.ApplicationCategories.IntegrationPlugins, REQUIRED_VERSION_NUMBER, showInterfaceError: false );
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
 
             // Logged before the request manager is set up, so the online entry appears even if
             // that setup fails.
-            LoggingOracle.LogDeviceOnline(LoggingOracle.ApplicationCategories.IntegrationPlugins, device);
+            new LoggingOracle(IntegrationName, HostInterface).LogPersistedConnectionStarted(device);
 
             // The returned request manager is not kept here.
             HanwhaTechwinRequestManager.DetermineRequestManagerByRecorder(device);
@@ -161,8 +161,8 @@ namespace HanwhaTechwinPlugin.PluginDescription
         public List<Transitions> GetSupportedTransitions()
         {
             var result = new List<Transitions>();
-            result.AddRange(HanwhaTechwinHelpers.GetTransitionsByType(typeof(CameraEventType), InterfaceTypes.DeviceType.Unknown));
-            result.AddRange(HanwhaTechwinHelpers.GetTransitionsByType(typeof(SystemEventType), InterfaceTypes.DeviceType.Unknown));
+            result.AddRange(TransitionHelpers.GetTransitionsFromEventEnum(typeof(CameraEventType), InterfaceTypes.DeviceType.Unknown));
+            result.AddRange(TransitionHelpers.GetTransitionsFromEventEnum(typeof(SystemEventType), InterfaceTypes.DeviceType.Unknown));
             // Distinct drops transitions that both event types produce, by the equality
             // Transitions defines.
             return result.Distinct().ToList();
@@ -185,35 +185,35 @@ namespace HanwhaTechwinPlugin.PluginDescription
             // unreadable attributes leave recorderData null and the next line fails.
             HanwhaTechwinRecorderData recorderData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(request.Device.Parent.Attributes);
 
-            LoggingOracle logger = LoggingOracle.WriteExceptionToLog(IntegrationName, LoggingOracle.ApplicationCategories.IntegrationPlugins, recorderData.RecorderId);
+            LoggingOracle logger = new LoggingOracle(IntegrationName, HostInterface, recorderData.LogVerbosity);
             // The manager is looked up from the recorder data, so PTZ requests go through that
             // recorder's connection.
             HanwhaTechwinRequestManager requestManager = HanwhaTechwinRequestManager.DetermineRequestManagerByRecorder(logger, recorderData);
-            HanwhaTechwinCameraHelpers.SendPTZCommand(logger, request, requestManager);
+            HanwhaTechwinPTZController.SendPTZCommand(logger, request, requestManager);
         }
 
         /// <summary>
         /// commandId is cast straight to HanwhaTechwinCommandType; an id with no matching member is
         /// still cast without error.
         /// </summary>
-        public Type RetrieveCommandEditorType(long commandId) => ((HanwhaTechwinCommandType)commandId).RetrieveCommandEditorType();
+        public Type RetrieveCommandEditorType(long commandId) => ((HanwhaTechwinCommandType)commandId).GetCommandEditorType();
 
         /// <summary>
         /// Commands are filtered by the device type, so recorders and cameras can each get their
         /// own list.
         /// </summary>
         public List<InterfaceTypes.PluginCommand> GetCommands(InterfaceTypes.DeviceInfo device) =>
-            typeof(HanwhaTechwinCommandType).ToInterfaceCommands(device.DeviceType);
+            CommandHelper.GeneratePluginCommands(typeof(HanwhaTechwinCommandType), device.DeviceType);
 
         public object GetCommand(long commandId, string serializedCommandData) =>
-            ((HanwhaTechwinCommandType)commandId).DeserializeCommand(IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            ((HanwhaTechwinCommandType)commandId).GetCommandData(IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
 
         /// <summary>
         /// The command data is deserialized as the base type; the command type decides how it is
         /// run, and the bool result comes from that call.
         /// </summary>
         public bool InvokeCommand(InterfaceTypes.DeviceInfo deviceInfo, long commandId, string serializedCommandData) =>
-            deviceInfo.InvokeCommand((HanwhaTechwinCommandType)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            HanwhaTechwinCommandInvoker.InvokeCommand(deviceInfo, (HanwhaTechwinCommandType)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
 
     }
 }

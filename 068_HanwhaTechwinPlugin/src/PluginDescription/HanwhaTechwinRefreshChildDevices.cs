@@ -23,21 +23,21 @@ namespace HanwhaTechwinPlugin.PluginDescription
             var foundDevices = new List<DeviceInfo>();
 
             //Deserialize recorder
-            var recorder = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(parentInfo.ConfigurationString);
+            var recorder = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinRecorderData>(parentInfo.Attributes);
 
             // Construct logger
-            var logger = LoggingOracle.ConstructLoggingOracleWithModule(PluginConstants.OraclePluginModule, PluginConstants.ProductName, recorder.Address);
-            logger.LogEntry(parentInfo);
+            var logger = new LoggingOracle(PluginConstants.ProductName, HanwhaTechwinPluginDescription.HostInterface, recorder.LogVerbosity);
+            logger.LogRefreshingChildDevices(parentInfo);
 
-            var request = HanwhaTechwinRequestManager.GetInstance(logger, recorder);
+            var request = HanwhaTechwinRequestManager.DetermineRequestManagerByRecorder(logger, recorder);
 
             // Collect relevant data
-            var sources = request.GetSources();
+            var sources = request.GetVideoSources();
 
             // Update recorder capabilties
-            logger.UpdateCapabilties(parentInfo, sources.Count);
+            logger.LogRefreshChildDevicesNumRetrieved(parentInfo, sources.Count);
 
-            var information = request.GetDevice();
+            var information = request.GetDeviceInformation();
 
             // Without device information no fallback name can be built, so the refresh stops here.
             if (information == null)
@@ -47,23 +47,23 @@ namespace HanwhaTechwinPlugin.PluginDescription
 
             // A null channel list becomes empty, so every source then gets an empty profile list
             // rather than failing.
-            var channels = request.GetChannels() ?? new List<VideoProfileChannelCollection>();
-            var policies = request.GetProfilePolicies();
+            var channels = request.GetVideoProfiles() ?? new List<VideoProfileChannelCollection>();
+            var policies = request.GetVideoProfilePolicies();
 
             // Deactivated sources get no child device, so they drop out of the returned list.
             foreach (var sourceItem in sources.Where(p => p.State != VideoSourceState.Deactive))
             {
                 // A blank or whitespace name falls back to "Model - ID", for example "XRN - 3".
-                var device = new DeviceInfo(parentInfo.UID, sourceItem.ID, !string.IsNullOrWhiteSpace(sourceItem.Name) ? sourceItem.Name : $"{information.Model} - {sourceItem.ID}", DeviceType.Camera);
+                var device = new DeviceInfo { ParentDevice = parentInfo, Id = sourceItem.ID, Name = !string.IsNullOrWhiteSpace(sourceItem.Name) ? sourceItem.Name : $"{information.Model} - {sourceItem.ID}", DeviceType = DeviceType.Camera };
 
                 // Prepare data
-                var cameraData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinCameraData>(device.ConfigurationString) ?? new HanwhaTechwinCameraData();
+                var cameraData = IntegrationSerializeHelper.DeserializeItem<HanwhaTechwinCameraData>(device.Attributes) ?? new HanwhaTechwinCameraData();
 
                 // Setup virtual channels
                 cameraData.UpdateVideoProfiles((channels.FirstOrDefault(p => p.ChannelIndex == sourceItem.ID)?.VideoProfiles) ?? new List<VideoProfile>());
 
                 // Policies may be null; policy then stays null and the fallbacks below apply.
-                var policy = policies?.FirstOrDefault(p => p.VideoSourceID == sourceItem.ID);
+                var policy = policies?.FirstOrDefault(p => p.Channel == sourceItem.ID);
 
                 // Validate profile's versions
                 if (!cameraData.VideoProfiles.Any(p => p.ProfileType == cameraData.MJPEGProfileType))
@@ -83,12 +83,12 @@ namespace HanwhaTechwinPlugin.PluginDescription
                 }
 
                 // Save data
-                device.SetConfigurationString(IntegrationSerializeHelper.SerializeItem(cameraData));
+                device.Attributes = IntegrationSerializeHelper.SerializeItem(cameraData);
 
                 foundDevices.Add(device);
             }
 
-            logger.LogExit(parentInfo, parentInfo.UID, foundDevices);
+            logger.LogRefreshChildDevicesChanges(parentInfo, parentInfo.ChildDevices, foundDevices);
 
             return foundDevices;
         }
