@@ -1,6 +1,7 @@
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using PluginServices;
+using Utilities;
 using System;
 using System.Threading;
 using System.Runtime.ExceptionServices;
@@ -70,7 +71,7 @@ namespace ExacqPlugin
         [HandleProcessCorruptedStateExceptions]
         private void ThreadLoop()
         {
-            var logger = LoggingOracle.Init(SolutionSingleton.Loggers);
+            var logger = new LoggingOracle(nameof(ExacqActionThread));
             while (!m_bStop)
             {
                 DeviceInfo myInfo = default;
@@ -98,25 +99,25 @@ namespace ExacqPlugin
                     var msSinceCreation = (DateTime.UtcNow - action.CreatedTimeStamp);
                     if (msSinceCreation.TotalMilliseconds > 1000)
                     {
-                        logger.Log(LogLevel.Warning, $"Detected Timeout between enqueueing Exacq Action: {action.Device?.Name}:{action.Name}, Taking {msSinceCreation.Milliseconds} milliseconds Currently blocking {m_Queue.Count}");
+                        logger.WriteToLog(LogLevel.Warning, $"Detected Timeout between enqueueing Exacq Action: {action.Device?.Name}:{action.Name}, Taking {msSinceCreation.Milliseconds} milliseconds Currently blocking {m_Queue.Count}");
                         continue;
                     }
                 }
                 catch (System.Runtime.InteropServices.SEHException sehEx)
                 {
-                    logger.LogException($"{nameof(ExacqActionThread)}: SEH Execption on Device: {myInfo?.Name}", sehEx);
+                    logger.WriteExceptionToLog($"{nameof(ExacqActionThread)}: SEH Execption on Device: {myInfo?.Name}", sehEx);
                     throw;
                 }
                 catch (AccessViolationException avEx)
                 {
-                    logger.LogException($"{nameof(ExacqActionThread)}: Access Violation on Device: {myInfo?.Name}", avEx);
+                    logger.WriteExceptionToLog($"{nameof(ExacqActionThread)}: Access Violation on Device: {myInfo?.Name}", avEx);
                     throw;
                 }
                 catch (Exception ex)
                 {
                     // Managed errors are logged and the loop goes on with the next action; the
                     // caller still sees the error through WaitForCompletion.
-                    logger.LogException($"{nameof(ExacqActionThread)}: General exception on Device: {myInfo?.Name}", ex);
+                    logger.WriteExceptionToLog($"{nameof(ExacqActionThread)}: General exception on Device: {myInfo?.Name}", ex);
                 }
             }
         }

@@ -45,8 +45,8 @@ This port should be configured in the Integriti Integration Server and any Integ
         /// </summary>
         public new string Username
         {
-            get { return base.Username; }
-            set { base.Username = value; }
+            get { return base.Name; }
+            set { base.Name = value; }
         }
 
         #endregion

@@ -57,9 +57,9 @@ namespace ExacqPlugin
                     return;
                 }
 
-                var logger = LoggingOracle.Init(SolutionSingleton.Loggers);
+                var logger = new LoggingOracle(nameof(ExacqSDKManager));
 
-                logger.Log(LogLevel.Debug, hFSF.ToString());
+                logger.WriteToLog(LogLevel.Debug, hFSF.ToString());
 
                 // Deletes the connection before destructing the context; the handle is dropped
                 // from the map only once both calls have returned.
@@ -76,7 +76,7 @@ namespace ExacqPlugin
         /// </summary>
         public static nint CreateNewConnection(LoggingOracle loggingOracle, DeviceInfo deviceInfo, ExacqRecorderData recorderData)
         {
-            loggingOracle.WriteToLog(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
+            loggingOracle.WriteToLog(LogLevel.Debug, $"{deviceInfo.Name}: Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
 
             var hFSF = ExacqVision_Native.EVAPI_AllocConnection();
             int iResult = EVAPI_Ctx_init_Native.EVAPI_ConnectionInit(hFSF, recorderData.Username, recorderData.Password );
@@ -96,7 +96,7 @@ namespace ExacqPlugin
 
             int m_connectionHandle = ExacqVision_Native.EVAPI_GetConnectionHandle(hFSF, 0);
 
-            loggingOracle.WriteToLog(LogLevel.Debug, deviceInfo, $"Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
+            loggingOracle.WriteToLog(LogLevel.Debug, $"{deviceInfo.Name}: Attempting to Create New Connection. Connection Details: User / Pass: {recorderData.Username} / ********");
 
             return hFSF;
         }
@@ -109,15 +109,15 @@ namespace ExacqPlugin
         {
             lock (_objLoc)
             {
-                var deserializedDevice = IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(deviceInfo.SerializedObject);
-                var logger = LoggingOracle.Init(SolutionSingleton.Loggers, ExacqVision_Native.LogDriverPrefix, deserializedDevice.Name);
+                var deserializedDevice = IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(deviceInfo.Attributes);
+                var logger = new LoggingOracle(ExacqVision_Native.LogDriverPrefix + " " + deserializedDevice.Name);
 
                 //Check if Device Info Has changed
                 if (m_IntDictionary.TryGetValue(deviceInfo.ID, out DeviceInfo existingInfo))
                 {
-                    if (existingInfo.SerializedObject != deviceInfo.SerializedObject)
+                    if (existingInfo.Attributes != deviceInfo.Attributes)
                     {
-                        logger.Log(LogLevel.Information, deviceInfo);
+                        logger.LogSdkManagerAttributesChanged(deviceInfo);
                         CloseConnection(deviceInfo.ID);
                     }
                 }
@@ -127,7 +127,7 @@ namespace ExacqPlugin
 
                 if (m_SdkDictionary.TryGetValue(deviceInfo.ID, out nint existingSdkHsf))
                 {
-                    logger.Log(LogLevel.Information, deviceInfo);
+                    logger.LogSdkManagerExistingOnlineConnection(deviceInfo);
                     return existingSdkHsf;
                 }
 
