@@ -1,6 +1,5 @@
 using System;
 using IXLAVO.Integration.Util;
-using IXLAVO.Integration.Util.Util;
 using System.Text;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;

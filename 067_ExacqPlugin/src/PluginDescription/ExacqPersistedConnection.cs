@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Integration.Util.SDK;
 using PluginServices;
 using DeviceInfo = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo;
 using LogLevel = IXLAVO.Logging.LogLevel;
