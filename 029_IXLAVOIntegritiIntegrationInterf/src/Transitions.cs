@@ -302,6 +302,15 @@ namespace IXLAVO.Integriti.Integration.Interface
         RecordingVideoError = 8139,
         Removed = 8140,
         Resetting = 8141,
+        // 067 recorder notifications: next free values (nothing gives their numbers)
+        AccessDurationExceeded = 8142,
+        RecorderError = 8143,
+        Connected = 8144,
+        SelfTestFail = 8145,
+        RecorderStartLiveAudio = 8146,
+        Restore = 8147,
+        RecorderStartLiveVideo = 8148,
+        GenericState = 8149,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,

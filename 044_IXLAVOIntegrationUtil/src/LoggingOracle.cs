@@ -167,6 +167,11 @@ namespace IXLAVO.Integration.Util
         public void UpdateDeviceStatusString(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device) => LogPersistedConnectionStarted(device);
         public void RemoveLoggingInterface(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device) => LogPersistedConnectionStopped(device);
 
+        // The names the recorder plug-in's (067) viewer logs by: a debug line with its format
+        // arguments, and an information line.
+        public void Debug(string format, params object[] args) => WriteToLog(LogLevel.Debug, args.Length == 0 ? format : string.Format(format, args));
+        public void Info(string message) => WriteToLog(LogLevel.Info, message);
+
         // The names the Azure AD plug-in logs and reports device states by.
         public void LogMessage(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.LoggingLevel level, string message) => WriteToLog((LogLevel)level, message);
         public void LogWarning(string message, Exception ex) => WriteExceptionToLog(LogLevel.Warning, message, ex);

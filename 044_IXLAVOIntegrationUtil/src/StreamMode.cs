@@ -10,6 +10,9 @@ namespace IXLAVO.Integration.Util
         Playback,
 
         // The name the video plug-ins (067, 068) use for recorded footage.
-        Archive = Playback
+        Archive = Playback,
+        // The recorder plug-in's (067) names for live and stored video.
+        Meta = Live,
+        Stored = Playback
     }
 }

@@ -11,11 +11,11 @@ namespace ExacqPlugin
 {
     /// <summary>
     /// Runs queued recorder actions one at a time, in enqueue order, on a single background STA
-    /// thread shared by every instance.
+    /// thread of its own.
     /// </summary>
     public class ExacqActionThread
     {
-        private static Thread m_Thread;
+        private Thread m_Thread;
         private bool m_bStop;
         private BlockingQueue<ExacqAction> m_Queue = new();
 
@@ -25,8 +25,8 @@ namespace ExacqPlugin
         }
 
         /// <summary>
-        /// The thread field is static, so only the first instance to enqueue starts the loop; later
-        /// instances feed their own queues but get no thread of their own.
+        /// Each instance starts its own loop on its first enqueue (the plug-in makes a new one each
+        /// time it is initialised, so a queue after an unload and reload runs too).
         /// </summary>
         private void CreateThreadIfRequired()
         {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using PluginServices;
+using ExacqPlugin.PluginDescription;
 using IXLAVO.Integriti.Integration.Interface;
 
 namespace ExacqPlugin
@@ -11,11 +11,10 @@ namespace ExacqPlugin
         }
         public List<IPluginDescription> GetPluginDescriptors()
         {
-            // Builds a fresh single-element list on every call, holding the shared instance cast
-            // to IPluginDescription.
+            // Builds a fresh single-element list on every call, holding a new description.
             return new List<IPluginDescription>(new IPluginDescription[]
             {
-               (IPluginDescription)SingletonHolder002.GetInstance()
+               new ExacqPluginDescription()
             });
         }
     }

@@ -114,6 +114,31 @@ Select the event types to be monitored from the dropdown list.")]
         [IRDescription(@"Select the speed of Brarozo PTZ Operations")]
         [Range(1, int.MaxValue)]
         public int BrarozoSpeed { get; set; }
+
+        // The camera PTZ set-up the viewer hands the recorder before its first PTZ command.
+        [Display(GroupName = "PTZ Control/")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("PTZ Encoder")]
+        [IRDescription(@"The encoder the PTZ cameras are connected through")]
+        public string Encoder { get; set; }
+
+        [Display(GroupName = "PTZ Control/")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("PTZ Device")]
+        [IRDescription(@"The PTZ device type of the cameras")]
+        public string Device { get; set; }
+
+        [Display(GroupName = "PTZ Control/")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("PTZ Buttons")]
+        [IRDescription(@"The PTZ buttons offered for the cameras")]
+        public string Buttons { get; set; }
+
+        [Display(GroupName = "PTZ Control/")]
+        [IRCategory("PTZ Control")]
+        [IRDisplayName("PTZ Telemetry")]
+        [IRDescription(@"The PTZ telemetry (protocol) of the cameras")]
+        public string PtzTelemetry { get; set; }
         #endregion
     }
 }

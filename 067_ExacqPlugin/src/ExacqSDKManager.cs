@@ -139,5 +139,23 @@ namespace ExacqPlugin
             }
         }
 
+        /// <summary>True when no connection is held for the device (never made, or closed since).</summary>
+        internal static bool HasBeenDisconnected(Guid deviceGuid)
+        {
+            lock (_objLoc)
+            {
+                return !m_SdkDictionary.ContainsKey(deviceGuid);
+            }
+        }
+
+        // The persisted connection's calls on a recorder's connection.
+        internal static int GetServerTimeZoneMinutes(nint connection) => ExacqVision_Native.EVAPI_GetServerTimeZoneMinutes(connection);
+
+        internal static int Exacq_RegisterNotify(nint connection, EVAPI_CallbackDelegate callback) => ExacqVision_Native.EVAPI_RegisterNotify(connection, callback);
+
+        internal static int Exacq_IsChannelConnected(nint connection, uint channel) => ExacqVision_Native.EVAPI_IsChannelConnected(connection, channel);
+
+        internal static int Exacq_Poll(nint connection, int timeoutMs) => ExacqVision_Native.EVAPI_Poll(connection, timeoutMs);
+
     }
 }

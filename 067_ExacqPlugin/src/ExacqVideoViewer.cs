@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;
+using ExacqPlugin.PluginDescription;
 
 namespace ExacqPlugin
 {
@@ -50,12 +51,13 @@ namespace ExacqPlugin
         public ExacqVideoViewer(DeviceInfo deviceInfo)
         {
             _deviceInfo = deviceInfo;
-            // The recorder settings are stored serialized in DriverManufacturer. The same string
+            // The recorder settings are stored serialized on the camera's recorder. The same string
             // is also passed to EVAPI_Open.
-            _recorderData = IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(deviceInfo.DriverManufacturer);
-            // DriverIdentifier is used as the camera index on the recorder.
-            _cameraIndex = (uint)deviceInfo.DriverIdentifier;
-            _log = new LoggingOracle(IRLogType.FileAndEvent, IRLogLevel.Info, _recorderData.LogLocation);
+            _recorderData = IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(deviceInfo.ParentDevice.Attributes);
+            // The camera's id (the recorder's camera id, set by the child refresh) is used as the
+            // camera index on the recorder.
+            _cameraIndex = Convert.ToUInt32(deviceInfo.Id);
+            _log = new LoggingOracle(ExacqPluginDescription.IntegrationName, ExacqPluginDescription.HostInterface, _recorderData.LogVerbosity);
             _errorPanel = new VideoErrorControl();
         }
 
@@ -69,7 +71,7 @@ namespace ExacqPlugin
         /// </summary>
         void DisplayError(string message)
         {
-            _errorPanel.UpdateMessage(message);
+            _errorPanel.Show(message);
             throw new Exception(message);
         }
 
@@ -87,7 +89,7 @@ namespace ExacqPlugin
             _viewerPanel.Anchor = AnchorStyles.None;
             _viewerPanel.Dock = DockStyle.Fill;
             parentPanel.Controls.Add(_viewerPanel);
-            _errorPanel.InitialiseControl(_viewerPanel);
+            _errorPanel.Initialise(_viewerPanel);
             _log.Debug("Video Viewer Control {0} Initialized", _deviceInfo);
 
             _viewerPanel.Resize += ResizeVideo;
@@ -108,17 +110,17 @@ namespace ExacqPlugin
 
         private void DoubleClickView(object sender, EventArgs e)
         {
-            _notifier.DoubleClick();
+            _notifier.NotifyDoubleClick();
         }
 
         private void ClickView(object sender, EventArgs e)
         {
-            _notifier.Click();
+            _notifier.NotifyClick();
         }
 
         public bool Connect(bool wait)
         {
-            _soapHandle = EVSoapWrapper.EVAPI_Open(_log, _deviceInfo.DriverManufacturer, _recorderData);
+            _soapHandle = EVSoapWrapper.EVAPI_Open(_log, _deviceInfo.ParentDevice.Attributes, _recorderData);
             _log.Debug("Successfully Opened SOAP connection to " + _deviceInfo);
             // The delegate is kept in a field so the garbage collector cannot reclaim it while
             // native code still holds the callback pointer. A delegate held only in a local could
@@ -150,17 +152,17 @@ namespace ExacqPlugin
 
         public void DestroyConnection()
         {
-                ptzController.Dispose();
+                ptzController.Stop();
                 _log.Debug(_deviceInfo + " Viewer Connection Destroyed");
         }
         [HandleProcessCorruptedStateExceptions]
         public void SendLiveCommand()
         {
-            _errorPanel.ClearMessage();
-            ptzController.Reset();
+            _errorPanel.Hide();
+            ptzController.ResetDigitalPTZ();
             // Switching is skipped when the stream is already live. The digital PTZ state is still
             // reset.
-            if (_previousStream != StreamMode.Meta && ExacqRunningCheck.CheckIfRunning(this))
+            if (_previousStream != StreamMode.Meta && IsConnected())
             {
                 _log.Debug("{0} Switching to live video", _deviceInfo);
 
@@ -182,10 +184,10 @@ namespace ExacqPlugin
             switch (cb)
             {
                 case EVAPI_ParamType.Display:
-                    _notifier.Playback(FromUnixEpochTime((int)payload.time).ToLocalTime());
+                    _notifier.NotifyReceivedFrame(FromUnixEpochTime((int)payload.time).ToLocalTime());
                     break;
                 case EVAPI_ParamType.LiveVideo:
-                    _notifier.Playback(FromUnixEpochTime((int)payload.time).ToLocalTime());
+                    _notifier.NotifyReceivedFrame(FromUnixEpochTime((int)payload.time).ToLocalTime());
                     break;
                 case EVAPI_ParamType.StoredVideo:
                     if (_completed)
@@ -234,7 +236,7 @@ namespace ExacqPlugin
 
         public void SendPlaybackCommand(PlaybackCommand command)
         {
-            _errorPanel.ClearMessage();
+            _errorPanel.Hide();
 
             _log.Debug("{0} Playback command {1}", _deviceInfo, command);
             _playMode = command;
@@ -248,7 +250,7 @@ namespace ExacqPlugin
             //seek if the time is changed and the viewer will working with anyother play command.
             if (_previousStream != StreamMode.Stored || _timeChange)
             {
-                ptzController.Reset();
+                ptzController.ResetDigitalPTZ();
                 _log.Debug("{0} Seeking to {1}", _deviceInfo, _playbackDateTime);
                 int result1 = EvWrapper.EV_SetStream(_soapHandle, _cameraIndex, 0);
                 int searchBegin = 0;
@@ -310,7 +312,7 @@ namespace ExacqPlugin
             // reports 0. Otherwise commands go to the physical camera.
             if (_previousStream == StreamMode.Stored || EvWrapper.EV_ClientStreamOption(_soapHandle, _cameraIndex) == 0)
             {
-                ptzController.SendPtzCommand(command, argument);
+                ptzController.DigitalPtzCommand(command, argument);
                 return;
             }
 
@@ -393,7 +395,7 @@ namespace ExacqPlugin
 
         private void SetDevice()
         {
-            EvWrapper.EV_SetHost(_soapHandle, _cameraIndex, _recorderData.Host);
+            EvWrapper.EV_SetHost(_soapHandle, _cameraIndex, _recorderData.Address);
             int resultD = EvWrapper.EV_SetEncoder(_soapHandle, _cameraIndex, _recorderData.Encoder);
             EvWrapper.EV_SetDevice(_soapHandle, _cameraIndex, _recorderData.Device);
             int resultD3 = EvWrapper.EV_SetButtons(_soapHandle, _cameraIndex, _recorderData.Buttons);

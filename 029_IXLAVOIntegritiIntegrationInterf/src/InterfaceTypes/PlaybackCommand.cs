@@ -27,6 +27,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         // 068: slow play back and forth (next free bits; nothing gives their numbers).
         SlowReverse = 32768, // 0x00008000
         SlowForward = 65536, // 0x00010000
+        // 067: stop playing and release the viewer's connection (next free bit).
+        StopAndDisconnect = 131072, // 0x00020000
 
         // Names that plugins use for the same values.
         FastForward = FastFwd,
@@ -39,5 +41,6 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         PausePlayback = Pause,
         GoToTime = SetTime,
         FastReverse = Rewind,
+        PlayReverse = ReversePlay,
     }
 }

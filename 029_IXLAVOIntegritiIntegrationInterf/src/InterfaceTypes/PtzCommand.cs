@@ -100,5 +100,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         SpeedDeviceMoveDown = Down,
         LensZoomNearDevice = ZoomOut,
         LensZoomFarDevice = ZoomIn,
+        // The recorder plug-in (067): the diagonals by compass point.
+        NorthEast = UpRight,
+        NorthWest = UpLeft,
+        SouthEast = DownRight,
+        SouthWest = DownLeft,
     }
 }

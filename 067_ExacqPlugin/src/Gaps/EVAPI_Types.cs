@@ -31,11 +31,12 @@ namespace ExacqPlugin
 
     public enum EVAPI_LogLevel { }
 
-    /// <summary>The data of a notification: the camera (channel) it is about.</summary>
+    /// <summary>The data of a notification: the camera (channel) it is about and its time (Unix seconds).</summary>
     [StructLayout(LayoutKind.Sequential)]
     public class EVAPI_Payload
     {
         public uint camera;
+        public uint time;
     }
 
     /// <summary>A recorder notification: its type, the port (1: the condition ended), its payload.</summary>

@@ -10,13 +10,13 @@ namespace ExacqPlugin.PluginDescription
     {
         public static bool InvokeCommand(DeviceInfo deviceInfo, long commandId, string serializedCommandData)
         {
-            var log = ExacqSDKManager.Instance.ConfigPluginLogger;
-            // Commands aimed at a camera use the camera itself; any other target uses its parent
-            // device for the connection and plugin data.
-            var _device = deviceInfo.TargetType == DeviceType.Camera ? deviceInfo : deviceInfo.ParentDevice;
+            var log = new LoggingOracle(ExacqPluginDescription.IntegrationName, ExacqPluginDescription.HostInterface);
+            // Commands aimed at a camera use its recorder (the parent device) for the connection and
+            // plugin data; a recorder uses itself.
+            var _device = deviceInfo.DeviceType == DeviceType.Camera ? deviceInfo.ParentDevice : deviceInfo;
             var command = IntegrationSerializeHelper.DeserializeItem<ExacqBaseCommand>(serializedCommandData);
 
-            var opArgs = IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(_device.PluginData);
+            var opArgs = IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(_device.Attributes);
             var handled = false;
 
             switch (commandId)
@@ -24,27 +24,27 @@ namespace ExacqPlugin.PluginDescription
                 case 1:
                     {
                         var alarmCommand = command as ExacqDVRTriggerAlarmCommandData;
-                        ExacqCameraDataManager.WriteSimpleLog(log, deviceInfo, "Trigger alarm", "Sending trigger " + alarmCommand.TriggerAlarmText);
+                        ExacqCameraDataManager.WriteSimpleLog(log, deviceInfo, "Trigger alarm", "Sending trigger " + alarmCommand.TriggerName);
                         ExecuteInSdkContext(log, _device, handle =>
                         {
-                            handled = HandleErrorAndInvoke(handle, _device, alarmCommand.TriggerAlarmText, log);
+                            handled = HandleErrorAndInvoke(handle, _device, alarmCommand.TriggerName, log);
                         });
                         return handled;
                     }
                 case 2:
                     {
                         var pTZPresetCommand = command as ExacqPTZPresetCommandData;
-                        ExacqCameraDataManager.WriteSimpleLog(log, deviceInfo, "Trigger PTZ preset", string.Format("Sending PTZ preset {0}", pTZPresetCommand.Preset));
+                        ExacqCameraDataManager.WriteSimpleLog(log, deviceInfo, "Trigger PTZ preset", string.Format("Sending PTZ preset {0}", pTZPresetCommand.PTZValue));
                         ExecuteInSdkContext(log, _device, handle =>
                         {
                             // A zero result from the connect-string lookup aborts the command with
                             // an exception instead of returning false, so the preset move is never
                             // attempted.
-                            if (crsdk.CRGetConnectionHandleFromConnectString(handle, (uint)deviceInfo.DeviceConnectionPoints[0].ConnectionPointType) == 0)
+                            if (crsdk.CRGetConnectionHandleFromConnectString(handle, Convert.ToUInt32(deviceInfo.Id)) == 0)
                             {
                                 throw new Exception("Elmetix Exacq plugin - Can't get handle for " + deviceInfo.Name + " connection");
                             }
-                            handled = crsdk.MovePTZToPreset(handle, (uint)deviceInfo.DeviceConnectionPoints[0].ConnectionPointType, pTZPresetCommand.Preset) != 0;
+                            handled = crsdk.MovePTZToPreset(handle, Convert.ToUInt32(deviceInfo.Id), pTZPresetCommand.PTZValue) != 0;
                         });
 
                         return handled;
@@ -65,9 +65,9 @@ namespace ExacqPlugin.PluginDescription
             ExacqCameraDataManager.VerifyConnection(log, deviceInfo);
             action(sdkHandle);
             ExacqCameraDataManager.VerifyConnection(log, deviceInfo);
-            if (deviceInfo.ExacqDeviceId() != Guid.Empty)
+            if (deviceInfo.ID != Guid.Empty)
             {
-                ExacqSDKManager.CloseConnection(deviceInfo.ExacqDeviceId());
+                ExacqSDKManager.CloseConnection(deviceInfo.ID);
                 ExacqCameraDataManager.VerifyConnection(log, deviceInfo);
             }
         }
@@ -86,11 +86,11 @@ namespace ExacqPlugin.PluginDescription
                 // to case; the first match wins and later devices are not tried.
                 if (String.Equals(connectionDataSourceName.ToString(), serializedCommandData, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    log.Didwhat(LoggingLevel.Verbose, $"Found and Invoking {deviceInfo.Name} {serializedCommandData} device number:{deviceNum} deviceId:{connectionDeviceId}");
+                    log.LogMessage(LoggingLevel.Verbose, $"Found and Invoking {deviceInfo.Name} {serializedCommandData} device number:{deviceNum} deviceId:{connectionDeviceId}");
                     // The send result is only logged; once a name matches, the method returns true
                     // whatever the SDK call returned.
                     var sendCommandResult = crsdk.CRSendCustomCommandToDevice(handle, connectionDeviceId, 1);
-                    log.Didwhat(LoggingLevel.Verbose, $"{deviceInfo.Name} command result = {sendCommandResult}");
+                    log.LogMessage(LoggingLevel.Verbose, $"{deviceInfo.Name} command result = {sendCommandResult}");
                     return true;
                 }
             }

@@ -5,7 +5,8 @@ using System.Linq;
 using System.Reflection;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using PluginServices;
+using IXLAVO.Util;
+using Annotations;
 using DeviceInfo = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo;
 using LogLevel = IXLAVO.Logging.LogLevel;
 
@@ -34,7 +35,7 @@ namespace ExacqPlugin.PluginDescription
         /// </summary>
         private static NamedTimer s_checkForReconnectionsTimer = new NamedTimer(CheckForReconnections, null, null, 60000);
 
-        private static IHostInterface m_hostInterface { get { return PluginBase.HostInterface; } }
+        private static IHostInterface m_hostInterface { get { return ExacqPluginDescription.HostInterface; } }
         #endregion
 
         #region Main Methods
@@ -71,15 +72,15 @@ namespace ExacqPlugin.PluginDescription
 
         private static ExacqConnectionDetails CreateExacqConnectionDetails(DeviceInfo deviceInfo)
         {
-            ExacqRecorderData login = IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(deviceInfo.DeviceConfig);
+            ExacqRecorderData login = IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(deviceInfo.Attributes);
 
             ExacqConnectionDetails cd = new ExacqConnectionDetails();
 
             cd.LoginDetails = login;
             cd.Id = deviceInfo.DeviceId;
             cd.Device = deviceInfo;
-            cd.ValidEventTypes = Misc.ConvertCommaSeparatedStringToEnumList<EVAPI_ParamType>(login.ValidEvents);
-            cd.LoggingOracle = new ExacqLogObject(PluginBase.GetPluginId(), PluginBase.HostInterface, login.DebugLogging);
+            cd.ValidEventTypes = Misc.ConvertCommaSeparatedStringToEnumList<EVAPI_ParamType>(login.MonitoredEvents);
+            cd.LoggingOracle = new LoggingOracle(ExacqPluginDescription.IntegrationName, ExacqPluginDescription.HostInterface, login.LogVerbosity);
 
             return cd;
         }
@@ -102,7 +103,7 @@ namespace ExacqPlugin.PluginDescription
 
                 loggedOut = true;
 
-                cd.LoggingOracle.LogConnectedToServer(cd.Device);
+                cd.LoggingOracle.LogPersistedConnectionStarted(cd.Device);
             }
             catch (Exception e)
             {
@@ -123,7 +124,7 @@ namespace ExacqPlugin.PluginDescription
         {
             cd.DVRHandle = ExacqSDKManager.GetConnectionHandle(cd.Device);
 
-            cd.LoggingOracle.LogConnectionHandleObtained(cd.Device);
+            cd.LoggingOracle.LogPersistedConnectionConnected(cd.Device);
 
             // Created with a due time of -1 so it does not fire until Change is called; after that
             // it polls the recorder at once and then every ServerReconnectWaitMs (30000 ms).
@@ -146,7 +147,7 @@ namespace ExacqPlugin.PluginDescription
                 cd.LoggingOracle.WriteToLog(LogLevel.Warning, "Unable to read the server time zone of " + cd.Device.Name + ".");
             }
 
-            if (cd.LoginDetails.EventsEnabled)
+            if (cd.LoginDetails.MonitorEvents)
             {
                 // The delegate is kept on the connection details so it stays referenced while the
                 // native SDK holds the callback; a lambda passed straight to the SDK could be
@@ -156,7 +157,7 @@ namespace ExacqPlugin.PluginDescription
 
                 ExacqSDKManager.Exacq_RegisterNotify(cd.DVRHandle, cd.CallbackDelegate);
 
-                cd.LoggingOracle.LogNotifyRegistered(cd.Device);
+                cd.LoggingOracle.LogPersistedConnectionSubscribedEvents(cd.Device);
             }
         }
 
@@ -170,10 +171,10 @@ namespace ExacqPlugin.PluginDescription
             {
                 // The channel map is rebuilt on every login, so a reconnect refreshes it; if two
                 // cameras share a channel, the later one in ChildDevices wins.
-                cd.ChannelToCameraMap[(uint)camera.Channel] = camera;
+                cd.ChannelToCameraMap[Convert.ToUInt32(camera.Id)] = camera;
 
-                bool isConnected = ExacqSDKManager.Exacq_IsChannelConnected(cd.DVRHandle, (uint)camera.Channel) != 0;
-                m_hostInterface.WorkerDeviceStateChanged(camera.DeviceId, isConnected ? DeviceState.Online : DeviceState.Offline, isConnected ? Misc.Translate("Is connected") : Misc.Translate("Is not connected"));
+                bool isConnected = ExacqSDKManager.Exacq_IsChannelConnected(cd.DVRHandle, Convert.ToUInt32(camera.Id)) != 0;
+                m_hostInterface.UpdateDeviceState(camera.DeviceId, isConnected ? DeviceState.Online : DeviceState.Offline, isConnected ? TS.Translate("Is connected") : TS.Translate("Is not connected"));
             }
         }
 
@@ -316,7 +317,7 @@ namespace ExacqPlugin.PluginDescription
             {
                 // The code may not be a defined enum member, so its description is only used when
                 // it is defined; otherwise the raw numeric value is logged.
-                cd.LoggingOracle.LogInvalidEvent(cd.Device, Enum.IsDefined(typeof(EVAPI_ParamType), notifyCode) ? notifyCode.GetDescription() : notifyCode.ToString());
+                cd.LoggingOracle.LogUnmonitoredEvent(cd.Device, Enum.IsDefined(typeof(EVAPI_ParamType), notifyCode) ? notifyCode.GetDescription() : notifyCode.ToString());
                 return 0;
             }
 
@@ -324,14 +325,14 @@ namespace ExacqPlugin.PluginDescription
             // logged against the recorder, but no camera state is changed.
             DeviceInfo deviceInfo = (payload != null && cd.ChannelToCameraMap.ContainsKey(payload.camera)) ? cd.ChannelToCameraMap[payload.camera] : null;
 
-            cd.LoggingOracle.LogExacqEvent_ExacqPayload(deviceInfo, cd.Device, notifyCode.GetDescription(), "", GetEventType(notifyCode, port), DateTimeOffset.Now);
+            cd.LoggingOracle.LogEvent(deviceInfo, cd.Device, notifyCode.GetDescription(), "", GetEventType(notifyCode, port), DateTimeOffset.Now);
 
             // Only NotifyStatus re-reads the channel, so a camera's Online or Offline state is
             // refreshed only by that notification or at login.
             if (deviceInfo != null && notifyCode == EVAPI_ParamType.NotifyStatus)
             {
-                bool isConnected = (ExacqSDKManager.Exacq_IsChannelConnected(cd.DVRHandle, (uint)deviceInfo.Channel) != 0);
-                m_hostInterface.WorkerDeviceStateChanged(deviceInfo.DeviceId, isConnected ? DeviceState.Online : DeviceState.Offline, isConnected ? Misc.Translate("Is connected") : Misc.Translate("Is not connected"));
+                bool isConnected = (ExacqSDKManager.Exacq_IsChannelConnected(cd.DVRHandle, Convert.ToUInt32(deviceInfo.Id)) != 0);
+                m_hostInterface.UpdateDeviceState(deviceInfo.DeviceId, isConnected ? DeviceState.Online : DeviceState.Offline, isConnected ? TS.Translate("Is connected") : TS.Translate("Is not connected"));
             }
 
             return 0;
@@ -500,6 +501,9 @@ namespace ExacqPlugin.PluginDescription
             public NamedTimer HeartbeatTimer { get => _HeartbeatTimer; set => _HeartbeatTimer = value; }
             public int ServerTimeZoneMinutes { get => _ServerTimeZoneMinutes; set => _ServerTimeZoneMinutes = value; }
             public EVAPI_CallbackDelegate CallbackDelegate { get => _CallbackDelegate; set => _CallbackDelegate = value; }
+
+            /// <summary>The recorder's cameras by channel, rebuilt at each login.</summary>
+            public Dictionary<uint, DeviceInfo> ChannelToCameraMap { get; } = new Dictionary<uint, DeviceInfo>();
 
             #endregion
         }

@@ -86,11 +86,11 @@ namespace ExacqPlugin.PluginDescription
             HostInterface = hostInterface;
             // Checked before anything else is set up, so the SDK and action thread are only
             // created once the host version is confirmed.
-            FileIO.ConfirmPluginMinimumVersionNumber(HostInterface,
+            Licensing.EnsureVersionLicensed(HostInterface,
                 REQUIRED_VERSION_NUMBER,
                 true);
-            HostInterface.GetRuntimeLoggingOracle(PluginName)
-                .LogVerbose(HostInterface,
+            new LoggingOracle(PluginName, HostInterface)
+                .WriteToLog(IXLAVO.Logging.LogLevel.Verbose,
                     $"REGISTERING FOR SDK LOGGING EVENTS, ON {ApplicationInfo.ApplicationUserAgent()} {Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().Location)}");
 
             // The SDK is initialized before the action thread exists, so no queued work can reach
@@ -104,10 +104,10 @@ namespace ExacqPlugin.PluginDescription
         /// </summary>
         public void Unload()
         {
-            HostInterface.GetRuntimeLoggingOracle(PluginName).LogVerbose(HostInterface, $"UNLOADED {PluginName}");
+            new LoggingOracle(PluginName, HostInterface).WriteToLog(IXLAVO.Logging.LogLevel.Verbose, $"UNLOADED {PluginName}");
             // Connections are closed before the action thread stops.
             ExacqSDKManager.CloseAllConnections();
-            ActionThread.Stop();
+            ActionThread.Shutdown();
         }
 
         #endregion
@@ -193,7 +193,7 @@ namespace ExacqPlugin.PluginDescription
             if (context.DeviceType != DeviceType.Recorder) return null;
 
             ExacqRecorderData saveData =
-                IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(context.SerializedSavedData);
+                IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(context.Attributes);
 
             // A recorder with no saved data yet gets a fresh default object, so the editor always
             // has something to show.
@@ -237,8 +237,8 @@ namespace ExacqPlugin.PluginDescription
             // Wait(-1) blocks with no timeout until the refresh on the action thread finishes, so
             // the list returned is the one the refresh filled in. The completed flag is not
             // checked.
-            bool completed = ActionThread.StartLongProcess(parentInfo,
-                () => childInfos = ExacqRefreshChildDevices.RefreshChildDevices(parentInfo), IntegrationName).Wait(-1);
+            bool completed = ActionThread.EnqueueAction(parentInfo,
+                () => childInfos = ExacqRefreshChildDevices.RefreshChildDevices(parentInfo), IntegrationName).WaitForCompletion(-1);
             return childInfos;
         }
 
@@ -253,16 +253,16 @@ namespace ExacqPlugin.PluginDescription
             if (device.DeviceType != DeviceType.Recorder)
                 return;
             // Passes false here, unlike Initialize, which passes true.
-            FileIO.ConfirmPluginMinimumVersionNumber(HostInterface,
+            Licensing.EnsureVersionLicensed(HostInterface,
                 REQUIRED_VERSION_NUMBER,
                 false);
 
-            HostInterface.GetRuntimeLoggingOracle(PluginName)
-                .LogVerbose(HostInterface, $"STARTING PERSISTED CONNECTION FOR {device.IntegritiID}");
+            new LoggingOracle(PluginName, HostInterface)
+                .WriteToLog(IXLAVO.Logging.LogLevel.Verbose, $"STARTING PERSISTED CONNECTION FOR {device.ID}");
             // The connection thread is created on the action thread and this method returns
             // without waiting for it.
-            ExacqAction startAction = ActionThread.StartLongProcess(device,
-                () => ActionThread.CreateThread(device), IntegrationName);
+            ExacqAction startAction = ActionThread.EnqueueAction(device,
+                () => ExacqPersistedConnection.BeginPersistedConnection(device), IntegrationName);
         }
 
         public void StopPersistedConnection(Guid deviceId)
@@ -270,8 +270,8 @@ namespace ExacqPlugin.PluginDescription
             // The host supplies only the id, so a DeviceInfo holding just that id is built to
             // queue the stop.
             DeviceInfo info = new DeviceInfo { ID = deviceId };
-            ExacqAction startAction = ActionThread.StartLongProcess(info,
-                () => ActionThread.DestroyThread(deviceId), IntegrationName);
+            ExacqAction startAction = ActionThread.EnqueueAction(info,
+                () => ExacqPersistedConnection.StopPersistedConnection(deviceId), IntegrationName);
         }
 
         #endregion
@@ -333,9 +333,9 @@ namespace ExacqPlugin.PluginDescription
 
             // The process is started but not waited on, so toReturn may still be false when
             // returned even if the command later succeeds.
-            ActionThread.StartLongProcess(deviceInfo, () =>
+            ActionThread.EnqueueAction(deviceInfo, () =>
             {
-                toReturn = ActionThread.InvokeCommand(deviceInfo, commandId, serializedCommandData);
+                toReturn = ExacqCommandInvoker.InvokeCommand(deviceInfo, commandId, serializedCommandData);
             }, IntegrationName);
 
             return toReturn;

@@ -17,27 +17,27 @@ namespace ExacqPlugin.PluginDescription
         /// </summary>
         public static List<DeviceInfo> RefreshChildDevices(DeviceInfo parentInfo)
         {
-            FileIO.ConfirmPluginMinimumVersionNumber(ExacqPluginDescription.HostInterface,
+            Licensing.EnsureVersionLicensed(ExacqPluginDescription.HostInterface,
                 ExacqPluginDescription.REQUIRED_VERSION_NUMBER,
                 false);
 
             List<DeviceInfo> toReturn = new List<DeviceInfo>();
             ExacqRecorderData RECORDER_DATA =
-                IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(parentInfo.SerializedSavedData);
+                IntegrationSerializeHelper.DeserializeItem<ExacqRecorderData>(parentInfo.Attributes);
 
             LoggingOracle loggingOracle =
-                ApplicationInfo.ApplicationUserAgent().GetRuntimeLoggingOracle(ExacqPluginDescription.HostInterface,
-                    RECORDER_DATA.ToString());
-            loggingOracle.LogIntegrationSaveDetails(parentInfo);
+                new LoggingOracle(ExacqPluginDescription.IntegrationName, ExacqPluginDescription.HostInterface,
+                    RECORDER_DATA.LogVerbosity);
+            loggingOracle.LogRefreshingChildDevices(parentInfo);
 
             // The handle comes from the SDK manager and may be shared; it is closed below only if
             // it has not already been disconnected.
             IntPtr connection = ExacqSDKManager.GetConnectionHandle(parentInfo);
 
-            loggingOracle.VerifyRequiredSDKMethodInfo(parentInfo);
+            loggingOracle.LogRefreshChildDevicesConnected(parentInfo);
 
             uint count = EX_Session_GetCameraCount(connection);
-            loggingOracle.LogChildCountDetails(parentInfo, (int)count);
+            loggingOracle.LogRefreshChildDevicesNumRetrieved(parentInfo, (int)count);
             for (uint i = 0; i < count; i++)
             {
                 // Camera ids differ from their index; the id becomes the child's number so it
@@ -48,22 +48,22 @@ namespace ExacqPlugin.PluginDescription
                 StringBuilder theName = new StringBuilder(90);
                 EX_Session_GetCameraName(connection, currentCamera, theName, (uint)theName.Capacity);
 
-                toReturn.Add(DeviceInfoExtensions.New(parentInfo.Network,
-                    (int)currentCamera,
-                    theName.ToString(),
-                    DeviceType.Camera));
+                toReturn.Add(new DeviceInfo { ParentDevice = parentInfo,
+                    Id = (int)currentCamera,
+                    Name = theName.ToString(),
+                    DeviceType = DeviceType.Camera });
             }
 
             // The connection is closed only if it has not already been disconnected, so a
             // connection dropped during the refresh is not closed twice.
             if (!ExacqSDKManager.HasBeenDisconnected(parentInfo.ID))
             {
-                loggingOracle.LogAccessingServer(parentInfo);
+                loggingOracle.LogRefreshChildDevicesDisconnecting(parentInfo);
                 ExacqSDKManager.CloseConnection(parentInfo.ID);
             }
 
-            loggingOracle.LogFinishedSharingWithUser(parentInfo,
-                parentInfo.Network,
+            loggingOracle.LogRefreshChildDevicesChanges(parentInfo,
+                parentInfo.ChildDevices,
                 toReturn);
             return toReturn;
         }
