@@ -50,6 +50,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         Agent = Server,
         // The visitor service plug-in (082) listens in the server.
         Pod = Server,
+        // The video plug-ins (067, 068): a persisted connection in the server and a viewer in the client.
+        Dca3 = Server | Viewer,
+        IIP3 = Server | Viewer,
     }
 
     /// <summary>

@@ -7,6 +7,12 @@ namespace IXLAVO.Integration.Util
         /// </summary>
         None,
         Live,
-        Playback
+        Playback,
+
+        // The name the video plug-ins (067, 068) use for recorded footage.
+        Archive = Playback,
+        // The recorder plug-in's (067) names for live and stored video.
+        Meta = Live,
+        Stored = Playback
     }
 }

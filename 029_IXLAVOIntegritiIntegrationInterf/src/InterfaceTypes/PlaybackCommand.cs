@@ -26,6 +26,11 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         PreLoaded = 16384, // 0x00004000
         // The VMS plug-in (053): hand the current clip to the viewer's host (next free bit).
         Clip = 32768, // 0x00008000
+        // 068: slow play back and forth (next free bits; nothing gives their numbers).
+        SlowReverse = 65536, // 0x00010000
+        SlowForward = 131072, // 0x00020000
+        // 067: stop playing and release the viewer's connection (next free bit).
+        StopAndDisconnect = 262144, // 0x00040000
 
         // Names that plugins use for the same values.
         FastForward = FastFwd,
@@ -39,5 +44,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         PlayForward = FastFwd,
         PlayRewind = Rewind,
         PlayBackward = ReversePlay,
+        GoToTime = SetTime,
+        FastReverse = Rewind,
+        PlayReverse = ReversePlay,
     }
 }
