@@ -24,6 +24,14 @@ namespace JacquesPlugin {
 		[IRDescription("The unique Serial Number assigned to the Integriti Jacques Plugin HLI in the Jacques Server configuration.\r\nThis must be configured in the Jacques Server prior to connecting to Jacques.")]
 		public string SerialNumber { get; set; }
 
+		/// <summary>
+		/// The port the plug-in's HLI link to the server is started on (Jcc_HLI_Start).
+		/// </summary>
+		[IRCategory("Connection")]
+		[Display(GroupName = "Connection/")]
+		[Label("Port")]
+		public int Port { get; set; }
+
 		[IRCategory("Monitoring")]
 		[Display(GroupName = "Monitoring/")]
 		[IRDescription("Set to true to monitor calls that occur between Intercom Points in the Jacques system.\r\nCall events will only be received when the Persisted Connection is enabled.")]
@@ -63,13 +71,12 @@ namespace JacquesPlugin {
 
 		/// <summary>
 		/// The host grid asks this for every property name. IntegrationId and ConnectionState are
-		/// inherited from the base class and hidden here, and every other property stays visible,
+		/// hidden here should the base class hold them, and every other property stays visible,
 		/// including ones added later.
 		/// </summary>
 		public bool IsPropertyVisible(string propertyName) {
-			// Comparing against nameof keeps these checks in step if the base class renames the
-			// members. A hard-coded string would quietly stop hiding them.
-			if((propertyName == nameof(IntegrationId)) || (propertyName == nameof(ConnectionState)))
+			// The base class holds neither member here, so they are named as text.
+			if((propertyName == "IntegrationId") || (propertyName == "ConnectionState"))
 				return false;
 
 			return true;
@@ -103,6 +110,13 @@ namespace JacquesPlugin {
 		[IRCategory("Video Settings")]
 		[Display(GroupName = "Video Settings/")]
 		public string Port { get; set; }
+
+		// The viewer's stream credentials (JacquesDeviceViewer.Connect).
+		public bool HasCredentials { get; set; }
+
+		public string UserName { get; set; }
+
+		public string Password { get; set; }
 
 	}
 

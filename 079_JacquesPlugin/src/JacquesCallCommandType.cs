@@ -6,7 +6,7 @@ using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
 /// <summary>
-/// Values run from CreateCall at zero to HoldCall at four, in declaration order.
+/// Values run from CreateCall at zero to UseCode at five, in declaration order.
 /// </summary>
 [TypeConverter(typeof(EnumDescriptionTypeConverter))]
 public enum JacquesCallCommandType {
@@ -20,4 +20,6 @@ public enum JacquesCallCommandType {
  ForwardCall,
  [IRDescription("Put Call On Hold")] 
  HoldCall,
+ // The call editor's own option (its text field in place of the call type); next free value.
+ UseCode,
 }

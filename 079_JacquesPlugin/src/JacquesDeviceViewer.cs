@@ -9,6 +9,8 @@ using Vlc.DotNet.Forms;
 using Integration.Common;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using Bindings;
+using IXLAVO.Util;
+using JacquesPlugin.PluginDescription;
 
 using Vlc.DotNet.Core.Interops.Signatures;
 using Vlc.DotNet.Core;
@@ -48,8 +50,8 @@ namespace JacquesPlugin
 
             // Both settings objects are copied by serializing and deserializing, so later changes
             // to deviceInfo are not seen here.
-            _intercomSystemData = deviceInfo.SystemInfo.SerializeToString().DeserializeItem<JacquesIntercomSystemData>();
-            _devicePointSettings = deviceInfo.SerializeToString().DeserializeItem<JacquesIntercomPointSettings>();
+            _intercomSystemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(deviceInfo.Parent.Attributes);
+            _devicePointSettings = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomPointSettings>(deviceInfo.Attributes);
 
             // One file per DeviceId, so two viewers for the same device share and overwrite the
             // same file.
@@ -65,9 +67,9 @@ namespace JacquesPlugin
             }
 
             _logging = new LoggingOracle(
-                IntegritiPluginDetails.PLUGIN_NAME,
-                IntegritiPluginDetails.VERSION_STRING,
-                _intercomSystemData.IpAddress);
+                JacquesPluginDescription.IntegrationName,
+                JacquesPluginDescription.HostInterface,
+                _intercomSystemData.LogVerbosity);
 
             _videoErrorControl = new VideoErrorControl();
         }
@@ -89,7 +91,7 @@ namespace JacquesPlugin
         /// </summary>
         private void ThrowException(string errorText)
         {
-            _videoErrorControl.SetError(errorText);
+            _videoErrorControl.Show(errorText);
 
             throw new Exception(errorText);
         }
@@ -99,13 +101,13 @@ namespace JacquesPlugin
         public bool InitialiseUI(Control parentPanel, IViewerNotification notifier)
         {
             // Runs before any UI is created, so a version mismatch stops setup early.
-            PluginVersion.Check(IntegritiPluginDetails.VERSION_STRING, 20, false);
+            JacquesSDK.InitialiseSDK(_logging, 20, false);
 
             _notification = notifier;
 
             if (!Directory.Exists(VLCPluginsFolder))
             {
-                ThrowException($"LibVlc Directory Not Found {IntegritiPluginDetails.PLUGIN_NAME}");
+                ThrowException($"LibVlc Directory Not Found {JacquesPluginDescription.IntegrationName}");
             }
 
             _vlcController = new Vlc.DotNet.Forms.VlcControl();
@@ -130,9 +132,9 @@ namespace JacquesPlugin
             _vlcController.EndInit();
 
             // Called after EndInit so the error overlay is attached to a fully set up control.
-            _videoErrorControl.AddControlToHost(_vlcController);
+            _videoErrorControl.Initialise(_vlcController);
 
-            _logging.SetInfo(_deviceInfo);
+            _logging.LogVideoViewerInitialised(_deviceInfo);
 
             // Needs the VLC control, so it is created only here; SendPtzCommand and
             // DestroyConnection depend on InitialiseUI having run.
@@ -143,32 +145,32 @@ namespace JacquesPlugin
 
         private void PausedHandle(object sender, VlcMediaPlayerPausedEventArgs e)
         {
-            _videoErrorControl.SetError(Translator.Translate("Camera is Paused!"));
-            _logging.Verbose(
+            _videoErrorControl.Show(TS.Translate("Camera is Paused!"));
+            _logging.WriteToLog(
                 LogLevel.debug, $"********Paused:****** {_deviceInfo}");
         }
 
         private void PlayingHandle(object sender, VlcMediaPlayerPlayingEventArgs e)
         {
-            _logging.Verbose(
+            _logging.WriteToLog(
                 LogLevel.debug, $"********Playing:****** {_deviceInfo}");
         }
 
         private void EndReachedHandle(object sender, VlcMediaPlayerEndReachedEventArgs e)
         {
             // End of stream is shown with the same paused message as an explicit pause.
-            _videoErrorControl.SetError(Translator.Translate("Camera is Paused!"));
-            _logging.Verbose(
+            _videoErrorControl.Show(TS.Translate("Camera is Paused!"));
+            _logging.WriteToLog(
                 LogLevel.debug, $"********EndReachedHandle called:****** {_deviceInfo}");
         }
         private void VideoDoubleClicked(object sender, EventArgs e)
         {
-            _notification.EnterFullScreen();
+            _notification.NotifyDoubleClick();
         }
 
         private void VideoClicked(object sender, EventArgs e)
         {
-            _notification.RequestFocus();
+            _notification.NotifyClick();
         }
 
         public bool Connect(bool wait)
@@ -176,7 +178,7 @@ namespace JacquesPlugin
             string userName = String.Empty;
             string password = String.Empty;
 
-            var jacquesVideoDetails = _deviceInfo.AddedProperties.DeserializeItem<JacquesVideoDetails>();
+            var jacquesVideoDetails = IntegrationSerializeHelper.DeserializeItem<JacquesVideoDetails>(JacquesPluginDescription.HostInterface.RetrieveStateCache(_deviceInfo.DeviceId));
 
             // Device point credentials win when the point says it has them, or when there are no
             // back channel details to fall back on.
@@ -206,7 +208,7 @@ namespace JacquesPlugin
                     $"The username and password are not set for {_deviceInfo}. These need to be entered in the plugin manager page or the Video User Name and password of the intercom need to be stored in the added properties section. Please enter the value in the formate username:password. If the item is a user, it can be set from the Unit page and will overwrite the plugin manager settings, otherwise it will use the plugin manager settings.");
             }
 
-            _logging.Verbose(LogLevel.info,
+            _logging.WriteToLog(LogLevel.info,
                 $"Username set to {userName} and Password is set. Going to stream url.");
 
             // Credentials are escaped with SecurityElement.Escape so quotes or angle brackets
@@ -228,7 +230,7 @@ namespace JacquesPlugin
             // called.
             _vlcController.Play(new FileInfo(_xmlFile));
 
-            _logging.Verbose(LogLevel.info,
+            _logging.WriteToLog(LogLevel.info,
                 $"Play has returned true for {_deviceInfo} all is well with the world.");
 
             return true;
@@ -246,7 +248,7 @@ namespace JacquesPlugin
         {
             // Cleans up the PTZ controller before the VLC control it wraps is stopped and
             // disposed.
-            _digitalPtzController.CleanUp();
+            _digitalPtzController.Stop();
 
             _vlcController?.Stop();
             _vlcController?.Dispose();
@@ -265,15 +267,15 @@ namespace JacquesPlugin
 
         public void SendPtzCommand(PtzCommand command, int argument)
         {
-            _logging.Debug(_deviceInfo, command, argument);
+            _logging.LogVideoViewerPtzCommand(_deviceInfo, command, argument);
 
-            _digitalPtzController.SendPtzCommand(command, argument);
+            _digitalPtzController.DigitalPtzCommand(command, argument);
         }
 
         public void GotoPtzPreset(int preset)
         {
             // Presets are only logged and nothing moves.
-            _logging.Debug(_deviceInfo, preset);
+            _logging.LogVideoViewerPtzPreset(_deviceInfo, preset);
         }
 
         #endregion

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Security;
-using JacquesPlugin.PluginDescription.JacquesPersistedConnection;
+using static JacquesPlugin.PluginDescription.JacquesPersistedConnection;
 using System.Threading;
 
 namespace JacquesPlugin
@@ -156,9 +156,9 @@ namespace JacquesPlugin
         /// Reads calls from the chosen queue until the stated length is reached or an invalid or
         /// empty handle ends the walk early.
         /// </summary>
-        public static List<IntercomQueueElement> GetCallQueue(IntPtr handle, int jccp_queue_selection, JacquesConnectionDetails details)
+        public static List<JacquesQueueElement> GetCallQueue(IntPtr handle, int jccp_queue_selection, JacquesConnectionDetails details)
         {
-            List<IntercomQueueElement> queueElements = new List<IntercomQueueElement>();
+            List<JacquesQueueElement> queueElements = new List<JacquesQueueElement>();
 
             IntPtr queueHandle;
             int ret = Jccpdll.Jccpdll_FindQueueHandle(handle, jccp_queue_selection, out queueHandle);
@@ -229,12 +229,12 @@ namespace JacquesPlugin
         /// Builds a queue entry in which missing text properties become empty strings, except
         /// CallStatus, which keeps empty slots.
         /// </summary>
-        public static IntercomQueueElement CreateJacquesCallData(IntPtr hjccp, IntPtr hcall, JacquesConnectionDetails details)
+        public static JacquesQueueElement CreateJacquesCallData(IntPtr hjccp, IntPtr hcall, JacquesConnectionDetails details)
         {
-            IntercomQueueElement call = new IntercomQueueElement();
+            JacquesQueueElement call = new JacquesQueueElement();
 
             // update the call type
-            IntercomQueueElement oldCall = call;
+            JacquesQueueElement oldCall = call;
             string valueS = JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.CallType);
             if (valueS == null)
             {
@@ -243,32 +243,32 @@ namespace JacquesPlugin
             oldCall.CallType = valueS;
 
             // update the originating source id
-            IntercomQueueElement oldCall2 = call;
+            JacquesQueueElement oldCall2 = call;
             valueS = JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.OriginatingSourceID);
             oldCall2.FromTag = valueS ?? "";
 
             // update the hold status
-            IntercomQueueElement oldCall3 = call;
+            JacquesQueueElement oldCall3 = call;
             valueS = JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.HoldStatus);
             oldCall3.CallHoldStatus = valueS ?? "";
 
             // update the establishment status
-            IntercomQueueElement oldCall4 = call;
+            JacquesQueueElement oldCall4 = call;
             valueS = JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.EstablishmentStatus);
             oldCall4.CallEstablishedStatus = valueS ?? "";
 
             // update the target tag
-            IntercomQueueElement oldCall5 = call;
+            JacquesQueueElement oldCall5 = call;
             valueS = JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.TargetDestinationStatus);
             oldCall5.TargetTag = valueS ?? "";
 
             // update the call duration
-            IntercomQueueElement oldCall6 = call;
+            JacquesQueueElement oldCall6 = call;
             valueS = JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.CallDuration);
             oldCall6.CallDuration = valueS ?? "";
 
             // update the Intercom Call Status, which is less granular
-            IntercomQueueElement oldCall7 = call;
+            JacquesQueueElement oldCall7 = call;
             // Condensed form, for example "E:1,H:0,T:2"; failed reads leave the slot empty, such
             // as "E:,H:0,T:".
             valueS = string.Format("E:{0},H:{1},T:{2}", JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.EstablishmentStatus), JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.HoldStatus), JacquesHelpers.GetCallProperty(hjccp, hcall, JacquesConstants.TargetDestinationStatus));
@@ -285,7 +285,7 @@ namespace JacquesPlugin
             {
                 DeviceInfo fromDevice;
                 // Tags unknown to the device data leave the description unset.
-                if (details.DeviceData.TryGetValue(from, out fromDevice))
+                if (details.DeviceMap.TryGetValue(from, out fromDevice))
                 {
                     call.FromDescription = fromDevice.Name;
                 }
@@ -297,7 +297,7 @@ namespace JacquesPlugin
             if ((to = call.TargetTag as string) != null)
             {
                 DeviceInfo toDevice;
-                if (details.DeviceData.TryGetValue(to, out toDevice))
+                if (details.DeviceMap.TryGetValue(to, out toDevice))
                 {
                     call.ToDescription = toDevice.Name;
                 }

@@ -49,6 +49,11 @@ namespace JacquesPlugin {
 		[Label("Alarm Name")]
 		[IRDescription("The name of the alarm that the selected Intercom Point is currently in (if any).")]
 		public string Alarm { get; set; }
+
+		// What the intercom's tag events report besides its name and state (ReadPointData).
+		public string Description { get; set; }
+
+		public string Value { get; set; }
 	}
 
 	public class JacquesVideoDetails {
@@ -56,6 +61,9 @@ namespace JacquesPlugin {
 		[Label("IP Address and Port")]
 		[IRDescription("The IP Address and Port that the associated Intercom Point was last streaming video to. In the form [IpAddress]:[Port]")]
 		public string ReceiveIPAndPort { get; set; }
+
+		// "username:password" of the intercom's video back channel, read by the viewer.
+		public string VideoBackChannelDetails { get; set; }
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using IXLAVO.Integriti.Integration.Interface;
 using System.Collections.Generic;
+using JacquesPlugin.PluginDescription;
 
 namespace JacquesPlugin
 {

@@ -6,6 +6,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using Bindings;
+using JacquesPlugin.PluginDescription;
 using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace JacquesPlugin
@@ -49,7 +50,7 @@ namespace JacquesPlugin
 
                 // The entry is removed inside the lock, but the native destroy runs after the lock
                 // is released so a slow native call does not block other devices.
-                LoggingOracle.GetLogger(IntegritiPluginDetails.PLUGIN_NAME).Debug(value.ToString());
+                new LoggingOracle(JacquesPluginDescription.IntegrationName, JacquesPluginDescription.HostInterface).LogSdkManagerRemovingConnection(value.ToString());
 
                 _sessions.Remove(id);
             }
@@ -60,7 +61,7 @@ namespace JacquesPlugin
         // _lock must be aquired before calling this function
         static IntPtr CreateSessionInternal(LoggingOracle logging, DeviceInfo deviceInfo, JacquesIntercomSystemData systemInfo)
         {
-            if (string.IsNullOrWhiteSpace(systemInfo.IpAddress))
+            if (string.IsNullOrWhiteSpace(systemInfo.Address))
             {
                 throw new Exception($"No IpAddress for device {deviceInfo}");
             }
@@ -70,13 +71,13 @@ namespace JacquesPlugin
             var logObj = NativeMethods.IrMainCreate();
             // A return code of 0 means success; anything else is thrown with the code in the
             // message.
-            int rc = NativeMethods.IrMainConnect(logObj, "CLIENT_NAME", systemInfo.IpAddress);
+            int rc = NativeMethods.IrMainConnect(logObj, "CLIENT_NAME", systemInfo.Address);
             if (0 != rc)
             {
                 throw new Exception($"Failed to IrMainConnect {rc}");
             }
 
-            logging.Verbose(LogLevel.info, $"Created Jacques Session for {deviceInfo}");
+            logging.WriteToLog(LogLevel.info, $"Created Jacques Session for {deviceInfo}");
             
             return logObj;
         }
@@ -85,20 +86,20 @@ namespace JacquesPlugin
         {
             lock (_lock)
             {
-                var systemInfo = deviceInfo.SerializeToString().DeserializeItem<JacquesIntercomSystemData>();
+                var systemInfo = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(deviceInfo.Attributes);
                 var logViewer = new LoggingOracle(
-                    IntegritiPluginDetails.PLUGIN_NAME, 
-                    IntegritiPluginDetails.VERSION_STRING, 
-                    systemInfo.IpAddress);
+                    JacquesPluginDescription.IntegrationName, 
+                    JacquesPluginDescription.HostInterface, 
+                    systemInfo.LogVerbosity);
 
                 // Make sure we are not replacing a different device with the same ID
                 if(_deviceInfos.TryGetValue(deviceInfo.DeviceId, out var di))
                 {
-                    // The same id with different serialized info is treated as another device, so
+                    // The same id with different attributes is treated as another device, so
                     // its old session is dropped.
-                    if(di.SerializeToString() != deviceInfo.SerializeToString())
+                    if(di.Attributes != deviceInfo.Attributes)
                     {
-                        logViewer.Warn(deviceInfo);
+                        logViewer.LogSdkManagerAttributesChanged(deviceInfo);
                         RemoveHandle(deviceInfo.DeviceId);
                     }
                 }
@@ -113,10 +114,10 @@ namespace JacquesPlugin
                     // destroyed and a new session is created.
                     if (NativeMethods.IrMainGetState(irManager) == 0)
                     {
-                        logViewer.Info(deviceInfo);
+                        logViewer.LogSdkManagerExistingOnlineConnection(deviceInfo);
                         return irManager;
                     }
-                    logViewer.WriteExceptionToLog(deviceInfo);
+                    logViewer.LogSdkManagerExistingOfflineConnection(deviceInfo);
                     RemoveHandle(deviceInfo.DeviceId);
                 }
 

@@ -8,7 +8,7 @@ namespace JacquesPlugin
 	/// P/Invoke bindings for jccpdll.dll. Every entry point is Cdecl and returns an int status to
 	/// compare against the JCCP_ERR_* codes, where JCCP_ERR_OK is 0.
 	/// </summary>
-	public class Jccpdll
+	public partial class Jccpdll
 	{
 		/// <summary>
 		/// Runs once, before the first static member of this class is used, so before any

@@ -13,6 +13,7 @@ using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using System.Linq;
 using Bindings;
 using JacquesPlugin;
+using IXLAVO.Util;
 
 namespace JacquesPlugin
 {
@@ -73,11 +74,11 @@ namespace JacquesPlugin
             {
                 new DeviceInfo()
                 {
-                    Description = "Currently assigned device [{0}].".FormatInvariant(context.ToString()),
+                    Description = string.Format(System.Globalization.CultureInfo.InvariantCulture, "Currently assigned device [{0}].", context.ToString()),
                     Id = null
                 }
             };
-            list.AddRange(context.DeviceCapabilities());
+            list.AddRange(context.Children);
             this.bindingSource2.DataSource = list;
         }
 

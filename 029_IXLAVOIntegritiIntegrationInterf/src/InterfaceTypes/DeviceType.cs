@@ -57,6 +57,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Audio = IntercomSystem,
         IntercomController = IntercomSystem,
         IntercomGateway = IntercomSystem,
+        // 079's system-wide commands name the intercom system so (its invoker runs them on type 3).
+        Group = IntercomSystem,
         NVR = Recorder,
         Server = Recorder,
         CctvCamera = Camera,

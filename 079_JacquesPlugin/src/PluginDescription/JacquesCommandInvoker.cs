@@ -3,6 +3,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Util;
+using Annotations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +17,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // The SDK is initialised before any lookup, so every command below can assume a usable
             // SDK even if this is the first call in the process.
-            JacquesSDKManager.EnsureInitialised(string.Empty, 20, false);
+            JacquesSDK.InitialiseSDK(null, 20, false);
 
             // A device of type 3 is treated as the intercom system itself. Any other device is a
             // station whose parent holds the system data and connection, so a station with no
@@ -25,7 +26,7 @@ namespace JacquesPlugin.PluginDescription
             // The serialized system data supplies the connection address and workstation mappings
             // used by every SDK call below.
             JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(intercomSystem.Attributes);
-            LoggingOracle logger = JacquesSDKManager.LogInstance(NameHelper.PluginName, string.Empty, systemData.Name);
+            LoggingOracle logger = new LoggingOracle(JacquesPluginDescription.IntegrationName, JacquesPluginDescription.HostInterface);
             // This stays false unless the delegate passed to ExecuteSDKCommand runs and reports
             // success. Connection failures throw instead of returning false.
             bool opSuccessful = false;
@@ -42,10 +43,10 @@ namespace JacquesPlugin.PluginDescription
                     // A Direction of 0 makes the entered destination the caller and this station
                     // the callee. Any other value reverses them. Destination becomes Source and
                     // vice versa, so swapping these two lines changes who rings whom.
-                    createCallCommandData.Source = createCallCommand.Direction == 0 ? createCallCommand.Destination : deviceInfo.Id as string;
-                    createCallCommandData.Destination = createCallCommand.Direction == 0 ? deviceInfo.Id as string : createCallCommand.Destination;
+                    createCallCommandData.TagFrom = createCallCommand.CallDirection == 0 ? createCallCommand.Destination : deviceInfo.Id as string;
+                    createCallCommandData.TagTo = createCallCommand.CallDirection == 0 ? deviceInfo.Id as string : createCallCommand.Destination;
 
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + createCallCommandData.Source + StringTable.ReadString(3181) + createCallCommandData.Destination);
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + createCallCommandData.TagFrom + StringTable.ReadString(3181) + createCallCommandData.TagTo);
 
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
@@ -62,15 +63,15 @@ namespace JacquesPlugin.PluginDescription
 
                     JacquesCallCommandData commandData2 = new JacquesCallCommandData();
                     commandData2.CommandType = GetCallCommandType(commandType);
-                    commandData2.Source = deviceInfo.Id as string;
+                    commandData2.TagFrom = deviceInfo.Id as string;
                     // Only a forward command carries a destination. Answer, end and hold leave it
                     // null, so ControlCall works from the source and reference call id alone.
-                    commandData2.Destination = concreteCommand is JacquesForwardCallCommandData forwardCommandData ? forwardCommandData.ForwardDestinationId : null;
+                    commandData2.TagTo = concreteCommand is JacquesForwardCallCommandData forwardCommandData ? forwardCommandData.ForwardToTag : null;
                     // An empty reference id makes ControlCall search the call queue by endpoints
                     // instead of by id.
-                    commandData2.ReferenceCallStateId = concreteCommand.ReferenceCallStateId;
+                    commandData2.CallId = concreteCommand.CallId;
 
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + commandData2.Source + StringTable.ReadString(3181) + commandData2.Destination + StringTable.ReadString(3204) + commandData2.ReferenceCallStateId);
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + commandData2.TagFrom + StringTable.ReadString(3181) + commandData2.TagTo + StringTable.ReadString(3204) + commandData2.CallId);
 
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
@@ -83,7 +84,7 @@ namespace JacquesPlugin.PluginDescription
                     // through, and ControlCall rewrites its Source, Destination and
                     // ReferenceCallStateId in place.
                     var advancedCallCommand = commandData as JacquesCallCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + advancedCallCommand.Source + StringTable.ReadString(3181) + advancedCallCommand.Destination + StringTable.ReadString(3229) + advancedCallCommand.CommandType.GetDescription() + StringTable.ReadString(3264) + advancedCallCommand.ReferenceCallStateId + StringTable.ReadString(3289) + advancedCallCommand.CallType.GetDescription());
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + advancedCallCommand.TagFrom + StringTable.ReadString(3181) + advancedCallCommand.TagTo + StringTable.ReadString(3229) + advancedCallCommand.CommandType.GetDescription() + StringTable.ReadString(3264) + advancedCallCommand.CallId + StringTable.ReadString(3289) + advancedCallCommand.CallType.GetDescription());
 
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
@@ -109,10 +110,10 @@ namespace JacquesPlugin.PluginDescription
                     // For group selection the group is the source and this station the
                     // destination. The same order is used when announcements add or remove group
                     // members.
-                    groupCommandData.Source = groupCommand.GroupId;
-                    groupCommandData.Destination = deviceInfo.Id as string;
+                    groupCommandData.TagFrom = groupCommand.TargetIntercom;
+                    groupCommandData.TagTo = deviceInfo.Id as string;
 
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + groupCommandData.Source + StringTable.ReadString(3181) + groupCommandData.Destination);
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + groupCommandData.TagFrom + StringTable.ReadString(3181) + groupCommandData.TagTo);
 
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
@@ -124,9 +125,9 @@ namespace JacquesPlugin.PluginDescription
                     JacquesCallCommandData makeGroupCallCommandData = new JacquesCallCommandData();
                     makeGroupCallCommandData.CallType = GetCallType(commandType);
                     makeGroupCallCommandData.CommandType = GetCallCommandType(commandType);
-                    makeGroupCallCommandData.Source = deviceInfo.Id as string;
+                    makeGroupCallCommandData.TagFrom = deviceInfo.Id as string;
 
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + makeGroupCallCommandData.Source);
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + makeGroupCallCommandData.TagFrom);
 
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
@@ -136,22 +137,22 @@ namespace JacquesPlugin.PluginDescription
 
                 case JacquesCommandType.SimulatePTT:
                     var pttCommand = commandData as JacquesBooleanCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3318) + (pttCommand.Value ? StringTable.ReadString(3362) : StringTable.ReadString(3347)));
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3318) + (pttCommand.Enabled ? StringTable.ReadString(3362) : StringTable.ReadString(3347)));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
                         // Convert.ToInt32 turns the flag into 1 or 0, so true is sent as "1" and
                         // false as "0". The same encoding is used for door, isolation and
                         // remote-system commands.
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7679), deviceInfo.Id), Convert.ToInt32(pttCommand.Value).ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7679), deviceInfo.Id), Convert.ToInt32(pttCommand.Enabled).ToString());
                     });
                     break;
 
                 case JacquesCommandType.ControlDoor:
                     var controlDoorCommand = commandData as JacquesBooleanCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3373) + (controlDoorCommand.Value ? StringTable.ReadString(3419) : StringTable.ReadString(3404)));
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3373) + (controlDoorCommand.Enabled ? StringTable.ReadString(3419) : StringTable.ReadString(3404)));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7726), deviceInfo.Id), Convert.ToInt32(controlDoorCommand.Value).ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7726), deviceInfo.Id), Convert.ToInt32(controlDoorCommand.Enabled).ToString());
                     });
                     break;
 
@@ -159,28 +160,27 @@ namespace JacquesPlugin.PluginDescription
                     var buttonFunctionCommand = commandData as JacquesActivateButtonFunctionCommandData;
                     // Removes the "Button_Function_" prefix from the enum name, so a member such
                     // as Button_Function_X is traced and sent as "X".
-                    var buttonFunctionValid = buttonFunctionCommand.ButtonFunctionType.ToString().Replace("Button_Function_","");
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3440), buttonFunctionValid, buttonFunctionCommand.ButtonFunctionFunction));
+                    var buttonFunctionValid = buttonFunctionCommand.Button.ToString().Replace("Button_Function_","");
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3440), buttonFunctionValid, buttonFunctionCommand.Value));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7785), deviceInfo.Id), string.Format(StringTable.ReadString(7856), buttonFunctionValid, buttonFunctionCommand.ButtonFunctionFunction));
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7785), deviceInfo.Id), string.Format(StringTable.ReadString(7856), buttonFunctionValid, buttonFunctionCommand.Value));
                     });
                     break;
 
                 case JacquesCommandType.ActivateRelay:
                     var activateRelayCommand = commandData as JacquesActivateRelayCommandData;
-                    // Timeout is truncated to an int both in the trace and in the message, so a
-                    // fractional timeout loses its fraction.
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3509), activateRelayCommand.RelayId, Convert.ToInt32(activateRelayCommand.Timeout)));
+                    // The relay state goes out as 1 (energise) or 0 (de-energise).
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3509), activateRelayCommand.RelayNumber, Convert.ToInt32(activateRelayCommand.RelayState)));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7871), deviceInfo.Id), string.Format(StringTable.ReadString(7856), activateRelayCommand.RelayId, Convert.ToInt32(activateRelayCommand.Timeout)));
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7871), deviceInfo.Id), string.Format(StringTable.ReadString(7856), activateRelayCommand.RelayNumber, Convert.ToInt32(activateRelayCommand.RelayState)));
                     });
                     break;
 
                 case JacquesCommandType.SetCallVolume:
                     var setCallVolCommand = commandData as JacquesVolumeCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3584), setCallVolCommand.Volume));
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3584), setCallVolCommand.Volume));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
                         opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7922), deviceInfo.Id), setCallVolCommand.Volume.ToString());
@@ -189,7 +189,7 @@ namespace JacquesPlugin.PluginDescription
 
                 case JacquesCommandType.SetAudioGain:
                     var setAudioGainCommand = commandData as JacquesAudioGainCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3609), setAudioGainCommand.Gain));
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3609), setAudioGainCommand.Gain));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
                         opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(7975), deviceInfo.Id), setAudioGainCommand.Gain.ToString());
@@ -198,7 +198,7 @@ namespace JacquesPlugin.PluginDescription
 
                 case JacquesCommandType.SetAudioStreamChannel:
                     var setAudioChannelCommand = commandData as JacquesAudioChannelCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3630), setAudioChannelCommand.Channel));
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), string.Format(StringTable.ReadString(3630), setAudioChannelCommand.Channel));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
                         opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8014), deviceInfo.Id), setAudioChannelCommand.Channel.ToString());
@@ -207,32 +207,32 @@ namespace JacquesPlugin.PluginDescription
 
                 case JacquesCommandType.IsolateIntercom:
                     var isolateIntercomCommand = commandData as JacquesBooleanCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3657) + (isolateIntercomCommand.Value ? StringTable.ReadString(3719) : StringTable.ReadString(3694)));
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3657) + (isolateIntercomCommand.Enabled ? StringTable.ReadString(3719) : StringTable.ReadString(3694)));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8059), deviceInfo.Id), Convert.ToInt32(isolateIntercomCommand.Value).ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, string.Format(StringTable.ReadString(8059), deviceInfo.Id), Convert.ToInt32(isolateIntercomCommand.Enabled).ToString());
                     });
                     break;
 
                 case JacquesCommandType.RemoteIntercomSystem:
                     var remoteIntercomSystemCommand = commandData as JacquesBooleanCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3738) + (remoteIntercomSystemCommand.Value ? StringTable.ReadString(3796) : StringTable.ReadString(3773)));
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3738) + (remoteIntercomSystemCommand.Enabled ? StringTable.ReadString(3796) : StringTable.ReadString(3773)));
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
                         // This is the only property path here that is not formatted with the
                         // station address. It applies to the whole system.
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, StringTable.ReadString(8084), Convert.ToInt32(remoteIntercomSystemCommand.Value).ToString());
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, StringTable.ReadString(8084), Convert.ToInt32(remoteIntercomSystemCommand.Enabled).ToString());
                     });
                     break;
 
                 case JacquesCommandType.SetPropertyValue:
                     var setIntercomPropertyCommand = commandData as JacquesSetPropertyCommandData;
-                    logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3813) + setIntercomPropertyCommand.PropertyName + StringTable.ReadString(3846) + setIntercomPropertyCommand.Value);
+                    logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3813) + setIntercomPropertyCommand.Property + StringTable.ReadString(3846) + setIntercomPropertyCommand.Value);
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
                         // Property name and value go to the SDK unchanged, with no mapping or
                         // validation in this method.
-                        opSuccessful = SendCpaMessage(logger, intercomConnection, setIntercomPropertyCommand.PropertyName, setIntercomPropertyCommand.Value);
+                        opSuccessful = SendCpaMessage(logger, intercomConnection, setIntercomPropertyCommand.Property, setIntercomPropertyCommand.Value);
                     });
                     break;
 
@@ -256,9 +256,9 @@ namespace JacquesPlugin.PluginDescription
             // made and the handle is not released.
             if (JacquesSDK.GetConnectionStatus(intercomConnection) == 0)
             {
-                logger.TraceConnectionReused(intercomSystem);
+                logger.LogInvokeCommandExistingConnection(intercomSystem);
                 sdkCommand(intercomConnection);
-                logger.TraceCommandComplete(intercomSystem);
+                logger.LogInvokeCommandExecuted(intercomSystem);
                 return;
             }
 
@@ -269,16 +269,16 @@ namespace JacquesPlugin.PluginDescription
                 throw new Exception(StringTable.ReadString(3910));
             }
 
-            logger.TraceConnectionEstablished(intercomSystem);
+            logger.LogInvokeCommandConnected(intercomSystem);
             sdkCommand(intercomConnection);
-            logger.TraceCommandComplete(intercomSystem);
+            logger.LogInvokeCommandExecuted(intercomSystem);
 
             // A persisted connection keeps its handle so later commands and call-state tracking
             // can reuse it. A non-persisted one is released after a single command.
-            if (!JacquesPersistedConnection.IsPersisted(intercomSystem.ID))
+            if (!JacquesPersistedConnection.PersistedConnectionEnabled(intercomSystem.ID))
             {
-                JacquesSDKManager.ReleaseHandle(intercomSystem.ID);
-                logger.TraceConnectionClosed(intercomSystem);
+                JacquesSDKManager.RemoveHandle(intercomSystem.ID);
+                logger.LogInvokeCommandDisconnected(intercomSystem);
             }
         }
 
@@ -292,12 +292,12 @@ namespace JacquesPlugin.PluginDescription
             // With no source, create, answer and end go through the SDK's direct call API on this
             // connection. Hold and forward with no source fall through to the message-based path
             // below.
-            if (string.IsNullOrWhiteSpace(callCommandData.Source))
+            if (string.IsNullOrWhiteSpace(callCommandData.TagFrom))
             {
                 switch (callCommandData.CommandType)
                 {
                     case JacquesCallCommandType.CreateCall:
-                        return JacquesSDK.Call(intercomConnectionId, (int)callCommandData.CallType, callCommandData.Destination) == 0;
+                        return JacquesSDK.Call(intercomConnectionId, (int)callCommandData.CallType, callCommandData.TagTo) == 0;
 
                     case JacquesCallCommandType.AnswerCall:
                         return JacquesSDK.AnswerCall(intercomConnectionId) == 0;
@@ -315,7 +315,7 @@ namespace JacquesPlugin.PluginDescription
             // it.
             if (callCommandData.CommandType == 0)
             {
-                return SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.Source + StringTable.ReadString(3984) + callCommandData.CallType.ToString(StringTable.ReadString(4011)), callCommandData.Destination);
+                return SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.TagFrom + StringTable.ReadString(3984) + callCommandData.CallType.ToString(StringTable.ReadString(4011)), callCommandData.TagTo);
             }
             // Must run after endpoint interpretation, because matching compares the mapped ids
             // against the queue's endpoint ids.
@@ -339,11 +339,11 @@ namespace JacquesPlugin.PluginDescription
                 case JacquesCallCommandType.ForwardCall:
                     // Forwarding needs both ends after the queue lookup. The destination here may
                     // have been replaced by the lookup result.
-                    if (string.IsNullOrWhiteSpace(callCommandData.Source) || string.IsNullOrWhiteSpace(callCommandData.Destination))
+                    if (string.IsNullOrWhiteSpace(callCommandData.TagFrom) || string.IsNullOrWhiteSpace(callCommandData.TagTo))
                     {
                         return false;
                     }
-                    return SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.Source + StringTable.ReadString(4073) + callCommandData.Destination, callCommandData.ReferenceCallStateId);
+                    return SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.TagFrom + StringTable.ReadString(4073) + callCommandData.TagTo, callCommandData.CallId);
 
                 default:
                     return false;
@@ -353,13 +353,13 @@ namespace JacquesPlugin.PluginDescription
             // if either end accepts it. For example, a source accepted and a destination rejected
             // gives true.
             bool opSuccessful = false;
-            if (!string.IsNullOrWhiteSpace(callCommandData.Source))
+            if (!string.IsNullOrWhiteSpace(callCommandData.TagFrom))
             {
-                opSuccessful |= SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.Source + StringTable.ReadString(3981) + opDescription, callCommandData.ReferenceCallStateId);
+                opSuccessful |= SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.TagFrom + StringTable.ReadString(3981) + opDescription, callCommandData.CallId);
             }
-            if (!string.IsNullOrWhiteSpace(callCommandData.Destination))
+            if (!string.IsNullOrWhiteSpace(callCommandData.TagTo))
             {
-                opSuccessful |= SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.Destination + StringTable.ReadString(3981) + opDescription, callCommandData.ReferenceCallStateId);
+                opSuccessful |= SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.TagTo + StringTable.ReadString(3981) + opDescription, callCommandData.CallId);
             }
 
             return opSuccessful;
@@ -369,13 +369,13 @@ namespace JacquesPlugin.PluginDescription
         {
             // This is the same interpretation as the Destination line below, written out
             // long-hand. A null result keeps the original value.
-            string source = JacquesIntercomIdInterpreter.InterpretIntercomWorkstationId(callCommandData.Source, intercomData);
+            string source = GetAssociatedIntercomIdFromWorkstation(callCommandData.TagFrom, intercomData);
             if (source == null)
             {
-                source = callCommandData.Source;
+                source = callCommandData.TagFrom;
             }
-            callCommandData.Source = source;
-            callCommandData.Destination = JacquesIntercomIdInterpreter.InterpretIntercomWorkstationId(callCommandData.Destination, intercomData) ?? callCommandData.Destination;
+            callCommandData.TagFrom = source;
+            callCommandData.TagTo = GetAssociatedIntercomIdFromWorkstation(callCommandData.TagTo, intercomData) ?? callCommandData.TagTo;
         }
 
         /// <summary>
@@ -386,17 +386,17 @@ namespace JacquesPlugin.PluginDescription
         private static void FindCrossCallCall(LoggingOracle logger, IntPtr intercomConnection, DeviceInfo intercomSystem, JacquesCallCommandData callCommandData)
         {
             JacquesPersistedConnection.JacquesConnectionDetails intercomConnectionDetails;
-            IntercomQueueElement queuedElement = null;
+            JacquesQueueElement queuedElement = null;
             if (JacquesPersistedConnection.s_activePersistedConnections.TryGetValue(intercomSystem.ID, out intercomConnectionDetails))
             {
                 // A cache hit by reference id wins outright. Otherwise the whole cache is scanned
                 // by endpoint.
-                if (!string.IsNullOrWhiteSpace(callCommandData.ReferenceCallStateId) && intercomConnectionDetails.CallStateCache.TryGetValue(callCommandData.ReferenceCallStateId, out queuedElement))
+                if (!string.IsNullOrWhiteSpace(callCommandData.CallId) && intercomConnectionDetails.CurrentCallQueue.TryGetValue(callCommandData.CallId, out queuedElement))
                 {
                 }
                 else
                 {
-                    queuedElement = GetCallInQueue(intercomConnectionDetails.CallStateCache.Values, callCommandData);
+                    queuedElement = GetCallInQueue(intercomConnectionDetails.CurrentCallQueue.Values, callCommandData);
                 }
             }
 
@@ -415,9 +415,9 @@ namespace JacquesPlugin.PluginDescription
 
             // The "as string" casts yield null when a queue field is not a string, which clears
             // the corresponding value in callCommandData.
-            callCommandData.Source = queuedElement.cmpFindEp as string;
-            callCommandData.Destination = queuedElement.cmpRmtFindEp as string;
-            callCommandData.ReferenceCallStateId = queuedElement.cssCallId as string;
+            callCommandData.TagFrom = queuedElement.cmpFindEp as string;
+            callCommandData.TagTo = queuedElement.cmpRmtFindEp as string;
+            callCommandData.CallId = queuedElement.cssCallId as string;
         }
 
         /// <summary>
@@ -426,21 +426,21 @@ namespace JacquesPlugin.PluginDescription
         /// call sharing any one endpoint is returned, but only when one side of the command is
         /// blank.
         /// </summary>
-        private static IntercomQueueElement GetCallInQueue(IEnumerable<IntercomQueueElement> calls, JacquesCallCommandData callCommandData)
+        private static JacquesQueueElement GetCallInQueue(IEnumerable<JacquesQueueElement> calls, JacquesCallCommandData callCommandData)
         {
-            IntercomQueueElement callInQueue = null;
+            JacquesQueueElement callInQueue = null;
             foreach (var call in calls)
             {
                 // A null reference id equals a null call id, so with no reference id the first
                 // call whose id is not a string matches here.
-                if (callCommandData.ReferenceCallStateId == call.cssCallId as string)
+                if (callCommandData.CallId == call.cssCallId as string)
                 {
                     return call;
                 }
-                else if (string.IsNullOrWhiteSpace(callCommandData.ReferenceCallStateId))
+                else if (string.IsNullOrWhiteSpace(callCommandData.CallId))
                 {
-                    if (callCommandData.Source == call.cmpFindEp as string && callCommandData.Destination == call.cmpRmtFindEp as string
-                        || callCommandData.Destination == call.cmpFindEp as string && callCommandData.Source == call.cmpRmtFindEp as string)
+                    if (callCommandData.TagFrom == call.cmpFindEp as string && callCommandData.TagTo == call.cmpRmtFindEp as string
+                        || callCommandData.TagTo == call.cmpFindEp as string && callCommandData.TagFrom == call.cmpRmtFindEp as string)
                     {
                         return call;
                     }
@@ -448,9 +448,9 @@ namespace JacquesPlugin.PluginDescription
                     // half-specified command hits.
                     if (callInQueue == null)
                     {
-                        if (callCommandData.Source == call.cmpFindEp as string || callCommandData.Source == call.cmpRmtFindEp as string || callCommandData.Destination == call.cmpRmtFindEp as string || callCommandData.Destination == call.cmpFindEp as string)
+                        if (callCommandData.TagFrom == call.cmpFindEp as string || callCommandData.TagFrom == call.cmpRmtFindEp as string || callCommandData.TagTo == call.cmpRmtFindEp as string || callCommandData.TagTo == call.cmpFindEp as string)
                         {
-                            if (string.IsNullOrWhiteSpace(callCommandData.Source) || string.IsNullOrWhiteSpace(callCommandData.Destination))
+                            if (string.IsNullOrWhiteSpace(callCommandData.TagFrom) || string.IsNullOrWhiteSpace(callCommandData.TagTo))
                             {
                                 callInQueue = call;
                             }
@@ -471,7 +471,7 @@ namespace JacquesPlugin.PluginDescription
             // When called from InvokeCommand, deviceInfo is already the system, so this yields the
             // same device.
             DeviceInfo intercomSystem = deviceInfo.Type == (DeviceType)3 ? deviceInfo : deviceInfo.Parent;
-            if (string.IsNullOrEmpty(announcementCommand.Destinations))
+            if (string.IsNullOrEmpty(announcementCommand.Annunciator))
             {
                 SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Id as string, string.Empty, true);
             }
@@ -480,7 +480,7 @@ namespace JacquesPlugin.PluginDescription
                 SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Id as string, string.Empty, false);
                 // Split does not trim or drop empty entries, so "a, b" sends " b", and a trailing
                 // comma sends an empty zone.
-                foreach (var zone in announcementCommand.Destinations.Split(','))
+                foreach (var zone in announcementCommand.Annunciator.Split(','))
                 {
                     SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Id as string, zone, true);
                 }
@@ -490,10 +490,10 @@ namespace JacquesPlugin.PluginDescription
             announcementCallData.CommandType = GetCallCommandType(commandType);
             // These directions are opposite to the create-call case. IntercomToDestination makes
             // this device the source.
-            announcementCallData.Source = announcementCommand.Direction == CallDirection.IntercomToDestination ? deviceInfo.Id as string : announcementCommand.Destination;
-            announcementCallData.Destination = announcementCommand.Direction == CallDirection.IntercomToDestination ? announcementCommand.Destination : deviceInfo.Id as string;
+            announcementCallData.TagFrom = announcementCommand.CallDirection == CallDirection.IntercomToDestination ? deviceInfo.Id as string : announcementCommand.Destination;
+            announcementCallData.TagTo = announcementCommand.CallDirection == CallDirection.IntercomToDestination ? announcementCommand.Destination : deviceInfo.Id as string;
 
-            logger.TraceCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + announcementCallData.Source + StringTable.ReadString(3181) + announcementCallData.Destination);
+            logger.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.ReadString(3158) + announcementCallData.TagFrom + StringTable.ReadString(3181) + announcementCallData.TagTo);
             return ControlCall(logger, intercomConnection, intercomSystem, intercomData, announcementCallData);
         }
 
@@ -502,8 +502,8 @@ namespace JacquesPlugin.PluginDescription
             JacquesCallCommandData announcementCallData = new JacquesCallCommandData();
             announcementCallData.CallType = addToGroup ? JacquesCallType.grpadd : JacquesCallType.grpdel;
             announcementCallData.CommandType = JacquesCallCommandType.CreateCall;
-            announcementCallData.Source = source;
-            announcementCallData.Destination = destination;
+            announcementCallData.TagFrom = source;
+            announcementCallData.TagTo = destination;
             // The result is ignored, so a failed group change does not stop the announcement call.
             ControlCall(logger, intercomConnection, intercomSystem, intercomData, announcementCallData);
         }
@@ -524,12 +524,12 @@ namespace JacquesPlugin.PluginDescription
             // Compares host names case-insensitively using the current culture. The first mapping
             // wins and mappings with a null workstation are skipped. Null is returned when nothing
             // matches.
-            WorkstationToEndpointMapping mapping = intercomData.WorkstationMappings.FirstOrDefault(workstationMapping => workstationMapping.Workstation != null && workstationMapping.Workstation.Equals(workstationHostName, StringComparison.CurrentCultureIgnoreCase));
+            WorkstationToEndpointMapping mapping = intercomData.WorkstationToTagMapping.FirstOrDefault(workstationMapping => workstationMapping.Workstation != null && workstationMapping.Workstation.Equals(workstationHostName, StringComparison.CurrentCultureIgnoreCase));
             if (mapping == null)
             {
                 return null;
             }
-            return mapping.Endpoint;
+            return mapping.EndpointId;
         }
 
         private static JacquesCallCommandType GetCallCommandType(JacquesCommandType commandType)

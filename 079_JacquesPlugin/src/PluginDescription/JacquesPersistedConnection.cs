@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using IXLAVO.Util;
 using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace JacquesPlugin.PluginDescription
@@ -18,7 +19,7 @@ namespace JacquesPlugin.PluginDescription
         private static Dictionary<Guid, JacquesConnectionDetails> s_sleepingPersistedConnections = new Dictionary<Guid, JacquesConnectionDetails>();
         private static Dictionary<IntPtr, JacquesConnectionDetails> s_activeHandleConnections = new Dictionary<IntPtr, JacquesConnectionDetails>();
         private static object lock_object = new object();
-        private static ReconnectTimer _wakeupConnectionsTimer = new ReconnectTimer(new TimerCallback(WakeupSleepingConnections), null, null, 60000);
+        private static NonReEntrantTimer _wakeupConnectionsTimer = new NonReEntrantTimer(new TimerCallback(WakeupSleepingConnections), null, null, 60000);
 
         public class JacquesConnectionDetails : ConnectionDetails
 		{
@@ -101,11 +102,25 @@ namespace JacquesPlugin.PluginDescription
                 set { _siteEventCallback = value; }
             }
 
-            private Dictionary<string, IntercomQueueElement> _currentCallQueue = new Dictionary<string, IntercomQueueElement>();
-            public Dictionary<string, IntercomQueueElement> CurrentCallQueue
+            private Dictionary<string, JacquesQueueElement> _currentCallQueue = new Dictionary<string, JacquesQueueElement>();
+            public Dictionary<string, JacquesQueueElement> CurrentCallQueue
             {
                 get { return _currentCallQueue; }
                 set { _currentCallQueue = value; }
+            }
+
+            private string _softwareVersion;
+            public string SoftwareVersion
+            {
+                get { return _softwareVersion; }
+                set { _softwareVersion = value; }
+            }
+
+            private DateTime _lastCallRefresh;
+            public DateTime LastCallRefresh
+            {
+                get { return _lastCallRefresh; }
+                set { _lastCallRefresh = value; }
             }
 
             private Dictionary<string, JacquesIntercomPointData> _childDevices = new Dictionary<string, JacquesIntercomPointData>();
@@ -135,7 +150,7 @@ namespace JacquesPlugin.PluginDescription
 		public static void BeginPersistedConnection(DeviceInfo deviceInfo)
         {
             // A device with an empty or whitespace tag is never connected or queued for retry.
-            if (string.IsNullOrWhiteSpace(deviceInfo.Tag))
+            if (string.IsNullOrWhiteSpace(deviceInfo.Id as string))
             {
                 return;
             }
@@ -159,16 +174,17 @@ namespace JacquesPlugin.PluginDescription
             JacquesConnectionDetails connectionDetails = new JacquesConnectionDetails()
             {
                 LoginDetails = loginDetails,
-                HLITag = intercomDeviceInfo.Tag,
+                HLITag = intercomDeviceInfo.Id as string,
                 Device = intercomDeviceInfo,
-                LoggingOracle = new LoggingOracle(JacquesPluginDescription.Instance, JacquesPluginDescription.Interface, loginDetails.IPAddress),
+                LoggingOracle = new LoggingOracle(JacquesPluginDescription.IntegrationName, JacquesPluginDescription.HostInterface, loginDetails.LogVerbosity),
+                Id = intercomDeviceInfo.ID,
             };
 
             foreach (DeviceInfo childPoint in connectionDetails.Device.Children)
             {
-                // Children are keyed by CustomId. A later child with the same id replaces the
+                // Children are keyed by their Id (tag). A later child with the same id replaces the
                 // earlier one.
-                connectionDetails.ChildDeviceInfos[childPoint.CustomId] = childPoint;
+                connectionDetails.DeviceMap[childPoint.Id] = childPoint;
             }
 
             return connectionDetails;
@@ -188,7 +204,7 @@ namespace JacquesPlugin.PluginDescription
                 details.Handle = JacquesSDKManager.GetOrCreateHandle(details.Device);
                 BeginCallbacks(details);
                 StartHli(details);
-                details.SoftwareVersion = JacquesSDKManager.GetSiteValue(details.Handle, StringTable.ReadString(4332));
+                details.SoftwareVersion = JacquesHelpers.GetPropertyValue(details.Handle, StringTable.ReadString(4332));
                 InitialiseCallQueue(details);
                 BeginChildCallbacks(details);
 
@@ -212,7 +228,7 @@ namespace JacquesPlugin.PluginDescription
             // meaning everywhere, so an already active handle skips Jcc_HLI_Start.
             if (Jccpdll.Jcc_HLI_GetActive(details.Handle) == 0)
             {
-                details.LoggingOracle.LogAlreadyConnected(details.Device);
+                details.LoggingOracle.LogPersistedConnectionConnected(details.Device);
                 return;
             }
 
@@ -252,12 +268,12 @@ namespace JacquesPlugin.PluginDescription
         }
         public static void InitialiseCallQueue(JacquesConnectionDetails details)
         {
-            details.LoggingOracle.LogInitialisingCallQueue(details.Device);
+            details.LoggingOracle.LogInitialisingCallqueue(details.Device);
             // The queue is rebuilt from scratch on each connect. Add throws when two entries share
             // the same UserData, and that makes the whole connection attempt fail.
-            List<IntercomQueueElement> currentQueue = JacquesSDKManager.GetCallQueue(details.Handle, 1, details);
+            List<JacquesQueueElement> currentQueue = JacquesHelpers.GetCallQueue(details.Handle, 1, details);
             details.CurrentCallQueue.Clear();
-            foreach (IntercomQueueElement queueElement in currentQueue)
+            foreach (JacquesQueueElement queueElement in currentQueue)
             {
                 details.CurrentCallQueue.Add((string)queueElement.UserData, queueElement);
             }
@@ -288,13 +304,13 @@ namespace JacquesPlugin.PluginDescription
             JacquesConnectionDetails connectionDetails = activeConnection ?? timeoutConnection;
             if (connectionDetails != null)
             {
-                connectionDetails.LoggingOracle.LogDisconnected(connectionDetails.Device);
+                connectionDetails.LoggingOracle.LogPersistedConnectionStopped(connectionDetails.Device);
             }
         }
         private static void DisconnectFromIntercom(JacquesConnectionDetails details)
         {
             KillCallbacksForQueue(details);
-            JacquesSDKManager.ReleaseHandle(details.Id);
+            JacquesSDKManager.RemoveHandle(details.Id);
         }
 
         private static void KillCallbacksForQueue(JacquesConnectionDetails details)
@@ -319,7 +335,7 @@ namespace JacquesPlugin.PluginDescription
             Jccpdll.Jcc_HLI_SetCall(details.Handle, null);
             details.CallHandlerCallback = null;
 
-            details.LoggingOracle.LogCallbacksRemoved(details.Device);
+            details.LoggingOracle.LogPersistedConnectionUnsubscribedEvents(details.Device);
 		}
 
         #endregion PersistedConnection
@@ -350,7 +366,8 @@ namespace JacquesPlugin.PluginDescription
 
             // The timer fires first after 10 s and then every 60 s. Each call restarts that
             // schedule.
-            _wakeupConnectionsTimer.Change(10000, 60000);
+            _wakeupConnectionsTimer.ChangePeriod(60000);
+            _wakeupConnectionsTimer.ChangeDueTime(10000);
         }
 
         #region Connectivity
@@ -370,7 +387,8 @@ namespace JacquesPlugin.PluginDescription
                         if (Jccpdll.Jcc_HLI_GetActive(connection.Handle) == 0)
                         {
                             DisconnectFromIntercom(connection);
-                            _wakeupConnectionsTimer.Change(10000, 60000);
+                            _wakeupConnectionsTimer.ChangePeriod(60000);
+                            _wakeupConnectionsTimer.ChangeDueTime(10000);
                         }
                         else if (AttemptConnection(connection))
                         {
@@ -416,9 +434,9 @@ namespace JacquesPlugin.PluginDescription
 
         private static void BeginStateCallbacks(JacquesConnectionDetails details)
         {
-            // State and server callbacks are registered only when WatchStateChanges is set.
+            // State and server callbacks are registered only when MonitorServerState is set.
             // Otherwise those properties stay null.
-            if (!details.LoginDetails.WatchStateChanges)
+            if (!details.LoginDetails.MonitorServerState)
                 return;
 
             details.ServerCallback = ServerCallback;
@@ -431,8 +449,8 @@ namespace JacquesPlugin.PluginDescription
 
         private static void BeginTagCallbacks(JacquesConnectionDetails details)
         {
-            // Tag and endpoint callbacks are registered only when WatchTags is set.
-            if (!details.LoginDetails.WatchTags)
+            // Tag and endpoint callbacks are registered only when MonitorIntercomState is set.
+            if (!details.LoginDetails.MonitorIntercomState)
                 return;
 
             details.TagNotifyCallback = CallTagCallback;
@@ -445,9 +463,9 @@ namespace JacquesPlugin.PluginDescription
 
         private static void BeginChildCallbacks(JacquesConnectionDetails details)
         {
-            // Subscriptions are made only when WatchPoints is set. Both calls share one
+            // Subscriptions are made only when MonitorSiteEvents is set. Both calls share one
             // subscription variable, so only the last value is kept.
-            if (!details.LoginDetails.WatchPoints)
+            if (!details.LoginDetails.MonitorSiteEvents)
                 return;
 
             IntPtr subscription = IntPtr.Zero;
@@ -469,10 +487,10 @@ namespace JacquesPlugin.PluginDescription
                 switch (status)
                 {
                     case 0:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.ONLINE, StringTable.ReadString(5154));
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.Online, StringTable.ReadString(5154));
                         break;
                     case 1:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, Resources.ServerStatusOffline);
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.OFFLINE, Resources.ServerStatusOffline);
                         break;
                     case 2:
                         QueueNextSleep(details, true);
@@ -481,7 +499,7 @@ namespace JacquesPlugin.PluginDescription
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleError(new LoggingOracle(JacquesPluginDescription.Instance), StringTable.ReadString(5173), ex);
+                new LoggingOracle(JacquesPluginDescription.IntegrationName).WriteExceptionToLog(StringTable.ReadString(5173), ex);
             }
         }
 
@@ -493,41 +511,41 @@ namespace JacquesPlugin.PluginDescription
                 if (!s_activeHandleConnections.TryGetValue(handle, out details))
                     return;
 
-                IntercomQueueElement queueElement = JacquesSDKManager.ToQueueElement(handle, data, details);
+                JacquesQueueElement queueElement = JacquesHelpers.CreateJacquesCallData(handle, data, details);
                 Transitions transition = Transitions.IntercomEvent;
                 // Unknown call states return before any logging or queue change.
                 switch (callState)
                 {
                     case 0:
                         queueElement.Description = string.Format(StringTable.ReadString(5248), queueElement.CallerName, queueElement.CallerAddress, queueElement.Priority, queueElement.DestinationName, queueElement.DestinationAddress, queueElement.UserData);
-                        queueElement.QueueType = QueueType.Waiting;
+                        queueElement.QueueType = QueueType.CallRequest;
                         transition = Transitions.IntercomCallRequest;
                         break;
                     case 3:
                         queueElement.Description = string.Format(StringTable.ReadString(5422), queueElement.CallerName, queueElement.CallerAddress, queueElement.Priority, queueElement.DestinationName, queueElement.DestinationAddress, queueElement.UserData);
-                        queueElement.QueueType = QueueType.None;
+                        queueElement.QueueType = QueueType.Message;
                         transition = Transitions.IntercomCallEnded;
                         break;
                     case 1:
                         queueElement.Description = string.Format(StringTable.ReadString(5602), queueElement.CallerName, queueElement.CallerAddress, queueElement.DestinationName, queueElement.DestinationAddress, queueElement.UserData);
-                        queueElement.QueueType = QueueType.Active;
+                        queueElement.QueueType = QueueType.CallConnected;
                         transition = Transitions.IntercomCallAnswered;
                         break;
                     case 2:
                         queueElement.Description = string.Format(StringTable.ReadString(5734), queueElement.CallerName, queueElement.CallerAddress, queueElement.DestinationName, queueElement.DestinationAddress, queueElement.UserData);
-                        queueElement.QueueType = QueueType.Waiting;
+                        queueElement.QueueType = QueueType.CallRequest;
                         transition = Transitions.IntercomCallEnded;
                         break;
                     default:
                         return;
                 }
 
-                if (details.LoginDetails.LogCallEvents)
+                if (details.LoginDetails.MonitorCalls)
                 {
                     DeviceInfo callerDevice;
-                    details.ChildDeviceInfos.TryGetValue((string)queueElement.CallerAddress, out callerDevice);
+                    details.DeviceMap.TryGetValue((string)queueElement.CallerAddress, out callerDevice);
                     DeviceInfo destinationDevice;
-                    details.ChildDeviceInfos.TryGetValue((string)queueElement.DestinationAddress, out destinationDevice);
+                    details.DeviceMap.TryGetValue((string)queueElement.DestinationAddress, out destinationDevice);
 
                     DeviceInfo eventDevice = callerDevice ?? destinationDevice;
                     // When the caller is a known child, the caller is the event device and the
@@ -535,7 +553,7 @@ namespace JacquesPlugin.PluginDescription
                     // unknown, the destination (if any) is the event device and the root is the
                     // parent.
                     DeviceInfo parentDevice = callerDevice == null ? details.Device : destinationDevice ?? details.Device;
-                    details.LoggingOracle.LogEvent(LogLevel.Info, queueElement.Description, eventDevice, parentDevice, transition, Levels.Normal, DateTimeOffset.Now);
+                    details.LoggingOracle.LogMessageAndReview(LogLevel.Info, queueElement.Description, eventDevice, parentDevice, transition, Levels.User, DateTimeOffset.Now);
                 }
 
                 // Call state 3 marks the entry completed and drops it from the local queue. Every
@@ -551,11 +569,11 @@ namespace JacquesPlugin.PluginDescription
                     details.CurrentCallQueue[(string)queueElement.UserData] = queueElement;
                 }
 
-                JacquesPluginDescription.QueueManager.UpdateCallQueue(details.Id, new List<IntercomQueueElement>() { queueElement });
+                JacquesPluginDescription.IntercomInterface.NotifyQueueUpdate(details.Id, new List<JacquesQueueElement>() { queueElement });
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleError(new LoggingOracle(JacquesPluginDescription.Instance), StringTable.ReadString(5872), ex);
+                new LoggingOracle(JacquesPluginDescription.IntegrationName).WriteExceptionToLog(StringTable.ReadString(5872), ex);
             }
         }
 
@@ -571,32 +589,32 @@ namespace JacquesPlugin.PluginDescription
                 DeviceInfo pointDevice;
                 // Events for points with no id, or for points that are not configured children,
                 // are logged as unknown and not forwarded.
-                if (string.IsNullOrEmpty(pointData.Id) || !details.ChildDeviceInfos.TryGetValue(pointData.Id, out pointDevice))
+                if (string.IsNullOrEmpty(pointData.Tag) || !details.DeviceMap.TryGetValue(pointData.Tag, out pointDevice))
                 {
-                    details.LoggingOracle.LogUnknownDevice(details.Device, pointData.Id, tagEvent.ToString());
+                    details.LoggingOracle.LogEventUnmonitoredDevice(details.Device, pointData.Tag, tagEvent.ToString());
                     return;
                 }
 
                 // The branches are checked in order, so an event that carries both of the first
                 // two values is treated as a state change even if it also carries the others.
-                if (JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(5939)) != null
-                    && JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(5964)) != null)
+                if (JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(5939)) != null
+                    && JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(5964)) != null)
                 {
-                    DeviceState state = pointData.Status.Equals(StringTable.ReadString(5987), StringComparison.InvariantCultureIgnoreCase) ? DeviceState.OFFLINE : DeviceState.ONLINE;
-                    details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, state, StringTable.ReadString(6000) + pointData.Description);
+                    DeviceState state = pointData.State.Equals(StringTable.ReadString(5987), StringComparison.InvariantCultureIgnoreCase) ? DeviceState.OFFLINE : DeviceState.Online;
+                    details.LoggingOracle.UpdateDeviceState(pointDevice.ID, state, StringTable.ReadString(6000) + pointData.Description);
                 }
-                else if (JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6029)) != null)
+                else if (JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(6029)) != null)
                 {
-                    details.LoggingOracle.LogEvent(LogLevel.Info, pointData.Name + StringTable.ReadString(6052) + pointData.Id + StringTable.ReadString(6065) + pointData.Value + StringTable.ReadString(6090), pointDevice, details.Device, Transitions.IntercomEvent, Levels.Normal, DateTime.Now);
+                    details.LoggingOracle.LogMessageAndReview(LogLevel.Info, pointData.Name + StringTable.ReadString(6052) + pointData.Tag + StringTable.ReadString(6065) + pointData.Value + StringTable.ReadString(6090), pointDevice, details.Device, Transitions.IntercomEvent, Levels.User, DateTime.Now);
                 }
-                else if (JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6101)) != null)
+                else if (JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(6101)) != null)
                 {
-                    details.LoggingOracle.LogEvent(LogLevel.Info, pointData.Name + StringTable.ReadString(6052) + pointData.Id + StringTable.ReadString(6126) + pointData.Value, pointDevice, details.Device, Transitions.IntercomEvent, Levels.Normal, DateTime.Now);
+                    details.LoggingOracle.LogMessageAndReview(LogLevel.Info, pointData.Name + StringTable.ReadString(6052) + pointData.Tag + StringTable.ReadString(6126) + pointData.Value, pointDevice, details.Device, Transitions.IntercomEvent, Levels.User, DateTime.Now);
                 }
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleError(new LoggingOracle(JacquesPluginDescription.Instance), StringTable.ReadString(6145), ex);
+                new LoggingOracle(JacquesPluginDescription.IntegrationName).WriteExceptionToLog(StringTable.ReadString(6145), ex);
             }
         }
 
@@ -604,7 +622,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // A missing id becomes an empty string. Such data is still stored under the "" key,
             // and a new point object replaces any earlier one for that key.
-            string pointId = JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(4332)) ?? "";
+            string pointId = JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(4332)) ?? "";
             JacquesIntercomPointData pointData;
             if (string.IsNullOrWhiteSpace(pointId) || !details.ChildDevices.TryGetValue(pointId, out pointData))
             {
@@ -613,10 +631,10 @@ namespace JacquesPlugin.PluginDescription
 
             // These fields are overwritten on every event, so a value that is absent from this
             // event becomes null.
-            pointData.Name = JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6210));
-            pointData.Status = JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6219));
-            pointData.Description = JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6230));
-            pointData.Value = JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6239));
+            pointData.Name = JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(6210));
+            pointData.State = JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(6219));
+            pointData.Description = JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(6230));
+            pointData.Value = JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(6239));
             details.ChildDevices[pointId] = pointData;
             return pointData;
         }
@@ -631,11 +649,11 @@ namespace JacquesPlugin.PluginDescription
 
                 // A missing id is treated as an empty string, which only matches a child whose
                 // CustomId is empty.
-                string pointId = JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(4332)) ?? "";
+                string pointId = JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(4332)) ?? "";
                 DeviceInfo pointDevice;
-                if (!details.ChildDeviceInfos.TryGetValue(pointId, out pointDevice))
+                if (!details.DeviceMap.TryGetValue(pointId, out pointDevice))
                 {
-                    details.LoggingOracle.LogUnknownDevice(details.Device, pointId, endpointEvent.ToString());
+                    details.LoggingOracle.LogEventUnmonitoredDevice(details.Device, pointId, endpointEvent.ToString());
                     return;
                 }
 
@@ -643,40 +661,40 @@ namespace JacquesPlugin.PluginDescription
                 switch (endpointEvent)
                 {
                     case 0:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6260)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.OFFLINE, TS.Translate(StringTable.ReadString(6260)));
                         break;
                     case 1:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.ONLINE, LanguageHelper.Translate(StringTable.ReadString(6273)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.Online, TS.Translate(StringTable.ReadString(6273)));
                         break;
                     case 2:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6288)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.OFFLINE, TS.Translate(StringTable.ReadString(6288)));
                         break;
                     case 3:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6305)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.OFFLINE, TS.Translate(StringTable.ReadString(6305)));
                         break;
                     case 4:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6320)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.Alarm, TS.Translate(StringTable.ReadString(6320)));
                         break;
                     case 5:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.BUSY, LanguageHelper.Translate(StringTable.ReadString(6335)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.Busy, TS.Translate(StringTable.ReadString(6335)));
                         break;
                     case 6:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6350)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.FAULT, TS.Translate(StringTable.ReadString(6350)));
                         break;
                     case 7:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6369)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.FAULT, TS.Translate(StringTable.ReadString(6369)));
                         break;
                     case 8:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6384)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.Alarm, TS.Translate(StringTable.ReadString(6384)));
                         break;
                     case 9:
-                        details.LoggingOracle.UpdateDeviceState(pointDevice, details.Device, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6417)));
+                        details.LoggingOracle.UpdateDeviceState(pointDevice.ID, DeviceState.OFFLINE, TS.Translate(StringTable.ReadString(6417)));
                         break;
                 }
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleError(new LoggingOracle(JacquesPluginDescription.Instance), StringTable.ReadString(6442), ex);
+                new LoggingOracle(JacquesPluginDescription.IntegrationName).WriteExceptionToLog(StringTable.ReadString(6442), ex);
             }
         }
 
@@ -692,31 +710,31 @@ namespace JacquesPlugin.PluginDescription
                 switch (state)
                 {
                     case 0:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6515)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.OFFLINE, TS.Translate(StringTable.ReadString(6515)));
                         break;
                     case 1:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6538)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.OFFLINE, TS.Translate(StringTable.ReadString(6538)));
                         break;
                     case 2:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.FAULT, LanguageHelper.Translate(StringTable.ReadString(6350)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.FAULT, TS.Translate(StringTable.ReadString(6350)));
                         break;
                     case 3:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.BUSY, LanguageHelper.Translate(StringTable.ReadString(6335)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.Busy, TS.Translate(StringTable.ReadString(6335)));
                         break;
                     case 4:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.ALARM, LanguageHelper.Translate(StringTable.ReadString(6320)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.Alarm, TS.Translate(StringTable.ReadString(6320)));
                         break;
                     case 5:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6305)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.OFFLINE, TS.Translate(StringTable.ReadString(6305)));
                         break;
                     case 6:
-                        details.LoggingOracle.UpdateDeviceState(details.Device, null, DeviceState.OFFLINE, LanguageHelper.Translate(StringTable.ReadString(6288)));
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.OFFLINE, TS.Translate(StringTable.ReadString(6288)));
                         break;
                 }
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleError(new LoggingOracle(JacquesPluginDescription.Instance), StringTable.ReadString(6547), ex);
+                new LoggingOracle(JacquesPluginDescription.IntegrationName).WriteExceptionToLog(StringTable.ReadString(6547), ex);
             }
         }
 
@@ -733,25 +751,25 @@ namespace JacquesPlugin.PluginDescription
                 if (!s_activeHandleConnections.TryGetValue(handle, out details))
                     return;
 
-                string pointId = JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(4332)) ?? "";
+                string pointId = JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(4332)) ?? "";
                 DeviceInfo pointDevice;
-                if (!details.ChildDeviceInfos.TryGetValue(pointId, out pointDevice))
+                if (!details.DeviceMap.TryGetValue(pointId, out pointDevice))
                     return;
 
-                string streamUrl = JacquesSDKManager.GetEventValue(handle, data, StringTable.ReadString(6616));
+                string streamUrl = JacquesHelpers.GetCallProperty(handle, data, StringTable.ReadString(6616));
                 JacquesVideoDetails videoDetails = new JacquesVideoDetails()
                 {
-                    StreamUrl = streamUrl,
+                    ReceiveIPAndPort = streamUrl,
                 };
 
-                // The stream URL is saved as extended data on the child point's tag, replacing
+                // The stream URL is saved as the child point's state cache, replacing
                 // what was saved for that point before.
-                InterfacePluginControlPoint.SaveExtendedData(JacquesPluginDescription.Interface, pointDevice.Tag, IntegrationSerializeHelper.SerializeItem<JacquesVideoDetails>(videoDetails));
+                JacquesPluginDescription.HostInterface.SetStateCache(pointDevice.ID, IntegrationSerializeHelper.SerializeItem<JacquesVideoDetails>(videoDetails));
                 details.LoggingOracle.WriteToLog(LogLevel.Debug, StringTable.ReadString(6643) + streamUrl + StringTable.ReadString(1937));
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleError(new LoggingOracle(JacquesPluginDescription.Instance), StringTable.ReadString(6692), ex);
+                new LoggingOracle(JacquesPluginDescription.IntegrationName).WriteExceptionToLog(StringTable.ReadString(6692), ex);
             }
         }
 
@@ -770,12 +788,12 @@ namespace JacquesPlugin.PluginDescription
                 DeviceInfo pointDevice;
                 // An unknown pointId leaves pointDevice null, and the event is still logged
                 // against the root device.
-                details.ChildDeviceInfos.TryGetValue(pointId, out pointDevice);
-                details.LoggingOracle.LogEvent(LogLevel.Info, StringTable.ReadString(6791) + details.Device.Name + StringTable.ReadString(6822) + eventType + StringTable.ReadString(6831) + pointId, pointDevice, details.Device, SiteEventTransition(eventType), Levels.Normal, DateTimeOffset.Now);
+                details.DeviceMap.TryGetValue(pointId, out pointDevice);
+                details.LoggingOracle.LogMessageAndReview(LogLevel.Info, StringTable.ReadString(6791) + details.Device.Name + StringTable.ReadString(6822) + eventType + StringTable.ReadString(6831) + pointId, pointDevice, details.Device, SiteEventTransition(eventType), Levels.User, DateTimeOffset.Now);
             }
             catch (Exception ex)
             {
-                ErrorHandler.HandleError(new LoggingOracle(JacquesPluginDescription.Instance), StringTable.ReadString(6836), ex);
+                new LoggingOracle(JacquesPluginDescription.IntegrationName).WriteExceptionToLog(StringTable.ReadString(6836), ex);
             }
         }
 
@@ -790,7 +808,7 @@ namespace JacquesPlugin.PluginDescription
             string eventName = eventType.ToUpper();
             if (eventName == StringTable.ReadString(6901))
             {
-                return Transitions.IntercomDoorOpened;
+                return Transitions.IntercomContactOpen;
             }
 
             return Transitions.IntercomEvent;

@@ -4,6 +4,7 @@ namespace JacquesPlugin.PluginDescription
 
     using System;
     using System.Collections.Generic;
+    using System.Diagnostics;
     using System.Reflection;
 
     using Bindings;
@@ -73,7 +74,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // The file version of this assembly is appended, so the discovery name changes with
             // every build while PluginId stays fixed.
-            get { return IntegrationName + " V" + IRAppCore.GetFileVersion(Assembly.GetExecutingAssembly().Location); }
+            get { return IntegrationName + " V" + FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion; }
         }
 
         public void Initialize(IHostInterface hostInterface)
@@ -86,16 +87,14 @@ namespace JacquesPlugin.PluginDescription
 
             // The SDK is initialised here in debug mode; BeginPersistedConnection and
             // RefreshChildDevices initialise it again with debug mode off.
-            JacquesSDK.InitialiseSDK(LoggingOracle.GetDefaultLogger(IRAppCore.GetAppName()), REQUIRED_VERSION_NUMBER, DEBUG_MODE);
+            JacquesSDK.InitialiseSDK(new LoggingOracle(IntegrationName, HostInterface), REQUIRED_VERSION_NUMBER, DEBUG_MODE);
 
-            // Registered under the same key that Unload deregisters, so the two strings must be
-            // kept in step.
-            CallbackRegistry.RegisterHandler("PluginDescription", this);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
         }
 
         public void Unload()
         {
-            CallbackRegistry.DeregisterHandler("PluginDescription", this);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
             // Closes every handle held by JacquesSDKManager, not only those opened through this
             // instance.
             JacquesSDKManager.CloseAllHandles();
@@ -270,13 +269,13 @@ namespace JacquesPlugin.PluginDescription
             {
                 // No active persisted connection is registered under this device id, so no queue
                 // event is raised, and the miss is logged with the default logger.
-                JacquesSDK.LogMessage(LoggingOracle.GetDefaultLogger(IntegrationName), LogLevel.Error, "Failed to find gateway connection for point " + device.SerialNumber);
+                JacquesSDK.LogMessage(new LoggingOracle(IntegrationName, HostInterface), LogLevel.Error, "Failed to find gateway connection for point " + device.Id);
                 return;
             }
-            JacquesSDK.LogMessage(connectionInfo.LoggingOracle, LogLevel.Detail, "Requesting queue for point " + device.SerialNumber);
+            JacquesSDK.LogMessage(connectionInfo.LoggingOracle, LogLevel.Detail, "Requesting queue for point " + device.Id);
 
             // Raises the queue event with every call held for this connection.
-            IntercomInterface.RaiseCallQueueEvent(device.DeviceId, connectionInfo.IntercomCalls.Values);
+            IntercomInterface.NotifyQueueUpdate(device.DeviceId, connectionInfo.CurrentCallQueue.Values);
         }
 
         /// <summary>
@@ -295,11 +294,12 @@ namespace JacquesPlugin.PluginDescription
             }
             
             // Debug mode is off here, unlike the call in Initialize.
-            JacquesSDK.InitialiseSDK(LoggingOracle.GetDefaultLogger(IRAppCore.GetAppName()), REQUIRED_VERSION_NUMBER, false); //false = not in debug mode.  used for raw data viewer
-            JacquesSDKManager.UpdateLoggingLevels(LoggingOracle.GetDefaultLogger(IRAppCore.GetAppName()), device);
+            JacquesSDK.InitialiseSDK(new LoggingOracle(IntegrationName, HostInterface), REQUIRED_VERSION_NUMBER, false); //false = not in debug mode.  used for raw data viewer
+            new LoggingOracle(IntegrationName, HostInterface).LogPersistedConnectionStarting(device);
 
-            // Blocks this per-device thread until the licence check for the gateway finishes.
-            JacquesSDKManager.BlockOnLicenceCheck(device);
+            // The gateway's persisted-connection licence is checked before the connection starts.
+            Licensing.EnsurePersistedConnectionAllowed(HostInterface, device);
+            JacquesPersistedConnection.BeginPersistedConnection(device);
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // Cleans up the connection kept under this device id once the parent's persisted
             // connection has stopped.
-            JacquesPersistedConnection.DisposeConnection(deviceId);
+            JacquesPersistedConnection.StopPersistedConnection(deviceId);
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // The host passes a long; it is narrowed to int before the enum cast, so an id outside
             // the int range wraps instead of failing.
-            return JacquesCommandHandler.RetrieveEditorTypeForCommand((JacquesCommandType)(int)commandId);
+            return ((JacquesCommandType)(int)commandId).GetCommandEditorType();
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace JacquesPlugin.PluginDescription
         public List<PluginCommand> GetCommands(DeviceInfo device)
         {
             // Use any command enum type and device type to automate the generation of the interface plugin command list.  Strings in enum can be overwritten via optional attribute PluginCommandName("Command Name Here")
-            return JacquesCommandHandler.RetrievePluginCommands(typeof(JacquesCommandType), device.DeviceType);
+            return CommandHelper.GeneratePluginCommands(typeof(JacquesCommandType), device.DeviceType);
         }
 
         /// <summary>
@@ -346,7 +346,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // Command data is always deserialized as BaseCommand; the type is then chosen from the
             // command id.
-            return JacquesCommandHandler.GetInterfaceCommand((JacquesCommandType)(int)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            return ((JacquesCommandType)(int)commandId).GetCommandData(IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace JacquesPlugin.PluginDescription
         /// <param name="serializedCommandData">Command to be serialized</param>
         public bool InvokeCommand(DeviceInfo deviceInfo, long commandId, string serializedCommandData)
         {
-            return JacquesCommandHandler.InvokeCommandByID(deviceInfo, (JacquesCommandType)(int)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            return JacquesCommandInvoker.InvokeCommand(deviceInfo, (JacquesCommandType)(int)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
         /// <summary>
@@ -368,7 +368,7 @@ namespace JacquesPlugin.PluginDescription
         public bool InitialiseCall(DeviceInfo device)
         {
             // With no workstation named, the call is raised with only the direction set.
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.RaiseCall, new JacquesCreateCallCommandData() { CallDirection = CallDirection.DestinationToIntercom });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.CreateCall, new JacquesCreateCallCommandData() { CallDirection = CallDirection.DestinationToIntercom });
         }
 
         /// <summary>
@@ -380,7 +380,7 @@ namespace JacquesPlugin.PluginDescription
         public bool AnswerCall(DeviceInfo device, object callId)
         {
             // A callId that is not a string becomes null through the as cast.
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.AnswerCall, new JacquesControlCallCommandData() { CallId = callId as string });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.AnswerCall, new JacquesControlCallCommandData() { CallId = callId as string });
         }
 
         /// <summary>
@@ -391,7 +391,7 @@ namespace JacquesPlugin.PluginDescription
         /// <returns></returns>
         public bool EndCall(DeviceInfo device, object callId)
         {
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.EndCall, new JacquesControlCallCommandData() { CallId = callId as string });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.EndCall, new JacquesControlCallCommandData() { CallId = callId as string });
         }
 
         /// <summary>
@@ -405,7 +405,7 @@ namespace JacquesPlugin.PluginDescription
             // The workstation name is resolved against the gateway's settings; for a point, the
             // settings come from its parent, which must be the gateway.
             JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>((device.DeviceType == DeviceType.IntercomGateway ? device : device.Parent).Attributes);
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.RaiseCall, new JacquesCreateCallCommandData() { WorkstationName = JacquesSDKManager.GetWorkstationName(workstationHostName, systemData), CallDirection = CallDirection.DestinationToIntercom });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.CreateCall, new JacquesCreateCallCommandData() { Destination = JacquesCommandInvoker.GetAssociatedIntercomIdFromWorkstation(workstationHostName, systemData), CallDirection = CallDirection.DestinationToIntercom });
         }
 
         /// <summary>
@@ -416,8 +416,8 @@ namespace JacquesPlugin.PluginDescription
         public bool UnlockAssociatedDoor(DeviceInfo device)
         {
             // Value is false when unlocking and true when locking, the reverse of the command
-            // name; both methods must stay in step with how SetPointUnlocked reads it.
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.SetPointUnlocked, new JacquesBooleanCommandData() { Value = false });
+            // name; both methods must stay in step with how ControlDoor reads it.
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.ControlDoor, new JacquesBooleanCommandData() { Enabled = false });
         }
 
         /// <summary>
@@ -427,7 +427,7 @@ namespace JacquesPlugin.PluginDescription
         /// <returns></returns>
         public bool LockAssociatedDoor(DeviceInfo device)
         {
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.SetPointUnlocked, new JacquesBooleanCommandData() { Value = true });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.ControlDoor, new JacquesBooleanCommandData() { Enabled = true });
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace JacquesPlugin.PluginDescription
         /// <returns></returns>
         public bool HoldCall(DeviceInfo device, object callId)
         {
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.HoldCall, new JacquesControlCallCommandData() { CallId = callId as string });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.HoldCall, new JacquesControlCallCommandData() { CallId = callId as string });
         }
 
         /// <summary>
@@ -451,7 +451,7 @@ namespace JacquesPlugin.PluginDescription
         public bool ForwardCall(DeviceInfo device, String forwardTo, object callId)
         {
             // Sent with the HoldCall command id, carrying JacquesForwardCallCommandData.
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.HoldCall, new JacquesForwardCallCommandData() { To = forwardTo, CallId = callId as string });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.HoldCall, new JacquesForwardCallCommandData() { ForwardToTag = forwardTo, CallId = callId as string });
         }
 
         /// <summary>
@@ -461,7 +461,7 @@ namespace JacquesPlugin.PluginDescription
         /// <returns></returns>
         public bool MonitorIntercomPoint(DeviceInfo device)
         {
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.MonitorPoint, new JacquesCreateCallCommandData() { CallDirection = CallDirection.DestinationToIntercom });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.MonitorIntercom, new JacquesCreateCallCommandData() { CallDirection = CallDirection.DestinationToIntercom });
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace JacquesPlugin.PluginDescription
             // -1 (12750/100 = 127, minus 128), and 100 gives 127. Values outside 0..100 are not
             // clamped.
             int newVolume = 255 * percent / 100 - 128;
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.SetRemotePointVolume, new JacquesVolumeCommandData() { NewVolume = newVolume });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.SetCallVolume, new JacquesVolumeCommandData() { Volume = newVolume });
         }
 
         /// <summary>
@@ -487,7 +487,50 @@ namespace JacquesPlugin.PluginDescription
         /// <returns></returns>
         public bool SimulatePTTButtonPress(DeviceInfo device, bool state)
         {
-            return JacquesCommandHandler.InvokeCommandByID(device, JacquesCommandType.SimulatePTTButtonPress, new JacquesBooleanCommandData() { Value = state });
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.SimulatePTT, new JacquesBooleanCommandData() { Enabled = state });
+        }
+
+        /// <summary>
+        /// Simulate a press of one of the intercom's button functions.
+        /// </summary>
+        /// <param name="device">Device which has the button</param>
+        /// <param name="button">The button function (ButtonType)</param>
+        /// <returns></returns>
+        public bool SimulateButton(DeviceInfo device, int button)
+        {
+            // Sent as a press (1), as SimulatePTTButtonPress sends a pressed button.
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.ActivateButtonFunction, new JacquesActivateButtonFunctionCommandData() { Button = (ButtonType)button, Value = 1 });
+        }
+
+        /// <summary>
+        /// Start a call from the originating intercom to this one.
+        /// </summary>
+        /// <param name="device">Intercom point being called</param>
+        /// <param name="originatorId">Tag of the intercom making the call</param>
+        /// <returns></returns>
+        public bool StartCallBetweenIntercoms(DeviceInfo device, string originatorId)
+        {
+            return JacquesCommandInvoker.InvokeCommand(device, JacquesCommandType.CreateCall, new JacquesCreateCallCommandData() { Destination = originatorId, CallDirection = CallDirection.DestinationToIntercom });
+        }
+
+        /// <summary>
+        /// Move a call to another intercom: the call is forwarded there.
+        /// </summary>
+        /// <param name="device">Intercom point holding the call</param>
+        /// <param name="newOriginatorIntercomDeviceId">The intercom the call moves to</param>
+        /// <param name="originatorId">The call, as provided in the "Current Call Queue" event</param>
+        /// <returns></returns>
+        public bool TransferCallToAnotherIntercom(DeviceInfo device, Guid newOriginatorIntercomDeviceId, string originatorId)
+        {
+            return ForwardCall(device, newOriginatorIntercomDeviceId.ToString(), originatorId);
+        }
+
+        /// <summary>
+        /// The intercom system has no voice file to play.
+        /// </summary>
+        public bool PlayVoiceFileOnIntercom(DeviceInfo device)
+        {
+            return false;
         }
     }
 }

@@ -21,15 +21,15 @@ namespace JacquesPlugin.PluginDescription
         public static List<DeviceInfo> RefreshChildDevices(DeviceInfo parentInfo)
         {
             // Debug mode is off here, matching BeginPersistedConnection.
-            JacquesSDK.InitialiseSDK(LoggingOracle.GetDefaultLogger(IRAppCore.GetAppName()), JacquesPluginDescription.REQUIRED_VERSION_NUMBER, false); //false = not in debug mode 
+            JacquesSDK.InitialiseSDK(new LoggingOracle(JacquesPluginDescription.IntegrationName, JacquesPluginDescription.HostInterface), JacquesPluginDescription.REQUIRED_VERSION_NUMBER, false); //false = not in debug mode 
 
             List<DeviceInfo> ret = new List<DeviceInfo>();
             
             JacquesIntercomSystemData attributes = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(parentInfo.Attributes);
             // Assumes the parent holds gateway attributes; null attributes would throw here,
             // before any handle is created.
-            LoggingOracle logger = LoggingOracle.GetDeviceLogger(JacquesPluginDescription.IntegrationName, LoggingOracle.GetDefaultLogger(IRAppCore.GetAppName()), attributes.SerialNumber);
-            logger.LogRefreshStarted(parentInfo);
+            LoggingOracle logger = new LoggingOracle(JacquesPluginDescription.IntegrationName, JacquesPluginDescription.HostInterface, attributes.LogVerbosity);
+            logger.LogRefreshingChildDevices(parentInfo);
             // Reuses an existing handle or opens a new one; the finally block closes it again
             // unless a persisted connection owns it.
             IntPtr jacquesConnection = JacquesSDKManager.GetOrCreateHandle(parentInfo);
@@ -41,32 +41,32 @@ namespace JacquesPlugin.PluginDescription
                 if (jacquesConnection != IntPtr.Zero)
                 {
                     int loginResult = JacquesSDKWrapper.Login(jacquesConnection, attributes.Password);
-                    JacquesSDK.LogMessage(logger, LogLevel.Debug, "Logging in to device " + parentInfo.SerialNumber + " to refresh points");
+                    JacquesSDK.LogMessage(logger, LogLevel.Debug, "Logging in to device " + parentInfo.Id + " to refresh points");
                     // Success is judged by the connected state, not by loginResult, which is only
                     // fetched as error text.
                     if (!JacquesSDKWrapper.CheckIfConnected(jacquesConnection))
                     {
                         //User must be logged in for IntercomPointList to work
-                        throw new Exception(string.Format("Failed to connect or login to Jacques device ({0}) to refresh points", parentInfo.SerialNumber, JacquesSDKWrapper.GetErrorText(loginResult)));
+                        throw new Exception(string.Format("Failed to connect or login to Jacques device ({0}) to refresh points", parentInfo.Id, JacquesSDKWrapper.GetErrorText(loginResult)));
                     }
                 }
 
-                logger.LogRequestingPoints(parentInfo);
+                logger.LogRefreshChildDevicesConnected(parentInfo);
                 // Each row is expected to hold the two requested fields in order: index 0 as the
                 // serial number, index 1 as the name.
                 childDevices = JacquesSDKWrapper.RetrieveList(jacquesConnection, "IntercomPointList", new string[] { "SerialNumber", "Name" });
                 if (childDevices == null)
                 {
-                    throw new Exception(string.Format("Failed to retrieve list of child devices from device {0}", parentInfo.SerialNumber));
+                    throw new Exception(string.Format("Failed to retrieve list of child devices from device {0}", parentInfo.Id));
                 }
-                logger.LogPointsFound(parentInfo, childDevices.Count());
+                logger.LogRefreshChildDevicesNumRetrieved(parentInfo, childDevices.Count());
                 foreach (var device in childDevices)
                 {
-                    // Every point is created under the parent's InterfaceDeviceId as an
+                    // Every point is created under the parent as an
                     // IntercomPoint.
-                    ret.Add(new DeviceInfo(parentInfo.InterfaceDeviceId, device[0], device[1], DeviceType.IntercomPoint));
+                    ret.Add(new DeviceInfo() { ParentDevice = parentInfo, Id = device[0], Name = device[1], DeviceType = DeviceType.IntercomPoint });
                 }
-                logger.LogPointsAdded(parentInfo, parentInfo.InterfaceDeviceId, ret);
+                logger.LogRefreshChildDevicesChanges(parentInfo, parentInfo.Children, ret);
 
                 return ret;
             }
@@ -74,9 +74,9 @@ namespace JacquesPlugin.PluginDescription
             {
                 // Runs on both success and exception, so a connection opened only for this refresh
                 // is never left open, while one in use by a persisted connection is kept.
-                if(!JacquesPersistedConnection.HasEstablishedPersistedConnection(parentInfo.DeviceId))
+                if(!JacquesPersistedConnection.PersistedConnectionEnabled(parentInfo.DeviceId))
                 {
-                    logger.LogClosingTemporaryConnection(parentInfo);
+                    logger.LogRefreshChildDevicesDisconnecting(parentInfo);
                     JacquesSDKWrapper.CloseConnection(parentInfo.DeviceId);
                 }
             }
