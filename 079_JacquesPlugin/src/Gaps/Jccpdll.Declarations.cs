@@ -56,21 +56,19 @@ namespace JacquesPlugin
     }
 
     /// <summary>
-    /// The session calls of the SDK manager (jccpdll.dll): declared from their callers.
+    /// The SDK manager's session calls under its own names, pointed at the raw jccpdll.dll
+    /// declarations that take and give the same: allocate, install on the server, connected state,
+    /// remove. The raw install takes the server alone, so the client name is not passed on.
     /// </summary>
     internal static class NativeMethods
     {
-        [DllImport("jccpdll.dll", CallingConvention = CallingConvention.Cdecl)]
-        internal static extern IntPtr IrMainCreate();
+        internal static IntPtr IrMainCreate() => Jccpdll.jccpAllocateHandle();
 
-        [DllImport("jccpdll.dll", CallingConvention = CallingConvention.Cdecl)]
-        internal static extern int IrMainConnect(IntPtr handle, [MarshalAs(UnmanagedType.LPStr)] [In] string clientName, [MarshalAs(UnmanagedType.LPStr)] [In] string server);
+        internal static int IrMainConnect(IntPtr handle, string clientName, string server) => Jccpdll.jccpInstall(handle, server);
 
-        [DllImport("jccpdll.dll", CallingConvention = CallingConvention.Cdecl)]
-        internal static extern int IrMainGetState(IntPtr handle);
+        internal static int IrMainGetState(IntPtr handle) => Jccpdll.jccpIsConnected(handle);
 
-        [DllImport("jccpdll.dll", CallingConvention = CallingConvention.Cdecl)]
-        internal static extern void IrMainDestroy(IntPtr handle);
+        internal static void IrMainDestroy(IntPtr handle) => Jccpdll.jccpRemove(handle);
     }
 
     /// <summary>
