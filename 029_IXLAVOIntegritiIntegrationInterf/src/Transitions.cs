@@ -284,6 +284,17 @@ namespace IXLAVO.Integriti.Integration.Interface
         LowPriorityBegin = 8122,
         LowPriorityForceReset = 8123,
         LowPriorityReset = 8124,
+        // 069 IR video recorder: alarms that no review transition names; next free values (nothing
+        // gives their numbers).
+        CameraMotionActivatedMinorAlarmActivated = 8125,
+        CameraMotionActivatedMajorAlarmActivated = 8126,
+        CameraUnlawfulAccessAlarmActivated = 8127,
+        CameraIPAddressConflictAlarmActivated = 8128,
+        CameraIllegalParkingAlarmActivated = 8129,
+        CameraPictureTakenAlarmActivated = 8130,
+        RECEIVE_ALARM_CCTV_ANALYTICS_OFF = 8131,
+        ALARM_CCTV_RECORDER_MALFUNCTION = 8132,
+        CCTV_RECORDER_HEALTH_OK = 8133,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,
@@ -355,6 +366,13 @@ namespace IXLAVO.Integriti.Integration.Interface
         CameraDefocusDetection = FocusEvent,
         CameraLowFPS = VideoDegradation,
         CameraAudioStreamChange = CCTVAudioEvent,
+        // Names that the IR video recorder plug-in (069) uses for the same values.
+        CameraUnknownAlarmActivated = UnknownAlarm,
+        CameraConnectionLostAlarmActivated = CameraOffline,
+        CameraStrangerRecognitionActivated = FaceNotRecognised,
+        RECEIVE_ALARM = CCTVAlarm,
+        RECEIVE_ALARM_CCTV_VIDEO_SIGNAL_ERROR = SignalAbnormal,
+        RECEIVE_ALARM_CCTV_ANALYTIC = VideoAnalytics,
 
         // Names that the intercom plug-ins (073) use for the same values.
         IntegritiSendPluginEvent = IntegrationEvent,

@@ -48,6 +48,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         Auxiliary = Mixed,
         Dual = Server | Viewer,
         Agent = Server,
+        // The IR video recorder plug-in (069), which runs in the server and shows its cameras in the viewer.
+        ApplicationServer = Mixed,
     }
 
     /// <summary>

@@ -17,5 +17,10 @@ namespace IXLAVO.Integration.Util
             // Rethrows the call's own exception rather than an AggregateException.
             return task.GetAwaiter().GetResult();
         }
+
+        public static void MakeSynchronous(Func<Task> asyncCall, int timeoutMilliseconds)
+        {
+            MakeSynchronous(async () => { await asyncCall(); return true; }, timeoutMilliseconds);
+        }
     }
 }

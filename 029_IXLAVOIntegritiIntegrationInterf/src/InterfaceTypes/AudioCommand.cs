@@ -39,5 +39,13 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         MuteOn = AudioOff,
         MuteOff = AudioOn,
         VoiceDirect = SetVolumePercentage,
+
+        // The IR video recorder plug-in (069): AllowAccess is the next free bit (nothing gives its
+        // number); listening is receiving audio, talking is push-to-talk.
+        AllowAccess = 64,
+        StartListen = AudioOn,
+        StopListen = AudioOff,
+        StartTalk = PTT,
+        StopTalk = PTT,
     }
 }

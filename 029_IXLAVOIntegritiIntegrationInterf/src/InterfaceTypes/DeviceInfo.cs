@@ -72,6 +72,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         [System.Xml.Serialization.XmlIgnore]
         public System.Collections.Generic.List<DeviceInfo> Children { get => ChildDevices; set => ChildDevices = value; }
 
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.List<DeviceInfo> ChildrenDevices { get => ChildDevices; set => ChildDevices = value; }
+
         /// <summary>
         /// The ids (natural keys) of the Integriti entities the device is associated with.
         /// </summary>

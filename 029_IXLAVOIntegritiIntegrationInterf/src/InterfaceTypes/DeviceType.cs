@@ -78,6 +78,14 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ExternalCredentialReaderQRCode = ImageCredentialModule,
 
         // A scanner integration's new device is its scanner system.
-        ScannerClient = ScannerSystem
+        ScannerClient = ScannerSystem,
+
+        // The IR video recorder plug-in (069): its commands name the camera as IntegritiVideo and
+        // the recorder (whose alarm outputs ControlOutput sets) as BRAROZO; its persisted connection
+        // marks a recorder it has not yet asked as UNDEFINED and a standalone camera as CCTV.
+        IntegritiVideo = Camera,
+        BRAROZO = Recorder,
+        UNDEFINED = Unknown,
+        CCTV = Camera
     }
 }

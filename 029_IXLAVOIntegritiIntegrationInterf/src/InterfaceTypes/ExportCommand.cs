@@ -26,5 +26,13 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
 
         // Name the client's capture form uses for the same value.
         ExportSnapshotVideo = ExportSnapshot,
+
+        // The IR video recorder plug-in's (069) export steps: next free bits (nothing gives their
+        // numbers).
+        [IRDescriptionAttribute("Completed")]
+        Completed = 8,
+        [IRDescriptionAttribute("Cancel")]
+        Cancel = 16,
+        StartExport = ExportVideo,
     }
 }

@@ -34,5 +34,13 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         GoLive = Live,
         StartPlaying = Live,
         PausePlayback = Pause,
+
+        // The IR video recorder plug-in (069): free bits (nothing gives their numbers; 32768 is
+        // left to the VMS plug-in's Clip).
+        AllowAccess = 65536,
+        SlowForward = 131072,
+        SlowReverse = 262144,
+        FastRewind = Rewind,
+        GotoStart = STARTVIDEO,
     }
 }

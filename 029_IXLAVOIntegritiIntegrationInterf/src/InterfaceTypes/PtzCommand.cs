@@ -3,7 +3,7 @@ using System;
 namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
 {
     [Flags]
-    public enum PtzCommand
+    public enum PtzCommand : long
     {
         None = 0,
         UpLeft = 1,
@@ -82,5 +82,54 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         DiagonalDownLeftPartialWithPan = DownLeft,
         DiagonalDownRightPartialWithPan = DownRight,
         StopWithPan = None,
+        // The IR video recorder plug-in (069): its PTZ requests and the commands it offers. The
+        // bits from 0x1000000 on are next free values (nothing gives their numbers); the type is
+        // long, as int has too few free bits for the sixteen auxiliary outputs.
+        AllowAccess = 0x1000000,
+        PtzSetHome = 0x2000000,
+        SetAutoPan = 0x4000000,
+        ClearAutoPan = 0x8000000,
+        Aux1 = 0x10000000,
+        Aux2 = 0x20000000,
+        Aux3 = 0x40000000,
+        Aux4 = 0x80000000,
+        Aux5 = 0x100000000,
+        Aux6 = 0x200000000,
+        Aux7 = 0x400000000,
+        Aux8 = 0x800000000,
+        Aux9 = 0x1000000000,
+        Aux10 = 0x2000000000,
+        Aux11 = 0x4000000000,
+        Aux12 = 0x8000000000,
+        Aux13 = 0x10000000000,
+        Aux14 = 0x20000000000,
+        Aux15 = 0x40000000000,
+        Aux16 = 0x80000000000,
+        ArrowUpLeft = UpLeft,
+        ArrowUp = Up,
+        ArrowUpRight = UpRight,
+        ArrowLeft = Left,
+        ArrowRight = Right,
+        ArrowDownLeft = DownLeft,
+        ArrowDown = Down,
+        ArrowDownRight = DownRight,
+        BrarozoIncrease = BrarozoOpen,
+        BrarozoDecrease = BrarozoClose,
+        BrarozoAuto = AutoBrarozo,
+        FocusInfinity = AutoFocus,
+        PtzHome = Home,
+        IntegritiPtzPresetInvoke = Presets,
+        IntegritiPtzTourInvoke = Tour,
+        PtzPresetAddUpdate = AddOrUpdatePreset,
+        PtzPresetDelete = ClearPreset,
+        SetPreset = AddOrUpdatePreset,
+        GotoPreset = Presets,
+        SetBrarozo = Brarozo,
+        SetLeftRight = PanTilt,
+        SetLeftRightContinuous = PanTilt,
+        SetZoom = Zoom,
+        SetZoomContinuous = Zoom,
+        SetFocus = Focus,
+        SetFocusContinuous = Focus,
     }
 }

@@ -7,6 +7,7 @@ using IrVideoCCTVPlugin.IrVideoNvrCore;
 using IXLAVO.Integration.Util.Attributes;
 using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using Annotations;
 
 namespace IrVideoCCTVPlugin.PluginDescription
 {    
@@ -55,13 +56,13 @@ namespace IrVideoCCTVPlugin.PluginDescription
                     loggingOracle.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.GetString(1073));
                     // Recording, white-light, day/night and alarm commands address the device by
                     // the invoked device's id, not the recorder's id.
-                    InvokeCommand(loggingOracle, actualDevice, connection => AsyncHelpers.MakeSynchronous(() => connection.ControlRecordingAsync(deviceInfo.DeviceId.ToString(), controlRecordingData.StartRecording), 3000));
+                    InvokeCommand(loggingOracle, actualDevice, connection => AsyncHelpers.MakeSynchronous(() => connection.ControlRecordingAsync(deviceInfo.Id.ToString(), controlRecordingData.StartRecording), 3000));
                     return true;
 
                 case IRVideoNVRCommandType.ControlWhiteLight:
                     var controlWhiteLightData = commandData as IRVideoNVRControlWhiteLightCommandData;
                     loggingOracle.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.GetString(1126));
-                    InvokeCommand(loggingOracle, actualDevice, connection => AsyncHelpers.MakeSynchronous(() => connection.ControlWhiteLightAsync(deviceInfo.DeviceId.ToString(), controlWhiteLightData.TurnOn, controlWhiteLightData.DurationS), 3000));
+                    InvokeCommand(loggingOracle, actualDevice, connection => AsyncHelpers.MakeSynchronous(() => connection.ControlWhiteLightAsync(deviceInfo.Id.ToString(), controlWhiteLightData.TurnOn, controlWhiteLightData.DurationS), 3000));
                     return true;
 
                 case IRVideoNVRCommandType.ControlDayNightMode:
@@ -69,13 +70,13 @@ namespace IrVideoCCTVPlugin.PluginDescription
                     loggingOracle.LogInvokeCommand(deviceInfo, commandType.GetDescription(), "");
                     // The mode is sent as the decimal string of its enum value, so the enum
                     // numbering must match what the recorder expects.
-                    InvokeCommand(loggingOracle, actualDevice, connection => AsyncHelpers.MakeSynchronous(() => connection.ControlDayNightModeAsync(deviceInfo.DeviceId.ToString(), ((int)controlDayNightModeData.Mode).ToString()), 3000));
+                    InvokeCommand(loggingOracle, actualDevice, connection => AsyncHelpers.MakeSynchronous(() => connection.ControlDayNightModeAsync(deviceInfo.Id.ToString(), ((int)controlDayNightModeData.Mode).ToString()), 3000));
                     return true;
 
                 case IRVideoNVRCommandType.ControlAudibleAlarm:
                     var controlAudibleAlarmData = commandData as IRVideoNVRControlAudibleAlarmCommandData;
                     loggingOracle.LogInvokeCommand(deviceInfo, commandType.GetDescription(), StringTable.GetString(1183));
-                    InvokeCommand(loggingOracle, actualDevice, connection => AsyncHelpers.MakeSynchronous(() => connection.ControlAudibleAlarmAsync(deviceInfo.DeviceId.ToString(), controlAudibleAlarmData.FileId.ToString(), controlAudibleAlarmData.Cycle.ToString()), 3000));
+                    InvokeCommand(loggingOracle, actualDevice, connection => AsyncHelpers.MakeSynchronous(() => connection.ControlAudibleAlarmAsync(deviceInfo.Id.ToString(), controlAudibleAlarmData.FileId.ToString(), controlAudibleAlarmData.Cycle.ToString()), 3000));
                     return true;
 
                 default:

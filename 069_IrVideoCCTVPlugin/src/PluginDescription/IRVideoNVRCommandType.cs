@@ -2,7 +2,7 @@ using App.Metadata;
 using IXLAVO.Integration.Util;
 using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
 using System.ComponentModel;
-using static IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 

@@ -8,6 +8,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IrVideoCCTVPlugin.IrVideoNvrCore;
 using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using Annotations;
 
 namespace IrVideoCCTVPlugin.PluginDescription
 {

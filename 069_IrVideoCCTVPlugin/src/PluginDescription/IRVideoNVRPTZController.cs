@@ -7,7 +7,8 @@ using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures.Ptz;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using static IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using Ptz = IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures.Ptz;
 
 namespace IrVideoCCTVPlugin.PluginDescription
 {
@@ -50,7 +51,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
             {
                 // Home is sent as a preset invoke using the name from the string table.
                 case PtzCommand.PtzHome:
-                    await connection.GoToPtzPresetAsync(new Ptz.IRVideoPtzPresetParameters(request.DeviceInfo.DeviceId.ToString(), StringTable.GetString(1779), IRVideoPtzCommandTypes.presetInvoke));
+                    await connection.GoToPtzPresetAsync(new Ptz.IRVideoPtzPresetParameters(request.DeviceInfo.Id.ToString(), StringTable.GetString(1779), IRVideoPtzCommandTypes.presetInvoke));
                     break;
 
                 case PtzCommand.IntegritiPtzPresetInvoke:
@@ -62,7 +63,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                         return true;
                     }
 
-                    var presetResult = await connection.GetCameraPresetsAsync(new Ptz.IRVideoPtzParametersBase(request.DeviceInfo.DeviceId.ToString(), IRVideoPtzCommandTypes.listPreset));
+                    var presetResult = await connection.GetCameraPresetsAsync(new Ptz.IRVideoPtzParametersBase(request.DeviceInfo.Id.ToString(), IRVideoPtzCommandTypes.listPreset));
 
                     // The name is tried before the ID. A preset whose name equals another preset's
                     // ID therefore wins over that ID.
@@ -84,7 +85,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                     // The camera's own ID is preferred when the identifier matched a name.
                     // Otherwise the identifier is passed as given, which covers presets that are
                     // only configured.
-                    await connection.GoToPtzPresetAsync(new Ptz.IRVideoPtzPresetParameters(request.DeviceInfo.DeviceId.ToString(), matchedPreset?.presetID ?? request.PresetIdentifier, IRVideoPtzCommandTypes.presetInvoke));
+                    await connection.GoToPtzPresetAsync(new Ptz.IRVideoPtzPresetParameters(request.DeviceInfo.Id.ToString(), matchedPreset?.presetID ?? request.PresetIdentifier, IRVideoPtzCommandTypes.presetInvoke));
 
                     return true;
                 }//end case IntegritiPtzPresetInvoke
@@ -96,17 +97,17 @@ namespace IrVideoCCTVPlugin.PluginDescription
                         return true;
                     }
 
-                    var presetsResult = await connection.GetCameraPresetsAsync(new Ptz.IRVideoPtzParametersBase(request.DeviceInfo.DeviceId.ToString(), IRVideoPtzCommandTypes.listPreset));
+                    var presetsResult = await connection.GetCameraPresetsAsync(new Ptz.IRVideoPtzParametersBase(request.DeviceInfo.Id.ToString(), IRVideoPtzCommandTypes.listPreset));
 
                     // A camera with no presets always gets ID 1, without going through
                     // GetNextPresetId.
                     if (presetsResult.presetCount == 0)
                     {
-                        await connection.AddOrUpdatePresetAsync(new Ptz.IRVideoPtzAddPresetParameters(request.DeviceInfo.DeviceId.ToString(), 1, request.PresetIdentifier, IRVideoPtzCommandTypes.presetAdd));
+                        await connection.AddOrUpdatePresetAsync(new Ptz.IRVideoPtzAddPresetParameters(request.DeviceInfo.Id.ToString(), 1, request.PresetIdentifier, IRVideoPtzCommandTypes.presetAdd));
                         break;
                     }
 
-                    await connection.AddOrUpdatePresetAsync(new Ptz.IRVideoPtzAddPresetParameters(request.DeviceInfo.DeviceId.ToString(), GetNextPresetId(presetsResult, request.PresetIdentifier), request.PresetIdentifier, IRVideoPtzCommandTypes.presetAdd));
+                    await connection.AddOrUpdatePresetAsync(new Ptz.IRVideoPtzAddPresetParameters(request.DeviceInfo.Id.ToString(), GetNextPresetId(presetsResult, request.PresetIdentifier), request.PresetIdentifier, IRVideoPtzCommandTypes.presetAdd));
                 }//end case PtzPresetAddUpdate
                 break;
 
@@ -117,11 +118,11 @@ namespace IrVideoCCTVPlugin.PluginDescription
                         return true;
                     }
 
-                    var presetsResult = await connection.GetCameraPresetsAsync(new Ptz.IRVideoPtzParametersBase(request.DeviceInfo.DeviceId.ToString(), IRVideoPtzCommandTypes.listPreset));
+                    var presetsResult = await connection.GetCameraPresetsAsync(new Ptz.IRVideoPtzParametersBase(request.DeviceInfo.Id.ToString(), IRVideoPtzCommandTypes.listPreset));
 
                     // The ID to delete comes from the same resolution as add, so a name is mapped
                     // to its ID.
-                    await connection.RemovePresetAsync(new Ptz.IRVideoPtzPresetParameters(request.DeviceInfo.DeviceId.ToString(), GetNextPresetId(presetsResult, request.PresetIdentifier).ToString(), IRVideoPtzCommandTypes.presetDelete));
+                    await connection.RemovePresetAsync(new Ptz.IRVideoPtzPresetParameters(request.DeviceInfo.Id.ToString(), GetNextPresetId(presetsResult, request.PresetIdentifier).ToString(), IRVideoPtzCommandTypes.presetDelete));
                 }//end PtzPresetDelete
                 break;
 
@@ -144,7 +145,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                         throw new ArgumentException($"Ir_Error (13787) Camera does not support tourID[{request.PresetIdentifier}]. Configured tours: ");
                     }
 
-                    await connection.RunPtzTourAsync(new Ptz.IRVideoPtzTourParameters(request.DeviceInfo.DeviceId.ToString(), request.PresetIdentifier, IRVideoPtzCommandTypes.tourRun));
+                    await connection.RunPtzTourAsync(new Ptz.IRVideoPtzTourParameters(request.DeviceInfo.Id.ToString(), request.PresetIdentifier, IRVideoPtzCommandTypes.tourRun));
                 }//end case IntegritiPtzTourInvoke
                 break;
 
@@ -220,7 +221,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 case PtzCommand.FocusFar:
                     // One generic stop covers pan/tilt, zoom, brarozo and focus alike, so releasing
                     // any of these stops all motion on the camera.
-                    await connection.RunPtzStopCommandAsync(new Ptz.IRVideoPtzParametersBase(request.DeviceInfo.DeviceId.ToString(), IRVideoPtzCommandTypes.stop));
+                    await connection.RunPtzStopCommandAsync(new Ptz.IRVideoPtzParametersBase(request.DeviceInfo.Id.ToString(), IRVideoPtzCommandTypes.stop));
                     break;
 
                 default:
@@ -240,67 +241,67 @@ namespace IrVideoCCTVPlugin.PluginDescription
             switch (request.Command)
             {
                 case PtzCommand.ArrowLeft:
-                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.DeviceId.ToString(), -speed, speed, speed, IRVideoPtzCommandTypes.rotate));
+                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.Id.ToString(), -speed, speed, speed, IRVideoPtzCommandTypes.rotate));
                     break;
 
                 case PtzCommand.ArrowUp:
-                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.DeviceId.ToString(), 0, speed, speed, IRVideoPtzCommandTypes.rotate));
+                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.Id.ToString(), 0, speed, speed, IRVideoPtzCommandTypes.rotate));
                     break;
 
                 case PtzCommand.ArrowRight:
-                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.DeviceId.ToString(), speed, speed, speed, IRVideoPtzCommandTypes.rotate));
+                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.Id.ToString(), speed, speed, speed, IRVideoPtzCommandTypes.rotate));
                     break;
 
                 case PtzCommand.ArrowDown:
-                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.DeviceId.ToString(), -speed, 0, speed, IRVideoPtzCommandTypes.rotate));
+                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.Id.ToString(), -speed, 0, speed, IRVideoPtzCommandTypes.rotate));
                     break;
 
                 case PtzCommand.ArrowUpLeft:
-                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.DeviceId.ToString(), 1, 0, speed, IRVideoPtzCommandTypes.rotate));
+                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.Id.ToString(), 1, 0, speed, IRVideoPtzCommandTypes.rotate));
                     break;
 
                 case PtzCommand.ArrowDownLeft:
-                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.DeviceId.ToString(), -speed, -speed, speed, IRVideoPtzCommandTypes.rotate));
+                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.Id.ToString(), -speed, -speed, speed, IRVideoPtzCommandTypes.rotate));
                     break;
 
                 case PtzCommand.ArrowUpRight:
-                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.DeviceId.ToString(), 0, -speed, speed, IRVideoPtzCommandTypes.rotate));
+                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.Id.ToString(), 0, -speed, speed, IRVideoPtzCommandTypes.rotate));
                     break;
 
                 case PtzCommand.ArrowDownRight:
-                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.DeviceId.ToString(), speed, -speed, speed, IRVideoPtzCommandTypes.rotate));
+                    await connection.RunPanTiltCommandAsync(new IRVideoPtzParameters(request.DeviceInfo.Id.ToString(), speed, -speed, speed, IRVideoPtzCommandTypes.rotate));
                     break;
 
                 case PtzCommand.ZoomIn:
-                    await connection.RunZoomCommandAsync(new IRVideoZoomParameters(request.DeviceInfo.DeviceId.ToString(), speed, IRVideoPtzCommandTypes.zoomIn));
+                    await connection.RunZoomCommandAsync(new IRVideoZoomParameters(request.DeviceInfo.Id.ToString(), speed, IRVideoPtzCommandTypes.zoomIn));
                     break;
 
                 case PtzCommand.ZoomOut:
-                    await connection.RunZoomCommandAsync(new IRVideoZoomParameters(request.DeviceInfo.DeviceId.ToString(), speed, IRVideoPtzCommandTypes.zoomOut));
+                    await connection.RunZoomCommandAsync(new IRVideoZoomParameters(request.DeviceInfo.Id.ToString(), speed, IRVideoPtzCommandTypes.zoomOut));
                     break;
 
                 case PtzCommand.FocusNear:
-                    await connection.RunFocusCommandAsync(new IRVideoFocusParameters(request.DeviceInfo.DeviceId.ToString(), speed, IRVideoPtzCommandTypes.focusNear));
+                    await connection.RunFocusCommandAsync(new IRVideoFocusParameters(request.DeviceInfo.Id.ToString(), speed, IRVideoPtzCommandTypes.focusNear));
                     break;
 
                 case PtzCommand.FocusFar:
-                    await connection.RunFocusCommandAsync(new IRVideoFocusParameters(request.DeviceInfo.DeviceId.ToString(), speed, IRVideoPtzCommandTypes.focusFar));
+                    await connection.RunFocusCommandAsync(new IRVideoFocusParameters(request.DeviceInfo.Id.ToString(), speed, IRVideoPtzCommandTypes.focusFar));
                     break;
 
                 case PtzCommand.FocusInfinity:
-                    await connection.RunFocusCommandAsync(new IRVideoFocusParameters(request.DeviceInfo.DeviceId.ToString(), speed, IRVideoPtzCommandTypes.runAutoFocus));
+                    await connection.RunFocusCommandAsync(new IRVideoFocusParameters(request.DeviceInfo.Id.ToString(), speed, IRVideoPtzCommandTypes.runAutoFocus));
                     break;
 
                 case PtzCommand.BrarozoIncrease:
-                    await connection.RunBrarozoCommandAsync(new IRVideoBrarozoParameters(request.DeviceInfo.DeviceId.ToString(), speed, IRVideoPtzCommandTypes.brarozoDecrease));
+                    await connection.RunBrarozoCommandAsync(new IRVideoBrarozoParameters(request.DeviceInfo.Id.ToString(), speed, IRVideoPtzCommandTypes.brarozoDecrease));
                     break;
 
                 case PtzCommand.BrarozoDecrease:
-                    await connection.RunBrarozoCommandAsync(new IRVideoBrarozoParameters(request.DeviceInfo.DeviceId.ToString(), speed, IRVideoPtzCommandTypes.brarozoIncrease));
+                    await connection.RunBrarozoCommandAsync(new IRVideoBrarozoParameters(request.DeviceInfo.Id.ToString(), speed, IRVideoPtzCommandTypes.brarozoIncrease));
                     break;
 
                 case PtzCommand.BrarozoAuto:
-                    await connection.RunBrarozoCommandAsync(new IRVideoBrarozoParameters(request.DeviceInfo.DeviceId.ToString(), speed, IRVideoPtzCommandTypes.runAutoBrarozo));
+                    await connection.RunBrarozoCommandAsync(new IRVideoBrarozoParameters(request.DeviceInfo.Id.ToString(), speed, IRVideoPtzCommandTypes.runAutoBrarozo));
                     break;
 
                 // None is a deliberate no-op. Any command not listed throws below.

@@ -15,8 +15,10 @@ using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using Annotations;
 
 using TransitionHelpers = IXLAVO.Integration.Util.TransitionHelpers;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace IrVideoCCTVPlugin.PluginDescription
 {
@@ -216,10 +218,10 @@ namespace IrVideoCCTVPlugin.PluginDescription
 
                 foreach (DeviceInfo deviceInfo in connectionDetails.Device.ChildrenDevices)
                 {
-                    // Indexer assignment so a repeated DeviceId overwrites the earlier child
+                    // Indexer assignment so a repeated Id overwrites the earlier child
                     // instead of throwing. Alarm sourceID and channelId are both looked up against
                     // these keys.
-                    connectionDetails.DeviceMap[deviceInfo.DeviceId] = deviceInfo;
+                    connectionDetails.DeviceMap[deviceInfo.Id] = deviceInfo;
                 }
                 connectionDetails.LoggingOracle.LogPersistedConnectionStarted(connectionDetails.Device);
             }
@@ -234,8 +236,8 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 connectionDetails.LoggingOracle.UpdateDeviceState(connectionDetails.Device.ID, DeviceState.FAULT, ExceptionMessages.GetString(StringTable.GetString(13395)));
             }
 
-            connectionDetails.LoggingOracle.WriteToLog(LoggingOracle.LogLevel.DEBUG, string.Format(StringTable.GetString(13446), connectionDetails.Device.Name, webError.Status, webError.Message));
-            connectionDetails.LoggingOracle.WriteToLog(LoggingOracle.LogLevel.DEBUG, StringTable.GetString(13557) + connectionDetails.Device.Name + StringTable.GetString(13608));
+            connectionDetails.LoggingOracle.WriteToLog(LogLevel.DEBUG, string.Format(StringTable.GetString(13446), connectionDetails.Device.Name, webError.Status, webError.Message));
+            connectionDetails.LoggingOracle.WriteToLog(LogLevel.DEBUG, StringTable.GetString(13557) + connectionDetails.Device.Name + StringTable.GetString(13608));
             // Waits one minute before the next pass. Cancelling during the wait makes Task.Delay
             // throw TaskCanceledException, which this loop does not catch. That ends the
             // monitoring task, and it is how StopPersistedConnection cuts the wait short.
@@ -259,7 +261,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 default:
                     // Only reachable when setup stored a type other than NVR or CCTV. No alarms
                     // are polled for such a device, and this message is logged on every pass.
-                    connectionDetails.LoggingOracle.WriteToLog(LoggingOracle.LogLevel.DEBUG, $"MonitorAlarmsAndChannelsAsync was unable to determine device type. DeviceType Enum Value: {connectionDetails.ConnectedDeviceType}");
+                    connectionDetails.LoggingOracle.WriteToLog(LogLevel.DEBUG, $"MonitorAlarmsAndChannelsAsync was unable to determine device type. DeviceType Enum Value: {connectionDetails.ConnectedDeviceType}");
                     return;
             }
 
@@ -268,7 +270,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 // An alarm whose source is not a configured child device is logged and dropped.
                 if (!connectionDetails.DeviceMap.TryGetValue(alarm.sourceID, out DeviceInfo di))
                 {
-                    connectionDetails.LoggingOracle.WriteToLog(LoggingOracle.LogLevel.DEBUG, $"Got an alarm srcnumber: {alarm.sourceID} not found in device map");
+                    connectionDetails.LoggingOracle.WriteToLog(LogLevel.DEBUG, $"Got an alarm srcnumber: {alarm.sourceID} not found in device map");
                 }
                 else
                 {
@@ -528,7 +530,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    connectionDetails.LoggingOracle.WriteToLog(LoggingOracle.LogLevel.DEBUG, $"SendChannelStatusesAsync encountered a problem when trying to update Channel. Channel with Name: {c.channelName} failed. Exception given: {ex.Message}");
+                    connectionDetails.LoggingOracle.WriteToLog(LogLevel.DEBUG, $"SendChannelStatusesAsync encountered a problem when trying to update Channel. Channel with Name: {c.channelName} failed. Exception given: {ex.Message}");
                 }
             }
         }

@@ -6,6 +6,7 @@ using App.Metadata;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Util;
 using IrVideoCCTVPlugin.IrVideoNvrCore;
 using IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures;
 using Transitions = IXLAVO.Integriti.Integration.Interface.Transitions;
@@ -244,7 +245,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 // The stream combo box offers only the streams already in ConfiguredStreams. Each
                 // stream is both the key and, through ToString, the label, so an empty list gives
                 // an empty drop-down.
-                AttributeHelper.SetComboBoxAttributeItems(attributes, nameof(CameraConnectionDetails.VideoStreamId), attributes.ConfiguredStreams.ToDictionary(a => (object)a, a => a.ToString()));
+                IXLAVO.Integriti.DbObjects.ComboBoxEditorBaseAttribute.SetComboBoxAttributeItems(attributes, nameof(CameraConnectionDetails.VideoStreamId), attributes.ConfiguredStreams.ToDictionary(a => (object)a, a => a.ToString()));
                 return attributes;
             }
             return null;

@@ -47,7 +47,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 DeviceInfo device = DeviceHelper.CreateOrUpdateChildDevice(parentInfo.ChildrenDevices, channel.channelId, channel.channelName, DeviceType.Camera);
                 // Existing attributes are reused so values not refreshed below survive; a device
                 // with no stored attributes starts from new details.
-                CameraConnectionDetails connectionDetails = AttributeSerializer.DeserializeAttributes<CameraConnectionDetails>(device.Attributes) ?? new CameraConnectionDetails();
+                CameraConnectionDetails connectionDetails = IntegrationSerializeHelper.DeserializeItem<CameraConnectionDetails>(device.Attributes) ?? new CameraConnectionDetails();
 
                 // Streams whose encoder value is not a defined StreamEncoderType are dropped; if
                 // none remain, the default profile becomes null.
@@ -61,7 +61,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 // presets and tours stay as last serialised because the camera is not queried.
                 if (channel.channelStatus != SunellChannelStatus.DeviceOnline)
                 {
-                    device.Attributes = AttributeSerializer.SerializeAttributes<CameraConnectionDetails>(connectionDetails);
+                    device.Attributes = IntegrationSerializeHelper.SerializeItem(connectionDetails);
 
                     result.Add(device);
                 }
@@ -123,7 +123,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
                         }
                     }
 
-                    device.Attributes = AttributeSerializer.SerializeAttributes<CameraConnectionDetails>(connectionDetails);
+                    device.Attributes = IntegrationSerializeHelper.SerializeItem(connectionDetails);
 
                     result.Add(device);
                 }

@@ -42,6 +42,22 @@ namespace IXLAVO.Util
 			return GetAssemblyVersion( Assembly.GetEntryAssembly() );
 		}
 
+		/// <summary>
+		/// The product version of the file at the location, or 0.0 when it cannot be read.
+		/// </summary>
+		public static string GetProductVersionString( string assemblyLocation )
+		{
+			try
+			{
+				return FileVersionInfo.GetVersionInfo( assemblyLocation ).ProductVersion.ToString();
+			}
+			catch
+			{
+			}
+
+			return new Version().ToString();
+		}
+
 		public static string GetAssemblyVersionString( Assembly assembly )
 		{
 			return GetAssemblyVersion( assembly ).ToString();

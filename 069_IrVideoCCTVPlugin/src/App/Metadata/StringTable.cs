@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using App.Networking;
 
 namespace App.Metadata
 {
@@ -18,7 +19,7 @@ namespace App.Metadata
                 var nameBytes = Convert.FromBase64String(resourceName);
                 resourceName = Encoding.UTF8.GetString(nameBytes, 0, nameBytes.Length);
                 Stream resourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName);
-                stringData = StreamDecoder.DecodeStreamSafe(97L, resourceStream);
+                stringData = PayloadDecoder.DecodeWithFallback(97L, resourceStream);
             }
         }
 

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using App.Metadata;
+using IXLAVO.Util;
 
 namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataParser
 {
@@ -134,7 +135,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataParser
             else if (targetType == typeof(TimeSpan) || targetType == typeof(TimeSpan?))
                 return TimeSpan.Parse(value);
             else if (targetType == typeof(byte[]))
-                return decodeBase64 ? Convert.FromBase64String(value) : ByteArrayCodec.HexStringToByteArray(value);
+                return decodeBase64 ? Convert.FromBase64String(value) : HexConverter.FromHex(value);
             else if (targetType.IsEnum)
                 return Enum.Parse(targetType, value);
             // Convert.ChangeType uses the current culture, so numeric formats follow the machine's
@@ -192,7 +193,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataParser
                 var parserPropertyNameAttribute = prop.GetCustomAttribute<IrVideoParserPropertyNameAttribute>(true);
                 var parsingKey = parserPropertyNameAttribute?.PropertyName ?? prop.Name;
 
-                var parserListAttribute = ListTypeChecker.IsListType(prop.PropertyType)
+                var parserListAttribute = prop.PropertyType.IsGenericList()
                     ? prop.GetCustomAttribute<IrVideoParserListAttribute>(true)
                     : null;
                 if (parserListAttribute != null) parsingKey = parserListAttribute.ListStart;

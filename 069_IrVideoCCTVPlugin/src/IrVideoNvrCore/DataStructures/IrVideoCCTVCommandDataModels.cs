@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using App.Metadata;
 using IXLAVO.Util.Translation;

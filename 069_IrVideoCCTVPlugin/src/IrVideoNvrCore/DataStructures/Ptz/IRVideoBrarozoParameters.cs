@@ -117,7 +117,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures.Ptz
         /// <summary>
         /// Returns a fresh copy through the protected copy constructor.
         /// </summary>
-        public override IRVideoPtzParametersBase __nd4d539afbf8bbae9094ab1c6()
+        public override IRVideoPtzParametersBase Clone()
         {
             return new IRVideoBrarozoParameters(this);
         }

@@ -122,7 +122,7 @@ namespace IrVideoCCTVPlugin.IrVideoNvrCore.DataStructures.Ptz
         /// Clone through the copy constructor. The copy shares the same tourID string, and strings
         /// are immutable.
         /// </summary>
-        public override IRVideoPtzParametersBase __nd4d539afbf8bbae9094ab1c6()
+        public override IRVideoPtzParametersBase Clone()
         {
             return new IRVideoPtzTourParameters(this);
         }
