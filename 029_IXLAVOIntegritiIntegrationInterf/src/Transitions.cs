@@ -311,6 +311,17 @@ namespace IXLAVO.Integriti.Integration.Interface
         Restore = 8147,
         RecorderStartLiveVideo = 8148,
         GenericState = 8149,
+        // 069 IR video recorder: alarms that no review transition names; next free values (nothing
+        // gives their numbers).
+        CameraMotionActivatedMinorAlarmActivated = 8150,
+        CameraMotionActivatedMajorAlarmActivated = 8151,
+        CameraUnlawfulAccessAlarmActivated = 8152,
+        CameraIPAddressConflictAlarmActivated = 8153,
+        CameraIllegalParkingAlarmActivated = 8154,
+        CameraPictureTakenAlarmActivated = 8155,
+        RECEIVE_ALARM_CCTV_ANALYTICS_OFF = 8156,
+        ALARM_CCTV_RECORDER_MALFUNCTION = 8157,
+        CCTV_RECORDER_HEALTH_OK = 8158,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,
@@ -382,6 +393,13 @@ namespace IXLAVO.Integriti.Integration.Interface
         CameraDefocusDetection = FocusEvent,
         CameraLowFPS = VideoDegradation,
         CameraAudioStreamChange = CCTVAudioEvent,
+        // Names that the IR video recorder plug-in (069) uses for the same values.
+        CameraUnknownAlarmActivated = UnknownAlarm,
+        CameraConnectionLostAlarmActivated = CameraOffline,
+        CameraStrangerRecognitionActivated = FaceNotRecognised,
+        RECEIVE_ALARM = CCTVAlarm,
+        RECEIVE_ALARM_CCTV_VIDEO_SIGNAL_ERROR = SignalAbnormal,
+        RECEIVE_ALARM_CCTV_ANALYTIC = VideoAnalytics,
 
         // Names that the intercom plug-ins (073) use for the same values.
         IntegritiSendPluginEvent = IntegrationEvent,

@@ -53,6 +53,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         // The video plug-ins (067, 068): a persisted connection in the server and a viewer in the client.
         Dca3 = Server | Viewer,
         IIP3 = Server | Viewer,
+        // The IR video recorder plug-in (069), which runs in the server and shows its cameras in the viewer.
+        ApplicationServer = Mixed,
     }
 
     /// <summary>

@@ -92,6 +92,13 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Direct = Recorder,
         Infrastructure = Recorder,
         VirtualChild = Recorder,
-        Child = Camera
+        Child = Camera,
+        // The IR video recorder plug-in (069): its commands name the camera as IntegritiVideo and
+        // the recorder (whose alarm outputs ControlOutput sets) as BRAROZO; its persisted connection
+        // marks a recorder it has not yet asked as UNDEFINED and a standalone camera as CCTV.
+        IntegritiVideo = Camera,
+        BRAROZO = Recorder,
+        UNDEFINED = Unknown,
+        CCTV = Camera
     }
 }

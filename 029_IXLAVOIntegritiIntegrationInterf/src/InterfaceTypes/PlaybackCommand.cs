@@ -47,5 +47,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         GoToTime = SetTime,
         FastReverse = Rewind,
         PlayReverse = ReversePlay,
+
+        // The IR video recorder plug-in (069): the next free bit (nothing gives its number).
+        AllowAccess = 524288,
+        FastRewind = Rewind,
+        GotoStart = STARTVIDEO,
     }
 }
