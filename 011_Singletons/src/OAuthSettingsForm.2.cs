@@ -185,42 +185,42 @@ namespace Singletons
 
         private void ShowClientIdItem(object sender, ItemClickEventArgs e)
         {
-            this.closingGuard.StartAnimation(this.clientIdItem);
+            this.closingGuard.StopService(this.clientIdItem);
         }
 
         private void HideClientIdItem(object sender, ItemClickEventArgs e)
         {
-            this.closingGuard.StopAnimation(this.clientIdItem);
+            this.closingGuard.StartService(this.clientIdItem);
         }
 
         private void ShowClientSecretItem(object sender, ItemClickEventArgs e)
         {
-            this.closingGuard.StartAnimation(this.clientSecretItem);
+            this.closingGuard.StopService(this.clientSecretItem);
         }
 
         private void HideClientSecretItem(object sender, ItemClickEventArgs e)
         {
-            this.closingGuard.StopAnimation(this.clientSecretItem);
+            this.closingGuard.StartService(this.clientSecretItem);
         }
 
         private void ShowRedirectUriItem(object sender, ItemClickEventArgs e)
         {
-            this.closingGuard.StartAnimation(this.redirectUriItem);
+            this.closingGuard.StopService(this.redirectUriItem);
         }
 
         private void HideRedirectUriItem(object sender, ItemClickEventArgs e)
         {
-            this.closingGuard.StopAnimation(this.redirectUriItem);
+            this.closingGuard.StartService(this.redirectUriItem);
         }
 
         private void ShowScopeItem(object sender, ItemClickEventArgs e)
         {
-            this.closingGuard.StartAnimation(this.scopeItem);
+            this.closingGuard.StopService(this.scopeItem);
         }
 
         private void HideScopeItem(object sender, ItemClickEventArgs e)
         {
-            this.closingGuard.StopAnimation(this.scopeItem);
+            this.closingGuard.StartService(this.scopeItem);
         }
 
         private void ApplyItemAction(object sender, ServiceStatusEventArgs e)

@@ -148,16 +148,14 @@ namespace Singletons
             mKeyLookup.Add(_tKey, _tIR);
         }
 
-        public void StartAnimation(Object _tKey)
+        public void StopService(Object _tKey)
         {
-            // Despite the name, this stops the service registered under the key; an unknown key
-            // throws KeyNotFoundException.
+            // An unknown key throws KeyNotFoundException.
             mKeyLookup[_tKey].Service.Stop();
         }
 
-        public void StopAnimation(Object _tKey)
+        public void StartService(Object _tKey)
         {
-            // Despite the name, this starts the service registered under the key.
             mKeyLookup[_tKey].Service.Start();
         }
 

@@ -368,7 +368,7 @@ namespace App.Ribbons
             {
                 this.lblLoginStatus.Caption = TS.TranslateFS("Logged In as {0} (Connected to {1})", operatorName, remoteEndPoint);
                 this.lblVersionInfo.Caption = TS.TranslateFS("Integriti - {0} - Client Version: {1}",
-                    EnumDescriptionTypeConverter.GetEnumDescription(LicenseInfoHelper.GetLicenseType(ClientSession.Current.SoftwareLicenseInfo)),
+                    EnumDescriptionTypeConverter.GetEnumDescription(global::App.Mqtt.LicenseExtensions.GetProductType(ClientSession.Current.SoftwareLicenseInfo)),
                     Misc.GetApplicationVersionString());
                 if (m_isInstallerMode)
                     this.lblInstallerData.Caption = this.GetSystemDetailsString(installerDetails);
@@ -684,9 +684,9 @@ namespace App.Ribbons
             if (daysUntilPasswordExpiry >= 0 && daysUntilPasswordExpiry < 14)
                 XtraMessageBox.Show(string.Format("Your password will expire in {0} days.", daysUntilPasswordExpiry), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
-            if (SiteSelectionForm.IsSiteSelectionRequired())
+            if (SiteKeywordForm.NeedsToRun())
             {
-                SiteSelectionForm siteSelection = new SiteSelectionForm((SiteKeyword)null);
+                SiteKeywordForm siteSelection = new SiteKeywordForm((SiteKeyword)null);
                 siteSelection.ShowDialog();
             }
         }
@@ -711,7 +711,7 @@ namespace App.Ribbons
 
         private void barBtnGenerateSupportData_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SystemActions.CreateAndSaveSupportFiles();
+            ActionHelpers.ExportSupportDataPackage();
         }
 
         #region Menu Item Handlers
@@ -973,7 +973,7 @@ namespace App.Ribbons
 
             // Services that aren't installed stay hidden. The designer starts every status button
             // hidden, and it becomes visible only after the first status report.
-            if (e.ServiceStatus == ServiceStatus.State.NotInstalled)
+            if (e.ServiceStatus == HostedService.ServiceState.NotFound)
             {
                 barItem.Visibility = BarItemVisibility.Never;
                 return;

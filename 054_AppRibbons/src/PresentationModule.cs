@@ -32,13 +32,13 @@ namespace App.Ribbons
 
                 p.ReportStatus(IXLAVO.Util.ProgressEventArgs.ProgressStatus.InProgress, 1, 100, TS.Translate("Performing Preflight Checks"), null);
                 singleRun = new PresentationModule();
-                // Client operations are registered on the instance before PerformSetup runs, so
+                // Client operations are registered on the instance before LoadMappedTypes runs, so
                 // the permission registry already knows this module while columns and actions are
                 // being set up.
                 EntityInfo.SetRegistry(singleRun);
-                // singleRun is assigned before PerformSetup runs, so if setup throws, later calls
+                // singleRun is assigned before LoadMappedTypes runs, so if setup throws, later calls
                 // still return early and setup is never retried in this process.
-                singleRun.PerformSetup(p);
+                singleRun.LoadMappedTypes(p);
             }
         }
 
@@ -108,12 +108,11 @@ namespace App.Ribbons
                 .CreateColumn("Configuration.OutsideArea.Name", v => v.DisplayName = TS.Translate("Outside Area"))
                 ;
 
-            // Review data is hidden from these lists entirely.
             GetTypeInfo(typeof(ReviewJoinEntities))
-                .HideAllColumns(ModifyItemEnum.All);
+                .SetRemoteModifyDeleteRight(ModifyItemEnum.All);
 
             GetTypeInfo(typeof(Review))
-               .HideAllColumns(ModifyItemEnum.All);
+               .SetRemoteModifyDeleteRight(ModifyItemEnum.All);
 
             // Index weight 80 keeps the modified columns behind lower-weighted columns such as
             // Controller at 5. Notes, at 100, still comes after them.
@@ -148,9 +147,9 @@ namespace App.Ribbons
 
 
             GetCommandInfo(typeof(Area)).AddCommand(new Guid("{41264AA0-C54B-463B-AD54-17ED2B0233BB}"), TS.Translate("Edit Inputs"),
-              RibbonImages.DBEdit_Input, new EditActionCommand((items, prime) => AreaOperations.ShowInputConfigDialog(items.OfType<Area>(), prime as Area)), null, multiSelect)
+              RibbonImages.DBEdit_Input, new EditActionCommand((items, prime) => MultiSelectInputEditForm.ShowEditor2(items.OfType<Area>(), prime as Area)), null, multiSelect)
                 .AddCommand(new Guid("{359980D7-0A77-419D-95AF-511D28891F1D}"), TS.Translate("Show Commissioning Report"),
-              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => SystemActions.ShowAreaCommissioningReport(items)),
+              RibbonImages.DBEdit_Print_16x16, new ActionAdapter(items => ActionHelpers.ShowAlarmCommsReport(items)),
               p => ClientSession.Current.Permissions.IsFeaturePermitted(f => f.CanViewControllerData));
 
             GetCommandInfo(typeof(AreaList)).AddCommand(new Guid("{87B94B96-8578-460D-8D22-CB2FBD26D610}"), TS.Translate("Show List Contents Report"),
@@ -192,7 +191,7 @@ namespace App.Ribbons
             GetCommandInfo(typeof(SchematicMap)).AddCommand(
                 new CommandDefinition(new Guid("{C9F2E2E7-646D-41B7-A45C-45D7941E46A6}"),
                     TS.Translate("Bulk Import Maps"), RibbonImages.DBEdit_ImportData,
-                    new ConditionalCommand(() => true, () => SystemActions.BulkImportMaps()), null, false));
+                    new ConditionalCommand(() => true, () => ActionHelpers.OpenImageFiles()), null, false));
 
 
             GetCommandInfo(typeof(SchematicMapElementPresenter)).AddCommand(new Guid("{129F6901-C091-4522-83A0-1A9719A37ED9}"), TS.Translate("Set as Default Presenter"),
@@ -223,7 +222,7 @@ namespace App.Ribbons
             // Enabled only when the item really is an endpoint that has a parent device. The
             // as-cast gives null for other types instead of throwing.
             GetCommandInfo(typeof(IntegratedDeviceEndpoint)).AddCommand(new Guid("{9DE90211-BA2E-4149-8D60-616BE49B8016}"), TS.Translate("Edit Parent Device"),
-              RibbonImages.DBEdit_IntegratedDevice_CCTVRecorder, new SingleActionHandler(SystemActions.EditParentDevice),
+              RibbonImages.DBEdit_IntegratedDevice_CCTVRecorder, new SingleActionHandler(ActionHelpers.RefreshEndpointParent),
                 p =>
                 {
                     IntegratedDeviceEndpoint endpoint = p as IntegratedDeviceEndpoint;
@@ -243,7 +242,7 @@ namespace App.Ribbons
         {
             // Looks up the stored default for this presenter's DBObjectTypeName. FirstResult is
             // expected to give null when there is none, and that case is handled just below.
-            var defPr = ClientSession.Current.DataServices.Query<SchematicMapDefaultPresenter>()
+            var defPr = ClientSession.Current.DataServices.CreateQuery<SchematicMapDefaultPresenter>()
                 .Where(Filter.Equal("DBObjectTypeName", ((SchematicMapElementPresenter)prime).DBObjectTypeName)).FirstResult();
             if (defPr == null)
             {

@@ -153,7 +153,7 @@ namespace App.Ribbons
                 RibbonGroups.Licensing,
                 0,
                 DBEdit_LicenseManager,
-                new PermissionCommand(c => c.CanManageLicenses, SystemActions.ShowLicenseManager)
+                new PermissionCommand(c => c.CanManageLicenses, ActionHelpers.ShowCctvSettingsDialog)
             );
             // Passes separate 16x16 and 32x32 images, unlike most items that pass one image.
             base.AddButton(
@@ -164,7 +164,7 @@ namespace App.Ribbons
                 1,
                 DBEdit_UpdateFirmware_16x16,
                 DBEdit_UpdateFirmware_32x32,
-                new PermissionCommand(c => c.UpgradeControllerFirmware, SystemActions.UpdateFirmware)
+                new PermissionCommand(c => c.UpgradeControllerFirmware, ActionHelpers.ShowCctvMonitorWindow)
             );
             // A null site is passed, so the new device is not tied to any site keyword.
             base.AddButton(
@@ -174,7 +174,7 @@ namespace App.Ribbons
                 RibbonGroups.IntegratedDevices,
                 0,
                 DBEdit_NewIntegratedDevice,
-                new PermissionCommand(c => c.CanEnrolCCTVDevice, () => SystemActions.NewIntegratedDevice((SiteKeyword)null))
+                new PermissionCommand(c => c.CanEnrolCCTVDevice, () => ActionHelpers.AddIntegratedDevice((SiteKeyword)null))
             );
             base.AddButton(
                 d,
@@ -183,7 +183,7 @@ namespace App.Ribbons
                 RibbonGroups.Import,
                 1,
                 DBEdit_ImportData,
-                new PermissionCommand(c => c.CanImportData, ImportActions.ShowImportData)
+                new PermissionCommand(c => c.CanImportData, EntityTransfer.ImportAnyFile)
             );
             base.AddButton(
                 d,

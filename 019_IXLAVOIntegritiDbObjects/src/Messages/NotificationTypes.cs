@@ -10,6 +10,9 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 		SyncError,
 
 		// The controller server's warnings (ControllerSync)
-		Warning
+		Warning,
+
+		// Alert notices, which the System Designer lists in its notification window
+		Alert
 	}
 }

@@ -140,7 +140,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public int FindRow(object row) { var l = List; return l == null ? GridControl.InvalidRowHandle : l.IndexOf(row) is int i && i >= 0 ? i : GridControl.InvalidRowHandle; }
         protected virtual void VisualClientUpdateLayout() => GridControl?.Invalidate();
         protected virtual object CreateAutoFilterCriterion(GridColumn column, AutoFilterCondition condition, object value, string strVal) => null;
-        protected virtual bool GuessAutoFilterRowValuesFromFilterAfterRestoreLayout() => true;
+        /// <summary>Whether a restored layout fills the auto filter row from the column filters (the stand-in has no auto filter row).</summary>
+        public static bool GuessAutoFilterRowValuesFromFilterAfterRestoreLayout { get; set; }
         /// <summary>The stand-in has no auto filter row editors to fill from the column filters.</summary>
         public void GuessAutoFilterRowValuesFromFilter() { }
         internal void PopulateColumnsIfEmpty() { }

@@ -43,7 +43,7 @@ namespace App.Schematics
             BuildImageLists();
             BuildAlertImages();
         }
-        protected void LoadMappedTypes(CacheContext context)
+        protected void LoadMappedTypes(global::Singletons.IProgressReporter context)
         {
             foreach (var type in typeof(DomainAssemblyIdentifier).Assembly.GetTypes())
             {

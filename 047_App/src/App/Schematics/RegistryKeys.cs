@@ -14,5 +14,7 @@ namespace App.Schematics
         public const string HCSDKeys = IntegritiPath + @"\HCSD";
         /// <summary>Under SettingsKey (HKCU): any value but 0 makes the desktop programs paint through DirectX.</summary>
         public const string ForceDirectXPaint = "ForceDirectXPaint";
+        /// <summary>Under SettingsKey (HKCU): any value but 0 gives the System Designer one Review button on Home for all review categories.</summary>
+        public const string CombinedReview = "CombinedReview";
     }
 }
