@@ -90,6 +90,14 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         public bool SupportsTemplateUpload { get; set; }
         public string FingerprintFormat { get; set; }
         public string FaceFormat { get; set; }
+
+        // How the reader's settings may be edited (038's refresh sets them once it links).
+        public InterfaceTypes.IntegratedDevicePropertySupportMode CredentialFormatMode { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode CredentialKeyMode { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode TimingAndActivationMode { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode CredentialTypeMode { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode AuthenticationModeMode { get; set; }
+        public InterfaceTypes.IntegratedDevicePropertySupportMode AccessControlMode { get; set; }
     }
 
     /// <summary>

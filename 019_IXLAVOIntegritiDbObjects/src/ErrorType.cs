@@ -77,6 +77,8 @@ namespace IXLAVO.Integriti.DbObjects
         DefinitionMissing = LowDriveCapacity + 8,
         FeatureNotSupported = LowDriveCapacity + 9,
         MaxLimitReached = LowDriveCapacity + 10,
-        InconsistentDefinitions = LowDriveCapacity + 11
+        InconsistentDefinitions = LowDriveCapacity + 11,
+        // 038's failure of a mobile access call while it syncs a user (next free value).
+        ErrorWithProcess = LowDriveCapacity + 12
     }
 }

@@ -11,5 +11,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
 
         // The mobile credential plug-in (038) names "not supported" so.
         None = NotSupported,
+        // What 038's refresh gives the reader settings it shows but does not let be edited, and the one it does (next free values).
+        ReadOnly = 3,
+        ReadWrite = 4,
     }
 }

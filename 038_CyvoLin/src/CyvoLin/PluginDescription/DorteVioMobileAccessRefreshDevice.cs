@@ -19,14 +19,14 @@ namespace CyvoLin.PluginDescription
         {
             var deviceProperties = IXLAVO.Util.SerializeHelper.DeserializeItem<DorteVioCredentialData>(device.Attributes);
             LoggingOracle log = new LoggingOracle("DorteVio", MobileCredentialPlugin.HostInterface, (IXLAVO.Integration.Util.LogVerbosity)deviceProperties.Details.LogVerbosity);
-            // This links when no server address is stored or when a connection code has been
-            // entered. A device that has an address but no code counts as already linked.
-            if (string.IsNullOrWhiteSpace(deviceProperties.ConnectionDetails.ServerAddress)
-                || (!string.IsNullOrWhiteSpace(deviceProperties.ConnectionDetails.ServerAddress) && !string.IsNullOrWhiteSpace(deviceProperties.ConnectionDetails.InvitationCode)))
+            // This links when no linked system ID is stored or when a connection code has been
+            // entered. A device that has an ID but no code counts as already linked.
+            if (string.IsNullOrWhiteSpace(deviceProperties.Details.AcsId)
+                || (!string.IsNullOrWhiteSpace(deviceProperties.Details.AcsId) && !string.IsNullOrWhiteSpace(deviceProperties.Details.ConnectionCode)))
             {
-                var details = deviceProperties.ConnectionDetails;
-                // Reached with no server address and no code, so there is nothing to link with.
-                if (string.IsNullOrWhiteSpace(details.InvitationCode))
+                var details = deviceProperties.Details;
+                // Reached with no linked system ID and no code, so there is nothing to link with.
+                if (string.IsNullOrWhiteSpace(details.ConnectionCode))
                 {
                     throw new Exception("Please enter the DorteVio Mobile Access connection code.");
                 }
@@ -35,7 +35,7 @@ namespace CyvoLin.PluginDescription
                 // and only the credential key can be edited.
                 if (device is ExternalReaderDeviceInfo ext)
                 {
-                    ext.SupportedExternalCredentialType = ExternalCredentialType.Mobile;
+                    ext.SupportedExternalCredentialTypes = ExternalCredentialType.Mobile;
                     ext.CredentialFormatMode = IntegratedDevicePropertySupportMode.ReadOnly;
                     ext.CredentialKeyMode = IntegratedDevicePropertySupportMode.ReadWrite;
                     ext.TimingAndActivationMode = IntegratedDevicePropertySupportMode.ReadOnly;
@@ -45,23 +45,22 @@ namespace CyvoLin.PluginDescription
                 }
 
                 var link = new MobileAccessIntegration(log).CreateLink(device.ID, details);
-                // The stored code and server details are replaced with the values the service
-                // returned, so the next refresh sees an address and skips relinking unless a code
-                // is entered again.
-                details.InvitationCode = link.InvitationCode.ToString();
-                details.ServerAddress = link.ServerAddress;
-                details.SiteId = link.SiteId;
-                // A username the user set themselves is kept; otherwise the one from the service
-                // is used.
-                if (!details.UseCustomUsername)
+                // The stored link details are replaced with the values the service returned, so
+                // the next refresh sees a linked system ID and skips relinking unless a code is
+                // entered again.
+                details.AcsId = link.AcsId.ToString();
+                details.AcsApiKey = link.ApiKey;
+                details.EncryptionKeyNumber = link.EncryptionKeyNumber;
+                // A device on the global key keeps it; otherwise the link's key is stored.
+                if (!details.UsingGlobalEncryptionKey)
                 {
-                    details.Username = link.Username;
+                    details.EncryptionKey = link.EncryptionKey;
                 }
 
-                details.SiteName = link.SiteName;
-                // The password is cleared once the link is made.
-                details.Password = string.Empty;
-                deviceProperties.ConnectionDetails = details;
+                details.CustomerSystemName = link.CustomerSystemName;
+                // The connection code is cleared once the link is made.
+                details.ConnectionCode = string.Empty;
+                deviceProperties.Details = details;
                 // The details are serialized back into ExtendedProperties, which is where these
                 // changes are kept on the device.
                 device.Attributes = IXLAVO.Util.SerializeHelper.SerializeItem<DorteVioCredentialData>(deviceProperties);

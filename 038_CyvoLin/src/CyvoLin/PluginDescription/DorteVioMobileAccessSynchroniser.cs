@@ -11,6 +11,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 using Sentinels;
+using ConnectionManager = Sentinels.ConnectionManager;
 namespace CyvoLin.PluginDescription
 {
     /// <summary>
@@ -29,22 +30,22 @@ namespace CyvoLin.PluginDescription
                 return null;
 
             //normal changes
-            if (change.IsDelete())
+            if (change.IsDelete)
                 return "";
 
             //user specific change
-            if (!(change is UserChange uc) || !(uc.GetEntity() is IXLAVO.Integriti.DbObjects.User user))
+            if (!(change is UserChange uc) || !(uc.DBObject is IXLAVO.Integriti.DbObjects.User user))
                 return null;
 
-            var packet = DorteVioMobileAccessPropertyGenerator.GenDto();
-            packet.CopyPropertiesFrom(user, false, false, true, false);
+            var packet = new MobileAccessDto();
+            packet.Username = user.Name;
 
-            // A user change with no changed-by entries and no changed properties is taken as a
+            // A user change with no credentials and no pending credentials is taken as a
             // request to clear the holder's mobile credentials.
-            packet.ClearMobileCredential = !uc.GetChangedByList().Any() && !uc.GetPropertiesChangedList().Any();
-            // Email is requested only when this device's own mobile credential record for the user
-            // has a blank MOBILE_ID, meaning no phone is bound to it yet.
-            packet.SendEmail = uc.GetChangedByList().Any(x => x is MobileCredentialData md && md.ID == deviceInfo.GetUniqueId() && string.IsNullOrWhiteSpace(md.MOBILE_ID));
+            packet.Revoked = !uc.Credentials.Any() && !uc.PendingCredentials.Any();
+            // Validation is requested only when this device's own mobile credential for the user
+            // has not been issued to a phone yet.
+            packet.Validated = uc.Credentials.Any(x => x is MobileCredentialData md && md.GeneratedBy_ID == deviceInfo.ID && !md.IssuedToDevice);
             return packet;
         }
 
@@ -69,21 +70,16 @@ namespace CyvoLin.PluginDescription
 
             // Without a persisted connection there is no logger to report through, so null is
             // returned rather than an empty result list.
-            if (!PersistedConnectionManager.ActiveConnections.TryGetValue(deviceInfo.GetUniqueId(), out var active)) return null;
+            if (!PersistedConnectionManager.ActiveConnections.TryGetValue(deviceInfo.ID, out var active)) return null;
 
             MobileAccessIntegration mac = ConnectionManager.GetConnection(deviceInfo);
-            active.LoggingOracle.WriteToLog(LogLevel.Verbose, $"Processing {changes.Count()} Entity changes for '{deviceInfo.GetName()}'");
+            active.LoggingOracle.WriteToLog(LogLevel.Verbose, $"Processing {changes.Count()} Entity changes for '{deviceInfo.RetrieveName()}'");
 
             foreach (var change in changes)
             {
-                var syncResult = PluginDescriptor.PluginInformation.EntityChange.CreateResult();
-
-                syncResult.SetPendingEntitySync(change);
-                syncResult.SetDescription(change.GetDescription());
-                syncResult.SetEntitySki(change.GetEntitySki());
                 // Each change starts as successful and is only downgraded by the catch below, so a
                 // skipped non-user DTO still counts as a success.
-                syncResult.SetSuccessful(true);
+                var syncResult = new EntitySyncResult { Change = change, EntityId = change.EntityId, ThirdPartyId = change.ThirdPartyId, Success = true };
 
                 var syncResultRef = syncResult; // Close over so we can use it in nested function calls without errors.
 
@@ -95,13 +91,9 @@ namespace CyvoLin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    syncResultRef.SetSuccessful(false);
-                    var warning = PluginDescriptor.PluginInformation.EntitySyncWarning.CreateWarning();
-                    warning.SetErrorType(ErrorType.Error);
-                    warning.SetErrorCode($"Error Processing Entity Change");
-                    warning.SetErrorMessage(ex.Message);
-                    syncResultRef.SetWarning(warning);
-                    active.LoggingOracle.WriteExceptionToLog(LogLevel.Warning, $"Error Processing Entity Changes for {change.GetDescription()} on '{deviceInfo?.GetName()}'", ex);
+                    syncResultRef.Success = false;
+                    syncResultRef.WarningDetails = new EntitySyncWarning { Type = ErrorType.Error, Description = $"Error Processing Entity Change", Details = ex.Message };
+                    active.LoggingOracle.WriteExceptionToLog(LogLevel.Warning, $"Error Processing Entity Changes for {change.EntityId} on '{deviceInfo?.RetrieveName()}'", ex);
                 }
 
                 results.Add(syncResult);
@@ -116,37 +108,37 @@ namespace CyvoLin.PluginDescription
             // DTO from ConvertToDTO, which would fail the cast and be skipped.
             if (TryRevokeMobileCredentials(deviceInfo, change, mac, mobileAccessLog)) return;
 
-            if (!(change.GetDto() is MobileAccessDto dto))
+            if (!(change.ToSync is MobileAccessDto dto))
                 return;
 
             try
             {
                 // Clearing takes priority over sending email when both flags are set.
-                if (dto.ClearMobileCredential)
-                    mac.RevokeCredentials(change.GetEntitySki(), mobileAccessLog);
-                else if (dto.SendEmail)
-                    mac.ValidateCredentialHolders(change.GetEntitySki(), mobileAccessLog);
+                if (dto.Revoked)
+                    mac.RevokeCredentials(change.ThirdPartyId, mobileAccessLog);
+                else if (dto.Validated)
+                    mac.ValidateCredentialHolders(change.ThirdPartyId, mobileAccessLog);
             }
             catch (Exception e)
             {
                 // Device failures are rethrown with context and become the warning recorded by
                 // SyncEntityChanges.
-                throw PluginDescriptor.FailureOfDevice(ErrorType.ErrorWithProcess, $"Failed to Modify User", $"Process Entity Change for {deviceInfo.GetName()} encounted an error modifying user: {dto.Description} :{e}");
+                throw new MobileAccessEntitySyncException(ErrorType.ErrorWithProcess, $"Failed to Modify User", $"Process Entity Change for {deviceInfo.RetrieveName()} encounted an error modifying user: {dto.Username} :{e}");
             }
         }
 
         private static bool TryRevokeMobileCredentials(DeviceInfo deviceInfo, PendingEntitySync change, MobileAccessIntegration mac, LoggingOracle mobileAccessLog)
         {
-            if (!change.IsDelete())
+            if (!change.IsDelete)
                 return false;
 
             try
             {
-                mac.DeleteCredentialHolders(change.GetEntitySki(), mobileAccessLog);
+                mac.DeleteCredentialHolders(change.ThirdPartyId, mobileAccessLog);
             }
             catch (Exception e)
             {
-                throw PluginDescriptor.FailureOfDevice(ErrorType.ErrorWithProcess, $"Failed to Revoke User Credential", $"Process Entity Change for {deviceInfo.GetName()} encounted an error revoking user's credentials :{e}");
+                throw new MobileAccessEntitySyncException(ErrorType.ErrorWithProcess, $"Failed to Revoke User Credential", $"Process Entity Change for {deviceInfo.RetrieveName()} encounted an error revoking user's credentials :{e}");
             }
 
             // True tells ProcessEntityChange the delete was handled, so no revoke or validate
