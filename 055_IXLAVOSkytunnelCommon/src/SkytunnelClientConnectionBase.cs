@@ -21,6 +21,7 @@ namespace IXLAVO.Skytunnel.Common
         private readonly Timer m_heartbeatTimer;
         private TimeSpan m_heartBeatTime = TimeSpan.FromSeconds(30.0);
         private volatile bool m_stopped;
+        private readonly ManualResetEventSlim m_firstAttemptDone = new ManualResetEventSlim();
 
         protected SkytunnelClientConnectionBase(IEnumerable<SkytunnelEndpoint> endpoints, bool autoConnectWhenDisconnected)
         {
@@ -42,10 +43,16 @@ namespace IXLAVO.Skytunnel.Common
             }
         }
 
+        /// <summary>
+        /// Returns once the first connect is made or has failed on every endpoint, so a caller can
+        /// read IsConnected (038's StartSkytunnel does); reconnects go on in the background.
+        /// </summary>
         public void Start()
         {
             m_stopped = false;
+            m_firstAttemptDone.Reset();
             new Thread(Run) { IsBackground = true, Name = "Skytunnel " + this }.Start();
+            m_firstAttemptDone.Wait();
         }
 
         public void Disconnect()
@@ -115,7 +122,7 @@ namespace IXLAVO.Skytunnel.Common
             {
                 foreach (var endpoint in m_endpoints)
                 {
-                    if (m_stopped) return;
+                    if (m_stopped) break;
                     try
                     {
                         m_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -125,6 +132,7 @@ namespace IXLAVO.Skytunnel.Common
                         OnHandshakeComplete();
                         m_heartbeatTimer.Change((int)HeartBeatTime.TotalMilliseconds, (int)HeartBeatTime.TotalMilliseconds);
                         OnConnected();
+                        m_firstAttemptDone.Set();
                         while (IsConnected && m_socket != null && m_socket.Connected)
                             ReceivePacket();
                     }
@@ -134,6 +142,7 @@ namespace IXLAVO.Skytunnel.Common
                     }
                     CloseConnection();
                 }
+                m_firstAttemptDone.Set();
 
                 if (m_autoConnectWhenDisconnected && !m_stopped)
                     Thread.Sleep(5000);

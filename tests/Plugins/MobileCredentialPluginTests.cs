@@ -12,7 +12,10 @@ using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
+using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 using IXLAVO.MobileAccess.ServerAndClientCommon;
+using IXLAVO.Skytunnel.Common;
+using IXLAVO.Skytunnel.Common.Messages;
 using IXLAVO.Util;
 using Newtonsoft.Json.Linq;
 using Sentinels;
@@ -135,7 +138,56 @@ namespace Security.Tests
             public event EventHandler<IXLAVO.ORM.MessageReceivedEventArgs> MessageReceived { add { } remove { } }
         }
 
+        /// <summary>The sky tunnel relay on 127.0.0.1: it completes each handshake and keeps the connection open.</summary>
+        private sealed class Relay : IDisposable
+        {
+            private readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
+            private readonly List<Socket> _sockets = new List<Socket>();
+            public int Port => ((IPEndPoint)_listener.LocalEndpoint).Port;
+
+            public Relay()
+            {
+                _listener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            private static SkytunnelEncryptionProvider Session(byte[] seed, uint nonce)
+            {
+                var crypto = new SkytunnelEncryptionProvider(new byte[16], new byte[16]);
+                crypto.Initialize(seed, nonce);
+                return crypto;
+            }
+
+            private void Serve()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        Socket s = _listener.AcceptSocket();
+                        lock (_sockets)
+                            _sockets.Add(s);
+                        var start = StructConverter.FromBytes<SKY_CRYPT_START2_T>(SkytunnelPacket.ReceiveFromSocket(s).PayloadData);
+                        new CryptChallenge { ProtocolVersion = 2 }.ToPacket().SendToSocket(s, Session(start.m_seed_key, start.m_nonce_rx));
+                    }
+                }
+                catch (Exception)
+                {
+                    // Stopped.
+                }
+            }
+
+            public void Dispose()
+            {
+                _listener.Stop();
+                lock (_sockets)
+                    _sockets.ForEach(s => s.Close());
+            }
+        }
+
         private readonly Portal _portal = new Portal();
+        private readonly Relay _relay = new Relay();
+        private readonly List<Guid> _devices = new List<Guid>();
         private readonly IPluginDescription _plugin = new MobileCredentialPluginHost().GetPluginDescriptors().Single();
         private readonly Guid _acsId = Guid.NewGuid();
 
@@ -146,8 +198,10 @@ namespace Security.Tests
 
         public void Dispose()
         {
+            _devices.ForEach(((IPersistedConnection)_plugin).StopPersistedConnection);
             _plugin.Unload();
             _portal.Dispose();
+            _relay.Dispose();
         }
 
         /// <summary>A credential generator device on the test portal; linked unless a connection code is given.</summary>
@@ -165,6 +219,34 @@ namespace Security.Tests
             set?.Invoke(data.Details);
             return new ExternalReaderDeviceInfo { ID = Guid.NewGuid(), Name = "Mobile", DeviceType = DeviceType.ExternalCredentialGenerator, Attributes = SerializeHelper.SerializeItem(data) };
         }
+
+        /// <summary>
+        /// A linked device whose persisted connection is up (API assigned, then begun, as the host
+        /// does), on a pool that names the e-mail custom field 5; stored gives a record of the device.
+        /// </summary>
+        private (DeviceInfo, TestApi) Connected(Func<Guid, object> stored = null)
+        {
+            var device = Device(set: d => { d.CustomSkyTunnelURL = "127.0.0.1"; d.SkyTunnelPort = _relay.Port; });
+            _devices.Add(device.ID);
+            var api = new TestApi();
+            api.Objects.Add(new MobileCredentialPool { ID = device.ID, EmailCustomFieldKeyName = "5", Send3rdPartyInvitationsInherit = BoolWithInheritFromParent.True });
+            api.Objects.Add(new CustomFieldDefinition { KeyIdentifier = "5", Name = "Email" });
+            if (stored != null)
+                api.Objects.Add(stored(device.ID));
+            ((IIntegritiPluginDescription)_plugin).AssignDeviceIntegritiAPI(device, api);
+            ((IPersistedConnection)_plugin).BeginPersistedConnection(device);
+            return (device, api);
+        }
+
+        private static User Holder()
+        {
+            var user = new User { FirstName = "Ann", SecondName = "Lee" };
+            user.CustomFieldAccessor.SetValue(5, "ann@example.com");
+            return user;
+        }
+
+        private void InvitationReply(Guid holder) => _portal.Replies["ACS/AcsRequestsSendingInvitations"] =
+            $"{{\"Invitations\":[{{\"InvitationId\":\"inv1\",\"InvitationCode\":\"IC1\",\"CredentialNumber\":1234,\"CredentialHolderId\":\"{holder}\",\"InvitationLink\":\"https://l/IC1\"}}]}}";
 
         private static CredentialConnectionDetails Details(string attributes) => SerializeHelper.DeserializeItem<DorteVioCredentialData>(attributes).Details;
 
@@ -188,6 +270,61 @@ namespace Security.Tests
             Assert.Equal(_acsId, (Guid)login["AcsId"]);
             Assert.Equal("key1", (string)login["Key"]);
             Assert.EndsWith("@" + device.ID, (string)login["User"]);
+        }
+
+        [Fact]
+        public void GenerateCredentialInvitesTheUserByEmailAndReturnsTheInvitation()
+        {
+            var holder = Guid.NewGuid();
+            InvitationReply(holder);
+            var (device, _) = Connected();
+            var user = Holder();
+
+            var result = ((IExternalCredentialGenerator)_plugin).GenerateCredential(device, new GenerateMobileCredentialParams { SendInvitation = true }, user, null);
+
+            var invitation = _portal.Last("ACS/AcsRequestsSendingInvitations");
+            Assert.True((bool)invitation["Force"]);
+            Assert.Equal("ann@example.com", (string)invitation["Invitations"][0]["Email"]);
+            Assert.Equal(user.Name, (string)invitation["Invitations"][0]["LastName"]);
+            var credential = Assert.IsType<MobileCredentialData>(result.GeneratedCredential);
+            Assert.Equal(holder.ToString(), result.CreatedThirdPartyUserId);
+            Assert.Equal("1234", credential.ExternalCardNumber);
+            Assert.Equal("IC1", credential.CredentialLinkCode);
+            Assert.Equal("inv1", credential.ThirdPartyInvitationId);
+            Assert.Equal("https://l/IC1", ((ISendExternalCredential)_plugin).GenerateCredentialLink("IC1", device, credential));
+            Assert.Equal(device.ID, credential.GeneratedBy_ID);
+        }
+
+        [Fact]
+        public void SendCredentialResendsTheInvitationOfTheSavedCredentialsHolder()
+        {
+            var holder = Guid.NewGuid();
+            InvitationReply(holder);
+            var (device, _) = Connected();
+            var saved = new MobileCredentialData { ThirdPartyCredentialId = holder.ToString(), CredentialLinkCode = "IC0", Card = new Card { User = Holder() } };
+
+            var sent = ((ISendExternalCredentialAndSave)_plugin).SendCredentialReturnCredData(device, saved);
+
+            var invitation = _portal.Last("ACS/AcsRequestsSendingInvitations")["Invitations"][0];
+            Assert.Equal(holder, (Guid)invitation["CredentialHolderId"]);
+            Assert.Equal("IC0", (string)invitation["Message"]);
+            Assert.Equal("IC1", sent.CredentialLinkCode);
+        }
+
+        [Fact]
+        public void SentInvitesCommandResendsAnUnsentInvitationAndSavesItUnderItsOwnId()
+        {
+            var holder = Guid.NewGuid();
+            InvitationReply(holder);
+            MobileCredentialData unsent = null;
+            var (device, api) = Connected(id => unsent = new MobileCredentialData { GeneratedBy_ID = id, ThirdPartyCredentialId = holder.ToString(), CredentialLinkCode = "IC0", Card = new Card { User = Holder(), StartDateTime = DateTimeOffset.Now.AddHours(-1) } });
+
+            Assert.True(((ICommandProvider)_plugin).InvokeCommand(device, 1, SerializeHelper.SerializeItem(new BaseCommand())));
+
+            Assert.Equal(holder, (Guid)_portal.Last("ACS/AcsRequestsSendingInvitations")["Invitations"][0]["CredentialHolderId"]);
+            var resent = Assert.IsType<MobileCredentialData>(api.Saved.Single());
+            Assert.Equal(unsent.ID, resent.ID);
+            Assert.Equal("IC1", resent.CredentialLinkCode);
         }
 
         [Fact]

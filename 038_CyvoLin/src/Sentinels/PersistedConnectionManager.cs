@@ -168,13 +168,14 @@ namespace Sentinels
             }
             using (IApiSession session = (IApiSession)connection.IntegritiApi.GetSession())
             {
-                // Builds a map from invite link code to generating device ID, skipping empty codes
-                // and credentials already issued to a device. ToDictionary throws if two
-                // credentials share a code, and that throw fails the connect attempt.
+                // Builds a map from invite link code to credential ID (as CreateMobileCredential
+                // adds to it), skipping empty codes and credentials already issued to a device.
+                // ToDictionary throws if two credentials share a code, and that throw fails the
+                // connect attempt.
                 connection.InviteCodeMobileCredentialData = (from z in session.Query<IXLAVO.Integriti.DbObjects.MobileCredentialData>()
                     where !z.IssuedToDevice && z.GeneratedBy_ID == connection.Device.ID
                           && z.CredentialLinkCode != null && z.CredentialLinkCode != ""
-                    select z).AsEnumerable().ToDictionary(z => z.CredentialLinkCode, z => z.GeneratedBy_ID);
+                    select z).AsEnumerable().ToDictionary(z => z.CredentialLinkCode, z => z.ID);
 
                 IXLAVO.Integriti.DbObjects.Integrations.ISendExternalCredentialChildConfig childConfig = (from p in session.Query<IXLAVO.Integriti.DbObjects.Integrations.MobileCredentialPool>()
                     where p.ID == connection.Device.ID
