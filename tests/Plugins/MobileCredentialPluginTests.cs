@@ -345,7 +345,7 @@ namespace Security.Tests
             Assert.True(result.Success);
             var changed = _portal.Last("ACS/AcsSendsChangedCredentials")["ChangedCredentials"].Single();
             Assert.Equal(holder, (Guid)changed["CredentialId"]);
-            Assert.Equal((int)CredentialStatus.Revoked, (int)changed["CredentialStatus"]);
+            Assert.Equal(CredentialStatus.Revoked, changed["CredentialStatus"].ToObject<CredentialStatus>());
         }
 
         [Fact]

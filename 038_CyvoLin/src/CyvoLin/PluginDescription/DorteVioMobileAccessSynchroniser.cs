@@ -113,7 +113,7 @@ namespace CyvoLin.PluginDescription
 
             try
             {
-                // Clearing takes priority over sending email when both flags are set.
+                // Revoking takes priority over validating when both flags are set.
                 if (dto.Revoked)
                     mac.RevokeCredentials(change.ThirdPartyId, mobileAccessLog);
                 else if (dto.Validated)
