@@ -358,6 +358,10 @@ namespace IXLAVO.Integriti.Integration.Interface
 
         // Names that the intercom plug-ins (073) use for the same values.
         IntegritiSendPluginEvent = IntegrationEvent,
+        // No transition: the review transitions' None (0); also the default that keeps the state.
+        NoTransition = 0,
+        MaintainsState = NoTransition,
+        CallComplete = CallEnded,
         SendAudioTestResult = IntercomAudioEvent,
         NoiseDetected = IntercomAudioEvent,
         CodeEntered = IntercomButtonEvent,

@@ -46,6 +46,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         // The intercom plug-ins (065, 066), which run in the server and show their device in the viewer.
         PANEL_AND_SERVER = Mixed,
         Auxiliary = Mixed,
+        // The intercom plug-in 073 names it so.
+        AccessiT4000 = Mixed,
         Dual = Server | Viewer,
         Agent = Server,
         // The visitor service plug-in (082) listens in the server.
@@ -109,5 +111,7 @@ namespace IXLAVO.Integriti.Integration.Interface
         DorteVio = 6,
         Debug = DorteVio,
         Verbose = InstallerDetailed,
+        // The intercom plug-in's (073) call reviews (next free value; none given anywhere).
+        Warning = 7,
     }
 }

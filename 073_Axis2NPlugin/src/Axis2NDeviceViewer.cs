@@ -5,7 +5,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integration.RTSP;
-using Integration.Common;
+using Axis2NPlugin.PluginDescription;
 using App.Integriti.Axis2N;
 using DeviceInfo = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo;
 
@@ -22,16 +22,16 @@ namespace Axis2NPlugin
 			this.deviceInfo = deviceInfo;
 			// Device-level details come from this device's integration, while connection details
 			// come from its parent's.
-			this.intercomDetails = IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(deviceInfo.DeviceIntegration.NVRInterface.ConnectionDetails);
-			this.connectionDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(deviceInfo.Parent.DeviceIntegration.NVRInterface.ConnectionDetails);
-			this.logger = new LoggingOracle(Axis2NInterface.LogSource, Axis2NInterface.LogCategory, this.connectionDetails.Address);
+			this.intercomDetails = IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(deviceInfo.Attributes);
+			this.connectionDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(deviceInfo.Parent.Attributes);
+			this.logger = new LoggingOracle(Axis2NPluginDescription.IntegrationName, Axis2NPluginDescription.HostInterface, this.connectionDetails.LogVerbosity);
 			this.configurationClient = new DeviceConfigurationClient(this.logger, this.intercomDetails, this.connectionDetails);
-			this.errorControl = new VideoErrorControl();
+			this.errorControl = new Integration.Common.VideoErrorControl();
 		}
 
 		private void ShowError(string message)
 		{
-			this.errorControl.SetErrorMessage(message);
+			this.errorControl.Show(message);
 			// Throws after showing the message, so callers such as Connect stop at this point.
 			throw new Exception(message);
 		}
@@ -40,35 +40,35 @@ namespace Axis2NPlugin
 		{
 			// InitialiseUI must run before Connect, because the player and PTZ controller it
 			// creates are used there.
-			Axis2NInterface.RegisterViewer(Axis2NInterface.LogCategory, 21, false);
+			Licensing.EnsureVersionLicensed(Axis2NPluginDescription.HostInterface, 21, false);
 			this.notifier = notifier;
 			this.player = new ctlRTSPPlayer();
 			this.player.Anchor = AnchorStyles.None;
 			this.player.Dock = DockStyle.Fill;
 			parentPanel.Controls.Add(this.player);
-			// A single click requests a switch right and a double click requests a switch left.
+			// A single click and a double click are handed to the viewer.
 			this.player.Click += this.OnPlayerClick;
 			this.player.DoubleClick += this.OnPlayerDoubleClick;
-			this.errorControl.Control(this.player);
-			this.logger.NotifyInterfacePowerUp(this.deviceInfo);
+			this.errorControl.Initialise(this.player);
+			this.logger.LogVideoViewerInitialised(this.deviceInfo);
 			this.ptzController = new DigitalPtzController(this.player);
 			return true;
 		}
 
 		private void OnPlayerDoubleClick(object sender, EventArgs e)
 		{
-			this.notifier.SwitchLeftRequested();
+			this.notifier.NotifyDoubleClick();
 		}
 
 		private void OnPlayerClick(object sender, EventArgs e)
 		{
-			this.notifier.SwitchRightRequested();
+			this.notifier.NotifyClick();
 		}
 
 		private void BuildStreamUri()
 		{
-			this.streamUri = new UriBuilder(this.intercomDetails.Intercom.Connection.Address + "/axis-media/media.amp" + 
-				this.GetCodecPath(this.intercomDetails.Intercom.Connection.Codec, this.deviceInfo));
+			this.streamUri = new UriBuilder(this.intercomDetails.Address + "/axis-media/media.amp" + 
+				this.GetCodecPath(this.intercomDetails.RtspStreamCodec, this.deviceInfo));
 			// The port and scheme are forced after building, so RTSP on 554 is used whatever the
 			// configured address carries.
 			this.streamUri.Port = 554;
@@ -87,17 +87,17 @@ namespace Axis2NPlugin
 			// The stream URI is rebuilt on every connect so that changes to address or codec are
 			// picked up.
 			this.BuildStreamUri();
-			if (!string.IsNullOrEmpty(this.intercomDetails.Intercom.Connection.Username))
+			if (!string.IsNullOrEmpty(this.intercomDetails.OnvifUsername))
 			{
 				// Credentials are applied only when a username is configured and the device's
 				// fetched configuration does not report anonymous access.
-				if (!Axis2NInterface.IsAnonymousAccess(Axis2NInterface.ParseConfiguration(this.configurationClient.GetDeviceConfiguration())))
+				if (!this.configurationClient.GetDeviceConfiguration().RtspServer.AnonymousAccess)
 				{
-					RTSPClient.SetCredentials(this.player, this.intercomDetails.Intercom.Connection.Username, this.intercomDetails.Intercom.Connection.Password);
+					this.player.SetCredentials(this.intercomDetails.OnvifUsername, this.intercomDetails.OnvifPassword);
 				}
 			}
-			RTSPClient.Play(this.player, this.streamUri.Uri);
-			LoggingOracle_Extensions.NotifyConnected(this.logger, this.deviceInfo);
+			this.player.StartStream(this.streamUri.Uri);
+			this.logger.LogVideoViewerConnected(this.deviceInfo);
 			return true;
 		}
 		public bool IsConnected()
@@ -108,10 +108,10 @@ namespace Axis2NPlugin
 
 		public void DestroyConnection()
 		{
-			((ITimer)this.ptzController).Stop();
+			this.ptzController.Stop();
 			this.player?.Dispose();
 			((Component)this.player)?.Dispose();
-			this.logger.NotifyInterfacePowerDown(this.deviceInfo);
+			this.logger.LogVideoViewerDisconnected(this.deviceInfo);
 		}
 
 		private string GetCodecPath(StreamCodecSelection codec, DeviceInfo device)
@@ -128,11 +128,11 @@ namespace Axis2NPlugin
 				default:
 					switch (device.Type)
 					{
-						case DeviceType.CCTVCamera:
-							// An inherited camera codec falls back to the parent's CameraCodec,
+						case DeviceType.Intercom:
+							// An inherited intercom codec falls back to the parent's RtspStreamCodec,
 							// resolved against the parent device's type.
-							return this.GetCodecPath(this.connectionDetails.CameraCodec, device.Parent);
-						case DeviceType.NVRChannel:
+							return this.GetCodecPath(this.connectionDetails.RtspStreamCodec, device.Parent);
+						case DeviceType.Audio:
 							return "/h264.sdp";
 						// Any other device type yields no codec path, so only the base media path
 						// is appended.
@@ -144,32 +144,32 @@ namespace Axis2NPlugin
 
 		public void SendPtzCommand(PtzCommand command, int argument)
 		{
-			LoggingOracle_Extensions.NotifyPtzCommand(this.logger, this.deviceInfo, command, argument);
-			((IDigitalPtzController)this.ptzController).SendPtzCommand(command, argument);
+			this.logger.LogVideoViewerPtzCommand(this.deviceInfo, command, argument);
+			this.ptzController.DigitalPtzCommand(command, argument);
 		}
 
 		public void GotoPtzPreset(int preset)
 		{
 			// Only logs the preset; no camera movement follows.
-			LoggingOracle_Extensions.NotifyPtzPreset(this.logger, this.deviceInfo, preset);
+			this.logger.LogVideoViewerPtzPreset(this.deviceInfo, preset);
 		}
 
 		public void SendAudioCommand(AudioCommand command, int argument)
 		{
-			// Audio commands are ignored entirely when audio is unavailable, and in that case
-			// nothing is logged either.
-			if (!Axis2NInterface.IsAudioAvailable(this))
+			// Audio commands are ignored entirely when audio is unavailable (no player yet), and in
+			// that case nothing is logged either.
+			if (this.player == null)
 			{
 				return;
 			}
-			LoggingOracle_Extensions.NotifyAudioCommand(this.logger, this.deviceInfo, command, argument);
+			this.logger.LogVideoViewerAudioCommand(this.deviceInfo, command, argument);
 			switch (command)
 			{
 				case AudioCommand.Mute:
-					RTSPClient.Mute(this.player);
+					this.player.Mute();
 					break;
 				case AudioCommand.UnMute:
-					RTSPClient.UnMute(this.player);
+					this.player.UnMute();
 					break;
 				case AudioCommand.SetVolume:
 					// SetVolume maps a 0-100 percentage onto the player's 0..MaxVolume range; for
@@ -191,10 +191,10 @@ namespace Axis2NPlugin
 		{
 			// Clamps the stepped volume to 0..MaxVolume and skips the call when the player is
 			// already at that limit, so no redundant volume change is sent or logged.
-			int num = RTSPClient.GetVolume(this.player) + delta;
+			int num = this.player.Volume + delta;
 			if (num <= 0)
 			{
-				if (RTSPClient.GetVolume(this.player) == 0)
+				if (this.player.Volume == 0)
 				{
 					return;
 				}
@@ -202,7 +202,7 @@ namespace Axis2NPlugin
 			}
 			else if (num >= MaxVolume)
 			{
-				if (RTSPClient.GetVolume(this.player) == MaxVolume)
+				if (this.player.Volume == MaxVolume)
 				{
 					return;
 				}
@@ -213,8 +213,8 @@ namespace Axis2NPlugin
 
 		private void SetVolume(int volume)
 		{
-			RTSPClient.SetVolume(this.player, volume);
-			LoggingOracle_Extensions.NotifyVolume(this.logger, this.deviceInfo, volume);
+			this.player.Volume = volume;
+			this.logger.LogVideoViewerAudioVolumeUpdated(this.deviceInfo, volume);
 		}
 
 		private LoggingOracle logger;
@@ -231,7 +231,7 @@ namespace Axis2NPlugin
 
 		private ctlRTSPPlayer player;
 
-		private VideoErrorControl errorControl;
+		private Integration.Common.VideoErrorControl errorControl;
 
 		private DeviceConfigurationClient configurationClient;
 

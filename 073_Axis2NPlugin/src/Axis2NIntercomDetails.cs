@@ -155,6 +155,15 @@ namespace Axis2NPlugin
             
         }
 
+        /// <summary>
+        /// True when the intercom has an address of its own; the HTTP manager gives one without
+        /// an address the Intercom System's address and login.
+        /// </summary>
+        public bool IsValid()
+        {
+            return !string.IsNullOrWhiteSpace(Address);
+        }
+
         public override string ToString()
         {
             // Shows the intercom by IP address and Guid.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using IXLAVO.Integriti.Integration.Interface;
+using Axis2NPlugin.PluginDescription;
 
 namespace Axis2NPlugin
 {

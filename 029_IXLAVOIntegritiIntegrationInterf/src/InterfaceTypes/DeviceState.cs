@@ -32,6 +32,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Dialing = Dialling,
         IncommingCall = Ringing,
         Active = Connected,
+        // The intercom plug-in (073): a station in a call.
+        InCall = Connected,
         // The visitor service plug-in (082): connected over the local network (next free value).
         LocalNet = Error + 1,
     }

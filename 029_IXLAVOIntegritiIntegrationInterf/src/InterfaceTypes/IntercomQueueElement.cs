@@ -22,5 +22,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         public string ElementMessage3 { get; set; }
         public string ElementMessage4 { get; set; }
         public string ElementMessage5 { get; set; }
+
+        // The intercom plug-in (073): the call's summary line, and whether the call has ended.
+        public string ElementDetail3 { get; set; }
+        public bool ElementComplete { get; set; }
     }
 }

@@ -8,5 +8,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Message,
         CallConnected,
         CallRequest,
+
+        // Names that the intercom plug-in (073) uses: a call in progress and a call that rings.
+        Call = CallConnected,
+        RingingAndWaiting = CallRequest,
     }
 }

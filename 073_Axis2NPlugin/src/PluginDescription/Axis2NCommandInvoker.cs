@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using IXLAVO.Integration.Extensions;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
@@ -22,27 +21,27 @@ namespace Axis2NPlugin.PluginDescription
         /// </summary>
         public static bool InvokeCommand(DeviceInfo deviceInfo, Axis2NCommandType commandType, BaseCommand commandData)
         {
-            Axis2NPluginAccessor.CheckLicence(Config.MajorVersion, 21, false);
+            Licensing.EnsureVersionLicensed(Axis2NPluginDescription.HostInterface, 21, false);
             // Commands may target the node itself or one of its child devices; connection settings
             // and the active-connection lookup always use the node.
-            var nodeDeviceInfo = deviceInfo.DeviceType() == DeviceType.Node ? deviceInfo : deviceInfo.ParentDeviceInfo();
-            var intercomData = nodeDeviceInfo.ConfigurationData<IntercomConnectionDetails>();
-            var deviceData = deviceInfo.Attributes<Axis2NIntercomDetails>();
+            var nodeDeviceInfo = deviceInfo.DeviceType == DeviceType.Audio ? deviceInfo : deviceInfo.ParentDevice;
+            var intercomData = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(nodeDeviceInfo.Attributes);
+            var deviceData = IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(deviceInfo.Attributes);
             // Only the device's own intercom details are checked here; the node's connection
             // details are used without a null check.
             if (deviceData == null)
-                throw new Exception($"Couldn't deserialize DeviceInfo data : deviceInfo={deviceInfo.Name()}");
+                throw new Exception($"Couldn't deserialize DeviceInfo data : deviceInfo={deviceInfo.Name}");
 
             var loggingTarget = GetLoggingTargetForConnection(nodeDeviceInfo);
 
             Axis2NPersistedConnection.Axis2NConnectionDetails connectionDetails;
-            if (Axis2NPersistedConnection.ActiveConnections.TryGetValue(nodeDeviceInfo.Guid(), out connectionDetails))
+            if (Axis2NPersistedConnection.ActiveConnections.TryGetValue(nodeDeviceInfo.ID, out connectionDetails))
             {
-                using (var httpManager = Axis2NHTTPManager.CreateHTTPManager(loggingTarget, deviceData, intercomData))
+                using (var httpManager = new Axis2NHTTPManager(loggingTarget, deviceData, intercomData))
                 {
-                    // The product number prefixes every log line and exception message so failures
+                    // The product variant prefixes every log line and exception message so failures
                     // can be traced to a model.
-                    var commandLogMessage = httpManager.SystemInfo.Data.ProductNumber;
+                    var commandLogMessage = httpManager.SendSystemInfoRequest().Result.Variant;
                     switch (commandType)
                     {
                         case Axis2NCommandType.CallIntercom:
@@ -52,69 +51,68 @@ namespace Axis2NPlugin.PluginDescription
                             // clear message.
                             var callIntercomData = commandData as Axis2NCallIntercomCommandData;
 
-                            var targetIntercomDeviceInfo = nodeDeviceInfo.ConfigurationData<IntercomConnectionDetails>();
-                            // FromCallerNumber is first tried as a workstation host name; if it
-                            // matches an associated intercom, the customer ID is read live from
-                            // that intercom, otherwise the raw value is used as the customer ID.
-                            var fromCallerNumber = GetAssociatedIntercomIdFromWorkstation(callIntercomData.FromCallerNumber, targetIntercomDeviceInfo);
-                            var customerId = fromCallerNumber != null ? GetCustomerIdByCallerNumber(fromCallerNumber, targetIntercomDeviceInfo) : callIntercomData.FromCallerNumber;
-                            // The target must already be registered in this connection's SIP
-                            // account devices, keyed by customer ID.
-                            if (!connectionDetails.SipAccountDevices.TryGetValue(customerId, out var targetIntercomHttpManager))
+                            var targetIntercomDeviceInfo = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(nodeDeviceInfo.Attributes);
+                            // The destination is first tried as a workstation host name; if it
+                            // matches an intercom of the system, its serial number is read live from
+                            // that intercom, otherwise the raw value is used as the serial number.
+                            var fromCallerNumber = GetAssociatedIntercomIdFromWorkstation(callIntercomData.DestinationIntercomId, targetIntercomDeviceInfo);
+                            var customerId = fromCallerNumber != null ? GetCustomerIdByCallerNumber(fromCallerNumber, targetIntercomDeviceInfo) : callIntercomData.DestinationIntercomId;
+                            // The target must already be one of this connection's stations, keyed
+                            // by serial number.
+                            if (!connectionDetails.DeviceConnections.TryGetValue(customerId, out var targetIntercomHttpManager))
                             {
-                                throw new Exception(commandLogMessage + " Couldn't find an Axis intercom device for FromCallerNumber : " + (fromCallerNumber != null ? "caller matched from workstation" : "caller number"));
+                                throw new Exception(commandLogMessage + " Couldn't find an Axis intercom device for DestinationIntercomId : " + (fromCallerNumber != null ? "caller matched from workstation" : "caller number"));
                             }
 
-                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), commandLogMessage + " InvokeCommand Fanout command, targeting Intercom " + callIntercomData.FromCallerNumber);
+                            loggingTarget.LogInvokeCommand(deviceInfo, commandType.ToString(), commandLogMessage + " InvokeCommand Fanout command, targeting Intercom " + callIntercomData.DestinationIntercomId);
                             
                             // The call is placed from the command device to the target intercom,
                             // not from the target.
                             var sessionId = SendCallIntercomCommand(connectionDetails, httpManager, targetIntercomHttpManager, customerId);
-                            if (sessionId.IsSuccess)
+                            if (sessionId.Success)
                             {
-                                loggingTarget.MciLog(deviceInfo);
+                                loggingTarget.LogInvokeCommandExecuted(deviceInfo);
                             }
                             else
                             {
-                                throw new Exception(commandLogMessage + " Failed to call Axis Intercom device " + callIntercomData.FromCallerNumber + " : " + GetErrorMessage(sessionId));
+                                throw new Exception(commandLogMessage + " Failed to call Axis Intercom device " + callIntercomData.DestinationIntercomId + " : " + GetErrorMessage(sessionId));
                             }
                             return true;
                         }
                         case Axis2NCommandType.CallNumber:
                         {
                             var callNumberData = commandData as Axis2NCallNumberCommandData;
-                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), commandLogMessage + " InvokeCommand calling number " + callNumberData.DestinationNumber);
+                            loggingTarget.LogInvokeCommand(deviceInfo, commandType.ToString(), commandLogMessage + " InvokeCommand calling number " + callNumberData.TargetNumber);
                             
-                            var sessionId = httpManager.ExecuteCallNumberCommandRequest(callNumberData.DestinationNumber);
-                            if (sessionId.IsSuccess)
+                            var sessionId = httpManager.SendCallDialCommand(callNumberData.TargetNumber);
+                            if (sessionId.Success)
                             {
-                                loggingTarget.MciLog(deviceInfo);
+                                loggingTarget.LogInvokeCommandExecuted(deviceInfo);
                             }
                             else
                             {
-                                throw new Exception(commandLogMessage + " Failed to call number " + callNumberData.DestinationNumber + " : " + GetErrorMessage(sessionId));
+                                throw new Exception(commandLogMessage + " Failed to call number " + callNumberData.TargetNumber + " : " + GetErrorMessage(sessionId));
                             }
                             return true;
                         }
                         case Axis2NCommandType.AnswerCall:
                         {
                             // An explicit SessionId wins; otherwise the first incoming session in
-                            // the ringing state from the last cached status is answered.
+                            // the ringing state from the intercom's call status is answered.
                             var sessionId = (commandData as Axis2NAnswerCallCommandData)?.SessionId
-                                            ?? httpManager.LastStatus?.Data.CallSessions.FirstOrDefault(x => x.Direction == "incoming" && x.State == "ringing")?.CallSessionID.ToString();
+                                            ?? httpManager.SendCallStatusRequest()?.Result?.Sessions?.FirstOrDefault(x => x.Direction == "incoming" && x.State == "ringing")?.SessionID.ToString();
 
-                            // With no explicit ID and no cached status or ringing session, nothing
-                            // is sent to the device.
+                            // With no explicit ID and no ringing session, nothing is answered.
                             if (sessionId == null)
                                 throw new Exception($"{commandLogMessage} SessionId not specified and no ringing calls were found : ");
 
                             var commandSummary = "Session id = " + sessionId;
-                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Answer call on Node Device " + commandLogMessage + " : " + commandSummary);
+                            loggingTarget.LogInvokeCommand(deviceInfo, commandType.ToString(), "InvokeCommand Answer call on Node Device " + commandLogMessage + " : " + commandSummary);
                             
-                            var reply = httpManager.ExecuteCallHandlingCommandRequest(sessionId);
-                            if (reply.IsSuccess)
+                            var reply = httpManager.SendCallAnswerCommand(sessionId);
+                            if (reply.Success)
                             {
-                                loggingTarget.MciLog(deviceInfo);
+                                loggingTarget.LogInvokeCommandExecuted(deviceInfo);
                             }
                             else
                             {
@@ -124,21 +122,21 @@ namespace Axis2NPlugin.PluginDescription
                         }
                         case Axis2NCommandType.EndCall:
                         {
-                            // Without an explicit SessionId, the first session in the cached
-                            // status is ended whatever its direction or state.
+                            // Without an explicit SessionId, the first session in the call status
+                            // is ended whatever its direction or state.
                             var sessionId = (commandData as Axis2NEndCallCommandData)?.SessionId
-                                            ?? httpManager.LastStatus?.Data.CallSessions.FirstOrDefault()?.CallSessionID.ToString();
+                                            ?? httpManager.SendCallStatusRequest()?.Result?.Sessions?.FirstOrDefault()?.SessionID.ToString();
 
                             if (sessionId == null)
                                 throw new Exception($"{commandLogMessage} SessionId not specified and no active calls were found : ");
 
                             var commandSummary = "Session id = " + sessionId;
-                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand End call on Node Device " + commandLogMessage + " : " + commandSummary);
+                            loggingTarget.LogInvokeCommand(deviceInfo, commandType.ToString(), "InvokeCommand End call on Node Device " + commandLogMessage + " : " + commandSummary);
                             
-                            var reply = httpManager.ExecuteEndCallCommandRequest(sessionId);
-                            if (reply.IsSuccess)
+                            var reply = httpManager.SendCallHangupCommand(sessionId);
+                            if (reply.Success)
                             {
-                                loggingTarget.MciLog(deviceInfo);
+                                loggingTarget.LogInvokeCommandExecuted(deviceInfo);
                             }
                             else
                             {
@@ -150,15 +148,15 @@ namespace Axis2NPlugin.PluginDescription
                         {
                             var outputCommandData = commandData as Axis2NSetOutputStateCommandData;
 
-                            var commandSummary = $"OutputKey={outputCommandData.OutputId}, State={outputCommandData.Active}";
-                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Set output on Node Device " + commandLogMessage + " : " + commandSummary);
+                            var commandSummary = $"OutputKey={outputCommandData.PortIdentifier}, State={outputCommandData.Status}";
+                            loggingTarget.LogInvokeCommand(deviceInfo, commandType.ToString(), "InvokeCommand Set output on Node Device " + commandLogMessage + " : " + commandSummary);
                             
                             // The device expects the literal strings "active" and "inactive"
                             // rather than a boolean.
-                            var reply = httpManager.ExecuteSetOutputStateCommandRequest(outputCommandData.OutputId, outputCommandData.Active ? "active" : "inactive");
-                            if (reply.IsSuccess)
+                            var reply = httpManager.SendChangeOutputControlCommand(outputCommandData.PortIdentifier, outputCommandData.Status ? "active" : "inactive");
+                            if (reply.Success)
                             {
-                                loggingTarget.MciLog(deviceInfo);
+                                loggingTarget.LogInvokeCommandExecuted(deviceInfo);
                             }
                             else
                             {
@@ -169,16 +167,16 @@ namespace Axis2NPlugin.PluginDescription
                         case Axis2NCommandType.SwitchControl:
                         {
                             var setState = commandData as Axis2NSwitchControlCommandData;
-                            // The enum name of State is sent as-is, so renaming enum members
+                            // The enum name of Action is sent as-is, so renaming enum members
                             // changes what the device receives.
-                            var stateValue = setState.State.ToString();
-                            var commandSummary = $"Switch Key={setState.SwitchKey}, State={stateValue}";
-                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Executing command on Node Device " + commandLogMessage + " Switch " + commandSummary);
+                            var stateValue = setState.Action.ToString();
+                            var commandSummary = $"Switch Key={setState.SwitchId}, State={stateValue}";
+                            loggingTarget.LogInvokeCommand(deviceInfo, commandType.ToString(), "InvokeCommand Executing command on Node Device " + commandLogMessage + " Switch " + commandSummary);
                             
-                            var replyChange = httpManager.ExecuteSwitchControlCommandRequest(setState.SwitchKey.ToString(), stateValue);
-                            if (replyChange.IsSuccess)
+                            var replyChange = httpManager.SendSwitchControlCommand(setState.SwitchId.ToString(), stateValue);
+                            if (replyChange.Success)
                             {
-                                loggingTarget.MciLog(deviceInfo);
+                                loggingTarget.LogInvokeCommandExecuted(deviceInfo);
                             }
                             else
                             {
@@ -189,15 +187,15 @@ namespace Axis2NPlugin.PluginDescription
                         }
                         case Axis2NCommandType.RestartSystem:
                         {
-                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Restart System command on Node Device " + commandLogMessage);
+                            loggingTarget.LogInvokeCommand(deviceInfo, commandType.ToString(), "InvokeCommand Restart System command on Node Device " + commandLogMessage);
 
                             // A successful reply only means the request was accepted; the device
                             // goes offline while it restarts.
-                            var response = httpManager.ExecuteRestartRequest();
+                            var response = httpManager.SendRestartSystemCommand();
 
-                            if (response.IsSuccess)
+                            if (response.Success)
                             {
-                                loggingTarget.MciLog(deviceInfo);
+                                loggingTarget.LogInvokeCommandExecuted(deviceInfo);
                             }
                             else
                             {
@@ -207,13 +205,13 @@ namespace Axis2NPlugin.PluginDescription
                         }
                         case Axis2NCommandType.AudioTest:
                         {
-                            LoggingOracle.Log(loggingTarget, deviceInfo, commandType.ToString(), "InvokeCommand Audio Test on Node Device " + commandLogMessage);
+                            loggingTarget.LogInvokeCommand(deviceInfo, commandType.ToString(), "InvokeCommand Audio Test on Node Device " + commandLogMessage);
                             
-                            var response = httpManager.ExecuteAudioTestRequest();
+                            var response = httpManager.SendAudioTestCommand();
 
-                            if (response.IsSuccess)
+                            if (response.Success)
                             {
-                                loggingTarget.MciLog(deviceInfo);
+                                loggingTarget.LogInvokeCommandExecuted(deviceInfo);
                             }
                             else
                             {
@@ -235,12 +233,12 @@ namespace Axis2NPlugin.PluginDescription
         {
             // This is a fresh status request to the target, so the call fails if the target is
             // unreachable even though it is in the account list.
-            var targetPhoneStatus = targetPhone.GetStatus();
-            var targetIntercomDetails = persistedConnection.SipAccountDeviceInfos[targetCustomerId].ConfigurationData<Axis2NIntercomDetails>();
+            var targetPhoneStatus = targetPhone.SendSystemPhoneStatusRequest();
+            var targetIntercomDetails = IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(persistedConnection.DeviceMap[targetCustomerId].Attributes);
             // Only the first configured account is used; FirstOrDefault on an empty list leaves a
             // null that fails here.
-            var targetCustomerUsername = targetPhoneStatus.Data.Accounts.FirstOrDefault().SipUsername;
-            return commandPhone.ExecuteCallNumberCommandRequest("SIP:" + targetCustomerUsername + "@" + targetIntercomDetails.IpAddress);
+            var targetCustomerUsername = targetPhoneStatus.Result.Accounts.FirstOrDefault().SipNumber;
+            return commandPhone.SendCallDialCommand("SIP:" + targetCustomerUsername + "@" + targetIntercomDetails.Address);
         }
 
         /// <summary>
@@ -249,8 +247,8 @@ namespace Axis2NPlugin.PluginDescription
         private static string GetErrorMessage(Axis2NHTTPReply response)
         {
             return "ErrorCode=" +
-                   response.Error?.ErrorCodeAsString + " ErrorInfo=" +
-                   response.Error?.ToString();
+                   response.Error?.Code + " ErrorInfo=" +
+                   response.Error?.Description;
         }
         #endregion
         
@@ -260,34 +258,34 @@ namespace Axis2NPlugin.PluginDescription
         /// </summary>
         private static LoggingOracle GetLoggingTargetForConnection(DeviceInfo deviceInfo)
         {
-            var intercomData = (deviceInfo.DeviceType() == DeviceType.Node ? deviceInfo : deviceInfo.ParentDeviceInfo()).ConfigurationData<IntercomConnectionDetails>();
-            return LoggingOracle.GetLoggingOracle(Config.PluginName, Config.MajorVersion, intercomData.LoggingLevel);
+            var intercomData = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>((deviceInfo.DeviceType == DeviceType.Audio ? deviceInfo : deviceInfo.ParentDevice).Attributes);
+            return new LoggingOracle(Axis2NPluginDescription.IntegrationName, Axis2NPluginDescription.HostInterface, intercomData.LogVerbosity);
         }
 
         #region Support Methods
 
         /// <summary>
-        /// The match ignores case using the current culture, and entries with an empty IntercomId
+        /// The match ignores case using the current culture, and entries with an empty Hostname
         /// are never matched; returns null when none match.
         /// </summary>
         public static string GetAssociatedIntercomIdFromWorkstation(string workstationHostName, IntercomConnectionDetails intercomData)
         {
-            var intercom = intercomData.AssociatedIntercoms.FirstOrDefault(x => !string.IsNullOrEmpty(x.IntercomId) && x.IntercomId.Equals(workstationHostName, StringComparison.CurrentCultureIgnoreCase));
-            return intercom == null ? null : intercom.IntercomId;
+            var intercom = intercomData.AllIntercoms.FirstOrDefault(x => !string.IsNullOrEmpty(x.Hostname) && x.Hostname.Equals(workstationHostName, StringComparison.CurrentCultureIgnoreCase));
+            return intercom == null ? null : intercom.Hostname;
         }
 
         /// <summary>
-        /// Opens a short-lived HTTP manager to the associated intercom just to read its customer
-        /// ID; returns null if system info is missing.
+        /// Opens a short-lived HTTP manager to the associated intercom just to read its serial
+        /// number; returns null if system info is missing.
         /// </summary>
         private static string GetCustomerIdByCallerNumber(string intercomId, IntercomConnectionDetails intercomData)
         {
             // This match is an exact, case-sensitive comparison, unlike the workstation lookup,
             // but the ID passed in already comes from that list.
-            var intercom = intercomData.AssociatedIntercoms.FirstOrDefault(x => x.IntercomId == intercomId);
-            using (var httpManager = Axis2NHTTPManager.CreateHTTPManager(LoggingOracle.GetLoggingOracle(Config.PluginName), intercom, intercomData))
+            var intercom = intercomData.AllIntercoms.FirstOrDefault(x => x.Hostname == intercomId);
+            using (var httpManager = new Axis2NHTTPManager(new LoggingOracle(Axis2NPluginDescription.IntegrationName, Axis2NPluginDescription.HostInterface), intercom, intercomData))
             {
-                return httpManager.SystemInfo?.Data.CustomerID;
+                return httpManager.SendSystemInfoRequest()?.Result?.SerialNumber;
             }
         }
 

@@ -9,23 +9,23 @@ namespace Axis2NPlugin.PluginDescription
         private HttpRequestManager httpRequestManager;
 
         /// <summary>
-        /// Copies address, user name and password from the intercom connection onto the login
-        /// details, but only when IsValid passes; otherwise the request manager is built from the
-        /// login details as they were passed in.
+        /// An intercom with no address of its own is reached at the Intercom System's address, with
+        /// its login name and password; otherwise the request manager is built from the intercom's
+        /// own details.
         /// </summary>
         public Axis2NHTTPManager(LoggingOracle loggingOracle, Axis2NIntercomDetails loginDetails, IntercomConnectionDetails intercomDetails)
         {
             // this block perform a validation check of the details
-            if (loginDetails.IsValid())
+            if (!loginDetails.IsValid())
             {
-                loginDetails.SetHost(intercomDetails.Address);
-                loginDetails.SetLogon(intercomDetails.Username);
-                loginDetails.SetPassword(intercomDetails.Password);
+                loginDetails.Address = intercomDetails.Address;
+                loginDetails.Name = intercomDetails.Name;
+                loginDetails.Password = intercomDetails.Password;
             }
 
-            // Replies are parsed as JSON, and the logon read here is taken after the copy above,
-            // so it is the connection's user name when the check passed.
-            httpRequestManager = new HttpRequestManager(loggingOracle, loginDetails, HttpRequestManager.DataFormat.JSON, loginDetails.GetLogon());
+            // Replies are parsed as JSON, with the authentication type the intercom's HTTP API is
+            // set to.
+            httpRequestManager = new HttpRequestManager(loggingOracle, loginDetails, HttpRequestManager.DataFormat.JSON, loginDetails.RequestAuthenticationType);
         }
 
         public Axis2NCallSessionId SendCallDialCommand(string number)
@@ -97,7 +97,7 @@ namespace Axis2NPlugin.PluginDescription
         public Uri GenerateSnapshotRequestUri(string width, string height, string fps, Axis2NIntercomDetails loginDetails)
         {
             Uri reqUri = httpRequestManager
-                .GenerateRequestUri(nameof(axis2n_http_api.image_snapshot),
+                .BuildUri(nameof(axis2n_http_api.image_snapshot),
                 new NameValueCollection { { "width", width }, { "height", height }, { "fps", fps } });
 
             // User name and password are written into the URI's user-info part, so the returned
@@ -105,8 +105,8 @@ namespace Axis2NPlugin.PluginDescription
             Uri retVal = new
                 UriBuilder(reqUri.ToString())
             {
-                UserName = loginDetails.GetLogon(),
-                Password = loginDetails.GetPassword()
+                UserName = loginDetails.Name,
+                Password = loginDetails.Password
             }.Uri;
             return retVal;
         }

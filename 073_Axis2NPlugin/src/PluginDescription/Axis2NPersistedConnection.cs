@@ -1,6 +1,5 @@
-using App.Integriti.Axis2N;
+using Annotations;
 using Axis2NPlugin.PluginDescription;
-using Axis2NPlugin.APIObjects;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
@@ -10,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace Axis2NPlugin.PluginDescription
 {
@@ -98,12 +98,12 @@ namespace Axis2NPlugin.PluginDescription
 
         private static Axis2NPersistedConnection.Axis2NConnectionDetails ConvertToIntercomConnectionDetails(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo)
         {
-            var connectionDetails = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(deviceInfo.SetupData);
+            var connectionDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(deviceInfo.Attributes);
             var intercomDetails = new Axis2NPersistedConnection.Axis2NConnectionDetails();
             intercomDetails.LoginDetails = connectionDetails;
             intercomDetails.Id = deviceInfo.ID;
-            intercomDetails.OriginalDeviceInfo = deviceInfo;
-            intercomDetails.LogTable = new LoggingOracle(Axis2NPluginDescription.PluginName, Axis2NPluginDescription.PluginVersion, connectionDetails.DeviceAddress);
+            intercomDetails.Device = deviceInfo;
+            intercomDetails.LoggingOracle = new LoggingOracle(Axis2NPluginDescription.IntegrationName, Axis2NPluginDescription.HostInterface, connectionDetails.LogVerbosity);
             return intercomDetails;
         }
 
@@ -116,11 +116,11 @@ namespace Axis2NPlugin.PluginDescription
                 StartPersistedConnectionThread(intercomDetails);
                 returnVal = true;
                 UpdateCallQueue(intercomDetails);
-                intercomDetails.LogTable.LogConnected(intercomDetails.OriginalDeviceInfo);
+                intercomDetails.LoggingOracle.LogPersistedConnectionStarted(intercomDetails.Device);
             }
             catch(Exception ex)
             {
-                intercomDetails.LogTable.LogConnectionFailed(intercomDetails.OriginalDeviceInfo, ex);
+                intercomDetails.LoggingOracle.LogPersistedConnectionFailedToBegin(intercomDetails.Device, ex);
             }
 
             return returnVal;
@@ -130,23 +130,23 @@ namespace Axis2NPlugin.PluginDescription
         {
             try
             {
-                Axis2NIntercomDetails intercomData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(monitoredStation.SetupData);
-                Axis2NHTTPManager httpManager = new Axis2NHTTPManager(intercomDetails.LogTable, intercomData, client);
-                string serialNumber = httpManager.SystemConfiguration.Context.SerialNumber;
+                Axis2NIntercomDetails intercomData = IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(monitoredStation.Attributes);
+                Axis2NHTTPManager httpManager = new Axis2NHTTPManager(intercomDetails.LoggingOracle, intercomData, client);
+                string serialNumber = httpManager.SendSystemInfoRequest().Result.SerialNumber;
                 // Station entries and HTTP managers are keyed by the serial number the station
                 // itself reports, not by its configured identity.
-                intercomDetails.DeviceList[serialNumber] = monitoredStation;
+                intercomDetails.DeviceMap[serialNumber] = monitoredStation;
                 intercomDetails.DeviceConnections[serialNumber] = httpManager;
-                Axis2NPhoneStatus phoneStatus = intercomDetails.DeviceConnections[serialNumber].GetPhoneStatus();
-                if (phoneStatus.IsValid())
+                Axis2NPhoneStatus phoneStatus = intercomDetails.DeviceConnections[serialNumber].SendSystemPhoneStatusRequest();
+                if (phoneStatus.Success)
                 {
-                    foreach (var account in phoneStatus.Context.SipAccountCollection)
+                    foreach (var account in phoneStatus.Result.Accounts)
                     {
-                        if (account.Enabled)
+                        if (account.Registered)
                         {
-                            // The SIP map key is the account URI and the camera MAC joined by ':'.
-                            // Only enabled accounts are added.
-                            intercomDetails.SipNumberToSerialNumber[account.SipURI + ":" + intercomData.CameraMac] = serialNumber;
+                            // The SIP map key is the account's SIP number, as a calling station's
+                            // SIP URI names it. Only registered accounts are added.
+                            intercomDetails.SipNumberToSerialNumber[account.SipNumber] = serialNumber;
                         }
                     }
                 }
@@ -154,19 +154,19 @@ namespace Axis2NPlugin.PluginDescription
             }
             catch(Exception ex)
             {
-                intercomDetails.LogTable.LogError("Failed To Add Device " + monitoredStation.Name + " To Device At " + intercomDetails.OriginalDeviceInfo.Name + ".", ex);
+                intercomDetails.LoggingOracle.WriteExceptionToLog(LogLevel.Error, "Failed To Add Device " + monitoredStation.Name + " To Device At " + intercomDetails.Device.Name + ".", ex);
                 // A station that fails here is marked offline and the other stations still get set
                 // up.
-                intercomDetails.LogTable.SetDeviceState(monitoredStation.ID, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Offline, "Device Connection Failed");
+                intercomDetails.LoggingOracle.UpdateDeviceState(monitoredStation.ID, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.Offline, "Device Connection Failed");
                 return null;
             }
         }
 
         private static void GetAxis2NSystemInformation(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
         {
-            var configuration = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(intercomDetails.OriginalDeviceInfo.SetupData);
+            var configuration = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(intercomDetails.Device.Attributes);
 
-            foreach (var intercomDevice in intercomDetails.OriginalDeviceInfo.ChildDevices)
+            foreach (var intercomDevice in intercomDetails.Device.ChildDevices)
             {
                 // With no login details, every child station is skipped and the connection still
                 // counts as established.
@@ -175,45 +175,45 @@ namespace Axis2NPlugin.PluginDescription
 
                 if (serialNumber != null)
                 {
-                    intercomDetails.LogTable.SetDeviceState(intercomDevice.ID, DeviceState.Online, "Device Connected from Polling Events");
+                    intercomDetails.LoggingOracle.UpdateDeviceState(intercomDevice.ID, DeviceState.Online, "Device Connected from Polling Events");
                     // An existing state is kept, so a retry reuses the last known Online/Offline
                     // value for the polling loop.
                     if (!intercomDetails.CurrentDeviceStates.TryGetValue(serialNumber, out var deviceState))
                     {
                         intercomDetails.CurrentDeviceStates[serialNumber] = DeviceState.Online;
                     }
-                    intercomDetails.LogTable.LogDeviceAdded(intercomDetails.OriginalDeviceInfo);
+                    intercomDetails.LoggingOracle.LogPersistedConnectionConnected(intercomDetails.Device);
                 }
             }
         }
 
         private static void UpdateCallQueue(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
         {
-            intercomDetails.LogTable.LogReadingCallQueue(intercomDetails.OriginalDeviceInfo);
+            intercomDetails.LoggingOracle.LogInitialisingCallqueue(intercomDetails.Device);
             // The queue is rebuilt from scratch on every connect and reflects only the sessions
             // the stations report now.
             intercomDetails.CurrentCallQueue.Clear();
 
-            foreach (var station in intercomDetails.DeviceList)
+            foreach (var station in intercomDetails.DeviceMap)
             {
                 try
                 {
                     var serialNumber = station.Key as string;
-                    Axis2NCallStatus callStatus = intercomDetails.DeviceConnections[serialNumber].GetCallStatus();
-                    if (callStatus.IsValid())
+                    Axis2NCallStatus callStatus = intercomDetails.DeviceConnections[serialNumber].SendCallStatusRequest();
+                    if (callStatus.Success)
                     {
-                        foreach (Axis2NCallSession session in callStatus.Context.Sessions)
+                        foreach (Axis2NCallSession session in callStatus.Result.Sessions)
                         {
                             // The key is serial + "||" + session id, matching ElementSetupData. A
                             // duplicate key throws, and the catch below logs it and skips the rest
                             // of that station's sessions.
-                            intercomDetails.CurrentCallQueue.Add(serialNumber + "||" + session.SessionId.ToString(), Queue(session.Direction, session.State, null, session.SessionId.ToString(), intercomDetails, serialNumber));
+                            intercomDetails.CurrentCallQueue.Add(serialNumber + "||" + session.SessionID.ToString(), Queue(session.Direction, session.State, null, session.SessionID.ToString(), intercomDetails, serialNumber));
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    intercomDetails.LogTable.LogError(string.Format("Unhandled Exception While Reading Calls For Station {0}, Name {1}", station, intercomDetails.OriginalDeviceInfo.Name), ex);
+                    intercomDetails.LoggingOracle.WriteExceptionToLog(LogLevel.Error, string.Format("Unhandled Exception While Reading Calls For Station {0}, Name {1}", station, intercomDetails.Device.Name), ex);
                 }
             }
         }
@@ -230,20 +230,20 @@ namespace Axis2NPlugin.PluginDescription
             // thread ends at once.
             if (!(param is Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails))
             {
-                new LoggingOracle(Axis2NPluginDescription.PluginName, Axis2NPluginDescription.PluginVersion).LogInvalidThreadArgument();
+                new LoggingOracle(Axis2NPluginDescription.IntegrationName, Axis2NPluginDescription.HostInterface).LogConnectionDetailsNotFoundForThread();
                 return;
             }
 
             Dictionary<object, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo> activeDevices = new Dictionary<object, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo>();
-            foreach (var info in intercomDetails.DeviceList)
+            foreach (var info in intercomDetails.DeviceMap)
             {
                 try
                 {
                     var serialNumber = info.Key as string;
-                    var subscription = intercomDetails.DeviceConnections[serialNumber].SubscribeDeviceEvents();
-                    if (subscription.IsValid())
+                    var subscription = intercomDetails.DeviceConnections[serialNumber].SendSystemSubscribeRequest();
+                    if (subscription.Success)
                     {
-                        intercomDetails.StationEventSubscriptions[serialNumber] = subscription.Context.SubscriptionId;
+                        intercomDetails.StationEventSubscriptions[serialNumber] = subscription.Result.Id;
                         // Only stations with a valid subscription are polled. A station that fails
                         // here is not polled for the whole life of this thread.
                         activeDevices.Add(info.Key, info.Value);
@@ -255,7 +255,7 @@ namespace Axis2NPlugin.PluginDescription
                 }
                 catch (Exception ex)
                 {
-                    intercomDetails.LogTable.LogError(string.Format("Unhandled Exception While Adding Watched Station {0}, Name {1}", info, intercomDetails.OriginalDeviceInfo.Name), ex);
+                    intercomDetails.LoggingOracle.WriteExceptionToLog(LogLevel.Error, string.Format("Unhandled Exception While Adding Watched Station {0}, Name {1}", info, intercomDetails.Device.Name), ex);
                 }
             }
 
@@ -263,17 +263,17 @@ namespace Axis2NPlugin.PluginDescription
             {
                 foreach (var station in activeDevices.Values)
                 {
-                    // The loop looks stations up by AdditionalIdentifier, so it must equal the
-                    // serial number used as the DeviceList key.
-                    var serialNumber = station?.AdditionalIdentifier as string;
+                    // The loop looks stations up by their device id, so it must equal the
+                    // serial number used as the DeviceMap key.
+                    var serialNumber = station?.Id as string;
 
                     try
                     {
-                        // If no subscription id is stored, null is passed to PullEvents.
+                        // If no subscription id is stored, null is passed to the pull.
                         intercomDetails.StationEventSubscriptions.TryGetValue(serialNumber, out var subscriptionId);
 
-                        var events = intercomDetails.DeviceConnections[serialNumber].PullEvents(subscriptionId, 0);
-                        if (!events.IsValid())
+                        var events = intercomDetails.DeviceConnections[serialNumber].SendSystemLogPullRequest(subscriptionId, 0);
+                        if (!events.Success)
                         {
                             // Marks the station offline only on the transition from Online, so
                             // repeated failures do not log again.
@@ -288,7 +288,7 @@ namespace Axis2NPlugin.PluginDescription
                             {
                                 if (events.Error.Param == "id")
                                 {
-                                    intercomDetails.StationEventSubscriptions[serialNumber] = intercomDetails.DeviceConnections[serialNumber].SubscribeDeviceEvents()?.Context.SubscriptionId;
+                                    intercomDetails.StationEventSubscriptions[serialNumber] = intercomDetails.DeviceConnections[serialNumber].SendSystemSubscribeRequest()?.Result.Id;
                                 }
                             }
                         }
@@ -298,69 +298,61 @@ namespace Axis2NPlugin.PluginDescription
                             // Online once. An Online station is not updated again.
                             if (intercomDetails.CurrentDeviceStates.TryGetValue(serialNumber, out var lastDeviceState) && lastDeviceState == DeviceState.Offline)
                             {
-                                intercomDetails.LogTable.SetStationState(station, intercomDetails.OriginalDeviceInfo, DeviceState.Online, "Device Connected from Polling Events");
+                                intercomDetails.LoggingOracle.UpdateDeviceState(station.ID, DeviceState.Online, "Device Connected from Polling Events");
                                 intercomDetails.CurrentDeviceStates[serialNumber] = DeviceState.Online;
                             }
 
-                            foreach (var @event in events.Context.EventsList)
+                            foreach (var @event in events.Result.Events)
                             {
                                 try
                                 {
                                     var transition = IXLAVO.Integriti.Integration.Interface.Transitions.NoTransition;
                                     // Names not in EventType are logged as Unknown type under
                                     // their raw event name.
-                                    if (!Enum.TryParse(@event.EventName, out EventType eventType))
+                                    if (!Enum.TryParse(@event.EventType, out EventType eventType))
                                     {
                                         eventType = EventType.Unknown;
                                     }
                                     // Call events take their transition from the "state" parameter
-                                    // and DEVICE_STATUS from "eventId". Other events get no
+                                    // and device state events from "eventId". Other events get no
                                     // parameter.
-                                    switch (@event.EventName)
+                                    switch (@event.EventType)
                                     {
-                                        case "START":
-                                        case "NEW":
-                                        case "CONNECT":
-                                        case "CANCEL":
-                                        case "STATUS":
-                                        case "ANSWERED":
-                                        case "DISCONNECT":
-                                        case "ENDED":
-                                        case "FAILED":
-                                            transition = eventType.ToTransition(Transitions.NoTransition, @event.Parameters["state"]);
+                                        case nameof(EventType.CallStateChanged):
+                                            transition = eventType.GetAssociatedTransition(Transitions.NoTransition, @event.Params["state"]);
                                             break;
-                                        case "DEVICE_STATUS":
-                                            transition = eventType.ToTransition(Transitions.NoTransition, @event.Parameters["eventId"]);
+                                        case nameof(EventType.DeviceState):
+                                            transition = eventType.GetAssociatedTransition(Transitions.NoTransition, @event.Params["eventId"]);
                                             break;
                                         default:
-                                            transition = eventType.ToTransition(Transitions.NoTransition, null);
+                                            transition = eventType.GetAssociatedTransition(Transitions.NoTransition, null);
                                             break;
                                     }
 
                                     var parameters = new List<string>();
-                                    foreach (var pair in @event.Parameters)
+                                    foreach (var pair in @event.Params)
                                     {
                                         parameters.Add(pair.Key + ": " + pair.Value);
                                     }
-                                    var description = @event.EventName + " - " + string.Join(", ", parameters);
+                                    var description = @event.EventType + " - " + string.Join(", ", parameters);
                                     // The device timestamp is in Unix seconds, e.g. 60 means one
                                     // minute after the epoch, converted to local time.
-                                    var timestamp = DateTimeOffset.FromUnixTimeSeconds((long)@event.Timestamp).ToLocalTime();
+                                    var timestamp = DateTimeOffset.FromUnixTimeSeconds((long)@event.UtcTime).ToLocalTime();
 
-                                    intercomDetails.LogTable.LogEvent(station,
-                                                                      intercomDetails.OriginalDeviceInfo,
-                                                                      eventType != EventType.Unknown ? eventType.GetDescription() : @event.EventName,
+                                    intercomDetails.LoggingOracle.LogEvent(station,
+                                                                      intercomDetails.Device,
+                                                                      eventType != EventType.Unknown ? eventType.GetDescription() : @event.EventType,
                                                                       description,
                                                                       transition,
                                                                       timestamp.LocalDateTime);
-                                    // STATUS events update the call queue and REGISTRATION events
-                                    // update the SIP map. All events are logged first.
-                                    switch (@event.EventName)
+                                    // Call state events update the call queue and registration
+                                    // events update the SIP map. All events are logged first.
+                                    switch (@event.EventType)
                                     {
-                                        case "STATUS":
-                                            CallEvents(@event, intercomDetails, station, intercomDetails.OriginalDeviceInfo, serialNumber);
+                                        case nameof(EventType.CallStateChanged):
+                                            CallEvents(@event, intercomDetails, station, intercomDetails.Device, serialNumber);
                                             break;
-                                        case "REGISTRATION":
+                                        case nameof(EventType.RegistrationStateChanged):
                                             UpdateSipRegistration(@event, intercomDetails, serialNumber);
                                             break;
                                     }
@@ -369,7 +361,7 @@ namespace Axis2NPlugin.PluginDescription
                                 {
                                     // An error in one event is logged and the remaining events in
                                     // the batch still run.
-                                    intercomDetails.LogTable.LogError("Failed to Process Event " + @event?.EventName + " for " + station.Name + " To Device At " + intercomDetails.OriginalDeviceInfo.Name + ".", ex);
+                                    intercomDetails.LoggingOracle.WriteExceptionToLog(LogLevel.Error, "Failed to Process Event " + @event?.EventType + " for " + station.Name + " To Device At " + intercomDetails.Device.Name + ".", ex);
                                 }
                             }
                         }
@@ -387,8 +379,8 @@ namespace Axis2NPlugin.PluginDescription
                     }
                     catch (Exception ex)
                     {
-                        intercomDetails.LogTable.LogError(string.Format("Error With Device {0} At {1}", station, intercomDetails.OriginalDeviceInfo.Name), ex);
-                        intercomDetails.LogTable.SetStationState(station, intercomDetails.OriginalDeviceInfo, DeviceState.Offline, "Device Connection Failed");
+                        intercomDetails.LoggingOracle.WriteExceptionToLog(LogLevel.Error, string.Format("Error With Device {0} At {1}", station, intercomDetails.Device.Name), ex);
+                        intercomDetails.LoggingOracle.UpdateDeviceState(station.ID, DeviceState.Offline, "Device Connection Failed");
                         intercomDetails.CurrentDeviceStates[serialNumber] = DeviceState.Offline;
                         // This pause blocks polling of every station on this connection, not only
                         // the failing one.
@@ -403,7 +395,7 @@ namespace Axis2NPlugin.PluginDescription
         {
             var elem = new IXLAVO.Integriti.Integration.Interface.InterfaceTypes.IntercomQueueElement();
             elem.ElementSetupData = serialNumber + "||" + sessionId;
-            var systemInfo = intercomDetails.DeviceConnections[serialNumber].SystemConfiguration.Context;
+            var systemInfo = IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(intercomDetails.DeviceMap[serialNumber].Attributes);
             var address = systemInfo?.Address;
             string sipUriNameOnly = null;
             if (!string.IsNullOrEmpty(uri))
@@ -417,24 +409,24 @@ namespace Axis2NPlugin.PluginDescription
             string stationSerial = null;
             if (sipUriNameOnly != null && intercomDetails.SipNumberToSerialNumber.TryGetValue(sipUriNameOnly, out stationSerial))
             {
-                var addr = intercomDetails.DeviceConnections[stationSerial].SystemConfiguration.Context;
+                var addr = IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(intercomDetails.DeviceMap[stationSerial].Attributes);
                 sessionFromAddress = addr?.Address;
             }
             elem.ElementIdentifer = serialNumber;
             elem.ElementLogName = stationSerial;
 
-            if (intercomDetails.DeviceList.TryGetValue(serialNumber, out var foundStation))
-                elem.ElementStationName = foundStation.ID;
+            if (intercomDetails.DeviceMap.TryGetValue(serialNumber, out var foundStation))
+                elem.ElementStationName = foundStation.ID.ToString();
 
             var initiatingId = elem.ElementDescription as string;
             if (initiatingId != null)
-                if (intercomDetails.DeviceList.TryGetValue(initiatingId, out var source))
-                    elem.ElementMessage1 = source.ID;
+                if (intercomDetails.DeviceMap.TryGetValue(initiatingId, out var source))
+                    elem.ElementMessage1 = source.ID.ToString();
 
             elem.ElementInfo = address;
             // With no matching calling station, the far end is shown as "This Station".
             elem.ElementMessage3 = sessionFromAddress ?? "This Station";
-            elem.ElementMessage4 = intercomDetails.Id;
+            elem.ElementMessage4 = intercomDetails.Id.ToString();
             elem.ElementMessage5 = string.Empty;
             // The description must be non-empty because its first character is capitalized. For
             // example, "inbound" in state "ringing" gives "Inbound ringing Between Unknown and
@@ -447,61 +439,59 @@ namespace Axis2NPlugin.PluginDescription
 
         private static void UpdateSipRegistration(Axis2NEvent @event, Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, string serialNumber)
         {
-            var state = @event.Parameters["state"];
-            var intercomData = IXLAVO.Integriti.Integration.Interface.IntegrationSerializeHelper.DeserializeItem<Axis2NIntercomDetails>(intercomDetails.OriginalDeviceInfo.SetupData);
-            foreach (var account in intercomDetails.DeviceConnections[serialNumber].GetPhoneStatus().Context.SipAccountCollection)
+            var state = @event.Params["state"];
+            foreach (var account in intercomDetails.DeviceConnections[serialNumber].SendSystemPhoneStatusRequest().Result.Accounts)
             {
                 // Only the SIP account named in the event's "account" parameter is changed.
-                if (account.AccountId != @event.Parameters["account"])
+                if (account.Account != @event.Params["account"])
                     continue;
 
                 if (state == "registered")
                 {
                     // A registered account is added with the same key format as at connect time,
                     // and an unregistered one is removed.
-                    intercomDetails.SipNumberToSerialNumber[account.SipURI + ":" + intercomData.CameraMac] = serialNumber;
+                    intercomDetails.SipNumberToSerialNumber[account.SipNumber] = serialNumber;
                 }
                 else if (state == "unregistered")
                 {
-                    intercomDetails.SipNumberToSerialNumber.Remove(account.SipURI + ":" + intercomData.CameraMac);
+                    intercomDetails.SipNumberToSerialNumber.Remove(account.SipNumber);
                 }
             }
         }
 
         private static void CallEvents(Axis2NEvent @event, Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo initiatorDevice, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo receiverDevice, string serialNumber)
         {
-            var direction = @event.Parameters["direction"];
-            var state = @event.Parameters["state"];
-            var sessionId = @event.Parameters["sessionId"];
-            var sipUri = @event.Parameters["sipuri"];
+            var direction = @event.Params["direction"];
+            var state = @event.Params["state"];
+            var sessionId = @event.Params["sessionId"];
+            var sipUri = @event.Params["sipuri"];
 
             var elem = Queue(direction, state, sipUri, sessionId, intercomDetails, serialNumber);
             var transitionState = IXLAVO.Integriti.Integration.Interface.Transitions.NoTransition;
             // The "connecting" state returns early and is neither logged nor queued. Any other
             // unlisted state is logged with no transition and keeps the queue type unset.
-            switch (@event.Parameters["state"])
+            switch (@event.Params["state"])
             {
                 case "active":
                     transitionState = Transitions.CallConnected;
                     elem.ElementQueueType = QueueType.Call;
-                    intercomDetails.LogTable.SetStationState(initiatorDevice, receiverDevice, DeviceState.InCall, "Call Connected");
+                    intercomDetails.LoggingOracle.UpdateDeviceState(initiatorDevice.ID, DeviceState.InCall, "Call Connected");
                     break;
                 case "ringing":
                     transitionState = Transitions.CallRequested;
                     elem.ElementQueueType = QueueType.RingingAndWaiting;
-                    intercomDetails.LogTable.SetStationState(initiatorDevice, receiverDevice, DeviceState.Ringing, "Call Ringing");
+                    intercomDetails.LoggingOracle.UpdateDeviceState(initiatorDevice.ID, DeviceState.Ringing, "Call Ringing");
                     break;
                 case "terminated":
                     transitionState = Transitions.CallComplete;
                     elem.ElementQueueType = QueueType.Call;
-                    intercomDetails.LogTable.SetStationState(initiatorDevice, receiverDevice, DeviceState.Online, "Device Connected from Polling Events");
+                    intercomDetails.LoggingOracle.UpdateDeviceState(initiatorDevice.ID, DeviceState.Online, "Device Connected from Polling Events");
                     break;
                 case "connecting":
                     return;
             }
 
-            intercomDetails.LogTable.LogCallEvent(LogEntryType.Call,
-                                                  elem.ElementDetail3,
+            intercomDetails.LoggingOracle.WriteReview(elem.ElementDetail3,
                                                   initiatorDevice,
                                                   receiverDevice,
                                                   transitionState,
@@ -510,7 +500,7 @@ namespace Axis2NPlugin.PluginDescription
 
             // A terminated call leaves the local queue but is still sent once with ElementComplete
             // set, so the receiver can drop it.
-            if (@event.Parameters["state"] == "terminated")
+            if (@event.Params["state"] == "terminated")
             {
                 elem.ElementComplete = true;
                 intercomDetails.CurrentCallQueue.Remove((string) elem.ElementSetupData);
@@ -522,17 +512,17 @@ namespace Axis2NPlugin.PluginDescription
                 intercomDetails.CurrentCallQueue[(string) elem.ElementSetupData] = elem;
             }
 
-            IXLAVO.Integriti.Integration.Interface.InterfaceBase.Instance.UpdateIntercomQueue(intercomDetails.Id, new List<IntercomQueueElement>() { elem });
+            Axis2NPluginDescription.IntercomInterface.NotifyQueueUpdate(intercomDetails.Id, new List<IntercomQueueElement>() { elem });
         }
 
         private static void SetupFailed(string serialNumber, Axis2NHTTPReply reply, Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo station)
         {
             // This station-level overload marks one station offline and leaves the connection and
             // its thread running.
-            intercomDetails.LogTable.SetDeviceState(station.ID, DeviceState.Offline, "Device Connection Failed");
+            intercomDetails.LoggingOracle.UpdateDeviceState(station.ID, DeviceState.Offline, "Device Connection Failed");
             intercomDetails.CurrentDeviceStates[serialNumber] = DeviceState.Offline;
             var errorParam = reply.Error.Param ?? "Unknown";
-            intercomDetails.LogTable.LogDeviceWarning(station, string.Format("Failed To Get Subscription, Error {0}, Parameter {1}, {2}", reply.Error.Code, errorParam, reply.Error.Message));
+            intercomDetails.LoggingOracle.WriteToLog(LogLevel.Warning, string.Format("Failed To Get Subscription for {3}, Error {0}, Parameter {1}, {2}", reply.Error.Code, errorParam, reply.Error.Description, station.Name));
         }
 
         private static void StartPersistedConnectionThread(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails)
@@ -541,8 +531,8 @@ namespace Axis2NPlugin.PluginDescription
             intercomDetails.EventThread = new Thread(new ParameterizedThreadStart(EventThread));
             intercomDetails.EventThread.IsBackground = true;
             intercomDetails.EventThread.Start(intercomDetails);
-            intercomDetails.LogTable.LogEntry(LogEntryType.Connection, "Started Connection thread for " + intercomDetails.OriginalDeviceInfo.Name + ".");
-            intercomDetails.LogTable.LogThreadStarted(intercomDetails.OriginalDeviceInfo);
+            intercomDetails.LoggingOracle.WriteToLog(LogLevel.Debug, "Started Connection thread for " + intercomDetails.Device.Name + ".");
+            intercomDetails.LoggingOracle.LogPersistedConnectionStartedMonitoringThread(intercomDetails.Device);
         }
 
         public static void StopPersistedConnection(Guid deviceId)
@@ -565,7 +555,7 @@ namespace Axis2NPlugin.PluginDescription
             var c = connectionDetails ?? connection;
             if (c != null)
             {
-                c.LogTable.LogDisconnected(c.OriginalDeviceInfo);
+                c.LoggingOracle.LogPersistedConnectionStopped(c.Device);
             }
         }
 
@@ -574,7 +564,7 @@ namespace Axis2NPlugin.PluginDescription
             ShutdownPushMonitoring(intercomDetails);
             foreach (var httpManager in intercomDetails.DeviceConnections.Values)
             {
-                httpManager.ShutdownConnection();
+                httpManager.Dispose();
             }
         }
 
@@ -583,19 +573,19 @@ namespace Axis2NPlugin.PluginDescription
             // Clearing Running first makes the event thread leave its loop after its current pass.
             // Subscriptions are closed afterwards.
             intercomDetails.Running = false;
-            foreach (var station in intercomDetails.DeviceList)
+            foreach (var station in intercomDetails.DeviceMap)
             {
                 try
                 {
                     var serialNumber = station.Key as string;
                     if (intercomDetails.StationEventSubscriptions.TryGetValue(serialNumber, out var subscriptionId))
                     {
-                        var reply = intercomDetails.DeviceConnections[serialNumber].CloseEventNotification(subscriptionId);
+                        var reply = intercomDetails.DeviceConnections[serialNumber].SendUnsubscribeCommand(subscriptionId);
                     }
                 }
                 catch { }
             }
-            intercomDetails.LogTable.LogSubscriptionsStopped(intercomDetails.OriginalDeviceInfo);
+            intercomDetails.LoggingOracle.LogPersistedConnectionUnsubscribedEvents(intercomDetails.Device);
         }
 
         private static void SetupFailed(Axis2NPersistedConnection.Axis2NConnectionDetails intercomDetails, bool resetDeviceState)
@@ -605,7 +595,7 @@ namespace Axis2NPlugin.PluginDescription
             ShutdownConnection(intercomDetails);
             if (resetDeviceState)
             {
-                intercomDetails.LogTable.LogServerDisconnected(intercomDetails.OriginalDeviceInfo);
+                intercomDetails.LoggingOracle.LogPersistedConnectionLost(intercomDetails.Device);
             }
             // A connection is put on standby only if it was still active. One already stopped or
             // removed elsewhere is never retried.
@@ -640,7 +630,7 @@ namespace Axis2NPlugin.PluginDescription
                         {
                             persistedStandbyConnections.TryRemove(item.Id, out _);
                             ActiveConnections.AddOrUpdate(item.Id, item, (k, v) => item);
-                            item.LogTable.LogReconnected(item.OriginalDeviceInfo);
+                            item.LoggingOracle.LogPersistedConnectionRestored(item.Device);
                         }
                         else
                         {

@@ -6,6 +6,7 @@ using IXLAVO.Util;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using LogLevel = IXLAVO.Logging.LogLevel;
@@ -29,21 +30,20 @@ namespace Axis2NPlugin.PluginDescription
 
         public Guid PluginId => new Guid("26F959C6-A9C1-4E57-8841-D8761721C1C4");
         public static string IntegrationName => "24-12-2024 - Axis2N";
-        public string PluginName => PluginLogger.Prefix() + "Axis2N " + Utility.GetLibraryVersionFromPath(System.Reflection.Assembly.GetExecutingAssembly().Location);
+        public string PluginName => "Axis2N " + FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileVersion;
 
         public void Initialize(IHostInterface hostInterface)
         {
             HostInterface = hostInterface;
-            // The version check runs before the logger instance is created here, passing true,
+            // The version check runs before the plug-in logs its start here, passing true,
             // while later checks pass false.
-            Axis2NPlugin.Logging.NotifyIfNewVersionAvailableElredor(PluginLogger.GetAssemblyFolder(), REQUIRED_VERSION_NUMBER, true);
-            PluginLogger.Instance(PluginLogger.GetAssemblyFolder(), this);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
         }
 
         public void Unload()
         {
-            // Stops the same logger instance keyed on the assembly folder that Initialize started.
-            PluginLogger.StopInstance(PluginLogger.GetAssemblyFolder(), this);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
         }
 
         // Provide the type of device to integriti.
@@ -177,9 +177,8 @@ namespace Axis2NPlugin.PluginDescription
         /// <param name="intercomInterface"></param>
         public void InitialiseQueueMonitoring(IIntercomInterface intercomInterface)
         {
-            // If you want a plugin persisted connection to control intercom status (Call Queues) you
-            // need to let the watchdog know abot the connection you made.
-            Axis2NWatchdog.Instance(intercomInterface);
+            // The persisted connections hand their call queues to this interface.
+            IntercomInterface = intercomInterface;
         }
         #endregion
 
@@ -191,19 +190,16 @@ namespace Axis2NPlugin.PluginDescription
         public void RequestCurrentCallQueue(DeviceInfo device)
         {
             // Get our connection.
-            if(!Axis2NPersistedConnection.ActiveConnections.TryGetValue(device.Id, out Axis2NPersistedConnection.Axis2NConnectionDetails connection))
+            if(!Axis2NPersistedConnection.ActiveConnections.TryGetValue(device.ID, out Axis2NPersistedConnection.Axis2NConnectionDetails connection))
             {
                 // Without an active persisted connection there are no child devices to restart the
                 // queue for.
-                PluginLogger.Log(PluginLogger.GetAssemblyFolder(), LogLevel.Error, $"Failed restart queue monitoring, persisted connection for device '{device.Name}' not found. This is odd because its the only way to get here.");
+                new LoggingOracle(IntegrationName, HostInterface).WriteToLog(LogLevel.Error, $"Failed restart queue monitoring, persisted connection for device '{device.Name}' not found. This is odd because its the only way to get here.");
                 return;
             }
 
-            // Notify the mediator and the watchdog of the connection point.
-            Axis2NWatchdog.Watch_Device(connection.Mediator, device);
-            // Restarts queues for every child found on this connection, keyed by friendly camera
-            // id.
-            Axis2NWatchdog.InvokeCallQueueRestart(device.Id, connection.DeviceInfoByFriendlyCameraId.Values);
+            // Hands over the calls the connection holds for its stations.
+            IntercomInterface.NotifyQueueUpdate(device.ID, connection.CurrentCallQueue.Values);
         }
         #endregion
 
@@ -220,14 +216,10 @@ namespace Axis2NPlugin.PluginDescription
             if (device.Type != DeviceType.Audio)
                 return;
 
-            Axis2NPlugin.Logging.NotifyIfNewVersionAvailableElredor(PluginLogger.GetAssemblyFolder(), REQUIRED_VERSION_NUMBER, false);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
 
             // Create the connection to the device file.
-            Axis2NPersistedConnection.Instance(PluginLogger.GetAssemblyFolder(), device);
-
-            // The connection must exist before the watchdog is told it started, since the watchdog
-            // works from the active connection.
-            Axis2NWatchdog.OnStartPersistedConnection(device);
+            Axis2NPersistedConnection.BeginPersistedConnection(device);
         }
 
         /// <summary>
@@ -237,7 +229,7 @@ namespace Axis2NPlugin.PluginDescription
         public void StopPersistedConnection(Guid deviceId)
         {
             // Only the connection keyed by this device id is stopped.
-            Axis2NPersistedConnection.StopConnection(deviceId);
+            Axis2NPersistedConnection.StopPersistedConnection(deviceId);
         }
         #endregion
 
@@ -252,7 +244,7 @@ namespace Axis2NPlugin.PluginDescription
             {
                 // Each event type contributes its transitions, and many overlap, hence the
                 // Distinct below.
-                tmp.AddRange(type.GetTransitionsAssociatedWithEvent(Transitions.MaintainsState));
+                tmp.AddRange(type.GetAllAssociatedTransitions(Transitions.MaintainsState));
             }
 
             // Distinct removes duplicates contributed by different event types.
@@ -275,23 +267,23 @@ namespace Axis2NPlugin.PluginDescription
                 return null;
             }
 
-            if (!Axis2NPersistedConnection.ActiveConnections.TryGetValue(device.Id, out Axis2NPersistedConnection.Axis2NConnectionDetails connection))
+            if (!Axis2NPersistedConnection.ActiveConnections.TryGetValue(device.ID, out Axis2NPersistedConnection.Axis2NConnectionDetails connection))
             {
-                PluginLogger.Log(PluginLogger.GetAssemblyFolder(), LogLevel.Error, $"Failed to get enabled transitions, persisted connection for device '{device.Name}' not found. This is odd because its the only way to get here.");
+                new LoggingOracle(IntegrationName, HostInterface).WriteToLog(LogLevel.Error, $"Failed to get enabled transitions, persisted connection for device '{device.Name}' not found. This is odd because its the only way to get here.");
                 // No active connection means no known children, so no transitions can be reported.
                 return null;
             }
 
             var list = new List<Transitions>();
 
-            foreach(var pair in connection.DeviceInfoByFriendlyCameraId)
+            foreach(var pair in connection.DeviceConnections)
             {
-                // These transitions will be disabled if the device has not enabled them.
-                foreach(var transition in device.GetCustomAttribute<Axis2NIntercomDetails>().GetExtensions(pair.Key as string).SplitOnCommaNewLine())
+                // These transitions will be disabled if the device does not report the event.
+                foreach(var transition in pair.Value.SendEventLoggingCapabilityRequest().Result.Events)
                 {
-                    // Each configured extension name must match an EventType member exactly, or
+                    // Each reported event name must match an EventType member exactly, or
                     // Enum.Parse throws and the whole call fails.
-                    list.AddRange(((EventType)Enum.Parse(typeof(EventType), transition)).GetTransitionsAssociatedWithEvent(Transitions.MaintainsState));
+                    list.AddRange(((EventType)Enum.Parse(typeof(EventType), transition)).GetAllAssociatedTransitions(Transitions.MaintainsState));
                 }
             }
             // Several children may enable the same events, so duplicates are removed.
@@ -309,7 +301,7 @@ namespace Axis2NPlugin.PluginDescription
         {
             // Command ids come from the Axis2NCommandType enum, so the long is narrowed to int
             // before the cast.
-            return Axis2NCommandEditor.GetEditorType((Axis2NCommandType) (int) commandId);
+            return ((Axis2NCommandType) (int) commandId).GetCommandEditorType();
         }
 
         /// <summary>
@@ -320,7 +312,7 @@ namespace Axis2NPlugin.PluginDescription
         public List<PluginCommand> GetCommands(DeviceInfo device)
         {
             // Offers every command in the enum that applies to this device type.
-            return PluginCommand.ResolveAllPluginCommandsInEnum(typeof(Axis2NCommandType), device.Type);
+            return CommandHelper.GeneratePluginCommands(typeof(Axis2NCommandType), device.Type);
         }
 
         /// <summary>
@@ -333,7 +325,7 @@ namespace Axis2NPlugin.PluginDescription
         {
             // The stored data is read as the base command type and the editor maps it to the
             // concrete command.
-            return Axis2NCommandEditor.GetCommand((Axis2NCommandType) (int) commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            return ((Axis2NCommandType) (int) commandId).GetCommandData(IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
         /// <summary>
@@ -345,7 +337,7 @@ namespace Axis2NPlugin.PluginDescription
         /// <returns></returns>
         public bool InvokeCommand(DeviceInfo deviceInfo, long commandId, string serializedCommandData)
         {
-            return Axis2NCommandEditor.SendCommand(deviceInfo, (Axis2NCommandType) (int) commandId
+            return Axis2NCommandInvoker.InvokeCommand(deviceInfo, (Axis2NCommandType) (int) commandId
                 , IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
         #endregion
@@ -358,8 +350,8 @@ namespace Axis2NPlugin.PluginDescription
         /// <returns></returns>
         public bool InitialiseCall(DeviceInfo device)
         {
-            // An empty string is passed for the third argument when the device starts a call.
-            return WatchdogCallbacks.Intialise_Call(this, device, "");
+            // An empty workstation host name is passed when the device starts a call.
+            return InitialiseCallFromWorkstation(device, "");
         }
 
         /// <summary>
@@ -370,11 +362,11 @@ namespace Axis2NPlugin.PluginDescription
         /// <returns></returns>
         public bool AnswerCall(DeviceInfo device, object callId)
         {
-            // The call id is expected as "prefix:friendlyCameraId"; an id without a colon throws,
-            // and a non-string id sends a null camera id. For "x:cam1" the camera id is "cam1".
-            return Axis2NCommandEditor.SendCommand(device, Axis2NCommandType.AnswerCall, new Axis2NAnswerCallCommandData
+            // The call id is expected as "prefix:sessionId"; an id without a colon throws, and a
+            // non-string id sends no session id. For "x:12" the session id is "12".
+            return Axis2NCommandInvoker.InvokeCommand(device, Axis2NCommandType.AnswerCall, new Axis2NAnswerCallCommandData
             {
-                SnapshotProcedureFriendlyCameraId = (callId as string)?.Split(':')[1]
+                SessionId = (callId as string)?.Split(':')[1]
             });
         }
 
@@ -388,9 +380,9 @@ namespace Axis2NPlugin.PluginDescription
         {
             // Uses the same "prefix:friendlyCameraId" form as AnswerCall, with the same failures
             // on malformed ids.
-            return Axis2NCommandEditor.SendCommand(device, Axis2NCommandType.EndCall, new Axis2NEndCallCommandData
+            return Axis2NCommandInvoker.InvokeCommand(device, Axis2NCommandType.EndCall, new Axis2NEndCallCommandData
             {
-                SnapshotProcedureFriendlyCameraId = (callId as string)?.Split(':')[1]
+                SessionId = (callId as string)?.Split(':')[1]
             });
         }
         #endregion
@@ -406,9 +398,9 @@ namespace Axis2NPlugin.PluginDescription
         {
             // The workstation host name goes with the command so the call is tied to that
             // workstation.
-            return Axis2NCommandEditor.SendCommand(device, Axis2NCommandType.CallIntercom, new Axis2NCallIntercomCommandData
+            return Axis2NCommandInvoker.InvokeCommand(device, Axis2NCommandType.CallIntercom, new Axis2NCallIntercomCommandData
             {
-                Hostname = workstationHostName
+                DestinationIntercomId = workstationHostName
             });
         }
         #endregion

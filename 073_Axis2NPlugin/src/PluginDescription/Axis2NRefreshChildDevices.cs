@@ -2,6 +2,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using System.Collections.Generic;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace Axis2NPlugin.PluginDescription
 {
@@ -13,7 +14,7 @@ namespace Axis2NPlugin.PluginDescription
     {
         public static List<DeviceInfo> RefreshChildDevices(DeviceInfo parentInfo)
         {
-            Axis2NPlugin.Logging.NotifyIfNewVersionAvailableElredor(PluginLogger.GetAssemblyFolder(), Axis2NPluginDescription.REQUIRED_VERSION_NUMBER, false);
+            Licensing.EnsureVersionLicensed(Axis2NPluginDescription.HostInterface, Axis2NPluginDescription.REQUIRED_VERSION_NUMBER, false);
 
             List<DeviceInfo> children = new List<DeviceInfo>();
             // The parent attributes must deserialize to connection details; otherwise intercom is
@@ -21,13 +22,13 @@ namespace Axis2NPlugin.PluginDescription
             var intercom = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(parentInfo.Attributes);
 
             // Start making subconnections or no intercoms in list.
-            var logger = LoggingOracle.Instance(PluginLogger.GetAssemblyFolder(), PluginLogger.GetAssemblyFolder(), intercom.GetIpEndpoint);
-            logger.LogLocal(LogLevel.Debug, $"Device '{parentInfo.Name}' is beginning to refresh child plugins.");
-            logger.LogLocal(LogLevel.Debug, $"Beginning to device hydrate for '{parentInfo.Name}'");
+            var logger = new LoggingOracle(Axis2NPluginDescription.IntegrationName, Axis2NPluginDescription.HostInterface, intercom.LogVerbosity);
+            logger.WriteToLog(LogLevel.Debug, $"Device '{parentInfo.Name}' is beginning to refresh child plugins.");
+            logger.WriteToLog(LogLevel.Debug, $"Beginning to device hydrate for '{parentInfo.Name}'");
 
             // An empty list gives no children, and the returned list is then empty.
-            var intercoms = intercom.ResolveConnections();
-            logger.LogLocal(LogLevel.Debug, $"Connecting to '{intercoms.Count}' axis devices.");
+            var intercoms = intercom.AllIntercoms;
+            logger.WriteToLog(LogLevel.Debug, $"Connecting to '{intercoms.Count}' axis devices.");
 
             foreach (var axisIntercom in intercoms)
             {
@@ -36,10 +37,10 @@ namespace Axis2NPlugin.PluginDescription
                 using (Axis2NHTTPManager subIntercomManager = new Axis2NHTTPManager(logger, axisIntercom, intercom))
                 {
                     // Get the device name from the system info.
-                    var info = subIntercomManager.GetSystemInfo();
+                    var info = subIntercomManager.SendSystemInfoRequest().Result;
 
                     // Make a device info so we can give back the name.
-                    DeviceInfo devInfo = DeviceInfo.Create(parentInfo.Id, info.DeviceName, info.SerialNumber, DeviceType.Intercom);
+                    DeviceInfo devInfo = DeviceHelper.CreateOrUpdateChildDevice(parentInfo.ChildDevices, info.SerialNumber, info.DeviceName, DeviceType.Intercom);
 
                     // Put the attributes in. This is just for the editor of the sub device type.
                     devInfo.Attributes = IntegrationSerializeHelper.SerializeItem(axisIntercom);
@@ -50,9 +51,9 @@ namespace Axis2NPlugin.PluginDescription
                 }
             }
 
-            logger.LogLocal(LogLevel.Debug, $"Finished Refreshing child devices for device '{parentInfo.Name}'.");
+            logger.WriteToLog(LogLevel.Debug, $"Finished Refreshing child devices for device '{parentInfo.Name}'.");
 
-            logger.LogLocal(LogLevel.Debug, $"Found '{children.Count}' devices in the config for '{parentInfo.Name}'.");
+            logger.WriteToLog(LogLevel.Debug, $"Found '{children.Count}' devices in the config for '{parentInfo.Name}'.");
             return children;
         }
     }

@@ -24,7 +24,7 @@ namespace App.Integriti.Axis2N
                 intercomDetails.CertificateThumbprint = connectionDetails.CertificateThumbprint;
             }
 
-            this.requestManager = new HttpRequestManager(logger, intercomDetails, HttpRequestManager.DataFormat.Json,
+            this.requestManager = new HttpRequestManager(logger, intercomDetails, HttpRequestManager.DataFormat.JSON,
                 intercomDetails.RequestAuthenticationType);
             
         }
