@@ -58,6 +58,7 @@ namespace Client
                 // then initialized with the progress reporter.
                 instance = new PreflightPlugin();
                 EntityInfo.SetRegistry(instance);
+                instance.LoadMappedTypes(progress);
             }
         }
 
