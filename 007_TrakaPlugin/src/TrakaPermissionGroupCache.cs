@@ -21,9 +21,9 @@ namespace TrakaPlugin
 
         protected override void DefineRequiredCustomFields()
         {
-            var systemData = IntegritiHelper.GetTrakaSystemData(m_deviceInfo);
+            var systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(m_deviceInfo.Attributes);
 
-            var customFieldData = DefineRequiredCustomField(typeof(PermissionGroup));
+            var customFieldData = GetCustomFieldData(typeof(PermissionGroup));
 
             string name = TrakaIntegrationPlugin.TrakaPermissionGroupCustomFieldName;
             string description = TrakaIntegrationPlugin.TrakaPermissionGroupCustomFieldDescription;
@@ -31,7 +31,7 @@ namespace TrakaPlugin
             CustomFieldEditorType editorType = CustomFieldEditorType.PropertyGrid_Multiple_SelectValue;
             // The choice list is rebuilt from the access groups on each call, with the same keys
             // and each value boxed to object as the list expects.
-            var enumSource = systemData.TrakaAccessGroups.ToDictionary(kvp => kvp.Key, kvp => (object)kvp.Value);
+            var enumSource = systemData.TrakaItemAccessGroupsMap.ToDictionary(kvp => kvp.Key, kvp => (object)kvp.Value);
 
             var validEnums = enumSource;
             

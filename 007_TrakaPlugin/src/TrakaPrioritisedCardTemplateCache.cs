@@ -20,7 +20,7 @@ namespace TrakaPlugin
 
         protected override void DefineRequiredCustomFields()
         {
-            var customFieldData = DefineRequiredCustomField(typeof(CardTemplate));
+            var customFieldData = GetCustomFieldData(typeof(CardTemplate));
 
             var name = TrakaIntegrationPlugin.TrakaPriorityCustomFieldName;
             // The description reuses the field name, not a separate description text.

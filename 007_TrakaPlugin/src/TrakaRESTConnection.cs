@@ -81,13 +81,13 @@ namespace TrakaPlugin
             foreach (TrakaRegion region in regionsNeedingPost)
             {
                 string resourceString = "/users/ID={0}/regions/ID={1}";
-                m_restClient.AddOrUpdateResource<TrakaUser>(string.Format(resourceString, region.PrimaryKey, userFromServer.PrimaryKey), userFromServer);
+                m_restClient.AddOrUpdateResource<TrakaUser>(string.Format(resourceString, userFromServer.PrimaryKey, region.PrimaryKey), userFromServer);
             }
 
             foreach (TrakaRegion region in regionsNeedingDelete)
             {
-                string resourceString = "/users/ID={0}/regions/ID={1}";
-                m_restClient.DeleteResource(string.Format(resourceString, region.PrimaryKey), userFromServer.PrimaryKey);
+                string resourceString = "/users/ID={0}/regions";
+                m_restClient.DeleteResource(string.Format(resourceString, userFromServer.PrimaryKey), region.PrimaryKey);
             }
 
             IEnumerable<TrakaItemAccessGroup> itemAccessGroupsNeedingPost
@@ -98,13 +98,13 @@ namespace TrakaPlugin
             foreach (TrakaItemAccessGroup itemAccessGroup in itemAccessGroupsNeedingPost)
             {
                 string resourceString = "/users/ID={0}/ItemAccessGroups/ID={1}";
-                m_restClient.AddOrUpdateResource(string.Format(resourceString, itemAccessGroup.PrimaryKey, userFromServer.PrimaryKey), itemAccessGroup);
+                m_restClient.AddOrUpdateResource(string.Format(resourceString, userFromServer.PrimaryKey, itemAccessGroup.PrimaryKey), itemAccessGroup);
             }
 
             foreach (TrakaItemAccessGroup itemAccessGroup in itemAccessGroupsNeedingDelete)
             {
-                string resourceString = "/users/ID={0}/ItemAccessGroups/ID={1}";
-                m_restClient.DeleteResource(string.Format(resourceString, itemAccessGroup.PrimaryKey), userFromServer.PrimaryKey);
+                string resourceString = "/users/ID={0}/ItemAccessGroups";
+                m_restClient.DeleteResource(string.Format(resourceString, userFromServer.PrimaryKey), itemAccessGroup.PrimaryKey);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 
 namespace TrakaPlugin;
@@ -39,4 +40,10 @@ public class TrakaUser : TrakaPostableEntity
     public List<TrakaRegion> Regions { get; set; } = new List<TrakaRegion>();
 
     public List<TrakaItemAccessGroup> ItemAccessGroups { get; set; } = new List<TrakaItemAccessGroup>();
+
+    /// <summary>
+    /// The keys of the user's regions, each once, for log lines; not sent.
+    /// </summary>
+    [JsonIgnore]
+    public string DistinctRegionsString => string.Join(", ", Regions.Select(r => r.PrimaryKey).Distinct());
 }

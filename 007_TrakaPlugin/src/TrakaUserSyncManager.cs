@@ -95,7 +95,7 @@ namespace TrakaPlugin
             // The card format is resolved once per batch, only for SpecifiedCardFormat; a positive
             // ID takes precedence over a lookup by name, and a missing format leaves m_cardFormat
             // null.
-            if (m_systemData.DeviceData.CardIDContent == TrakaCardIDContent.SpecifiedCardFormat)
+            if (m_systemData.DeviceData.CardIDContents == TrakaCardIDContent.SpecifiedCardFormat)
             {
                 using (var session = m_api.CreateSession())
                 {
@@ -142,7 +142,7 @@ namespace TrakaPlugin
                     }
                     else if ((entry as DeletedEntity) is DeletedEntity)
                     {
-                        var deletedUser = (entry as DeletedEntity).OriginalEntity as IXLAVO.Integriti.DbObjects.User;
+                        var deletedUser = (entry as DeletedEntity).Entity as IXLAVO.Integriti.DbObjects.User;
                         if (deletedUser != null)
                         {
                             modifications++;
@@ -157,14 +157,19 @@ namespace TrakaPlugin
                 {
                     // Assumes a non-Entity entry is a DeletedEntity; any other type would throw
                     // here, outside the try.
-                    var info = entry as IXLAVO.Integriti.DbObjects.Entity != null ? (entry as IXLAVO.Integriti.DbObjects.Entity).Name : (entry as IXLAVO.Integriti.DbObjects.DeletedEntity).OriginalEntity?.Name;
-                    m_logOracle.Log("failed processing user entry: " + info, e);
+                    var info = entry as IXLAVO.Integriti.DbObjects.Entity != null ? (entry as IXLAVO.Integriti.DbObjects.Entity).Name : (entry as IXLAVO.Integriti.DbObjects.DeletedEntity).Entity?.Name;
+                    m_logOracle.WriteExceptionToLog("failed processing user entry: " + info, e);
                 }
             }
             m_logOracle.WriteToLog(LogLevel.Debug, $"Finished processing {data.Count} data changes, with {additionsSucceeded}/{additions} additions, and {modificationsSucceeded}/{modifications} modifications succeeded.");
+        }
 
-            // Sends any queued commands only after the whole batch has been handled.
-            CommandProcessSendBacklog();
+        /// <summary>
+        /// The user's "Is a Traka User" check box; null when it was never set.
+        /// </summary>
+        private bool? IsTrakaUser(IXLAVO.Integriti.DbObjects.User user)
+        {
+            return user.CustomFieldAccessor[IS_TRAKA_USER_KEYNAME] as bool?;
         }
 
         /// <summary>
@@ -175,16 +180,16 @@ namespace TrakaPlugin
             CachedUserInfo cachedUser;
             // A user with no cached entry gets a fresh CachedUserInfo; it is stored in the cache
             // only after the send succeeds.
-            if (!m_stateData.m_cachedUsers.TryGetValue(user.ID, out cachedUser))
+            if (!m_stateData.TrakaUserMap.TryGetValue(user.ID, out cachedUser))
             {
                 var log = new CachedUserInfo();
-                log.Log($"Could not find cached user data for user {user.Name} {user.ID}.");
+                m_logOracle.WriteToLog(LogLevel.Debug, $"Could not find cached user data for user {user.Name} {user.ID}.");
                 cachedUser = log;
             }
 
             m_customFieldMap.TryGetValue(typeof(IXLAVO.Integriti.DbObjects.User), out var customFieldMappings);
 
-            var customFields = user.CustomValues;
+            var customFields = user.CustomFieldAccessor;
 
             // Invalid keypad ID or pin option values stop the whole update, and nothing is sent
             // for this user.
@@ -193,28 +198,27 @@ namespace TrakaPlugin
             var properties = typeof(TrakaUser).GetProperties();
             var trakaUser = new TrakaUser
             {
-                UserID = cachedUser.userId,
-                UserName = user.Name,
-                Description = user.Description,
-                Supervisor = user.Type == IXLAVO.Integriti.DbObjects.User.UserType.Manager || user.Type == IXLAVO.Integriti.DbObjects.User.UserType.Administrator,
-                ValidFromDate = user.StartDate?.DateTime ?? DateTime.Now,
-                ValidToDate = user.EndDate?.DateTime ?? DateTime.Now.AddYears(30),
-                CardID = "",
+                PrimaryKey = cachedUser.TrakaID,
+                Forename = user.FirstName,
+                Surname = user.SecondName,
+                ActiveDate = user.StartDateTime?.DateTime ?? DateTime.Now,
+                ExpiryDate = user.ExpiryDateTime?.DateTime ?? DateTime.Now.AddYears(30),
+                CardId = "",
             };
 
             // Only String-role mappings are copied; the pin option key is taken out of the generic
             // copy and handled by HandleTrakaPinOptions.
-            foreach (var fieldMapping in customFieldMappings.FieldMapping.Where(e => e.FieldRole == FieldRole.String))
+            foreach (var fieldMapping in customFieldMappings.FieldEntries.Where(e => e.Role == FieldRole.String))
             {
-                var customValue = customFields[fieldMapping.ForeignKey];
+                var customValue = customFields[fieldMapping.CustomFieldKeyname];
 
-                if (fieldMapping.ForeignKey == TrakaUserSyncManager.TRAKA_PIN_OPTIONS_KEYNAME)
+                if (fieldMapping.CustomFieldKeyname == TrakaUserSyncManager.TRAKA_PIN_OPTIONS_KEYNAME)
                 {
                     HandleTrakaPinOptions(trakaUser, user, (string)customValue);
                     continue;
                 }
 
-                var property = properties.Where(p => p.Name == (string)fieldMapping.MappedFieldName).FirstOrDefault();
+                var property = properties.Where(p => p.Name == (string)fieldMapping.SDKIdentifier).FirstOrDefault();
 
                 // A mapping whose MappedFieldName matches no TrakaUser property is skipped
                 // quietly.
@@ -247,7 +251,7 @@ namespace TrakaPlugin
 
             if (validCard != null)
             {
-                trakaUser.CardID = GetFormattedTrakaCardId(validCard);
+                trakaUser.CardId = GetFormattedTrakaCardId(validCard);
             }
 
             // Must run before SetFullTrakaCardData, which derives regions from the item access
@@ -258,17 +262,17 @@ namespace TrakaPlugin
 
             try
             {
-                m_connection.SendCommand(trakaUser);
+                m_connection.AddOrUpdateUser(trakaUser);
             }
             catch (Exception e)
             {
-                m_logOracle.Log($"Unable to send traka user data for user {user.Name}.", e);
+                m_logOracle.WriteExceptionToLog($"Unable to send traka user data for user {user.Name}.", e);
                 return false;
             }
 
             // Written back only after a successful send, so a failed send leaves no new cache
             // entry.
-            m_stateData.m_cachedUsers[user.ID] = cachedUser;
+            m_stateData.TrakaUserMap[user.ID] = cachedUser;
             m_logOracle.WriteToLog(LogLevel.Debug, $"Successfully saved traka user {user.Name}.");
             return true;
         }
@@ -279,9 +283,9 @@ namespace TrakaPlugin
             // PinCodeServer is on, otherwise PinCode is left as is.
             if (string.IsNullOrWhiteSpace(trakaPinOption))
             {
-                if (m_systemData.DeviceData.PinCodeServer)
+                if (m_systemData.DeviceData.SyncUserPin)
                 {
-                    trakaUser.PinCode = user.PinCode;
+                    trakaUser.Pin = user.SecurityPin;
                 }
 
                 return;
@@ -294,50 +298,50 @@ namespace TrakaPlugin
             // Example: IntegratedDeviceSettings with PinCodeServer off gives an empty PIN; SyncPin
             // always sends the PIN; DoNotSyncPin always sends an empty PIN.
             var shouldSync = option == TrakaUserPinOptions.IntegratedDeviceSettings
-                ? m_systemData.DeviceData.PinCodeServer
+                ? m_systemData.DeviceData.SyncUserPin
                 : option == TrakaUserPinOptions.SyncPin;
 
-            trakaUser.PinCode = shouldSync ? user.PinCode : "";
+            trakaUser.Pin = shouldSync ? user.SecurityPin : "";
         }
 
         private string GetFormattedTrakaCardId(Card card)
         {
 
             // none
-            if (m_systemData.DeviceData.CardIDContent == TrakaCardIDContent.None)
+            if (m_systemData.DeviceData.CardIDContents == TrakaCardIDContent.CardNumber)
             {
-                return card.CardCode;
+                return card.CardNumber;
             }
-            else if (m_systemData.DeviceData.CardIDContent == TrakaCardIDContent.FullCardData)
+            else if (m_systemData.DeviceData.CardIDContents == TrakaCardIDContent.FullCardData)
             {
-                return card.CardData;
+                return card.CardDataHex;
             }
             else
             {
                 using (var session = m_api.CreateSession())
                 {
                     CardTemplate template;
-                    if (!m_cardTemplateCache_.TryGetValue(card.CardTemplate.ID, out template))
+                    if (!m_cardTemplateCache_.TryGetValue(card.CardType.ID, out template))
                     {
-                        template = session.GetObject<IXLAVO.Integriti.DbObjects.CardTemplate>(card.CardTemplate.ID);
-                        m_cardTemplateCache_.Add(card.CardTemplate.ID, template);
+                        template = session.GetObject<IXLAVO.Integriti.DbObjects.CardTemplate>(card.CardType.ID);
+                        m_cardTemplateCache_.Add(card.CardType.ID, template);
                     }
                     if (m_cardFormat != null)
                     {
                         // Only the template's IntegritiID is carried over; the stored format is
                         // replaced by the configured card format so CardData is read through it.
-                        var cardId = template.IntegritiID;
+                        var cardId = template.ID;
 
                         // overwrite the current card format with the decoded card for when it
                         // gets overwritten on the next entity change (decoding the card twice
                         // would edit the card data wrongly.)
-                        card.CardTemplate = new CardTemplate
+                        card.CardType = new CardTemplate
                         {
-                            CardFormat = m_cardFormat,
-                            IntegritiID = cardId
+                            Format = m_cardFormat,
+                            ID = cardId
                         };
-                        card.CanChange();
-                        return card.CardData;
+                        card.UpdateCardData();
+                        return card.CardDataHex;
                     }
                 }
             }
@@ -351,17 +355,17 @@ namespace TrakaPlugin
         {
             // Group IDs are rebuilt on every sync so OnPermissionGroupCacheUpdated matches only
             // current allowed assignments.
-            cachedUser.m_groupIds.Clear();
-            foreach (var group in user.PermissionGroupAssignments.Where(p => p.Allow))
+            cachedUser.PermissionGroupIDs.Clear();
+            foreach (var group in user.Permissions.Where(p => !p.Deny))
             {
-                var groupObj = group.PermissionGroup as PermissionGroup;
+                var groupObj = group.What as PermissionGroup;
 
                 if (groupObj == null) continue;
 
                 // The group is recorded before the custom field checks, so groups without a
                 // mapping still trigger a re-sync when they change.
-                cachedUser.m_groupIds.Add(groupObj.ID);
-                var groupInfo = m_permissionGroupCache.GetCachedCustomFieldInfo(groupObj.ID);
+                cachedUser.PermissionGroupIDs.Add(groupObj.ID);
+                var groupInfo = m_permissionGroupCache.GetCustomFieldInfo(groupObj.ID);
 
                 if (groupInfo == null)
                 {
@@ -369,14 +373,14 @@ namespace TrakaPlugin
                     continue;
                 }
 
-                var accessGroupName = (string)groupInfo.FieldData[ASSIGNS_TRAKA_ITEM_ACCESS_GROUP] ?? "";
+                var accessGroupName = (string)groupInfo[ASSIGNS_TRAKA_ITEM_ACCESS_GROUP] ?? "";
 
                 if (string.IsNullOrWhiteSpace(accessGroupName)) continue;
 
                 // "None" is the placeholder entry for no mapped access group.
                 if (TrakaUserSyncManager.TRAKA_EMPTY_MAP_ENTRY_NAME.Equals(accessGroupName)) continue;
 
-                if (!m_systemData.m_itemAccessGroups.TryGetValue(accessGroupName, out TrakaItemAccessGroup value))
+                if (!m_systemData.TrakaItemAccessGroupsMap.TryGetValue(accessGroupName, out TrakaItemAccessGroup value))
                 {
                     m_logOracle.WriteToLog(LogLevel.Warning, $"User {groupObj.Name} specifies an access group mapping with which device {m_deviceInfo.Name} has no knowledge of.");
                     continue;
@@ -398,18 +402,18 @@ namespace TrakaPlugin
             {
                 // Each region whose configured list holds this access group's reference is added
                 // once, even if several groups share it.
-                foreach (var regionName in m_systemData.m_specifiedDataStorageRegions.Where(r => r.Value.Contains(group.Reference)).Select(r => r.Key))
+                foreach (var regionName in m_systemData.TrakaRegionToItemAccessGroupsMap.Where(r => r.Value.Contains(group.PrimaryKey)).Select(r => r.Key))
                 {
-                    if (!User.Regions.Any(r => r.Reference.Equals(regionName)))
+                    if (!User.Regions.Any(r => r.PrimaryKey.Equals(regionName)))
                     {
-                        if (m_systemData.m_regions.TryGetValue(regionName, out TrakaRegion toAdd))
+                        if (m_systemData.TrakaRegionsMap.TryGetValue(regionName, out TrakaRegion toAdd))
                         {
                             User.Regions.Add(toAdd);
                         }
                         else
                         {
                             m_logOracle.WriteToLog(LogLevel.Warning,
-                                "Region " + regionName + " specified in configuration file, not found in device setup. User " + User.UserName + " has distinct regions: "
+                                "Region " + regionName + " specified in configuration file, not found in device setup. User " + User.Forename + " " + User.Surname + " has distinct regions: "
                                 + User.DistinctRegionsString + ".");
                         }
                     }
@@ -429,7 +433,7 @@ namespace TrakaPlugin
             }
             catch (Exception e)
             {
-                m_logOracle.LogCustomFieldError(m_deviceInfo, "Traka Keypad ID", user.Name, "Unable to read the keypad ID: " + e.Message);
+                m_logOracle.LogEntityFailedValidation(m_deviceInfo, "Traka Keypad ID", user.Name, "Unable to read the keypad ID: " + e.Message);
                 return false;
             }
 
@@ -437,7 +441,7 @@ namespace TrakaPlugin
             {
                 if (keypadId.Length > 50)
                 {
-                    m_logOracle.LogCustomFieldError(m_deviceInfo, "Traka Keypad ID", user.Name, "The keypad ID must not be longer than 50 digits.");
+                    m_logOracle.LogEntityFailedValidation(m_deviceInfo, "Traka Keypad ID", user.Name, "The keypad ID must not be longer than 50 digits.");
                     return false;
                 }
 
@@ -445,7 +449,7 @@ namespace TrakaPlugin
                 {
                     if (!char.IsDigit(character))
                     {
-                        m_logOracle.LogCustomFieldError(m_deviceInfo, "Traka Keypad ID", user.Name, string.Format("The keypad ID contains the invalid character '{0}'.", character));
+                        m_logOracle.LogEntityFailedValidation(m_deviceInfo, "Traka Keypad ID", user.Name, string.Format("The keypad ID contains the invalid character '{0}'.", character));
                         return false;
                     }
                 }
@@ -457,7 +461,7 @@ namespace TrakaPlugin
             }
             catch (Exception e)
             {
-                m_logOracle.LogCustomFieldError(m_deviceInfo, "Traka Pin Options", user.Name, "Unable to read the pin option: " + e.Message);
+                m_logOracle.LogEntityFailedValidation(m_deviceInfo, "Traka Pin Options", user.Name, "Unable to read the pin option: " + e.Message);
                 return false;
             }
 
@@ -469,7 +473,7 @@ namespace TrakaPlugin
                 }
                 catch (Exception)
                 {
-                    m_logOracle.LogCustomFieldError(m_deviceInfo, "Traka Pin Options", user.Name, "The pin option is not valid.");
+                    m_logOracle.LogEntityFailedValidation(m_deviceInfo, "Traka Pin Options", user.Name, "The pin option is not valid.");
                     return false;
                 }
             }
@@ -484,21 +488,21 @@ namespace TrakaPlugin
         {
             // Distinct template IDs of every card, active or not, so a change to any of them
             // re-syncs the user.
-            users.m_cachedIds = cards.Select(card => card.CardTemplate.ID).Distinct().ToList();
+            users.CardTemplateIDs = cards.Select(card => card.CardType.ID).Distinct().ToList();
 
             // get prioritised entity cache
-            var all_ps = m_cardTemplateCache.GetCachedEntities();
+            var all_ps = m_cardTemplateCache.GetPrioritisedEntities();
 
             // Templates are walked in the cache's priority order; the first active card in the
             // highest-ranked template wins, and cards whose templates are not in the cache are
             // never chosen.
             foreach (var card_template in all_ps)
             {
-                var found_cards = cards.Where(e => e.CardTemplate.ID == card_template.Entity);
+                var found_cards = cards.Where(e => e.CardType.ID == card_template.EntityID);
 
                 foreach (var fc in found_cards)
                 {
-                    if (IXLAVO.Integriti.DbObjects.CredentialBase.ActiveCredentialStates.Contains(fc.CardState))
+                    if (IXLAVO.Integriti.DbObjects.CredentialBase.ActiveCredentialStates.Contains(fc.State))
                         return fc;
                 }
             }
@@ -532,20 +536,21 @@ namespace TrakaPlugin
 
             // Users never sent to Traka have no cache entry, so there is nothing to delete and the
             // call reports failure.
-            if (!m_stateData.m_cachedUsers.TryGetValue(user.ID, out cachedUser))
+            if (!m_stateData.TrakaUserMap.TryGetValue(user.ID, out cachedUser))
             {
                 m_logOracle.WriteToLog(LogLevel.Error, $"Cannot remove user {user.Name} - unknown Integriti.");
                 return false;
             }
 
-            bool success;
+            // The REST delete reports no refusal; a failed request throws.
+            bool success = true;
             try
             {
-                success = m_connection.DeleteIndividualUser(cachedUser.userId);
+                m_connection.DeleteUser(cachedUser.TrakaID);
             }
             catch (Exception e)
             {
-                m_logOracle.Log($"Unable to send traka user delete command for user {user.Name}.", e);
+                m_logOracle.WriteExceptionToLog($"Unable to send traka user delete command for user {user.Name}.", e);
                 return false;
             }
 
@@ -554,22 +559,11 @@ namespace TrakaPlugin
                 // On a refused delete the user is still dropped from the cache, so later changes
                 // will treat them as new.
                 m_logOracle.WriteToLog(LogLevel.Info, $"Unable to send delete command for user {user.Name}. Will remove user from cached list of Traka users, and if this change was correct it will be deleted when traka announces its shut down.");
-                m_stateData.m_cachedUsers.Remove(user.ID);
+                m_stateData.TrakaUserMap.Remove(user.ID);
                 return false;
             }
 
-            // The reset runs only after a successful delete; if it throws, the cache entry is
-            // kept.
-            try
-            {
-                m_connection.ResetIndividualUser(cachedUser.userId);
-            }
-            catch (Exception e)
-            {
-                m_logOracle.Log($"Unable to send traka user reset command for user {user.Name}.", e);
-                return false;
-            }
-            m_stateData.m_cachedUsers.Remove(user.ID);
+            m_stateData.TrakaUserMap.Remove(user.ID);
 
             m_logOracle.WriteToLog(LogLevel.Debug, $"Successfully deleted traka user {user.Name}.");
 
@@ -586,7 +580,7 @@ namespace TrakaPlugin
 
                 // Users whose cached template IDs touch a changed or deleted template are
                 // re-synced.
-                var effected = m_stateData.m_cachedUsers.Where((user) => user.Value.m_cachedIds.Any((id) => changes.Contains(id))).ToList();
+                var effected = m_stateData.TrakaUserMap.Where((user) => user.Value.CardTemplateIDs.Any((id) => changes.Contains(id))).ToList();
 
                 if (effected.Any())
                 {
@@ -595,7 +589,7 @@ namespace TrakaPlugin
             }
             catch (Exception ee)
             {
-                m_logOracle.Log("", ee);
+                m_logOracle.WriteExceptionToLog("", ee);
             }
         }
 
@@ -605,7 +599,7 @@ namespace TrakaPlugin
             {
                 List<long> changes = FindChangedEntityIDs(e.Data);
 
-                var effected = m_stateData.m_cachedUsers.Where((user) => user.Value.m_groupIds.Any((id) => changes.Contains(id))).ToList();
+                var effected = m_stateData.TrakaUserMap.Where((user) => user.Value.PermissionGroupIDs.Any((id) => changes.Contains(id))).ToList();
 
                 if (effected.Any())
                 {
@@ -614,7 +608,7 @@ namespace TrakaPlugin
             }
             catch (Exception ee)
             {
-                m_logOracle.Log("", ee);
+                m_logOracle.WriteExceptionToLog("", ee);
             }
         }
 
@@ -630,7 +624,7 @@ namespace TrakaPlugin
                 }
                 else if ((item as DeletedEntity) is DeletedEntity)
                 {
-                    var deleted = (item as DeletedEntity).OriginalEntity;
+                    var deleted = (item as DeletedEntity).Entity;
                     if (deleted != null)
                     {
                         changed.Add(deleted.ID);
@@ -662,9 +656,9 @@ namespace TrakaPlugin
         protected override void DefineRequiredCustomFields()
         {
             // The result is not kept.
-            IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(m_deviceInfo);
+            IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(m_deviceInfo.Attributes);
 
-            var mapping = NewCustomFieldData(typeof(IXLAVO.Integriti.DbObjects.User));
+            var mapping = GetCustomFieldData(typeof(IXLAVO.Integriti.DbObjects.User));
 
             var isTrakaUserCustomField = new FieldEntryInfo("Is a Traka User", IS_TRAKA_USER_KEYNAME, FieldRole.Boolean, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.CHECKBOX);
             isTrakaUserCustomField.Description = "if is checked, the user will be exported to the Traka devices.";
@@ -675,6 +669,7 @@ namespace TrakaPlugin
             var keypadIdCustomField = new FieldEntryInfo("Traka Keypad ID", TRAKA_KEYPAD_ID_KEYNAME, FieldRole.String, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.CustomFieldEditorType.SINGLE_LINE);
             keypadIdCustomField.Description = "The keypad ID of the user on the Traka devices, up to 50 digits.";
             keypadIdCustomField.ValidationRegex = "^[0-9]*$";
+            keypadIdCustomField.SDKIdentifier = nameof(TrakaUser.KeypadId);
 
             var mappingWithKeypadId = mappingWithIsTrakaUser + keypadIdCustomField;
 
@@ -684,6 +679,7 @@ namespace TrakaPlugin
             allRegionsCustomField.DefaultValue = false;
             allRegionsCustomField.Description = "if is checked, the user will have access to all regions of the Traka devices.";
             allRegionsCustomField.ValidationRegex = "true|false";
+            allRegionsCustomField.SDKIdentifier = nameof(TrakaUser.AllRegions);
 
             var customFields = mappingWithKeypadId + allRegionsCustomField;
 
@@ -695,7 +691,7 @@ namespace TrakaPlugin
 
             // The select list offers exactly the keys of PinOptionMappings, which
             // HandleTrakaPinOptions expects.
-            trakaPinOptions.UserDefinedMapping = PinOptionMappings;
+            trakaPinOptions.ComboBoxPresetList = PinOptionMappings;
 
             customFields = customFields + trakaPinOptions;
         }

@@ -63,6 +63,23 @@ namespace IXLAVO.Integration.Util
         }
 
         /// <summary>
+        /// Adds one field, keyed by its name, whose choices (if any) are the keys of validEnums; with
+        /// applyDefaultValue the first choice is its default.
+        /// </summary>
+        public static void ConfigureCustomField(CustomFieldData customFieldData, string name, string description, FieldRole fieldRole,
+            CustomFieldEditorType editorType, Dictionary<string, object> validEnums = null, bool applyDefaultValue = true)
+        {
+            var field = new FieldEntryInfo(name, name, fieldRole, editorType)
+            {
+                Description = description,
+                ComboBoxPresetList = validEnums ?? new Dictionary<string, object>()
+            };
+            if (applyDefaultValue)
+                field.DefaultValue = field.ComboBoxPresetList.Keys.FirstOrDefault();
+            customFieldData.Add(field);
+        }
+
+        /// <summary>
         /// This will create any missing or invalid custom fields based on what you ask to be there in DefineRequiredCustomFields
         /// You will need to overwrite CustomFieldCategory to define the new category you wish to go under.
         /// </summary>

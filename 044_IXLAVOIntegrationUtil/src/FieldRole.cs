@@ -8,6 +8,9 @@ namespace IXLAVO.Integration.Util
         DataAttribute,
         Identifier,
         // A field the integration keeps but neither reads as data nor matches by (082; next free value)
-        None
+        None,
+        // Fields whose values a sync copies as text, and a yes/no field (007; next free values, 3 and 4)
+        String,
+        Boolean
     }
 }

@@ -79,6 +79,9 @@ namespace IXLAVO.Integration.Util
             FieldEntries.Add(fieldInfo);
             return this;
         }
+
+        /// <summary>Adds the entry, as Add does.</summary>
+        public static CustomFieldData operator +(CustomFieldData data, FieldEntryInfo fieldInfo) => data.Add(fieldInfo);
     }
 
     /// <summary>
@@ -178,5 +181,10 @@ namespace IXLAVO.Integration.Util
         /// The database id of the custom field definition made for this entry.
         /// </summary>
         public int CustomFieldId { get; set; }
+
+        /// <summary>
+        /// The pattern a value of this field is meant to match.
+        /// </summary>
+        public string ValidationRegex { get; set; }
     }
 }

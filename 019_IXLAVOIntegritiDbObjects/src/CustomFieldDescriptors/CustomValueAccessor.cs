@@ -35,6 +35,9 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
             return DBObjectTypeInfo.TryGetCustomFieldId(fieldDefinitionId, out int id) ? GetValue(id) : null;
         }
 
+        /// <summary>The field named by its definition ID in text form or by its key, as GetValue.</summary>
+        public object this[string fieldDefinitionId] => GetValue(fieldDefinitionId);
+
         /// <summary>
         /// Sets the field's value, adding a value of the given kind when the entity has none yet.
         /// </summary>

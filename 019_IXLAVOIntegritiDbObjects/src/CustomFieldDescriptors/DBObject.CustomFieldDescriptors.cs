@@ -55,6 +55,9 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         Email = EmailAddress,
         // The visitor service plug-in's names for its e-mail and mobile number fields (082)
         STRING_Email = EmailAddress, STRING_Mobile = TelephoneNumber, Short = Text, User = Text,
+        // The key-cabinet plug-in's names for its user, card template and permission group fields (007)
+        SINGLE_LINE = Text, TextField = Text, CHECKBOX = Boolean, DATE = Date, NUMBER = Integer,
+        SELECT_ENFORCED = ComboTextList, PropertyGrid_Multiple_SelectValue = ComboTextList,
         [IRDescription("File")] File = EntityLink + 1,
         [IRDescription("URI")] URI = EntityLink + 2
     }
