@@ -206,13 +206,13 @@ namespace TrakaPlugin
         }
 
         /// <summary>
-        /// The result always contains the "none" key, even when fetching the groups fails.
+        /// The result always contains the empty entry's key, even when fetching the groups fails.
         /// </summary>
         private IXLAVO.Integration.Util.XmlDictionary<string, TrakaItemAccessGroup> LogUserAccessGroups(ITrakaConnection conn,
             LoggingOracle log, DeviceInfo deviceInfo)
         {
             var itemsToReturn = new IXLAVO.Integration.Util.XmlDictionary<string, TrakaItemAccessGroup>();
-            itemsToReturn.Add("none", null);//set default item to be blank. used in popup editors for default value
+            itemsToReturn.Add(TrakaUserSyncManager.TRAKA_EMPTY_MAP_ENTRY_NAME, null);//set default item to be blank. used in popup editors for default value
             try
             {
                 foreach (var site in conn.GetAllItemAccessGroups())

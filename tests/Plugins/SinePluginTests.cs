@@ -21,7 +21,7 @@ namespace Security.Tests
     public class SinePluginTests
     {
         /// <summary>The host side: no licence to hand out, a state cache per device.</summary>
-        private class TestHost : IHostInterface
+        internal class TestHost : IHostInterface
         {
             public readonly Dictionary<Guid, string> Cache = new Dictionary<Guid, string>();
             public readonly List<DeviceState> States = new List<DeviceState>();
@@ -34,7 +34,7 @@ namespace Security.Tests
         }
 
         /// <summary>The access system's records, held in memory.</summary>
-        private class TestApi : IApi, IApiSession
+        internal class TestApi : IApi, IApiSession
         {
             public readonly List<object> Store = new List<object>();
             public IApiSession CreateSession() => this;
