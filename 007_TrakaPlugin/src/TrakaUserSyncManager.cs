@@ -220,7 +220,7 @@ namespace TrakaPlugin
 
                 var property = properties.Where(p => p.Name == (string)fieldMapping.SDKIdentifier).FirstOrDefault();
 
-                // A mapping whose MappedFieldName matches no TrakaUser property is skipped
+                // A mapping whose SDKIdentifier matches no TrakaUser property is skipped
                 // quietly.
                 if (property == default) continue;
 
@@ -280,7 +280,7 @@ namespace TrakaPlugin
         private void HandleTrakaPinOptions(TrakaUser trakaUser, IXLAVO.Integriti.DbObjects.User user, string trakaPinOption)
         {
             // An empty option falls back to the device setting; the PIN is sent only when
-            // PinCodeServer is on, otherwise PinCode is left as is.
+            // SyncUserPin is on, otherwise Pin is left as is.
             if (string.IsNullOrWhiteSpace(trakaPinOption))
             {
                 if (m_systemData.DeviceData.SyncUserPin)
@@ -295,7 +295,7 @@ namespace TrakaPlugin
             // KeyNotFoundException.
             var option = (TrakaUserPinOptions)PinOptionMappings[trakaPinOption];
 
-            // Example: IntegratedDeviceSettings with PinCodeServer off gives an empty PIN; SyncPin
+            // Example: IntegratedDeviceSettings with SyncUserPin off gives an empty PIN; SyncPin
             // always sends the PIN; DoNotSyncPin always sends an empty PIN.
             var shouldSync = option == TrakaUserPinOptions.IntegratedDeviceSettings
                 ? m_systemData.DeviceData.SyncUserPin
@@ -328,7 +328,7 @@ namespace TrakaPlugin
                     }
                     if (m_cardFormat != null)
                     {
-                        // Only the template's IntegritiID is carried over; the stored format is
+                        // Only the template's ID is carried over; the stored format is
                         // replaced by the configured card format so CardData is read through it.
                         var cardId = template.ID;
 
@@ -542,7 +542,7 @@ namespace TrakaPlugin
                 return false;
             }
 
-            // The REST delete reports no refusal; a failed request throws.
+            // The REST delete reports no refusal (its status is not read); only a request that cannot be sent throws.
             bool success = true;
             try
             {
