@@ -40,8 +40,8 @@ namespace CommendPlugin
             get { return (int)mIdleTimer.Interval; }
             // The timer's Interval must be positive, so it is clamped to at least 1 ms. The timer
             // only runs when the requested value is above zero, so setting 0 stops the
-            // keep-alives.
-            set { mIdleTimer.Interval = Math.Max( 1, value ); mIdleTimer.Enabled = value > 0; }
+            // keep-alives. The receive thread, the timer and Disconnect all set it, so one at a time.
+            set { lock( mIdleTimer ) { mIdleTimer.Interval = Math.Max( 1, value ); mIdleTimer.Enabled = value > 0; } }
         }
 
         public bool Connected
