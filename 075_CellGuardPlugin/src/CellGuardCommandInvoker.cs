@@ -9,7 +9,7 @@ namespace CellGuardPlugin
     public static class CellGuardCommandInvoker
     {
 
-        private static string PluginName => CellGuardPlugin.Name;
+        private static string PluginName => CellGuardPluginDescription.IntegrationName;
 
         /// <summary>
         /// Returns false only when no endpoint address can be found. A push that finds no
@@ -17,14 +17,14 @@ namespace CellGuardPlugin
         /// </summary>
         public static bool InvokeCommand(DeviceInfo deviceInfo, CellGuardCommandType commandType, BaseCommand commandData)
         {
-            PluginGuard.Verify(Divisions.PluginComboID, 18, false);
+            Licensing.EnsureVersionLicensed(CellGuardPluginDescription.HostInterface, CellGuardPluginDescription.REQUIRED_VERSION_NUMBER, false);
             // Advanced commands are pushed to this device, but the other commands are pushed to
             // deviceInfo.ParentDevice. This means the Control_Surface_TFT and its children share
             // one connection.
             DeviceInfo controlSurface = deviceInfo.DeviceType == DeviceType.Control_Surface_TFT ? deviceInfo : deviceInfo.ParentDevice;
-            IntercomConnectionDetails connectionDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(controlSurface.Note);
+            IntercomConnectionDetails connectionDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(controlSurface.Attributes);
 
-            var log = new LoggingOracle(PluginName, Divisions.PluginComboID, connectionDetails.AdapterID);
+            var log = new LoggingOracle(PluginName, CellGuardPluginDescription.HostInterface, connectionDetails.LogVerbosity);
 
             switch (commandType)
             {
@@ -51,7 +51,7 @@ namespace CellGuardPlugin
                         var data = commandData as CellGuardAdvancedCommandData;
                         // The command text is whatever ToString of the advanced command data
                         // produces, and it is sent verbatim.
-                        log.LogDebugOperations(deviceInfo, commandType.ToString(),"Doing command '{0}'".Fmt(data.ToString()));
+                        log.LogInvokeCommand(deviceInfo, commandType.ToString(),string.Format("Doing command '{0}'", data.ToString()));
 
                         
                         PushCommandToController(log,controlSurface, data.ToString());
@@ -60,7 +60,7 @@ namespace CellGuardPlugin
                     }
                 default:
                         // An unknown command type throws rather than returning false.
-                        throw new Exception("Unhandled CommandType '{0}'".Fmt(commandType));
+                        throw new Exception(string.Format("Unhandled CommandType '{0}'", commandType));
             }
         }
 
@@ -72,22 +72,22 @@ namespace CellGuardPlugin
             // return true.
             if (!CellGuardPersistedConnection.s_activePersistedConnections.TryGetValue(controlSurface.DeviceId, out var connectionDetails))
             {
-                log.LogErrorOperations(controlSurface, "PushCommandToController", "Data missing. This means we couldn't send the command to endpoint!");
+                log.LogInvokeCommandUnableToInvoke(controlSurface, "PushCommandToController", "Data missing. This means we couldn't send the command to endpoint!");
                 return;
             }
 
-            log.PostSuccess(controlSurface);
+            log.LogInvokeCommandExistingConnection(controlSurface);
             // The session id prefixes every command. For example, session "42" and
             // "END_CALL:E1:W1" give "doc :42:END_CALL:E1:W1".
-            connectionDetails.Client.SendMessage(string.Format("doc :{0}:{1}", connectionDetails.Client.SessionId, commandString));
+            connectionDetails.Client.SendData(string.Format("doc :{0}:{1}", connectionDetails.Client.SessionId, commandString));
 
-            log.PostComplete(controlSurface);
+            log.LogInvokeCommandExecuted(controlSurface);
         }
 
         private static bool HandleLegacyIntercomConnection(IXLAVO.Integration.Util.LoggingOracle log, DeviceInfo deviceInfo, CellGuardCallIntercomCommandData commandData)
         {
             // A call address with no configured mapping is sent unchanged.
-            var callAddress = GetOutboundCallString(deviceInfo.ParentDevice, commandData.CallAddress) ?? commandData.CallAddress;
+            var callAddress = GetOutboundCallString(deviceInfo.ParentDevice, commandData.Destination) ?? commandData.Destination;
             var workstationMacAddress = deviceInfo.Id as string;
             var customMacAddress = callAddress;
             var endpointMacAddress = CellGuardPersistedConnection.GetAddressOfWorkstation(workstationMacAddress);
@@ -102,15 +102,15 @@ namespace CellGuardPlugin
             }
             if (string.IsNullOrWhiteSpace(endpointMacAddress))
             {
-                log.LogErrorOperations(deviceInfo, CellGuardCommandType.CallIntercom.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(workstationMacAddress));
+                log.LogInvokeCommandUnableToInvoke(deviceInfo, CellGuardCommandType.CallIntercom.ToString(), string.Format("Couldn't find intercom Mac Address for '{0}'", workstationMacAddress));
                 return false;
             }
             else
             {
-                log.LogDebugOperations(deviceInfo, CellGuardCommandType.CallIntercom.ToString(), "Found intercom Mac Address for '{0}' is '{1}'. Custom workstation mac is {2}".Fmt(workstationMacAddress, endpointMacAddress, customMacAddress));
-                // The last segment is empty unless SuppressAudio is set. This gives "CALL:E1:W1:"
+                log.LogInvokeCommand(deviceInfo, CellGuardCommandType.CallIntercom.ToString(), string.Format("Found intercom Mac Address for '{0}' is '{1}'. Custom workstation mac is {2}", workstationMacAddress, endpointMacAddress, customMacAddress));
+                // The last segment is empty unless Covert is set. This gives "CALL:E1:W1:"
                 // or "CALL:E1:W1::startCallWithAudio".
-                PushCommandToController(log,deviceInfo.ParentDevice, $"CALL:{endpointMacAddress}:{customMacAddress}:{(commandData.SuppressAudio ? ":startCallWithAudio" : "")}");
+                PushCommandToController(log,deviceInfo.ParentDevice, $"CALL:{endpointMacAddress}:{customMacAddress}:{(commandData.Covert ? ":startCallWithAudio" : "")}");
 
                 return true;
             }
@@ -131,12 +131,12 @@ namespace CellGuardPlugin
             {
                 // The log shows the device's own address, not the fallback address that was also
                 // tried.
-                log.LogErrorOperations(deviceInfo, CellGuardCommandType.AnswerCall.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.Id));
+                log.LogInvokeCommandUnableToInvoke(deviceInfo, CellGuardCommandType.AnswerCall.ToString(), string.Format("Couldn't find intercom Mac Address for '{0}'", deviceInfo.Id));
                 return false;
             }
             else
             {
-                log.LogDebugOperations(deviceInfo, CellGuardCommandType.AnswerCall.ToString(), "Found intercom Mac Address for '{0}' is '{1}'".Fmt(endpointMacAddress, workstationMacAddress));
+                log.LogInvokeCommand(deviceInfo, CellGuardCommandType.AnswerCall.ToString(), string.Format("Found intercom Mac Address for '{0}' is '{1}'", endpointMacAddress, workstationMacAddress));
                 PushCommandToController(log,deviceInfo.ParentDevice, $"ANSWER_CALL:{endpointMacAddress}:{workstationMacAddress}:");
                 return true;
             }
@@ -153,12 +153,12 @@ namespace CellGuardPlugin
             }
             if (string.IsNullOrWhiteSpace(endpointMacAddress))
             {
-                log.LogErrorOperations(deviceInfo, CellGuardCommandType.EndCall.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.Id));
+                log.LogInvokeCommandUnableToInvoke(deviceInfo, CellGuardCommandType.EndCall.ToString(), string.Format("Couldn't find intercom Mac Address for '{0}'", deviceInfo.Id));
                 return false;
             }
             else
             {
-                log.LogDebugOperations(deviceInfo, CellGuardCommandType.EndCall.ToString(), "Found intercom Mac Address '{0}'".Fmt(endpointMacAddress));
+                log.LogInvokeCommand(deviceInfo, CellGuardCommandType.EndCall.ToString(), string.Format("Found intercom Mac Address '{0}'", endpointMacAddress));
                 // Unlike CALL and ANSWER_CALL, this message has no trailing colon.
                 PushCommandToController(log,deviceInfo.ParentDevice, $"END_CALL:{endpointMacAddress}:{workstationMacAddress}");
                 return true;
@@ -172,13 +172,13 @@ namespace CellGuardPlugin
             string macAddress = CellGuardPersistedConnection.GetMacAddressOfWorkstation(deviceInfo.Id as string);
             if (string.IsNullOrWhiteSpace(macAddress))
             {
-                log.LogErrorOperations(deviceInfo, CellGuardCommandType.SetConsoleLockState.ToString(), "Couldn't find intercom Mac Address for '{0}'".Fmt(deviceInfo.Id));
+                log.LogInvokeCommandUnableToInvoke(deviceInfo, CellGuardCommandType.SetConsoleLockState.ToString(), string.Format("Couldn't find intercom Mac Address for '{0}'", deviceInfo.Id));
                 return false; //Could not find the Mac Address of this device 
             }
-            log.LogDebugOperations(deviceInfo, CellGuardCommandType.SetConsoleLockState.ToString(), "Found intercom Mac Address '{0}'. Lock state is {1}".Fmt(macAddress, (commandData.LockState)));
+            log.LogInvokeCommand(deviceInfo, CellGuardCommandType.SetConsoleLockState.ToString(), string.Format("Found intercom Mac Address '{0}'. Lock state is {1}", macAddress, (commandData.State)));
 
             // The lock state is sent as its numeric enum value, not its name.
-            PushCommandToController(log, deviceInfo.ParentDevice, $"SET_CONSOLE_LOCK_STATE:{macAddress}:{(int)commandData.LockState}");
+            PushCommandToController(log, deviceInfo.ParentDevice, $"SET_CONSOLE_LOCK_STATE:{macAddress}:{(int)commandData.State}");
 
             return true;
         }
@@ -194,9 +194,9 @@ namespace CellGuardPlugin
                 return null;
             }
 
-            if (connectionDetails.CallLegs.TryGetValue(deviceInfo.Id as string, out var callLeg))
+            if (connectionDetails.LastAssociatedDevice.TryGetValue(deviceInfo.Id as string, out var callLeg))
             {
-                return callLeg.PrimaryAddress as string;
+                return callLeg.Id as string;
             }
 
             return null;
@@ -207,9 +207,9 @@ namespace CellGuardPlugin
             // The parent's Note is deserialized on every call. The first mapping whose workstation
             // address matches, ignoring case under the current culture, wins. Entries with a null
             // address are skipped.
-            var mapping = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(parentDevice.Note).WorkstationToEndpointMappings.FirstOrDefault(workstationMapping => workstationMapping.WorkstationAddress != null && workstationMapping.WorkstationAddress.Equals(callAddress, StringComparison.CurrentCultureIgnoreCase));
+            var mapping = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(parentDevice.Attributes).WorkstationToIntercomMapping.FirstOrDefault(workstationMapping => workstationMapping.Workstation != null && workstationMapping.Workstation.Equals(callAddress, StringComparison.CurrentCultureIgnoreCase));
             // Returns null when nothing matches, so the caller falls back to the raw address.
-            return mapping?.EndpointAddress;
+            return mapping?.EndpointId;
         }
     }
 }

@@ -14,6 +14,7 @@ using System.Threading;
 using System.IO.Ports;
 using System.Net.NetworkInformation;
 using System.IO;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace CellGuardPlugin
 {
@@ -29,7 +30,7 @@ namespace CellGuardPlugin
         /// Main interace used to communicate back to the system.
         /// All triggers sent using this interface will flow back to any connectedc lents.
         /// </summary>
-        private static IHostInterface MainInterface { get { return ModuleInterfacePlugin.Instance.MyHost; } }
+        private static IHostInterface MainInterface { get { return CellGuardPluginDescription.HostInterface; } }
 
         /// <summary>
         /// Very important method call this method to see if a connection is currently defined as a persisted connection
@@ -50,7 +51,7 @@ namespace CellGuardPlugin
         public static void BeginPersistedConnection(DeviceInfo deviceInfo)
         {
             //Don't add duplicate persistent colnnections
-            if (PersistedConnectionEnabled(deviceInfo.Id))
+            if (PersistedConnectionEnabled(deviceInfo.ID))
                 return;
 
             CellGuardConnectionDetails loginDetails = ParseCellGuardConnectionDeatils(deviceInfo);
@@ -61,21 +62,36 @@ namespace CellGuardPlugin
             Boolean result = InitializeTCPServerConnection(loginDetails);            
         }
 
+        /// <summary>
+        /// The intercom id that an active connection's workstation mapping gives this workstation
+        /// host name (compared ignoring case); null when no mapping names it.
+        /// </summary>
+        public static string GetAddressOfWorkstation(string workstation)
+        {
+            return s_activePersistedConnections.Values.SelectMany(c => c.LoginDetails.WorkstationToIntercomMapping)
+                .FirstOrDefault(m => m.Workstation != null && m.Workstation.Equals(workstation, StringComparison.CurrentCultureIgnoreCase))?.EndpointId;
+        }
+
+        /// <summary>
+        /// The settings hold no MAC addresses; the mapped intercom id is the address.
+        /// </summary>
+        public static string GetMacAddressOfWorkstation(string workstation) => GetAddressOfWorkstation(workstation);
+
         private static CellGuardConnectionDetails ParseCellGuardConnectionDeatils(DeviceInfo persistedDeviceInfo)
         {
             //Persisted Device Info stores the link data to re-create the connection settings for the device if a user does not
             //Open an Client but the system is online. This enables the plugin to link input messages to the correct controller
             //And enable write controls to the connected controller.
 
-            IntercomConnectionDetails loginDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(persistedDeviceInfo.LinkData);
+            IntercomConnectionDetails loginDetails = IntegrationSerializeHelper.DeserializeItem<IntercomConnectionDetails>(persistedDeviceInfo.Attributes);
             CellGuardConnectionDetails connection = new CellGuardConnectionDetails();
             connection.LoginDetails = loginDetails;
-            connection.Id = persistedDeviceInfo.Id;
+            connection.Id = persistedDeviceInfo.ID;
             connection.Device = persistedDeviceInfo;
-            // Only the types listed in Triggers are handled. The rest are logged as ignored by
+            // Only the types listed in ValidMessageTypes are handled. The rest are logged as ignored by
             // IncomingDataHandleTrigger.
-            connection.ValidMessageTypes = Misc.ConvertCommaSeparatedStringToEnumList<MessageType>(loginDetails.Triggers);
-            connection.LoggingOracle = new LoggingOracle(ModuleInterfacePlugin.Instance, MainInterface, loginDetails.LogLevel);
+            connection.ValidMessageTypes = IXLAVO.Util.Misc.ConvertCommaSeparatedStringToEnumList<MessageType>(loginDetails.ValidMessageTypes);
+            connection.LoggingOracle = new LoggingOracle(CellGuardPluginDescription.IntegrationName, MainInterface, loginDetails.LogVerbosity);
             return connection;
         }
 
@@ -98,21 +114,21 @@ namespace CellGuardPlugin
                 // its partition or zone.
                 connection.TcpConnectionThread.Start(connection);               
 
-                foreach (var item in connection.Device.AssociatedDevices)
+                foreach (var item in connection.Device.ChildDevices)
                 {
-                    if (connection.LoginDetails.UpdateDeviceStates)
-                        connection.LoggingOracle.ChangeConnectionState(item.Id, DeviceState.Online, "");
+                    if (connection.LoginDetails.MonitorState)
+                        connection.LoggingOracle.UpdateDeviceState(item.ID, DeviceState.Online, "");
 
                     //make sure the client DeviceInfo maps to the partition of the controller and the outputs associated with it
-                    connection.LastAssociatedDevice[item.Address as string] = item;
+                    connection.LastAssociatedDevice[item.Id as string] = item;
                 }                
 
                 success = true;
-                connection.LoggingOracle.ConnectionStarted(connection.Device);
+                connection.LoggingOracle.LogPersistedConnectionStarted(connection.Device);
             }
             catch (Exception ex)
             {
-                connection.LoggingOracle.SystemError(connection.Device, ex);
+                connection.LoggingOracle.LogPersistedConnectionFailedToBegin(connection.Device, ex);
             }
             return success;
         }
@@ -128,7 +144,7 @@ namespace CellGuardPlugin
                 StopConnection(connection);
                 s_activePersistedConnections.Remove(deviceId);
 
-                connection.LoggingOracle.ConnectionStopped(connection.Device);
+                connection.LoggingOracle.LogPersistedConnectionStopped(connection.Device);
             }
         }
 
@@ -137,7 +153,7 @@ namespace CellGuardPlugin
             connection.Running = false;
             // Running is cleared first so the worker thread sees it when Stop interrupts a
             // blocking read.
-            connection.Client.Stop();
+            connection.Client.Close();
         }
 
         private static void ThreadLoop(object connectionObj)
@@ -146,7 +162,7 @@ namespace CellGuardPlugin
 
             if (connection == null)
             {
-                new LoggingOracle(ModuleInterfacePlugin.Instance, MainInterface).ThreadStartFailed();
+                new LoggingOracle(CellGuardPluginDescription.IntegrationName, MainInterface).LogConnectionDetailsNotFoundForThread();
                 return;
             }      
 
@@ -165,14 +181,14 @@ namespace CellGuardPlugin
                             // ConnectionLost is logged only on the transition from connected to
                             // disconnected, so repeated failed checks do not log it again.
                             if (connection.Connected)
-                                connection.LoggingOracle.ConnectionLost(connection.Device);
+                                connection.LoggingOracle.LogPersistedConnectionLost(connection.Device);
 
                             connection.Connected = false;
 
                             ListenerLoop(connection);
                         }
 
-                        List<CellGuardMessageData> rx = connection.Client.CheckIncoming();
+                        List<CellGuardMessageData> rx = connection.Client.ReceiveData();
 
                         // Stop can run while CheckIncoming is blocked. This check drops any
                         // messages read after the connection was stopped.
@@ -188,12 +204,12 @@ namespace CellGuardPlugin
                         // Socket error occurred
                         if (!connection.Running) return;
 
-                        connection.LoggingOracle.SystemError(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.Device.Name), ex);
+                        connection.LoggingOracle.WriteExceptionToLog(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.Device.Name), ex);
                     }
                     catch (Exception ex)
                     {
                         // ignore exception just in case the socket reading error
-                        connection.LoggingOracle.SystemError(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.Device.Name), ex);
+                        connection.LoggingOracle.WriteExceptionToLog(string.Format("Fatal Error communicating with CellGuard device: {0}", connection.Device.Name), ex);
                     }
                 }
             }
@@ -203,7 +219,7 @@ namespace CellGuardPlugin
             }
             catch (Exception ex)
             {
-                connection.LoggingOracle.SystemError(string.Format("Tcp failed client listener crashed on CellGuard device {0}", connection.Device.Name), ex);
+                connection.LoggingOracle.WriteExceptionToLog(string.Format("Tcp failed client listener crashed on CellGuard device {0}", connection.Device.Name), ex);
             }
         }
 
@@ -219,23 +235,22 @@ namespace CellGuardPlugin
                 Thread.Sleep(TimeSpan.FromSeconds(60));
             }
 
-            connection.LoggingOracle.Connected(connection.Device, connection.Client.RemoteAddress);
+            connection.LoggingOracle.LogPersistedConnectionStarted(connection.Device, connection.Client.Endpoint);
             connection.Connected = true;
 
             // trigger this after the device has managed to connect.
-            connection.Client.SendMessageOut(new CellGuardMessageData(connection.LoginDetails.AccountNumber, MessageType.Connect, new List<string>()));
+            connection.Client.SendData(new CellGuardMessageData(connection.LoginDetails.ExternalDeviceIdentifier, MessageType.Connect, new List<string>()));
         }
 
         private static void IncomingDataHandleTrigger(CellGuardConnectionDetails cellguardClient, CellGuardMessageData messageData)
         {
-            // When extraction returns null, the raw partition text is used as the lookup key.
-            // Either way the key must match an associated device's Address string exactly, or
-            // partitionInfo stays null.
-            string partitionAddress = Misc.ExtractNonNumericCharacters(messageData.Partition) ?? messageData.Partition;
+            // The initiating node's id is the lookup key; it must match a child device's id (its
+            // ACM element id) exactly, or partitionInfo stays null.
+            string partitionAddress = messageData.InitiatingNodeId;
             DeviceInfo partitionInfo = null;
             bool partitionFound = cellguardClient.LastAssociatedDevice.TryGetValue(partitionAddress, out partitionInfo);
 
-            string zoneAddress = Misc.ExtractNonNumericCharacters(messageData.Zone) ?? messageData.Zone;
+            string zoneAddress = messageData.TargetNodeId;
 
             DeviceInfo zoneInfo = null;
             bool zoneFound = cellguardClient.LastAssociatedDevice.TryGetValue(zoneAddress, out zoneInfo);
@@ -254,114 +269,114 @@ namespace CellGuardPlugin
             // still rewrite LastAssociatedDevice.
             if (!cellguardClient.ValidMessageTypes.Contains(messageData.MessageType))
             {
-                cellguardClient.LoggingOracle.IgnoredMessage(cellguardClient.Device, messageData.MessageType.ToString());
+                cellguardClient.LoggingOracle.LogUnmonitoredEvent(cellguardClient.Device, messageData.MessageType.ToString());
                 return;
             }
 
             switch (messageData.MessageType)
             {
                 case MessageType.Ready:
-                    cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.LogEvent(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     // A Ready message is answered with a State request, which carries one empty
                     // detail field.
-                    CellGuardMessageData messageToSend = new CellGuardMessageData(cellguardClient.LoginDetails.AccountNumber, MessageType.State, new List<string>() { "" });
-                    cellguardClient.Client.SendMessageOut(messageToSend);
+                    CellGuardMessageData messageToSend = new CellGuardMessageData(cellguardClient.LoginDetails.ExternalDeviceIdentifier, MessageType.State, new List<string>() { "" });
+                    cellguardClient.Client.SendData(messageToSend);
                     break;
                 case MessageType.Acknowledge:
-                    cellguardClient.LoggingOracle.Info(LogCategory.Acknowledge, string.Format("Received an acknowledgement from panel on Device {0} containing Command {1}", cellguardClient.Device.Name, messageData.ToString()));
+                    cellguardClient.LoggingOracle.WriteToLog(LogLevel.Info, string.Format("Received an acknowledgement from panel on Device {0} containing Command {1}", cellguardClient.Device.Name, messageData.ToString()));
                     break;
                 case MessageType.Online:
-                    cellguardClient.LoggingOracle.Trace(LogCategory.Heartbeat, string.Format("Panel alive {0} - Data Received {1}", cellguardClient.Device.Name, messageData), cellguardClient.Device, null, Transitions.IntegrationEvent, Levels.Trace, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.WriteReview(string.Format("Panel alive {0} - Data Received {1}", cellguardClient.Device.Name, messageData), cellguardClient.Device, null, Transitions.IntegrationEvent, Levels.Debug, DateTimeOffset.Now);
                     break;
                 case MessageType.SystemError:
                     // This alarm passes zoneInfo, which can be null when the zone address is not
                     // in the map.
-                    cellguardClient.LoggingOracle.Alarm(zoneInfo, cellguardClient.Device, string.Format("Failed Trigger Run:{0}({1})", messageData.MessageType.ToString(), messageData.TriggerType), string.Join(" - ", messageData.Details), Transitions.IntegrationAlarm, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.LogAlarm(zoneInfo, cellguardClient.Device, string.Format("Failed Trigger Run:{0}({1})", messageData.MessageType.ToString(), messageData.ErrorType), string.Join(" - ", messageData.Params), Transitions.IntegrationAlarm, DateTimeOffset.Now);
                     break;
                 case MessageType.Tamper:
-                    cellguardClient.LoggingOracle.Alarm(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationAlarm, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.LogAlarm(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationAlarm, DateTimeOffset.Now);
                     break;
                 case MessageType.TamperReset:
-                    cellguardClient.LoggingOracle.Event(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.LogEvent(partitionInfo, zoneInfo, messageData.MessageType.ToString(), string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.Alarm:
-                    cellguardClient.LoggingOracle.Event(partitionInfo, zoneInfo, "Alarm from Zone", string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.LogEvent(partitionInfo, zoneInfo, "Alarm from Zone", string.Format("Zone - {0} - {1}", zoneInfo?.Name ?? zoneAddress, messageData), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.Trying:
                     // With UpdateDeviceStates on, the state change replaces the raw event. The raw
                     // event is logged only when state updates are off or neither address resolved.
                     // The Connect, ResultStatus and Disconnect cases follow the same pattern.
-                    if (cellguardClient.LoginDetails.UpdateDeviceStates)
+                    if (cellguardClient.LoginDetails.MonitorState)
                     {
                         if (partitionInfo != null)
                         {
-                            cellguardClient.LoggingOracle.ChangeConnectionState(partitionInfo, cellguardClient.Device, DeviceState.Dialling, string.Format("Triggering Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                            cellguardClient.LoggingOracle.UpdateDeviceState(partitionInfo.ID, DeviceState.Dialling, string.Format("Triggering Zone:{0}", zoneInfo?.Name ?? zoneAddress));
                         }
 
                         if (zoneInfo != null)
                         {
-                            cellguardClient.LoggingOracle.ChangeConnectionState(zoneInfo, cellguardClient.Device, DeviceState.Busy, string.Format("Triggering Partition:{0}", partitionInfo?.Name ?? partitionAddress));
+                            cellguardClient.LoggingOracle.UpdateDeviceState(zoneInfo.ID, DeviceState.Busy, string.Format("Triggering Partition:{0}", partitionInfo?.Name ?? partitionAddress));
                         }
                     }
 
-                    if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
-                        cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    if (!cellguardClient.LoginDetails.MonitorState || (zoneInfo == null && partitionInfo == null))
+                        cellguardClient.LoggingOracle.LogEvent(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.Connect:
-                    if (cellguardClient.LoginDetails.UpdateDeviceStates)
+                    if (cellguardClient.LoginDetails.MonitorState)
                     {
                         if (partitionInfo != null)
                         {
-                            cellguardClient.LoggingOracle.ChangeConnectionState(partitionInfo, cellguardClient.Device, DeviceState.Connecting, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                            cellguardClient.LoggingOracle.UpdateDeviceState(partitionInfo.ID, DeviceState.Connecting, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
                         }
 
                         if (zoneInfo != null)
                         {
-                            cellguardClient.LoggingOracle.ChangeConnectionState(zoneInfo, cellguardClient.Device, DeviceState.Connecting, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
+                            cellguardClient.LoggingOracle.UpdateDeviceState(zoneInfo.ID, DeviceState.Connecting, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
                         }
                     }
 
-                    if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
-                        cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    if (!cellguardClient.LoginDetails.MonitorState || (zoneInfo == null && partitionInfo == null))
+                        cellguardClient.LoggingOracle.LogEvent(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.ResultStatus:
-                    if (cellguardClient.LoginDetails.UpdateDeviceStates)
+                    if (cellguardClient.LoginDetails.MonitorState)
                     {
                         if (partitionInfo != null)
                         {
                             // A Command of "R" maps to Connecting, and any other value maps to
                             // Online.
-                            cellguardClient.LoggingOracle.ChangeConnectionState(partitionInfo, cellguardClient.Device, messageData.Command == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
+                            cellguardClient.LoggingOracle.UpdateDeviceState(partitionInfo.ID, messageData.Status == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", zoneInfo?.Name ?? zoneAddress));
                         }
 
                         if (zoneInfo != null)
                         {
-                            cellguardClient.LoggingOracle.ChangeConnectionState(zoneInfo, cellguardClient.Device, messageData.Command == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
+                            cellguardClient.LoggingOracle.UpdateDeviceState(zoneInfo.ID, messageData.Status == "R" ? DeviceState.Connecting : DeviceState.Online, string.Format("Connecting Zone:{0}", partitionInfo?.Name ?? partitionAddress));
                         }
                     }
 
-                    if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
-                        cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    if (!cellguardClient.LoginDetails.MonitorState || (zoneInfo == null && partitionInfo == null))
+                        cellguardClient.LoggingOracle.LogEvent(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 case MessageType.Disconnect:
-                    if (cellguardClient.LoginDetails.UpdateDeviceStates)
+                    if (cellguardClient.LoginDetails.MonitorState)
                     {
                         if (partitionInfo != null)
                         {
-                            cellguardClient.LoggingOracle.ChangeConnectionState(partitionInfo, cellguardClient.Device, DeviceState.Offline, "Disconnecting");
+                            cellguardClient.LoggingOracle.UpdateDeviceState(partitionInfo.ID, DeviceState.Offline, "Disconnecting");
                         }
 
                         if (zoneInfo != null)
                         {
-                            cellguardClient.LoggingOracle.ChangeConnectionState(zoneInfo, cellguardClient.Device, DeviceState.Offline, "Disconnecting");
+                            cellguardClient.LoggingOracle.UpdateDeviceState(zoneInfo.ID, DeviceState.Offline, "Disconnecting");
                         }
                     }
 
-                    if (!cellguardClient.LoginDetails.UpdateDeviceStates || (zoneInfo == null && partitionInfo == null))
-                        cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    if (!cellguardClient.LoginDetails.MonitorState || (zoneInfo == null && partitionInfo == null))
+                        cellguardClient.LoggingOracle.LogEvent(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
                 default:
-                    cellguardClient.LoggingOracle.Event(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
+                    cellguardClient.LoggingOracle.LogEvent(cellguardClient.Device, null, messageData.MessageType.ToString(), string.Format("Raw Data Received {0}", messageData.ToString()), Transitions.IntegrationEvent, DateTimeOffset.Now);
                     break;
             }
         }

@@ -80,10 +80,7 @@ namespace CellGuardPlugin
 
             Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
-            // Starts the client link for this integration; the connection is built from the
-            // integration name alone.
-            IntegritiPluginHelpers.StartClient(DatabaseConnectionHelper.CreateServerConnectionFromPluginInitialise(IntegrationName),
-                new CellGuardIntegration(this));
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
         }
 
         /// <summary>
@@ -91,10 +88,7 @@ namespace CellGuardPlugin
         /// </summary>
         public void Unload()
         {
-            // Builds a fresh connection and integration object rather than reusing the ones passed
-            // to StartClient, so stopping depends on matching by integration name.
-            IntegritiPluginHelpers.StopClient(DatabaseConnectionHelper.CreateServerConnectionFromPluginInitialise(IntegrationName),
-                new CellGuardIntegration(this));
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
         }
 
         #endregion
@@ -116,12 +110,8 @@ namespace CellGuardPlugin
         /// <returns>Returns the associated edit interface for CellGuard</returns>
         public Type RetrieveEditorType(DeviceInfo context)
         {
-            // Only the top level CellGuard device gets the custom editor; intercom child devices
-            // and other types get null.
-            if (context.Type == CellGuardDeviceTypes.CellGuardDevice)
-            {
-                return typeof(ctlEditIntercomSystemData);
-            }
+            // The intercom system editor control is withdrawn in favour of the default editor
+            // (IUseDefaultConfigurationEditor), which shows IntercomConnectionDetails.
             return null;
         }
 
@@ -224,9 +214,8 @@ namespace CellGuardPlugin
             // Licensing is checked before the connection is made, so an unlicensed system never
             // reaches the device.
             Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
-            IntegritiPluginHelpers.EnsurePersistedConnectionToDevice(HostInterface, device, FEATURE_NUMBER, Resources.CellGuardUnregisteredWarningString);
-            // Runs after the connection attempt so a warning raised while connecting can be shown.
-            IntegritiPluginHelpers.CheckWarningAndShowIfRequired(device);
+            Licensing.EnsureFeatureLicenseAvailable(HostInterface, device, FEATURE_NUMBER, LICENSE_NAME);
+            CellGuardPersistedConnection.BeginPersistedConnection(device);
         }
 
         /// <summary>
@@ -234,7 +223,7 @@ namespace CellGuardPlugin
         /// </summary>
         public void StopPersistedConnection(Guid deviceId)
         {
-            IntegritiPluginHelpers.EndPersistedConnectionToDevice(deviceId);
+            CellGuardPersistedConnection.StopPersistedConnection(deviceId);
         }
 
         #endregion
@@ -245,19 +234,19 @@ namespace CellGuardPlugin
         {
             // The command id is cast straight to the enum with no range check, so the ids the host
             // sends must match CellGuardCommandType values.
-            return CellGuardCommandOperations.RetrieveCommandEditorType((CellGuardCommandType)commandId);
+            return ((CellGuardCommandType)commandId).GetCommandEditorType();
         }
 
         public List<PluginCommand> GetCommands(DeviceInfo device)
         {
-            return CellGuardCommandOperations.GetCommands(typeof(CellGuardCommandType), device.Type);
+            return CommandHelper.GeneratePluginCommands(typeof(CellGuardCommandType), device.Type);
         }
 
         public object GetCommand(long commandId, string serializedCommandData)
         {
             // Serialised data comes back as BaseCommand; the XmlInclude list on BaseCommand lets
             // the derived command types round-trip.
-            return CellGuardCommandOperations.GetCommand((CellGuardCommandType) commandId,
+            return ((CellGuardCommandType) commandId).GetCommandData(
                 IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
@@ -266,7 +255,7 @@ namespace CellGuardPlugin
             var commandDataInstance =
                 IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData);
 
-            return CellGuardCommandOperations.InvokeCommand(deviceInfo, (CellGuardCommandType)commandId, commandDataInstance);
+            return CellGuardCommandInvoker.InvokeCommand(deviceInfo, (CellGuardCommandType)commandId, commandDataInstance);
         }
 
         #endregion ICommandProvider for CellGuard commands
@@ -280,7 +269,7 @@ namespace CellGuardPlugin
         {
             // Uses default call data, so Destination is the machine name of the process running
             // this code and Covert is false.
-            return CellGuardCommandOperations.InvokeCommand(device, CellGuardCommandType.CallIntercom, new CellGuardCallIntercomCommandData());
+            return CellGuardCommandInvoker.InvokeCommand(device, CellGuardCommandType.CallIntercom, new CellGuardCallIntercomCommandData());
         }
 
         /// <summary>
@@ -292,7 +281,7 @@ namespace CellGuardPlugin
         {
             // The callId is not forwarded; the device alone identifies which call to answer, and
             // the command receives null data.
-            return CellGuardCommandOperations.InvokeCommand(device, CellGuardCommandType.AnswerCall, null);
+            return CellGuardCommandInvoker.InvokeCommand(device, CellGuardCommandType.AnswerCall, null);
         }
 
         /// <summary>
@@ -303,14 +292,14 @@ namespace CellGuardPlugin
         public bool EndCall(DeviceInfo device, object callId)
         {
             // As with AnswerCall, callId is ignored and no command data is passed.
-            return CellGuardCommandOperations.InvokeCommand(device, CellGuardCommandType.EndCall, null);
+            return CellGuardCommandInvoker.InvokeCommand(device, CellGuardCommandType.EndCall, null);
         }
 
         public bool InitialiseCallFromWorkstation(DeviceInfo device, string workstationHostName)
         {
             // Same command as InitialiseCall, but the destination is the operator's workstation
             // host name, which can be matched against WorkstationToIntercomMapping.
-            return CellGuardCommandOperations.InvokeCommand(device, CellGuardCommandType.CallIntercom,
+            return CellGuardCommandInvoker.InvokeCommand(device, CellGuardCommandType.CallIntercom,
                     new CellGuardCallIntercomCommandData()
                     {
                         Destination = workstationHostName

@@ -29,10 +29,10 @@ namespace CellGuardPlugin
 
             // Throws a NullReferenceException if the parent has no saved attributes, since config
             // is not null-checked.
-            var loggingOracle = CommonLogic.CreateLoggingOracle(IntegrationName, CellGuardPluginDescription.HostInterface, config.LogXmlEvents);
+            var loggingOracle = new LoggingOracle(IntegrationName, CellGuardPluginDescription.HostInterface, config.LogVerbosity);
 
-            //Set oracle source so we can see the source Parent's info
-            loggingOracle.SourceDevice = parentInfo;
+            //Log the source Parent's info
+            loggingOracle.LogRefreshingChildDevices(parentInfo);
 
             //Verify Site Config File Exists
             if (!File.Exists(config.ACMSiteConfigDirectory))
@@ -60,14 +60,14 @@ namespace CellGuardPlugin
 
                 // The element Id becomes the child's identifier, so Ids must be unique within one
                 // site file.
-                var childDevice = CommonLogic.GenerateChildDeviceInfoInstance(parentInfo.UniqueId, v_CellGuardElementsDetails.Id, v_CellGuardElementsDetails.Name, CellGuardDeviceTypes.CellGuardIntercom);
+                var childDevice = DeviceHelper.CreateOrUpdateChildDevice(parentInfo.ChildDevices, v_CellGuardElementsDetails.Id, v_CellGuardElementsDetails.Name, CellGuardDeviceTypes.CellGuardIntercom);
 
-                childDevice.SetupAttributes(IntegrationSerializeHelper.SerializeItem<CellGuardElementDetails>(v_CellGuardElementsDetails));
+                childDevice.Attributes = IntegrationSerializeHelper.SerializeItem<CellGuardElementDetails>(v_CellGuardElementsDetails);
 
                 childDevices.Add(childDevice);
             }
 
-            loggingOracle.FinalizeAndLogEvent(parentInfo, parentInfo.UniqueId, childDevices);
+            loggingOracle.LogRefreshChildDevicesChanges(parentInfo, parentInfo.ChildDevices, childDevices);
 
             return childDevices;
         }

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using Integriti;
 using IntegritiSecurityIPCommon;
 using Protocom;
-using static CellGuardPersistedConnection;
+using static CellGuardPlugin.CellGuardPersistedConnection;
 
 namespace CellGuardPlugin
 {
@@ -36,6 +36,11 @@ namespace CellGuardPlugin
 			}
 		}
 
+		/// <summary>
+		/// The session the invoker's raw "doc :session:command" lines name; nothing sets it.
+		/// </summary>
+		public string SessionId { get; set; }
+
 		public string Endpoint
 		{
 			get
@@ -46,7 +51,7 @@ namespace CellGuardPlugin
 
 		public void Connect()
 		{
-			client.Connect(IPAddress.Parse(connectionDetails.Address), Int32.Parse(connectionDetails.Port));
+			client.Connect(IPAddress.Parse(connectionDetails.LoginDetails.Address), connectionDetails.LoginDetails.Port);
 		}
 
 		public bool IsConnected()
@@ -98,7 +103,7 @@ namespace CellGuardPlugin
 
 		public void SendData(CellGuardMessageData data)
 		{
-			// Acknowledgements keep the Serial they were built with and do not consume an id, so
+			// Acknowledgements keep the id they were built with and do not consume an id, so
 			// ids stay consecutive for real messages.
 			if (data.MessageType != MessageType.Acknowledge)
 			{
@@ -106,7 +111,7 @@ namespace CellGuardPlugin
 			}
 
 			//turn it into a string
-			string toSend = data.Serialise();
+			string toSend = data.ToSendableString();
 			SendData(toSend);
 		}
 
@@ -146,14 +151,14 @@ namespace CellGuardPlugin
 			{
 				if (!string.IsNullOrWhiteSpace(messageString))
 				{
-					var dataItem = CellGuardMessageData.Parse(messageString);
+					var dataItem = new CellGuardMessageData(messageString);
 
 					// Acknowledgements are never acknowledged back, which stops an endless ack
 					// exchange with the peer.
 					if (dataItem.MessageType != MessageType.Acknowledge)
 					{
 						//send the acknowledge
-						SendData(new CellGuardMessageData(dataItem.Serial, MessageType.Acknowledge));
+						SendData(CellGuardMessageData.CreateAcknowledgeMessage(dataItem.MessageId));
 					}
 
 					toReturn.Add(dataItem);

@@ -74,6 +74,11 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         ExternalCredentialReaderQRCode = ImageCredentialModule,
 
         // A scanner integration's new device is its scanner system.
-        ScannerClient = ScannerSystem
+        ScannerClient = ScannerSystem,
+
+        // 075's commands: its intercom points (IO) and its intercom server (PACKAGE, Control_Surface_TFT).
+        IO = IntercomPoint,
+        PACKAGE = IntercomSystem,
+        Control_Surface_TFT = IntercomSystem
     }
 }

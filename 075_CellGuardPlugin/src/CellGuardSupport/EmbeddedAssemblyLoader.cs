@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using App.Networking;
 
 #pragma warning disable IDE0044 // Add readonly modifier. Turbo bork regardless so ignoring
 #pragma warning disable IDE1006 // Add _ to stuff
@@ -27,7 +28,7 @@ namespace CellGuardSupport
                     {
                         // The resource whose name equals the assembly's simple name carries the
                         // packed sub-assembly; it is decoded to raw bytes before loading.
-                        var uncompressedBytes = PayloadDecoder.Decode(entryAssembly.GetManifestResourceStream(entryName));
+                        var uncompressedBytes = PayloadDecoder.DecodeWithFallback(97L, entryAssembly.GetManifestResourceStream(entryName));
 
                         _subAssembly = Assembly.Load(uncompressedBytes);
 
