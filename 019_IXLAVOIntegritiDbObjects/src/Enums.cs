@@ -21,7 +21,15 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDescription("Alarm")]
 		Alarm = 2,
 		[IRDescription("Unknown")]
-		Unknown = 3
+		Unknown = 3,
+		// 078 Guard RFID's tag states: Stationary and Moving take the next free values; a tracked
+		// tag is online and a lost one offline.
+		[IRDescription("Stationary")]
+		Stationary = 4,
+		[IRDescription("Moving")]
+		Moving = 5,
+		Tracking = Online,
+		Lost = Offline
 	}
 
 	[TypeConverter(typeof(EnumDescriptionTypeConverter))]

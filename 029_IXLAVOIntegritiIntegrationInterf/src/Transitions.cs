@@ -284,6 +284,19 @@ namespace IXLAVO.Integriti.Integration.Interface
         LowPriorityBegin = 8122,
         LowPriorityForceReset = 8123,
         LowPriorityReset = 8124,
+        // 078 Guard RFID: its tag events' transitions; nothing gives their numbers, so the next free ones.
+        AlarmActive = 8125,
+        AlarmActivePriority = 8126,
+        AlarmActiveWarning = 8127,
+        AlarmActiveCritical = 8128,
+        AlarmActiveUrgent = 8129,
+        AlarmSecure = 8130,
+        AlarmActiveHigh = 8131,
+        AlarmActiveAttention = 8132,
+        AlarmActiveLow = 8133,
+        AlarmActiveElevated = 8134,
+        AlarmActiveMedium = 8135,
+        GuardRFIDEvent = 8136,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,

@@ -80,7 +80,9 @@ namespace IXLAVO.Integration.Util
             [IRDescription ("Accept All")]     
             AcceptAll,
             [IRDescription ("Specified Thumbprint")] 
-            SpecifiedThumbprint
+            SpecifiedThumbprint,
+            // The name the RTLS tag plug-in (078) uses.
+            CertificateThumbprint = SpecifiedThumbprint
         }
 
         /// <summary>
@@ -109,7 +111,9 @@ namespace IXLAVO.Integration.Util
             /// <summary>
             /// Query data in the message body URL formatted (application/x-www-form-urlencoded)
             /// </summary>
-            FormUrlEncoded
+            FormUrlEncoded,
+            // The name the RTLS tag plug-in (078) uses.
+            Xml = XML
         }
 
         /// <summary>
@@ -139,7 +143,13 @@ namespace IXLAVO.Integration.Util
             /// <summary>
             /// No Authorization header and no credentials (the key-cabinet plug-in's REST client).
             /// </summary>
-            None
+            None,
+
+            /// <summary>
+            /// The RTLS tag plug-in's (078) name: the handler's credential answers a Basic or a Digest
+            /// challenge alike.
+            /// </summary>
+            BasicOrDigest = Basic
         }
 
         /// <summary>

@@ -79,6 +79,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         // 075's commands: its intercom points (IO) and its intercom server (PACKAGE, Control_Surface_TFT).
         IO = IntercomPoint,
         PACKAGE = IntercomSystem,
-        Control_Surface_TFT = IntercomSystem
+        Control_Surface_TFT = IntercomSystem,
+
+        // 078's tag server device, on which its commands run.
+        GuardRfidTag = RTLSSystem,
+        Interface = RTLSSystem
     }
 }

@@ -9,22 +9,22 @@ namespace GuardRfidPlugin
     {
         public static bool InvokeCommand(DeviceInfo deviceInfo, GuardRfidCommandType commandType, BaseCommand commandData) 
         {
-            IntegrationContext.Current.SetRegularDebug(23, false);
+            Licensing.EnsureVersionLicensed(GuardRfidPluginDescription.HostInterface, GuardRfidPluginDescription.REQUIRED_VERSION_NUMBER, false);
 
-            var systemData = deviceInfo.Attributes.DeserializeItem<GuardRfidSystemData>();
-            var loggingOracle = LoggingOracle.CreateDeviceOracle(ConstantText.GuardRfidPluginName, IntegrationContext.Current, systemData.Logging.LogPath);
+            var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(deviceInfo.Attributes);
+            var loggingOracle = new LoggingOracle(ConstantText.GuardRfidPluginName, GuardRfidPluginDescription.HostInterface, systemData.DeviceData.LogVerbosity);
 
             switch (commandType)
             {
                 case GuardRfidCommandType.PageTag:
                     var pageCommandData = (GuardRfidPageCommandData)commandData;
-                    var tag = pageCommandData.GetAssemblyCardNumber(deviceInfo.DeviceId, systemData);
-                    loggingOracle.LogInit(deviceInfo, commandType.GetName(), ConstantText.PageTagCommandSuccessLogMessage + tag);
+                    var tag = pageCommandData.GetTagNumber(deviceInfo.DeviceId, systemData);
+                    loggingOracle.LogInvokeCommand(deviceInfo, commandType.ToString(), ConstantText.PageTagCommandSuccessLogMessage + tag);
                     // Any exception from the command propagates to the caller, so true is returned
                     // only when the command completed.
                     InvokeGuardRfidCommand(loggingOracle, deviceInfo, (session =>
                     {
-                        session.PageTag(pageCommandData.ZoneCode, tag, pageCommandData.AlertMessage);
+                        session.PageTag(tag, pageCommandData);
                     }));
 
                     return true;
@@ -32,9 +32,9 @@ namespace GuardRfidPlugin
                     var commandTagData = (GuardRfidTagNumberCommandData)commandData;
                     // The tag variable declared in the PageTag case is reused here; each lambda
                     // captures the value assigned in its own case.
-                    tag = commandTagData.GetAssemblyCardNumber(deviceInfo.DeviceId, systemData);
+                    tag = commandTagData.GetTagNumber(deviceInfo.DeviceId, systemData);
                     // The stop-paging case logs with the same message prefix as paging.
-                    loggingOracle.LogInit(deviceInfo, commandType.GetName(), ConstantText.PageTagCommandSuccessLogMessage + tag);
+                    loggingOracle.LogInvokeCommand(deviceInfo, commandType.ToString(), ConstantText.PageTagCommandSuccessLogMessage + tag);
                     InvokeGuardRfidCommand(loggingOracle, deviceInfo, (session =>
                     {
                         session.StopPagingTag(tag);
@@ -43,7 +43,7 @@ namespace GuardRfidPlugin
                     return true;
                 default:
                     // Only PageTag and StopPagingTag are handled; any other command type throws.
-                    throw new ArgumentException(nameof(commandData) + " Command Doesn't Exist with Name " + commandType.GetName());
+                    throw new ArgumentException(nameof(commandData) + " Command Doesn't Exist with Name " + commandType.ToString());
             }
         }
 
@@ -55,18 +55,18 @@ namespace GuardRfidPlugin
         {
             try
             {
-                var session = GuardRfidSessionPool.Instance.GetSession(deviceInfo);
-                connectionOracle.LogOpenConnection(deviceInfo);
+                var session = GuardRfidPluginDescription.SessionManager.GetSession(deviceInfo);
+                connectionOracle.LogInvokeCommandConnected(deviceInfo);
 
                 commandAction(session);
 
-                connectionOracle.LogCloseConnection(deviceInfo);
+                connectionOracle.LogInvokeCommandDisconnected(deviceInfo);
             }
             finally
             {
-                // Passing false releases the session without the pool's alternate handling for
-                // this flag.
-                GuardRfidSessionPool.Instance.ReleaseSession(deviceInfo.DeviceId, false);
+                // Passing false hands the session back without ending it, so it stays logged in for
+                // the device's other users.
+                GuardRfidPluginDescription.SessionManager.ReleaseSession(deviceInfo.DeviceId, false);
             }
         }
 

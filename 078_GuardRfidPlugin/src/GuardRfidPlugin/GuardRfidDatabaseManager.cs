@@ -8,6 +8,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Schematics;
 
 using Support;
+using IXLAVO.Integration.Util;
 
 namespace GuardRfidPlugin
 {
@@ -15,7 +16,7 @@ namespace GuardRfidPlugin
     {
         readonly GuardRfidPersistedConnection.GuardRfidInstance m_Instance;
         readonly Dictionary<int, (RTLSAssetState db, DateTimeOffset time)> m_TemporaryCacheOfRtlsAssetStates = new();
-        readonly Dictionary<int, MovingTagTimer> m_TimersForTagMoving = new();
+        readonly Dictionary<int, Timer> m_TimersForTagMoving = new();
         readonly Dictionary<Guid, (SchematicMap map, LocationConverter locationConverter)> m_LocationConvertersByMapId = new();
         readonly Dictionary<int, (Location location, DateTimeOffset timestamp)> m_LastKnownLocations = new();
 
@@ -46,7 +47,7 @@ namespace GuardRfidPlugin
 
             // The session is opened before the lock is taken, so opening it never holds up readers
             // of the cache.
-            using var session = m_Instance.Connection.CreateSession();
+            using var session = m_Instance.IntegritiAPI.CreateSession();
             lock (m_TemporaryCacheOfRtlsAssetStates)
             {
                 foreach (var state in states)
@@ -54,7 +55,7 @@ namespace GuardRfidPlugin
                     session.Save(state);
                     // The cache is keyed by the tag ID parsed from DeviceId, so a DeviceId that is
                     // not a whole number throws here, part way through the batch.
-                    var id = int.Parse(state.AssociatedRTLSAsset.DeviceId);
+                    var id = int.Parse(state.AssociatedAsset.DeviceId);
                     m_TemporaryCacheOfRtlsAssetStates[id] = (state, DateTimeOffset.Now);
                 }
             }
@@ -69,7 +70,7 @@ namespace GuardRfidPlugin
                     return cached;
                 }
 
-                using (var session = m_Instance.Connection.CreateSession())
+                using (var session = m_Instance.IntegritiAPI.CreateSession())
                     cached.map = session.GetObject<SchematicMap>(Id);
                 cached.locationConverter = new LocationConverter(cached.map);
 
@@ -90,31 +91,31 @@ namespace GuardRfidPlugin
 
                 if (dbState != null)
                 {
-                    var state = tag.Status.ActiveState.FirstOrDefault(s => s.Type == 1000000100);
+                    var state = tag.States.States.FirstOrDefault(s => s.ID == (int)StateID.TagState);
                     if (state != null)
                     {
-                        var newState = state.Value == 1000000202
+                        var newState = state.StatusID == (int)StatusID.TagMissing
                                         ? RTLSTagState.Lost
                                         : RTLSTagState.Tracking;
 
                         // Comparing timestamps rather than values means a repeated report of the
                         // same state is not saved again, while a new report with an unchanged
                         // value still refreshes StateTimestamp.
-                        if (state.Timestamp != dbState.StateTimestamp)
+                        if (state.Timestamp != dbState.StateData)
                         {
-                            dbState.Enum = newState;
-                            dbState.StateTimestamp = state.Timestamp;
+                            dbState.State = newState;
+                            dbState.StateData = state.Timestamp;
                             updatedStates.Add(dbState);
                         }
                     }
 
 			        // Check battery state
-			        if (dbState.BatteryEnum != RTLSTagBatteryState.Low)
+			        if (dbState.BatteryState != RTLSTagBatteryState.Low)
 			        {
-				        var batteryState = tag.Status.ActiveState.FirstOrDefault(s => s.Type == 1000000300);
-				        if (batteryState is { Value: 1000000000 })
+				        var batteryState = tag.States.States.FirstOrDefault(s => s.ID == (int)StateID.LowBatteryState);
+				        if (batteryState is { StatusID: 1000000000 })
                         {
-					        dbState.BatteryEnum = RTLSTagBatteryState.Low;
+					        dbState.BatteryState = RTLSTagBatteryState.Low;
 					        updatedStates.Add(dbState);
 				        }
 			        }
@@ -144,7 +145,7 @@ namespace GuardRfidPlugin
 
             // Build cache for tags which are not cached or whose cache has expired
             var assets = new List<RTLSAsset>();
-            using var session = m_Instance.Connection.CreateSession();
+            using var session = m_Instance.IntegritiAPI.CreateSession();
             // DeviceId holds the tag ID as a string, so the IDs are turned into strings for the
             // Contains test. Only assets on this instance's device are matched.
             assets = session.Query<RTLSAsset>().Where(a => a.AssociatedIntegratedDevice.ID == m_Instance.Device.ID && unknownTags.Select(tag => tag.ID.ToString()).Contains(a.DeviceId)).ToList() ?? new List<RTLSAsset>();
@@ -157,36 +158,36 @@ namespace GuardRfidPlugin
                     {
                         // Every entry from the database gets a fresh time, which restarts its five
                         // minute expiry.
-                        m_TemporaryCacheOfRtlsAssetStates[id] = (asset.AssociatedRTLSAssetState, DateTimeOffset.Now);
+                        m_TemporaryCacheOfRtlsAssetStates[id] = (asset.State, DateTimeOffset.Now);
                     }
                 }
 
-                if (!m_Instance.Config.CachedPersistedConfig.CreateTagAssociationsInIntegriti)
+                if (!m_Instance.SystemData.DeviceData.AutomaticAssetCreation)
                     return;
 
                 // Tags still missing after the query have no asset yet. Once one is created and
                 // cached, later passes do not create it again.
                 foreach (var tag in tags.Where(tag => !m_TemporaryCacheOfRtlsAssetStates.ContainsKey(tag.ID)))
                 {
-                    // Falls back to ShortName when Name is null or empty. Example: Name "",
-                    // ShortName "T1", serial 42 gives "T1 (42)".
-                    var name = !string.IsNullOrEmpty(tag.Name) ? tag.Name : tag.ShortName;
-                    var asset = new RTLSAsset(new List<RTLSAsset>(), m_Instance.Plugin.Self, tag.ID.ToString(), $"{name} ({tag.SerialNumber})");
+                    // Falls back to the type's short name when the label is null or empty. Example:
+                    // label "", short name "T1", serial 42 gives "T1 (42)".
+                    var name = !string.IsNullOrEmpty(tag.Label) ? tag.Label : tag.TypeShortName;
+                    var asset = DeviceHelper.CreateOrUpdateRTLSAsset(new List<RTLSAsset>(), m_Instance.Device.ID, tag.ID.ToString(), $"{name} ({tag.Number})");
                     session.Save(asset);
-                    m_TemporaryCacheOfRtlsAssetStates[tag.ID] = (asset.AssociatedRTLSAssetState, DateTimeOffset.Now);
+                    m_TemporaryCacheOfRtlsAssetStates[tag.ID] = (asset.State, DateTimeOffset.Now);
                 }
             }
         }
 
         public bool UpdateAssetLocation(Location location, DateTimeOffset timestamp, Guid mapId, RTLSAssetState dbAssetState, int tagID)
         {
-            if (location.Position == null)
+            if (location.Point == null)
                 return false;
 
-            var relevantArea = m_Instance.Config.Areas?.FirstOrDefault(a => a.ReportingLocationID == location.ReportingLocationID);
+            var relevantArea = m_Instance.SystemData.Floors?.FirstOrDefault(a => a.ID == location.FloorID);
             // A width or height of zero would divide by zero in the conversion below, so such
             // areas are skipped, as are locations with no matching area.
-            if (relevantArea is not { WidthM: > 0, HeightM: > 0})
+            if (relevantArea is not { Width: > 0, Height: > 0})
                 return false;
 
             // Sanity checks against the last known position
@@ -210,21 +211,18 @@ namespace GuardRfidPlugin
 
             // Metres are scaled to pixels in proportion to the area size. Example: X 5 m in a 10 m
             // wide area on an 800 px wide map gives 400 px.
-            var worldX = (double)(location.Position.X * map.WidthPixels) / (double)relevantArea.WidthM;
-            var worldY = (double)(location.Position.Y * map.HeightPixels) / (double)relevantArea.HeightM;
+            var worldX = (double)(location.Point.X * map.Width) / (double)relevantArea.Width;
+            var worldY = (double)(location.Point.Y * map.Height) / (double)relevantArea.Height;
 
             var schematicLocation = converter.ConvertPositionToLocation(new Vec2D(worldX, worldY));
-            dbAssetState.LocationX = schematicLocation.X;
-            dbAssetState.LocationY = schematicLocation.Y;
-
-            // Update Stored Level
-            dbAssetState.CurrentLevel = map.LevelIDInt;
+            dbAssetState.XPosition = schematicLocation.X;
+            dbAssetState.YPosition = schematicLocation.Y;
 
             // Start Tag Timer 
             SetTagMoving(tagID, dbAssetState);
 
             // Update location by sending new state
-            m_Instance.CallbackProvider.SetAssetState(dbAssetState.AssociatedRTLSAsset, m_Instance.Plugin, timestamp, "");
+            m_Instance.LoggingOracle.LogRTLSPositionUpdated(dbAssetState.AssociatedAsset, m_Instance.Device, timestamp, "");
 
             return true;
         }
@@ -236,21 +234,21 @@ namespace GuardRfidPlugin
         private bool IsNewLocationValid((Location location, DateTimeOffset timestamp) lastKnownLocation, (Location location, DateTimeOffset timestamp) newLocation, Area area)
         {
             // Empty location?
-            if (newLocation.location.Position == null)
+            if (newLocation.location.Point == null)
                 return false;
 
             // If previous is empty then any new location is valid.
-            if (lastKnownLocation.location.Position == null)
+            if (lastKnownLocation.location.Point == null)
                 return true;
 
-            // Any movement to a different reporting area is accepted
-            if (lastKnownLocation.location.ReportingLocationID != newLocation.location.ReportingLocationID
-                || lastKnownLocation.location.ReportingLocationType != newLocation.location.ReportingLocationType)
+            // Any movement to a different floor or building is accepted
+            if (lastKnownLocation.location.FloorID != newLocation.location.FloorID
+                || lastKnownLocation.location.BuildingID != newLocation.location.BuildingID)
                 return true;
 
             // Unchanged position
-            if (lastKnownLocation.location.Position.X == newLocation.location.Position.X
-                && lastKnownLocation.location.Position.Y == newLocation.location.Position.Y)
+            if (lastKnownLocation.location.Point.X == newLocation.location.Point.X
+                && lastKnownLocation.location.Point.Y == newLocation.location.Point.Y)
                 return false;
 
             // If greater than 2 minutes, update.
@@ -258,8 +256,8 @@ namespace GuardRfidPlugin
                 return true;
 
             // Only accept movements of at least the configured tolerance on either axis.
-            var isDeltaAllowedX = Math.Abs(newLocation.location.Position.X - lastKnownLocation.location.Position.X) >= area.WidthM * m_Instance.Config.CachedPersistedConfig.DeltaTolerance / 100d;
-            var isDeltaAllowedY = Math.Abs(newLocation.location.Position.Y - lastKnownLocation.location.Position.Y) >= area.HeightM * m_Instance.Config.CachedPersistedConfig.DeltaTolerance / 100d;
+            var isDeltaAllowedX = Math.Abs(newLocation.location.Point.X - lastKnownLocation.location.Point.X) >= area.Width * m_Instance.SystemData.DeviceData.PositionChangeToLog / 100d;
+            var isDeltaAllowedY = Math.Abs(newLocation.location.Point.Y - lastKnownLocation.location.Point.Y) >= area.Height * m_Instance.SystemData.DeviceData.PositionChangeToLog / 100d;
             return isDeltaAllowedX || isDeltaAllowedY;
         }
 
@@ -274,13 +272,13 @@ namespace GuardRfidPlugin
             // timer's state, so later calls change only the due time.
             if (!m_TimersForTagMoving.TryGetValue(tagID, out var timer))
             {
-                timer = new MovingTagTimer(MovingTimerCleanup, null, dbAssetState, Timeout.Infinite);
+                timer = new Timer(MovingTimerCleanup, dbAssetState, Timeout.Infinite, Timeout.Infinite);
                 m_TimersForTagMoving[tagID] = timer;
             }
 
             // Milliseconds are cast to int, so the setting must fit in int range. Timeout.Infinite
             // as the period makes the timer fire once per call.
-            var timeDueMoving = (int)m_Instance.Config.CachedPersistedConfig.SecondsBeforeTagStationary.TotalMilliseconds;
+            var timeDueMoving = (int)m_Instance.SystemData.DeviceData.TagInMotionTime.TotalMilliseconds;
             timer.Change(timeDueMoving, Timeout.Infinite);
             dbAssetState.IsMoving = true;
         }
@@ -296,7 +294,7 @@ namespace GuardRfidPlugin
             newState.IsMoving = false;
 
             // Submit Update 
-            using var session = m_Instance.Connection.CreateSession();
+            using var session = m_Instance.IntegritiAPI.CreateSession();
             session.Save(newState);
         }
     }

@@ -2,7 +2,9 @@ using IntegritiIntegration.Integration.GuardRfidPlugin.Properties;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Util;
+using Annotations;
 using Support;
+using SolriLin;
 using System.ComponentModel;
 using IXLAVO.Util.Translation;
 

@@ -94,7 +94,7 @@ public class GuardRfidTagNumberCommandData : BaseCommand, IDynamicPropertyVisibi
         // below throws.
         using var api = GuardRfidRefreshDevice.GetApi(deviceId);
 
-        var assetRef = RtlsAsset.Ref;
+        var assetRef = RtlsAsset.ID;
         if (assetRef == null)
         {
             throw new ArgumentException("Unable to Get RTLS Asset for Tag Number");
@@ -102,16 +102,16 @@ public class GuardRfidTagNumberCommandData : BaseCommand, IDynamicPropertyVisibi
 
         var asset = api.GetObject<RTLSAsset>(assetRef);
 
-        // The asset's Reference must hold the numeric tag id as text; any other value makes
+        // The asset's DeviceId must hold the numeric tag id as text; any other value makes
         // int.Parse throw.
-        var tagId = int.Parse(asset.Reference);
+        var tagId = int.Parse(asset.DeviceId);
 
         // StaffTags must already be loaded, as a null array fails here before the not-configured
         // check is reached.
-        var tag = systemData.StaffTags.FirstOrDefault(t => t.TagId == tagId)
+        var tag = systemData.StaffTags.FirstOrDefault(t => t.ID == tagId)
             ?? throw new ArgumentException("Tag was not configured in plugin");
 
-        return tag.SerialNumber;
+        return tag.Number;
     }
 
 	public virtual bool IsPropertyVisible(string propertyName)

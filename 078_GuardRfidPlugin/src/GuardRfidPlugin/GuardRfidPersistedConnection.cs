@@ -8,7 +8,10 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading;
+using IXLAVO.Util;
+using SolriLin;
 using static GuardRfidPlugin.GuardRfidPersistedConnection;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace GuardRfidPlugin
 {
@@ -53,9 +56,21 @@ namespace GuardRfidPlugin
                    s_pendingStop.ContainsKey(deviceId);
         }
 
+        /// <summary>
+        /// The API the host assigned to the device, whether its link is up or awaiting reconnect;
+        /// null when none was assigned.
+        /// </summary>
+        public static IXLAVO.Integriti.Common.IApi GetIntegritiApi(Guid deviceId)
+        {
+            if (s_activePersistedConnections.TryGetValue(deviceId, out var instance))
+                return instance.IntegritiAPI;
+            lock (s_pendingLock)
+                return s_pendingStop.TryGetValue(deviceId, out instance) ? instance.IntegritiAPI : null;
+        }
+
         public static void AssignDeviceIntegritiAPI(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo device, IXLAVO.Integriti.Common.IApi integritiApi)
         {
-            s_activePersistedConnections[device.Id] = CreateActivePersistedConnection(device, integritiApi);
+            s_activePersistedConnections[device.ID] = CreateActivePersistedConnection(device, integritiApi);
         }
 
         private static GuardRfidInstance CreateActivePersistedConnection(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo, IXLAVO.Integriti.Common.IApi integritiApi)
@@ -68,19 +83,16 @@ namespace GuardRfidPlugin
 
             var ret = new GuardRfidInstance(systemData, integritiApi);
 
-            ret.Id = deviceInfo.Id;
+            ret.Id = deviceInfo.ID;
             ret.Device = deviceInfo;
-
-            // The indexer throws if the configured credential name is not in the cached lookup, so
-            // the instance is never created and never registered.
-            ret.Username = Utils.SetupConnectionReadCreds(integritiApi, deviceInfo.Attributes, integritiApi.CacheLookup.spCredentialTypeGetCachedNamesLookup()[systemData.Credential]);
+            ret.LoggingOracle = new LoggingOracle(GuardRfidPluginDescription.INTEGRATION_NAME, GuardRfidPluginDescription.HostInterface, systemData.DeviceData.LogVerbosity);
             return ret;
         }
         public static void BeginPersistedConnection(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo deviceInfo)
         {
             // Only devices registered through AssignDeviceIntegritiAPI are started. If the first
             // open fails, the device goes to the retry queue without terminating a session.
-            if (s_activePersistedConnections.TryGetValue(deviceInfo.Id, out var instance))
+            if (s_activePersistedConnections.TryGetValue(deviceInfo.ID, out var instance))
             {
                 if (!ValidatePersistedConnectionOnNetwork(instance))
                 {
@@ -93,30 +105,30 @@ namespace GuardRfidPlugin
             try
             {
                 OpenStreamAndBeginReadThread(instance);
-                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Successfully validated persisted connection exists on network", null);
+                instance.LoggingOracle.WriteToLog(LogLevel.Info, "Successfully validated persisted connection exists on network");
                 return true;
             }
             catch (Exception e)
             {
-                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Failed to validate persisted connection successfully", e);
+                instance.LoggingOracle.WriteExceptionToLog("Failed to validate persisted connection successfully", e);
                 return false;
             }
         }
 
         private static void OpenStreamAndBeginReadThread(GuardRfidInstance instance)
         {
-            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Starting persisted connection", LogMessage.LogLevel.Verbose);
-            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Starting persisted connection", LogMessage.LogLevel.Verbose);
-            instance.Session = SessionUUIDTracker.Instance.CreateSession(instance);
-            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Beginning GET request to persisted connection", LogMessage.LogLevel.Verbose);
-            var response = Util.SendRequestSecurely(instance.Session.Client, HttpMethod.Post, @"PGWebXMLGateway/GuardRFIDEventStatus.xml", null, null);
+            instance.LoggingOracle.WriteToLog(LogLevel.Verbose, "Starting persisted connection");
+            instance.LoggingOracle.WriteToLog(LogLevel.Verbose, "Starting persisted connection");
+            instance.Session = GuardRfidPluginDescription.SessionManager.GetSession(instance.Device);
+            instance.LoggingOracle.WriteToLog(LogLevel.Verbose, "Beginning GET request to persisted connection");
+            var response = instance.Session.HttpRequestManager.GetStream(HttpMethod.Post, @"PGWebXMLGateway/GuardRFIDEventStatus.xml", null, null);
 
             instance.EventStream = response;
-            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Persisted connection open", LogMessage.LogLevel.Verbose);
+            instance.LoggingOracle.WriteToLog(LogLevel.Verbose, "Persisted connection open");
 
             instance.ReadThread = new Thread(new ParameterizedThreadStart(ReadPersistedConnection)) {
                 IsBackground = true,
-                Name = "Guard Rfid Persisted Connection " + instance.DeviceName
+                Name = "Guard Rfid Persisted Connection " + instance.Device.Name
             };
 
             instance.ReadThread.Start(instance);
@@ -144,7 +156,7 @@ namespace GuardRfidPlugin
                         }
                         if (line is null)
                         {
-                            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Persisted Connection Stream Closed", LogMessage.LogLevel.Warning);
+                            instance.LoggingOracle.WriteToLog(LogLevel.Warning, "Persisted Connection Stream Closed");
                             AttemptReconnect(instance, true);
                             return;
                         }
@@ -153,30 +165,29 @@ namespace GuardRfidPlugin
                         {
                             switch (GuardRfidSession.GetRootElementName(line))
                             {
-                                // The case labels compare the root element name against the type
-                                // names Event and Tag. Renaming either type changes which lines
-                                // match, and unmatched lines are ignored.
-                                case nameof(Event):
-                                    var assetEvent = JsonHelper.Deserialize<Event>(line);
-                                    // Only events with Status 0 are processed. Any other status
-                                    // skips both state updates and logging.
-                                    if (assetEvent.Status != 0)
+                                // The case labels compare the (lowercased) root element name
+                                // against the XML roots of Event and Tag; unmatched lines are
+                                // ignored.
+                                case "event":
+                                    var assetEvent = IntegrationSerializeHelper.DeserializeItem<Event>(line);
+                                    // Only created events are processed. A delete skips both
+                                    // state updates and logging.
+                                    if (assetEvent.Action != EventAction.Create)
                                         continue;
                                     RTLSAssetState assetState;
                                     // Number 0 means no tag UID, so no asset can be matched. The
                                     // event can still be logged as an unmatched RTLS record.
-                                    if (assetEvent.Number != 0)
+                                    if (assetEvent.TagID != 0)
                                     {
                                         var tag = new Tag();
-                                        tag.UID = assetEvent.Number;
-                                        tag.Value = assetEvent.AlarmType;
-                                        tag.ReadCode = assetEvent.ReadCode;
-                                        tag.ReaderName = assetEvent.Reader;
-                                        tag.ReaderPort = assetEvent.Reader;
+                                        tag.ID = assetEvent.TagID;
+                                        tag.TypeID = assetEvent.TypeID;
+                                        tag.Number = assetEvent.TagNumber;
+                                        tag.Location = assetEvent.Location;
                                         // Makes sure the asset for this tag is loaded before its
                                         // state is looked up on the next line.
                                         instance.DatabaseManager.LoadAssetsForTags(new Tag[1] { tag });
-                                        assetState = instance.DatabaseManager.GetAssetState(assetEvent.Number);
+                                        assetState = instance.DatabaseManager.GetAssetState(assetEvent.TagID);
                                     }
                                     else
                                     {
@@ -188,14 +199,14 @@ namespace GuardRfidPlugin
                                     }
                                     PublishEvent(instance, assetState, assetEvent);
                                     break;
-                                case nameof(Tag):
-                                    instance.DatabaseManager.UpdateTagStates(new Tag[] { JsonHelper.Deserialize<Tag>(line) });
+                                case "tag":
+                                    instance.DatabaseManager.UpdateTagStates(new Tag[] { IntegrationSerializeHelper.DeserializeItem<Tag>(line) });
                                     break;
                             }
                         }
                         catch (Exception ex)
                         {
-                            instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Failed to process event on persisted connection: ", ex);
+                            instance.LoggingOracle.WriteExceptionToLog("Failed to process event on persisted connection: ", ex);
                         }
                     }
                 }
@@ -206,28 +217,29 @@ namespace GuardRfidPlugin
                 // read error, so it is not logged as a failure and does not trigger a reconnect.
                 if (instance.EventStream != null)
                 {
-                    instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Persisted Connection Stream terminated unexpectedly: ", ex);
+                    instance.LoggingOracle.WriteExceptionToLog("Persisted Connection Stream terminated unexpectedly: ", ex);
                     AttemptReconnect(instance, true);
                 }
             }
         }
         private static void FetchExistingTags(GuardRfidInstance instance)
         {
-            var tagCollection = instance.Session.SendRequest<TagCollection>(RequestTemplates.GET_CURRENT_TAGS);
-            instance.DatabaseManager.UpdateTagStates(tagCollection.Tags);
+            var tagCollection = instance.Session.SendRequest<TagCollection>(GuardRfidSession.SelectTagsTemplate);
+            // A reply with no tag elements deserialises with no array at all.
+            instance.DatabaseManager.UpdateTagStates(tagCollection.Tags ?? new Tag[0]);
         }
         private static void ProcessAssetEvent(GuardRfidInstance instance, RTLSAssetState item, Event currentEvent)
         {
             var arEvent = currentEvent;
             bool isModified = false;
             var loc = arEvent.Location;
-            Point readerLoc = loc != null ? loc.Coordinates : null;
+            Point readerLoc = loc != null ? loc.Point : null;
             if (readerLoc != null)
             {
                 // Location is updated only when the reporting reader has a map configured.
                 // Otherwise only the alarm-type changes below apply.
-                var config = instance.SystemData.LocationMaps.FirstOrDefault(a => a.Reader == arEvent.Location.Number);
-                var mapRef = config?.Map?.Value;
+                var config = instance.SystemData.DeviceData.MapConfigurations.FirstOrDefault(a => a.FloorId == arEvent.Location.FloorID);
+                var mapRef = config?.IntegritiMap?.ID;
                 if (mapRef is Guid mapId)
                 {
                     DateTimeOffset eventDate;
@@ -235,36 +247,36 @@ namespace GuardRfidPlugin
                     // is not dropped.
                     if (!DateTimeOffset.TryParse(arEvent.Timestamp, out eventDate))
                         eventDate = DateTimeOffset.Now;
-                    isModified = instance.DatabaseManager.RTLSAreaState_UpdateReadLocation(arEvent.Location, eventDate, mapId, item, arEvent.Number);
+                    isModified = instance.DatabaseManager.UpdateAssetLocation(arEvent.Location, eventDate, mapId, item, arEvent.TagID);
                 }
             }
 
-            switch (arEvent.AlarmType)
+            switch (arEvent.TypeID)
             {
                 case 1000000016:
-                    if (item.TagState != IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary)
+                    if (item.State != IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary)
                     {
-                        item.TagState = IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary;
-                        item.Attribute = RandomSerializeHelper.NewSerialized(nameof(IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary));
+                        item.State = IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary;
+                        item.Status = nameof(IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary);
 
                         isModified = true;
                     }
                     break;
                 case 1000000019:
-                    // The flag records a change only if the item was not already in panic, but the
-                    // panic call runs every time.
-                    isModified |= !item.InPanicMode;
-                    instance.DatabaseManager.RTLSTagStates_SetPanicModeByUID(arEvent.Number, item);
+                    // The flag records a change only if the item was not already moving, but the
+                    // moving timer is restarted every time.
+                    isModified |= !item.IsMoving;
+                    instance.DatabaseManager.SetTagMoving(arEvent.TagID, item);
                     break;
                 case 1000000018:
                     // A low-battery alarm always marks the item modified, even if it is already
                     // Low, so it is saved again.
-                    item.BattState = IXLAVO.Integriti.DbObjects.RTLSTagBatteryState.Low;
+                    item.BatteryState = IXLAVO.Integriti.DbObjects.RTLSTagBatteryState.Low;
                     isModified = true;
                     break;
                 case 1000001003:
-                    item.TagState = IXLAVO.Integriti.DbObjects.RTLSTagState.Moving;
-                    item.Attribute = RandomSerializeHelper.NewSerialized(nameof(IXLAVO.Integriti.DbObjects.RTLSTagState.Moving));
+                    item.State = IXLAVO.Integriti.DbObjects.RTLSTagState.Moving;
+                    item.Status = nameof(IXLAVO.Integriti.DbObjects.RTLSTagState.Moving);
 
                     isModified = true;
                     break;
@@ -274,7 +286,7 @@ namespace GuardRfidPlugin
 
             if (isModified)
             {
-                instance.DatabaseManager.RTLSAssetStates_SetSingleItem(new IXLAVO.Integriti.DbObjects.RTLSAssetState[] { item });
+                instance.DatabaseManager.SaveAssetStates(new IXLAVO.Integriti.DbObjects.RTLSAssetState[] { item });
             }
         }
         private static void PublishEvent(GuardRfidInstance instance, IXLAVO.Integriti.DbObjects.RTLSAssetState item, Event currentEvent)
@@ -282,31 +294,31 @@ namespace GuardRfidPlugin
             var arEvent = currentEvent;
             // Alarm types not defined in EventType map to 0. An undefined type is logged only if 0
             // is in the monitored set, and it is then labeled with its raw number.
-            var alarmType = (EventType)(Enum.IsDefined(typeof(EventType), arEvent.AlarmType) ? arEvent.AlarmType : 0);
-            if (!instance.SystemData.m_eventTypesToMonitor.Contains(alarmType))
+            var alarmType = (EventType)(Enum.IsDefined(typeof(EventType), arEvent.TypeID) ? arEvent.TypeID : 0);
+            if (!instance.SystemData.DeviceData.m_eventTypesToMonitor.Contains(alarmType))
             {
                 return;
             }
 
-            var alarmTypeString = alarmType != 0 ? alarmType.GetEnumDescription() : ((int)arEvent.AlarmType).ToString();
-            var transition = alarmType.GetEnumValue(Transitions.GuardRFIDEvent);
+            var alarmTypeString = alarmType != 0 ? alarmType.GetEnumDescription() : ((int)arEvent.TypeID).ToString();
+            var transition = alarmType.GetAssociatedTransition(Transitions.GuardRFIDEvent);
 
             string stateText;
             switch (alarmType)
             {
                 case EventType.TagButtonStatus:
-                    stateText = $"Change: {((TagButtonState)arEvent.ButtonState).GetEnumDescription()}->{((TagButtonState)arEvent.Button2State).GetEnumDescription()}";
+                    stateText = $"Change: {((TagButtonState)arEvent.LeftButtonState).GetEnumDescription()}->{((TagButtonState)arEvent.RightButtonState).GetEnumDescription()}";
                     break;
                 case EventType.TemperatureSensor:
-                    stateText = $"Value: {arEvent.Temperature}";
+                    stateText = $"Value: {arEvent.Param}";
                     break;
                 default:
                     stateText = "";
                     break;
             }
-            if (arEvent.Zone != null)
+            if (!string.IsNullOrEmpty(arEvent.LocationPath))
             {
-                var text = "Zone: " + arEvent.Zone;
+                var text = "Zone: " + arEvent.LocationPath;
                 // Zone text is appended after any state text, for example "Value: 21; Zone: A". On
                 // its own it is just "Zone: A".
                 stateText = (stateText != "") ? stateText + "; " + text : text;
@@ -316,14 +328,14 @@ namespace GuardRfidPlugin
             if (!DateTimeOffset.TryParse(arEvent.Timestamp, out timestamp))
                 timestamp = DateTimeOffset.Now;
 
-            // Events matched to an asset are logged against its RTLS number. Unmatched events use
-            // the plain RTLS record with no asset.
+            // Events matched to an asset are logged against it. Unmatched events use the plain RTLS
+            // record with no asset.
             if (item != null)
             {
-                instance.IntegritiAPI.AddNetworkTrackerLogRecordExtended(item.RTLSNumber, instance.Id, alarmTypeString, stateText, transition, timestamp);
+                instance.LoggingOracle.LogRTLSEvent(item.AssociatedAsset, instance.Device, alarmTypeString, stateText, transition, timestamp);
                 return;
             }
-            instance.IntegritiAPI.AddNetworkTrackerLogRecord_RTLS(instance.Id, null, alarmTypeString, stateText, transition, timestamp);
+            instance.LoggingOracle.LogRTLSEvent(null, instance.Device, alarmTypeString, stateText, transition, timestamp);
         }
 
         /// <summary>
@@ -350,7 +362,7 @@ namespace GuardRfidPlugin
             // preferred over one pending reconnect.
             var target = instance ?? resInstance;
             if (target is not null)
-                target.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(target.DeviceName, target.Id, "Persisted connection successfully stopped");
+                target.LoggingOracle.WriteToLog(LogLevel.Info, "Persisted connection successfully stopped");
         }
 
 
@@ -361,15 +373,15 @@ namespace GuardRfidPlugin
             {
                 // The session is terminated only on a manual stop; a reconnect path keeps it.
                 if (!autoReconnecting)
-                    instance.Session.Terminate();
+                    instance.Session.ClosePersistedConnection();
                 // Cleared before disposing so the read thread, woken by the disposal, sees null
                 // and does not treat its read error as a dropped link.
                 instance.EventStream = null;
                 strm.Dispose();
             }
 
-            SessionUUIDTracker.Instance.ReleaseUUID(instance.Id, true);
-            // Blocks the caller for half a second after releasing the session UUID, including
+            GuardRfidPluginDescription.SessionManager.ReleaseSession(instance.Id, true);
+            // Blocks the caller for half a second after releasing the session, including
             // inside the reconnect timer callback while it holds s_pendingLock.
             Thread.Sleep(500);
         }
@@ -377,7 +389,7 @@ namespace GuardRfidPlugin
         {
             TearDownActiveConnection(instance, terminateSession);
             if (terminateSession)
-                instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Awaiting reconnect");
+                instance.LoggingOracle.WriteToLog(LogLevel.Info, "Awaiting reconnect");
 
             // Returns early once the device has been stopped or already moved to pending, so a
             // stream that ends after StopPersistedConnection is not requeued and a second failure
@@ -407,7 +419,7 @@ namespace GuardRfidPlugin
                     {
                         s_pendingStop.Remove(instance.Id);
                         s_activePersistedConnections[instance.Id] = instance;
-                        instance.IntegritiAPI.NetworkTracker_PluginLog_Add_DirectCall(instance.DeviceName, instance.Id, "Persisted connection has been re-established");
+                        instance.LoggingOracle.WriteToLog(LogLevel.Info, "Persisted connection has been re-established");
 
                     }
                     else

@@ -7,6 +7,9 @@ using System.Linq;
 using IntegritiIntegration.Integration.GuardRfidPlugin.Properties;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Util;
+using System.Diagnostics;
+using Annotations;
+using IXLAVO.Integration.Util;
 
 namespace GuardRfidPlugin
 {
@@ -37,12 +40,6 @@ namespace GuardRfidPlugin
 
         public static IHostInterface HostInterface { get; private set; }
 
-        /// <summary>
-        /// Keyed by the enum name string rather than the enum value; it is attached to the
-        /// AnnunciationPageTerminal field in the default editor.
-        /// </summary>
-        private static readonly Dictionary<object, string> _eventTypesDictionary = Enum.GetValues(typeof(EventType)).Cast<EventType>().ToDictionary<EventType, object, string>(t => t.ToString(), t => t.GetDescription());
-
         internal static GuardRfidSessionManager SessionManager => _sessionManager;
 
         /// <summary>
@@ -57,7 +54,7 @@ namespace GuardRfidPlugin
         /// <summary>
         /// Read from the file version of the loaded assembly, so it also changes PluginName.
         /// </summary>
-        public string IntegrationVersion => Assembly.GetExecutingAssembly().Location.GetFileVersion();
+        public string IntegrationVersion => FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
 
         public string PluginName => $"{PluginId}/{IntegrationName}/{IntegrationVersion}";
 
@@ -71,25 +68,24 @@ namespace GuardRfidPlugin
         public ProcessorType GetTargetProcessorType() => ProcessorType.X64;
 
         /// <summary>
-        /// The license is asserted before the interface is assigned, so a failing check leaves no
-        /// assignment behind.
+        /// The interface is assigned first: the licence check reads the feature box through it.
         /// </summary>
         public void Initialize(IHostInterface hostInterface)
         {
             HostInterface = hostInterface;
 
             // check license version
-            IXLAVO.Integriti.Events.EventLog.AssertLicenseVersion(typeof(GuardRfidEvents), REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
-            SystemDatabaseHelper.AssignInterface(IntegrationName, this);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginInitialising(PluginName);
         }
 
         public void Unload()
         {
-            SystemDatabaseHelper.UnassignInterface(IntegrationName, this);
+            new LoggingOracle(IntegrationName, HostInterface).LogPluginShuttingDown(PluginName);
 
-            // Unassigning comes before unloading sessions, reversing the order used in Initialize.
-            _sessionManager.UnloadSession(GuardRfidEvents.PluginID);
+            // Logging the shut-down comes before unloading sessions, reversing the order used in Initialize.
+            _sessionManager.UnloadSession(PluginId);
         }
 
         public int RequiredVersionLicense => REQUIRED_VERSION_NUMBER;
@@ -143,9 +139,7 @@ namespace GuardRfidPlugin
             }
 
             var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(context.Attributes);
-            var deviceData = systemData?.CurrentTagAttributes ?? new GuardRfidDeviceData();
-            deviceData.AttachDictionary(nameof(deviceData.AnnunciationPageTerminal), _eventTypesDictionary);
-
+            var deviceData = systemData?.DeviceData ?? new GuardRfidDeviceData();
             return deviceData;
         }
 
@@ -161,7 +155,7 @@ namespace GuardRfidPlugin
             }
 
             var systemData = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(context.Attributes) ?? new GuardRfidSystemData();
-            systemData.UpdateGuardRfidTagAttributes(attr);
+            systemData.DeviceData = attr;
 
             return IntegrationSerializeHelper.SerializeItem(systemData);
         }
@@ -194,7 +188,7 @@ namespace GuardRfidPlugin
         {
             var list = new List<Transitions>();
 
-            list.AddRange(typeof(EventType).GetTransitions(DeviceType.GuardRfidTag));
+            list.AddRange(TransitionHelpers.GetTransitionsFromEventEnum(typeof(EventType), DeviceType.GuardRfidTag));
 
             // Distinct drops transitions that appear more than once among the event types.
             return list.Distinct().ToList();
@@ -222,7 +216,7 @@ namespace GuardRfidPlugin
 
         public void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiAPI)
         {
-            InternalHelper.AssignIntegritiApi(device, integritiAPI);
+            GuardRfidPersistedConnection.AssignDeviceIntegritiAPI(device, integritiAPI);
         }
 
         /// <summary>
@@ -231,10 +225,10 @@ namespace GuardRfidPlugin
         /// </summary>
         public void BeginPersistedConnection(DeviceInfo device)
         {
-            IXLAVO.Integriti.Events.EventLog.AssertLicenseVersion(typeof(GuardRfidEvents), REQUIRED_VERSION_NUMBER, false);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
 
             // The session must exist before the device is initialised within it.
-            SessionManager.LoadSession(GuardRfidEvents.PluginID, device);
+            SessionManager.LoadSession(PluginId, device);
 
             SessionManager.InitialiseDevice(device);
         }
@@ -251,7 +245,7 @@ namespace GuardRfidPlugin
 
         public List<PluginCommand> GetCommands(DeviceInfo device)
         {
-            return EnumHelper.GetEnumList(typeof(GuardRfidCommandType), device.DeviceType);
+            return CommandHelper.GeneratePluginCommands(typeof(GuardRfidCommandType), device.DeviceType);
         }
 
 
@@ -260,7 +254,7 @@ namespace GuardRfidPlugin
         /// </summary>
         public object GetCommand(long commandId, string serializedCommandData)
         {
-            return IntegritiCommandFactory.CreateCommand((GuardRfidCommandType)commandId, IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
+            return ((GuardRfidCommandType)commandId).GetCommandData(IntegrationSerializeHelper.DeserializeItem<BaseCommand>(serializedCommandData));
         }
 
         /// <summary>
@@ -274,7 +268,7 @@ namespace GuardRfidPlugin
 
         public Type RetrieveCommandEditorType(long commandId)
         {
-            return GuardRfidCommandFactory.GetCommandType((GuardRfidCommandType)commandId);
+            return ((GuardRfidCommandType)commandId).GetCommandEditorType();
         }
     }
 }

@@ -4,12 +4,14 @@ using System.Reflection;
 using GuardRfidPlugin.Properties;
 using System.ComponentModel;
 using Support;
-using Integriti = IXLAVO.Integriti;
 using IXLAVO.Util;
 using IXLAVO.Util.Translation;
 
 namespace GuardRfidPlugin
 {
+    // Inside the namespace, so that it is not taken for the global Integriti namespace.
+    using Integriti = IXLAVO.Integriti;
+
     /// <summary>Object status</summary>
     public enum ObjectStatus
     {

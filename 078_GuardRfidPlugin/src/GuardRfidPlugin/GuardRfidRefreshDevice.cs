@@ -9,6 +9,7 @@ using IXLAVO.Util.Helper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using LogLevel = IXLAVO.Logging.LogLevel;
 using GuardRfidPlugin;
 
 namespace GuardRfidPlugin
@@ -17,48 +18,48 @@ namespace GuardRfidPlugin
     {
         public static void RefreshDevice(DeviceInfo deviceInfo)
         {
-            All.UpdateStatus(All.SolutionIntegration(), 23, false);
-            var settings = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(deviceInfo.XmlConfiguration);
-            var logger = new LoggingOracle("GuardRfid", All.SolutionIntegration(), settings.Configuration.LogLevel);
-            logger.Debug(deviceInfo);
+            Licensing.EnsureVersionLicensed(GuardRfidPluginDescription.HostInterface, GuardRfidPluginDescription.REQUIRED_VERSION_NUMBER, false);
+            var settings = IntegrationSerializeHelper.DeserializeItem<GuardRfidSystemData>(deviceInfo.Attributes);
+            var logger = new LoggingOracle("GuardRfid", GuardRfidPluginDescription.HostInterface, settings.DeviceData.LogVerbosity);
+            logger.LogRefreshDevice(deviceInfo);
 
-            GuardRfidSession session = All.SessionManager().GetSession(deviceInfo);
+            GuardRfidSession session = GuardRfidPluginDescription.SessionManager.GetSession(deviceInfo);
             try
             {
-                AreaCollection areas = session.SendRequest<AreaCollection>("GetAreaList");
+                AreaCollection areas = session.SendRequest<AreaCollection>(GuardRfidSession.SelectAreasTemplate);
 
-                // Only RTLS areas are kept, so mappings for areas of other types are dropped by
-                // the refresh.
-                settings.Areas = areas.Items.Where(c => c.Type == AreaType.RTLS).ToArray();
-                RefreshConfiguration(settings.Configuration.MapConfigurations, settings.Areas);
+                // Only floors are kept, so mappings for areas of other types are dropped by the
+                // refresh.
+                settings.Floors = areas.Areas.Where(c => c.TypeID == (int)LocationHierarchyTypeId.Floor).ToArray();
+                RefreshConfiguration(settings.DeviceData.MapConfigurations, settings.Floors);
 
-                TagCollection ret = session.SendRequest<TagCollection>("GetRegisteredTags");
+                TagCollection ret = session.SendRequest<TagCollection>(GuardRfidSession.SelectTagsTemplate);
 
-                PopulateDeviceList(ret.Items, deviceInfo, settings, logger);
+                PopulateDeviceList(ret.Tags, deviceInfo, settings, logger);
                 // PopulateDeviceList already deletes missing assets when this flag is set, so this
                 // second pass works on a fresh query.
-                if (settings.Configuration.PurgeMissingAssets)
+                if (settings.DeviceData.AssetCleanUp)
                 {
                     using (var api = GetApi(deviceInfo.ID).CreateSession())
                     {
-                        // The filter runs in memory after ToList, comparing each asset's PIN with
-                        // the string form of each tag value.
+                        // The filter runs in memory after ToList, comparing each asset's DeviceId with
+                        // the string form of each tag id.
                         var assetList = api.Query<RTLSAsset>().Where(a => a.AssociatedIntegratedDevice.ID == deviceInfo.ID).ToList()
-                            .Where(a => !ret.Items.Any(t => t.Value.ToString() == a.PIN));
+                            .Where(a => !ret.Tags.Any(t => t.ID.ToString() == a.DeviceId));
                         foreach (var asset in assetList)
                         {
-                            logger.log(LogType.DEBUG, "Deleting Asset:" + asset);
+                            logger.WriteToLog(LogLevel.Debug, "Deleting Asset:" + asset);
                             api.Delete(asset);
                         }
                     }
                 }
 
-                deviceInfo.XmlConfiguration = IntegrationSerializeHelper.SerializeItem(settings);
-                logger.Commit(deviceInfo, new Dictionary<string, int>());
+                deviceInfo.Attributes = IntegrationSerializeHelper.SerializeItem(settings);
+                logger.LogRefreshDeviceChanges(deviceInfo, new Dictionary<string, int>());
             }
             finally
             {
-                All.SessionManager().DestroySession(deviceInfo.ID, false);
+                GuardRfidPluginDescription.SessionManager.ReleaseSession(deviceInfo.ID, false);
             }
         }
 
@@ -71,25 +72,25 @@ namespace GuardRfidPlugin
 
                 foreach (var tag in tagList)
                 {
-                    // The tag value as a string is the PIN that links a tag to its asset, and the
+                    // The tag id as a string is the DeviceId that links a tag to its asset, and the
                     // purge steps match on the same string.
-                    var platformUser = assetList.GetOrCreateAsset(deviceInfo.ID, tag.Value.ToString(), $"{tag.UUID} ({tag.Minor})");
+                    var platformUser = DeviceHelper.CreateOrUpdateRTLSAsset(assetList, deviceInfo.ID, tag.ID.ToString(), $"{tag.Label} ({tag.Number})");
 
                     newTags.Add(platformUser);
                     api.Save(platformUser);
                 }
-                if (configuration.Configuration.PurgeMissingAssets)
+                if (configuration.DeviceData.AssetCleanUp)
                 {
-                    var deletingTags = assetList.Where(u => !tagList.Any(t => u.PIN.Equals(t.Value.ToString())));
+                    var deletingTags = assetList.Where(u => !tagList.Any(t => u.DeviceId.Equals(t.ID.ToString())));
                     foreach (var tag in deletingTags)
                     {
                         api.Delete(tag);
                     }
                 }
-                // Only tags using the IDP protocol are kept in the saved configuration, while
-                // assets are made for every tag.
-                configuration.GuardRfidList = tagList.Where(ret => ret.TagProtocol == "IDP").ToArray();
-                logger.Auth(deviceInfo.Name, assetList, newTags);
+                // The staff tags kept in the saved configuration are the ones the page commands
+                // look up by id.
+                configuration.StaffTags = tagList.ToArray();
+                logger.LogRefreshDeviceRTLSAssetChanges(deviceInfo.Name, assetList, newTags);
             }
         }
 
@@ -97,42 +98,41 @@ namespace GuardRfidPlugin
         {
             // Area names still listed here after the loop matched no loaded area by exact,
             // case-sensitive name, and their mappings are removed afterwards.
-            var configurationList = new HashSet<string>(configList.Select(c => c.AreaName));
+            var configurationList = new HashSet<string>(configList.Select(c => c.FloorName));
 
 
             //Add Config Item
             foreach(var area in areaList)
             {
-                bool s = configurationList.Remove(area.Name);
+                bool s = configurationList.Remove(area.Label);
                 // Matching here trims and ignores case, unlike the exact removal above. A mapping
                 // named " Dock " is reused for area "dock" and renamed, but " Dock " stays in the
                 // set, so the final purge drops it.
-                var guardRfidMapConfiguration = configList.FirstOrDefault(c => c.AreaName.Trim().Equals(area.Name.Trim(),StringComparison.CurrentCultureIgnoreCase));
+                var guardRfidMapConfiguration = configList.FirstOrDefault(c => c.FloorName.Trim().Equals(area.Label.Trim(),StringComparison.CurrentCultureIgnoreCase));
                 if(guardRfidMapConfiguration ==null)
                 {
                     var newConfig = new GuardRfidMapConfiguration();
-                    newConfig.AreaExternalId = area.ExternalId;
+                    newConfig.FloorId = area.ID;
                     guardRfidMapConfiguration = newConfig;
 
                     configList.Add(guardRfidMapConfiguration);
                 }
-                guardRfidMapConfiguration.AreaName = area.Name;
+                guardRfidMapConfiguration.FloorName = area.Label;
             }
             // Removal runs after the loop so that mappings created or renamed during it are judged
             // against the full set of area names.
             if (configurationList.Count > 0)
             {
-               var s = configList.RemoveAll(c => configurationList.Contains(c.AreaName));
+               var s = configList.RemoveAll(c => configurationList.Contains(c.FloorName));
             }
         }
 
         /// <summary>
-        /// Throws InvalidOperationException when the solution integration gives no API for this
-        /// device.
+        /// Throws InvalidOperationException when the host has assigned no API for this device.
         /// </summary>
         internal static IApi GetApi(Guid primaryGuid)
         {
-            if(!((All.SolutionIntegration() as IAPIProvider)?.GetApi(primaryGuid) is IApi api))
+            if(!(GuardRfidPersistedConnection.GetIntegritiApi(primaryGuid) is IApi api))
             {
                 throw new InvalidOperationException("API unavailable");
             }

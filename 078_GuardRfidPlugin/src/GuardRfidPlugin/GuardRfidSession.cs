@@ -21,7 +21,7 @@ namespace GuardRfidPlugin
         {
             // The null check on deviceData here also covers a null deviceData, so the
             // ArgumentNullException on the next assignment is never reached.
-            if (string.IsNullOrEmpty(deviceData?.ConnectionString))
+            if (string.IsNullOrEmpty(deviceData?.Address))
             {
                 throw new ArgumentException(ConstantText.ConnectionStringCannotBeNullOrEmpty);
             }
@@ -37,14 +37,14 @@ namespace GuardRfidPlugin
         {
             try
             {
-                var loginResponse = HttpRequestManager.SendHttpPostRequest<User>(UrlPaths.Login, null, new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("user", DeviceData.UserName), new KeyValuePair<string, string>("password", DeviceData.UserPassword), new KeyValuePair<string, string>("context", InternalXmlRequest) }));
+                var loginResponse = HttpRequestManager.SendHttpPostRequest<User>(UrlPaths.Login, null, new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("user", DeviceData.Name), new KeyValuePair<string, string>("password", DeviceData.Password), new KeyValuePair<string, string>("context", InternalXmlRequest) }));
 
-                if (loginResponse.HasError)
+                if (loginResponse.Failed)
                 {
                     var loginError = loginResponse.Error;
                     // An error code starting with the invalid-user-name code is reported as a
                     // credentials error; any other login error is rethrown as is.
-                    if (loginError?.Code?.StartsWith(ConstantText.InvalidUserName) == true)
+                    if (loginError?.ErrorMessage?.StartsWith(ConstantText.InvalidUserName) == true)
                     {
                         throw new GuardRfidException(ConstantText.InvalidUserNameOrPassword, true);
                     }
@@ -96,7 +96,7 @@ namespace GuardRfidPlugin
                     switch (responseRootName)
                     {
                         case "authentication":
-                            var authenticationResponse = responseString.DeserializeItem<User>();
+                            var authenticationResponse = IntegrationSerializeHelper.DeserializeItem<User>(responseString);
                             // When the caller asked for a User, an authentication reply is the
                             // answer itself rather than a sign of an expired session.
                             if (authenticationResponse is TResponse result)
@@ -113,11 +113,11 @@ namespace GuardRfidPlugin
                             continue;
 
                         case "error":
-                            var error = responseString.DeserializeItem<Error>();
+                            var error = IntegrationSerializeHelper.DeserializeItem<Error>(responseString);
                             throw error.ToGuardRfidException(false);
                     }
 
-                    var response = responseString.DeserializeItem<TResponse>();
+                    var response = IntegrationSerializeHelper.DeserializeItem<TResponse>(responseString);
                     return response;
                 }
                 catch (AggregateException ex)

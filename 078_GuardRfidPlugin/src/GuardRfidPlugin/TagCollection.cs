@@ -8,7 +8,7 @@ namespace GuardRfidPlugin
     public class TagCollection
     {
         /// <summary>
-        /// Each "tag" child is one entry; an empty list yields an empty array, not null.
+        /// Each "tag" child is one entry; with no tag children the serializer leaves it null.
         /// </summary>
         [XmlElement("tag", Form = XmlSchemaForm.Qualified)]
         public Tag[] Tags { get; set; } = Array.Empty<Tag>();

@@ -1,3 +1,4 @@
+using SolriLin;
 using System;
 using System.Xml.Schema;
 using System.Xml.Serialization;
