@@ -322,6 +322,19 @@ namespace IXLAVO.Integriti.Integration.Interface
         RECEIVE_ALARM_CCTV_ANALYTICS_OFF = 8156,
         ALARM_CCTV_RECORDER_MALFUNCTION = 8157,
         CCTV_RECORDER_HEALTH_OK = 8158,
+        // 078 Guard RFID: its tag events' transitions; nothing gives their numbers, so the next free ones.
+        AlarmActive = 8159,
+        AlarmActivePriority = 8160,
+        AlarmActiveWarning = 8161,
+        AlarmActiveCritical = 8162,
+        AlarmActiveUrgent = 8163,
+        AlarmSecure = 8164,
+        AlarmActiveHigh = 8165,
+        AlarmActiveAttention = 8166,
+        AlarmActiveLow = 8167,
+        AlarmActiveElevated = 8168,
+        AlarmActiveMedium = 8169,
+        GuardRFIDEvent = 8170,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,
