@@ -30,6 +30,8 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         // The hand enrolment form's name for client-side generation.
         ClientSide = Client,
         // The QR code plug-in generates on either side.
-        Always = Server | Client
+        Always = Server | Client,
+        // The lock plug-in (056) generates on either side too.
+        BeforeCommitAndAfter = Always
     }
 }

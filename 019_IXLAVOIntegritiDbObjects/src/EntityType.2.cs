@@ -205,6 +205,9 @@ namespace IXLAVO.Integriti.DbObjects
         CardType = 0xFE04,
         UserType = 0xFE05,
         Group = 0xFE06,
-        AccessGroup = 0xFE07
+        AccessGroup = 0xFE07,
+        // The lock plug-in (056): a cardholder is a user, and its permission groups are the Q-pair groups (its sync of type 7).
+        Cardholder = User,
+        PermissionGroup = QPairGroup
     }
 }

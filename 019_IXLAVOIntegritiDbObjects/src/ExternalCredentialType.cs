@@ -30,6 +30,9 @@ namespace IXLAVO.Integriti.DbObjects
         QRCode = ImageCredential,
         Biometric_Fingerprint = Fingerprint,
         Biometric_Face = Face,
-        Biometric_Hand = Hand
+        Biometric_Hand = Hand,
+        // The lock plug-in's (056) names: its mobile keys and its encoder keys.
+        MobileV9 = Mobile,
+        Encoder = ExternalEncoder
     }
 }

@@ -208,6 +208,9 @@ namespace IXLAVO.Integriti.DbObjects
 			[IRDescription("Entity License Changed")] Licensed = 82,
 			[IRDescription("Silenced DOTL Tone")] DOTLTone = 83,
 			[IRDescription("User State Change")] UserStateChange = 84,
+			// the lock plug-in's (056) audit-trail reviews of a lock controller and of a door (next free values; none given anywhere)
+			Controller = 85,
+			Entity = 86,
 			/// <summary>
 			/// Values from 1000 upward are a separate block after the 0..83 range. New kinds in the
 			/// lower range must stay below 1000 so the two blocks never overlap.

@@ -377,6 +377,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         Initialized = IntegrationInitialisation,
         Uninitialized = IntegrationInitialisationFailed,
         UninitializedFromInitialized = PersistedConnectionStopped,
+        // Names that the lock plug-in (056) uses for its persisted connection starting and being stopped.
+        IntegrationStarted = PersistedConnectionStarted,
+        IntegrationStopped = PersistedConnectionStopped,
         Reconnected = PersistedConnectionRestored,
         AttemptReconnect = PersistedConnectionLost,
         DeviceError = PersistedConnectionError,

@@ -52,6 +52,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         Agent = Server,
         // The visitor service plug-in (082) listens in the server.
         Pod = Server,
+        // The lock plug-in (056) keeps its lock-server link in the server.
+        LKProcSupremaRP15 = Server,
         // The video plug-ins (067, 068): a persisted connection in the server and a viewer in the client.
         Dca3 = Server | Viewer,
         IIP3 = Server | Viewer,
@@ -118,5 +120,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         Verbose = InstallerDetailed,
         // The intercom plug-in's (073) call reviews (next free value; none given anywhere).
         Warning = 7,
+        // The lock plug-in's (056) start/stop and audit-trail reviews (next free values; none given anywhere).
+        Notification = 8,
+        Green = 9,
     }
 }

@@ -34,6 +34,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Active = Connected,
         // The intercom plug-in (073): a station in a call.
         InCall = Connected,
+        // The lock plug-in (056): its connection's parts before they start and after they stop.
+        Inactive = Offline,
         // The visitor service plug-in (082): connected over the local network (next free value).
         LocalNet = Error + 1,
     }

@@ -51,6 +51,10 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         IntercomCallpoint,
 
         // Names that plugins use for the same values.
+        // The lock plug-in (056): its lock server, an encoder reader under it and the mobile-credential counter under it.
+        IQ8xKS = ThirdPartyDoorSystem,
+        PersistedController = ExternalEncoder,
+        PersistedCounter = MobileCredentialPool,
         Intercom = IntercomPoint,
         Station = IntercomPoint,
         Integriti_Intercom = IntercomPoint,
