@@ -23,6 +23,12 @@ namespace SaltoPlugin
         {
            
         }
+
+        /// <summary>The settings the description hands out when none are stored.</summary>
+        public static DeleteKeyViaEncoderData Default()
+        {
+            return new DeleteKeyViaEncoderData();
+        }
         #endregion Constructors
 
         #region Properties

@@ -15,6 +15,12 @@ namespace SaltoPlugin
         {
         }
 
+        /// <summary>The settings the description hands out when none are stored.</summary>
+        public static ImportAllEntitiesCommandData Default()
+        {
+            return new ImportAllEntitiesCommandData();
+        }
+
         #endregion Constructors
     }
 }

@@ -12,6 +12,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using static SaltoPlugin.SaltoPersistedConnection;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {
@@ -51,10 +52,10 @@ namespace SaltoPlugin
                 ResetTcpClient();
 
                 _tcpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, true);
-                _tcpClient.Client.Connect(_deviceData.IpAddress, _deviceData.Port);
+                _tcpClient.Client.Connect(_deviceData.Address, _deviceData.Port);
 
-                _deviceStatus.Set(DeviceState.Success, "");
-                _loggingOracle.LogEvent(LogPriority.INFORMATION, $"Connected to Salto XS3 device '{_deviceData.Name}'!");
+                _deviceStatus.SetConnectionState(DeviceState.Active, "");
+                _loggingOracle.WriteToLog(LogLevel.Information, $"Connected to Salto XS3 device '{_deviceData.Name}'!");
 
                 _connected = true;
                 return true;
@@ -62,7 +63,7 @@ namespace SaltoPlugin
             catch (Exception e)
             {
                 _loggingOracle.WriteExceptionToLog($"Unable to connect to Salto XS3 device '{_deviceData.Name}'", e);
-                _deviceStatus.Set(DeviceState.Failed, e.Message);
+                _deviceStatus.SetConnectionState(DeviceState.Failed, e.Message);
                 return false;
             }
         }
@@ -101,7 +102,7 @@ namespace SaltoPlugin
 
         public SaltoGenericRequestResponse<SaltoParamsClass> SendSAMUpdateRequest(SaltoGenericDeviceData deviceData)
         {
-            XElement xmlRequest = deviceData.GetSAMUpdateRequestXml();
+            XElement xmlRequest = deviceData.GenerateSAMUpdateRequest();
 
             return DeserializeRequestResponse<SaltoGenericRequestResponse<SaltoParamsClass>>(SendXML(xmlRequest.ToString(SaveOptions.DisableFormatting)));
         }
@@ -140,12 +141,12 @@ namespace SaltoPlugin
                 // reply did not deserialize, so the loop stops instead of retrying forever.
                 if (response == null)
                 {
-                    throw new Exception($"Unable to read all '{requestNameType}'. Response was " + $"{response?.Operation?.Status}/{response?.Operation?.ErrorText}");
+                    throw new Exception($"Unable to read all '{requestNameType}'. Response was " + $"{response?.Exception?.Code}/{response?.Exception?.Message}");
                 }
 
-                lastFilterId = response.Params.LastFilterId;
+                lastFilterId = response.Params.GetMaxID();
                 resultsList.Add(response.Params);
-            } while (!response.Params.LastBatch);
+            } while (!response.Params.IsEndOfFile);
 
             return resultsList.Cast<T>().ToList();
         }
@@ -213,7 +214,7 @@ namespace SaltoPlugin
                     }
                     catch (ObjectDisposedException e)
                     {
-                        _loggingOracle.LogException(LogPriority.DEBUG, $"Unable to get Stream from TCP client.", e);
+                        _loggingOracle.WriteExceptionToLog(LogLevel.Debug, $"Unable to get Stream from TCP client.", e);
                         return null;
                     }
                     

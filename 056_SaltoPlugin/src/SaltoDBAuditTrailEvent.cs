@@ -68,6 +68,12 @@ namespace SaltoPlugin
         /// Parsed from EventDateTime on every read and never serialized; a null or malformed string
         /// throws when read, not when set.
         /// </summary>
+        /// <summary>The name of the record's subject (the event manager's user and card names).</summary>
+        public string op1Name { get; set; }
+
+        /// <summary>The event manager's request record sets the count it asks for here.</summary>
+        public string addInfo3 { get; set; }
+
         [XmlIgnore()]
         public DateTimeOffset EventDateTimeDTO
         {

@@ -1,5 +1,5 @@
 using IXLAVO.Integriti.DbObjects;
-using SaltoPersistedConnection;
+using static SaltoPlugin.SaltoPersistedConnection;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,7 @@ using IXLAVO.Integriti.DbObjects.Integrations;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Util.Integriti;
 using IXLAVO.ORM;
-using SaltoPersistedConnection;
+using static SaltoPlugin.SaltoPersistedConnection;
 using System;
 using System.Collections.Generic;
 

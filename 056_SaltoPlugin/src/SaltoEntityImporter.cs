@@ -12,6 +12,7 @@ using IXLAVO.Integriti.Integration.Interface.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Util;
 using JetBrains.Annotations;
+using NotNull = JetBrains.Annotations.NotNullAttribute;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects.Tenants;
 using InterfaceTypes = IXLAVO.Integriti.Integration.Interface.InterfaceTypes;

@@ -11,6 +11,7 @@ using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.Common;
 using Sentinels;
 using LogLevel = IXLAVO.Logging.LogLevel;
+using Transitions = IXLAVO.Integriti.DbObjects.ReviewBase.Transitions;
 
 namespace SaltoPlugin
 {
@@ -72,7 +73,7 @@ namespace SaltoPlugin
         /// Raised at most once per processed batch, with the decrypted serials of doors whose state
         /// may have changed.
         /// </summary>
-        public EventHandler<ValueEventArgs<HashSet<String>>> AuditStateChanges;
+        public EventHandler<IXLAVO.Util.EventArgs<HashSet<String>>> AuditStateChanges;
         #endregion
 
         #region CONSTRUCTOR / INIT
@@ -214,8 +215,8 @@ namespace SaltoPlugin
             // position, so the thread is not started.
             if (entityManager == null)
             {
-                _status.UpdateConnectionStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, "Event Manager not in an Integriti Context");
-                _loggingOracle.WriteToLog(LogLevel.Error, "Salto Device " + _deviceInfo.SerialNumber + ": could not start Event Manager because Event manager not in an Integriti Context");
+                _status.SetEventManagerState(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, "Event Manager not in an Integriti Context");
+                _loggingOracle.WriteToLog(LogLevel.Error, "Salto Device " + _deviceInfo.Id + ": could not start Event Manager because Event manager not in an Integriti Context");
                 return;
             }
             _saltoEntityManager = entityManager;
@@ -236,8 +237,8 @@ namespace SaltoPlugin
             // start from.
             if (_lastTaskID == -1)
             {
-                _status.UpdateConnectionStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, "Could not get last task ID");
-                _loggingOracle.WriteToLog(LogLevel.Error, "Salto Device " + _deviceInfo.SerialNumber + ": could not start Event Manager because last Task ID not obtainable");
+                _status.SetEventManagerState(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, "Could not get last task ID");
+                _loggingOracle.WriteToLog(LogLevel.Error, "Salto Device " + _deviceInfo.Id + ": could not start Event Manager because last Task ID not obtainable");
                 return;
             }
 
@@ -276,17 +277,17 @@ namespace SaltoPlugin
             if (lastTaskResponse == null)
                 return -1;
 
-            if (lastTaskResponse.HasError)
+            if (lastTaskResponse.HasException)
             {
-                _loggingOracle.WriteToLog(LogLevel.Critical, "Error loading last task: " + (lastTaskResponse.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (lastTaskResponse.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
+                _loggingOracle.WriteToLog(LogLevel.Critical, "Error loading last task: " + (lastTaskResponse.Exception.Code ?? "No Error Details") + ":" + (lastTaskResponse.Exception.Message ?? "No Long Error Details"));
                 return -1;
             }
 
-            if (!lastTaskResponse.DbObject.auditTrailEvents.Any())
+            if (!lastTaskResponse.Params.EventList.Any())
                 return 0; // No events, return blank ID
 
             // With cnt set to 1 the list holds at most this one record.
-            return lastTaskResponse.DbObject.auditTrailEvents.First().taskId;
+            return lastTaskResponse.Params.EventList.First().EventID;
         }
 
         /// <summary>
@@ -308,8 +309,8 @@ namespace SaltoPlugin
         {
             // The flag is set here on the worker thread, not in Start.
             _running = true;
-            _status.UpdateConnectionStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Ok,"");
-            _loggingOracle.WriteToLog(LogLevel.Info, "Salto Device " + _deviceInfo.SerialNumber + ": started event manager thread");
+            _status.SetEventManagerState(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Ok,"");
+            _loggingOracle.WriteToLog(LogLevel.Info, "Salto Device " + _deviceInfo.Id + ": started event manager thread");
 
             // Runs once per thread start, so controllers added later are picked up lazily in
             // GenerateEventDataForAuditTrail.
@@ -321,10 +322,10 @@ namespace SaltoPlugin
                 {
                     var requestData = new SaltoDBAuditTrailList();
 
-                    requestData.auditTrailEvents = new List<SaltoDBAuditTrailEvent>();
+                    requestData.EventList = new List<SaltoDBAuditTrailEvent>();
 
                     //This tells him how many we wish to retrieve in 1 query
-                    requestData.auditTrailEvents.Add(new SaltoDBAuditTrailEvent { addInfo3 = HISTORYCOUNT.ToString() });
+                    requestData.EventList.Add(new SaltoDBAuditTrailEvent { addInfo3 = HISTORYCOUNT.ToString() });
 
 
                     string values = IntegrationSerializeHelper.SerializeItem(requestData);
@@ -337,9 +338,9 @@ namespace SaltoPlugin
                     // range is asked for again on the next poll.
                     if (response != null)
                     {
-                        if (response.HasError)
+                        if (response.HasException)
                         {
-                            _loggingOracle.WriteToLog(LogLevel.Error,"Error loading event logs: " + response.ErrorInfo.ShortErrorDescription + ":" + response.ErrorInfo.LongErrorDescription);
+                            _loggingOracle.WriteToLog(LogLevel.Error,"Error loading event logs: " + response.Exception.Code + ":" + response.Exception.Message);
                         }
                         else
                         {
@@ -362,7 +363,7 @@ namespace SaltoPlugin
                     // below finishes or Stop sets the trigger.
                     _running = false;
 
-                    _status.UpdateConnectionStatusChange(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, ex.Message);
+                    _status.SetEventManagerState(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceState.ConnectionStatus_Failed_Message, ex.Message);
                     _loggingOracle.WriteExceptionToLog("Lost connection", ex);
 
                     _updateTrigger.WaitOne(RECOVERERROR);
@@ -376,23 +377,23 @@ namespace SaltoPlugin
         /// </summary>
         private void ProcessAuditTrails(SaltoGenericRequestResponse<SaltoDBAuditTrailList> saltoGenericRequestResponse)
         {
-            var auditTrails = saltoGenericRequestResponse.DbObject;
+            var auditTrails = saltoGenericRequestResponse.Params;
 
             var enabledOperationsList = new HashSet<String>();
 
             using (var session = _api.CreateSession())
             {
-                foreach (var saltoAuditEvent in auditTrails.auditTrailEvents)
+                foreach (var saltoAuditEvent in auditTrails.EventList)
                 {
                     try
                     {
                         //Only process events which have not been processed
-                        if (saltoAuditEvent.taskId <= _lastTaskID)
+                        if (saltoAuditEvent.EventID <= _lastTaskID)
                             continue;
 
-                        var entities = _saltoEntityManager.GetEntitiesCache(typeof(Door));
+                        var entities = _saltoEntityManager.GetSaltoEntityMap(typeof(Door));
 
-                        var doorKey = saltoAuditEvent.branchSerialNumber;
+                        var doorKey = saltoAuditEvent.DoorID;
 
                         // Door serials in the cache are encrypted, so each one is decrypted before
                         // it is compared with the branch serial in the record.
@@ -402,18 +403,18 @@ namespace SaltoPlugin
                         // forward, so they are not fetched again.
                         if (!parentEntities.Any())
                         {
-                            SetLastEventID(saltoAuditEvent.taskId);
+                            SetLastEventID(saltoAuditEvent.EventID);
                             continue;
                         }
 
-                        var operation = PreDefinedSaltoEventOperations.FirstOrDefault(c => c.ID == saltoAuditEvent.operationId);
+                        var operation = PreDefinedSaltoEventOperations.FirstOrDefault(c => c.Code == saltoAuditEvent.Operation);
 
                         // Unknown operations are logged at Info and skipped, and the position
                         // still moves past them.
                         if (operation == null)
                         {
-                            _loggingOracle.WriteToLog(LogLevel.Info, string.Format("Encountered an unknown operation for device {0}. Operation {1}", _deviceInfo.SerialNumber, saltoAuditEvent.operationId));
-                            SetLastEventID(saltoAuditEvent.taskId);
+                            _loggingOracle.WriteToLog(LogLevel.Info, string.Format("Encountered an unknown operation for device {0}. Operation {1}", _deviceInfo.Id, saltoAuditEvent.Operation));
+                            SetLastEventID(saltoAuditEvent.EventID);
 
                             continue;
                         }
@@ -427,10 +428,10 @@ namespace SaltoPlugin
                         // The position moves only after the event has been sent. If an exception
                         // happens earlier, the catch below logs it and the loop moves on, and the
                         // next record that moves the position also passes the failed one.
-                        SetLastEventID(saltoAuditEvent.taskId);
+                        SetLastEventID(saltoAuditEvent.EventID);
 
                         //If the state of the entity is unchanged, dont update list
-                        if (operation.DoorStateChange == SaltoDoorStateChange.None)
+                        if (operation.StateChange == SaltoDoorStateChange.None)
                             continue;
 
                         //Add the serial to update list to have control states updated
@@ -438,7 +439,7 @@ namespace SaltoPlugin
                     }
                     catch (Exception ex)
                     {
-                        _loggingOracle.WriteExceptionToLog(string.Format("Error Processing Event:{0}, EventID:{1}\r\n{2}", saltoAuditEvent.branchSerialNumber, saltoAuditEvent.serialNo_user, saltoAuditEvent.sourceType), ex);
+                        _loggingOracle.WriteExceptionToLog(string.Format("Error Processing Event:{0}, EventID:{1}\r\n{2}", saltoAuditEvent.DoorID, saltoAuditEvent.SubjectID, saltoAuditEvent.SubjectType), ex);
                     }
                 }
             }
@@ -472,7 +473,7 @@ namespace SaltoPlugin
 
             // The record's date is treated as UTC and converted to the controller's local clock
             // time.
-            var localTime = new DateTimeOffset(TimeZoneInfo.ConvertTimeFromUtc(auditEvent.eventDate.DateTime, timeZone));
+            var localTime = new DateTimeOffset(TimeZoneInfo.ConvertTimeFromUtc(auditEvent.EventDateTimeDTO.DateTime, timeZone));
 
             var userCardNumber = "";
             // -1 marks that no platform user matched. It becomes user ID 0 on the event.
@@ -481,11 +482,11 @@ namespace SaltoPlugin
             // Source type 0 is looked up in the local user cache first and then asked of the
             // server. Source type 2 is always asked of the server. For any other type the text
             // stays empty, and the description leaves out the user.
-            switch (auditEvent.sourceType)
+            switch (auditEvent.SubjectType)
             {
                 case 0:
-                    var users = _saltoEntityManager.GetEntitiesCache(typeof(User));
-                    var userFound = users.Where(entity => entity.Value.SerialNumber == auditEvent.serialNo_user);
+                    var users = _saltoEntityManager.GetSaltoEntityMap(typeof(User));
+                    var userFound = users.Where(entity => entity.Value.SerialNumber == auditEvent.SubjectID);
 
                     if (!userFound.Any())
                     {
@@ -506,13 +507,13 @@ namespace SaltoPlugin
             // Whitespace-only text counts as no user, so the description then names only the
             // operation and the device.
             var description = string.IsNullOrWhiteSpace(userCardNumber)
-                ? $"{preDefindedOperation.SaltoDescription} for Device {controller.Value.Name}"
-                : $"{preDefindedOperation.SaltoDescription} from user {userCardNumber} for Device {controller.Value.Name}";
-            var integritiTrasition = preDefindedOperation.Transitions;
+                ? $"{preDefindedOperation.Description} for Device {controller.Value.Name}"
+                : $"{preDefindedOperation.Description} from user {userCardNumber} for Device {controller.Value.Name}";
+            var integritiTrasition = preDefindedOperation.Transition;
 
 
             //Required to overwrite the transitions type since some of the transitions are wrong in integriti
-            if (auditEvent.isExit)
+            if (auditEvent.IsExit)
             {
                 switch (integritiTrasition)
                 {
@@ -544,12 +545,12 @@ namespace SaltoPlugin
 
             // Entry records use the inside area and exit records use the outside area. The same
             // rule picks the location below.
-            var area = !auditEvent.isExit ? door.DoorConfiguration.InsideArea : door.DoorConfiguration.OutsideArea;
+            var area = !auditEvent.IsExit ? door.InsideArea : door.OutsideArea;
 
             if (area != null)
                 ed.AreaID = area.ID;
 
-            var location = !auditEvent.isExit ? door.DoorConfiguration.InsideLocation : door.DoorConfiguration.OutsideLocation;
+            var location = !auditEvent.IsExit ? door.InsideLocation : door.OutsideLocation;
 
             if (location != null)
                 ed.LocationID = location.ID;
@@ -567,7 +568,7 @@ namespace SaltoPlugin
         /// </summary>
         private string GetUserName(SaltoDBAuditTrailEvent auditEvent)
         {
-            var serial = auditEvent.serialNo_user;
+            var serial = auditEvent.SubjectID;
 
             // Without a user serial there is no cache key, so the card text is fetched each time
             // and never cached.
@@ -583,20 +584,20 @@ namespace SaltoPlugin
 
             // Fetches the single record at this task ID, since the name is carried in op1Name of
             // that record.
-            var xLastTask = CreateRequest(1, auditEvent.taskId, true, false);
+            var xLastTask = CreateRequest(1, auditEvent.EventID, true, false);
 
             var request = _saltoConnection.SendSaltoGenericRequest<SaltoDBAuditTrailList>(xLastTask);
 
             if (request == null)
                 return "Salto Unknown";
 
-            if (request.HasError)
+            if (request.HasException)
             {
-                _loggingOracle.WriteToLog(LogLevel.Error,"Error loading user name: " + (request.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (request.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
+                _loggingOracle.WriteToLog(LogLevel.Error,"Error loading user name: " + (request.Exception.Code ?? "No Error Details") + ":" + (request.Exception.Message ?? "No Long Error Details"));
                 return "Salto Unknown";
             }
 
-            var name = request.DbObject?.auditTrailEvents?.FirstOrDefault()?.op1Name;
+            var name = request.Params?.EventList?.FirstOrDefault()?.op1Name;
 
             if (string.IsNullOrWhiteSpace(name))
             {
@@ -615,20 +616,20 @@ namespace SaltoPlugin
         /// </summary>
         private string GetCardSerial(SaltoDBAuditTrailEvent auditEvent)
         {
-            var xLastTask = CreateRequest(1, auditEvent.taskId, true, false);
+            var xLastTask = CreateRequest(1, auditEvent.EventID, true, false);
 
             var request = _saltoConnection.SendSaltoGenericRequest<SaltoDBAuditTrailList>(xLastTask);
 
             if (request == null)
                 return "Salto Unknown Card";
 
-            if (request.HasError)
+            if (request.HasException)
             {
-                _loggingOracle.WriteToLog(LogLevel.Error, "Error loading card details: " + (request.ErrorInfo.ShortErrorDescription ?? "No Error Details") + ":" + (request.ErrorInfo.LongErrorDescription ?? "No Long Error Details"));
+                _loggingOracle.WriteToLog(LogLevel.Error, "Error loading card details: " + (request.Exception.Code ?? "No Error Details") + ":" + (request.Exception.Message ?? "No Long Error Details"));
                 return "Salto Unknown Card";
             }
 
-            var name = request.DbObject?.auditTrailEvents?.FirstOrDefault()?.op1Name;
+            var name = request.Params?.EventList?.FirstOrDefault()?.op1Name;
 
             if (string.IsNullOrWhiteSpace(name))
             {
@@ -658,7 +659,7 @@ namespace SaltoPlugin
 
         private void OnAuditStateChanges(HashSet<string> e)
         {
-            var args = new ValueEventArgs<HashSet<string>>(e);
+            var args = new IXLAVO.Util.EventArgs<HashSet<string>>(e);
 
             // The delegate is copied to a local first, so a handler removed on another thread
             // between the check and the call cannot cause a null call.

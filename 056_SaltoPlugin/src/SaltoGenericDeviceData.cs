@@ -29,6 +29,12 @@ namespace SaltoPlugin
             ReverseCardSerialNumberBytes = true;
         }
 
+        /// <summary>The settings the description hands out when none are stored.</summary>
+        public static SaltoGenericDeviceData Default()
+        {
+            return new SaltoGenericDeviceData();
+        }
+
         [DisplayName("Address")]
         [Category("General")]
         [Display(GroupName = "General/")]

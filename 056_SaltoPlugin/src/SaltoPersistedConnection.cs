@@ -66,7 +66,7 @@ namespace SaltoPlugin
                     message += string.Format(", Entity Manager {0}", string.IsNullOrWhiteSpace(entityManagerMessage) ? entityManagerState.ToString() : entityManagerMessage);
                 if (overallState == DeviceState.Active)
                     message += string.Format(", Event Manager {0}", string.IsNullOrWhiteSpace(eventManagerMessage) ? eventManagerState.ToString() : eventManagerMessage);
-                hostInterface.ReportDeviceState(this.deviceId, apiLinkState, message);
+                hostInterface.NotifyState(this.deviceId, apiLinkState, message);
             }
 
         }
@@ -101,13 +101,13 @@ namespace SaltoPlugin
             public bool Start()
             {
                 Started = true;
-                SaltoPersistedConnection.hostInterface.ReportDeviceState(this.Device.ID, DeviceState.Error, "Starting..");
+                SaltoPersistedConnection.hostInterface.NotifyState(this.Device.ID, DeviceState.Error, "Starting..");
                 try
                 {
                     lock (syncObject)
                     { 
                         //Load persisted data
-                        DeviceData = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(this.Device.data);
+                        DeviceData = IntegrationSerializeHelper.DeserializeItem<SaltoGenericDeviceData>(this.Device.Attributes);
                         
                         using (var session = IntegritiApi.CreateSession())
                         {
@@ -120,19 +120,19 @@ namespace SaltoPlugin
                             var controllers = session.Query<SaltoController>().Where(x => x.ThirdPartySystemDevice == thirdPartySystemDevice).ToList();
                             if (controllers.Any())
                             {
-                                DeviceData.Controllers = controllers;
-                                DeviceData.RelatedControllerIDs = RelatedControllerIDs = controllers.Select(x => x.h10Id).ToHashSet();
+                                DeviceData.RelatedControllers = controllers;
+                                DeviceData.RelatedControllerIDs = RelatedControllerIDs = controllers.Select(x => x.ID).ToHashSet();
                             }
                             else
                             {
-                                DeviceData.Controllers = new List<SaltoController>();
+                                DeviceData.RelatedControllers = new List<SaltoController>();
                                 DeviceData.RelatedControllerIDs = RelatedControllerIDs = new HashSet<int>();
                             }
                         }
                         DeviceData.CardDataCodecId = Device.relatedDevices?.FirstOrDefault(d => d.DeviceType == DeviceType.MagicKeyIntegratedSystem)?.id ?? Guid.Empty;
 
                         //Load State
-                        var state = hostInterface.GetWorkstationState(this.Device.ID);
+                        var state = hostInterface.RetrieveStateCache(this.Device.ID);
                         if (state == null)
                             StateData = new SaltoStateData { CardHolderSyncEnabled = true, GroupSyncEnabled = true };
                         else
@@ -142,7 +142,7 @@ namespace SaltoPlugin
                         if (Connection == null)
                             Connection = new SaltoConnection(DeviceData, LoggingOracle, Status);
 
-                        if (!Connection.IsConnected)
+                        if (!Connection.Running)
                         {
                             if (!Connection.Connect())
                             {
@@ -151,37 +151,37 @@ namespace SaltoPlugin
                             }
                         }
 
-                        Connection.ConnectionClosed += OnConnectionClosed;
+                        Connection.OnDisconnect += OnConnectionClosed;
 
-                        if (this.DeviceData.KeyEncodingOption != SaltoSAMKeySyncOption.DoNotSync)
+                        if (this.DeviceData.SAMKeyOption != SaltoSAMKeySyncOption.No)
                         {
                             try
                             {
-                                SaltoGenericRequestResponse<SaltoParamsClass> saltoParamsResponse = Connection.SaltoParameters(DeviceData);
-                                if (saltoParamsResponse.Success)
-                                    LoggingOracle.WriteToLog(LogLevel.Warning, "This device is a Salto SAM and it cannot be used with the Magic Key Manager. The syncronization of SALTO ID and PIN with Magic key has been disabled. Configure a custom key to restore regular function." + saltoParamsResponse.LastError.ErrorMessage + "(" + saltoParamsResponse.LastError.ErrorCode);
+                                SaltoGenericRequestResponse<SaltoParamsClass> saltoParamsResponse = Connection.SendSAMUpdateRequest(DeviceData);
+                                if (saltoParamsResponse.HasException)
+                                    LoggingOracle.WriteToLog(LogLevel.Warning, "This device is a Salto SAM and it cannot be used with the Magic Key Manager. The syncronization of SALTO ID and PIN with Magic key has been disabled. Configure a custom key to restore regular function." + saltoParamsResponse.Exception.Message + "(" + saltoParamsResponse.Exception.Code);
                             }catch(Exception mkEx)
                             {
-                                string keyDataType = DeviceData.KeyEncodingOption == SaltoSAMKeySyncOption.SyncCustomKey ? "SALTO ID and Pin" : "SALTO ID";
+                                string keyDataType = DeviceData.SAMKeyOption == SaltoSAMKeySyncOption.SyncCustomKey ? "SALTO ID and Pin" : "SALTO ID";
                                 LoggingOracle.WriteExceptionToLog($"Failed to retrieve SALTO parameter record after SAM connnect. The {keyDataType} will be encoded on the magic key by the Key Encoder." + $" Exception; ", mkEx);
                             }
                         }
 
                         if (EntityManager == null)
                         {
-                            EntityManager = SaltoEntityManager.GetSaltoEntityManager(Device.ID, Device, IntegritiApi, hostInterface, DeviceData, StateData, Status, Connection, LoggingOracle);
+                            EntityManager = new SaltoEntityManager(Device.ID, Device, IntegritiApi, hostInterface, DeviceData, StateData, Status, Connection, LoggingOracle);
                         }
 
-                        EntityManager.EntityManagerEvent += PersistStateData;
+                        EntityManager.PersistStateData += PersistStateData;
 
-                        if(!EntityManager.IsStarted)
+                        if(!EntityManager.Started)
                             EntityManager.Start();
 
                         if (EventManager == null)
                         {
                             EventManager = new SaltoEventManager(Device, IntegritiApi, LoggingOracle, Status, Connection);
                         }
-                        if (!EventManager.IsStarted)
+                        if (!EventManager.Running)
                             EventManager.Start(EntityManager);
 
                         if (DoorStatusMonitor == null)
@@ -195,7 +195,7 @@ namespace SaltoPlugin
                                 EventManager.AuditStateChanges += DoorStatusMonitor.OnAuditStateChanges;
                         }
 
-                        LoggingOracle.WriteReview($"Started {Device.name} successfully.", Device, null, Transitions.IntegrationStarted, Levels.Notification, DateTimeOffset.Now);
+                        LoggingOracle.WriteReview($"Started {Device.Name} successfully.", Device, null, Transitions.IntegrationStarted, Levels.Notification, DateTimeOffset.Now);
                         return true;
                     }
                 }
@@ -253,7 +253,7 @@ namespace SaltoPlugin
             {
                 if (EntityManager != null)
                 {
-                    EntityManager.EntityManagerEvent -= PersistStateData;
+                    EntityManager.PersistStateData -= PersistStateData;
                     EntityManager.Stop();
                     EntityManager = null;
                 }
@@ -272,8 +272,8 @@ namespace SaltoPlugin
 
                 if (Connection != null)
                 {
-                    Connection.ConnectionClosed -= OnConnectionClosed;
-                    Connection.Disconnect();
+                    Connection.OnDisconnect -= OnConnectionClosed;
+                    Connection.Close();
                     Connection = null;
                 }
             }
@@ -282,7 +282,7 @@ namespace SaltoPlugin
 
         static ConcurrentDictionary<Guid, SaltoInstance> instances = new ConcurrentDictionary<Guid, SaltoInstance>();
 
-        private static IHostInterface hostInterface { get { return SaltoPersistingInstance.Instance.HostInterface; } }
+        private static IHostInterface hostInterface { get { return SaltoPluginDescription.HostInterface; } }
         internal static void AddInstance(DeviceInfo deviceInformation, IApi api)
         {
             //Create the Behaviour instance and Start it
@@ -293,7 +293,7 @@ namespace SaltoPlugin
         {
             if (!instances.TryGetValue(deviceInfo.ID, out var i))
             {
-                throw new Exception($"Salto connection was instructed to handle a request for device {deviceInfo.name} but a device with that ID is not known!");
+                throw new Exception($"Salto connection was instructed to handle a request for device {deviceInfo.Name} but a device with that ID is not known!");
             }
 
             return i;
@@ -312,8 +312,8 @@ namespace SaltoPlugin
             {
                 instances.TryRemove(deviceId, out _);
                 instance.Stop();
-                instance.LoggingOracle.WriteReview($"Stopping {instance.Device.name} because requested by Integriti.", instance.Device, null, Transitions.IntegrationStopped, Levels.Notification, DateTimeOffset.Now);
-                hostInterface.ReportDeviceState(deviceId, DeviceState.Inactive, "Connection Stopped");
+                instance.LoggingOracle.WriteReview($"Stopping {instance.Device.Name} because requested by Integriti.", instance.Device, null, Transitions.IntegrationStopped, Levels.Notification, DateTimeOffset.Now);
+                hostInterface.NotifyState(deviceId, DeviceState.Inactive, "Connection Stopped");
             }
 
             //Disable the timer when no connection has been added.
@@ -332,9 +332,9 @@ namespace SaltoPlugin
                 if (target.Started)
                 {
                     if ((target.Connection == null) ||
-                        (!target.Connection.IsConnected) ||
-                        (target.EntityManager != null && !target.EntityManager.IsStarted) ||
-                        (target.EventManager != null && !target.EventManager.IsStarted) ||
+                        (!target.Connection.Running) ||
+                        (target.EntityManager != null && !target.EntityManager.Started) ||
+                        (target.EventManager != null && !target.EventManager.Running) ||
                         (target.DoorStatusMonitor != null && !target.DoorStatusMonitor.IsStarted))
                     {
                         target.Status.SetConnectionState(DeviceState.Error, "Reconnecting to configuration database..");
@@ -352,7 +352,7 @@ namespace SaltoPlugin
         static void OnPersistStateData(SaltoInstance instance)
         {
             var deviceId = instance.Device.ID;
-            hostInterface.SetWorkstationState(deviceId, IntegrationSerializeHelper.SerializeItem(instance.StateData));
+            hostInterface.SetStateCache(deviceId, IntegrationSerializeHelper.SerializeItem(instance.StateData));
         }
 
         #region IntegritiCallbacks
@@ -361,7 +361,7 @@ namespace SaltoPlugin
             if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
-            return instance.EntityManager.GetActivityInstanceDetails(entityChanges);
+            return instance.EntityManager.ConvertToDTO(entityChanges);
         }
 
         internal static IEnumerable<EntitySyncResult> SyncEntities(DeviceInfo deviceInfo, IEnumerable<PendingEntitySync> pendingSyncs)
@@ -369,7 +369,7 @@ namespace SaltoPlugin
             if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
-            return instance.EntityManager.DeleteEntities(pendingSyncs);
+            return instance.EntityManager.SyncEntityChanges(pendingSyncs);
         }
 
         internal static List<Entity> ResolveEntities(DeviceInfo deviceInfo, EntityChange entityChanges)
@@ -377,7 +377,7 @@ namespace SaltoPlugin
             if (!instances.TryGetValue(deviceInfo.ID, out var instance))
                 return null;
 
-            return instance.EntityManager.EntityChangeToEntity(entityChanges);
+            return instance.EntityManager.RetrieveAssociatedEntities(entityChanges);
         }
         internal static void ApplyAuditEntries(DeviceInfo deviceInfo, IEnumerable<string> auditJsons)
         {

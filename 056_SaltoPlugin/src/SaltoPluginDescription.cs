@@ -1,4 +1,5 @@
 using IXLAVO.Integration.Util;
+using IXLAVO.Util;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Messages;
@@ -65,7 +66,7 @@ namespace SaltoPlugin
             HostInterface = hostInterface;
             // Fails early when the host is older than REQUIRED_VERSION_NUMBER; the same check is
             // repeated before every command runs.
-            Coms.ValidateVersion(hostInterface, REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(hostInterface, REQUIRED_VERSION_NUMBER, true);
         }
 
         public void Unload()
@@ -229,15 +230,15 @@ namespace SaltoPlugin
             // target.
             if (deviceInfo.RetrieveDeviceType() == DeviceType.PersistedController)
             {
-                instanceDevice = deviceInfo.RetrieveParent();
+                instanceDevice = deviceInfo.ParentDevice;
             }
             else
             {
                 instanceDevice = deviceInfo;
             }
 
-            Coms.ValidateVersion(HostInterface, REQUIRED_VERSION_NUMBER, true);
-            var instance = SaltoPersistedConnection.GetInstanceForDevice(instanceDevice);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            var instance = SaltoPersistedConnection.GetSaltoInstance(instanceDevice);
 
             switch (commandID)
             {
@@ -266,26 +267,26 @@ namespace SaltoPlugin
         {
             // Both an empty date and the literal "0" are refused before anything is sent to the
             // server.
-            if (string.IsNullOrWhiteSpace(commandData.DateString) || string.Equals( commandData.DateString, "0"))
+            if (string.IsNullOrWhiteSpace(commandData.EncoderID) || string.Equals( commandData.EncoderID, "0"))
             {
                 throw new Exception("Invalid Date");
             }
             var request = new SaltoDeleteKeyRequest();
             request.Params = new SaltoDeleteKeyRequestParams()
             {
-                Date = commandData.DateString
+                EncoderID = commandData.EncoderID
             };
             string serializedRequest = IntegrationSerializeHelper.SerializeItem(request);
-            var saltoResponse = instance.SaltoConnection.SendSaltoGenericRequest<SaltoEmptyRequestResponse>(serializedRequest);
+            var saltoResponse = instance.Connection.SendSaltoGenericRequest<SaltoEmptyRequestResponse>(serializedRequest);
             // A null response is reported as a connection failure; a response carrying an error is
             // reported with the server's error type and message.
             if (saltoResponse == null)
             { 
-                throw new Exception("Failed to execute command to Delete Key with Date "+ commandData.DateString +". Check the connection and try again.");
+                throw new Exception("Failed to execute command to Delete Key with Date "+ commandData.EncoderID +". Check the connection and try again.");
             }
-            if (saltoResponse.HasError)
+            if (saltoResponse.HasException)
             {
-                throw new Exception("Error when trying to Delete Key with Date " + commandData.DateString + ". " + saltoResponse.error.ErrorType + ". Description: " + saltoResponse.error.ErrorMessage);
+                throw new Exception("Error when trying to Delete Key with Date " + commandData.EncoderID + ". " + saltoResponse.Exception.Code + ". Description: " + saltoResponse.Exception.Message);
             }
         }
 
@@ -320,10 +321,10 @@ namespace SaltoPlugin
 
         public int InvokeControllerAction(DeviceInfo device, IntegratedDeviceControllerAction action)
         {
-            var instance = SaltoPersistedConnection.GetInstanceForDevice(device);
+            var instance = SaltoPersistedConnection.GetSaltoInstance(device);
             // The connection check comes before the login check, so a dropped link is reported as
             // a configuration failure rather than as a credentials failure.
-            if (!instance.SaltoConnection.IsConnected)
+            if (!instance.Connection.Running)
             {
                 throw new Exception("Failed to retrieve Salto Configuration for " + device.RetrieveName() + ". Please try again later");
                 
@@ -332,11 +333,11 @@ namespace SaltoPlugin
             {
                 throw new Exception("Failed to connect to Salto Server for " + device.RetrieveName() + " with credentials provided. Please check your credentials and try again");
             }
-            var returnId =SaltoOperatorInvoker.InvokeControllerAction(device, action, instance);
+            var returnId =SaltoControllerActionInvoker.InvokeAction(device, action, instance);
             return returnId;
         }
 
-        public List<(IntegratedDeviceControllerActionType ActionType, string Description)> GetSupportedControllerActionTypes(ushort entityType)
+        public List<(IntegratedDeviceControllerActionType, string)> GetSupportedControllerActionTypes(ushort entityType)
         {
             EntityType eType;
 
@@ -396,7 +397,7 @@ namespace SaltoPlugin
             {
                 throw new Exception("Failed to retrieve data for Salto Config.");
             }
-            using (IApi api = HostUtilities.CreateApiInstance(HostInterface, deviceInfo.RetrieveAssociatedSystemId()))
+            using (IApi api = HostInterface.GetHostConnection(deviceInfo.ID))
             {
                 using (IApiSession session = api.CreateSession())
                 {
@@ -432,9 +433,9 @@ namespace SaltoPlugin
                     }
                     // A card template already chosen in the device data is kept; the default is
                     // only filled in when none is set.
-                    if (data.CardTemplate == null)
+                    if (data.ImportCardTemplate == null)
                     {
-                        data.CardTemplate = new SerializedEntityRef<CardTemplate>()
+                        data.ImportCardTemplate = new SerializedEntityRef<CardTemplate>()
                         {
                             Value = cardTemplate
                         };
@@ -591,10 +592,10 @@ namespace SaltoPlugin
         {
             // Falls back to a plugin-wide logger when the device has no connection instance or
             // that instance has no logger.
-            LoggingOracle iLogger = SaltoPersistedConnection.GetInstanceForDevice(deviceInfo)?.Logger;
+            LoggingOracle iLogger = SaltoPersistedConnection.GetSaltoInstance(deviceInfo)?.LoggingOracle;
             if (iLogger == null)
             {
-                iLogger = LoggingOracle.GetLogger("SaltoKSPlugin", HostInterface);
+                iLogger = new LoggingOracle("SaltoKSPlugin", HostInterface);
             }
             iLogger.WriteToLog(LogLevel.Information, "Attempting to add qr code credential to Integriti User");
         }
@@ -618,8 +619,8 @@ namespace SaltoPlugin
             {
                 throw new Exception("Failed to retrieve data for Salto Config.");
             }
-            var instance = SaltoPersistedConnection.GetInstanceForDevice(parentInfo);
-            if (instance == null || instance.SaltoConnection == null)
+            var instance = SaltoPersistedConnection.GetSaltoInstance(parentInfo);
+            if (instance == null || instance.Connection == null)
             {
                 throw new Exception("Failed to retrieve valid Salto instance for Salto Config. " + parentInfo.RetrieveName() + ". Please check your credentials and try again");
             }
@@ -634,11 +635,11 @@ namespace SaltoPlugin
             };
 
             string serializedRequest = IntegrationSerializeHelper.SerializeItem(request);
-            var saltoResponse = instance.SaltoConnection.SendSaltoGenericRequest<SaltoDatasetRowsResponse<SaltoRow>>(serializedRequest);
+            var saltoResponse = instance.Connection.SendSaltoGenericRequest<SaltoDatasetRowsResponse<SaltoRow>>(serializedRequest);
             // The response is used without a null check, unlike the delete-key request.
-            if (saltoResponse.HasError)
+            if (saltoResponse.HasException)
             {
-                throw new Exception("Error when trying to invoke Salto Action on " + parentInfo.RetrieveName() + ". " + saltoResponse.error.ErrorType + ". Description: " +saltoResponse.error.ErrorMessage);
+                throw new Exception("Error when trying to invoke Salto Action on " + parentInfo.RetrieveName() + ". " + saltoResponse.Exception.Code + ". Description: " +saltoResponse.Exception.Message);
             }
     
             var retVal = new List<DeviceInfo>();
@@ -647,7 +648,7 @@ namespace SaltoPlugin
             DeviceInfo newCounter = new ExternalReaderDeviceInfo(parentInfo.RetrieveAssociatedSystemId(), parentInfo.RetrieveDeviceId(), parentInfo.RetrieveName() + "_COUNTER", DeviceType.PersistedCounter, ExternalCredentialType.MobileV9);
             retVal.Add(newCounter);
 
-            var counters = saltoResponse.data.Rows1;
+            var counters = saltoResponse.Params.RowList;
             if(!counters.Any())
             {
                 return retVal;
@@ -657,7 +658,7 @@ namespace SaltoPlugin
             {
                 // Each reader takes Field0 of its row as its device id and is named "_" + Field1 +
                 // "_READER"; for example a Field1 of "E1" gives "_E1_READER".
-                DeviceInfo readerDeviceInfo = new ExternalReaderDeviceInfo(parentInfo.RetrieveAssociatedSystemId(), counter.Field0, "_" + counter.Field1 + "_READER", DeviceType.PersistedController, ExternalCredentialType.Encoder);
+                DeviceInfo readerDeviceInfo = new ExternalReaderDeviceInfo(parentInfo.RetrieveAssociatedSystemId(), counter.EncoderID, "_" + counter.Field1 + "_READER", DeviceType.PersistedController, ExternalCredentialType.Encoder);
 
                 retVal.Add(readerDeviceInfo);
             }
