@@ -12,8 +12,8 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// The integration server's core (030, as 052 starts it): a server plug-in in Plugins/ beside the
-    /// program is loaded through PluginLoader and handed its own PluginHost.
+    /// The integration server's core (030, as 052 starts it): the server plug-ins in Plugins/ beside the
+    /// program (the built ones and one made here) are loaded through PluginLoader and each is handed a PluginHost.
     /// </summary>
     public class IntegrationServerCoreTests
     {
@@ -33,6 +33,7 @@ public class TestPlugin : ISpecifyTargetProcessorType {
 public static class Program { public static void Main() {
     Singletons.Server.ServerContext = new Singletons.IntegrationServerContext(null, new IXLAVO.Integriti.Integration.Common.PluginManager());
     Singletons.Server.ServerContext.LoadPlugins();
+    foreach (var plugin in Singletons.Server.ServerContext.PluginLoader.GetPlugins()) System.Console.WriteLine(""Loaded "" + plugin.PluginName);
 } }";
 
         [Fact]
@@ -45,19 +46,30 @@ public static class Program { public static void Main() {
             var mono = Path.Combine(root, "mono");
             File.Copy(File.Exists("/usr/bin/mono") ? "/usr/bin/mono" : Process.GetCurrentProcess().MainModule.FileName, mono);
             Process.Start("chmod", "+x \"" + mono + "\"").WaitForExit();
+            var outDir = Path.GetFullPath(Path.Combine(SourceDir(), "..", "..", "out"));
+            foreach (var file in Directory.GetFiles(Path.Combine(outDir, "Plugins")))
+                File.Copy(file, Path.Combine(root, "Plugins", Path.GetFileName(file)));
             Compile(Plugin, Path.Combine(root, "Plugins", "TestServerPlugin.dll"), OutputKind.DynamicallyLinkedLibrary);
             Compile(Host, Path.Combine(root, "Host.exe"), OutputKind.ConsoleApplication);
 
             var info = new ProcessStartInfo(mono, "\"" + Path.Combine(root, "Host.exe") + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
-            info.EnvironmentVariables["MONO_PATH"] = Path.GetDirectoryName(new Uri(typeof(PluginHost).Assembly.CodeBase).LocalPath);
+            info.EnvironmentVariables["MONO_PATH"] = Path.GetDirectoryName(new Uri(typeof(PluginHost).Assembly.CodeBase).LocalPath) + Path.PathSeparator + outDir;
             using (var host = Process.Start(info))
             {
                 var exited = host.WaitForExit(60000);
                 if (!exited) host.Kill();
                 Assert.True(exited);
-                Assert.Contains("Initialized by " + typeof(PluginHost).FullName, host.StandardOutput.ReadToEnd());
+                var output = host.StandardOutput.ReadToEnd();
+                Assert.Contains("Initialized by " + typeof(PluginHost).FullName, output);
+                Console.WriteLine(output);
+                Assert.Contains("Loaded Commend", output);
             }
             Directory.Delete(root, true);
+        }
+
+        private static string SourceDir([System.Runtime.CompilerServices.CallerFilePath] string path = null)
+        {
+            return Path.GetDirectoryName(path);
         }
 
         private static void Compile(string source, string path, OutputKind kind)
