@@ -351,7 +351,7 @@ namespace IXLAVO.Integriti.DbObjects
 			Integration_DoorConnected = 8083,
 			Integration_AlarmConnected = 8084,
 			Integration_AlarmDisconnected = 8085,
-			// the lock plug-in's (056) audit-trail operations (next free values after the integration Transitions' 8158; none given anywhere)
+			// the lock plug-in's (056) audit-trail operations (next free values after the integration Transitions' 8170; none given anywhere)
 			PanelSubsystemWarningOpenStarted = 8171,
 			PanelSubsystemWarningOpenEnded = 8172,
 			PanelSubsystemWarningStarted = 8173,
