@@ -13,7 +13,7 @@ namespace Security.Tests
 {
     /// <summary>
     /// The integration server's core (030, as 052 starts it): the server plug-ins in Plugins/ beside the
-    /// program (the built ones and one made here) are loaded through PluginLoader and each is handed a PluginHost.
+    /// program (a built one and one made here) are loaded through PluginLoader and each is handed a PluginHost.
     /// </summary>
     public class IntegrationServerCoreTests
     {
@@ -47,8 +47,9 @@ public static class Program { public static void Main() {
             File.Copy(File.Exists("/usr/bin/mono") ? "/usr/bin/mono" : Process.GetCurrentProcess().MainModule.FileName, mono);
             Process.Start("chmod", "+x \"" + mono + "\"").WaitForExit();
             var outDir = Path.GetFullPath(Path.Combine(SourceDir(), "..", "..", "out"));
-            foreach (var file in Directory.GetFiles(Path.Combine(outDir, "Plugins")))
-                File.Copy(file, Path.Combine(root, "Plugins", Path.GetFileName(file)));
+            // The QR code credential plug-in (080) asks for no licence while it is initialised, which
+            // needs the database this test does not open.
+            File.Copy(Path.Combine(outDir, "Plugins", "IXLAVO.Integration.QRCodeCredentialPlugin.dll"), Path.Combine(root, "Plugins", "IXLAVO.Integration.QRCodeCredentialPlugin.dll"));
             Compile(Plugin, Path.Combine(root, "Plugins", "TestServerPlugin.dll"), OutputKind.DynamicallyLinkedLibrary);
             Compile(Host, Path.Combine(root, "Host.exe"), OutputKind.ConsoleApplication);
 
@@ -61,8 +62,7 @@ public static class Program { public static void Main() {
                 Assert.True(exited);
                 var output = host.StandardOutput.ReadToEnd();
                 Assert.Contains("Initialized by " + typeof(PluginHost).FullName, output);
-                Console.WriteLine(output);
-                Assert.Contains("Loaded Commend", output);
+                Assert.Contains("Loaded QR Code", output);
             }
             Directory.Delete(root, true);
         }
