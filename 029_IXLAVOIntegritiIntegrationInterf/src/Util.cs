@@ -118,5 +118,10 @@ namespace IXLAVO.Integriti.Integration.Interface
         Verbose = InstallerDetailed,
         // The intercom plug-in's (073) call reviews (next free value; none given anywhere).
         Warning = 7,
+        // The key-cabinet plug-in's (042) command, connection and user sync reviews (next free
+        // values; none given anywhere).
+        Error = 8,
+        Info = 9,
+        Critical = 10,
     }
 }

@@ -81,6 +81,11 @@ namespace KeyWatcherPlugin
 
         public string StatusMessage { get; private set; }
 
+        /// <summary>
+        /// True once Start has opened the session, until Shutdown (or a lost connection) closes it.
+        /// </summary>
+        public bool Started { get { return mThread != null && !mClosing; } }
+
         #endregion
 
         #region Constructor/Destructor
@@ -102,7 +107,7 @@ namespace KeyWatcherPlugin
         /// </summary>
         public bool Start()
         {
-            mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcher {0} StartConnection", DeviceData.ServerName));
+            mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcher {0} StartConnection", DeviceData.Address));
 
             if (InitialiseConnections())
             {
@@ -110,7 +115,7 @@ namespace KeyWatcherPlugin
 
                 mThread = new Thread(ConnectionManagerThreadProc);
                 mThread.Start();
-                mHost.LogMessage(LoggingLevel.Summary, $"KeyWatcher {DeviceData.ServerName} started.");
+                mHost.LogMessage(LoggingLevel.Summary, $"KeyWatcher {DeviceData.Address} started.");
                 return true;
             }
             else
@@ -127,7 +132,7 @@ namespace KeyWatcherPlugin
                 
                 while (!mClosing)
                 {
-                    mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcher {0}:{1} Monitoring", DeviceData.ServerName, DeviceData.HttpEndPoint));
+                    mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcher {0}:{1} Monitoring", DeviceData.Address, DeviceData.Port));
 
                     mSessionClient.KeepAlive();
                     mSystemAdminClient.KeepAlive();
@@ -150,7 +155,7 @@ namespace KeyWatcherPlugin
                 {
                     mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                     ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
-                    new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                    new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                     // The reconnect runs on this monitor thread. Once it returns, this thread
                     // ends, because the successful Start has already launched a fresh monitor
                     // thread.
@@ -162,7 +167,7 @@ namespace KeyWatcherPlugin
 
         public void Shutdown()
         {
-            mHost.LogMessage(LoggingLevel.Summary, string.Format("KeyWatcher {0} Shutdown", DeviceData.ServerName));
+            mHost.LogMessage(LoggingLevel.Summary, string.Format("KeyWatcher {0} Shutdown", DeviceData.Address));
 
             try
             {
@@ -176,7 +181,7 @@ namespace KeyWatcherPlugin
 
                 if(mReportingClient != null)
                 {
-                    mHost.LogMessage(LoggingLevel.Summary, "Reporting client " + DeviceData.ServerName + ": "+ mReportingClient.State.ToString());
+                    mHost.LogMessage(LoggingLevel.Summary, "Reporting client " + DeviceData.Address + ": "+ mReportingClient.State.ToString());
 
                     // Created means the channel was never opened, and Closed or Closing means it
                     // is already done. The server session is closed only from the remaining
@@ -188,7 +193,7 @@ namespace KeyWatcherPlugin
 
                 if(mSiteAdminClient != null)
                 {
-                    mHost.LogMessage(LoggingLevel.Summary, "Site Client " + DeviceData.ServerName + ": " + mSiteAdminClient.State.ToString());
+                    mHost.LogMessage(LoggingLevel.Summary, "Site Client " + DeviceData.Address + ": " + mSiteAdminClient.State.ToString());
 
                     if (mSiteAdminClient.State != System.ServiceModel.CommunicationState.Closed && mSiteAdminClient.State != System.ServiceModel.CommunicationState.Closing && mSiteAdminClient.State != CommunicationState.Created)
                         mSiteAdminClient.TerminateConnection(mConnectionSessionID);
@@ -197,7 +202,7 @@ namespace KeyWatcherPlugin
                 
                 if(mSystemAdminClient != null)
                 {
-                    mHost.LogMessage(LoggingLevel.Summary, "System Client " + DeviceData.ServerName + ": "+ mSystemAdminClient.State.ToString());
+                    mHost.LogMessage(LoggingLevel.Summary, "System Client " + DeviceData.Address + ": "+ mSystemAdminClient.State.ToString());
 
                     if (mSystemAdminClient.State != System.ServiceModel.CommunicationState.Closed && mSystemAdminClient.State != System.ServiceModel.CommunicationState.Closing && mSystemAdminClient.State != CommunicationState.Created)
                         mSystemAdminClient.TerminateConnection(mConnectionSessionID);
@@ -206,7 +211,7 @@ namespace KeyWatcherPlugin
 
                 if(mSessionClient != null)
                 {
-                    mHost.LogMessage(LoggingLevel.Summary, "Session Client " + DeviceData.ServerName + ": " + mSessionClient.State.ToString());
+                    mHost.LogMessage(LoggingLevel.Summary, "Session Client " + DeviceData.Address + ": " + mSessionClient.State.ToString());
 
                     if(mSessionClient.State != System.ServiceModel.CommunicationState.Closed && mSessionClient.State != System.ServiceModel.CommunicationState.Closing && mSessionClient.State != CommunicationState.Created)
                     { 
@@ -225,7 +230,7 @@ namespace KeyWatcherPlugin
                     return;
                 
                 mHost.LogMessage(LoggingLevel.Normal, string.Format("Shutdown: Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Shutdown error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Shutdown error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
             }
         }
         
@@ -256,7 +261,7 @@ namespace KeyWatcherPlugin
             // attempts it waits up to READ_SLEEP_TIME (5 s), or less if the event is set.
             while(mClosing)
             {
-                mHost.LogMessage(LoggingLevel.Summary, String.Format("Attempting to re-connect to service. {0}", DeviceData.ServerName));
+                mHost.LogMessage(LoggingLevel.Summary, String.Format("Attempting to re-connect to service. {0}", DeviceData.Address));
                 mClosing = !Start();
                 if (mClosing)
                 {
@@ -264,7 +269,7 @@ namespace KeyWatcherPlugin
                 }
             }
 
-            new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Reconnected to server " + DeviceData.ServerName, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+            new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Reconnected to server " + DeviceData.Address, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
         }
 
         // A Thread-safe event implementation that updates anyone listening to it that the status of the connection has been updated
@@ -308,44 +313,44 @@ namespace KeyWatcherPlugin
                 
                 // MaxReceivedMessageSize below is 1024 * TimeOut bytes, so TimeOut must be
                 // positive; e.g. 64 gives 65,536 bytes.
-                if (DeviceData.TimeOut <= 0)
+                if (DeviceData.MaximumReceivedMessageSizeInKB <= 0)
                     throw new Exception("ADVANCED TIMEOUT MUST BE A NUMBER GREATER THAN 0");
 
-                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting session for {0}:{1}", DeviceData.Address, DeviceData.Port));
 
                 // Each client gets its own binding, where local addresses bypass the proxy and the
                 // system default proxy is not used.
                 mSessionClient = new KWSession.MW_KWSSessionClient(new WSHttpBinding(), CreateEndPoint("MW_KWSSession", DeviceData));
                 (mSessionClient.Endpoint.Binding as WSHttpBinding).BypassProxyOnLocal = true;
                 (mSessionClient.Endpoint.Binding as WSHttpBinding).UseDefaultWebProxy = false;
-                (mSessionClient.Endpoint.Binding as WSHttpBinding).MaxReceivedMessageSize = 1024 * DeviceData.TimeOut;
+                (mSessionClient.Endpoint.Binding as WSHttpBinding).MaxReceivedMessageSize = 1024 * DeviceData.MaximumReceivedMessageSizeInKB;
                 // Credentials are set per client, so all four are set here.
-                mSessionClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ClientCredential;
-                mSessionClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.Password;
+                mSessionClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ServerUsername;
+                mSessionClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.ServerPassword;
 
                 mSystemAdminClient = new KWAdminSys.MW_KWSAdminSysDatabaseClient(new WSHttpBinding(), CreateEndPoint("MW_KWSAdminSysDatabase", DeviceData));
                 (mSystemAdminClient.Endpoint.Binding as WSHttpBinding).BypassProxyOnLocal = true;
                 (mSystemAdminClient.Endpoint.Binding as WSHttpBinding).UseDefaultWebProxy = false;
-                (mSystemAdminClient.Endpoint.Binding as WSHttpBinding).MaxReceivedMessageSize = 1024 * DeviceData.TimeOut;
-                mSystemAdminClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ClientCredential;
-                mSystemAdminClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.Password;
+                (mSystemAdminClient.Endpoint.Binding as WSHttpBinding).MaxReceivedMessageSize = 1024 * DeviceData.MaximumReceivedMessageSizeInKB;
+                mSystemAdminClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ServerUsername;
+                mSystemAdminClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.ServerPassword;
 
 
                 mSiteAdminClient = new KWAdminSite.MW_KWSAdminSiteDatabaseClient(new WSHttpBinding(), CreateEndPoint("MW_KWSAdminSiteDatabase", DeviceData));
                 (mSiteAdminClient.Endpoint.Binding as WSHttpBinding).BypassProxyOnLocal = true;
                 (mSiteAdminClient.Endpoint.Binding as WSHttpBinding).UseDefaultWebProxy = false;
-                (mSiteAdminClient.Endpoint.Binding as WSHttpBinding).MaxReceivedMessageSize = 1024 * DeviceData.TimeOut;
-                mSiteAdminClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ClientCredential;
-                mSiteAdminClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.Password;
+                (mSiteAdminClient.Endpoint.Binding as WSHttpBinding).MaxReceivedMessageSize = 1024 * DeviceData.MaximumReceivedMessageSizeInKB;
+                mSiteAdminClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ServerUsername;
+                mSiteAdminClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.ServerPassword;
 
                 mReportingClient = new KWReporting.MW_KWSReportingClient(new WSHttpBinding(), CreateEndPoint("MW_KWSReporting", DeviceData));
                 (mReportingClient.Endpoint.Binding as WSHttpBinding).BypassProxyOnLocal = true;
                 (mReportingClient.Endpoint.Binding as WSHttpBinding).UseDefaultWebProxy = false;
-                (mReportingClient.Endpoint.Binding as WSHttpBinding).MaxReceivedMessageSize = 1024 * DeviceData.TimeOut;
-                mReportingClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ClientCredential;
-                mReportingClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.Password;
+                (mReportingClient.Endpoint.Binding as WSHttpBinding).MaxReceivedMessageSize = 1024 * DeviceData.MaximumReceivedMessageSizeInKB;
+                mReportingClient.ClientCredentials.Windows.ClientCredential.UserName = DeviceData.ServerUsername;
+                mReportingClient.ClientCredentials.Windows.ClientCredential.Password = DeviceData.ServerPassword;
 
-                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Creating session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Creating session for {0}:{1}", DeviceData.Address, DeviceData.Port));
 
 
                 // The session client creates and logs in the session. Its key is then handed to
@@ -353,15 +358,15 @@ namespace KeyWatcherPlugin
                 if (!mSessionClient.InitiateConnection(null))
                 {
                     KWSession.MW_Error error = mSessionClient.GetLastError();
-                    throw new Exception("MW_CreateSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
+                    throw new Exception("MW_CreateSession failed [" + error.mNumber + "]. Error: " + error.mDescription);
                 }
 
-                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting System Session for {0}:{1}", DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Starting System Session for {0}:{1}", DeviceData.Address, DeviceData.Port));
 
-                if (!mSessionClient.Login(DeviceData.UserName, DeviceData.UserPasswordEncrypted))
+                if (!mSessionClient.Login(DeviceData.Username, DeviceData.TrueTouchPassword))
                 {
                     KWSession.MW_Error error = mSessionClient.GetLastError();
-                    throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
+                    throw new Exception("MW_OpenSession failed [" + error.mNumber + "]. Error: " + error.mDescription);
                 }
 
                 // This key is shared by all four clients and is passed to MW_CloseSession in
@@ -370,7 +375,7 @@ namespace KeyWatcherPlugin
                 mHost.LogMessage(LoggingLevel.Debug, "KeyWatcherPlugin: Session started.");
 
                 // A session that opened without a logged-in user is treated as a failure.
-                if (mSessionClient.GetMyInfo().Name == null)
+                if (mSessionClient.GetMyInfo().mSystemLogin == null)
                     throw new Exception("KeyWatcherPlugin: No user is logged in to the session.");
 
                 // Normal is published before the other three sessions open. If one of them fails,
@@ -380,24 +385,24 @@ namespace KeyWatcherPlugin
                 if (!mSystemAdminClient.InitiateConnection(mConnectionSessionID))
                 {
                     KWAdminSys.MW_Error error = mSystemAdminClient.GetLastError();
-                    throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
+                    throw new Exception("MW_OpenSession failed [" + error.mNumber + "]. Error: " + error.mDescription);
                 }
 
-                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: System Client Session started ({0}) for {1}:{2}", mSystemAdminClient.State.ToString(), DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: System Client Session started ({0}) for {1}:{2}", mSystemAdminClient.State.ToString(), DeviceData.Address, DeviceData.Port));
 
                 if (!mSiteAdminClient.InitiateConnection(mConnectionSessionID))
                 {
                     KWAdminSite.MW_Error error = mSiteAdminClient.GetLastError();
-                    throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
+                    throw new Exception("MW_OpenSession failed [" + error.mNumber + "]. Error: " + error.mDescription);
                 }
 
-                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Site Admin Client Session started ({0}) for {1}:{2}", mSiteAdminClient.State.ToString(), DeviceData.ServerName, DeviceData.HttpEndPoint));
+                mHost.LogMessage(LoggingLevel.Debug, string.Format("KeyWatcherPlugin: Site Admin Client Session started ({0}) for {1}:{2}", mSiteAdminClient.State.ToString(), DeviceData.Address, DeviceData.Port));
 
 
                 if (!mReportingClient.InitiateConnection(mConnectionSessionID))
                 {
                     KWReporting.MW_Error error = mReportingClient.GetLastError();
-                    throw new Exception("MW_OpenSession failed [" + error.ErrorCode + "]. Error: " + error.ErrorMessage);
+                    throw new Exception("MW_OpenSession failed [" + error.mNumber + "]. Error: " + error.mDescription);
                 }
 
                 mHost.LogMessage(LoggingLevel.Debug, "KeyWatcherPlugin: Site Reporting Client Session started. State: " + mReportingClient.State.ToString());
@@ -409,7 +414,7 @@ namespace KeyWatcherPlugin
                 {
                     mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                     ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
-                    new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                    new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 }
                 return false;
             }
@@ -424,20 +429,20 @@ namespace KeyWatcherPlugin
 
             try
             {
-                endpointAdd = new System.ServiceModel.EndpointAddress(string.Format(serviceEndPoint, deviceData.ServerName, deviceData.HttpEndPoint, serviceName + "/" + deviceData.ServicePath));
+                endpointAdd = new System.ServiceModel.EndpointAddress(string.Format(serviceEndPoint, deviceData.Address, deviceData.Port, serviceName + "/" + deviceData.SessionVersion));
             }
             catch (Exception exception)
             {
                 mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
-                new LoggingOracle("CONNECTION", mHost, DeviceData.Id).LogReviewEvent("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
             }
 
             return endpointAdd;
         }
 
         /// <summary>
-        /// sitePair.TransactionKey is a cursor updated in place. It ends at the key of the last
+        /// sitePair.LastTransactionKey is a cursor updated in place. It ends at the key of the last
         /// transaction returned, so the next call resumes after it. Returns an empty list for
         /// SiteID &lt;= 0, while closing, or after an error.
         /// </summary>
@@ -447,7 +452,7 @@ namespace KeyWatcherPlugin
             {
                 List<KWReporting.MW_Transaction> items = new List<KWReporting.MW_Transaction>();
 
-                if (sitePair.SiteID <= 0)
+                if (sitePair.ID <= 0)
                     return items;
 
                 if (mClosing)
@@ -457,23 +462,23 @@ namespace KeyWatcherPlugin
                 {
                     // Zero means no cursor yet, so reading starts from the server's latest key and
                     // the first call skips older history.
-                    if (sitePair.TransactionKey == 0)
+                    if (sitePair.LastTransactionKey == 0)
                     {
-                        sitePair.TransactionKey = mReportingClient.GetTransactionStartKey(sitePair.SiteID);
+                        sitePair.LastTransactionKey = mReportingClient.GetTransactionStartKey(sitePair.ID);
                     }
 
                     KWReporting.MW_Transaction[] transactions = null;
 
                     do
                     {
-                        transactions = mReportingClient.GetTransactions(sitePair.SiteID, sitePair.TransactionKey, TRANSACTION_RECORD_COUNT);
+                        transactions = mReportingClient.GetTransactions(sitePair.ID, sitePair.LastTransactionKey, TRANSACTION_RECORD_COUNT);
 
                         if (transactions == null)
                             break;
 
                         foreach (var transaction in transactions)
                         {
-                            sitePair.TransactionKey = transaction.Key;
+                            sitePair.LastTransactionKey = transaction.mID;
 
                             items.Add(transaction);
                         }
@@ -488,7 +493,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return new List<KWReporting.MW_Transaction>();
                 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
@@ -524,13 +529,13 @@ namespace KeyWatcherPlugin
                     if (!mSiteAdminClient.StartGetList(siteID, (int)objectType, -1))
                         return items;
 
-                    KWAdminSite.MW_ContinueStatusEnum continueRetrieving = KWAdminSite.MW_ContinueStatusEnum.CONTINUE_MORE;
+                    KWSession.MW_ContinueStatusEnum continueRetrieving = KWSession.MW_ContinueStatusEnum.CONTINUE_MORE;
 
-                    while (continueRetrieving == KWAdminSite.MW_ContinueStatusEnum.CONTINUE_MORE)
+                    while (continueRetrieving == KWSession.MW_ContinueStatusEnum.CONTINUE_MORE)
                     {
                         KWAdminSite.MW_DataContractCommon[] transactions = null;
 
-                        continueRetrieving = (KWAdminSite.MW_ContinueStatusEnum)mSiteAdminClient.ContinueGetList(recordCount, ref transactions);
+                        continueRetrieving = (KWSession.MW_ContinueStatusEnum)mSiteAdminClient.ContinueGetList(recordCount, ref transactions);
 
                         // A null page ends the read even if the status asked for more.
                         if (transactions == null)
@@ -560,7 +565,7 @@ namespace KeyWatcherPlugin
 
                     if (recordCount == 1)
                     {
-                        loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("An item with type {0} was too large and could not be queried. Exception {0} {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
+                        loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("An item with type {0} was too large and could not be queried. Exception {0} {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
                         loggingOracle.WriteReview("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                         return new List<KWAdminSite.MW_DataContractCommon>();
                     }
@@ -572,7 +577,7 @@ namespace KeyWatcherPlugin
                     if (mClosing)
                         return new List<KWAdminSite.MW_DataContractCommon>();
 
-                    loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("An item type {0} caused an unhandled exception when querying {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
+                    loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("An item type {0} caused an unhandled exception when querying {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
                     loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                     OnDisconnectHandler();
 
@@ -607,13 +612,13 @@ namespace KeyWatcherPlugin
                     if (!mSystemAdminClient.StartGetList(-1, (int)objectType, -1))
                         return items;
 
-                    KWAdminSys.MW_ContinueStatusEnum continueRetrieving = KWAdminSys.MW_ContinueStatusEnum.CONTINUE_MORE;
+                    KWSession.MW_ContinueStatusEnum continueRetrieving = KWSession.MW_ContinueStatusEnum.CONTINUE_MORE;
 
-                    while (continueRetrieving == KWAdminSys.MW_ContinueStatusEnum.CONTINUE_MORE)
+                    while (continueRetrieving == KWSession.MW_ContinueStatusEnum.CONTINUE_MORE)
                     {
                         KWAdminSys.MW_DataContractCommon[] transactions = null;
 
-                        continueRetrieving = (KWAdminSys.MW_ContinueStatusEnum)mSystemAdminClient.ContinueGetList(recordCount, ref transactions);
+                        continueRetrieving = (KWSession.MW_ContinueStatusEnum)mSystemAdminClient.ContinueGetList(recordCount, ref transactions);
 
                         if (transactions == null)
                             break;
@@ -635,7 +640,7 @@ namespace KeyWatcherPlugin
 
                     if (recordCount == 1)
                     {
-                        loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("An item with type {0} was too large and could not be queried. Exception {0} {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
+                        loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("An item with type {0} was too large and could not be queried. Exception {0} {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
                         loggingOracle.WriteReview("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                         return new List<KWAdminSys.MW_DataContractCommon>();
                     }
@@ -647,7 +652,7 @@ namespace KeyWatcherPlugin
                     if (mClosing)
                         return new List<KWAdminSys.MW_DataContractCommon>();
 
-                    loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("An item type {0} caused an unhandled exception when querying {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
+                    loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("An item type {0} caused an unhandled exception when querying {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
                     loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                     OnDisconnectHandler();
                     return new List<KWAdminSys.MW_DataContractCommon>();
@@ -677,7 +682,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return -1;
                 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
@@ -695,15 +700,15 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return null;
 
-                object filterObject = KWAdminSiteHelpers.MW_CreateFindIDObject();
+                object filterObject = new KWAdminSite.MW_FindIDInfo();
 
-                (filterObject as KWAdminSite.MW_FindIDInfo).ItemID = userID;
+                (filterObject as KWAdminSite.MW_FindIDInfo).mID = userID;
 
                 lock (lockObject)
                 {
-                    object dataContractItem = mSiteAdminClient.Find(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref filterObject);
+                    object dataContractItem = mSiteAdminClient.Find(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.eUSER_COLLECTION, ref filterObject);
 
-                    if (filterObject == null || (filterObject as KWAdminSite.MW_FindIDInfo).FilterType != (int)(KWAdminSite.MW_FindTypesEnum.ID))
+                    if (!(filterObject is KWAdminSite.MW_FindIDInfo))
                         return null;
 
                     mSiteAdminClient.StopFind();
@@ -716,7 +721,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return null;
 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
@@ -731,15 +736,15 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return null;
 
-                object filterObject = KWAdminSysHelpers.MW_CreateFindIDObject();
+                object filterObject = new KWAdminSys.MW_FindIDInfo();
 
-                (filterObject as KWAdminSys.MW_FindIDInfo).ItemID = userID;
+                (filterObject as KWAdminSys.MW_FindIDInfo).mID = userID;
 
                 lock (lockObject)
                 {
-                    object dataContractItem = mSystemAdminClient.Find(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref filterObject);
+                    object dataContractItem = mSystemAdminClient.Find(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.eUSER_COLLECTION, ref filterObject);
 
-                    if (filterObject == null || (filterObject as KWAdminSys.MW_FindIDInfo).FilterType != (int)KWAdminSys.MW_FindTypesEnum.ID)
+                    if (!(filterObject is KWAdminSys.MW_FindIDInfo))
                         return null;
 
                     mSystemAdminClient.StopFind();
@@ -752,7 +757,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return null;
 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
@@ -776,28 +781,28 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    if (updatedUser.ID == -1)
+                    if (updatedUser.mID == -1)
                     {
-                        if (!mSystemAdminClient.Add(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref dataContract))
+                        if (!mSystemAdminClient.Add(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.eUSER_COLLECTION, ref dataContract))
                             return -1;                        
                     }
                     else
                     {
-                        if (!mSystemAdminClient.Update(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, ref dataContract))
+                        if (!mSystemAdminClient.Update(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.eUSER_COLLECTION, ref dataContract))
                             return -1;
                     }
                 }
 
                 // The contract is passed by ref, so for an add this is the ID it holds after the
                 // server call.
-                return dataContract.ID;
+                return dataContract.mID;
             }
             catch (Exception exception)
             {
                 if (mClosing)
                     return -1;
 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
@@ -818,18 +823,18 @@ namespace KeyWatcherPlugin
 
                 KWAdminSite.MW_DataContractCommon dataContract = updatedUser;
 
-                if ((GetSiteUser(siteID, updatedUser.ID, loggingOracle)) != null)
+                if ((GetSiteUser(siteID, updatedUser.mID, loggingOracle)) != null)
                 {
                     lock (lockObject)
                     {
-                        return mSiteAdminClient.Update(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref dataContract);
+                        return mSiteAdminClient.Update(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.eUSER_COLLECTION, ref dataContract);
                     }
                 }
                 else
                 {
                     lock (lockObject)
                     {
-                        return mSiteAdminClient.Add(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, ref dataContract);
+                        return mSiteAdminClient.Add(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.eUSER_COLLECTION, ref dataContract);
                     }
                 }
             }
@@ -838,7 +843,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return false;
 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
@@ -858,9 +863,9 @@ namespace KeyWatcherPlugin
                     // siteID -1 targets the system-level user list; any other value targets that
                     // site.
                     if (siteID == -1)
-                        return mSystemAdminClient.Delete(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.USERS, userID);
+                        return mSystemAdminClient.Delete(-1, (int)KWAdminSys.MW_SystemCollectionTypesEnum.eUSER_COLLECTION, userID);
                     else
-                        return mSiteAdminClient.Delete(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.USERS, userID);
+                        return mSiteAdminClient.Delete(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.eUSER_COLLECTION, userID);
                 }
             }
             catch (Exception exception)
@@ -868,7 +873,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return false;
 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
@@ -887,7 +892,7 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    return mSiteAdminClient.Add(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.RESERVATIONS, ref dataContract);
+                    return mSiteAdminClient.Add(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.eRESERVATION_COLLECTION, ref dataContract);
                 }
             }
             catch (Exception exception)
@@ -895,7 +900,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return false;
 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
@@ -912,7 +917,7 @@ namespace KeyWatcherPlugin
 
                 lock (lockObject)
                 {
-                    return mSiteAdminClient.Delete(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.RESERVATIONS, reservationID);
+                    return mSiteAdminClient.Delete(siteID, (int)KWAdminSite.MW_SiteCollectionTypesEnum.eRESERVATION_COLLECTION, reservationID);
                 }
             }
             catch (Exception exception)
@@ -920,7 +925,7 @@ namespace KeyWatcherPlugin
                 if (mClosing)
                     return false;
                 
-                loggingOracle.OutputToLog(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
+                loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }

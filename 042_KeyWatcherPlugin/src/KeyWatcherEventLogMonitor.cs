@@ -15,6 +15,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using KeyWatcherPlugin.KWReporting;
+using IXLAVO.Util;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace KeyWatcherPlugin
 {
@@ -73,26 +75,26 @@ namespace KeyWatcherPlugin
             m_monitorStatus = status;
             m_LoggingOracle = loggingOracle;
 
-            m_LoggingOracle.Log(PluginLoggingLevel.Error, m_systemData.Settings.SiteID
+            m_LoggingOracle.WriteToLog(LogLevel.Error, m_systemData.DeviceData.KeyWatcherSiteName
                 + " : SystemDate start of monitor");
 
             // The configured site must be among the known site ids, because init indexes SiteIDs
             // with it directly.
-            if (!systemData.SiteIDs.Keys.Contains(m_systemData.Settings.SiteID))
+            if (!systemData.SiteNameToIDMap.Keys.Contains(m_systemData.DeviceData.KeyWatcherSiteName))
             {
-                m_monitorStatus.SetDeviceState(DeviceState.Failed, "Failed: unable to initialise due to insufficient initialisation values.");
+                m_monitorStatus.SetEventLogState(DeviceState.Failed, "Failed: unable to initialise due to insufficient initialisation values.");
                 return;
             }
 
             if (!init())
             {
-                m_monitorStatus.SetDeviceState(DeviceState.Failed, "Failed: unable to initialise the plugin connection to the host.");
+                m_monitorStatus.SetEventLogState(DeviceState.Failed, "Failed: unable to initialise the plugin connection to the host.");
                 return;
             }
 
             // Only categories listed in AllowedReportingCategories are forwarded. The list stays
             // empty if the constructor returned above.
-            m_eventCategories =  Misc.ConvertCommaSeparatedStringToEnumList<KeyWatcherPlugin.KWReporting.KWEventCategories>(m_systemData.Settings.AllowedReportingCategories);
+            m_eventCategories =  Misc.ConvertCommaSeparatedStringToEnumList<KeyWatcherPlugin.KWReporting.KWEventCategories>(m_systemData.DeviceData.ValidEvents);
 
             // Init the api ready event
             m_apiReadyEvent = new AutoResetEvent(false);
@@ -109,15 +111,15 @@ namespace KeyWatcherPlugin
             try
             {
                 // Set the status of the monitor
-                m_monitorStatus.SetDeviceState(DeviceState.Online, "");
-                m_LoggingOracle.Log(m_systemData.Settings.SiteID + " : Integration start", null, null, Transitions.Info, Levels.Info, DateTimeOffset.Now);
+                m_monitorStatus.SetEventLogState(DeviceState.Online, "");
+                m_LoggingOracle.WriteReview(m_systemData.DeviceData.KeyWatcherSiteName + " : Integration start", null, null, Transitions.Info, Levels.Info, DateTimeOffset.Now);
 
                 while (!m_disposing)
                 {
-                    KeyWatcherConnection connection = KeyWatcherConnectionPool.GetInstance().GetConnection(m_systemData.Settings, m_deviceInfo.ID);
+                    KeyWatcherConnection connection = KeyWatcherConnectionManager.Instance.GetConnection(m_systemData.DeviceData, m_deviceInfo.ID);
                     // A busy connection is waited on before querying, since it is not ready for a
                     // transaction query.
-                    if(connection.IsBusy)
+                    if(!connection.Started)
                     { 
                         CheckConnection(connection);
                     }
@@ -135,7 +137,7 @@ namespace KeyWatcherPlugin
                     {
                         // The category is cast to the enum and compared, so codes outside the
                         // configured list are skipped.
-                        if (m_eventCategories.Contains((KWReporting.KWEventCategories)trans.EV_CATEGORY_x0028_m_LogicalEvent_x0029_))
+                        if (m_eventCategories.Contains((KWReporting.KWEventCategories)trans.mEventCategory))
                         {
                             Transitions integritiTransition = GetIntegritiEvent(trans);
                             string transDescr = TransactionToString(trans);
@@ -144,18 +146,18 @@ namespace KeyWatcherPlugin
                             // Finds the platform user whose mapped cabinet user id matches the
                             // transaction. The id is 0 when no mapping matches or there is no user
                             // monitor.
-                            long integritiUserID = m_userMonitor != null ? m_userMonitor.m_integritiToKeyWatcherUserMap.Where(key => key.Value.userId == trans.TR_USR_ID_x0028_m_Usr_x0029_).Select(key => key.Key).FirstOrDefault() : 0;
+                            long integritiUserID = m_userMonitor != null ? m_userMonitor.m_integritiToKeyWatcherUserMap.Where(key => key.Value.ID == trans.mUser1ID).Select(key => key.Key).FirstOrDefault() : 0;
 
                             // The cabinet's local-time ticks are taken as a UTC instant and then
                             // moved into this machine's zone. For example, a stored 09:00 is
                             // logged as 19:00 on a UTC+10 host.
-                            DateTimeOffset dtTrans = new DateTimeOffset(trans.TR_TIME_x0028_m_LocalTime_x0029_.Ticks, TimeSpan.Zero);
+                            DateTimeOffset dtTrans = new DateTimeOffset(trans.mDateTimeKWT.Ticks, TimeSpan.Zero);
                             EventData eventData = new EventData(transDescr, m_deviceInfo, null,
                                 integritiTransition, Levels.User, dtTrans.ToLocalTime())
                             {
                                 UserID = integritiUserID
                             };
-                            m_LoggingOracle.Log(eventData);
+                            m_LoggingOracle.WriteReview(eventData);
                         }
                     }
                     // Acts as an interruptible sleep: it times out after POLL_INTERVAL_TIME_MS, or
@@ -171,9 +173,9 @@ namespace KeyWatcherPlugin
                 {
                     return;
                 }
-                m_hostInterface.WriteLog(LoggingLevel.Error, String.Format("EventLogMonitor exception: {0}\nStack trace: {1}", ex.Message, ex.StackTrace));
-                m_monitorStatus.SetDeviceState(DeviceState.Failed, ex.Message);
-                m_LoggingOracle.Log("Plugin exception: " + ex.Message, null, null, Transitions.Info, Levels.Info, DateTimeOffset.Now);
+                m_hostInterface.LogMessage(LoggingLevel.Error, String.Format("EventLogMonitor exception: {0}\nStack trace: {1}", ex.Message, ex.StackTrace));
+                m_monitorStatus.SetEventLogState(DeviceState.Failed, ex.Message);
+                m_LoggingOracle.WriteReview("Plugin exception: " + ex.Message, null, null, Transitions.Info, Levels.Info, DateTimeOffset.Now);
 
                 // The thread ends here. The flag also makes any later GetLatestTransactions call
                 // return an empty list.
@@ -192,7 +194,7 @@ namespace KeyWatcherPlugin
 
             // Chooses by action code; alarm-category transactions get the alarm variant of each
             // transition.
-            switch ((KWReporting.KWEventCodes)trans.ACT_ID_x0028_m_Action_x0029_)
+            switch ((KWReporting.KWEventCodes)trans.mEventCode)
             {
                 case KWReporting.KWEventCodes.EVENT_KEY_REMOVE:
                 case KWReporting.KWEventCodes.EVENT_KEY_REMOVE_ILLEGAL:
@@ -284,16 +286,16 @@ namespace KeyWatcherPlugin
         private void CheckConnection(KeyWatcherConnection connection)
         {
             // Subscribe to changes in the api status
-            connection.OnStatusModeChanged += OnConnectionStatusChanged;
+            connection.StatusUpdated += OnConnectionStatusChanged;
 
             // This is horrible, but the only way to wait for an event that may happen on another thread
-            while (connection.IsBusy)
+            while (!connection.Started)
             {
                 // The timeout makes IsBusy be re-read at least every 5 s, even if no status change
                 // is raised.
                 m_connectEvent.WaitOne(POLL_INTERVAL_TIME_MS);
             }
-            connection.OnStatusModeChanged -= OnConnectionStatusChanged;
+            connection.StatusUpdated -= OnConnectionStatusChanged;
         }
 
         /// <summary>
@@ -314,21 +316,21 @@ namespace KeyWatcherPlugin
         /// <returns></returns>
         private bool init()
         {
-            KeyWatcherConnection connection = KeyWatcherConnectionPool.GetInstance().GetConnection(m_systemData.Settings, m_deviceInfo.ID);
+            KeyWatcherConnection connection = KeyWatcherConnectionManager.Instance.GetConnection(m_systemData.DeviceData, m_deviceInfo.ID);
             // A busy connection at construction counts as a failure, and the constructor then
             // marks the device Failed.
-            if (m_disposing || connection == null || connection.IsBusy)
+            if (m_disposing || connection == null || !connection.Started)
             {
-                m_LoggingOracle.Log(PluginLoggingLevel.Error, m_systemData.Settings.SiteID + " : Plugin init failed for unique site id, name: " + m_systemData.Settings.SiteName
+                m_LoggingOracle.WriteToLog(LogLevel.Error, m_systemData.DeviceData.KeyWatcherSiteName + " : Plugin init failed for unique site id, name: " + m_systemData.DeviceData.KeyWatcherSiteName
                     + ", wrong incoming kw site id.");
 
                 return false;
             }
 
-            SiteDetails details = m_systemData.SiteIDs[m_systemData.Settings.SiteID];
+            SiteDetails details = m_systemData.SiteNameToIDMap[m_systemData.DeviceData.KeyWatcherSiteName];
             // Seeds the query position from the cabinet's last transaction time for this site,
             // read once at startup.
-            m_lastSTransactionPair = SiteTransactionPair.GetInstance(details.SiteId, connection.GetLastTransactionTime(details.SiteId, m_LoggingOracle));
+            m_lastSTransactionPair = new SiteTransactionPair(details.ID, connection.GetLatestTransactionKey(details.ID, m_LoggingOracle));
 
             return true;
         }
@@ -345,10 +347,10 @@ namespace KeyWatcherPlugin
             {
                 return latest;
             }
-            latest.AddRange(connection.GetTransactions(m_lastSTransactionPair, m_LoggingOracle));
+            latest.AddRange(connection.GetLatestSiteTransactions(m_lastSTransactionPair, m_LoggingOracle));
             // Ascending by cabinet local time, so events reach the platform in the order they
             // happened.
-            var transactions = latest.OrderBy(t => t.TR_TIME_x0028_m_LocalTime_x0029_).ToList();
+            var transactions = latest.OrderBy(t => t.mDateTimeKWT).ToList();
 
             return transactions;
         }
@@ -360,7 +362,7 @@ namespace KeyWatcherPlugin
         /// <returns></returns>
         public bool IsAlarm(KeyWatcherPlugin.KWReporting.MW_Transaction trans)
         {
-            return alarmCodes.Contains(trans.EV_CATEGORY_x0028_m_LogicalEvent_x0029_);
+            return alarmCodes.Contains(trans.mEventCategory);
         }
 
         /// <summary>
@@ -379,42 +381,42 @@ namespace KeyWatcherPlugin
             StringBuilder sb = new StringBuilder();
             // The board name comes from the site whose SiteId equals BoardIDGiven; it is null when
             // no site matches, and the part is left out.
-            string boardDescr = m_systemData.SiteIDs.Where(key => key.Value.SiteId == trans.BoardIDGiven).Select(key => key.Value.Name).FirstOrDefault()?.ToString();
+            string boardDescr = m_systemData.SiteNameToIDMap.Where(key => key.Value.ID == trans.mSiteID).Select(key => key.Value.Name).FirstOrDefault()?.ToString();
             // For example, EVENT_KEY_REMOVE becomes "KEY REMOVE". A value with no enum name prints
             // as its number.
-            sb.Append(((KWReporting.KWEventCodes)trans.ACT_ID_x0028_m_Action_x0029_).ToString().Replace("EVENT_", "").Replace("_", " "));
+            sb.Append(((KWReporting.KWEventCodes)trans.mEventCode).ToString().Replace("EVENT_", "").Replace("_", " "));
             sb.Append(boardDescr != null ? ". Board: " + boardDescr : "");
             // -1 marks an absent value; that part is left out of the description.
-            sb.Append(trans.TR_USR_ID_x0028_m_Usr_x0029_ != -1 ? ". Thumb: " + trans.ThCatNr + " " + trans.ThTrNr : "");
-            sb.Append(!string.IsNullOrWhiteSpace(trans.USR_NAME_x0028_m_Usr_x0029_) ? ". User: " + trans.USR_NAME_x0028_m_Usr_x0029_ : "");
+            sb.Append(trans.mUser1ID != -1 ? ". Thumb: " + trans.mUser1KWTUserID : "");
+            sb.Append(!string.IsNullOrWhiteSpace(trans.mUser1FName + trans.mUser1LName) ? ". User: " + (trans.mUser1FName + " " + trans.mUser1LName).Trim() : "");
 
             // Exact type match: a subclass of these types falls through to the base fields only.
             if (trans.GetType().Equals(typeof(KeyWatcherPlugin.KWReporting.MW_TransKey)))
             {
                 KeyWatcherPlugin.KWReporting.MW_TransKey temp = (KeyWatcherPlugin.KWReporting.MW_TransKey)trans;
-                if (temp.KT_KEY_NR_x0028_m_Key_x0029_ != -1 || temp.StorageLocalID != -1)
+                if (temp.mKeyNo != -1 || temp.mSlotNo != -1)
                 {
                     sb.Append(". ");
                 }
-                sb.Append(temp.KT_KEY_NR_x0028_m_Key_x0029_ != -1 ? "Key: " + temp.KT_KEY_NR_x0028_m_Key_x0029_.ToString() : "");
-                sb.Append(temp.BoxID != -1 ? ". Box: " + temp.BoxID.ToString() : "");
-                sb.Append(temp.StorageLocalID != -1 ? ". Slot: " + temp.Slot : "");
+                sb.Append(temp.mKeyNo != -1 ? "Key: " + temp.mKeyNo.ToString() : "");
+                sb.Append(temp.mBoxNo != -1 ? ". Box: " + temp.mBoxNo.ToString() : "");
+                sb.Append(temp.mSlotNo != -1 ? ". Slot: " + temp.mSlotNo : "");
             }
             else if (trans.GetType().Equals(typeof(KeyWatcherPlugin.KWReporting.MW_TransAlarm)))
             {
                 KeyWatcherPlugin.KWReporting.MW_TransAlarm temp = (KeyWatcherPlugin.KWReporting.MW_TransAlarm)trans;
-                if (temp.m_mBadgeNumber != -1 || temp.StorageLocalID != -1)
+                if (temp.mKeyNo != -1 || temp.mSlotNo != -1)
                 {
                     sb.Append(". ");
                 }
-                sb.Append(temp.m_mBadgeNumber != -1 ? "Key: " + temp.m_mBadgeNumber.ToString() : "");
-                sb.Append(temp.BoxID != -1 ? ". Box: " + temp.BoxID.ToString() : "");
-                sb.Append(temp.StorageLocalID != -1 ? ". Slot: " + temp.TagNumber : "");
+                sb.Append(temp.mKeyNo != -1 ? "Key: " + temp.mKeyNo.ToString() : "");
+                sb.Append(temp.mBoxNo != -1 ? ". Box: " + temp.mBoxNo.ToString() : "");
+                sb.Append(temp.mSlotNo != -1 ? ". Slot: " + temp.mSlotNo : "");
             }
             else if (trans.GetType().Equals(typeof(KeyWatcherPlugin.KWReporting.MW_TransSystem)))
             {
                  KeyWatcherPlugin.KWReporting.MW_TransSystem temp = (KeyWatcherPlugin.KWReporting.MW_TransSystem)trans;
-                 sb.Append(temp.TR_TERM_NR_x0028_m_Terminal_x0029_ != -1 ? "Key: " + temp.TR_TERM_NR_x0028_m_Terminal_x0029_.ToString() : "");
+                 sb.Append(temp.mBoxNo != -1 ? "Key: " + temp.mBoxNo.ToString() : "");
             }
             // Lower-casing first makes ToTitleCase capitalise every word, including user and board
             // names. For example, "KEY REMOVE. Board: NORTH" becomes "Key Remove. Board: North".

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using IXLAVO.Util;
 
 namespace KeyWatcherPlugin
 {
@@ -41,7 +42,7 @@ namespace KeyWatcherPlugin
       {
          get
          {
-            return "Kaba Keywatcher - " + System.Reflection.Assembly.GetExecutingAssembly().Location.GetFileVersionInfoString();
+            return "Kaba Keywatcher - " + Misc.GetProductVersionString(System.Reflection.Assembly.GetExecutingAssembly().Location);
          }
       }
 
@@ -76,7 +77,7 @@ namespace KeyWatcherPlugin
 
       public DeviceType RetrieveNewDeviceType()
       {
-         return new DeviceType(6, 5);
+         return DeviceType.LockerSystem;
       }
 
       public Type RetrieveEditorType(DeviceInfo context)
@@ -112,14 +113,14 @@ namespace KeyWatcherPlugin
       {
          // Replaces any instance already held for this device id. BeginPersistedConnection starts
          // only devices assigned here.
-         mDeviceConnections[device.Id] = new KeyWatcherInstance(device, integritiAPI);
+         mDeviceConnections[device.ID] = new KeyWatcherInstance(device, integritiAPI);
       }
 
       public object RetrieveAttributesForDefaultEditor(DeviceInfo context)
       {
          // When the attributes are missing or do not deserialize, the details of a fresh
          // KeyWatcherSystemData are returned.
-         return (context.Attributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData()).ConnectionDetails;
+         return (context.Attributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData()).DeviceData;
       }
 
       public string SerializeDeviceAttributes(DeviceInfo context, object attributes)
@@ -130,7 +131,7 @@ namespace KeyWatcherPlugin
          // The stored system data is read back so that sites, keys and personnel from the last
          // refresh survive. Only ConnectionDetails is replaced.
          KeyWatcherSystemData systemData = context.Attributes.DeserializeItem<KeyWatcherSystemData>() ?? new KeyWatcherSystemData();
-         systemData.ConnectionDetails = (KeyWatcherConnectionDetails)attributes;
+         systemData.DeviceData = (KeyWatcherConnectionDetails)attributes;
 
          return systemData.SerializeItem<KeyWatcherSystemData>();
       }
@@ -144,16 +145,16 @@ namespace KeyWatcherPlugin
       {
          // The licence check runs before any connection is attempted.
          Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
-         HostInterface.GetIntegritiLicenceInfo();
+         Licensing.RetrieveFeatureBox(HostInterface);
 
          KeyWatcherInstance instance;
          // A device that was never assigned an API instance is not started.
-         if (mDeviceConnections.TryGetValue(device.Id, out instance))
+         if (mDeviceConnections.TryGetValue(device.ID, out instance))
          {
 
-            LoggingOracle logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, LogVerbosity.Verbose);
+            LoggingOracle logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, LogVerbosity.Debug);
 
-            logger.LogVerboseMessage(device);
+            logger.LogPersistedConnectionStarting(device);
 
             // The result is not checked. A failed Start has already run Shutdown and logged the
             // error.
@@ -169,7 +170,7 @@ namespace KeyWatcherPlugin
             // instead.
             LoggingOracle logger = instance.LogOracle;
             if (logger == null)
-               logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, LogVerbosity.Verbose);
+               logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, LogVerbosity.Debug);
 
             logger.WriteReview("Keywatcher Device " + instance.Device.ToString() + " stopping", null, null, Transitions.DeviceState, Levels.Error, DateTimeOffset.Now);
 
@@ -179,7 +180,7 @@ namespace KeyWatcherPlugin
             // unsubscribed the status handlers.
             mDeviceConnections.Remove(deviceId);
 
-            logger.LogInfo(instance.Device);
+            logger.LogPersistedConnectionStopped(instance.Device);
             HostInterface.NotifyState(deviceId, DeviceState.NA, "Disconnected");
          }
       }
@@ -237,7 +238,7 @@ namespace KeyWatcherPlugin
             throw new Exception("Unable to retrieve plugin system data");
          }
 
-         LoggingOracle logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, pluginSystemData.ConnectionDetails.LogLevel);
+         LoggingOracle logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, pluginSystemData.DeviceData.LogVerbosity);
 
          ReserveKeyCommandData res = cmd as ReserveKeyCommandData;
          // If the id and the deserialized command type disagree, neither branch runs and the
@@ -245,7 +246,7 @@ namespace KeyWatcherPlugin
          if (commandId == 1 && res != null)
          {
             // Host validity is checked only for the create command; cancel skips it.
-            if (!pluginSystemData.ConnectionDetails.ValidForHost())
+            if (!pluginSystemData.DeviceData.ValidForHost())
             {
                logger.WriteReview("KeyWatcher Command Script Host Invalid", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
 
@@ -254,26 +255,22 @@ namespace KeyWatcherPlugin
 
             // Sites is filled only by RefreshDevice. A site name configured after the last refresh
             // fails here until the device is refreshed again.
-            if (string.IsNullOrWhiteSpace(pluginSystemData.ConnectionDetails.SiteName) || !pluginSystemData.Sites.Keys.Contains(pluginSystemData.ConnectionDetails.SiteName))
+            if (string.IsNullOrWhiteSpace(pluginSystemData.DeviceData.KeyWatcherSiteName) || !pluginSystemData.SiteNameToIDMap.Keys.Contains(pluginSystemData.DeviceData.KeyWatcherSiteName))
             {
                throw new Exception("KeyWatcher Create Reservation Command Script Site Invalid");
             }
-            else if (res.Personnel == null)
+            else if (res.User == null)
             {
                throw new Exception("KeyWatcher Create Reservation Command Script Personnel Invalid");
             }
-            else if (res.KeyName == null)
+            else if (res.Key == null)
             {
                throw new Exception("KeyWatcher Create Reservation Command Script KeyName Invalid");
             }
-            else if (res.EmployeeNumber == null)
-            {
-               throw new Exception("KeyWatcher Create Reservation Command Script EmployeeNumber Invalid");
-            }
             // Date and time come from separate fields and are combined here. FromDate on some day
             // plus FromTime 14:30 gives 14:30 on that day.
-            DateTime startDateToSend = res.FromDate.Date + res.FromTime.TimeOfDay;
-            DateTime endDateToSend = res.ToDate.Date + res.ToTime.TimeOfDay;
+            DateTime startDateToSend = res.StartDate.Date + res.StartTime.TimeOfDay;
+            DateTime endDateToSend = res.EndDate.Date + res.EndTime.TimeOfDay;
             // Compared in local time. An end equal to now is rejected because of >=. A start in
             // the past is accepted.
             if (DateTime.Now.CompareTo(endDateToSend) >= 0)
@@ -295,11 +292,11 @@ namespace KeyWatcherPlugin
          CancelReservationsCommandData cancel = cmd as CancelReservationsCommandData;
          if (commandId == 2 && cancel != null)
          {
-            if (string.IsNullOrWhiteSpace(pluginSystemData.ConnectionDetails.SiteName) || !pluginSystemData.Sites.Keys.Contains(pluginSystemData.ConnectionDetails.SiteName))
+            if (string.IsNullOrWhiteSpace(pluginSystemData.DeviceData.KeyWatcherSiteName) || !pluginSystemData.SiteNameToIDMap.Keys.Contains(pluginSystemData.DeviceData.KeyWatcherSiteName))
             {
                throw new Exception("KeyWatcher Create Reservation Command Script Site Invalid");
             }
-            else if (cancel.ReservationId == null)
+            else if (cancel.Key == null)
             {
                throw new Exception("KeyWatcher Create Reservation Command Script ReservationId Invalid");
             }
@@ -316,55 +313,50 @@ namespace KeyWatcherPlugin
 
       private bool Create_Reservation_Command(DeviceInfo deviceInfo, ReserveKeyCommandData res, KeyWatcherSystemData pluginSystemData, LoggingOracle logger)
       {
-         MW_Reservation reservation = new MW_Reservation();
-         MW_Recurrence recurrence = new MW_Recurrence();
+         KWAdminSite.MW_Reservation reservation = new KWAdminSite.MW_Reservation();
+         KWAdminSite.MW_Recurrence recurrence = new KWAdminSite.MW_Recurrence();
 
-         SiteUserDetails user = res.Personnel;
-         SiteDetails site = pluginSystemData.Sites[pluginSystemData.ConnectionDetails.SiteName];
-         KeyDetails key = res.KeyName;
+         SiteUserDetails user = res.User;
+         SiteDetails site = pluginSystemData.SiteNameToIDMap[pluginSystemData.DeviceData.KeyWatcherSiteName];
+         KeyDetails key = res.Key;
 
          // The values checked above were local; they are sent as UTC. A local time that falls in a
          // daylight-saving gap makes ConvertTimeToUtc throw ArgumentException.
-         DateTime fromDate = TimeZoneInfo.ConvertTimeToUtc(res.FromDate.Date + res.FromTime.TimeOfDay, TimeZoneInfo.Local);
-         DateTime toDate = TimeZoneInfo.ConvertTimeToUtc(res.ToDate.Date + res.ToTime.TimeOfDay, TimeZoneInfo.Local);
+         DateTime fromDate = TimeZoneInfo.ConvertTimeToUtc(res.StartDate.Date + res.StartTime.TimeOfDay, TimeZoneInfo.Local);
+         DateTime toDate = TimeZoneInfo.ConvertTimeToUtc(res.EndDate.Date + res.EndTime.TimeOfDay, TimeZoneInfo.Local);
 
-         recurrence.Recur_Type = 2;
-         recurrence.Recur_Every = 5;
-         recurrence.Recur_Pattern = 0;
-         recurrence.Recur_DayType = 1;
-         recurrence.Recur_Instances = 127;
-         recurrence.Recur_MonthDay = 0;
+         recurrence.mPattern = 2;
+         recurrence.mPatternCount = 5;
+         recurrence.mSubPattern = 0;
+         recurrence.mEndType = 1;
+         recurrence.mDOW = 127;
+         recurrence.mDayOfMonth = 0;
          // The recurrence covers exactly the same UTC span as the reservation.
-         recurrence.Recur_StartDate = fromDate;
-         recurrence.Recur_EndDate = toDate;
+         recurrence.mStartDateTime = fromDate;
+         recurrence.mEndDateTime = toDate;
 
 
-         reservation.Reserve_KeyDatabaseNumber = key.UniqueId;
-         reservation.Reserve_UserDatabaseNumber = user.UniqueId;
-         reservation.Reserve_UserNumber = res.EmployeeNumber;
-         reservation.Reserve_StartDateTime = fromDate;
-         reservation.Reserve_EndDateTime = toDate;
+         reservation.mKeyID = key.ID;
+         reservation.mUserID = user.ID;
+         reservation.mReservationName = res.Description;
+         reservation.mResStartDateTime = fromDate;
+         reservation.mResEndDateTime = toDate;
          // With 09:00 to 17:30 on the same day, the duration is 8 hours 30 minutes.
-         reservation.Reserve_Duration = toDate - fromDate;
-         reservation.Reserve_MinNumber = -1;
-         reservation.Reserve_MaxNumber = -1;
-         reservation.Reserve_MaxDuration = -1;
-         reservation.Reserve_Status = 0;
-         reservation.Reserve_Disposition = 0;
-         reservation.Reserve_MonitorStatus = 0;
-         reservation.Reserve_Controller = 0;
-         reservation.Reserve_Flags = recurrence;
+         reservation.mDuration = toDate - fromDate;
+         reservation.mActive = 0;
+         reservation.mDisable = 0;
+         reservation.mRecurrence = recurrence;
 
          // The indexer throws KeyNotFoundException when no instance is registered for the device,
          // for example after StopPersistedConnection. The null-conditional only covers a
          // registered instance whose Connection is null, which is the state after Shutdown.
-         KeyWatcherConnection connection = mDeviceConnections[deviceInfo.Id]?.Connection;
+         KeyWatcherConnection connection = mDeviceConnections[deviceInfo.ID]?.Connection;
          if (connection == null || !connection.Started)
          {
             logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             return false;
          }
-         else if (!connection.AddReservation(site.UniqueId, reservation, logger))
+         else if (!connection.AddKeyReservation(site.ID, reservation, logger))
          {
             logger.WriteReview("KeyWatcher Create Command Script - Failed - Failed to Execute Create Reservation Command: "
                + key.Name + " User: " + user.Name + " Site: " + site.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
@@ -378,25 +370,25 @@ namespace KeyWatcherPlugin
 
       private bool Cancel_Reservation_Command(DeviceInfo deviceInfo, CancelReservationsCommandData cancel, KeyWatcherSystemData pluginSystemData, LoggingOracle logger)
       {
-         SiteDetails site = pluginSystemData.Sites[pluginSystemData.ConnectionDetails.SiteName];
+         SiteDetails site = pluginSystemData.SiteNameToIDMap[pluginSystemData.DeviceData.KeyWatcherSiteName];
          // ReservationId holds a KeyDetails, not a reservation number. Every reservation at the
          // site whose key database number matches this key is cancelled.
-         KeyDetails key = cancel.ReservationId;
-         KeyWatcherConnection connection = mDeviceConnections[deviceInfo.Id]?.Connection;
+         KeyDetails key = cancel.Key;
+         KeyWatcherConnection connection = mDeviceConnections[deviceInfo.ID]?.Connection;
          if (connection == null || !connection.Started)
          {
             logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
             return false;
          }
 
-         List<KWAdminSite.MW_DataContractCommon> getReservations = connection.Get(site.UniqueId, MW_SiteCollectionTypesEnum.eRESERVATION_COLLECTION, logger);
-         List<MW_Reservation> reservationsToBeRemoved = new List<MW_Reservation>();
+         List<KWAdminSite.MW_DataContractCommon> getReservations = connection.GetListFromSite(site.ID, MW_SiteCollectionTypesEnum.eRESERVATION_COLLECTION, logger);
+         List<KWAdminSite.MW_Reservation> reservationsToBeRemoved = new List<KWAdminSite.MW_Reservation>();
          int numberOfCancelled = 0;
          // Each item is cast to MW_Reservation, so an item of any other contract type throws
          // InvalidCastException.
-         foreach (MW_Reservation res in getReservations)
+         foreach (KWAdminSite.MW_Reservation res in getReservations)
          {
-            if (res.Reserve_KeyDatabaseNumber == key.UniqueId)
+            if (res.mKeyID == key.ID)
             {
                reservationsToBeRemoved.Add(res);
             }
@@ -414,7 +406,7 @@ namespace KeyWatcherPlugin
             return false;
          }
 
-         foreach (MW_Reservation res in reservationsToBeRemoved)
+         foreach (KWAdminSite.MW_Reservation res in reservationsToBeRemoved)
          {
             // Removal stops as soon as the connection drops. Reservations that were not reached
             // count as not cancelled.
@@ -423,7 +415,7 @@ namespace KeyWatcherPlugin
                break;
             }
 
-            if (connection.Remove(site.UniqueId, res.Database_Number, logger))
+            if (connection.DeleteKeyReservation(site.ID, res.mID, logger))
             {
                numberOfCancelled++;
             }
@@ -451,9 +443,9 @@ namespace KeyWatcherPlugin
             throw new Exception("No plugin data available - this is most likely corruption - please delete the device and re-register");
          }
 
-         LoggingOracle logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, pluginSystemData.ConnectionDetails.LogLevel);
+         LoggingOracle logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, pluginSystemData.DeviceData.LogVerbosity);
 
-         KeyWatcherConnection connection = KeyWatcherConnection.GetConnectionInternal(pluginSystemData.ConnectionDetails, HostInterface);
+         KeyWatcherConnection connection = new KeyWatcherConnection(pluginSystemData.DeviceData, HostInterface);
 
          bool failedToStart;
          try
@@ -477,7 +469,7 @@ namespace KeyWatcherPlugin
 
          try
          {
-            pluginSystemData.Sites = RetrieveSitesFromKeyWatcher(connection, logger);
+            pluginSystemData.SiteNameToIDMap = RetrieveSitesFromKeyWatcher(connection, logger);
          }
          catch (Exception e)
          {
@@ -487,11 +479,11 @@ namespace KeyWatcherPlugin
          }
 
          // Keys and personnel are read per site, so sites must be fetched first.
-         var keywatcherSitesData = pluginSystemData.Sites.Values.ToList();
+         var keywatcherSitesData = pluginSystemData.SiteNameToIDMap.Values.ToList();
 
          try
          {
-            pluginSystemData.Keys = RetrieveKeysFromKeyWatcher(keywatcherSitesData, connection, logger);
+            pluginSystemData.SiteKeyMap = RetrieveKeysFromKeyWatcher(keywatcherSitesData, connection, logger);
          }
          catch (Exception e)
          {
@@ -502,7 +494,7 @@ namespace KeyWatcherPlugin
 
          try
          {
-            pluginSystemData.Personnel = RetrieveProfilesFromKeyWatcher(keywatcherSitesData, connection, logger);
+            pluginSystemData.UserProfileMap = RetrieveProfilesFromKeyWatcher(keywatcherSitesData, connection, logger);
          }
          catch (Exception e)
          {
@@ -517,16 +509,16 @@ namespace KeyWatcherPlugin
 
       private XmlDictionary<string, SiteDetails> RetrieveSitesFromKeyWatcher(KeyWatcherConnection connection, LoggingOracle logger)
       {
-         List<KeyWatcherPlugin.KWAdminSys.MW_DataContractCommon> sites = connection.Get(MW_SystemCollectionTypesEnum.eSITE_COLLECTION, logger);
+         List<KeyWatcherPlugin.KWAdminSys.MW_DataContractCommon> sites = connection.GetListFromSystem(MW_SystemCollectionTypesEnum.eSITE_COLLECTION, logger);
 
          XmlDictionary<string, SiteDetails> result = new XmlDictionary<string, SiteDetails>();
 
          foreach (KWAdminSys.MW_Site site in sites)
          {
-            SiteDetails details = new SiteDetails(site.Name, site.URLin);
+            SiteDetails details = new SiteDetails(site.mName, site.mID);
             // Sites whose UniqueId, as computed by SiteDetails, is zero or less are left out, so
             // keys and personnel are never fetched for them.
-            if (details.UniqueId > 0)
+            if (details.ID > 0)
             {
                result.Add(details.Name, details);
             }
@@ -543,14 +535,14 @@ namespace KeyWatcherPlugin
          {
             List<KeyDetails> tempList = new List<KeyDetails>();
 
-            foreach (KeyWatcherPlugin.KWAdminSite.MW_Key key in connection.Get(siteDetails.UniqueId, MW_SiteCollectionTypesEnum.eKEY_COLLECTION, logger))
+            foreach (KeyWatcherPlugin.KWAdminSite.MW_Key key in connection.GetListFromSite(siteDetails.ID, MW_SiteCollectionTypesEnum.eKEY_COLLECTION, logger))
             {
-               tempList.Add(new KeyDetails(key.Code, key.Database_Number));
+               tempList.Add(new KeyDetails(key.mKeyName, key.mID));
             }
 
             // A site with no keys maps to null rather than an empty list, so readers must check
             // for null.
-            result.Add(siteDetails.UniqueId, tempList.Any() ? tempList : null);
+            result.Add(siteDetails.ID, tempList.Any() ? tempList : null);
          }
 
          return result;
@@ -564,14 +556,14 @@ namespace KeyWatcherPlugin
          {
             List<ProfileDetails> tempList = new List<ProfileDetails>();
 
-            foreach (KeyWatcherPlugin.KWAdminSite.MW_Profile key in connection.Get(siteDetails.UniqueId, MW_SiteCollectionTypesEnum.ePROFILE_COLLECTION, logger))
+            foreach (KeyWatcherPlugin.KWAdminSite.MW_Profile key in connection.GetListFromSite(siteDetails.ID, MW_SiteCollectionTypesEnum.ePROFILE_COLLECTION, logger))
             {
                // Only First_Name is kept as the profile name.
-               tempList.Add(new ProfileDetails(key.First_Name, key.Database_Number));
+               tempList.Add(new ProfileDetails(key.mName, key.mID));
             }
 
             // As with keys, a site with no profiles maps to null.
-            result.Add(siteDetails.UniqueId, tempList.Any() ? tempList : null);
+            result.Add(siteDetails.ID, tempList.Any() ? tempList : null);
          }
 
          return result;
@@ -581,7 +573,7 @@ namespace KeyWatcherPlugin
       {
          List<Transitions> result = new List<Transitions>();
 
-         result.AddRange(IntegritiPluginExtensions.BasicTransitions());
+         result.AddRange(TransitionHelpers.GetDefaultGenericIntegrationTransitions());
 
          result.Add(Transitions.CustomMessage);
          result.Add(Transitions.CommandMessage);
@@ -642,8 +634,8 @@ namespace KeyWatcherPlugin
          {
             // The indexer throws if the device has already been removed from mDeviceConnections.
             KeyWatcherConnection connection = mDeviceConnections[this.mDeviceId].Connection;
-            this.mSessionState = connection.GetConnectionState();
-            this.mSessionStatusMessage = connection.ConnectionStatusMessage();
+            this.mSessionState = connection.State;
+            this.mSessionStatusMessage = connection.StatusMessage;
             UpdateOverallStatus();
          }
 
@@ -695,7 +687,7 @@ namespace KeyWatcherPlugin
          public KeyWatcherInstance(DeviceInfo device, IApi iApi)
          {
             Device = device;
-            Status = new ConnectionStatus(device.Id);
+            Status = new ConnectionStatus(device.ID);
             IntegritiApi = iApi;
          }
 
@@ -743,37 +735,37 @@ namespace KeyWatcherPlugin
 
          public bool Start()
          {
-            HostInterface.NotifyState(Device.Id, DeviceState.OK, "Device Instance Provisioning");
+            HostInterface.NotifyState(Device.ID, DeviceState.OK, "Device Instance Provisioning");
 
             try
             {
                KeyWatcherSystemData systemData = Device.Attributes.DeserializeItem<KeyWatcherSystemData>();
-               KeyWatcherConnectionDetails connectionDetails = systemData.ConnectionDetails;
+               KeyWatcherConnectionDetails connectionDetails = systemData.DeviceData;
 
-               LogOracle = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, connectionDetails.LogLevel);
+               LogOracle = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, connectionDetails.LogVerbosity);
 
                // The manager is created lazily and shared by all devices. GetConnection and
                // ReleaseConnection are paired by connection details and device id.
                if (KeyWatcherConnectionManager.Instance == null)
                {
-                  KeyWatcherConnectionManager.Instance = new KeyWatcherConnectionManager(HostInterface);
+                  KeyWatcherConnectionManager.Initialise(new KeyWatcherConnectionManager(HostInterface));
                }
 
-               Connection = KeyWatcherConnectionManager.Instance.GetConnection(systemData.ConnectionDetails, Device.Id);
+               Connection = KeyWatcherConnectionManager.Instance.GetConnection(systemData.DeviceData, Device.ID);
                // Subscribed before SetSessionState, so a state change during start-up is not
                // missed.
-               Connection.ConnectionStateEvent += OnSessionStateChange;
+               Connection.OnDisconnect += OnSessionStateChange;
 
                // ConnectionStatus looks up this device in mDeviceConnections, so the instance must
                // be registered there before this event can fire.
-               Connection.SessionStateEvent += Status.OnSessionStateChange;
+               Connection.StatusUpdated += Status.OnSessionStateChange;
 
                Status.SetSessionState();
 
                if (Connection.Started == false)
                {
-                  IntegritiApi.LogError(String.Format("KeyWatcher Failed to Connect: {1}/{0}", connectionDetails.ServerName, Device.ToString()));
-                  HostInterface.NotifyState(Device.Id, DeviceState.NA, "Failed to initialise keywatcher connection, see error event log message");
+                  IntegritiApi.LogError(String.Format("KeyWatcher Failed to Connect: {1}/{0}", connectionDetails.Address, Device.ToString()));
+                  HostInterface.NotifyState(Device.ID, DeviceState.NA, "Failed to initialise keywatcher connection, see error event log message");
 
                   Shutdown();
                   return false;
@@ -786,14 +778,14 @@ namespace KeyWatcherPlugin
                   // start. Later devices reuse it.
                   if (KeyWatcherUserMonitor.CentreConnection == null)
                   {
-                     KeyWatcherUserMonitor.CentreConnection = KeyWatcherUserMonitor.CreateCentreConnection(IntegritiApi, HostInterface, connectionDetails, Device.Id);
+                     KeyWatcherUserMonitor.CentreConnection = KeyWatcherUserMonitor.CreateCentreConnection(IntegritiApi, HostInterface, connectionDetails, Device.ID);
                   }
 
                   UserMonitor = new KeyWatcherUserMonitor(Device, systemData, IntegritiApi, HostInterface, Status, LogOracle);
                }
 
 
-               if (connectionDetails.IntegritiInEnable)
+               if (connectionDetails.MonitorEvents)
                {
                   // UserMonitor is null when the details are not valid for this host, and is
                   // passed as null in that case.
@@ -816,7 +808,7 @@ namespace KeyWatcherPlugin
          private void OnSessionStateChange(object sender, EventArgs e)
          {
             // Always reports NA, whatever the event carries.
-            HostInterface.NotifyState(Device.Id, DeviceState.NA, "Device connection state changed before eventlog initialised");
+            HostInterface.NotifyState(Device.ID, DeviceState.NA, "Device connection state changed before eventlog initialised");
          }
 
          /// <summary>
@@ -833,7 +825,7 @@ namespace KeyWatcherPlugin
 
             if (EventLogMonitor != null)
             {
-               EventLogMonitor.StopReading();
+               EventLogMonitor.Shutdown();
                EventLogMonitor = null;
             }
 
@@ -842,9 +834,9 @@ namespace KeyWatcherPlugin
                // Release is keyed by the connection details currently stored on the device,
                // together with its id.
                KeyWatcherSystemData systemData = Device.Attributes.DeserializeItem<KeyWatcherSystemData>();
-               Connection.ConnectionStateEvent -= OnSessionStateChange;
-               Connection.SessionStateEvent -= Status.OnSessionStateChange;
-               KeyWatcherConnectionManager.Instance.ReleaseConnection(systemData.ConnectionDetails, Device.Id);
+               Connection.OnDisconnect -= OnSessionStateChange;
+               Connection.StatusUpdated -= Status.OnSessionStateChange;
+               KeyWatcherConnectionManager.Instance.RemoveConnection(systemData.DeviceData, Device.ID);
 
                Connection = null;
             }

@@ -91,6 +91,7 @@ namespace KeyWatcherPlugin
         [Description("The username used to connect to the Key Watcher system.")]
         [DisplayName("TrueTouch Username")]
         public string Username { get; set; }
+        private string _appEncryptedTrueTouchPassword;
         /// <summary>
         /// The password of the account.
         /// </summary>
@@ -300,6 +301,14 @@ namespace KeyWatcherPlugin
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Whether the settings name a server, port and KeyWatcher login this host can connect with.
+        /// </summary>
+        public bool ValidForHost()
+        {
+            return !string.IsNullOrWhiteSpace(Address) && Port > 0 && !string.IsNullOrWhiteSpace(Username);
         }
 
         /// <summary>

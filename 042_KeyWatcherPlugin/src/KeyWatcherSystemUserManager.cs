@@ -73,16 +73,15 @@ namespace KeyWatcherPlugin
                     return;
                 }
 
-                KeyWatcherConnection connection = ConnectionManager.Instance
-                    .GetKeyWatcherConnection(connectionDetails, deviceID);
+                KeyWatcherConnection connection = KeyWatcherConnectionManager.Instance.GetConnection(connectionDetails, deviceID);
 
-                if (connection == null || !connection.IsOnline())
+                if (connection == null || !connection.Started)
                 {
-                    loggingOracle.WriteToLog(LogLevel.Warning,  $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
+                    loggingOracle.WriteToLog(LogLevel.Warning,  $"Unable to connect to KeyWatcher {connectionDetails.Address}. Ignoring user..");
                     return;
                 }
 
-                SystemUser newlyFoundUser = connection.GetKeyWatcherUserEqualToUser(user.GetSystemUserID(), loggingOracle);
+                SystemUser newlyFoundUser = connection.GetSystemUser(user.ID, loggingOracle);
 
                 if (newlyFoundUser == null)
                 {
@@ -92,8 +91,8 @@ namespace KeyWatcherPlugin
 
                 loggingOracle.WriteToLog(LogLevel.Info, $"Found User {user} in KeyWatcher");
 
-                int message = newlyFoundUser.Number;
-                SystemUserDetails systemOperator = new SystemUserDetails(newlyFoundUser.ID, newlyFoundUser.Name + "|0x" + newlyFoundUser.Nickname, message);
+                int message = newlyFoundUser.mKWTUserID;
+                SystemUserDetails systemOperator = new SystemUserDetails(newlyFoundUser.mID, newlyFoundUser.mFName + "|0x" + newlyFoundUser.mEmployeeID, message);
 
                 systemOperator.SiteIDs.Add(siteID);
                 systemOperatorIDDict.Add(integritiUserID, systemOperator);
@@ -108,12 +107,11 @@ namespace KeyWatcherPlugin
 
         public bool UpdateSystemUser(KeyWatcherConnectionDetails connectionDetails, Guid deviceID, int siteID, IXLAVO.Integriti.DbObjects.User user, LoggingOracle loggingOracle)
         {
-            KeyWatcherConnection connection = ConnectionManager.Instance
-                    .GetKeyWatcherConnection(connectionDetails, deviceID);
+            KeyWatcherConnection connection = KeyWatcherConnectionManager.Instance.GetConnection(connectionDetails, deviceID);
 
-            if (connection == null || !connection.IsOnline())
+            if (connection == null || !connection.Started)
             {
-                loggingOracle.WriteToLog(LogLevel.Warning, $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
+                loggingOracle.WriteToLog(LogLevel.Warning, $"Unable to connect to KeyWatcher {connectionDetails.Address}. Ignoring user..");
                 return false;
             }
 
@@ -135,7 +133,7 @@ namespace KeyWatcherPlugin
                 {
                     currentUser = systemOperatorIDDict[user.ID];
 
-                    if (currentUser.DetailsHash >= user.GetDetailsHash())
+                    if (currentUser.LatestRowVersion >= user.RowVersion)
                     {
                         //Add siteID
                         if (!currentUser.SiteIDs.Contains(siteID))
@@ -146,7 +144,7 @@ namespace KeyWatcherPlugin
                     }
 
 
-                    kwUser = connection.GetKeyWatcherUserEqualToUser(currentUser.GetSystemUserID(), loggingOracle);
+                    kwUser = connection.GetSystemUser(currentUser.ID, loggingOracle);
 
                     //If can't find user in KW site, delete from cache
                     if (kwUser == null)
@@ -167,23 +165,23 @@ namespace KeyWatcherPlugin
 
                 kwID = -1;
                 //If no kwID firstly
-                if (kwUser.Number == -1)
+                if (kwUser.mKWTUserID == -1)
                 {
                     kwID = CreateKeyWatcherUser(user, kwUser, connection, connectionDetails, loggingOracle);
                 }
                 //If change userid in cache
                 else
                 {
-                    kwID = connection.ReplaceSystemUser(kwUser, loggingOracle);
+                    kwID = connection.AddOrUpdateSystemUser(kwUser, loggingOracle);
 
                     if (kwID == -1)
                     {
-                        MW_Error mw = connection.GetLastError();
+                        MW_Error mw = connection.GetLastSystemClientError();
                         string errorMessage = "";
                         if (mw != null)
-                            errorMessage = mw.Description;
+                            errorMessage = mw.mDescription;
 
-                        loggingOracle.PrintSwallowMessage($"Failed to update User {user}, possibly no new user ids available. {errorMessage}", null,
+                        loggingOracle.WriteReview($"Failed to update User {user}, possibly no new user ids available. {errorMessage}", null,
                             null, Transitions.IntegrationEmail, Levels.Critical, DateTimeOffset.Now);
                     }
                 }
@@ -200,20 +198,20 @@ namespace KeyWatcherPlugin
                 if (systemOperatorIDDict.Keys.Contains(user.ID))
                 {
                     currentUser = systemOperatorIDDict[user.ID];
-                    if (currentUser.GetSystemUserTouchID() != kwUser.Number)
+                    if (currentUser.TouchID != kwUser.mKWTUserID)
                     {
-                        if (m_systemUserIDCache.Contains(currentUser.GetSystemUserTouchID()))
+                        if (m_systemUserIDCache.Contains(currentUser.TouchID))
                         {
-                            var Removed = m_systemUserIDCache.Remove(currentUser.GetSystemUserTouchID());
+                            var Removed = m_systemUserIDCache.Remove(currentUser.TouchID);
                         }
-                        currentUser.SetSystemUserTouchID(kwUser.Number);
-                        if (!m_systemUserIDCache.Contains(currentUser.GetSystemUserTouchID()))
+                        currentUser.TouchID = kwUser.mKWTUserID;
+                        if (!m_systemUserIDCache.Contains(currentUser.TouchID))
                         {
-                            var added = m_systemUserIDCache.Add(currentUser.GetSystemUserTouchID());
+                            var added = m_systemUserIDCache.Add(currentUser.TouchID);
                         }
                     }
-                    currentUser.SetSystemUserID(kwID);
-                    currentUser.SetHash(user.GetDetailsHash());
+                    currentUser.ID = kwID;
+                    currentUser.LatestRowVersion = user.RowVersion;
 
                     //Add siteID
                     if (!currentUser.SiteIDs.Contains(siteID))
@@ -225,14 +223,14 @@ namespace KeyWatcherPlugin
                 //or no hashed user cached
                 else
                 {
-                    SystemUserDetails systemUser = new SystemUserDetails(kwID, user.Name + "|0x" + user.Cardnumber, kwUser.Number);
+                    SystemUserDetails systemUser = new SystemUserDetails(kwID, user.Name + "|0x" + user.Number, kwUser.mKWTUserID);
                     systemUser.SiteIDs.Add(siteID);
-                    systemUser.SetHash(user.GetDetailsHash());
+                    systemUser.LatestRowVersion = user.RowVersion;
                     systemOperatorIDDict.Add(user.ID, systemUser);
 
-                    if (!m_systemUserIDCache.Contains(kwUser.Number))
+                    if (!m_systemUserIDCache.Contains(kwUser.mKWTUserID))
                     {
-                        var added = m_systemUserIDCache.Add(kwUser.Number);
+                        var added = m_systemUserIDCache.Add(kwUser.mKWTUserID);
                     }
 
 
@@ -268,19 +266,18 @@ namespace KeyWatcherPlugin
                     return;
                 }
 
-                KeyWatcherConnection connection = ConnectionManager.Instance
-                    .GetKeyWatcherConnection(connectionDetails, deviceID);
+                KeyWatcherConnection connection = KeyWatcherConnectionManager.Instance.GetConnection(connectionDetails, deviceID);
 
-                if (connection == null || !connection.IsOnline())
+                if (connection == null || !connection.Started)
                 {
-                    loggingOracle.WriteToLog(LogLevel.Warning, $"Unable to connect to KeyWatcher {connectionDetails.ServerName}. Ignoring user..");
+                    loggingOracle.WriteToLog(LogLevel.Warning, $"Unable to connect to KeyWatcher {connectionDetails.Address}. Ignoring user..");
                     return;
                 }
 
 
-                if (!connection.DeleteUserByID(-1, currentUser.GetSystemUserID(), loggingOracle))
+                if (!connection.DeleteKeyWatcherUser(-1, currentUser.ID, loggingOracle))
                 {
-                    loggingOracle.PrintSwallowMessage($"Failed to delete system user with ID:{currentUser.GetSystemUserID()} and Number:{currentUser.GetSystemUserTouchID()}.", null,
+                    loggingOracle.WriteReview($"Failed to delete system user with ID:{currentUser.ID} and Number:{currentUser.TouchID}.", null,
                         null, Transitions.IntegrationEmail, Levels.Critical, DateTimeOffset.Now);
                     return;
                 }
@@ -293,7 +290,7 @@ namespace KeyWatcherPlugin
 
         private void AddConnectionDetailsToCache(KeyWatcherConnectionDetails connectionDetails, LoggingOracle loggingOracle)
         {
-            loggingOracle.WriteToLog(LogLevel.Info, $"Adding new connection to cache. {connectionDetails.ServerName} / {connectionDetails.DatabaseName}..");
+            loggingOracle.WriteToLog(LogLevel.Info, $"Adding new connection to cache. {connectionDetails.Address} / {connectionDetails.Username}..");
             m_usersCache.Add(connectionDetails, new Dictionary<long, SystemUserDetails>());
         }
 
@@ -301,7 +298,7 @@ namespace KeyWatcherPlugin
         {
             //Find first number not in cache from 1 to 999,999.
             int generatedNumber = 1;
-            loggingOracle.WriteToLog(LogLevel.Info, $"Creating user {integritiUser} in KeyWatcher {connectionDetails.ServerName}");
+            loggingOracle.WriteToLog(LogLevel.Info, $"Creating user {integritiUser} in KeyWatcher {connectionDetails.Address}");
 
             while (generatedNumber < 999999)
             {
@@ -310,26 +307,26 @@ namespace KeyWatcherPlugin
                     ++generatedNumber; continue;
                 }
 
-                kwUser.Number = generatedNumber;
-                int touchID = kwConnection.ReplaceSystemUser(kwUser, loggingOracle);
+                kwUser.mKWTUserID = generatedNumber;
+                int touchID = kwConnection.AddOrUpdateSystemUser(kwUser, loggingOracle);
                 if (touchID != -1)
                 {
                     var session = m_api.GetSession();
-                    integritiUser.CustomFields.SetValue(connectionDetails.CustomNumberFieldName, generatedNumber, default(FieldType));
+                    integritiUser.CustomFieldAccessor.SetValue(connectionDetails.CustomFieldKeyWatcherUserID, generatedNumber, default(FieldType));
                     m_api.Save(integritiUser, session);
-                    loggingOracle.WriteToLog(LogLevel.Info, $"Successfully created KeyWatcher user {touchID} for user {integritiUser} on KeyWatcher {connectionDetails.ServerName}");
+                    loggingOracle.WriteToLog(LogLevel.Info, $"Successfully created KeyWatcher user {touchID} for user {integritiUser} on KeyWatcher {connectionDetails.Address}");
                     return touchID;
                 }
 
-                MW_Error mw = kwConnection.GetLastError();
+                MW_Error mw = kwConnection.GetLastSystemClientError();
 
                 string errorMessage = "";
                 if (mw != null)
-                    errorMessage = mw.Description;
+                    errorMessage = mw.mDescription;
 
                 if (!errorMessage.Contains("User Number already exists"))
                 {
-                    loggingOracle.PrintSwallowMessage($"Failed to update User {integritiUser}. {errorMessage}", null,
+                    loggingOracle.WriteReview($"Failed to update User {integritiUser}. {errorMessage}", null,
                         null, Transitions.IntegrationEmail, Levels.Critical, DateTimeOffset.Now);
                     return -1;
                 }
@@ -337,7 +334,7 @@ namespace KeyWatcherPlugin
                     m_systemUserIDCache.Add(generatedNumber++);
             }
 
-            loggingOracle.PrintSwallowMessage($"Failed to update User {integritiUser}, no new number available.", null,
+            loggingOracle.WriteReview($"Failed to update User {integritiUser}, no new number available.", null,
                 null, Transitions.IntegrationLog, Levels.Critical, DateTimeOffset.Now);
             return -1;
         }
@@ -355,7 +352,7 @@ namespace KeyWatcherPlugin
                 return -1;
             }
 
-            return systemOperator[integritiUserID].GetSystemUserID();
+            return systemOperator[integritiUserID].ID;
         }
 
         public int GetSystemUserTouchID(KeyWatcherConnectionDetails connectionDetails, long integritiUserID)
@@ -371,24 +368,24 @@ namespace KeyWatcherPlugin
                 return -1;
             }
 
-            return systemOperator[integritiUserID].GetSystemUserTouchID();
+            return systemOperator[integritiUserID].TouchID;
         }
 
         private void MapIntegritiDataToKeyWatcherUser(KeyWatcherConnectionDetails connectionDetails, IXLAVO.Integriti.DbObjects.User user, SystemUser kwUser, LoggingOracle loggingOracle)
         {
-            object customNumber = user.CustomFields.GetValue(connectionDetails.CustomNumberFieldName);
-            kwUser.Name = user.Name;
-            kwUser.Nickname = user.Cardnumber;
-            kwUser.Number = customNumber != null ? Convert.ToInt32(customNumber) : -1;
-            kwUser.Pin = connectionDetails.UseIntegritiPin
-                ? int.Parse(user.PIN)
-                : Convert.ToInt32(user.CustomFields.GetValue(connectionDetails.CustomPinFieldName));
+            object customNumber = user.CustomFieldAccessor.GetValue(connectionDetails.CustomFieldKeyWatcherUserID);
+            kwUser.mFName = user.Name;
+            kwUser.mEmployeeID = user.Number.ToString();
+            kwUser.mKWTUserID = customNumber != null ? Convert.ToInt32(customNumber) : -1;
+            kwUser.mKWTUserPIN = connectionDetails.UseQualifyPINAsKeyWatcherPIN
+                ? int.Parse(user.SecurityPin)
+                : Convert.ToInt32(user.CustomFieldAccessor.GetValue(connectionDetails.CustomFieldKeyWatcherUserPIN));
             SetUserCredential(user, kwUser, connectionDetails, loggingOracle);
         }
 
         private void SetUserCredential(IXLAVO.Integriti.DbObjects.User user, SystemUser kwUser, KeyWatcherConnectionDetails connectionDetails, LoggingOracle loggingOracle)
         {
-            if (connectionDetails.EnableEmergencyCards)
+            if (connectionDetails.SyncUserCardData)
             {
                 if (user.Cards.Any())
                 {
@@ -398,7 +395,7 @@ namespace KeyWatcherPlugin
                     //Get all cards which have data in the custom field
                     foreach (Card card in user.Cards)
                     {
-                        if (card.CardFormat == null)
+                        if (card.CardType == null)
                         {
                             if (!brokenCard)
                             {
@@ -407,10 +404,10 @@ namespace KeyWatcherPlugin
                             continue;
                         }
 
-                        CardTemplate cardTemplate = m_api.GetObject<CardTemplate>(card.CardFormat.ID);
+                        CardTemplate cardTemplate = m_api.GetObject<CardTemplate>(card.CardType.ID);
 
                         long? emergencyTouchType = null;
-                        object getcustomField = cardTemplate.CustomFields.GetValue(connectionDetails.EmergencyTouchTypeField);
+                        object getcustomField = cardTemplate.CustomFieldAccessor.GetValue(connectionDetails.CustomFieldCardTemplateRanking);
                         if (getcustomField != null)
                         {
                             try
@@ -419,7 +416,7 @@ namespace KeyWatcherPlugin
                             }
                             catch (Exception e)
                             {
-                                loggingOracle.PrintSwallowMessage($"The custom field for CardTemplate {cardTemplate} is not valid. It should store a long value." +
+                                loggingOracle.WriteExceptionToLog($"The custom field for CardTemplate {cardTemplate} is not valid. It should store a long value." +
                                     $" SourceID could not be set for user {user} on {connectionDetails}", e);
                                 emergencyTouchType = null;
                             }
@@ -439,20 +436,20 @@ namespace KeyWatcherPlugin
                     //loop through see if theres a lockdown if so set values and return
                     foreach (var credential in credentials)
                     {
-                        if (credential.Item2.State != IXLAVO.Integriti.DbObjects.CredentialState.Lockdown)
+                        if (credential.Item2.State != IXLAVO.Integriti.DbObjects.CredentialState.Active)
                             continue;
 
-                        kwUser.EmergencyUser = true;
-                        kwUser.EmergencyCardEnabled = true;
-                        kwUser.Cardnumber = ConvertKWAdditionCardData(credential.Item2, connectionDetails);
-                        loggingOracle.WriteToLog(LogLevel.Warning, $"Setting User {user} with emergency card {credential.Item2} on system {connectionDetails.ServerName}");
+                        kwUser.mCardDataPresent = true;
+                        kwUser.mCardAccessEnable = true;
+                        kwUser.mCardData = ConvertKWAdditionCardData(credential.Item2, connectionDetails);
+                        loggingOracle.WriteToLog(LogLevel.Warning, $"Setting User {user} with emergency card {credential.Item2} on system {connectionDetails.Address}");
                         return;
                     }
                 }
 
-                kwUser.EmergencyUser = false;
-                kwUser.EmergencyCardEnabled = false;
-                kwUser.Cardnumber = new int[16];
+                kwUser.mCardDataPresent = false;
+                kwUser.mCardAccessEnable = false;
+                kwUser.mCardData = new int[16];
             }
         }
 
@@ -471,16 +468,16 @@ namespace KeyWatcherPlugin
                 else
                     cardFormat = session.Query<CardFormat>().Where(c => c.Name == connectionDetails.CustomCardFormatName).FirstOrDefault();
 
-                CardTemplate cardTemplate = session.GetObject<CardTemplate>(cardCustomField.CardFormat.ID);
+                CardTemplate cardTemplate = session.GetObject<CardTemplate>(cardCustomField.CardType.ID);
                 if (cardFormat != null)
                 {
                     long id = cardTemplate.ID;
                     Card card = cardCustomField;
                     CardTemplate formatTemplate = new CardTemplate();
-                    formatTemplate.CardFormat = cardFormat;
+                    formatTemplate.Format = cardFormat;
                     formatTemplate.ID = id;
-                    card.CardFormat = formatTemplate;
-                    cardCustomField.Flush();
+                    card.CardType = formatTemplate;
+                    cardCustomField.UpdateCardData();
 
                     if (cardCustomField.CardData.Length == 16)
                     {
@@ -502,7 +499,7 @@ namespace KeyWatcherPlugin
             byte[] data;
 
             //Check if is rawdata
-            if (string.IsNullOrEmpty(cardTemplate.CardFormat.MaskLayout))
+            if (CardFormat.RAW_DATA_FORMATS.Contains(cardTemplate.Format.CardType))
                 data = UnpackCardData(card, cardTemplate);
             else
                 data = card.CardData;
@@ -534,9 +531,9 @@ namespace KeyWatcherPlugin
         /// <returns>The byte array with bit-length first. Similar formatting to custom card formats</returns>
         public byte[] UnpackCardData(Card card, CardTemplate template)
         {
-            var cardFormat = card.CardFormat;
+            var cardFormat = card.CardType;
 
-            var carddata = MyIntegritiDbApi.Instance.UnpackCardData(template.CardFormat, template, card);
+            var carddata = template.Format.Codec.FromCardData(template.Format, template, card);
 
             return card.CardData;
         }
@@ -544,12 +541,8 @@ namespace KeyWatcherPlugin
         private SystemUser MapMwUserFromIntegrityUser(KeyWatcherConnectionDetails connectionDetails, IXLAVO.Integriti.DbObjects.User user, LoggingOracle loggingOracle)
         {
             SystemUser newUser = new SystemUser();
-            newUser.ID = -1;
+            newUser.mID = -1;
             MapIntegritiDataToKeyWatcherUser(connectionDetails, user, newUser, loggingOracle);
-
-            newUser.Privilege = MyIntegritiDbApi.GetPrivilegeNumberFromName(user.Name + user.Cardnumber);
-
-            newUser.HashValue = newUser.GetHashCode().ToString();
 
             return newUser;
         }
@@ -563,9 +556,9 @@ namespace KeyWatcherPlugin
         private HashSet<int> PopulateSystemUserIDHashSet(KeyWatcherConnectionDetails connectionDetails, Guid deviceID)
         {
             return new HashSet<int>(
-                ConnectionManager.Instance.GetKeyWatcherConnection(connectionDetails, deviceID)
-                    .GetMWDataContractCommon(MW_SystemCollectionTypesEnum.eUSER_COLLECTION, TableAdapter.CreateInstance("System Users", m_hostInterface, connectionDetails.ConnectionName))
-                .Select(x => ((SystemUser)x).Number).ToList());
+                KeyWatcherConnectionManager.Instance.GetConnection(connectionDetails, deviceID)
+                    .GetListFromSystem(MW_SystemCollectionTypesEnum.eUSER_COLLECTION, new LoggingOracle("System Users", m_hostInterface, connectionDetails.LogVerbosity))
+                .Select(x => ((SystemUser)x).mKWTUserID).ToList());
         }
     }
 }

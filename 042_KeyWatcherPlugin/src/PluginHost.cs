@@ -79,7 +79,7 @@ namespace KeyWatcherPlugin
 
         public KeyWatcherConnection CreateNewConnection(KeyWatcherConnectionDetails deviceData, Guid deviceID)
         {
-            _hostInterface.LogMessage(LoggingLevel.Message, $"Creating new device connection - deviceData [{deviceData.ID}], deviceID [{deviceData.MasterIP}], guid [{deviceID}]");
+            _hostInterface.LogMessage(LoggingLevel.Message, $"Creating new device connection - deviceData [{deviceData.Address}], deviceID [{deviceData.Port}], guid [{deviceID}]");
             KeyWatcherConnection newConn = new KeyWatcherConnection(deviceData, _hostInterface);
             newConn.AddPluginID(deviceID);
             // The connection is registered before Connect runs, so it stays shared even when
@@ -89,7 +89,7 @@ namespace KeyWatcherPlugin
 
             if (!newConn.Start())
             {
-                _hostInterface.LogMessage(LoggingLevel.Error, $"Unable to connect to IConnect_API device [{deviceData.ID}]");
+                _hostInterface.LogMessage(LoggingLevel.Error, $"Unable to connect to IConnect_API device [{deviceData.Address}]");
             }
             return newConn;
         }
