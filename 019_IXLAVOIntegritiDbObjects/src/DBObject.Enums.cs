@@ -131,9 +131,7 @@ namespace IXLAVO.Integriti.DbObjects
         Visible = Default, Common = Default, Normal = Default, Detailed = Default, Integrator = Default, SuperAdvanced = Default,
         List = InGrid, Hide = Hidden, Hiding = Hidden, Internal = Hidden, Unused = Hidden,
         SingleSelectMode = InPropertyGrid, MultipleSelectMode = InMultiSelect, MultipleSingleSelectMode = InPropertyGrid_Hidden,
-        ForceShowAlways = AlwaysInPropertyGrid, DefaultExpandCategory = AutoExpand,
-        // The key-cabinet plug-in's (042) settings: a field shown, set only through another.
-        ReadOnly = Default
+        ForceShowAlways = AlwaysInPropertyGrid, DefaultExpandCategory = AutoExpand
     }
 
     [TypeConverter(typeof(EnumDescriptionTypeConverter))]

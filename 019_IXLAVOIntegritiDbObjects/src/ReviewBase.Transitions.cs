@@ -1306,10 +1306,7 @@ namespace IXLAVO.Integriti.DbObjects
 			SchindlerTimePatternSync = LiftHLITimingList,
 			CardExportError = LiftHLIChangeUserFailure,
 			SCHIDLERPORT_EVENT_ENTITYID = LiftHLIService,
-			DriverCommand = CommunicationHandlerInfo,
-
-			// The key-cabinet plug-in's (042) event-log link connected
-			EventNotificationLinkHasChangedState = Integration_PersistedConnectionRestored
+			DriverCommand = CommunicationHandlerInfo
 		}
 	}
 }

@@ -427,31 +427,5 @@ namespace IXLAVO.Integriti.Integration.Interface
         OnDeviceStatusChanged = CCTVServerStatus,
         OnText1 = CCTVEvent,
         OnRaw = CCTVAlarm,
-
-        // Names that the key-cabinet plug-in (042) uses: connection errors, command and device
-        // reviews, the user sync's failures, and the cabinet's key and door events (the Key3-Key8
-        // of its supported list taken in order of the keylocker block, from Key1 = its first).
-        IntegrationError = PersistedConnectionError,
-        Panel = IntegrationEvent,
-        DeviceState = PersistedConnectionStopped,
-        CustomMessage = IntegrationEvent,
-        CommandMessage = IntegrationEvent,
-        TestMessage = IntegrationEvent,
-        Info = IntegrationEvent,
-        IntegrationEmail = IntegrationAlarm,
-        IntegrationLog = IntegrationEvent,
-        HardwarePointTurnOn = KeylockerKeyRemovedEvent,
-        HardwarePointState2On = KeylockerKeyRemovedAlarm,
-        HardwarePointTurnOff = KeylockerKeyReturnedEvent,
-        HardwarePointState2Off = KeylockerKeyReturnedAlarm,
-        DoorOpened = KeylockerDoorOpenEvent,
-        AccessControlPointState0Opened = KeylockerDoorOpenAlarm,
-        DoorClosed = KeylockerDoorClose,
-        Key3 = KeylockerDoorOpenEvent,
-        Key4 = KeylockerDoorOpenAlarm,
-        Key5 = KeylockerDoorClose,
-        Key6 = KeylockerKeyRemovedEvent,
-        Key7 = KeylockerKeyRemovedAlarm,
-        Key8 = KeylockerKeyReturnedEvent,
     }
 }

@@ -155,7 +155,7 @@ namespace KeyWatcherPlugin
                 {
                     mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                     ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
-                    new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                    new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                     // The reconnect runs on this monitor thread. Once it returns, this thread
                     // ends, because the successful Start has already launched a fresh monitor
                     // thread.
@@ -230,7 +230,7 @@ namespace KeyWatcherPlugin
                     return;
                 
                 mHost.LogMessage(LoggingLevel.Normal, string.Format("Shutdown: Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Shutdown error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Shutdown error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
             }
         }
         
@@ -269,7 +269,7 @@ namespace KeyWatcherPlugin
                 }
             }
 
-            new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Reconnected to server " + DeviceData.Address, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+            new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Reconnected to server " + DeviceData.Address, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
         }
 
         // A Thread-safe event implementation that updates anyone listening to it that the status of the connection has been updated
@@ -380,7 +380,7 @@ namespace KeyWatcherPlugin
 
                 // Normal is published before the other three sessions open. If one of them fails,
                 // the catch below republishes Offline.
-                ChangeAndPublishNewState(DeviceState.Normal, String.Empty);
+                ChangeAndPublishNewState(DeviceState.Online, String.Empty);
 
                 if (!mSystemAdminClient.InitiateConnection(mConnectionSessionID))
                 {
@@ -414,7 +414,7 @@ namespace KeyWatcherPlugin
                 {
                     mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                     ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
-                    new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                    new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 }
                 return false;
             }
@@ -435,7 +435,7 @@ namespace KeyWatcherPlugin
             {
                 mHost.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
                 ChangeAndPublishNewState(DeviceState.Offline, exception.Message);
-                new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                new LoggingOracle("CONNECTION", mHost, DeviceData.LogVerbosity).WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
             }
 
             return endpointAdd;
@@ -494,7 +494,7 @@ namespace KeyWatcherPlugin
                     return new List<KWReporting.MW_Transaction>();
                 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -566,7 +566,7 @@ namespace KeyWatcherPlugin
                     if (recordCount == 1)
                     {
                         loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("An item with type {0} was too large and could not be queried. Exception {0} {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
-                        loggingOracle.WriteReview("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                        loggingOracle.WriteReview("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                         return new List<KWAdminSite.MW_DataContractCommon>();
                     }
                     else
@@ -578,7 +578,7 @@ namespace KeyWatcherPlugin
                         return new List<KWAdminSite.MW_DataContractCommon>();
 
                     loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("An item type {0} caused an unhandled exception when querying {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
-                    loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                    loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                     OnDisconnectHandler();
 
                     return new List<KWAdminSite.MW_DataContractCommon>();
@@ -641,7 +641,7 @@ namespace KeyWatcherPlugin
                     if (recordCount == 1)
                     {
                         loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("An item with type {0} was too large and could not be queried. Exception {0} {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
-                        loggingOracle.WriteReview("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                        loggingOracle.WriteReview("An item with type " + objectType.ToString() + " was too large and could not be queried. ", null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                         return new List<KWAdminSys.MW_DataContractCommon>();
                     }
                     else
@@ -653,7 +653,7 @@ namespace KeyWatcherPlugin
                         return new List<KWAdminSys.MW_DataContractCommon>();
 
                     loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("An item type {0} caused an unhandled exception when querying {1}\r\n{2}", objectType.ToString(), exception.Message, exception.StackTrace));
-                    loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                    loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                     OnDisconnectHandler();
                     return new List<KWAdminSys.MW_DataContractCommon>();
                 }
@@ -683,7 +683,7 @@ namespace KeyWatcherPlugin
                     return -1;
                 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
             return -1;
@@ -722,7 +722,7 @@ namespace KeyWatcherPlugin
                     return null;
 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -758,7 +758,7 @@ namespace KeyWatcherPlugin
                     return null;
 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -803,7 +803,7 @@ namespace KeyWatcherPlugin
                     return -1;
 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -844,7 +844,7 @@ namespace KeyWatcherPlugin
                     return false;
 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -874,7 +874,7 @@ namespace KeyWatcherPlugin
                     return false;
 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -901,7 +901,7 @@ namespace KeyWatcherPlugin
                     return false;
 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 
@@ -926,7 +926,7 @@ namespace KeyWatcherPlugin
                     return false;
                 
                 loggingOracle.LogMessage(LoggingLevel.Normal, string.Format("Exception {0} {1}\r\n{2}", exception.Message, exception.InnerException != null ? "Inner exception: " + exception.InnerException.Message : "", exception.StackTrace));
-                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.IntegrationError, Levels.Warning, DateTimeOffset.Now);
+                loggingOracle.WriteReview("Connection error: " + exception.Message, null, null, Transitions.PersistedConnectionError, Levels.Warning, DateTimeOffset.Now);
                 OnDisconnectHandler();
             }
 

@@ -31,7 +31,7 @@ namespace KeyWatcherPlugin
         /// </summary>
         private const int POLL_INTERVAL_TIME_MS = 5000; // MS between each poll
 
-        private const IXLAVO.Integriti.DbObjects.ReviewBase.Transitions CONNECTED_EVENT = IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.EventNotificationLinkHasChangedState;
+        private const IXLAVO.Integriti.DbObjects.ReviewBase.Transitions CONNECTED_EVENT = IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.Integration_PersistedConnectionRestored;
 
         private readonly DeviceInfo m_deviceInfo;
         private readonly KeyWatcherSystemData m_systemData;
@@ -112,7 +112,7 @@ namespace KeyWatcherPlugin
             {
                 // Set the status of the monitor
                 m_monitorStatus.SetEventLogState(DeviceState.Online, "");
-                m_LoggingOracle.WriteReview(m_systemData.DeviceData.KeyWatcherSiteName + " : Integration start", null, null, Transitions.Info, Levels.Info, DateTimeOffset.Now);
+                m_LoggingOracle.WriteReview(m_systemData.DeviceData.KeyWatcherSiteName + " : Integration start", null, null, Transitions.IntegrationEvent, Levels.Info, DateTimeOffset.Now);
 
                 while (!m_disposing)
                 {
@@ -175,7 +175,7 @@ namespace KeyWatcherPlugin
                 }
                 m_hostInterface.LogMessage(LoggingLevel.Error, String.Format("EventLogMonitor exception: {0}\nStack trace: {1}", ex.Message, ex.StackTrace));
                 m_monitorStatus.SetEventLogState(DeviceState.Failed, ex.Message);
-                m_LoggingOracle.WriteReview("Plugin exception: " + ex.Message, null, null, Transitions.Info, Levels.Info, DateTimeOffset.Now);
+                m_LoggingOracle.WriteReview("Plugin exception: " + ex.Message, null, null, Transitions.IntegrationEvent, Levels.Info, DateTimeOffset.Now);
 
                 // The thread ends here. The flag also makes any later GetLatestTransactions call
                 // return an empty list.
@@ -211,9 +211,9 @@ namespace KeyWatcherPlugin
                 
                     if (!alarmTrans)
                     {
-                        return Transitions.HardwarePointTurnOn;
+                        return Transitions.KeylockerKeyRemovedEvent;
                     }
-                    return Transitions.HardwarePointState2On;
+                    return Transitions.KeylockerKeyRemovedAlarm;
 
                 case KWReporting.KWEventCodes.EVENT_KEY_RETURN:
                 case KWReporting.KWEventCodes.EVENT_KEY_RETURN_NOT_RETURNED:
@@ -234,22 +234,22 @@ namespace KeyWatcherPlugin
                     
                     if (!alarmTrans)
                     {
-                        return Transitions.HardwarePointTurnOff;
+                        return Transitions.KeylockerKeyReturnedEvent;
                     }
-                    return Transitions.HardwarePointState2Off;
+                    return Transitions.KeylockerKeyReturnedAlarm;
 
                 case KWReporting.KWEventCodes.EVENT_BOX_DOOR_NOT_OPENED:
                 case KWReporting.KWEventCodes.EVENT_BOX_DOOR_OPENED:
                     if (!alarmTrans)
                     {
-                        return Transitions.DoorOpened;
+                        return Transitions.KeylockerDoorOpenEvent;
                     }
-                    return Transitions.AccessControlPointState0Opened;
+                    return Transitions.KeylockerDoorOpenAlarm;
 
                 case KWReporting.KWEventCodes.EVENT_BOX_DOOR_NOT_CLOSED:
                 case KWReporting.KWEventCodes.EVENT_BOX_DOOR_CLOSED:
                     // Door closed maps to the same transition whether or not it is an alarm.
-                    return Transitions.DoorClosed;
+                    return Transitions.KeylockerDoorClose;
 
                 // Action codes not listed above become a generic input, or an alarm in an alarm
                 // category.

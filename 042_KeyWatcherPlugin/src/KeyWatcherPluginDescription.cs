@@ -172,7 +172,7 @@ namespace KeyWatcherPlugin
             if (logger == null)
                logger = new LoggingOracle(IXLAVO.Integriti.Consts.INTEGRATION_LOG_SERVER_NAME, HostInterface, LogVerbosity.Debug);
 
-            logger.WriteReview("Keywatcher Device " + instance.Device.ToString() + " stopping", null, null, Transitions.DeviceState, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("Keywatcher Device " + instance.Device.ToString() + " stopping", null, null, Transitions.PersistedConnectionStopped, Levels.Error, DateTimeOffset.Now);
 
             instance.Shutdown();
             // ConnectionStatus.SetSessionState reads this entry with the indexer, which throws
@@ -248,7 +248,7 @@ namespace KeyWatcherPlugin
             // Host validity is checked only for the create command; cancel skips it.
             if (!pluginSystemData.DeviceData.ValidForHost())
             {
-               logger.WriteReview("KeyWatcher Command Script Host Invalid", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+               logger.WriteReview("KeyWatcher Command Script Host Invalid", null, null, Transitions.IntegrationEvent, Levels.Error, DateTimeOffset.Now);
 
                throw new Exception("KeyWatcher Failed: Connection Configuration Arguments are Invalid for this Centre");
             }
@@ -353,18 +353,18 @@ namespace KeyWatcherPlugin
          KeyWatcherConnection connection = mDeviceConnections[deviceInfo.ID]?.Connection;
          if (connection == null || !connection.Started)
          {
-            logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.IntegrationEvent, Levels.Error, DateTimeOffset.Now);
             return false;
          }
          else if (!connection.AddKeyReservation(site.ID, reservation, logger))
          {
             logger.WriteReview("KeyWatcher Create Command Script - Failed - Failed to Execute Create Reservation Command: "
-               + key.Name + " User: " + user.Name + " Site: " + site.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+               + key.Name + " User: " + user.Name + " Site: " + site.Name, null, null, Transitions.IntegrationEvent, Levels.Error, DateTimeOffset.Now);
             return false;
          }
 
          logger.WriteReview("KeyWatcher Create Command Script - Executed Successfully: "
-               + key.Name + " User: " + user.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+               + key.Name + " User: " + user.Name, null, null, Transitions.IntegrationEvent, Levels.Error, DateTimeOffset.Now);
          return true;
       }
 
@@ -377,7 +377,7 @@ namespace KeyWatcherPlugin
          KeyWatcherConnection connection = mDeviceConnections[deviceInfo.ID]?.Connection;
          if (connection == null || !connection.Started)
          {
-            logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+            logger.WriteReview("KeyWatcher Create Command Script - Failed - Cannot Get Connection To KeyWatcher", null, null, Transitions.IntegrationEvent, Levels.Error, DateTimeOffset.Now);
             return false;
          }
 
@@ -401,7 +401,7 @@ namespace KeyWatcherPlugin
             if (connection.Started)
             {
                logger.WriteReview("KeyWatcher Cancel Reservations Command Script - Failed - No Reservations Found: "
-               + key.Name + " Site: " + site.Name, null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+               + key.Name + " Site: " + site.Name, null, null, Transitions.IntegrationEvent, Levels.Error, DateTimeOffset.Now);
             }
             return false;
          }
@@ -421,7 +421,7 @@ namespace KeyWatcherPlugin
             }
          }
          logger.WriteReview(string.Format("KeyWatcher Cancel Reservations Command Script Executed: Cancelled {0} of {1} Reservations: {2} at {3}",
-             numberOfCancelled, reservationsToBeRemoved.Count, key.Name, site.Name), null, null, Transitions.Panel, Levels.Error, DateTimeOffset.Now);
+             numberOfCancelled, reservationsToBeRemoved.Count, key.Name, site.Name), null, null, Transitions.IntegrationEvent, Levels.Error, DateTimeOffset.Now);
 
          // Returns true once any matching reservation was found, however many were removed. With 3
          // found and 2 removed, the log reads "Cancelled 2 of 3".
@@ -575,16 +575,16 @@ namespace KeyWatcherPlugin
 
          result.AddRange(TransitionHelpers.GetDefaultGenericIntegrationTransitions());
 
-         result.Add(Transitions.CustomMessage);
-         result.Add(Transitions.CommandMessage);
-         result.Add(Transitions.TestMessage);
-         result.Add(Transitions.CustomMessage);
-         result.Add(Transitions.Key3);
-         result.Add(Transitions.Key4);
-         result.Add(Transitions.Key5);
-         result.Add(Transitions.Key6);
-         result.Add(Transitions.Key7);
-         result.Add(Transitions.Key8);
+         result.Add(Transitions.IntegrationEvent);
+         result.Add(Transitions.IntegrationEvent);
+         result.Add(Transitions.IntegrationEvent);
+         result.Add(Transitions.IntegrationEvent);
+         result.Add(Transitions.KeylockerDoorOpenEvent);
+         result.Add(Transitions.KeylockerDoorOpenAlarm);
+         result.Add(Transitions.KeylockerDoorClose);
+         result.Add(Transitions.KeylockerKeyRemovedEvent);
+         result.Add(Transitions.KeylockerKeyRemovedAlarm);
+         result.Add(Transitions.KeylockerKeyReturnedEvent);
 
 
          return result;

@@ -260,7 +260,7 @@ namespace KeyWatcherPlugin
         [Display(GroupName = "User Syncing/")]
         [Description("Select the name of the Card Format used to translate Card Data for use in KeyWatcher (only needs to be configured when using Custom Formats in Keywatcher)")]
         [DisplayName("Translating Card Format Name")]
-        [Visibility(VisLevel.ReadOnly)]
+        [Visibility(VisLevel.ReadOnlyFromUser)]
         public string CustomCardFormatName
         {
             get;

@@ -182,7 +182,7 @@ namespace KeyWatcherPlugin
                             errorMessage = mw.mDescription;
 
                         loggingOracle.WriteReview($"Failed to update User {user}, possibly no new user ids available. {errorMessage}", null,
-                            null, Transitions.IntegrationEmail, Levels.Critical, DateTimeOffset.Now);
+                            null, Transitions.IntegrationAlarm, Levels.Critical, DateTimeOffset.Now);
                     }
                 }
 
@@ -278,7 +278,7 @@ namespace KeyWatcherPlugin
                 if (!connection.DeleteKeyWatcherUser(-1, currentUser.ID, loggingOracle))
                 {
                     loggingOracle.WriteReview($"Failed to delete system user with ID:{currentUser.ID} and Number:{currentUser.TouchID}.", null,
-                        null, Transitions.IntegrationEmail, Levels.Critical, DateTimeOffset.Now);
+                        null, Transitions.IntegrationAlarm, Levels.Critical, DateTimeOffset.Now);
                     return;
                 }
 
@@ -327,7 +327,7 @@ namespace KeyWatcherPlugin
                 if (!errorMessage.Contains("User Number already exists"))
                 {
                     loggingOracle.WriteReview($"Failed to update User {integritiUser}. {errorMessage}", null,
-                        null, Transitions.IntegrationEmail, Levels.Critical, DateTimeOffset.Now);
+                        null, Transitions.IntegrationAlarm, Levels.Critical, DateTimeOffset.Now);
                     return -1;
                 }
                 else
@@ -335,7 +335,7 @@ namespace KeyWatcherPlugin
             }
 
             loggingOracle.WriteReview($"Failed to update User {integritiUser}, no new number available.", null,
-                null, Transitions.IntegrationLog, Levels.Critical, DateTimeOffset.Now);
+                null, Transitions.IntegrationEvent, Levels.Critical, DateTimeOffset.Now);
             return -1;
         }
 

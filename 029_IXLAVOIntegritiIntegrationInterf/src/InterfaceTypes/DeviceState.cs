@@ -36,7 +36,5 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         InCall = Connected,
         // The visitor service plug-in (082): connected over the local network (next free value).
         LocalNet = Error + 1,
-        // The key-cabinet plug-in (042): a session that opened.
-        Normal = Online,
     }
 }
