@@ -123,5 +123,10 @@ namespace IXLAVO.Integriti.Integration.Interface
         // The lock plug-in's (056) start/stop and audit-trail reviews (next free values; none given anywhere).
         Notification = 8,
         Green = 9,
+        // The key-cabinet plug-in's (042) command, connection and user sync reviews (next free
+        // values; none given anywhere).
+        Error = 10,
+        Info = 11,
+        Critical = 12,
     }
 }

@@ -91,6 +91,7 @@ namespace KeyWatcherPlugin
         [Description("The username used to connect to the Key Watcher system.")]
         [DisplayName("TrueTouch Username")]
         public string Username { get; set; }
+        private string _appEncryptedTrueTouchPassword;
         /// <summary>
         /// The password of the account.
         /// </summary>
@@ -259,7 +260,7 @@ namespace KeyWatcherPlugin
         [Display(GroupName = "User Syncing/")]
         [Description("Select the name of the Card Format used to translate Card Data for use in KeyWatcher (only needs to be configured when using Custom Formats in Keywatcher)")]
         [DisplayName("Translating Card Format Name")]
-        [Visibility(VisLevel.ReadOnly)]
+        [Visibility(VisLevel.ReadOnlyFromUser)]
         public string CustomCardFormatName
         {
             get;
@@ -300,6 +301,14 @@ namespace KeyWatcherPlugin
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Whether the settings name a server, port and KeyWatcher login this host can connect with.
+        /// </summary>
+        public bool ValidForHost()
+        {
+            return !string.IsNullOrWhiteSpace(Address) && Port > 0 && !string.IsNullOrWhiteSpace(Username);
         }
 
         /// <summary>
