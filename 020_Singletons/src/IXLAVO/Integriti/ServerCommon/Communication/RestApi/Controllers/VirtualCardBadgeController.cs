@@ -127,20 +127,21 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // malformed body fails without opening a database connection.
             var badger = new VirtualCardBadger(await ApiUtilities.ReadResponseAsync<BadgeCardOptions>(Request, true), qParams);
 
-            // Each request gets its own session with a fresh id; the using block disposes it even
+            // Each request gets its own operator session; the using block disposes it even
             // when badging throws.
-            using (var session = new SessionTS(Guid.NewGuid(), DbConnection.OpenConnection()))
+            using (var session = new OperatorSession(ApiContext.GetSession(), Operator))
             {
-                // Badging must finish before ResultAccum is serialized, because the serializer
-                // reads whatever commands have accumulated by then.
-                badger.BadgeCard(session);
+                // The card, reader and door lookups run first; then the read is sent, and the
+                // result holds the command's progress (and the access review waited for).
+                badger.Initialize(session);
+                var result = badger.BadgeCard(ApiContext);
                 // ControllerCommand is passed as a known type so that serialization can handle the
-                // command instances held in the accumulated result.
-                var serializedControllerCommands = SerializeHelper.SerializeItem(badger.ResultAccum, 
-                    null, new[] { typeof(ControllerCommand) });
-                // The serialized text is parsed back into a JSON object so that Ok returns it as
-                // structured JSON instead of one escaped string.
-                return Ok(JsonConvert.DeserializeObject(serializedControllerCommands));
+                // command instances held in the result.
+                var serializedControllerCommands = SerializeHelper.SerializeItem(result, 
+                    new[] { typeof(ControllerCommand) });
+                // The serializer writes XML, so the text is sent as it is, as the other action
+                // replies are (BasicStatusAndControlController).
+                return ResponseMessage(BuildMessageResponse(serializedControllerCommands));
             }
         }
     }

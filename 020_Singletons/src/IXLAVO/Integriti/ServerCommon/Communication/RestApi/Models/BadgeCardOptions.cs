@@ -87,12 +87,12 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             // The same StringBuilder is reused for every text section, so builderXML and
             // builderJSON are aliases of builderREST rather than separate buffers.
             var builderREST = new System.Text.StringBuilder(ResourceStrings.GetResource(222805));
-            var t = builderREST.Append(ResourceStrings.GetResource(222920) + APIs.BadgeController.Routes.POST_Badge(docController, typeof(BadgeCardOptions), null, true) + ResourceStrings.GetResource(223064));
+            var t = builderREST.Append(ResourceStrings.GetResource(222920) + docController.MakeHelpLink(typeof(BadgeCardOptions), null, true) + ResourceStrings.GetResource(223064));
 
             var builderXML = builderREST.Append(ResourceStrings.GetResource(223115));
             // The route text is taken from the builder before Clear, since Append stores a string
             // snapshot.
-            docResult.Append(ContentGenerator.DocContent.FromString(builderREST.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(builderREST.ToString()));
 
             // The sample values are written onto this instance itself, because every
             // DocBuilder.BuildPropertiesXml call below reads them from "this"; calling this method
@@ -119,55 +119,55 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             var builderJSON = builderREST.Append(ResourceStrings.GetResource(223475));
 
 
-            docResult.Append(ContentGenerator.DocContent.FromString(builderREST.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(builderREST.ToString()));
             var header = new List<string>();
             header.Add(ResourceStrings.GetResource(147337));
             // Each call renders the same sample values, and only the header list changes, so the
             // order of these calls sets the order of sections in the generated page.
             var q = DocBuilder.BuildPropertiesXml(this, header, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
             var headerInner = new List<string>();
             headerInner.Add(ResourceStrings.GetResource(26479));
             headerInner.Add(ResourceStrings.GetResource(147310));
 
             q = DocBuilder.BuildPropertiesXml(this, headerInner, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
             var headerHeaders = new List<string>();
             headerHeaders.Add(ResourceStrings.GetResource(147492));
             q = DocBuilder.BuildPropertiesXml(this, headerHeaders, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
             builderREST.Clear();
             builderXML = builderREST.Append(ResourceStrings.GetResource(223647));
-            docResult.Append(ContentGenerator.DocContent.FromString(builderREST.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(builderREST.ToString()));
 
             var headerRestBody = new List<string>();
             headerRestBody.Add(ResourceStrings.GetResource(146382));
             headerRestBody.Add(ResourceStrings.GetResource(146411));
 
             q = DocBuilder.BuildPropertiesXml(this, headerRestBody, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
             headerInner = new List<string>();
             headerInner.Add(ResourceStrings.GetResource(147188));
             headerInner.Add(ResourceStrings.GetResource(223835));
             q = DocBuilder.BuildPropertiesXml(this, headerInner, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
             headerRestBody = new List<string>();
             headerRestBody.Add(ResourceStrings.GetResource(147171));
             headerRestBody.Add(ResourceStrings.GetResource(223835));
             q = DocBuilder.BuildPropertiesXml(this, headerRestBody, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
             headerRestBody = new List<string>();
             headerRestBody.Add(ResourceStrings.GetResource(223854));
             headerRestBody.Add(ResourceStrings.GetResource(147201));
             headerRestBody.Add(ResourceStrings.GetResource(223835));
             q = DocBuilder.BuildPropertiesXml(this, headerRestBody, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
 
             headerRestBody = new List<string>();
@@ -175,19 +175,19 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             headerRestBody.Add(ResourceStrings.GetResource(147226));
             headerRestBody.Add(ResourceStrings.GetResource(223835));
             q = DocBuilder.BuildPropertiesXml(this, headerRestBody, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
-            docResult.Append(ContentGenerator.DocContent.FromString(ResourceStrings.GetResource(223877)));
+            docResult.AddContent(new ContentGenerator.HtmlContent(ResourceStrings.GetResource(223877)));
 
             var headerRestResponse = new List<string>();
             headerRestResponse.Add(ResourceStrings.GetResource(147337));
             headerRestResponse.Add(ResourceStrings.GetResource(146382));
             headerRestResponse.Add(ResourceStrings.GetResource(146411));
             q = DocBuilder.BuildPropertiesXml(this, headerRestResponse, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
 
-            docResult.Append(ContentGenerator.DocContent.FromString(ResourceStrings.GetResource(223902)));
+            docResult.AddContent(new ContentGenerator.HtmlContent(ResourceStrings.GetResource(223902)));
 
             headerRestResponse = new List<string>();
             headerRestResponse.Add(ResourceStrings.GetResource(26479));
@@ -195,7 +195,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             headerRestResponse.Add(ResourceStrings.GetResource(147188));
             headerRestResponse.Add(ResourceStrings.GetResource(223835));
             q = DocBuilder.BuildPropertiesXml(this, headerRestResponse, serializer);
-            docResult.Append(ContentGenerator.DocContent.FromString(q.ToString()));
+            docResult.AddContent(new ContentGenerator.HtmlContent(q.ToString()));
 
             return docResult;
         }
