@@ -340,7 +340,7 @@ namespace App.Persistence
         {
             EnsureDBExists();
 
-            string sDir = GetDirectory() + "/psql.exe";
+            string sDir = GetDirectory() + "/pg_restore.exe";
             RunPsqlRestore(sDir, fullFileLocation, m_configuration.DataSource(),
                     m_configuration.Port(), m_configuration.GetInitialCatalog(),
                     m_configuration.GetUser(), m_configuration.Password());
