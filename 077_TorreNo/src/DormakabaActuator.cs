@@ -22,7 +22,7 @@ namespace TorreNo
 		}
 		public DormakabaActuator(IXLAVO.Integriti.DbObjects.Door door)
 		{
-			var data = door.DBConfiguration as DormakabaDoorConfiguration;
+			var data = door.Configuration as DormakabaDoorConfiguration;
 			// If the door has no DormakabaDoorConfiguration, every property keeps its default.
 			// Whitelist also stays null, since only the parameterless constructor creates it.
 			if (data == null)
@@ -33,13 +33,13 @@ namespace TorreNo
 			LogicalName = door.Name;
 			// The numeric id and the enum's description text are both exported from the same
 			// value.
-			DeviceTypeId = (int)data.DeviceType;
-			DeviceType = EnumDescriptionConverter.GetDescription(data.DeviceType);
-			AccessBeepEnabled = data.AccessBeepEnabled;
-			LightRingEnabled = data.LightRingEnabled;
+			DeviceTypeId = (int)data.DormakabaDoorType;
+			DeviceType = Annotations.EnumDescriptionConverter.GetEnumDescription(data.DormakabaDoorType);
+			AccessBeepEnabled = data.ActivateBuzzer;
+			LightRingEnabled = data.ActivateLightRing;
 			AdjustClockEnabled = true;
 			// TimeSpan.ToString uses the constant format. For example, 5 seconds gives "00:00:05".
-			BoltOpenDuration = TimeSpan.FromSeconds(data.OpenDuration.TotalSeconds).ToString();
+			BoltOpenDuration = TimeSpan.FromSeconds(data.UnlockTimeStandard.TotalSeconds).ToString();
 			// 2 minutes gives "00:02:00". A value of one day or more gains a day part, such as
 			// "1.00:00:00".
 			BoltRecreationTime = TimeSpan.FromMinutes(data.LockTimer.TotalMinutes).ToString();

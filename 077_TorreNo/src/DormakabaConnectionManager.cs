@@ -75,8 +75,8 @@ namespace TorreNo
                     return;
                 }
 
-                IntegrationService.LoggingWrapper.DebugWrapped("Integration Stopping client with ID: {0}", connectionID);
-                httpClient.StopClient();
+                new LoggingOracle(TorreNoDescription.INTEGRATION_NAME, TorreNoDescription.HostInterface).Debug("Integration Stopping client with ID: {0}", connectionID);
+                httpClient.Disconnect();
                 HttpClients.Remove(connectionID);
             }
         }
@@ -86,19 +86,19 @@ namespace TorreNo
         /// </summary>
         private static DormakabaRequestManager CreateDormakabaRequestManager(LoggingOracle loggingHandler, DeviceInfo deviceInfo, DormakabaDeviceData config)
         {
-            loggingHandler.DebugWrapped(deviceInfo, string.Format("Creating TCP Client to {0}:{1}", config.MainServerIPAddress, config.Port));
+            loggingHandler.Debug(string.Format("Creating TCP Client to {0}:{1}", config.Address, config.Port));
 
             DormakabaRequestManager httpClient = new DormakabaRequestManager(config, loggingHandler);
-            httpClient.StartClient(); 
+            httpClient.Connect(); 
 
             // A client that fails to start is thrown away rather than stored, so the caller gets
             // an exception and the next call tries again from scratch.
-            if (!httpClient.IsClientStarted())
+            if (!httpClient.Connected)
             {
-                throw new Exception(string.Format("Integration: Couldn't start Integration HTTP Client for device result {0} at {1}", deviceInfo.Header, config.MainServerIPAddress));
+                throw new Exception(string.Format("Integration: Couldn't start Integration HTTP Client for device result {0} at {1}", deviceInfo.Name, config.Address));
             }
 
-            loggingHandler.DebugWrapped(deviceInfo, string.Format("Started HttpClient to {0}:{1}", config.MainServerIPAddress, config.Port));
+            loggingHandler.Debug(string.Format("Started HttpClient to {0}:{1}", config.Address, config.Port));
 
             return httpClient;
         }
@@ -113,7 +113,7 @@ namespace TorreNo
                 // Settings are read before the change check, so a device whose SystemData cannot
                 // be deserialised fails here without touching the existing client.
                 var dormakabaSettings = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(deviceInfo.Attributes);
-                var loggingHandler = new LoggingOracle(IntegrationService.LoggingWrapper, IntegrationService.DebugWrapper, CommonIntegritiArguments.ExtractOperator(dormakabaSettings.DeviceData));
+                var loggingHandler = new LoggingOracle(TorreNoDescription.INTEGRATION_NAME, TorreNoDescription.HostInterface, dormakabaSettings.DeviceData.LogVerbosity);
 
                 //  If the DeviceInfo we're trying to connect has changed, disconnect the old connection (if it exists) and remove it from the Dictionaries.
                 if (DeviceInfoByGuid.TryGetValue(deviceInfo.Guid, out DeviceInfo oldDeviceInfo))
@@ -123,7 +123,7 @@ namespace TorreNo
                     // the client.
                     if (oldDeviceInfo.Attributes != deviceInfo.Attributes)
                     {
-                        loggingHandler.DebugWrapped(deviceInfo, string.Format("Device Info changed, Disconnecting Client"));
+                        loggingHandler.Debug(string.Format("Device Info changed, Disconnecting Client"));
                         RemoveRequestManager(deviceInfo.Guid);
                     }
                 }
@@ -141,15 +141,15 @@ namespace TorreNo
                 {
                     // A stored client that has stopped is replaced rather than restarted, so
                     // callers only ever receive a started client.
-                    if (httpClient.IsClientStarted())
+                    if (httpClient.Connected)
                     {
-                        loggingHandler.DebugWrapped(deviceInfo, $"Integration Connection Manager Connection Exists With ID: {deviceInfo.Guid}");
+                        loggingHandler.Debug($"Integration Connection Manager Connection Exists With ID: {deviceInfo.Guid}");
                         //  If the HttpClient is configured and connecting, return it.
                         return httpClient;
                     }
                     else
                     {
-                        loggingHandler.DebugWrapped(deviceInfo, $"Integration Connection Manager Connection Exists But Not Started, Dispose With ID: {deviceInfo.Guid}");
+                        loggingHandler.Debug($"Integration Connection Manager Connection Exists But Not Started, Dispose With ID: {deviceInfo.Guid}");
                         //  If the HttpClient is stopped or finalising. Disconnect the Http Client and fall through to create a new one.
                         RemoveRequestManager(deviceInfo.Guid);
                     }

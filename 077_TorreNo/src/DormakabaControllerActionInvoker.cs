@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static TorreNo.DormakabaControllerActionInvoker;
-using static DormakabaPersistedConnection;
+using static TorreNo.DormakabaPersistedConnection;
 using static IXLAVO.Integriti.Integration.Util.IntegrationExtensions;
 using System.Drawing.Design;
 using static IXLAVO.Util.ExtensionLibrary;

@@ -21,6 +21,16 @@ namespace TorreNo
         public bool BoltMessagesEnabled { get; set; }
         [System.Xml.Serialization.XmlAttribute]
         public bool CylinderMessagesEnabled { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public bool OpenTooLongEnabled { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public bool PermanentlyOpenedCheckEnabled { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public bool PermOpenedCheckOnOfflineEnabled { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public bool BreakInButDidNotOpenCheckEnabled { get; set; }
+        [System.Xml.Serialization.XmlAttribute]
+        public bool LockedButWasNotClosedCheckEnabled { get; set; }
         /// <summary>
         /// Only the frame contact defaults to the open/closed element type; handle, bolt and
         /// cylinder contacts default to none, and these defaults hold when an attribute is missing

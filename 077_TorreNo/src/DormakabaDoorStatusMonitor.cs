@@ -17,7 +17,7 @@ namespace TorreNo
         private readonly IApi api;
         private readonly LoggingOracle loggingOracle;
 
-        private Debouncer debouncer = new Debouncer(TimeSpan.FromSeconds(25),TimeSpan.FromSeconds(1));
+        private IXLAVO.Util.ThrottledAction debouncer = new IXLAVO.Util.ThrottledAction(TimeSpan.FromSeconds(25),TimeSpan.FromSeconds(1));
         private List<DormakabaEventArgs> pendingArgs = new List<DormakabaEventArgs>();
         private object pendingArgsLock = new object();
 
@@ -36,7 +36,7 @@ namespace TorreNo
             }
             // Every event restarts the debouncer, so a burst of events is handled in one pass
             // after it goes quiet.
-            debouncer.Debounce(()=>ProcessStatusUpdates(), 1000);
+            debouncer.DebounceWithNagles(()=>ProcessStatusUpdates(), 1000);
         }
 
         public void ProcessStatusUpdates()

@@ -158,7 +158,7 @@ namespace TorreNo
         /// Compares the user's previous controller-to-time-period map with the current one, queues
         /// additions and removals, and then stores the current map as the new baseline.
         /// </summary>
-        private void SyncUserTimeProfiles(DormakabaUserToSync entitySyncData, UserChange change, XmlDictionary<int, List<long>> currentControllers, IApiSession session)
+        private void SyncUserTimeProfiles(DormakabaUserToSync entitySyncData, UserChange change, IXLAVO.Integration.Util.XmlDictionary<int, List<long>> currentControllers, IApiSession session)
         {
             // Get the user's previous controllers
             if (!stateData.DormakabaUserControllers.TryGetValue(change.EntityId, out XmlDictionary<int, List<long>> oldControllers))

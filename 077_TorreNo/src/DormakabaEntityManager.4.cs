@@ -47,7 +47,7 @@ namespace TorreNo {
                         Success = false,
                         WarningDetails = new EntitySyncWarning {
                             Description = "Trying to add unsupported entity type: " +
-                                          EnumDescriptionConverter.GetDescription(entity.EntityType),
+                                          Annotations.EnumDescriptionConverter.GetEnumDescription(entity.EntityType),
                             Type = ErrorType.UnsupportedEntityType
                         }
                     };

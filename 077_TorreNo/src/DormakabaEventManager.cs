@@ -4,7 +4,7 @@ using System.Linq;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Integriti.DbObjects.ReviewBase;
+using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using Support;
 
 namespace TorreNo
@@ -18,7 +18,7 @@ namespace TorreNo
         private DeviceInfo deviceInfo;
         private DormakabaDeviceData deviceData;
         private LoggingOracle loggingOracle;
-        private Debouncer deferredEventAction = new Debouncer(TimeSpan.FromSeconds(1));
+        private IXLAVO.Util.ThrottledAction deferredEventAction = new IXLAVO.Util.ThrottledAction(TimeSpan.FromSeconds(1));
         private List<DormakabaEventArgs> eventArgsList = new List<DormakabaEventArgs>();
         private Object eventArgsLock = new object();
         public DormakabaEventManager(DormakabaDeviceData deviceData, DeviceInfo deviceInfo, LoggingOracle loggingOracle)
@@ -40,7 +40,7 @@ namespace TorreNo
             }
             // Each new event restarts the one-second debounce, so processing runs only after a
             // quiet second.
-            deferredEventAction.ProcessEventAfter(() => ProcessAnyEventsLocal(), 1000);
+            deferredEventAction.Debounce(() => ProcessAnyEventsLocal());
         }
 
         private void ProcessAnyEventsLocal()

@@ -19,13 +19,13 @@ namespace TorreNo
         {
             DormakabaOrder dormakabaOrder = new DormakabaOrder()
             {
-                OrderType = "SetDoorOperationMode", 
-                DoorName = doorName, 
-                GatewayIP = gatewayIP, 
-                OperationMode = "0", 
-                KeyPlanID = keyplanID
+                Command = "SetDoorOperationMode", 
+                DID = doorName, 
+                GID = gatewayIP, 
+                Subcommand = "0", 
+                AlternativeID = keyplanID
             };
-            return SendDormakabaCommand(dormakabaOrder);
+            return WriteOrderDirectForDoor(dormakabaOrder);
         }
 
         /// <summary>
@@ -36,14 +36,14 @@ namespace TorreNo
         {
             DormakabaOrder dormakabaOrder = new DormakabaOrder()
             {
-                OrderType = "SetDoorOperationMode", 
-                DoorName = doorName, 
-                GatewayIP = gatewayIP, 
-                OperationMode = "1", 
-                TimeInSeconds = timeToUnlockInSeconds, 
-                KeyPlanID = keyplanID
+                Command = "SetDoorOperationMode", 
+                DID = doorName, 
+                GID = gatewayIP, 
+                Subcommand = "1", 
+                Extension = timeToUnlockInSeconds, 
+                AlternativeID = keyplanID
             };
-            return SendDormakabaCommand(dormakabaOrder);
+            return WriteOrderDirectForDoor(dormakabaOrder);
         }
 
         /// <summary>
@@ -55,14 +55,14 @@ namespace TorreNo
         {
             DormakabaOrder dormakabaOrder = new DormakabaOrder()
             {
-                OrderType = "SetDoorOperationMode", 
-                DoorName = doorName, 
-                GatewayIP = gatewayIP, 
-                OperationMode = "1", 
-                TimeInSeconds = timeToUnlockInSeconds, 
-                KeyPlanID = keyplanID
+                Command = "SetDoorOperationMode", 
+                DID = doorName, 
+                GID = gatewayIP, 
+                Subcommand = "1", 
+                Extension = timeToUnlockInSeconds, 
+                AlternativeID = keyplanID
             };
-            return SendDormakabaCommand(dormakabaOrder);
+            return WriteOrderDirectForDoor(dormakabaOrder);
         }
 
         /// <summary>
@@ -75,14 +75,14 @@ namespace TorreNo
             // needs.
             DormakabaHelperCommand dormakabaHelperCommand = new DormakabaHelperCommand()
             {
-                CommandType = "DataTransferError", 
-                ClientCode = deviceData.ClientCode, 
-                ClientName = deviceData.ClientName, 
-                Orders = new DormakabaOrder[] { command }
+                Command = "DataTransferError", 
+                Client = deviceData.ClientName, 
+                Stream = deviceData.GatewayStreamName, 
+                CommandData = new DormakabaDataClass[] { command }
             };
             var helperCommand = dormakabaHelperCommand;
             var answer = SendXmlRequest(helperCommand);
-            return answer.Result == "ACK";
+            return answer.result.returncode == "ACK";
         }
 
         public void WriteParameterDownload()
@@ -90,9 +90,9 @@ namespace TorreNo
             DormakabaClient dormakabaClient;
             // Without a known client there is no stream to search, so nothing is sent and only an
             // error is logged.
-            if (!clients.TryGetValue(deviceData.ClientCode, out dormakabaClient))
+            if (!clients.TryGetValue(deviceData.ClientName, out dormakabaClient))
             {
-                logger.Log(Support.LogLevel.Error, "Could not write parameter download commands for client as client doesn't exist. Client code = " + deviceData.ClientCode + ".");
+                logger.WriteToLog(IXLAVO.Logging.LogLevel.Error, "Could not write parameter download commands for client as client doesn't exist. Client name = " + deviceData.ClientName + ".");
                 return;
             }
 
@@ -101,7 +101,7 @@ namespace TorreNo
             var stream = dormakabaClient.Streams.FirstOrDefault(IsNameMatchForStream);
             if (stream == null)
             {
-                logger.Log(Support.LogLevel.Error, "Could not write parameter download command for client " + deviceData.ClientName + " as the client stream does not exist. Client code = " + deviceData.ClientCode + ".");
+                logger.WriteToLog(IXLAVO.Logging.LogLevel.Error, "Could not write parameter download command for client " + deviceData.ClientName + " as the client stream does not exist. Client name = " + deviceData.ClientName + ".");
                 return;
             }
 
@@ -113,29 +113,29 @@ namespace TorreNo
                 // and mode fields are sent as empty strings and the numeric fields as "0".
                 var dormakabaOrder = new DormakabaOrder()
                 {
-                    OrderType = "PULL_PARAM_EVENT", 
-                    OperationMode = "", 
-                    DoorName = "", 
-                    KeyPlanID = StringTable.LookupString(12490), 
-                    GatewayIP = gateway.GatewayIndex.ToString(), 
-                    Parameter = "0", 
-                    TimeInSeconds = "0"
+                    Command = "PULL_PARAM_EVENT", 
+                    Subcommand = "", 
+                    DID = "", 
+                    AlternativeID = StringTable.LookupString(12490), 
+                    GID = gateway.Index.ToString(), 
+                    Data = "0", 
+                    Extension = "0"
                 };
                 var order = dormakabaOrder;
                 var dormakabaHelperCommand = new DormakabaHelperCommand()
                 {
-                    CommandType = "DataTransferError", 
-                    ClientCode = deviceData.ClientCode, 
-                    ClientName = deviceData.ClientName, 
-                    Orders = new DormakabaOrder[] { order }
+                    Command = "DataTransferError", 
+                    Client = deviceData.ClientName, 
+                    Stream = deviceData.GatewayStreamName, 
+                    CommandData = new DormakabaDataClass[] { order }
                 };
                 var helperCommand = dormakabaHelperCommand;
                 var answer = SendXmlRequest(helperCommand);
                 // Anything but exactly "ACK", including an empty result, is logged as an error;
                 // the method never reports failure to its caller.
-                if (answer.Result != "ACK")
+                if (answer.result.returncode != "ACK")
                 {
-                    logger.Log(Support.LogLevel.Error, "Dormakaba could not get an ack back from gateway " + gateway.Name + " with host ip " + gateway.HostIP + StringTable.LookupString(26565) + stream.Name + ". This is likely cause the wrond command was sent to the gateway or something broke down on the dormakaba CU and it is crashing.");
+                    logger.WriteToLog(IXLAVO.Logging.LogLevel.Error, "Dormakaba could not get an ack back from gateway " + gateway.Name + " with host ip " + gateway.IPAddress + StringTable.LookupString(26565) + stream.StreamName + ". This is likely cause the wrond command was sent to the gateway or something broke down on the dormakaba CU and it is crashing.");
                 }
             }
 
@@ -145,27 +145,27 @@ namespace TorreNo
             {
                 var dormakabaOrder1 = new DormakabaOrder()
                 {
-                    OrderType = "PULL_PARAM_EVENT", 
-                    OperationMode = "", 
-                    DoorName = "", 
-                    KeyPlanID = StringTable.LookupString(12490), 
-                    GatewayIP = gateway.GatewayIndex.ToString(), 
-                    Parameter = "0", 
-                    TimeInSeconds = "0"
+                    Command = "PULL_PARAM_EVENT", 
+                    Subcommand = "", 
+                    DID = "", 
+                    AlternativeID = StringTable.LookupString(12490), 
+                    GID = gateway.Index.ToString(), 
+                    Data = "0", 
+                    Extension = "0"
                 };
                 var order = dormakabaOrder1;
                 var dormakabaHelperCommand1 = new DormakabaHelperCommand()
                 {
-                    CommandType = "DataTransferError", 
-                    ClientCode = deviceData.ClientCode, 
-                    ClientName = deviceData.ClientName, 
-                    Orders = new DormakabaOrder[] { order }
+                    Command = "DataTransferError", 
+                    Client = deviceData.ClientName, 
+                    Stream = deviceData.GatewayStreamName, 
+                    CommandData = new DormakabaDataClass[] { order }
                 };
                 var helperCommand = dormakabaHelperCommand1;
                 var answer = SendXmlRequest(helperCommand);
-                if (answer.Result != "ACK")
+                if (answer.result.returncode != "ACK")
                 {
-                    logger.Log(Support.LogLevel.Error, "Dormakaba could not get an ack back from actuator " + gateway.Name + " with host ip " + gateway.HostIP + StringTable.LookupString(26565) + stream.Name + ". This is likely cause the wrond command was sent to the actuator or something broke down on the dormakaba CU and it is crashing.");
+                    logger.WriteToLog(IXLAVO.Logging.LogLevel.Error, "Dormakaba could not get an ack back from actuator " + gateway.Name + " with host ip " + gateway.IPAddress + StringTable.LookupString(26565) + stream.StreamName + ". This is likely cause the wrond command was sent to the actuator or something broke down on the dormakaba CU and it is crashing.");
                 }
             }
         }
@@ -185,42 +185,42 @@ namespace TorreNo
         /// </summary>
         private bool IsSerialMatch(DormakabaStream stream)
         {
-            return stream.Name.Equals(deviceData.SerialNumber);
+            return stream.StreamName.Equals(deviceData.StreamName);
         }
 
         private bool IsNameMatch(DormakabaStream stream)
         {
-            return stream.Name.Equals(deviceData.ClientName);
+            return stream.StreamName.Equals(deviceData.GatewayStreamName);
         }
 
         private bool IsSerialMatchForGateway(DormakabaStream stream)
         {
-            return stream.Name.Equals(deviceData.SerialNumber);
+            return stream.StreamName.Equals(deviceData.StreamName);
         }
 
         private bool IsNameMatchForGateway(DormakabaStream stream)
         {
-            return stream.Name.Equals(deviceData.ClientName);
+            return stream.StreamName.Equals(deviceData.GatewayStreamName);
         }
 
         private bool IsSerialMatchForDevice(DormakabaStream stream)
         {
-            return stream.Name.Equals(deviceData.SerialNumber);
+            return stream.StreamName.Equals(deviceData.StreamName);
         }
 
         private bool IsSerialMatchForActuator(DormakabaStream stream)
         {
-            return stream.Name.Equals(deviceData.SerialNumber);
+            return stream.StreamName.Equals(deviceData.StreamName);
         }
 
         private bool IsNameMatchForActuator(DormakabaStream stream)
         {
-            return stream.Name.Equals(deviceData.ClientName);
+            return stream.StreamName.Equals(deviceData.GatewayStreamName);
         }
 
         private bool IsNameMatchForStream(DormakabaStream stream)
         {
-            return stream.Name.Equals(deviceData.ClientName);
+            return stream.StreamName.Equals(deviceData.GatewayStreamName);
         }
 
         /// <summary>
@@ -262,12 +262,12 @@ namespace TorreNo
 
             internal string GetActuatorName(DormakabaActuator actuator)
             {
-                return actuator.Name;
+                return actuator.LogicalName;
             }
 
             internal bool IsAddition(ActuatorUserMediaUpdateInfo info)
             {
-                return info.IsAddition;
+                return info.Joined;
             }
 
             internal DormakabaActuator ToAddedActuator(ActuatorUserMediaUpdateInfo info)
@@ -282,7 +282,7 @@ namespace TorreNo
 
             internal bool IsAdditionForUpdate(ActuatorUserMediaUpdateInfo info)
             {
-                return info.IsAddition;
+                return info.Joined;
             }
 
             internal DormakabaActuator ToAddedActuatorForUpdate(ActuatorUserMediaUpdateInfo info)
@@ -308,7 +308,7 @@ namespace TorreNo
 
             internal bool IsSerialMatch(DormakabaStream stream)
             {
-                return stream.Name.Equals(manager.deviceData.SerialNumber);
+                return stream.StreamName.Equals(manager.deviceData.StreamName);
             }
 
             /// <summary>
@@ -317,7 +317,7 @@ namespace TorreNo
             /// </summary>
             internal bool IsMatchingKeyPlan(DormakabaKeyPlan keyPlan)
             {
-                return keyPlan.KeyPlanID.Equals(keyPlanId);
+                return keyPlan.Index.ToString().Equals(keyPlanId);
             }
         }
 

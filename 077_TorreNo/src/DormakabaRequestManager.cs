@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using IXLAVO.Integration.Util;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {
@@ -35,15 +36,15 @@ namespace TorreNo
 
             // Credentials are joined as "user:password" and Base64-encoded for the Basic
             // Authorization header, e.g. "a:b" becomes "YTpi".
-            byte[] bytes = Encoding.UTF8.GetBytes(string.Format("{0}:{1}", deviceData.Username, deviceData.Password));
+            byte[] bytes = Encoding.UTF8.GetBytes(string.Format("{0}:{1}", deviceData.Name, deviceData.Password));
 
-            httpRequestManager = new HttpRequestManager(logger, deviceData, HttpRequestManager.DataFormat.Xml, HttpRequestManager.AuthenticationType.Basic)
+            httpRequestManager = new HttpRequestManager(logger, deviceData, HttpRequestManager.DataFormat.XML, HttpRequestManager.AuthenticationType.Basic)
             {
                 IncludeXmlDeclaration = true
             };
 
-            httpRequestManager.SetMediaType(HttpRequestManager.MediaType.ApplicationXml);
-            httpRequestManager.AddAdditionalHeaders(new List<(string, string)> { ("Authorization", "Basic " + Convert.ToBase64String(bytes)) });
+            httpRequestManager.ContentMediaType = HttpRequestManager.MediaType.Application;
+            httpRequestManager.SetDefaultRequestHeaders(new List<(string, string)> { ("Authorization", "Basic " + Convert.ToBase64String(bytes)) });
 
 
             // Connected is set before the client list loads, so it stays true even when
@@ -58,7 +59,7 @@ namespace TorreNo
             // Must run before the validators below, which dereference clients.
             if (clients == null)
             {
-                throw new Exception("The connection to the Dormakaba server was successful, but the device \"" + deviceData.Username + "\" is not on the server. Please check the settings of the device and the \"Monitoring Station Client\".");
+                throw new Exception("The connection to the Dormakaba server was successful, but the device \"" + deviceData.Name + "\" is not on the server. Please check the settings of the device and the \"Monitoring Station Client\".");
             }
 
             // Order matters: the stream checks index clients by ClientName, which only
@@ -90,7 +91,7 @@ namespace TorreNo
             }
 
             // Uses the serial-based predicate, not a comparison against StreamName.
-            if (!clients[deviceData.ClientName].Stream.Where(IsSerialMatch).Any())
+            if (!clients[deviceData.ClientName].Streams.Where(IsSerialMatch).Any())
             {
                 throw new Exception("The device with the configured stream name \"" + deviceData.StreamName + "\"is not configured as an \"Access and Alarm Stream\" type on the server. Please check device settings and your \"Monitoring Station Client\".");
             }
@@ -103,7 +104,7 @@ namespace TorreNo
                 throw new Exception("The device setting field \"Gateway Stream Name\" should not be empty. Please check the device settings and set to the name, that is configured in the \"Monitoring Station Client\".");
             }
 
-            if (!clients[deviceData.ClientName].Stream.Where(IsNameMatch).Any())
+            if (!clients[deviceData.ClientName].Streams.Where(IsNameMatch).Any())
             {
                 throw new Exception("The device with the configured gateway stream name \"" + deviceData.GatewayStreamName + "\"is not configured as an \"Gateway Stream\" type on the server. Please check device settings and your \"Monitoring Station Client\".");
             }
@@ -118,13 +119,13 @@ namespace TorreNo
 
         private Dictionary<string, DormakabaClient> LoadClients()
         {
-            DormakabaHelperCommand command = new DormakabaCommand();
-            command.SetConfigurationPayload("CLIENT_GET");
-            DormakabaHelperAnswer answer = ExecuteHelperCommand(command);
+            DormakabaHelperCommand command = new DormakabaHelperCommand();
+            command.Command = "CLIENT_GET";
+            DormakabaHelperAnswer answer = SendXmlRequest(command);
 
             if (answer == null)
             {
-                logger.AddEntry(LoggingOracle.MessageType.Error, $"The device \"{deviceData.DeviceName}\" is not present in the server configuration " +
+                logger.WriteToLog(LogLevel.Error, $"The device \"{deviceData.Name}\" is not present in the server configuration " +
                                                                  $"in \"\"{deviceData.Address}\"\".\n" +
                                                                  $"Please check the device and server settings.");
 
@@ -135,7 +136,7 @@ namespace TorreNo
 
             // ToDictionary throws on two clients with the same Name, and keys compare
             // case-sensitively.
-            return answer.Data.Cast<DormakabaClient>().ToDictionary(x => x.Name);
+            return answer.Content.Cast<DormakabaClient>().ToDictionary(x => x.ClientName);
         }
 
         public void UpdateConfiguration()
@@ -152,7 +153,7 @@ namespace TorreNo
                 return;
             }
 
-            IEnumerable<DormakabaActuator> allActuators = gateways.SelectMany(gateway => gateway.Actuator);
+            IEnumerable<DormakabaActuator> allActuators = gateways.SelectMany(gateway => gateway.Actuators);
 
             // A fresh dictionary replaces the old one instead of clearing it, so readers holding
             // the previous reference keep a complete snapshot.
@@ -162,20 +163,20 @@ namespace TorreNo
             {
                 // ToUpper makes the comparison case-insensitive; a null local_session_state would
                 // throw here.
-                bool localSessionState = actuator.local_session_state.ToUpper().Equals("ACTIVE");
+                bool localSessionState = actuator.JoinState.ToUpper().Equals("ACTIVE");
                 // The same actuator can appear under several gateways. Its states are OR-combined,
                 // so one ACTIVE entry is enough. The gateway name stays the one from the first
                 // occurrence.
-                if (actuatorResultCache.TryGetValue(actuator.Actuator_id, out (bool anySessionActive, string usedGatewayName) returnValue))
+                if (actuatorResultCache.TryGetValue(actuator.RealGUID, out (bool anySessionActive, string usedGatewayName) returnValue))
                 {
                     returnValue.anySessionActive |= localSessionState;
                     // The tuple is a value type, so the modified copy must be written back or the
                     // OR is lost.
-                    actuatorResultCache[actuator.Actuator_id] = returnValue;
+                    actuatorResultCache[actuator.RealGUID] = returnValue;
                 }
                 else
                 {
-                    actuatorResultCache[actuator.Actuator_id] = (localSessionState, actuator.gateway_name);
+                    actuatorResultCache[actuator.RealGUID] = (localSessionState, actuator.JoinGatewayName);
                 }
             }
 
@@ -183,79 +184,79 @@ namespace TorreNo
 
         public List<DormakabaGateway> ReadJoinStates()
         {
-            DormakabaHelperCommand command = new DormakabaCommand();
-            command.SetClientName(deviceData.ClientName);
-            command.SetConfigurationPayload("GET_JOIN_1");
-            DormakabaHelperAnswer answer = ExecuteHelperCommand(command);
+            DormakabaHelperCommand command = new DormakabaHelperCommand();
+            command.Client = deviceData.ClientName;
+            command.Command = "GET_JOIN_1";
+            DormakabaHelperAnswer answer = SendXmlRequest(command);
 
             if (answer is null)
             {
                 return null;
             }
-            else if (answer.Data is null || !answer.Data.Any())
+            else if (answer.Content is null || !answer.Content.Any())
             {
                 return null;
             }
 
 
-            return answer.Data.Cast<DormakabaGateway>().ToList();
+            return answer.Content.Cast<DormakabaGateway>().ToList();
         }
 
         public DormakabaClient[] ReadAllClients()
         {
-            DormakabaHelperCommand command = new DormakabaCommand();
-            command.SetConfigurationPayload("CLIENT_GET");
+            DormakabaHelperCommand command = new DormakabaHelperCommand();
+            command.Command = "CLIENT_GET";
             // Unlike LoadClients, a null answer here throws NullReferenceException.
-            return ExecuteHelperCommand(command).Data.Cast<DormakabaClient>().ToArray();
+            return SendXmlRequest(command).Content.Cast<DormakabaClient>().ToArray();
         }
 
         public DormakabaClient ReadClient(string clientName)
         {
-            DormakabaHelperCommand command = new DormakabaCommand();
-            command.SetConfigurationPayload("CLIENT_GET");
-            command.SetClientName(clientName);
+            DormakabaHelperCommand command = new DormakabaHelperCommand();
+            command.Command = "CLIENT_GET";
+            command.Client = clientName;
             // Returns null when the server sends no matching client.
-            return ExecuteHelperCommand(command).Data.Cast<DormakabaClient>().FirstOrDefault();
+            return SendXmlRequest(command).Content.Cast<DormakabaClient>().FirstOrDefault();
         }
 
         internal bool IsJoinActive(string streamName)
         {
-            DormakabaHelperCommand command = new DormakabaCommand();
-            command.SetClientName(deviceData.ClientName);
-            command.SetStreamName(streamName);
-            command.SetConfigurationPayload("UNJOIN_GATEWAY");
+            DormakabaHelperCommand command = new DormakabaHelperCommand();
+            command.Client = deviceData.ClientName;
+            command.Stream = streamName;
+            command.Command = "UNJOIN_GATEWAY";
 
             // Only the exact result string "OK" counts as true; any other result, including
             // different casing, is false.
-            return ExecuteHelperCommand(command).Result == "OK";
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         internal bool IsJoinRaised(string streamName)
         {
-            DormakabaHelperCommand command = new DormakabaCommand();
-            command.SetClientName(deviceData.ClientName);
-            command.SetStreamName(streamName);
-            command.SetConfigurationPayload("CUTOVER_GATEWAY");
+            DormakabaHelperCommand command = new DormakabaHelperCommand();
+            command.Client = deviceData.ClientName;
+            command.Stream = streamName;
+            command.Command = "CUTOVER_GATEWAY";
 
-            return ExecuteHelperCommand(command).Result == "OK";
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         public DormakabaStream ReadStream(string clientName, string streamName)
         {
-            DormakabaHelperCommand command = new DormakabaCommand();
-            command.SetConfigurationPayload("STREAM_GET");
-            command.SetClientName(clientName);
-            command.SetStreamName(streamName);
-            return ExecuteHelperCommand(command).Data.Cast<DormakabaStream>().FirstOrDefault();
+            DormakabaHelperCommand command = new DormakabaHelperCommand();
+            command.Command = "STREAM_GET";
+            command.Client = clientName;
+            command.Stream = streamName;
+            return SendXmlRequest(command).Content.Cast<DormakabaStream>().FirstOrDefault();
         }
 
         public bool ReadGatewayStreamStatus()
         {
-            DormakabaHelperCommand command = new DormakabaCommand();
-            command.SetConfigurationPayload("STREAM_STATUS");
-            command.SetClientName(deviceData.ClientName);
-            command.SetStreamName(deviceData.GatewayStreamName);
-            return ExecuteHelperCommand(command).Result == "OK";
+            DormakabaHelperCommand command = new DormakabaHelperCommand();
+            command.Command = "STREAM_STATUS";
+            command.Client = deviceData.ClientName;
+            command.Stream = deviceData.GatewayStreamName;
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         public DormakabaStream GetUpdatedStream(bool gatewayStream = false)
@@ -266,7 +267,7 @@ namespace TorreNo
             if (clients is null || !clients.TryGetValue(deviceData.ClientName, out DormakabaClient client))
             {
 
-                logger.AddEntry(LoggingOracle.MessageType.Error, $"Device setting {(gatewayStream ? "Gateway " : " ")}Stream \"{(gatewayStream ? deviceData.GatewayStreamName : deviceData.StreamName)}\"" +
+                logger.WriteToLog(LogLevel.Error, $"Device setting {(gatewayStream ? "Gateway " : " ")}Stream \"{(gatewayStream ? deviceData.GatewayStreamName : deviceData.StreamName)}\"" +
                                                                  $" can not server or the server is not running. Please check your \"Monitoring Station Client\" and start the stream " +
                                                                  $"\"{deviceData.ClientName}\"" +
                                                                  $"manually.");
@@ -276,11 +277,11 @@ namespace TorreNo
             {
                 // The default path picks the access stream; gatewayStream true picks the gateway
                 // stream instead. Returns the first match or null.
-                return client.Stream.Where(IsSerialMatchForGateway).FirstOrDefault();
+                return client.Streams.Where(IsSerialMatchForGateway).FirstOrDefault();
             }
             else
             {
-                return client.Stream.Where(IsNameMatchForGateway).FirstOrDefault();
+                return client.Streams.Where(IsNameMatchForGateway).FirstOrDefault();
             }
         }
 
@@ -295,21 +296,21 @@ namespace TorreNo
 
             // Only an Access-and-Alarm stream whose name equals the configured StreamName is
             // searched.
-            var accessAndAlarmStream = client.Stream.Where(x => x.mDormakabaStreamType.Equals(DormakabaStream.DormakabaStreamType.AccessAndAlarmStream) && x.Name.Equals(deviceData.StreamName)).FirstOrDefault();
+            var accessAndAlarmStream = client.Streams.Where(x => x.mDormakabaStreamType.Equals(DormakabaStream.DormakabaStreamType.AccessAndAlarmStream) && x.StreamName.Equals(deviceData.StreamName)).FirstOrDefault();
 
             if (accessAndAlarmStream is null)
             {
                 return false;
             }
 
-            if (accessAndAlarmStream.KeyPlan is not null)
+            if (accessAndAlarmStream.KeyPlans is not null)
             {
-                if (accessAndAlarmStream.KeyPlan.Any())
+                if (accessAndAlarmStream.KeyPlans.Any())
                 {
                     // Matches when either the group name or the private group id equals
                     // keyplanName, case-sensitively.
-                    return accessAndAlarmStream.KeyPlan.Where(keyPlan => keyPlan.Group_Name.Equals(keyplanName) ||
-                                                                         keyPlan.priv_group_id.Equals(keyplanName))
+                    return accessAndAlarmStream.KeyPlans.Where(keyPlan => keyPlan.Name.Equals(keyplanName) ||
+                                                                         keyPlan.Index.ToString().Equals(keyplanName))
                                                        .Any();
                 }
             }

@@ -24,7 +24,7 @@ namespace TorreNo
         public override TimePeriod GenerateTimePeriod()
         {
             var newObjectIntegritiTimePeriod = base.GenerateTimePeriod();
-            var cav = CustomValueAccessor.GetValueAccessor(newObjectIntegritiTimePeriod);
+            var cav = newObjectIntegritiTimePeriod.CustomFieldAccessor;
 
             //This is where we put the functionality of the timepro into the timeperiod
             object val;
@@ -34,7 +34,7 @@ namespace TorreNo
             {
                 // The mode field is set as a single-option custom value on the new period after
                 // the base has applied the times.
-                cav.SetCustomFieldValue(Constants.TIME_PRO_MODE, val, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.SingleOption);
+                cav.SetValue(Constants.TIME_PRO_MODE, val, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.SingleOption);
             }
 
             return newObjectIntegritiTimePeriod;
@@ -45,7 +45,7 @@ namespace TorreNo
             // The base sets the times first; the mode custom field is then applied to the same
             // period.
             base.SetTimePeriodSettings(timePeriod);
-            var cav = CustomValueAccessor.GetValueAccessor(timePeriod);
+            var cav = timePeriod.CustomFieldAccessor;
 
             //This is where we put the functionality of the timepro into the timeperiod
             object val;
@@ -53,7 +53,7 @@ namespace TorreNo
             // was.
             if (DormakabaEntityManager.m_timeProFunctions.TryGetValue(Function, out val))
             {
-                cav.SetCustomFieldValue(Constants.TIME_PRO_MODE, val, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.SingleOption);
+                cav.SetValue(Constants.TIME_PRO_MODE, val, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.SingleOption);
             }
         }
     }

@@ -311,6 +311,18 @@ namespace TorreNo
 
 		#region Properties
 
+		/// <summary>
+		/// The stream kinds the settings checks name ("Access and Alarm Stream", "Gateway Stream").
+		/// </summary>
+		public enum DormakabaStreamType
+		{
+			AccessAndAlarmStream,
+			GatewayStream
+		}
+
+		[XmlAttribute("StreamType")]
+		public DormakabaStreamType mDormakabaStreamType { get; set; }
+
 		[XmlAttribute]
 		public string StreamName
 		{

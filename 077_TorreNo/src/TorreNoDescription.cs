@@ -350,7 +350,7 @@ namespace TorreNo
             return DormakabaPersistedConnection.PerformDormakabaControllerAction(device, action, instance);
         }
 
-        public List<(IntegratedDeviceControllerActionType actionType, string name)> GetSupportedControllerActionTypes(ushort entityType)
+        public List<(IntegratedDeviceControllerActionType, string)> GetSupportedControllerActionTypes(ushort entityType)
         {
             EntityType type;
             try
