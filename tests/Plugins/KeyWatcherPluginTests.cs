@@ -166,6 +166,9 @@ namespace Security.Tests
                 var instance = (KeyWatcherPluginDescription.KeyWatcherInstance)instances[device.ID];
 
                 Assert.False(instance.Start());
+                // Mono's WCF client leaves an ambient transaction on this thread after refusing the
+                // session channel; the database tests that run later on it would enlist in it.
+                System.Transactions.Transaction.Current = null;
                 Assert.Null(instance.Connection);
                 // The session's offline state (Mono refuses the binding's secure session channel) reaches the device's status.
                 Assert.Contains(host.States, s => s.Item1 == DeviceState.NA && s.Item2.StartsWith("Status: "));
