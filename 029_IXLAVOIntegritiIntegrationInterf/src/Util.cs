@@ -36,7 +36,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         // Names that the loader, the hosts and the plugins use for the same values.
         Processor32Bit = x86,
         Processor64Bit = x64,
-        X64 = x64,
+        // The RTLS tag plug-in (078) names the 64-bit integration server, where its gateway link runs, so.
+        X64 = Server | x64,
         Client = Viewer,
         LocalViewer = Viewer,
         RemoteViewer = Server,

@@ -67,6 +67,39 @@ public static class Program { public static void Main() {
             Directory.Delete(root, true);
         }
 
+        const string Lister = @"
+public static class Program { public static void Main() {
+    var all = IXLAVO.Integriti.Integration.Interface.ProcessorType.Server | IXLAVO.Integriti.Integration.Interface.ProcessorType.Viewer;
+    foreach (var plugin in IXLAVO.Integriti.Integration.Common.PluginLoader.LoadIntegritiPlugins(all)) System.Console.WriteLine(""From "" + plugin.GetType().Assembly.GetName().Name);
+} }";
+
+        [Fact]
+        public void EveryBuiltPluginInThePluginsFolderIsFoundByPluginLoader()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "IntegrationServerCoreTests_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(root, "Plugins"));
+            var outDir = Path.GetFullPath(Path.Combine(SourceDir(), "..", "..", "out"));
+            foreach (var file in Directory.GetFiles(Path.Combine(outDir, "Plugins")))
+                File.Copy(file, Path.Combine(root, "Plugins", Path.GetFileName(file)));
+            var mono = Path.Combine(root, "mono");
+            File.Copy(File.Exists("/usr/bin/mono") ? "/usr/bin/mono" : Process.GetCurrentProcess().MainModule.FileName, mono);
+            Process.Start("chmod", "+x \"" + mono + "\"").WaitForExit();
+            Compile(Lister, Path.Combine(root, "Host.exe"), OutputKind.ConsoleApplication);
+
+            var info = new ProcessStartInfo(mono, "\"" + Path.Combine(root, "Host.exe") + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["MONO_PATH"] = Path.GetDirectoryName(new Uri(typeof(PluginHost).Assembly.CodeBase).LocalPath) + Path.PathSeparator + outDir;
+            using (var host = Process.Start(info))
+            {
+                var output = host.StandardOutput.ReadToEnd();
+                Assert.True(host.WaitForExit(60000));
+                foreach (var plugin in new[] { "AiphonePlugin", "Axis2NPlugin", "AzureADPlugin", "BASIPPlugin", "CellGuardPlugin", "CommendPlugin",
+                    "CyvoLin", "ExacqPlugin", "GuardRfidPlugin", "HanwhaTechwinPlugin", "IrVideoCCTVPlugin", "IxdalinPlugin", "JacquesPlugin",
+                    "KeyWatcherPlugin", "QRCodeCredentialPlugin", "SinePlugin", "TrakaPlugin" })
+                    Assert.Contains("From IXLAVO.Integration." + plugin + "\n", output);
+            }
+            Directory.Delete(root, true);
+        }
+
         private static string SourceDir([System.Runtime.CompilerServices.CallerFilePath] string path = null)
         {
             return Path.GetDirectoryName(path);
