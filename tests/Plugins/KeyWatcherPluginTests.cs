@@ -20,8 +20,17 @@ namespace Security.Tests
     /// default WSHttpBinding (message security), which Mono's client cannot speak, so every job that needs the server
     /// stops at the connection: the tests take that offline path against a server on 127.0.0.1.
     /// </summary>
-    public class KeyWatcherPluginTests
+    public class KeyWatcherPluginTests : IDisposable
     {
+        /// <summary>
+        /// Mono's WCF client leaves an ambient transaction on the thread after refusing the session
+        /// channel; the database tests that run later on it would enlist in it.
+        /// </summary>
+        public void Dispose()
+        {
+            System.Transactions.Transaction.Current = null;
+        }
+
         /// <summary>The host side: no licence, the device states and reviews it is given.</summary>
         private class Host : IHostInterface
         {
@@ -166,9 +175,6 @@ namespace Security.Tests
                 var instance = (KeyWatcherPluginDescription.KeyWatcherInstance)instances[device.ID];
 
                 Assert.False(instance.Start());
-                // Mono's WCF client leaves an ambient transaction on this thread after refusing the
-                // session channel; the database tests that run later on it would enlist in it.
-                System.Transactions.Transaction.Current = null;
                 Assert.Null(instance.Connection);
                 // The session's offline state (Mono refuses the binding's secure session channel) reaches the device's status.
                 Assert.Contains(host.States, s => s.Item1 == DeviceState.NA && s.Item2.StartsWith("Status: "));
