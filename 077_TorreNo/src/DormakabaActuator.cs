@@ -224,6 +224,9 @@ namespace TorreNo
 		[XmlElement]
 		public DormakabaGateway Gateway { get; set; }
 
+		[XmlAttribute]
+		public bool IsNew { get; set; }
+
 		public bool ShouldSerializeModified()
 		{
 			return ShouldSerializeValue(nameof(Modified), Modified);

@@ -24,7 +24,7 @@ namespace TorreNo
         public bool RemoveTimeProToKeyplan(int keyplanIndex, int timeProfileIndex)
         {
 
-            var Stream = Helpers.GetCachedStream(this, false);
+            var Stream = GetUpdatedStream(false);
             if (Stream == null)
             {
                 return false;
@@ -32,7 +32,7 @@ namespace TorreNo
 
 
             var currentKeyplan =
-                     Stream.Keyplans.Where(x => x.Index == keyplanIndex).FirstOrDefault();
+                     Stream.KeyPlans.Where(x => x.Index == keyplanIndex).FirstOrDefault();
 
             if (currentKeyplan == null)
             {
@@ -51,7 +51,7 @@ namespace TorreNo
             // as it stands in the cache.
             var ProRemoveResponse = currentKeyplan.TimeProfiles.Remove(currentTimePro);
 
-            bool Result = Helpers.TransferKeyplans(this, new List<DormakabaKeyPlan> { currentKeyplan });
+            bool Result = TransferKeyplans(new List<DormakabaKeyPlan> { currentKeyplan });
 
 
             return Result;
@@ -67,7 +67,7 @@ namespace TorreNo
         {
             DormakabaHelperCommand command;
 
-            if (!actuatorResultCache.TryGetValue(actuator.ID, out (bool IsKnownGateway, string GatewayAddress) cachedEntry))
+            if (!actuatorResultCache.TryGetValue(actuator.RealGUID, out (bool IsKnownGateway, string GatewayAddress) cachedEntry))
             {
                 //No Gateway Address Known
                 // Let's assume the user is using a Gateway.
@@ -79,16 +79,16 @@ namespace TorreNo
 
 
                 var newWhitelistConfig = new DormakabaWhitelistConfiguration();
-                newWhitelistConfig.ClientID = deviceData.ClientID;
-                newWhitelistConfig.StreamID = deviceData.StreamID;
+                newWhitelistConfig.Client = deviceData.ClientName;
+                newWhitelistConfig.Stream = deviceData.StreamName;
                 newWhitelistConfig.KeyPlans = new List<DormakabaKeyPlan> { newKeyplan };
 
 
                 var Request = new DormakabaHelperCommand();
-                Request.CommandEnum = DormakabaDataStringEnum.GATEWAY_CONFIG_TRANSFER_REQUEST;
-                Request.ClientID = deviceData.ClientID;
-                Request.StreamID = deviceData.StreamID;
-                Request.Data = new[] { newWhitelistConfig };
+                Request.Command = "GATEWAY_CONFIG_TRANSFER_REQUEST";
+                Request.Client = deviceData.ClientName;
+                Request.Stream = deviceData.StreamName;
+                Request.CommandData = new[] { newWhitelistConfig };
 
                 command = Request;
             }
@@ -102,16 +102,16 @@ namespace TorreNo
                 newKeyplan.Actuators = new List<DormakabaActuator> { actuator };
 
                 var newWhitelistConfig = new DormakabaWhitelistConfiguration();
-                newWhitelistConfig.ClientID = deviceData.ClientID;
-                newWhitelistConfig.StreamID = deviceData.StreamID;
+                newWhitelistConfig.Client = deviceData.ClientName;
+                newWhitelistConfig.Stream = deviceData.StreamName;
                 newWhitelistConfig.KeyPlans = new List<DormakabaKeyPlan> { newKeyplan };
 
 
                 var Request = new DormakabaHelperCommand();
-                Request.CommandEnum = DormakabaDataStringEnum.GATEWAY_CONFIG_TRANSFER_REQUEST;
-                Request.ClientID = deviceData.ClientID;
-                Request.StreamID = deviceData.StreamID;
-                Request.Data = new[] { newWhitelistConfig };
+                Request.Command = "GATEWAY_CONFIG_TRANSFER_REQUEST";
+                Request.Client = deviceData.ClientName;
+                Request.Stream = deviceData.StreamName;
+                Request.CommandData = new[] { newWhitelistConfig };
 
 
                 command = Request;
@@ -119,24 +119,24 @@ namespace TorreNo
             else
             {
                 //Gateway Address Known
-                var gatewayAddressToUse = cachedEntry.IsKnownGateway ? deviceData.GatewayID : deviceData.StreamID;
+                var gatewayAddressToUse = cachedEntry.IsKnownGateway ? deviceData.GatewayStreamName : deviceData.StreamName;
 
                 var newWhitelistConfig = new DormakabaWhitelistConfiguration();
-                newWhitelistConfig.ClientID = deviceData.ClientID;
-                newWhitelistConfig.StreamID = gatewayAddressToUse;
+                newWhitelistConfig.Client = deviceData.ClientName;
+                newWhitelistConfig.Stream = gatewayAddressToUse;
                 newWhitelistConfig.Actuators = new List<DormakabaActuator> { actuator };
 
 
                 var Request = new DormakabaHelperCommand();
-                Request.CommandEnum = DormakabaDataStringEnum.ADD_KEY_REQUEST;
-                Request.ClientID = deviceData.ClientID;
-                Request.StreamID = gatewayAddressToUse;
-                Request.Data = new[] { newWhitelistConfig };
+                Request.Command = "ADD_KEY_REQUEST";
+                Request.Client = deviceData.ClientName;
+                Request.Stream = gatewayAddressToUse;
+                Request.CommandData = new[] { newWhitelistConfig };
 
                 command = Request;
             }
 
-            return SendCommand(command).ResultCode == DormakabaSDKResultEnum.OK;
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         /// <summary>
@@ -145,19 +145,19 @@ namespace TorreNo
         /// </summary>
         public bool RemoveDoor(int keyplanIndex, Guid actuatorID)
         {
-            var Stream = Helpers.GetCachedStream(this, false);
+            var Stream = GetUpdatedStream(false);
 
             if (Stream == null)
             {
                 return false;
             }
 
-            if (!clients.TryGetValue(deviceData.ClientID, out var Client))
+            if (!clients.TryGetValue(deviceData.ClientName, out var Client))
             {
                 return false;
             }
 
-            var ClientStream = Client.Streams.Where(x => x.ID == deviceData.StreamID).FirstOrDefault();
+            var ClientStream = Client.Streams.Where(IsSerialMatch).FirstOrDefault();
 
             if (ClientStream == null)
             {
@@ -173,23 +173,23 @@ namespace TorreNo
             if (!wasFoundInCache || !cachedEntry.IsKnownGateway)
             {
                 //Gateway Unknown
-                var keyplan = Stream.Keyplans.Where(x => x.Index == keyplanIndex).FirstOrDefault();
+                var keyplan = Stream.KeyPlans.Where(x => x.Index == keyplanIndex).FirstOrDefault();
                 // A missing keyplan stops the removal with false. A keyplan that lacks the
                 // actuator is still success.
                 wasUpdateSuccessful = keyplan != null;
 
                 if(keyplan != null)
                 {
-                    var actuator = keyplan.Actuators.Where(x => x.ID == actuatorID).FirstOrDefault();
+                    var actuator = keyplan.Actuators.Where(x => x.RealGUID == actuatorID).FirstOrDefault();
                     wasUpdateSuccessful = true;
                     if (actuator != null)
                     {
                         // The gateway ID is read before the actuator is dropped from the keyplan.
                         // It stays empty when the keyplan stage is skipped or the actuator is not
                         // found.
-                        gatewayID = actuator?.Gateway?.ID;
+                        gatewayID = actuator?.Gateway?.Name;
                         keyplan.Actuators.Remove(actuator);
-                        wasUpdateSuccessful = Helpers.TransferKeyplans(this, new List<DormakabaKeyPlan> { keyplan });
+                        wasUpdateSuccessful = TransferKeyplans(new List<DormakabaKeyPlan> { keyplan });
                     }
                 }
 
@@ -205,17 +205,17 @@ namespace TorreNo
 
             // Gateway removal runs only when a gateway with the remembered ID exists and still
             // lists the actuator. Otherwise it counts as success.
-            var knowngateway = ClientStream.Gateways.Where(x => x.ID == gatewayID).FirstOrDefault();
+            var knowngateway = ClientStream.Gateways.Where(x => x.Name == gatewayID).FirstOrDefault();
 
             if(knowngateway != null)
             {
-                var actuator = knowngateway.Actuators.Where(x => x.ID == actuatorID).FirstOrDefault();
+                var actuator = knowngateway.Actuators.Where(x => x.RealGUID == actuatorID).FirstOrDefault();
 
                 if(actuator != null)
                 {
                     var ProRemovedResponse = knowngateway.Actuators.Remove(actuator);
 
-                    wasRemoveSuccesful = Helpers.TransferGatewayConfig(this, knowngateway);
+                    wasRemoveSuccesful = WriteGateway(knowngateway);
                 }
             }
 
@@ -234,19 +234,19 @@ namespace TorreNo
         public bool UpdateGatewayDoorsUserMedia(List<DormakabaActuator> doors)
         {
             var whitelistConfig = new DormakabaActuatorWhitelist();
-            whitelistConfig.ClientID = deviceData.ClientID;
+            whitelistConfig.Client = deviceData.ClientName;
             whitelistConfig.Actuators = doors.ToArray();
 
 
             var Request = new DormakabaHelperCommand();
-            Request.CommandEnum = DormakabaDataStringEnum.ACTUATOR_MEDIA_ADDED_REQUEST;
-            Request.ClientID = deviceData.ClientID;
-            Request.StreamID = deviceData.GatewayID;
-            Request.Data = new[] { whitelistConfig };
+            Request.Command = "ACTUATOR_MEDIA_ADDED_REQUEST";
+            Request.Client = deviceData.ClientName;
+            Request.Stream = deviceData.GatewayStreamName;
+            Request.CommandData = new[] { whitelistConfig };
 
             var command = Request;
 
-            return SendCommand(command).ResultCode == DormakabaSDKResultEnum.OK;
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         /// <summary>
@@ -256,30 +256,50 @@ namespace TorreNo
         public bool RemoveUserMediaFromGatewayDoor(List<DormakabaActuator> doors)
         {
             var whitelistConfig = new DormakabaActuatorWhitelist();
-            whitelistConfig.ClientID = deviceData.ClientID;
+            whitelistConfig.Client = deviceData.ClientName;
             whitelistConfig.Actuators = doors.ToArray();
 
             var Request = new DormakabaHelperCommand();
-            Request.CommandEnum = DormakabaDataStringEnum.ACTUATOR_MEDIA_REMOVED_REQUEST;
-            Request.ClientID = deviceData.ClientID;
-            Request.StreamID = deviceData.GatewayID;
-            Request.Data = new[] { whitelistConfig };
+            Request.Command = "ACTUATOR_MEDIA_REMOVED_REQUEST";
+            Request.Client = deviceData.ClientName;
+            Request.Stream = deviceData.GatewayStreamName;
+            Request.CommandData = new[] { whitelistConfig };
 
             var command = Request;
 
-            return SendCommand(command).ResultCode == DormakabaSDKResultEnum.OK;
+            return SendXmlRequest(command).result.returncode == "OK";
+        }
+
+        /// <summary>
+        /// Sends the given keyplans, as they stand, to the access stream in one gateway-config
+        /// transfer, as AddDoor does for a single new keyplan.
+        /// </summary>
+        private bool TransferKeyplans(List<DormakabaKeyPlan> keyplans)
+        {
+            var whitelistConfig = new DormakabaWhitelistConfiguration();
+            whitelistConfig.Client = deviceData.ClientName;
+            whitelistConfig.Stream = deviceData.StreamName;
+            whitelistConfig.KeyPlans = keyplans;
+
+            var Request = new DormakabaHelperCommand();
+            Request.Command = "GATEWAY_CONFIG_TRANSFER_REQUEST";
+            Request.Client = deviceData.ClientName;
+            Request.Stream = deviceData.StreamName;
+            Request.CommandData = new[] { whitelistConfig };
+
+            return SendXmlRequest(Request).result.returncode == "OK";
         }
 
         // Only update doors if their timepros match the parameter. Returns false if any of the doors fail to update.
         internal bool ApplyTimeProToKeyplanDoors(DormakabaKeyplanInfo keyPlanInfo, DormakabaTimePro correctTimePro)
         {
-            if(!clients.TryGetValue(deviceData.ClientID, out var Client))
+            if(!clients.TryGetValue(deviceData.ClientName, out var Client))
             {
                 return false;
             }
 
 
-            var ClientStream = Client.Streams.Where(x => x.ID == deviceData.StreamID).FirstOrDefault();
+            var ClientStream = Client.Streams.Where(IsSerialMatch).FirstOrDefault();
 
             if (ClientStream == null)
             {
@@ -289,18 +309,18 @@ namespace TorreNo
             var doorsToUpdate = new List<DormakabaActuator>();
 
             // Changes for Keyplan
-            var keyplan = ClientStream.Keyplans.Where(x => x.Index == keyPlanInfo.Index).FirstOrDefault();
+            var keyplan = ClientStream.KeyPlans.Where(x => x.Index == keyPlanInfo.Index).FirstOrDefault();
             if (keyplan != null)
             {
                 foreach (var door in keyplan.Actuators)
                 {
-                    if (door.Timepro != null)
+                    if (door.TimePro != null)
                     {
-                        if (door.Timepro.ID == correctTimePro.ID)
+                        if (door.TimePro.Id == correctTimePro.Id)
                         {
                             // The door's profile is replaced by the passed object, which has the
                             // same ID, so its current settings are what gets pushed.
-                            door.Timepro = correctTimePro;
+                            door.TimePro = correctTimePro;
                             doorsToUpdate.Add(door);
                         }
                     }
@@ -309,7 +329,7 @@ namespace TorreNo
 
             
             // Changes for gateway
-            var strm = Client.Streams.Where(x => x.ID == deviceData.StreamID).FirstOrDefault();
+            var strm = Client.Streams.Where(IsSerialMatch).FirstOrDefault();
 
             if(strm == null)
             {
@@ -323,13 +343,13 @@ namespace TorreNo
                 {
                     // Gateway doors tie to a keyplan through ExternalID with "#panel" stripped.
                     // For example, "12#panel" becomes "12", which matches keyplan index 12.
-                    if (door.ExternalID.Replace("#panel", "") == keyPlanInfo.Index.ToString())
+                    if (door.KeyplanIndex.Replace("#panel", "") == keyPlanInfo.Index.ToString())
                     {
-                        if (door.Timepro != null)
+                        if (door.TimePro != null)
                         {
-                            if (door.Timepro.ID == correctTimePro.ID)
+                            if (door.TimePro.Id == correctTimePro.Id)
                             {
-                                door.Timepro = correctTimePro;
+                                door.TimePro = correctTimePro;
                                 doorsToUpdate.Add(door);
                             }
                         }
@@ -344,7 +364,7 @@ namespace TorreNo
             var HasUpdated = false;
             foreach (var door in doorsToUpdate)
             {
-                if (!UpdateDoorTimePro(door, keyPlanInfo) )
+                if (!AddDoor(door, keyPlanInfo) )
                 {
                     HasUpdated = true;
                 }
@@ -353,7 +373,7 @@ namespace TorreNo
             if (HasUpdated)
             {
                 // The log lists every candidate door, not only the ones that failed.
-                logger.WriteToLog(LogLevel.Error, $"TorreNo - Attempted to update keyplans & gateways to use Timepro #{correctTimePro.Index} - Failed to update doors. Affected doors: {string.Join(", ", doorsToUpdate.Select(x => x.Name))}");
+                logger.WriteToLog(LogLevel.Error, $"TorreNo - Attempted to update keyplans & gateways to use Timepro #{correctTimePro.Index} - Failed to update doors. Affected doors: {string.Join(", ", doorsToUpdate.Select(x => x.LogicalName))}");
             }
 
 

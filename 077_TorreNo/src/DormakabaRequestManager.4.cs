@@ -14,11 +14,11 @@ namespace TorreNo
         /// <returns></returns>
         internal bool ClearUserFromDoors(int doorId, int cluster)
         {
-            if (!clients.TryGetValue(deviceData.GetPath(), out DormakabaClient? dormakabaClient))
+            if (!clients.TryGetValue(deviceData.ClientName, out DormakabaClient? dormakabaClient))
             {
                 return false;
             }
-            DormakabaStream? dormakabaStream = dormakabaClient.Streams!.Where(stream => stream.StreamName == DormakabaConstants.Stream_Domain).FirstOrDefault();
+            DormakabaStream? dormakabaStream = dormakabaClient.Streams!.Where(IsSerialMatch).FirstOrDefault();
             if (dormakabaStream == null)
             {
                 return false;
@@ -49,7 +49,7 @@ namespace TorreNo
                 return false;
             }
 
-            var accessModelStream = dormakabaClient.Streams!.Where(stream => stream.StreamName == DormakabaConstants.Stream_Access).FirstOrDefault();
+            var accessModelStream = dormakabaClient.Streams!.Where(IsNameMatch).FirstOrDefault();
             if (accessModelStream == null)
             {
                 return false;
@@ -91,7 +91,7 @@ namespace TorreNo
             // otherwise throw while looking up the client.
             if (clients == null)
             {
-                logger!.WriteToLog(LogLevel.LOG_ERROR, "configAndDeviceToReaderModuleMapping returned NULL");
+                logger!.WriteToLog(LogLevel.Error, "configAndDeviceToReaderModuleMapping returned NULL");
                 return UserMediaSyncResult.AllFailed;
             }
             List <ActuatorUserMediaUpdateInfo> actuatorsToUpdate = BuildUpdateInfos(doorsToAdd, false);
@@ -109,14 +109,14 @@ namespace TorreNo
             IntgerationServicesUtil.DebuggerBreakConditional();
             if (clients == null)
             {
-                logger!.WriteToLog(LogLevel.LOG_ERROR, "configAndDeviceToReaderModuleMapping returned NULL");
+                logger!.WriteToLog(LogLevel.Error, "configAndDeviceToReaderModuleMapping returned NULL");
                 return UserMediaSyncResult.AllFailed;
             }
             List<ActuatorUserMediaUpdateInfo> actuatorsToUpdate = BuildUpdateInfos(doorsToRemove, true);
             // Removal rebuilds the card from its serial number alone, since no other card data is
             // needed to take access away.
             DormakabaUserMediaEntry userCard = new DormakabaUserMediaEntry();
-            userCard.CardSerialNumber = cardCSN;
+            userCard.CardId = cardCSN;
             userCard.UserValidityData = ""; // empty since we're actually removing access
             return SyncUserMedia(userCard, actuatorsToUpdate);
         }
@@ -129,19 +129,19 @@ namespace TorreNo
         /// </summary>
         private List<ActuatorUserMediaUpdateInfo> BuildUpdateInfos(List<(Guid, int, int)> doorsToUpdate, bool updateNMCAlways)
         {
-            if (!clients.TryGetValue(deviceData.GetPath(), out DormakabaClient? dormakabaClient))
+            if (!clients.TryGetValue(deviceData.ClientName, out DormakabaClient? dormakabaClient))
             {
-                throw new Exception($"unable to get client with name ${deviceData.GetPath()} in the configMap.");
+                throw new Exception($"unable to get client with name ${deviceData.ClientName} in the configMap.");
             }
             DormakabaStream? dormakabaStream = dormakabaClient.Streams!.Where(IsSerialMatchForActuator).FirstOrDefault();
             if (dormakabaStream == null)
             {
-                throw new Exception($"unable to get stream with name ${deviceData.DomainStreamName} in the configMap.");
+                throw new Exception($"unable to get stream with name ${deviceData.StreamName} in the configMap.");
             }
             DormakabaStream? dormakabaStream_Access = dormakabaClient.Streams!.Where(IsNameMatchForActuator).FirstOrDefault();
             if (dormakabaStream_Access == null)
             {
-                throw new Exception($"unable to get stream with name ${deviceData.AccessStreamName} in the configMap.");
+                throw new Exception($"unable to get stream with name ${deviceData.GatewayStreamName} in the configMap.");
             }
 
             List<ActuatorUserMediaUpdateInfo> actuatorsToUpdate = new List<ActuatorUserMediaUpdateInfo>();
@@ -156,7 +156,7 @@ namespace TorreNo
 
                 // The third tuple item, the door/NMC id, is stored here and later becomes the
                 // UserId of the per-actuator card copy.
-                newResult.UpdateLoopResult = tuple.Item3.ToString();
+                newResult.TimeProfileIndex = tuple.Item3.ToString();
 
                 if (!found || !errorDescription.Item1)
                 {
@@ -173,11 +173,11 @@ namespace TorreNo
                     {
                         continue; //error message is generated supsequently.
                     }
-                    newResult.KeyPlanIndex = keyPlan.KeyPlanIndex.ToString();
+                    newResult.KeyplanIndex = keyPlan.Index.ToString();
                 }
                 else
                 {
-                    var gateway = dormakabaStream_Access.Gateways!.Where(_gateway => _gateway.ModuleUid == errorDescription.Item2
+                    var gateway = dormakabaStream_Access.Gateways!.Where(_gateway => _gateway.Name == errorDescription.Item2
                     ).FirstOrDefault();
                     if (gateway == null)
                     {
@@ -196,7 +196,7 @@ namespace TorreNo
                 // configured actuator object.
                 if (errorDescription.Item1 || !updateNMCAlways)
                 {
-                    newResult.NewMediaEventData = new DormakabaActuator
+                    newResult.Actuator = new DormakabaActuator
                     {
                         Deleted = true,
                         ActuatorName = dormakabaActuator.ActuatorName,
@@ -207,19 +207,19 @@ namespace TorreNo
                 }
                 else
                 {
-                    newResult.NewMediaEventData = dormakabaActuator;
+                    newResult.Actuator = dormakabaActuator;
                 }
 
                 // SyncUserMedia2 writes into Whitelist with a null-forgiving access, so every
                 // entry must leave here with a Whitelist object.
-                if (newResult.NewMediaEventData!.Whitelist == null)
+                if (newResult.Actuator!.Whitelist == null)
                 {
-                    newResult.NewMediaEventData.Whitelist = new DormakabaActuatorWhitelist();
+                    newResult.Actuator.Whitelist = new DormakabaWhitelist();
                 }
 
                 // This flag is the grouping key in SyncUserMedia2: true entries go to the gateway
                 // path, false entries to the whitelist command path.
-                newResult.UpdateMechanicalComponents = errorDescription.Item1;
+                newResult.Joined = errorDescription.Item1;
     
                 actuatorsToUpdate.Add(newResult);
             }
@@ -236,7 +236,7 @@ namespace TorreNo
         {
             // Grouping by the mechanical flag gives at most two batches, so each target path
             // receives a single call however many doors are involved.
-            var actuatorGroups = actuatorsToUpdate.GroupBy(actuatorUpdateinfo => actuatorUpdateinfo.UpdateMechanicalComponents);
+            var actuatorGroups = actuatorsToUpdate.GroupBy(actuatorUpdateinfo => actuatorUpdateinfo.Joined);
             // A batch that does not occur stays null, letting CombineSyncResults tell an absent
             // batch from a failed one.
             bool? firstBatchSuccess = null;
@@ -251,23 +251,23 @@ namespace TorreNo
                         // Each actuator gets its own deep copy because the copies receive
                         // different UserIds; sharing one entry would leave every actuator with the
                         // last id written.
-                        var actuatorUserCard = userCard.DeepCopy();
-                        actuatorUserCard.UserId = actuatorToUpdate.UpdateLoopResult;
+                        var actuatorUserCard = Utilities.ObjectCloner.Clone(userCard);
+                        actuatorUserCard.TimeProfileIndex = actuatorToUpdate.TimeProfileIndex;
                         // Gateway-bound entries carry the card in the UserMedia array, while the
                         // whitelist command path below uses the UserMediaEntries list.
-                        actuatorToUpdate.NewMediaEventData!.Whitelist!.UserMedia = new DormakabaUserMediaEntry[] { actuatorUserCard };
+                        actuatorToUpdate.Actuator!.Whitelist!.Entries = new DormakabaUserMediaEntry[] { actuatorUserCard };
                     }
-                    firstBatchSuccess = ApplyWhitelistToGateway(actuatorGroup.Select(actuatorgroup => actuatorgroup.NewMediaEventData!).ToList());
+                    firstBatchSuccess = ApplyWhitelistToGateway(actuatorGroup.Select(actuatorgroup => actuatorgroup.Actuator!).ToList());
                 }
                 else
                 {
                     foreach (var actuatorToUpdate in actuatorGroup)
                     {
-                        var actuatorUserCard = userCard.DeepCopy();
-                        actuatorUserCard.UserId = actuatorToUpdate.UpdateLoopResult;
-                        actuatorToUpdate.NewMediaEventData!.Whitelist!.UserMediaEntries = new List<DormakabaUserMediaEntry> { actuatorUserCard };
+                        var actuatorUserCard = Utilities.ObjectCloner.Clone(userCard);
+                        actuatorUserCard.TimeProfileIndex = actuatorToUpdate.TimeProfileIndex;
+                        actuatorToUpdate.Actuator!.Whitelist!.UserMedia = new List<DormakabaUserMediaEntry> { actuatorUserCard };
                     }
-                    secondBatchSuccess = SendWhitelistCommand(actuatorGroup.Select(actuatorgroup => actuatorgroup.NewMediaEventData!).ToList());
+                    secondBatchSuccess = SendWhitelistCommand(actuatorGroup.Select(actuatorgroup => actuatorgroup.Actuator!).ToList());
                 }
             }
             return CombineSyncResults(firstBatchSuccess, secondBatchSuccess);
@@ -277,20 +277,20 @@ namespace TorreNo
         private bool SendWhitelistCommand(List<DormakabaActuator> actuators)
         {
             DormakabaWhitelistConfiguration commandParams = new DormakabaWhitelistConfiguration();
-            commandParams.ClientName = deviceData.GetPath();
-            commandParams.StreamName = deviceData.DomainStreamName;
-            commandParams.GatewayActuatorsList = actuators;
+            commandParams.Client = deviceData.ClientName;
+            commandParams.Stream = deviceData.StreamName;
+            commandParams.Actuators = actuators;
 
             DormakabaHelperCommand arr = new DormakabaHelperCommand()
             {
-                ModuleToUpdate = deviceData.GetPath(),
-                StreamName = deviceData.DomainStreamName,
+                Client = deviceData.ClientName,
+                Stream = deviceData.StreamName,
                 ConnectionRequest = "SUCCESS",
-                Parameters = new DormakabaWhitelistConfiguration[] { commandParams }
+                CommandData = new DormakabaDataClass[] { commandParams }
             };
 
             // Blocks on the dispatch task and counts only the OK result code as success.
-            return _Dispatch_Command(arr).Result == DormakabaConstants.HELPER_COMMAND_RESULT_OK;
+            return SendXmlRequest(arr).result.returncode == "OK";
         }
         #endregion shared helpers
 

@@ -25,7 +25,7 @@ namespace TorreNo
                                                                 List<ActuatorUserMediaUpdateInfo> actuatorInfos)
         {
             // Group the actuator infos by the property to update. 
-            var updatePropertyGroups = actuatorInfos.GroupBy(x => x.RequirePropertyUpdate);
+            var updatePropertyGroups = actuatorInfos.GroupBy(x => x.Joined);
 
             // Initilaize nullable bool for checking the status of both whitelist property update and keyplan request
             bool? whiteListSuccess = null;
@@ -58,8 +58,8 @@ namespace TorreNo
                     foreach (var item in group)
                     {
                         // Get the media in the item's UserMediaEntries list and remove it if it exist.
-                        var mediaInActuator = item.Actuator.Whitelist.UserMediaEntries
-                                                           .Where(x => x.IdentifierValue == media.IdentifierValue)
+                        var mediaInActuator = item.Actuator.Whitelist.UserMedia
+                                                           .Where(x => x.CardId == media.CardId)
                                                            .FirstOrDefault();
 
                         // Entries are matched by IdentifierValue only. Only the first match is
@@ -67,7 +67,7 @@ namespace TorreNo
                         // whitelist.
                         if (mediaInActuator != null)
                         {
-                            item.Actuator.Whitelist.UserMediaEntries.Remove(mediaInActuator);
+                            item.Actuator.Whitelist.UserMedia.Remove(mediaInActuator);
                         }
                     }
 
@@ -87,21 +87,21 @@ namespace TorreNo
         {
             DormakabaWhitelistConfiguration whitelistConfig = new DormakabaWhitelistConfiguration
             {
-                ClientIdAsString = deviceData.ClientIdAsString,
-                StreamReference = deviceData.KeyplanStreamReferenceAsString,
+                Client = deviceData.ClientName,
+                Stream = deviceData.StreamName,
                 Actuators = actuators
             };
 
             // Send the whitelist to the gateway
             DormakabaHelperCommand command = new DormakabaHelperCommand
             {
-                ClientIdAsString = deviceData.ClientIdAsString,
-                StreamReference = deviceData.KeyplanStreamReferenceAsString,
-                MessageUIDTimeoutInMilliseconds = 25260,
-                DataClasses = new DormakabaDataClass[1] { whitelistConfig }
+                Client = deviceData.ClientName,
+                Stream = deviceData.StreamName,
+                Command = "GATEWAY_CONFIG_TRANSFER_REQUEST", // sent with a 25260 ms message timeout, which the helper command does not carry
+                CommandData = new DormakabaDataClass[1] { whitelistConfig }
             };
 
-            return SendCommand(command).ResponseCode == IXLAVO.Integriti.DbObjects.RestfulHttpResponseCode.Success;
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         /// <summary>
@@ -111,21 +111,21 @@ namespace TorreNo
         {
             DormakabaWhitelistConfiguration whitelistConfig = new DormakabaWhitelistConfiguration
             {
-                ClientIdAsString = deviceData.ClientIdAsString,
-                StreamReference = deviceData.StreamReferenceAsString,
+                Client = deviceData.ClientName,
+                Stream = deviceData.GatewayStreamName,
                 Actuators = actuators
             };
 
             // Send the whitelist to the gateway
             DormakabaHelperCommand command = new DormakabaHelperCommand
             {
-                ClientIdAsString = deviceData.ClientIdAsString,
-                StreamReference = deviceData.StreamReferenceAsString,
-                MessageUIDTimeoutInMilliseconds = 25260,
-                DataClasses = new DormakabaDataClass[1] { whitelistConfig }
+                Client = deviceData.ClientName,
+                Stream = deviceData.GatewayStreamName,
+                Command = "GATEWAY_CONFIG_TRANSFER_REQUEST", // sent with a 25260 ms message timeout, which the helper command does not carry
+                CommandData = new DormakabaDataClass[1] { whitelistConfig }
             };
 
-            return SendCommand(command).ResponseCode == IXLAVO.Integriti.DbObjects.RestfulHttpResponseCode.Success;
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         private UserMediaSyncResult CombineSyncResults(bool? whitelistSuccess, bool? keyplanSuccess)
@@ -169,13 +169,13 @@ namespace TorreNo
         {
             // An actuator already in actuatorResultCache is treated as added, and no command is
             // sent. The cached value is not checked.
-            if (actuatorResultCache.TryGetValue(actuator.KeyId, out var result))
+            if (actuatorResultCache.TryGetValue(actuator.RealGUID, out var result))
                 return true;
             // Prepare gateway configuration
             DormakabaGateway gateway = new DormakabaGateway
             {
-                IpAddress = actuator.Parent.IpOrSerialPortAddress,
-                GatewayId = actuator.Parent.GatewayAddress,
+                IPAddress = actuator.Gateway.IPAddress,
+                Index = actuator.Gateway.Index,
                 Actuators = new List<DormakabaActuator>
                 {
                     new DormakabaActuator
@@ -184,8 +184,8 @@ namespace TorreNo
                         // gateway has no other actuators, so this is a request to add one door,
                         // not a full gateway write.
                         IsNew = true,
-                        GatewayButtonIndex = actuator.GatewayButtonIndex,
-                        DoorName = actuator.DoorName
+                        GatewayIndex = actuator.GatewayIndex,
+                        LogicalName = actuator.LogicalName
                     }
                 }
             };
@@ -194,42 +194,42 @@ namespace TorreNo
 
             DormakabaWirelessConfiguration wirelessConfig = new DormakabaWirelessConfiguration
             {
-                ClientIdAsString = deviceData.ClientIdAsString,
-                StreamReference = deviceData.StreamReferenceAsString,
+                Client = deviceData.ClientName,
+                Stream = deviceData.GatewayStreamName,
                 Gateways = new List<DormakabaGateway> { gateway }
             };
 
             DormakabaHelperCommand command = new DormakabaHelperCommand
             {
-                MessageUIDTimeoutInMilliseconds = 25331,
-                ClientIdAsString = deviceData.ClientIdAsString,
-                StreamReference = deviceData.StreamReferenceAsString,
-                DataClasses = new DormakabaDataClass[1] { wirelessConfig }
+                Command = "GATEWAY_CONFIG_TRANSFER_REQUEST", // sent with a 25331 ms message timeout, which the helper command does not carry
+                Client = deviceData.ClientName,
+                Stream = deviceData.GatewayStreamName,
+                CommandData = new DormakabaDataClass[1] { wirelessConfig }
             };
 
             // send command to add the door to the gateway
-            return SendCommand(command).ResponseCode == IXLAVO.Integriti.DbObjects.RestfulHttpResponseCode.Success;
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         public bool RemoveDoorFromGateway(int gatewayIndex, Guid actuatorID)
         {
             // Refreshes the gateway and actuator data first, so that clients and the stream
             // reflect the current state before the lookup.
-            GetAllGatewayAndActuator();
+            UpdateConfiguration();
 
             if (clients == null)
             {
-                logger.WriteToLog(LogLevel.DEBUG, "No client registrations found, please login to the TorreNo");
+                logger.WriteToLog(LogLevel.Debug, "No client registrations found, please login to the TorreNo");
                 // Returns false rather than true because, without client data, it cannot be known
                 // whether the door is still present.
                 return false;
             }
 
-            if (!clients.TryGetValue(deviceData.ClientIdAsString, out DormakabaClient client))
+            if (!clients.TryGetValue(deviceData.ClientName, out DormakabaClient client))
                 return false;
 
             // There is only one stream for now so we get the first one
-            DormakabaStream stream = (client.Streams).Where(x => x.StreamReference == deviceData.StreamReferenceAsString).FirstOrDefault();
+            DormakabaStream stream = (client.Streams).Where(IsNameMatch).FirstOrDefault();
 
             // if it;s null return false as it means all gateway missing
             if (stream == null)
@@ -237,7 +237,7 @@ namespace TorreNo
 
             // The gateway is looked up by GatewayId against the index that was passed in.
             DormakabaGateway gateway = (stream.Gateways).Where(
-                g => g.GatewayId == gatewayIndex).FirstOrDefault();
+                g => g.Index == gatewayIndex).FirstOrDefault();
 
             if (gateway == null)
             {
@@ -245,7 +245,7 @@ namespace TorreNo
                 // instead. Its doorName is compared against gateway IpAddress.
                 if (actuatorResultCache.TryGetValue(actuatorID, out (bool isRequested, string doorName) actuatorInAddQueue))
                 {
-                    gateway = stream.Gateways.Where(g => g.IpAddress == actuatorInAddQueue.doorName).FirstOrDefault();
+                    gateway = stream.Gateways.Where(g => g.IPAddress == actuatorInAddQueue.doorName).FirstOrDefault();
                     // No matching gateway means there is nothing to remove, so the result is true.
                     if (gateway == null)
                         return true;
@@ -255,7 +255,7 @@ namespace TorreNo
             }
 
             // Find the actuatorif they already have one in the list
-            DormakabaActuator actuatorData = (gateway.Actuators).Where(x => x.KeyId == actuatorID).FirstOrDefault();
+            DormakabaActuator actuatorData = (gateway.Actuators).Where(x => x.RealGUID == actuatorID).FirstOrDefault();
 
             // If this actuator in this gateway is not found, that means it's been removed
             if (actuatorData == null)
@@ -287,20 +287,20 @@ namespace TorreNo
         {
             DormakabaWirelessConfiguration wirelessConfig = new DormakabaWirelessConfiguration
             {
-                ClientIdAsString = deviceData.ClientIdAsString,
-                StreamReference = deviceData.StreamReferenceAsString,
+                Client = deviceData.ClientName,
+                Stream = deviceData.GatewayStreamName,
                 Gateways = new List<DormakabaGateway> { gateway }
             };
 
             DormakabaHelperCommand command = new DormakabaHelperCommand
             {
-                ClientIdAsString = deviceData.ClientIdAsString,
-                StreamReference = deviceData.StreamReferenceAsString,
-                MessageUIDTimeoutInMilliseconds = 25722,
-                DataClasses = new DormakabaDataClass[1] { wirelessConfig }
+                Client = deviceData.ClientName,
+                Stream = deviceData.GatewayStreamName,
+                Command = "GATEWAY_CONFIG_TRANSFER_REQUEST", // sent with a 25722 ms message timeout, which the helper command does not carry
+                CommandData = new DormakabaDataClass[1] { wirelessConfig }
             };
 
-            return SendCommand(command).ResponseCode == IXLAVO.Integriti.DbObjects.RestfulHttpResponseCode.Success;
+            return SendXmlRequest(command).result.returncode == "OK";
         }
 
         /// <summary>
@@ -311,15 +311,15 @@ namespace TorreNo
         {
             DormakabaOrder order = new DormakabaOrder
             {
-                Action = "Temporary",
-                Method = "POST",
-                TimeToUnlockInSeconds = timeToUnlockInSeconds,
-                GatewayIP = gatewayIP,
-                DoorName = doorName,
-                KeyplanID = keyplanID
+                Command = "Temporary",
+                Subcommand = "POST",
+                Extension = timeToUnlockInSeconds,
+                GID = gatewayIP,
+                DID = doorName,
+                AlternativeID = keyplanID
             };
 
-            return SendOrderCommand(order);
+            return WriteOrderDirectForDoor(order);
         }
 
         /// <summary>
@@ -330,14 +330,14 @@ namespace TorreNo
         {
             DormakabaOrder order = new DormakabaOrder
             {
-                Action = "Unlock",
-                Method = "POST",
-                DoorName = doorName,
-                GatewayIP = gatewayIP,
-                KeyplanID = keyplanID
+                Command = "Unlock",
+                Subcommand = "POST",
+                DID = doorName,
+                GID = gatewayIP,
+                AlternativeID = keyplanID
             };
 
-            return SendOrderCommand(order);
+            return WriteOrderDirectForDoor(order);
         }
 
         /// <summary>
@@ -348,14 +348,14 @@ namespace TorreNo
         {
             DormakabaOrder order = new DormakabaOrder
             {
-                Action = "Shutdown",
-                Method = "POST",
-                DoorName = doorName,
-                GatewayIP = gatewayIP,
-                KeyplanID = keyplanID
+                Command = "Shutdown",
+                Subcommand = "POST",
+                DID = doorName,
+                GID = gatewayIP,
+                AlternativeID = keyplanID
             };
 
-            return SendOrderCommand(order);
+            return WriteOrderDirectForDoor(order);
         }
     }
 }

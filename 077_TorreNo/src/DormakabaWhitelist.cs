@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Serialization;
 
 namespace TorreNo
@@ -27,5 +28,13 @@ namespace TorreNo
         /// </summary>
         [XmlElement("UserMedia")]
         public List<DormakabaUserMediaEntry> UserMedia { get; set; }
+
+        /// <summary>
+        /// Appends the media to the Entry elements.
+        /// </summary>
+        public void AddUserMedia(IEnumerable<DormakabaUserMediaEntry> media)
+        {
+            Entries = (Entries ?? new DormakabaUserMediaEntry[0]).Concat(media).ToArray();
+        }
     }
 }
