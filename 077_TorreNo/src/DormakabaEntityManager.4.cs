@@ -19,15 +19,15 @@ namespace TorreNo {
             PendingEntitySync changeBase,
             DormakabaEntityToSync entity,
             DormakabaRequestManager requestManager) {
-            switch (entity.EntityType) {
+            switch (entity.Type) {
                 case EntityType.Door:
-                    if (entity.IsDeleted) {
+                    if (entity.Delete) {
                         return DeleteDoor(changeBase, entity as DormakabaDoorToSync, requestManager);
                     } else {
                         return UpdateDoor(changeBase, entity as DormakabaDoorToSync, requestManager);
                     }
                 case EntityType.TimePeriod:
-                    if (entity.IsDeleted) {
+                    if (entity.Delete) {
                         // For a deleted time period, the period's entries are synced rather than
                         // its profiles.
                         return SyncTimePeriodEntries(changeBase, entity as DormakabaTimePeriodToSync, requestManager);
@@ -35,7 +35,7 @@ namespace TorreNo {
                         return SyncTimeProfiles(changeBase, entity as DormakabaTimePeriodToSync, requestManager);
                     }
                 case EntityType.User:
-                    if (entity.IsDeleted) {
+                    if (entity.Delete) {
                         return DeleteUser(changeBase, entity as DormakabaUserToSync, requestManager);
                     } else {
                         return SyncUser(changeBase, entity as DormakabaUserToSync, requestManager);
@@ -43,11 +43,11 @@ namespace TorreNo {
                 default:
                     return new EntitySyncResult {
                         Change = changeBase,
-                        EntityId = entity.EntityId,
+                        EntityId = entity.EntityID,
                         Success = false,
                         WarningDetails = new EntitySyncWarning {
                             Description = "Trying to add unsupported entity type: " +
-                                          Annotations.EnumDescriptionConverter.GetEnumDescription(entity.EntityType),
+                                          Annotations.EnumDescriptionConverter.GetEnumDescription(entity.Type),
                             Type = ErrorType.UnsupportedEntityType
                         }
                     };
@@ -76,44 +76,44 @@ namespace TorreNo {
             DormakabaDoorToSync entity,
             DormakabaRequestManager requestManager) {
             // Get the keyplan info from the hashset
-            if (!stateData.KeyplanInfo.TryGetValue(
-                entity.GatewayRef,
+            if (!stateData.ControllerToKeyplanMap.TryGetValue(
+                entity.ControllerID,
                 out DormakabaKeyplanInfo keyplanInfo)) {
 
                 throw new Exception(
                     "Error updating door: couldn't find keyplan reference stored for " +
-                    entity.Actuator.Name);
+                    entity.DTO.LogicalName);
             }
 
             // Add the door to the correct DormakabaKeyplanInfo in our data
-            if (!keyplanInfo.Doors.Contains(change.EntityId)) {
-                bool addDoorSuccess = keyplanInfo.Doors.Add(change.EntityId);
+            if (!keyplanInfo.ReferencedDoors.Contains(change.EntityId)) {
+                bool addDoorSuccess = keyplanInfo.ReferencedDoors.Add(change.EntityId);
             }
 
             // The door's description and keyplan reference are derived from the keyplan id, for
             // example "Keyplan 3" and "3".
-            entity.Actuator.Description = string.Format("Keyplan {0}", keyplanInfo.Id);
-            entity.Actuator.KeyplanReference = keyplanInfo.Id.ToString();
+            entity.DTO.Description = string.Format("Keyplan {0}", keyplanInfo.Index);
+            entity.DTO.Keyplan = keyplanInfo.Index.ToString();
 
-            bool hasGateway = entity.Actuator.Gateway != null;
+            bool hasGateway = entity.DTO.Gateway != null;
 
             // Remove the door from the gateway it was assigned to before
             if (stateData.ThirdPartyIdToIntegritiEntityId.TryGetValue(
                 change.EntityId,
                 out string previousGatewayKey)) {
 
-                if (systemData.Gateways.TryGetValue(
+                if (systemData.KnownGateways.TryGetValue(
                     previousGatewayKey,
                     out DormakabaGatewayInfo previousGateway)) {
 
                     // The old gateway link is dropped only when the door now has no gateway or a
                     // different one. If the gateway is unchanged, the link stays and is mapped
                     // again below.
-                    if (!hasGateway || entity.Actuator.Gateway.Id != previousGateway.Id) {
-                        if (!requestManager.RemoveActuatorFromGateway(previousGateway.Id, entity.Actuator.DeviceId)) {
-                            logger.Log(
+                    if (!hasGateway || entity.DTO.Gateway.Index != previousGateway.Index) {
+                        if (!requestManager.RemoveDoorFromGateway(previousGateway.Index, entity.DTO.RealGUID)) {
+                            logger.WriteToLog(
                                 LogLevel.Warning,
-                                "Couldn't remove door " + entity.CurrentDisplayName +
+                                "Couldn't remove door " + entity.EntityName +
                                 " from gateway " + previousGatewayKey);
                         } else {
                             // The stored mapping is cleared only after the platform confirms the
@@ -128,12 +128,12 @@ namespace TorreNo {
 
             EntitySyncResult syncResult = new EntitySyncResult {
                 Change = change,
-                EntityId = entity.EntityId
+                EntityId = entity.EntityID
             };
 
             // This runs after the old gateway link is removed, so a door moving between gateways
             // is detached before it is assigned again.
-            if (!requestManager.AssignActuatorToKeyplan(entity.Actuator, stateData.KeyplanInfo[entity.GatewayRef])) {
+            if (!requestManager.AddDoor(entity.DTO, stateData.ControllerToKeyplanMap[entity.ControllerID])) {
                 syncResult.Success = false;
 
                 syncResult.WarningDetails = new EntitySyncWarning {
@@ -146,28 +146,28 @@ namespace TorreNo {
 
             // ThirdPartyId is set only after a successful assignment, because DeleteDoor later
             // parses it as a Guid.
-            syncResult.ThirdPartyId = entity.Actuator.Id.ToString();
+            syncResult.ThirdPartyId = entity.DTO.RealGUID.ToString();
 
             try {
                 if (hasGateway) {
-                    if (!requestManager.AddActuatorToGateway(entity.Actuator)) {
+                    if (!requestManager.AddDoorToGateway(entity.DTO)) {
                         throw new Exception(
-                            "Couldn't map door " + entity.CurrentDisplayName +
-                            " with gateway " + entity.Actuator.Gateway.Name);
+                            "Couldn't map door " + entity.EntityName +
+                            " with gateway " + entity.DTO.Gateway.Name);
                     }
 
                     // Update the mapping
                     stateData.ThirdPartyIdToIntegritiEntityId[change.EntityId] =
-                        entity.Actuator.Gateway.Name + " (" + entity.Actuator.Gateway.SerialNumber + ")";
+                        entity.DTO.Gateway.Name + " (" + entity.DTO.Gateway.SerialNumber + ")";
                 }
             } catch (Exception mapEx) {
                 syncResult.WarningDetails = new EntitySyncWarning {
                     Description = "Couldn't map door to Dormakaba system",
-                    Details = "Couldn't map door for " + entity.CurrentDisplayName + "\n\n" + mapEx.Message
+                    Details = "Couldn't map door for " + entity.EntityName + "\n\n" + mapEx.Message
                 };
 
                 logger.WriteExceptionToLog(
-                    "Couldn't map door for " + entity.CurrentDisplayName,
+                    "Couldn't map door for " + entity.EntityName,
                     mapEx
                 );
             }
@@ -184,10 +184,10 @@ namespace TorreNo {
         /// </summary>
         private int FindFreeKeyplanSlot() {
             // With no keyplans stored, slot 0 is free.
-            if (!stateData.KeyplanInfo.Any())
+            if (!stateData.ControllerToKeyplanMap.Any())
                 return 0;
 
-            HashSet<int> usedKeyplans = stateData.KeyplanInfo.Select(x => x.Key).ToHashSet();
+            HashSet<int> usedKeyplans = stateData.ControllerToKeyplanMap.Select(x => x.Key).ToHashSet();
 
             for (int i = 0; i <= byte.MaxValue; i++) {
                 if (!usedKeyplans.Contains(i)) {
@@ -208,16 +208,16 @@ namespace TorreNo {
             DormakabaDoorToSync entity,
             DormakabaRequestManager requestManager) {
             // Get the keyplan info from the hashset
-            if (!stateData.KeyplanInfo.TryGetValue(
-                entity.GatewayRef,
+            if (!stateData.ControllerToKeyplanMap.TryGetValue(
+                entity.ControllerID,
                 out DormakabaKeyplanInfo keyplanInfo)) {
 
-                string gatewayDescription = !string.IsNullOrEmpty(entity.GatewayName)
-                    ? entity.GatewayName
-                    : string.Format("SiteGateway with Id {0}", entity.GatewayRef);
+                string gatewayDescription = !string.IsNullOrEmpty(entity.ControllerName)
+                    ? entity.ControllerName
+                    : string.Format("SiteGateway with Id {0}", entity.ControllerID);
 
                 // Falls back to the host entity id when the actuator or its name is null.
-                string doorName = entity?.Actuator?.Name ?? change.EntityId.ToString();
+                string doorName = entity?.DTO?.LogicalName ?? change.EntityId.ToString();
 
                 throw new Exception(
                     "Error deleting door: couldn't find keyplan reference stored for " +
@@ -229,17 +229,17 @@ namespace TorreNo {
 
             EntitySyncResult syncResult = new EntitySyncResult {
                 Change = change,
-                EntityId = entity.EntityId
+                EntityId = entity.EntityID
             };
 
-            if (!requestManager.RemoveActuator(keyplanInfo.Id, thirdPartyGuid)) {
+            if (!requestManager.RemoveDoor(keyplanInfo.Index, thirdPartyGuid)) {
                 syncResult.Success = false;
                 return syncResult;
             }
 
             // Remove the door from the keyplan in our data
-            if (keyplanInfo.Doors.Contains(change.EntityId)) {
-                keyplanInfo.Doors.Remove(change.EntityId);
+            if (keyplanInfo.ReferencedDoors.Contains(change.EntityId)) {
+                keyplanInfo.ReferencedDoors.Remove(change.EntityId);
             }
 
             // Remove the mapping

@@ -46,7 +46,7 @@ namespace TorreNo
                         }
                         catch (Exception e)
                         {
-                            logger.Log(
+                            logger.WriteToLog(
                                 $"Failed to sync Keyplan {timePeriodToSync.Name} with group {keyplanInfo.Name} : {keyplanInfo.AppId}",
                                 e);
                             errors = true;
@@ -95,7 +95,7 @@ namespace TorreNo
                         }
                         catch (Exception e)
                         {
-                            logger.Log(
+                            logger.WriteToLog(
                                 $"Failed to sync Keyplan {timePeriodToSync.Name} with group {keyplanInfo.Name} : {keyplanInfo.AppId}",
                                 e);
                             errors = true;
@@ -192,7 +192,7 @@ namespace TorreNo
 
                     // Catch warnings end with a period, while failed-update warnings above do not.
                     exceptionDescriptions.Add(@"" + warning + ".");
-                    logger.Log(warning, ex);
+                    logger.WriteToLog(warning, ex);
                 }
             }
 
@@ -320,7 +320,7 @@ namespace TorreNo
             }
             catch (Exception e)
             {
-                logger.Log(string.Format("Failed to {0} Keyplan {1} {2} : {3} with group {4} : {5}",
+                logger.WriteToLog(string.Format("Failed to {0} Keyplan {1} {2} : {3} with group {4} : {5}",
                     dormakabaTimePeriodChange.EntityType == EntityChangeDeleteType.ChangedOrCreated ? "sync" : "delete",
                     dormakabaTimePeriodChange.TimePeriodChanged ? "Cliq Meca" : "Time_Pro",
                     dormakabaTimePeriodChange.TimeProfile.ToString(),
