@@ -449,7 +449,10 @@ namespace IXLAVO.Integriti.DbObjects.Doors
 	/// This is the only member here that combines two ID sources, CID and UID.
 	/// </summary>
 	[IRDescription("CID First, Then UID")]
-        CIDFirstThenUID
+        CIDFirstThenUID,
+        // The card technology the plug-in's actuators are given (077); next free value.
+        [IRDescription("MIFARE DESFire EV1")]
+        MIFARE_DESFIRE_EV1
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ namespace TorreNo
 			// The numeric id and the enum's description text are both exported from the same
 			// value.
 			DeviceTypeId = (int)data.DormakabaDoorType;
-			DeviceType = Annotations.EnumDescriptionConverter.GetEnumDescription(data.DormakabaDoorType);
+			DeviceType = IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(data.DormakabaDoorType);
 			AccessBeepEnabled = data.ActivateBuzzer;
 			LightRingEnabled = data.ActivateLightRing;
 			AdjustClockEnabled = true;

@@ -9,7 +9,6 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.Doors;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
-using static IXLAVO.Integration.Util.CommonFunctions;
 using IXLAVO.Integriti.Common;
 
 namespace TorreNo
@@ -33,10 +32,10 @@ namespace TorreNo
             if (!stateData.RecordPreviousTP.TryGetValue(change.EntityId, out previousTPID))
                 previousTPID = 0;
 
-            // The low two bytes of the door's entity ID are used as its controller key in the
-            // time-period map, so this must match the ControllerID that RegisterDoorTimePeriod
-            // stored for the same door.
-            ushort controllerID = GetLastTwoBytes(change.EntityId);
+            // The controller part of the door's entity ID is its controller key in the
+            // time-period map, the same ControllerID that RegisterDoorTimePeriod stored for the
+            // door.
+            ushort controllerID = NaturalKey.GetPartitionOrControllerID(change.EntityId);
             if (change.DeleteReason == EntityChangeDeleteType.NOT_DELETED)
             {
                 //Get door data

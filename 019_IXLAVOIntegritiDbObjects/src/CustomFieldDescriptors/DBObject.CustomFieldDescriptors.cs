@@ -85,7 +85,9 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         HardwareMap = Guid,
         TimeDateOffset = DateTimeOffset,
         TimeDate = DateTime,
-        Text = String
+        Text = String,
+        // 077 sets a time period's single-option field (one chosen function) as a plain value.
+        SingleOption = Basic
     }
 
     public interface ICustomFieldAccessor

@@ -36,6 +36,22 @@ namespace IXLAVO.Integriti.DbObjects.Doors
         [Column]
         public bool ActivateLightRing { get; set; }
 
+        [Column]
+        public long LockTimerTicks { get; set; }
+
+        /// <summary>
+        /// How long the lock stays locked before it recovers; the plug-in sends it to the
+        /// actuator as its bolt recreation time.
+        /// </summary>
+        [PersistedProperty("LockTimerTicks")]
+        [IRDisplayName("Lock Timer")]
+        [IRCategory("Hardware Settings")]
+        public System.TimeSpan LockTimer
+        {
+            get => System.TimeSpan.FromTicks(LockTimerTicks);
+            set => LockTimerTicks = value.Ticks;
+        }
+
         [IRDisplayName("TimePro Time Period")]
         [IRDescription("The Time Period that will be used as this Dormakaba Door's TimePro Profile.")]
         [IRCategory("Time Profile Settings")]
