@@ -92,6 +92,9 @@ namespace IXLAVO.Integriti.DbObjects
 		// 080: the QR code credential plug-in's card format, read by an external reader
 		ExternalReader,
 		// 082: the visitor service plug-in's QR card format (next free value)
-		Magnetic
+		Magnetic,
+		// 077: Mifare cards whose serial number is stored in decimal (4-byte and 7-byte; next free values)
+		mifare4bLong,
+		mifare7bDefault
 	}
 }

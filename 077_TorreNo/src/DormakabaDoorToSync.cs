@@ -18,5 +18,6 @@ namespace TorreNo
         public Nullable<Int64> InsideAreaID { get; set; }
         public Nullable<Int64> InsideLocationID { get; set; }
         public DormakabaActuator DTO { get; set; }
+        public IXLAVO.Integriti.DbObjects.Door Door { get; set; }
     }
 }

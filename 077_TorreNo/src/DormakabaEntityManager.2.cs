@@ -22,13 +22,13 @@ namespace TorreNo
     {
         private DormakabaEntityToSync BuildEntityToSync(EntityChange eChange, User linkedUser)
         {
-            var newMedia = new DormakabaUserToSync { TargetId = eChange.EntityId, Move = EntityToSyncMoveType.Add, EntityType = EntityType.Write};
+            var newMedia = new DormakabaUserToSync { EntityID = eChange.EntityId, Type = EntityType.User};
 
             // Deletes skip all permission checks; the record only carries the delete flag and
             // reason, and local door access is cleared first.
             if (eChange.DeleteReason != EntityChangeDeleteType.None)
             {
-                newMedia.DeleteData = true;
+                newMedia.Delete = true;
                 newMedia.DeleteReason = eChange.DeleteReason;
                 RemoveEntityAccess(eChange.EntityId);
                 return newMedia;
@@ -54,8 +54,8 @@ namespace TorreNo
                 }
                 else
                 {
-                    newMedia.DeleteData = true;
-                    newMedia.DeleteReason = EntityChangeDeleteType.ExternalInitiated;
+                    newMedia.Delete = true;
+                    newMedia.DeleteReason = EntityChangeDeleteType.NoCredential;
                     RemoveEntityAccess(eChange.EntityId);
                     return newMedia;
                 }
@@ -72,18 +72,18 @@ namespace TorreNo
 
             bool? blacklist = (linkedUser.BlackWhiteList) as bool?;
             var newMediaEntry = new DormakabaUserMediaEntry();
-            newMediaEntry.CardId = card.Id;
-            newMediaEntry.CSN = cardIdString;
+            newMediaEntry.Description = card.ID.ToString();
+            newMediaEntry.CardId = cardIdString;
             // A missing or non-bool BlackWhiteList counts as not blacklisted.
             newMediaEntry.Blacklisted = blacklist != null ? (bool)blacklist : false;
             newMediaEntry.Position = "std";
             newMediaEntry.Remove = false;
 
-            newMedia.Media = newMediaEntry;
+            newMedia.DTO = newMediaEntry;
 
             var entryChange = badgeChange;
 
-            var relevantDoors = new XmlDictionary<int, List<long>>();
+            var relevantDoors = new IXLAVO.Integration.Util.XmlDictionary<int, List<long>>();
             using (var session = m_api.CreateSession())
             {
                 foreach (var permission in entryChange.RelevantPermissions.GroupBy(x => x.WhatID))
@@ -92,27 +92,27 @@ namespace TorreNo
                     {
                         var thirdPartyId = permission.FirstOrDefault()?.WhatThirdPartyID;
                         var whatId = permission.FirstOrDefault()?.WhatID;
-                        ushort relevantController = ZoneHelper.GetControllerIdFromZoneId((long)whatId);
+                        ushort relevantController = NaturalKey.GetPartitionOrControllerID((long)whatId);
                         bool doorAdd = true;
                         long schedule = 0;
-                        var zone = ObjectActionProvider.GetDBObjectFromContext((long)whatId) as Zone;
+                        var zone = session.GetObject<Entity>((long)whatId);
                         foreach (var p in permission)
                         {
                             // A Deny on the allow condition, or an Allow on the deny condition,
                             // cannot be expressed on the lock, so the door is left out for this
                             // user.
-                            if (p.WhenAllowCondition == ConditionType.Deny)
+                            if (p.WhenAllowCondition == ConditionType.Never)
                             {
                                 logger.WriteToLog(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
-                                 " (" + linkedUser.Id + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
+                                 " (" + linkedUser.ID + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
                                  ") has the condition property (Allow) set to (Deny) by (" + p.Action + ")");
                                 doorAdd = false;
                                 break;
                             }
-                            else if (p.WhenDenyCondition == ConditionType.Allow)
+                            else if (p.WhenDenyCondition == ConditionType.Always)
                             {
                                 logger.WriteToLog(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
-                                 " (" + linkedUser.Id + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
+                                 " (" + linkedUser.ID + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
                                  ") has the condition property (Deny) set to (Allow) by (" + p.Action + ")");
                                 doorAdd = false;
                                 break;
@@ -127,7 +127,7 @@ namespace TorreNo
                                     if (schedule != p.WhenAllowID)
                                     {
                                         logger.WriteToLog(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
-                                     " (" + linkedUser.Id + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
+                                     " (" + linkedUser.ID + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
                                      ") has multiple time schedules assigned, removing for all!");
                                         doorAdd = false;
                                         break;
@@ -139,7 +139,7 @@ namespace TorreNo
                         if (thirdPartyId == null)
                         {
                             logger.WriteToLog(LogLevel.WARNING, MethodBase.GetCurrentMethod().Name +
-                                     " (" + linkedUser.Id + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
+                                     " (" + linkedUser.ID + ") Location (" + (zone != null ? zone.ToString() : whatId.ToString()) +
                                      ") does not have a third party Id set in the Dormakaba Module!");
                             doorAdd = false;
                         }
@@ -149,9 +149,9 @@ namespace TorreNo
                             var controller = session.GetObject<DormakabaController>(relevantController);
                             PermittedDoorInfo doorClass = new PermittedDoorInfo
                             {
-                                ControllerId = relevantController,
-                                ControllerThirdPartyId = controller != null ? controller.ThirdPartyId : null,
-                                ScheduleId = schedule
+                                ControllerID = relevantController,
+                                ControllerName = controller != null ? controller.Name : null,
+                                TimePeriodID = schedule
                             };
                             if (schedule != 0)
                             {
@@ -166,19 +166,19 @@ namespace TorreNo
                                     relevantDoors.Add(relevantController, timeScheduleExist);
                                 }
                                 timeScheduleExist.Add(schedule);
-                                doorClass.ScheduleThirdPartyId = timePeriod != null ? timePeriod.ThirdPartyId : null;
+                                doorClass.TimePeriodName = timePeriod != null ? timePeriod.Name : null;
                             }
                             // Guid.Parse throws if the door's third party id is not a GUID, which
                             // aborts the whole user build.
-                            newMedia.PermittedDoors.Add(Guid.Parse(thirdPartyId), doorClass);
+                            newMedia.PermittedDoorToControllerIDMap.Add(Guid.Parse(thirdPartyId), doorClass);
                         }
                         else
                         {
                             // Any door that is dropped marks the whole media record with Remove,
                             // while the doors that passed are still listed in PermittedDoors.
-                            if (!newMedia.Remove)
+                            if (!newMedia.MissingPermissions)
                             {
-                                newMedia.Remove = true;
+                                newMedia.MissingPermissions = true;
                             }
                         }
                     }
@@ -194,19 +194,19 @@ namespace TorreNo
         //whether to translate the card from raw, or output the raw credentialHex as the card id.
         public string GetUserCSN(Card cred)
         {
-            var csn = cred.GetCardPropertyString((int)CardProperties.NAME_CSN);
+            var csn = cred.CardSerialNumber;
 
             string rawCardId;
-            if (csn != null && (cred.Type == CardTypes.mifare4bLong || cred.Type == CardTypes.mifare7bDefault))
+            if (csn != null && (cred.CardType?.Format?.CardType == CardTypes.mifare4bLong || cred.CardType?.Format?.CardType == CardTypes.mifare7bDefault))
             {
                 // A stored CSN on these two Mifare types is kept as a decimal number, so it is
                 // parsed to Int64 and turned back into hex bytes; any other card type, or no CSN,
                 // falls back to the card's own format string.
-                rawCardId = IRUtil.Util.ByteArraytoHexString(IRUtil.Util.LongToByteArray(Convert.ToInt64(csn)));
+                rawCardId = IXLAVO.Util.HexConverter.ToHex(IRUtil.Util.LongToByteArray(Convert.ToInt64(csn)));
             }
             else
             {
-                rawCardId = cred.GetCardFormat();
+                rawCardId = cred.CardDataHex;
             }
 
             if (string.IsNullOrWhiteSpace(rawCardId))
@@ -218,7 +218,7 @@ namespace TorreNo
             // decimal string instead of hex; an empty id has already returned "" above.
             if (systemData.UseCardfacility)
             {
-                return IRUtil.Util.convertByteArrayToDecUint64(IRUtil.Util.HexStringToByteArray(rawCardId));
+                return IRUtil.Util.convertByteArrayToDecUint64(IXLAVO.Util.HexConverter.FromHex(rawCardId));
             }
             return rawCardId;
         }
@@ -236,22 +236,22 @@ namespace TorreNo
             DormakabaKeyPlan plan;
             // The key plan is rebuilt when none is cached for the door or the controller has
             // changed since the plan was made; otherwise the cached plan is kept.
-            if (keyPlans.TryGetValue(door.Id, out plan) == false || door.Controller.UpdatedDate > plan.UpdatedDate)
+            if (keyPlans.TryGetValue(door.ControllerID, out plan) == false || door.Controller.RowVersion > plan.RowVersion)
             {
                 var dormakabaKeyPlan =
                     new DormakabaKeyPlan((door.Controller as DormakabaController));
 
-                dormakabaKeyPlan.UpdatedDate = door.Controller.UpdatedDate;
+                dormakabaKeyPlan.RowVersion = door.Controller.RowVersion;
 
                 var timeZone = FindTimeZoneConversion(door.Controller.TimeZone);
 
                 string timeZoneID;
                 // The controller time zone must map to a Dormakaba time zone name, and that name
                 // must have an id in the conversion table, before it is used.
-                if (timeZone != null && DormakabaTimeZoneConversion.DormakabaTimeZones.TryGetValue(timeZone.TimeZone, out timeZoneID))
+                if (timeZone != null && DormakabaTimeZoneConversion.DormakabaTimeZones.TryGetValue(timeZone.DormakabaTimeZone, out timeZoneID))
                 {
-                    dormakabaKeyPlan.TimeZone = timeZone.TimeZone;
-                    dormakabaKeyPlan.TimeZoneID = int.Parse(timeZoneID);
+                    dormakabaKeyPlan.TimeZoneId = timeZone.DormakabaTimeZone;
+                    dormakabaKeyPlan.TimeZone = int.Parse(timeZoneID);
                 }
                 else
                 {
@@ -260,10 +260,10 @@ namespace TorreNo
                                 ", Please Check the Timezone names between the dormakaba lock and Primary Timezones to match");
                     // With no matching time zone the plan falls back to a fixed id so the door is
                     // still scheduled.
-                    dormakabaKeyPlan.TimeZoneID = 363; // for undefined time zones use 24/7 
-                    dormakabaKeyPlan.TimeZone = "000";
+                    dormakabaKeyPlan.TimeZone = 363; // for undefined time zones use 24/7 
+                    dormakabaKeyPlan.TimeZoneId = "000";
                 }
-                keyPlans[door.Id] = dormakabaKeyPlan;
+                keyPlans[door.ControllerID] = dormakabaKeyPlan;
             }
         }
     }

@@ -29,23 +29,23 @@ namespace TorreNo
             // A door with no recorded time period is treated as 0, which means "none", so nothing
             // is removed from the old mapping.
             long previousTPID;
-            if (!stateData.RecordPreviousTP.TryGetValue(change.EntityId, out previousTPID))
+            if (!stateData.DoorToTimePeriodMap.TryGetValue(change.EntityId, out previousTPID))
                 previousTPID = 0;
 
             // The controller part of the door's entity ID is its controller key in the
             // time-period map, the same ControllerID that RegisterDoorTimePeriod stored for the
             // door.
             ushort controllerID = NaturalKey.GetPartitionOrControllerID(change.EntityId);
-            if (change.DeleteReason == EntityChangeDeleteType.NOT_DELETED)
+            if (change.DeleteReason == EntityChangeDeleteType.None)
             {
                 //Get door data
                 Door door = change.DBObject as Door;
-                DormakabaDoorConfiguration doorData = door.GetDormakabaDoorConfig() as DormakabaDoorConfiguration;
+                DormakabaDoorConfiguration doorData = door.Configuration as DormakabaDoorConfiguration;
 
                 // The door has changed time periods, so we will remove its entry from the old time period
-                if (previousTPID != 0 && previousTPID != (doorData.TimePeriod?.GetID() ?? 0))
+                if (previousTPID != 0 && previousTPID != (doorData.TimeProProfile?.ID ?? 0))
                 {
-                    (int putDormakabaID, HashSet<long> doorsUsingTP) = stateData.TimePeriodsToControllersAndDoors[previousTPID][controllerID];
+                    (int putDormakabaID, HashSet<long> doorsUsingTP) = stateData.TimeProToControllerDoorMap[previousTPID][controllerID];
 
                     // When the last door leaves, the controller entry is dropped and a removal is
                     // queued with the stored Dormakaba ID, so the profile is only removed from the
@@ -55,48 +55,48 @@ namespace TorreNo
                     // If the new set is empty - tell the put device
                     if (!doorsUsingTP.Any())
                     {
-                        stateData.TimePeriodsToControllersAndDoors[previousTPID].Remove(controllerID);
+                        stateData.TimeProToControllerDoorMap[previousTPID].Remove(controllerID);
                         var removeUpdate = new QueuedTimePeriodUpdate 
                         {
-                            DormakabaID = putDormakabaID,
+                            Index = putDormakabaID,
                             TimePeriodID = previousTPID,
                             ControllerID = controllerID,
-                            ChangeDeleteType = EntityChangeDeleteType.USER_TIMEPERIOD_REMOVED,
-                            Applied = true
+                            DeleteReason = EntityChangeDeleteType.RemovedReference,
+                            IsTimePro = true
                         };
                         PendingUpdates.Add(removeUpdate);
                     }
                 }
                 // If there is a new time period, register the door against it
-                if (doorData.TimePeriod != null)
+                if (doorData.TimeProProfile != null)
                 {
                     RegisterDoorTimePeriod(door, doorData);
                 }
 
                 // This records the time period the door now has, or 0 if it has none, so the next
                 // change can tell whether it moved.
-                stateData.RecordPreviousTP[door.GetID()] = doorData.TimePeriod?.GetID() ?? 0;
+                stateData.DoorToTimePeriodMap[door.ID] = doorData.TimeProProfile?.ID ?? 0;
             }
             else 
             {
                 // We need to clear the old entities from memory
                 if (previousTPID != 0)
                 {
-                    (int putDormakabaID, HashSet<long> doorsUsingTP) = stateData.TimePeriodsToControllersAndDoors[previousTPID][controllerID];
+                    (int putDormakabaID, HashSet<long> doorsUsingTP) = stateData.TimeProToControllerDoorMap[previousTPID][controllerID];
 
                     doorsUsingTP.Remove(change.EntityId);
 
                     // If the new set is empty - tell the put device
                     if (!doorsUsingTP.Any())
                     {
-                        stateData.TimePeriodsToControllersAndDoors[previousTPID].Remove(controllerID);
+                        stateData.TimeProToControllerDoorMap[previousTPID].Remove(controllerID);
                         var removeUpdate = new QueuedTimePeriodUpdate 
                         {
-                            DormakabaID = putDormakabaID,
+                            Index = putDormakabaID,
                             TimePeriodID = previousTPID,
                             ControllerID = controllerID,
-                            ChangeDeleteType = EntityChangeDeleteType.USER_TIMEPERIOD_REMOVED,
-                            Applied = true
+                            DeleteReason = EntityChangeDeleteType.RemovedReference,
+                            IsTimePro = true
                         };
                         PendingUpdates.Add(removeUpdate);
                         
@@ -104,7 +104,7 @@ namespace TorreNo
                 }
                 // The door is deleted, so it stops being tracked; a later change for the same ID
                 // starts again from "no previous time period".
-                stateData.RecordPreviousTP.Remove(change.EntityId); // Remove time period entry
+                stateData.DoorToTimePeriodMap.Remove(change.EntityId); // Remove time period entry
             }
         }
 
@@ -117,10 +117,10 @@ namespace TorreNo
         {
             // Doors are tracked in TimePeriodsToControllersAndDoors, while users are tracked
             // separately in TimePeriodsToPuts; the two maps are never mixed.
-            if (!stateData.TimePeriodsToControllersAndDoors.TryGetValue(doorData.TimePeriod.GetID(), out XmlDictionary<int, (int, HashSet<long>)> timePeriodMap))
+            if (!stateData.TimeProToControllerDoorMap.TryGetValue(doorData.TimeProProfile.ID, out IXLAVO.Integration.Util.XmlDictionary<int, (int, HashSet<long>)> timePeriodMap))
             {
                 timePeriodMap = new();
-                stateData.TimePeriodsToControllersAndDoors[doorData.TimePeriod.GetID()] = timePeriodMap;
+                stateData.TimeProToControllerDoorMap[doorData.TimeProProfile.ID] = timePeriodMap;
             }
 
             // The first door on a controller for this time period allocates an access group ID and
@@ -134,21 +134,21 @@ namespace TorreNo
 
                 PendingUpdates.Add(new() 
                 { 
-                    TimePeriodID = doorData.TimePeriod.GetID(), 
+                    TimePeriodID = doorData.TimeProProfile.ID, 
                     ControllerID = door.ControllerID,
-                    Applied = true,
-                    TimeProfile = new DormakabaTimeProfile(doorData.TimePeriod)
+                    IsTimePro = true,
+                    toSync = new DormakabaTimeProfile(doorData.TimeProProfile)
                     {
                         ControllerID = door.ControllerID,
                         ControllerName = door.Controller.Name,
-                        TimeZoneId = GetTimeZoneIndex(doorData.TimePeriod).ToString(),
-                        DormakabaID = accessGroupId
+                        TimeZoneId = GetTimeZoneIndex(doorData.TimeProProfile).ToString(),
+                        Index = accessGroupId
                     }
                 });
             }
-            if (!controllerMap.Item2.Contains(door.GetID()))
+            if (!controllerMap.Item2.Contains(door.ID))
             {
-                controllerMap.Item2.Add(door.GetID());
+                controllerMap.Item2.Add(door.ID);
             }
         }
         #endregion
@@ -160,7 +160,7 @@ namespace TorreNo
         private void SyncUserTimeProfiles(DormakabaUserToSync entitySyncData, UserChange change, IXLAVO.Integration.Util.XmlDictionary<int, List<long>> currentControllers, IApiSession session)
         {
             // Get the user's previous controllers
-            if (!stateData.DormakabaUserControllers.TryGetValue(change.EntityId, out XmlDictionary<int, List<long>> oldControllers))
+            if (!stateData.UserToTimePeriodMap.TryGetValue(change.EntityId, out IXLAVO.Integration.Util.XmlDictionary<int, List<long>> oldControllers))
             {
                 // Handle case when user is not in the Put device
                 oldControllers = new();
@@ -173,7 +173,7 @@ namespace TorreNo
             {
                 foreach (long controller in oldControllers[diff])
                 {
-                    RemoveControllerFromTimePeriod(controller, change.EntityId, diff);
+                    RemoveTimeProfile(controller, change.EntityId, diff);
                 }
             }
 
@@ -184,20 +184,20 @@ namespace TorreNo
                 foreach (long timePeriodID in add)
                 {
                     // A time period that cannot be loaded aborts the sync before the new map is
-                    // stored, so stateData.DormakabaUserControllers keeps the old map.
-                    TimePeriod timePeriod = session.GetObject<TimePeriod>(timePeriodID) ?? throw new Exception($"Timeperiod {timePeriodID} from userChange {entitySyncData.Id}");
+                    // stored, so stateData.UserToTimePeriodMap keeps the old map.
+                    TimePeriod timePeriod = session.GetObject<TimePeriod>(timePeriodID) ?? throw new Exception($"Timeperiod {timePeriodID} from userChange {entitySyncData.EntityID}");
                     var controllerObj = session.GetObject<ControllerBase>(kv.Key);
-                    AddUserToTimePeriod(timePeriod, entitySyncData.EntityId, controllerObj);
+                    AddUserToTimePeriod(timePeriod, entitySyncData.EntityID, controllerObj);
                 }
 
                 foreach (long timePeriodID in remove)
                 {
-                    RemoveControllerFromTimePeriod(timePeriodID, entitySyncData.EntityId, kv.Key);
+                    RemoveTimeProfile(timePeriodID, entitySyncData.EntityID, kv.Key);
                 }
             }
             // This is stored last, so the recorded map only changes after every add and remove
             // step has completed.
-            stateData.DormakabaUserControllers[change.EntityId] = currentControllers;
+            stateData.UserToTimePeriodMap[change.EntityId] = currentControllers;
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace TorreNo
         {
             // A user with no recorded controllers was never registered, so there is nothing to
             // remove.
-            if (!stateData.DormakabaUserControllers.TryGetValue(userID, out XmlDictionary<int, List<long>> userToPut))
+            if (!stateData.UserToTimePeriodMap.TryGetValue(userID, out IXLAVO.Integration.Util.XmlDictionary<int, List<long>> userToPut))
             {
                 return; // Nothing to remove, if the user has no controllers
             }
@@ -217,11 +217,11 @@ namespace TorreNo
             {
                 foreach (long timePeriodId in kv1.Value)
                 {
-                    RemoveControllerFromTimePeriod(timePeriodId, userID, kv1.Key);
+                    RemoveTimeProfile(timePeriodId, userID, kv1.Key);
                 }
             }
 
-            stateData.DormakabaUserControllers.Remove(userID);
+            stateData.UserToTimePeriodMap.Remove(userID);
         }
 
         /// <summary>
@@ -232,29 +232,29 @@ namespace TorreNo
         /// <param name="controller">Controller the time period is used on</param>
         private void AddUserToTimePeriod(TimePeriod timePeriod, long userID, ControllerBase controller)
         {
-            if (!stateData.TimePeriodsToPuts.TryGetValue(timePeriod.GetID(), out XmlDictionary<int, (int, HashSet<long>)> timePeriodMap))
+            if (!stateData.TimeProfileToControllerUserMap.TryGetValue(timePeriod.ID, out IXLAVO.Integration.Util.XmlDictionary<int, (int, HashSet<long>)> timePeriodMap))
             {
                 timePeriodMap = new();
-                stateData.TimePeriodsToPuts[timePeriod.GetID()] = timePeriodMap;
+                stateData.TimeProfileToControllerUserMap[timePeriod.ID] = timePeriodMap;
             }
 
             // The first user on a controller for this time period allocates a key plan ID and
             // queues the profile to be added; the queued entry leaves Applied unset, unlike the
             // door path.
-            if (!timePeriodMap.TryGetValue(controller.ControllerID, out (int, HashSet<long>) controllerMap))
+            if (!timePeriodMap.TryGetValue(controller.ID, out (int, HashSet<long>) controllerMap))
             {
                 int keyPlanId = AllocateKeyPlanId(controller);
                 controllerMap = new(keyPlanId, []);
-                timePeriodMap[controller.ControllerID] = controllerMap;
+                timePeriodMap[controller.ID] = controllerMap;
                 PendingUpdates.Add(new QueuedTimePeriodUpdate 
                 { 
-                    TimePeriodID = timePeriod.GetID(), 
-                    ControllerID = controller.ControllerID,
-                    TimeProfile = new DormakabaTimeProfile(timePeriod)
+                    TimePeriodID = timePeriod.ID, 
+                    ControllerID = controller.ID,
+                    toSync = new DormakabaTimeProfile(timePeriod)
                     {
-                        ControllerID = controller.ControllerID,
+                        ControllerID = controller.ID,
                         ControllerName = controller.Name,
-                        DormakabaID = keyPlanId
+                        Index = keyPlanId
                     }
                 });
             }
@@ -275,7 +275,7 @@ namespace TorreNo
         {
             // Only the user map, TimePeriodsToPuts, is looked up here; an unknown time period or
             // controller is ignored without queuing anything.
-            if (!stateData.TimePeriodsToPuts.TryGetValue(timePeriodID, out XmlDictionary<int, (int, HashSet<long>)> timePeriodMap))
+            if (!stateData.TimeProfileToControllerUserMap.TryGetValue(timePeriodID, out IXLAVO.Integration.Util.XmlDictionary<int, (int, HashSet<long>)> timePeriodMap))
             {
                 return;
             }
@@ -299,10 +299,10 @@ namespace TorreNo
             // created, so the lock controller can identify which profile to drop.
             PendingUpdates.Add(new()
             {
-                DormakabaID = controllerMap.Item1,
+                Index = controllerMap.Item1,
                 TimePeriodID = timePeriodID,
                 ControllerID = controllerID,
-                ChangeDeleteType = EntityChangeDeleteType.USER_TIMEPERIOD_REMOVED
+                DeleteReason = EntityChangeDeleteType.RemovedReference
             });
 
             // The controller entry is removed after queuing, so a later add for the same pair

@@ -5,6 +5,7 @@ namespace TorreNo
     using IXLAVO.Integriti.DbObjects;
     using IXLAVO.Integriti.DbObjects.Doors;
     using IXLAVO.Integriti.Integration.IntegritiInterface;
+    using IXLAVO.Util;
     using Support;
     using System;
     using System.Collections.Generic;
@@ -65,11 +66,11 @@ namespace TorreNo
         /// </summary>
         public static Dictionary<string, object> m_timeProFunctions = new Dictionary<string, object>()
         {
-            {DormakabaTimeProFunction.Standard.GetDescription(), DormakabaTimeProFunction.Standard},
-            {DormakabaTimeProFunction.Office.GetDescription(), DormakabaTimeProFunction.Office},
-            {DormakabaTimeProFunction.OfficeIndividual.GetDescription(), DormakabaTimeProFunction.OfficeIndividual},
-            {DormakabaTimeProFunction.OfficeMedia.GetDescription(), DormakabaTimeProFunction.OfficeMedia},
-            {DormakabaTimeProFunction.DayNight.GetDescription(), DormakabaTimeProFunction.DayNight}
+            {DormakabaTimeProFunction.Standard.GetEnumDescription(), DormakabaTimeProFunction.Standard},
+            {DormakabaTimeProFunction.Office.GetEnumDescription(), DormakabaTimeProFunction.Office},
+            {DormakabaTimeProFunction.OfficeIndividual.GetEnumDescription(), DormakabaTimeProFunction.OfficeIndividual},
+            {DormakabaTimeProFunction.OfficeMedia.GetEnumDescription(), DormakabaTimeProFunction.OfficeMedia},
+            {DormakabaTimeProFunction.DayNight.GetEnumDescription(), DormakabaTimeProFunction.DayNight}
         };
 
         /// <summary>
@@ -98,10 +99,10 @@ namespace TorreNo
         {
             // Base class initialisation runs before the connection manager is created or fetched
             // for this device.
-            Initialise(this);
+            EnsureCustomFieldsSetup();
 
             var connectionManager = DormakabaConnectionManager.GetOrCreateRequestManager(m_deviceInfo);
-            connectionManager.Initialise();
+            connectionManager.Connect();
         }
 
         /// <param name="change"></param>
@@ -115,18 +116,18 @@ namespace TorreNo
         {
             // Deleted entities have no live DBObject on the change, so the entity is fetched by id
             // instead.
-            var entity = change.DeleteReason == EntityChangeDeleteType.None ? change.DBObject as Entity : Entity.Get(change.EntityId);
+            var entity = change.DeleteReason == EntityChangeDeleteType.None ? change.DBObject as Entity : m_api.GetObject<Entity>(change.EntityId);
 
             try
             {
-                var entityType = Entity.GetEntityType(change.EntityId);
+                var entityType = NaturalKey.GetEntityType(change.EntityId);
                 switch (entityType)
                 {
-                    case EntityType.TIME_PERIOD:
+                    case EntityType.TimePeriod:
                         return ConvertTimePeriodChange(change, entity as TimePeriod);
-                    case EntityType.USER:
+                    case EntityType.User:
                         return BuildEntityToSync(change, entity as User);
-                    case EntityType.DOOR:
+                    case EntityType.Door:
                         return ConvertDoorChange(change, entity);
                 }
 
@@ -144,10 +145,12 @@ namespace TorreNo
         private DormakabaEntityToSync ConvertDoorChange(EntityChange change, Entity oEntity)
         {
             var thing = new DormakabaDoorToSync();
-            thing.Name = oEntity?.Name ?? oEntity.ToString();
-            thing.EntityId = change.EntityId;
-            thing.EntityType = EntityType.DOOR;
-            thing.Door = Door.Get(change.EntityId);
+            thing.EntityName = oEntity?.Name ?? oEntity.ToString();
+            thing.EntityID = change.EntityId;
+            thing.Type = EntityType.Door;
+            // The door's controller keys its keyplan, for deletions as well.
+            thing.ControllerID = NaturalKey.GetPartitionOrControllerID(change.EntityId);
+            thing.Door = m_api.GetObject<Door>(change.EntityId);
             // Time period and key plan handling run before the delete check, so they apply to
             // deletions as well as updates.
             HandleDoorTimePeriodChange(thing, change);
@@ -157,8 +160,8 @@ namespace TorreNo
             // unlock duration or missing timezone still produces a delete record.
             if (change.DeleteReason != EntityChangeDeleteType.None)
             {
-                thing.IsDeleted = true;
-                thing.DeleteType = change.DeleteReason;
+                thing.Delete = true;
+                thing.DeleteReason = change.DeleteReason;
 
                 return thing;
             }
@@ -175,7 +178,7 @@ namespace TorreNo
             // Doors set to unlock for under two seconds are rejected outright, for example 1.5
             // seconds fails and 2.0 passes, so the whole change conversion fails rather than
             // syncing a shorter duration.
-            if (oDoorConfig.OpenDurationTimeSpan.TotalSeconds < 2)
+            if (oDoorConfig.UnlockTimeStandard.TotalSeconds < 2)
             {
                 throw new Exception("Mininum door unlock duration is 2 seconds. Please update the configuration of " + oDoor.Name + " to be greater.");
             }
@@ -185,25 +188,25 @@ namespace TorreNo
             // stored id must parse as a Guid or this throws FormatException.
             if (string.IsNullOrWhiteSpace(change.ThirdPartyId))
             {
-                actuator.DeviceGuid = System.Guid.NewGuid();
+                actuator.RealGUID = System.Guid.NewGuid();
             }
             else
             {
-                actuator.DeviceGuid = System.Guid.Parse(change.ThirdPartyId);
+                actuator.RealGUID = System.Guid.Parse(change.ThirdPartyId);
             }
 
-            thing.ParentAreaId = oDoorConfig.Area?.Id;
-            thing.ParentLocationId = oDoorConfig.Location?.Id;
-            var timeZone = FindTimeZoneConversion(oDoor.TimeZoneInfo.WindowsTimeZone);
+            thing.InsideAreaID = oDoorConfig.InsideArea?.ID;
+            thing.InsideLocationID = oDoorConfig.InsideLocation?.ID;
+            var timeZone = FindTimeZoneConversion(oDoor.Controller.TimeZone);
 
             // The timezone is only set when the Windows zone is found both in the configured
             // conversions and in the Dormakaba lookup table; the Dormakaba id there must be
             // numeric text for Int32.Parse.
-            if (timeZone != null && DormakabaTimeZoneConversion.DormakabaTimeZones.TryGetValue(timeZone.WindowsTimeZoneId, out string dormakabaTimeZoneID))
+            if (timeZone != null && DormakabaTimeZoneConversion.DormakabaTimeZones.TryGetValue(timeZone.DormakabaTimeZone, out string dormakabaTimeZoneID))
             {
-                actuator.DoorWebAppTimeZoneId = timeZone.WindowsTimeZoneId;
-                actuator.DoorTimeZoneId = Int32.Parse(dormakabaTimeZoneID);
-                thing.TimeZoneIdInIntegriti = timeZone.IntegritiTimeZone.Id;
+                actuator.TimeZoneId = timeZone.DormakabaTimeZone;
+                actuator.TimeZone = Int32.Parse(dormakabaTimeZoneID);
+                thing.TimeZoneID = timeZone.IntegritiTimeZone.Id;
             }
             else
             {
@@ -212,39 +215,39 @@ namespace TorreNo
             }
 
             // Group state data maps a Time Period Id to a dictionary of door code, holding the time period and the doors (by Id) that use it.
-            if (oDoorConfig?.TimePeriod != null)
+            if (oDoorConfig?.TimeProProfile != null)
             {
                 // Throws KeyNotFoundException if the door's time period has no group state entry
                 // or that entry has no key for this door number, so group state must be populated
                 // for every time period assigned to a door before its door changes convert.
-                var tuple = stateData.GroupStateData[oDoorConfig.TimePeriod.Id][oDoor.DoorNumber];
+                var tuple = stateData.TimeProToControllerDoorMap[oDoorConfig.TimeProProfile.ID][oDoor.ControllerID];
                 var timePeriodID = tuple.Item1;
-                var timeProValue = new DormakabaTimePro(oDoorConfig.TimePeriod);
-                timeProValue.TimePeriodID = timePeriodID;
+                var timeProValue = new DormakabaTimePro(oDoorConfig.TimeProProfile);
+                timeProValue.Index = timePeriodID;
                 // The extended field text must match one of the descriptions in
                 // m_timeProFunctions; an unlisted or missing value makes this lookup throw.
-                var function = m_timeProFunctions[oDoorConfig.TimePeriod.GetExtendedField<string>(m_api, TIME_PERIOD_PRO_FUNCTION_KEYNAME)];
-                timeProValue.BaseTimePeriodId = function.ToString();
+                var function = m_timeProFunctions[(string)oDoorConfig.TimeProProfile.CustomFieldAccessor.GetValue(TIME_PERIOD_PRO_FUNCTION_KEYNAME)];
+                timeProValue.Function = function.ToString();
 
                 actuator.TimePro = timeProValue;
             }
 
-            var gatewayObj = (string)oDoor.RawDBObject[DormakabaEntityManager.DOOR_GATEWAY_KEYNAME];
+            var gatewayObj = (string)oDoor.CustomFieldAccessor.GetValue(DormakabaEntityManager.DOOR_GATEWAY_KEYNAME);
             // Lookup keyed on the door's gateway custom field value.
-            if (systemData.GatewayInfoMap.TryGetValue(gatewayObj, out DormakabaGatewayInfo gateway))
+            if (systemData.KnownGateways.TryGetValue(gatewayObj, out DormakabaGatewayInfo gateway))
             {
                 if (gateway != null) // Gateways are not a required field.
                 {
                     var gw = new DormakabaGateway();
-                    gw.Ip4Address = gateway.Ip4Address;
-                    gw.Port = (int)gateway.Port;
-                    gw.Name = gateway.DeviceName;
+                    gw.IPAddress = gateway.IPAddress;
+                    gw.Index = gateway.Index;
+                    gw.Name = gateway.Name;
                     actuator.Gateway = gw;
                 }
             }
 
-            thing.ThirdPartyDetails = oDoor.TimeZoneInfo.Name;
-            thing.MyDevice = actuator;
+            thing.ControllerName = oDoor.Controller.Name;
+            thing.DTO = actuator;
 
 
             return thing;
@@ -254,14 +257,14 @@ namespace TorreNo
         /// First conversion whose Windows zone id matches, or null when none is configured for that
         /// zone.
         /// </summary>
-        private DormakabaTimeZoneConversion FindTimeZoneConversion(TimeZoneInfo timeZoneInfo) => systemData.DormakabaTimeZoneConversions.Values.Where(x => x.WindowsTimeZoneId == timeZoneInfo.Id).FirstOrDefault();
+        private DormakabaTimeZoneConversion FindTimeZoneConversion(TimeZoneInfo timeZoneInfo) => systemData.DeviceData.TimeZoneMap.Where(x => x.IntegritiTimeZone.Id == timeZoneInfo.Id).FirstOrDefault();
 
         private DormakabaEntityToSync ConvertTimePeriodChange(EntityChange change, TimePeriod timePeriod)
         {
             // A time period can sit in either or both state maps; each map goes from door code to
             // a tuple of the Dormakaba time period id and the door ids using it.
-            var timeProValueExists = stateData.TimePeriodStateData.TryGetValue(timePeriod.Id, out XmlDictionary<int, (int, HashSet<long>)> timeProValues);
-            var timePeriodValueExists = stateData.GroupStateData.TryGetValue(timePeriod.Id, out XmlDictionary<int, (int, HashSet<long>)> timePeriodValues);
+            var timeProValueExists = stateData.TimeProfileToControllerUserMap.TryGetValue(timePeriod.ID, out var timeProValues);
+            var timePeriodValueExists = stateData.TimeProToControllerDoorMap.TryGetValue(timePeriod.ID, out var timePeriodValues);
             // Time periods not used by any door or profile in state data are ignored and produce
             // no record.
             if (timeProValueExists == false && timePeriodValueExists == false)
@@ -270,15 +273,15 @@ namespace TorreNo
             }
 
             var thing = new DormakabaTimePeriodToSync();
-            thing.Name = timePeriod.Name ?? timePeriod.ToString();
-            thing.EntityId = change.EntityId;
-            thing.EntityType = EntityType.TIME_PERIOD;
+            thing.EntityName = timePeriod.Name ?? timePeriod.ToString();
+            thing.EntityID = change.EntityId;
+            thing.Type = EntityType.TimePeriod;
 
             // Deletions return only the identity and delete type, with no profiles.
             if (change.DeleteReason != EntityChangeDeleteType.None)
             {
-                thing.IsDeleted = true;
-                thing.DeleteType = change.DeleteReason;
+                thing.Delete = true;
+                thing.DeleteReason = change.DeleteReason;
 
                 return thing;
             }
@@ -290,8 +293,8 @@ namespace TorreNo
                 foreach (KeyValuePair<int, (int, HashSet<long>)> kvp in timeProValues)
                 {
                     var timePro = new DormakabaTimeProfile(timePeriod);
-                    timePro.TimePeriodID = kvp.Value.Item1;
-                    timePro.CodeId = kvp.Key;
+                    timePro.Index = kvp.Value.Item1;
+                    timePro.ControllerID = kvp.Key;
 
                     thingProfiles.Add(timePro);
                 }
@@ -304,14 +307,14 @@ namespace TorreNo
                 foreach (KeyValuePair<int, (int, HashSet<long>)> kvp in timePeriodValues)
                 {
                     var timePro = new DormakabaTimePro(timePeriod);
-                    timePro.TimePeriodID = kvp.Value.Item1;
-                    timePro.CodeId = kvp.Key;
-                    timePro.BaseTimePeriodId = m_timeProFunctions[timePeriod.GetExtendedField<string>(m_api, TIME_PERIOD_PRO_FUNCTION_KEYNAME)].ToString();
+                    timePro.Index = kvp.Value.Item1;
+                    timePro.ControllerID = kvp.Key;
+                    timePro.Function = m_timeProFunctions[(string)timePeriod.CustomFieldAccessor.GetValue(TIME_PERIOD_PRO_FUNCTION_KEYNAME)].ToString();
 
                     thingProfiles.Add(timePro);
                 }
             }
-            thing.Profiles = thingProfiles;
+            thing.DTOs = thingProfiles;
 
             return thing;
         }

@@ -47,6 +47,12 @@ namespace TorreNo
         /// attribute.
         /// </summary>
         public string Technology { get; set; } = "0x08";
+        [XmlAttribute]
+        public bool Blacklisted { get; set; }
+        [XmlAttribute]
+        public string Position { get; set; }
+        [XmlAttribute]
+        public bool Remove { get; set; }
 
         /// <summary>
         /// Copies only the listed members. SafeUID, CardIdEncoding and Technology return to their

@@ -18,7 +18,7 @@ using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace TorreNo
 {
-    public partial class RenraraEntityManager : CustomFieldManager
+    public partial class DormakabaEntityManager : CustomFieldManager
     {
         #region Helpers
 
@@ -84,7 +84,7 @@ namespace TorreNo
         /// <param name="pool">The shared pool of used indices</param>
         /// <param name="max">The upper bound (exclusive) of the indices</param>
         /// <returns>The free index, or null if none is left</returns>
-        private int? FindFreeSlot(int controllerButton, XmlDictionary<long, XmlDictionary<int, (int index, HashSet<long> badgeIds)>> pool, int max = 16)
+        private int? FindFreeSlot(int controllerButton, IXLAVO.Integration.Util.XmlDictionary<long, IXLAVO.Integration.Util.XmlDictionary<int, (int index, HashSet<long> badgeIds)>> pool, int max = 16)
         {
             // Each pool entry maps a controller id to the slot it holds, so only the entry for the
             // given controller counts as used.
@@ -115,7 +115,7 @@ namespace TorreNo
         #endregion
 
         #region TimePeriod
-        public RenraraTimeProFunction GetProFunctionFromTimePeriod(TimePeriod period)
+        public DormakabaTimeProFunction GetProFunctionFromTimePeriod(TimePeriod period)
         {
             // Only a missing value falls back to Standard below; any other value goes through the
             // custom field parser.
@@ -123,12 +123,12 @@ namespace TorreNo
 
 
             // If one hasn't been programmed, it should be `Standard`
-            if (val == null) return RenraraTimeProFunction.Standard;
+            if (val == null) return DormakabaTimeProFunction.Standard;
 
 
             // A stored value is a string that is parsed against the TimePeriod custom field
             // definition and cast to the enum.
-            return (RenraraTimeProFunction)ParseCustomFieldValue("Pro Function", (string)val, typeof(TimePeriod));
+            return (DormakabaTimeProFunction)ParseCustomFieldValue("Pro Function", (string)val, typeof(TimePeriod));
         }
         #endregion
 
@@ -163,33 +163,33 @@ namespace TorreNo
         /// <param name="changes">The pending changes to sync for the panel. Represent changes made in the GUI that haven't been
         /// pushed to the physical device.</param>
         /// <returns>The synced change or a warning (Callee decides)</returns>
-        public override IEnumerable<EntitySyncResult> SyncEntityChanges(IEnumerable<PendingEntitySync> changes)
+        public IEnumerable<EntitySyncResult> SyncEntityChanges(IEnumerable<PendingEntitySync> changes)
         {
-            RenraraRequestManager? connection = RenraraConnectionManager.GetOrCreateRequestManager(m_deviceInfo);
+            DormakabaRequestManager? connection = DormakabaConnectionManager.GetOrCreateRequestManager(m_deviceInfo);
 
             Dictionary<EntityType, List<PendingEntitySync>> types = new Dictionary<EntityType, List<PendingEntitySync>>
             {
                 { EntityType.RenraraCard, new List<PendingEntitySync>() },
-                { EntityType.RenraraDoor, new List<PendingEntitySync>() },
-                { EntityType.RenraraIdentity, new List<PendingEntitySync>()},
-                { EntityType.RenraraTimeZone, new List<PendingEntitySync>()}
+                { EntityType.Door, new List<PendingEntitySync>() },
+                { EntityType.User, new List<PendingEntitySync>()},
+                { EntityType.TimePeriod, new List<PendingEntitySync>()}
             };
 
             foreach (var c in changes)
             {
-                // Changes that are not RenraraEntityToSync, or that are of another type such as
+                // Changes that are not DormakabaEntityToSync, or that are of another type such as
                 // RenraraCard, fall into no case and are neither synced nor reported in the
                 // results.
-                switch ((c.ToSync as RenraraEntityToSync)?.EntityType)
+                switch ((c.ToSync as DormakabaEntityToSync)?.EntityType)
                 {
-                    case EntityType.RenraraDoor:
-                        types[EntityType.RenraraDoor].Add(c);
+                    case EntityType.Door:
+                        types[EntityType.Door].Add(c);
                         break;
-                    case EntityType.RenraraTimeZone:
-                        types[EntityType.RenraraTimeZone].Add(c);
+                    case EntityType.TimePeriod:
+                        types[EntityType.TimePeriod].Add(c);
                         break;
-                    case EntityType.RenraraIdentity:
-                        types[EntityType.RenraraIdentity].Add(c);
+                    case EntityType.User:
+                        types[EntityType.User].Add(c);
                         break;
                 }
             }
@@ -213,9 +213,9 @@ namespace TorreNo
             connection.ApplyCachedNetChanges();
             // Time zones come first because doors and identities refer to them; changing this
             // order can make the panel reject a reference.
-            results.AddRange(SyncChanges(types[EntityType.RenraraTimeZone], connection));
-            results.AddRange(SyncChanges(types[EntityType.RenraraDoor], connection));
-            results.AddRange(SyncChanges(types[EntityType.RenraraIdentity], connection));
+            results.AddRange(SyncChanges(types[EntityType.TimePeriod], connection));
+            results.AddRange(SyncChanges(types[EntityType.Door], connection));
+            results.AddRange(SyncChanges(types[EntityType.User], connection));
 
             // Empty key plans are only removed after all entities are synced, once no new entity
             // can still refer to them.
@@ -230,7 +230,7 @@ namespace TorreNo
             SyncCompleted?.Invoke(this, null);
         }
 
-        private void RefreshKeyPlans(RenraraRequestManager connection)
+        private void RefreshKeyPlans(DormakabaRequestManager connection)
         {
             // A copy is taken and the shared collection cleared, so each pending plan is written
             // once per sync.
@@ -257,19 +257,19 @@ namespace TorreNo
                 //Sanity Check
                 if (!connection.HasKeyplan(plan.KeyPlanId))
                 {
-                    if (!connection.SaveKeyplan(new List<RenraraKeyPlan>() { plan }))
+                    if (!connection.SaveKeyplan(new List<DormakabaKeyPlan>() { plan }))
                     {
                         logger.LogMessage(LogLevel.ModuleError, "Unable to save keyplan (id=" + plan.KeyPlanId + ")");
                     }
                 }
-                else if (!connection.UpdateKeyplan(new List<RenraraKeyPlan>() { plan }))
+                else if (!connection.UpdateKeyplan(new List<DormakabaKeyPlan>() { plan }))
                 {
                     logger.LogMessage(LogLevel.ModuleError, "Unable to save keyplan (id=" + plan.KeyPlanId + ")");
                 }
 
                 // The local cache is written even when the save or update failed, so the next sync
                 // reuses the same id.
-                stateData.m_keyplansLocal[keyplan.Key] = new RenraraKeyplanInfo()
+                stateData.m_keyplansLocal[keyplan.Key] = new DormakabaKeyplanInfo()
                 {
                     AccessZones = plan.AccessZones,
 
@@ -280,7 +280,7 @@ namespace TorreNo
 
         }
 
-        public IEnumerable<EntitySyncResult> SyncChanges(IEnumerable<PendingEntitySync> changes, RenraraRequestManager connection)
+        public IEnumerable<EntitySyncResult> SyncChanges(IEnumerable<PendingEntitySync> changes, DormakabaRequestManager connection)
         {
 
 
@@ -288,11 +288,11 @@ namespace TorreNo
             var results = new List<EntitySyncResult>();
             foreach (var change in changes)
             {
-                // Entries with null ToSync, or a ToSync that is not RenraraEntityToSync, are
+                // Entries with null ToSync, or a ToSync that is not DormakabaEntityToSync, are
                 // skipped and get no result.
                 if (change.ToSync != null)
                 {
-                    if (change.ToSync is RenraraEntityToSync toSync2)
+                    if (change.ToSync is DormakabaEntityToSync toSync2)
                     {
                         switch (change.ToSync)
                         {
@@ -343,17 +343,17 @@ namespace TorreNo
             return results;
         }
 
-        private void PublishThirdPartyUpdate(EntitySyncResult result, RenraraEntityToSync change)
+        private void PublishThirdPartyUpdate(EntitySyncResult result, DormakabaEntityToSync change)
         {
             // Only identities and doors report external ids; time zones end here.
-            if (change.EntityType != EntityType.RenraraIdentity && change.EntityType != EntityType.RenraraDoor)
+            if (change.EntityType != EntityType.User && change.EntityType != EntityType.Door)
                 return;
 
             // With UpdateIntegriti set, the id comes from the pending change rather than the panel
             // result, and it is flagged as a user id.
             if (change.UpdateIntegriti)
             {
-                var tpArgs = new RenraraThirdPartyIDUpdate();
+                var tpArgs = new DormakabaThirdPartyIDUpdate();
                 tpArgs.IsUserId = true;
                 tpArgs.ThirdPartyID = result.Change.ThirdPartyId;
                 tpArgs.EntityType = change.EntityType;
@@ -363,17 +363,17 @@ namespace TorreNo
             else
             {
                 //Notify the technical manager (probably IntegritiDatabase) of the result
-                var args = new RenraraThirdPartyIDUpdate();
+                var args = new DormakabaThirdPartyIDUpdate();
                 args.FriendlyName = change.Name;
                 args.EntityID = result.EntityId;
                 args.ThirdPartyID = result.ThirdPartyId;
                 args.EntityType = change.EntityType;
 
-                if (change.EntityType == EntityType.RenraraDoor)
+                if (change.EntityType == EntityType.Door)
                 {
                     // For a door, the controller and the in and out ports are added so the
                     // receiver can place the id.
-                    RenraraDoorToSync? doorToSync = change as RenraraDoorToSync;
+                    DormakabaDoorToSync? doorToSync = change as DormakabaDoorToSync;
                     if (doorToSync != null)
                     {
                         args.ControllerId = doorToSync.OwningControllerId;

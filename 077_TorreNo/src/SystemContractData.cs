@@ -37,6 +37,10 @@ namespace TorreNo
 		public XmlDictionary<object, string> KnownClients { get; set; }
 		public XmlDictionary<object, string> KnownStreams { get; set; }
 		public XmlDictionary<string, DormakabaGatewayInfo> KnownGateways { get; set; }
+		/// <summary>
+		/// Cards are sent to the locks as the decimal value of their id rather than as hex.
+		/// </summary>
+		public bool UseCardfacility { get; set; }
 
 
 	}
