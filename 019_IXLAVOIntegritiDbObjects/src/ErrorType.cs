@@ -79,6 +79,15 @@ namespace IXLAVO.Integriti.DbObjects
         MaxLimitReached = LowDriveCapacity + 10,
         InconsistentDefinitions = LowDriveCapacity + 11,
         // 038's failure of a mobile access call while it syncs a user (next free value).
-        ErrorWithProcess = LowDriveCapacity + 12
+        ErrorWithProcess = LowDriveCapacity + 12,
+        // 077's entity sync results: a failed write to the lock system, an entity type it does not
+        // sync, an unknown cause; then new codes (next free values): a sync whose outcome is
+        // unknown, a configuration the lock system rejects, a notice for the operator.
+        SyncFailed = ControllerWriteError,
+        UnsupportedEntityType = UnknownEntity,
+        Unknown = GeneralError,
+        INTEGRITY_AMBIGUOUS = LowDriveCapacity + 13,
+        ApplicationConfigurationError = LowDriveCapacity + 14,
+        ImportantMessage = LowDriveCapacity + 15
     }
 }

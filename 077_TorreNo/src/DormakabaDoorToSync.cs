@@ -19,5 +19,7 @@ namespace TorreNo
         public Nullable<Int64> InsideLocationID { get; set; }
         public DormakabaActuator DTO { get; set; }
         public IXLAVO.Integriti.DbObjects.Door Door { get; set; }
+        public Nullable<Int64> PortInId { get; set; }
+        public Nullable<Int64> PortOutId { get; set; }
     }
 }

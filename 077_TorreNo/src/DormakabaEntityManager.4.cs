@@ -47,7 +47,7 @@ namespace TorreNo {
                         Success = false,
                         WarningDetails = new EntitySyncWarning {
                             Description = "Trying to add unsupported entity type: " +
-                                          Annotations.EnumDescriptionConverter.GetEnumDescription(entity.Type),
+                                          IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(entity.Type),
                             Type = ErrorType.UnsupportedEntityType
                         }
                     };
@@ -92,13 +92,13 @@ namespace TorreNo {
 
             // The door's description and keyplan reference are derived from the keyplan id, for
             // example "Keyplan 3" and "3".
-            entity.DTO.Description = string.Format("Keyplan {0}", keyplanInfo.Index);
-            entity.DTO.Keyplan = keyplanInfo.Index.ToString();
+            entity.DTO.Keyplan = string.Format("Keyplan {0}", keyplanInfo.Index);
+            entity.DTO.KeyplanIndex = keyplanInfo.Index.ToString();
 
             bool hasGateway = entity.DTO.Gateway != null;
 
             // Remove the door from the gateway it was assigned to before
-            if (stateData.ThirdPartyIdToIntegritiEntityId.TryGetValue(
+            if (stateData.DoorToSyncedGatewayNameMap.TryGetValue(
                 change.EntityId,
                 out string previousGatewayKey)) {
 
@@ -120,7 +120,7 @@ namespace TorreNo {
                             // removal, so a failed removal keeps the old gateway key for the next
                             // sync.
                             bool removeGatewaySuccess =
-                                stateData.ThirdPartyIdToIntegritiEntityId.Remove(change.EntityId);
+                                stateData.DoorToSyncedGatewayNameMap.Remove(change.EntityId);
                         }
                     }
                 }
@@ -157,8 +157,8 @@ namespace TorreNo {
                     }
 
                     // Update the mapping
-                    stateData.ThirdPartyIdToIntegritiEntityId[change.EntityId] =
-                        entity.DTO.Gateway.Name + " (" + entity.DTO.Gateway.SerialNumber + ")";
+                    stateData.DoorToSyncedGatewayNameMap[change.EntityId] =
+                        entity.DTO.Gateway.Name + " (" + entity.DTO.Gateway.IPAddress + ")";
                 }
             } catch (Exception mapEx) {
                 syncResult.WarningDetails = new EntitySyncWarning {
@@ -243,12 +243,12 @@ namespace TorreNo {
             }
 
             // Remove the mapping
-            if (stateData.ThirdPartyIdToIntegritiEntityId.TryGetValue(
+            if (stateData.DoorToSyncedGatewayNameMap.TryGetValue(
                 change.EntityId,
                 out string gatewayKey)) {
 
                 bool removeMappingSuccess =
-                    stateData.ThirdPartyIdToIntegritiEntityId.Remove(change.EntityId);
+                    stateData.DoorToSyncedGatewayNameMap.Remove(change.EntityId);
             }
 
             syncResult.Success = true;

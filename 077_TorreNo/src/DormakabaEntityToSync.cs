@@ -83,6 +83,12 @@ namespace TorreNo
         }
 
         /// <summary>
+        /// The third party id to publish is the pending change's own (a user's id in the lock
+        /// system) rather than the sync result's.
+        /// </summary>
+        public bool UpdateIntegriti { get; set; }
+
+        /// <summary>
         /// Only relevant when Delete is true. Otherwise it keeps the enum default.
         /// </summary>
         private EntityChangeDeleteType _deleteReason;

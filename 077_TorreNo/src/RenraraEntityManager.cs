@@ -31,7 +31,7 @@ namespace TorreNo
         private int AllocateKeyPlanId(ControllerBase controller)
         {
             //No Badges Available, continue...
-            if (!stateData.m_indexPool.Any())
+            if (!stateData.TimeProfileToControllerUserMap.Any())
             {
                 // With an empty pool nothing is taken yet, so the first slot is 1 without
                 // scanning.
@@ -40,7 +40,7 @@ namespace TorreNo
 
             // Slots are counted per controller across every group in the key-plan pool, so two
             // groups on different controllers can share an index.
-            int? offset = FindFreeSlot(controller.ID, stateData.m_indexPool);
+            int? offset = FindFreeSlot(controller.ID, stateData.TimeProfileToControllerUserMap);
             if (offset != null)
             {
                 return offset.Value;
@@ -59,14 +59,14 @@ namespace TorreNo
         private int AllocateAccessGroupId(ControllerBase controller)
         {
             //No Badges Available, continue...
-            if (!stateData.m_badgePool.Any())
+            if (!stateData.TimeProToControllerDoorMap.Any())
             {
                 // With an empty pool nothing is taken yet, so the first slot is 1 without
                 // scanning.
                 return 1;
             }
 
-            int? offset = FindFreeSlot(controller.ID, stateData.m_badgePool, 128);
+            int? offset = FindFreeSlot(controller.ID, stateData.TimeProToControllerDoorMap, 128);
             if (offset != null)
             {
                 return offset.Value;
@@ -119,7 +119,7 @@ namespace TorreNo
         {
             // Only a missing value falls back to Standard below; any other value goes through the
             // custom field parser.
-            object? val = period.CustomFields.TryGetFieldValue("Pro Function");
+            object? val = period.CustomFieldAccessor.GetValue("Pro Function");
 
 
             // If one hasn't been programmed, it should be `Standard`
@@ -128,7 +128,7 @@ namespace TorreNo
 
             // A stored value is a string that is parsed against the TimePeriod custom field
             // definition and cast to the enum.
-            return (DormakabaTimeProFunction)ParseCustomFieldValue("Pro Function", (string)val, typeof(TimePeriod));
+            return (DormakabaTimeProFunction)GetComboBoxValue("Pro Function", (string)val, typeof(TimePeriod));
         }
         #endregion
 
@@ -138,14 +138,14 @@ namespace TorreNo
         {
             // Doors with no stored state get a new closed state, so the save below always has a
             // record to enable.
-            DoorState? doorState = door.DoorState;
+            DoorState? doorState = door.State;
             if (doorState == null)
             {
                 doorState = new DoorState(door.ID);
-                doorState.State = DoorState.DState.DoorClosed;
+                doorState.State = DoorState.DState.Locked;
             }
 
-            doorState.Enabled = true;
+            doorState.Licensed = true;
             session.Save(doorState);
             // The door id is queued after its state is saved and enabled.
             changedDoorIds.Add(door.ID);
@@ -169,7 +169,7 @@ namespace TorreNo
 
             Dictionary<EntityType, List<PendingEntitySync>> types = new Dictionary<EntityType, List<PendingEntitySync>>
             {
-                { EntityType.RenraraCard, new List<PendingEntitySync>() },
+                { EntityType.Card, new List<PendingEntitySync>() },
                 { EntityType.Door, new List<PendingEntitySync>() },
                 { EntityType.User, new List<PendingEntitySync>()},
                 { EntityType.TimePeriod, new List<PendingEntitySync>()}
@@ -180,7 +180,7 @@ namespace TorreNo
                 // Changes that are not DormakabaEntityToSync, or that are of another type such as
                 // RenraraCard, fall into no case and are neither synced nor reported in the
                 // results.
-                switch ((c.ToSync as DormakabaEntityToSync)?.EntityType)
+                switch ((c.ToSync as DormakabaEntityToSync)?.Type)
                 {
                     case EntityType.Door:
                         types[EntityType.Door].Add(c);
@@ -227,7 +227,7 @@ namespace TorreNo
 
         private void RaiseSyncCompleted()
         {
-            SyncCompleted?.Invoke(this, null);
+            PersistStateData?.Invoke(this, null);
         }
 
         private void RefreshKeyPlans(DormakabaRequestManager connection)
@@ -243,38 +243,38 @@ namespace TorreNo
                 var plan = keyplan.Value;
                 // A plan seen before keeps its cached panel id; only a new plan is given a free
                 // slot.
-                if (stateData.m_keyplansLocal.TryGetValue(keyplan.Key, out var info))
+                if (stateData.ControllerToKeyplanMap.TryGetValue(keyplan.Key, out var info))
                 {
                     //Cache Data
-                    plan.KeyPlanId = info.KeyPlanId;
+                    plan.Index = info.Index;
                 }
                 else
                 {
                     //Default
-                    plan.KeyPlanId = FindFreeKeyplanSlot();
+                    plan.Index = FindFreeKeyplanSlot();
                 }
 
                 //Sanity Check
-                if (!connection.HasKeyplan(plan.KeyPlanId))
+                if (!connection.CheckKeyplanExists(plan.Index.ToString()))
                 {
-                    if (!connection.SaveKeyplan(new List<DormakabaKeyPlan>() { plan }))
+                    if (!connection.WriteKeyplan(new List<DormakabaKeyPlan>() { plan }))
                     {
-                        logger.LogMessage(LogLevel.ModuleError, "Unable to save keyplan (id=" + plan.KeyPlanId + ")");
+                        logger.WriteToLog(LogLevel.Error, "Unable to save keyplan (id=" + plan.Index + ")");
                     }
                 }
                 else if (!connection.UpdateKeyplan(new List<DormakabaKeyPlan>() { plan }))
                 {
-                    logger.LogMessage(LogLevel.ModuleError, "Unable to save keyplan (id=" + plan.KeyPlanId + ")");
+                    logger.WriteToLog(LogLevel.Error, "Unable to save keyplan (id=" + plan.Index + ")");
                 }
 
                 // The local cache is written even when the save or update failed, so the next sync
                 // reuses the same id.
-                stateData.m_keyplansLocal[keyplan.Key] = new DormakabaKeyplanInfo()
+                stateData.ControllerToKeyplanMap[keyplan.Key] = new DormakabaKeyplanInfo()
                 {
-                    AccessZones = plan.AccessZones,
+                    Name = plan.Name,
 
-                    KeyPlanId = plan.KeyPlanId,
-                    NoAccessZones = plan.NoAccessZones
+                    Index = plan.Index,
+                    TimeZone = plan.TimeZone
                 };
             }
 
@@ -309,21 +309,21 @@ namespace TorreNo
                                 {
                                     result = new EntitySyncResult
                                     {
-                                        EntityId = toSync2.Id,
+                                        EntityId = toSync2.EntityID,
                                         Success = false,
                                         Change = change,
                                         WarningDetails = new EntitySyncWarning()
                                         {
                                             Description = "Synchronisation Indeterminate, please re-synchronise and check expected outputs",
-                                            Details = string.Format("Entity Id: {0}; Exception: {1}", toSync2.Id, ex.Message),
+                                            Details = string.Format("Entity Id: {0}; Exception: {1}", toSync2.EntityID, ex.Message),
                                             Type = ErrorType.INTEGRITY_AMBIGUOUS
                                         }
                                     };
 
                                     // Without a name, the cached entity text is used, and then a
                                     // fallback built from the id.
-                                    string name = !string.IsNullOrWhiteSpace(toSync2.Name) ? toSync2.Name : (Cache.GetEntity(change.EntityId)?.ToString() ?? $"Unknown TimeZone {toSync2.Id}");
-                                    logger.LogMessage($"Failed to sync change: {name}", ex);
+                                    string name = !string.IsNullOrWhiteSpace(toSync2.EntityName) ? toSync2.EntityName : (m_api.GetObject<Entity>(change.EntityId)?.ToString() ?? $"Unknown TimeZone {toSync2.EntityID}");
+                                    logger.WriteExceptionToLog($"Failed to sync change: {name}", ex);
                                 }
 
 
@@ -346,7 +346,7 @@ namespace TorreNo
         private void PublishThirdPartyUpdate(EntitySyncResult result, DormakabaEntityToSync change)
         {
             // Only identities and doors report external ids; time zones end here.
-            if (change.EntityType != EntityType.User && change.EntityType != EntityType.Door)
+            if (change.Type != EntityType.User && change.Type != EntityType.Door)
                 return;
 
             // With UpdateIntegriti set, the id comes from the pending change rather than the panel
@@ -356,33 +356,33 @@ namespace TorreNo
                 var tpArgs = new DormakabaThirdPartyIDUpdate();
                 tpArgs.IsUserId = true;
                 tpArgs.ThirdPartyID = result.Change.ThirdPartyId;
-                tpArgs.EntityType = change.EntityType;
+                tpArgs.EntityType = change.Type;
 
-                OnThirdPartyIdUpdate?.Invoke(this, tpArgs);
+                ThirdPartyIDUpdated?.Invoke(this, tpArgs);
             }
             else
             {
                 //Notify the technical manager (probably IntegritiDatabase) of the result
                 var args = new DormakabaThirdPartyIDUpdate();
-                args.FriendlyName = change.Name;
+                args.FriendlyName = change.EntityName;
                 args.EntityID = result.EntityId;
                 args.ThirdPartyID = result.ThirdPartyId;
-                args.EntityType = change.EntityType;
+                args.EntityType = change.Type;
 
-                if (change.EntityType == EntityType.Door)
+                if (change.Type == EntityType.Door)
                 {
                     // For a door, the controller and the in and out ports are added so the
                     // receiver can place the id.
                     DormakabaDoorToSync? doorToSync = change as DormakabaDoorToSync;
                     if (doorToSync != null)
                     {
-                        args.ControllerId = doorToSync.OwningControllerId;
+                        args.ControllerId = doorToSync.ControllerID;
                         args.ReaderId = doorToSync.PortOutId;
                         args.DoorId = doorToSync.PortInId;
                     }
                 }
 
-                OnThirdPartyIdUpdate?.Invoke(this, (args));
+                ThirdPartyIDUpdated?.Invoke(this, (args));
             }
         }
 

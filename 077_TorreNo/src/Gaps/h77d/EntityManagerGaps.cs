@@ -28,6 +28,16 @@ namespace TorreNo
     /// </summary>
     public class DormakabaThirdPartyIDUpdate : EventArgs
     {
+        public long EntityID { get; set; }
+        public string ThirdPartyID { get; set; }
+        public string FriendlyName { get; set; }
+        public IXLAVO.Integriti.DbObjects.EntityType EntityType { get; set; }
+        /// <summary>The id is the user's own id in the lock system rather than a synced result.</summary>
+        public bool IsUserId { get; set; }
+        /// <summary>For a door: its controller and the ports it reads on.</summary>
+        public int ControllerId { get; set; }
+        public long? ReaderId { get; set; }
+        public long? DoorId { get; set; }
     }
 }
 
