@@ -22,33 +22,32 @@ namespace TorreNo
             // Any single failure makes the result unsuccessful, but every keyplan mapped to the
             // slot is still attempted.
             bool errors = false;
-            if (stateData.UnknownTimePeriods.TryGetValue(timePeriodToSync.TimePeriodSlotNo, out var keyplanToGroups))
+            if (stateData.TimeProfileToControllerUserMap.TryGetValue(timePeriodToSync.EntityID, out var keyplanToGroups))
             {
                 foreach (var keys in keyplanToGroups)
                 {
-                    if (stateData.Keyplans.TryGetValue(keys.Key, out DormakabaKeyplanInfo keyplanInfo))
+                    if (stateData.ControllerToKeyplanMap.TryGetValue(keys.Key, out DormakabaKeyplanInfo keyplanInfo))
                     {
                         try
                         {
-                            if (dormakabaActivities.DeleteKeyplan(keyplanInfo.AppId, keys.Value.Item1))
+                            if (dormakabaActivities.RemoveTimeProfileFromKeyplan(keyplanInfo.Index, keys.Value.Item1))
                             {
                                 // This removes the whole slot entry, not just this keyplan's
                                 // pairing. The loop keeps going because keyplanToGroups is already
                                 // held as a local reference.
-                                stateData.UnknownTimePeriods.Remove(timePeriodToSync.TimePeriodSlotNo);
+                                stateData.TimeProfileToControllerUserMap.Remove(timePeriodToSync.EntityID);
                             }
                             else
                             {
                                 logger.WriteToLog(LogLevel.Warn,
-                                    $"Unable to update keyplan {timePeriodToSync.Name} with new time plan group {keyplanInfo.Name} : {keyplanInfo.AppId}");
+                                    $"Unable to update keyplan {timePeriodToSync.EntityName} with new time plan group {keyplanInfo.Name} : {keyplanInfo.Index}");
                                 errors = true;
                             }
                         }
                         catch (Exception e)
                         {
-                            logger.WriteToLog(
-                                $"Failed to sync Keyplan {timePeriodToSync.Name} with group {keyplanInfo.Name} : {keyplanInfo.AppId}",
-                                e);
+                            logger.WriteExceptionToLog(
+                                $"Failed to sync Keyplan {timePeriodToSync.EntityName} with group {keyplanInfo.Name} : {keyplanInfo.Index}", e);
                             errors = true;
                         }
                         // Skip the cache clearing below, which applies only when the keyplan is no
@@ -57,54 +56,53 @@ namespace TorreNo
                     }
 
                     // if somehow we don't know the keyplan it has been removed, clear the cache (can occur if a keyplan is removed but group is added back afterwards)
-                    stateData.UnknownTimePeriods.Remove(timePeriodToSync.TimePeriodSlotNo);
+                    stateData.TimeProfileToControllerUserMap.Remove(timePeriodToSync.EntityID);
                 }
             }
 
-            if (stateData.TimeGroupsToKeyplans.TryGetValue(timePeriodToSync.TimePeriodSlotNo, out var keyplans))
+            if (stateData.TimeProToControllerDoorMap.TryGetValue(timePeriodToSync.EntityID, out var keyplans))
             {
                 foreach (var keys in keyplans)
                 {
-                    if (stateData.Keyplans.TryGetValue(keys.Key, out DormakabaKeyplanInfo keyplanInfo))
+                    if (stateData.ControllerToKeyplanMap.TryGetValue(keys.Key, out DormakabaKeyplanInfo keyplanInfo))
                     {
                         try
                         {
-                            if (dormakabaActivities.DeleteTimePeriod(keyplanInfo.AppId, keys.Value.Item1))
+                            if (dormakabaActivities.RemoveTimeProToKeyplan(keyplanInfo.Index, keys.Value.Item1))
                             {
                                 // Doors are cleared only after the time period was deleted on the
                                 // keyplan. The cache entry stays unless both calls succeed.
-                                if (dormakabaActivities.ClearUserFromDoors(keyplanInfo.AppId, keys.Value.Item1))
+                                if (dormakabaActivities.ClearUserFromDoors(keyplanInfo.Index, keys.Value.Item1))
                                 {
                                     // Like the unknown-period branch, this drops the entire slot
                                     // mapping on the first keyplan that succeeds.
-                                    stateData.TimeGroupsToKeyplans.Remove(timePeriodToSync.TimePeriodSlotNo);
+                                    stateData.TimeProToControllerDoorMap.Remove(timePeriodToSync.EntityID);
                                 }
                                 else
                                 {
                                     logger.WriteToLog(LogLevel.Warn,
-                                        "Unable to update keyplan " + timePeriodToSync.Name + " with new time plan group");
+                                        "Unable to update keyplan " + timePeriodToSync.EntityName + " with new time plan group");
                                     errors = true;
                                 }
                             }
                             else
                             {
                                 logger.WriteToLog(LogLevel.Warn,
-                                    $"Keyplan with name {timePeriodToSync.Name} was out of sync, it will be updated with the group {keyplanInfo.Name} : {keyplanInfo.AppId}");
+                                    $"Keyplan with name {timePeriodToSync.EntityName} was out of sync, it will be updated with the group {keyplanInfo.Name} : {keyplanInfo.Index}");
                                 errors = true;
                             }
                         }
                         catch (Exception e)
                         {
-                            logger.WriteToLog(
-                                $"Failed to sync Keyplan {timePeriodToSync.Name} with group {keyplanInfo.Name} : {keyplanInfo.AppId}",
-                                e);
+                            logger.WriteExceptionToLog(
+                                $"Failed to sync Keyplan {timePeriodToSync.EntityName} with group {keyplanInfo.Name} : {keyplanInfo.Index}", e);
                             errors = true;
                         }
                         continue;
                     }
 
                     // if somehow we don't know the keyplan it has been removed, clear the cache (can occur if a keyplan is removed but group is added back afterwards)
-                    stateData.TimeGroupsToKeyplans.Remove(timePeriodToSync.TimePeriodSlotNo);
+                    stateData.TimeProToControllerDoorMap.Remove(timePeriodToSync.EntityID);
                 }
             }
 
@@ -128,7 +126,7 @@ namespace TorreNo
             List<string> exceptionDescriptions = new List<string>();
 
             // apply the access rights.
-            foreach (var portal in timePeriodToSync.TimePeriodPortals)
+            foreach (var portal in timePeriodToSync.DTOs)
             {
                 // This only picks the label used in warnings; the actual dispatch below uses the
                 // pattern match.
@@ -136,14 +134,14 @@ namespace TorreNo
 
                 // A portal whose keyplan has not been synced into the plugin is not attempted. It
                 // is reported as a configuration warning instead.
-                if (!stateData.Keyplans.TryGetValue(portal.TimeGroupId, out var keyplanInfo))
+                if (!stateData.ControllerToKeyplanMap.TryGetValue(portal.ControllerID, out var keyplanInfo))
                 {
                     var warning = "In order to sync time periods to " +
                                   (isTimePro ? "Time_Pro" : "Cliq Meca") +
                                   " diagrams, the keyplan " +
                                   portal.ToString() +
                                   " must first exist in Integriti with the valid type ID set, Click to sync from Dormakaba Physical Site " +
-                                  (portal.KeyplanName ?? portal.TimeGroupId.ToString()) +
+                                  (portal.ControllerName ?? portal.ControllerID.ToString()) +
                                   ".";
 
                     exceptionDescriptions.Add(warning);
@@ -158,7 +156,7 @@ namespace TorreNo
 
                     if (portal is DormakabaTimePro timePro)
                     {
-                        success = dormakabaActivities.UpdateTimePeroid(keyplanInfo, timePro);
+                        success = dormakabaActivities.AddOrUpdateTimeProToKeyplan(keyplanInfo, timePro);
 
                         if (success)
                         {
@@ -170,13 +168,13 @@ namespace TorreNo
                     else
                     {
                         // Portals that are not DormakabaTimePro are sent as a time group.
-                        success = dormakabaActivities.UpdateTimeGroup(keyplanInfo, portal);
+                        success = dormakabaActivities.AddOrUpdateTimeProfileToKeyplan(keyplanInfo, portal);
                     }
 
                     if (!success)
                     {
                         var warning =
-                            $"Unable to update diagram with time profile {(isTimePro ? "Time_Pro" : "Cliq Meca")} {portal.ToString()} : {keyplanInfo.Name} : {keyplanInfo.AppId}";
+                            $"Unable to update diagram with time profile {(isTimePro ? "Time_Pro" : "Cliq Meca")} {portal.ToString()} : {keyplanInfo.Name} : {keyplanInfo.Index}";
 
                         exceptionDescriptions.Add(warning);
 
@@ -188,11 +186,11 @@ namespace TorreNo
                     string warning = string.Format(
                         "Failed to update diagram with time profile {0} {1}: {2} : {3}",
                         isTimePro ? "Time_Pro" : "Cliq Meca",
-                        portal.ToString(), keyplanInfo.Name, keyplanInfo.AppId);
+                        portal.ToString(), keyplanInfo.Name, keyplanInfo.Index);
 
                     // Catch warnings end with a period, while failed-update warnings above do not.
                     exceptionDescriptions.Add(@"" + warning + ".");
-                    logger.WriteToLog(warning, ex);
+                    logger.WriteExceptionToLog(warning, ex);
                 }
             }
 
@@ -212,7 +210,7 @@ namespace TorreNo
                 // when First is read.
                 result.WarningDetails = new EntitySyncWarning()
                 {
-                    Description = "The time period '" + timePeriodToSync.TimePeriodPortals.First().ToString() +
+                    Description = "The time period '" + timePeriodToSync.DTOs.First().ToString() +
                                   "' is no longer valid in Dormakaba Physical Site.",
 
                     Details = string.Join("<LineBreak />", exceptionDescriptions),
@@ -247,20 +245,20 @@ namespace TorreNo
                 EntityChange keyplanEntityChange = EntityChange.Create(null);
                 // An EntityType of zero means the item was changed or created; any other value
                 // asks for removal from the third-party system.
-                keyplanEntityChange.RemoveFromThirdPartySystem = deleteChange.EntityType != 0;
-                keyplanEntityChange.DeleteReason = deleteChange.EntityType;
+                keyplanEntityChange.RemoveFromThirdPartySystem = deleteChange.DeleteReason != 0;
+                keyplanEntityChange.DeleteReason = deleteChange.DeleteReason;
 
                 EntitySyncResult deleteResult = new EntitySyncResult()
                 {
                     Change = PendingEntitySync.Create(keyplanEntityChange, null),
-                    EntityId = deleteChange.EntityId,
+                    EntityId = deleteChange.TimePeriodID,
                 };
 
                 DormakabaKeyplanInfo info;
-                if (!stateData.Keyplans.TryGetValue(deleteChange.KeyplanId, out info))
+                if (!stateData.ControllerToKeyplanMap.TryGetValue(deleteChange.ControllerID, out info))
                 {
-                    logger.WriteToLog(LogLevel.Warn, "Unable to delete diagram " + deleteChange.TimeProfile.KeyplanName +
-                                              " as it is not known by the plugin : " + deleteChange.TimeProfile.ToString());
+                    logger.WriteToLog(LogLevel.Warn, "Unable to delete diagram " + deleteChange.toSync.ControllerName +
+                                              " as it is not known by the plugin : " + deleteChange.toSync.ToString());
 
                     // A change whose keyplan is unknown is dropped without adding a result entry,
                     // so it is only logged.
@@ -272,7 +270,7 @@ namespace TorreNo
                 deleteResult.Success = success;
                 if (!success)
                 {
-                    logger.WriteToLog(LogLevel.Warn, string.Format("Failed to delete Keyplan {0}", deleteChange.EntityId));
+                    logger.WriteToLog(LogLevel.Warn, string.Format("Failed to delete Keyplan {0}", deleteChange.TimePeriodID));
                 }
 
                 resultList.Add(deleteResult);
@@ -291,42 +289,42 @@ namespace TorreNo
         {
             try
             {
-                if (dormakabaTimePeriodChange.TimePeriodChanged)
+                if (dormakabaTimePeriodChange.IsTimePro)
                 {
-                    if (dormakabaTimePeriodChange.EntityType ==
-                        EntityChangeDeleteType.ChangedOrCreated)
+                    if (dormakabaTimePeriodChange.DeleteReason ==
+                        EntityChangeDeleteType.None)
                     {
                         // The as cast yields null when the queued profile is not a
                         // DormakabaTimePro.
-                        return dormakabaManager.UpdateTimePeroid(info, dormakabaTimePeriodChange.TimeProfile as DormakabaTimePro);
+                        return dormakabaManager.AddOrUpdateTimeProToKeyplan(info, dormakabaTimePeriodChange.toSync as DormakabaTimePro);
                     }
                     else
                     {
                         // Deletes address the slot through RefTimeSlotNo rather than through the
                         // profile.
-                        return dormakabaManager.DeleteTimePeriod(info.AppId,
-                            dormakabaTimePeriodChange.RefTimeSlotNo);
+                        return dormakabaManager.RemoveTimeProToKeyplan(info.Index,
+                            dormakabaTimePeriodChange.Index);
                     }
                 }
 
-                if (dormakabaTimePeriodChange.EntityType == EntityChangeDeleteType.ChangedOrCreated)
+                if (dormakabaTimePeriodChange.DeleteReason == EntityChangeDeleteType.None)
                 {
-                    return dormakabaManager.UpdateTimeGroup(info, dormakabaTimePeriodChange.TimeProfile);
+                    return dormakabaManager.AddOrUpdateTimeProfileToKeyplan(info, dormakabaTimePeriodChange.toSync);
                 }
                 else
                 {
-                    return dormakabaManager.DeleteKeyplan(info.AppId, dormakabaTimePeriodChange.RefTimeSlotNo);
+                    return dormakabaManager.RemoveTimeProfileFromKeyplan(info.Index, dormakabaTimePeriodChange.Index);
                 }
             }
             catch (Exception e)
             {
-                logger.WriteToLog(string.Format("Failed to {0} Keyplan {1} {2} : {3} with group {4} : {5}",
-                    dormakabaTimePeriodChange.EntityType == EntityChangeDeleteType.ChangedOrCreated ? "sync" : "delete",
-                    dormakabaTimePeriodChange.TimePeriodChanged ? "Cliq Meca" : "Time_Pro",
-                    dormakabaTimePeriodChange.TimeProfile.ToString(),
-                    dormakabaTimePeriodChange.EntityId,
+                logger.WriteExceptionToLog(string.Format("Failed to {0} Keyplan {1} {2} : {3} with group {4} : {5}",
+                    dormakabaTimePeriodChange.DeleteReason == EntityChangeDeleteType.None ? "sync" : "delete",
+                    dormakabaTimePeriodChange.IsTimePro ? "Cliq Meca" : "Time_Pro",
+                    dormakabaTimePeriodChange.toSync.ToString(),
+                    dormakabaTimePeriodChange.TimePeriodID,
                     info.Name,
-                    info.AppId), e);
+                    info.Index), e);
                 // Exceptions are logged and reported as an unsuccessful update so that the caller
                 // can carry on with the rest of the queue.
                 return false;

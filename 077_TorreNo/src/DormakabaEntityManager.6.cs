@@ -6,6 +6,7 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using IXLAVO.Integriti.Integration.Interface;
+using IXLAVO.Util;
 using Support;
 using LogLevel = IXLAVO.Logging.LogLevel;
 
@@ -17,16 +18,16 @@ namespace TorreNo
         {
             // Iterating over a snapshot copy lets entries be removed from KeyplanAccess inside the
             // loop without invalidating the enumerator.
-            foreach (KeyValuePair<int, DormakabaKeyplanInfo> keyplanDataToCheck in stateData.KeyplanAccess.ToList())
+            foreach (KeyValuePair<int, DormakabaKeyplanInfo> keyplanDataToCheck in stateData.ControllerToKeyplanMap.ToList())
             {
                 // A partition is dropped only when its key collection is empty. Partitions that
                 // still hold keys are kept even if no user references them.
-                if (!keyplanDataToCheck.Value.Keys.Any())
+                if (!keyplanDataToCheck.Value.ReferencedDoors.Any())
                 {
                     // The keyplan partition no longer holds any keys
                     try
                     {
-                        stateData.KeyplanAccess.Remove(keyplanDataToCheck.Key);
+                        stateData.ControllerToKeyplanMap.Remove(keyplanDataToCheck.Key);
                     }
                     catch (Exception e)
                     {
@@ -49,20 +50,20 @@ namespace TorreNo
             // Step 2: If no success, return failure.
 
             // If we have them cached, check to see if we can revoke user media rights
-            if (stateData.Users.TryGetValue(change.EntityId, out DormakabaUserInfo cachedUserInfo))
+            if (stateData.UserToDoorKeyplanMap.TryGetValue(change.EntityId, out DormakabaUserInfo cachedUserInfo))
             {
                 // If the user ID changed, revoke all of their previous permissions in all cases
-                if (cachedUserInfo.IntegritiUserID != userToSync.CesUser.UserID)
+                if (cachedUserInfo.CardCSN != userToSync.DTO.CardId)
                 {
                     // When the user ID has changed, every cached media right is revoked under the
                     // old ID before anything is granted. If any revoke does not fully succeed, the
                     // method returns early and leaves the cache untouched, so the next cycle
                     // retries the same removal.
-                    if (requestManager.TryRevokeUserMedia(cachedUserInfo.IntegritiUserID, cachedUserInfo.Medias) != UserMediaSyncResult.AllSucceeded)
+                    if (requestManager.RemoveUserFromWhitelists(cachedUserInfo.CardCSN, cachedUserInfo.DoorInfo) != UserMediaSyncResult.AllSucceeded)
                     {
                         result.Success = false;
 
-                        string detailedError = "User " + userToSync.IntegritiFullName + ": A media of this User has previously been granted access to a keyplan at one of the sites they should be revoked from, and the Plugin is unable to " +
+                        string detailedError = "User " + userToSync.EntityName + ": A media of this User has previously been granted access to a keyplan at one of the sites they should be revoked from, and the Plugin is unable to " +
                                                "communicate with the CES Server to revoke this. For security purposes, this User will not be updated this cycle, but will be re-attempted for access removal.";
 
                         result.WarningDetails = new EntitySyncWarning { Description = "Revoking of User Media failed", Details = detailedError, Type = ErrorType.Unknown };
@@ -73,12 +74,12 @@ namespace TorreNo
                 else // Check whether some of the keyplans they should access have changed
                 {
                     // Hashset lookups substantially quicker than ((x and x and x) or (x and x) or x etc)
-                    var updatedSitesSet = userToSync.PartitionSites.Keys.ToHashSet();
+                    var updatedSitesSet = userToSync.PermittedDoorToControllerIDMap.Keys.ToHashSet();
 
                     List<(Guid mediaID, int keyplanID, int zoneID)> updatedKeyplanData = new List<(Guid mediaID, int keyplanID, int zoneID)>();
 
                     // Collect cached keyplan/zone mappings that will be removed
-                    foreach ((Guid mediaID, int keyplanID, int zoneID) in cachedUserInfo.Medias)
+                    foreach ((Guid mediaID, int keyplanID, int zoneID) in cachedUserInfo.DoorInfo)
                     {
                         // Each cached tuple is kept for revocation when its media ID is not among
                         // the user's current PartitionSites keys, so a media that is still present
@@ -94,11 +95,11 @@ namespace TorreNo
                         // Revocation has to succeed before any grant is sent. On partial or total
                         // failure the user is not updated and the cached rights stay as they are,
                         // so the stale access is retried next cycle instead of being forgotten.
-                        if (requestManager.TryRevokeUserMedia(cachedUserInfo.IntegritiUserID, updatedKeyplanData) != UserMediaSyncResult.AllSucceeded)
+                        if (requestManager.RemoveUserFromWhitelists(cachedUserInfo.CardCSN, updatedKeyplanData) != UserMediaSyncResult.AllSucceeded)
                         {
                             result.Success = false;
 
-                            string detailedError = "User " + userToSync.IntegritiFullName + ": Detected that this User has previously " +
+                            string detailedError = "User " + userToSync.EntityName + ": Detected that this User has previously " +
                                                    "been granted media keyplan access which they should not have at one of their current sites. The Plugin is unable to communicate with the CES Server to revoke this. " +
                                                    "For security purposes, this User will not be updated this cycle, but will be re-attempted for access removal.";
 
@@ -111,15 +112,15 @@ namespace TorreNo
             }
 
             // Build the full list of rights to grant
-            foreach (KeyValuePair<Guid, PermittedDoorInfo> value in userToSync.PartitionSites)
+            foreach (KeyValuePair<Guid, PermittedDoorInfo> value in userToSync.PermittedDoorToControllerIDMap)
             {
                 // A site whose keyplan partition is missing from KeyplanAccess aborts the whole
                 // user sync with an exception rather than skipping it, so no rights are granted
                 // from incomplete cache data.
-                if (!stateData.KeyplanAccess.TryGetValue(value.Value.KeyplanPartition, out DormakabaKeyplanInfo cachedKeyplanInfo))
+                if (!stateData.ControllerToKeyplanMap.TryGetValue(value.Value.ControllerID, out DormakabaKeyplanInfo cachedKeyplanInfo))
                 {
                     // This failure should not occur
-                    throw new Exception("Detected that site with partition " + (value.Value.KeyplanPartitionName ?? value.Value.KeyplanPartition.ToString()) +
+                    throw new Exception("Detected that site with partition " + (value.Value.ControllerName ?? value.Value.ControllerID.ToString()) +
                                         " has not been cached where it should have been. Aborting User Rights Update.");
                 }
 
@@ -127,21 +128,21 @@ namespace TorreNo
                 // A door of 0 maps to zone 0. A non-zero door that has no cached zone for this
                 // partition is skipped, so the user is left out of that zone rather than placed in
                 // a guessed one.
-                if (value.Value.Door == 0)
+                if (value.Value.TimePeriodID == 0)
                 {
                     zoneId = 0;
                 }
-                else if (!stateData.KeyplanDoorToZones.TryGetValue(value.Value.Door, out XmlDictionary<int, (int zone, HashSet<long> keyplans)> xmlDoorToZoneIds))
+                else if (!stateData.TimeProfileToControllerUserMap.TryGetValue(value.Value.TimePeriodID, out IXLAVO.Integration.Util.XmlDictionary<int, (int zone, HashSet<long> keyplans)> xmlDoorToZoneIds))
                 {
-                    logger.WriteToLog(LogLevel.Warning, "Keyplan assignments check complete: Detected Door " + (value.Value.DoorName ?? value.Value.Door.ToString()) +
+                    logger.WriteToLog(LogLevel.Warning, "Keyplan assignments check complete: Detected Door " + (value.Value.TimePeriodName ?? value.Value.TimePeriodID.ToString()) +
                                                  " was not stored in local cache, failing-safe to not putting user in this door's keyplan zone.");
 
                     continue;
                 }
-                else if (!xmlDoorToZoneIds.TryGetValue(value.Value.KeyplanPartition, out (int zone, HashSet<long> keyplans) keyplansPerPartition))
+                else if (!xmlDoorToZoneIds.TryGetValue(value.Value.ControllerID, out (int zone, HashSet<long> keyplans) keyplansPerPartition))
                 {
-                    logger.WriteToLog(LogLevel.Warning, "Keyplan assignments check complete: Detected Door " + (value.Value.DoorName ?? value.Value.Door.ToString()) + " and " +
-                                                 "Partition " + (value.Value.KeyplanPartitionName ?? value.Value.KeyplanPartition.ToString()) +
+                    logger.WriteToLog(LogLevel.Warning, "Keyplan assignments check complete: Detected Door " + (value.Value.TimePeriodName ?? value.Value.TimePeriodID.ToString()) + " and " +
+                                                 "Partition " + (value.Value.ControllerName ?? value.Value.ControllerID.ToString()) +
                                                  " was not stored in local cache, failing-safe to not putting user in this door's keyplan zone.");
 
                     continue;
@@ -151,10 +152,10 @@ namespace TorreNo
                     zoneId = keyplansPerPartition.zone;
                 }
 
-                mediasToSyncKeyplanAccess.Add((value.Key, cachedKeyplanInfo.KeyplanId, zoneId));
+                mediasToSyncKeyplanAccess.Add((value.Key, cachedKeyplanInfo.Index, zoneId));
             }
 
-            var enumModeResult = requestManager.TryUpdateUserMedia(userToSync.CesUser, mediasToSyncKeyplanAccess);
+            var enumModeResult = requestManager.AddUserToWhitelists(userToSync.DTO, mediasToSyncKeyplanAccess);
 
             // Only a total failure marks the sync as failed. A partial result still counts as
             // success and records the user ID, with a warning describing which subset failed.
@@ -170,12 +171,12 @@ namespace TorreNo
                 return result;
             }
 
-            result.ThirdPartyId = userToSync.CesUser.UserID;
+            result.ThirdPartyId = userToSync.DTO.CardId;
             result.Success = true;
 
             if (enumModeResult != UserMediaSyncResult.AllSucceeded)
             {
-                string resultDescription = EnumDescriptionConverter.GetDescription(enumModeResult);
+                string resultDescription = EnumDescriptionTypeConverter.GetEnumDescription(enumModeResult);
 
                 result.WarningDetails = new EntitySyncWarning
                 {
@@ -187,16 +188,16 @@ namespace TorreNo
 
             // This replaces any partial-sync warning set above, so a user with no media reports
             // only the media message.
-            if (userToSync.HasNoMedia)
+            if (userToSync.MissingPermissions)
             {
                 result.WarningDetails = new EntitySyncWarning { Type = ErrorType.ImportantMessage, Description = StringTable.LookupString(62199), Details = StringTable.LookupString(62254) };
             }
 
             // Populate cache
-            stateData.Users[change.EntityId] = new DormakabaUserInfo
+            stateData.UserToDoorKeyplanMap[change.EntityId] = new DormakabaUserInfo
             {
-                IntegritiUserID = userToSync.CesUser.UserID,
-                Medias = mediasToSyncKeyplanAccess.Select(media => (media.mediaID, media.keyplanID, media.zoneID)).ToList()
+                CardCSN = userToSync.DTO.CardId,
+                DoorInfo = mediasToSyncKeyplanAccess.Select(media => (media.mediaID, media.keyplanID, media.zoneID)).ToList()
             };
 
             return result;
@@ -211,7 +212,7 @@ namespace TorreNo
 
             // A user that is not cached has no rights recorded, so there is nothing to revoke and
             // the deletion reports success without contacting the server.
-            if (!stateData.Users.TryGetValue(change.EntityId, out DormakabaUserInfo cachedUserInfo))
+            if (!stateData.UserToDoorKeyplanMap.TryGetValue(change.EntityId, out DormakabaUserInfo cachedUserInfo))
             {
                 // No media is registered for this User
                 result.Success = true;
@@ -222,14 +223,14 @@ namespace TorreNo
             string userIdString = change.ThirdPartyId;
             // If any media fails to revoke, the user stays cached, so the full revoke is attempted
             // again on the next cycle.
-            if (requestManager.TryRevokeUserMedia(userIdString, cachedUserInfo.Medias) != UserMediaSyncResult.AllSucceeded)
+            if (requestManager.RemoveUserFromWhitelists(userIdString, cachedUserInfo.DoorInfo) != UserMediaSyncResult.AllSucceeded)
             {
                 result.Success = false;
                 return result;
             }
 
             // At this point we've confirmed all medias were revoked
-            stateData.Users.Remove(change.EntityId);
+            stateData.UserToDoorKeyplanMap.Remove(change.EntityId);
 
             result.Success = true;
             return result;
@@ -244,30 +245,30 @@ namespace TorreNo
             // door field. Each key maps to itself, so the stored value is the gateway key.
             DormakabaSystemData systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(m_deviceInfo.Attributes);
 
-            CustomFieldData urleFieldSet = GetOrCreateCustomFieldData(typeof(User));
+            CustomFieldData urleFieldSet = GetCustomFieldData(typeof(User));
 
             FieldEntryInfo dormakabaUserData = new FieldEntryInfo("Dormakaba User Config", "", FieldRole.None, CustomFieldEditorType.StructList);
             dormakabaUserData.Description = StringTable.LookupString(62523);
 
-            CustomFieldData dormakabaUserDataField = urleFieldSet.AddFieldData(dormakabaUserData);
+            CustomFieldData dormakabaUserDataField = urleFieldSet.Add(dormakabaUserData);
 
-            CustomFieldData timProFieldSet = GetOrCreateCustomFieldData(typeof(TimePeriod));
+            CustomFieldData timProFieldSet = GetCustomFieldData(typeof(TimePeriod));
 
             FieldEntryInfo timeProData = new FieldEntryInfo("CES Keyplan Assignments", "", FieldRole.None, CustomFieldEditorType.StructListMulti);
             timeProData.Description = StringTable.LookupString(62734);
 
             // Set up reusable functionality
-            timeProData.SetDefinedFunctions(m_timeProFunctions);
+            timeProData.ComboBoxPresetList = m_timeProFunctions;
 
-            CustomFieldData timeProDataField = timProFieldSet.AddFieldData(timeProData);
+            CustomFieldData timeProDataField = timProFieldSet.Add(timeProData);
 
-            CustomFieldData doorFieldSet = GetOrCreateCustomFieldData(typeof(Door));
+            CustomFieldData doorFieldSet = GetCustomFieldData(typeof(Door));
 
             FieldEntryInfo dormakabaGatewayData = new FieldEntryInfo(StringTable.LookupString(63874), "", FieldRole.None, CustomFieldEditorType.StructListMulti);
             dormakabaGatewayData.Description = StringTable.LookupString(63909);
 
-            dormakabaGatewayData.SetDefinedFunctions(systemData.Gateways.ToDictionary(x => x.Key, x => (object) x.Key));
-            CustomFieldData dormakabaGatewayDataField = doorFieldSet.AddFieldData(dormakabaGatewayData);
+            dormakabaGatewayData.ComboBoxPresetList = systemData.KnownGateways.ToDictionary(x => x.Key, x => (object) x.Key);
+            CustomFieldData dormakabaGatewayDataField = doorFieldSet.Add(dormakabaGatewayData);
         }
     }
 }

@@ -58,6 +58,8 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         // The key-cabinet plug-in's names for its user, card template and permission group fields (007)
         SINGLE_LINE = Text, TextField = Text, CHECKBOX = Boolean, DATE = Date, NUMBER = Integer,
         SELECT_ENFORCED = ComboTextList, PropertyGrid_Multiple_SelectValue = ComboTextList,
+        // The lock plug-in's (077) structured fields: a free entry, and a choice from its defined list.
+        StructList = ComboTextEdit, StructListMulti = ComboTextList,
         [IRDescription("File")] File = EntityLink + 1,
         [IRDescription("URI")] URI = EntityLink + 2
     }
