@@ -70,11 +70,11 @@ namespace TorreNo
                     "(CARD FACILITY Option(" + systemData.UseCardfacility + ") with " + card + " cardType) ");
             }
 
-            bool? blacklist = (linkedUser.BlackWhiteList) as bool?;
+            bool? blacklist = (linkedUser.Disabled) as bool?;
             var newMediaEntry = new DormakabaUserMediaEntry();
             newMediaEntry.Description = card.ID.ToString();
             newMediaEntry.CardId = cardIdString;
-            // A missing or non-bool BlackWhiteList counts as not blacklisted.
+            // A disabled user is blacklisted on the locks.
             newMediaEntry.Blacklisted = blacklist != null ? (bool)blacklist : false;
             newMediaEntry.Position = "std";
             newMediaEntry.Remove = false;

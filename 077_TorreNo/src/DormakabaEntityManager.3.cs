@@ -137,11 +137,12 @@ namespace TorreNo
                     TimePeriodID = doorData.TimeProProfile.ID, 
                     ControllerID = door.ControllerID,
                     IsTimePro = true,
-                    toSync = new DormakabaTimeProfile(doorData.TimeProProfile)
+                    // A time pro entry: the queue sends it as a DormakabaTimePro.
+                    toSync = new DormakabaTimePro(doorData.TimeProProfile)
                     {
                         ControllerID = door.ControllerID,
                         ControllerName = door.Controller.Name,
-                        TimeZoneId = GetTimeZoneIndex(doorData.TimeProProfile).ToString(),
+                        Function = GetProFunctionFromTimePeriod(doorData.TimeProProfile).ToString(),
                         Index = accessGroupId
                     }
                 });

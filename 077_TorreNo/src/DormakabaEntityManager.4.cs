@@ -61,7 +61,7 @@ namespace TorreNo {
         private void ProcessRequestSafely(
             DormakabaRequestManager requestManager) {
             try {
-                requestManager.EnsureValidToken();
+                requestManager.CheckConfiguredSettings();
             } catch (Exception err) {
                 logger.WriteExceptionToLog("Couldn't sync timePeriodRef: ", err);
             }

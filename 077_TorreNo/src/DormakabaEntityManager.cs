@@ -102,7 +102,7 @@ namespace TorreNo
             EnsureCustomFieldsSetup();
 
             var connectionManager = DormakabaConnectionManager.GetOrCreateRequestManager(m_deviceInfo);
-            connectionManager.Connect();
+            connectionManager.UpdateJoinStates();
         }
 
         /// <param name="change"></param>

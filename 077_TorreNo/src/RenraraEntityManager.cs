@@ -198,7 +198,7 @@ namespace TorreNo
 
 
             //Ensure all commands are executed
-            connection.ApplyCachedNetChanges();
+            connection.UpdateConfiguration();
             // The earlier cached changes are sent, then the cache is cleared and the link dropped,
             // so this sync starts from a fresh state.
             connection.ClearCache();
@@ -210,7 +210,7 @@ namespace TorreNo
             results.AddRange(ProcessQueuedUpdates(connection));
 
             //Save the TimeZones first, then doors, then Identities
-            connection.ApplyCachedNetChanges();
+            connection.UpdateConfiguration();
             // Time zones come first because doors and identities refer to them; changing this
             // order can make the panel reject a reference.
             results.AddRange(SyncChanges(types[EntityType.TimePeriod], connection));
