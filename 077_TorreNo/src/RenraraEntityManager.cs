@@ -200,9 +200,10 @@ namespace TorreNo
             //Ensure all commands are executed
             connection.UpdateConfiguration();
             // The earlier cached changes are sent, then the cache is cleared and the link dropped,
-            // so this sync starts from a fresh state.
+            // so this sync starts from a fresh state on a new link (the dropped one is disposed).
             connection.ClearCache();
             connection.Disconnect();
+            connection = DormakabaConnectionManager.GetOrCreateRequestManager(m_deviceInfo);
 
 
             //Sync based order of important
