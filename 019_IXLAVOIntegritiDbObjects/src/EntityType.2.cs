@@ -208,6 +208,8 @@ namespace IXLAVO.Integriti.DbObjects
         AccessGroup = 0xFE07,
         // The lock plug-in (056): a cardholder is a user, and its permission groups are the Q-pair groups (its sync of type 7).
         Cardholder = User,
+        // The lock plug-in (077) offers its door actions (InvokeAction takes door actions only) on this kind.
+        IntegritiDevice = Door,
         PermissionGroup = QPairGroup
     }
 }

@@ -365,6 +365,9 @@ namespace IXLAVO.Integriti.DbObjects
 			DR_ArmToDisarm = 8181,
 			UR_Ping_To_Fail = 8182,
 			UnusedTransition = 8183,
+			// The lock plug-in (077) names a granted and a denied lock access so.
+			Allowed = UserGrantedIn,
+			Denied = UserDeniedIn,
 			CustomNonASDPlugin = 8102, // the key-cabinet plug-in's (007) event transition, as in the integration Transitions
 			CTFault = 20000,
 			CTArc = 20001,

@@ -71,6 +71,13 @@ namespace IXLAVO.Integriti.Integration.Interface
         public long Associate5 { get; set; }
         public bool ContainsUserStateChange { get; set; }
 
+        // What the lock plug-in (077) tells of its events: the lock system's id of the event, its
+        // reference number, and the Integriti door and area a granted access concerns.
+        public string PersistentId { get; set; }
+        public string UserDefinedField1 { get; set; }
+        public long DoorId { get; set; }
+        public long AreaId { get; set; }
+
         // Name that plugins use for the same value.
         public Transitions EventTransition { get => Transition; set => Transition = value; }
         public long UserId { get => UserID; set => UserID = value; }

@@ -76,9 +76,22 @@ namespace IXLAVO.Integriti.Integration.Interface
             return item == null ? null : SerializeItem(item, item.GetType(), false);
         }
 
+        /// <summary>
+        /// Serialises by the item's own type, with the types it holds beyond those its members name
+        /// (the lock plug-in 077 passes the gateway info its system data keeps).
+        /// </summary>
+        public static string SerializeItem(object item, params Type[] extraTypes)
+        {
+            return item == null ? null : Write(new XmlSerializer(item.GetType(), extraTypes), item, false);
+        }
+
         public static string SerializeItem(object item, Type type, bool includeXmlDeclaration)
         {
-            var serializer = new XmlSerializer(type);
+            return Write(new XmlSerializer(type), item, includeXmlDeclaration);
+        }
+
+        private static string Write(XmlSerializer serializer, object item, bool includeXmlDeclaration)
+        {
             using (var stringWriter = new StringWriter())
             {
                 using (var xmlWriter = XmlWriter.Create(stringWriter, new XmlWriterSettings { NewLineHandling = NewLineHandling.None, OmitXmlDeclaration = !includeXmlDeclaration }))

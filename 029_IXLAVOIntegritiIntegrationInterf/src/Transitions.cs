@@ -335,8 +335,12 @@ namespace IXLAVO.Integriti.Integration.Interface
         AlarmActiveElevated = 8168,
         AlarmActiveMedium = 8169,
         GuardRFIDEvent = 8170,
+        // The lock plug-in's (077) online update of a lock event (next free value after 029's and
+        // ReviewBase's own; none given anywhere).
+        OnlineUpdate = 8184,
 
         // Names that plugins use for the same values.
+        Access_granted = AccessGranted,
         DeviceConnected = PersistedConnectionStarted,
         DeviceConnectionFailed = PersistedConnectionFailed,
         DeviceDisconnected = PersistedConnectionStopped,

@@ -55,6 +55,8 @@ namespace IXLAVO.Integriti.Integration.Interface
         Pod = Server,
         // The lock plug-in (056) keeps its lock-server link in the server.
         LKProcSupremaRP15 = Server,
+        // The lock plug-in (077) keeps its lock-system link (helper API, event listener) in the server.
+        Hub = Server,
         // The video plug-ins (067, 068): a persisted connection in the server and a viewer in the client.
         Dca3 = Server | Viewer,
         IIP3 = Server | Viewer,
@@ -129,5 +131,7 @@ namespace IXLAVO.Integriti.Integration.Interface
         Error = 10,
         Info = 11,
         Critical = 12,
+        // The lock plug-in's (077) event reviews.
+        Information = Info,
     }
 }

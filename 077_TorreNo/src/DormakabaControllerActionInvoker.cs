@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using static TorreNo.DormakabaControllerActionInvoker;
 using static TorreNo.DormakabaPersistedConnection;
-using static IXLAVO.Integriti.Integration.Util.IntegrationExtensions;
 using System.Drawing.Design;
-using static IXLAVO.Util.ExtensionLibrary;
 using System.ComponentModel;
 using Support;
 using LogLevel = IXLAVO.Logging.LogLevel;
@@ -37,31 +35,27 @@ namespace TorreNo
 
             //find which keyplan the represents the door/garage door/lift we will be calling
 
-            if (!instance.DeviceKeyplanMap.TryGetValue(action.DeviceID, out var keyplan))
+            if (!instance.StateData.ControllerToKeyplanMap.TryGetValue(doorAction.DeviceController.DeviceController.Id, out var keyplan))
             {
                 throw new Exception($"A keyplan was not found for Device ID {action.DeviceID}");
             }
 
             //find the request manager which is associated with the interface id
-            var requestManager = DormakabaConnectionManager.GetOrCreateRequestManager(instance.DeviceInfo);
-            if (requestManager == null) throw new Exception($"Request manager for interface {instance.DeviceInfo.InterfaceID} not found to handle call.  See for task status raised errors");
+            var requestManager = DormakabaConnectionManager.GetOrCreateRequestManager(instance.Device);
+            if (requestManager == null) throw new Exception($"Request manager for interface {instance.Device.DeviceId} not found to handle call.  See for task status raised errors");
 
-
-            //check that calls are made on current thread
-            requestManager.CheckCurrentThreadIsCreationContextThread();
 
             //may have multiple streams, but for right now only determine we need to call user on single stream
 
-            if (requestManager.Clients == null || !requestManager.Clients.TryGetValue(instance.LastClientURL.ClientUrl(), out var client))
+            if (requestManager.Configuration == null || !requestManager.Configuration.TryGetValue(instance.SystemData.DeviceData.ClientName, out var client))
             {
-                throw new Exception($"Client for this instance {instance.DeviceInfo.InterfaceID} not found in connection manager");
+                throw new Exception($"Client for this instance {instance.Device.DeviceId} not found in connection manager");
             }
 
-            // Picks the stream whose provisioning ID string equals the keyplan's project
-            // identifier. If the keyplan info file is null, no stream matches and the next line
-            // throws.
-            var stream = client.Streams.Where(c => c.ProvisioningID.ToString().Equals(instance.KeyplanInfoFile?.ProjectUniqueIdentifier)).FirstOrDefault();
-            if (stream == null) throw new Exception($"Stream for this instance {instance.DeviceInfo.InterfaceID} not found");
+            // Picks the gateway stream, the one whose name equals the configured gateway stream
+            // name.
+            var stream = client.Streams.Where(c => c.StreamName.Equals(instance.SystemData.DeviceData.GatewayStreamName)).FirstOrDefault();
+            if (stream == null) throw new Exception($"Stream for this instance {instance.Device.DeviceId} not found");
 
 
             List<long> failedCalls = new List<long>();
@@ -110,7 +104,7 @@ namespace TorreNo
                 // Any action type not listed here is refused with an exception rather than mapped
                 // to a default mode.
                 default:
-                throw new Exception($"Key Plan mode '{EnumDescriptionConverter.GetDescription(actionType)}' not handled.");
+                throw new Exception($"Key Plan mode '{EnumDescriptionTypeConverter.GetEnumDescription(actionType)}' not handled.");
 
             }
         }
@@ -120,22 +114,21 @@ namespace TorreNo
             // Guid.Parse throws on a malformed link ID. That happens outside the try below, so the
             // exception escapes InvokeAction and the rest of the doors are skipped.
             var parseAsGuid = Guid.Parse(keyplanDoorGuid);
-            var gateway = stream.Gateways.Where((c) => c.Actuators.Any((a) => a.ProvisioningID == parseAsGuid)).FirstOrDefault();
+            var gateway = stream.Gateways.Where((c) => c.Actuators.Any((a) => a.RealGUID == parseAsGuid)).FirstOrDefault();
             if (gateway == null)
             {
-                instance.LastClientURL.WriteLogMessage(LogLevel.Warn, $"Gateway for actuator with provisioning guid {parseAsGuid} not found.  Check actuator is configured to use gateway on Doorlog Mobile");
+                instance.LoggingOracle.WriteToLog(LogLevel.Warn, $"Gateway for actuator with provisioning guid {parseAsGuid} not found.  Check actuator is configured to use gateway on Doorlog Mobile");
                 return false;
             }
 
-            var matchingActuators = gateway.Actuators.Where((a) => a.ProvisioningID == parseAsGuid);
-            // Only an actuator whose mapping is "DOOR", compared without regard to case, is
-            // driven. Any other mapping on the same provisioning ID is ignored.
-            var actuator = matchingActuators.Where((a) => a.GetMapping().ToUpper().Equals("DOOR")).FirstOrDefault();
+            var matchingActuators = gateway.Actuators.Where((a) => a.RealGUID == parseAsGuid);
+            // Every actuator the plug-in syncs is a door, so the first one with the id is driven.
+            var actuator = matchingActuators.FirstOrDefault();
             if (actuator == null)
             {
                 // First() cannot throw here, because the gateway was chosen for having at least
                 // one actuator with this ID.
-                instance.LastClientURL.WriteLogMessage(LogLevel.Warn, $"Door Actuator with provisioning guid { matchingActuators.First().GetProvisioningID() } not found on gateway {gateway.GetProvisioningID()}.");
+                instance.LoggingOracle.WriteToLog(LogLevel.Warn, $"Door Actuator with provisioning guid { matchingActuators.First().LogicalName } not found on gateway {gateway.IPAddress}.");
                 return false;
             }
 
@@ -150,35 +143,35 @@ namespace TorreNo
                     case DormakabaDoorAction.DoorOpenOnce:
                     // The duration is passed as whole or fractional seconds in text form. For
                     // example, a 5 second duration is sent as "5".
-                    callOutcome = requestManager.Doors.PostDoorOpenOnce(actuator.GetProvisioningID(), instance.LoginAuthentication.ProvisioningToken, integratedDeviceControllerDoorAction.Duration.TotalSeconds.ToString(),gateway.GetProvisioningID());
+                    callOutcome = requestManager.SendDoorOpenOnceCommand(actuator.LogicalName, actuator.KeyplanIndex, integratedDeviceControllerDoorAction.Duration.TotalSeconds.ToString(),gateway.IPAddress);
                     break;
                     case DormakabaDoorAction.DoorNormalOperationMode:
-                    callOutcome = requestManager.Doors.PostDoorNormalOperationMode(actuator.GetProvisioningID(), instance.LoginAuthentication.ProvisioningToken,gateway.GetProvisioningID());
+                    callOutcome = requestManager.SendDoorNormalOperationModeCommand(actuator.LogicalName, actuator.KeyplanIndex,gateway.IPAddress);
                     break;
                     case DormakabaDoorAction.DoorUnlockMode:
-                    callOutcome = requestManager.Doors.PostDoorUnlockMode(actuator.GetProvisioningID(), instance.LoginAuthentication.ProvisioningToken, gateway.GetProvisioningID());
+                    callOutcome = requestManager.SendDoorUnlockModeCommand(actuator.LogicalName, actuator.KeyplanIndex, gateway.IPAddress);
                     break;
                     // MapDoorAction never produces this mode, so this case is reached only if the
                     // mapping is extended.
                     case DormakabaDoorAction.DoorUnlockWithTimeoutMode:
-                    callOutcome = requestManager.Doors.PostDoorUnlockWithTimeOutMode(actuator.GetProvisioningID(), instance.LoginAuthentication.ProvisioningToken, integratedDeviceControllerDoorAction.Duration.TotalSeconds.ToString(), gateway.GetProvisioningID());
+                    callOutcome = requestManager.SendDoorUnlockWithTimeoutModeCommand(actuator.LogicalName, actuator.KeyplanIndex, integratedDeviceControllerDoorAction.Duration.TotalSeconds.ToString(), gateway.IPAddress);
                     break;
                     case DormakabaDoorAction.DoorLockShutdownMode:
-                    callOutcome = requestManager.Doors.PostDoorLockShutdownMode(actuator.GetProvisioningID(), instance.LoginAuthentication.ProvisioningToken, gateway.GetProvisioningID());
+                    callOutcome = requestManager.SendDoorLockShutdownModeCommand(actuator.LogicalName, actuator.KeyplanIndex, gateway.IPAddress);
                     break;
                     case DormakabaDoorAction.DoorLockShutdownWithTimeoutMode:
-                    callOutcome = requestManager.Doors.PostDoorLockShutdownWithTimeOutMode(actuator.GetProvisioningID(), instance.LoginAuthentication.ProvisioningToken, integratedDeviceControllerDoorAction.Duration.TotalSeconds.ToString(), gateway.GetProvisioningID());
+                    callOutcome = requestManager.SendDoorLockShutdownWithTimeoutModeCommand(actuator.LogicalName, actuator.KeyplanIndex, integratedDeviceControllerDoorAction.Duration.TotalSeconds.ToString(), gateway.IPAddress);
                     break;
 
                     default:
-                    instance.LastClientURL.WriteLogMessage(LogLevel.Warn, $"Door Action {EnumDescriptionConverter.GetDescription(doorAction)} for {actuator.GetProvisioningID()}");
+                    instance.LoggingOracle.WriteToLog(LogLevel.Warn, $"Door Action {EnumDescriptionTypeConverter.GetEnumDescription(doorAction)} for {actuator.LogicalName}");
                     return false;
                 }
                 // A false outcome means the request was rejected or aborted rather than thrown. It
                 // is logged as a likely gateway connectivity problem.
                 if (!callOutcome)
                 {
-                    instance.LastClientURL.WriteLogMessage(LogLevel.Warn, $"Door Action {EnumDescriptionConverter.GetDescription(doorAction)} request aborted for actuator '{actuator.GetProvisioningID()}'. Check status of gateway '{instance.KeyplanInfoFile?.ProjectUniqueIdentifier}' is online/connected with Hub.");
+                    instance.LoggingOracle.WriteToLog(LogLevel.Warn, $"Door Action {EnumDescriptionTypeConverter.GetEnumDescription(doorAction)} request aborted for actuator '{actuator.LogicalName}'. Check status of gateway '{gateway.Name}' is online/connected with Hub.");
                 }
                 return callOutcome;
 
@@ -186,7 +179,7 @@ namespace TorreNo
             }
             catch (Exception ex)
             {
-                instance.LastClientURL.WriteLogMessage($"Door Action {EnumDescriptionConverter.GetDescription(doorAction)} for {actuator.GetProvisioningID()} failed", ex);
+                instance.LoggingOracle.WriteExceptionToLog($"Door Action {EnumDescriptionTypeConverter.GetEnumDescription(doorAction)} for {actuator.LogicalName} failed", ex);
                 return false;
             }
 

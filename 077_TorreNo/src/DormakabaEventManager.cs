@@ -4,7 +4,6 @@ using System.Linq;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using static IXLAVO.Integriti.DbObjects.ReviewBase;
 using Support;
 
 namespace TorreNo
@@ -94,7 +93,7 @@ namespace TorreNo
 
                     // Granted access without a real key plan is turned into an online update, so
                     // no door or area is attached.
-                    if (DormakabaControllerPlugin.GetEventTransition(args.Review.EventDescription) == IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.Access_granted) {
+                    if (DormakabaControllerPlugin.GetEventTransition(args.Review.EventDescription) == IXLAVO.Integriti.Integration.Interface.Transitions.Access_granted) {
                         if (args.Review.Keyplan.Equals(nilGuid)) {
                             eventData.EventTransition = IXLAVO.Integriti.Integration.Interface.Transitions.OnlineUpdate;
                         }

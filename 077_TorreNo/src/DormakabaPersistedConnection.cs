@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using TraceLevel = IXLAVO.Integriti.Integration.Interface.InterfaceTypes.LoggingLevel;
 
 namespace TorreNo
 {
@@ -54,7 +55,7 @@ namespace TorreNo
         /// </summary>
         private static Timer _cyclicalTimer = new Timer(RenewInactiveConnections, null, -1, 60000);
 
-        private static IHostInterface _hostInterface => ThreadMonitorHelper.GetHostInterface();
+        private static IHostInterface _hostInterface => TorreNoDescription.HostInterface;
 
         public static bool PersistedConnectionEnabled(Guid deviceId)
         {
@@ -65,7 +66,7 @@ namespace TorreNo
 
         public static void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiApi)
         {
-            _hostInterface.Trace(TraceLevel.Verbose, (int)DormakabaErrorLocation.Assign_Persisted_Connection, false, "Updating a persisted connection with a new API");
+            _hostInterface.Trace(TraceLevel.Verbose, device.DeviceId, "Updating a persisted connection with a new API");
             // Builds a fresh instance each call, so any parts of an instance already stored for
             // this device are replaced without being destroyed here.
             var persistedConnection = GetConnectionInformation(device);
@@ -79,8 +80,8 @@ namespace TorreNo
         /// </summary>
         private static DormakabaInstance GetConnectionInformation(DeviceInfo device)
         {
-            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(device.DeviceParameters);
-            var persistedData = _hostInterface.GetPersistedData(device.DeviceId.ToString()); ;
+            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(device.Attributes);
+            var persistedData = _hostInterface.RetrieveStateCache(device.DeviceId); ;
             DormakabaStateData stateData;
             if (string.IsNullOrWhiteSpace(persistedData))
             {
@@ -97,7 +98,7 @@ namespace TorreNo
             instance.StateData = stateData;
             instance.Id = device.DeviceId;
             instance.Device = device;
-            instance.TraceLevel = new TraceLevel(device.DebugLevel);
+            instance.LoggingOracle = new LoggingOracle(TorreNoDescription.INTEGRATION_NAME, _hostInterface, systemData.DeviceData.LogVerbosity);
 
             return instance;
         }
@@ -154,7 +155,7 @@ namespace TorreNo
             DormakabaConnectionManager.GetOrCreateRequestManager(instance.Device);
 
             //Entity Management
-            instance.EntityManager = new DormakabaEntityManager(instance.SystemData, instance.StateData, instance.Device, instance.TraceLevel, instance.IntegritiAPI);
+            instance.EntityManager = new DormakabaEntityManager(instance.SystemData, instance.StateData, instance.Device, instance.LoggingOracle, instance.IntegritiAPI);
 
             try
             {
@@ -170,23 +171,23 @@ namespace TorreNo
             var entityManager = instance.EntityManager;
             // Every change in the living data count saves the state. The handler is added to a
             // newly created entity manager, so it is attached once per start.
-            entityManager.LivingDataCountChanged = (EventHandler)Delegate.Combine(entityManager.LivingDataCountChanged, (EventHandler)instance.PersistStateData);
+            entityManager.PersistStateData = (EventHandler)Delegate.Combine(entityManager.PersistStateData, (EventHandler)instance.PersistStateData);
             //Lock Manager
-            instance.DoorStatusMonitor = new DormakabaDoorStatusMonitor(instance.SystemData.SerialNumber, instance.IntegritiAPI, instance.TraceLevel);
+            instance.DoorStatusMonitor = new DormakabaDoorStatusMonitor(instance.SystemData.DeviceData, instance.IntegritiAPI, instance.LoggingOracle);
             //Event Manager
-            instance.EventManager = new DormakabaEventManager(instance.SystemData.SerialNumber, instance.Device, instance.TraceLevel);
-            instance.ApplicationInterfaceListener = new DormakabaApplicationInterfaceListener(instance.SystemData.SerialNumber, instance.Device, instance.IntegritiAPI, instance.TraceLevel);
+            instance.EventManager = new DormakabaEventManager(instance.SystemData.DeviceData, instance.Device, instance.LoggingOracle);
+            instance.ApplicationInterfaceListener = new DormakabaApplicationInterfaceListener(instance.SystemData.DeviceData, instance.Device, instance.IntegritiAPI, instance.LoggingOracle);
             // Both handlers are attached before Start so that no event raised at startup is
             // missed.
-            instance.EventManager.OnReceivedEvents += new EventHandler<DormakabaEventArgs>(instance.ReceivedDevice.OnReviewReceived);
-            instance.EventManager.OnReceivedStatusUpdate += new EventHandler<DormakabaEventArgs>(instance.ReceivedDevice.OnReceivedStatusUpdate);
-            instance.EventManager.Start();
+            instance.ApplicationInterfaceListener.OnReceivedEvents += new EventHandler<DormakabaEventArgs>(instance.EventManager.OnReviewReceived);
+            instance.ApplicationInterfaceListener.OnReceivedStatusUpdate += new EventHandler<DormakabaEventArgs>(instance.DoorStatusMonitor.OnReceivedStatusUpdate);
+            instance.ApplicationInterfaceListener.Start();
 
             //Third party ID Manager
             var entityMan = instance.EntityManager;
-            // Third party ID changes from the entity manager are passed on to the event manager of
+            // Third party ID changes from the entity manager are passed on to the listener of
             // the same start, so it must exist first.
-            entityMan.OnThirdPartyIdUpdated = (EventHandler<DormakabaThirdPartyIDUpdate>)Delegate.Combine(entityMan.OnThirdPartyIdUpdated, new EventHandler<DormakabaThirdPartyIDUpdate>(instance.EventManager.UpdateThirdPartyID));
+            entityMan.ThirdPartyIDUpdated = (EventHandler<DormakabaThirdPartyIDUpdate>)Delegate.Combine(entityMan.ThirdPartyIDUpdated, new EventHandler<DormakabaThirdPartyIDUpdate>(instance.ApplicationInterfaceListener.UpdateThirdPartyID));
 
             _hostInterface.Trace(TraceLevel.Verbose, instance.Id, $"Successfully reinitiated connection for device {instance.Device.Name}");
         }
@@ -218,19 +219,19 @@ namespace TorreNo
 
             if(device != null)
             {
-                _hostInterface.Trace(TraceLevel.Verbose, device.Id, $"{device.SystemData.SerialNumber} was removed from integration memory");
+                _hostInterface.Trace(TraceLevel.Verbose, device.Id, $"{device.Device.Name} was removed from integration memory");
             }
         }
 
         /// <summary>
-        /// Only the event manager is disposed and the request manager removed; the other parts are
+        /// Only the listener is disposed (its port closed) and the request manager removed; the other parts are
         /// not released here.
         /// </summary>
         private static void DestroyConnection(DormakabaInstance instance)
         {
-            if (instance.EventManager != null)
+            if (instance.ApplicationInterfaceListener != null)
             {
-                ResourceDisposer.DisposeObject(instance.EventManager);
+                instance.ApplicationInterfaceListener.Dispose();
             }
 
             DormakabaConnectionManager.RemoveRequestManager(instance.Id);
@@ -287,7 +288,7 @@ namespace TorreNo
 
                             s_activePersistedConnections[instance.Id] = instance;
 
-                            _hostInterface.Trace(TraceLevel.Verbose, instance.Id, $"Re-initialised connection to {instance.SystemData.SerialNumber}");
+                            _hostInterface.Trace(TraceLevel.Verbose, instance.Id, $"Re-initialised connection to {instance.Device.Name}");
                             continue;
                         }
 
@@ -317,7 +318,7 @@ namespace TorreNo
                 return null;
             }
 
-            return persistedConnection.EntityManager.OnNotifyChange(entityChange, integritiTypes);
+            return persistedConnection.EntityManager.ConvertToDTO(entityChange, integritiTypes);
         }
 
         internal static IEnumerable<EntitySyncResult> SyncPendingEntities(DeviceInfo deviceInfo, IEnumerable<PendingEntitySync> pendingSyncs)
@@ -329,7 +330,7 @@ namespace TorreNo
                 return null;
             }
 
-            return persistedConnection.EntityManager.RespondToEntityRequest(pendingSyncs);
+            return persistedConnection.EntityManager.SyncEntityChanges(pendingSyncs);
         }
 
         internal static List<Entity> GetEntityChanges(DeviceInfo deviceInfo, EntityChange entityChange)
@@ -353,7 +354,7 @@ namespace TorreNo
                 return;
             }
 
-            persistedConnection.DoorStatusMonitor.RequestFullDoorRefresh();
+            persistedConnection.DoorStatusMonitor.ProcessStatusUpdates();
         }
 
         internal static void FlushRequests(DeviceInfo deviceInfo)
@@ -371,14 +372,14 @@ namespace TorreNo
             if (requestManager == null)
                 return;
 
-            requestManager.FlushRequests();
+            requestManager.WriteParameterDownload();
         }
 
         #endregion
 
         private static void PersistState(DormakabaInstance instance)
         {
-            _hostInterface.WritePersistedData(instance.Id.ToString(), IntegrationSerializeHelper.SerializeItem(instance.StateData));
+            _hostInterface.SetStateCache(instance.Id, IntegrationSerializeHelper.SerializeItem(instance.StateData));
         }
     }
 }

@@ -90,9 +90,7 @@ namespace TorreNo
             }
 
             var keyplanStream =
-                SingletonHolder123.Invoke(client).Where(stream =>
-                    stream.pageElementId ==
-                    DormakabaHelperPage.Whitelist.PageElementsNames.Configuration_GetKeyplans).FirstOrDefault();
+                SingletonHolder123.Invoke(client).Where(IsSerialMatchForDevice).FirstOrDefault();
             if (keyplanStream == null)
             {
                 //no keyplan SHOULD exist...?
@@ -109,7 +107,7 @@ namespace TorreNo
             }
 
             var timeprofile = KeyPlanTimeProfileList.Invoke(keyplan).Where(tpro =>
-                TimeProfileInfoHelper.GetTimeProfileInfo(tpro).Index == timeProfile.TimeProfileInfo.Index)
+                TimeProfileInfoHelper.GetTimeProfileInfo(tpro).Index == timeProfile.Index)
                 .FirstOrDefault();
             if (timeprofile == null)
             {
@@ -229,9 +227,7 @@ namespace TorreNo
             }
 
             var keyplanStream =
-                SingletonHolder123.Invoke(client).Where(stream =>
-                    stream.pageElementId ==
-                    DormakabaHelperPage.Whitelist.PageElementsNames.Configuration_GetKeyplans).FirstOrDefault();
+                SingletonHolder123.Invoke(client).Where(IsSerialMatchForDevice).FirstOrDefault();
             if (keyplanStream == null)
             {
                 //no keyplan SHOULD exist...?
@@ -246,7 +242,7 @@ namespace TorreNo
             }
 
             var timepro = InstanceHolder16.Invoke(keyplan).Where(tpro =>
-                TimeProInfoHelper.GetTimeProInfo(tpro).Index == timePro.TimeProInfo.Index)
+                TimeProInfoHelper.GetTimeProInfo(tpro).Index == timePro.Index)
                 .FirstOrDefault();
             if (timepro == null)
             {

@@ -274,7 +274,7 @@ namespace TorreNo
         /// Sends the given keyplans, as they stand, to the access stream in one gateway-config
         /// transfer, as AddDoor does for a single new keyplan.
         /// </summary>
-        private bool TransferKeyplans(List<DormakabaKeyPlan> keyplans)
+        internal bool TransferKeyplans(List<DormakabaKeyPlan> keyplans)
         {
             var whitelistConfig = new DormakabaWhitelistConfiguration();
             whitelistConfig.Client = deviceData.ClientName;

@@ -44,9 +44,9 @@ namespace TorreNo
 
             // Passing true here and false in BeginPersistedConnection selects a different
             // compatibility-check mode. Both check against REQUIRED_VERSION_NUMBER.
-            ServerExtensions.CheckPluginVersionCompatibility(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
-            HostInterface.Runtime.RegisterPlugin(IntegrationName.Localize(), this);
+            HostInterface.RegisterPlugin(IntegrationName.Localize(), PluginId);
 
             // Connection storage is prepared only after registration. Persisted connections are
             // started later through BeginPersistedConnection.
@@ -55,7 +55,7 @@ namespace TorreNo
 
         public void Unload()
         {
-            HostInterface.Runtime.UnregisterPlugin(IntegrationName.Localize(), this);
+            HostInterface.UnregisterPlugin(IntegrationName.Localize(), PluginId);
 
             // Unregistering comes first, and then all open controller connections are closed so
             // none outlive the plug-in.
@@ -102,10 +102,10 @@ namespace TorreNo
         public List<Transitions> GetSupportedTransitions()
         {
             // Transitions that are supported on all device
-            var transitions = GeneralTransitions.SupportedTransitions;
+            var transitions = TransitionHelpers.GetDefaultEntitySyncIntegrationTransitions();
 
             // Transitions that are dependent on the device type
-            transitions.AddRange(DeviceTransitions.RetrieveSupportedTransitions(typeof(EventType), DeviceType.DormakabaController));
+            transitions.AddRange(TransitionHelpers.GetTransitionsFromEventEnum(typeof(EventType), DeviceType.DormakabaController));
 
             // GeneralTransitions and the device-specific list can share entries, so Distinct
             // removes duplicates before the combined list goes back to the host.
@@ -120,32 +120,32 @@ namespace TorreNo
         public object RetrieveAttributesForDefaultEditor(DeviceInfo context)
         {
             // Retrieve the current data
-            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.Attributes) ?? DormakabaSystemData.Default();
+            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.Attributes) ?? new DormakabaSystemData();
 
             // Guarantee the selected values are set to one of the available options
-            systemData.Timezone.EnumValueEnsure(nameof(DormakabaDeviceData.Timezone), systemData.TableSchemas);
-            systemData.Timezone.EnumValueEnsure(nameof(DormakabaSystemData.SelectedURL), systemData.Streams);
-            systemData.Timezone.EnumValueEnsure(nameof(DormakabaSystemData.SelectedLogType), systemData.Streams);
+            systemData.DeviceData.EnumValueEnsure(nameof(DormakabaDeviceData.ClientName), systemData.KnownClients);
+            systemData.DeviceData.EnumValueEnsure(nameof(DormakabaDeviceData.GatewayStreamName), systemData.KnownStreams);
+            systemData.DeviceData.EnumValueEnsure(nameof(DormakabaDeviceData.StreamName), systemData.KnownStreams);
             
             // Create default device data when there is no system data
             if (systemData == null)
             {
-                var data = DormakabaDeviceData.Default();
+                var data = new DormakabaDeviceData();
 
                 var timezoneConversions = new List<DormakabaTimeZoneConversion>();
 
-                var timezoneConversion = DormakabaTimeZoneConversion.Default();
-                timezoneConversion.Timezone = TimeZoneInfo.Local;
-                timezoneConversion.InTimezoneMapping = ConstResources.Plugin_News_RequestFailed;
+                var timezoneConversion = new DormakabaTimeZoneConversion();
+                timezoneConversion.IntegritiTimeZone = TimeZoneInfo.Local;
+                timezoneConversion.DormakabaTimeZone = ConstResources.Plugin_News_RequestFailed;
                 timezoneConversions.Add(timezoneConversion);
 
-                data.AddConversionSetting(timezoneConversions);
-                data.UseDefaultEditor(true);
+                data.TimeZoneMap = timezoneConversions;
+                data.IsLoaded = true;
 
                 return data;
             }
 
-            return systemData.Timezone;
+            return systemData.DeviceData;
         }
 
         public string SerializeDeviceAttributes(DeviceInfo context, object attributes)
@@ -159,9 +159,9 @@ namespace TorreNo
 
             // Only the timezone part is replaced. Connection, stream and gateway lists already
             // stored by RefreshDevice are kept.
-            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.Attributes) ?? DormakabaSystemData.Default();
+            var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.Attributes) ?? new DormakabaSystemData();
 
-            systemData.SetTimezone(data);
+            systemData.DeviceData = data;
 
             return IntegrationSerializeHelper.SerializeItem(systemData);
         }
@@ -229,22 +229,22 @@ namespace TorreNo
 
         public void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiAPI)
         {
-            device.AssignDeviceIntegritiAPI(integritiAPI);
+            DormakabaPersistedConnection.AssignDeviceIntegritiAPI(device, integritiAPI);
         }
 
         public void BeginPersistedConnection(DeviceInfo device)
         {
-            ServerExtensions.CheckPluginVersionCompatibility(HostInterface, REQUIRED_VERSION_NUMBER, false);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, false);
 
             // The device state is updated before the connection starts.
             HostInterface.ChangeDeviceState(device);
 
-            DormakabaConnectionManager.BeginConnection(device);
+            DormakabaPersistedConnection.BeginPersistedConnection(device);
         }
 
         public void StopPersistedConnection(Guid deviceId)
         {
-            DormakabaConnectionManager.StopConnection(deviceId);
+            DormakabaPersistedConnection.StopPersistedConnection(deviceId);
         }
 
         public IEnumerable<Type> GetSynchronisedTypes()
@@ -283,54 +283,54 @@ namespace TorreNo
             // The request manager is looked up by device, so a refresh uses the same manager as
             // the connection when one exists.
             var requestManager = DormakabaConnectionManager.GetOrCreateRequestManager(deviceInfo);
-            requestManager.RefreshConnections();
+            requestManager.UpdateConfiguration();
             // A null connection list after the refresh is treated as a failure, not as an empty
             // list.
-            if (requestManager.Connections is null) { throw new Exception($"There is no {nameof(DormakabaSystemData)}"); }
+            if (requestManager.Configuration is null) { throw new Exception($"There is no {nameof(DormakabaSystemData)}"); }
 
             // Both option lists are rebuilt from scratch on every refresh, so connections or
             // streams that no longer exist on the controller drop out of the editor choices.
-            systemData.TableSchemas = new XmlDictionary<object, string>();
+            systemData.KnownClients = new IXLAVO.Integration.Util.XmlDictionary<object, string>();
 
-            foreach (var key in requestManager.Connections.Keys)
-                systemData.TableSchemas.Add(key, key);
+            foreach (var key in requestManager.Configuration.Keys)
+                systemData.KnownClients.Add(key, key);
 
             // With no connection chosen yet, a fixed default key is used. If that key is not among
             // the refreshed connections, the refresh stops with an exception and the stored
             // attributes are left unchanged.
-            var key1 = systemData.Timezone.APIRequest ?? ConstResources.Plugin_News_AuthenticationFailed;
+            var key1 = systemData.DeviceData.ClientName ?? ConstResources.Plugin_News_AuthenticationFailed;
 
-            if (!requestManager.Connections.TryGetValue(key1, out var connection))
+            if (!requestManager.Configuration.TryGetValue(key1, out var connection))
                 throw new Exception("Connection not found with key");
 
-            systemData.Streams = new XmlDictionary<object, string>();
+            systemData.KnownStreams = new IXLAVO.Integration.Util.XmlDictionary<object, string>();
 
             foreach (var stream in connection.Streams)
-                systemData.Streams.Add(stream.Key, stream.Key);
+                systemData.KnownStreams.Add(stream.StreamName, stream.StreamName);
 
             // A blank or whitespace-only stream selection falls back to a fixed default stream
             // name. The match below is an exact, case-sensitive string comparison.
-            var streamName = !string.IsNullOrWhiteSpace(systemData.Timezone.SelectedURL) ? systemData.Timezone.SelectedURL : ConstResources.Plugin_News_Update;
-            var gateways = connection.Streams.Where(x => x.Key.Equals(streamName)).FirstOrDefault();
+            var streamName = !string.IsNullOrWhiteSpace(systemData.DeviceData.GatewayStreamName) ? systemData.DeviceData.GatewayStreamName : ConstResources.Plugin_News_Update;
+            var gateways = connection.Streams.Where(x => x.StreamName.Equals(streamName)).FirstOrDefault();
             // If the selected stream is missing from the refreshed connection, the refresh stops.
             if (gateways is null) { throw new Exception("No Gateway found with url"); }
 
-            systemData.GatewayUrl = new XmlDictionary<string, DormakabaGatewayInfo>();
+            systemData.KnownGateways = new IXLAVO.Integration.Util.XmlDictionary<string, DormakabaGatewayInfo>();
             // The first gateway entry has a null value, so anything reading GatewayUrl must allow
             // a key with no gateway behind it.
-            systemData.GatewayUrl.Add(ConstResources.Plugin_News_Configuration, null);
+            systemData.KnownGateways.Add(ConstResources.Plugin_News_Configuration, null);
 
             foreach (var gateway in gateways.Gateways)
             {
-                // The key joins name and lower-cased id, e.g. "Main+ab12" for name "Main" and id
-                // "AB12". Two gateways with the same name and id differing only in case give the
-                // same key, and Add throws on the second one.
-                var key = $"{gateway.Name}+{gateway.Id.ToLowerInvariant()}";
+                // The key joins name and index, e.g. "Main+3" for name "Main" and index 3. Two
+                // gateways with the same name and index give the same key, and Add throws on the
+                // second one.
+                var key = $"{gateway.Name}+{gateway.Index}";
                 var newDormakabaGateway = new DormakabaGatewayInfo();
                 newDormakabaGateway.Name = gateway.Name;
-                newDormakabaGateway.Url = gateway.Url;
-                newDormakabaGateway.Id = gateway.Id.ToLowerInvariant();
-                systemData.GatewayUrl.Add(key, newDormakabaGateway);
+                newDormakabaGateway.IPAddress = gateway.IPAddress;
+                newDormakabaGateway.Index = gateway.Index;
+                systemData.KnownGateways.Add(key, newDormakabaGateway);
             }
 
             // Attributes are written only after every lookup above has succeeded, and
@@ -347,7 +347,7 @@ namespace TorreNo
                 throw new Exception($"Persisted connection information for Dormakaba Device {device.Name} not found");
             }
 
-            return DormakabaPersistedConnection.PerformDormakabaControllerAction(device, action, instance);
+            return DormakabaControllerActionInvoker.InvokeAction(device, action, instance);
         }
 
         public List<(IntegratedDeviceControllerActionType, string)> GetSupportedControllerActionTypes(ushort entityType)
@@ -403,9 +403,9 @@ namespace TorreNo
             switch (commandId)
             {
                 case 1:
-                    return baseCommandData as ImportAllEntitiesCommandData ?? ImportAllEntitiesCommandData.Default();
+                    return baseCommandData as ImportAllEntitiesCommandData ?? new ImportAllEntitiesCommandData();
                 case 2:
-                    return baseCommandData as ExecuteParameterWhitelistDownload ?? ExecuteParameterWhitelistDownload.Default();
+                    return baseCommandData as ExecuteParameterWhitelistDownload ?? new ExecuteParameterWhitelistDownload();
             }
 
             return null;
@@ -413,7 +413,7 @@ namespace TorreNo
 
         public bool InvokeCommand(DeviceInfo deviceInfo, long commandId, string serializedCommandData)
         {
-            ServerExtensions.CheckPluginVersionCompatibility(HostInterface, REQUIRED_VERSION_NUMBER, true);
+            Licensing.EnsureVersionLicensed(HostInterface, REQUIRED_VERSION_NUMBER, true);
 
             switch (commandId)
             {

@@ -53,6 +53,8 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         // Names that plugins use for the same values.
         // The lock plug-in (056): its lock server, an encoder reader under it and the mobile-credential counter under it.
         IQ8xKS = ThirdPartyDoorSystem,
+        // The lock plug-in (077): its lock system.
+        DormakabaController = ThirdPartyDoorSystem,
         PersistedController = ExternalEncoder,
         PersistedCounter = MobileCredentialPool,
         Intercom = IntercomPoint,
