@@ -25,18 +25,15 @@ namespace TorreNo
             }
 
             List<DormakabaActuator> dormakabaActuators = new List<DormakabaActuator>();
-            var keyPlanStream = dormakabaStream.KeyPlans!.Where(keyPlan => keyPlan.KeyPlanName == DormakabaConstants.Stream_KeyPlan).FirstOrDefault();
+            var keyPlanStream = dormakabaStream.KeyPlans!.Where(keyPlan => keyPlan.Index == doorId).FirstOrDefault();
             if (keyPlanStream != null)
             {
                 foreach (var actuator in keyPlanStream.Actuators!)
                 {
-                    if (actuator.Parameters != null)
+                    if (actuator.TimePro != null)
                     {
-                        if (actuator.Parameters.DoorOrNmcId == cluster)
+                        if (actuator.TimePro.Index == cluster)
                         {
-                            // The previous loop result is cleared so this run's outcome is not
-                            // mixed with an earlier one.
-                            actuator.UpdateLoopResult = null;
                             dormakabaActuators.Add(actuator);
                         }
                     }
@@ -59,16 +56,15 @@ namespace TorreNo
             {
                 foreach (var actuator in mcUID.Actuators!)
                 {
-                    // Gateway actuators must match both the equipment id, compared as the decimal
-                    // string of doorId, and the cluster id; the key plan actuators above are
-                    // matched by cluster only.
-                    if (actuator.EquipmentId == doorId.ToString())
+                    // Gateway actuators must match both the key plan index, compared as the
+                    // decimal string of doorId, and the time-pro index; the key plan actuators
+                    // above are matched by time-pro only.
+                    if (actuator.KeyplanIndex == doorId.ToString())
                     {
-                        if (actuator.Parameters != null)
+                        if (actuator.TimePro != null)
                         {
-                            if (actuator.Parameters.DoorOrNmcId == cluster)
+                            if (actuator.TimePro.Index == cluster)
                             {
-                                actuator.UpdateLoopResult = null;
                                 dormakabaNMCs.Add(actuator);
                             }
                         }
@@ -117,7 +113,6 @@ namespace TorreNo
             // needed to take access away.
             DormakabaUserMediaEntry userCard = new DormakabaUserMediaEntry();
             userCard.CardId = cardCSN;
-            userCard.UserValidityData = ""; // empty since we're actually removing access
             return SyncUserMedia(userCard, actuatorsToUpdate);
         }
 
@@ -160,7 +155,7 @@ namespace TorreNo
 
                 if (!found || !errorDescription.Item1)
                 {
-                    var keyPlan = dormakabaStream.KeyPlans!.Where(_keyPlan => _keyPlan.KeyPlanId == tuple.Item1.ToString()
+                    var keyPlan = dormakabaStream.KeyPlans!.Where(_keyPlan => _keyPlan.Index == tuple.Item2
                     ).FirstOrDefault();
                     if (keyPlan == null)
                     {
@@ -168,7 +163,7 @@ namespace TorreNo
                         // silently, so the returned list can be shorter than the input or empty.
                         continue;
                     }
-                    dormakabaActuator = keyPlan.Actuators!.Where(actuator => actuator.EquipmentChildId == tuple.Item3.ToString()).FirstOrDefault();
+                    dormakabaActuator = keyPlan.Actuators!.Where(actuator => actuator.RealGUID == tuple.Item1).FirstOrDefault();
                     if (dormakabaActuator == null)
                     {
                         continue; //error message is generated supsequently.
@@ -183,26 +178,26 @@ namespace TorreNo
                     {
                         continue;
                     }
-                    dormakabaActuator = gateway.Actuators!.Where(actuator => actuator.EquipmentChildId == tuple.Item3.ToString()).FirstOrDefault();
+                    dormakabaActuator = gateway.Actuators!.Where(actuator => actuator.RealGUID == tuple.Item1).FirstOrDefault();
                     if (dormakabaActuator == null)
                     {
                         continue; //error message is generated supsequently.
                     }
                 }
 
-                // For a cached mechanical component, or whenever this is not a removal, a new
-                // actuator carrying only identity fields and Deleted = true is sent instead of the
-                // configured actuator; only a removal of a non-mechanical entry reuses the
-                // configured actuator object.
+                // For a cached mechanical component, or whenever this is not a removal, a new slim
+                // actuator carrying only identity fields is sent instead of the configured
+                // actuator; only a removal of a non-mechanical entry reuses the configured
+                // actuator object.
                 if (errorDescription.Item1 || !updateNMCAlways)
                 {
                     newResult.Actuator = new DormakabaActuator
                     {
-                        Deleted = true,
-                        ActuatorName = dormakabaActuator.ActuatorName,
-                        SerialNumber = dormakabaActuator.SerialNumber,
-                        EventId = dormakabaActuator.Gateway?.GatewayIndex.ToString() ?? "",
-                        EquipmentId = dormakabaActuator.EquipmentId,
+                        Slim = true,
+                        LogicalName = dormakabaActuator.LogicalName,
+                        GUID = dormakabaActuator.GUID,
+                        GatewayIndex = dormakabaActuator.Gateway?.Index.ToString() ?? "",
+                        KeyplanIndex = dormakabaActuator.KeyplanIndex,
                     };
                 }
                 else
@@ -285,7 +280,7 @@ namespace TorreNo
             {
                 Client = deviceData.ClientName,
                 Stream = deviceData.StreamName,
-                ConnectionRequest = "SUCCESS",
+                Command = "GATEWAY_CONFIG_TRANSFER_REQUEST", // the same payload as ApplyWhitelist
                 CommandData = new DormakabaDataClass[] { commandParams }
             };
 

@@ -50,3 +50,17 @@ namespace TorreNo
     internal static class InstanceHolder60 { internal static void Invoke(DormakabaKeyPlan o, List<DormakabaTimeProfile> timeProfiles) => o.TimeProfiles = timeProfiles; }
     internal static class KeyPlanTimeProBinder { internal static void Invoke(DormakabaKeyPlan o, List<DormakabaTimePro> timePros) => o.TimePros = timePros; }
 }
+
+namespace TorreNo
+{
+    /// <summary>The request manager's stop for a debugger at the start of a user sync (debug builds only).</summary>
+    internal static class IntgerationServicesUtil
+    {
+        [System.Diagnostics.Conditional("DEBUG")]
+        internal static void DebuggerBreakConditional()
+        {
+            if (System.Diagnostics.Debugger.IsAttached)
+                System.Diagnostics.Debugger.Break();
+        }
+    }
+}
