@@ -16,7 +16,9 @@ using Transitions = IXLAVO.Integriti.Integration.Interface.Transitions;
 // lock system's application interface (ListenerPort); the lock system's events are the "event"
 // documents DormakabaEvent reads (attributes and variable-body entries). The entry names the
 // review fields are read from are not in the source: they are the fields' own names (as the door
-// status monitor's "state", "disableState", "eventName", "eventDesc" and "eventType").
+// status monitor's "state", "disableState", "eventName", "eventDesc" and "eventType"). The door an
+// event concerns is the Integriti door whose actuator it names: the entity manager reports each
+// synced door's third party id (the actuator's GUID) to the listener.
 namespace TorreNo
 {
     /// <summary>
@@ -30,6 +32,8 @@ namespace TorreNo
         private readonly IApi api;
         private readonly LoggingOracle loggingOracle;
         private static readonly XmlSerializer eventSerializer = new XmlSerializer(typeof(DormakabaEvent), new XmlRootAttribute("event"));
+        private readonly Dictionary<Guid, long> doorIdsByActuator = new Dictionary<Guid, long>();
+        private readonly object doorIdsLock = new object();
 
         public DormakabaApplicationInterfaceListener(DormakabaDeviceData deviceData, DeviceInfo deviceInfo, IApi api, LoggingOracle loggingOracle)
             : base(deviceData.ListenerPort, SecurityTypes.None, null, null, loggingOracle)
@@ -47,11 +51,17 @@ namespace TorreNo
         public event EventHandler<DormakabaEventArgs> OnReceivedStatusUpdate;
 
         /// <summary>
-        /// The entity manager's third party id changes. It raises none, and its arguments carry no
-        /// id, so there is nothing here to record.
+        /// The entity manager's third party id changes: a synced door's id is its actuator's GUID.
         /// </summary>
         public void UpdateThirdPartyID(object sender, DormakabaThirdPartyIDUpdate update)
         {
+            if (update.EntityType != EntityType.Door || !Guid.TryParse(update.ThirdPartyID, out var actuatorGuid))
+                return;
+
+            lock (doorIdsLock)
+            {
+                doorIdsByActuator[actuatorGuid] = update.EntityID;
+            }
         }
 
         protected override void ProcessRequest(ListenerRequestContainer requestContainer)
@@ -74,6 +84,11 @@ namespace TorreNo
             SendResponse(requestContainer, "", HttpStatusCode.OK);
 
             var args = new DormakabaEventArgs(dormakabaEvent);
+            lock (doorIdsLock)
+            {
+                if (args.Review.ActuatorGuid.HasValue && doorIdsByActuator.TryGetValue(args.Review.ActuatorGuid.Value, out var doorId))
+                    args.Review.DoorMain = doorId;
+            }
             OnReceivedEvents?.Invoke(this, args);
             OnReceivedStatusUpdate?.Invoke(this, args);
         }
@@ -129,7 +144,6 @@ namespace TorreNo
             DeviceKeypad = fields.Get("deviceKeypad");
             Keyplan = fields.Get("keyplan") ?? "";
             ReferenceNumber = fields.Get("referenceNumber");
-            DoorMain = fields.GetLong("doorMain");
             AreaMain = fields.GetLong("areaMain");
             EventDescription = new DormakabaEventDescription(fields.Get("eventName"), fields.Get("eventDesc"), fields.Get("eventType"));
         }
@@ -140,7 +154,8 @@ namespace TorreNo
         public string DeviceKeypad { get; }
         public string Keyplan { get; }
         public string ReferenceNumber { get; }
-        public long? DoorMain { get; }
+        /// <summary>The Integriti door of the event's actuator, if the listener knows it.</summary>
+        public long? DoorMain { get; set; }
         public long? AreaMain { get; }
         public DormakabaEventDescription EventDescription { get; }
     }

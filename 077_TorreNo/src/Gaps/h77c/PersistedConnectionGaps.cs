@@ -16,16 +16,4 @@ namespace TorreNo
         internal static void Trace(this IHostInterface host, LoggingLevel level, Guid deviceId, string message, Exception e = null)
             => host.LogMessage(level, e == null ? message : $"{message}: {e}");
     }
-
-    // The entity manager's entry for the host's pending syncs, which its pieces route one by one
-    // (DispatchEntitySync) but nothing calls: the persisted connection hands them on by the name
-    // the other lock plug-in (056) and the sibling entity manager (RenraraEntityManager) use.
-    public partial class DormakabaEntityManager
-    {
-        public List<EntitySyncResult> SyncEntityChanges(IEnumerable<PendingEntitySync> changes)
-        {
-            var requestManager = DormakabaConnectionManager.GetOrCreateRequestManager(m_deviceInfo);
-            return changes.Select(change => DispatchEntitySync(change, change.ToSync as DormakabaEntityToSync, requestManager)).ToList();
-        }
-    }
 }
