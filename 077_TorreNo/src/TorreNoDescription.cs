@@ -157,7 +157,7 @@ namespace TorreNo
                 return null;
             }
 
-            // Only the timezone part is replaced. Connection, stream and gateway lists already
+            // Only the device settings part is replaced. Connection, stream and gateway lists already
             // stored by RefreshDevice are kept.
             var systemData = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(context.Attributes) ?? new DormakabaSystemData();
 
