@@ -7,7 +7,7 @@ namespace IXLAVO.Integriti.Integration.Interface
     /// <summary>
     /// An event that a plugin raises for Integriti to record as a review (IHostInterface.RaiseEvent).
     /// </summary>
-    public class EventData
+    public partial class EventData
     {
         public EventData(string message, DeviceInfo device, DeviceInfo parentDevice, Transitions transition, Levels level, DateTimeOffset dateTimeGenerated)
             : this(message, device, parentDevice, transition, level, dateTimeGenerated, null)

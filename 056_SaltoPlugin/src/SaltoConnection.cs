@@ -49,10 +49,13 @@ namespace SaltoPlugin
         {
             try
             {
-                ResetTcpClient();
+                lock (_objLock)
+                {
+                    ResetTcpClient();
 
-                _tcpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, true);
-                _tcpClient.Client.Connect(_deviceData.Address, _deviceData.Port);
+                    _tcpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.KeepAlive, true);
+                    _tcpClient.Client.Connect(_deviceData.Address, _deviceData.Port);
+                }
 
                 _deviceStatus.SetConnectionState(DeviceState.Active, "");
                 _loggingOracle.WriteToLog(LogLevel.Information, $"Connected to Salto XS3 device '{_deviceData.Name}'!");

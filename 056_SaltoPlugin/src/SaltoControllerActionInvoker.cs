@@ -7,6 +7,7 @@ using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Util;
+using LogLevel = IXLAVO.Logging.LogLevel;
 
 namespace SaltoPlugin
 {
@@ -57,7 +58,7 @@ namespace SaltoPlugin
             // StartOfficeMode.
             var actionType = GetSaltoDoorActionFromStandardAction(doorAction.Action, doorAction.DoorActionLength.TotalSeconds > 0);
 
-            var entities = instance.GetDictionaryOfEntities(typeof(Door));
+            var entities = instance.EntityManager.GetSaltoEntityMap(typeof(Door));
 
             var entitiesXml = new XElement("EntityList");
 
@@ -66,20 +67,20 @@ namespace SaltoPlugin
                 // Only doors belonging to this controller are sent. Ids from other controllers, or
                 // ids missing from the door dictionary, are silently dropped, so the request can
                 // carry an empty EntityList.
-                if (IntegriTIEntityIdToSaltoEntityId(entityId) == doorAction.DeviceController.DeviceController.Id)
+                if (NaturalKey.GetPartitionOrControllerID(entityId) == doorAction.DeviceController.DeviceController.Id)
                 {
                     SaltoEntity saltoEntity;
                     if (entities.TryGetValue(entityId, out saltoEntity))
                     {
                         entitiesXml.Add(new XElement("Entity",
-                            SaltoEntityIdToString(saltoEntity.SaltoId, SaltoEntityType.Door)));
+                            saltoEntity.EntityID.GetID(SaltoEntityType.Door)));
                     }
                 }
             }
 
 
             // The logged count is the number of requested ids, not the number actually sent.
-            instance.LogAction(5, string.Format("Frm: Invoking action {0} for saltoType {1} with entity count {2}",
+            instance.LoggingOracle.WriteToLog(LogLevel.Trace, string.Format("Frm: Invoking action {0} for saltoType {1} with entity count {2}",
                 device, actionType.ToDescriptionString(), doorAction?.DeviceIds.Count ?? 0));
 
             var request = new XElement("Request", new[]
@@ -88,23 +89,23 @@ namespace SaltoPlugin
                 new XElement("Parameters", entitiesXml)
             });
 
-            var resp = instance.SendSaltoGenericRequest<SaltoOnlineDoorActionResultList>(request);
+            var resp = instance.Connection.SendSaltoGenericRequest<SaltoOnlineDoorActionResultList>(request);
 
-            if (IsErrorResponse(resp))
+            if (resp.HasException)
             {
                 throw new Exception("Salto command request for " + actionType.ToDescriptionString() + " responded with an error: " +
-                                    ErrorMessage(resp.Response) + " - " + FailMessage(resp.Response));
+                                    resp.Exception.Message + " - " + resp.Exception.Code);
             }
             
-            var results = resp.Response.DoorActionResult.Where(dar => dar.Code == 0);
+            var results = resp.Params.ResultList.Where(dar => dar.ErrorCode == 0);
             // Only a successful Open records the doors as opened on request; office mode and
             // emergency actions record nothing.
             if (results.Any() && actionType == SaltoDoorAction.Open)
             {
-                SetDeviceCommandRequestingExitToTrue(device, results.Select(dar => dar.DoorId));
+                SetDeviceCommandRequestingExitToTrue(device, results.Select(dar => dar.DoorID));
             }
 
-            var failedEntities = resp.Response.DoorActionResult.Where(dar => dar.Code != 0);
+            var failedEntities = resp.Params.ResultList.Where(dar => dar.ErrorCode != 0);
 
             if (!failedEntities.Any())
             {
@@ -119,17 +120,17 @@ namespace SaltoPlugin
                 // Failed door ids are matched back by formatting every known door id the same way
                 // the request did. With no match, the default pair has a null Value and the raw id
                 // is reported.
-                var matchedEntity = entities.Where(e => SaltoEntityIdToString(e.Value.SaltoId, SaltoEntityType.Door) == failedEntity.DoorId).FirstOrDefault();
+                var matchedEntity = entities.Where(e => e.Value.EntityID.GetID(SaltoEntityType.Door) == failedEntity.DoorID).FirstOrDefault();
                 var entityString = matchedEntity.Value == null
-                    ? string.Format("Unknown entity with id '{0}'", failedEntity.DoorId)
+                    ? string.Format("Unknown entity with id '{0}'", failedEntity.DoorID)
                     : "'" + matchedEntity.Value.ToString() + "'";
 
                 // The format has two placeholders, so failedEntity.Message is not included in the
                 // text.
-                failedEntityResponse.Append(string.Format("{0}: {1}\n", entityString, failedEntity.Code, failedEntity.Message));
+                failedEntityResponse.Append(string.Format("{0}: {1}\n", entityString, failedEntity.ErrorCode, failedEntity.ErrorMessage));
             }
 
-            instance.LogAction(2, string.Format("Frm: Action {0} failed on the following entities: {1}", actionType, failedEntityResponse));
+            instance.LoggingOracle.WriteToLog(LogLevel.Error, string.Format("Frm: Action {0} failed on the following entities: {1}", actionType, failedEntityResponse));
 
             return 4;
         }

@@ -108,7 +108,7 @@ namespace SaltoPlugin
             }
 
             // ToDictionary throws if two controllers share an ID.
-            _summerTimeEntityCache = controllers.ToDictionary(controller => controller.ID, controller => controller.SummerTimeZone());
+            _summerTimeEntityCache = controllers.ToDictionary(controller => controller.ID, controller => controller.TimeZone);
         }
 
         /// <summary>
@@ -395,9 +395,9 @@ namespace SaltoPlugin
 
                         var doorKey = saltoAuditEvent.DoorID;
 
-                        // Door serials in the cache are encrypted, so each one is decrypted before
-                        // it is compared with the branch serial in the record.
-                        var parentEntities = entities.Where(entity => SaltoSerialEncryptionSupport.DecryptSerial(entity.Value.SerialNumber, SaltoEntityType.Door) == doorKey);
+                        // The cached ids can hold one part per entity type, so the door part of
+                        // each one is taken before it is compared with the door id in the record.
+                        var parentEntities = entities.Where(entity => SaltoSerialEncryptionSupport.DecryptSerial(entity.Value.EntityID, SaltoEntityType.Door) == doorKey);
 
                         // Records for doors the platform does not know still move the position
                         // forward, so they are not fetched again.
@@ -435,7 +435,7 @@ namespace SaltoPlugin
                             continue;
 
                         //Add the serial to update list to have control states updated
-                        enabledOperationsList.Add(SaltoSerialEncryptionSupport.DecryptSerial(parentEntity.Value.SerialNumber, SaltoEntityType.Door));
+                        enabledOperationsList.Add(SaltoSerialEncryptionSupport.DecryptSerial(parentEntity.Value.EntityID, SaltoEntityType.Door));
                     }
                     catch (Exception ex)
                     {
@@ -467,7 +467,7 @@ namespace SaltoPlugin
             {
                 var controllerEntity = session.Query<ControllerBase>().FirstOrDefault(c => c.ID == controller.Value.ControllerID);
 
-                timeZone = controllerEntity.SummerTimeZone();
+                timeZone = controllerEntity.TimeZone;
                 _summerTimeEntityCache.Add(controllerEntity.ID, timeZone);
             }
 
@@ -486,7 +486,7 @@ namespace SaltoPlugin
             {
                 case 0:
                     var users = _saltoEntityManager.GetSaltoEntityMap(typeof(User));
-                    var userFound = users.Where(entity => entity.Value.SerialNumber == auditEvent.SubjectID);
+                    var userFound = users.Where(entity => SaltoSerialEncryptionSupport.DecryptSerial(entity.Value.EntityID, SaltoEntityType.User) == auditEvent.SubjectID);
 
                     if (!userFound.Any())
                     {
@@ -530,16 +530,16 @@ namespace SaltoPlugin
             }
 
             //Outbound Event Data
-            var ed = SaltoIntegratonEventDataGenerator.GetControllerEventBase(
+            var ed = new EventData(
                 description,
                 _deviceInfo,
                 null,
-                integritiTrasition,
+                (IXLAVO.Integriti.Integration.Interface.Transitions)integritiTrasition,
                 IXLAVO.Integriti.Integration.Interface.Levels.Green,
                 localTime);
 
             // The entity is the door itself, not its controller.
-            ed.EntityTypeID = door.EntityTypeID;
+            ed.EntityTypeID = (int)door.Type;
             ed.EntityID = controller.Key;
             ed.UserID = cardID != -1L ? cardID : 0L;
 

@@ -16,7 +16,7 @@ namespace SaltoPlugin
     /// Settings for one connection to a Salto server. Non-config state is marked XmlIgnore so only
     /// the configurable properties are serialised with the device.
     /// </summary>
-    public class SaltoGenericDeviceData : ServerConnectionDetailsBase, IDynamicPropertyVisibility
+    public partial class SaltoGenericDeviceData : ServerConnectionDetailsBase, IDynamicPropertyVisibility
     {
         /// <summary>
         /// Defaults for a new device: no address, SHIP port 3005, and reversed card serial number

@@ -212,21 +212,21 @@ namespace SaltoPlugin
                 var integratedDevice = session.GetObject<IntegratedDevice>((object)this.Device.ID);
                 //we can safely cast no matter what type of integrated device we have since
                 //the relationships specified in the DBObjects means that all IntegratedDevices can have one.
-                var sourceSystemDevice = (integratedDevice as ISendExternalCredentialConfig)?.ExternalCredentialConfigId;
-                DeviceData.EntityChangeSourceSystemDeviceId = sourceSystemDevice;
+                var sourceSystemDevice = (integratedDevice as IntegratedSystem)?.Children?.OfType<MobileCredentialPool>().FirstOrDefault()?.ID;
+                DeviceData.MobileCredentialPoolID = sourceSystemDevice ?? Guid.Empty;
 
                 var entitySource = integratedDevice as IntegratedSystem;
-                if (entitySource?.SourceControllerEntity != null)
+                if (entitySource?.GenerationCardTemplate != null)
                 {
-                    DeviceData.CardTemplate = session.GetObject<CardTemplate>((object)entitySource.SourceControllerEntity.TemplateId);
-                    var cardDataCodec = DeviceData.CardTemplate.CardFormat.CardDataCodec;
+                    DeviceData.CurrentGenerationCardTemplate = session.GetObject<CardTemplate>((object)entitySource.GenerationCardTemplate.ID);
+                    var cardDataCodec = DeviceData.CurrentGenerationCardTemplate.Format.Codec;
                 }
-                if (DeviceData.KeySettings != null)
+                if (DeviceData.EncoderCardTemplate != null)
                 {
-                    if (DeviceData.KeySettings.CardTemplateId != 0L)
+                    if (DeviceData.EncoderCardTemplate.ID != 0L)
                     {
-                        DeviceData.KeyCardTemplate = session.GetObject<CardTemplate>((object)DeviceData.KeySettings.CardTemplateId);
-                        CardDataCodec keyCardDataCodec = DeviceData.KeyCardTemplate.CardFormat.CardDataCodec;
+                        DeviceData.CachedEncoderTemplate = session.GetObject<CardTemplate>((object)DeviceData.EncoderCardTemplate.ID);
+                        CardDataCodec keyCardDataCodec = DeviceData.CachedEncoderTemplate.Format.Codec;
                     }
                 }
             }

@@ -9,7 +9,7 @@ namespace SaltoPlugin
     /// Persisted sync state for the Salto integration. It holds the progress markers and the
     /// Integriti-to-Salto ID mappings.
     /// </summary>
-    public class SaltoStateData
+    public partial class SaltoStateData
     {
         /// <summary>
         /// Both cursors start at zero, so a new state begins from the start. The six entity maps

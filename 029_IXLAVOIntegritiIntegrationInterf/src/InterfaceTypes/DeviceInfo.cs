@@ -6,7 +6,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
     /// Describes one integrated device as the host hands it to a plugin: its Integriti id, the id
     /// the third-party system knows it by, its name, type, serialised attributes and parent.
     /// </summary>
-    public class DeviceInfo
+    public partial class DeviceInfo
     {
         public DeviceInfo()
         {

@@ -50,6 +50,9 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         // A call point under an intercom server (076's commands go through its parent's link).
         IntercomCallpoint,
 
+        // 056: the magic-key system related to a lock server (next free value).
+        MagicKeyIntegratedSystem,
+
         // Names that plugins use for the same values.
         // The lock plug-in (056): its lock server, an encoder reader under it and the mobile-credential counter under it.
         IQ8xKS = ThirdPartyDoorSystem,
