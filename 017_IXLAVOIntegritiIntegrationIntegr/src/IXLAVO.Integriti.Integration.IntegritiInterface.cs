@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.Integration.IntegritiInterface
         public int AreaControllerIndex { get; set; }
     }
 
-    public class ExternalReaderDeviceInfo : InterfaceTypes.DeviceInfo
+    public partial class ExternalReaderDeviceInfo : InterfaceTypes.DeviceInfo
     {
         public ExternalReaderDeviceInfo()
             : base()

@@ -92,6 +92,8 @@ namespace IXLAVO.Integriti.DbObjects
 		// 080: the QR code credential plug-in's card format, read by an external reader
 		ExternalReader,
 		// 082: the visitor service plug-in's QR card format (next free value)
-		Magnetic
+		Magnetic,
+		// 056: the lock plug-in's key card format (next free value)
+		Contact
 	}
 }

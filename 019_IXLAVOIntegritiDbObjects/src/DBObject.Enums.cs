@@ -155,6 +155,8 @@ namespace IXLAVO.Integriti.DbObjects
         W26Bit,
         // The visitor service plug-in's (082) name for the standard 26 bit format.
         StandardWiegand = W26Bit,
+        // The lock plug-in's (056) name for the same format.
+        Standard = StandardWiegand,
         [IRDescription("27 Bit")]
         W27Bit,
         [IRDescription("30 Bit")]

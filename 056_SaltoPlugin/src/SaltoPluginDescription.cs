@@ -249,13 +249,13 @@ namespace SaltoPlugin
                     DeleteKeyViaEncoder(instance, deviceInfo, keyData);
                     return true;
                 case 2:
-                    ImportDoors(instance);
+                    SaltoEntityImporter.PerformDoorImport(instance);
                     return true;
                 case 3:
-                    ImportUsers(instance);
+                    SaltoEntityImporter.PerformUserImport(instance);
                     return true;
                 case 4:
-                    ImportEntities(instance);
+                    SaltoEntityImporter.PerformFullImport(instance);
                     return true;
             }
 
@@ -329,7 +329,7 @@ namespace SaltoPlugin
                 throw new Exception("Failed to retrieve Salto Configuration for " + device.RetrieveName() + ". Please try again later");
                 
             }
-            if (instance.OperatorManager == null || !instance.OperatorManager.IsLoggedIn)
+            if (instance.Connection == null || !instance.Connection.Running)
             {
                 throw new Exception("Failed to connect to Salto Server for " + device.RetrieveName() + " with credentials provided. Please check your credentials and try again");
             }
@@ -411,10 +411,10 @@ namespace SaltoPlugin
                         cardFormat = new CardFormat()
                         {
                             Name = SALTO_CARD_FORMAT_NAME,
-                            FormatType = WiegandType.Standard,
-                            BitLength = 56,
-                            DivideAt = 0,
-                            LogicalSize = 56,
+                            RdrWiegandType = WiegandType.Standard,
+                            TotalBits = 56,
+                            CardNumberOffset = 0,
+                            CardNumberLength = 56,
                             CardType = CardTypes.Contact
                         };
                         session.Save(cardFormat);
@@ -427,7 +427,7 @@ namespace SaltoPlugin
                         cardTemplate = new CardTemplate()
                         {
                             Name = SALTO_CARD_TEMPLATE_NAME,
-                            CardFormat = cardFormat
+                            Format = cardFormat
                         };
                         session.Save(cardTemplate);
                     }
@@ -437,8 +437,10 @@ namespace SaltoPlugin
                     {
                         data.ImportCardTemplate = new SerializedEntityRef<CardTemplate>()
                         {
-                            Value = cardTemplate
+                            ID = cardTemplate.ID,
+                            Name = cardTemplate.Name
                         };
+                        data.ImportCardTemplate.SetValue(cardTemplate);
                     }
 
                 }

@@ -27,7 +27,7 @@ namespace SaltoPlugin
         public int DataType => 0; //More complicated classes we do not need to implement
     }
 
-    public class SaltoGetDataSetRowsParams : SaltoRequestParamsClass
+    public partial class SaltoGetDataSetRowsParams : SaltoRequestParamsClass
     {
         public SaltoGetDataSetRowsParams() : base() { }
 

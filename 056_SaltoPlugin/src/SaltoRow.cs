@@ -7,7 +7,7 @@ namespace SaltoPlugin
     /// Serialized as Row, the element name shared by every dataset row type.
     /// </summary>
     [XmlType("Row")]
-    public class SaltoRow
+    public partial class SaltoRow
     {
         private string _EncoderID;
         private int _Type;
