@@ -94,6 +94,9 @@ namespace IXLAVO.Integriti.DbObjects
 		// 082: the visitor service plug-in's QR card format (next free value)
 		Magnetic,
 		// 056: the lock plug-in's key card format (next free value)
-		Contact
+		Contact,
+		// 056: templates whose card number the encoder hands back (next free values)
+		Override,
+		Autodetect
 	}
 }

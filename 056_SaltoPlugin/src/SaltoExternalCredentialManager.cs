@@ -24,31 +24,31 @@ namespace SaltoPlugin
 		public static IEnumerable<ExternalCredentialData> GetCurrentCredentials(DeviceInfo deviceInfo, User user, string existingThirdPartyUserID)
 		{
 			var creds = new List<ExternalCredentialData>();
-			SaltoPersistedConnection.SaltoInstance saltoInstance = deviceInfo.ParentDevice.GetSaljetConnection();
+			SaltoPersistedConnection.SaltoInstance saltoInstance = SaltoPersistedConnection.GetSaltoInstance(deviceInfo.ParentDevice);
 
 			// check the interface is in normal operating mode - return nothing if not
-			if (saltoInstance?.SaltoConnection == null || !saltoInstance.SaltoConnection.GetInternalOnlineStatus())
+			if (saltoInstance?.Connection == null || !saltoInstance.Connection.Running)
 			{
-				saltoInstance?.Logger.Log(LogLevel.Warning, "Salto interface is not online for device " + deviceInfo + ", no credentials returned");
+				saltoInstance?.LoggingOracle.WriteToLog(LogLevel.Warning, "Salto interface is not online for device " + deviceInfo + ", no credentials returned");
 				return creds;
 			}
 			// A user with no mapped Salto entity, or with an empty Salto ID, gets an empty list
 			// rather than an error.
-			if (!saltoInstance.EntitiesFromIntegritiToSalto[typeof(User)].TryGetValue(user.ID, out SaltoEntity saltoEntity))
+			if (!saltoInstance.EntityManager.GetSaltoEntityMap(typeof(User)).TryGetValue(user.ID, out SaltoEntity saltoEntity))
 				return creds;
 			SaltoUserID saltoUserID = saltoEntity.EntityID as SaltoUserID;
-			if (string.IsNullOrWhiteSpace(saltoUserID))
+			if (string.IsNullOrWhiteSpace(saltoUserID?.MobileCredID))
 				return creds;
 
 			// This read throws when the Salto request fails, so a connection problem surfaces to
 			// the caller instead of returning an empty list.
-			var response = GetUserSaltoFromEmployeeNumber(saltoInstance, saltoUserID);
+			var response = GetUserSaltoFromEmployeeNumber(saltoInstance, saltoUserID.MobileCredID);
 			// A mapped user who is missing from the Salto database also gets no credential.
 			if (response == null) return creds;
 			var mobileCredentialData = new MobileCredentialData();
 			// The credential ID is the Salto employee number, which VerifyCredential later reads
 			// back.
-			mobileCredentialData.CredentialID = response.EmployeeNumber;
+			mobileCredentialData.ThirdPartyCredentialId = response.ExtUserID;
 			creds.Add(mobileCredentialData);
 			return creds;
 		}
@@ -59,7 +59,7 @@ namespace SaltoPlugin
 		/// </summary>
 		public static GenerateCredentialResult GenerateMobileCredential(DeviceInfo deviceInfo, GenerateMobileCredentialParams mobileParams, User user, string existingThirdPartyUserID)
 		{
-			SaltoPersistedConnection.SaltoInstance saltoInstance = deviceInfo.ParentDevice.GetSaljetConnection();
+			SaltoPersistedConnection.SaltoInstance saltoInstance = SaltoPersistedConnection.GetSaltoInstance(deviceInfo.ParentDevice);
 
 			// if no parameters were passed through by Integriti then throw an exception. Integriti should never do this, but just in case
 			if (string.IsNullOrWhiteSpace(mobileParams.CustomFieldName))
@@ -67,7 +67,7 @@ namespace SaltoPlugin
 
 			SaltoUserID entityID;
 			// if an existing mobile user in salto corresponds to this integriti user then it would have been returned from GetCurrentCredentials()
-			if (saltoInstance.EntitiesFromIntegritiToSalto[typeof(User)].TryGetValue(user.ID, out SaltoEntity saltoEntity))
+			if (saltoInstance.EntityManager.GetSaltoEntityMap(typeof(User)).TryGetValue(user.ID, out SaltoEntity saltoEntity))
 			{
 				entityID = saltoEntity.EntityID as SaltoUserID;
 			}
@@ -81,9 +81,9 @@ namespace SaltoPlugin
 			SaltoDBUser dbUser = null;
 			// With no mapped user the ID is empty, so the Salto read is skipped and dbUser stays
 			// null, which leads to creation below.
-			if (!string.IsNullOrWhiteSpace(entityID))
+			if (!string.IsNullOrWhiteSpace(entityID?.MobileCredID))
 			{
-				dbUser = GetUserSaltoFromEmployeeNumber(saltoInstance, entityID);
+				dbUser = GetUserSaltoFromEmployeeNumber(saltoInstance, entityID.MobileCredID);
 			}
 
 			// and if it doesn't exist in the Salto DB then ask it to create it, as a mobile app user
@@ -97,32 +97,32 @@ namespace SaltoPlugin
 			// and if it holds no mobile key yet ask it to create and assign a new one
 			if (dbUser.MobileKeyCount == 0)
 			{
-				AssignNewKey(saltoInstance, dbUser.EmployeeNumber, user);
+				AssignNewKey(saltoInstance, dbUser.ExtUserID, user);
 			}
 
 			// create the actual credential
 			var cred = new MobileCredentialData();
-			cred.IssueEmailCredential = true;
-			cred.CredentialID = dbUser.EmployeeNumber;
+			cred.CanSendCredential = true;
+			cred.ThirdPartyCredentialId = dbUser.ExtUserID;
 			// The e-mail address with every "@" removed is used as the display name.
-			cred.DisplayName = user.EmailAddress.Replace("@", "");
+			cred.DisplayName = user.Email().Replace("@", "");
 
 			if (newlyCreated)
 			{
 				// Create registered the new user in EntitiesFromIntegritiToSalto, so this lookup
 				// fetches the entity whose ID is returned as the third-party user ID.
-				if (!saltoInstance.EntitiesFromIntegritiToSalto[typeof(User)].TryGetValue(user.ID, out saltoEntity))
+				if (!saltoInstance.EntityManager.GetSaltoEntityMap(typeof(User)).TryGetValue(user.ID, out saltoEntity))
 					throw new Exception("Incorrect user record no id for user: " + user + "Could not generate and issue a new email credential");
 			}
 
 			// saltoEntity is always set here: an existing mapping comes from the earlier lookup,
 			// and a new user is re-read after Create, which adds the mapping.
-			return new GenerateCredentialResult() { CreatedThirdPartyUserId = (string)saltoEntity.EntityID, GeneratedCredential = cred };
+			return new GenerateCredentialResult() { CreatedThirdPartyUserId = saltoEntity.EntityID.GetSerialisedID(), GeneratedCredential = cred };
 		}
 
 		public static bool VerifyCredential(DeviceInfo deviceInfo, ExternalCredentialData externalCredential)
 		{
-			var response = GetUserSaltoFromEmployeeNumber(deviceInfo.GetSaljetConnection(), externalCredential.CredentialID);
+			var response = GetUserSaltoFromEmployeeNumber(SaltoPersistedConnection.GetSaltoInstance(deviceInfo), externalCredential.ThirdPartyCredentialId);
 
 			// the credential is valid when the user exists in Salto and holds a mobile key
 			if (response == null)
@@ -141,14 +141,14 @@ namespace SaltoPlugin
 			};
 
 			// The request asks for at most one row matching the employee number.
-			var saltoReadUserRequestResponse = saltoInstance.SaltoConnection.SendSaltoReadRequest<SaltoUserReadResponse>(columnsToReadDictionary, nameof(SaltoDBUser), SaltoConstants.SALTOSQL_EmployeeNumberField, employeeNumber, 1);
-			if (saltoReadUserRequestResponse.IsError) // if reading is not possible then there may be a problem with the connection
+			var saltoReadUserRequestResponse = saltoInstance.Connection.SendSaltoReadRequest<SaltoUserReadResponse>(columnsToReadDictionary, nameof(SaltoDBUser), SaltoConstants.SALTOSQL_EmployeeNumberField, employeeNumber, 1);
+			if (saltoReadUserRequestResponse.HasException) // if reading is not possible then there may be a problem with the connection
 			{
 				throw new Exception(SaltoPluginResources.SaltoFailedToSyncCredential);
 			}
 
 			// If no user matches, null is returned.
-			return saltoReadUserRequestResponse.Response.Items.FirstOrDefault(); // return the first result
+			return saltoReadUserRequestResponse.Params.SaltoDBUserList.FirstOrDefault(); // return the first result
 		}
 
 		/// <summary>
@@ -157,7 +157,7 @@ namespace SaltoPlugin
 		/// </summary>
 		private static SaltoDBUser Create(SaltoPersistedConnection.SaltoInstance saltoInstance, User user, GenerateMobileCredentialParams mobileParams)
 		{
-			string phoneNumber = user.CustomFields.GetValue(mobileParams.CustomFieldName) as string;
+			string phoneNumber = user.CustomFieldAccessor.GetValue(mobileParams.CustomFieldName) as string;
 			if (string.IsNullOrWhiteSpace(phoneNumber))
 				throw new Exception("Params invalid for user : " + user + ". There is no value in the custom field for the mobile credential");
 			// The phone number must start with "+", for example "+61400000000". Otherwise no Salto
@@ -168,36 +168,36 @@ namespace SaltoPlugin
 			var dbUser = new SaltoDBUser();
 			// The employee number is "INT" followed by the user ID, for example user 42 becomes
 			// "INT42". This is the key later reads look up by.
-			dbUser.EmployeeNumber = "INT" + user.ID.ToString();
+			dbUser.ExtUserID = "INT" + user.ID.ToString();
 			dbUser.Title = "Mobile";
 			// First and last names are cut to 32 characters before they are sent to Salto.
-			dbUser.FirstName = user.FirstName.Truncate(32);
-			dbUser.LastName = user.LastName.Truncate(32);
-			dbUser.PhoneNumber = user.CustomFields.GetValue(mobileParams.CustomFieldName) as string;
+			dbUser.FirstName = SaltoEntityManager.TrimNameString(user.FirstName, 32);
+			dbUser.LastName = SaltoEntityManager.TrimNameString(user.SecondName, 32);
+			dbUser.PhoneNumber = user.CustomFieldAccessor.GetValue(mobileParams.CustomFieldName) as string;
 			dbUser.MobileAppType = 2;
 
 			XElement userElement = XDocument.Parse(IntegrationSerializeHelper.SerializeItem<SaltoDBUser>(dbUser)).Root;
-			CustomFieldData customField = saltoInstance.EntitiesFromIntegritiToSalto.GetCustomField(typeof(User));
+			CustomFieldData customField = saltoInstance.EntityManager.GetCustomFieldMap(typeof(User));
 			if (customField == null)
 				throw new Exception("The Salto instance has no custom field for Integriti users");
 
 			// The Salto user XML gets its custom field value before the insert is serialised, so
 			// the new Salto user carries the link to the Integriti user.
-			saltoInstance.EntitiesFromIntegritiToSalto.UpdateUserCustomField(user, userElement, customField);
+			saltoInstance.EntityManager.AddCustomFieldData(user, userElement, customField);
 
 			string saltoCommand = IntegrationSerializeHelper.SerializeItem<XElement>(new XElement("RequestCall",
 				new XElement("RequestName", "SaltoDBUser.Insert"),
 				new XElement("Params", userElement)));
 
-			var saltoAnswer = saltoInstance.SaltoConnection.SendSaltoGenericRequest<SaltoParamsClass>(saltoCommand);
+			var saltoAnswer = saltoInstance.Connection.SendSaltoGenericRequest<SaltoParamsClass>(saltoCommand);
 			if (saltoAnswer == null)
 				throw new Exception("Failed to create a Salto mobile user for user " + user + SaltoPluginResources.SaltoFailedToSyncCredential);
-			if (saltoAnswer.IsError)
-				throw new Exception("Failed to create a Salto mobile user for user " + user + ". Ack: " + saltoAnswer.ErrorResponse.AckCode + " saltoresponse" + saltoAnswer.ErrorResponse.RawMessageString);
+			if (saltoAnswer.HasException)
+				throw new Exception("Failed to create a Salto mobile user for user " + user + ". Ack: " + saltoAnswer.Exception.Code + " saltoresponse" + saltoAnswer.Exception.Message);
 
 			// The mapping is recorded only after Salto accepts the insert. A failed insert throws
 			// first and leaves no mapping behind.
-			saltoInstance.EntitiesFromIntegritiToSalto.AddEntity(typeof(User), user.ID, user.ToString(), SaltoEntityType.MobileUser, dbUser.EmployeeNumber);
+			saltoInstance.EntityManager.QueueEntity(typeof(User), user.ID, dbUser.ExtUserID, SaltoEntityType.MobileUser, user.ToString());
 			return dbUser;
 		}
 
@@ -205,15 +205,15 @@ namespace SaltoPlugin
 		{
 			SaltoAssignNewMobileKeyRequest saltoAssignNewMobileKeyRequest = new SaltoAssignNewMobileKeyRequest();
 			SaltoAssignNewMobileKeyParams saltoAssignNewMobileKeyParams = new SaltoAssignNewMobileKeyParams();
-			saltoAssignNewMobileKeyParams.EmployeeNumber = employeeNumber;
+			saltoAssignNewMobileKeyParams.ExtUserID = employeeNumber;
 			saltoAssignNewMobileKeyRequest.Params = saltoAssignNewMobileKeyParams;
 
-			var saltoAnswer = saltoInstance.SaltoConnection.SendSaltoGenericRequest<SaltoAssignMobileKeyResponse>(IntegrationSerializeHelper.SerializeItem<SaltoAssignNewMobileKeyRequest>(saltoAssignNewMobileKeyRequest));
+			var saltoAnswer = saltoInstance.Connection.SendSaltoGenericRequest<SaltoAssignMobileKeyResponse>(IntegrationSerializeHelper.SerializeItem<SaltoAssignNewMobileKeyRequest>(saltoAssignNewMobileKeyRequest));
 
 			if (saltoAnswer == null)
 				throw new Exception("Failed to generate an email credential for user " + user + SaltoPluginResources.SaltoFailedToSyncCredential);
-			else if (saltoAnswer.IsError)
-				throw new Exception("Failed to generate an email credential for user " + user + ". Ack: " + saltoAnswer.ErrorResponse.AckCode + " saltoresponse" + saltoAnswer.ErrorResponse.RawMessageString);
+			else if (saltoAnswer.HasException)
+				throw new Exception("Failed to generate an email credential for user " + user + ". Ack: " + saltoAnswer.Exception.Code + " saltoresponse" + saltoAnswer.Exception.Message);
 		}
 
 		/// <summary>
@@ -231,7 +231,7 @@ namespace SaltoPlugin
 			if (string.IsNullOrWhiteSpace(existingThirdPartyUserID))
 				throw new Exception("Params invalid for user : " + user + SaltoPluginResources.SaltoGenerateMobileCredentialParamsError);
 
-			var userEmployeeNumber = SaltoUserID.Get(existingThirdPartyUserID);
+			var userEmployeeNumber = new SaltoUserID(existingThirdPartyUserID).PhysicalCredID;
 			if (string.IsNullOrWhiteSpace(userEmployeeNumber))
 				throw new Exception("Params invalid for user : " + user + ". There was no userEmployeeNumber set");
 
@@ -240,57 +240,57 @@ namespace SaltoPlugin
 			if (deviceInfo == null || deviceInfo.DeviceType != DeviceType.EXTERNAL_ENCODER)
 				throw new Exception("Salto encoder credential generation failed. The device passed through " + deviceInfo?.ToString() + " was not a valid External Encoder");
 
-			var saltoInstance = deviceInfo.ParentDevice.GetSaljetConnection();
+			var saltoInstance = SaltoPersistedConnection.GetSaltoInstance(deviceInfo.ParentDevice);
 			if (saltoInstance == null)
 				throw new Exception("Salto encoder credential generation failed. Salto instance was null on device passed through " + deviceInfo?.ParentDevice?.ToString() + ".");
 
-			if (saltoInstance.RemoteConnectionTail.AlternativeCardTemplate == null && saltoInstance.RemoteConnectionTail.EncoderSerialDevicePortName == null)
+			if (saltoInstance.DeviceData.CurrentGenerationCardTemplate == null && saltoInstance.DeviceData.EncoderSerialDevicePortName == null)
 				throw new Exception("Salto encoder credential generation failed. Salto instance " + deviceInfo?.ParentDevice?.ToString() + " does not have a valid EncoderBaudRate and EncoderSerialDevicePortName");
 
 
 			// The primary card template wins, and the alternative template is used only when no
 			// primary is set.
-			var cardType = saltoInstance.RemoteConnectionTail.CardTemplate ?? saltoInstance.RemoteConnectionTail.AlternativeCardTemplate;
+			var cardType = saltoInstance.DeviceData.CachedEncoderTemplate ?? saltoInstance.DeviceData.CurrentGenerationCardTemplate;
 
 			// Override and Autodetect templates skip card-data generation until Salto has returned
 			// a card number.
-			var bypassSaltoTemplate = cardType.CardFormat.CardType == CardTypes.Override || cardType.CardFormat.CardType == CardTypes.Autodetect;
+			var bypassSaltoTemplate = cardType.Format.CardType == CardTypes.Override || cardType.Format.CardType == CardTypes.Autodetect;
 
 			var card = new Card();
-			card.CardTemplate = cardType;
+			card.CardType = cardType;
 
 			// For other templates the card data is built from the requested card number before
 			// encoding, and the Salto card number is then stored as the card's data.
 			if (!bypassSaltoTemplate)
 			{
 				card.CardNumber = encoderParams.CardNumber;
-				cardType.CardFormat.GetFormatByCardType().GenerateCardData(cardType.CardFormat, cardType, card);
+				cardType.Format.Codec.ToCardData(cardType.Format, cardType, card);
 			}
 
 			var assignKeyRequest = new SaltoAssignNewEncoderKeyRequest();
 			var assignKeyParams = new SaltoAssignNewEncoderKeyParams();
 
 			// The device address is used as the serial port name for the encoder.
-			assignKeyParams.PortName = deviceInfo.Id as string;
-			assignKeyParams.EmployeeNumber = userEmployeeNumber;
+			assignKeyParams.EncoderID = deviceInfo.Id as string;
+			assignKeyParams.ExtUserID = userEmployeeNumber;
 			// The operator password, the 30-unit operation timeout and key number 1 are fixed for
 			// every encode request.
 			assignKeyParams.OperatorPassword = 1;
-			assignKeyParams.OperationTimeout = 30;
+			assignKeyParams.Timeout = 30;
 			assignKeyParams.KeyNumber = 1;
 
 			assignKeyRequest.Params = assignKeyParams;
 
 			var saltoCommand = IntegrationSerializeHelper.SerializeItem<SaltoAssignNewEncoderKeyRequest>(assignKeyRequest);
 
-			var generateCredResponse = saltoInstance.SaltoConnection.SendSaltoGenericRequest<SaltoNewEncoderKeyResponse>(saltoCommand);
-			if (generateCredResponse.IsError)
-				throw new Exception("On device " + deviceInfo + " for user " + user + " An exception occurred within the Salto API : " + generateCredResponse.ErrorResponse.AckCode + " saltoresponse" + generateCredResponse.ErrorResponse.RawMessageString);
+			var generateCredResponse = saltoInstance.Connection.SendSaltoGenericRequest<SaltoNewEncoderKeyResponse>(saltoCommand);
+			if (generateCredResponse.HasException)
+				throw new Exception("On device " + deviceInfo + " for user " + user + " An exception occurred within the Salto API : " + generateCredResponse.Exception.Code + " saltoresponse" + generateCredResponse.Exception.Message);
 
-			var saltoCardNumber = generateCredResponse.Response.GetCardNumber();
+			var saltoCardNumber = generateCredResponse.Params.ROMCode;
 
 			// When enabled, this modal box blocks the calling thread until it is dismissed.
-			if (saltoInstance.RemoteConnectionTail.ShowEncoderCardNumber)
+			if (saltoInstance.DeviceData.ShowEncoderCardNumber)
 				MessageBox.Show(saltoCardNumber);
 
 			if (bypassSaltoTemplate)
@@ -298,12 +298,12 @@ namespace SaltoPlugin
 				// With an Override or Autodetect template the card number comes from Salto, so it
 				// must parse as an unsigned 64-bit number or this throws before the card data is
 				// generated.
-				card.CardNumber = ulong.Parse(saltoCardNumber);
-				cardType.CardFormat.GetFormatByCardType().GenerateCardData(cardType.CardFormat, cardType, card);
+				card.CardNumber = ulong.Parse(saltoCardNumber).ToString();
+				cardType.Format.Codec.ToCardData(cardType.Format, cardType, card);
 			}
 			else
 			{
-				card.CardData = saltoCardNumber;
+				card.CardDataHex = saltoCardNumber;
 				card.CardNumber = encoderParams.CardNumber;
 			}
 
@@ -311,8 +311,8 @@ namespace SaltoPlugin
 
 			var encoderCard = new ExternalEncoderCardData();
 			encoderCard.Card = card;
-			encoderCard.DisplayName = card.AsFormattedCard;
-			encoderCard.CardData = saltoCardNumber;
+			encoderCard.DisplayName = card.ToString();
+			encoderCard.ExternalCardNumber = saltoCardNumber;
 			generatedCredential.GeneratedCredential = encoderCard;
 			generatedCredential.CreatedThirdPartyUserId = (string)userEmployeeNumber;
 			// The Salto card number is returned both as the card data and as the credential serial

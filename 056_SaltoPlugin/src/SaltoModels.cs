@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 
 namespace SaltoPlugin
 {
-    public class SaltoDBUser
+    public partial class SaltoDBUser
     {
         #region XML properties (public, Exported)
 

@@ -55,7 +55,7 @@ namespace SaltoPlugin
     /// Timeout, ReturnROMCode and SkipKeyRemoval are plain ints sent as given; no default is set
     /// here, so unset fields serialize as 0.
     /// </summary>
-    public class SaltoAssignNewEncoderKeyParams : SaltoRequestParamsClass
+    public partial class SaltoAssignNewEncoderKeyParams : SaltoRequestParamsClass
     {
         public string ExtUserID { get; set; }
 
