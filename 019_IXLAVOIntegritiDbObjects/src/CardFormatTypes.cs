@@ -95,6 +95,11 @@ namespace IXLAVO.Integriti.DbObjects
 		Magnetic,
 		// 077: Mifare cards whose serial number is stored in decimal (4-byte and 7-byte; next free values)
 		mifare4bLong,
-		mifare7bDefault
+		mifare7bDefault,
+		// 056: the lock plug-in's key card format (next free value)
+		Contact,
+		// 056: templates whose card number the encoder hands back (next free values)
+		Override,
+		Autodetect
 	}
 }

@@ -7,7 +7,7 @@ namespace IXLAVO.Integriti.Integration.Interface
     /// <summary>
     /// An event that a plugin raises for Integriti to record as a review (IHostInterface.RaiseEvent).
     /// </summary>
-    public class EventData
+    public partial class EventData
     {
         public EventData(string message, DeviceInfo device, DeviceInfo parentDevice, Transitions transition, Levels level, DateTimeOffset dateTimeGenerated)
             : this(message, device, parentDevice, transition, level, dateTimeGenerated, null)
@@ -72,11 +72,10 @@ namespace IXLAVO.Integriti.Integration.Interface
         public bool ContainsUserStateChange { get; set; }
 
         // What the lock plug-in (077) tells of its events: the lock system's id of the event, its
-        // reference number, and the Integriti door and area a granted access concerns.
+        // reference number, and the Integriti door a granted access concerns (its area: AreaID).
         public string PersistentId { get; set; }
         public string UserDefinedField1 { get; set; }
         public long DoorId { get; set; }
-        public long AreaId { get; set; }
 
         // Name that plugins use for the same value.
         public Transitions EventTransition { get => Transition; set => Transition = value; }

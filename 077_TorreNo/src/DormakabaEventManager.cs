@@ -100,7 +100,7 @@ namespace TorreNo
                         else {
                             //We have a real keyplan
                             eventData.DoorId = args.Review.DoorMain.GetValueOrDefault();
-                            eventData.AreaId = args.Review.AreaMain.GetValueOrDefault();
+                            eventData.AreaID = args.Review.AreaMain.GetValueOrDefault();
                         }
                     }
 
