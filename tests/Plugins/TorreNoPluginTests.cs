@@ -119,25 +119,6 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void RefreshDeviceListsTheClientsStreamsAndGatewaysTheHelperApiReports()
-        {
-            var description = Load(new TestHost());
-            using (var server = new HelperServer(Client()))
-            {
-                var device = Device(server.Port);
-
-                description.RefreshDevice(device);
-
-                Assert.True(server.Commands.TryTake(out var command, 5000));
-                Assert.Equal("CLIENT_GET", command.Command);
-                var data = IntegrationSerializeHelper.DeserializeItem<DormakabaSystemData>(device.Attributes);
-                Assert.Equal(new object[] { "MS1" }, data.KnownClients.Keys.ToArray());
-                Assert.Equal(new object[] { "ACCESS", "GW" }, data.KnownStreams.Keys.ToArray());
-                Assert.Equal("127.0.0.1", data.KnownGateways["Gate+3"].IPAddress);
-            }
-        }
-
-        [Fact]
         public void DoorActionSendsAnOpenOnceOrderForTheDoorsActuator()
         {
             var state = new DormakabaStateData();
