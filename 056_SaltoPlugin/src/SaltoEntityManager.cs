@@ -38,7 +38,7 @@ namespace SaltoPlugin
         /// Batches state save requests. The arguments are 25 seconds and 5 seconds, and what each
         /// one limits is set by DebouncedInvoker.
         /// </summary>
-        private DebouncedInvoker dispatcher = new DebouncedInvoker(TimeSpan.FromSeconds(25), TimeSpan.FromSeconds(5));
+        private ThrottledAction dispatcher = new ThrottledAction(TimeSpan.FromSeconds(25), TimeSpan.FromSeconds(5));
         /// <summary>
         /// Keyed by the pair of cardholder timetable id and time period id, and holds the list of
         /// external ids for that pair.

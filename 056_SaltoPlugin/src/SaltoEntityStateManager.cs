@@ -74,19 +74,19 @@ namespace SaltoPlugin
 
                 var itype = entity.Type;
                 var saltoEntity = new SaltoEntity();
-                saltoEntity.IntegritiName = entity.Name;
+                saltoEntity.Name = entity.Name;
                 saltoEntity.EntityID = GetIDInstance(itype);
 
                 // The stored third-party ID is a CSV string that the ID class parses back into its
                 // parts.
-                saltoEntity.EntityID.ConvertCSVToID(entityIDEntry.ThirdPartyID);
+                saltoEntity.EntityID.SetSerialisedID(entityIDEntry.ThirdPartyId);
 
 
                 switch (entity.Type)
                 {
-                    case EntityType.Door:
+                    case EntityType.User:
                         {
-                            saltoEntity.WallReaderIDs = (entity as Door).ReaderIDs;
+                            saltoEntity.CardTemplateIDs = (entity as User).Cards.Select(x => x.CardType.ID).Distinct().ToHashSet();
                         }
                         break;
                     case EntityType.TimePeriod:
@@ -94,7 +94,7 @@ namespace SaltoPlugin
                         // state, so the map and the state stay in step.
                         AddTimePeriodDefinitions(saltoEntity, entity.ID);
                         break;
-                    case EntityType.User: break;
+                    case EntityType.Door: break;
                     case EntityType.PermissionGroup: break;
                     case EntityType.DoorList: break;
                     // Only the five entity types that have a map are accepted; anything else
@@ -119,7 +119,7 @@ namespace SaltoPlugin
                 case EntityType.DoorList:
                 case EntityType.Door:
                     {
-                        return new SaltoDoorID();
+                        return new SaltoEntityID();
                     }
                 case EntityType.User: { return new SaltoUserID(); }
                 case EntityType.TimePeriod: { return new SaltoTimePeriodID(); }
@@ -135,24 +135,24 @@ namespace SaltoPlugin
         /// </summary>
         private void AddTimePeriodDefinitions(SaltoEntity savedTimePeriod, long timePeriodID)
         {
-            if (savedTimePeriod.EntityType is null) savedTimePeriod.EntityType = new Dictionary<SaltoEntityType, HashSet<(SaltoEntityType saltoType, long ID)>>();
+            if (savedTimePeriod.RelatedIDsByType is null) savedTimePeriod.RelatedIDsByType = new XmlDictionary<SaltoEntityType, HashSet<(SaltoEntityType saltoType, long ID)>>();
 
-            if (stateData.ReferencesToTimezoneTables.TryGetValue(timePeriodID, out var tpxReferences))
+            if (stateData.TimezoneTableToRelatedIDMap.TryGetValue(timePeriodID, out var tpxReferences))
             {
-                savedTimePeriod.EntityType[SaltoEntityType.TimezoneTable] = tpxReferences.ToHashSet();
+                savedTimePeriod.RelatedIDsByType[SaltoEntityType.TimezoneTable] = tpxReferences.ToHashSet();
             }
             else
             {
-                savedTimePeriod.EntityType[SaltoEntityType.TimezoneTable] = new HashSet<(SaltoEntityType saltoType, long ID)>();
+                savedTimePeriod.RelatedIDsByType[SaltoEntityType.TimezoneTable] = new HashSet<(SaltoEntityType saltoType, long ID)>();
             }
 
-            if (stateData.ReferencesToTimePeriods.TryGetValue(timePeriodID, out var tppReferences))
+            if (stateData.TimedPeriodTableToRelatedIDMap.TryGetValue(timePeriodID, out var tppReferences))
             {
-                savedTimePeriod.EntityType[SaltoEntityType.TimedPeriodTable] = tppReferences.ToHashSet();
+                savedTimePeriod.RelatedIDsByType[SaltoEntityType.TimedPeriodTable] = tppReferences.ToHashSet();
             }
             else
             {
-                savedTimePeriod.EntityType[SaltoEntityType.TimedPeriodTable] = new HashSet<(SaltoEntityType saltoType, long ID)>();
+                savedTimePeriod.RelatedIDsByType[SaltoEntityType.TimedPeriodTable] = new HashSet<(SaltoEntityType saltoType, long ID)>();
             }
 
         }
@@ -185,10 +185,10 @@ namespace SaltoPlugin
                     // treated as a fatal mismatch.
                     if (entityID is null) throw new Exception();
 
-                    entityID.ClearId(saltoType);
+                    entityID.RemoveID(saltoType);
                     // The entry is removed only once every part of its composite ID has been
                     // cleared.
-                    if (entityID.EntityIsEmpty())
+                    if (entityID.HasNoID())
                     {
                         internalEntityMap.Remove(integritiID);
                     }
@@ -198,10 +198,10 @@ namespace SaltoPlugin
         }
         public void AddSaltoEntity(SaltoSHIPRequest request)
         {
-            this.AddSaltoEntity(request.IntegritiType, request.IntegritiEntityID, request.EntityName, request.SaltoType, request.SaltoID);
+            this.AddSaltoEntity(request.IntegritiEntityType, request.IntegritiEntityID, request.IntegritiEntityName, request.SaltoEntityType, request.SaltoID, request.CardTemplateIDs);
         }
 
-        public void AddSaltoEntity(Type integritiType, long integritiID, string entityName, SaltoEntityType saltoType, string saltoID)
+        public void AddSaltoEntity(Type integritiType, long integritiID, string entityName, SaltoEntityType saltoType, string saltoID, HashSet<long> cardTemplateIDs = null)
         {
             var internalEntityMap = GetSaltoEntityMap(integritiType);
             if (!internalEntityMap.TryGetValue(integritiID, out var matchingEntry))
@@ -212,9 +212,9 @@ namespace SaltoPlugin
                 // checking.
                 if (integritiType == typeof(TimePeriod))
                 {
-                    matchingEntry.EntityType = new Dictionary<SaltoEntityType, HashSet<(SaltoEntityType saltoType, long ID)>>();
-                    matchingEntry.EntityType[SaltoEntityType.TimezoneTable] = new HashSet<(SaltoEntityType, long)>();
-                    matchingEntry.EntityType[SaltoEntityType.TimedPeriodTable] = new HashSet<(SaltoEntityType, long)>();
+                    matchingEntry.RelatedIDsByType = new XmlDictionary<SaltoEntityType, HashSet<(SaltoEntityType saltoType, long ID)>>();
+                    matchingEntry.RelatedIDsByType[SaltoEntityType.TimezoneTable] = new HashSet<(SaltoEntityType, long)>();
+                    matchingEntry.RelatedIDsByType[SaltoEntityType.TimedPeriodTable] = new HashSet<(SaltoEntityType, long)>();
 
 
                 }
@@ -223,12 +223,12 @@ namespace SaltoPlugin
 
             // Runs for new and existing entries alike, so adding a second Salto type to a known
             // entity fills in the other part of its composite ID.
-            matchingEntry.EntityID.SetId(saltoID, saltoType);
-            matchingEntry.IntegritiName = entityName;
+            matchingEntry.EntityID.SetID(saltoID, saltoType);
+            matchingEntry.Name = entityName;
 
-            if (integritiType == typeof(Door))
+            if (integritiType == typeof(User))
             {
-                matchingEntry.WallReaderIDs = SaltoEntityConverter.GetWallReaderIDs(integritiID);
+                matchingEntry.CardTemplateIDs = cardTemplateIDs;
             }
         }
 
@@ -239,43 +239,43 @@ namespace SaltoPlugin
         /// </summary>
         public void AddRelatedIDToSaltoEntity((SaltoEntityType saltoType, long ID) relatedID, long entityID, Type entityType, SaltoEntityType saltoType)
         {
-            GetSaltoEntityMap(entityType)[entityID].EntityType[saltoType].Add(relatedID);
+            GetSaltoEntityMap(entityType)[entityID].RelatedIDsByType[saltoType].Add(relatedID);
 
             if (relatedID.saltoType == SaltoEntityType.Door)
             {
-                this.stateData.RelatedDoorToSource[relatedID.ID] = entityID;
+                this.stateData.DoorToTimePeriodRefMap[relatedID.ID] = entityID;
             }
             else
             {
-                if (!this.stateData.RelatedIDsToTimePeriods.TryGetValue(relatedID.ID, out var timePeriods))
+                if (!this.stateData.PermissionContainerToTimePeriodRefMap.TryGetValue(relatedID.ID, out var timePeriods))
                 {
                     timePeriods = new HashSet<long>();
-                    this.stateData.RelatedIDsToTimePeriods[relatedID.ID] = timePeriods;
+                    this.stateData.PermissionContainerToTimePeriodRefMap[relatedID.ID] = timePeriods;
                 }
                 timePeriods.Add(entityID);
             }
         }
         public void RemoveRelatedIDToSaltoEntity((SaltoEntityType saltoType, long ID) relatedID, long entityID, Type entityType, SaltoEntityType saltoType)
         {
-            GetSaltoEntityMap(entityType)[entityID].EntityType[saltoType].Remove(relatedID);
+            GetSaltoEntityMap(entityType)[entityID].RelatedIDsByType[saltoType].Remove(relatedID);
 
             if (relatedID.saltoType == SaltoEntityType.Door)
             {
                 // Drops the door's reverse link even if it now points to a different source than
                 // this entity.
-                this.stateData.RelatedDoorToSource.Remove(relatedID.ID);
+                this.stateData.DoorToTimePeriodRefMap.Remove(relatedID.ID);
             }
             else
             {
                 // A missing reverse set means there is nothing to undo; empty sets are kept rather
                 // than removed.
-                if (!this.stateData.RelatedIDsToTimePeriods.TryGetValue(relatedID.ID, out var timePeriods)) return;
+                if (!this.stateData.PermissionContainerToTimePeriodRefMap.TryGetValue(relatedID.ID, out var timePeriods)) return;
                 timePeriods.Remove(entityID);
             }
         }
         public bool IsIDRelatedToSaltoEntity((SaltoEntityType saltoType, long ID) relatedID, long entityID, Type entityType, SaltoEntityType saltoType)
         {
-            return GetSaltoEntityMap(entityType)[entityID].EntityType[saltoType].Contains(relatedID);
+            return GetSaltoEntityMap(entityType)[entityID].RelatedIDsByType[saltoType].Contains(relatedID);
         }
 
         public bool RemoveSaltoEntityIfNoRelatedIDs(long entityID, Type entityType, SaltoEntityType saltoType)
@@ -284,7 +284,7 @@ namespace SaltoPlugin
             {
                 // Removal only happens when the set for this type is empty; an entity not in the
                 // map returns false.
-                if (!entity.EntityType[saltoType].Any())
+                if (!entity.RelatedIDsByType[saltoType].Any())
                 {
                     this.RemoveSaltoEntity(entityID, entityType, saltoType);
                     return true;
@@ -303,11 +303,11 @@ namespace SaltoPlugin
 
             if (saltoType == SaltoEntityType.Door)
             {
-                if (stateData.RelatedDoorToSource.TryGetValue(referencerID, out var source)) returnSet.Add(source);
+                if (stateData.DoorToTimePeriodRefMap.TryGetValue(referencerID, out var source)) returnSet.Add(source);
             }
             else
             {
-                if (this.stateData.RelatedIDsToTimePeriods.TryGetValue(referencerID, out var timePeriods))
+                if (this.stateData.PermissionContainerToTimePeriodRefMap.TryGetValue(referencerID, out var timePeriods))
                 {
                     returnSet.AddRange(timePeriods);
                 }
@@ -329,13 +329,13 @@ namespace SaltoPlugin
         {
             foreach (var tp in EntityMap[typeof(TimePeriod)])
             {
-                if (tp.Value.EntityType.TryGetValue(SaltoEntityType.TimedPeriodTable, out var tppRefs))
+                if (tp.Value.RelatedIDsByType.TryGetValue(SaltoEntityType.TimedPeriodTable, out var tppRefs))
                 {
-                    stateData.ReferencesToTimePeriods[tp.Key] = tppRefs.ToList();
+                    stateData.TimedPeriodTableToRelatedIDMap[tp.Key] = tppRefs.ToList();
                 }
-                if (tp.Value.EntityType.TryGetValue(SaltoEntityType.TimezoneTable, out var tpxRefs))
+                if (tp.Value.RelatedIDsByType.TryGetValue(SaltoEntityType.TimezoneTable, out var tpxRefs))
                 {
-                    stateData.ReferencesToTimezoneTables[tp.Key] = tpxRefs.ToList();
+                    stateData.TimezoneTableToRelatedIDMap[tp.Key] = tpxRefs.ToList();
                 }
             }
         }
@@ -348,37 +348,37 @@ namespace SaltoPlugin
         {
             // The Migrated flag makes this run once; it is set only at the end, so a failure
             // partway through lets the next call start over.
-            if (this.StateData.Migrated) return false;
+            if (this.StateData.HasPerformedIDMigration) return false;
 
             // Older state may lack these dictionaries, and BuildTimePeriodState writes into them.
-            if (this.stateData.ReferencesToTimezoneTables == null)
+            if (this.stateData.TimezoneTableToRelatedIDMap == null)
             {
-                this.stateData.ReferencesToTimezoneTables = new Dictionary<long, List<(SaltoEntityType saltoType, long ID)>>();
+                this.stateData.TimezoneTableToRelatedIDMap = new XmlDictionary<long, List<(SaltoEntityType saltoType, long ID)>>();
             }
 
-            if (this.stateData.ReferencesToTimePeriods == null)
+            if (this.stateData.TimedPeriodTableToRelatedIDMap == null)
             {
-                this.stateData.ReferencesToTimePeriods = new Dictionary<long, List<(SaltoEntityType saltoType, long ID)>>();
+                this.stateData.TimedPeriodTableToRelatedIDMap = new XmlDictionary<long, List<(SaltoEntityType saltoType, long ID)>>();
             }
 
             // Each legacy collection is set to null once its records are saved, so the old layout
             // is not kept beside the new ID records.
             BuildThirdPartyIDRecords(session);
 
-            SaveEntitiesAsThirdPartyIdRecords(session, stateData.Doors);
-            this.stateData.Doors = null;
+            SaveEntitiesAsThirdPartyIdRecords(session, stateData.IntegritiToSaltoDoorMap);
+            this.stateData.IntegritiToSaltoDoorMap = null;
 
-            SaveEntitiesAsThirdPartyIdRecords(session, stateData.Groups);
-            this.stateData.Groups = null;
+            SaveEntitiesAsThirdPartyIdRecords(session, stateData.IntegritiToSaltoGroupMap);
+            this.stateData.IntegritiToSaltoGroupMap = null;
 
-            SaveEntitiesAsThirdPartyIdRecords(session, stateData.Zones);
-            this.stateData.Zones = null;
+            SaveEntitiesAsThirdPartyIdRecords(session, stateData.IntegritiToSaltoZoneMap);
+            this.stateData.IntegritiToSaltoZoneMap = null;
 
             // Time periods go last because their related-ID lookups fill the reverse maps used by
             // doors and other referencing types.
             BuildTimePeriodState(session);
 
-            this.StateData.Migrated = true;
+            this.StateData.HasPerformedIDMigration = true;
 
             return true;
         }
@@ -387,31 +387,31 @@ namespace SaltoPlugin
         {
             foreach (var entry in entities)
             {
-                var log = CreateThirdPartyEntityId(entry.Key, entry.Value.SaltoID);
+                var log = CreateThirdPartyEntityId(entry.Key, entry.Value.ID);
                 session.Save(log);
             }
         }
 
         void BuildThirdPartyIDRecords(IApiSession session)
         {
-            foreach (var entry in stateData.Users)
+            foreach (var entry in stateData.IntegritiToSaltoUserMap)
             {
                 SaltoUserID userID = new SaltoUserID();
-                userID.SetId(entry.Value.SaltoID, SaltoEntityType.User);
+                userID.SetID(entry.Value.ID, SaltoEntityType.User);
 
                 var log = CreateThirdPartyEntityId(entry.Key, userID);
 
                 session.Save(log);
             }
-            stateData.Users = null;
+            stateData.IntegritiToSaltoUserMap = null;
         }
 
         void BuildTimePeriodState(IApiSession session)
         {
-            var timePeriodIDSaltoEntities = this.stateData.TimePeriods;
+            var timePeriodIDSaltoEntities = this.stateData.IntegritiToSaltoTimezoneTableMap;
             // A working copy, so matched entries can be removed while the original stays until it
             // is set to null below.
-            var timePeriodEntities = this.stateData.TimePeriodEntities.ToDictionary(x => x.Key, x => x.Value);
+            var timePeriodEntities = this.stateData.IntegritiToSaltoTimedPeriodTableMap.ToDictionary(x => x.Key, x => x.Value);
 
             // A time period found in both legacy collections becomes one record holding both IDs;
             // its timed period entry is removed from the copy so the second loop handles only the
@@ -419,14 +419,14 @@ namespace SaltoPlugin
             foreach (var tpIDEntry in timePeriodIDSaltoEntities)
             {
                 var tpEntitySaltoEntityID = new SaltoTimePeriodID();
-                tpEntitySaltoEntityID.SetId(tpIDEntry.Value.SaltoID, SaltoEntityType.TimezoneTable);
+                tpEntitySaltoEntityID.SetID(tpIDEntry.Value.ID, SaltoEntityType.TimezoneTable);
 
-                this.stateData.ReferencesToTimezoneTables[tpIDEntry.Key] = CreateRelatedIDsCollection(tpIDEntry.Value.RelatedEntityIDs, tpIDEntry.Key);
+                this.stateData.TimezoneTableToRelatedIDMap[tpIDEntry.Key] = CreateRelatedIDsCollection(tpIDEntry.Value.RelatedIDs, tpIDEntry.Key);
 
                 if (timePeriodEntities.TryGetValue(tpIDEntry.Key, out var tpIDSaltoEntity))
                 {
-                    tpEntitySaltoEntityID.SetId(tpIDSaltoEntity.SaltoID, SaltoEntityType.TimedPeriodTable);
-                    this.stateData.ReferencesToTimePeriods[tpIDEntry.Key] = CreateRelatedIDsCollection(tpIDSaltoEntity.RelatedEntityIDs, tpIDEntry.Key);
+                    tpEntitySaltoEntityID.SetID(tpIDSaltoEntity.ID, SaltoEntityType.TimedPeriodTable);
+                    this.stateData.TimedPeriodTableToRelatedIDMap[tpIDEntry.Key] = CreateRelatedIDsCollection(tpIDSaltoEntity.RelatedIDs, tpIDEntry.Key);
                     timePeriodEntities.Remove(tpIDEntry.Key);
                 }
 
@@ -437,21 +437,21 @@ namespace SaltoPlugin
             foreach (var tpEntitySaltoEntityEntry in timePeriodEntities)
             {
                 var tpEntitySaltoEntityID = new SaltoTimePeriodID();
-                tpEntitySaltoEntityID.SetId(tpEntitySaltoEntityEntry.Value.SaltoID, SaltoEntityType.TimedPeriodTable);
+                tpEntitySaltoEntityID.SetID(tpEntitySaltoEntityEntry.Value.ID, SaltoEntityType.TimedPeriodTable);
 
-                this.stateData.ReferencesToTimePeriods[tpEntitySaltoEntityEntry.Key] = CreateRelatedIDsCollection(tpEntitySaltoEntityEntry.Value.RelatedEntityIDs, tpEntitySaltoEntityEntry.Key);
+                this.stateData.TimedPeriodTableToRelatedIDMap[tpEntitySaltoEntityEntry.Key] = CreateRelatedIDsCollection(tpEntitySaltoEntityEntry.Value.RelatedIDs, tpEntitySaltoEntityEntry.Key);
 
                 var log = CreateThirdPartyEntityId(tpEntitySaltoEntityEntry.Key, tpEntitySaltoEntityID);
                 session.Save(log);
             }
 
-            this.stateData.TimePeriodEntities = null;
-            this.stateData.TimePeriods = null;
+            this.stateData.IntegritiToSaltoTimedPeriodTableMap = null;
+            this.stateData.IntegritiToSaltoTimezoneTableMap = null;
         }
 
         IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId CreateThirdPartyEntityId(long id, SaltoEntityID saltoID)
         {
-            return CreateThirdPartyEntityId(id, saltoID.ConvertIDToCSV());
+            return CreateThirdPartyEntityId(id, saltoID.GetSerialisedID());
         }
 
         IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId CreateThirdPartyEntityId(long id, string saltoID)
@@ -459,7 +459,7 @@ namespace SaltoPlugin
             IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId log = new ThirdPartyEntityId();
             log.Entity_ID = id;
             log.IntegratedDevice_ID = this._deviceInfo.ID;
-            log.ThirdPartyID = saltoID;
+            log.ThirdPartyId = saltoID;
             // The sync direction uses the enum's default value.
             log.SyncDirection = default(ThirdPartySyncDirection);
             log.LogThirdPartyActions = true;
@@ -475,7 +475,7 @@ namespace SaltoPlugin
             var returnList = new List<(SaltoEntityType saltoType, long ID)>();
             foreach (var id in relatedIDs)
             {
-                EntityType timePeriodType = DbObjectHelper.GetEntityType(id);
+                EntityType timePeriodType = NaturalKey.GetEntityType(id);
                 SaltoEntityType sType;
                 switch (timePeriodType)
                 {
@@ -500,14 +500,14 @@ namespace SaltoPlugin
                 returnList.Add((sType, id));
                 if (sType == SaltoEntityType.Door)
                 {
-                    this.stateData.RelatedDoorToSource[id] = sourceID;
+                    this.stateData.DoorToTimePeriodRefMap[id] = sourceID;
                 }
                 else
                 {
-                    if (!this.stateData.RelatedIDsToTimePeriods.TryGetValue(id, out var timePeriods))
+                    if (!this.stateData.PermissionContainerToTimePeriodRefMap.TryGetValue(id, out var timePeriods))
                     {
                         timePeriods = new HashSet<long>();
-                        this.stateData.RelatedIDsToTimePeriods[id] = timePeriods;
+                        this.stateData.PermissionContainerToTimePeriodRefMap[id] = timePeriods;
                     }
                     timePeriods.Add(sourceID);
                 }

@@ -35,5 +35,8 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
 
         [Column]
         public ThirdPartySyncDirection SyncDirection { get; set; }
+
+        [Column]
+        public bool LogThirdPartyActions { get; set; }
     }
 }
