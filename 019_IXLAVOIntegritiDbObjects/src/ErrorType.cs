@@ -79,6 +79,10 @@ namespace IXLAVO.Integriti.DbObjects
         MaxLimitReached = LowDriveCapacity + 10,
         InconsistentDefinitions = LowDriveCapacity + 11,
         // 038's failure of a mobile access call while it syncs a user (next free value).
-        ErrorWithProcess = LowDriveCapacity + 12
+        ErrorWithProcess = LowDriveCapacity + 12,
+        // The lock plug-in's (056) sync results: an entity kind it cannot send, a send that failed, and a change processed out of order (next free value)
+        ChangeUnsupported = UnknownEntity,
+        Failed = GeneralError,
+        OutOfOrder = LowDriveCapacity + 13
     }
 }

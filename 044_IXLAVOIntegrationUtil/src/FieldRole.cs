@@ -11,6 +11,9 @@ namespace IXLAVO.Integration.Util
         None,
         // Fields whose values a sync copies as text, and a yes/no field (007; next free values, 3 and 4)
         String,
-        Boolean
+        Boolean,
+        // The lock plug-in's (056) user-facing fields and its internal sync entries (next free values, 5 and 6)
+        Default,
+        Configuration
     }
 }

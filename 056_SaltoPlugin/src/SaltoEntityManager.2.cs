@@ -30,12 +30,12 @@ namespace SaltoPlugin
             foreach (FieldEntryInfo fieldInfo in fieldInfoList)
             {
                 bool changeRemovedFromThirdParty = false;
-                SaltoFieldInfo sFieldInfo = fieldInfo.FieldInfo as SaltoFieldInfo;
+                SaltoFieldInfo sFieldInfo = fieldInfo.SDKIdentifier as SaltoFieldInfo;
                 SaltoSHIPRequestType requestType = SaltoSHIPRequestType.InsertOrUpdate;
 
                 if (!entityChange.RemoveFromThirdPartySystem)
                 {
-                    bool hasChangeExpired = ShouldDelete(entityType, sFieldInfo.SaltoEntityType, entityChange.EntityId);
+                    bool hasChangeExpired = ShouldDelete(entityType, sFieldInfo.EntityType, entityChange.EntityId);
                     bool isUpsert = ShouldUpsert(entity, fieldInfo, entityChange);
 
                     // Nothing is sent for this field when it needs no upsert and no stored state
@@ -67,16 +67,16 @@ namespace SaltoPlugin
                     // insert, update or delete does.
                     if (requestType != SaltoSHIPRequestType.Delete || entityType != typeof(PermissionGroup))
                     {
-                        QueueTimePeriodChange(entityChange, requestType, sFieldInfo.SaltoEntityType, false);
+                        QueueTimePeriodChange(entityChange, requestType, sFieldInfo.EntityType, false);
                     }
                 }
                 else
                 {
                     // Removal only sends a delete when the stored state for this entity has a
                     // non-blank value for this field's type; otherwise the field is skipped.
-                    Dictionary<long, SaltoEntity> saltoEntityDict = entityStateManager.Dict[entityType];
+                    Dictionary<long, SaltoEntity> saltoEntityDict = entityStateManager.GetSaltoEntityMap(entityType);
                     SaltoEntity saltoEntity;
-                    if (!saltoEntityDict.TryGetValue(entityChange.EntityId, out saltoEntity) || string.IsNullOrWhiteSpace(saltoEntity.GetField(sFieldInfo.SaltoEntityType))) continue;
+                    if (!saltoEntityDict.TryGetValue(entityChange.EntityId, out saltoEntity) || string.IsNullOrWhiteSpace(saltoEntity.EntityID.GetID(sFieldInfo.EntityType))) continue;
                     // The entity is reloaded from the SQL cache, replacing the DBObject from the
                     // change, and gets the site ID from the stored state before the delete request
                     // is built.
@@ -84,7 +84,7 @@ namespace SaltoPlugin
                     SetSaltoField(entity, saltoEntity.SiteID);
                     changeRemovedFromThirdParty = true;
                     requestType = SaltoSHIPRequestType.Delete;
-                    QueueTimePeriodChange(entityChange, requestType, sFieldInfo.SaltoEntityType, true);
+                    QueueTimePeriodChange(entityChange, requestType, sFieldInfo.EntityType, true);
                 }
 
                 var request = CreateShipRequest(entity, fieldInfo, customFieldData, requestType, sFieldInfo, entityChange, changeRemovedFromThirdParty);
@@ -109,8 +109,8 @@ namespace SaltoPlugin
                 return null;
 
             SaltoEntityChange saltoEntityChange = new SaltoEntityChange();
-            saltoEntityChange.EntityType = entityType.ToEntityType();
-            saltoEntityChange.ShipRequests = shipRequests;
+            saltoEntityChange.IntegritiType = EntityManager.GetEntityType(entityType);
+            saltoEntityChange.Requests = shipRequests;
 
             return saltoEntityChange;
         }
@@ -124,71 +124,71 @@ namespace SaltoPlugin
         {
             List<FieldEntryInfo> fieldInfoList = new List<FieldEntryInfo>();
 
-            switch (entityType.ToEntityType())
+            switch (EntityManager.GetEntityType(entityType))
             {
                 case EntityType.User:
                     fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
                     {
-                        FieldInfo = new SaltoFieldInfo()
+                        SDKIdentifier = new SaltoFieldInfo()
                         {
                             DeleteStyle = SaltoDeleteStyle.Delete,
-                            SaltoEntityType = SaltoEntityType.User
+                            EntityType = SaltoEntityType.User
                         }
                     });
                     fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
                     {
-                        FieldInfo = new SaltoFieldInfo()
+                        SDKIdentifier = new SaltoFieldInfo()
                         {
                             DeleteStyle = SaltoDeleteStyle.Delete,
-                            SaltoEntityType = SaltoEntityType.MobileUser
+                            EntityType = SaltoEntityType.MobileUser
                         }
                     });
                     break;
                 case EntityType.Door:
                     fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
                     {
-                        FieldInfo = new SaltoFieldInfo()
+                        SDKIdentifier = new SaltoFieldInfo()
                         {
                             DeleteStyle = SaltoDeleteStyle.Delete,
-                            SaltoEntityType = SaltoEntityType.Door
+                            EntityType = SaltoEntityType.Door
                         }
                     });
                     break;
                 case EntityType.PermissionGroup:
                     fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
                     {
-                        FieldInfo = new SaltoFieldInfo()
+                        SDKIdentifier = new SaltoFieldInfo()
                         {
                             DeleteStyle = SaltoDeleteStyle.Delete,
-                            SaltoEntityType = SaltoEntityType.Group
+                            EntityType = SaltoEntityType.Group
                         }
                     });
                     break;
                 case EntityType.TimePeriod:
                     fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
                     {
-                        FieldInfo = new SaltoFieldInfo()
+                        SDKIdentifier = new SaltoFieldInfo()
                         {
                             DeleteStyle = SaltoDeleteStyle.DefaultUpsert,
-                            SaltoEntityType = SaltoEntityType.TimezoneTable
+                            EntityType = SaltoEntityType.TimezoneTable
                         }
                     });
                     fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
                     {
-                        FieldInfo = new SaltoFieldInfo()
+                        SDKIdentifier = new SaltoFieldInfo()
                         {
                             DeleteStyle = SaltoDeleteStyle.DefaultUpsert,
-                            SaltoEntityType = SaltoEntityType.TimedPeriodTable
+                            EntityType = SaltoEntityType.TimedPeriodTable
                         }
                     });
                     break;
-                case EntityType.Zone:
+                case EntityType.DoorList:
                     fieldInfoList.Add(new FieldEntryInfo("", "", FieldRole.Configuration, CustomFieldEditorType.ReadOnlyLabel)
                     {
-                        FieldInfo = new SaltoFieldInfo()
+                        SDKIdentifier = new SaltoFieldInfo()
                         {
                             DeleteStyle = SaltoDeleteStyle.Delete,
-                            SaltoEntityType = SaltoEntityType.Zone
+                            EntityType = SaltoEntityType.Zone
                         }
                     });
                     break;
@@ -203,7 +203,7 @@ namespace SaltoPlugin
         /// </summary>
         private SaltoSHIPRequest CreateShipRequest(Entity entity, FieldEntryInfo fieldInfo, CustomFieldData customFieldData, SaltoSHIPRequestType requestType, SaltoFieldInfo sFieldInfo, EntityChange entityChange = null, bool changeRemovedFromThirdParty = false)
         {
-            XElement field = GetEntityFieldXML(entity, fieldInfo, customFieldData, requestType, entityChange, changeRemovedFromThirdParty);
+            XElement field = CreateChangeElement(entity, fieldInfo, customFieldData, requestType, entityChange, changeRemovedFromThirdParty);
             if (field == null) return null;
 
             string entityFieldName = ReadFieldValue(field, fieldInfo);
@@ -222,10 +222,10 @@ namespace SaltoPlugin
             // string.Format only fills {0}, so requestAttributeName is never placed in the text;
             // the attribute is "Table" plus the entity type label, e.g. "TableDoor".
             XElement tableElement = new XElement("{http://dormakaba.com/integration/ship/request/v2}table",
-                new XElement("{http://dormakaba.com/integration/ship/request/v2}attribute", string.Format("Table{0}", GetEntityTypeLabel(sFieldInfo.SaltoEntityType), requestAttributeName)),
+                new XElement("{http://dormakaba.com/integration/ship/request/v2}attribute", string.Format("Table{0}", GetEntityTypeLabel(sFieldInfo.EntityType), requestAttributeName)),
                 field);
 
-            return new SaltoSHIPRequest(tableElement, entityFieldName, entity, sFieldInfo.SaltoEntityType, requestType);
+            return new SaltoSHIPRequest(tableElement, entityFieldName, entity, sFieldInfo.EntityType, requestType);
         }
 
         /// <summary>
@@ -240,8 +240,8 @@ namespace SaltoPlugin
                 return true;
             else if (entity is User)
             {
-                SaltoFieldInfo sFieldInfo = fieldInfo.FieldInfo as SaltoFieldInfo;
-                if (sFieldInfo.SaltoEntityType == SaltoEntityType.MobileUser)
+                SaltoFieldInfo sFieldInfo = fieldInfo.SDKIdentifier as SaltoFieldInfo;
+                if (sFieldInfo.EntityType == SaltoEntityType.MobileUser)
                     return ((entityChange as UserChange).Credentials.OfType<MobileCredentialData>().Where(IsSaltoMobileCredential)).Any();
                 else
                     return true;
@@ -249,17 +249,17 @@ namespace SaltoPlugin
             else if (entity is TimePeriod)
             {
                 SaltoEntity saltoEntity;
-                if (!entityStateManager.Dict[typeof(TimePeriod)].TryGetValue(entity.Id, out saltoEntity))
+                if (!entityStateManager.GetSaltoEntityMap(typeof(TimePeriod)).TryGetValue(entity.ID, out saltoEntity))
                     return false;
                 else
                 {
-                    SaltoFieldInfo sFieldInfo = fieldInfo.FieldInfo as SaltoFieldInfo;
-                    return !string.IsNullOrWhiteSpace(saltoEntity.GetField(sFieldInfo.SaltoEntityType));
+                    SaltoFieldInfo sFieldInfo = fieldInfo.SDKIdentifier as SaltoFieldInfo;
+                    return !string.IsNullOrWhiteSpace(saltoEntity.EntityID.GetID(sFieldInfo.EntityType));
                 }
             }
             else
             {
-                return Convert.ToBoolean(entity.GetField(fieldInfo.FieldName));
+                return Convert.ToBoolean(entity.CustomFieldAccessor[fieldInfo.CustomFieldKeyname]);
             }
         }
 
@@ -269,7 +269,7 @@ namespace SaltoPlugin
         /// </summary>
         private bool ShouldDelete(Type entityType, SaltoEntityType saltoEntityType, long id)
         {
-            Dictionary<long, SaltoEntity> saltoEntityDict = entityStateManager.Dict[entityType];
+            Dictionary<long, SaltoEntity> saltoEntityDict = entityStateManager.GetSaltoEntityMap(entityType);
             SaltoEntity saltoEntity;
             if (!saltoEntityDict.TryGetValue(id, out saltoEntity))
             {
@@ -281,7 +281,7 @@ namespace SaltoPlugin
             }
             else
             {
-                return !string.IsNullOrWhiteSpace(saltoEntity.GetField(saltoEntityType));
+                return !string.IsNullOrWhiteSpace(saltoEntity.EntityID.GetID(saltoEntityType));
             }
         }
 
@@ -291,9 +291,9 @@ namespace SaltoPlugin
         /// </summary>
         private string ReadFieldValue(XElement field, FieldEntryInfo fieldInfo)
         {
-            SaltoFieldInfo sFieldInfo = fieldInfo.FieldInfo as SaltoFieldInfo;
-            string path = string.Format("{{http://dormakaba.com/integration/ship/request/v2}}{0}",GetEntityTypeLabel(sFieldInfo.SaltoEntityType));
-            if (sFieldInfo.SaltoEntityType != SaltoEntityType.TimedPeriodTable && sFieldInfo.SaltoEntityType != SaltoEntityType.TimezoneTable)
+            SaltoFieldInfo sFieldInfo = fieldInfo.SDKIdentifier as SaltoFieldInfo;
+            string path = string.Format("{{http://dormakaba.com/integration/ship/request/v2}}{0}",GetEntityTypeLabel(sFieldInfo.EntityType));
+            if (sFieldInfo.EntityType != SaltoEntityType.TimedPeriodTable && sFieldInfo.EntityType != SaltoEntityType.TimezoneTable)
             {
                 path = "{http://dormakaba.com/integration/ship/request/v2}attribute/" + path;
             }
@@ -315,11 +315,11 @@ namespace SaltoPlugin
         /// </summary>
         private DTOConversionException GetConversionError(Entity entity)
         {
-            if (entity is User) return Validate((User)entity);
-            if (entity is Door) return Validate((Door)entity);
-            if (entity is DoorList) return Validate((DoorList)entity);
-            if (entity is PermissionGroup) return Validate((PermissionGroup)entity);
-            if (entity is TimePeriod) return Validate((TimePeriod)entity);
+            if (entity is User) return CreateUserDTOException((User)entity);
+            if (entity is Door) return CreateDoorDTOException((Door)entity);
+            if (entity is DoorList) return CreateDoorListDTOException((DoorList)entity);
+            if (entity is PermissionGroup) return CreatePermissionGroupDTOException((PermissionGroup)entity);
+            if (entity is TimePeriod) return CreateTimePeriodDTOException((TimePeriod)entity);
             return new DTOConversionException(null, ErrorType.ChangeUnsupported);
         }
     }

@@ -4,6 +4,7 @@ using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using DTOConversionException = IXLAVO.Integriti.Integration.IntegritiInterface.DTOConversionException;
+using LogLevel = IXLAVO.Logging.LogLevel;
 namespace SaltoPlugin
 {
     public partial class SaltoEntityManager : CustomFieldManager
@@ -21,7 +22,7 @@ namespace SaltoPlugin
             try { disallowChecktoGet = Convert.ToBoolean(cva.GetValue(SaltoFields.UserFieldDisallowCheckIn)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckIn}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckIn}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             // The check-out field is only required when check-in is allowed. A blank check-out
@@ -30,7 +31,7 @@ namespace SaltoPlugin
             {
                 if (string.IsNullOrWhiteSpace(cva.GetValue(SaltoFields.UserFieldDisallowCheckOut)))
                 {
-                    logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckOut}, 'false' expected.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckOut}, 'false' expected.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
             }
@@ -41,7 +42,7 @@ namespace SaltoPlugin
             }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             // A blank extended passage time is allowed and skips the numeric and range checks.
@@ -55,13 +56,13 @@ namespace SaltoPlugin
                 }
                 catch (Exception)
                 {
-                    logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
                 // The accepted range is 0 to 1023 inclusive, so 1023 passes and 1024 or -1 fails.
                 if (timeExtendedAmount < 0 || timeExtendedAmount > 1023)
                 {
-                    logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
             }
@@ -70,7 +71,7 @@ namespace SaltoPlugin
             try { Convert.ToBoolean(cva.GetValue(SaltoFields.UserFieldLockdown)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldLockdown}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldLockdown}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             string specificLockdownDoor;
@@ -80,7 +81,7 @@ namespace SaltoPlugin
             }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDoorSpecificLockdown}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDoorSpecificLockdown}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             // An empty lockdown door skips all key-update-period checks.
@@ -90,7 +91,7 @@ namespace SaltoPlugin
                 // SaltoKeyUpdatePeriodOption, because the cast below assumes it.
                 if (!cachedEntityValues.TryGetValue(specificLockdownDoor, out object selectedPeriodAsObject))
                 {
-                    logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.DoorFieldKeyUpdateOption}, was '{specificLockdownDoor}', Allowable options are '{nameof(SaltoKeyUpdatePeriodOption.Never)}' or '{nameof(SaltoKeyUpdatePeriodOption.OnEachRow)}' or {nameof(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod)}' currently.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.DoorFieldKeyUpdateOption}, was '{specificLockdownDoor}', Allowable options are '{nameof(SaltoKeyUpdatePeriodOption.Never)}' or '{nameof(SaltoKeyUpdatePeriodOption.OnEachRow)}' or {nameof(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod)}' currently.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
                 SaltoKeyUpdatePeriodOption selectedPeriod = (SaltoKeyUpdatePeriodOption)selectedPeriodAsObject;
@@ -107,13 +108,13 @@ namespace SaltoPlugin
                     }
                     catch (Exception)
                     {
-                        logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodHours}', but was not a valid number.");
+                        logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodHours}', but was not a valid number.");
                         return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                     }
                     // Zero is rejected along with negatives, so at least 1 hour is required.
                     if (periodHoursAmount <= 0)
                     {
-                        logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodHours}', but was not a valid number. A positive value is required");
+                        logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodHours}', but was not a valid number. A positive value is required");
                         return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                     }
                     string periodHoursRounding;
@@ -123,7 +124,7 @@ namespace SaltoPlugin
                     }
                     catch (Exception)
                     {
-                        logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodRoundToHour}', but was not a valid number.");
+                        logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodRoundToHour}', but was not a valid number.");
                         return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                     }
                     // Upper-casing makes "true", "True" and "TRUE" all match the constants.
@@ -134,7 +135,7 @@ namespace SaltoPlugin
                         periodHoursRoundingNormalized != SaltoConstants.ValueTrue &&
                         periodHoursRoundingNormalized != SaltoConstants.ValueFalse)
                     {
-                        logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodRoundToHour}', but was not a valid impliation of empty or either 'FALSE' or 'TRUE'");
+                        logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodRoundToHour}', but was not a valid impliation of empty or either 'FALSE' or 'TRUE'");
                         return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                     }
                 }
@@ -143,20 +144,20 @@ namespace SaltoPlugin
             try { Convert.ToBoolean(cva.GetValue(SaltoFields.UserFallbackOfflineAccess)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFallbackOfflineAccess}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFallbackOfflineAccess}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             try { Convert.ToBoolean(cva.GetValue(SaltoFields.UserFieldOverridePrivacy)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for {SaltoFields.UserFieldOverridePrivacy}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for {SaltoFields.UserFieldOverridePrivacy}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             // The local variable is never read; only the parse matters.
             try { bool fvdeleteCredentialsWhenCheckout = Convert.ToBoolean(cva.GetValue(SaltoFields.UserDeleteCredentialsOnCheckout)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserDeleteCredentialsOnCheckout}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserDeleteCredentialsOnCheckout}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             return null;
@@ -196,7 +197,7 @@ namespace SaltoPlugin
         {
             // A FieldEntryInfo that is not a SaltoFieldInfo yields null here. Its Id is read below
             // either way.
-            SaltoFieldInfo genericSaltoField = fieldEntryInfo as SaltoFieldInfo;
+            SaltoFieldInfo genericSaltoField = fieldEntryInfo.SDKIdentifier as SaltoFieldInfo;
             if (requestType == SaltoSHIPRequestType.Delete)
             {
                 string idStr = GetEntityValue(entity, genericSaltoField.Id);
@@ -206,7 +207,7 @@ namespace SaltoPlugin
                 {
                     var toReturn = new XElement(SaltoSHIPConstants.XmlTagItem,
                         new XElement(
-                            $"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.Id)}",
+                            $"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.EntityType)}",
                             idStr));
                     return toReturn;
                 }
@@ -222,7 +223,7 @@ namespace SaltoPlugin
                 }
             }
             XElement itemElement = new XElement(SaltoSHIPConstants.XmlTagItem);
-            XElement propertyBagElement = new XElement($"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.Id)}");
+            XElement propertyBagElement = new XElement($"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.EntityType)}");
             // The property bag is filled before dispatch, so DispatchEntityChange sees and can
             // extend the filled element.
             FillOutSaltoPropertyBagForEntity(entity, propertyBagElement, fieldEntryInfo, entityHistoricCustomFieldData);

@@ -21,38 +21,38 @@ namespace SaltoPlugin
             object obj = ((!string.IsNullOrWhiteSpace(text)) ? ((object)cachedEntityValues[text]) : null);
             // The "profile" field is skipped here because AddUserElements writes it as
             // USER_PERMISSION_PROFILE_ID.
-            foreach (FieldEntryInfo item in cfData.Where((FieldEntryInfo x) => x.DataField != "profile"))
+            foreach (FieldEntryInfo item in cfData.Where((FieldEntryInfo x) => x.CustomFieldKeyname != "profile"))
             {
-                if (item.DataField == "profile")
+                if (item.CustomFieldKeyname == "profile")
                 {
                     continue;
                 }
-                SaltoFieldInfo saltoFieldInfo = item as SaltoFieldInfo;
-                object value = ((CustomValueAccessor)customValueAccessor)[(object)item.DataField];
+                SaltoFieldInfo saltoFieldInfo = item.SDKIdentifier as SaltoFieldInfo;
+                object value = ((CustomValueAccessor)customValueAccessor)[(object)item.CustomFieldKeyname];
                 // A missing value emits nothing, except for the code field, where the placeholder
                 // VALUE_TO_GENERATE is still written.
                 if (value == null)
                 {
-                    if (item.DataField == SaltoDataeField.Code)
+                    if (item.CustomFieldKeyname == SaltoDataeField.Code)
                     {
-                        saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.FieldValue, (object)"VALUE_TO_GENERATE"));
+                        saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.SaltoFieldName, (object)"VALUE_TO_GENERATE"));
                     }
                     continue;
                 }
                 // CrMode does not map to a single element. It expands into EXTENDING_OPENING_TIME
                 // and AUX, so it skips the shared Add at the end of the loop.
-                if (item.DataField == SaltoDataeField.CrMode)
+                if (item.CustomFieldKeyname == SaltoDataeField.CrMode)
                 {
                     AddUserStatusElements(updateSubject as User, saltoEntityElement, value as bool?);
                     continue;
                 }
-                switch (item.Type)
+                switch (item.EditorType)
                 {
                     case CustomFieldEditorType.CheckBox:
                         // For fields in featureNames the flag is inverted, so a checked box is
                         // written as 0 and an unchecked box as 1; every other checkbox writes
                         // checked as 1.
-                        if (featureNames.Contains(item.DataField))
+                        if (featureNames.Contains(item.CustomFieldKeyname))
                         {
                             value = (Convert.ToBoolean(value) ? 0 : 1);
                         }
@@ -71,11 +71,11 @@ namespace SaltoPlugin
                         }
                     case CustomFieldEditorType.Dropdown:
                         {
-                            if (!item.ValueConversion.TryGetValue(value.ToString(), out var value2))
+                            if (!item.ComboBoxPresetList.TryGetValue(value.ToString(), out var value2))
                             {
                                 continue;
                             }
-                            if (item.DataField == SaltoFieldLabel.UpdatePeriodKeyLockdownConnected)
+                            if (item.CustomFieldKeyname == SaltoFieldLabel.UpdatePeriodKeyLockdownConnected)
                             {
                                 // Both update-period fields take their output from the option
                                 // looked up through cachedEntityValues, not from the dropdown's
@@ -83,7 +83,7 @@ namespace SaltoPlugin
                                 // so an unmapped dropdown value drops the element.
                                 value = ConvertKeyUpdatePeriod(obj);
                             }
-                            else if (item.DataField == SaltoFieldLabel.UpdatePeriodAlarmConnected)
+                            else if (item.CustomFieldKeyname == SaltoFieldLabel.UpdatePeriodAlarmConnected)
                             {
                                 value = LookupKeyUpdatePeriod(value, obj);
                             }
@@ -94,13 +94,13 @@ namespace SaltoPlugin
                             break;
                         }
                     case CustomFieldEditorType.number:
-                        if (item.DataField == SaltoFieldLabel.MaxNumEscortLockdown)
+                        if (item.CustomFieldKeyname == SaltoFieldLabel.MaxNumEscortLockdown)
                         {
                             value = FilterKeyUpdateValue(value, obj);
                         }
                         break;
                 }
-                saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.FieldValue, value));
+                saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.SaltoFieldName, value));
             }
         }
 
@@ -161,21 +161,21 @@ namespace SaltoPlugin
 
         private void AddUserElements(User user, XElement saltoUserElement, FieldEntryInfo fieldInfo, UserChange userChange)
         {
-            SaltoFieldInfo saltoFieldInfo = fieldInfo as SaltoFieldInfo;
-            string text = GetEntityValue((Entity)user, saltoFieldInfo.RelatedEntity);
+            SaltoFieldInfo saltoFieldInfo = fieldInfo.SDKIdentifier as SaltoFieldInfo;
+            string text = GetEntityValue((Entity)user, saltoFieldInfo.EntityType);
             // A blank reference is replaced with a placeholder that carries the ID, so each user
             // still gets a distinct reference. For example, user 42 becomes "NONE42" for a card
             // and "NONEEXIST42" otherwise.
             if (string.IsNullOrWhiteSpace(text))
             {
-                text = ((saltoFieldInfo.RelatedEntity == SaltoEntityType.Card) ? ("NONE" + ((Entity)user).ID.ToString()) : ("NONEEXIST" + ((Entity)user).ID.ToString()));
+                text = ((saltoFieldInfo.EntityType == SaltoEntityType.Card) ? ("NONE" + ((Entity)user).ID.ToString()) : ("NONEEXIST" + ((Entity)user).ID.ToString()));
             }
             string value = Convert.ToString(((CustomValueAccessor)((EntityBase)user).CustomFields)["profile"]);
             // The element order here follows the order of the Add calls. With no expiry date,
             // DATE_VALUE is set 100 years from the current local time.
             saltoUserElement.Add(new object[9]
             {
-                new XElement((XName)$"{GetEntityTypeLabel(saltoFieldInfo.RelatedEntity)}_REFERENCE", text),
+                new XElement((XName)$"{GetEntityTypeLabel(saltoFieldInfo.EntityType)}_REFERENCE", text),
                 new XElement((XName)"BEGIN_DATE", ((Entity)user).FirstName.PadRight(32)),
                 new XElement((XName)"END_DATE", ((Entity)user).Surname.PadRight(32)),
                 new XElement((XName)"STATE", 1),
@@ -185,7 +185,7 @@ namespace SaltoPlugin
                 new XElement((XName)"USER_PERMISSION", (string.IsNullOrWhiteSpace(value) ? 1 : 0)),
                 new XElement((XName)"USER_PERMISSION_PROFILE_ID", (!string.IsNullOrWhiteSpace(value)) ? value : "INITIALPROFILE")
             });
-            if (saltoFieldInfo.RelatedEntity == SaltoEntityType.MobileUser)
+            if (saltoFieldInfo.EntityType == SaltoEntityType.MobileUser)
             {
                 saltoUserElement.Add(new object[3]
                 {

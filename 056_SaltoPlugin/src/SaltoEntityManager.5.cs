@@ -39,7 +39,7 @@ namespace SaltoPlugin
                         var permissionsItem = permissions2.First().PermissionItem;
                         // Items whose type has no state list here are not synced to the locks and
                         // are passed over silently.
-                        if (entityStateManager.mListStates.Keys.Where(t => t == permissionsItem.GetType()).Any())
+                        if (entityStateManager.EntityMap.Keys.Where(t => t == permissionsItem.GetType()).Any())
                         {
                             var entityType = GetEntityType(permissionsItem);
                             var name = GetEntityValue(permissionsItem, entityType);
@@ -283,7 +283,7 @@ namespace SaltoPlugin
             rebuildAccessPoints.Add(new object[]
            {
 
-                new XElement(string.Format("{0}Name", GetEntityTypeLabel((feInfo.FieldInfo as SaltoFieldInfo).EntityType)), doorNameSalto),
+                new XElement(string.Format("{0}Name", GetEntityTypeLabel((feInfo.SDKIdentifier as SaltoFieldInfo).EntityType)), doorNameSalto),
                 new XElement("CoherencyAccessPoints",
                     doorList.Name.Truncate(32))
             });

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 
+using LogLevel = IXLAVO.Logging.LogLevel;
 namespace SaltoPlugin
 {
     /// <summary>
@@ -44,7 +45,7 @@ namespace SaltoPlugin
 
             customFields.Add(new[]
             {
-                new XElement(string.Format("update-item-{0}", GetEntityTypeLabel((fieldEntry.Field as SaltoFieldInfo).EntityType)), groupId),
+                new XElement(string.Format("update-item-{0}", GetEntityTypeLabel((fieldEntry.SDKIdentifier as SaltoFieldInfo).EntityType)), groupId),
                 new XElement("item-name",Uuid.RetreiveStoredUUID(entity.GetEntityID(),32)),
                 new XElement("lockout", saltoConfig.PostLockoutDelaySecondsEn.TotalSeconds),
                 new XElement("unlock-time", saltoConfig.UnlockDurationSecondsEn.TotalSeconds),
@@ -96,7 +97,7 @@ namespace SaltoPlugin
                 SaltoEntity relevantEntity;
                 // Targets missing from the cached entity map are skipped without a warning,
                 // because the warning text needs the entity's name.
-                if (!entityStateManager.FakeSaltoEntities[typeName].TryGetValue(permissionGroup.Key, out relevantEntity))
+                if (!entityStateManager.GetSaltoEntityMap(typeName).TryGetValue(permissionGroup.Key, out relevantEntity))
                     continue;
 
                 // Get the related entity's ID, skipping if unknown
@@ -213,7 +214,7 @@ namespace SaltoPlugin
         /// </summary>
         void LogAndRecordError(string message, long groupId, long entityId)
         {
-            logger.WriteExceptionToLog(LoggingOracle.LogLevel.Warning, message);
+            logger.WriteToLog(LogLevel.Warning, message);
             var key = new ValueTuple<long, long>(groupId, entityId);
             List<string> errors;
             if (!entityAssociations.TryGetValue(key, out errors))
@@ -283,7 +284,7 @@ namespace SaltoPlugin
         private bool TryAddTimePeriodField(TimePeriod entity, XElement customFields, FieldEntryInfo fieldEntry,
             EntityChange entityChange)
         {
-            switch ((fieldEntry.Field as SaltoFieldInfo).EntityType)
+            switch ((fieldEntry.SDKIdentifier as SaltoFieldInfo).EntityType)
             {
                 case SaltoEntityType.TimezoneTable:
                     return AppendTimezoneTable(entity, customFields, entityChange);

@@ -10,13 +10,14 @@ using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 
+using LogLevel = IXLAVO.Logging.LogLevel;
 namespace SaltoPlugin
 {
     public partial class SaltoEntityManager : CustomFieldManager
     {
         private bool AppendTimezoneTable(TimePeriod period, XElement addStatement, EntityChange change)
         {
-            var elements = period.GetElements();
+            var elements = period.Periods;
 
             string saltoId = GetEntityValue(period, SaltoEntityType.TimezoneTable);
             // The stored identifier wins; the change's ThirdPartyId is only a fallback when
@@ -27,7 +28,7 @@ namespace SaltoPlugin
             // the caller can skip this period.
             if (string.IsNullOrWhiteSpace(saltoId))
             {
-                logger.NewRow(MessagingLog.MessageType.Failed,
+                logger.WriteToLog(LogLevel.Error,
                     "Attempted to sync time period " + period.Name + " but no Salto ID could be found!");
                 return false;
             }
@@ -46,15 +47,15 @@ namespace SaltoPlugin
                 if (i > 8) break;
                 nightPeriods.Add(new XElement("NIGHTPERIOD",
                     new XElement("PerNo", i),
-                    new XElement("StartTime", item.Start.ToString()),
-                    new XElement("EndTime", item.End.ToString()),
-                    new XElement("Mon", item.Mon ? 1 : 0),
-                    new XElement("Tue", item.Tue ? 1 : 0),
-                    new XElement("Wed", item.Wed ? 1 : 0),
-                    new XElement("Thu", item.Thu ? 1 : 0),
-                    new XElement("Fri", item.Fri ? 1 : 0),
-                    new XElement("Sat", item.Sat ? 1 : 0),
-                    new XElement("Sun", item.Sun ? 1 : 0)
+                    new XElement("StartTime", item.StartTime.ToString()),
+                    new XElement("EndTime", item.EndTime.ToString()),
+                    new XElement("Mon", item.Monday ? 1 : 0),
+                    new XElement("Tue", item.Tuesday ? 1 : 0),
+                    new XElement("Wed", item.Wednesday ? 1 : 0),
+                    new XElement("Thu", item.Thursday ? 1 : 0),
+                    new XElement("Fri", item.Friday ? 1 : 0),
+                    new XElement("Sat", item.Saturday ? 1 : 0),
+                    new XElement("Sun", item.Sunday ? 1 : 0)
                 ));
             }
 
@@ -64,14 +65,14 @@ namespace SaltoPlugin
 
         private bool AppendTimedPeriodTable(TimePeriod period, XElement addStatement, EntityChange change)
         {
-            var elements = period.GetElements();
+            var elements = period.Periods;
 
             string saltoId = GetEntityValue(period, SaltoEntityType.TimedPeriodTable);
             if (string.IsNullOrWhiteSpace(saltoId))
                 saltoId = change?.ThirdPartyId;
             if (string.IsNullOrWhiteSpace(saltoId))
             {
-                logger.NewRow(MessagingLog.MessageType.Failed,
+                logger.WriteToLog(LogLevel.Error,
                     "Attempted to sync time period " + period.Name + " but no Salto ID could be found!");
                 return false;
             }
@@ -90,15 +91,15 @@ namespace SaltoPlugin
                 if (i > 8) break;
                 nightPeriods.Add(new XElement("TIMEDPERIOD",
                     new XElement("PerNo", i),
-                    new XElement("StartTime", item.Start.ToString()),
-                    new XElement("EndTime", item.End.ToString()),
-                    new XElement("Mon", item.Mon ? 1 : 0),
-                    new XElement("Tue", item.Tue ? 1 : 0),
-                    new XElement("Wed", item.Wed ? 1 : 0),
-                    new XElement("Thu", item.Thu ? 1 : 0),
-                    new XElement("Fri", item.Fri ? 1 : 0),
-                    new XElement("Sat", item.Sat ? 1 : 0),
-                    new XElement("Sun", item.Sun ? 1 : 0)
+                    new XElement("StartTime", item.StartTime.ToString()),
+                    new XElement("EndTime", item.EndTime.ToString()),
+                    new XElement("Mon", item.Monday ? 1 : 0),
+                    new XElement("Tue", item.Tuesday ? 1 : 0),
+                    new XElement("Wed", item.Wednesday ? 1 : 0),
+                    new XElement("Thu", item.Thursday ? 1 : 0),
+                    new XElement("Fri", item.Friday ? 1 : 0),
+                    new XElement("Sat", item.Saturday ? 1 : 0),
+                    new XElement("Sun", item.Sunday ? 1 : 0)
                 ));
             }
 
@@ -122,14 +123,14 @@ namespace SaltoPlugin
                 return null;
             // A null entity yields null, which callers treat the same as having no stored
             // identifier.
-            return GetEntityValue(entity.GetType(), entity.GetEntityId(), t);
+            return GetEntityValue(entity.GetType(), entity.ID, t);
         }
         private string GetEntityValue(Type targetType, long integritiId, SaltoEntityType t)
         {
             // Returns null when no state is held for this id under the given type.
-            if (!entityStateManager[targetType].TryGetValue(integritiId, out var result))
+            if (!entityStateManager.GetSaltoEntityMap(targetType).TryGetValue(integritiId, out var result))
                 return null;
-            return FormatSaltoId(GetSaltoString(result), t);
+            return result.EntityID.GetID(t);
         }
 
         private List<EntitySyncResult> ProcessEntitySyncs(List<PendingEntitySync> entities)
@@ -158,40 +159,40 @@ namespace SaltoPlugin
             string failName = "";
             var errors = new List<string>();
 
-            var requests = sync.GetRequests();
+            var requests = sync.Requests;
 
             foreach (var request in requests)
             {
                 // Only the first request's text and entity name are kept for the warning
                 // description, even when a later request is the one that failed.
-                if (string.IsNullOrWhiteSpace(failMessage)) failMessage = request.GetSHIPRequest();
+                if (string.IsNullOrWhiteSpace(failMessage)) failMessage = request.XmlRequest.ToString();
 
                 if (string.IsNullOrWhiteSpace(failName))
-                    failName = request.IntegritiEntity.ToString();
+                    failName = request.IntegritiEntityName;
 
 
                 // Each request is sent on its own; a failure is logged and the loop continues, so
                 // later requests of the same change are still attempted.
-                var httpResponse = connection.SendSaltoGenericRequest<SaltoParamsClass>(request.GetRequestEncoded());
+                var httpResponse = connection.SendSaltoGenericRequest<SaltoParamsClass>(request.XmlRequest);
                 string warningDetails;
                 if (httpResponse == null)
                 {
-                    warningDetails = $"{request.IntegritiEntity} -> {request.GetSHIPRequest()} Failed to send to Salto";
+                    warningDetails = $"{request.IntegritiEntityName} -> {request.XmlRequest.ToString()} Failed to send to Salto";
                     errors.Add(warningDetails);
-                    logger.NewRow(MessagingLog.MessageType.Failed, warningDetails);
+                    logger.WriteToLog(LogLevel.Error, warningDetails);
                     // A failed send is still reported to the host; the last flag is false only for
                     // deletes, the same value used on success and on a rejected response.
-                    EnqueueSyncStatus(request.IntegritiEntity, false, request.RequestType != SaltoSHIPRequestType.Delete);
+                    EnqueueSyncStatus(request.IntegritiEntityType, false, request.RequestType != SaltoSHIPRequestType.Delete);
                     continue;
                 }
 
-                if (httpResponse.Failed())
+                if (httpResponse.HasException)
                 {
                     warningDetails =
-                        $"{request.IntegritiEntity} -> {request.GetSHIPRequest()} returned {httpResponse.Status.Code} : {httpResponse.Status.Message}";
+                        $"{request.IntegritiEntityName} -> {request.XmlRequest.ToString()} returned {httpResponse.Exception.Code} : {httpResponse.Exception.Message}";
                     errors.Add(warningDetails);
-                    logger.NewRow(MessagingLog.MessageType.Warning, warningDetails);
-                    EnqueueSyncStatus(request.IntegritiEntity, false, request.RequestType != SaltoSHIPRequestType.Delete);
+                    logger.WriteToLog(LogLevel.Warning, warningDetails);
+                    EnqueueSyncStatus(request.IntegritiEntityType, false, request.RequestType != SaltoSHIPRequestType.Delete);
                     continue;
                 }
 
@@ -200,13 +201,13 @@ namespace SaltoPlugin
                 switch (request.RequestType)
                 {
                     case SaltoSHIPRequestType.InsertOrUpdate:
-                        entityStateManager.SetEntity(request);
+                        entityStateManager.AddSaltoEntity(request);
                         break;
                     case SaltoSHIPRequestType.Delete:
-                        entityStateManager.RemoveEntity(request.GetSaltoEntityType(), request.IntegritiEntity, request.IntegritiId);
+                        entityStateManager.RemoveSaltoEntity(request.IntegritiEntityID, request.IntegritiEntityType, request.SaltoEntityType);
                         break;
                 }
-                EnqueueSyncStatus(request.IntegritiEntity, true, request.RequestType != SaltoSHIPRequestType.Delete);
+                EnqueueSyncStatus(request.IntegritiEntityType, true, request.RequestType != SaltoSHIPRequestType.Delete);
             }
 
             // Success means every request succeeded; a change with no requests counts as a
@@ -216,10 +217,10 @@ namespace SaltoPlugin
             // The remote identifier is read back after all requests, so it reflects state left by
             // whichever requests succeeded; an entity removed by a successful delete gets no
             // ThirdPartyId.
-            if (entityStateManager.Entities[res.EntityId.GetEntityType()]
+            if (entityStateManager.GetSaltoEntityMap(AliasFinder.GetAlias(res.EntityId))
                 .TryGetValue(res.EntityId, out var saltoEntityState))
             {
-                res.ThirdPartyId = ToThirdPartyId(GetSaltoString(saltoEntityState));
+                res.ThirdPartyId = saltoEntityState.EntityID.GetSerialisedID();
             }
             // A failure warning takes priority over an out-of-order warning, and in that case the
             // pending out-of-order entry is left in entityAssociations rather than removed.
@@ -252,7 +253,7 @@ namespace SaltoPlugin
 
         private void QueueTimePeriodChange(EntityChange entityChange, SaltoSHIPRequestType saltoRequest, SaltoEntityType subType, bool excludePeriod = false)
         {
-            var type = entityChange.EntityId.GetEntityType();
+            var type = NaturalKey.GetEntityType(entityChange.EntityId);
             // Only time periods, remote unlocks and holidays are queued here; changes of any other
             // type are ignored without a log entry.
             switch (type)

@@ -62,7 +62,7 @@ namespace SaltoPlugin
             var typeSummaries = new List<string>();
             // Record types are grouped by their plugin entity type, so several registered types
             // with the same entity type give one summary line.
-            foreach (var t in entityStateManager._typesDict.Keys.Select(t => t.GetSaltoPluginEntityType()).Distinct())
+            foreach (var t in entityStateManager.EntityMap.Keys.Select(t => t.GetSaltoPluginEntityType()).Distinct())
             {
                 var batchStatuses = statuses.Where(s => s.Type.GetSaltoPluginEntityType() == t);
                 if (batchStatuses == null)

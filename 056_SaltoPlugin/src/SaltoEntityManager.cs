@@ -87,15 +87,15 @@ namespace SaltoPlugin
 
         private static Dictionary<string, object> defaultValuesA = new Dictionary<string, object>()
         {
-            { DescriptionEnumConverter.GetDescription(SaltoKeyUpdatePeriodUnit.Days), 0 },
-            { DescriptionEnumConverter.GetDescription(SaltoKeyUpdatePeriodUnit.Hours), 1 }
+            { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodUnit.Days), 0 },
+            { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodUnit.Hours), 1 }
         };
 
         private static Dictionary<string, object> cachedEntityValues = new Dictionary<string, object>()
         {
-            { DescriptionEnumConverter.GetDescription(SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings), SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings },
-            { DescriptionEnumConverter.GetDescription(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod), SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod },
-            { DescriptionEnumConverter.GetDescription(SaltoKeyUpdatePeriodOption.MatchesUserExpiry), SaltoKeyUpdatePeriodOption.MatchesUserExpiry }
+            { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings), SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings },
+            { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod), SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod },
+            { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodOption.MatchesUserExpiry), SaltoKeyUpdatePeriodOption.MatchesUserExpiry }
         };
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace SaltoPlugin
         /// </summary>
         public XmlDictionary<long, SaltoEntity> GetSaltoEntityMap (Type integritiType)
         {
-            return entityStateManager.GetEntityMap(integritiType);
+            return entityStateManager.GetSaltoEntityMap(integritiType);
         }
 
         /// <summary>
@@ -173,11 +173,11 @@ namespace SaltoPlugin
         /// </summary>
         public void Start()
         {
-            SetupCustomFields();
+            SetUpCustomFields();
             using (IApiSession session = m_api.CreateSession())
             {
-                bool changed = entityStateManager.ReconcileEntityMaps(session);
-                entityStateManager.LoadEntityNames(session);
+                bool changed = entityStateManager.MigrateToNewStateStructure(session);
+                entityStateManager.BuildEntityMap(session);
                 // State is saved only when reconciling changed a map. Loading names alone does not
                 // request a save.
                 if (changed)
@@ -186,22 +186,22 @@ namespace SaltoPlugin
                 }
             }
             Started = true;
-            connectionStatus.SetStatus(DeviceState.Online, "");
+            connectionStatus.SetEntityManagerState(DeviceState.Online, "");
         }
 
         internal void QueueEntity(Type integritiType, long integritiID, string entityExternalId, SaltoEntityType saltoType, string entityName)
         {
-            entityStateManager.AddOrRefreshEntityLog(integritiType, integritiID, entityExternalId, saltoType, entityName);
+            entityStateManager.AddSaltoEntity(integritiType, integritiID, entityName, saltoType, entityExternalId);
         }
 
         internal void RemoveEntity(long integritiID, Type integritiType, SaltoEntityType saltoType)
         {
-            entityStateManager.RemoveTrackedEntityEntry(integritiID, integritiType, saltoType);
+            entityStateManager.RemoveSaltoEntity(integritiID, integritiType, saltoType);
         }
 
         internal void AddEntityMapping((SaltoEntityType saltoType, long integritiID) key, long height, Type integritiType, SaltoEntityType saltoType)
         {
-            entityStateManager.AddKeyUpdateHistory(key, height, integritiType, saltoType);
+            entityStateManager.AddRelatedIDToSaltoEntity(key, height, integritiType, saltoType);
         }
 
         /// <summary>
@@ -217,12 +217,12 @@ namespace SaltoPlugin
             // Until a full import has been done no change is converted, and the caller gets null.
             // The device is marked offline once, and offlineReported keeps repeated calls from
             // setting the status again while the warning is still logged every time.
-            if (!stateData.HasPerformedFullImport)
+            if (!stateData.HasPerformedImport)
             {
                 logger.WriteToLog(LogLevel.Warning, "[message start] " + m_deviceInfo.Name + " [message end]");
                 if (!offlineReported)
                 {
-                    connectionStatus.SetStatus(DeviceState.Offline, "[offline status]");
+                    connectionStatus.SetEntityManagerState(DeviceState.Offline, "[offline status]");
                     offlineReported = true;
                 }
                 return null;
@@ -233,7 +233,7 @@ namespace SaltoPlugin
             // completes.
             if (offlineReported)
             {
-                connectionStatus.SetStatus(DeviceState.Online, "");
+                connectionStatus.SetEntityManagerState(DeviceState.Online, "");
                 offlineReported = false;
             }
 
@@ -272,7 +272,7 @@ namespace SaltoPlugin
             // Raises the sync watermark and never lowers it, so a batch holding only older row
             // versions leaves it unchanged. Max over an empty changes sequence throws before the
             // state save is requested.
-            stateData.LastSyncedRowVersion = Math.Max(stateData.LastSyncedRowVersion, changes.Max(GetRowVersion));
+            stateData.LastRowVersion = Math.Max(stateData.LastRowVersion, changes.Max(GetRowVersion));
             RequestStateSave();
             return results;
         }
@@ -318,8 +318,8 @@ namespace SaltoPlugin
         /// </summary>
         public void HasPerformedFullImport()
         {
-            stateData.HasPerformedFullImport = true;
-            stateData.HasPerformedInitialImport = true;
+            stateData.HasPerformedImport = true;
+            stateData.HasPerformedImport = true;
             RequestStateSave();
         }
 

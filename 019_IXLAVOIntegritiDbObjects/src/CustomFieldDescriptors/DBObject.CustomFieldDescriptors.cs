@@ -58,6 +58,8 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         // The key-cabinet plug-in's names for its user, card template and permission group fields (007)
         SINGLE_LINE = Text, TextField = Text, CHECKBOX = Boolean, DATE = Date, NUMBER = Integer,
         SELECT_ENFORCED = ComboTextList, PropertyGrid_Multiple_SelectValue = ComboTextList,
+        // The lock plug-in's (056) names for its switch, text, pick-list, number, date and label fields
+        ToggleSwitch = Boolean, CheckBox = Boolean, TextSingle = Text, Picklist = ComboTextList, Dropdown = ComboTextList, Number = Integer, number = Integer, date = Date, ReadOnlyLabel = Text,
         [IRDescription("File")] File = EntityLink + 1,
         [IRDescription("URI")] URI = EntityLink + 2
     }

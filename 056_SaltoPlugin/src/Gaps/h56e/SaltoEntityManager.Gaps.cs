@@ -1,0 +1,50 @@
+using System;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.Integration.IntegritiInterface;
+
+namespace SaltoPlugin
+{
+    /// <summary>Members the entity manager's pieces call and no piece declares.</summary>
+    public partial class SaltoEntityManager
+    {
+        /// <summary>The name the custom field base files this manager's fields under (as the sibling entity managers name theirs).</summary>
+        private const string ENTITY_MANAGER_PRIORITY = "SaltoEntityManager";
+
+        /// <summary>Saves go through the batcher, which runs SetStateData once the burst of requests settles.</summary>
+        private void RequestStateSave()
+        {
+            dispatcher.Debounce(SetStateData);
+        }
+
+        private static long GetRowVersion(PendingEntitySync change)
+        {
+            return change.RowVersion;
+        }
+
+        private static bool IsEntityType12Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.TimePeriod;
+
+        private static bool IsEntityType18Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.Door;
+
+        private static bool IsEntityType19Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.DoorList;
+
+        private static bool IsEntityType7Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.PermissionGroup;
+
+        private static bool IsEntityType1Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.User;
+
+        /// <summary>The lock-side field an entity field is bound to travels with the field entry.</summary>
+        private static void MakeFieldAvailable(FieldEntryInfo field, SaltoFieldInfo saltoField)
+        {
+            field.SDKIdentifier = saltoField;
+        }
+    }
+
+    /// <summary>The entity class that an entity id names.</summary>
+    internal static class AliasFinder
+    {
+        internal static Type GetAlias(long entityId)
+        {
+            return EntityManager.GetEntityInfo(NaturalKey.GetEntityType(entityId)).Type;
+        }
+    }
+}
