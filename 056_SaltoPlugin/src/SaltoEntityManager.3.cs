@@ -2,6 +2,7 @@ using System;
 using System.Xml.Linq;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using DTOConversionException = IXLAVO.Integriti.Integration.IntegritiInterface.DTOConversionException;
 using LogLevel = IXLAVO.Logging.LogLevel;
@@ -15,7 +16,7 @@ namespace SaltoPlugin
         /// </summary>
         private DTOConversionException CreateUserDTOException(User entity)
         {
-            CustomValueAccessor cva = entity.CustomValues();
+            CustomValueAccessor cva = entity.CustomFieldAccessor;
             bool disallowChecktoGet = false;
             // Convert.ToBoolean accepts "true" or "false" in any case and treats null as false.
             // Any other text throws, which counts as invalid here.
@@ -200,10 +201,10 @@ namespace SaltoPlugin
             SaltoFieldInfo genericSaltoField = fieldEntryInfo.SDKIdentifier as SaltoFieldInfo;
             if (requestType == SaltoSHIPRequestType.Delete)
             {
-                string idStr = GetEntityValue(entity, genericSaltoField.Id);
+                string idStr = GetEntityValue(entity, genericSaltoField.EntityType);
                 // When the field Id is 0, a delete sends only a bare item with the type-labelled
                 // tag and the id string. The property bag is skipped.
-                if (genericSaltoField.Id == 0)
+                if (genericSaltoField.EntityType == 0)
                 {
                     var toReturn = new XElement(SaltoSHIPConstants.XmlTagItem,
                         new XElement(
@@ -226,7 +227,7 @@ namespace SaltoPlugin
             XElement propertyBagElement = new XElement($"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.EntityType)}");
             // The property bag is filled before dispatch, so DispatchEntityChange sees and can
             // extend the filled element.
-            FillOutSaltoPropertyBagForEntity(entity, propertyBagElement, fieldEntryInfo, entityHistoricCustomFieldData);
+            AddCustomFieldData(entity, propertyBagElement, entityHistoricCustomFieldData);
             bool dataValid = DispatchEntityChange(entity, propertyBagElement, fieldEntryInfo, change);
             // On invalid data nothing is added, and callers must handle the null item.
             if (!dataValid) { return null; }

@@ -12,8 +12,8 @@ namespace SaltoPlugin
     {
         public void AddCustomFieldData(Entity updateSubject, XElement saltoEntityElement, CustomFieldData cfData)
         {
-            CustomValueAccessor customValueAccessor = ((EntityBase)updateSubject).CustomFields;
-            string text = (((EntityBase)updateSubject).Type == EntityType.User) ? ((string)((CustomValueAccessor)customValueAccessor)[(object)SaltoFieldLabel.UpdatePeriodKeyLockdownConnected]) : null;
+            CustomValueAccessor customValueAccessor = updateSubject.CustomFieldAccessor;
+            string text = (updateSubject.Type == EntityType.User) ? ((string)customValueAccessor.GetValue((object)SALTO_USER_KEY_EXPIRY_OPTIONS)) : null;
             // The user's key-lockdown update-period value is used as a key into
             // cachedEntityValues, and the option found there drives three of the conversions
             // below. It stays null for non-users or a blank value, which makes those conversions
@@ -21,19 +21,19 @@ namespace SaltoPlugin
             object obj = ((!string.IsNullOrWhiteSpace(text)) ? ((object)cachedEntityValues[text]) : null);
             // The "profile" field is skipped here because AddUserElements writes it as
             // USER_PERMISSION_PROFILE_ID.
-            foreach (FieldEntryInfo item in cfData.Where((FieldEntryInfo x) => x.CustomFieldKeyname != "profile"))
+            foreach (FieldEntryInfo item in cfData.FieldEntries.Where((FieldEntryInfo x) => x.CustomFieldKeyname != "profile"))
             {
                 if (item.CustomFieldKeyname == "profile")
                 {
                     continue;
                 }
                 SaltoFieldInfo saltoFieldInfo = item.SDKIdentifier as SaltoFieldInfo;
-                object value = ((CustomValueAccessor)customValueAccessor)[(object)item.CustomFieldKeyname];
+                object value = customValueAccessor.GetValue((object)item.CustomFieldKeyname);
                 // A missing value emits nothing, except for the code field, where the placeholder
                 // VALUE_TO_GENERATE is still written.
                 if (value == null)
                 {
-                    if (item.CustomFieldKeyname == SaltoDataeField.Code)
+                    if (item.CustomFieldKeyname == SALTO_USER_PIN_KEYNAME)
                     {
                         saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.SaltoFieldName, (object)"VALUE_TO_GENERATE"));
                     }
@@ -41,7 +41,7 @@ namespace SaltoPlugin
                 }
                 // CrMode does not map to a single element. It expands into EXTENDING_OPENING_TIME
                 // and AUX, so it skips the shared Add at the end of the loop.
-                if (item.CustomFieldKeyname == SaltoDataeField.CrMode)
+                if (item.CustomFieldKeyname == SALTO_USER_USE_EXTENDED_OPENING_TIME)
                 {
                     AddUserStatusElements(updateSubject as User, saltoEntityElement, value as bool?);
                     continue;
@@ -75,7 +75,7 @@ namespace SaltoPlugin
                             {
                                 continue;
                             }
-                            if (item.CustomFieldKeyname == SaltoFieldLabel.UpdatePeriodKeyLockdownConnected)
+                            if (item.CustomFieldKeyname == SALTO_USER_KEY_EXPIRY_OPTIONS)
                             {
                                 // Both update-period fields take their output from the option
                                 // looked up through cachedEntityValues, not from the dropdown's
@@ -83,7 +83,7 @@ namespace SaltoPlugin
                                 // so an unmapped dropdown value drops the element.
                                 value = ConvertKeyUpdatePeriod(obj);
                             }
-                            else if (item.CustomFieldKeyname == SaltoFieldLabel.UpdatePeriodAlarmConnected)
+                            else if (item.CustomFieldKeyname == SALTO_USER_KEY_UPDATE_PERIOD_UNIT_KEYNAME)
                             {
                                 value = LookupKeyUpdatePeriod(value, obj);
                             }
@@ -94,7 +94,7 @@ namespace SaltoPlugin
                             break;
                         }
                     case CustomFieldEditorType.number:
-                        if (item.CustomFieldKeyname == SaltoFieldLabel.MaxNumEscortLockdown)
+                        if (item.CustomFieldKeyname == SALTO_USER_KEY_UPDATE_PERIOD_KEYNAME)
                         {
                             value = FilterKeyUpdateValue(value, obj);
                         }
@@ -122,10 +122,10 @@ namespace SaltoPlugin
             }
             // A null user, which happens when updateSubject is not a User, throws at this point
             // unless CrMode was true.
-            if (!string.IsNullOrEmpty(user.Email))
+            if (!string.IsNullOrEmpty(user.Email()))
             {
                 saltoUserElement.Add(new XElement((XName)"EXTENDING_OPENING_TIME", 1));
-                saltoUserElement.Add(new XElement((XName)"AUX", user.Email));
+                saltoUserElement.Add(new XElement((XName)"AUX", user.Email()));
                 return;
             }
             saltoUserElement.Add(new XElement((XName)"EXTENDING_OPENING_TIME", 0));
@@ -168,19 +168,19 @@ namespace SaltoPlugin
             // and "NONEEXIST42" otherwise.
             if (string.IsNullOrWhiteSpace(text))
             {
-                text = ((saltoFieldInfo.EntityType == SaltoEntityType.Card) ? ("NONE" + ((Entity)user).ID.ToString()) : ("NONEEXIST" + ((Entity)user).ID.ToString()));
+                text = ((saltoFieldInfo.EntityType == SaltoEntityType.User) ? ("NONE" + ((Entity)user).ID.ToString()) : ("NONEEXIST" + ((Entity)user).ID.ToString()));
             }
-            string value = Convert.ToString(((CustomValueAccessor)((EntityBase)user).CustomFields)["profile"]);
+            string value = Convert.ToString(user.CustomFieldAccessor["profile"]);
             // The element order here follows the order of the Add calls. With no expiry date,
             // DATE_VALUE is set 100 years from the current local time.
             saltoUserElement.Add(new object[9]
             {
                 new XElement((XName)$"{GetEntityTypeLabel(saltoFieldInfo.EntityType)}_REFERENCE", text),
-                new XElement((XName)"BEGIN_DATE", ((Entity)user).FirstName.PadRight(32)),
-                new XElement((XName)"END_DATE", ((Entity)user).Surname.PadRight(32)),
+                new XElement((XName)"BEGIN_DATE", user.FirstName.PadRight(32)),
+                new XElement((XName)"END_DATE", user.SecondName.PadRight(32)),
                 new XElement((XName)"STATE", 1),
                 new XElement((XName)"IS_KEY_DISABLED", 1),
-                new XElement((XName)"DATE_VALUE", user.ExpiryDate.HasValue ? user.ExpiryDate.Value.ToString("o") : DateTime.Now.AddYears(100).ToString("o")),
+                new XElement((XName)"DATE_VALUE", user.ExpiryDateTime.HasValue ? user.ExpiryDateTime.Value.ToString("o") : DateTime.Now.AddYears(100).ToString("o")),
                 new XElement((XName)"DOOR_RELAY", user.IsWhitelisted ? 1 : 0),
                 new XElement((XName)"USER_PERMISSION", (string.IsNullOrWhiteSpace(value) ? 1 : 0)),
                 new XElement((XName)"USER_PERMISSION_PROFILE_ID", (!string.IsNullOrWhiteSpace(value)) ? value : "INITIALPROFILE")
@@ -189,7 +189,7 @@ namespace SaltoPlugin
             {
                 saltoUserElement.Add(new object[3]
                 {
-                    new XElement((XName)"ANDROID_UID", (((CustomValueAccessor)((EntityBase)user).CustomFields)[deviceData.MobileUidField] as string)),
+                    new XElement((XName)"ANDROID_UID", (user.CustomFieldAccessor[deviceData.CurrentMobileCustomFieldKeyName] as string)),
                     new XElement((XName)"PHONE_TYPE", "ANDROID"),
                     new XElement((XName)"MOBILE_EXPIRY_TIME", 2)
                 });
@@ -198,7 +198,7 @@ namespace SaltoPlugin
             {
                 saltoUserElement.Add(Array.Empty<object>());
                 var val = userChange.Credentials.FirstOrDefault() as Card;
-                string value2 = GenericDeviceDomainGenerator(val);
+                string value2 = GetUserCardSerialNumber(val);
                 // An empty CASN_PENDING element is still written when there is no card or no
                 // generated value.
                 if (string.IsNullOrWhiteSpace(value2))
@@ -221,7 +221,7 @@ namespace SaltoPlugin
         {
             if (defaultValue == null)
             {
-                return ((deviceData).IsReader ? 1 : 0);
+                return (deviceData.UserKeyExpiryDifferentFromUserExpiry ? 1 : 0);
             }
             SaltoKeyUpdatePeriodOption saltoKeyUpdatePeriodOption = (SaltoKeyUpdatePeriodOption)defaultValue;
             int result;
@@ -233,7 +233,7 @@ namespace SaltoPlugin
             }
             else
             {
-                result = ((deviceData).IsReader ? 1 : 0);
+                result = (deviceData.UserKeyExpiryDifferentFromUserExpiry ? 1 : 0);
             }
 
             return result;
@@ -245,7 +245,7 @@ namespace SaltoPlugin
             if (defaultValue == null || ((int)(SaltoKeyUpdatePeriodOption)defaultValue) == 0)
             {
                 return
-                    deviceData.MaxNumEscortLockdown;
+                    deviceData.UserKeyExpiryUpdatePeriodValue;
             }
             else
             {
@@ -263,12 +263,12 @@ namespace SaltoPlugin
         {
             if (defaultValue == null)
             {
-                return (int)(deviceData.UpdatePeriodAlarmConnected);
+                return (int)(deviceData.UserKeyExpiryUpdatePeriodUnit);
             }
             else if (((int)(SaltoKeyUpdatePeriodOption)defaultValue) == 0)
             {
                 return
-                    (int)(deviceData.UpdatePeriodAlarmConnected);
+                    (int)(deviceData.UserKeyExpiryUpdatePeriodUnit);
             }
 
             return defaultValuesA[(string)value];

@@ -56,12 +56,12 @@ namespace SaltoPlugin
                                 if (qualEntities.Any(e => e.Op != QualEntity.ENUM_ATTEND_LOGIC_OP.Or))
                                 {
                                     LogAndRecordError("Found " + permissionsItem.Name + " in a logic block. This is not supported, rebuilding user without this.",
-                                        user.PartitionID, user.ID);
+                                        user.Partition, user.ID);
                                 }
                                 else if (qualEntities.Select(q => q.Entity).Where(e => e != null).Count() > 1)
                                 {
                                     LogAndRecordError("Found " + permissionsItem.Name + " more than once. This is not supported, rebuilding user without this.",
-                                        user.PartitionID, user.ID);
+                                        user.Partition, user.ID);
                                 }
                                 else
                                 {
@@ -93,7 +93,7 @@ namespace SaltoPlugin
                                         if (userPermission.AlwaysAllowDoors)
                                         {
                                             LogAndRecordError("Found " + userPermission.PermissionItem.Name + " with a time period and always access. Rebuilding user without this.",
-                                                user.PartitionID, user.ID);
+                                                user.Partition, user.ID);
                                             continue;
                                         }
                                     }
@@ -117,7 +117,7 @@ namespace SaltoPlugin
                                                 if (!userPermission.Check() || !userPermission.CheckSchedule())
                                                 {
                                                     LogAndRecordError("Door " + userPermission.PermissionItem.Name + " had invalid permission. Rebuilding user without this.",
-                                                        user.PartitionID, user.ID);
+                                                        user.Partition, user.ID);
                                                     continue;
                                                 }
                                                 accessGroups.Add(new XElement("AccessGroup",
@@ -129,14 +129,14 @@ namespace SaltoPlugin
                                                 if (!userPermission.Check() || !userPermission.CheckSchedule())
                                                 {
                                                     LogAndRecordError("Zone " + userPermission.PermissionItem.Name + " had invalid permission. Rebuilding user without this.",
-                                                        user.PartitionID, user.ID);
+                                                        user.Partition, user.ID);
                                                     continue;
                                                 }
                                                 timeSchedules.Add(new XElement("TimeSchedule",
                                                     new XElement("Create", name),
                                                     new XElement("Permission", timezoneName)));
                                                 break;
-                                            case EntityType.Output:
+                                            case EntityType.Aux:
                                                 // Outputs take no schedule: only the fixed "Always"
                                                 // or "Never" values are written, and a real time
                                                 // period drops the output for this user.
@@ -149,7 +149,7 @@ namespace SaltoPlugin
                                                 else
                                                 {
                                                     LogAndRecordError("Output " + userPermission.PermissionItem.Name + " had invalid time schedule. Rebuilding user without this.",
-                                                        user.PartitionID, user.ID);
+                                                        user.Partition, user.ID);
                                                     continue;
 
                                                 }
@@ -173,7 +173,7 @@ namespace SaltoPlugin
 
         private SaltoEntityType GetEntityType(Entity entity)
         {
-            return GetEntityType(Entity.GetEntityType(entity.GetType()));
+            return GetEntityType(EntityManager.GetEntityType(entity.GetType()));
         }
 
         private SaltoEntityType GetEntityType(EntityType entityType)
@@ -182,7 +182,7 @@ namespace SaltoPlugin
             {
                 case EntityType.Door:
                     return SaltoEntityType.Door;
-                case EntityType.Output:
+                case EntityType.Aux:
                     return SaltoEntityType.Group;
                 case EntityType.DoorList:
                     return SaltoEntityType.Zone;

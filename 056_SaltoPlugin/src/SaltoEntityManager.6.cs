@@ -29,24 +29,24 @@ namespace SaltoPlugin
                 // A door with no stored ID gets a fallback ID, for example entity 15 becomes
                 // "Nodes-15", and that ID is written back to the change as its third-party ID.
                 // Permission groups below do not write their fallback back.
-                entityChange.ThirdPartyId = groupId = "Nodes-"+entity.GetEntityID().ToString();
+                entityChange.ThirdPartyId = groupId = "Nodes-"+entity.ID.ToString();
             }
 
             string timeBlockConfigId = null;
 
             // The zone is set only when an unlock period is configured; otherwise UnknownId is
             // sent in its place.
-            if (saltoConfig.UnlockTimedPeriodEn != null)
+            if (saltoConfig.TimedPeriodsTable != null)
             {
                 var tp = new TimePeriod();
-                tp.SetStartDateEn(saltoConfig.UnlockTimedPeriodEn.GetEntityID());
+                tp.ID = saltoConfig.TimedPeriodsTable.ID;
                 timeBlockConfigId = GetEntityValue(tp, SaltoEntityType.TimedPeriodTable);
             }
 
             customFields.Add(new[]
             {
                 new XElement(string.Format("update-item-{0}", GetEntityTypeLabel((fieldEntry.SDKIdentifier as SaltoFieldInfo).EntityType)), groupId),
-                new XElement("item-name",Uuid.RetreiveStoredUUID(entity.GetEntityID(),32)),
+                new XElement("item-name",Uuid.RetreiveStoredUUID(entity.ID,32)),
                 new XElement("lockout", saltoConfig.PostLockoutDelaySecondsEn.TotalSeconds),
                 new XElement("unlock-time", saltoConfig.UnlockDurationSecondsEn.TotalSeconds),
                 new XElement("propped-open-time", "1"),
@@ -65,11 +65,11 @@ namespace SaltoPlugin
             var groupId = GetEntityValue(entity, SaltoEntityType.Group);
             if (string.IsNullOrWhiteSpace(groupId))
             {
-                groupId = "Group-" + entity.GetEntityID().ToString();
+                groupId = "Group-" + entity.ID.ToString();
             }
             customFields.Add(new[]
             {
-                new XElement("item-name", Uuid.RetreiveStoredUUID(entity.GetEntityID(), 32)),
+                new XElement("item-name", Uuid.RetreiveStoredUUID(entity.ID, 32)),
                 new XElement("zone-id", groupId),
             });
 
@@ -90,8 +90,8 @@ namespace SaltoPlugin
             // produces at most one period record, however many raw permissions point at it.
             foreach (var permissionGroup in relevantPermissions.GroupBy(simplePermission => simplePermission.WhatID))
             {
-                var entityType = TypeCache.ConvertToEntityType(permissionGroup.Key);
-                var typeName = TypeCache.ConvertToType(permissionGroup.Key);
+                var entityType = NaturalKey.GetEntityType(permissionGroup.Key);
+                var typeName = AliasFinder.GetAlias(permissionGroup.Key);
                 var saltoEntityType = GetEntityType(entityType);
 
                 SaltoEntity relevantEntity;
@@ -133,7 +133,7 @@ namespace SaltoPlugin
                     // goes into a single list.
                     LogAndRecordError(
                         $"An Entity of type {typeName} ({relevantEntity.Name}) has an unsupported Time Period Allow Condition set. Ignoring. ({e.Message})",
-                        entity.GetEntityID(), entity.GetEntityID());
+                        entity.ID, entity.ID);
                     continue;
                 }
 
@@ -145,7 +145,7 @@ namespace SaltoPlugin
                 {
                     LogAndRecordError(
                         $"An Entity of type {typeName} ({relevantEntity.Name}) has an unsupported Time Period Deny Condition set. Ignoring. ({e.Message})",
-                        entity.GetEntityID(), entity.GetEntityID());
+                        entity.ID, entity.ID);
                     continue;
                 }
 
@@ -156,15 +156,15 @@ namespace SaltoPlugin
                 {
                     LogAndRecordError(
                         $"An Entity of type {typeName} ({relevantEntity.Name}) does not have the same Time Period Allow and Deny Conditions. Ignoring.",
-                        entity.GetEntityID(), entity.GetEntityID());
+                        entity.ID, entity.ID);
                     continue;
                 }
 
                 // Populate SHIP object
                 PeriodRecord permObj = new PeriodRecord();
-                permObj.SetEntityTypeEn(entityType);
-                permObj.SetEntityEn(relevantEntityId);
-                permObj.SetTimePeriodIdEn(allowTimePeriodEntityId);
+                permObj.Type = entityType;
+                permObj.SaltoWhatID = relevantEntityId;
+                permObj.TimePeriodID = allowTimePeriodEntityId;
 
                 permissionMapList.Add(permObj);
             }
@@ -178,7 +178,7 @@ namespace SaltoPlugin
                 // always-allowed permission; any other value is mapped to the stored
                 // timezone-table ID and must parse as a long, or long.Parse throws and stops the
                 // whole group.
-                var saltoTimePeriodId = permissionMap.GetTimePeriodIdEn();
+                var saltoTimePeriodId = permissionMap.TimePeriodID;
                 if (saltoTimePeriodId != 0 && saltoTimePeriodId != -1)
                 {
                     saltoTimePeriodId = long.Parse(
@@ -188,15 +188,15 @@ namespace SaltoPlugin
 
                 // Only doors and door groups produce XML; records of any other entity type are
                 // still queued above but add nothing here.
-                switch (permissionMap.GetEntityTypeEn())
+                switch (permissionMap.Type)
                 {
-                    case EntityType.DOOR:
-                        doorPermissions.Add(new XElement("item", new XElement("a-door", permissionMap.GetEntityEn()),
+                    case EntityType.Door:
+                        doorPermissions.Add(new XElement("item", new XElement("a-door", permissionMap.SaltoWhatID),
                             new XElement("a-flexible-timeblock", saltoTimePeriodId)));
                         break;
-                    case EntityType.DOOR_GROUP:
+                    case EntityType.DoorList:
                         timezonePermissions.Add(new XElement("item",
-                            new XElement("a-zone", permissionMap.GetEntityEn()),
+                            new XElement("a-zone", permissionMap.SaltoWhatID),
                             new XElement("a-flexible-timeblock", saltoTimePeriodId)));
                         break;
                 }

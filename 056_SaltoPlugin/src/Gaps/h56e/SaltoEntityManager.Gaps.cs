@@ -32,6 +32,15 @@ namespace SaltoPlugin
 
         private static bool IsEntityType1Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.User;
 
+        /// <summary>Records one sync outcome for the next report of queued statuses (FlushQueuedStatuses).</summary>
+        private void EnqueueSyncStatus(Type integritiType, bool wasSuccessful, bool isDelete)
+        {
+            lock (syncLock2)
+            {
+                queuedEntitySyncStatuses.Add(new QueuedEntitySyncStatus { IntegritiType = integritiType, WasSuccessful = wasSuccessful, IsDelete = isDelete });
+            }
+        }
+
         /// <summary>The lock-side field an entity field is bound to travels with the field entry.</summary>
         private static void MakeFieldAvailable(FieldEntryInfo field, SaltoFieldInfo saltoField)
         {
@@ -46,5 +55,21 @@ namespace SaltoPlugin
         {
             return EntityManager.GetEntityInfo(NaturalKey.GetEntityType(entityId)).Type;
         }
+    }
+}
+
+namespace SaltoPlugin
+{
+    /// <summary>Element names of the SHIP request body (the namespace the request's table and attribute elements use).</summary>
+    internal static class SaltoSHIPConstants
+    {
+        internal const string ObTagPrefix = "{http://dormakaba.com/integration/ship/request/v2}";
+        internal const string XmlTagItem = ObTagPrefix + "item";
+    }
+
+    /// <summary>The request attribute name of an upsert-only field (the request type's own name).</summary>
+    internal static class SaltoRequestAttributeName
+    {
+        internal const string UPDATE = nameof(SaltoSHIPRequestType.Update);
     }
 }
