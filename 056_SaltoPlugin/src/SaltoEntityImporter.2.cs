@@ -71,17 +71,17 @@ namespace SaltoPlugin
         {
             // Null and empty controller lists both fail, so callers always get a controller or an
             // exception.
-            if (instance.ConnectedControllers == null)
+            if (instance.RelatedControllerIDs == null)
             {
                 throw new Exception("");
             }
-            if (!instance.ConnectedControllers.Any())
+            if (!instance.RelatedControllerIDs.Any())
             {
                 throw new Exception("");
             }
 
             // Only the first connected controller is used.
-            int controllerId = instance.ConnectedControllers.First();
+            int controllerId = instance.RelatedControllerIDs.First();
             SaltoController controller = api.Query<SaltoController>()
                 .FirstOrDefault(sc => sc.ID == controllerId);
             if (controller == null)

@@ -22,7 +22,7 @@ namespace SaltoPlugin
                 (StringPool.ReadPooledString(9214), StringPool.ReadPooledString(5519)),
                 (StringPool.ReadPooledString(6930), StringPool.ReadPooledString(5519))
             };
-            var rawBuildingPermissions = saltoInstance.Client.ReadAllSaltoEntities<SaltoGroupReadResponse>(readFields,
+            var rawBuildingPermissions = saltoInstance.Connection.ReadAllSaltoEntities<SaltoGroupReadResponse>(readFields,
                 typeof(SaltoDBGroup).Name, StringPool.ReadPooledString(9283));
 
             foreach (var rawPermissionGroup in rawBuildingPermissions.SelectMany(x => x.Groups))
@@ -35,8 +35,8 @@ namespace SaltoPlugin
                     newPermissionGroup.Name = rawPermissionGroup.Name;
                     permissionGroup = newPermissionGroup;
                     var newEntityLink = new ThirdPartyEntityId();
-                    newEntityLink.IntegratedDevice = saltoInstance.SaltoServerSubrecord.Device;
-                    newEntityLink.ThirdPartyTableId = rawPermissionGroup.Id;
+                    newEntityLink.IntegratedDevice_ID = saltoInstance.Device.ID;
+                    newEntityLink.ThirdPartyId = rawPermissionGroup.Id;
                     thirdPartyEntityId = newEntityLink;
                 }
                 else
@@ -52,12 +52,12 @@ namespace SaltoPlugin
                     {
                         var newEntityLink = new ThirdPartyEntityId();
                         newEntityLink.Entity_ID = permissionGroup.ID;
-                        newEntityLink.IntegratedDevice = saltoInstance.SaltoServerSubrecord.Device;
+                        newEntityLink.IntegratedDevice_ID = saltoInstance.Device.ID;
                         thirdPartyEntityId = newEntityLink;
                     }
                     // Overwritten every run, so an existing link follows the server's current
                     // group ID even if it changed.
-                    thirdPartyEntityId.ThirdPartyTableId = rawPermissionGroup.Id;
+                    thirdPartyEntityId.ThirdPartyId = rawPermissionGroup.Id;
                 }
 
                 //DO DB Doors
@@ -106,8 +106,8 @@ namespace SaltoPlugin
                 // is saved; the link row must point at that ID.
                 thirdPartyEntityId.Entity_ID = permissionGroup.ID;
                 apiSession.Save(thirdPartyEntityId);
-                saltoInstance.ImportedEntities.DecideNewDriverEntityAdd(typeof(PermissionGroup),
-                        permissionGroup.ID, permissionGroup.Label, SaltoEntityType.Group, rawPermissionGroup.Id);
+                saltoInstance.EntityManager.QueueEntity(typeof(PermissionGroup),
+                        permissionGroup.ID, rawPermissionGroup.Id, SaltoEntityType.Group, permissionGroup.Name);
             }
         }
     }

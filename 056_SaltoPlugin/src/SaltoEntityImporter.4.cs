@@ -39,9 +39,9 @@ namespace SaltoPlugin
                     if (tzTimePeriod == null)
                     { // There is currently no TimePeriod linked to this Salto timezone table
                         tzTimePeriod = new TimePeriod();
-                        tzTimePeriod.LogicalName = timezone.Header.Name;
+                        tzTimePeriod.Name = timezone.Header.Name;
                         tzThirdPartyEntityId = new ThirdPartyEntityId();
-                        tzThirdPartyEntityId.IntegratedDeviceId = saltoInstance.Device.ID;
+                        tzThirdPartyEntityId.IntegratedDevice_ID = saltoInstance.Device.ID;
                     }
                     else
                     { // Salto timezone table has already been linked, extract ThirdPartyEntityId record
@@ -53,8 +53,8 @@ namespace SaltoPlugin
                         if (tzInfo == null)
                         { // No ID record exists for the linked TimePeriod, create new ID record
                             tzThirdPartyEntityId = new ThirdPartyEntityId();
-                            tzThirdPartyEntityId.EntityRowId = tzTimePeriod.ID;
-                            tzThirdPartyEntityId.IntegratedDeviceId = saltoInstance.Device.ID;
+                            tzThirdPartyEntityId.Entity_ID = tzTimePeriod.ID;
+                            tzThirdPartyEntityId.IntegratedDevice_ID = saltoInstance.Device.ID;
                         }
                         else
                         { // Update reference for tzThirdPartyEntityId
@@ -64,14 +64,14 @@ namespace SaltoPlugin
                     tzTimePeriodId = new SaltoTimePeriodID();
                     // For a newly created ID record this reads the ID before it has been saved.
                     tzTimePeriodId.EntityId = tzThirdPartyEntityId.ID;
-                    tzTimePeriodId.LinkMappedEntity(timezone.Header.Guid, SaltoEntityType.TimezoneTable);
-                    tzThirdPartyEntityId.ThirdPartyId = tzTimePeriodId.SerializedId;
+                    tzTimePeriodId.SetID(timezone.Header.Guid, SaltoEntityType.TimezoneTable);
+                    tzThirdPartyEntityId.ThirdPartyId = tzTimePeriodId.GetSerialisedID();
 
                     // Elements are only added, never cleared, so re-importing an already linked
                     // table appends its time bands again alongside the existing ones.
                     foreach (var timeBand in timezone.Entities)
                     {
-                        var timePeriodCollection = tzTimePeriod.Elements;
+                        var timePeriodCollection = tzTimePeriod.Periods;
                         TimePeriodElement tzTimePeriodElement = new TimePeriodElement();
                         tzTimePeriodElement.Friday = timeBand.Friday;
                         tzTimePeriodElement.Monday = timeBand.Monday;
@@ -80,7 +80,7 @@ namespace SaltoPlugin
                         tzTimePeriodElement.Thursday = timeBand.Thursday;
                         tzTimePeriodElement.Tuesday = timeBand.Tuesday;
                         tzTimePeriodElement.Wednesday = timeBand.Wednesday;
-                        tzTimePeriodElement.Holiday = timeBand.Holiday;
+                        tzTimePeriodElement.Holidays = timeBand.Holiday;
                         tzTimePeriodElement.StartTime = timeBand.StartTime;
                         tzTimePeriodElement.EndTime = timeBand.EndTime;
                         timePeriodCollection.Add(tzTimePeriodElement);
@@ -90,11 +90,11 @@ namespace SaltoPlugin
                     apiSession.Save(tzTimePeriod);
                     // Set again here because a new ID record created above has no EntityRowId yet,
                     // and the period may have just been given its ID.
-                    tzThirdPartyEntityId.EntityRowId = tzTimePeriod.ID;
+                    tzThirdPartyEntityId.Entity_ID = tzTimePeriod.ID;
                     apiSession.Save(tzThirdPartyEntityId);
                     // Records the Guid-to-period mapping that the lookup above uses on later
                     // imports.
-                    saltoInstance.EntityMapper.SaveMappedEntityID(typeof(TimePeriod), tzTimePeriod.ID, tzTimePeriod.LogicalName, SaltoEntityType.TimezoneTable, timezone.Header.Guid);
+                    saltoInstance.EntityManager.QueueEntity(typeof(TimePeriod), tzTimePeriod.ID, timezone.Header.Guid, SaltoEntityType.TimezoneTable, tzTimePeriod.Name);
                 }
             }
         }

@@ -23,7 +23,7 @@ namespace SaltoPlugin
         {
             // An empty filter list is passed, so every timed period table is read; the responses
             // may be split, so their tables are flattened into one sequence.
-            var wsTimedPeriodTableReadResponses = saltoInstance.SoapClient().ReadAllSaltoEntities<SaltoTimedPeriodTableReadResponse>(new List<(string, string)>(), nameof(SaltoDBTimedPeriodTable));
+            var wsTimedPeriodTableReadResponses = saltoInstance.Connection.ReadAllSaltoEntities<SaltoTimedPeriodTableReadResponse>(new List<(string, string)>(), nameof(SaltoDBTimedPeriodTable));
             foreach (var dbTimedPeriodTable in wsTimedPeriodTableReadResponses.SelectMany(wsTimedPeriodTableResponse => wsTimedPeriodTableResponse.SaltoDBTimedPeriodTables))
             {
                 // Tables without any timed periods are skipped, so no empty time period, id record
@@ -55,16 +55,16 @@ namespace SaltoPlugin
                     // this time period are kept and this table's id is added to them; a new record
                     // starts from its empty key.
                     var saltoTimePeriodId = new SaltoTimePeriodID();
-                    saltoTimePeriodId.SystemKey = integritiTimePeriodEntityId.ThirdPartySystemKey;
-                    saltoTimePeriodId.AddExternalId(dbTimedPeriodTable.ExternalId, SaltoEntityType.TimedPeriodTable);
-                    integritiTimePeriodEntityId.ThirdPartySystemKey = saltoTimePeriodId.SystemKey;
+                    saltoTimePeriodId.SetSerialisedID(integritiTimePeriodEntityId.ThirdPartyId);
+                    saltoTimePeriodId.SetID(dbTimedPeriodTable.ExternalId, SaltoEntityType.TimedPeriodTable);
+                    integritiTimePeriodEntityId.ThirdPartyId = saltoTimePeriodId.GetSerialisedID();
 
                     foreach (var dbTimedPeriod in dbTimedPeriodTable.SaltoDBTimedPeriods)
                     {
                         // Elements are always appended, never matched against existing ones, so
                         // re-importing a table that was already imported adds its periods again
                         // next to the old ones.
-                        var integritiTimePeriodElements = integritiTimePeriod.TimePeriodElements;
+                        var integritiTimePeriodElements = integritiTimePeriod.Periods;
                         var integritiTimePeriodElement = new TimePeriodElement();
                         integritiTimePeriodElement.DayMask = dbTimedPeriod.DayMask;
                         integritiTimePeriodElement.FromDateTime = dbTimedPeriod.FromDateTime;
@@ -88,7 +88,7 @@ namespace SaltoPlugin
 
                     // The sync record is what FindTimePeriod searches later, so a table imported
                     // here is found and updated rather than created again.
-                    saltoInstance.SyncRecord.Ex_System(typeof(TimePeriod), integritiTimePeriod.ID, integritiTimePeriod.Name, SaltoEntityType.TimedPeriodTable,dbTimedPeriodTable.ExternalId);
+                    saltoInstance.EntityManager.QueueEntity(typeof(TimePeriod), integritiTimePeriod.ID, dbTimedPeriodTable.ExternalId, SaltoEntityType.TimedPeriodTable, integritiTimePeriod.Name);
                 }
             }
         }
@@ -144,8 +144,8 @@ namespace SaltoPlugin
         /// </summary>
         private static TEntityType FindEntity<TEntityType>(SaltoInstance saltoInstance, SaltoEntityType extSystemType, IApiSession apiSession, String doorExternalId) where TEntityType : IXLAVO.Integriti.DbObjects.Entity
         {
-            var matchExtSys = from a in saltoInstance.SyncRecord.EntitySyncRecordsOf(typeof(TEntityType))
-                              where a.Value.ExtType == extSystemType && a.Value.ExtId == doorExternalId
+            var matchExtSys = from a in saltoInstance.EntityManager.GetSaltoEntityMap(typeof(TEntityType))
+                              where a.Value.EntityID.GetID(extSystemType) == doorExternalId
                               select a;
 
             // If several sync records match, the first one found wins.

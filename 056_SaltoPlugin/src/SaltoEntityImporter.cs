@@ -66,7 +66,7 @@ namespace SaltoPlugin
 
             try
             {
-                using (var session = instance.InterfaceManager.CreateSession())
+                using (var session = instance.IntegritiApi.CreateSession())
                 {
                         var saltoController = FindController(instance, session);
                         ImportDoors(instance, session, saltoController);
@@ -97,7 +97,7 @@ namespace SaltoPlugin
 
             try
             {
-                using (var session = instance.InterfaceManager.CreateSession())
+                using (var session = instance.IntegritiApi.CreateSession())
                 {
                     ImportDeviceCardTemplate(instance, session);
 
@@ -164,7 +164,7 @@ namespace SaltoPlugin
 
             try
             {
-                using (var session = instance.InterfaceManager.CreateSession())
+                using (var session = instance.IntegritiApi.CreateSession())
                 {
                     ImportDeviceCardTemplate(instance, session);
                     var saltoController = FindController(instance, session);
