@@ -92,7 +92,7 @@ namespace SaltoPlugin
                 // SaltoKeyUpdatePeriodOption, because the cast below assumes it.
                 if (!cachedEntityValues.TryGetValue(specificLockdownDoor, out object selectedPeriodAsObject))
                 {
-                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.DoorFieldKeyUpdateOption}, was '{specificLockdownDoor}', Allowable options are '{nameof(SaltoKeyUpdatePeriodOption.Never)}' or '{nameof(SaltoKeyUpdatePeriodOption.OnEachRow)}' or {nameof(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod)}' currently.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.DoorFieldKeyUpdateOption}, was '{specificLockdownDoor}', Allowable options are '{nameof(SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings)}' or '{nameof(SaltoKeyUpdatePeriodOption.MatchesUserExpiry)}' or {nameof(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod)}' currently.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
                 SaltoKeyUpdatePeriodOption selectedPeriod = (SaltoKeyUpdatePeriodOption)selectedPeriodAsObject;
@@ -218,7 +218,7 @@ namespace SaltoPlugin
                 if (!isUserLinkedToCard)
                 {
                     Entity clonedEntity = SHIPObjectHelper.CloneShipObject(entity, 1);
-                    SHIPObjectHelper.SetIdForEntityForXml(clonedEntity, entity.Id);
+                    SHIPObjectHelper.SetIdForEntityForXml(clonedEntity, entity.ID);
                     SHIPObjectHelper.SetNameForEntityForXml(clonedEntity, entity.Name);
                     entity = clonedEntity;
                 }

@@ -136,12 +136,12 @@ namespace SaltoPlugin
         /// </summary>
         private bool IsSaltoMobileCredential(IXLAVO.Integriti.DbObjects.MobileCredentialData csdInfo)
         {
-            if (csdInfo.CSDType == ExternalCredentialType.Mobile)
+            if (csdInfo.ExternalCredentialType == ExternalCredentialType.Mobile)
             {
                 // Matching the credential type alone is not enough. The credential must also carry
                 // this device's DMC app instance ID, so mobile credentials issued by another app
                 // instance return false.
-                return csdInfo.DMCAppInstanceId == deviceData.DMC_App_Instance_ID;
+                return csdInfo.GeneratedBy_ID == deviceData.MobileCredentialPoolID;
             }
 
             return false;

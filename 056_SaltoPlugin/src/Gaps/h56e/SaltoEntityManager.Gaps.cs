@@ -73,3 +73,13 @@ namespace SaltoPlugin
         internal const string UPDATE = nameof(SaltoSHIPRequestType.Update);
     }
 }
+
+namespace SaltoPlugin
+{
+    internal static partial class SaltoConstants
+    {
+        /// <summary>The two texts a true/false field may hold once upper-cased (the validator's message names them).</summary>
+        internal const string ValueTrue = "TRUE";
+        internal const string ValueFalse = "FALSE";
+    }
+}
