@@ -335,6 +335,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         AlarmActiveElevated = 8168,
         AlarmActiveMedium = 8169,
         GuardRFIDEvent = 8170,
+        // 056 Salto: the offline sync report's two reviews; nothing gives their numbers, so free ones from 8190.
+        SaltoOfflineBatchPending = 8190,
+        SaltoOfflineRemoveFailed = 8191,
 
         // Names that plugins use for the same values.
         DeviceConnected = PersistedConnectionStarted,

@@ -30,7 +30,7 @@ namespace SaltoPlugin
             // value is rejected only in that case.
             if (!disallowChecktoGet)
             {
-                if (string.IsNullOrWhiteSpace(cva.GetValue(SaltoFields.UserFieldDisallowCheckOut)))
+                if (string.IsNullOrWhiteSpace(Convert.ToString(cva.GetValue(SaltoFields.UserFieldDisallowCheckOut))))
                 {
                     logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckOut}, 'false' expected.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);

@@ -186,7 +186,7 @@ namespace SaltoPlugin
         /// Holds the outcome of one queued sync for an Integriti type: whether it succeeded and
         /// whether it was a delete.
         /// </summary>
-        public class QueuedEntitySyncStatus
+        public partial class QueuedEntitySyncStatus
         {
             public Type IntegritiType { get; set; }
 

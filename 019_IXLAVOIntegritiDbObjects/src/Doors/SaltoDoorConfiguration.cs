@@ -94,6 +94,28 @@ namespace IXLAVO.Integriti.DbObjects.Doors
         [IRDescription("The External ID used to reference this door in Salto. This field is automatically filled by the integration when syncing/importing a door.")]
         public string SaltoExternalID { get; set; }
 
+        // Door settings the lock plug-in (056) sends with a door; no column or editor names them, so they are not stored.
+        [Browsable(false)]
+        public TimeSpan PostLockoutDelaySecondsEn { get; set; }
+
+        [Browsable(false)]
+        public TimeSpan UnlockDurationSecondsEn { get; set; }
+
+        [Browsable(false)]
+        public int DoorInputHeldOpenTimerSecondsEn { get; set; }
+
+        [Browsable(false)]
+        public bool LockoutCycleApplyEn { get; set; }
+
+        [Browsable(false)]
+        public int AlarmSeveritiesEn { get; set; }
+
+        [Browsable(false)]
+        public string PrefixBuildingEn { get; set; }
+
+        [Browsable(false)]
+        public int LockoutDisable { get; set; }
+
         /// <summary>
         /// Salto doors do not allow a dynamic unlock time; the fixed unlock times are range-checked
         /// in ValidateBeforeSave.

@@ -38,5 +38,7 @@ namespace IXLAVO.Integriti.Integration.Interface.InterfaceTypes
         Inactive = Offline,
         // The visitor service plug-in (082): connected over the local network (next free value).
         LocalNet = Error + 1,
+        // The lock plug-in (056): while its importer runs (next free value).
+        Importing = Error + 2,
     }
 }

@@ -32,12 +32,12 @@ namespace SaltoPlugin
 
         private static bool IsEntityType1Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.User;
 
-        /// <summary>Records one sync outcome for the next report of queued statuses (FlushQueuedStatuses).</summary>
-        private void EnqueueSyncStatus(Type integritiType, bool wasSuccessful, bool isDelete)
+        /// <summary>Records one sync outcome for the next report of queued statuses (FlushQueuedStatuses); the sender passes false for a delete.</summary>
+        private void EnqueueSyncStatus(Type integritiType, bool wasSuccessful, bool isNotDelete)
         {
             lock (syncLock2)
             {
-                queuedEntitySyncStatuses.Add(new QueuedEntitySyncStatus { IntegritiType = integritiType, WasSuccessful = wasSuccessful, IsDelete = isDelete });
+                queuedEntitySyncStatuses.Add(new QueuedEntitySyncStatus { IntegritiType = integritiType, WasSuccessful = wasSuccessful, IsDelete = !isNotDelete });
             }
         }
 
