@@ -31,5 +31,12 @@ namespace IXLAVO.Integriti.DbObjects
 		/// </summary>
 		[ManyToOne(CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
 		public PermissionGroup PermissionGroup { get; set; }
+
+		/// <summary>
+		/// Set by the lock plug-in's (056) import on a permission that the lock server lists with no
+		/// timezone (-1); no column names it, so it is not stored.
+		/// </summary>
+		[System.ComponentModel.Browsable(false)]
+		public bool Greyed { get; set; }
 	}
 }

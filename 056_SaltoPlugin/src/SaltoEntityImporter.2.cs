@@ -39,8 +39,10 @@ namespace SaltoPlugin
                 List<UserPermission> userPermissions = user.Permissions;
                 // The new permission copies the old permission level, so access stays the same on
                 // the replacement door.
-                UserPermission newPermission = UserPermission.CreateNew(selectedDoor, permission.Permission);
-                newPermission.Who = user;
+                UserPermission newPermission = new UserPermission();
+                newPermission.CloneFrom(permission);
+                newPermission.What = selectedDoor;
+                newPermission.User = user;
                 userPermissions.Add(newPermission);
                 bool removed = user.Permissions.Remove(permission);
                 // The old permission is deleted through the session as well as taken out of the
@@ -53,8 +55,10 @@ namespace SaltoPlugin
             {
                 
                 List<PermissionGroupPermission> groupPermissions = group.Permissions;
-                PermissionGroupPermission newPermission = PermissionGroupPermission.CreateNew(selectedDoor, permission.Permission);
-                newPermission.Who = group;
+                PermissionGroupPermission newPermission = new PermissionGroupPermission();
+                newPermission.CloneFrom(permission);
+                newPermission.What = selectedDoor;
+                newPermission.PermissionGroup = group;
                 groupPermissions.Add(newPermission);
                 bool removed = group.Permissions.Remove(permission);
                 api.Delete(permission);

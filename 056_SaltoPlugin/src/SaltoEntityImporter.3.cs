@@ -25,9 +25,9 @@ namespace SaltoPlugin
             var rawBuildingPermissions = saltoInstance.Connection.ReadAllSaltoEntities<SaltoGroupReadResponse>(readFields,
                 typeof(SaltoDBGroup).Name, StringPool.ReadPooledString(9283));
 
-            foreach (var rawPermissionGroup in rawBuildingPermissions.SelectMany(x => x.Groups))
+            foreach (var rawPermissionGroup in rawBuildingPermissions.SelectMany(x => x.SaltoDBGroupList))
             {
-                var permissionGroup = FindPermissionGroup(saltoInstance, apiSession, rawPermissionGroup.Id);
+                var permissionGroup = FindPermissionGroup(saltoInstance, apiSession, rawPermissionGroup.ExtGroupID);
                 ThirdPartyEntityId thirdPartyEntityId;
                 if (permissionGroup == null)
                 {
@@ -36,7 +36,7 @@ namespace SaltoPlugin
                     permissionGroup = newPermissionGroup;
                     var newEntityLink = new ThirdPartyEntityId();
                     newEntityLink.IntegratedDevice_ID = saltoInstance.Device.ID;
-                    newEntityLink.ThirdPartyId = rawPermissionGroup.Id;
+                    newEntityLink.ThirdPartyId = rawPermissionGroup.ExtGroupID;
                     thirdPartyEntityId = newEntityLink;
                 }
                 else
@@ -57,48 +57,48 @@ namespace SaltoPlugin
                     }
                     // Overwritten every run, so an existing link follows the server's current
                     // group ID even if it changed.
-                    thirdPartyEntityId.ThirdPartyId = rawPermissionGroup.Id;
+                    thirdPartyEntityId.ThirdPartyId = rawPermissionGroup.ExtGroupID;
                 }
 
                 //DO DB Doors
-                foreach (var rawPermissions in rawPermissionGroup.DoorPermissions)
+                foreach (var rawPermissions in rawPermissionGroup.DoorAccessPermissions)
                 {
-                    var door = FindDoor(saltoInstance, apiSession, rawPermissions.DoorId);
+                    var door = FindDoor(saltoInstance, apiSession, rawPermissions.ExtDoorID);
                     // Doors not yet imported are skipped silently rather than failing the whole
                     // group.
                     if (door == null) continue;
                     TimePeriod timeSchedule = null;
-                    if (rawPermissions.TimezoneId > 0)
+                    if (rawPermissions.TimezoneTableID > 0)
                         timeSchedule = FindTimePeriod(saltoInstance,
-                        SaltoEntityType.TimezoneTable, apiSession, rawPermissions.TimezoneId.ToString());
+                        SaltoEntityType.TimezoneTable, apiSession, rawPermissions.TimezoneTableID.ToString());
                     var permissionDoor = new PermissionGroupPermission(door, timeSchedule);
                     // A timezone ID of -1 marks the permission greyed with no schedule; zero also
                     // leaves it unscheduled but not greyed, since only positive IDs are looked up.
-                    permissionDoor.Greyed = rawPermissions.TimezoneId == -1;
+                    permissionDoor.Greyed = rawPermissions.TimezoneTableID == -1;
                     permissionDoor.PermissionGroup = permissionGroup;
                     // Duplicates are matched by the door or zone ID, so an entry already on the
                     // group is left as is and its schedule and greyed flag are not updated on
                     // re-import.
-                    if (!permissionGroup.DoorGroups.Any(p => p.DoorGroup.ID == permissionDoor.DoorGroup.ID))
-                        permissionGroup.DoorGroups.Add(permissionDoor);
+                    if (!permissionGroup.Permissions.Any(p => p.What.ID == permissionDoor.What.ID))
+                        permissionGroup.Permissions.Add(permissionDoor);
                 }
 
                 //DO Zones
-                foreach (var rawPermissions in rawPermissionGroup.ZonePermissions)
+                foreach (var rawPermissions in rawPermissionGroup.ZoneAccessPermissions)
                 {
-                    var zone = FindDoorList(saltoInstance, apiSession, rawPermissions.ZoneId);
+                    var zone = FindDoorList(saltoInstance, apiSession, rawPermissions.ExtZoneID);
                     if (zone == null) continue;
                     TimePeriod timeSchedule = null;
-                    if (rawPermissions.TimezoneId > 0)
+                    if (rawPermissions.TimezoneTableID > 0)
                         timeSchedule = FindTimePeriod(saltoInstance,
-                        SaltoEntityType.TimezoneTable, apiSession, rawPermissions.TimezoneId.ToString());
+                        SaltoEntityType.TimezoneTable, apiSession, rawPermissions.TimezoneTableID.ToString());
                     var permissionDoor = new PermissionGroupPermission(zone, timeSchedule);
-                    permissionDoor.Greyed = rawPermissions.TimezoneId == -1;
+                    permissionDoor.Greyed = rawPermissions.TimezoneTableID == -1;
                     permissionDoor.PermissionGroup = permissionGroup;
-                    // Zones share the DoorGroups collection with doors, so this check also stops a
+                    // Zones share the Permissions collection with doors, so this check also stops a
                     // zone from being added twice in the same run.
-                    if (!permissionGroup.DoorGroups.Any(p => p.DoorGroup.ID == permissionDoor.DoorGroup.ID))
-                        permissionGroup.DoorGroups.Add(permissionDoor);
+                    if (!permissionGroup.Permissions.Any(p => p.What.ID == permissionDoor.What.ID))
+                        permissionGroup.Permissions.Add(permissionDoor);
                 }
 
                 apiSession.Save(permissionGroup);
@@ -107,7 +107,7 @@ namespace SaltoPlugin
                 thirdPartyEntityId.Entity_ID = permissionGroup.ID;
                 apiSession.Save(thirdPartyEntityId);
                 saltoInstance.EntityManager.QueueEntity(typeof(PermissionGroup),
-                        permissionGroup.ID, rawPermissionGroup.Id, SaltoEntityType.Group, permissionGroup.Name);
+                        permissionGroup.ID, rawPermissionGroup.ExtGroupID, SaltoEntityType.Group, permissionGroup.Name);
             }
         }
     }

@@ -25,21 +25,21 @@ namespace SaltoPlugin
         private static void ImportTimezoneTables(SaltoInstance saltoInstance, IApiSession apiSession)
         {
             var timezones = saltoInstance.Connection.ReadAllSaltoEntities<SaltoTimezoneTableReadResponse>(new List<(string, string)>(), typeof(SaltoDBTimezoneTable).Name, StringPool.ReadPooledString(9328))
-                .SelectMany(t => t.Entities);
+                .SelectMany(t => t.SaltoDBTimezoneTableList);
 
             foreach (var timezone in timezones)
             {
                 // Tables with no time bands are skipped, so they get no TimePeriod, no ID record
                 // and no mapping.
-                if (timezone.Entities.Any())
+                if (timezone.SaltoDBTimezoneList.Any())
                 {
-                    var tzTimePeriod = FindTimePeriod(saltoInstance, SaltoEntityType.TimezoneTable, apiSession, timezone.Header.Guid);
+                    var tzTimePeriod = FindTimePeriod(saltoInstance, SaltoEntityType.TimezoneTable, apiSession, timezone.TimezoneTableID);
                     SaltoTimePeriodID tzTimePeriodId;
                     ThirdPartyEntityId tzThirdPartyEntityId;
                     if (tzTimePeriod == null)
                     { // There is currently no TimePeriod linked to this Salto timezone table
                         tzTimePeriod = new TimePeriod();
-                        tzTimePeriod.Name = timezone.Header.Name;
+                        tzTimePeriod.Name = timezone.Name;
                         tzThirdPartyEntityId = new ThirdPartyEntityId();
                         tzThirdPartyEntityId.IntegratedDevice_ID = saltoInstance.Device.ID;
                     }
@@ -62,27 +62,28 @@ namespace SaltoPlugin
                         }
                     }
                     tzTimePeriodId = new SaltoTimePeriodID();
-                    // For a newly created ID record this reads the ID before it has been saved.
-                    tzTimePeriodId.EntityId = tzThirdPartyEntityId.ID;
-                    tzTimePeriodId.SetID(timezone.Header.Guid, SaltoEntityType.TimezoneTable);
+                    // The ids already kept on the record are kept and this table's id is added to
+                    // them; a new record starts from its empty key.
+                    tzTimePeriodId.SetSerialisedID(tzThirdPartyEntityId.ThirdPartyId);
+                    tzTimePeriodId.SetID(timezone.TimezoneTableID, SaltoEntityType.TimezoneTable);
                     tzThirdPartyEntityId.ThirdPartyId = tzTimePeriodId.GetSerialisedID();
 
                     // Elements are only added, never cleared, so re-importing an already linked
                     // table appends its time bands again alongside the existing ones.
-                    foreach (var timeBand in timezone.Entities)
+                    foreach (var timeBand in timezone.SaltoDBTimezoneList)
                     {
                         var timePeriodCollection = tzTimePeriod.Periods;
                         TimePeriodElement tzTimePeriodElement = new TimePeriodElement();
-                        tzTimePeriodElement.Friday = timeBand.Friday;
-                        tzTimePeriodElement.Monday = timeBand.Monday;
-                        tzTimePeriodElement.Saturday = timeBand.Saturday;
-                        tzTimePeriodElement.Sunday = timeBand.Sunday;
-                        tzTimePeriodElement.Thursday = timeBand.Thursday;
-                        tzTimePeriodElement.Tuesday = timeBand.Tuesday;
-                        tzTimePeriodElement.Wednesday = timeBand.Wednesday;
-                        tzTimePeriodElement.Holidays = timeBand.Holiday;
-                        tzTimePeriodElement.StartTime = timeBand.StartTime;
-                        tzTimePeriodElement.EndTime = timeBand.EndTime;
+                        tzTimePeriodElement.Friday = timeBand.FridayBool;
+                        tzTimePeriodElement.Monday = timeBand.MondayBool;
+                        tzTimePeriodElement.Saturday = timeBand.SaturdayBool;
+                        tzTimePeriodElement.Sunday = timeBand.SundayBool;
+                        tzTimePeriodElement.Thursday = timeBand.ThursdayBool;
+                        tzTimePeriodElement.Tuesday = timeBand.TuesdayBool;
+                        tzTimePeriodElement.Wednesday = timeBand.WednesdayBool;
+                        tzTimePeriodElement.Holidays = timeBand.HolidayBool;
+                        tzTimePeriodElement.StartTime = timeBand.StartTimeSpan;
+                        tzTimePeriodElement.EndTime = timeBand.EndTimeSpan;
                         timePeriodCollection.Add(tzTimePeriodElement);
                     }
                     // The period must be saved before its ID is copied into the ID record; a new
@@ -94,7 +95,7 @@ namespace SaltoPlugin
                     apiSession.Save(tzThirdPartyEntityId);
                     // Records the Guid-to-period mapping that the lookup above uses on later
                     // imports.
-                    saltoInstance.EntityManager.QueueEntity(typeof(TimePeriod), tzTimePeriod.ID, timezone.Header.Guid, SaltoEntityType.TimezoneTable, tzTimePeriod.Name);
+                    saltoInstance.EntityManager.QueueEntity(typeof(TimePeriod), tzTimePeriod.ID, timezone.TimezoneTableID, SaltoEntityType.TimezoneTable, tzTimePeriod.Name);
                 }
             }
         }

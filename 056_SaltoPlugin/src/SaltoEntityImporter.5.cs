@@ -23,14 +23,14 @@ namespace SaltoPlugin
         {
             // An empty filter list is passed, so every timed period table is read; the responses
             // may be split, so their tables are flattened into one sequence.
-            var wsTimedPeriodTableReadResponses = saltoInstance.Connection.ReadAllSaltoEntities<SaltoTimedPeriodTableReadResponse>(new List<(string, string)>(), nameof(SaltoDBTimedPeriodTable));
-            foreach (var dbTimedPeriodTable in wsTimedPeriodTableReadResponses.SelectMany(wsTimedPeriodTableResponse => wsTimedPeriodTableResponse.SaltoDBTimedPeriodTables))
+            var wsTimedPeriodTableReadResponses = saltoInstance.Connection.ReadAllSaltoEntities<SaltoTimedPeriodTableReadResponse>(new List<(string, string)>(), nameof(SaltoDBTimedPeriodTable), nameof(SaltoDBTimedPeriodTable.TimedPeriodTableID));
+            foreach (var dbTimedPeriodTable in wsTimedPeriodTableReadResponses.SelectMany(wsTimedPeriodTableResponse => wsTimedPeriodTableResponse.SaltoDBTimedPeriodTableList))
             {
                 // Tables without any timed periods are skipped, so no empty time period, id record
                 // or sync record is created for them.
-                if (dbTimedPeriodTable.SaltoDBTimedPeriods.Any())
+                if (dbTimedPeriodTable.SaltoDBTimedPeriodList.Any())
                 {
-                    var integritiTimePeriod = FindTimePeriod(saltoInstance, SaltoEntityType.TimedPeriodTable, apiSession, dbTimedPeriodTable.ExternalId);
+                    var integritiTimePeriod = FindTimePeriod(saltoInstance, SaltoEntityType.TimedPeriodTable, apiSession, dbTimedPeriodTable.TimedPeriodTableID);
                     ThirdPartyEntityId integritiTimePeriodEntityId;
                     if (integritiTimePeriod == null)
                     {
@@ -56,27 +56,26 @@ namespace SaltoPlugin
                     // starts from its empty key.
                     var saltoTimePeriodId = new SaltoTimePeriodID();
                     saltoTimePeriodId.SetSerialisedID(integritiTimePeriodEntityId.ThirdPartyId);
-                    saltoTimePeriodId.SetID(dbTimedPeriodTable.ExternalId, SaltoEntityType.TimedPeriodTable);
+                    saltoTimePeriodId.SetID(dbTimedPeriodTable.TimedPeriodTableID, SaltoEntityType.TimedPeriodTable);
                     integritiTimePeriodEntityId.ThirdPartyId = saltoTimePeriodId.GetSerialisedID();
 
-                    foreach (var dbTimedPeriod in dbTimedPeriodTable.SaltoDBTimedPeriods)
+                    foreach (var dbTimedPeriod in dbTimedPeriodTable.SaltoDBTimedPeriodList)
                     {
                         // Elements are always appended, never matched against existing ones, so
                         // re-importing a table that was already imported adds its periods again
                         // next to the old ones.
                         var integritiTimePeriodElements = integritiTimePeriod.Periods;
                         var integritiTimePeriodElement = new TimePeriodElement();
-                        integritiTimePeriodElement.DayMask = dbTimedPeriod.DayMask;
-                        integritiTimePeriodElement.FromDateTime = dbTimedPeriod.FromDateTime;
-                        integritiTimePeriodElement.ToDateTime = dbTimedPeriod.ToDateTime;
-                        integritiTimePeriodElement.FromTime = dbTimedPeriod.FromTime;
-                        integritiTimePeriodElement.ToTime = dbTimedPeriod.ToTime;
-
-                        integritiTimePeriodElement.AllDay = dbTimedPeriod.AllDay;
-                        integritiTimePeriodElement.Start = dbTimedPeriod.StartDate;
-                        integritiTimePeriodElement.Expiry = dbTimedPeriod.ExpiryDate;
-                        integritiTimePeriodElement.Priority = dbTimedPeriod.Priority;
-                        integritiTimePeriodElement.Name = dbTimedPeriod.Name;
+                        integritiTimePeriodElement.Monday = dbTimedPeriod.MondayBool;
+                        integritiTimePeriodElement.Tuesday = dbTimedPeriod.TuesdayBool;
+                        integritiTimePeriodElement.Wednesday = dbTimedPeriod.WednesdayBool;
+                        integritiTimePeriodElement.Thursday = dbTimedPeriod.ThursdayBool;
+                        integritiTimePeriodElement.Friday = dbTimedPeriod.FridayBool;
+                        integritiTimePeriodElement.Saturday = dbTimedPeriod.SaturdayBool;
+                        integritiTimePeriodElement.Sunday = dbTimedPeriod.SundayBool;
+                        integritiTimePeriodElement.Holidays = dbTimedPeriod.HolidayBool;
+                        integritiTimePeriodElement.StartTime = dbTimedPeriod.StartTimeSpan;
+                        integritiTimePeriodElement.EndTime = dbTimedPeriod.EndTimeSpan;
 
                         integritiTimePeriodElements.Add(integritiTimePeriodElement);
                     }
@@ -88,7 +87,7 @@ namespace SaltoPlugin
 
                     // The sync record is what FindTimePeriod searches later, so a table imported
                     // here is found and updated rather than created again.
-                    saltoInstance.EntityManager.QueueEntity(typeof(TimePeriod), integritiTimePeriod.ID, dbTimedPeriodTable.ExternalId, SaltoEntityType.TimedPeriodTable, integritiTimePeriod.Name);
+                    saltoInstance.EntityManager.QueueEntity(typeof(TimePeriod), integritiTimePeriod.ID, dbTimedPeriodTable.TimedPeriodTableID, SaltoEntityType.TimedPeriodTable, integritiTimePeriod.Name);
                 }
             }
         }
