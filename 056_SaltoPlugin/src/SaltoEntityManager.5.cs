@@ -209,7 +209,7 @@ namespace SaltoPlugin
                 return false;
             }
 
-            return userQual.Expired(user);
+            return !userQual.IsAccessPermitted(user);
         }
         #endregion
 
@@ -285,7 +285,7 @@ namespace SaltoPlugin
 
                 new XElement(string.Format("{0}Name", GetEntityTypeLabel((feInfo.SDKIdentifier as SaltoFieldInfo).EntityType)), doorNameSalto),
                 new XElement("CoherencyAccessPoints",
-                    doorList.Name.Truncate(32))
+                    TrimNameString(doorList.Name, 32))
             });
 
             var parentZones = new XElement("ParentZones");
