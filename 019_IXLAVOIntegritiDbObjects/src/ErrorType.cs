@@ -88,6 +88,10 @@ namespace IXLAVO.Integriti.DbObjects
         Unknown = GeneralError,
         INTEGRITY_AMBIGUOUS = LowDriveCapacity + 13,
         ApplicationConfigurationError = LowDriveCapacity + 14,
-        ImportantMessage = LowDriveCapacity + 15
+        ImportantMessage = LowDriveCapacity + 15,
+        // The lock plug-in's (056) sync results: an entity kind it cannot send, a send that failed, and a change processed out of order (next free value)
+        ChangeUnsupported = UnknownEntity,
+        Failed = GeneralError,
+        OutOfOrder = LowDriveCapacity + 16
     }
 }

@@ -338,6 +338,9 @@ namespace IXLAVO.Integriti.Integration.Interface
         // The lock plug-in's (077) online update of a lock event (next free value after 029's and
         // ReviewBase's own; none given anywhere).
         OnlineUpdate = 8184,
+        // 056 Salto: the offline sync report's two reviews; nothing gives their numbers, so the next free ones (after 077's 8184).
+        SaltoOfflineBatchPending = 8185,
+        SaltoOfflineRemoveFailed = 8186,
 
         // Names that plugins use for the same values.
         Access_granted = AccessGranted,

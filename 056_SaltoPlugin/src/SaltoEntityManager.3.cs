@@ -2,8 +2,10 @@ using System;
 using System.Xml.Linq;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.CustomFieldDescriptors;
 using IXLAVO.Integriti.Integration.IntegritiInterface;
 using DTOConversionException = IXLAVO.Integriti.Integration.IntegritiInterface.DTOConversionException;
+using LogLevel = IXLAVO.Logging.LogLevel;
 namespace SaltoPlugin
 {
     public partial class SaltoEntityManager : CustomFieldManager
@@ -14,23 +16,23 @@ namespace SaltoPlugin
         /// </summary>
         private DTOConversionException CreateUserDTOException(User entity)
         {
-            CustomValueAccessor cva = entity.CustomValues();
+            CustomValueAccessor cva = entity.CustomFieldAccessor;
             bool disallowChecktoGet = false;
             // Convert.ToBoolean accepts "true" or "false" in any case and treats null as false.
             // Any other text throws, which counts as invalid here.
             try { disallowChecktoGet = Convert.ToBoolean(cva.GetValue(SaltoFields.UserFieldDisallowCheckIn)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckIn}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckIn}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             // The check-out field is only required when check-in is allowed. A blank check-out
             // value is rejected only in that case.
             if (!disallowChecktoGet)
             {
-                if (string.IsNullOrWhiteSpace(cva.GetValue(SaltoFields.UserFieldDisallowCheckOut)))
+                if (string.IsNullOrWhiteSpace(Convert.ToString(cva.GetValue(SaltoFields.UserFieldDisallowCheckOut))))
                 {
-                    logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckOut}, 'false' expected.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDisallowCheckOut}, 'false' expected.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
             }
@@ -41,7 +43,7 @@ namespace SaltoPlugin
             }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             // A blank extended passage time is allowed and skips the numeric and range checks.
@@ -55,13 +57,13 @@ namespace SaltoPlugin
                 }
                 catch (Exception)
                 {
-                    logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
                 // The accepted range is 0 to 1023 inclusive, so 1023 passes and 1024 or -1 fails.
                 if (timeExtendedAmount < 0 || timeExtendedAmount > 1023)
                 {
-                    logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldPassageTimeExtended}, 'false' expected.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
             }
@@ -70,7 +72,7 @@ namespace SaltoPlugin
             try { Convert.ToBoolean(cva.GetValue(SaltoFields.UserFieldLockdown)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldLockdown}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldLockdown}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             string specificLockdownDoor;
@@ -80,7 +82,7 @@ namespace SaltoPlugin
             }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDoorSpecificLockdown}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFieldDoorSpecificLockdown}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             // An empty lockdown door skips all key-update-period checks.
@@ -90,7 +92,7 @@ namespace SaltoPlugin
                 // SaltoKeyUpdatePeriodOption, because the cast below assumes it.
                 if (!cachedEntityValues.TryGetValue(specificLockdownDoor, out object selectedPeriodAsObject))
                 {
-                    logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.DoorFieldKeyUpdateOption}, was '{specificLockdownDoor}', Allowable options are '{nameof(SaltoKeyUpdatePeriodOption.Never)}' or '{nameof(SaltoKeyUpdatePeriodOption.OnEachRow)}' or {nameof(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod)}' currently.");
+                    logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.DoorFieldKeyUpdateOption}, was '{specificLockdownDoor}', Allowable options are '{nameof(SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings)}' or '{nameof(SaltoKeyUpdatePeriodOption.MatchesUserExpiry)}' or {nameof(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod)}' currently.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                 }
                 SaltoKeyUpdatePeriodOption selectedPeriod = (SaltoKeyUpdatePeriodOption)selectedPeriodAsObject;
@@ -107,13 +109,13 @@ namespace SaltoPlugin
                     }
                     catch (Exception)
                     {
-                        logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodHours}', but was not a valid number.");
+                        logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodHours}', but was not a valid number.");
                         return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                     }
                     // Zero is rejected along with negatives, so at least 1 hour is required.
                     if (periodHoursAmount <= 0)
                     {
-                        logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodHours}', but was not a valid number. A positive value is required");
+                        logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodHours}', but was not a valid number. A positive value is required");
                         return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                     }
                     string periodHoursRounding;
@@ -123,7 +125,7 @@ namespace SaltoPlugin
                     }
                     catch (Exception)
                     {
-                        logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodRoundToHour}', but was not a valid number.");
+                        logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodRoundToHour}', but was not a valid number.");
                         return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                     }
                     // Upper-casing makes "true", "True" and "TRUE" all match the constants.
@@ -134,7 +136,7 @@ namespace SaltoPlugin
                         periodHoursRoundingNormalized != SaltoConstants.ValueTrue &&
                         periodHoursRoundingNormalized != SaltoConstants.ValueFalse)
                     {
-                        logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodRoundToHour}', but was not a valid impliation of empty or either 'FALSE' or 'TRUE'");
+                        logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} expected a valid hours '{SaltoFieldsUser.FieldLockedChannelUniquePeriodRoundToHour}', but was not a valid impliation of empty or either 'FALSE' or 'TRUE'");
                         return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
                     }
                 }
@@ -143,20 +145,20 @@ namespace SaltoPlugin
             try { Convert.ToBoolean(cva.GetValue(SaltoFields.UserFallbackOfflineAccess)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFallbackOfflineAccess}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserFallbackOfflineAccess}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             try { Convert.ToBoolean(cva.GetValue(SaltoFields.UserFieldOverridePrivacy)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for {SaltoFields.UserFieldOverridePrivacy}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for {SaltoFields.UserFieldOverridePrivacy}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             // The local variable is never read; only the parse matters.
             try { bool fvdeleteCredentialsWhenCheckout = Convert.ToBoolean(cva.GetValue(SaltoFields.UserDeleteCredentialsOnCheckout)); }
             catch (Exception)
             {
-                logger.Log(LoggingOracle.LogSeverity.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserDeleteCredentialsOnCheckout}, 'false' expected.");
+                logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.UserDeleteCredentialsOnCheckout}, 'false' expected.");
                 return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);
             }
             return null;
@@ -196,17 +198,17 @@ namespace SaltoPlugin
         {
             // A FieldEntryInfo that is not a SaltoFieldInfo yields null here. Its Id is read below
             // either way.
-            SaltoFieldInfo genericSaltoField = fieldEntryInfo as SaltoFieldInfo;
+            SaltoFieldInfo genericSaltoField = fieldEntryInfo.SDKIdentifier as SaltoFieldInfo;
             if (requestType == SaltoSHIPRequestType.Delete)
             {
-                string idStr = GetEntityValue(entity, genericSaltoField.Id);
+                string idStr = GetEntityValue(entity, genericSaltoField.EntityType);
                 // When the field Id is 0, a delete sends only a bare item with the type-labelled
                 // tag and the id string. The property bag is skipped.
-                if (genericSaltoField.Id == 0)
+                if (genericSaltoField.EntityType == 0)
                 {
                     var toReturn = new XElement(SaltoSHIPConstants.XmlTagItem,
                         new XElement(
-                            $"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.Id)}",
+                            $"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.EntityType)}",
                             idStr));
                     return toReturn;
                 }
@@ -216,16 +218,16 @@ namespace SaltoPlugin
                 if (!isUserLinkedToCard)
                 {
                     Entity clonedEntity = SHIPObjectHelper.CloneShipObject(entity, 1);
-                    SHIPObjectHelper.SetIdForEntityForXml(clonedEntity, entity.Id);
+                    SHIPObjectHelper.SetIdForEntityForXml(clonedEntity, entity.ID);
                     SHIPObjectHelper.SetNameForEntityForXml(clonedEntity, entity.Name);
                     entity = clonedEntity;
                 }
             }
             XElement itemElement = new XElement(SaltoSHIPConstants.XmlTagItem);
-            XElement propertyBagElement = new XElement($"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.Id)}");
+            XElement propertyBagElement = new XElement($"{SaltoSHIPConstants.ObTagPrefix}{GetEntityTypeLabel(genericSaltoField.EntityType)}");
             // The property bag is filled before dispatch, so DispatchEntityChange sees and can
             // extend the filled element.
-            FillOutSaltoPropertyBagForEntity(entity, propertyBagElement, fieldEntryInfo, entityHistoricCustomFieldData);
+            AddCustomFieldData(entity, propertyBagElement, entityHistoricCustomFieldData);
             bool dataValid = DispatchEntityChange(entity, propertyBagElement, fieldEntryInfo, change);
             // On invalid data nothing is added, and callers must handle the null item.
             if (!dataValid) { return null; }

@@ -60,6 +60,8 @@ namespace IXLAVO.Integriti.DbObjects.CustomFieldDescriptors
         SELECT_ENFORCED = ComboTextList, PropertyGrid_Multiple_SelectValue = ComboTextList,
         // The lock plug-in's (077) structured fields: a free entry, and a choice from its defined list.
         StructList = ComboTextEdit, StructListMulti = ComboTextList,
+        // The lock plug-in's (056) names for its switch, text, pick-list, number, date and label fields
+        ToggleSwitch = Boolean, CheckBox = Boolean, TextSingle = Text, Picklist = ComboTextList, Dropdown = ComboTextList, Number = Integer, number = Integer, date = Date, ReadOnlyLabel = Text,
         [IRDescription("File")] File = EntityLink + 1,
         [IRDescription("URI")] URI = EntityLink + 2
     }
