@@ -75,7 +75,7 @@ namespace SaltoPlugin
             }
             finally
             {
-                InitialiseInstance.SwitchEventHandlers(false, instance.InstanceInfo);
+                InitialiseInstance.SwitchEventHandlers(false, instance.Device);
                 // Finished importing.....tell the interface engine we are now online
                 InterfaceHealthUpdater.LogAndUpdateInterfaceState(
                     LoggerProvider.GetLoggerFromClassName(typeof(SaltoEntityImporter).Name),
@@ -106,7 +106,7 @@ namespace SaltoPlugin
             }
             finally
             {
-                InitialiseInstance.SwitchEventHandlers(false, instance.InstanceInfo);
+                InitialiseInstance.SwitchEventHandlers(false, instance.Device);
                 // Finished importing.....tell the interface engine we are now online
                 InterfaceHealthUpdater.LogAndUpdateInterfaceState(
                     LoggerProvider.GetLoggerFromClassName(typeof(SaltoEntityImporter).Name),
@@ -120,13 +120,13 @@ namespace SaltoPlugin
         private static void ValidateInstance(SaltoPersistedConnection.SaltoInstance instance, IXLAVO.Integriti.Common.IApiSession session)
         {
             //make sure the plugin is present
-            if (session.GetObject<IntegratedSystem>(instance.InstanceData.IntegratedSystemId) == null)
+            if (session.GetObject<IntegratedSystem>(instance.Device.ID) == null)
             {
                 throw new Exception("The Interface is not linked to a Salto Integration");
             }
 
             //make sure the default guid is not being used
-            if (instance.InstanceData.IntegratedSystemId == Guid.Empty)
+            if (instance.Device.ID == Guid.Empty)
             {
                 throw new Exception("This Interface does not contain a valid Salto Instance. " +
                                     "You will need to remove this interface and recreate a new one. " +
@@ -134,7 +134,7 @@ namespace SaltoPlugin
             }
 
             //make sure the user has entered a shared secret, otherwise Salto will fail!
-            if (string.IsNullOrWhiteSpace(instance.InstanceData.SharedSecret))
+            if (string.IsNullOrWhiteSpace(instance.DeviceData.Password))
             {
                 throw new Exception("Shared secret cannot be of zero characters, Salto will not accept this!");
             }
@@ -171,7 +171,7 @@ namespace SaltoPlugin
 
                     if (!instance.DeviceData.ImportAreas)
                     {
-                        InitialiseInstance.SwitchEventHandlers(true, instance.InstanceInfo);
+                        InitialiseInstance.SwitchEventHandlers(true, instance.Device);
                     }
 
                     ImportTimezoneTables(instance, session);
@@ -185,7 +185,7 @@ namespace SaltoPlugin
             }
             finally
             {
-                InitialiseInstance.SwitchEventHandlers(false, instance.InstanceInfo);
+                InitialiseInstance.SwitchEventHandlers(false, instance.Device);
                 // Finished importing.....tell the interface engine we are now online
                 InterfaceHealthUpdater.LogAndUpdateInterfaceState(
                     LoggerProvider.GetLoggerFromClassName(typeof(SaltoEntityImporter).Name),
