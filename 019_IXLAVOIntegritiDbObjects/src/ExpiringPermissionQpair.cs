@@ -6,7 +6,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
 	[Serializable]
 	[EntityDisplayName("Permission", "Permissions")]
-	public abstract class ExpiringPermissionQpair : PermissionQPair
+	public abstract partial class ExpiringPermissionQpair : PermissionQPair
 	{
 		protected ExpiringPermissionQpair() { }
 

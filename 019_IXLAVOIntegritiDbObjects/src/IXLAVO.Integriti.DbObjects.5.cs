@@ -13,7 +13,7 @@ namespace IXLAVO.Integriti.DbObjects {
     [global::IXLAVO.Util.Translation.EntityDisplayNameAttribute("User Permission", "User Permissions")]
     [global::IXLAVO.ORM.Mapping.TableAttribute()]
     [global::IXLAVO.Util.Translation.IRDescriptionAttribute("Additional optional permissions that can be assigned to the individual user.")]
-    public class UserPermission : global::IXLAVO.Integriti.DbObjects.ExpiringPermissionQpair {
+    public partial class UserPermission : global::IXLAVO.Integriti.DbObjects.ExpiringPermissionQpair {
         
         private User _user;
 

@@ -109,6 +109,8 @@ namespace IXLAVO.Integration.Util
             return RetrieveFeatureBox(hostInterface).Licenses.Any((l => l.FeatureNumber == featureNumber));
         }
 
+        public static bool IsFeatureEnabled(this IHostInterface hostInterface, int featureNumber) => IsFeatureLicenseAvailable(hostInterface, featureNumber);
+
         /// <summary>
         /// Sums FeatureValue across all licences with this number, so two entries of 5 and 3 give
         /// 8; no match gives 0.

@@ -111,7 +111,7 @@ namespace SaltoPlugin
                                         timezoneName = userPermission.Qualifier is TimePeriod ? timezoneName :
                                            userPermission.AlwaysAllowDoors ? "Always" : "Never";
 
-                                        switch (userPermission.PermissionItem.EntityType)
+                                        switch (userPermission.PermissionItem.Type)
                                         {
                                             case EntityType.Door:
                                                 if (!userPermission.Check() || !userPermission.CheckSchedule())

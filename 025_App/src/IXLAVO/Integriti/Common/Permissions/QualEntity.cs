@@ -3,7 +3,7 @@ namespace IXLAVO.Integriti.Common.Permissions
     /// <summary>
     /// Pairs a test entity with an inversion flag to describe a qualification.
     /// </summary>
-    public class QualEntity
+    public partial class QualEntity
     {
         public IXLAVO.Integriti.DbObjects.Entity m_testEntity;
         public bool m_bInvert;
