@@ -77,11 +77,11 @@ namespace SaltoPlugin
                     Dictionary<long, SaltoEntity> saltoEntityDict = entityStateManager.GetSaltoEntityMap(entityType);
                     SaltoEntity saltoEntity;
                     if (!saltoEntityDict.TryGetValue(entityChange.EntityId, out saltoEntity) || string.IsNullOrWhiteSpace(saltoEntity.EntityID.GetID(sFieldInfo.EntityType))) continue;
-                    // The entity is reloaded from the SQL cache, replacing the DBObject from the
-                    // change, and gets the site ID from the stored state before the delete request
+                    // The entity is rebuilt from its natural key, replacing the DBObject from the
+                    // change, and gets its name from the stored state before the delete request
                     // is built.
-                    entity = (Entity)EntityConverter.FromSqlCache(entityChange.EntityId);
-                    SetSaltoField(entity, saltoEntity.SiteID);
+                    entity = (Entity)EntityManager.CreateInstance(entityChange.EntityId);
+                    SHIPObjectHelper.SetNameForEntityForXml(entity, saltoEntity.Name);
                     changeRemovedFromThirdParty = true;
                     requestType = SaltoSHIPRequestType.Delete;
                     QueueTimePeriodChange(entityChange, requestType, sFieldInfo.EntityType, true);

@@ -228,16 +228,16 @@ namespace SaltoPlugin
                 }
 
                 string cardHex;
-                // Wiegand 26 and 37 cards are built from the numeric card data and padded as hex;
-                // all other card types send their text data unchanged.
-                if (card.CardType != null && (card.CardType.SerialDataType == CardTypes.Wiegand26 ||
-                                              card.CardType.SerialDataType == CardTypes.Wiegand37))
+                // Wiegand 26 and 37 cards are built from the numeric card number and padded as hex;
+                // all other card types send their card data (hex) unchanged.
+                if (card.CardType != null && (card.CardType.Format?.CardType == CardTypes.Card26Wiegand ||
+                                              card.CardType.Format?.CardType == CardTypes.Card37CorpWiegand))
                 {
-                    cardHex = SaltoDevice.PadCardHex(CardNumberReader.FormatUserCard(card.CardDataNumeric));
+                    cardHex = SaltoDevice.PadCardHex(CardNumberReader.FormatUserCard(card.CardNumberNumeric));
                 }
                 else
                 {
-                    cardHex = card.CardDataText;
+                    cardHex = card.CardDataHex;
                 }
                 // A card with no usable data yields an empty serial rather than a blank value.
                 if (string.IsNullOrWhiteSpace(cardHex))
