@@ -1,4 +1,4 @@
-// Stand-in for the plug-in's resources, which are not in the source: the logo is a placeholder icon
+// Stand-in for the plug-in's resources, which are not in the source: the logo is a blank placeholder icon
 // (the description saves it to a stream and returns it as the product logo).
 using System.Drawing;
 
@@ -6,6 +6,6 @@ namespace SaltoPlugin.Properties
 {
     internal static class Resources
     {
-        internal static Icon ProductLogo { get; } = new Icon(SystemIcons.Application, 64, 64);
+        internal static Icon ProductLogo { get; } = Icon.FromHandle(new Bitmap(64, 64).GetHicon());
     }
 }
