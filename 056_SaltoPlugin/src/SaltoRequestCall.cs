@@ -22,12 +22,14 @@ namespace SaltoPlugin
         public abstract string RequestName { get; set; }
     }
 
+    [XmlRoot("RequestCall")]
     public class SaltoGetDataSetRowsRequest : SaltoRequestCall<SaltoGetDataSetRowsParams>
     {
         public SaltoGetDataSetRowsRequest() : base() { }
         public override string RequestName { get => "GetDataSetRows"; set { } }
     }
 
+    [XmlRoot("RequestCall")]
     public class SaltoAssignNewMobileKeyRequest : SaltoRequestCall<SaltoAssignNewMobileKeyParams>
     {
         public SaltoAssignNewMobileKeyRequest() : base() { }

@@ -45,6 +45,7 @@ namespace SaltoPlugin
         public string ExtUserID { get; set; }
     }
 
+    [XmlRoot("RequestCall")]
     public class SaltoAssignNewEncoderKeyRequest : SaltoRequestCall<SaltoAssignNewEncoderKeyParams>
     {
         public SaltoAssignNewEncoderKeyRequest() : base() { }
@@ -78,6 +79,7 @@ namespace SaltoPlugin
         public string ROMCode { get; set; }
     }
 
+    [XmlRoot("RequestCall")]
     public class SaltoDeleteKeyRequest : SaltoRequestCall<SaltoDeleteKeyRequestParams>
     {
         public SaltoDeleteKeyRequest() : base() { }

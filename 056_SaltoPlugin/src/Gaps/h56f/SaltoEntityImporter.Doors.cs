@@ -57,9 +57,9 @@ namespace SaltoPlugin
                     if (rawDoor.TimedPeriodsTableID > 0)
                         configuration.TimedPeriodsTable = FindTimePeriod(saltoInstance,
                             SaltoEntityType.TimedPeriodTable, apiSession, rawDoor.TimedPeriodsTableID.ToString());
+                    configuration.UnlockTimeStandard = rawDoor.OpenTimeSpan;
+                    configuration.UnlockTimeHandicapped = rawDoor.OpenTimeADASpan;
                 }
-                door.UnlockTimeStandard = rawDoor.OpenTimeSpan;
-                door.UnlockTimeHandicapped = rawDoor.OpenTimeADASpan;
 
                 apiSession.Save(door);
                 thirdPartyEntityId.Entity_ID = door.ID;
