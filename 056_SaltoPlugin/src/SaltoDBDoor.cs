@@ -8,6 +8,7 @@ namespace SaltoPlugin
     /// Door settings as stored: the int fields go to XML, and the XmlIgnore wrappers below convert
     /// them to enums, time spans and flags without being serialized themselves.
     /// </summary>
+    [QueueForSaltoSync("doors")]
     public class SaltoDBDoor : SaltoParamsClass
     {
         private string _ExtDoorID;

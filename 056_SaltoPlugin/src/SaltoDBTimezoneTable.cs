@@ -6,6 +6,7 @@ namespace SaltoPlugin
     /// <summary>
     /// A named table grouping timezone rows; rows refer back to it through TimezoneTableID.
     /// </summary>
+    [QueueForSaltoSync("time periods")]
     public class SaltoDBTimezoneTable
     {
         public SaltoDBTimezoneTable()

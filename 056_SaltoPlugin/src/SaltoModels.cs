@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 
 namespace SaltoPlugin
 {
+    [QueueForSaltoSync("users")]
     public partial class SaltoDBUser
     {
         #region XML properties (public, Exported)
@@ -134,6 +135,7 @@ namespace SaltoPlugin
     }
 
 
+    [QueueForSaltoSync("zones")]
     public class SaltoDBZone
     {
         #region XML properties (public, Exported)
@@ -169,6 +171,7 @@ namespace SaltoPlugin
     }
 
 
+    [QueueForSaltoSync("groups")]
     public class SaltoDBGroup
     {
         #region XML properties (public, Exported)

@@ -134,7 +134,7 @@ namespace SaltoPlugin
                         //Load State
                         var state = hostInterface.RetrieveStateCache(this.Device.ID);
                         if (state == null)
-                            StateData = new SaltoStateData { CardHolderSyncEnabled = true, GroupSyncEnabled = true };
+                            StateData = new SaltoStateData { CardHolderSyncEnabled = true, GroupSyncEnabled = true, HasPerformedIDMigration = true };
                         else
                             StateData = IntegrationSerializeHelper.DeserializeItem<SaltoStateData>(state);
 

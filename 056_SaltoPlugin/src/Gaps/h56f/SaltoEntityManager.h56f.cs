@@ -18,9 +18,12 @@ namespace SaltoPlugin
             var results = new List<EntitySyncResult>();
             foreach (var update in updates)
             {
+                // The result names the period's change (the period rebuilt from its id, as a delete rebuilds
+                // its entity), which ProcessEntitySync reads for the change's row version.
                 var res = new EntitySyncResult()
                 {
-                    EntityId = update.TimePeriodID
+                    EntityId = update.TimePeriodID,
+                    Change = PendingEntitySync.Create(EntityChange.Create((Entity)EntityManager.CreateInstance(update.TimePeriodID)), update.EntityChange)
                 };
                 results.Add(ProcessEntitySync(res, update.EntityChange));
             }

@@ -27,8 +27,17 @@ namespace SaltoPlugin
 
     internal static class SaltoPluginEntityTypes
     {
-        /// <summary>The type the sync report groups a record type under: the record type itself.</summary>
-        internal static Type GetSaltoPluginEntityType(this Type integritiType) => integritiType;
+        /// <summary>The type the sync report groups a record type under: the lock record that stands for it, which names it.</summary>
+        internal static Type GetSaltoPluginEntityType(this Type integritiType) => PluginEntityTypes[integritiType];
+
+        private static readonly System.Collections.Generic.Dictionary<Type, Type> PluginEntityTypes = new System.Collections.Generic.Dictionary<Type, Type>
+        {
+            { typeof(IXLAVO.Integriti.DbObjects.User), typeof(SaltoDBUser) },
+            { typeof(IXLAVO.Integriti.DbObjects.Door), typeof(SaltoDBDoor) },
+            { typeof(IXLAVO.Integriti.DbObjects.DoorList), typeof(SaltoDBZone) },
+            { typeof(IXLAVO.Integriti.DbObjects.PermissionGroup), typeof(SaltoDBGroup) },
+            { typeof(IXLAVO.Integriti.DbObjects.TimePeriod), typeof(SaltoDBTimezoneTable) },
+        };
     }
 
     public partial class SaltoEntityManager
