@@ -462,10 +462,11 @@ namespace SaltoPlugin
             var door = session.Query<Door>().FirstOrDefault(d => d.ID == controller.Key);
 
             // A controller missing from the cache is loaded and added under its own ID, so later
-            // events for it skip the query.
-            if (!_summerTimeEntityCache.TryGetValue(controller.Value.ControllerID, out TimeZoneInfo timeZone))
+            // events for it skip the query. The controller is the door's own (the mapped entity
+            // carries no controller ID).
+            if (!_summerTimeEntityCache.TryGetValue(door.ControllerID, out TimeZoneInfo timeZone))
             {
-                var controllerEntity = session.Query<ControllerBase>().FirstOrDefault(c => c.ID == controller.Value.ControllerID);
+                var controllerEntity = session.Query<ControllerBase>().FirstOrDefault(c => c.ID == door.ControllerID);
 
                 timeZone = controllerEntity.TimeZone;
                 _summerTimeEntityCache.Add(controllerEntity.ID, timeZone);

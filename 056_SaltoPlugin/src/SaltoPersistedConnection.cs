@@ -133,8 +133,9 @@ namespace SaltoPlugin
 
                         //Load State
                         var state = hostInterface.RetrieveStateCache(this.Device.ID);
+                        // A new state is already in the new structure: it has no legacy maps to migrate.
                         if (state == null)
-                            StateData = new SaltoStateData { CardHolderSyncEnabled = true, GroupSyncEnabled = true };
+                            StateData = new SaltoStateData { CardHolderSyncEnabled = true, GroupSyncEnabled = true, HasPerformedIDMigration = true };
                         else
                             StateData = IntegrationSerializeHelper.DeserializeItem<SaltoStateData>(state);
 
