@@ -66,7 +66,7 @@ namespace Emulator
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            var comms = m_client.Connect(null);
+            var comms = m_client.ConnectFromCommandLine();
             // A failed or cancelled connection ends the program without showing the window.
             if (comms == null)
             {
