@@ -87,9 +87,9 @@ namespace SIFERHardwareInterface
           return 0;
         }
 
-        // Bytes 0 to 3, little-endian; bytes[3] << 24 is an int, so a high byte of 0x80 or more
-        // goes negative before the cast to ulong.
-        return (ulong)((bytes[3] << 24) + (bytes[2] << 16) + (bytes[1] << 8) + bytes[0]);
+        // Bytes 0 to 3, little-endian; each byte is widened to ulong before shifting, so a high byte
+        // of 0x80 or more stays positive.
+        return ((ulong)bytes[3] << 24) + ((ulong)bytes[2] << 16) + ((ulong)bytes[1] << 8) + (ulong)bytes[0];
       }
     }
 
