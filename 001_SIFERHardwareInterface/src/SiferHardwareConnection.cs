@@ -1014,6 +1014,9 @@ namespace SIFERHardwareInterface
             // Stop the listening thread from using the port
             mPortOpenLock.Reset();
 
+            try
+            {
+
             // A fresh port replaces mPort without closing the old one here. UpdateFirmware has
             // already called Close on it before this thread starts.
             mPort = new SerialPort((string)comPort, 115200);
@@ -1123,8 +1126,17 @@ namespace SIFERHardwareInterface
             // Reopening sets the normal line settings again and raises ConnectionEstablishedEvent.
             // Only after that is the listen thread released by setting the gate.
             Open((string)comPort);
-
-            mPortOpenLock.Set();
+            }
+            catch (Exception ex)
+            {
+                mPort.DataReceived -= Port_DataReceived;
+                Close();
+                OnRawComms(new RawCommsArgs { Text = "Error: " + ex.Message });
+            }
+            finally
+            {
+                mPortOpenLock.Set();
+            }
         }
 
         /// <summary>
