@@ -88,10 +88,10 @@ namespace Duo2FA
         /// <returns></returns>
         private static DuoApi getDuoApiForUserRequests()
         {
-            // The user and admin calls use the DuoApplicationSecretKey and AdminIKey pair, while
+            // The user and admin calls use the AdminIKey and AdminSKey pair, while
             // authentication calls below use a different key pair. Swapping the helpers sends
             // requests with the wrong credentials.
-            return new DuoApi(_DuoApplicationSecretKey, _AdminIKey, DuoHost);
+            return new DuoApi(_AdminIKey, _AdminSKey, DuoHost);
         }
 
         /// <summary>
