@@ -69,7 +69,7 @@ namespace Duo2FA
 
             set
             {
-                // Parsing is exact and case-sensitive, so "Active" or a JSON null both throw.
+                // Parsing is exact and case-sensitive, so "Active" throws; a JSON null leaves Status unset.
                 // Deserializing a response with a status outside these five values fails the whole
                 // object.
                 switch (value)
@@ -84,6 +84,8 @@ namespace Duo2FA
                         this.Status = UserStatus.PendingDeletion; break;
                     case "disabled":
                         this.Status = UserStatus.Disabled; break;
+                    case null:
+                        this.Status = null; break;
                     default:
                         throw new System.Exception("Unexpected status value: " + value + ". Expecting: active, bypass, locked-out, pending-deletion or disabled");
 
