@@ -242,6 +242,10 @@ namespace ZenlaLor
                 if (m_FileUpTo.ContainsKey(fileName))
                 {
                     readOffset = m_FileUpTo[fileName];
+                    // A file that shrank below the stored offset was truncated or recreated, so it
+                    // is read again from the start.
+                    if (readOffset > new FileInfo(fileName).Length)
+                        readOffset = 0;
                     nCurrentChars += (readOffset / 2);
                 }
 
