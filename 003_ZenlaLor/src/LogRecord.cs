@@ -72,7 +72,7 @@ namespace ZenlaLor
 		            // The level is hex, so "0A" parses as 10.
 		            LogLevelCode = int.Parse(lineParse.Groups["Level"].Value, NumberStyles.HexNumber);
 		            m_strSrcApp = lineParse.Groups["Src"].Value;
-		            FilterNum = int.Parse(lineParse.Groups["FilterNum"].Value);
+		            FilterNum = lineParse.Groups["FilterNum"].Value.Length == 0 ? 0 : int.Parse(lineParse.Groups["FilterNum"].Value);
 		            m_sText = lineParse.Groups["MessageText"].Value;
 		            FilterKey = lineParse.Groups["FilterKey"].Value;
 		        }
