@@ -305,6 +305,17 @@ namespace App.Persistence
                     collChange.AddChange(new CollectionItemChange(CollectionChangeType.Changed, entry.Key, 
                                                    GenerateReference(curChildValue, factory)));
                 }
+                else if (curValComposition)
+                {
+                    // In a composition, a key now holding a different child removes the old child
+                    // and adds the new one under the same key.
+                    if (mChildValue != null)
+                    {
+                        collChange.AddChange(new CollectionItemChange(CollectionChangeType.Removed, entry.Key, new EntityDelete(mChildValue)));
+                    }
+                    collChange.AddChange(new CollectionItemChange(CollectionChangeType.Add, entry.Key,
+                                                   GenerateChangeToken(curChildValue, factory, curValComposition)));
+                }
             }
 
             // Removals are found in a second pass, after all additions and changes, so they follow
