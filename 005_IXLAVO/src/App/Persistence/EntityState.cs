@@ -179,7 +179,7 @@ namespace App.Persistence
             }
 
             // A registered binder takes priority over a query to the context.
-            if (_refs != null && _refs[prop.AssociationIndex] != null)
+            if (prop.IsAssociation && _refs != null && _refs[prop.AssociationIndex] != null)
             {
                 using (new SetEntityLoading(this))
                 {
