@@ -66,7 +66,9 @@ namespace App.Persistence
 
         public IXLAVO.ORM.Message ReadMessage(Stream stream)
         {
-            XmlReader reader = XmlReader.Create(stream);
+            XmlReaderSettings readerSettings = new XmlReaderSettings();
+            readerSettings.CheckCharacters = false;
+            XmlReader reader = XmlReader.Create(stream, readerSettings);
             reader.ReadStartElement();
 
             string strID = null;
