@@ -70,6 +70,7 @@ namespace App.Persistence {
             var refInfo = AttributeHelper.GetFirstCustomAttribute<ManyToManyAttribute>(property.PropertyInfo, true);
 
             this.ReferenceTableName = refInfo.RefTableName;
+            _ownerType = entityMapping.EntityType;
             // Columns are created before the table name is checked, so an empty RefTableName still
             // reaches the MappingException below.
             LocalColumn = new Column(ReferenceTableName, refInfo.LocalColumnName);
@@ -90,11 +91,12 @@ namespace App.Persistence {
         internal Column LocalColumn { get; private set; }
         internal Column ForeignColumn { get; private set; }
         internal string ReferenceTableName { get; private set; }
+        private readonly Type _ownerType;
 
 
         internal override void SetTargetEntityMapping(EntityMapping mapping) {
             if (MiscHelpers.IsNullOrEmpty(LocalColumn.ColumnName)) {
-                LocalColumn.ColumnName = string.Format("{0}_ID", PropertyName);
+                LocalColumn.ColumnName = string.Format("{0}_ID", _ownerType.Name);
             }
             if (MiscHelpers.IsNullOrEmpty(ForeignColumn.ColumnName)) {
                 // The foreign column defaults to the target type name plus "_ID", e.g. target type
