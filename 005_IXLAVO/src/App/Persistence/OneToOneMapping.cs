@@ -17,10 +17,10 @@ namespace App.Persistence
 		{
 			var attribute = AttributeHelper.GetFirstCustomAttribute<OneToOneAttribute>(propertyInfo.PropertyInfo, true);
 
-			if (attribute.CascadeDelete == CascadeType.None)
+			if (attribute.CascadeDelete == CascadeType.DefaultBehaviour)
 				CascadeDelete = CascadeType.Cascade;
 
-			if (attribute.CascadeUpdate == CascadeType.None)
+			if (attribute.CascadeUpdate == CascadeType.DefaultBehaviour)
 				CascadeUpdate = CascadeType.Cascade;
 
 			Inverse = attribute.Inverse;
