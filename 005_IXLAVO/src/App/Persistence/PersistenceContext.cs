@@ -149,7 +149,7 @@ namespace App.Persistence {
             // Collections are loaded per concrete type, since a polymorphic query may return
             // subclasses with different associations.
             foreach (var group in results.Cast<IEntity>().GroupBy(e => e.GetType())) {
-                LoadCollections(mapping.GetEntityMapping(group.Key), group.ToDictionary(e => e.GetIdentity()), qparams, "");
+                LoadCollections(mapping.GetEntityMapping(group.Key), group.GroupBy(e => e.GetIdentity()).ToDictionary(g => g.Key, g => g.First()), qparams, "");
             }
             // AcceptChanges runs after the associations are filled, so assigning them does not
             // leave entities marked as changed.
@@ -589,7 +589,7 @@ namespace App.Persistence {
             }
             // A string value is itself IEnumerable, but it is never IEnumerable<object>, so it is
             // not unwrapped above.
-            if (!(value is IEnumerable))
+            if (!(value is IEnumerable) || value is string)
                 return Filter.Equal(column, value);
             else
                 return Filter.AnyOf(column, (IEnumerable)value);
@@ -673,6 +673,7 @@ namespace App.Persistence {
             // There are no MaxResults or sort limits here, so the count covers every matching row.
             result.AddColumn("COUNT(*)", EntityCountColumn);
             SetQueryParams(result, entityMapping, qparams);
+            result.SortExpression = null;
             return result;
         }
         private SelectQuery CreateSelectIdQuery(QParams qparams) {
