@@ -39,7 +39,7 @@ namespace App.Persistence
 		{
 			// The left joins can produce several rows per column, one for each constraint it takes
 			// part in, which is why sc.CONSTRAINT_NAME is the last sort key.
-			string sqlCommand = @"SELECT t.TABLE_TYPE, c.*, (sc.CONSTRAINT_TYPE = 'PRIMARY_KEY') IS FALSE as IsIdentity, cc.relispartition as IsPartition
+			string sqlCommand = @"SELECT t.TABLE_TYPE, c.*, (sc.CONSTRAINT_TYPE = 'PRIMARY KEY') IS FALSE as IsIdentity, cc.relispartition as IsPartition
                             FROM INFORMATION_SCHEMA.COLUMNS c 
                             join INFORMATION_SCHEMA.TABLES t on t.TABLE_NAME = c.TABLE_NAME  AND c.TABLE_SCHEMA = LOWER(@schemaName)
                             left join INFORMATION_SCHEMA.CONSTRAINT_COLUMN_USAGE st ON c.COLUMN_NAME = st.COLUMN_NAME AND c.TABLE_NAME = st.TABLE_NAME
