@@ -48,6 +48,9 @@ namespace App.Persistence
             // The right side is compiled and run in process, so a comparison must have the member
             // on the left and a value on the right; a member on the right would make this throw,
             // since no parameter is bound.
+            if (be.NodeType == ExpressionType.AndAlso)
+                return base.VisitBinary(be);
+
             var v = Expression.Lambda(be.Right).Compile().DynamicInvoke();
 
             // Drops everything up to the first dot; for "x.Name" this gives "Name", and for
