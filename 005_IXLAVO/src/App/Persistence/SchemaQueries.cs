@@ -98,7 +98,9 @@ namespace App.Persistence
 
                               "            JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS KeyUsageTarget\r\n" +
 
-                              "            ON KeyUsageTarget.CONSTRAINT_NAME = RefConstraints.UNIQUE_CONSTRAINT_NAME\r\n\r\n" +
+                              "            ON KeyUsageTarget.CONSTRAINT_NAME = RefConstraints.UNIQUE_CONSTRAINT_NAME\r\n" +
+
+                              "            AND KeyUsageTarget.ORDINAL_POSITION = KeyUsageFK.ORDINAL_POSITION\r\n\r\n" +
 
                               "            WHERE TC.CONSTRAINT_TYPE = 'FOREIGN KEY'";
 
