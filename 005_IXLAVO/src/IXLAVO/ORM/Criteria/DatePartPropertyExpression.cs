@@ -41,6 +41,11 @@ namespace IXLAVO.ORM.Criteria
             return base.HasValue();
         }
 
+        private static DateTime ToDateTime(object value)
+        {
+            return value is DateTimeOffset ? ((DateTimeOffset)value).DateTime : (DateTime)value;
+        }
+
 
         public override string ToString()
         {
@@ -48,7 +53,7 @@ namespace IXLAVO.ORM.Criteria
             {
                 // For Time parts only the clock time of each argument is shown; an argument that
                 // is not a date type shows as an empty string.
-                return String.Format("{0} {1} {2}", PropertyName, IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(this.OperatorType), Args != null ? String.Join(",", Args.OfType<object>().Select(c => Misc.IsAnyDateTimeType(c.GetType()) ? ((DateTime)c).ToShortTimeString() : "" )) : "");
+                return String.Format("{0} {1} {2}", PropertyName, IXLAVO.Util.EnumDescriptionTypeConverter.GetEnumDescription(this.OperatorType), Args != null ? String.Join(",", Args.OfType<object>().Select(c => Misc.IsAnyDateTimeType(c.GetType()) ? ToDateTime(c).ToShortTimeString() : "" )) : "");
             }
             else
             {
@@ -71,7 +76,7 @@ namespace IXLAVO.ORM.Criteria
                 //Case #5638 - need to convert query dates
                 if (newExp.Args.Count >= 1 && Misc.IsAnyDateTimeType(newExp.Args[0].GetType()))//This could be legally be of other types, not just DateTime
                 {
-                    DateTime argTime = (DateTime)newExp.Args[0];
+                    DateTime argTime = ToDateTime(newExp.Args[0]);
                     if (PartType == DatePartType.Date)//We need to compare just the DATE (time part should be 0)
                     {
                         // Date parts compare whole days, so the argument's time is cut to
@@ -90,7 +95,7 @@ namespace IXLAVO.ORM.Criteria
                 // adjusted the same way.
                 if (newExp.Args.Count >= 2 && Misc.IsAnyDateTimeType(newExp.Args[1].GetType()))//This could be legally be of other types, not just DateTime
                 {
-                    DateTime argTime = (DateTime)newExp.Args[1];
+                    DateTime argTime = ToDateTime(newExp.Args[1]);
                     if (PartType == DatePartType.Date)//We need to compare just the DATE (time part should be 0)
                     {
                         newExp.Args[1] = argTime.Date;
