@@ -295,8 +295,8 @@ namespace IXLAVO.ORM.DDL
                 }
 
                 DDLTable table;
-                // Only the root's own tables are searched here, not child schemas.
-                if (!this.m_TableCollection.TryGetValue(strTableName, out table))
+                // The root's own tables are searched first, then child schemas.
+                if (!this.TryFindTable(strTableName, out table))
                 {
                     return null;
                 }
