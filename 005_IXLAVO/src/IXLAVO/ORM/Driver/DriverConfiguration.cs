@@ -68,7 +68,8 @@ namespace IXLAVO.ORM.Driver
 			set
 			{
 				m_sProvider = value;
-				// Cached driver and helper were built for the old provider and must be rebuilt.
+				// Cached type, driver and helper were built for the old provider and must be rebuilt.
+				m_DBType = ProvideType.eSQLUnknown;
 				m_driver = null;
 				m_helper = null;
 			}
