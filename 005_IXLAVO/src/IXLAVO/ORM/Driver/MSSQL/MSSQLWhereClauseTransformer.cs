@@ -3,6 +3,7 @@ using System.Text;
 using System.Linq;
 using System.Collections;
 using System.Data;
+using System.Globalization;
 
 using IXLAVO.ORM.Query;
 using IXLAVO.ORM.Criteria;
@@ -186,7 +187,7 @@ namespace IXLAVO.ORM.Driver.MSSQL
                     break;
                 case DatePartType.Time:
                     // MSSQL workaround for TIME comparison of [DateTime] column
-                    var timeArgs = expr.Args.Cast<object>().Select(x => x is DateTime ? ((DateTime)x).ToShortTimeString() : x);
+                    var timeArgs = expr.Args.Cast<object>().Select(x => x is DateTime ? ((DateTime)x).ToString("HH:mm:ss", CultureInfo.InvariantCulture) : x);
                     transformedExpr = new PropertyExpression(
                          string.Format("CAST({0} AS TIME)", expr.PropertyName),
                         expr.OperatorType,
@@ -455,20 +456,19 @@ namespace IXLAVO.ORM.Driver.MSSQL
                     result.Append(", ");
                 }
 
-                if (value is Guid || value is DateTime)
+                if (value is Guid)
                 {
-                    // Guid and DateTime values are inlined as quoted text using their default
-                    // ToString, so the DateTime format depends on the current culture.
+                    // Guid values are inlined as quoted text using their default ToString.
                     result.AppendFormat("'{0}'", value);
                 }
-                else if (value.GetType().IsValueType)
+                else if (value is int || value is long || value is short || value is byte)
                 {
-                    // Other value types are inlined by ToString with no quoting or parameter.
-                    result.Append(value);
+                    // Integer values are inlined as invariant text with no quoting or parameter.
+                    result.Append(Convert.ToString(value, CultureInfo.InvariantCulture));
                 }
                 else
                 {
-                    // Reference values such as strings or subqueries are sent as parameters, or
+                    // Other values such as dates, strings or subqueries are sent as parameters, or
                     // rendered as subqueries.
                     result.Append(ValueToSQLParameterString(propName, value));
                 }
