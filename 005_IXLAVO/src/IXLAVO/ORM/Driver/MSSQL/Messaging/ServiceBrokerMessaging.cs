@@ -342,8 +342,7 @@ namespace IXLAVO.ORM.Driver.MSSQL.Messaging
 
             while (m_bActive)
             {
-                // Opening the connection is outside the try, so a failure here ends the thread
-                // with an unhandled exception.
+                // A failure opening the connection is logged and retried after a short pause.
                 if (conn == null || conn.State != ConnectionState.Open)
                 {
                     if (conn != null)
@@ -351,7 +350,16 @@ namespace IXLAVO.ORM.Driver.MSSQL.Messaging
                         conn.Dispose();
                     }
                     conn = new SqlConnection(m_strConnection);
-                    conn.Open();
+                    try
+                    {
+                        conn.Open();
+                    }
+                    catch (Exception oe)
+                    {
+                        Log.WriteException(LogLevel.ERROR, oe, "Message dispatcher, exception opening connection");
+                        Thread.Sleep(1000);
+                        continue;
+                    }
                 }
 
                 using (SqlCommand comm = conn.CreateCommand())
@@ -417,7 +425,14 @@ namespace IXLAVO.ORM.Driver.MSSQL.Messaging
                         //  Recreate the conversation if it's been killed
                         if (e is SqlException && e.Message.Contains("The conversation handle used by your connection has been closed or disposed. Create a new conversation"))
                         {
-                            m_conversationID = CreateConversation();
+                            try
+                            {
+                                m_conversationID = CreateConversation();
+                            }
+                            catch (Exception ce)
+                            {
+                                Log.WriteException(LogLevel.ERROR, ce, "Message dispatcher, exception recreating conversation");
+                            }
                         }
                         // Any receive failure goes straight to the next try with no delay, so a
                         // lasting database error loops at full speed.
@@ -504,7 +519,13 @@ namespace IXLAVO.ORM.Driver.MSSQL.Messaging
             finally
             {
                 Random rand = new Random();
-                m_timer.Change(rand.Next(TIME_TO_LIVE_MIN, TIME_TO_LIVE_MAX) * 1000, Timeout.Infinite);
+                try
+                {
+                    m_timer.Change(rand.Next(TIME_TO_LIVE_MIN, TIME_TO_LIVE_MAX) * 1000, Timeout.Infinite);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
 
