@@ -83,7 +83,7 @@ namespace IXLAVO.ORM.Driver.MSSQL
             if (tableTypeDefinition.DbType == DbType.UInt64)
                 return MakeDeclaration<long>(valueToChange, a => Convert.ToInt64(a));
             else
-                return GetSQLDataRecords(valueToChange, tableTypeDefinition);
+                return valueToChange.Cast<object>().Any() ? GetSQLDataRecords(valueToChange, tableTypeDefinition) : null;
 
         }
 
