@@ -126,9 +126,8 @@ namespace IXLAVO.ORM.Driver.MSSQL
                     WriteDiffForColum(passdata, table, table2);
 
                     // The model's primary key is added whenever the database table lacks either a
-                    // PK or its column. That key could be null if the model has none; in that case
-                    // WriteCreatePrimaryKeys would dereference it.
-                    if (table.PrimaryKey == null || table.PrimaryKeyColumn == null)
+                    // PK or its column, provided the model table has a primary key.
+                    if ((table.PrimaryKey == null || table.PrimaryKeyColumn == null) && table2.PrimaryKey != null)
                     {
                         //Adding a PK isn't a must, but is a very good idea, so if there is no PrimaryKey w/ column on the data source, Add one.
                         passdata.PrimaryKeysToAdd.Add(table2.PrimaryKey);
@@ -420,7 +419,7 @@ namespace IXLAVO.ORM.Driver.MSSQL
                     else
                         rval.Append(" NULL");
 
-                    if (column.Unique)
+                    if (column.Unique && !hasConstraint)
                         rval.Append(" UNIQUE");
                 }
 
@@ -436,7 +435,7 @@ namespace IXLAVO.ORM.Driver.MSSQL
 
 
 
-                if (column.IsIdentity)
+                if (column.IsIdentity && !hasConstraint)
                 {
                     rval.Append(" IDENTITY(1,1)");
                 }
@@ -854,7 +853,7 @@ namespace IXLAVO.ORM.Driver.MSSQL
         /// <summary>
         /// Maps INFORMATION_SCHEMA DATA_TYPE names to DbType. Unknown names fall back to Object, so
         /// they are treated as sql_variant when compared. Length is kept only for varbinary,
-        /// nvarchar and nchar; precision and scale only for decimal.
+        /// nvarchar, varchar and nchar; precision and scale only for decimal.
         /// </summary>
         static DDLType GetDbType(string name, int maxLen, int numberPrecision, int numberScale)
         {
@@ -919,6 +918,8 @@ namespace IXLAVO.ORM.Driver.MSSQL
                     }
                 case "nvarchar":
                     return new DDLType(DbType.String, maxLen, 0);
+                case "varchar":
+                    return new DDLType(DbType.AnsiString, maxLen, 0);
                 case "nchar":
                     return new DDLType(DbType.StringFixedLength, maxLen, 0);
                 default:
