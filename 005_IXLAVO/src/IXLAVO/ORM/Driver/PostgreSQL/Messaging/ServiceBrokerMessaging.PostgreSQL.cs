@@ -89,11 +89,19 @@ namespace IXLAVO.ORM.Driver.PostgreSQL.Messaging
                 m_bIsReceiving = true;
 
 
-                Initialize();
+                try
+                {
+                    Initialize();
 
-                // The conversation must exist before the dispatcher starts, since every receive
-                // call passes this ID.
-                m_conversationID = CreateConversation();
+                    // The conversation must exist before the dispatcher starts, since every receive
+                    // call passes this ID.
+                    m_conversationID = CreateConversation();
+                }
+                catch
+                {
+                    m_bIsReceiving = false;
+                    throw;
+                }
 
                 m_MessageDispatchThread = new Thread(MessageDispatcher);
                 m_MessageDispatchThread.Name = "IXLAVO.ORM.Messaging.MessageDispatchThread";
@@ -287,9 +295,18 @@ namespace IXLAVO.ORM.Driver.PostgreSQL.Messaging
                 //if the connection is closed for whatever reason, create a new one
                 if (conn == null || conn.State != ConnectionState.Open)
                 {
-                    if (conn != null) conn.Dispose();
-                    conn = new NpgsqlConnection(m_connectionString);
-                    conn.Open();
+                    try
+                    {
+                        if (conn != null) conn.Dispose();
+                        conn = new NpgsqlConnection(m_connectionString);
+                        conn.Open();
+                    }
+                    catch (Exception openE)
+                    {
+                        Log.WriteException(IXLAVO.Logging.LogLevel.ERROR, openE, "Message dispatcher, exception opening connection");
+                        Thread.Sleep(1000);
+                        continue;
+                    }
                 }
 
                 using (NpgsqlCommand cmd = conn.CreateCommand())
@@ -485,7 +502,11 @@ namespace IXLAVO.ORM.Driver.PostgreSQL.Messaging
                 Random random = new Random();
                 // Re-arming after each run instead of using a period keeps runs from overlapping
                 // when cleanup is slow.
-                m_timer.Change(random.Next(TIME_TO_LIVE_SEC_MIN, TIME_TO_LIVE_SEC_MAX) * 1000, -1);
+                try
+                {
+                    m_timer.Change(random.Next(TIME_TO_LIVE_SEC_MIN, TIME_TO_LIVE_SEC_MAX) * 1000, -1);
+                }
+                catch (ObjectDisposedException) { }
             }
         }
 
