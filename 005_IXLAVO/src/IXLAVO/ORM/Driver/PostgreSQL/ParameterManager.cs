@@ -190,8 +190,7 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
 			}
 			else if (dbType == System.Data.DbType.Decimal)
 			{
-				// A value of an unlisted type, such as double or string, stays decimal zero rather
-				// than failing.
+				// A value of any other type, such as double or string, is converted to decimal.
 				if (columnValue != null)
 				{
 					Decimal dc = default(Decimal);
@@ -205,6 +204,8 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
 						dc = (Decimal)columnValue;
 					else if (columnValue is long || columnValue is int || columnValue is short)
 						dc = Convert.ToDecimal(columnValue);
+					else
+						dc = Convert.ToDecimal(columnValue, System.Globalization.CultureInfo.InvariantCulture);
 					param.Value = dc;
 				}
 				else
