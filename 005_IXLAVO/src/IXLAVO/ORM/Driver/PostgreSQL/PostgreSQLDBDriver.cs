@@ -98,7 +98,7 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
             SharedTypeMap.Put(DbType.AnsiString, "VARCHAR(4000)");
             // Length-specific entries use $l for the field length and $p for precision.
             SharedTypeMap.Put(DbType.AnsiString, 8000, "VARCHAR($l)");
-            SharedTypeMap.Put(DbType.AnsiString, int.MaxValue, "VARCHAR(MAX)");
+            SharedTypeMap.Put(DbType.AnsiString, int.MaxValue, "TEXT");
             SharedTypeMap.Put(DbType.StringFixedLength, "TEXT");
             SharedTypeMap.Put(DbType.AnsiStringFixedLength, "CHAR(255)");
             SharedTypeMap.Put(DbType.AnsiStringFixedLength, 8000, "CHAR($l)");
@@ -214,8 +214,8 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
             var typeDef = TableValuedParameters.Get(elementType);
 
             NpgsqlDbType npgsqlType;
-            // Only element types mapped to BigInt, Int, Text, UniqueIdentifier or Decimal have a
-            // PostgreSQL array type; short and byte map to SmallInt and end in the exception.
+            // Only element types mapped to BigInt, Int, SmallInt, Text, UniqueIdentifier or Decimal
+            // have a PostgreSQL array type here; any other type ends in the exception.
             switch (typeDef.SQLDbType)
             {
                 case SqlDbType.BigInt:
@@ -223,6 +223,9 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                     break;
                 case SqlDbType.Int:
                     npgsqlType = NpgsqlDbType.Array | NpgsqlDbType.Integer;
+                    break;
+                case SqlDbType.SmallInt:
+                    npgsqlType = NpgsqlDbType.Array | NpgsqlDbType.Smallint;
                     break;
                 case SqlDbType.Text:
                     npgsqlType = NpgsqlDbType.Array | NpgsqlDbType.Text;
@@ -377,9 +380,8 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
             {
                 var updateColumns = GetTableUpdateColumns(schema, table, statement);
 
-                // conflictSql stays null when there is nothing to update, the builder is still
-                // empty and more than one table is updated; the format call then writes an empty
-                // string, so that first insert has no ON CONFLICT clause and no semicolon.
+                // When there is nothing to update, the insert ends with ON CONFLICT DO NOTHING and
+                // a semicolon.
                 string conflictSql = null;
                 if (updateColumns.Count > 0)
                 {
@@ -391,7 +393,7 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                 {
                     conflictSql = "ON CONFLICT DO NOTHING;";
                 }
-                else if (statement.GetUpdatedTables().Count == 1)
+                else
                 {
                     conflictSql = "ON CONFLICT DO NOTHING;";
                 }
@@ -772,16 +774,15 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                     tableList.Append(", ");
                 }
 
-                tableList.Append(table);
+                tableList.AppendFormat("{0}.{1}", schema.Name, table);
             }
 
             StringBuilder completeCommand = new StringBuilder();
             completeCommand.Append("SELECT ");
             completeCommand.Append(columnList);
             completeCommand.Append(" FROM ");
-            // The schema prefix is added only before the whole table list, so with several tables
-            // only the first one is qualified.
-            completeCommand.AppendFormat("{0}.{1} ", schema.Name, tableList);
+            // Every table in the list already carries the schema prefix.
+            completeCommand.AppendFormat("{0} ", tableList);
 
             foreach (JoinParameters join in selectExpression.Joins)
             {
