@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Text;
 using Npgsql;
 using IXLAVO.ORM.Criteria;
@@ -422,7 +423,7 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                         // With an array parameter, AnyOf becomes "= ANY(@p::INT[])".
                         return String.Format("{0} = ANY({1}::{2}[])", propertyName, paramStr, GetTypeNameOfPrimitiveDotNetType(paramType));
                     case OperatorType.NoneOf:
-                        return String.Format("{0} <> ANY({1}::{2}[])", propertyName, paramStr, GetTypeNameOfPrimitiveDotNetType(paramType));
+                        return String.Format("{0} <> ALL({1}::{2}[])", propertyName, paramStr, GetTypeNameOfPrimitiveDotNetType(paramType));
                 }
             }
             else
@@ -469,16 +470,24 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                     sb.Append(", ");
                 }
 
-                if (param is Guid || param is DateTime)
+                if (param is Guid)
                 {
                     //If a GUID is used it can't be handled using an SqlParameter, so simply attach it inline
                     sb.AppendFormat("'{0}'", param);
                 }
+                else if (param is DateTime)
+                {
+                    sb.Append(GetFormattedParameter(propertyName, param));
+                }
+                else if (param is Enum)
+                {
+                    sb.Append(Convert.ToString(Convert.ChangeType(param, Enum.GetUnderlyingType(param.GetType())), CultureInfo.InvariantCulture));
+                }
                 else if (param.GetType().IsValueType)
                 {
                     // Numbers and other value types are written into the SQL text with their
-                    // ToString form.
-                    sb.Append(param);
+                    // invariant-culture text form.
+                    sb.Append(Convert.ToString(param, CultureInfo.InvariantCulture));
                 }
                 else
                 {
