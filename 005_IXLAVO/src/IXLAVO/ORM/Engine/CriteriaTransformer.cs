@@ -309,7 +309,7 @@ namespace IXLAVO.ORM.Engine
             }
 
             var (_, prop) = GetPropertyMapping(CurrentContext.EntityMapping.EntityType, expr.PropertyName);
-            var propertyColumn = prop.Column;
+            var propertyColumn = CurrentContext.GetAliasedColumn(prop);
 
             return new PropertySort(propertyColumn, expr.SortOrder);
         }
@@ -549,9 +549,11 @@ namespace IXLAVO.ORM.Engine
         {
             string tableAlias = null, leafColumnName;
             PropertyMapping lastProp = null;
-            // Repeated use of the same dotted path within this transformer reuses the cached alias
-            // and leaf property. No second set of joins is added for it.
-            if (!_propertyIndirectionCache.ContainsKey(propertyName))
+            // Repeated use of the same dotted path on the same entity reuses the cached alias and
+            // leaf property while its joins are still in the current context.
+            var cacheKey = CurrentContext.EntityMapping.EntityType.FullName + "|" + propertyName;
+            if (!_propertyIndirectionCache.TryGetValue(cacheKey, out var cached) ||
+                !CurrentContext.Joins.Any(x => cached.Item2.Equals(x.Alias)))
             {
                 var joins = new List<JoinParameters>();
 
@@ -599,14 +601,13 @@ namespace IXLAVO.ORM.Engine
                 // plain property of the last joined entity.
                 leafColumnName = tableAlias;
                 
-                // Joins are added only on the first sight of a path, into whichever context is
-                // current at that moment.
+                // Joins are added into whichever context is current at that moment.
                 CurrentContext.Joins.AddRange(joins);
-                _propertyIndirectionCache.Add(propertyName, new Tuple<PropertyMapping, string>(lastProp, leafColumnName));
+                _propertyIndirectionCache[cacheKey] = new Tuple<PropertyMapping, string>(lastProp, leafColumnName);
             }
             else
             {
-                var tuple = _propertyIndirectionCache[propertyName];
+                var tuple = cached;
                 lastProp = tuple.Item1;
                 leafColumnName = tuple.Item2;
             }
@@ -663,9 +664,9 @@ namespace IXLAVO.ORM.Engine
 
         private string CreateCastQuery(Type type)
         {
-            // A type is looked up again only until it has been cast successfully. Only a cast that
-            // produced a new alias is cached.
-            if (_typeCastingCache.TryGetValue(type, out var alias))
+            // A cached alias is reused only while its joins are still in the current context. Only
+            // a cast that produced a new alias is cached.
+            if (_typeCastingCache.TryGetValue(type, out var alias) && CurrentContext.Joins.Any(x => alias.Equals(x.Alias)))
                 return alias;
 
             var mappings = _mappingManager.GetEntityMapping(type).InheritedEntities;
@@ -696,7 +697,8 @@ namespace IXLAVO.ORM.Engine
                     downJoins.Add(new JoinParameters(
                         JoinType.LeftOuter,
                         mapping.TableName,
-                        Filter.PropertyEquals(nextColumn, mapping.PrimaryKey.Column)));
+                        Filter.PropertyEquals(nextColumn, new Column(tableName, mapping.PrimaryKey.Column.ColumnName)),
+                        tableName));
                     
                     alias = tableName;
                 }
@@ -713,7 +715,7 @@ namespace IXLAVO.ORM.Engine
             // back to the entity's own table name.
             if (!alias.Equals(CurrentContext.GetColumnName(CurrentContext.EntityMapping.PrimaryKey)))
             {
-                _typeCastingCache.Add(type, alias);
+                _typeCastingCache[type] = alias;
 
                 return alias;
             }
