@@ -537,14 +537,16 @@ public class EntityMapping
       // Union drops duplicates where the same mapping is reached through this type and its chain.
       foreach (var propertyMapping in _tableJoinedMappings
                                      .Union(InheritedEntities.SelectMany(p => p._tableJoinedMappings))
-                                     .Union(DerivedTypes.SelectMany(p => p._tableJoinedMappings)))
+                                     .Union(GetRootAndAllDerivedTypes().SelectMany(p => p._tableJoinedMappings)))
       {
          query.AddColumn(propertyMapping.Column);
       }
 																  
       // Only derived tables holding stub columns are joined.
+      var joinedTables = new HashSet<string>(InheritedTables);
       foreach (var derivedType in GetRootAndAllDerivedTypes().Where(p => p._tableJoinedMappings.Count > 0))
-         query.Joins.Add(new JoinParameters(JoinType.LeftOuter, derivedType.TableName, Filter.PropertyEquals(PrimaryKey.Column, derivedType.PrimaryKey.Column)));
+         if (joinedTables.Add(derivedType.TableName))
+            query.Joins.Add(new JoinParameters(JoinType.LeftOuter, derivedType.TableName, Filter.PropertyEquals(PrimaryKey.Column, derivedType.PrimaryKey.Column)));
 
       return query;
    }
