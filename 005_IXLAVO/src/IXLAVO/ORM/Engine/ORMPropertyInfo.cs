@@ -69,10 +69,10 @@ namespace IXLAVO.ORM.Engine
 			if (typeof(IEntity).IsAssignableFrom(type))
 				return CollectionType.None;
 
-			if (typeof(IList).IsAssignableFrom(type))
+			if (typeof(IList).IsAssignableFrom(type) || (type.IsGenericType && null != MiscHelpers.GetGenericTypeArgument(type, typeof(IList<>), 0)))
 				return CollectionType.List;
 
-			if (typeof(IDictionary).IsAssignableFrom(type))
+			if (typeof(IDictionary).IsAssignableFrom(type) || (type.IsGenericType && null != MiscHelpers.GetGenericTypeArgument(type, typeof(IDictionary<,>), 1)))
 				return CollectionType.Dictionary;
 
 			return CollectionType.None;
@@ -165,7 +165,8 @@ namespace IXLAVO.ORM.Engine
 		/// Gets a boolean value indicating if the property is used only during INSERT and UPDATE queries
 		/// </summary>
 		public bool IsSaveOnly { get; private set; }
-		/// <summary>A value indicating whether this collection is keyed (e.g., order is irrelevant and retrieved values are stored in a Dictionary) or not
+		/// <summary>A value indicating whether this collection keeps the order of its items (PreserveOrder), so that a moved item
+		/// records its new position as its key
 		/// </summary>
 		public bool IsKeyedCollection { get; set; }
 		/// <summary>
