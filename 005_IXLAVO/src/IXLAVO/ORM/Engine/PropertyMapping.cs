@@ -85,7 +85,7 @@ namespace IXLAVO.ORM.Engine
                     // DateTime.MinValue is given the local UTC offset explicitly rather than going
                     // through the DateTimeOffset constructor.
                     if ((DateTime)val == DateTime.MinValue)
-                        val = new DateTimeOffset(DateTime.MinValue, new TimeSpan((DateTime.MinValue.ToUniversalTime() - DateTime.MinValue).Ticks));
+                        val = new DateTimeOffset(DateTime.MinValue, new TimeSpan((DateTime.MinValue - DateTime.MinValue.ToUniversalTime()).Ticks));
                     else
                         val = new DateTimeOffset((DateTime)val);
                 }
