@@ -50,9 +50,9 @@ namespace IXLAVO.ORM.Engine
 
 
 			WeakReference objWr = new WeakReference(val);
-			// TryAdd keeps any existing entry for the key, alive or dead, so Store then has no
-			// effect.
-			cache.TryAdd(key, objWr);
+			// An existing live entry for the key is kept, so Store then has no effect; a dead
+			// entry is replaced.
+			cache.AddOrUpdate(key, objWr, (k, old) => old.IsAlive ? old : objWr);
 
 
 			
