@@ -114,10 +114,13 @@ namespace IXLAVO.ORM.Entity.Changes
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 App.Persistence.IChangeTrackable n = (App.Persistence.IChangeTrackable)list[i];
-                // After RemoveAt, list[i] may be out of range or refer to another item, so deletes
-                // and updates for the same item interact.
+                // After RemoveAt, list[i] may be out of range or refer to another item, so a
+                // removed item is not updated.
                 if (deleteIndex.Contains(n.GetIdentity()))
+                {
                     list.RemoveAt(i);
+                    continue;
+                }
 
                 // Only the first update with a matching identity is applied; any later duplicates
                 // are ignored.
