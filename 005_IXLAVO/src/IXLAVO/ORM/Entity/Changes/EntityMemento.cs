@@ -78,7 +78,7 @@ namespace IXLAVO.ORM.Entity.Changes
             {
                 m_propertyVals[p.Name] = propVal;
             }
-            else if (p.PropertyType.IsArray && p.PropertyType.GetElementType().IsValueType)
+            else if (valueType.IsArray)
             {
                 // copy array
                 Array arr = propVal as Array;
@@ -89,7 +89,7 @@ namespace IXLAVO.ORM.Entity.Changes
                 {
                     dimLengths[i] = arr.GetLength(i);
                 }
-                Array arr2 = Array.CreateInstance(p.PropertyType.GetElementType(), dimLengths);
+                Array arr2 = Array.CreateInstance(valueType.GetElementType(), dimLengths);
                 Array.Copy(arr, arr2, arr.Length);
                 m_propertyVals[p.Name] = arr2;
             }
