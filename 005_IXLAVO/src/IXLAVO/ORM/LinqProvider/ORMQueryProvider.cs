@@ -98,11 +98,13 @@ namespace IXLAVO.ORM.LinqProvider
         }
 
         /// <summary>
-        /// A single builder is shared by every Execute on this provider, so queries from one
-        /// provider must not run at the same time, and state left from an earlier query can carry
-        /// over.
+        /// A single builder field is used by every Execute on this provider; each Execute runs
+        /// under a lock and leaves a fresh builder behind, so queries from one provider run one at
+        /// a time and only what Include added before it carries into the next Execute.
         /// </summary>
-        private readonly QueryBuilder _QueryDescription = new QueryBuilder();
+        private QueryBuilder _QueryDescription = new QueryBuilder();
+
+        private readonly object _ExecuteLock = new object();
 
         internal QueryBuilder QueryDescription
         {
@@ -116,11 +118,21 @@ namespace IXLAVO.ORM.LinqProvider
         /// <returns>Result of the query</returns>
         public object Execute(Expression expression)
         {
-            var processor = new OrmQueryVisitor(QueryDescription);
-            processor.Translate(expression);
+            lock (_ExecuteLock)
+            {
+                try
+                {
+                    var processor = new OrmQueryVisitor(QueryDescription);
+                    processor.Translate(expression);
 
-             // Translation fills the shared builder, which is why ExecuteQuery takes no arguments.
-             return ExecuteQuery();
+                    // Translation fills the shared builder, which is why ExecuteQuery takes no arguments.
+                    return ExecuteQuery();
+                }
+                finally
+                {
+                    _QueryDescription = new QueryBuilder();
+                }
+            }
 
         }
 
