@@ -299,7 +299,21 @@ if (!hasCustomAttribute)
 								// that type needs a parameterless constructor. Only DBObject items
 								// are carried over, and any other items are dropped.
 								System.Collections.IList iList = value as System.Collections.IList;
-								if (iList != null)
+								Array array4 = value as Array;
+								if (array4 != null)
+								{
+									Array array5 = (Array)array4.Clone();
+									for (int j = 0; current.IsComposition && array5.Rank == 1 && j < array5.Length; j++)
+									{
+										DBObject dBObject3 = array5.GetValue(j) as DBObject;
+										if (dBObject3 != null)
+										{
+											array5.SetValue(dBObject3.Clone(referenceResolver), j);
+										}
+									}
+									current.SetValue(dBObject, array5);
+								}
+								else if (iList != null)
 								{
 									// A collection that is neither a value-type array nor an IList
 									// is left unset on the copy.
