@@ -12,8 +12,7 @@ namespace IXLAVO.ORM
 		private IMessagingServices m_MessagingServices;
 		private object signalingObject = new object();
 		/// <summary>
-		/// Access goes through signalingObject except in MessageReceived, which reads it without
-		/// the lock.
+		/// All access goes through signalingObject.
 		/// </summary>
 		private volatile Dictionary<Guid, Message> messageDictionary = new Dictionary<Guid, Message>();
 
@@ -62,9 +61,14 @@ namespace IXLAVO.ORM
 		/// </summary>
 		void MessageReceived(object sender, MessageReceivedEventArgs e)
 		{
-			Message messageRequest;
+			Message messageRequest = null;
+			bool found;
 			// Replies whose RequestID matches no pending request are ignored.
-			if(messageDictionary.TryGetValue(e.Message.RequestID, out messageRequest))
+			lock(signalingObject)
+			{
+				found = messageDictionary != null && messageDictionary.TryGetValue(e.Message.RequestID, out messageRequest);
+			}
+			if(found)
 			{
 				messageRequest.EnqueueMessage(e.Message);
 			}
