@@ -111,9 +111,17 @@ namespace IXLAVO.ORM
 			public int Compare(TypedIdentifier x, TypedIdentifier y)
 			{
 				if (x.Type.Name.Equals(y.Type.Name))
-					return x.ID.GetHashCode() - y.ID.GetHashCode();
+				{
+					int byType = string.CompareOrdinal(x.ID.GetType().FullName, y.ID.GetType().FullName);
+					if (byType != 0) return byType;
+					var comparable = x.ID as IComparable;
+					if (comparable != null) return comparable.CompareTo(y.ID);
+					int byHash = x.ID.GetHashCode().CompareTo(y.ID.GetHashCode());
+					if (byHash != 0 || Misc.NullSafeEquals(x.ID, y.ID)) return byHash;
+					return string.CompareOrdinal(x.ID.ToString(), y.ID.ToString());
+				}
 
-				return x.Type.Name.GetHashCode() - y.Type.Name.GetHashCode();
+				return string.CompareOrdinal(x.Type.Name, y.Type.Name);
 			}
 
 			#endregion
