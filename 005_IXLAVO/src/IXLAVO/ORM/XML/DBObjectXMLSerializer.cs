@@ -730,7 +730,7 @@ namespace IXLAVO.ORM.XML
                 // items make First throw.
                 var value = this.DeserializeChangeToken(collChangeElemen.Elements().First());
 
-                new Entity.Changes.CollectionItemChange(changeType, key, value);
+                collectionChange.AddChange(new Entity.Changes.CollectionItemChange(changeType, key, value));
             }
             return collectionChange;
         }
