@@ -87,7 +87,8 @@ namespace Emulator
             // skipped because that is the outside area.
             var areaIndex = 1;
             while (innerIndex < innerDoorCount
-                   && door != null)
+                   && door != null
+                   && Areas.Count > 1)
             {
                 door.OutsideArea =
                     GetFirstArea();
