@@ -279,11 +279,12 @@ namespace Emulator
         }
         private void SetIPInfo()
         {
+            var gateway = GetDefaultGatewayAddress();
             var tmp = new SKY_CONTROL_IDENT_ETHERNET_INTERFACE_T()
             {
                 m_type = SKY_CONTROL_TYPE_T.SKY_CONTROL_IDENT_ETHERNET_INTERFACE,
                 m_local_ip =(uint) _localIPAddress.Address,
-                m_local_gateway_ip = (uint)GetDefaultGatewayAddress().Address,
+                m_local_gateway_ip = gateway != null && gateway.AddressFamily == AddressFamily.InterNetwork ? (uint)gateway.Address : 0u,
                 m_local_subnet = UInt32.MaxValue - 255 // 255.255.255.0
             };
 
