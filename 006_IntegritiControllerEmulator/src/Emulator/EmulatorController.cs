@@ -66,7 +66,7 @@ namespace Emulator
             // deliver packets into this controller.
             if(IsConnected())
             {
-                mSend.Disconnect();
+                Disconnect();
             }
             lock (mLock)
             {
