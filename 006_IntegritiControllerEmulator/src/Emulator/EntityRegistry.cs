@@ -173,7 +173,7 @@ namespace Emulator
                 if (door == null)
                 {
                     door = reader.LastDoor;
-                    entering = (door.OutsideArea != null && door.OutsideArea.Equals(reader.Controller));
+                    entering = (door != null && door.OutsideArea != null && door.OutsideArea.Equals(reader.Controller));
                 }
             }
 
