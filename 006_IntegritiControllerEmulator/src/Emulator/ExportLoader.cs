@@ -178,9 +178,26 @@ namespace Emulator
         /// </summary>
         public void ClearControllers()
         {
-            // Only the controller list is emptied; the shared lists keep their entries, so a
-            // second TryLoad appends to them and can produce duplicates.
+            // The controller list and the shared lists are emptied, so a second TryLoad starts
+            // from nothing.
             _controllerList.Clear();
+            _userList.Clear();
+            _cardFormatList.Clear();
+            _timePeriodList.Clear();
+            _cardTemplateList.Clear();
+            _calibrationList.Clear();
+            _endOfLine.Clear();
+            _holidayList.Clear();
+            _schedulelist.Clear();
+            _permissionGroupList.Clear();
+            _areaList.Clear();
+            _doorList.Clear();
+            _auxList.Clear();
+            _liftCarList.Clear();
+            _liftFloorList.Clear();
+            _telephoneNumberList.Clear();
+            _liftTypes.Clear();
+            _DNSServer.Clear();
         }
 
         /// <summary>
@@ -258,7 +275,7 @@ namespace Emulator
                 // readDocObjects reads entities only after all controllers have been built.
                 c.SetItems("CardFormat", _cardFormatList);
                 c.SetItems("TelephoneNumber", _telephoneNumberList);
-                c.SetItems("LiftFloor", _liftFloorList);
+                c.SetItems("LiftFloorList", _liftFloorList);
                 c.SetItems("AuxiliaryList", _auxList);
                 c.SetItems("LiftCarList", _liftCarList);
                 c.SetItems("DoorList", _doorList);
