@@ -745,8 +745,9 @@ namespace Emulator
                         // Each sub-packet carries at most 1008 bytes of records. A record that
                         // would push the total past that is left for the next pass of the outer
                         // loop, so the records stay whole and keep their order. A single record
-                        // larger than 1008 bytes would never be copied.
-                        if (1008 < length + record.m_entry_size)// if records to be copied are higher than max size, we should split then.
+                        // larger than 1008 bytes is taken on its own, so the loop still moves on;
+                        // an entry holds at most 1008 bytes, so its copy below throws.
+                        if (length != 0 && 1008 < length + record.m_entry_size)// if records to be copied are higher than max size, we should split then.
                             break;
                         // Only m_entry_size bytes of the serialized record are copied. That is the
                         // 8-byte entry header plus the record data set in SendDirtyRecords.
