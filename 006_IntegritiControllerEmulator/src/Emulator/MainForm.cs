@@ -1158,7 +1158,7 @@ namespace Emulator
             comboSyncMode.Location = new System.Drawing.Point(61, 342);
             comboSyncMode.Name = "comboSyncMode";
             comboSyncMode.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
-            comboSyncMode.Properties.Items.AddRange(new object[] { "Controllers defaulted/Emulator Just started", "Allow emulator to Create Entities", "No Auto Sync" });
+            comboSyncMode.Properties.Items.AddRange(new object[] { "Controllers defaulted/Emulator Just started", "No Auto Sync", "Allow emulator to Create Entities" });
             comboSyncMode.Size = new System.Drawing.Size(332, 26);
             comboSyncMode.TabIndex = 42;
             comboSyncMode.SelectedIndexChanged += new System.EventHandler(comboSyncMode_SelectedIndexChanged);
