@@ -46,7 +46,7 @@ namespace Emulator
 
                 // Once a config file is named, the process returns here whether or not the file
                 // exists, so the UI never starts in this mode.
-                if (configFileName != null)
+                if (!string.IsNullOrEmpty(configFileName))
                 {
                     if (File.Exists(configFileName))
                     {
