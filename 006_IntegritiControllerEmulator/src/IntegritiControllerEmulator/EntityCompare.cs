@@ -100,7 +100,7 @@ namespace IntegritiControllerEmulator
         int Diff(EntityCompare lhs, EntityCompare rhs)
         {
             // Records of different kinds never reach the per-kind key comparison below.
-            byte typeDiff = (byte)((int)lhs.Entity.TYPE - (int)rhs.Entity.TYPE);
+            int typeDiff = (int)lhs.Entity.TYPE - (int)rhs.Entity.TYPE;
 
             if (typeDiff != 0)
                 return typeDiff;
@@ -117,7 +117,7 @@ namespace IntegritiControllerEmulator
                         // Module-addressed kinds are ordered by module type, then module number,
                         // then the item on that module. Each later key is used only when the
                         // earlier ones match.
-                        byte modDiff = (byte)((byte)Entity.m_input.m_mod_type - (byte)rhs.Entity.m_input.m_mod_type);
+                        int modDiff = (byte)Entity.m_input.m_mod_type - (byte)rhs.Entity.m_input.m_mod_type;
                         if (modDiff == 0)
                         {
                             int modNumDiff = (byte)Entity.m_input.m_mod_num - (byte)rhs.Entity.m_input.m_mod_num;
@@ -139,7 +139,7 @@ namespace IntegritiControllerEmulator
                 // Modules have only two keys: module type and module number.
                 case ENTITY_ENUM_T.ENT_MODULE:
                     {
-                        byte modDiff = (byte)((byte)Entity.m_module.m_mod_type - (byte)rhs.Entity.m_module.m_mod_type);
+                        int modDiff = (byte)Entity.m_module.m_mod_type - (byte)rhs.Entity.m_module.m_mod_type;
                         if (modDiff == 0)
                         {
                             return (byte)Entity.m_module.m_mod_num - (byte)rhs.Entity.m_module.m_mod_num;
@@ -167,7 +167,7 @@ namespace IntegritiControllerEmulator
 
                 case ENTITY_ENUM_T.ENT_READER:
                     {
-                        byte modDiff = (byte)((byte)Entity.m_reader.m_mod_type - (byte)rhs.Entity.m_reader.m_mod_type);
+                        int modDiff = (byte)Entity.m_reader.m_mod_type - (byte)rhs.Entity.m_reader.m_mod_type;
                         if (modDiff == 0)
                         {
                             int modNumDiff = (byte)Entity.m_reader.m_mod_num - (byte)rhs.Entity.m_reader.m_mod_num;
@@ -188,7 +188,7 @@ namespace IntegritiControllerEmulator
 
                 case ENTITY_ENUM_T.ENT_BUTTON:
                     {
-                        byte modDiff = (byte)((byte)Entity.m_button.m_mod_type - (byte)rhs.Entity.m_button.m_mod_type);
+                        int modDiff = (byte)Entity.m_button.m_mod_type - (byte)rhs.Entity.m_button.m_mod_type;
                         if (modDiff == 0)
                         {
                             int modNumDiff = (byte)Entity.m_button.m_mod_num - (byte)rhs.Entity.m_button.m_mod_num;
@@ -253,7 +253,7 @@ namespace IntegritiControllerEmulator
 
                 case ENTITY_ENUM_T.ENT_AUX:
                     {
-                        byte modDiff = (byte)((byte)Entity.m_aux.m_mod_type - (byte)rhs.Entity.m_aux.m_mod_type);
+                        int modDiff = (byte)Entity.m_aux.m_mod_type - (byte)rhs.Entity.m_aux.m_mod_type;
                         if (modDiff == 0)
                         {
                             int modNumDiff = (byte)Entity.m_aux.m_mod_num - (byte)rhs.Entity.m_aux.m_mod_num;
@@ -277,7 +277,7 @@ namespace IntegritiControllerEmulator
                 // Sirens are keyed by module type and module number only.
                 case ENTITY_ENUM_T.ENT_SIREN:
                     {
-                        byte modDiff = (byte)((byte)Entity.m_siren.m_mod_type - (byte)rhs.Entity.m_siren.m_mod_type);
+                        int modDiff = (byte)Entity.m_siren.m_mod_type - (byte)rhs.Entity.m_siren.m_mod_type;
                         if (modDiff == 0)
                         {
                             return (byte)Entity.m_siren.m_mod_num - (byte)rhs.Entity.m_siren.m_mod_num;
@@ -296,7 +296,7 @@ namespace IntegritiControllerEmulator
 
                 case ENTITY_ENUM_T.ENT_COUNT:
                     {
-                        byte modDiff = (byte)((byte)Entity.m_count.m_mod_type - (byte)rhs.Entity.m_count.m_mod_type);
+                        int modDiff = (byte)Entity.m_count.m_mod_type - (byte)rhs.Entity.m_count.m_mod_type;
                         if (modDiff == 0)
                         {
                             int modNumDiff = (byte)Entity.m_count.m_mod_num - (byte)rhs.Entity.m_count.m_mod_num;
@@ -353,14 +353,14 @@ namespace IntegritiControllerEmulator
                     return (int)(Entity.m_processid.m_num) - (int)(rhs.Entity.m_processid.m_num);
 
                 case ENTITY_ENUM_T.ENT_CFORMAT:
-                    return (byte)((int)Entity.m_cformat.m_num - (int)rhs.Entity.m_cformat.m_num);
+                    return (int)Entity.m_cformat.m_num - (int)rhs.Entity.m_cformat.m_num;
 
                 case ENTITY_ENUM_T.ENT_GTIMER:
                     return (int)(Entity.m_gtimer.m_num) - (int)(rhs.Entity.m_gtimer.m_num);
 
                 case ENTITY_ENUM_T.ENT_ALOG:
                     {
-                        byte modDiff = (byte)((byte)Entity.m_alog.m_mod_type - (byte)rhs.Entity.m_alog.m_mod_type);
+                        int modDiff = (byte)Entity.m_alog.m_mod_type - (byte)rhs.Entity.m_alog.m_mod_type;
                         if (modDiff == 0)
                         {
                             int modNumDiff = (byte)Entity.m_alog.m_mod_num - (byte)rhs.Entity.m_alog.m_mod_num;
