@@ -662,8 +662,11 @@ namespace IntegritiControllerEmulator
                 }
                 // On the first pass the packet is requeued so its status goes out after the write
                 // status sent below.
-                ptp.m_lastProcessed = ptp.m_cmd.Sequence;
-                m_currentPackets.Enqueue(ptp);
+                if (ptp.m_cmd.Sequence != 0)
+                {
+                    ptp.m_lastProcessed = ptp.m_cmd.Sequence;
+                    m_currentPackets.Enqueue(ptp);
+                }
             }
             else
             {
@@ -712,8 +715,11 @@ namespace IntegritiControllerEmulator
                     return;
                 }
 
-                ptp.m_lastProcessed = ptp.m_cmd.Sequence;
-                m_currentPackets.Enqueue(ptp);
+                if (ptp.m_cmd.Sequence != 0)
+                {
+                    ptp.m_lastProcessed = ptp.m_cmd.Sequence;
+                    m_currentPackets.Enqueue(ptp);
+                }
             }
             else
             {
