@@ -93,16 +93,16 @@ namespace IntegritiControllerEmulator
                 // The whole serialized WELLEVIO packet, header included, is wrapped as the relay
                 // payload.
                 var task = m_connection.SendPacketAsync(new SkytunnelPacket(SKY_PACKET_PAYLOAD_T.SKY_PACKET_PAYLOAD_WELLEVIO, buffer, false));
-                // Polls every 10 ms, blocking the caller until the send finishes or faults.
+                // Polls every 10 ms, blocking the caller until the send finishes, faults or is canceled.
                 while (task.Status != TaskStatus.RanToCompletion)
                 {
                     Thread.Sleep(10);
-                    if (task.Status == TaskStatus.Faulted)
+                    if (task.Status == TaskStatus.Faulted || task.Status == TaskStatus.Canceled)
                         break;
                 }
 
                 // A result of zero bytes is treated as a failed send, the same as a fault.
-                if (task.Status == TaskStatus.Faulted || task.Result == 0)
+                if (task.Status != TaskStatus.RanToCompletion || task.Result == 0)
                 {
                     RaiseMessage("Failed to send packet");
                     return;
