@@ -199,6 +199,14 @@ namespace IntegritiControllerEmulator
                         return;
                     }
 
+                    if (state.nOffset < PacketHeader.HeaderSize)
+                    {
+                        //continue reading the header
+                        connectionSocket.BeginReceive(state.buffer, 0, PacketHeader.HeaderSize - state.nOffset, 0,
+                            new AsyncCallback(ReceiveCallback), state);
+                        return;
+                    }
+
                     PacketHeader security = null;
                     // The header is re-parsed from bufferAll after every chunk, which needs at
                     // least a full header gathered.
