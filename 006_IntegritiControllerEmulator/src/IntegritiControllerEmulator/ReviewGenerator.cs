@@ -533,7 +533,8 @@ namespace IntegritiControllerEmulator
                 {
                     // Moves forward by one interval instead of to now. After a pause, each later
                     // call returns true until the backlog is caught up, one event per call.
-                    m_lastInputSend += m_inputSentWait;
+                    // After the clock went backwards the stamp restarts from now.
+                    m_lastInputSend = nTmpstmp < 0 ? DateTime.Now.Ticks : m_lastInputSend + m_inputSentWait;
 
                     return true;
                 }
@@ -554,7 +555,7 @@ namespace IntegritiControllerEmulator
                 if (nTmpstmp > m_doorSentWait || nTmpstmp < 0)
                 {
                     // This also delays the 5-second status deadline in SendReviewThreadProc.
-                    m_lastDoorSend += m_doorSentWait;
+                    m_lastDoorSend = nTmpstmp < 0 ? DateTime.Now.Ticks : m_lastDoorSend + m_doorSentWait;
 
                     return true;
                 }
@@ -568,7 +569,7 @@ namespace IntegritiControllerEmulator
         /// </summary>
         public void StartInputSimulating()
         {
-            // Counts the inputs skipped in the search. More than twice RecordCount skips ends the
+            // Counts the inputs and empty areas skipped in the search. More than twice RecordCount skips ends the
             // search with an exception, so a controller where every input is isolated cannot loop
             // forever.
             int nCounter = 0;
@@ -590,6 +591,10 @@ namespace IntegritiControllerEmulator
                     }
                     ar.LastUsed = DateTime.Now.Ticks;
                     inp = m_controller.GetEntityItems(ar);
+                    if (inp == null && ++nCounter > (2*m_controller.RecordCount))
+                    {
+                        throw new Exception("no next input");
+                    }
                     while (inp != null)
                     {
                         // Isolated inputs are skipped, so simulation never changes an input the
