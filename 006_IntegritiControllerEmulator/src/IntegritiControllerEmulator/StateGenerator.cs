@@ -191,7 +191,7 @@ namespace IntegritiControllerEmulator
         /// </summary>
         private void processStatus()
         {
-            while (m_bRunning)
+            while (m_bRunning && this.m_StatusThread == Thread.CurrentThread)
             {
                 List<StatusParent> ls;
                 if (this.m_statuses.TryDequeue(out ls))
@@ -240,15 +240,16 @@ namespace IntegritiControllerEmulator
             // The status channel sequence is read and then incremented on the packet processor, so
             // every sent packet takes the next number. The ushort cast wraps it past 65535. With
             // no processor, the sequence is 0.
-            s.m_common.m_header.m_sequence = (ushort)((this.m_packetProcessor == null) ? 0 : this.m_packetProcessor.channel_sequences_put[(int)WELLEVIO_CHANNEL_TYPES_T.e_WELLEVIO_CH_STATUS]++);
+            PacketProcessor pp = this.m_packetProcessor;
+            s.m_common.m_header.m_sequence = (ushort)((pp == null) ? 0 : pp.channel_sequences_put[(int)WELLEVIO_CHANNEL_TYPES_T.e_WELLEVIO_CH_STATUS]++);
             // The size is taken after every header field is filled in, so the serialized length
             // counts the final header.
             s.m_common.m_header.m_size = (ushort)CommonCodebase.ToBytes(s).Length;
             // A packet built after Stop has run is stamped and sized but dropped, because
             // m_bRunning or m_packetProcessor is checked again just before sending.
-            if (this.m_bRunning && this.m_packetProcessor != null)
+            if (this.m_bRunning && pp != null)
             {
-                this.m_packetProcessor.SendStatus(s);
+                pp.SendStatus(s);
             }
             return;
         }
