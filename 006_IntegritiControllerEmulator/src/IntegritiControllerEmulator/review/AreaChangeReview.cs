@@ -53,7 +53,7 @@ namespace IntegritiControllerEmulator.review
         }
 
         /// <summary>
-        /// Only the arming controls send a state (true). The controls listed for return send
+        /// The arming controls send true and a disarm sends false. The controls listed for return send
         /// nothing. Control types with no case label fall through and send false.
         /// </summary>
         public override void ProcessStateChange(StateGenerator stateGen)
@@ -73,13 +73,17 @@ namespace IntegritiControllerEmulator.review
             {
                 case AREA_CONTROL_TYPE_T.ACT_ARM:
                 case AREA_CONTROL_TYPE_T.ACT_ARM_ALL_NON_24HOUR:
-                // Deferred arming counts as armed, the same as a plain arm.
-                case AREA_CONTROL_TYPE_T.ACT_DEFER_ARM:
                     {
                         state = true;
                         break;
                     }
                 case AREA_CONTROL_TYPE_T.ACT_DISARM:
+                    {
+                        state = false;
+                        break;
+                    }
+                // Deferred arming postpones the arm, so the area is not armed yet.
+                case AREA_CONTROL_TYPE_T.ACT_DEFER_ARM:
                 case AREA_CONTROL_TYPE_T.ACT_PART_SET:
                 case AREA_CONTROL_TYPE_T.ACT_READY:
                 case AREA_CONTROL_TYPE_T.ACT_SET:
