@@ -106,11 +106,13 @@ namespace IntegritiControllerEmulator.review
 
             ENTITY_T inputE = new ENTITY_T();
             inputE.Set(Record);
-            // Only [NAME_LONG_0], [INP_CHANGE_1], [NAME_LONG_2] and [STATES_STR_3] are filled
-            // here. The doer placeholders noted on the other template stay as written.
+            // The placeholders of both templates, and [STATES_STR_3], are filled here.
             text = text.Replace("[NAME_LONG_0]", GetBracketEntityName(inputE, c));
             text = text.Replace("[INP_CHANGE_1]", inputState);
             text = text.Replace("[NAME_LONG_2]", c.FormatEntityName(inputE));
+            text = text.Replace("[DOER_0]", GetBracketEntityName(Doer.m_entity, c));
+            text = text.Replace("[NAME_LONG_1]", GetBracketEntityName(inputE, c));
+            text = text.Replace("[INP_CHANGE_2]", inputState);
 
 
 
