@@ -302,7 +302,7 @@ namespace IntegritiControllerEmulator.review
                     else if (doorType == DOOR_REVIEW_T.DOOR_REVIEW_UNLOCK_TIMED)
                     {
                         doorType = DOOR_REVIEW_T.DOOR_REVIEW_ALREADY_UNLOCKED_TIMED;
-                        sd.Time = time * TimeSpan.TicksPerSecond;
+                        sd.Time = DateTimeOffset.Now.Ticks + time * TimeSpan.TicksPerSecond;
                     }
                     else if (doorType == DOOR_REVIEW_T.DOOR_REVIEW_NORMAL_LOCK)
                     {
@@ -329,7 +329,7 @@ namespace IntegritiControllerEmulator.review
                 {
                     doorType = DOOR_REVIEW_T.DOOR_REVIEW_ALREADY_LOCKED_TIMED;
                     if (sd.State == DOOR_STATE_T.DOOR_STATE_LOCKED_TIMED)
-                        sd.Time = time * TimeSpan.TicksPerSecond;
+                        sd.Time = DateTimeOffset.Now.Ticks + time * TimeSpan.TicksPerSecond;
                     else
                         sd.Time = DateTimeOffset.Now.Ticks + time * TimeSpan.TicksPerSecond;
                 }
