@@ -26,7 +26,10 @@ namespace TrakaPlugin
         public static bool PersistedConnectionEnabled(Guid deviceId)
         {
             // A device waiting in the retry list still counts as enabled.
-            return s_activePersistedConnections.ContainsKey(deviceId) || s_inactivePersistedConnections.ContainsKey(deviceId);
+            lock (s_persistedConnectionLock)
+            {
+                return s_activePersistedConnections.ContainsKey(deviceId) || s_inactivePersistedConnections.ContainsKey(deviceId);
+            }
         }
 
         public static void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiApi)
@@ -36,7 +39,10 @@ namespace TrakaPlugin
             TrakaInstance trakaInstance = GetPersistedConnection(device);
             trakaInstance.IntegritiAPI = integritiApi;
 
-            s_activePersistedConnections[device.Id] = trakaInstance;
+            lock (s_persistedConnectionLock)
+            {
+                s_activePersistedConnections[device.Id] = trakaInstance;
+            }
         }
 
         private static TrakaInstance GetPersistedConnection(DeviceInfo deviceInfo)
@@ -90,7 +96,13 @@ namespace TrakaPlugin
         {
             // Only devices registered through AssignDeviceIntegritiAPI are started. An unknown id
             // does nothing.
-            if (s_activePersistedConnections.TryGetValue(deviceInfo.Id, out TrakaInstance value))
+            TrakaInstance value;
+            bool found;
+            lock (s_persistedConnectionLock)
+            {
+                found = s_activePersistedConnections.TryGetValue(deviceInfo.Id, out value);
+            }
+            if (found)
             {
                 if (!StartPersistedConnection(value))
                 {
@@ -154,19 +166,23 @@ namespace TrakaPlugin
         public static void StopPersistedConnection(Guid deviceId)
         {
             TrakaInstance inactivePersistedConnection;
+            TrakaInstance activePersistedConnection;
             lock (s_persistedConnectionLock)
             {
                 if (s_inactivePersistedConnections.TryGetValue(deviceId, out inactivePersistedConnection))
                 {
                     _ = s_inactivePersistedConnections.Remove(deviceId);
                 }
+
+                if (s_activePersistedConnections.TryGetValue(deviceId, out activePersistedConnection))
+                {
+                    _ = s_activePersistedConnections.Remove(deviceId);
+                }
             }
 
-            if (s_activePersistedConnections.TryGetValue(deviceId, out TrakaInstance activePersistedConnection))
+            if (activePersistedConnection != null)
             {
                 DisposeConnection(activePersistedConnection);
-
-                _ = s_activePersistedConnections.Remove(deviceId);
             }
 
             // The stop is logged once for whichever dictionary held the device, preferring the
@@ -204,16 +220,16 @@ namespace TrakaPlugin
                 trakaInstance.LoggingOracle.LogInactive(trakaInstance.Device);
             }
 
-            //If the connection isn't in the active list then leave it dead!
-            if (!s_activePersistedConnections.ContainsKey(trakaInstance.ConnectionId))
-            {
-                return;
-            }
-
-            _ = s_activePersistedConnections.Remove(trakaInstance.ConnectionId);
-
             lock (s_persistedConnectionLock)
             {
+                //If the connection isn't in the active list then leave it dead!
+                if (!s_activePersistedConnections.ContainsKey(trakaInstance.ConnectionId))
+                {
+                    return;
+                }
+
+                _ = s_activePersistedConnections.Remove(trakaInstance.ConnectionId);
+
                 s_inactivePersistedConnections[trakaInstance.ConnectionId] = trakaInstance;
             }
 
