@@ -157,13 +157,17 @@ namespace App.Differencing
 
 
         /// <summary>
-        /// The hash comes from the entity reference, while Equals goes through CompareTo. Two keys
-        /// that compare equal can therefore still hash differently when they wrap different entity
-        /// objects.
+        /// The hash comes from the entity type and controller ID, which CompareTo also checks, so
+        /// two keys that compare equal always hash the same.
         /// </summary>
         protected override int ComputeHashCode()
         {
-            return -1566986794 + System.Collections.Generic.EqualityComparer<Entity>.Default.GetHashCode( Entity );
+            int hash = -1566986794 + EntityType.GetHashCode();
+            if ( Entity is ControllerEntity controllerEntity )
+                hash = hash * -1521134295 + controllerEntity.ControllerID.GetHashCode();
+            else if ( Entity is ModuleEntity moduleEntity )
+                hash = hash * -1521134295 + moduleEntity.ControllerID.GetHashCode();
+            return hash;
         }
     }
 }
