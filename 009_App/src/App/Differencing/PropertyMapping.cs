@@ -110,11 +110,9 @@ namespace App.Differencing
             {
                 if (HasVisibleType(prop))
                 {//If the prop is part of the object being compared
-                    // The class-based exclusion check runs against PropsToBeExcluded, which was
-                    // built without eClassBased entries, so this lookup can only match if the
-                    // filter above admits such entries; a class-wide exclusion is not honoured
-                    // through this list.
-                    if (PropsToBeExcluded.FirstOrDefault(x => x.InclusionType == InclusionType.eClassBased && x.ClassName.Equals(orig.GetType().Name)) is null)//the class is not excluded
+                    // The class-based exclusion check runs against the full rule list, because
+                    // PropsToBeExcluded is built without eClassBased entries.
+                    if (finclusionException.FirstOrDefault(x => !x.Included && x.InclusionType == InclusionType.eClassBased && x.ClassName.Equals(orig.GetType().Name)) is null)//the class is not excluded
                     {
                         if (IsUserEditable(prop))
                         {
@@ -330,13 +328,14 @@ namespace App.Differencing
         /// <returns></returns>
         protected virtual string DescribeObject(DBObject what)
         {//Finding a property called "name" will work for most.
-            // The first property named "name" in any letter case wins; its value must be non-null
-            // or ToString throws.
+            // The first property named "name" in any letter case with a non-null value wins.
             foreach (PropertyInfo propInfo in what.GetType().GetProperties())
             {
                 if (string.Equals(propInfo.Name, "name", StringComparison.OrdinalIgnoreCase))
                 {
-                    return propInfo.GetValue(what).ToString();
+                    object nameValue = propInfo.GetValue(what);
+                    if (nameValue != null)
+                        return nameValue.ToString();
                 }
             }
 
