@@ -179,8 +179,11 @@ namespace Annotations
             }
 
 
-            // A path of 0 or 1 characters falls back to a fixed folder on Windows; a null path is
-            // left as is.
+            // A null path falls back to the common application log folder; a path of 0 or 1
+            // characters falls back to a fixed folder on Windows.
+            if( FilePath == null )
+                FilePath = Path.Combine( CommonAppFolder, "Logs" );
+
             if( FilePath?.Length < 2 )
             {
                 if( RuntimeInformation.IsOSPlatform( OSPlatform.Windows ) )
@@ -386,9 +389,9 @@ namespace Annotations
 
                         foreach( string line in lines )
                         {
-                            // No line terminator is appended to the bytes, so lines written here
-                            // follow one another directly.
-                            byte[] bytes = Encoding.Unicode.GetBytes( line );
+                            // A line terminator is appended to the bytes, so each entry is written
+                            // on its own line.
+                            byte[] bytes = Encoding.Unicode.GetBytes( line + Environment.NewLine );
                             stream.Write( bytes, 0, bytes.Length );
                             linesWritten++;
                         }
