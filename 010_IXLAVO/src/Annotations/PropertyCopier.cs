@@ -113,9 +113,8 @@ namespace Annotations
                 }
 
                 // GetSetMethod returns only a public setter; a property with a non-public setter
-                // still passes CanWrite, so GetSetMethod returns null and this line throws, and
-                // the build fails.
-                if ((propertyInfo.GetSetMethod().Attributes & MethodAttributes.Static) != 0)
+                // still passes CanWrite, so GetSetMethod returns null and the property is skipped.
+                if (propertyInfo.GetSetMethod() == null || (propertyInfo.GetSetMethod().Attributes & MethodAttributes.Static) != 0)
                 {
                     continue;
                 }
