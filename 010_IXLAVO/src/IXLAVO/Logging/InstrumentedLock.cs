@@ -160,12 +160,10 @@ namespace IXLAVO.Logging
             _lockObj = lockObj ?? throw new ArgumentNullException();
             _me = new CodePerformanceExtraMeta(System.Threading.Thread.CurrentThread, lockName);
 
-            // TryGetValue followed by Add is not atomic; if two threads race here for a new
-            // object, Add throws for the second one.
+            // GetValue is atomic, so threads racing here for a new object share one LockState.
             if (!_mapObjectToLockState.TryGetValue(_lockObj, out var lockState))
             {
-                lockState = new LockState() { Name = lockName };
-                _mapObjectToLockState.Add(_lockObj, lockState);
+                lockState = _mapObjectToLockState.GetValue(_lockObj, _ => new LockState() { Name = lockName });
             }
 
             _lockState = lockState;
