@@ -53,6 +53,10 @@ namespace IXLAVO.Util.Ademco685
             // The loop only sees this flag between iterations, so a send or peek already in
             // progress finishes first.
             m_ExitFlag = true;
+            // Not joined when Stop runs on the TX thread itself (a transport restart can lead
+            // here through the Disconnected event); that thread ends its loop on return.
+            if (m_TxHandlerThread != null && m_TxHandlerThread != Thread.CurrentThread)
+                m_TxHandlerThread.Join();
         }
 
         /// <summary>
@@ -60,8 +64,7 @@ namespace IXLAVO.Util.Ademco685
         /// </summary>
         private void TxHandler()
         {
-            // Counts failed sends for the whole life of the thread; the shown code never resets it
-            // after an Ack.
+            // Counts consecutive failed sends; reset after an Ack or a transport restart.
             int nRetryAttempts = 0;
             while (!m_ExitFlag)
             {
@@ -91,12 +94,13 @@ namespace IXLAVO.Util.Ademco685
                         //Remove message from queue
                         // ReSharper disable once NotAccessedVariable
                         ASMessageContainer txQueueMessage = m_txQueue.Dequeue();
+                        nRetryAttempts = 0;
                     }
                     else if (++nRetryAttempts >= 3)
                     {
-                        // Once three failures have been counted, every further failure also
-                        // restarts the transport.
+                        // Every third consecutive failure restarts the transport.
                         m_transport.RestartTransport();
+                        nRetryAttempts = 0;
                     }
 
                     // Raised for every attempt, so a message that fails and is retried reports
