@@ -85,9 +85,16 @@ namespace IXLAVO.Util
             int result = 0;
             if (char.IsDigit(chunk1[0]) && char.IsDigit(chunk2[0]))
             {
-               // A digit run longer than int range makes Convert throw an OverflowException.
-               num1 = Convert.ToInt32(chunk1.ToString());
-               num2 = Convert.ToInt32(chunk2.ToString());
+               // Digit runs are compared by length without leading zeros, then digit by digit,
+               // so runs of any length are handled.
+               string digits1 = chunk1.ToString().TrimStart('0');
+               string digits2 = chunk2.ToString().TrimStart('0');
+               num1 = digits1.Length;
+               num2 = digits2.Length;
+               if (num1 == num2)
+               {
+                  result = string.CompareOrdinal(digits1, digits2);
+               }
 
                // Equal numbers with leading zeros, such as "07" and "7", compare as equal and the
                // loop goes on.
