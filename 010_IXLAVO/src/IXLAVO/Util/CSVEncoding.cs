@@ -44,7 +44,7 @@ namespace IXLAVO.Util
 						string field = null;
 						// the above logic misses the center " in ""foo"".  So check that we are parsing 
 						if (csvLine[fieldStart] == '"')
-							field = csvLine.Substring(fieldStart + 1, fieldLength - 2);
+							field = csvLine.Substring(fieldStart + 1, fieldLength - 2).Replace("\"\"", "\"");
 						else
 						{
 							field = csvLine.Substring(fieldStart, fieldLength);
@@ -113,9 +113,9 @@ namespace IXLAVO.Util
 				}
 				else
 				{
-					// Only commas and quotes force quoting. A CR or LF inside a field is written
-					// as-is and would split the line for ParseCSV.
-					if (c == FieldSeparator)
+					// Commas, quotes and CRs force quoting. An LF inside a field is written
+					// as-is.
+					if (c == FieldSeparator || c == CRChar)
 						quoteNeeded = true;
 					sb.Append(c);
 				}
