@@ -75,7 +75,8 @@ namespace IXLAVO.Util
         }
 
         //this code has been tried before and has failed
-        if (s_sourcecodeFailed.Contains(cpr.SrcCode))
+        var failKey = string.Join("\u0001", cpr.SrcCode, cpr.EncryptionKey == null ? "" : "k" + cpr.EncryptionKey, cpr.References ?? "");
+        if (s_sourcecodeFailed.Contains(failKey))
         {
           Logging.Log.Write(Logging.LogLevel.Warning, @"Code has failed to build, skipping load for '{0}'", cpr.LogName);
           return new GetEntryPointResult(GetEntryPointResult.Results.FailedCompile);
@@ -100,7 +101,7 @@ namespace IXLAVO.Util
         }
 
         //it failed, don't even try in the future
-        s_sourcecodeFailed.Add(cpr.SrcCode);
+        s_sourcecodeFailed.Add(failKey);
 
         return new GetEntryPointResult(GetEntryPointResult.Results.FailedCompile);
       }
