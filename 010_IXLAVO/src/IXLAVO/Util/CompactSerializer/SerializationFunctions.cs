@@ -155,12 +155,12 @@ namespace IXLAVO.Util.CompactSerializer
                         if (surrogateObj != null)
                         {
                             object oValue = FormatterServices.GetUninitializedObject(oValueType);
-                            SerializationInfo serinfo = ReadSerializationInfo(s, oValueType, br);
-                            oValue = surrogateObj.SetObjectData(oValue, serinfo, s.StreamingContext, null);
                             if (oValueType.IsClass)
                             {
                                 int bp = s.CacheObject(oValue);
                             }
+                            SerializationInfo serinfo = ReadSerializationInfo(s, oValueType, br);
+                            oValue = surrogateObj.SetObjectData(oValue, serinfo, s.StreamingContext, null);
                             return oValue;
                         }
                     }
@@ -588,7 +588,7 @@ namespace Annotations
 
         internal Type ResolveType(string assemblyName, string typeName)
         {
-            var key = $"{typeName}, ${assemblyName}";
+            var key = $"{typeName}, {assemblyName}";
             if( _typeCache.TryGetValue( key, out Type type ) )
             {
                 return type;
