@@ -51,10 +51,15 @@ namespace IXLAVO.Util
 		private class CopyContext
 		{
 			/// <summary>
-			/// This uses the default equality, so objects that override Equals or GetHashCode could
-			/// be merged with each other, even though the intent is to map by reference.
+			/// This maps by reference, so objects that override Equals or GetHashCode are kept apart.
 			/// </summary>
-			Dictionary<object, object> copies = new Dictionary<object, object>();
+			Dictionary<object, object> copies = new Dictionary<object, object>(new ReferenceComparer());
+
+			private class ReferenceComparer : IEqualityComparer<object>
+			{
+				bool IEqualityComparer<object>.Equals(object x, object y) { return ReferenceEquals(x, y); }
+				public int GetHashCode(object obj) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(obj); }
+			}
 			public void Track(object key, object value) { copies[key] = value; }
 			public bool IsTracked(object key) { return copies.ContainsKey(key); }
 			public object GetTracked(object key) { return copies[key]; }
