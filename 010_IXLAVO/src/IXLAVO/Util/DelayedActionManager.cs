@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Runtime.ExceptionServices;
 
 namespace IXLAVO.Util
 {
@@ -77,12 +78,29 @@ namespace IXLAVO.Util
                 var numRemoved = m_DelayedActions.RemoveAll(a => actionsToRun.Any(ar => a.ActionId == ar.ActionId));
             }
 
+            ExceptionDispatchInfo firstError = null;
+
             foreach (var action in actionsToRun)
             {
-                action.ActionToRun();
+                try
+                {
+                    action.ActionToRun();
+                }
+                catch (Exception ex)
+                {
+                    if (firstError == null)
+                    {
+                        firstError = ExceptionDispatchInfo.Capture(ex);
+                    }
+                }
             }
 
             EvaluateTimer();
+
+            if (firstError != null)
+            {
+                firstError.Throw();
+            }
         }
 
         private void EvaluateTimer()
