@@ -284,7 +284,7 @@ namespace IXLAVO.Util
 
 			if (Version >= 3 && resultHeader.StartsWith(TimecodedHeaderID)) // version 3 = TimecodedHeader
 			{
-				long ticks = long.Parse(resultHeader.Substring(TimecodedHeaderID.Length + 4, 20));
+				long ticks = long.Parse(resultHeader.Substring(TimecodedHeaderID.Length + 4, 19));
 				TimeSpan age = DateTime.UtcNow - new DateTime(ticks, DateTimeKind.Utc);
 
 				if (MaximumAge.TotalMilliseconds != 0)
@@ -301,7 +301,7 @@ namespace IXLAVO.Util
 					}
 				}
 
-				bytesInActualHeader = TimecodedHeaderID.Length + 4 + 20; // + the 4 random chars + 20 time decimal chars
+				bytesInActualHeader = TimecodedHeaderID.Length + 4 + 19; // + the 4 random chars + 19 time decimal chars
 			}
 			else if (Version >= 2 && resultHeader.StartsWith(RandomizingHeaderID)) // version 2 = RandomizingHeader
 			{
@@ -386,7 +386,7 @@ namespace IXLAVO.Util
 				}
 
 				// read the plaintext header that follows the 64-byte hash
-				int readstart = RandomizingHeaderID.Length + 4 + DateTime.UtcNow.Ticks.ToString("0000000000000000000").Length;
+				int readstart = TimecodedHeaderID.Length + 4 + DateTime.UtcNow.Ticks.ToString("0000000000000000000").Length;
 				var unencrypted_headerSlice = array_input.Skip(headerByteCount).Take(readstart);
 				string unencrypted_headerString = Encoding.UTF8.GetString(unencrypted_headerSlice.ToArray());
 
@@ -447,7 +447,7 @@ namespace IXLAVO.Util
 				// We expect:
 				// First 64 bytes = HMAC-SHA512 hash of (unencrypted_header and input file bytes)
 				// Next bytes = the unencrypted_header followed by the file bytes
-				int readstart = RandomizingHeaderID.Length + 4 + DateTime.UtcNow.Ticks.ToString("0000000000000000000").Length;
+				int readstart = TimecodedHeaderID.Length + 4 + DateTime.UtcNow.Ticks.ToString("0000000000000000000").Length;
 				byte[] unencrypted_header = new byte[readstart];
 				byte[] chunk = new byte[headerByteCount];
 
@@ -490,7 +490,19 @@ namespace IXLAVO.Util
 
 				// save remaining decrypted file
 				using (FileStream decryptedFileStream = File.Create(outputFile))
-					encryptedStream.CopyTo(decryptedFileStream);
+				{
+					if (Compress)
+					{
+						using (MemoryStream compressed = new MemoryStream())
+						{
+							encryptedStream.CopyTo(compressed);
+							byte[] expanded = Compression.DeCompressBytes(compressed.ToArray());
+							decryptedFileStream.Write(expanded, 0, expanded.Length);
+						}
+					}
+					else
+						encryptedStream.CopyTo(decryptedFileStream);
+				}
 			}
 
 			// remove the file stream after we're done
