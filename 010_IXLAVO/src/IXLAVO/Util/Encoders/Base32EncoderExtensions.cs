@@ -5,10 +5,12 @@ namespace IXLAVO.Util.Encoders
 {
     public static class Base32EncoderExtensions
     {
+        // Encoder and decoder share this alphabet; existing encoded values (such as sky serials)
+        // depend on it.
+        const string CRockfordAlphabet = "ABCDEFGHJKMNPQRSTVWXYZ0123456789";
+
         public static string ToBase32String(this byte[] data)
         {
-            const string CRockfordAlphabet = "ABCDEFGHJKMNPQRSTVWXYZ0123456789";
-
             int inByte = 0, inBit = 0;
             //calculate result length
             StringBuilder sb = new StringBuilder((data.Length + 7) * 8 / 5);
@@ -95,22 +97,11 @@ namespace IXLAVO.Util.Encoders
 
         static int Base32CharToValue(char x)
         {
-            int charValue = (int) x;
-
-            //65-90 == uppercase letters
-            if (charValue < 91 && charValue > 64)
+            //the encoder's alphabet, upper or lower case
+            int charValue = CRockfordAlphabet.IndexOf(char.ToUpperInvariant(x));
+            if (charValue >= 0)
             {
-                return charValue - 65;
-            }
-            //50-55 == numbers 2-7
-            if (charValue < 56 && charValue > 49)
-            {
-                return charValue - 24;
-            }
-            //97-122 == lowercase letters
-            if (charValue < 123 && charValue > 96)
-            {
-                return charValue - 97;
+                return charValue;
             }
 
             throw new ArgumentException("input is not a valid Base32 character", "x");
