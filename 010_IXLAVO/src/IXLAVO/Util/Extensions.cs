@@ -36,7 +36,12 @@ namespace IXLAVO.Util
 
       //the port did not answer in time
       if (connectTask.AsyncWaitHandle.WaitOne(100) == false)
+      {
+        //close the handle once the background open finally completes
+        System.Threading.ThreadPool.RegisterWaitForSingleObject(connectTask.AsyncWaitHandle,
+          (state, timedOut) => { if (SerialPortHandle != null) SerialPortHandle.Close(); }, null, -1, true);
         return false;
+      }
 
       if (SerialPortHandle == null || SerialPortHandle.IsInvalid) //failure to open port
         return false;
