@@ -31,13 +31,14 @@ namespace IXLAVO.Util
             if (slash >= 0)
             {
                 fileName = (fileName.Substring(0, slash)).Replace("/", "") + "/" + fileName.Substring(slash + 1);
+                slash = fileName.LastIndexOf("/");
             }
 
             //MAKE NAME AND EXT <= 8.3
-            var name = Path.GetFileNameWithoutExtension(fileName);
+            var name = slash >= 0 ? fileName.Substring(0, slash) : Path.GetFileNameWithoutExtension(fileName);
             // The '/' form is never a '.', so GetExtension sees an extension only in a dotted
-            // name; Path also treats '/' as a directory separator.
-            var ext = Path.GetExtension(fileName); //returns empty string or .ext where ext is 0 to many chars
+            // name; Path also treats '/' as a directory separator, so the '/' form is split here.
+            var ext = slash >= 0 ? fileName.Substring(slash + 1) : Path.GetExtension(fileName); //returns empty string or .ext where ext is 0 to many chars
             if (ext.Length > 0)
             {
                 if (ext[0] == '.')
@@ -79,7 +80,9 @@ namespace IXLAVO.Util
 
         public static bool IsValidFATFormatFileName(string fileName)
         {
-            fileName = Path.GetFileName(fileName);
+            // A full path (as a file dialog gives) loses its folder; otherwise '/' is the
+            // controller's name/extension separator and only a '\\' folder part is dropped.
+            fileName = Path.IsPathRooted(fileName) ? Path.GetFileName(fileName) : fileName?.Substring(fileName.LastIndexOf('\\') + 1);
             if (string.IsNullOrEmpty(fileName))
                 return false;
             // Accepts 1-8 alphanumerics, optionally followed by '/' and 1-3 alphanumerics; '.',
@@ -115,7 +118,7 @@ namespace IXLAVO.Util
 
         public static bool CombineAndValidateFilePath(string basePath, string fileName, out string filePath)
         {
-            string BasePath = Path.GetFullPath(basePath);
+            string BasePath = Path.GetFullPath(basePath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             filePath = Path.GetFullPath(Path.Combine(BasePath, fileName));
             // The path is accepted only when the resolved path still begins with the base, so
             // "..\x" is rejected; the comparison is culture-sensitive and case-sensitive.
