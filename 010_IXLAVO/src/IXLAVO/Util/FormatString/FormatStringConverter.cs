@@ -93,15 +93,18 @@ namespace IXLAVO.Util.FormatString
             // Cleared first so that calling again does not duplicate tokens.
             Tokens.Clear();
 
+            if (_toFormat == null)
+                return;
+
             GetGenericTokens();
 
-            //remove formatting, we already got it
-            string formatString = _toFormat.Replace("{", "").Replace("}", "");
+            //keep the braces, the formatted token regex needs them
+            string formatString = _toFormat;
 
             //add fields with a format
             foreach (Match item in _regexFormattedTokens.Matches(formatString))
             {
-                Tokens.Add(new FormatToken(FormatToken.TokenKind.Complex, item.Value));
+                Tokens.Add(new FormatToken(FormatToken.TokenKind.Complex, item.Value + "}"));
             }
         }
 
@@ -128,8 +131,8 @@ namespace IXLAVO.Util.FormatString
 
                 // On an invalid name the search resumes one character later so a token nested
                 // inside it can still match; on a valid one it skips past the whole match. For a
-                // match at index 4 with length 6, the next search starts at 11.
-                int next = match.Index + 1 + (isValid ? match.Length : 0);
+                // match at index 4 with length 6, the next search starts at 10.
+                int next = match.Index + (isValid ? match.Length : 1);
                 if (next >= _toFormat.Length)
                     break;
                 match = _regexTokens.Match(_toFormat, next);
