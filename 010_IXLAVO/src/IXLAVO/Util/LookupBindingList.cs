@@ -69,7 +69,9 @@ namespace IXLAVO.Util
         // Call this method every time you call .Set
         protected override void SetItem(int index, TVal val)
         {
-            // Leaves the replaced item's old key in the cache unless it matches the new key.
+            // Drops the replaced item's key from the cache before storing the new item.
+            TVal retrievedVal;
+            _lookupCache.TryRemove(_keyFunc(base[index]), out retrievedVal);
             _lookupCache[_keyFunc(val)] = val;
             base.SetItem(index, val);
         }
