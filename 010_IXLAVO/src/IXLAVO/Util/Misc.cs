@@ -271,7 +271,7 @@ namespace IXLAVO.Util
 			var cmdLine = Environment.CommandLine;
 			var result = cmdLine;
 			// The first argument is removed from the raw command line. When the path was quoted,
-			// the closing quote remains; a leading space followed by a quote is then cut off.
+			// the two remaining quote characters are cut off as well.
 			var executablePath = Environment.GetCommandLineArgs()[ 0 ];
 			var index = cmdLine.IndexOf( executablePath );
 			if( index >= 0 )
@@ -280,6 +280,7 @@ namespace IXLAVO.Util
 				// Only the exact " \"" prefix is stripped; any other leading whitespace stays in
 				// the result.
 				if( result.StartsWith( " \"" ) ) result = result.Substring( 2 );
+				else if( result.StartsWith( "\"\"" ) ) result = result.Substring( 2 );
 			}
 			return result;
 		}
@@ -1191,7 +1192,9 @@ namespace IXLAVO.Util
 			{
 				// Convert.ChangeType uses the current culture, so decimal separators in the text
 				// depend on the user's settings.
-				return Convert.ChangeType( strValue, type );
+				var underlyingType = Nullable.GetUnderlyingType( type ) ?? type;
+				if( underlyingType.IsEnum ) return Enum.Parse( underlyingType, strValue );
+				return Convert.ChangeType( strValue, underlyingType );
 			}
 		}
 
