@@ -64,7 +64,7 @@ namespace IXLAVO.Util
             this.Filename = fileNameMatch.Value.Trim();
 
             // Look for file
-            int startIndex = contentTypeMatch.Index + contentTypeMatch.Length + "\r\n\r\n".Length;
+            int startIndex = encoding.GetByteCount(content.Substring(0, contentTypeMatch.Index + contentTypeMatch.Length + "\r\n\r\n".Length));
 
             // Get the end boundary
             byte[] endBoundary = encoding.GetBytes("\r\n" + delimiter);
