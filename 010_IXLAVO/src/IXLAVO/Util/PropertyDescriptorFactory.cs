@@ -51,9 +51,9 @@ namespace IXLAVO.Util
         // Generate type name
         private string GenerateKey(PropertyInfo m)
         {
-            // The key uses the short type name, so two properties with the same class and property
-            // names in different namespaces share one key and get the same type.
-            return String.Format("{0}.{1}", m.DeclaringType.Name, m.Name);
+            // The key uses the full type name, so classes with the same short name in different
+            // namespaces get separate keys and types.
+            return String.Format("{0}.{1}", m.DeclaringType.FullName, m.Name);
         }
 
         // Get descriptor type
@@ -199,9 +199,12 @@ namespace IXLAVO.Util
 
             var il = method.GetILGenerator();
             il.Emit(OpCodes.Ldarg_1);
-            // Unlike the getter, this path casts to the declaring type, so it is written for
-            // reference-type components; it has no null check.
-            il.Emit(OpCodes.Castclass, m.DeclaringType);
+            // A boxed struct is unboxed to a pointer into the box so the set reaches it; reference
+            // types are cast to the declaring type. This path has no null check.
+            if (m.DeclaringType.IsValueType)
+                il.Emit(OpCodes.Unbox, m.DeclaringType);
+            else
+                il.Emit(OpCodes.Castclass, m.DeclaringType);
             il.Emit(OpCodes.Ldarg_2);
             if (m.PropertyType.IsValueType)
             {
@@ -213,7 +216,7 @@ namespace IXLAVO.Util
             {
                 il.Emit(OpCodes.Castclass, m.PropertyType);
             }
-            il.Emit(OpCodes.Callvirt, m.GetSetMethod());
+            il.Emit(m.DeclaringType.IsValueType ? OpCodes.Call : OpCodes.Callvirt, m.GetSetMethod());
             il.Emit(OpCodes.Ret);
 
             typeBuilder.DefineMethodOverride(method, setMethod);
