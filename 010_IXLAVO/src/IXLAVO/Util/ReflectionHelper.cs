@@ -188,7 +188,10 @@ namespace IXLAVO.Util
                 return false;
             }
             var key = $"{component.GetType().FullName}->{name}";
-            if (cache.TryGetValue(key, out var cached))
+            // Instances that describe themselves may expose different properties per instance, so
+            // their descriptors are not shared through the per-type cache.
+            var perInstance = component is ICustomTypeDescriptor;
+            if (!perInstance && cache.TryGetValue(key, out var cached))
             {
                 descriptor = cached;
                 return true;
@@ -199,7 +202,7 @@ namespace IXLAVO.Util
             {
                 // TryAdd may lose a race with another thread caching the same key; the freshly
                 // found descriptor is used either way.
-                var added = cache.TryAdd(key, pro);
+                var added = !perInstance && cache.TryAdd(key, pro);
                 descriptor = pro;
                 return true;
             }
