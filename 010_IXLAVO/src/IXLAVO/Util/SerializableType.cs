@@ -60,7 +60,11 @@ namespace IXLAVO.Util
         }
         public static implicit operator SerializableType?(System.Type? t)
         {
-            return new SerializableType(t!);
+            if (t is null)
+            {
+                return null;
+            }
+            return new SerializableType(t);
         }
 
         /// <summary>
