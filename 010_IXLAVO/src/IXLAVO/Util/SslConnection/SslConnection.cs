@@ -80,10 +80,17 @@ namespace IXLAVO.Util.SslConnection
         {
             // With RequireClientCertificate set (the default, also in client mode) and a
             // thumbprint given, the result depends only on whether some certificate in the peer's
-            // chain has that thumbprint, compared case-insensitively. The policy errors are not
-            // consulted, and a null chain rejects.
+            // chain has that thumbprint, compared case-insensitively. Chain trust errors and a
+            // name mismatch (TargetHostName is not set by the callers) are tolerated; invalid
+            // signatures and other policy errors reject, and a null chain rejects.
             if (this.Settings.RequireClientCertificate && !string.IsNullOrEmpty(this.Settings.RemoteCertificateThumbprint))
             {
+                if ((errors & ~(SslPolicyErrors.RemoteCertificateChainErrors | SslPolicyErrors.RemoteCertificateNameMismatch)) != SslPolicyErrors.None
+                    || chain == null
+                    || chain.ChainStatus.Any(s => (s.Status & X509ChainStatusFlags.NotSignatureValid) != 0))
+                {
+                    return false;
+                }
                 return chain?.ChainElements.Cast<X509ChainElement>().Any(a => string.Equals(a.Certificate.Thumbprint, this.Settings.RemoteCertificateThumbprint, StringComparison.OrdinalIgnoreCase)) == true;
             }
             // A server that does not require a client certificate accepts a missing one; any other
