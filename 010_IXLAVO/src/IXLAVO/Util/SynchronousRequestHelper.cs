@@ -17,10 +17,11 @@ namespace IXLAVO.Util
             {
                 // The action runs while the lock is held. A reply that arrives from another thread
                 // blocks until Wait releases the lock, so it cannot be missed.
+                this._syncResult = default(T);
                 actionToPerform();
                 Monitor.Wait(this._Lock, timeout);
-                // On timeout this returns whatever result is stored: the default value or a stale
-                // earlier reply.
+                // On timeout this returns the default value unless a reply was stored during
+                // this wait.
                 return this._syncResult;
             }
         }
