@@ -254,10 +254,17 @@ namespace IXLAVO.Util
             foreach (FileInfo fileInfo in foundTranslationsFiles)
             {
                 // Files that match the .xml pattern here are opened as zip archives. A file that
-                // is not a zip throws out of UpdateDictionary.
+                // is not a zip is read as a loose translation file instead.
                 using (var fs = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
-                using (var archive = new ZipArchive(fs, ZipArchiveMode.Read))
+                using (var archive = OpenArchiveOrNull(fs))
                 {
+                    if (archive is null)
+                    {
+                        fs.Position = 0;
+                        LoadTranslationStream(fs, LocateCultureInfoByArchive(null, fileInfo, processDirectory, allCultures));
+                        continue;
+                    }
+
                     // First, attempt to read from corresponding XML file, then parent folders, then local thread.
                     var culture = LocateCultureInfoByArchive(archive.Entries.FirstOrDefault(_ => _.Name.Equals("culture.xml")), fileInfo, processDirectory, allCultures);
                     bool addedNewAvaialbleTranslation = SupportedTranslations.Add(culture);
@@ -302,6 +309,18 @@ namespace IXLAVO.Util
                 {
                     m_Registry.Flush();
                 }
+            }
+        }
+
+        private static ZipArchive OpenArchiveOrNull(Stream stream)
+        {
+            try
+            {
+                return new ZipArchive(stream, ZipArchiveMode.Read, leaveOpen: true);
+            }
+            catch (InvalidDataException)
+            {
+                return null;
             }
         }
 
@@ -399,7 +418,7 @@ namespace IXLAVO.Util
             if (!m_Dictionary.TryGetValue(cultureInfo.Name, out var singleLanguageDictionary))
             {
                 // Dictionaries are created on first use per culture name, so several packs for one
-                // culture merge into a single table. A repeated key keeps the value read last.
+                // culture merge into a single table. A repeated key keeps the value read first.
                 m_Dictionary[cultureInfo.Name] = singleLanguageDictionary = new Dictionary<String, String>();
             }
             if (!m_DictionariesLoaded.TryGetValue(cultureInfo.Name, out var hs))
@@ -427,7 +446,7 @@ namespace IXLAVO.Util
                 // non-blank.
                 if (!string.IsNullOrWhiteSpace(translation))
                     if (!string.IsNullOrWhiteSpace(original))
-                        if (!m_Dictionary.ContainsKey(original))
+                        if (!singleLanguageDictionary.ContainsKey(original))
                             singleLanguageDictionary[original] = translation;
 
                 // Only the exact text "True" marks an entry as translated; "true" or "1" does not.
@@ -680,6 +699,10 @@ namespace IXLAVO.Util
                     // untouched. Blank segments also pass through unchanged.
                     if (string.IsNullOrWhiteSpace(segment) || segment.FirstOrDefault() == '<')
                         return segment;
+
+                    var tag = Regex.Match(segment, @"</?\w[^<>]*>");
+                    if (tag.Success && tag.Index > 0)
+                        return htmlEncodeIfNotContainsEquals(segment.Substring(0, tag.Index)) + htmlEncodeIfNotContainsEquals(segment.Substring(tag.Index));
 
                     // Encoding happens after translation, so characters such as '&' or '<' inside
                     // a translated text are escaped and cannot inject markup.
