@@ -122,14 +122,21 @@ namespace IXLAVO.Util
 
         private void ThreadProc()
         {
-            while (this._p_threadRunning)
+            try
             {
-                this.DoWork();
-                lock (this._timerLock)
+                while (this._p_threadRunning)
                 {
-                    // Waits between runs. A pulse from Dispose cuts the wait short.
-                    Monitor.Wait(this._timerLock, this.SecondsBetweenRuns * 1000);
+                    this.DoWork();
+                    lock (this._timerLock)
+                    {
+                        // Waits between runs. A pulse from Dispose cuts the wait short.
+                        if (this._p_threadRunning)
+                            Monitor.Wait(this._timerLock, this.SecondsBetweenRuns * 1000);
+                    }
                 }
+            }
+            catch (ThreadInterruptedException)
+            {
             }
         }
 
