@@ -219,7 +219,9 @@ namespace IXLAVO.Util
 						Thread.CurrentThread.ManagedThreadId
 					});
 					OnSocketError(Annotations.Strings.ca7f3216086fd53adf449d2210b6e94f5(17150), ex);
-					if (ResetConnectionOnError)
+					// Only the loop on the current socket resets; a loop left on a replaced socket
+					// just ends.
+					if (ResetConnectionOnError && ((UDPSocket.ReceiveState)a).socket == socket)
 					{
 						Log.Write(LogLevel.Trace, Annotations.Strings.ca7f3216086fd53adf449d2210b6e94f5(17191), new object[0]);
 						// Rebuilds the socket and starts a fresh loop; this loop's thread then
