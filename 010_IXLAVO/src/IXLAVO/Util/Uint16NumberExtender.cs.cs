@@ -38,6 +38,10 @@ namespace IXLAVO.Util
 				{
 					highPart += 1L;
 				}
+				else if (highPart > 0L && seq - lastSequence > 65536 - 16383)
+				{
+					return (highPart - 1L) << 16 | (long)((ulong)seq);
+				}
 				lastSequence = seq;
 				return highPart << 16 | (long)((ulong)seq);
 			}
