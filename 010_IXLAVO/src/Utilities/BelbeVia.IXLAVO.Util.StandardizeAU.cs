@@ -28,7 +28,7 @@ namespace Utilities {
          prefix + "0").ToString() + lastDigit;
       }
       if (iccid.Length == 13) {
-        string padding = "0000";
+        string padding = "";
         iccid = "898809" + padding + iccid;
       }
       if (iccid.Length > 20) {
