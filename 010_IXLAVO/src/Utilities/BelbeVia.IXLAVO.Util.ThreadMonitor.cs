@@ -107,12 +107,11 @@ namespace Utilities {
         string stats = string.Format(
          "ThreadPool Availability   BUSY:{0} / {1}, MIN:{2} / {3}, MAX:{4} / {5}",
          busyWorkerThreads,
-         maxWorker,
+         busyIoThreads,
          minWorker,
-         availableWorker,
-         maxIo,
          minIo,
-         availableIo);
+         maxWorker,
+         maxIo);
         IXLAVO.Logging.Log.Write(
          level,
          "Watchdog Sequence={0} Done. Took {1} Total. {2}",
@@ -126,15 +125,20 @@ namespace Utilities {
       RunHeartbeat();
     }
     private void RunLoop() {
-      while (isRunning) {
-        TriggerRun();
-        lock (waitLock) {
-          // 120 seconds gives a 120000 ms wait, cut short when Dispose pulses waitLock; values
-          // above 2,147,483 overflow the product.
-          System.Threading.Monitor.Wait(
-           waitLock,
-           SecondsBetweenRuns * 1000);
+      try {
+        while (isRunning) {
+          TriggerRun();
+          lock (waitLock) {
+            // 120 seconds gives a 120000 ms wait, cut short when Dispose pulses waitLock; values
+            // above 2,147,483 overflow the product.
+            if (isRunning) {
+              System.Threading.Monitor.Wait(
+               waitLock,
+               SecondsBetweenRuns * 1000);
+            }
+          }
         }
+      } catch (System.Threading.ThreadInterruptedException) {
       }
     }
     /// <summary>
