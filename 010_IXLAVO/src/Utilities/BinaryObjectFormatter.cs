@@ -183,13 +183,17 @@ public class BinaryObjectFormatter
                     if (null != surrogate)
                     {
                         Object instance = FormatterServices.GetUninitializedObject(type);
-                        SerializationInfo info = ReadSerializationInfo(type);
-                        instance = surrogate.SetObjectData(instance, info, adapter.Context, null);
                         // Only classes get an id, matching the writer, which tracks only reference
                         // instances.
                         if (type.IsClass)
                         {
                             adapter.GetObjectId(instance);
+                        }
+                        SerializationInfo info = ReadSerializationInfo(type);
+                        Object result = surrogate.SetObjectData(instance, info, adapter.Context, null);
+                        if (null != result)
+                        {
+                            instance = result;
                         }
                         return instance;
                     }
@@ -221,7 +225,7 @@ public class BinaryObjectFormatter
         private Object ReadSerializable(Type type)
         {
             Object obj = FormatterServices.GetUninitializedObject(type);
-            Int32 objectId = adapter.GetObjectId(obj);
+            Int32 objectId = type.IsClass ? adapter.GetObjectId(obj) : -1;
             SerializationInfo info = ReadSerializationInfo(type);
             Object result = adapter.SetObjectData(type, obj, info);
             IDeserializationCallback callback = obj as IDeserializationCallback;
