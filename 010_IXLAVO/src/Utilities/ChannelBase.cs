@@ -106,11 +106,11 @@ public abstract class ChannelBase
     }
 
     /// <summary>
-    ///     Gets a boolean value indicating if the communications timer is running.
+    ///     Gets a boolean value indicating if the communications timer has expired.
     /// </summary>
     public virtual bool IsTimedOut => TickTime.IsLaterThan(
-        TickTime.Add(readStatus, TimeSpan.FromSeconds(connectionTimeout)),
-        TickTime.Now);
+        TickTime.Now,
+        TickTime.Add(readStatus, TimeSpan.FromSeconds(connectionTimeout)));
 
     /// <summary>
     ///     Gets or sets the connection Handler.
