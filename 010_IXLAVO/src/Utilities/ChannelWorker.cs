@@ -8,7 +8,7 @@ public class ChannelWorker : NotifyingBase, IDeviceControl
 {
     private readonly ChannelBase channel;
 
-    private bool stopRequested;
+    private volatile bool stopRequested;
 
     private Thread keepAliveThread;
 
@@ -37,6 +37,7 @@ public class ChannelWorker : NotifyingBase, IDeviceControl
         channel.Stop();
         // The loop sees this only after its current peek or send returns.
         stopRequested = true;
+        if (keepAliveThread != null && keepAliveThread != Thread.CurrentThread) keepAliveThread.Join();
     }
 
     /// <summary>
@@ -54,7 +55,7 @@ public class ChannelWorker : NotifyingBase, IDeviceControl
                 if (!subscribers.TryPeek(out var packet, 1000))
                 {
                     // Not connected try to reconnect
-                    if (!channel.IsTimedOut) channel.Reconnect();
+                    if (channel.IsTimedOut) channel.Reconnect();
                     continue;
                 }
 
@@ -64,11 +65,13 @@ public class ChannelWorker : NotifyingBase, IDeviceControl
                 {
                     // Delivered, remove the message from the queue
                     subscribers.Dequeue();
+                    failures = 0;
                 }
                 else if (++failures >= 3)
                 {
                     // too many failures, something could be wrong
                     channel.Reconnect();
+                    failures = 0;
                 }
 
                 RaiseChanged(packet, result);
