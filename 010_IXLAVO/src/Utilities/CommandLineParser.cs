@@ -17,7 +17,7 @@ namespace Utilities
 		/// Matches "-name", "--name", "/name" or "-name=value"; e.g. "/port = COM3" gives port with
 		/// value "COM3".
 		/// </summary>
-		protected const string OptionPattern = @"(--|-|/)((?<option>\w+)\s*=\s*(?<value>\S.*)|(?<option>\w+))$";
+		protected const string OptionPattern = @"^(--|-|/)((?<option>\w+)\s*=\s*(?<value>\S.*)|(?<option>\w+))$";
 		protected string[] Arguments;
 
 		protected static Regex OptionRegex = new Regex(OptionPattern, RegexOptions.Compiled);
