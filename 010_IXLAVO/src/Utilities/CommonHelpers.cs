@@ -589,6 +589,13 @@ namespace Utilities
                 // 255, r 0, g 255, b 0.
                 Color c = Color.FromArgb((byte)((argb >> 24) & 0xFF), (byte)((argb >> 16) & 0xFF), (byte)((argb >> 8) & 0xFF), (byte)(argb & 0xFF));
 
+                foreach (KnownColor kc in Enum.GetValues(typeof(KnownColor)))
+                {
+                    Color known = Color.FromKnownColor(kc);
+                    if (!known.IsSystemColor && known.ToArgb() == c.ToArgb())
+                        return known.Name;
+                }
+
                 return c.Name;
             }
             catch (Exception)
@@ -941,7 +948,7 @@ namespace Utilities
                 if (timeSpan.TotalSeconds >= 10)
                     retVal.AppendFormat("{0} Second{1} ", timeSpan.Seconds, timeSpan.Seconds > 1 ? "s" : string.Empty);
                 else
-                    retVal.AppendFormat("{0}.{1} Second{2} ", timeSpan.Seconds, timeSpan.Milliseconds, timeSpan.Seconds > 1 ? "s" : string.Empty);
+                    retVal.AppendFormat("{0}.{1:000} Second{2} ", timeSpan.Seconds, timeSpan.Milliseconds, timeSpan.Seconds > 1 ? "s" : string.Empty);
             }
             return retVal.ToString();
         }
@@ -1294,11 +1301,15 @@ namespace Utilities
             bool retVal;
             // Results are cached per (type, definition) pair for the life of the process. The
             // dictionary is static and shared by all callers.
-            if (GenericDefinitionCache.TryGetValue(
-                    Tuple.Create(type, genericDefinition), out retVal))
-                return retVal;
+            lock (GenericDefinitionCache)
+            {
+                if (GenericDefinitionCache.TryGetValue(
+                        Tuple.Create(type, genericDefinition), out retVal))
+                    return retVal;
+            }
             retVal = ImplementsGenericDefinitionCore(type, genericDefinition);
-            GenericDefinitionCache.Add(Tuple.Create(type, genericDefinition), retVal);
+            lock (GenericDefinitionCache)
+                GenericDefinitionCache[Tuple.Create(type, genericDefinition)] = retVal;
             return retVal;
         }
 
