@@ -52,7 +52,7 @@ using System.Collections.Generic;
 
 		public static string BuildReport(string srcCode, string className, string methodName)
 		{
-			return String.Format(FULL_CODE_TEMPLATE, Environment.NewLine, srcCode, className, methodName);
+			return String.Format(FULL_CODE_TEMPLATE, srcCode, className, methodName);
 		}
 
 		/// <summary>
