@@ -39,7 +39,7 @@ namespace Utilities
 					{
 						string field;
 						if (line[startIndex] == '\"')
-							field = line.Substring(startIndex + 1, length - 2);
+							field = line.Substring(startIndex + 1, length - 2).Replace("\"\"", "\"");
 						else
 						{
 							field = line.Substring(startIndex, length);
