@@ -9,9 +9,9 @@ namespace Utilities {
         None = 0,
         Header = 1,
         Footer = 2,
-        Quotes = 3,
+        Quotes = 8,
         Bom = 4,
-        Crlf = 5,
-        Utf8 = 6
+        Crlf = 16,
+        Utf8 = 32
     }
 }
