@@ -108,13 +108,20 @@ namespace Utilities
             }
             catch (Exception e) { Trace.WriteLine($"Failed to get custom folder for '{_appName}': {e.GetType()}: {e.Message}\r\n{e.StackTrace}"); }
 
+            if (FilePath == null)
+                FilePath = Path.Combine(CommonLogFolder, "Logs");
+
             // A folder path shorter than two characters is replaced by the drive root on Windows.
             if (FilePath?.Length < 2)
                 if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
                     FilePath = "C:";
 
-            if (!Directory.Exists(FilePath))
-                Directory.CreateDirectory(FilePath);
+            try
+            {
+                if (!Directory.Exists(FilePath))
+                    Directory.CreateDirectory(FilePath);
+            }
+            catch (Exception e) { Trace.WriteLine($"Failed to create log folder '{FilePath}' for '{_appName}': {e.GetType()}: {e.Message}\r\n{e.StackTrace}"); }
 
             // Access is granted only when the folder differs from the previous refresh. The first
             // refresh always grants it because the previous path starts as "".
