@@ -91,7 +91,7 @@ namespace Utilities
             // translation culture.
             if (!nText.TrimStart().StartsWith(ErrorMessages.Resolve(17732)))
             {
-                this.m_fsObjects.Add(Translator.ResolveTranslationCulture().Name, nText);
+                this.m_fsObjects[Translator.ResolveTranslationCulture().Name] = nText;
                 return;
             }
 
