@@ -318,7 +318,6 @@ namespace Utilities
                 byte[] subnetMaskBytes = this.IpV4SubnetMask.GetAddressBytes();
                 for (int i = 0; i < subnetMaskBytes.Length; i++)
                     networkBytes[i] |= (byte)(~subnetMaskBytes[i]);
-                Decrement(networkBytes);
                 return new IPAddress(networkBytes);
             }
         }
