@@ -62,6 +62,9 @@ namespace Utilities
 
         protected override void SetItem(int index, TValue item)
         {
+            // Read before base replacement, while the index still refers to the old item.
+            var oldItem = this[index];
+            _keyToItemDictionary.TryRemove(_keySelector(oldItem), out var notused);
             _keyToItemDictionary[_keySelector(item)] = item;
 
             base.SetItem(index, item);
