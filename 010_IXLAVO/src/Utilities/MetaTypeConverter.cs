@@ -82,7 +82,9 @@ where TTarget : class, new()
                    select method
                   ).First();
 
-        return copyMethod.Invoke(null, new object[] { source });
+        var target = new TTarget();
+        copyMethod.Invoke(null, new object[] { source, target });
+        return target;
     }
 }
 
@@ -151,17 +153,19 @@ internal static class PropertyMapCache<TSource, TTarget>
 
             if (targetProperty == null) { continue; }
             if (!targetProperty.CanWrite) { continue; }
+            if (targetProperty.GetSetMethod() == null) { continue; }
             if ((targetProperty.GetSetMethod().Attributes & MethodAttributes.Static) != 0) { continue; }
             // Only types assignable without conversion are mapped. Other matches are skipped
             // silently.
             if (!targetProperty.PropertyType.IsAssignableFrom(sourceProperty.PropertyType)) { continue; }
 
-            bindings.Add(Expression.Bind(targetProperty, Expression.Property(input, sourceProperty)));
+            bindings.Add(Expression.Bind(targetProperty, Expression.Convert(Expression.Property(input, sourceProperty), targetProperty.PropertyType)));
 
             // Both lists are added to only after every check, so they always stay the same length.
             sourceProperties.Add(sourceProperty);
             targetProperties.Add(targetProperty);
         }
+        if (typeof(TTarget).GetConstructor(Type.EmptyTypes) == null) { return null; }
         return Expression.Lambda<Func<TSource, TTarget>>(
             Expression.MemberInit(Expression.New(typeof(TTarget)), bindings), input).Compile();
     }
