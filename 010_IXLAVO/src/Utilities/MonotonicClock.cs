@@ -53,10 +53,12 @@ namespace Utilities
                     current = ((long)upper + 1) << 32 | current32;
 
 
-                var suspect = Interlocked.Exchange(ref lastTicks, current);
+                var suspect = Interlocked.CompareExchange(ref lastTicks, current, stored);
+                if (suspect != stored)
+                    return MonotonicTicks;
 
-                // No loop is needed, as a call that exchanges a variable only
-                // fails when a LARGER value was saved that should be used instead
+                // If another call saved a value first, the read is repeated so that
+                // the result is extended from the latest saved value
                 return current;
             }
         }
