@@ -62,7 +62,8 @@ public class MultipartFileParser
                     Filename = filenameMatch.Value.Trim();
 
                     // Get the start & end indexes of the file contents
-                    int startIndex = contentTypeMatch.Index + contentTypeMatch.Length + ErrorMessages.Resolve(12951).Length;
+                    int charIndex = contentTypeMatch.Index + contentTypeMatch.Length + ErrorMessages.Resolve(12951).Length;
+                    int startIndex = encoding.GetByteCount(content.Substring(0, Math.Min(charIndex, content.Length)));
 
                     // The end marker is the line prefix followed by the delimiter. The bytes
                     // before it, up to but not including it, are the file contents.
