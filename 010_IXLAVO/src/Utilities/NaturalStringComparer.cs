@@ -104,22 +104,19 @@ namespace Utilities
 
                 int result = 0;
                 // Digit runs compare by value, so "007" and "7" are equal and the comparison goes
-                // on with the next run. A run above 2147483647 makes Convert.ToInt32 throw
-                // OverflowException.
+                // on with the next run. Leading zeros are dropped and the longer run is the larger
+                // value, so runs of any length compare without overflow.
                 if (char.IsDigit(sb1[0])
                     && char.IsDigit(sb2[0]))
                 {
-                    number1 = Convert.ToInt32(sb1.ToString());
-                    number2 = Convert.ToInt32(sb2.ToString());
+                    string digits1 = sb1.ToString().TrimStart('0');
+                    string digits2 = sb2.ToString().TrimStart('0');
 
-                    if (number1 < number2)
-                    {
-                        result = -1;
-                    }
+                    result = digits1.Length.CompareTo(digits2.Length);
 
-                    if (number1 > number2)
+                    if (result == 0)
                     {
-                        result = 1;
+                        result = Math.Sign(string.CompareOrdinal(digits1, digits2));
                     }
                 }
                 else
