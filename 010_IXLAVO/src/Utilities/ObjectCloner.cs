@@ -4,6 +4,7 @@ namespace Utilities
     using System.Collections;
     using System.Collections.Generic;
     using System.Reflection;
+    using System.Runtime.CompilerServices;
     using System.Runtime.Serialization;
 
     public static class ObjectCloner
@@ -29,7 +30,7 @@ namespace Utilities
                 foreach (var fi in fis)
                 {
                     var fii = FieldAccessorCache.Instance.GetAccessor(fi);
-                    fii.SetValue(source, fii.GetValue(target));
+                    fii.SetValue(target, fii.GetValue(source));
                 }
 
                 srcType = srcType.BaseType;
@@ -103,7 +104,7 @@ namespace Utilities
             var srcType = source.GetType();
 
             var srcDic = source as IDictionary;
-            var targetDic = Activator.CreateInstance(srcType) as IDictionary;
+            var targetDic = Activator.CreateInstance(srcType, srcType.GetProperty("Comparer").GetValue(source, null)) as IDictionary;
             srcTargetDic.Register(source, targetDic);
             foreach (DictionaryEntry item in srcDic)
             {
@@ -151,7 +152,20 @@ namespace Utilities
 
         class ReferenceMap
         {
-            Dictionary<object, object> srcTargetDic = new Dictionary<object, object>();
+            Dictionary<object, object> srcTargetDic = new Dictionary<object, object>(new IdentityComparer());
+
+            private sealed class IdentityComparer : IEqualityComparer<object>
+            {
+                public new bool Equals(object x, object y)
+                {
+                    return ReferenceEquals(x, y);
+                }
+
+                public int GetHashCode(object obj)
+                {
+                    return RuntimeHelpers.GetHashCode(obj);
+                }
+            }
 
             public void Register(object key, object value)
             {
