@@ -101,7 +101,10 @@ namespace Utilities
 
 		IEnumerator<SettingValue> IEnumerable<SettingValue>.GetEnumerator()
 		{
-			return items.GetEnumerator();
+			lock (syncRoot)
+			{
+				return new List<SettingValue>(items).GetEnumerator();
+			}
 		}
 		#endregion
 
@@ -111,7 +114,10 @@ namespace Utilities
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return items.GetEnumerator();
+			lock (syncRoot)
+			{
+				return new List<SettingValue>(items).GetEnumerator();
+			}
 		}
 		#endregion
 
