@@ -66,9 +66,9 @@ namespace Utilities
 			StringBuilder returnString = new StringBuilder(this.format);
 			foreach (KeyValuePair<string, string> keyValuePair in this.values)
 			{
-				// With onlyWhiteSpace false nothing is substituted; otherwise blank values leave
+				// With onlyWhiteSpace false every value is substituted; otherwise blank values leave
 				// their placeholder in place.
-				if (!string.IsNullOrWhiteSpace(keyValuePair.Value) && onlyWhiteSpace)
+				if (!string.IsNullOrWhiteSpace(keyValuePair.Value) || !onlyWhiteSpace)
 				{
 					returnString.Replace(keyValuePair.Key, keyValuePair.Value);
 				}
