@@ -53,7 +53,7 @@ namespace Utilities
             }
 
 
-            while ((ex = ex.InnerException) != null)
+            if ((ex = ex.InnerException) != null)
             {
                 sb.Append("--INNER EXCEPTION--\r\n" + indent + FormatExceptionChain(ex, indent));
             }
