@@ -246,7 +246,7 @@ namespace Utilities{
 				var key = nav.GetAttribute("key", "");
 				if (!string.IsNullOrWhiteSpace(translated)) {
 					if (!string.IsNullOrWhiteSpace(key)) {
-						if (!translationsByCulture.ContainsKey(key)) {
+						if (!transations.ContainsKey(key)) {
 							transations[key] = translated;
 						}
 					}
