@@ -141,10 +141,10 @@ namespace Utilities
                         {
                             properties.Add(property);
                         }
-                        else if (derivedFirst)
+                        else if (!derivedFirst)
                         {
-                            // With derivedFirst, the last-seen entry of a name replaces the
-                            // earlier one and moves to the end. Without it, the first-seen entry
+                            // Without derivedFirst, the last-seen entry of a name replaces the
+                            // earlier one and moves to the end. With it, the first-seen entry
                             // stays.
                             properties.RemoveAll(existing => existing.Name == property.Name);
                             properties.Add(property);
