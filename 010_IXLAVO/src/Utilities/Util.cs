@@ -31,7 +31,7 @@ namespace Utilities
                     var page = enumerator.Current;
                     // Names compare ordinally and case-sensitively.
                     if (page.PageName != pageName) { updated.Add(page); }
-                        else { updated.Add(entry); replaced = true; break; }
+                        else { updated.Add(entry); replaced = true; }
                 }
             }
             // A name not already present is appended at the end.
