@@ -393,9 +393,14 @@ namespace Singletons
 
         void ShowConnectionLostScreen()
         {
-            // Uses the first open ribbon form as the owner. If none is open, parent is null and
-            // the Invoke calls below throw.
+            // Uses the first open ribbon form as the owner. If none is open, the screen is
+            // skipped and the application restarts directly.
             DevExpress.XtraBars.Ribbon.RibbonForm parent = Application.OpenForms.OfType<DevExpress.XtraBars.Ribbon.RibbonForm>().FirstOrDefault();
+            if (parent == null)
+            {
+                RestartApplication();
+                return;
+            }
 
             DevExpress.XtraSplashScreen.IOverlaySplashScreenHandle handle = null;
 
