@@ -93,7 +93,7 @@ namespace Singletons
             System.Drawing.Drawing2D.GraphicsPath graphicsPath = CreateRoundedPath(e.ClipRectangle, 20);
             e.Graphics.FillRectangle(SystemBrushes.Control, e.ClipRectangle);
             SolidBrush brush = new SolidBrush(Color.FromArgb(180, Color.Black));
-            e.Graphics.DrawPath(new Pen(brush), graphicsPath);
+            using (Pen pen = new Pen(brush)) e.Graphics.DrawPath(pen, graphicsPath);
             e.Graphics.FillPath(brush, graphicsPath);
 
             PanelControl pnl = (sender as PanelControl);
@@ -106,6 +106,10 @@ namespace Singletons
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
             graphics.DrawString(s, font, brush2, layoutRectangle, format);
+            format.Dispose();
+            font.Dispose();
+            brush.Dispose();
+            graphicsPath.Dispose();
         }
 
         private static System.Drawing.Drawing2D.GraphicsPath CreateRoundedPath(System.Drawing.Rectangle bounds, int radius)
