@@ -77,7 +77,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     }
                     else
                     {
-                        for(int i = 0; i < input[NextBound(position + 1, boundPosition)]; ++i)
+                        for(int i = 0; i < input[NextBound(position + 1, boundPosition)] && (!checkBound || outStart < output.Length); ++i)
                         {
                             output[outStart++] = 0;
                         }
