@@ -279,7 +279,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     "|place_rx_seq={6:8X}" +
                     "|place_tx_seq={7:8X}" +
                     "|process_seq={8:8X}" +
-                    "|error={9:8X}" +
+                    "|error={9:X}" +
                     "|rxhdr={10}",
                     ToString(),
                     Status,
