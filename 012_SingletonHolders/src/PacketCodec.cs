@@ -85,7 +85,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             var g = e & 0xFF;
             var h = (e & 0xFF00) >> 8;
             var i = (e & 0xFF0000) >> 16;
-            var j = (e & unchecked((int)0xFF000000)) >> 24;
+            var j = (e >> 24) & 0xFF;
 
             return (g << 24) | (h << 16) | (i << 8) | j;
         }
@@ -105,13 +105,13 @@ namespace IXLAVO.Integriti.WELLEVIO
             var g = e & 0xFF;
             var h = (e & 0xFF00) >> 8;
             var i = (e & 0xFF0000) >> 16;
-            var j = (e & unchecked((int)0xFF000000)) >> 24;
-            var k = (e & 0xFF) >> 32;
-            var l = (e & 0xFF00) >> 40;
-            var m = (e & 0xFF0000) >> 48;
-            var n = (e & unchecked((int)0xFF000000)) >> 56;
+            var j = (e >> 24) & 0xFF;
+            var k = (e >> 32) & 0xFF;
+            var l = (e >> 40) & 0xFF;
+            var m = (e >> 48) & 0xFF;
+            var n = (e >> 56) & 0xFF;
 
-            return (g << 56) | (h << 24) | (i << 24) | (j << 24) | (k << 24) | (l << 16) | (m << 8)
+            return (g << 56) | (h << 48) | (i << 40) | (j << 32) | (k << 24) | (l << 16) | (m << 8)
               | (n);
         }
 
@@ -169,12 +169,12 @@ namespace IXLAVO.Integriti.WELLEVIO
             var h = (e & 0xFF00) >> 8;
             var i = (e & 0xFF0000) >> 16;
             var j = (e & unchecked((ulong)0xFF000000)) >> 24;
-            var k = (e & 0xFF) >> 32;
-            var l = (e & 0xFF00) >> 40;
-            var m = (e & 0xFF0000) >> 48;
+            var k = (e >> 32) & 0xFF;
+            var l = (e >> 40) & 0xFF;
+            var m = (e >> 48) & 0xFF;
             var n = (e & unchecked((ulong)0xFF00000000000000)) >> 56;
 
-            return (g << 56) | (h << 24) | (i << 24) | (j << 24) | (k << 24) | (l << 16) | (m << 8) | (n);
+            return (g << 56) | (h << 48) | (i << 40) | (j << 32) | (k << 24) | (l << 16) | (m << 8) | (n);
         }
 
         /// <summary>
