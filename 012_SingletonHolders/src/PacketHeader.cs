@@ -107,6 +107,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			DialerQueue.Invoke(this, header.m_cryption);
 			InstanceHolderTen.Invoke(this, header.m_size);
 			InstanceHolder022.Invoke(this, header.m_padding);
+			this.softwareModel = header.m_integriti_model;
 		}
 
 		public void WriteTo(byte[] buffer, ref int offset)
