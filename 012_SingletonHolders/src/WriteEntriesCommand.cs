@@ -89,12 +89,12 @@ namespace IXLAVO.Integriti.WELLEVIO
                 return false;
             }
 
-            // Once an empty record has been seen, any record after it fails the packet, even
-            // another empty one, because the check runs before that record is inspected.
+            // Once an empty record has been seen, any non-empty record after it fails the
+            // packet; further empty records may follow as part of the tail.
             bool encounteredZero = false;
             foreach (var s in Entries)
             {
-                if (encounteredZero == true)
+                if (encounteredZero == true && !s.IsEmpty())
                 {
                     InconsistencyError = "Zero ID (placeholder) with non-zero items behind them, packet is invalid";
                     return false;
