@@ -74,7 +74,7 @@ namespace IXLAVO.Integration.Common.Mqtt
             await m_mqttClient.ConnectAsync(clientOptionsBuilder.Build());
             // Re-sends every subscription added while the connect was still pending, at QoS
             // AtMostOnce.
-            foreach (var subscription in m_subscriptions)
+            foreach (var subscription in GetSubscriptionsSnapshot())
             {
                 await m_mqttClient.SubscribeAsync(mqttFactory.CreateSubscribeOptionsBuilder().WithTopicFilter(subscription.TopicFilter, MqttQualityOfServiceLevel.AtMostOnce).Build());
             }
@@ -108,9 +108,17 @@ namespace IXLAVO.Integration.Common.Mqtt
             return isAccepted;
         }
 
+        private MqttSubscription[] GetSubscriptionsSnapshot()
+        {
+            lock (m_subscriptions)
+            {
+                return m_subscriptions.ToArray();
+            }
+        }
+
         private Task MqttClient_ApplicationMessageReceivedAsync(MqttApplicationMessageReceivedEventArgs arg)
         {
-            foreach (var subscription in m_subscriptions)
+            foreach (var subscription in GetSubscriptionsSnapshot())
             {
                 // One message can reach several subscriptions when their filters overlap; each
                 // matching one is called in list order.
@@ -125,7 +133,10 @@ namespace IXLAVO.Integration.Common.Mqtt
 
         internal async Task AddSubscriptionAsync(MqttSubscription subscription)
         {
-            m_subscriptions.Add(subscription);
+            lock (m_subscriptions)
+            {
+                m_subscriptions.Add(subscription);
+            }
             // Before the connect finishes, the subscription is only queued;
             // ConnectAndSubscribeAsync subscribes it afterwards.
             if (ConnectTask.IsCompleted)
@@ -136,11 +147,21 @@ namespace IXLAVO.Integration.Common.Mqtt
 
         internal async Task RemoveSubscriptionAsync(MqttSubscription subscription, ILog logger)
         {
-            m_subscriptions.Remove(subscription);
-            await m_mqttClient.UnsubscribeAsync(new MqttFactory().CreateUnsubscribeOptionsBuilder().WithTopicFilter(subscription.TopicFilter).Build());
+            bool isTopicStillUsed;
+            bool isEmpty;
+            lock (m_subscriptions)
+            {
+                m_subscriptions.Remove(subscription);
+                isTopicStillUsed = m_subscriptions.Any(s => Equals(s.TopicFilter, subscription.TopicFilter));
+                isEmpty = m_subscriptions.Count == 0;
+            }
+            if (!isTopicStillUsed)
+            {
+                await m_mqttClient.UnsubscribeAsync(new MqttFactory().CreateUnsubscribeOptionsBuilder().WithTopicFilter(subscription.TopicFilter).Build());
+            }
             // When the last subscriber leaves, the connection is first dropped from the pool so
             // new callers get a fresh one, then closed.
-            if (m_subscriptions.Count == 0)
+            if (isEmpty)
             {
                 MqttConnectionManager.RemoveConnection(Uri, logger);
                 Disconnect();
@@ -179,6 +200,7 @@ namespace IXLAVO.Integration.Common.Mqtt
     internal static class MqttConnectionManager
     {
         private static readonly ConcurrentDictionary<Uri, MqttConnection> sm_connectionPool = new ConcurrentDictionary<Uri, MqttConnection>();
+        private static readonly object sm_poolLock = new object();
 
         /// <summary>
         /// Create and return <see cref="MqttConnection"/>, based on <paramref name="options"/>
@@ -189,7 +211,11 @@ namespace IXLAVO.Integration.Common.Mqtt
         {
             // Pooling is by broker URI only, so a second caller with other options for the same
             // URI gets the existing connection and its original options.
-            var connection = sm_connectionPool.GetOrAdd(options.BrokerUri, b => CreateConnectionAsync(options, logger));
+            MqttConnection connection;
+            lock (sm_poolLock)
+            {
+                connection = sm_connectionPool.GetOrAdd(options.BrokerUri, b => CreateConnectionAsync(options, logger));
+            }
             await connection.ConnectTask;
             return connection;
         }
