@@ -52,8 +52,8 @@ namespace Authentication
 			};
 			this.ConfigurationManager = new ConfigurationManager<OpenIdConnectConfiguration>(issuer + "/.well-known/openid-configuration", new OpenIdConnectConfigurationRetriever(), httpDocumentRetriever);
 			// Blocks on the discovery fetch, so construction throws or hangs if the provider is
-			// unreachable; the keys in Configuration are loaded once here and are not refreshed
-			// later by this class.
+			// unreachable; the keys in Configuration are loaded here and are refreshed through
+			// ConfigurationManager when ID tokens are validated.
 			this.Configuration = this.ConfigurationManager.GetConfigurationAsync(CancellationToken.None).Result;
 			this.Authority = issuer;
 			this.ClientId = clientId;
@@ -85,12 +85,24 @@ namespace Authentication
 			TokenValidationParameters tokenValidationParameters = new TokenValidationParameters();
 			tokenValidationParameters.ValidIssuer = ((jwtSecurityToken.Issuer.Last<char>() != '/') ? this.Authority : (this.Authority + "/"));
 			tokenValidationParameters.ValidAudience = this.ClientId;
+			this.Configuration = this.ConfigurationManager.GetConfigurationAsync(CancellationToken.None).Result;
 			tokenValidationParameters.IssuerSigningKeys = this.Configuration.SigningKeys;
 			TokenValidationParameters tokenValidationParameters2 = tokenValidationParameters;
 			SecurityToken securityToken;
 			// Throws if the signature, issuer, audience or lifetime check fails; the profile below
 			// is built only from a token that passed these checks.
-			ClaimsPrincipal claimsPrincipal = jwtSecurityTokenHandler.ValidateToken(idToken, tokenValidationParameters2, out securityToken);
+			ClaimsPrincipal claimsPrincipal;
+			try
+			{
+				claimsPrincipal = jwtSecurityTokenHandler.ValidateToken(idToken, tokenValidationParameters2, out securityToken);
+			}
+			catch (SecurityTokenSignatureKeyNotFoundException)
+			{
+				this.ConfigurationManager.RequestRefresh();
+				this.Configuration = this.ConfigurationManager.GetConfigurationAsync(CancellationToken.None).Result;
+				tokenValidationParameters2.IssuerSigningKeys = this.Configuration.SigningKeys;
+				claimsPrincipal = jwtSecurityTokenHandler.ValidateToken(idToken, tokenValidationParameters2, out securityToken);
+			}
 			JwtSecurityToken jwtSecurityToken2 = securityToken as JwtSecurityToken;
 			if (jwtSecurityToken2 == null)
 			{
