@@ -195,15 +195,16 @@ namespace Holders
                     && c.CardType.Format != null);
                 CARD_DATA_T credential = mismatch.Payload.m_credential;
 
-                // Matching falls back in order: site-coded fields first, then the first 11 raw
-                // bytes, then any active card of the user. A mismatch therefore always counts
+                // Matching falls back in order: site-coded fields first, then the 12-byte raw
+                // keys, then any active card of the user. A mismatch therefore always counts
                 // against some card whenever the user has at least one eligible card.
                 Card card = cards.FirstOrDefault(c =>
                         c.CardType.Format.HasSiteCode
                         && c.CardNumber == credential.m_site.m_card_num.ToString()
                         && c.CardType.SiteCode == (long)credential.m_site.m_site_num
                         && c.IssueLevel == credential.m_site.m_issue)
-                    ?? cards.FirstOrDefault(c => c.CardData.SequenceEqual(credential.m_raw.GetData(0, 11)))
+                    ?? cards.FirstOrDefault(c => c.CardData.SequenceEqual(new byte[] { credential.m_raw.m_num_bits }.Concat(credential.m_raw.GetData(0, 11)))
+                        || c.CardData.SequenceEqual(new byte[1].Concat(credential.m_raw.GetData(0, 11))))
                     ?? cards.FirstOrDefault();
                 if (card == null)
                 {
