@@ -19,11 +19,11 @@ namespace Holders
 		public int Capacity => buffer.Length;
 		/// <summary>
 		/// One slot is always left empty, so equal indices are never ambiguous. With capacity 8,
-		/// Distance(2, 5) is 2, Distance(5, 2) is 4, and Distance(3, 3) is 7.
+		/// Distance(2, 5) is 3, Distance(5, 2) is 5, and Distance(3, 3) is 0.
 		/// </summary>
 		public int ContiguousReadLength => Distance(readIndex, committedIndex);
 		public int ContiguousWriteLength => Capacity - Distance(readIndex, writeIndex) - 1;
-		public int UncommittedLength => Capacity - Distance(writeIndex, committedIndex) - 1;
+		public int UncommittedLength => Distance(committedIndex, writeIndex);
 		public int Write(byte[] source, int offset, int count)
 		{
 			int total = InternalSingletonHolder113.Run(count, ContiguousWriteLength);
@@ -66,9 +66,9 @@ namespace Holders
 		}
 		private int Distance(int from, int to)
 		{
-			if (from >= to)
-				return Capacity - from + to - 1;
-			return to - from - 1;
+			if (from > to)
+				return Capacity - from + to;
+			return to - from;
 		}
 		private void Advance(ref int index, int amount)
 		{
