@@ -232,9 +232,10 @@ namespace Holders
             }
             if (recordsMessage.IsLastPacket())
             {
-                // m_directory is never cleared here, so a later record set adds to the entries
-                // already held.
+                // The completed directory is handed over and a fresh one is started, so a later
+                // record set begins empty.
                 Parent.UpdateDirectory(m_directory);
+                m_directory = new StructRegistry();
                 Logger.Log(LogLevel.INFO, StringResources.GetString(44479), Origin(this));
             }
         }
