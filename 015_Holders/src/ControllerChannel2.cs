@@ -265,12 +265,21 @@ namespace Holders
         {
             ACTION_T act = default(ACTION_T);
 
-            new ActionValidator(Connection.Controller, new ActionRules());
+            if (!new ActionValidator(Connection.Controller, new ActionRules()).TryConvert(action, ref act))
+            {
+                return;
+            }
 
             ActionCommand command = new ActionCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_TYPE_A_NET);
             command.Action = act;
             command.RequiresReply = true;
             command.Activate = true;
+
+            EntityAction entityAction = action as EntityAction;
+            if (entityAction != null)
+            {
+                command.Target = CONVERT.EntityReference_IRDB_TO_WELLEVIO(entityAction.Entity);
+            }
 
             SendMessage(command, null);
         }
