@@ -255,16 +255,15 @@ namespace Holders
             }
 
             // Fallback when every candidate has controller-state rows but none of them counts as
-            // connected. The load figure is taken from the text after the first ':' in the server
-            // name. For example, "srv:7" sorts as 7 and reports ControllerCount 7. A name without
-            // ':' or with a non-numeric part throws here.
+            // connected. The load figure is the number of connected controller states naming the
+            // server as LastServer.
             return servers.Values
                        .AsEnumerable()
-                       .OrderBy(_ => int.Parse(_.Name.Split(':')[1]))
+                       .OrderBy(_ => session.CreateLinqQuery<ControllerState>().Count(c => c.LastServer.ID == _.ID && (int)c.ConnectionStatus == 1))
                        .Select(_ => new ServerInfo
                        {
                            ServerId = _.ID,
-                           ControllerCount = int.Parse(_.Name.Split(':')[1]),
+                           ControllerCount = session.CreateLinqQuery<ControllerState>().Count(c => c.LastServer.ID == _.ID && (int)c.ConnectionStatus == 1),
                            ServerIPAddresses = _.IPAddresses.Select(ip => ip.IPAddress).ToList()
                        }).FirstOrDefault();
         }
