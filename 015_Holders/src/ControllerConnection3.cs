@@ -404,7 +404,7 @@ namespace Holders
                 this.receiveQueue.Dispose();
                 this.sendSignal.Set();
                 // If Start never ran, the threads were never started and cannot be joined.
-                if (!(System.Threading.ThreadState.Unstarted == this.receiveThread.ThreadState))
+                if ((this.receiveThread.ThreadState & System.Threading.ThreadState.Unstarted) == 0)
                 {
                     this.JoinThreads();
                 }
