@@ -22,9 +22,8 @@ namespace Holders
         #region public method(s)
         public void Start()
         {
-            // Stop only clears the flag and reference, so a previous loop keeps running until it
-            // next checks the flag; resetting stopping here can leave it alive alongside the new
-            // thread.
+            // Stop wakes and waits for any previous loop, so resetting stopping here cannot leave
+            // it alive alongside the new thread.
             this.Stop();
             this.stopping = false;
             this.hostThread = ThreadExtension.Start(this.PollLoop);
@@ -37,7 +36,9 @@ namespace Holders
             if (this.hostThread != null)
             {
                 this.stopping = true;
-                
+                this.resetWait.Set();
+                this.hostThread.Join();
+                this.resetWait.Reset();
                 this.hostThread = null;
             }
         }
@@ -56,7 +57,7 @@ namespace Holders
                         return;
 
                     // The wait is randomised between 20 and 60 seconds so servers do not all poll
-                    // at once. Nothing shown sets resetWait, so it always runs to timeout.
+                    // at once. Stop sets resetWait to end the wait early.
                     this.resetWait.WaitOne(TimeSpan.FromSeconds(random.Next(20, 60)));
                     // Checked again after the wait so a Stop during the sleep skips a further
                     // round of connect requests.
