@@ -290,7 +290,7 @@ namespace Holders
 				case MsgRequestScan.DiscoveryTypes.CONTROLLER_EXACT_IP:
 					IPAddress single = IPAddress.Parse(msgReq.IPAddress);
 					int port = msgReq.ControllerTcpPort;
-					ScanAddresses(single, port);
+					ScanAddresses(single, 1);
 					break;
 				case MsgRequestScan.DiscoveryTypes.CONTROLLER_IP_RANGE:
 					IPAddress start = IPAddress.Parse(msgReq.IPAddress);
