@@ -118,6 +118,7 @@ namespace Holders
 
 				CurrentIpBytes = CurrentIP.GetAddressBytes();
 				MaxConcurrent(maxConcurrent);
+				_ipListForDiscovery = null;
 			}
 
 			foreach (var ws in _webClientList)
@@ -261,8 +262,8 @@ namespace Holders
 
 				IPAddress ip = null;
 
-				// A non-null list takes priority; ScanSubnet does not clear it, so a later subnet
-				// scan still walks the earlier list.
+				// A non-null list takes priority; ScanSubnet clears it, so a later subnet
+				// scan walks the address range.
 				if (_ipListForDiscovery != null && _scanCountInBatch < _ipListForDiscovery.Count)
 				{
 					ip = _ipListForDiscovery[_scanCountInBatch];
