@@ -170,19 +170,19 @@ namespace Holders
                         userRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetUserRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (userRowVersion > 0L)
                         {
-                            HighestUserRowVersionGenerated = Math.Max(HighestUserRowVersionGenerated, userRowVersion);
+                            HighestUserRowVersionGenerated = userRowVersion;
                         }
 
                         aurmRowVersion = Convert.ToInt64(SyncDatabase.For(session).GetAurmRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (aurmRowVersion > 0L)
                         {
-                            HighestAurmUserRowVersionGenerated = Math.Max(HighestAurmUserRowVersionGenerated, aurmRowVersion);
+                            HighestAurmUserRowVersionGenerated = aurmRowVersion;
                         }
 
                         rowVersion = Convert.ToInt64(SyncDatabase.For(session).GetRowVersion(session, (int)Controller.PartitionID)) - 1L;
                         if (rowVersion > 0L)
                         {
-                            HighestRowVersionGenerated = Math.Max(HighestRowVersionGenerated, rowVersion);
+                            HighestRowVersionGenerated = rowVersion;
                         }
                     }
                 }
