@@ -566,6 +566,7 @@ namespace Holders
                     // macros are added.
                     builder.AddMacros(controller);
                     DispatchOperations(builder.GetOperations(), syncOrder);
+                    builder.Reset();
                 }
             }
         }
