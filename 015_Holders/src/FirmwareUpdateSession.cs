@@ -510,6 +510,7 @@ namespace Holders
 			case FirmwareUpdateSession.UpdateState.Installing:
 			case FirmwareUpdateSession.UpdateState.Transferred:
 			case FirmwareUpdateSession.UpdateState.Verifying:
+			case FirmwareUpdateSession.UpdateState.Finalizing:
 				operationState = AsyncOperationState.InProgress;
 				break;
 			case FirmwareUpdateSession.UpdateState.Completed:
