@@ -157,12 +157,15 @@ namespace Holders
             lock (PendingPackets)
             {
                 // If there are no packets - wait for one until the timeout, else return null
-                if (PendingPackets.Count == 0)
+                int start = Environment.TickCount;
+                while (PendingPackets.Count == 0)
                 {
-                    // Waits only once, so the queue must already hold a packet when this returns
-                    // true. Wait releases the lock while blocked, which lets Channel_FrameReceived
-                    // enqueue.
-                    if (!Monitor.Wait(PendingPackets, timeout))
+                    // Waits again with the time left until the queue holds a packet. Wait releases
+                    // the lock while blocked, which lets Channel_FrameReceived enqueue.
+                    int remaining = timeout;
+                    if (timeout != Timeout.Infinite)
+                        remaining = Math.Max(0, timeout - (Environment.TickCount - start));
+                    if (!Monitor.Wait(PendingPackets, remaining))
                         return null;
                 }
 
