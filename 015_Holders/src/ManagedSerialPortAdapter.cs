@@ -16,7 +16,7 @@ namespace Holders
 		/// <summary>
 		/// Gets the underlying serial port.
 		/// </summary>
-		public override SerialPort Port { get { return state != ModemDriver.ModemState.Disconnected ? null : driver.Port; } }
+		public override SerialPort Port { get { return state == ModemDriver.ModemState.Disconnected ? null : driver.Port; } }
 		public override bool IsOpen => state == ModemDriver.ModemState.Closed;
 		public override int BytesAvailable => !IsOpen ? 0 : Zephyr.Invoke(driver.Port);
 		public override bool IsSuspended => state == ModemDriver.ModemState.Faulted;
@@ -28,10 +28,10 @@ namespace Holders
 			driver.Connect(PortNameReader.Invoke(Settings), Holder0532.Invoke(Settings));
 		}
 		/// <summary>
-		/// Data is forwarded only while the state is Disconnected. In any other state the event is
-		/// dropped.
+		/// Data is dropped while the state is Disconnected. In any other state the event is
+		/// forwarded.
 		/// </summary>
-		void OnPortDataReceived(object sender, SerialDataReceivedEventArgs e) { var handler = state != ModemDriver.ModemState.Disconnected ? null : DataReceivedHandler; if (handler != null) ProtectedSingletonHolder143.Invoke(handler, this, e); }
+		void OnPortDataReceived(object sender, SerialDataReceivedEventArgs e) { var handler = state == ModemDriver.ModemState.Disconnected ? null : DataReceivedHandler; if (handler != null) ProtectedSingletonHolder143.Invoke(handler, this, e); }
 		void OnDriverStateChanged(object sender, ModemDriver.StateChangedEventArgs e)
 		{
 			// The state is updated before logging, so the message and the teardown check below
