@@ -638,9 +638,9 @@ namespace Holders
                         {
                             byte[] data = null;
 
-                            // In numeric mode at most 3 bytes are read per event. For example,
-                            // with 7 bytes pending, 3 are read and done is set, so the other 4
-                            // wait for the next DataReceived event.
+                            // In numeric mode at most 3 bytes are read per pass. For example,
+                            // with 7 bytes pending, 3 are read and the loop goes on to read
+                            // the other 4.
                             if (3 < bytesToRead)
                                 data = new byte[3];
                             else
@@ -654,7 +654,7 @@ namespace Holders
                                 .Trim());
                         }
 
-                        done = true;
+                        done = 3 >= bytesToRead;
 
                         // In Closed with fewer than 3 bytes pending, whatever follows is read as
                         // connection data by HandleConnectedData.
@@ -718,9 +718,8 @@ namespace Holders
                 while (!clear)
                 {
                     int pos = 0;
-                    // The full 1100-byte array is always passed on, whatever the count read. For
-                    // example, 40 bytes followed by a read failure gives 40 data bytes and 1060
-                    // zero bytes.
+                    // The array is cut to the count read before it is passed on. For example,
+                    // 40 bytes followed by a read failure gives 40 data bytes.
                     byte[] receivedData = new byte[1100];
 
                     for (; pos < 1100; pos++)
@@ -748,6 +747,8 @@ namespace Holders
                         receivedData[pos] = (byte)byteRead;
                     }
 
+                    Array.Resize(ref receivedData, pos);
+
                     if (binaryHandler != null)
                         binaryHandler(this, new BinaryDataEventArgs(receivedData));
 
@@ -759,8 +760,8 @@ namespace Holders
 
                         foreach (byte value in receivedData)
                         {
-                            // Zero bytes are left out of the text dump, genuine zero data as well
-                            // as unused buffer space. Each line holds at most 16 values.
+                            // Zero bytes are left out of the text dump, genuine zero data
+                            // included. Each line holds at most 16 values.
                             if (value != 0)
                             {
                                 if (counter == 16)
