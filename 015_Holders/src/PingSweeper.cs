@@ -77,6 +77,7 @@ namespace Holders
 
                 // Resize the pool under the lock, before any send, so the foreach below walks a
                 // stable pool.
+                DropBusyPool();
                 EnsurePoolSize(concurrency);
                 addressList = addresses;
             }
@@ -84,6 +85,11 @@ namespace Holders
             foreach (Ping ping in pings)
             {
                 SendNext(ping);
+            }
+
+            if (total == 0)
+            {
+                OnCompleted();
             }
         }
 
@@ -101,12 +107,18 @@ namespace Holders
                 // Range mode works on this byte copy, stepping it after every send.
                 addressBytes = startAddress.GetAddressBytes();
 
+                DropBusyPool();
                 EnsurePoolSize(concurrency);
             }
 
             foreach (Ping ping in pings)
             {
                 SendNext(ping);
+            }
+
+            if (total == 0)
+            {
+                OnCompleted();
             }
         }
 
@@ -133,6 +145,22 @@ namespace Holders
             }
         }
 
+        private void DropBusyPool()
+        {
+            if (outstanding == 0)
+            {
+                return;
+            }
+
+            foreach (Ping ping in pings)
+            {
+                ping.PingCompleted -= new PingCompletedEventHandler(OnPingCompleted);
+            }
+
+            pings.Clear();
+            outstanding = 0;
+        }
+
         public void Stop()
         {
             lock (syncRoot)
@@ -155,6 +183,11 @@ namespace Holders
             IPAddress address = (IPAddress)e.UserState;
             lock (syncRoot)
             {
+                if (!pings.Contains(ping))
+                {
+                    return;
+                }
+
                 if (e.Error == null)
                 {
                     if (e.Reply.Status == IPStatus.Success)
