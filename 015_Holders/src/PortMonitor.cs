@@ -66,8 +66,8 @@ namespace Holders
                 var name = (mo["Name"] as string);
                 var description = (mo[StringResources.GetString(38486)] as string);
                 var address = (mo["SocketDesignation"] as string);
-                // A processor with no SocketDesignation gives null here, and Contains then throws.
-                if ((address.Contains("CPU0")) || (address.Contains("CPU1")) || (address.Contains("CPU2")))
+                // A processor with no SocketDesignation gives null here and is skipped.
+                if (address != null && ((address.Contains("CPU0")) || (address.Contains("CPU1")) || (address.Contains("CPU2"))))
                 {
                     var currentClock = ReadBaseClockFromRegistry(description);
                     cores.Add(currentClock);
