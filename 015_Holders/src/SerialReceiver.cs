@@ -89,13 +89,13 @@ namespace Holders
                 System.Threading.Monitor.Enter(queue, ref lockTaken);
                 // Waits only when the queue is empty; a false return means the timeout passed with
                 // no pulse, so null is returned.
-                if (pendingFrames.Count == 0)
+                while (pendingFrames.Count == 0)
                 {
                     if (!System.Threading.Monitor.Wait(pendingFrames, timeoutMs))
                         return null;
                 }
-                // Dequeue runs after one pulse without rechecking the count, so two waiting
-                // consumers can race for the same frame.
+                // The count is rechecked after each pulse, so a consumer whose frame was taken by
+                // another waits again.
                 return pendingFrames.Dequeue();
             }
             finally
