@@ -99,10 +99,10 @@ namespace Holders
 		{
 			lock (myReceivedWellevioPackets)
 			{
-				if (myReceivedWellevioPackets.Count == 0)
+				while (myReceivedWellevioPackets.Count == 0)
 				{
-					// A single wait is done with no recheck; null means nothing arrived before the
-					// timeout.
+					// The count is rechecked after each wake, as PulseAll wakes every waiting
+					// reader; null means nothing arrived before the timeout.
 					if (!Monitor.Wait(myReceivedWellevioPackets, timeoutMilliseconds))
 						return null;
 				}
