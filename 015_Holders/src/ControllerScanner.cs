@@ -90,6 +90,10 @@ namespace Holders
 				ws.Credentials = new NetworkCredential (UserName, Password);
 				Finish (ws);
 			}
+
+			// An empty list starts no request, so no completion would ever end the scan.
+			if (ips.Count == 0)
+				OnFinished ();
 		}
 
 		public void ScanRange(IPAddress address, IPAddress networkMask, int maxConcurrent)
