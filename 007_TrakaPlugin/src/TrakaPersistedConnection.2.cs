@@ -132,12 +132,15 @@ namespace TrakaPlugin
 
 		public static bool PersistedConnectionEnabled(Guid deviceId)
 		{
-			if (!s_activePersistedConnections.ContainsKey(deviceId))
+			lock (s_pendingLock)
 			{
-				// A device still counts as enabled while it waits in the pending map for a retry.
-				return s_pendingConnections.ContainsKey(deviceId);
+				if (!s_activePersistedConnections.ContainsKey(deviceId))
+				{
+					// A device still counts as enabled while it waits in the pending map for a retry.
+					return s_pendingConnections.ContainsKey(deviceId);
+				}
+				return true;
 			}
-			return true;
 		}
 
 		public static void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiApi)
@@ -148,7 +151,10 @@ namespace TrakaPlugin
 
 			TrakaInstance trakaInstance = CreateInstance(device);
 			trakaInstance.IntegritiAPI = integritiApi;
-			s_activePersistedConnections[device.ID] = trakaInstance;
+			lock (s_pendingLock)
+			{
+				s_activePersistedConnections[device.ID] = trakaInstance;
+			}
 		}
 
 		/// Given a device instantiate a TrakaInstance object.
@@ -210,7 +216,12 @@ namespace TrakaPlugin
 		public static void BeginPersistedConnection(DeviceInfo deviceInfo)
 		{
 			TrakaInstance instance;
-			if (s_activePersistedConnections.TryGetValue(deviceInfo.ID, out instance))
+			bool found;
+			lock (s_pendingLock)
+			{
+				found = s_activePersistedConnections.TryGetValue(deviceInfo.ID, out instance);
+			}
+			if (found)
 			{
 				if (!TryStartInstance(instance))
 				{
@@ -291,18 +302,21 @@ namespace TrakaPlugin
 		public static void StopPersistedConnection(Guid deviceId)
 		{
 			TrakaInstance pendingInstance;
+			TrakaInstance activeInstance;
 			lock (s_pendingLock)
 			{
 				if (s_pendingConnections.TryGetValue(deviceId, out pendingInstance))
 				{
 					s_pendingConnections.Remove(deviceId);
 				}
+				if (s_activePersistedConnections.TryGetValue(deviceId, out activeInstance))
+				{
+					s_activePersistedConnections.Remove(deviceId);
+				}
 			}
-			TrakaInstance activeInstance;
-			if (s_activePersistedConnections.TryGetValue(deviceId, out activeInstance))
+			if (activeInstance != null)
 			{
 				StopManagers(activeInstance);
-				s_activePersistedConnections.Remove(deviceId);
 			}
 			// The instance is taken from either map, so a device that is only pending still logs
 			// its stop.
@@ -339,17 +353,18 @@ namespace TrakaPlugin
 			}
 			// Only an active device is queued, so a device already stopped or pending is not put
 			// back.
-			if (s_activePersistedConnections.ContainsKey(instance.Id))
+			lock (s_pendingLock)
 			{
-				s_activePersistedConnections.Remove(instance.Id);
-				lock (s_pendingLock)
+				if (!s_activePersistedConnections.ContainsKey(instance.Id))
 				{
-					s_pendingConnections[instance.Id] = instance;
+					return;
 				}
-				// The first retry runs after 10 seconds, then every 60 seconds; each new queue
-				// restarts that countdown.
-				s_retryTimer.Change(10000, 60000);
+				s_activePersistedConnections.Remove(instance.Id);
+				s_pendingConnections[instance.Id] = instance;
 			}
+			// The first retry runs after 10 seconds, then every 60 seconds; each new queue
+			// restarts that countdown.
+			s_retryTimer.Change(10000, 60000);
 		}
 	}
 }
