@@ -319,6 +319,7 @@ namespace Authentication
 			JwtSecurityTokenHandler jst = new JwtSecurityTokenHandler();
 			try
 			{
+				Configuration = ConfigurationManager.GetConfigurationAsync(System.Threading.CancellationToken.None).Result;
 				TokenValidationParameters t = new TokenValidationParameters
 				{
 					ValidIssuer = Authority,
@@ -328,8 +329,19 @@ namespace Authentication
 
 				// Issuer, audience and signature are checked against the discovered signing keys;
 				// any failure, including a null or malformed token, throws and is turned into
-				// false below.
-				_ = jst.ValidateToken(tokenResponse.IdToken, t, out _);
+				// false below. An unknown key means the provider rotated its keys, so they are
+				// fetched again once.
+				try
+				{
+					_ = jst.ValidateToken(tokenResponse.IdToken, t, out _);
+				}
+				catch (SecurityTokenSignatureKeyNotFoundException)
+				{
+					ConfigurationManager.RequestRefresh();
+					Configuration = ConfigurationManager.GetConfigurationAsync(System.Threading.CancellationToken.None).Result;
+					t.IssuerSigningKeys = Configuration.SigningKeys;
+					_ = jst.ValidateToken(tokenResponse.IdToken, t, out _);
+				}
 			}
 			catch (Exception)
             {
