@@ -46,6 +46,33 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ExcludedClassIsNotCompared()
+        {
+            var left = new Location { Name = "Lobby", MaximumUserCount = 10 };
+            var right = new Location { Name = "Lobby", MaximumUserCount = 25 };
+            var rules = new ConcurrentDictionary<string, List<DiffManager.PropertyInclusionExceptions>>();
+            rules[DiffManager.AllGrp] = new List<DiffManager.PropertyInclusionExceptions>
+            {
+                new DiffManager.PropertyInclusionExceptions("Location", "", false, DiffManager.InclusionType.eClassBased)
+            };
+
+            var group = new DiffGroup(new EntityKey(left), new EntityKey(right), ExportLoader.MatchMode.ByNameAndAddress);
+            group.LoadChildren(rules);
+
+            Assert.Empty(group.GetDiffResults());
+        }
+
+        [Fact]
+        public void EqualKeysOfDistinctEntitiesHashAlike()
+        {
+            var left = new EntityKey(new Location { Name = "Lobby" });
+            var right = new EntityKey(new Location { Name = "Lobby" });
+
+            Assert.Equal(left, right);
+            Assert.Contains(right, new HashSet<DiffKey> { left });
+        }
+
+        [Fact]
         public void ExportFilesThatCannotBeReadEndInOnError()
         {
             string leftFile = Path.GetTempFileName(), rightFile = Path.GetTempFileName();

@@ -15,5 +15,14 @@ namespace Security.Tests
             Assert.Contains("\"status\":\"locked-out\"", JsonConvert.SerializeObject(user));
             Assert.ThrowsAny<System.Exception>(() => JsonConvert.DeserializeObject<DuoUser>("{\"status\":\"Active\"}"));
         }
+
+        [Fact]
+        public void UserWithoutStatusRoundTrips()
+        {
+            var user = JsonConvert.DeserializeObject<DuoUser>(JsonConvert.SerializeObject(new DuoUser { UserName = "ada" }));
+
+            Assert.Equal("ada", user.UserName);
+            Assert.Null(user.Status);
+        }
     }
 }

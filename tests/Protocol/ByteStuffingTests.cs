@@ -48,6 +48,16 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void BoundedDecodeStopsWhenAZeroRunFillsTheOutput()
+        {
+            var stuffed = new byte[] { 5, 0xFE, 10 };
+            var output = new byte[4];
+            int read = 0;
+            ByteStuffing.UnstuffBytes(stuffed, ref read, stuffed.Length, output, 0, true);
+            Assert.Equal(new byte[] { 5, 0, 0, 0 }, output);
+        }
+
+        [Fact]
         public void PaddingMayStartWith0x80ButMustOtherwiseBeZero()
         {
             Assert.True(ByteStuffing.IsPaddingValid(new byte[] { 9, 0x80, 0, 0 }, 1));

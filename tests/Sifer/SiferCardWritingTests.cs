@@ -14,5 +14,13 @@ namespace Security.Tests.Sifer
             Assert.Throws<ArgumentException>(() => reader.ProgramCustomSiteCodeCard("1", "1", "1050", "1", null));
             Assert.Throws<ArgumentException>(() => reader.ProgramSiteCodeCard("12", "card", false));
         }
+
+        [Fact]
+        public void CardNumberWithItsTopBitSetReadsAsAPositiveNumber()
+        {
+            // Card number bytes 0..3 little-endian (0x80000000), then site code bytes 4..6.
+            var card = new CardIdentifiedEventArgs { SiferData = "00000080040100" };
+            Assert.Equal(2147483648UL, card.DataAsCardNumber);
+        }
     }
 }
