@@ -333,7 +333,7 @@ namespace IntegritiControllerEmulator
                 // these two the other way round.
                 case ENTITY_ENUM_T.ENT_ATIMER:
                     {
-                        byte timerTypeDiff = (byte)((byte)Entity.m_atimer.m_type - (byte)rhs.Entity.m_atimer.m_type);
+                        int timerTypeDiff = (byte)Entity.m_atimer.m_type - (byte)rhs.Entity.m_atimer.m_type;
                         if (timerTypeDiff == 0)
                         {
                             return (int)(Entity.m_atimer.m_number) - (int)(rhs.Entity.m_atimer.m_number);
@@ -413,7 +413,7 @@ namespace IntegritiControllerEmulator
 
                 case ENTITY_ENUM_T.ENT_ALOGAUX:
                     {
-                        byte modDiff = (byte)((byte)Entity.m_alogaux.m_mod_type - (byte)rhs.Entity.m_alogaux.m_mod_type);
+                        int modDiff = (byte)Entity.m_alogaux.m_mod_type - (byte)rhs.Entity.m_alogaux.m_mod_type;
                         if (modDiff == 0)
                         {
                             int modNumDiff = (byte)Entity.m_alogaux.m_mod_num - (byte)rhs.Entity.m_alogaux.m_mod_num;
