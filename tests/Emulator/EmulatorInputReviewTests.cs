@@ -8,8 +8,9 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// The emulator's input review queue (ReviewBuilderParent.AddInputChanged): a change is queued
-    /// unless the input is already in that alarm, tamper or isolated state.
+    /// The emulator's review queue (ReviewBuilderParent): an input change is queued unless the input
+    /// is already in that alarm, tamper or isolated state; a door change is checked against the
+    /// door's stored lock state.
     /// </summary>
     public class EmulatorInputReviewTests
     {
@@ -27,6 +28,19 @@ namespace Security.Tests
 
             builder.AddInputChanged(input, new DOER_T(), GLOBAL_STATES_T.OK, 0, RV_INPUT_CHG_T.RV_INPUT_RESTORED);
             Assert.True(builder.ReadyToSendReview());
+        }
+
+        [Fact]
+        public void PlainUnlockIsNotQueuedWhileARenewedTimedLockRuns()
+        {
+            ControllerBase controller = new ControllerConfigMessage("EMU000001", "01", new StructRegistry());
+            var builder = new ReviewBuilderParent(controller, new StateFixedGenerator(controller)) { ReviewSendSize = 3 };
+
+            builder.AddTimedDoorLock(1, new ENTITY_T(), 60);
+            builder.AddTimedDoorLock(1, new ENTITY_T(), 60);
+            builder.AddDoorUnlock(1, new DOER_T());
+
+            Assert.False(builder.ReadyToSendReview());
         }
     }
 }

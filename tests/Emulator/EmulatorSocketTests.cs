@@ -55,6 +55,15 @@ namespace Security.Tests
                     Assert.Equal(32, got.Header.PacketSize);
                     Assert.Equal(data, got.Data);
 
+                    // A header that arrives in two reads is gathered whole before it is parsed.
+                    received.Reset();
+                    link.ReceivePacket();
+                    server.GetStream().Write(inbound, 0, 3);
+                    Thread.Sleep(200);
+                    server.GetStream().Write(inbound, 3, inbound.Length - 3);
+                    Assert.True(received.Wait(5000));
+                    Assert.Equal(data, got.Data);
+
                     // Emulator to server: the envelope goes out as header bytes then data.
                     var reply = new SkytunnelEnvelope(Header(28), Enumerable.Repeat((byte)0xA5, 20).ToArray());
                     link.Send(reply, false);
