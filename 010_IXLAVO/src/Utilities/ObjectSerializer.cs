@@ -131,12 +131,12 @@ namespace Utilities
             if(surrogate != null)
             {
               object result = FormatterServices.GetUninitializedObject(type);
-              SerializationInfo info = ReadSerializationInfo(context, type, reader);
-              result = surrogate.SetObjectData(result, info, context.Context, null);
               if(type.IsClass)
               {
                 context.GetObjectId(result);
               }
+              SerializationInfo info = ReadSerializationInfo(context, type, reader);
+              result = surrogate.SetObjectData(result, info, context.Context, null) ?? result;
               return result;
             }
           }
