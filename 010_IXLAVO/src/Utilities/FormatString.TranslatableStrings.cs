@@ -107,7 +107,7 @@ namespace Utilities
             }
             catch (Exception)
             {
-                this.m_fsObjects.Add(Translator.ResolveTranslationCulture().Name, nText);
+                this.m_fsObjects[Translator.ResolveTranslationCulture().Name] = nText;
             }
 
 
