@@ -6,6 +6,7 @@ using IXLAVO.Logging;
 using IXLAVO.Util;
 using IXLAVO.Util.CompactSerializer;
 using Xunit;
+using U = global::Utilities;
 
 namespace Security.Tests
 {
@@ -118,6 +119,112 @@ namespace Security.Tests
             Assert.Equal(new[] { "Anna", "Ben" }, badges.Select(b => b.Holder));
             Assert.Equal(8, badges[1].Number);
             Assert.Equal("Lobby", badges[0].Areas[0]);
+        }
+
+        [Fact]
+        public void CsvRecordWithQuotesReadsBackAsWritten()
+        {
+            var fields = new[] { "Door \"A\", east", "7" };
+            Assert.Equal(fields, U.CsvHelper.ParseLine(U.CsvHelper.FormatRecord(fields)));
+        }
+
+        [Fact]
+        public void NaturalSortOrdersLongDigitRuns()
+        {
+            var names = new[] { "log20240101120000", "log9", "log20240101115959" }.ToList();
+            names.Sort(new U.NaturalStringComparer());
+            Assert.Equal(new[] { "log9", "log20240101115959", "log20240101120000" }, names);
+        }
+
+        public class Tag
+        {
+            public string Name;
+            public override bool Equals(object obj) => obj is Tag t && t.Name == Name;
+            public override int GetHashCode() => Name.GetHashCode();
+        }
+
+        [Fact]
+        public void ObjectClonerCopiesIntoTargetAndKeepsTheGraph()
+        {
+            var source = new Tag { Name = "Lobby" };
+            var target = new Tag { Name = "Car park" };
+            U.ObjectCloner.CopyFields(source, target);
+            Assert.Equal("Lobby", target.Name);
+
+            var areas = new System.Collections.Generic.Dictionary<string, int>(StringComparer.OrdinalIgnoreCase) { ["Lobby"] = 1 };
+            Assert.True(U.ObjectCloner.Clone(areas).ContainsKey("LOBBY"));
+
+            var tags = U.ObjectCloner.Clone(new[] { new Tag { Name = "x" }, new Tag { Name = "x" } });
+            Assert.NotSame(tags[0], tags[1]);
+        }
+
+        public class CardSource
+        {
+            public string Holder { get; set; }
+            public int Number { get; set; }
+            public string Area { get; set; }
+        }
+
+        public class CardView
+        {
+            public string Holder { get; set; }
+            public int? Number { get; set; }
+            public string Area { get; private set; }
+        }
+
+        public class CardRecord
+        {
+            public CardRecord(string holder) { Holder = holder; }
+            public string Holder { get; set; }
+        }
+
+        [Fact]
+        public void MapperCopiesMatchingProperties()
+        {
+            var source = new CardSource { Holder = "Anna", Number = 7, Area = "Lobby" };
+            var view = (CardView)U.Mapper<CardView>.MapObject(source);
+            Assert.Equal("Anna", view.Holder);
+            Assert.Equal(7, view.Number);
+            Assert.Null(view.Area);
+
+            var record = new CardRecord("Ben");
+            U.ObjectCopier.CopyProperties(source, record);
+            Assert.Equal("Anna", record.Holder);
+        }
+
+        [Fact]
+        public void KeyedBindingListForgetsTheKeyOfAReplacedItem()
+        {
+            var list = new U.KeyedBindingList<string, Tag>(t => t.Name) { new Tag { Name = "Lobby" } };
+            list[0] = new Tag { Name = "Car park" };
+            Assert.Null(list.GetByKey("Lobby"));
+            Assert.Same(list[0], list.GetByKey("Car park"));
+        }
+
+        [Fact]
+        public void CommandLineParserSkipsPositionalArguments()
+        {
+            var parser = new U.CommandLineParser(new[] { "reports/daily-summary", "-port=5" });
+            Assert.Equal(1, parser.Count);
+            Assert.Equal(5, parser.GetOption("port", 0));
+        }
+
+        [Fact]
+        public void SyncListCanChangeWhileItIsEnumerated()
+        {
+            var list = new U.SyncList<string>();
+            list.Add("a");
+            list.Add("b");
+            foreach (var item in list)
+                list.Remove(item);
+            Assert.True(list.IsEmpty);
+        }
+
+        [Fact]
+        public void BroadcastAddressHasAllHostBitsSet()
+        {
+            var entry = new U.IpAddressEntry(System.Net.IPAddress.Parse("192.168.1.10"), 24);
+            Assert.Equal("192.168.1.255", entry.BroadcastAddress.ToString());
         }
     }
 }
