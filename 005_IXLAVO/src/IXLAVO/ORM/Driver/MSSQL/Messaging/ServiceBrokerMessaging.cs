@@ -96,9 +96,8 @@ namespace IXLAVO.ORM.Driver.MSSQL.Messaging
             }
         }
         /// <summary>
-        /// Repeat calls while active return at once. The flag is set before any work, so if setup
-        /// or conversation creation throws, the instance still counts as active and a later Start
-        /// does nothing until Stop is called.
+        /// Repeat calls while active return at once. If setup or conversation creation throws, the
+        /// flag is cleared again, so a later Start retries.
         /// </summary>
         public void Start()
         {
@@ -111,13 +110,21 @@ namespace IXLAVO.ORM.Driver.MSSQL.Messaging
 
                 m_bActive = true;
 
-                //  Ensures that the services are properly initialized.
-                Initialize();
+                try
+                {
+                    //  Ensures that the services are properly initialized.
+                    Initialize();
 
 
-                // The conversation must exist before the dispatcher starts, because the thread
-                // reads its ID on every receive.
-                m_conversationID = CreateConversation();
+                    // The conversation must exist before the dispatcher starts, because the thread
+                    // reads its ID on every receive.
+                    m_conversationID = CreateConversation();
+                }
+                catch
+                {
+                    m_bActive = false;
+                    throw;
+                }
 
                 m_dispatcherThread = new Thread(DispatchServiceBrokerMessages);
                 m_dispatcherThread.Name = "IXLAVO.ORM.Messaging.MessageDispatchThread";
