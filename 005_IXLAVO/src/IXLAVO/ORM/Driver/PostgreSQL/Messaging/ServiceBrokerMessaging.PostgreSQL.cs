@@ -371,7 +371,14 @@ namespace IXLAVO.ORM.Driver.PostgreSQL.Messaging
                         // other errors just retry the loop with the same ID.
                         if (e is NpgsqlException && e.Message.Contains("The conversation handle used by your connection has been closed or disposed. Create a new conversation"))
                         {
-                            m_conversationID = CreateConversation();
+                            try
+                            {
+                                m_conversationID = CreateConversation();
+                            }
+                            catch (Exception ce)
+                            {
+                                Log.WriteException(IXLAVO.Logging.LogLevel.ERROR, ce, "Message dispatcher, exception recreating conversation");
+                            }
                         }
                         continue;
                     }
