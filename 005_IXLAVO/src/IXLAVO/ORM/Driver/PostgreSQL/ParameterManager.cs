@@ -50,7 +50,7 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
 			NpgsqlParameter param = (NpgsqlParameter)dbCommand.CreateParameter();
 			param.ParameterName = parameterName;
 			var valueGetter = m_Driver.TableValuedParameters.Get(argType);
-			// Only these five element types map to a PostgreSQL array type; any other throws
+			// Only these six element types map to a PostgreSQL array type; any other throws
 			// before anything is added to the command.
 			switch (valueGetter.SQLDbType)
 			{
@@ -59,6 +59,9 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
 					break;
 				case SqlDbType.Int:
 					param.NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Integer | NpgsqlTypes.NpgsqlDbType.Array;
+					break;
+				case SqlDbType.SmallInt:
+					param.NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Smallint | NpgsqlTypes.NpgsqlDbType.Array;
 					break;
 				case SqlDbType.Text:
 					param.NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Text | NpgsqlTypes.NpgsqlDbType.Array;
