@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Driver;
 using IXLAVO.ORM.Mapping;
 using Xunit;
@@ -36,6 +37,7 @@ namespace Security.Tests
 
             var orm = new ORMConfiguration(Driver);
             orm.AddTypeMapping(typeof(OrmWidget));
+            orm.AddTypeMapping(typeof(OrmGauge));
             Manager = orm.CreateConnectionManager();
             Manager.CreateSchema();
         }
@@ -64,6 +66,22 @@ namespace Security.Tests
 
         [Column]
         public int Quantity { get; set; }
+    }
+
+    [Table]
+    public class OrmGauge : DBObject
+    {
+        [PrimaryKey]
+        public Guid ID { get; set; }
+
+        [Column]
+        public string Label { get; set; }
+
+        [Column]
+        public short Level { get; set; }
+
+        [Column]
+        public uint Counter { get; set; }
     }
 
     public class OrmPostgreSqlTests : IClassFixture<OrmPostgreSqlFixture>
@@ -138,6 +156,69 @@ namespace Security.Tests
                 Assert.Equal(new[] { big.ID }, found.Select(w => w.ID).ToArray());
             }
         }
+
+        private OrmGauge[] SaveGauges(string label, params (short Level, uint Counter)[] values)
+        {
+            var gauges = values.Select(v => new OrmGauge { ID = Guid.NewGuid(), Label = label, Level = v.Level, Counter = v.Counter }).ToArray();
+            using (ISession session = _db.Manager.GetSession())
+            {
+                foreach (var gauge in gauges)
+                {
+                    session.Save(gauge);
+                }
+            }
+            return gauges;
+        }
+
+        private Guid[] FindGauges(string label, FilterExpression filter)
+        {
+            using (ISession session = _db.Manager.GetSession())
+            {
+                return session.CreateQuery<OrmGauge>()
+                    .Where(Filter.And(Filter.Equal("Label", label), filter))
+                    .List().Select(g => g.ID).OrderBy(id => id).ToArray();
+            }
+        }
+
+        [Fact]
+        public void NoneOfExcludesEveryListedValue()
+        {
+            string tag = "n" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SaveNew(tag + "-a", 1);
+            SaveNew(tag + "-b", 1);
+            var kept = SaveNew(tag + "-c", 1);
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var found = session.CreateQuery<OrmWidget>()
+                    .Where(Filter.And(Filter.Like("Name", tag + "%"), Filter.NoneOf("Name", new[] { tag + "-a", tag + "-b" })))
+                    .List();
+                Assert.Equal(new[] { kept.ID }, found.Select(w => w.ID).ToArray());
+            }
+        }
+
+        [Fact]
+        public void FiltersMatchOnNumericAndSmallintColumns()
+        {
+            string label = "g" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var gauges = SaveGauges(label, (3, 7u), (4, 9u));
+
+            // A double compared with an unsigned (NUMERIC) column.
+            Assert.Equal(new[] { gauges[0].ID }, FindGauges(label, Filter.Equal("Counter", 7.0)));
+            // A list of 500 shorts, long enough to be sent as one array parameter.
+            var levels = Enumerable.Range(0, 500).Select(i => (short)(i + 4)).ToArray();
+            Assert.Equal(new[] { gauges[1].ID }, FindGauges(label, Filter.AnyOf("Level", levels)));
+        }
+
+        [Fact]
+        public void MessagingStartFailsAgainAfterAFailedStart()
+        {
+            var messaging = new IXLAVO.ORM.Driver.PostgreSQL.Messaging.ServiceBrokerMessaging(
+                "Host=127.0.0.1;Port=1;Username=postgres;Password=postgres;Database=nodb;Timeout=2");
+            Assert.ThrowsAny<Exception>(() => messaging.Start());
+            Assert.ThrowsAny<Exception>(() => messaging.Start());
+        }
+
         [Fact]
         public void BroadcastMessageReachesAStartedReceiver()
         {
