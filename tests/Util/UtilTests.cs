@@ -5,6 +5,7 @@ using System.Linq;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 using IXLAVO.Util.CompactSerializer;
+using IXLAVO.Util.Encoders;
 using Xunit;
 using U = global::Utilities;
 
@@ -43,6 +44,51 @@ namespace Security.Tests
             var value = new { Name = "Door 1", Count = 3 };
             var text = new IXLAVO.Util.FormatString.FormatStringConverter(value, "{Name} opened {Count} times").GetValue();
             Assert.Equal("Door 1 opened 3 times", text);
+        }
+
+        [Fact]
+        public void CsvFieldsWithQuotesAndLineEndsParseBackUnchanged()
+        {
+            var fields = new[] { "Door \"A\"", "line 1\rline 2", "Lobby" };
+            Assert.Equal(fields, CSVEncoding.ParseCSV(CSVEncoding.EncodeCSV(fields)));
+        }
+
+        [Fact]
+        public void FormatStringFillsAdjacentAndDefaultedTokens()
+        {
+            var value = new { Name = "Door 1", Count = 3, Area = "" };
+            Assert.Equal("Door 13", new IXLAVO.Util.FormatString.FormatStringConverter(value, "{Name}{Count}").GetValue());
+            Assert.Equal("Door 1 in Lobby", new IXLAVO.Util.FormatString.FormatStringConverter(value, "{Name|none} in {Area|Lobby}").GetValue());
+        }
+
+        [Fact]
+        public void TimecodedEasyCryptoMessagesDecrypt()
+        {
+            // The client's saved connection and the update service's arguments use this header.
+            var crypto = new EasyCrypto { UseTimecodedHeader = true, MaximumAge = TimeSpan.FromMinutes(5) };
+            Assert.Equal("door settings", crypto.Decrypt(crypto.Encrypt("door settings", "key"), "key"));
+
+            var file = Path.Combine(Path.GetTempPath(), "ixlavo-crypto-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var data = System.Text.Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("badge 7 in lobby; ", 50)));
+                var compressing = new EasyCrypto { UseTimecodedHeader = true, Compress = true };
+                var encrypted = new MemoryStream();
+                compressing.EncryptStream(new MemoryStream(data), encrypted, "key");
+                compressing.DecryptStreamToFile(new MemoryStream(encrypted.ToArray()), file, "key");
+                Assert.Equal(data, File.ReadAllBytes(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void Base32TextDecodesToTheEncodedBytes()
+        {
+            var bytes = Guid.NewGuid().ToByteArray().Concat(new byte[] { 0, 1, 8, 9, 255 }).ToArray();
+            Assert.Equal(bytes, bytes.ToBase32String().FromBase32String());
         }
 
         [Fact]
@@ -225,6 +271,47 @@ namespace Security.Tests
         {
             var entry = new U.IpAddressEntry(System.Net.IPAddress.Parse("192.168.1.10"), 24);
             Assert.Equal("192.168.1.255", entry.BroadcastAddress.ToString());
+        }
+
+        [Serializable]
+        public class Gate
+        {
+            public Badge In;
+            public Badge Out;
+        }
+
+        class GateSurrogate : System.Runtime.Serialization.ISerializationSurrogate
+        {
+            public void GetObjectData(object obj, System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            {
+                info.AddValue("In", ((Gate)obj).In);
+                info.AddValue("Out", ((Gate)obj).Out);
+            }
+
+            public object SetObjectData(object obj, System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context, System.Runtime.Serialization.ISurrogateSelector selector)
+            {
+                ((Gate)obj).In = (Badge)info.GetValue("In", typeof(Badge));
+                ((Gate)obj).Out = (Badge)info.GetValue("Out", typeof(Badge));
+                return obj;
+            }
+        }
+
+        [Fact]
+        public void CompactFormatterKeepsSharedValuesOfASurrogateObject()
+        {
+            // The RPC serializers hand some types to surrogates; a value that such an object holds
+            // twice is written once and referred back to.
+            var selector = new System.Runtime.Serialization.SurrogateSelector();
+            selector.AddSurrogate(typeof(Gate), new System.Runtime.Serialization.StreamingContext(), new GateSurrogate());
+            var anna = new Badge { Holder = "Anna", Number = 7 };
+            var stream = new MemoryStream();
+            new Formatter { SurrogateSelector = selector }.Serialize(stream, new Gate { In = anna, Out = anna });
+            stream.Position = 0;
+
+            var gate = (Gate)new Formatter { SurrogateSelector = selector }.Deserialize(stream);
+
+            Assert.Same(gate.In, gate.Out);
+            Assert.Equal("Anna", gate.Out.Holder);
         }
     }
 }
