@@ -10,11 +10,12 @@ namespace Utilities {
       // The action runs inside the lock, so a SetValue from another thread blocks until Wait
       // releases it and its pulse cannot be missed.
       lock (syncRoot) {
+        value = default(SettingValue);
         action();
         System.Threading.Monitor.Wait(
          syncRoot,
          timeoutMilliseconds);
-        // On timeout this returns whatever value was stored last, or the default if none was.
+        // On timeout this returns the default unless a value was stored during this wait.
         return value;
       }
     }
