@@ -1,7 +1,12 @@
 using System;
 using System.IO;
 using System.ComponentModel;
+using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
 using IXLAVO.Logging;
 using IXLAVO.Util;
 using IXLAVO.Util.CompactSerializer;
@@ -312,6 +317,109 @@ namespace Security.Tests
 
             Assert.Same(gate.In, gate.Out);
             Assert.Equal("Anna", gate.Out.Holder);
+        }
+
+        [Fact]
+        public void NullableTargetsAndNullTypesConvert()
+        {
+            Assert.Equal(5, Misc.ConvertFromString("5", typeof(int?)));
+            Assert.Equal(LogLevel.Warning, Misc.ConvertFromString("Warning", typeof(LogLevel?)));
+            SerializableType noType = (Type)null;
+            Assert.True(noType is null);
+        }
+
+        [Fact]
+        public void MultipartParserReturnsTheFileAfterAnAccentedFileName()
+        {
+            var file = Encoding.ASCII.GetBytes("Door 1 opened 08:15");
+            var head = Encoding.UTF8.GetBytes("--b0undary\r\nContent-Disposition: form-data; name=\"file\"; filename=\"Entrée café.txt\"\r\nContent-Type: text/plain\r\n\r\n");
+            var tail = Encoding.UTF8.GetBytes("\r\n--b0undary--\r\n");
+
+            var parser = new MultipartParser(new MemoryStream(head.Concat(file).Concat(tail).ToArray()));
+
+            Assert.True(parser.Success);
+            Assert.Equal("Entrée café.txt", parser.Filename);
+            Assert.Equal(file, parser.FileContents);
+        }
+
+        public class NorthGate { public class Door { public string Name { get; set; } } }
+        public class SouthGate { public class Door { public int Name { get; set; } } }
+        public struct Reading { public int Level { get; set; } }
+
+        [Fact]
+        public void PropertyDescriptorFactoryServesEachDeclaringType()
+        {
+            var factory = new PropertyDescriptorFactory();
+            var north = factory.Create(typeof(NorthGate.Door).GetProperty("Name"));
+            var south = factory.Create(typeof(SouthGate.Door).GetProperty("Name"));
+            Assert.Equal("Main", north.GetValue(new NorthGate.Door { Name = "Main" }));
+            Assert.Equal(3, south.GetValue(new SouthGate.Door { Name = 3 }));
+
+            // A boxed struct is set in place.
+            object reading = new Reading();
+            factory.Create(typeof(Reading).GetProperty("Level")).SetValue(reading, 5);
+            Assert.Equal(5, ((Reading)reading).Level);
+        }
+
+        [Fact]
+        public void PropertyValuesOfDataRowViewsComeFromTheirOwnTable()
+        {
+            var doors = new DataTable();
+            doors.Columns.Add("Name");
+            doors.Rows.Add("Front door");
+            var areas = new DataTable();
+            areas.Columns.Add("Id", typeof(int));
+            areas.Columns.Add("Name");
+            areas.Rows.Add(1, "Lobby");
+
+            Assert.True(ReflectionHelper.TryGetPropertyValue(doors.DefaultView[0], "Name", out var door));
+            Assert.True(ReflectionHelper.TryGetPropertyValue(areas.DefaultView[0], "Name", out var area));
+            Assert.Equal("Front door", door);
+            Assert.Equal("Lobby", area);
+        }
+
+        [Fact]
+        public void SynchronousRequestHelperDoesNotReturnAnEarlierReply()
+        {
+            var helper = new SynchronousRequestHelper<string>();
+            Assert.Equal("first", helper.WaitForResult(() => ThreadPool.QueueUserWorkItem(_ => helper.OnAsynchronousResult("first")), 5000));
+
+            // The second request gets no reply and times out.
+            Assert.Null(helper.WaitForResult(() => { }, 100));
+        }
+
+        [Fact]
+        public void Uint16NumberExtenderPlacesALatePacketBeforeTheWrap()
+        {
+            var extender = new Uint16NumberExtender();
+            var extended = new ushort[] { 65530, 3, 65532, 4 }.Select(extender.ExtendRxSequence).ToArray();
+            Assert.Equal(new long[] { 65530, 65539, 65532, 65540 }, extended);
+        }
+
+        [Fact]
+        public void TranslationsLoadLooseFilesNewestFirstAndKeepHtmlTags()
+        {
+            Assert.Equal("Doors &amp; gates <b>open</b>", TS.TranslateHtml(CultureInfo.InvariantCulture, "Doors & gates <b>open</b>"));
+
+            var folder = Path.Combine(Path.GetTempPath(), "ixlavo-ts-" + Guid.NewGuid().ToString("N"));
+            var french = Directory.CreateDirectory(Path.Combine(folder, "fr-FR")).FullName;
+            var text = "Gate " + Guid.NewGuid().ToString("N") + " left open";
+            var key = string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+            string Pack(string translation) => "<Translation><Entry original=\"" + key + "\" translated=\"True\">" + translation + "</Entry></Translation>";
+            File.WriteAllText(Path.Combine(french, "IntegritiTranslations_Old.xml"), Pack("Ancienne traduction"));
+            File.SetLastWriteTime(Path.Combine(french, "IntegritiTranslations_Old.xml"), DateTime.Now.AddDays(-1));
+            File.WriteAllText(Path.Combine(french, "IntegritiTranslations_New.xml"), Pack("Portail laissé ouvert"));
+            try
+            {
+                TS.SpecifiedTranslationDirectory = folder;
+                TS.UpdateDictionary();
+                Assert.Equal("Portail laissé ouvert", TS.Translate(CultureInfo.GetCultureInfo("fr-FR"), text));
+            }
+            finally
+            {
+                TS.SpecifiedTranslationDirectory = null;
+                Directory.Delete(folder, true);
+            }
         }
     }
 }
