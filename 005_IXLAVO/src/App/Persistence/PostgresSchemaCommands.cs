@@ -118,6 +118,7 @@ namespace App.Persistence
 			stringCmd.AppendLine("      ON RefConstraints.CONSTRAINT_NAME = COL_CONSTRAINTS.CONSTRAINT_NAME");
 			stringCmd.AppendLine("JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE AS KeyUsageTarget");
 			stringCmd.AppendLine("   ON KeyUsageTarget.CONSTRAINT_NAME = RefConstraints.UNIQUE_CONSTRAINT_NAME");
+			stringCmd.AppendLine("   AND KeyUsageTarget.ORDINAL_POSITION = KeyUsageFK.POSITION_IN_UNIQUE_CONSTRAINT");
 			// Only the constraint schema is filtered; the target side is matched by constraint
 			// name across schemas.
 			stringCmd.Append("WHERE COL_CONSTRAINTS.CONSTRAINT_TYPE = 'FOREIGN KEY' AND COL_CONSTRAINTS.constraint_schema = LOWER(@tableSchema)");
