@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using IXLAVO.ORM;
+using IXLAVO.ORM.Entity.Changes;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Driver;
 using IXLAVO.ORM.Mapping;
@@ -36,6 +38,10 @@ namespace Security.Tests
             Driver.Helper.EnsureDBExists();
 
             var orm = new ORMConfiguration(Driver);
+            orm.AddTypeMapping(typeof(OrmShelf));
+            orm.AddTypeMapping(typeof(OrmShelfItem));
+            orm.AddTypeMapping(typeof(OrmPart));
+            orm.AddTypeMapping(typeof(OrmBolt));
             orm.AddTypeMapping(typeof(OrmWidget));
             orm.AddTypeMapping(typeof(OrmGauge));
             Manager = orm.CreateConnectionManager();
@@ -82,6 +88,48 @@ namespace Security.Tests
 
         [Column]
         public uint Counter { get; set; }
+    }
+
+    /// <summary>The owner of an ordered composite list.</summary>
+    [Table]
+    public class OrmShelf : DBObject
+    {
+        [PrimaryKey]
+        public string Code { get; set; }
+
+        [OneToMany(PreserveOrder = true)]
+        [Composition]
+        public List<OrmShelfItem> Items { get; set; }
+    }
+
+    [Table]
+    public class OrmShelfItem : DBObject
+    {
+        [PrimaryKey]
+        public Guid ID { get; set; }
+
+        [Column]
+        public string Label { get; set; }
+    }
+
+    [Table]
+    [TypeId(1)]
+    public class OrmPart : DBObject
+    {
+        [PrimaryKey]
+        public Guid ID { get; set; }
+
+        [Column]
+        public string Name { get; set; }
+    }
+
+    /// <summary>A derived type with a table of its own.</summary>
+    [Table]
+    [TypeId(2)]
+    public class OrmBolt : OrmPart
+    {
+        [Column]
+        public int Length { get; set; }
     }
 
     public class OrmPostgreSqlTests : IClassFixture<OrmPostgreSqlFixture>
@@ -154,6 +202,110 @@ namespace Security.Tests
                     .Where(Filter.And(Filter.Like("Name", tag + "%"), Filter.Greater("Quantity", 10)))
                     .List();
                 Assert.Equal(new[] { big.ID }, found.Select(w => w.ID).ToArray());
+            }
+        }
+
+        private OrmShelf SaveShelf(params string[] labels)
+        {
+            var shelf = new OrmShelf { Code = "s" + Guid.NewGuid().ToString("N").Substring(0, 8), Items = new List<OrmShelfItem>() };
+            foreach (string label in labels)
+                shelf.Items.Add(new OrmShelfItem { ID = Guid.NewGuid(), Label = label });
+            using (ISession session = _db.Manager.GetSession())
+            {
+                session.Save(shelf);
+            }
+            return shelf;
+        }
+
+        private string[] LoadLabels(string code)
+        {
+            using (ISession session = _db.Manager.GetSession())
+            {
+                return session.GetObject<OrmShelf>(code).Items.Select(i => i.Label).ToArray();
+            }
+        }
+
+        [Fact]
+        public void OrderedCompositeListKeepsItsNewOrder()
+        {
+            var shelf = SaveShelf("first", "second");
+            Assert.Equal(new[] { "first", "second" }, LoadLabels(shelf.Code));
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var loaded = session.GetObject<OrmShelf>(shelf.Code);
+                var first = loaded.Items[0];
+                loaded.Items.RemoveAt(0);
+                loaded.Items.Add(first);
+                session.Save(loaded);
+            }
+            Assert.Equal(new[] { "second", "first" }, LoadLabels(shelf.Code));
+        }
+
+        [Fact]
+        public void CountIgnoresTheSortOfItsQuery()
+        {
+            string tag = "c" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SaveNew(tag + "-a", 1);
+            SaveNew(tag + "-b", 2);
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                Assert.Equal(2, session.CreateQuery<OrmWidget>()
+                    .Where(Filter.Like("Name", tag + "%"))
+                    .OrderBy("Name", SortOrder.Ascending)
+                    .Count());
+            }
+        }
+
+        [Fact]
+        public void LinqQueriesOnOneProviderDoNotShareCriteria()
+        {
+            string tag = "l" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SaveNew(tag + "-a", 1);
+            SaveNew(tag + "-b", 2);
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var widgets = session.CreateLinqQuery<OrmWidget>();
+                string a = tag + "-a", b = tag + "-b";
+                Assert.Equal(1, Assert.Single(widgets.Where(w => w.Name == a).ToList()).Quantity);
+                Assert.Equal(2, Assert.Single(widgets.Where(w => w.Name == b).ToList()).Quantity);
+            }
+        }
+
+        [Fact]
+        public void CollectionChangesSurviveTheXmlChangeToken()
+        {
+            var shelf = new OrmShelf { Code = "x1", Items = new List<OrmShelfItem> { new OrmShelfItem { ID = Guid.NewGuid(), Label = "one" } } };
+            var token = (EntityChangeBase)ORMUtilities.GetEntityChanges(shelf);
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var serializer = session.CreateXMLSerializer();
+                var read = (EntityChange)serializer.DeserializeChangeToken(serializer.SerializeChangeToken(token));
+                var items = (CollectionChange)read.Changes.Single(c => c.PropertyName == "Items").Value;
+                Assert.Equal(CollectionChangeType.Add, Assert.Single(items.Changes).ChangeType);
+            }
+        }
+
+        [Fact]
+        public void FilterCastToADerivedTypeFindsItsRows()
+        {
+            string tag = "p" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (ISession session = _db.Manager.GetSession())
+            {
+                session.Save(new OrmPart { ID = Guid.NewGuid(), Name = tag + "-plain" });
+                session.Save(new OrmBolt { ID = Guid.NewGuid(), Name = tag + "-long", Length = 50 });
+                session.Save(new OrmBolt { ID = Guid.NewGuid(), Name = tag + "-short", Length = 5 });
+            }
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var found = session.CreateQuery<OrmPart>()
+                    .Where(Filter.And(Filter.Like("Name", tag + "%"), Filter.Cast(typeof(OrmBolt), Filter.Greater("Length", 10))))
+                    .List();
+                Assert.Equal(new[] { tag + "-long" }, found.Cast<OrmPart>().Select(p => p.Name).ToArray());
             }
         }
 
