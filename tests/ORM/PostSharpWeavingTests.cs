@@ -24,6 +24,16 @@ namespace Security.Tests
             public string Name { get; set; }
         }
 
+        /// <summary>No [Table]: a string array has no column type, so the schema tests must not map it.</summary>
+        public class TaggedPart : DBObject
+        {
+            [PrimaryKey]
+            public int Id { get; set; }
+
+            [Column]
+            public string[] Tags { get; set; }
+        }
+
         private sealed class RecordingContext : IPersistenceContext
         {
             public readonly List<object> LoadedStubs = new List<object>();
@@ -66,6 +76,18 @@ namespace Security.Tests
             Assert.Equal("loaded", part.Name);
             Assert.Same(part, Assert.Single(context.LoadedStubs));
             Assert.False(ORMUtilities.IsStub(part));
+        }
+
+        [Fact]
+        public void AnEntityHoldingAStringArrayCanBeSnapshottedAndCloned()
+        {
+            var part = new TaggedPart { Tags = new[] { "a", "b" } };
+            part.AcceptChanges();
+            part.Tags = new[] { "c" };
+
+            var copy = (TaggedPart)part.Clone();
+            Assert.Equal(new[] { "c" }, copy.Tags);
+            Assert.NotSame(part.Tags, copy.Tags);
         }
     }
 }
