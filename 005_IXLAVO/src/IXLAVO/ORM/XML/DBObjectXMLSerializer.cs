@@ -814,6 +814,8 @@ namespace IXLAVO.ORM.XML
             }
 
 
+            // A nullable target converts as its underlying type, as Misc.ConvertFromString does.
+            type = Nullable.GetUnderlyingType(type) ?? type;
             if (type.IsEnum)
                 return Enum.Parse(type, strValue);
 
