@@ -47,7 +47,13 @@ namespace Holders
 				}
 
 				// Take a client that accepts the server change requested for this address
-				if (m_changeCmdDictionary.TryGetValue(externalAddress, out SkyStruct.ChangeServerCmd changeCmd))
+				SkyStruct.ChangeServerCmd changeCmd;
+				bool hasChangeCmd;
+				lock (m_changeCmdDictionary)
+				{
+					hasChangeCmd = m_changeCmdDictionary.TryGetValue(externalAddress, out changeCmd);
+				}
+				if (hasChangeCmd)
 				{
 					// If no connected client accepts the change, a new client is created below.
 					client = m_clients.FirstOrDefault(c => c.IsConnected && c.ApplyServerChange(changeCmd));
