@@ -170,7 +170,7 @@ namespace Holders
 
                     // A receive of zero bytes means the remote side closed the connection. Either
                     // that or a socket error ends the link.
-                    if ((arg.BytesTransferred <= 0) || (arg.SocketError != SocketError.Success))
+                    if (done && ((arg.BytesTransferred <= 0) || (arg.SocketError != SocketError.Success)))
                     {
                         // The remote side disconnected or the read failed.
                         Complete_IODisconnect(arg);
@@ -196,6 +196,22 @@ namespace Holders
             // health monitoring.
             switch (e.SocketError)
             {
+                case SocketError.Success:
+                    // Remote side closed the connection normally.
+                    {
+                        LogType = LogLevel.LEVEL_INFO;
+                        ReportAs = ConnectionState2.Closed;
+                        errMessage = string.Format(Resources.THROW_EXCEPTION_MSG_O30025, ep_remote, ep_local);
+                        try
+                        {
+                            sock_tcp.Close();
+                        }
+                        catch
+                        {
+                        }
+                        break;
+                    }
+
                 case SocketError.OperationAborted:
                 case SocketError.ConnectionAborted:
                     // Client is gone. Normal shutdown.
