@@ -35,6 +35,7 @@ namespace Holders
             // Math.Min with int.MaxValue always gives 1000, so the receive buffer is set to 1000
             // bytes.
             _sock.ReceiveBufferSize = Math.Min(1000, int.MaxValue);
+            _sock.Listen((int)SocketOptionName.MaxConnections);
 
             // Reused for every accept operation
             SocketAsyncEventArgs e = new SocketAsyncEventArgs();
