@@ -144,8 +144,8 @@ namespace IXLAVO.Integriti.DbObjects
         }
 
         /// <summary>
-        /// Only RandomEntry and RandomExit depend on the random pick. OnlyOnRandomSelection falls
-        /// to the default and returns true, so it shows even when bIsRandomSelection is false.
+        /// Only OnlyOnRandomSelection, RandomEntry and RandomExit depend on the random pick; the
+        /// other options except Never fall to the default and return true.
         /// </summary>
         public bool ShouldBeShown(bool bIsRandomSelection)
         {
@@ -154,6 +154,7 @@ namespace IXLAVO.Integriti.DbObjects
             {
                 case ShowChallengeOptions.Never:
                     return false;
+                case ShowChallengeOptions.OnlyOnRandomSelection:
                 case ShowChallengeOptions.RandomEntry:
                 case ShowChallengeOptions.RandomExit:
                     return bIsRandomSelection;
