@@ -102,7 +102,7 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
                 return false;
             }
 
-            return Alert.ID.Equals(awc.Alert.ID);
+            return object.Equals(Alert?.ID, awc.Alert?.ID);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         /// </summary>
         public override int GetHashCode()
         {
-            return Alert.ID.GetHashCode();
+            return Alert?.ID.GetHashCode() ?? 0;
         }
     }
 }
