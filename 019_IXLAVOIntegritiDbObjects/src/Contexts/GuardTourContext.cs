@@ -30,8 +30,8 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
 
 
         /// <summary>
-        /// The occurrence descriptor name is spelled "DateTimeOccured", which differs from the
-        /// DateTimeOccurred property, so a lookup by this name will not match that property.
+        /// The occurrence descriptor name is taken from the DateTimeOccurred property, so a lookup
+        /// by this name matches that property.
         /// </summary>
         public new static List<System.ComponentModel.PropertyDescriptor> GetPropertyDescriptors()
         {
@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
                 new DynamicPropertyDescriptor(nameof(Tour), typeof(GuardTourInstance),
                     new Attribute[] { new IRDisplayNameAttribute("Guard Tour") }));
             l.Add(
-                new DynamicPropertyDescriptor("DateTimeOccured", typeof(DateTimeOffset),
+                new DynamicPropertyDescriptor(nameof(DateTimeOccurred), typeof(DateTimeOffset),
                     new Attribute[] { new IRDisplayNameAttribute("Date/Time Occurred") }));
             l.Add(
                 new DynamicPropertyDescriptor(nameof(CurrentStep), typeof(GuardTourStepInstance),
@@ -119,7 +119,7 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
                 new DynamicPropertyDescriptor(nameof(Tour), typeof(GuardTourInstance),
                     new Attribute[] { new IRDisplayNameAttribute("Guard Tour") }));
             l.Add(
-                new DynamicPropertyDescriptor("DateTimeOccured", typeof(DateTimeOffset),
+                new DynamicPropertyDescriptor(nameof(DateTimeOccurred), typeof(DateTimeOffset),
                     new Attribute[] { new IRDisplayNameAttribute("Date/Time Performed") }));
             l.Add(
                 new DynamicPropertyDescriptor(nameof(CurrentStep), typeof(GuardTourStepInstance),
@@ -162,7 +162,7 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
                 new DynamicPropertyDescriptor(nameof(Tour), typeof(GuardTourInstance),
                     new Attribute[] { new IRDisplayNameAttribute("Guard Tour") }));
             l.Add(
-                new DynamicPropertyDescriptor("DateTimeOccured", typeof(DateTimeOffset),
+                new DynamicPropertyDescriptor(nameof(DateTimeOccurred), typeof(DateTimeOffset),
                     new Attribute[] { new IRDisplayNameAttribute("Date/Time Performed") }));
             l.Add(
                 new DynamicPropertyDescriptor(nameof(CurrentStep), typeof(AbstractGuardTourStepInstance),
