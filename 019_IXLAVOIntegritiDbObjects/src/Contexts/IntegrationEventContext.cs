@@ -40,7 +40,7 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         public static new List<PropertyDescriptor> GetPropertyDescriptors()
         {
             var descriptors = new List<PropertyDescriptor>();
-            descriptors.Add(new DynamicPropertyDescriptor(nameof(IntegratedDeviceEndpoint), typeof(IntegratedDevice), new Attribute[] { new IRDisplayNameAttribute("Integrated Device") }, false));
+            descriptors.Add(new DynamicPropertyDescriptor(nameof(IntegratedDevice), typeof(IntegratedDevice), new Attribute[] { new IRDisplayNameAttribute("Integrated Device") }, false));
             descriptors.Add(new DynamicPropertyDescriptor(nameof(IntegratedSystem), typeof(IntegratedSystem), new Attribute[] { new IRDisplayNameAttribute("Integrated System") }, false));
             descriptors.Add(new DynamicPropertyDescriptor(nameof(EventType), typeof(ReviewBase.Transitions), new Attribute[] { new IRDisplayNameAttribute("Event Type") }, false));
             descriptors.Add(new DynamicPropertyDescriptor(nameof(EventTime), typeof(DateTimeOffset), new Attribute[] { new IRDisplayNameAttribute("Event Time") }, false));
