@@ -76,13 +76,13 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
         public static new List<PropertyDescriptor> GetPropertyDescriptors()
         {
             var descriptors = new List<PropertyDescriptor>();
-            // This list uses DisplayNameAttribute and string time types, unlike the credit list,
-            // so its entries need not compare equal to theirs in the base union.
-            descriptors.Add(new DynamicPropertyDescriptor(nameof(Qualification), typeof(UserQualification), new Attribute[] { new DisplayNameAttribute("Qualification") }, false));
-            descriptors.Add(new DynamicPropertyDescriptor(nameof(Qualification) + "." + nameof(Qualification.Configuration), typeof(QualificationConfiguration), new Attribute[] { new DisplayNameAttribute("Configuration") }, false));
-            descriptors.Add(new DynamicPropertyDescriptor("User", typeof(User), new Attribute[] { new DisplayNameAttribute("User") }, false));
-            descriptors.Add(new DynamicPropertyDescriptor("LocalDateTime", typeof(string), new Attribute[] { new DisplayNameAttribute("Local Date Time") }, false));
-            descriptors.Add(new DynamicPropertyDescriptor("UtcDateTime", typeof(string), new Attribute[] { new DisplayNameAttribute("Utc Date Time") }, false));
+            // This list uses the same attributes and time types as the credit list,
+            // so its shared entries compare equal to theirs in the base union.
+            descriptors.Add(new DynamicPropertyDescriptor(nameof(Qualification), typeof(UserQualification), new Attribute[] { new IRDisplayNameAttribute("Qualification") }, false));
+            descriptors.Add(new DynamicPropertyDescriptor(nameof(Qualification) + "." + nameof(Qualification.Configuration), typeof(QualificationConfiguration), new Attribute[] { new IRDisplayNameAttribute("Configuration") }, false));
+            descriptors.Add(new DynamicPropertyDescriptor("User", typeof(User), new Attribute[] { new IRDisplayNameAttribute("User") }, false));
+            descriptors.Add(new DynamicPropertyDescriptor("LocalDateTime", typeof(DateTimeOffset), new Attribute[] { new IRDisplayNameAttribute("Local Date Time") }, false));
+            descriptors.Add(new DynamicPropertyDescriptor("UtcDateTime", typeof(DateTimeOffset), new Attribute[] { new IRDisplayNameAttribute("Utc Date Time") }, false));
             return descriptors;
         }
     }
