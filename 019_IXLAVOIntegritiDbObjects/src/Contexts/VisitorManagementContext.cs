@@ -26,7 +26,7 @@ namespace IXLAVO.Integriti.DbObjects.Contexts
             ps.Add(new DynamicPropertyDescriptor(nameof(Visit) + "." + nameof(VisitorManagerVisit.HostUser), typeof(User), new Attribute[] { new IRDisplayNameAttribute("Host") }, false));
             ps.Add(new DynamicPropertyDescriptor(nameof(Operator), typeof(Operator), new Attribute[] { new IRDisplayNameAttribute("Operator") }, false));
             ps.Add(new DynamicPropertyDescriptor(nameof(Visit), typeof(VisitorManagerVisit), new Attribute[] { new IRDisplayNameAttribute("Visit") }, false));
-            ps.Add(new DynamicPropertyDescriptor(nameof(Visit) + "." + nameof(VisitorManagerVisit.AssociatedVisitConfiguration), typeof(User), new Attribute[] { new IRDisplayNameAttribute("Configuration") }, false));
+            ps.Add(new DynamicPropertyDescriptor(nameof(Visit) + "." + nameof(VisitorManagerVisit.AssociatedVisitConfiguration), typeof(VisitorManagementConfiguration), new Attribute[] { new IRDisplayNameAttribute("Configuration") }, false));
             // Time fields are named by string, not nameof, so renaming the properties behind them
             // will not update these entries.
             ps.Add(new DynamicPropertyDescriptor("LocalDateTime", typeof(DateTimeOffset), new Attribute[] { new IRDisplayNameAttribute("Local Date Time") }, false));
