@@ -284,10 +284,10 @@ namespace IXLAVO.Integriti.DbObjects
         {
             get
             {
-                // A blank serialized value always yields the local time zone, which is cached in
-                // m_timeZoneInfo.
+                // A blank serialized value always yields the local time zone, which is not cached
+                // in m_timeZoneInfo.
                 if (string.IsNullOrWhiteSpace(TimeZoneSerialized))
-                    m_timeZoneInfo = TimeZoneInfo.Local;
+                    return TimeZoneInfo.Local;
 
                 // Once a zone is cached, it is returned without parsing TimeZoneSerialized again.
                 if (m_timeZoneInfo != null)
