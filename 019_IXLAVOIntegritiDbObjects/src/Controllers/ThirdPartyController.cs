@@ -72,9 +72,9 @@ namespace IXLAVO.Integriti.DbObjects.Controllers
         /// </summary>
         public virtual bool HeartbeatManagedByIntegration
         {
-            // Third-party controllers send no heartbeats of their own by default; subclasses
-            // override this when the integration process should manage them.
-            get => false;
+            // Third-party controllers send no heartbeats of their own by default, so the
+            // integration process manages them; subclasses override this when they send their own.
+            get => true;
         }
 
         /// <summary>
