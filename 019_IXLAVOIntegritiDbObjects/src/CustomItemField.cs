@@ -58,7 +58,8 @@ namespace IXLAVO.Integriti.DbObjects
         }
 
         /// <summary>
-        /// Keeps only characters that are whitespace-free XML NCName characters and not quotes,
+        /// Keeps only characters that are whitespace-free XML NCName characters (the first kept one
+        /// a valid NCName start character) and not quotes,
         /// backslash, percent or dot, so the result can be embedded in a query name. Example:
         /// "Staff No." becomes "StaffNo".
         /// </summary>
@@ -67,7 +68,7 @@ namespace IXLAVO.Integriti.DbObjects
             List<char> charsToRemove = new List<char> { '"', '\'', '\\', '%', '.' };
             StringBuilder sb = new StringBuilder();
             foreach (char c in value)
-                if (!Char.IsWhiteSpace(c) && XmlConvert.IsNCNameChar(c) && !charsToRemove.Contains(c))
+                if (!Char.IsWhiteSpace(c) && (sb.Length > 0 ? XmlConvert.IsNCNameChar(c) : XmlConvert.IsStartNCNameChar(c)) && !charsToRemove.Contains(c))
                     sb.Append(c);
             return sb.ToString();
         }
