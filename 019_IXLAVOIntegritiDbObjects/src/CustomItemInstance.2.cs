@@ -3,6 +3,7 @@ namespace IXLAVO.Integriti.DbObjects
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Globalization;
     using System.Linq;
     using IXLAVO.ORM.Mapping;
     using IXLAVO.Util;
@@ -186,12 +187,18 @@ namespace IXLAVO.Integriti.DbObjects
                 XElement element = new XElement("COB");
                 foreach (var f in this.engine.Values)
                 {
+                    // A null Value has no type name either, and the XAttribute constructor rejects
+                    // null, so the entry is not written; reading the field back gives its default,
+                    // as a null Value does.
+                    if (f.Value == null)
+                    {
+                        continue;
+                    }
+
                     // The key name becomes the element name, so it must be a valid XML name or
                     // serialization throws.
                     XElement item = new XElement(f.KeyName);
                     item.Add(new XAttribute("Type", f.TypeName));
-                    // A null Value yields an XAttribute constructor exception, so every stored
-                    // entry should hold a value when this getter runs.
                     item.Add(new XAttribute("Value", f.Value));
                     element.Add(item);
                 }
@@ -233,10 +240,10 @@ namespace IXLAVO.Integriti.DbObjects
                     // Value, so the key survives but Description skips it.
                     if (type != null)
                     {
-                        string val = item.Attribute("Value").Value;
-                        // Converts the attribute text with the current culture, so stored numbers
-                        // and dates must use a format that culture parses.
-                        entry.Value = Convert.ChangeType(val, type);
+                        string val = item.Attribute("Value")?.Value;
+                        // Converts the attribute text with the invariant culture, matching the
+                        // format XAttribute writes; a missing Value attribute leaves the Value null.
+                        entry.Value = val == null ? null : Convert.ChangeType(val, type, CultureInfo.InvariantCulture);
                     }
 
                     // Add throws on a repeated element name, so each key may appear only once in
