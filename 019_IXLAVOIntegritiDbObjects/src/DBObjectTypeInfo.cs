@@ -67,7 +67,9 @@ namespace IXLAVO.Integriti.DbObjects
             {
                 if (_types.TryGetValue(type, out result)) return result;
                 result = new DBObjectTypeInfo(type);
-                _types.Add(type, result);
+                var types = new Dictionary<Type, DBObjectTypeInfo>(_types);
+                types.Add(type, result);
+                _types = types;
                 return result;
             }
         }
