@@ -55,7 +55,7 @@ namespace IXLAVO.Integriti.DbObjects
             var cardData = credential.CardDataHex;
             // Only 24-character data whose first byte matches the format's bit count is treated as
             // prefixed. Anything else falls back to the raw hex.
-            if (bitsPrefix > 0 && cardData.Length == 24 && 
+            if (bitsPrefix > 0 && cardData?.Length == 24 && 
                 Convert.ToByte(cardData.Substring(0, 2), 16) == bitsPrefix)
             {
                 // bit count prefix followed by a zero-padded card number
