@@ -324,10 +324,9 @@ namespace IXLAVO.Integriti.DbObjects
           }
         }
 
-        // Unlike the other settings, font style is overwritten whenever it differs from this
-        // rule's, so the last matching rule usually decides the style.
-        if ( themeSettings.FontStyle == FontStyleDT.UseDefault || ( themeSettings.FontStyle != thisRule.FontStyle ) ||
-             ( m_flashState && thisRule.EnableFlashing && themeSettings.FontStyle != thisRule.FlashFontStyle ) ) {
+        // Like the other settings, font style is only filled while still unset, so the first
+        // matching rule decides the style.
+        if ( themeSettings.FontStyle == FontStyleDT.UseDefault ) {
         themeSettings.FontStyle = ( m_flashState && thisRule.EnableFlashing ? thisRule.FlashFontStyle : thisRule.FontStyle );
         }
         
