@@ -644,7 +644,7 @@ namespace IXLAVO.Integriti.DbObjects
                             var type = PropertyType ?? toCheck.GetType().GetProperty(PropertyName)?.PropertyType;
                             if (TryParseEnumValue(type, out System.Collections.IEnumerable anyValueMatches))
                             {
-                                return Filter.AnyOf(PropertyName, anyValueMatches);
+                                return Filter.NoneOf(PropertyName, anyValueMatches);
                             }
                             else
                                 return Filter.Or();
@@ -738,7 +738,7 @@ namespace IXLAVO.Integriti.DbObjects
                 FlashBackgroundColour = this.FlashBackgroundColour,
                 FlashBackgroundColour2 = this.FlashBackgroundColour2,
                 FlashFontColour = this.FlashFontColour,
-                FlashFontFamily = this.FlashFontFamily,
+                FlashFontFamilyString = this.FlashFontFamilyString,
                 FlashFontStyle = this.FlashFontStyle
             };
         }
