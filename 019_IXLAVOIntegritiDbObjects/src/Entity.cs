@@ -76,6 +76,7 @@ namespace IXLAVO.Integriti.DbObjects
         #endregion J_ privates
 
         static System.Collections.Concurrent.ConcurrentDictionary<Type, Tuple<int, int>> maxSizeCache = new System.Collections.Concurrent.ConcurrentDictionary<Type, Tuple<int, int>>();
+        static System.Collections.Concurrent.ConcurrentDictionary<Type, Tuple<int, int>> thirdPartyMaxSizeCache = new System.Collections.Concurrent.ConcurrentDictionary<Type, Tuple<int, int>>();
 
         #region J_ abstract
 
@@ -452,7 +453,8 @@ namespace IXLAVO.Integriti.DbObjects
         public static int Max_Number(Type modelType, bool bInPartition, bool isIntegritiController = true)
         {
             // Cache these values to avoid re-initializing the types
-            var maxSizesForType = maxSizeCache.GetOrAdd(modelType,
+            var sizeCache = isIntegritiController ? maxSizeCache : thirdPartyMaxSizeCache;
+            var maxSizesForType = sizeCache.GetOrAdd(modelType,
             delegate (Type _)
             {
                 try
