@@ -164,7 +164,7 @@ namespace IXLAVO.Integriti.DbObjects
             _entityAddressRegex = new Regex(ePattern);
 
             //Generate regex to parse unibus module addresses
-            string ubPattern = string.Format("(?<ModuleType>{0})(?<ModuleNumber>\\d+)->(?<UnibusType>[a-zA-Z]+)(?<UnibusNumber>\\d+)", GetModuleTypes());
+            string ubPattern = string.Format("(?<ModuleType>{0})(?<ModuleNumber>\\d+)->(?<UnibusType>{1})(?<UnibusNumber>\\d+)", GetModuleTypes(), GetUnibusTypes());
             _unibusAddressRegex = new Regex(ubPattern);
         }
         //Initilize all supported entity types
@@ -248,9 +248,9 @@ namespace IXLAVO.Integriti.DbObjects
         //Initilize all supported unibus types
         private static void PopulateUnibusTypes()
         {
-            // The "?" is literal text in the prefix, not a wildcard. It does not appear in regex
-            // patterns, because unibus types are matched by the letter class in the unibus pattern
-            // and then looked up here.
+            // The "?" is literal text in the prefix, not a wildcard. The prefixes are escaped
+            // when they are put into the unibus pattern, and the matched prefix is then looked
+            // up here.
             RegisterUnibus(UnibusType.None, "U?");
             RegisterUnibus(UnibusType.TcpIp, "UT");
             RegisterUnibus(UnibusType.UART, "UU");
@@ -508,6 +508,17 @@ namespace IXLAVO.Integriti.DbObjects
                 if (sb.Length > 0)
                     sb.Append("|");
                 sb.Append(entry.AddressPrefix);
+            }
+            return sb.ToString();
+        }
+        private static string GetUnibusTypes()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (UnibusEntry entry in _unibusPrefixMap.Values)
+            {
+                if (sb.Length > 0)
+                    sb.Append("|");
+                sb.Append(Regex.Escape(entry.AddressPrefix));
             }
             return sb.ToString();
         }
