@@ -128,6 +128,6 @@ namespace IXLAVO.Integriti.DbObjects
         /// A null element or an index past the current Count gives null here, since the list may
         /// shrink after the descriptor was made.
         /// </summary>
-        public override Type PropertyType { get { return List.Count > Index ? List[Index].GetType() : null; } }
+        public override Type PropertyType { get { return List.Count > Index ? List[Index]?.GetType() : null; } }
     }
 }
