@@ -47,13 +47,13 @@ namespace IXLAVO.Integriti.DbObjects
                 // The type is resolved lazily from the stored name and cached; a name that cannot
                 // be resolved yields null and is retried on the next read.
                 if(_targetType == null && !String.IsNullOrEmpty(TargetTypeName) )
-                    _targetType = System.Type.GetType(TargetTypeName);
+                    _targetType = ReflectionHelper.GetType(TargetTypeName);
                 return _targetType;
             }
             set
             {
-                // Only the full name is persisted, so Type.GetType can resolve it later only for
-                // types in the calling assembly or mscorlib; others come back null.
+                // Only the full name is persisted, so the getter also searches the loaded assemblies
+                // when Type.GetType cannot resolve it.
                 _targetType = value;
                 if(value != null)
                     TargetTypeName = value.FullName;
