@@ -147,6 +147,14 @@ namespace IXLAVO.Integriti.DbObjects
 	[Union]
 	public class BoolCustomFieldValue : IXLAVO.Integriti.DbObjects.LongCustomFieldValue
 	{
+		public override CustomValueType ValueType
+		{
+			get
+			{
+				return CustomValueType.Boolean;
+			}
+		}
+
 		public override Object Value
 		{
 			get
