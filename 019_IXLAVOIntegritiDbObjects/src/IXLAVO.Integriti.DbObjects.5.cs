@@ -274,9 +274,17 @@ namespace Integriti.Aspects {
                         '.'}) [0];
             switch (root) {
                 case "CredentialDescription":
-                    // PostgreSQL filters credentials straight through the card collection. Unlike
-                    // the SQL Server version, IsNull, IsNotNull and EqualTo "" get no special
-                    // handling and go to CardNumber unchanged.
+                    // PostgreSQL filters credentials through the card collection. As in the SQL
+                    // Server version, IsNull and EqualTo "" match users with no card, and
+                    // IsNotNull matches users with at least one card.
+                    if (((propertyExpression.OperatorType == global::IXLAVO.ORM.Criteria.OperatorType.IsNull)
+                                || ((propertyExpression.OperatorType == global::IXLAVO.ORM.Criteria.OperatorType.Equals)
+                                && ((System.Collections.ArrayList)(propertyExpression.Args)).Count > 0 && (string.Empty.Equals(((System.Collections.ArrayList)(propertyExpression.Args))[0]) == true)))) {
+                        return IXLAVO.ORM.Filter.NoneOf("ID", IXLAVO.ORM.Filter.Subquery(typeof(IXLAVO.Integriti.DbObjects.Card), "User").Where(IXLAVO.ORM.Filter.IsNotNull("User")));
+                    }
+                    if (propertyExpression.OperatorType == global::IXLAVO.ORM.Criteria.OperatorType.IsNotNull) {
+                        return IXLAVO.ORM.Filter.AnyOf("ID", IXLAVO.ORM.Filter.Subquery(typeof(IXLAVO.Integriti.DbObjects.Card), "User").Where(IXLAVO.ORM.Filter.IsNotNull("User")));
+                    }
                     return IXLAVO.ORM.Filter.CollectionContains("Cards", IXLAVO.ORM.Filter.Subquery(typeof(IXLAVO.Integriti.DbObjects.Card), "ID").Where(new global::IXLAVO.ORM.Criteria.PropertyExpression("CardNumber", propertyExpression.OperatorType, propertyExpression.Args)));
                 case "PermissionsDescription":
                     // PostgreSQL uses the string_agg form of the permission summary, which keeps
