@@ -196,6 +196,8 @@ namespace IXLAVO.Integriti.CustomCardCodec
                 // Left-pads the field with zeros. For example, count 10 and value 5 ("101") give 7
                 // zeros, then "101".
                 int offsetFromLsb = count - value.Length;
+                if (offsetFromLsb < 0)
+                    throw new ArgumentOutOfRangeException("data");
                 for (int i = 0; i < offsetFromLsb; i++)
                 {
                     stringBuilder[offset + i] = '0';
