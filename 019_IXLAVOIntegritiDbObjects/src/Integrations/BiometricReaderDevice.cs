@@ -34,9 +34,9 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
                 
                 if (value == null) return;
 
-                // Adds the association only when no entity with this ID is already linked. Setting
+                // Adds the association only when no Door with this ID is already linked. Setting
                 // the same Door twice leaves a single entry.
-                if (!Associations.Any(a => a.Entity != null && a.Entity.ID == value.ID))
+                if (!Associations.Any(a => a.Entity is Door && a.Entity.ID == value.ID))
                     Associations.Add(new RefCCTVCameraEntity(this, value));
             }
         }
@@ -69,10 +69,10 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             }
             set
             {
-                // The comma-separated names are OR-ed into one flags value. An empty list has
-                // nothing to aggregate, so Aggregate throws instead of storing None.
+                // The comma-separated names are OR-ed into one flags value. An empty list stores
+                // None.
                 var types = Misc.ConvertCommaSeparatedStringToEnumList<ExternalCredentialType>(value);
-                SupportedExternalCredentialTypes = types.Aggregate((c, q) => c | q);
+                SupportedExternalCredentialTypes = types.Aggregate(ExternalCredentialType.None, (c, q) => c | q);
             }
         }
 
