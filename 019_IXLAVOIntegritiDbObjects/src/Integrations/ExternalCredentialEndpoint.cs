@@ -304,7 +304,7 @@ namespace IXLAVO.Integriti.DbObjects.Integrations
             // The type selector appears only when the device can auto-generate credentials, a
             // generate filter is set and there is a real choice of more than one type. For
             // example, with two supported types and no filter it stays hidden.
-            return this is IAutoGenerateExternalCredentials && AutoGenerateCredentialUserFilter != null && m_supportedExternalCredentialTypes_List.Count() > 1;
+            return this is IAutoGenerateExternalCredentials && AutoGenerateCredentialUserFilter != null && (m_supportedExternalCredentialTypes_List ?? ((ExternalCredentialType[])Enum.GetValues(typeof(ExternalCredentialType))).Where(r => SupportedExternalCredentialTypes.HasFlag(r) && r != ExternalCredentialType.None).ToList()).Count() > 1;
         }
 
 
