@@ -12,7 +12,7 @@ namespace Integriti.Aspects
             if (propertyExpression.PropertyName.Split('.')[0] == "CardDataHex") {
                 // Hex-encodes the binary card data so text filters match hex digits, as on SQL
                 // Server.
-                return new PropertyExpression("^encode(carddata, 'hex')",
+                return new PropertyExpression("^upper(encode(carddata, 'hex'))",
                     propertyExpression.OperatorType, propertyExpression.Args);
             }
             return null;
