@@ -402,17 +402,24 @@ namespace IXLAVO.Integriti.DbObjects
             set => WriteModuleSlot7(value);
         }
 
+        private VirtualModule moduleTautWire29;
+
         /// <summary>
-        /// This position is an auto-property. It has no backing field of the moduleTautWire form
-        /// and no NotifyPropertyChanging or NotifyPropertyChanged calls of its own.
+        /// This position is backed by moduleTautWire29 and raises the same changing and changed
+        /// notices as the other positions.
         /// </summary>
         [System.Diagnostics.DebuggerStepThrough]
         public VirtualModule TautWire29
         {
             [System.Diagnostics.DebuggerStepThrough]
-            get;
+            get => moduleTautWire29;
             [System.Diagnostics.DebuggerStepThrough]
-            set;
+            set
+            {
+                NotifyPropertyChanging("TautWire29", moduleTautWire29, value);
+                moduleTautWire29 = value;
+                NotifyPropertyChanged("TautWire29");
+            }
         }
 
     }
