@@ -79,10 +79,8 @@ namespace IXLAVO.Integriti.DbObjects
                 return;
 
             Controller_ID = controller.ID;
-            // The site's ID is read without a null check here, while the next line treats Site as
-            // possibly null, so a controller with no site throws before the partition is set; a
-            // null Site never reaches the ?? 0 fallback below.
-            this.ControllerSiteID = controller.Site.ID;
+            // A controller with no site leaves the site ID and the partition at 0.
+            this.ControllerSiteID = controller.Site?.ID ?? 0;
             this.ControllerName = controller.Name;
             this.m_partitionID = controller.Site?.PartitionID ?? 0;
             // The serial number is copied only for the concrete Controller type. For other
