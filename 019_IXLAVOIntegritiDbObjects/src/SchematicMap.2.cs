@@ -57,8 +57,9 @@ namespace IXLAVO.Integriti.DbObjects
                 var backImage = BackgroundImage as byte[];
 
                 using (var ms = new System.IO.MemoryStream(backImage))
+                using (var decoded = new System.Drawing.Bitmap(ms))
                 {
-                    return new System.Drawing.Bitmap(ms);
+                    return new System.Drawing.Bitmap(decoded);
                 }
             }
         }
