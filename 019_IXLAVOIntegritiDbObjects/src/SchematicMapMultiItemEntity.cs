@@ -24,10 +24,10 @@ namespace IXLAVO.Integriti.DbObjects
             {
                 if (null == _entityType && !string.IsNullOrEmpty(EntityTypeName))
                 {
-                    // Type.GetType returns null when the name cannot be resolved, for example a
-                    // type outside the calling or core assembly, since only FullName is stored.
+                    // Only FullName is stored, so a type outside the calling or core assembly is
+                    // looked up in the loaded assemblies; the result is null if none has it.
                     // That null is not cached, so each read retries the lookup.
-                    _entityType = Type.GetType(EntityTypeName);
+                    _entityType = IXLAVO.Util.ReflectionHelper.GetType(EntityTypeName);
                 }
                 return _entityType;
             }
