@@ -120,9 +120,8 @@ namespace IXLAVO.Integriti.DbObjects
                 m_valueSet = false;
                 if (value == null)
                 {
-                    // A cleared reference keeps ID 0 rather than null. Because of this, the getter
-                    // still builds a stub with identity 0.
-                    ID = 0;
+                    // A cleared reference sets ID to null, so the getter returns null.
+                    ID = null;
                     m_value = null;
                     Name = "";
                     return;
