@@ -244,7 +244,7 @@ namespace IXLAVO.Integriti.ServerCommon
                 // Each reply is handed to the callback: Success, Failed or Canceled ends the wait;
                 // any other state keeps waiting. The outcome comes from the captured reply state,
                 // not from the returned value.
-                var response = msgMgr.SendWaitForCondition<IXLAVO.Integriti.DbObjects.Messages.InvokeActionStatusMessage>(message, 1000, reply =>
+                var response = msgMgr.SendWaitForCondition<IXLAVO.Integriti.DbObjects.Messages.InvokeActionStatusMessage>(message, (int)timeout.TotalMilliseconds, reply =>
                 {
                     ret = reply.State;
                     description = reply.Description;
