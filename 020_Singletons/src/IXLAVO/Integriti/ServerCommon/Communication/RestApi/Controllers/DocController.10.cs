@@ -46,9 +46,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             else
             {
                 Type baseType = null;
-                // resType.BaseType is dereferenced here without a check, so a resolved type with
-                // no base type, such as an interface, throws.
-                if (m_validTypes.TryGetValue(resType.BaseType.Name, out baseType))
+                // A resolved type with no base type, such as an interface, skips this lookup.
+                if (resType.BaseType != null && m_validTypes.TryGetValue(resType.BaseType.Name, out baseType))
                 {
                     // A type counts as a base type if its own base type's name maps back to the
                     // type itself in m_validTypes, as well as when typeName was found there
@@ -61,7 +60,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 }
 
                 sb.AppendFormat("typeName = {0}<br />", ControllerIdAllocator.GetEntityDisplayName(resType, false));
-                sb.AppendFormat("BaseType = {0}<br />", resType.BaseType.FindGenericName(false));
+                sb.AppendFormat("BaseType = {0}<br />", resType.BaseType == null ? null : resType.BaseType.FindGenericName(false));
 
                 //Add in a datatable type
                 sb.AppendFormat("SplittableType = {0}<br />", MakeHelpLink(FindDataTableType(resType), null, false));
