@@ -128,7 +128,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             // reads (username, password, guid, twofactor) must match the InputGroup ids in the
             // form below. The values are sent as request headers on a GET, and the response is
             // written into the "output" element.
-            htmlBuilder.AppendLine(@"
+            htmlBuilder.AppendLine(@"<script>
 $(document).ready(function()
 {
     $('#login').click(function()
@@ -148,7 +148,8 @@ $(document).ready(function()
             }
         });
     });
-});");
+});
+</script>");
 
             // The script block is added before the form.
             pages.GetContent().Add(new HtmlContent
@@ -170,7 +171,7 @@ $(document).ready(function()
             htmlBuilder.AppendLine(InputGroup("twofactor", "2FA (optional)"));
             htmlBuilder.AppendLine("</div>");
 
-            htmlBuilder.AppendLine("<button href=\"#\" class=\"btn btn-success\" id=\"login\">Submit</button>");
+            htmlBuilder.AppendLine("<button type=\"button\" href=\"#\" class=\"btn btn-success\" id=\"login\">Submit</button>");
 
             htmlBuilder.AppendLine("</form>");
 
