@@ -51,7 +51,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
             {
                 if (opi.IsAssociation)
                 {
-                    if (!opi.IsNullable)
+                    if (opi.IsNullable)
                     {
                         foreignKeyStr += " , null-able";
                     }
