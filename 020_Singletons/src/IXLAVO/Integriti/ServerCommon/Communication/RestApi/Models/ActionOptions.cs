@@ -33,10 +33,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
                 var actionType2 = global::Singletons.ActionCommands.ParseActionPredicate(this.Action, actionType);
                 action.OnAssert = actionType2;
             }
-            // Time on the action is always set to 0. The option's Time value is stored in Comment
-            // as that many seconds, so Time = 90 gives 00:01:30.
-            action.Time = 0;
-            action.Comment = TimeSpan.FromSeconds(this.Time);
+            // The option's Time value is the action's time parameter in seconds, so Time = 90
+            // gives 00:01:30.
+            action.SetPrimaryTimeParameter(TimeSpan.FromSeconds(this.Time));
 
             return action;
 
