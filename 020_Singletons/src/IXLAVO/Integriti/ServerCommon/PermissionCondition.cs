@@ -136,10 +136,10 @@ namespace IXLAVO.Integriti.ServerCommon
                 return false;
             }
 
-            // Unset bounds count as MinValue. An unset start never blocks, but an unset expiry
-            // combined with a set start makes ExpiryDateTime less than Now. That makes the method
-            // return true once the start has passed.
-            return this.StartDateTime > DateTimeOffset.Now || this.ExpiryDateTime < DateTimeOffset.Now;
+            // Unset bounds count as MinValue. An unset start never blocks, and an unset expiry
+            // never expires.
+            return this.StartDateTime > DateTimeOffset.Now ||
+                (this.ExpiryDateTime != DateTimeOffset.MinValue && this.ExpiryDateTime < DateTimeOffset.Now);
         }
 
         /// <summary>
