@@ -236,6 +236,7 @@ namespace Singletons
                                 // Deletions are flagged Alpha, unlike the Delta flag for entries
                                 // that simply lost all links.
                                 deletion.Flags |= OptionFlags.Alpha;
+                                record.Flags |= OptionFlags.Alpha;
 
                                 InstanceHolder1303.Invoke(SentinelHolder086.Invoke(changeSet), deletion);
 
