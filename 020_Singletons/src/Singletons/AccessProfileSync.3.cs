@@ -135,8 +135,8 @@ namespace Singletons
 
             try
             {
-                // Set before the work that can throw; if anything below fails, the finally block
-                // sees isActive as true and does not mark the state as faulted.
+                // Set before the work that can throw; if anything below fails, the catch block
+                // clears it so the finally block marks the state as faulted.
                 isActive = true;
 
                 RunSync();
@@ -156,6 +156,15 @@ namespace Singletons
                 LogEvent(Translator.Translate(ResourceStrings.Get(256141)), StatusTransition, ReviewLevel);
 
                 SetRunningState(ConnectedState, "");
+            }
+            catch
+            {
+                // Stop returns early once isActive is cleared, so the timer is released here.
+                connectionTimer?.Dispose();
+
+                isActive = false;
+
+                throw;
             }
             finally
             {
