@@ -71,7 +71,10 @@ namespace Singletons
         }
         public string GetModuleName(LANModuleBase module)
         {
-            return moduleKeys[module.ID];
+            lock (syncRoot)
+            {
+                return moduleKeys[module.ID];
+            }
         }
         public string GetModuleName(ModuleEntity entity)
         {
@@ -85,11 +88,14 @@ namespace Singletons
         private ModuleAddress Encode(ModuleAddress address)
         {
             Tuple<long, string> key = Tuple.Create<long, string>(address.ParentId, address.FullDesignator);
-            if (!addressToKey.ContainsKey(key))
+            lock (syncRoot)
             {
-                throw new InvalidOperationException("Address encoding is not available");
+                if (!addressToKey.ContainsKey(key))
+                {
+                    throw new InvalidOperationException("Address encoding is not available");
+                }
+                return new ModuleAddress(0L, addressToKey[key], address.Suffix);
             }
-            return new ModuleAddress(0L, addressToKey[key], address.Suffix);
         }
         /// <summary>
         /// Parent id 0 on the incoming address is ignored; only the designator is looked up.
@@ -97,35 +103,39 @@ namespace Singletons
         private ModuleAddress Decode(ModuleAddress address)
         {
             string key = address.FullDesignator;
-            if (!keyToAddress.ContainsKey(key))
+            Tuple<long, string> tuple;
+            lock (syncRoot)
             {
-                throw new InvalidOperationException("Address encoding is not available");
+                if (!keyToAddress.ContainsKey(key))
+                {
+                    throw new InvalidOperationException("Address encoding is not available");
+                }
+                tuple = keyToAddress[key];
             }
-            Tuple<long, string> tuple = keyToAddress[key];
             return new ModuleAddress(tuple.Item1, tuple.Item2, address.Suffix);
         }
         public void CacheModule(LANModuleBase module)
         {
             Tuple<long, string> address = Tuple.Create<long, string>(module.ParentId.Value, module.ModuleId);
-            // An address cached twice is an error, so a Modified change must remove the old entry
-            // before caching again.
-            if (addressToKey.ContainsKey(address))
-            {
-                throw new InvalidOperationException($"1098-Module-Address-Error");
-            }
-            char prefix = AddressSequence.GetPrefixChar(module);
-            int index = AddressSequence.GetPrefixNumber(module);
-            string key;
-            // Starts at the module's own number and takes the next free one, e.g. "B3" taken gives
-            // "B4".
-            do
-            {
-                key = AddressSequence.BuildKey(prefix, index++);
-            }
-            while (keyToAddress.ContainsKey(key));
-            // The lock covers only the writes; the key search above runs outside it.
+            // The lock covers the check, the key search and the writes.
             lock (syncRoot)
             {
+                // An address cached twice is an error, so a Modified change must remove the old entry
+                // before caching again.
+                if (addressToKey.ContainsKey(address))
+                {
+                    throw new InvalidOperationException($"1098-Module-Address-Error");
+                }
+                char prefix = AddressSequence.GetPrefixChar(module);
+                int index = AddressSequence.GetPrefixNumber(module);
+                string key;
+                // Starts at the module's own number and takes the next free one, e.g. "B3" taken gives
+                // "B4".
+                do
+                {
+                    key = AddressSequence.BuildKey(prefix, index++);
+                }
+                while (keyToAddress.ContainsKey(key));
                 keyToAddress[key] = address;
                 addressToKey[address] = key;
                 moduleKeys[module.ID] = key;
@@ -133,12 +143,12 @@ namespace Singletons
         }
         public bool TryRefreshKey(long moduleId)
         {
-            if (!moduleKeys.ContainsKey(moduleId))
-            {
-                return false;
-            }
             lock (syncRoot)
             {
+                if (!moduleKeys.ContainsKey(moduleId))
+                {
+                    return false;
+                }
                 // The address must be removed before the alias, since it is found through
                 // keyToAddress.
                 bool removedAddress = addressToKey.Remove(keyToAddress[moduleKeys[moduleId]]);
