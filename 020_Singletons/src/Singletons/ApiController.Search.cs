@@ -50,7 +50,7 @@ namespace Singletons
             if ( !CheckAccess( filter.TargetType, operation ) )
                 return ResponseMessage( UnauthorizedResponse( operation ) );
 
-            using ( var orm = GetSession( filterTypeInfo.Type ) )
+            using ( var orm = GetSession( dboType.Type ) )
             {
                 var xml = await BuildEntityXmlAsync( orm, new PagedQueryRequest( dboType, Request, queryParams ), filter.FilterExpression );
 
@@ -108,11 +108,6 @@ namespace Singletons
                     if ( reqType == null || reqType.Type.FullName != expectedDerivedType.FullName )
                         throw new HttpStatusException( reader.LocalName + ResourceStrings.FromMilliseconds( 294914 ), HttpStatusCode.BadRequest );
 
-                    // A self-closing root such as <X/> returns before its attributes are read, so
-                    // an empty element yields an empty list even when it carries attributes.
-                    if ( reader.IsEmptyElement )
-                        return parsed;
-
                     // Attributes and direct child elements both name fields; names with no
                     // matching property are skipped silently, and a name given twice is added
                     // twice.
@@ -131,6 +126,11 @@ namespace Singletons
                         // Depth below is the root's depth.
                         reader.MoveToElement();
                     }
+                    // A self-closing root such as <X/> has no children, so only its attributes
+                    // name fields.
+                    if ( reader.IsEmptyElement )
+                        return parsed;
+
                     // Only children one level below the root count, e.g. root at depth 0 means
                     // elements at depth 1; deeper elements and end tags are ignored.
                     var depth = reader.Depth;
