@@ -149,7 +149,7 @@ namespace Singletons
 
             if (contentType != null)
             {
-                if (contentType.MediaType == @"application/xml")
+                if (contentType.MediaType == @"application/json")
                 {
                     controller.ReadPermission = AllowedContentTypes.Json;
                 }
@@ -157,7 +157,7 @@ namespace Singletons
 
             var acceptTypes = actionContext.Request.Headers.Accept;
 
-            if (acceptTypes.FirstOrDefault(x => x.MediaType == @"application/xml") != null)
+            if (acceptTypes.FirstOrDefault(x => x.MediaType == @"application/json") != null)
             {
                 controller.WritePermission = AllowedContentTypes.Json;
             }
