@@ -72,16 +72,14 @@ namespace Singletons
                     (Holder0922.Call(
                         state) == AreaState.AState.A_SECURE || Holder0922.Call(
                             state) == AreaState.AState.A2_WALKTEST_BYPASS));
-            // Here the zero value of AState counts the same as A_SECURE. An area whose state was
-            // never set, including the empty fallback state, gives the same result as a secure
-            // one.
+            // Here only A_SECURE sets the flag. The zero value of AState is not treated as a secure
+            // state on its own.
             SingletonHolder035.Invoke
                 (this, 
                 InstanceHolder33.Invoke
 
                     (Holder0922.Call(
-                        state) == AreaState.AState.A_SECURE || Holder0922.Call(
-                            state) == default(AreaState.AState)));
+                        state) == AreaState.AState.A_SECURE));
             // Each timer flag goes through the same conversion, so every field is stored as an int
             // rather than a bool.
             SingletonHolder1306.Invoke
