@@ -108,11 +108,11 @@ namespace Singletons
                 ids = new List<long>();
                 users = new List<User>();
 
-                // Reads up to count IDs from the front without removing them. A count of zero or
+                // Removes up to count IDs from the front of the queue. A count of zero or
                 // less returns an empty list.
                 foreach (var pendingId in pendingIds.Take(count).ToList())
                 {
-                    long userId = pendingId;
+                    long userId = pendingIds.Dequeue();
 
                     var user = session.GetObject<User>(userId);
                     ids.Add(userId);
