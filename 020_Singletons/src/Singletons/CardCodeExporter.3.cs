@@ -59,7 +59,7 @@ namespace Singletons
                         this.LogDebug($"{group.Address} Can't find custom field definition for Slave Port!");
                         return;
                     }
-                    var thirdPartyEntityId = databaseConnection.CreateLinqQuery<ThirdPartyEntityId>().Where(e => e.Entity_ID == group.ID).FirstOrDefault();
+                    var thirdPartyEntityId = databaseConnection.CreateLinqQuery<ThirdPartyEntityId>().Where(e => e.Entity_ID == group.ID && e.IntegratedDevice_ID == HandlerId).FirstOrDefault();
 
                     if (thirdPartyEntityId != null)
                     {
