@@ -18,9 +18,9 @@ namespace Singletons
         public void SyncHoliday(ISession session, Holiday holiday)
         {
             var query = session.CreateLinqQuery<ThirdPartyEntityId>();
-            // The match is on Entity_ID alone, with no filter on Integration_ID, so the first row
-            // for this holiday ID is taken whichever integration wrote it.
-            var entityId = query.Where(entity => entity.Entity_ID == holiday.ID).FirstOrDefault();
+            // The match is on Entity_ID and on this service's IntegratedDevice_ID, so rows written by
+            // other integrations for the same holiday ID are not taken.
+            var entityId = query.Where(entity => entity.Entity_ID == holiday.ID && entity.IntegratedDevice_ID == HandlerId).FirstOrDefault();
             if (entityId != null)
             {
                 // Compares against the service name followed directly by the holiday reference,
@@ -127,8 +127,8 @@ namespace Singletons
                         newEntityId.SyncDirection = default(ThirdPartySyncDirection);
                         ThirdPartyEntityId inserted = newEntityId;
 
-                        // An insert happens only when no row was found for this holiday ID, and
-                        // only with a non-blank name.
+                        // An insert happens only when no row of this integration was found for
+                        // this holiday ID, and only with a non-blank name.
                         session.Save(inserted);
                         Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference with name {name}");
                         lastEntityId = holiday.ID;
