@@ -149,8 +149,8 @@ namespace Singletons
 
                 // The state values are cast to int and joined with a resource separator, so the
                 // filter text depends on the numeric values of those enum members.
-                var credContsFilter = new SqlExpression(dialect.QuoteName(
-                            string.Join(ResourceStrings.FromMilliseconds(10939), CredentialBase.ActiveCredentialStates.Select(state => (int)state))));
+                var credContsFilter = new SqlExpression(dialect.QuoteName(nameof(Card.State)) + " IN (" +
+                            string.Join(ResourceStrings.FromMilliseconds(10939), CredentialBase.ActiveCredentialStates.Select(state => (int)state)) + ")");
 
                 // ToList materialises the results before the loop starts, so changing each card's
                 // state cannot disturb the result set being iterated.
