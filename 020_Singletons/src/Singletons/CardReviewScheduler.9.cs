@@ -140,6 +140,7 @@ namespace Singletons
                 if (schedule.StartTime > now)
                 {
                     schedule.State = DoorScheduleState.Pending;
+                    session.Save(schedule);
                 }
                 //This schedule has ended
                 else if (schedule.EndTime <= now)
