@@ -193,14 +193,17 @@ namespace Singletons
             SingletonHolder11714.Invoke(this, EntityIdProvider.Call(generalVariable));
             GeneralVariableState variableState = (GeneralVariableState)InstanceHolder0965.Call(generalVariable);
             var variableType = SelfInstanceHolder051.Call(generalVariable);
-            // Min, max, units and the test value are set only when the variable has a type;
-            // otherwise they keep their defaults.
+            // Min, max and units are set only when the variable has a type, and the test value
+            // also needs a state record; otherwise they keep their defaults.
             if ((object)variableType != null)
             {
                 InstanceHolder0452.Invoke(this, SharedHolder085.Call(variableType));
                 SelfInstanceHolder103.Invoke(this, StaticHolder059.Call(variableType));
                 InstanceHolder0865.Invoke(this, InstanceHolder0787.Call(variableType));
-                SingletonHolder606.Invoke(this, SelfHolder133.Call(variableState));
+                if ((object)variableState != null)
+                {
+                    SingletonHolder606.Invoke(this, SelfHolder133.Call(variableState));
+                }
             }
             // The flag is 1 only when the source value is 0, and 0 for any other value.
             InstanceHolder0815.Invoke(this, InstanceHolder60.Call(generalVariable) == 0 ? 1 : 0);
