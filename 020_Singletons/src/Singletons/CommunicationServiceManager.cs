@@ -459,8 +459,7 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Only the active handler is reset and disposed. A handler sitting in the checking map is
-        /// just removed from it.
+        /// The handler is reset and disposed whether it is active or sitting in the checking map.
         /// </summary>
         void stopService(Guid id)
         {
@@ -474,7 +473,11 @@ namespace Singletons
                 Log.Write(LogLevel.TRACE, "Disposed {0}", id.ToString());
             }
 
-            _checkingInstances.TryRemove(id, out removed);
+            if (_checkingInstances.TryRemove(id, out removed))
+            {
+                removed.Reset();
+                removed.Dispose();
+            }
         }
 
         void stopServiceById(object id)
