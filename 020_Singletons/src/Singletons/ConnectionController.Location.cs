@@ -44,6 +44,11 @@ namespace Singletons
         /// </summary>
         static List<IIdentifierBinder> m_dboTypesFloorMonitor = new List<IIdentifierBinder>();
 
+        /// <summary>
+        /// The handlers this instance added to the shared list.
+        /// </summary>
+        List<IIdentifierBinder> m_ownBinders = new List<IIdentifierBinder>();
+
         public PositionChangeWatcher( DatabaseManager a_connection )
         {
             serverConnection = a_connection;
@@ -51,22 +56,26 @@ namespace Singletons
 
         public void Subscribe()
         {
-            m_dboTypesFloorMonitor.Add(new AlertDefinitionIndex(serverConnection));
-            m_dboTypesFloorMonitor.Add(new LocationBoundsTracker(serverConnection));
+            m_ownBinders.Add(new AlertDefinitionIndex(serverConnection));
+            m_ownBinders.Add(new LocationBoundsTracker(serverConnection));
+            m_dboTypesFloorMonitor.AddRange(m_ownBinders.Skip(m_ownBinders.Count - 2));
 
             serverConnection.MessagingServices.MessageReceived += ReceiveMessages;
             m_locationTreeListenerActive = true;
         }
         public void Unsubscribe()
         {
-            // Only detaches if Subscribe ran; the flag is never reset here, so a second call
-            // disposes the handlers again.
+            // Only detaches if Subscribe ran; the flag is never reset here.
             if (!m_locationTreeListenerActive) return;
 
             serverConnection.MessagingServices.MessageReceived -= ReceiveMessages;
 
-            foreach (var receiver in m_dboTypesFloorMonitor)
+            foreach (var receiver in m_ownBinders)
+            {
+                m_dboTypesFloorMonitor.Remove(receiver);
                 receiver.Dispose();
+            }
+            m_ownBinders.Clear();
         }
 
         private void ReceiveMessages( object sender, MessageReceivedEventArgs e )
