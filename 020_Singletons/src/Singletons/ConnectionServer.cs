@@ -148,8 +148,11 @@ namespace Singletons
                     manager.Closed += OnClientDisconnected;
                     manager.RemoteEndName = client.Client.RemoteEndPoint.ToString();
                     OnConnected(client.GetStream(), manager);
-                    // Added without taking syncLock.
-                    connections.Add(manager);
+                    // Added under syncLock.
+                    lock (syncLock)
+                    {
+                        connections.Add(manager);
+                    }
                     manager.Start();
                     // Reached only after the session's Start returns.
                     OnDisconnected(client.GetStream(), manager);
