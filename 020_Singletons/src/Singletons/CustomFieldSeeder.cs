@@ -55,7 +55,7 @@ namespace Singletons
 
                     try
                     {
-                        CustomFieldDefinition customFieldDefinition = GetEntityField(dm, "sDoor_Cards", "Card Readers", DefaultDescription, typeof(PermissionGroup), EntityType.eReader);
+                        CustomFieldDefinition customFieldDefinition = GetEntityField(dm, "sDoor_Cards", "Card Readers", DefaultDescription, typeof(Door), EntityType.eReader);
                         if (customFieldDefinition != null)
                         {
                             FieldIds["sDoor_Cards"] = customFieldDefinition.ID;
@@ -246,7 +246,7 @@ namespace Singletons
                     {
                         // An empty description is stored as given. On update it only counts as a
                         // change when the stored description differs from it.
-                        CustomFieldDefinition customFieldDefinition = GetField(dm, "sUser_PermissionGroupNo", "Permission Group", "", typeof(PermissionGroup));
+                        CustomFieldDefinition customFieldDefinition = GetField(dm, "sUser_PermissionGroupNo", "Permission Group", "", typeof(User));
                         if (customFieldDefinition != null)
                         {
                             FieldIds["sUser_PermissionGroupNo"] = customFieldDefinition.ID;
