@@ -18,8 +18,8 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Static, so the list is shared by every instance of this class and is never cleared by
-        /// Stop; each Start call appends three more handlers.
+        /// Static, so the list is shared by every instance of this class; Stop disposes and
+        /// clears it, and each Start call appends three more handlers.
         /// </summary>
         private static List<ICustomItemSubscription> subscriptions = new List<ICustomItemSubscription>();
         public void Start()
@@ -42,6 +42,7 @@ namespace Singletons
 
             foreach (var definition in subscriptions)
                 definition.Dispose();
+            subscriptions.Clear();
         }
 
         private void OnOrmMessage(object sender, MessageReceivedEventArgs args)
