@@ -73,6 +73,7 @@ namespace Singletons
 					string.Format(@"The object type"" {0}"" does not exist.", typeName)));
 			}
 
+            queryParams = queryParams ?? new GetEntityQueryParams();
             var operation = queryParams.FullObject ? ApiCategories.AccessOperation.Full : ApiCategories.AccessOperation.Basic;
             if (!CheckAccess(dbObjectTypeInfo.Type, operation))
             {
