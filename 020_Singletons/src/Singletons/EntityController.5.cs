@@ -88,9 +88,13 @@ namespace Singletons
             {
                 var owner = FindByAddress(session, typeInfo.Type, contextName);
                 IList propertyValues = (IList)property.GetValue(owner);
-                // The list read from the owner is set straight back, so the owner holds the same
-                // list instance that is changed below.
+                // The list read from the owner is set straight back. A collection is then changed
+                // in place; an array is changed through a copy that is set on the owner before saving.
                 property.SetValue(owner, propertyValues);
+                if (property.PropertyInfo.PropertyType.IsArray)
+                {
+                    propertyValues = new ArrayList(propertyValues);
+                }
 
                 DBObject item = new IntegritiXmlSerializer(session).Deserialize(body);
                 FilterExpression filterExpression = BuildFilterExpression(matchProperties, item);
@@ -116,6 +120,10 @@ namespace Singletons
                     if (matches.Count == 0)
                     {
                         propertyValues.Add(item);
+                        if (property.PropertyInfo.PropertyType.IsArray)
+                        {
+                            property.SetValue(owner, ((ArrayList)propertyValues).ToArray(property.GetValue(owner).GetType().GetElementType()));
+                        }
                         // Items in a Collection property are saved as records in their own right
                         // before the owner is saved. Array items are saved only through the owner.
                         if (!property.PropertyInfo.PropertyType.IsArray)
@@ -151,6 +159,10 @@ namespace Singletons
                         foreach (var match in matches)
                         {
                             propertyValues.Remove(match);
+                        }
+                        if (property.PropertyInfo.PropertyType.IsArray)
+                        {
+                            property.SetValue(owner, ((ArrayList)propertyValues).ToArray(property.GetValue(owner).GetType().GetElementType()));
                         }
                         session.Save(owner);
                     }
