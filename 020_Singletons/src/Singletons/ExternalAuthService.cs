@@ -200,6 +200,7 @@ namespace Singletons
 
         public void Dispose()
         {
+            serverConnection.MessagingServices.MessageReceived -= OnMessageReceived;
             ReleaseClient();
         }
 
