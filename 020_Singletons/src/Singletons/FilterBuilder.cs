@@ -91,7 +91,8 @@ namespace Singletons
                 // Conversion is culture-sensitive and throws FormatException or
                 // InvalidCastException on a value that does not fit the property type, so one bad
                 // parameter aborts the whole filter.
-                var value = Convert.ChangeType(parameters[key], valueType);
+                var underlyingType = Nullable.GetUnderlyingType(valueType) ?? valueType;
+                var value = underlyingType.IsEnum ? Enum.Parse(underlyingType, parameters[key]) : Convert.ChangeType(parameters[key], underlyingType);
                 // Strings match by prefix; every other converted type matches by equality.
                 var operatorType = value is string ? OperatorType.Like : OperatorType.Equals;
                 filters.Add(new PropertyExpression(descriptor.Name, operatorType, new object[] { value }));
