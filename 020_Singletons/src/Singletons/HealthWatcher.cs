@@ -30,9 +30,12 @@ namespace Singletons
 
         public void Start()
         {
-            // Signals any loop already running to end before a new thread is started; the flag is
-            // cleared afterwards so the new loop runs.
+            // Signals any loop already running to end and waits for it before a new thread is
+            // started; the flag is cleared afterwards so the new loop runs.
             Stop();
+            if (this.watcherThread != null)
+                this.watcherThread.Join();
+            stopEvent.Reset();
             stopRequested = false;
             this.watcherThread = new Thread(new ThreadStart(this.RunLoop));
             this.watcherThread.IsBackground = true;
