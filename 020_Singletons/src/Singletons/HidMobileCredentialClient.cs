@@ -372,9 +372,8 @@ namespace Singletons
 
         private void WriteRequest(HttpWebRequest request, string content)
         {
-            // The body is written as ASCII, so any non-ASCII character in the JSON becomes '?'
-            // even though the content type declares UTF-8.
-            using (StreamWriter stream = new StreamWriter(request.GetRequestStream(), Encoding.ASCII))
+            // The body is written as UTF-8 without a byte order mark, matching the declared content type.
+            using (StreamWriter stream = new StreamWriter(request.GetRequestStream(), new UTF8Encoding(false)))
             {
                 stream.Write(content);
                 stream.Flush();
