@@ -361,7 +361,7 @@ namespace Singletons
       // against the hash of that same default password with the stored salt.
       global::IXLAVO.Integriti.DbObjects.Operator defaultOperator = session.CreateQuery<global::IXLAVO.Integriti.DbObjects.Operator>().Where(Restrictions.And(new FilterExpression[]
       {
-        Restrictions.Eq("State", "User"),
+        Restrictions.Eq("Name", "User"),
         Restrictions.Eq("Disabled", false)
       })).FirstOrDefault();
       // No such operator, or a changed password, clears the administrator warning.
@@ -562,6 +562,10 @@ namespace Singletons
     public void Dispose()
     {
       (this.serverConnection.Driver as SqlDriver).MessageReceived -= new EventHandler<MessageReceivedEventArgs>(this.OnMessageReceived);
+      if (this.timer != null)
+      {
+        this.timer.Dispose();
+      }
     }
 
     private void CheckAllSecurity()
