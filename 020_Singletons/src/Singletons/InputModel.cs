@@ -33,8 +33,8 @@ namespace Singletons
             this.number = input.Number;
             this.designator = input.Designator;
 
-            // A missing or differently typed state falls back to a fresh InputState, but SetState
-            // and SetAnalogState cast input.State again and do not see this fallback.
+            // A missing or differently typed state falls back to a fresh InputState, here and in
+            // SetState and SetAnalogState.
             InputState state = input.State as InputState;
             if (state == null)
             {
@@ -96,7 +96,7 @@ namespace Singletons
         /// </summary>
         private void SetState(Input input)
         {
-            InputState state = (InputState)input.State;
+            InputState state = input.State as InputState ?? new InputState();
 
             if (input.Unused != null)
             {
@@ -122,7 +122,7 @@ namespace Singletons
         /// </summary>
         private void SetAnalogState(Input input)
         {
-            InputState state = (InputState)input.State;
+            InputState state = input.State as InputState ?? new InputState();
 
             if (input.AnalogZoneCounting != null)
             {
