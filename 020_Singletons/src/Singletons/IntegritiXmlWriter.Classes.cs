@@ -66,6 +66,8 @@ namespace Singletons
                     }
                 } while (xmlReader.MoveToNextAttribute());
             }
+            // Back on the element, as the checks below and the caller's IsEmptyElement expect.
+            xmlReader.MoveToElement();
 
             // Without any matching attribute there is no lookup, and a new object is created.
             if (list.Count > 0)
@@ -110,6 +112,7 @@ namespace Singletons
                             entity.Site = SiteKeyword.DummySite<SiteKeyword>(siteId, siteId);
                         }
                     } while (xmlReader.MoveToNextAttribute());
+                    xmlReader.MoveToElement();
                 }
 
                 // An index of 0 means the new entity has no allocated id yet, so one is allocated
