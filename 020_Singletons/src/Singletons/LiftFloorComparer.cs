@@ -29,7 +29,7 @@ namespace Singletons
                 int hash = 17;
                 // Hashes the same two fields Equals compares, keeping equal floors in one bucket.
                 hash = (hash * 23) + obj.ID.GetHashCode();
-                hash = (hash * 23) + obj.Area.GetHashCode();
+                hash = (hash * 23) + (obj.Area?.GetHashCode() ?? 0);
                 return hash;
             }
         }
