@@ -52,7 +52,7 @@ namespace Singletons
                     {
                         SafeLog.Log(LogLevel.Warning, "ModuleSpecificLogicSVC.cs", $"Permission group with API ID {templateName} already exists in Integriti, skipping creation.");
                     }
-                    else if (templateName.Equals(Constants.EmergencyAccess, StringComparison.OrdinalIgnoreCase))
+                    else if (templateName.StartsWith(Constants.EmergencyAccessPrefix, StringComparison.OrdinalIgnoreCase))
                     {
                         var prefixLength = Constants.EmergencyAccessPrefix.Length;
                         if (this.SyncControllerVariable(s, templateName.Substring(prefixLength, templateName.Length - prefixLength)))
