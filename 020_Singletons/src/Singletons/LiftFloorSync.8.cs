@@ -90,10 +90,9 @@ namespace Singletons {
 								updated = true;
 							}
 						}
-						// Reached when the action had no variable-setting step, or had one already
-						// pointing at this variable. In the second case a further step is added,
-						// so repeated syncs can stack steps on the action.
-						if (!updated) {
+						// Reached when the action had no variable-setting step; an existing step
+						// already pointing at this variable is left as it is.
+						if (!updated && gvarAction == null) {
 							IXLAVO.Integriti.DbObjects.GVarAction gvarAction2 = HarborKey.Invoke();
 							ActionVariableSetter.Call(gvarAction2, generalVariable);
 							TokenHolder016.Call(gvarAction2, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
