@@ -241,17 +241,23 @@ namespace Singletons
                     {
                         Logger.Warning(ex, "MessagingServices::Worker Exception");
                     }
-                    lock (obj)
+                    try
                     {
-                        System.Threading.Monitor.Wait(obj, 5000);
+                        lock (obj)
+                        {
+                            System.Threading.Monitor.Wait(obj, 5000);
+                        }
+                    }
+                    catch (ThreadInterruptedException)
+                    {
                     }
                 }
                 MessageBus.DisconnectAll();
             }
             catch (Exception ex)
             {
-                // An interrupt from Stop lands here after mRunning is false, so it logs at
-                // Information rather than Critical.
+                // An exception arriving after Stop has set mRunning false logs at Information
+                // rather than Critical.
                 Logger.Log(mRunning ? IXLAVO.Logging.LogLevel.Critical : IXLAVO.Logging.LogLevel.Information, ex, "MessagingServices::Worker Stopped With Exception");
             }
             Logger.Debug("Integriti-s Messaging Services Stopped");
