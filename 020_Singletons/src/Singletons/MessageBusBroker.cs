@@ -339,13 +339,14 @@ namespace Singletons
                         new Object[] { MachineSettings.MachineId });
                     DeltaToken.Authenticate(this.messageBusService, authenticateRequest);
                     // The handler is attached only after Authenticate succeeds. If authentication
-                    // throws, nothing is subscribed, and the catch only logs.
+                    // throws, nothing is subscribed, and the catch logs and resets the connection.
                     SingletonHolder055.AddReceivedHandler(this.messageBusService,
                         new EventHandler<IXLAVO.Integriti.SharedTypes.RPCInterfaces.RPCMessageBusReceivedEventArgs>(this.broadcaster.OnRpcMessageReceived));
                 }
                 catch(Exception ex)
                 {
                     SingletonHolder01312.Log(IXLAVO.Logging.LogLevel.Error, ex, ResourceStrings.FromMilliseconds(281502), new object[] { this.EndpointDescription });
+                    ResetConnection();
                 }
             }
 
