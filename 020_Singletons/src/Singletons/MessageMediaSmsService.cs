@@ -26,9 +26,8 @@ namespace Singletons
 		{
 			base.Start(newSettings, database);
 
-			// These handlers attach to the shared client instance on every Start and are never
-			// detached here, so a repeated Start adds another subscription and each completion is
-			// then handled more than once.
+			// These handlers attach to the shared client instance on Start and are detached in
+			// Dispose, so a stopped service no longer handles the completions of the next one.
 			MessageMediaClient.Instance.SendMessagesCompleted += new
 				MessageMedia.Events.SendMessagesCompleteEventHandler(sendSMSMessage_SendMessagesCompleted);
 			MessageMediaClient.Instance.CheckCreditCompleted += new
@@ -41,6 +40,17 @@ namespace Singletons
 			account.UserName = Settings.UserName;
 			account.Password = Settings.Password;
 			MessageMediaClient.Instance.Account = account;
+		}
+
+		public override void Dispose()
+		{
+			MessageMediaClient.Instance.SendMessagesCompleted -= new
+				MessageMedia.Events.SendMessagesCompleteEventHandler(sendSMSMessage_SendMessagesCompleted);
+			MessageMediaClient.Instance.CheckCreditCompleted -= new
+				MessageMedia.Events.CheckCreditCompleteEventHandler(checkCredit_CheckCreditCompleted);
+			MessageMediaClient.Instance.ErrorThrown -= new
+				MessageMedia.Events.ErrorThrownEventHandler(account_ErrorThrown);
+			base.Dispose();
 		}
 
 		public override CommonMessageServiceSettings GetSettings() => Settings.CommonMessageSettings;
