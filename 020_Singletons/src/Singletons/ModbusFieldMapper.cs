@@ -135,9 +135,25 @@ namespace Singletons
                     if (value != null)
                     {
 
-                        // Convert.ToInt32 throws on a non-numeric string or an out-of-range value,
-                        // and that aborts the whole export rather than logging a warning.
-                        var modbusAddress = Convert.ToInt32(value);
+                        // Convert.ToInt32 throws on a non-numeric string or an out-of-range value;
+                        // such a value is treated as 0 so that it is logged and skipped below.
+                        int modbusAddress;
+                        try
+                        {
+                            modbusAddress = Convert.ToInt32(value);
+                        }
+                        catch (FormatException)
+                        {
+                            modbusAddress = 0;
+                        }
+                        catch (OverflowException)
+                        {
+                            modbusAddress = 0;
+                        }
+                        catch (InvalidCastException)
+                        {
+                            modbusAddress = 0;
+                        }
 
                         // Modbus register addresses here run from 1 to 65535, so the ushort cast
                         // below cannot wrap. Zero, negatives and values such as 70000 are logged
