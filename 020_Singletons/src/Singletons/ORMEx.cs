@@ -94,6 +94,7 @@ namespace Singletons
 
             this.Year = int.Parse(m.Groups[1].Value);
             this.Quarter = int.Parse(m.Groups[2].Value);
+            this.ID = tableID;
             this.dbTimeCheck = DateTime.MinValue;
         }
 
@@ -150,7 +151,7 @@ namespace Singletons
         {
             get
             {
-                return String.Format("{0}.{1}.[{2}Q{3}]", ReviewCacheBase.SchemaName, (object)this.Year, (object)this.Quarter);
+                return String.Format("{0}.[{1}Q{2}]", ReviewCacheBase.SchemaName, (object)this.Year, (object)this.Quarter);
             }
         }
 
