@@ -218,6 +218,7 @@ namespace Singletons
                     // DateTimeOffset from a local DateTime uses the local offset, e.g. 10:00 local
                     // at +10:00 gives 00:00 UTC.
                     created.Expires = new DateTimeOffset(_SessionExpiry);
+                    created.HttpOnly = true;
                     header = created;
                     Log.Write(LogLevel.Debug, ResourceStrings.FromMilliseconds(296578), new object[] { ShortId });
                     return this;
