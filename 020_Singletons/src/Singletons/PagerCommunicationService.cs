@@ -91,7 +91,8 @@ namespace Singletons
         {
             CommunicationMessage message = this.messageQueue.Dequeue();
 
-            this.OnStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Processing, "Sending pager message to the device"));
+            if (message != null)
+                this.OnStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Processing, "Sending pager message to the device"));
 
             if (_stream != null)
             {
@@ -199,8 +200,8 @@ namespace Singletons
             Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(134021), this.Settings.Name, message.Destination);
 
             // The read blocks until the reply ends with the expected terminator or the stream
-            // reports end of data. On TCP no read timeout is set here, so a silent device can hold
-            // this thread.
+            // reports end of data. On TCP the receive timeout set in OpenConnection ends the wait
+            // for a silent device.
             String response = this.ReadUntilCarriageReturn(string.Format(ResourceStrings.FromMilliseconds(1800), '\r'));
 
             if (this.IsSuccessResponse(response))
@@ -338,6 +339,7 @@ namespace Singletons
                         // once without waiting for unsent data.
                         _tcpClient.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontLinger, true);
                         _tcpClient.SendTimeout = 5000;
+                        _tcpClient.ReceiveTimeout = 5000;
 
                         _stream = _tcpClient.GetStream();
                         // The reader and writer wrap the same underlying stream. Closing _stream
