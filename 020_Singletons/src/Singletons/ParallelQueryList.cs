@@ -99,7 +99,7 @@ namespace Singletons {
             else {
                 // With a single column, a row array is reduced to its first value, which is the
                 // selected column. A non-array result is returned as it is.
-                r = en.Take(Math.Min(o.Count, j)).Select((db) => ((db as object[])?.FirstOrDefault() ?? db)).ToList();
+                r = en.Take(Math.Min(o.Count, j)).Select((db) => ((db is object[] row) ? row.FirstOrDefault() : db)).ToList();
             }
             this.ReportStatus(ProgressEventArgs.ProgressStatus.CompletedOK, null);
             return r;
