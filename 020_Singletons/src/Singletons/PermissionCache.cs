@@ -107,11 +107,11 @@ namespace Singletons
                 {
                    var myId = serverConnection.ServerInstance?.ID ?? Guid.Empty;
 
-                    // Only invalidation notices that this server instance sent itself trigger a
-                    // refresh; notices from other instances are ignored here. With no server
+                    // Only invalidation notices sent by other server instances trigger a
+                    // refresh; notices from this instance are ignored here. With no server
                     // instance the id is Guid.Empty, so only messages carrying an empty originator
-                    // match.
-                    if(permChangeMsg.OriginatingServerInstance == myId)
+                    // are skipped.
+                    if(permChangeMsg.OriginatingServerInstance != myId)
                     {
                         // This call is not null-guarded, unlike the other oracle calls in this
                         // class.
