@@ -244,13 +244,13 @@ namespace Singletons
         
         /// <summary>
         /// Rebuilds the area-to-door maps and the list membership cache from the loaded entities.
-        /// The maps are cleared first, so stale links do not survive a rebuild.
+        /// The maps are built fresh and then swapped in, so stale links do not survive a rebuild.
         /// </summary>
         protected void IndexEntities(LinkedEntityLists 
             Data)
         {
-            this.activatingDoorIds.Clear();
-            this.deactivatingDoorIds.Clear();
+            var ActivatingDoorIds = new ConcurrentDictionary<Int64, List<Int64>>();
+            var DeactivatingDoorIds = new ConcurrentDictionary<Int64, List<Int64>>();
 
             // Load up the references.
             foreach (var Door in Data.Doors)
@@ -259,7 +259,7 @@ namespace Singletons
                 {
                     // One area may be linked to many doors, so each new door is appended to that
                     // area's list.
-                    this.activatingDoorIds.AddOrUpdate(Door.Areas.EntryArea.ID, new List<Int64>() { Door.ID }, 
+                    ActivatingDoorIds.AddOrUpdate(Door.Areas.EntryArea.ID, new List<Int64>() { Door.ID }, 
                         (Key, IdList) =>
                     {
                         IdList.Add(Door.ID); return IdList;
@@ -268,7 +268,7 @@ namespace Singletons
                 }
                 if (Door.Areas.ExitArea != null)
                 {
-                    this.deactivatingDoorIds.AddOrUpdate(Door.Areas.ExitArea.ID, new List<Int64>() { Door.ID }, 
+                    DeactivatingDoorIds.AddOrUpdate(Door.Areas.ExitArea.ID, new List<Int64>() { Door.ID }, 
                         (Key, IdList) =>
                     {
                         IdList.Add(Door.ID); return IdList;
@@ -278,7 +278,7 @@ namespace Singletons
 
                 if (Door.Areas.SecondEntryArea != null)
                 {
-                    this.activatingDoorIds.AddOrUpdate(Door.Areas.SecondEntryArea.ID, new List<Int64>() { Door.ID }, 
+                    ActivatingDoorIds.AddOrUpdate(Door.Areas.SecondEntryArea.ID, new List<Int64>() { Door.ID }, 
                         (Key, IdList) =>
                     {
                         IdList.Add(Door.ID); return IdList;
@@ -288,7 +288,7 @@ namespace Singletons
 
                 if (Door.Areas.SecondExitArea != null)
                 {
-                    this.deactivatingDoorIds.AddOrUpdate(Door.Areas.SecondExitArea.ID, new List<Int64>() { Door.ID }, 
+                    DeactivatingDoorIds.AddOrUpdate(Door.Areas.SecondExitArea.ID, new List<Int64>() { Door.ID }, 
                         (Key, IdList) =>
                     {
                         IdList.Add(Door.ID); return IdList;
@@ -297,34 +297,38 @@ namespace Singletons
                 }
             }
 
-            this.m_listCache.Clear();
+            var ListCache = new ConcurrentDictionary<Int64, HashSet<Int64>>();
 
             foreach (var AreaLists in Data.AreaLists)
             {
                 // GetOrAdd keeps the first set when two lists share an ID, for example a door list
                 // and an area list with the same ID.
-                this.m_listCache.GetOrAdd(AreaLists.ID, AreaLists.Areas.Select(Area => Area.ID).ToHashSet());
+                ListCache.GetOrAdd(AreaLists.ID, AreaLists.Areas.Select(Area => Area.ID).ToHashSet());
             }
 
             foreach (var DoorLists in Data.DoorLists)
             {
-                this.m_listCache.GetOrAdd(DoorLists.ID, DoorLists.Doors.Select(Door => Door.ID).ToHashSet());
+                ListCache.GetOrAdd(DoorLists.ID, DoorLists.Doors.Select(Door => Door.ID).ToHashSet());
             }
 
             foreach (var AuxLists in Data.AuxLists)
             {
-                this.m_listCache.GetOrAdd(AuxLists.ID, AuxLists.Auxiliaries.Select(Auxiliary => Auxiliary.ID).ToHashSet());
+                ListCache.GetOrAdd(AuxLists.ID, AuxLists.Auxiliaries.Select(Auxiliary => Auxiliary.ID).ToHashSet());
             }
 
             foreach (var LiftCarLists in Data.LiftCarLists)
             {
-                this.m_listCache.GetOrAdd(LiftCarLists.ID, LiftCarLists.LiftCars.Select(LiftCar => LiftCar.ID).ToHashSet());
+                ListCache.GetOrAdd(LiftCarLists.ID, LiftCarLists.LiftCars.Select(LiftCar => LiftCar.ID).ToHashSet());
             }
 
             foreach (var LiftFloorLists in Data.LiftFloorLists)
             {
-                this.m_listCache.GetOrAdd(LiftFloorLists.ID, LiftFloorLists.LiftFloors.Select(LiftFloor => LiftFloor.ID).ToHashSet());
+                ListCache.GetOrAdd(LiftFloorLists.ID, LiftFloorLists.LiftFloors.Select(LiftFloor => LiftFloor.ID).ToHashSet());
             }
+
+            this.activatingDoorIds = ActivatingDoorIds;
+            this.deactivatingDoorIds = DeactivatingDoorIds;
+            this.m_listCache = ListCache;
         }
 
 
@@ -460,7 +464,7 @@ namespace Singletons
             // For example, with a limit of 100 and 100 cached summaries, 50 are removed.
             if (this.summaries.Count < this.maxCachedSummaries || this.nextTrim > DateTimeOffset.UtcNow) return;
             var expendableids = 
-                this.hitCounts.OrderBy(
+                this.hitCounts.Where(Entry => this.summaries.ContainsKey(Entry.Key)).OrderBy(
                     Entry => Entry.Value)
                     .Take(
                         this.summaries.Count - this.maxCachedSummaries / 2)
@@ -493,6 +497,7 @@ namespace Singletons
             lock (this.pendingLock)
             {
                 ids = this.pendingInvalidations.ToList();
+                this.pendingInvalidations.Clear();
             }
 
 
