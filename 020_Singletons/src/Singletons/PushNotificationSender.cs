@@ -165,7 +165,7 @@ namespace Singletons
         {
             // Status is set to Level.One before Start so the worker's loop condition already holds
             // when the thread begins.
-            if (Status == Level.One)
+            if ((Status == Level.One || Status == Level.Two) && m_messageQueueConsumerThread != null && m_messageQueueConsumerThread.IsAlive)
                 return;
 
             // These subscriptions are removed in Reset; Refresh adds them each time it gets past
@@ -188,6 +188,7 @@ namespace Singletons
             try
             {
                 // Wakes a waiting worker so the join below can finish within its 5000 ms bound.
+                UpdateStatusText(Level.Zero);
                 m_resetEvent.Set();
 
                 if (m_messageQueueConsumerThread.IsAlive)
