@@ -210,7 +210,7 @@ namespace Singletons
                     // IsReferenceType rejects null.
                     Type type = Type.GetType(obj.Type, false);
 
-                    if (!IsReferenceType(type))
+                    if (!IsReferenceType(type) || obj.Type == typeof(SchematicMap).AssemblyQualifiedName)
                     {
                         continue;
                     }
