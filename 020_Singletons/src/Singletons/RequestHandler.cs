@@ -101,7 +101,7 @@ namespace Singletons
 
                         case RequestTypes.Control:
                             RequireType(segments[1]);
-                            ActionType = ParseActionType(1);
+                            ActionType = ParseActionType(2);
 
                             // The "id" key is matched without regard to case, and only the first
                             // matching key is used.
