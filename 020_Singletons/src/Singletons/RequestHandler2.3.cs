@@ -29,7 +29,9 @@ namespace Singletons
 			
 			if(label != null)
 			{
-				return (from door in doorQuery where door.Name == label select door.ID).FirstOrDefault();
+				var doorId = (from door in doorQuery where door.Name == label select door.ID).FirstOrDefault();
+				if (doorId != 0)
+					return doorId;
 			}
 
 			string value;
