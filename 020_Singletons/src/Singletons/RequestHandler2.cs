@@ -92,7 +92,7 @@ namespace Singletons
             }
 
             TimeSpan UserResponseTimeout = TimeSpan.Zero;
-            string UserResponseMessage = string.Format(@"{{""IntegritiMessageType"": 6,""SequenceNumber"": {0}, ""UserResponseTimeout"": {1},""SessionID"": ""{2}"" }}", VirtualCardReadMsg.SequenceNumber, VirtualCardReadMsg.UserResponseTimeout.TimeTimespan.TotalMilliseconds, VirtualCardReadMsg.UserResponseTimeout.TimeUnit, VirtualCardReadMsg.SessionID);
+            string UserResponseMessage = string.Format(@"{{""IntegritiMessageType"": 6,""SequenceNumber"": {0}, ""UserResponseTimeout"": {1},""SessionID"": ""{3}"" }}", VirtualCardReadMsg.SequenceNumber, VirtualCardReadMsg.UserResponseTimeout.TimeTimespan.TotalMilliseconds, VirtualCardReadMsg.UserResponseTimeout.TimeUnit, VirtualCardReadMsg.SessionID);
 
             if (Payload.QueryString.Get("Timeout") != null)
             {
