@@ -51,7 +51,7 @@ namespace Singletons
                 priority = WarningPriority.High;
             }
 
-            if (SharedInstanceHolderAZ.Invoke(this.restApiSettings) != RestApiSecurityTypeOpt.Anonymous)
+            if (SharedInstanceHolderAZ.Invoke(this.restApiSettings) == RestApiSecurityTypeOpt.Anonymous)
             {
                 SingletonHolder0964.Invoke(warnings, InstanceHolder0967.Create(ResourceStrings.FromMilliseconds(157341)));
             }
