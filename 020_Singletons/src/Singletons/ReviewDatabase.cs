@@ -237,9 +237,9 @@ namespace Singletons
         public override List<ReviewContext> FetchReviews(DateTime from, DateTime to)
         {
             // The stored start and end dates are rewritten and the period check is bypassed only
-            // while InitialTimestamp is later than now. Each such call pushes it ten minutes
+            // once InitialTimestamp is earlier than now. Each such call pushes it ten minutes
             // ahead.
-            bool refresh = InitialTimestamp > DateTime.Now;
+            bool refresh = InitialTimestamp < DateTime.Now;
             if (refresh)
             {
                 InitialTimestamp = DateTime.Now.AddMinutes(10);
@@ -403,7 +403,15 @@ namespace Singletons
                 staleNames.Remove(Context.DriverConfiguration.GetInitialCatalog());
                 foreach (string staleName in staleNames)
                 {
+                    DbConnection staleConnection = Connections[staleName];
                     Connections.Remove(staleName);
+                    try
+                    {
+                        staleConnection.Dispose();
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
         }
