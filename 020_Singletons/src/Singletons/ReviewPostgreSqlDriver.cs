@@ -1111,15 +1111,22 @@ namespace Singletons
             {
                 SingletonHolder0562.Invoke(autoLog, 120L);
                 CommandTextSetter.Invoke(npgsqlCommand, commandFormat);
-                // Rows are read until the reader is exhausted. The reader itself is not released
-                // explicitly in this method.
+                // Rows are read until the reader is exhausted. The reader is released on every
+                // path, including when a row read throws.
                 Npgsql.NpgsqlDataReader npgsqlDataReader = LiftHolder45.Invoke(npgsqlCommand, System.Data.CommandBehavior.Default);
                 if (npgsqlDataReader != null)
                 {
-                    while (SingletonHolder0664.Invoke(npgsqlDataReader))
+                    try
                     {
-                        int ordinal = InstanceHolder0312.Invoke(npgsqlDataReader, ResourceStrings.FromMilliseconds(92245));
-                        SingletonHolder08111.Invoke(savedGuids, InstanceHolder493.Invoke(npgsqlDataReader, ordinal));
+                        while (SingletonHolder0664.Invoke(npgsqlDataReader))
+                        {
+                            int ordinal = InstanceHolder0312.Invoke(npgsqlDataReader, ResourceStrings.FromMilliseconds(92245));
+                            SingletonHolder08111.Invoke(savedGuids, InstanceHolder493.Invoke(npgsqlDataReader, ordinal));
+                        }
+                    }
+                    finally
+                    {
+                        SingletonHolder595.ReleaseEnumerator(npgsqlDataReader);
                     }
                 }
             }
