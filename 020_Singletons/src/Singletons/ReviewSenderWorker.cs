@@ -117,19 +117,21 @@ namespace Singletons
                 {
                     // Each line received while paused is checked for a start time. A line without
                     // the expected prefix or with an unparsable time leaves the worker paused. A
-                    // null line means end of stream, and the loop keeps waiting until the state
-                    // changes.
+                    // null line means end of stream, and the loop then ends.
                     while (state == SenderState.Paused)
                     {
                         receivedLine = reader.ReadLine();
                         if (receivedLine != null)
                             ProcessStartTime();
+                        else
+                            break;
                     }
 
                     while (state == SenderState.Running)
                     {
                         string line = GetNextLine();
-                        SendLine(line);
+                        if (line != null)
+                            SendLine(line);
                     }
                 }
                 // OnClosed runs both on a normal exit and after any failure, including a rethrown
@@ -172,7 +174,8 @@ namespace Singletons
                 }
                 // The state is switched under the lock so that Stop and this change cannot
                 // interleave.
-                state = SenderState.Running;
+                if (state == SenderState.Paused)
+                    state = SenderState.Running;
                 startTimeReceivedEvent.Set();
             }
         }
@@ -197,10 +200,12 @@ namespace Singletons
             FetchNewReviews();
 
             // The loop repeats until reviews arrive. If keep-alives are off, each 1000 ms timeout
-            // just waits again, so this call returns only when there are rows to send or the event
-            // is signalled.
+            // just waits again, so this call returns only when there are rows to send or the worker
+            // is stopped.
             while (lineQueue.Count == 0)
             {
+                if (state == SenderState.Stopped)
+                    return null;
                 int timeout;
                 if (Settings.EnableHeartbeat)
                     timeout = (int)Math.Max(Settings.HeartbeatTimeoutMs - keepAliveTimer.ElapsedMilliseconds, 0L);
