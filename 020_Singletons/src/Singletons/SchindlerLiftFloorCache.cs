@@ -134,9 +134,9 @@ namespace Singletons
                     // that key.
                     if (!string.IsNullOrEmpty(scn))
                     {
-                        // TryAdd keeps an entry already cached under the same key, so a reload of
-                        // a changed floor through this method does not replace it.
-                        m_disabledFloors.TryAdd(scn, liftFloor);
+                        // Indexer assignment replaces an entry already cached under the same key,
+                        // so a reload of a changed floor through this method refreshes it.
+                        m_disabledFloors[scn] = liftFloor;
                     }
                 }
             }
