@@ -838,8 +838,9 @@ namespace Singletons
 
         private void LoadFloors()
         {
-            // The level field id is not checked here although it is read in the loop below.
-            if (!Sentinel108.Invoke(ref floorFieldId) || !Sentinel108.Invoke(ref floorGroupFieldId))
+            // The level field id is checked here as well, since it is read in the loop below.
+            if (!Sentinel108.Invoke(ref floorFieldId) || !Sentinel108.Invoke(ref floorGroupFieldId) ||
+                !Sentinel108.Invoke(ref floorLevelFieldId))
             {
                 SingletonHolder12811.Invoke(LogLevel.Warning, ResourceStrings.FromMilliseconds(1571),
                     ResourceStrings.FromMilliseconds(214266), Array.Empty<object>());
