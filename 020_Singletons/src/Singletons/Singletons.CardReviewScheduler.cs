@@ -44,7 +44,7 @@ namespace Singletons
                 var servers = session
                     .CreateLinqQuery<ServerInstance>().ToList();
                 IEnumerable<Guid> serverIds = servers
-                    .Where(server => (int)server.ServerType == 1)
+                    .Where(server => (int)server.ServerType == 0)
                     .Select(server => server.ID);
                 if (!serverIds.Any())
                     return;
