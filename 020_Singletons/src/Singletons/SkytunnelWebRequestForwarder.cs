@@ -34,7 +34,7 @@ namespace Singletons
             if (currentState2 == default(Level2))
                 return;
             currentState2 = Level2.Off;
-            _manager.Stop();
+            _manager?.Stop();
 
             RaiseStateChanged(new ServiceStateEventArgs(_settings.ID,
                 RunningStates.Stopped,
