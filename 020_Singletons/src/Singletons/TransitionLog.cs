@@ -38,7 +38,7 @@ namespace Singletons
                 yield return runnable().ThenApply(item =>
                 {
                     item.Transition = grp.Key;
-                    item.AppendDescription(grp.Key.ToString() + ", ").AppendFormat(string.Format("{0}{1} ({2})", firstTransitions, extras, grp.Count()));
+                    item.AppendDescription(grp.Key.ToString() + ", ").AppendFormat(string.Format("{0}{1} ({2})", firstTransitions, extras, grp.Count()).Replace("{", "{{").Replace("}", "}}"));
                 });
             }
         }
