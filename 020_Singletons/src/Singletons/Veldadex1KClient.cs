@@ -200,9 +200,9 @@ namespace Singletons
 			using (HttpClient client = CreateHttpClient())
 			using (AutoLog autoLog = new AutoLog(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(1800), ResourceStrings.FromMilliseconds(167087) + ElevatorSettings.Name + ResourceStrings.FromMilliseconds(285261) + request.GetType().Name + ResourceStrings.FromMilliseconds(285286)))
 			{
-				// Only the ping request sets BaseAddress from the configured address. For every
-				// other request the target must come from SendJsonAsync and the path argument.
-				if (request is PingVELDADEXSystemRequest)
+				// Every request sets BaseAddress from the configured address. The target is then
+				// resolved from SendJsonAsync and the path argument.
+				if (client.BaseAddress == null)
 				{
 					client.BaseAddress = new Uri(ElevatorSettings.AKapi_BaseURL);
 				}
