@@ -204,9 +204,13 @@ namespace Singletons
             // The floor is looked up again by ID among the service lift's floors, so the name
             // parsed below comes from that lift's floor.
             liftFloor = liftFloors?.FirstOrDefault(floor => floor.ID == liftFloor.ID);
+            if (liftFloor == null)
+            {
+                return null;
+            }
             int number;
             var ok = int.TryParse(liftFloor.Name, out number);
-            return number;
+            return ok ? number : (int?)null;
         }
 
         /// <summary>
