@@ -53,7 +53,7 @@ namespace Singletons
                     item.Occurred = GetReviewCreatedUtcTimestamp(elevatorEvent);
                     item.ExternalId = eventKey;
                     // The event name may be null when the payload or its values are missing. The
-                    // getters above still read Payload.Values directly for non-system messages.
+                    // getters above fall back to their defaults in that case.
                     item.EventName = payload?.Values?.EventName;
                     item.Target = elevatorEvent.Target;
                 })
@@ -69,7 +69,7 @@ namespace Singletons
         /// </summary>
         private DateTimeOffset GetReviewCreatedUtcTimestamp(ElevatorEvent elevatorEvent)
         {
-            if (elevatorEvent.Message.IsSystemMessage)
+            if (elevatorEvent.Message.IsSystemMessage || elevatorEvent.Message.Payload == null)
             {
                 return DateTimeOffset.UtcNow;
             }
@@ -95,10 +95,9 @@ namespace Singletons
 
             EventValues values = payload?.Values;
 
-            // Granted events are handled inside the denied branch, so a granted description is
-            // only built when IsAccessDenied also holds for the same values. When it does not
-            // hold, the access-event and card-event branches below are tried.
-            if (values != null && EventValuesExtensions.IsAccessDenied(values))
+            // Granted and denied events share this branch. When neither holds, the access-event
+            // and card-event branches below are tried.
+            if (values != null && (EventValuesExtensions.IsAccessDenied(values) || EventValuesExtensions.IsAccessGranted(values)))
             {
                 // Falls back to the raw user id when the event has no matched user.
                 string userName = elevatorEvent.User?.Name
@@ -196,12 +195,11 @@ namespace Singletons
 
         /// <summary>
         /// Transitions are chosen from the push event type. System messages always get
-        /// DefaultTransition. This reads Payload.Values without a null check, so a non-system event
-        /// with no payload or values fails here.
+        /// DefaultTransition, as does a non-system event with no payload or values.
         /// </summary>
         private ReviewBase.Transitions GetReviewTransition(ElevatorEvent elevatorEvent)
         {
-            if (elevatorEvent.Message.IsSystemMessage)
+            if (elevatorEvent.Message.IsSystemMessage || elevatorEvent.Message.Payload?.Values == null)
             {
                 return DefaultTransition;
             }
@@ -242,12 +240,11 @@ namespace Singletons
 
         /// <summary>
         /// An access-granted event gets the AccessGrantedLevel. System messages and everything else
-        /// get DefaultLevel. Like the transition, this needs a payload with values for non-system
-        /// messages.
+        /// get DefaultLevel. Like the transition, a missing payload or values gives DefaultLevel.
         /// </summary>
         private ReviewBase.Levels GetReviewLevel(ElevatorEvent elevatorEvent)
         {
-            if (elevatorEvent.Message.IsSystemMessage)
+            if (elevatorEvent.Message.IsSystemMessage || elevatorEvent.Message.Payload?.Values == null)
             {
                 return DefaultLevel;
             }
