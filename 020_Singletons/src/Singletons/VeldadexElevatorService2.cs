@@ -301,7 +301,7 @@ namespace Singletons
         {
             if (e.Message is InvokeVirtualCardReadMessage virtualCardReadMessage)
             {
-                this.VirtualCardBadgeReceived(this, new VirtualCardBadgeMessageEventArgs(virtualCardReadMessage));
+                this.VirtualCardBadgeReceived?.Invoke(this, new VirtualCardBadgeMessageEventArgs(virtualCardReadMessage));
             }
         }
 
