@@ -101,7 +101,7 @@ namespace Singletons
                 SingletonHolder01312.Invoke(IXLAVO.Logging.LogLevel.ERROR, ex, ResourceStrings.FromMilliseconds(157008), new object[] { NameResolver.Get(settings) });
             }
 
-            RaiseStateChanged(new ServiceStateEventArgs(SingletonHolder0746.Get(settings), RunningStates.Running, null), true);
+            RaiseStateChanged(new ServiceStateEventArgs(SingletonHolder0746.Get(settings), RunningStates.Stopped, null), true);
         }
     }
 }
