@@ -54,6 +54,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             // The goal time is an absolute wall-clock time, so the callback compares against
             // DateTime.Now on every tick.
             m_goalTime = DateTime.Now.Add(this.DelayTime);
+            m_delayEvt.Reset();
 
             // a timer periodically checks whether the wait is over
             System.Threading.Timer t = new System.Threading.Timer(TimeCallBack, null, 1000, 1000);
@@ -63,9 +64,8 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             m_delayEvt.WaitOne();
 
             t.Dispose();
-            // The event is disposed after the first wait, so Execute on the same instance can run
-            // only once.
-            m_delayEvt.Dispose();
+            // The event is reset after each wait, so Execute on the same instance can run again.
+            m_delayEvt.Reset();
 
             return true;
         }
