@@ -135,7 +135,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     if (entryPointResult.Result == CustomCodeManager.GetEntryPointResult.Results.OK && customEnhancement != null)
                     {
                         object myVariables = codeProvider.GetInstance(codeProvider.ClassName, "m_myVariables");
-                        object editor = codeProvider.GetInstance(ClassName, "m_editor");
+                        object editor = codeProvider.GetInstance(codeProvider.ClassName, "m_editor");
                         // RunAction is invoked as a static method with four arguments in this
                         // order; the user code's signature must match.
                         entryPointResult.Method.Invoke((object)null, new object[4]
