@@ -67,7 +67,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             get
             {
                 // Only in context mode does a stored plugin ID take precedence; otherwise the
-                // plugin always follows the current Destination.
+                // plugin follows the current Destination, or the stored ID when none is loaded.
                 if (UseDevicesFromContext && m_referencePluginId != Guid.Empty)
                 {
                     return m_referencePluginId;
@@ -76,7 +76,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 IntegratedDevice device = Destination;
                 if (device == null)
                 {
-                    return Guid.Empty;
+                    return m_referencePluginId;
                 }
 
                 return device.PluginGuid;
@@ -184,7 +184,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
 
             List<IntegratedDevice> result = new List<IntegratedDevice>();
-            result.Add(Destination);
+            result.Add(device);
 
             return result;
         }
