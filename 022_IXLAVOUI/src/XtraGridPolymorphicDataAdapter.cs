@@ -68,11 +68,11 @@ namespace IXLAVO.UI
 
     /// <summary>
     /// Walks up to the class just below object, so the root of the hierarchy is used, not the first
-    /// item's own type. It must be given a class type.
+    /// item's own type. A type with no base type, such as an interface, is returned as it is.
     /// </summary>
     private static Type GetRootType(Type type)
     {
-      while (type.BaseType != typeof (object))
+      while (type.BaseType != null && type.BaseType != typeof (object))
         type = type.BaseType;
       return type;
     }
