@@ -581,6 +581,7 @@ namespace Client
 
 		private void btnLogOut_ItemClick(object sender, ItemClickEventArgs e)
 		{
+			restartRequested = true;
 			if(CanClose())
 			{
 				Shutdown();
