@@ -13,7 +13,7 @@ namespace ActionCommands
     /// </summary>
     public class ActionLoggingFilter : Attribute, IActionFilter
     {
-        public Task<HttpResponseMessage> ExecuteActionFilterAsync(HttpActionContext actionContext, CancellationToken cancellationToken, Func<Task<HttpResponseMessage>> continuation)
+        public async Task<HttpResponseMessage> ExecuteActionFilterAsync(HttpActionContext actionContext, CancellationToken cancellationToken, Func<Task<HttpResponseMessage>> continuation)
         {
             Task<HttpResponseMessage> result;
 
@@ -27,9 +27,9 @@ namespace ActionCommands
             result = continuation();
             try
             {
-                // Blocks until the action finishes so its failure can be logged here; the faulted
-                // task is still returned, so the caller still sees the error.
-                result.Wait();
+                // Awaits the action so its failure can be logged here; the faulted
+                // task is still awaited on return, so the caller still sees the error.
+                await result;
             }
             catch (Exception ex)
             {
@@ -42,7 +42,7 @@ namespace ActionCommands
                 IXLAVO.Logging.Log.WriteExceptionNamed(LogLevel.Error, WebHelpers.DefaultCookieName, ex, EmbeddedStrings.ReadInternedString(3450), actionContext.ActionDescriptor.ActionName, failedArguments);
             }
 
-            return result;
+            return await result;
         }
 
         public bool AllowMultiple
