@@ -94,9 +94,9 @@ namespace ActionCommands
                 // ones shift the list. For example, moves to 0 and 2 end with the items at exactly
                 // 0 and 2.
                 sorted.Sort((a, b) => a.Item2.CompareTo(b.Item2));
+                sorted.ForEach(set => list.Remove(set.Item1));
                 sorted.ForEach(set =>
                 {
-                    list.Remove(set.Item1);
                     // A VPos greater than the list count makes Insert throw.
                     list.Insert(set.Item2, set.Item1);
                 });
