@@ -79,10 +79,8 @@ namespace ActionCommands
                 {
                     p.Ignored = true;
                 }
-                // This check runs even when the descriptor is null, so it is reached only for
-                // properties that have a descriptor; without one it would throw before the ID
-                // branch below.
-                if (each.ComponentType.Name == "WorkHoursList" && each.Name =="GroupID" || each.Name == "SchTask" || each.Name == "Summary")
+                // This check is skipped for properties without a descriptor.
+                if (each != null && (each.ComponentType.Name == "WorkHoursList" && each.Name =="GroupID" || each.Name == "SchTask" || each.Name == "Summary"))
                 {
                    
                     p.Writable = false;
@@ -135,6 +133,10 @@ namespace ActionCommands
                         p.ValueProvider = new MaskedPropertyValueProvider(each);
                         continue;
                     }
+                }
+                if (each == null)
+                {
+                    continue;
                 }
                 // Lists of records get one of three converters: composed lists are written whole,
                 // the two named Task lists go through the session, and any other list uses the
@@ -264,9 +266,8 @@ namespace ActionCommands
                         p.PropertyType = typeof(string);
                     }
                 }
-                // As in the branch above, this evaluates the descriptor even when it is null, so
-                // the ID and "___ID" checks rely on a descriptor being found.
-                if (p.PropertyName == "___ID" || (typeof(DBObject).IsAssignableFrom(each.PropertyType) && (each.ORMPropertyInfo != null) && !(each.ORMPropertyInfo.IsComposition)))
+                // The descriptor is only examined when one was found.
+                if (p.PropertyName == "___ID" || (each != null && typeof(DBObject).IsAssignableFrom(each.PropertyType) && (each.ORMPropertyInfo != null) && !(each.ORMPropertyInfo.IsComposition)))
                 {
                     p.Converter = new ToStringJsonConverter();
                     p.PropertyType = typeof(string);
