@@ -108,8 +108,11 @@ namespace ActionCommands
 		public IList FetchReviewPage(IXLAVO.ORM.ISession session, int skip, int take)
 		{
 			// Paging runs over the cached ID order, not a fresh query, so the pages stay fixed
-			// while new reviews arrive.
-			return session.CreateQuery(typeof(Review)).Where(Filter.AnyOf("ID", reviewIds.OfType<object>().Skip(skip).Take(take))).List();
+			// while new reviews arrive; the rows come back in the database's order and are put
+			// back into the cached ID order.
+			List<Guid> ids = reviewIds.Skip(skip).Take(take).ToList();
+			Dictionary<Guid, Review> rows = session.CreateQuery(typeof(Review)).Where(Filter.AnyOf("ID", ids)).List().Cast<Review>().ToDictionary(r => r.ID);
+			return ids.Where(rows.ContainsKey).Select(id => rows[id]).ToList();
 		}
 
 		public ReviewDataResult GetReviewData(IXLAVO.ORM.ISession session, ReviewFilter filter, ReviewFetchParms fetchParms)
@@ -141,7 +144,7 @@ namespace ActionCommands
 			else if (lastIndex > 0)
 			{
 				// Example: lastIndex 250 with PageSize 100 gives 3 pages.
-				pageCount = (int)Math.Ceiling((double)lastIndex / (double)fetchParms.PageSize);
+				pageCount = (int)Math.Ceiling((double)(lastIndex + 1) / (double)fetchParms.PageSize);
 			}
 			if (pageCount == 0)
 			{
@@ -174,6 +177,7 @@ namespace ActionCommands
 				recordsInPage = lastPageIndex + 1;
 				if (offset < 0)
 				{
+					take += offset;
 					offset = 0;
 				}
 				if (offset + take > lastPageIndex)
