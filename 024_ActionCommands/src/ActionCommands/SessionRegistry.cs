@@ -177,7 +177,7 @@ namespace ActionCommands
             {
                 //If the session object has a different operator than what we're associating it with, discard it and regenerate.
                 //(Created from an Anonymous session to an Authenticated session is one simple way to get in this situation).
-                if (sessionObject.Operator.ID != session.OperatorId)
+                if (sessionObject.Operator == null ? session.Operator != null : sessionObject.Operator.ID != session.OperatorId)
                 {
                     HandleSessionLogout(sessionObject);
                     sessionObject = null;
