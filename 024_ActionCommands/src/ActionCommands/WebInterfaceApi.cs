@@ -101,7 +101,7 @@ namespace ActionCommands
             {
                 FileSystem = new PhysicalFileSystem(Path.GetTempPath()),
                 RequestPath = new Microsoft.Owin.PathString("/Photos"),
-                EnableDirectoryBrowsing = true
+                EnableDirectoryBrowsing = false
             };
 
             app.UseFileServer(photoOptions);
