@@ -367,12 +367,13 @@ namespace ActionCommands
         {
             // Iterates a copy, so removing entries during the loop does not change the collection
             // being enumerated.
-            foreach (var monitoringReport in _streamingResults.Values.ToList())
+            foreach (var entry in _streamingResults.ToList())
             {
+                var monitoringReport = entry.Value;
                 if (monitoringReport.writer == null)
                 {
                     //the connection has been closed, so remove the reporting state
-                    var removed = _streamingResults.TryRemove(monitoringReport.SizeLimit, out var statetoRemove);
+                    var removed = _streamingResults.TryRemove(entry.Key, out var statetoRemove);
                 }
             }
 
