@@ -20,6 +20,12 @@ namespace App.Mqtt
         {
             delete = false;
             changed = false;
+            // A nested row whose identity matched no existing item has no target and is skipped.
+            if (target == null)
+            {
+                return null;
+            }
+
             List<IXLAVO.ORM.DBObject> nestedObjects = new List<IXLAVO.ORM.DBObject>();
             IXLAVO.Integriti.DbObjects.DBObjectTypeInfo typeInfo =
                 IXLAVO.Integriti.DbObjects.DBObjectTypeInfo.Get(mapping.TypeName);
@@ -69,8 +75,10 @@ namespace App.Mqtt
 
                         object converted = ConvertValue(field, value, property.TargetType);
                         if (converted == null &&
-                            (!property.TargetType.IsSubclassOf(typeof(IXLAVO.ORM.DBObject)) ||
-                             property.TargetType != typeof(IXLAVO.ORM.DBObject)))
+                            (!property.TargetType.IsSubclassOf(typeof(IXLAVO.ORM.DBObject)) &&
+                             property.TargetType != typeof(IXLAVO.ORM.DBObject) ||
+                             property.ORMPropertyInfo != null && property.ORMPropertyInfo.CollectionType !=
+                             IXLAVO.ORM.Mapping.CollectionType.None))
                         {
                             continue;
                         }
@@ -180,9 +188,9 @@ namespace App.Mqtt
             }
             catch (FormatException)
             {
-                result = Activator.CreateInstance(targetType);
                 IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Debug,
                     ResourceStrings.GetString(10762));
+                throw;
             }
 
             return result;
