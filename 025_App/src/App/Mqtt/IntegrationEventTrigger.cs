@@ -102,9 +102,10 @@ namespace App.Mqtt
       var thisSubject = loadFrom as IntegrationEventTrigger;
       if (thisSubject == null)
         return;
-      // Copies the device list, which serialisation ignores; the ids are rebuilt from it by the
-      // setter above.
+      // Copies the device list, which serialisation ignores, then the saved ids, since the list
+      // may be empty after loading.
       IntegratedDevices = thisSubject.IntegratedDevices;
+      IntegratedDeviceIds = thisSubject.IntegratedDeviceIds ?? IntegratedDeviceIds;
       TriggerEvents = thisSubject.TriggerEvents;
     }
 
