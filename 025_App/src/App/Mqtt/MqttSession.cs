@@ -18,6 +18,8 @@ namespace App.Mqtt
 
         private readonly IMqttClient client;
         private readonly List<TopicSubscriber> subscribedTopicFilterRegistrations = new List<TopicSubscriber>();
+        private readonly object registrationsLock = new object();
+        private bool subscriptionsSent;
 
         public MqttSession(IMqttBrokerSettings options)
         {
@@ -91,7 +93,14 @@ namespace App.Mqtt
 
             await client.ConnectAsync(mqttClientOptions.Build());
 
-            foreach (var subscription in subscribedTopicFilterRegistrations)
+            TopicSubscriber[] pending;
+            lock (registrationsLock)
+            {
+                pending = subscribedTopicFilterRegistrations.ToArray();
+                subscriptionsSent = true;
+            }
+
+            foreach (var subscription in pending)
             {
                 await client.SubscribeAsync(
                     factory.CreateSubscribeOptionsBuilder().WithTopicFilter(subscription.TopicFilter, MqttQualityOfServiceLevel.AtMostOnce).Build());
@@ -125,7 +134,13 @@ namespace App.Mqtt
 
         private Task HandleApplicationMessageReceived(MqttApplicationMessageReceivedEventArgs args)
         {
-            foreach (var sub in subscribedTopicFilterRegistrations)
+            TopicSubscriber[] subs;
+            lock (registrationsLock)
+            {
+                subs = subscribedTopicFilterRegistrations.ToArray();
+            }
+
+            foreach (var sub in subs)
             {
                 if (MqttTopicFilterComparer.Compare(args.ApplicationMessage.Topic, sub.TopicFilter)
                     == MqttTopicFilterCompareResult.IsMatch)
@@ -139,8 +154,13 @@ namespace App.Mqtt
 
         internal async Task SubscribeTopicAsync(TopicSubscriber subscription)
         {
-            subscribedTopicFilterRegistrations.Add(subscription);
-            if (ConnectTask.IsCompleted)
+            bool sendNow;
+            lock (registrationsLock)
+            {
+                subscribedTopicFilterRegistrations.Add(subscription);
+                sendNow = subscriptionsSent || ConnectTask.IsCompleted;
+            }
+            if (sendNow)
             {
                 _ = await client.SubscribeAsync(new MqttFactory().CreateSubscribeOptionsBuilder()
                     .WithTopicFilter(subscription.TopicFilter, MqttQualityOfServiceLevel.AtMostOnce).Build());
@@ -149,12 +169,20 @@ namespace App.Mqtt
 
         internal async Task UnsubscribeTopicAsync(TopicSubscriber subscription)
         {
-            _ = subscribedTopicFilterRegistrations.Remove(subscription);
+            lock (registrationsLock)
+            {
+                _ = subscribedTopicFilterRegistrations.Remove(subscription);
+            }
             _ = await client.UnsubscribeAsync(
                 new MqttFactory().CreateUnsubscribeOptionsBuilder()
                 .WithTopicFilter(subscription.TopicFilter).Build());
             
-            if (subscribedTopicFilterRegistrations.Count == 0)
+            bool isEmpty;
+            lock (registrationsLock)
+            {
+                isEmpty = subscribedTopicFilterRegistrations.Count == 0;
+            }
+            if (isEmpty)
             {
                 BrokerConnectionCache.RemoveConnection(Uri);
                 DisposeAsyncCore();
