@@ -265,7 +265,7 @@ namespace App.Mqtt
                 response = message;
                 if (!message.IsSuccessStatusCode)
                 {
-                    message = this.EnsureSuccess(message);
+                    message = this.EnsureSuccess(message, System.Net.Http.HttpCompletionOption.ResponseContentRead, this.settings.RequestType == RequestType.Post || this.settings.RequestType == RequestType.Put ? this.CreateContent(body) : null);
                 }
 
                 result = this.ConvertResponse<T>(message);
@@ -552,7 +552,7 @@ namespace App.Mqtt
             var realm = this.ExtractValue("realm", challenge);
             var nonce = this.ExtractValue("nonce", challenge);
             var qop = this.ExtractValue("qop", challenge);
-            var cnonce = this.ExtractValue("cnonce", challenge);
+            var cnonce = this.ExtractValue("opaque", challenge);
             int cnonceValue;
             using (var rng = RandomNumberGenerator.Create())
             {
@@ -565,7 +565,7 @@ namespace App.Mqtt
             var ha1 = this.ComputeMd5(this.settings.Name + ":" + realm + ":" + this.settings.Password);
             var ha2 = this.ComputeMd5(method + ":" + path);
             var authResponse = this.ComputeMd5($"{ha1}:{nonce}:{nc}:{cnonceRandom}:{qop}:{ha2}");
-            return new System.Net.Http.Headers.AuthenticationHeaderValue("Digest", string.Format("username=\"{0}\", realm=\"{1}\", nonce=\"{2}\", uri=\"{3}\", nc=\"{4}\", cnonce=\"{5}\", qop=\"{6}\", response=\"{7}\"{8}", this.settings.Name, realm, nonce, path, cnonceRandom, nc, qop, authResponse, string.IsNullOrEmpty(cnonce) ? string.Empty : $", opaque=\"{cnonce}\""));
+            return new System.Net.Http.Headers.AuthenticationHeaderValue("Digest", string.Format("username=\"{0}\", realm=\"{1}\", nonce=\"{2}\", uri=\"{3}\", nc=\"{4}\", cnonce=\"{5}\", qop=\"{6}\", response=\"{7}\"{8}", this.settings.Name, realm, nonce, path, nc, cnonceRandom, qop, authResponse, string.IsNullOrEmpty(cnonce) ? string.Empty : $", opaque=\"{cnonce}\""));
         }
         
         /// <summary>
@@ -587,7 +587,7 @@ namespace App.Mqtt
             var result = new StringBuilder();
             foreach (var t in hash)
             {
-                result.Append(t.ToString("X2"));
+                result.Append(t.ToString("x2"));
             }
 
             return result.ToString();
@@ -603,7 +603,7 @@ namespace App.Mqtt
         /// </returns>
         private string ExtractValue(string parameter, string input)
         {
-            var regex = new Regex(string.Format(@"{0}=""([a-zA-Z0-9]+)""", parameter));
+            var regex = new Regex(string.Format(@"{0}=""([^""]*)""", parameter));
             var matches = regex.Match(input).Groups;
             return matches[1]?.Value;
         }
