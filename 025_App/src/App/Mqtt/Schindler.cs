@@ -33,12 +33,12 @@ namespace App.Mqtt
         }
 
         /// <summary>
-        /// Only int is redirected to the shared byte descriptor. Every other type goes to the
+        /// Only byte is redirected to the shared byte descriptor. Every other type goes to the
         /// parent provider.
         /// </summary>
         public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
         {
-            if (objectType == typeof(int))
+            if (objectType == typeof(byte))
             {
                 ICustomTypeDescriptor customTypeDescriptor = m_descriptor;
                 return customTypeDescriptor;
