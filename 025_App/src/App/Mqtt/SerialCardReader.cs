@@ -194,7 +194,10 @@ namespace App.Mqtt
                         value = (byte) ((current << 7) | (next >> 1));
                     }
 
-                    card[11 - byteIndex] = value;
+                    if (11 >= byteIndex)
+                    {
+                        card[11 - byteIndex] = value;
+                    }
                     byteIndex--;
 
                     if (0 > byteIndex)
