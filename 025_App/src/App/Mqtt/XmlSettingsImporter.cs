@@ -194,11 +194,13 @@ namespace App.Mqtt
         private void ReadConfigXml(XmlReader reader)
         {
 
-            // The loop has no EOF check, so the caller must guarantee the element exists.
+            // The loop stops at EOF, so a document without the element at depth 1 adds nothing.
             // ImportSettings only calls this after seeing that name.
             while (!(reader.Depth == 1 && reader.Name == ResourceStrings.GetString(6508)))
             {
                 reader.Read();
+                if (reader.EOF)
+                    return;
             }
             
             // Only direct children of the config element count as stored objects. Deeper nodes are
