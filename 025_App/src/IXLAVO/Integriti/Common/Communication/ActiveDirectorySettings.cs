@@ -63,6 +63,7 @@ namespace IXLAVO.Integriti.Common.Communication
         /// This holds the real password and is the one that gets serialised. UIWindowsPassword is
         /// the masked view the grid edits.
         /// </summary>
+        [Browsable(false)]
         [IRDescription("Enter the password of the Windows User to use to connect to the Active Directory.")]
         public string WindowsPassword { get; set; }
         /// <summary>
