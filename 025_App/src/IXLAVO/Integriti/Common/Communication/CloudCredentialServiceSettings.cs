@@ -449,7 +449,7 @@ namespace IXLAVO.Integriti.Common.Communication
         {
             // The retry count shown is whole-number division of the two values. For example, 120 /
             // 15 gives 8, and 100 / 15 gives 6.
-            return TS.TranslateFS("Retry Rate: {0} Max Retry Time: {1} Max Retries: {2}", this.RetryRate, this.StopRetryAfter, (this.StopRetryAfter / this.RetryRate));
+            return TS.TranslateFS("Retry Rate: {0} Max Retry Time: {1} Max Retries: {2}", this.RetryRate, this.StopRetryAfter, (this.RetryRate == 0 ? 0 : this.StopRetryAfter / this.RetryRate));
         }
     }
 }
