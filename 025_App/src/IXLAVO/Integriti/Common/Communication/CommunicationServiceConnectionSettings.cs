@@ -20,12 +20,12 @@ namespace IXLAVO.Integriti.Common.Communication
     {
         /// <summary>
         /// Defaults give a ready serial setup (COM1, 9600 baud, 8 data bits, no parity, one stop
-        /// bit, no handshake) and SSL checks that are on unless turned off. Port starts at 0, so a
-        /// TCP connection needs a port set explicitly.
+        /// bit, no handshake) and SSL checks that are on unless turned off. Port starts at 11000,
+        /// the default named in its description.
         /// </summary>
         public CommunicationServiceConnectionSettings()
         {
-            Port = 0;
+            Port = 11000;
             IPEndPointType = EAllowedIncomingType.Any;
             ClientCertificateLocation = StoreLocation.CurrentUser;
             SecurityType = ESecurityType.None;
