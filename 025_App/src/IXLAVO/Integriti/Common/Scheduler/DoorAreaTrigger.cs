@@ -170,10 +170,10 @@ namespace IXLAVO.Integriti.Common.Scheduler
       if ("Door" == propertyName)
         return CategoryFilterType == CategoryType.Custom && (obj is Door || obj is DoorList);
 
-      // Custom mode hides AccessResult along with the CustomCategories list, even though the
-      // custom list only applies in that mode.
+      // Custom mode shows the CustomCategories list in place of AccessResult, since each applies
+      // only in its own mode.
       if ("CustomCategories" == propertyName || "AccessResult" == propertyName)
-        return CategoryFilterType == CategoryType.Custom ? false : obj is Door || obj is DoorList;
+        return (("CustomCategories" == propertyName) == (CategoryFilterType == CategoryType.Custom)) && (obj is Door || obj is DoorList);
 
       if ("StateChange" == propertyName)
         return obj is Area;
@@ -218,8 +218,9 @@ namespace IXLAVO.Integriti.Common.Scheduler
       if (lt == null)
         return;
       // Subject and CustomCategories are assigned by reference, so this trigger and loadFrom then
-      // share the same objects. CategoryFilterType is not copied.
+      // share the same objects.
       Subject = lt.Subject;
+      CategoryFilterType = lt.CategoryFilterType;
       StateChange = lt.StateChange;
       AccessDirection = lt.AccessDirection;
       AccessResult = lt.AccessResult;
