@@ -170,19 +170,26 @@ namespace IXLAVO.Integriti.Common.Scheduler
 
 
             //we are now move forward loads of days in time. So we are going to do it a month at a time. It will be more efficent
+            if (ValidMonths.Count == 0)
+                return null;
+
             while (!TestValidMonths(ToClientLocalTime(referenceTime.Value)))
             {
                 // Jumps a month at a time. The reference is already at the first of a month, so it
-                // stays on day 1. If ValidMonths is empty this loop never ends.
+                // stays on day 1.
                 referenceTime = referenceTime.Value.AddMonths(1);
             }
 
             //this month is valid, find the first valid day
+            // The Gregorian calendar repeats every 400 years, so a day not found by then never comes.
+            DateTimeOffset searchLimit = referenceTime.Value.AddYears(400);
             while (!IsValidDay(ToClientLocalTime(referenceTime.Value)))
             {
                 // Can stay in a valid month with no matching day, for example date 31 in a 30-day
                 // month, and walk on into later months.
                 referenceTime = referenceTime.Value.AddDays(1);
+                if (referenceTime.Value > searchLimit)
+                    return null;
             }
 
 
