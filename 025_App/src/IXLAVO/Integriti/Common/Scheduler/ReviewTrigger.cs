@@ -86,8 +86,8 @@ namespace IXLAVO.Integriti.Common.Scheduler
 
         public override string ToString()
         {
-            // Throws if FilterStack was never set.
-            return FilterStack.ToString();
+            // Empty if FilterStack was never set.
+            return FilterStack?.ToString() ?? string.Empty;
         }
     }
 }
