@@ -40,9 +40,10 @@ namespace IXLAVO.Integriti.Common.Scheduler
             if (WhenQualifier != null)
             {
                 // Resolves the stored ID to the current TimePeriod; if none is found, Value
-                // becomes null and the holiday loop below throws.
+                // becomes null and the holiday loop below is skipped.
                 WhenQualifier.SetValue(dboGetter.GetObject(typeof(TimePeriod), WhenQualifier.ID) as TimePeriod);
 
+                if (WhenQualifier.Value != null)
                 foreach (var ph in WhenQualifier.Value.Holidays)
                 {
                     // Assigns the property to itself, which runs any logic in its setter.
