@@ -128,15 +128,15 @@ namespace IXLAVO.Integriti.Common.Scheduler
                 return ((int)clientDtFrom.DayOfWeek <= (int)clientDtTo.DayOfWeek) ? 0 : 1;
             }
 
-            // Days past the first full week, offset by the start weekday; the loop then rounds up
-            // to whole weeks.
+            // Days past the first full week, offset by the start weekday; the loop then counts the
+            // first full week and one more for each further 7 days.
             var days = (clientDtTo.Date.Subtract(clientDtFrom.Date).Days) - 7 + (int)clientDtFrom.DayOfWeek;
 
             var totalDays = 0;
             var weeks = 0;
 
             weeks = 0;
-            while (totalDays < days)
+            while (totalDays <= days)
             {
                 totalDays += 7;
                 weeks++;
