@@ -109,7 +109,10 @@ namespace DesignTools
                 
                 // Height follows the image's aspect ratio from the placed width; a 200 by 100
                 // image placed 60 wide becomes 60 by 30.
-                element.VecSize.Set(p[1].X, p[1].X * (sizeY / sizeX));
+                if (p.Length > 1)
+                {
+                    element.VecSize.Set(p[1].X, p[1].X * (sizeY / sizeX));
+                }
                 element.Width = 1;
                 element.Height = 1;
 
