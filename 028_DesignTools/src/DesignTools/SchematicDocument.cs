@@ -1184,9 +1184,9 @@ public class SchematicDocument : IDisposable
 
         if (format.StatusLabelElementFormat != null)
         {
-            // This also reassigns format to the status-label format, so the image, label and shape
-            // checks below read the status format rather than the element format.
-            ElementFormat statusFormat = format = format.StatusLabelElementFormat;
+            // The status-label format is read separately, so the image, label and shape checks
+            // below still read the element format.
+            ElementFormat statusFormat = format.StatusLabelElementFormat;
 
             if (statusFormat.IsEnabled == false)
             {
