@@ -101,7 +101,7 @@ namespace DesignTools
                 if (useGrid)
                 {
                     Point snappedNewTopLeft = GeometryHelper.SnapToGrid(
-                        new Point(startLocation.X + Offset.X, startLocation.Y + Offset.Y),
+                        new Point(startLocation.X + Offset.X + delta.X, startLocation.Y + Offset.Y + delta.Y),
                         doc.BlockWidth, doc.BlockHeight);
                     delta.X = snappedNewTopLeft.X - ElementLayout.GetBounds(Elements).X;
                     delta.Y = snappedNewTopLeft.Y - ElementLayout.GetBounds(Elements).Y;
@@ -733,6 +733,12 @@ namespace DesignTools
             {
                 if (!needsRefresh)
                     Workspace.ShowContextMenu(e.Location);
+
+                if (activeTransform != null)
+                {
+                    activeTransform.CommitTransform(Workspace);
+                    activeTransform = null;
+                }
 
                 needsRefresh = false;
             }
