@@ -76,6 +76,9 @@ namespace DesignTools
         {
             base.OnSelectionChangedCore();
 
+            ClearItems();
+            RebuildItems();
+
             if (needsRefresh)
                 needsRefresh = false;
         }
