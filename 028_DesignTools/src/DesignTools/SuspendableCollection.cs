@@ -49,9 +49,11 @@ namespace DesignTools
             // Nothing is raised if no change happened during the update.
             if (this.updateCount <= 0 && this.pendingAction.HasValue)
             {
+                NotifyCollectionChangedAction action = this.pendingAction.Value;
                 this.OnCollectionChanged(
-                    new NotifyCollectionChangedEventArgs(this.pendingAction.Value,
-                    this.pendingItems));
+                    action == NotifyCollectionChangedAction.Add || action == NotifyCollectionChangedAction.Remove
+                        ? new NotifyCollectionChangedEventArgs(action, this.pendingItems)
+                        : new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
             }
         }
 
