@@ -115,6 +115,11 @@ namespace DesignTools
       // its previous state.
       if (schematicDocument == null) return;
 
+      if (m_schematicCanvas != null) {
+        m_schematicCanvas.Selection.Changed -= new EventHandler(Selection_VectorGraphicsElementSelectionChanged);
+        m_schematicCanvas.Changed -= new EventHandler(OnSchematicChanged);
+        m_schematicCanvas.ElementFormatChanged -= new EventHandler<ElementFormatEventArgs>(OnSchematicElementFormatChanged);
+      }
       m_schematicCanvas = schematicDocument;
       m_schematicCanvas.Selection.Changed += new EventHandler(Selection_VectorGraphicsElementSelectionChanged);
       m_schematicCanvas.Changed += new EventHandler(OnSchematicChanged);
