@@ -192,8 +192,8 @@ namespace IXLAVO.Integriti.Design
                     }
                     else
                     {
-                        // The saved clone is handed over to the image, so it is not disposed here.
-                        this.BackgroundImage.Bitmap = this.oldBackgroundBitmap;
+                        // The image gets its own copy of the saved clone, so the saved clone stays valid.
+                        this.BackgroundImage.Bitmap = (Bitmap)this.oldBackgroundBitmap.Clone();
                     }
                 }
                 else
@@ -218,7 +218,7 @@ namespace IXLAVO.Integriti.Design
                         // The svg text is cleared so the restored bitmap is the content that takes
                         // effect.
                         this.BackgroundImage.SvgXML = "";
-                        this.BackgroundImage.Bitmap = this.oldBackgroundBitmap;
+                        this.BackgroundImage.Bitmap = (Bitmap)this.oldBackgroundBitmap.Clone();
                     }
                 }
             }
