@@ -8,7 +8,6 @@ namespace Singletons
     /// <summary>Members that FilterBuilder names on outside classes and that exist nowhere.</summary>
     internal static class RestApiMembers
     {
-        private static readonly ConditionalWeakTable<IXLAVO.Integriti.DbObjects.Action, StrongBox<(int, TimeSpan)>> actionTimes = new ConditionalWeakTable<IXLAVO.Integriti.DbObjects.Action, StrongBox<(int, TimeSpan)>>();
         private static readonly ConditionalWeakTable<AutoLog, StrongBox<long>> resultCodes = new ConditionalWeakTable<AutoLog, StrongBox<long>>();
 
         extension(DBObjectPropertyDescriptor descriptor)
@@ -33,25 +32,6 @@ namespace Singletons
         {
             /// <summary>Whether a review sent to the REST API can be stored: it names a transition.</summary>
             internal bool Validate() => review.Transition != ReviewBase.Transitions.None;
-        }
-
-        extension(IXLAVO.Integriti.DbObjects.Action action)
-        {
-            /// <summary>
-            /// The time and duration an API caller gave for an action (ActionOptions.CreateAction); the action model has
-            /// no such fields, so they are kept beside the action.
-            /// </summary>
-            internal int Time
-            {
-                get => actionTimes.TryGetValue(action, out var box) ? box.Value.Item1 : 0;
-                set { var box = actionTimes.GetOrCreateValue(action); box.Value = (value, box.Value.Item2); }
-            }
-
-            internal TimeSpan Comment
-            {
-                get => actionTimes.TryGetValue(action, out var box) ? box.Value.Item2 : TimeSpan.Zero;
-                set { var box = actionTimes.GetOrCreateValue(action); box.Value = (box.Value.Item1, value); }
-            }
         }
 
         extension(CredentialBase credential)
