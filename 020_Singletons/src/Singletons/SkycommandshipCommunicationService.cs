@@ -66,7 +66,7 @@ namespace Singletons
 
 			currentState2 = Level2.Off;
 
-			m_ForwarderManager.Stop();
+			m_ForwarderManager?.Stop();
 			RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Terminating, null), true);
 		}
 
