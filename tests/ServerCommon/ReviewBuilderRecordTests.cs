@@ -28,5 +28,18 @@ namespace Security.Tests
             Assert.Equal(5L, review.Entity_1_ID);
             Assert.Equal(9L, review.Entity_2_ID);
         }
+
+        [Fact]
+        public void TransitionLog_NoteWithBraces_IsKeptAsWrittenInTheGroupDescription()
+        {
+            var log = new TransitionLog();
+            log.AddEntry(ReviewBase.Transitions.ServerStarted, "user {7}");
+            log.AddEntry(ReviewBase.Transitions.ServerStarted, "plain");
+
+            ReviewBuilder grouped = Assert.Single(log.GroupByTransition(() => new ReviewBuilder()));
+
+            Assert.Equal(ReviewBase.Transitions.ServerStarted, grouped.Transition);
+            Assert.Equal("ServerStarted, user {7},plain (2)", grouped.Description);
+        }
     }
 }
