@@ -1,3 +1,4 @@
+using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs;
 using Singletons;
@@ -59,6 +60,26 @@ namespace Security.Tests
             person.PersonTenantFreeFields.Number2 = null;
             Assert.Null(person.GetUserEntityID());
             Assert.Null(((Person)null).GetUserEntityID());
+        }
+
+        [Fact]
+        public void HomeFloorNumber_IsTheLiftFloorsNumericName_NullWhenNotANumberOrNotOnTheLift()
+        {
+            const int homeFloorField = 901;
+            var settings = new VeldadexElevatorIntegrationServiceSettings { VeldadexCF_VeldadexUserHomeFloor = homeFloorField.ToString() };
+            var service = new VeldadexElevatorService();
+            service.LiftFloorMap["12"] = new LiftFloor { ID = FloorId(12), Name = "12" };
+            service.LiftFloorMap["G"] = new LiftFloor { ID = FloorId(13), Name = "Ground" };
+            var user = new User();
+
+            user.CustomFieldAccessor.SetValue(homeFloorField, new LiftFloor { ID = FloorId(12) });
+            Assert.Equal(12, settings.ResolveLiftFloorNumber(user, service));
+
+            user.CustomFieldAccessor.SetValue(homeFloorField, new LiftFloor { ID = FloorId(13) });
+            Assert.Null(settings.ResolveLiftFloorNumber(user, service));
+
+            user.CustomFieldAccessor.SetValue(homeFloorField, new LiftFloor { ID = FloorId(14) });
+            Assert.Null(settings.ResolveLiftFloorNumber(user, service));
         }
     }
 }
