@@ -78,8 +78,12 @@ namespace Singletons
 
         public override IEnumerable<TClientSessionManager> GetConnections()
         {
-            // Returns a snapshot copy so callers can enumerate while connections change.
-            return connections.ToList();
+            // Returns a snapshot copy, taken under syncLock, so callers can enumerate while
+            // connections change.
+            lock (syncLock)
+            {
+                return connections.ToList();
+            }
         }
 
         private void BeginAcceptTcpClient()
