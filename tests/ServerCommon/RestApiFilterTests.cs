@@ -1,0 +1,27 @@
+using System.Collections.Specialized;
+using IXLAVO.Integriti.DbObjects;
+using IXLAVO.ORM.Criteria;
+using Singletons;
+using Xunit;
+
+namespace Security.Tests
+{
+    /// <summary>
+    /// The REST API's filter from query parameters (FilterBuilder.BuildFilter): a parameter that names a
+    /// property of the queried type becomes a filter on that property.
+    /// </summary>
+    public class RestApiFilterTests
+    {
+        [Fact]
+        public void BuildFilter_EnumPropertyValueBecomesAnEqualsFilterOnTheEnum()
+        {
+            var parameters = new NameValueCollection { { "State", "Lost" } };
+
+            var filter = Assert.IsType<PropertyExpression>(FilterBuilder.BuildFilter(DBObjectTypeInfo.Get(typeof(Card)), parameters, null));
+
+            Assert.Equal("State", filter.PropertyName);
+            Assert.Equal(OperatorType.Equals, filter.OperatorType);
+            Assert.Equal(CredentialState.Lost, Assert.Single(filter.Args));
+        }
+    }
+}
