@@ -32,6 +32,17 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void FloorComparer_FloorWithoutArea_KeysADictionary()
+        {
+            var floorStates = new System.Collections.Generic.Dictionary<LiftFloor, bool>(new LiftFloorComparer());
+
+            floorStates[new LiftFloor { ID = FloorId(20) }] = true;
+
+            Assert.True(floorStates[new LiftFloor { ID = FloorId(20) }]);
+            Assert.False(floorStates.ContainsKey(new LiftFloor { ID = FloorId(20), Area = new Area { ID = AreaId(7) } }));
+        }
+
+        [Fact]
         public void SetFloorArea_StampsFloorAndArea_FloorWithoutArea_LeavesAreaZero()
         {
             var floor = new LiftFloor { ID = FloorId(20), Area = new Area { ID = AreaId(7) } };
