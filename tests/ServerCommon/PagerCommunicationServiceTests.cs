@@ -88,5 +88,46 @@ namespace Security.Tests
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void PageToAGatewayThatNeverAnswersFailsInsteadOfWaitingForever()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var hangUp = new System.Threading.ManualResetEventSlim();
+            try
+            {
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                // The gateway takes the call and stays silent until the test is over.
+                Task.Run(() =>
+                {
+                    using (var client = listener.AcceptTcpClient())
+                        hangUp.Wait(60000);
+                });
+
+                var settings = new PagerServiceSettings { ID = Guid.NewGuid(), Name = "Pager" };
+                settings.ConnectionSettings.ConnectionType = EConnectionType.TcpClient;
+                settings.ConnectionSettings.RemoteServerIP = "127.0.0.1";
+                settings.ConnectionSettings.Port = port;
+                var service = new PagerCommunicationService();
+                var statuses = new List<CommunicationMessageStatus>();
+                service.MessageReceived += (s, e) => statuses.Add(e.Status);
+                service.Start(settings, null);
+                service.SendMessage(new PagerCommunicationMessage { Destination = "1234", Content = "Door forced" });
+
+                // As above, the worker's one step is run directly; the opening exchange waits for
+                // the gateway's answer to the first CR, which never comes.
+                var process = typeof(PagerCommunicationService).GetMethod("ProcessMessage", BindingFlags.Instance | BindingFlags.NonPublic);
+                var page = Task.Run(() => process.Invoke(service, null));
+
+                Assert.True(page.Wait(30000), "the page still waits for the silent gateway");
+                Assert.Equal(new[] { CommunicationMessageStatus.Processing, CommunicationMessageStatus.Failed }, statuses.ToArray());
+            }
+            finally
+            {
+                hangUp.Set();
+                listener.Stop();
+            }
+        }
     }
 }
