@@ -51,5 +51,25 @@ namespace Security.Tests
                 Assert.Equal(0, sender.PendingMessages.Count);
             }
         }
+
+        [Fact]
+        public void ResetEndsTheWorkerOfAnIdleSenderAtOnce()
+        {
+            using (var sender = new PushNotificationSender(NewSession(), new SkycommandshipServiceSettings()))
+            {
+                sender.Refresh();
+                // Gives the worker time to wait on the empty queue.
+                Thread.Sleep(500);
+
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                sender.Reset();
+                watch.Stop();
+
+                // The worker leaves as soon as Reset wakes it, so Reset does not wait out its
+                // 5000 ms join.
+                Assert.True(watch.ElapsedMilliseconds < 2500, $"Reset took {watch.ElapsedMilliseconds} ms");
+                Assert.Equal(Level.Zero, sender.Status);
+            }
+        }
     }
 }
