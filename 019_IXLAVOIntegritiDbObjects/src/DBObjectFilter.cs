@@ -59,9 +59,9 @@ namespace IXLAVO.Integriti.DbObjects
                 // null and is looked up again on every read.
                 if (null == _targetType && !string.IsNullOrEmpty(TargetTypeName))
                 {
-                    // Type.GetType with a bare full name resolves only types in the calling
-                    // assembly or mscorlib, otherwise it returns null.
-                    _targetType = Type.GetType(TargetTypeName);
+                    // A bare full name is looked up in the loaded assemblies too, so a type
+                    // outside the calling assembly or mscorlib is found.
+                    _targetType = ReflectionHelper.GetType(TargetTypeName);
                 }
                 return _targetType;
             }
