@@ -95,10 +95,10 @@ namespace IXLAVO.Integriti.DbObjects
                 // field is not serialized.
                 if (null == this.EntityType_backing && !string.IsNullOrEmpty(this.EntityTypeName))
                 {
-                    // Type.GetType resolves a bare full name only for types in the calling
-                    // assembly or mscorlib, so this can return null for a type from another
-                    // assembly; a null result is not cached, so each later get retries the lookup.
-                    this.EntityType_backing = Type.GetType(this.EntityTypeName);
+                    // The bare full name is looked up in the loaded assemblies too, so a type
+                    // from another assembly is found; a null result is not cached, so each later
+                    // get retries the lookup.
+                    this.EntityType_backing = ReflectionHelper.GetType(this.EntityTypeName);
                 }
 
                 return this.EntityType_backing;
