@@ -210,11 +210,10 @@ namespace IXLAVO.Integriti.DbObjects
                 {
                     if (!string.IsNullOrEmpty(TargetTypeName))
                     {
-                        // Type.GetType returns null when the name cannot be resolved, such as a
-                        // FullName without an assembly qualifier for a type outside the calling
-                        // assembly or mscorlib. The null is not cached, so every read retries the
-                        // lookup.
-                        _targetType = Type.GetType(TargetTypeName);
+                        // The FullName is looked up in the loaded assemblies too, so a type
+                        // outside the calling assembly or mscorlib is found. A null result is not
+                        // cached, so every read retries the lookup.
+                        _targetType = ReflectionHelper.GetType(TargetTypeName);
                     }
                 }
                 return _targetType;
@@ -226,8 +225,8 @@ namespace IXLAVO.Integriti.DbObjects
                 _targetType = value;
                 if (value != null)
                 {
-                    // Only FullName is stored, such as "Ns.Door" and not "Ns.Door, Asm", so
-                    // reading it back depends on Type.GetType finding the type by that name alone.
+                    // Only FullName is stored, such as "Ns.Door" and not "Ns.Door, Asm"; the
+                    // getter finds the type by that name in the loaded assemblies.
                     TargetTypeName = value.FullName;
                 }
                 else
