@@ -133,10 +133,9 @@ namespace IXLAVO.Integriti.DbObjects
                 if (null == m_dBObjectType && !String.IsNullOrEmpty(DBObjectTypeName))
                 {
                     // Resolved lazily and cached, so the lookup runs at most once while it
-                    // succeeds. Type.GetType with a FullName only finds types in the calling
-                    // assembly or mscorlib. Otherwise it returns null and the lookup is retried on
-                    // the next get.
-                    m_dBObjectType = Type.GetType(DBObjectTypeName);
+                    // succeeds. The FullName is looked up in the loaded assemblies too; when none
+                    // has it the result is null and the lookup is retried on the next get.
+                    m_dBObjectType = IXLAVO.Util.ReflectionHelper.GetType(DBObjectTypeName);
                 }
                 return m_dBObjectType;
             }
@@ -147,8 +146,8 @@ namespace IXLAVO.Integriti.DbObjects
                 m_dBObjectType = value;
                 if (value != null)
                 {
-                    // Stores FullName, not AssemblyQualifiedName, so the name read back later
-                    // resolves only under the same Type.GetType rules as the getter.
+                    // Stores FullName, not AssemblyQualifiedName; the getter resolves it in the
+                    // loaded assemblies.
                     DBObjectTypeName = value.FullName;
                 }
                 else
