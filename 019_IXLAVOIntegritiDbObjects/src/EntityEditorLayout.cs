@@ -43,7 +43,7 @@ namespace IXLAVO.Integriti.DbObjects
                 // to TypeName or EntityType don't affect it. TypeName wins over the obsolete
                 // EntityType code, which is used only when TypeName is empty.
                 if (null == entityType && !string.IsNullOrEmpty(this.TypeName))
-                    entityType = Type.GetType(this.TypeName);
+                    entityType = IXLAVO.Util.ReflectionHelper.GetType(this.TypeName);
                 else if(null == entityType && EntityType != default(EntityType))
                     entityType = EntityManager.GetEntityInfo(this.EntityType).Type;
 
@@ -52,8 +52,8 @@ namespace IXLAVO.Integriti.DbObjects
             set
             {
                 entityType = value;
-                // Stores the full name, not the assembly-qualified name, so Type.GetType only
-                // resolves it for types in the calling assembly or mscorlib.
+                // Stores the full name, not the assembly-qualified name; the getter resolves it
+                // in the loaded assemblies.
                 TypeName = value?.FullName;
             }
         }
