@@ -57,13 +57,12 @@ namespace IXLAVO.Integriti.DbObjects.Reports
                 // An empty or missing name yields null instead of letting Type.GetType fail on an
                 // empty string.
                 if(string.IsNullOrEmpty(ListTypeName)) return null;
-                return System.Type.GetType(ListTypeName);
+                return ReflectionHelper.GetType(ListTypeName);
             }
             set
             {
-                // Only FullName is stored, and Type.GetType resolves that form only for types in
-                // the calling assembly or mscorlib. A type from another assembly then reads back
-                // as null.
+                // Only FullName is stored; the getter resolves it in the loaded assemblies, so a
+                // type from another assembly reads back too.
                 ListTypeName = value != null ? value.FullName : null;
             }
         }
