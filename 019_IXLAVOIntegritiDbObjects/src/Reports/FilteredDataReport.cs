@@ -58,11 +58,11 @@ namespace IXLAVO.Integriti.DbObjects.Reports {
 		[IRDescription("This query is intended to return a collection of this object / entity type")]
 		public Type TargetType {
 			get {
-				// Resolved lazily and cached. Type.GetType with a FullName alone finds only types
-				// in the calling assembly or mscorlib, otherwise it returns null and the lookup is
-				// retried on the next read.
+				// Resolved lazily and cached. The FullName is looked up in the loaded assemblies
+				// too; when none has it the result is null and the lookup is retried on the next
+				// read.
 				if (null == this._TargetType && !String.IsNullOrEmpty(this.TargetTypeName)) {
-					this._TargetType = System.Type.GetType(this.TargetTypeName);
+					this._TargetType = ReflectionHelper.GetType(this.TargetTypeName);
 				}
 				return this._TargetType;
 			}
