@@ -24,5 +24,14 @@ namespace Security.Tests
             Assert.Equal(type, UnibusKey.GetUnibusType(key));
             Assert.Equal(unibusNumber, UnibusKey.GetUnibusNumber(key));
         }
+
+        [Fact]
+        public void AnAux8ExpandersAddressReadsBackAsItsKey()
+        {
+            // The prefix of an 8 auxiliary expander holds a digit ("U8A").
+            string address = "C01->" + EntityManager.GetUnibusModuleAddress(UnibusType.Aux8, 3);
+
+            Assert.Equal(UnibusKey.Create(5, ModuleType.ControlModule, 1, UnibusType.Aux8, 3), EntityManager.GetNaturalKey(0, 5, address));
+        }
     }
 }
