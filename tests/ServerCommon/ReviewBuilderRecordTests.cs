@@ -41,5 +41,14 @@ namespace Security.Tests
             Assert.Equal(ReviewBase.Transitions.ServerStarted, grouped.Transition);
             Assert.Equal("ServerStarted, user {7},plain (2)", grouped.Description);
         }
+
+        [Fact]
+        public void ARecordOfAControllerWithoutASiteHasSiteZero()
+        {
+            var review = new Review(DateTimeOffset.Now, null, ReviewBase.Transitions.ServerStarted, ReviewBase.Levels.Installer, "Started", new Controller(7) { Name = "Gate" });
+
+            Assert.Equal(0, review.ControllerSiteID);
+            Assert.Equal("Gate", review.ControllerName);
+        }
     }
 }
