@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM;
+using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Driver;
 using Xunit;
 
@@ -90,6 +92,63 @@ namespace Security.Tests
             {
                 var refused = Assert.Throws<InvalidIdentityException>(() => session.Save(door));
                 Assert.Contains("greater than 255", refused.Message);
+            }
+        }
+
+        [Fact]
+        public void ADoorsNumberLimitFollowsTheControllerKindAskedFor()
+        {
+            Assert.Equal(255, Entity.Max_Number(typeof(Door), false, true));
+            Assert.Equal(65535, Entity.Max_Number(typeof(Door), false, false));
+        }
+
+        [Fact]
+        public void ABlankCredentialsFilterFindsTheUsersWithoutCards()
+        {
+            var site = new SiteKeyword { Name = "Depot" };
+            var template = new CardTemplate(2) { Name = "Depot cards" };
+            var holder = new User(2) { FirstName = "Bea", SecondName = "Holder" };
+            var without = new User(3) { FirstName = "Cy", SecondName = "Without" };
+            var card = new Card { CardType = template, CardNumber = "4711", User = holder, Site = site };
+            using (ISession session = _db.Manager.GetSession())
+            {
+                session.Save(site);
+                session.Save(template);
+                session.Save(holder);
+                session.Save(without);
+                session.Save(card);
+            }
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                long[] Found(FilterExpression credentials) => session.CreateQuery<User>()
+                    .Where(Filter.And(credentials, Filter.AnyOf("ID", new[] { holder.ID, without.ID })))
+                    .List().Select(u => u.ID).ToArray();
+
+                Assert.Equal(new[] { without.ID }, Found(Filter.IsNull("CredentialDescription")));
+                Assert.Equal(new[] { without.ID }, Found(Filter.Equal("CredentialDescription", "")));
+                Assert.Equal(new[] { holder.ID }, Found(Filter.IsNotNull("CredentialDescription")));
+            }
+        }
+
+        [Fact]
+        public void ACardIsFoundByItsCardDataAsShown()
+        {
+            var site = new SiteKeyword { Name = "Annex" };
+            var template = new CardTemplate(3) { Name = "Annex cards" };
+            var card = new Card { CardType = template, CardNumber = "815", Site = site, CardData = new byte[] { 0xAB, 0x12 } };
+            using (ISession session = _db.Manager.GetSession())
+            {
+                session.Save(site);
+                session.Save(template);
+                session.Save(card);
+            }
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var found = session.CreateQuery<Card>().Where(Filter.Equal("CardDataHex", card.CardDataHex)).List();
+                Assert.Equal("AB12", card.CardDataHex);
+                Assert.Equal(new[] { card.ID }, found.Select(c => c.ID).ToArray());
             }
         }
     }
