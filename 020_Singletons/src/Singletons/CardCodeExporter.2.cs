@@ -40,10 +40,9 @@ namespace Singletons
                         if (review.Entity is DeletedEntity deletedEntity)
                         {
                             var type = EntityManager.GetEntityInfo(deletedEntity.GetEntityType());
-                            // The external link is found by the internal EntityID of the change.
-                            // Only the first match is used and deleted, so if an entity has
-                            // duplicate links, the others remain.
-                            var thirdPartyRecord = session.CreateLinqQuery<ThirdPartyEntityId>().FirstOrDefault(c => c.Entity_ID == review.EntityID);
+                            // The external link is found by the internal EntityID of the change
+                            // among this handler's links, so other integrations' links remain.
+                            var thirdPartyRecord = session.CreateLinqQuery<ThirdPartyEntityId>().FirstOrDefault(c => c.Entity_ID == review.EntityID && c.IntegratedDevice_ID == HandlerId);
                             // With no external link there is nothing to remove, so the change
                             // still counts as done. lastEntityId moves forward so it is not
                             // retried.
