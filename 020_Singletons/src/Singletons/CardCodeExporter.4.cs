@@ -63,10 +63,10 @@ namespace Singletons
                 }
             }
 
-            // Only the first link row for this entity is used. Any further rows for the same
-            // Entity_ID are ignored.
+            // Only this handler's link row for this entity is used; rows of other integrations
+            // for the same Entity_ID are ignored.
             var integrationId =
-                session.CreateLinqQuery<global::IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId>().Where(prj => prj.Entity_ID == timePeriod.ID).FirstOrDefault();
+                session.CreateLinqQuery<global::IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId>().Where(prj => prj.Entity_ID == timePeriod.ID && prj.IntegratedDevice_ID == HandlerId).FirstOrDefault();
             if (integrationId != null)
             {
                 // The stored value is tested against one built from
