@@ -56,9 +56,9 @@ namespace Singletons {
 			}
 
 			IQueryable<ThirdPartyEntityId> entityIds = session.CreateLinqQuery<ThirdPartyEntityId>();
-			// Looks up the stored mapping by entity ID alone. Its presence decides between
+			// Looks up this handler's stored mapping by entity ID. Its presence decides between
 			// deleting and doing nothing, and between updating and creating the mapping.
-			ThirdPartyEntityId existingId = entityIds.FirstOrDefault(x => x.Entity_ID == user.ID);
+			ThirdPartyEntityId existingId = entityIds.FirstOrDefault(x => x.Entity_ID == user.ID && x.IntegratedDevice_ID == HandlerId);
 
 			if (!groupsResolved) {
 				SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(197966), Array.Empty<object>());
