@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.ServerCommon;
 using Xunit;
 
@@ -40,6 +42,22 @@ namespace Security.Tests
             // ... OR (always) is true
             rules.AddRule(Chain(PermissionCondition.Always));
             Assert.True(rules.Evaluate(oracle));
+        }
+
+        [Fact]
+        public void IsValid_StartedConditionWithNoExpiry_StaysMet()
+        {
+            // A permission on a time period that started yesterday and has no expiry date.
+            var permission = new PermissionGroupPermission
+            {
+                When = new TimePeriod { ID = NaturalKey.Create(0, EntityType.TimePeriod, 7) },
+                StartDateTime = DateTimeOffset.Now.AddDays(-1)
+            };
+
+            var condition = PermissionCondition.CreatePermissionCondition(permission);
+
+            Assert.False(condition.IsExpiredOrNotStarted());
+            Assert.True(new StateOracle().IsValid(condition));
         }
     }
 }
