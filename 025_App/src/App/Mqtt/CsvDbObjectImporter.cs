@@ -186,14 +186,10 @@ namespace App.Mqtt
 
 				var transformedValue = TransformValue(field, stringValue, propertyDescriptor.TargetType);
 
-				// A null result is only passed on when the target type is DBObject itself; any
-				// other type, including DBObject subclasses, skips the property.
-				if (transformedValue == null && propertyDescriptor.TargetType.IsSubclassOf(typeof(DBObject)) == false)
-				{
-					continue;
-				}
-
-				if (transformedValue == null && propertyDescriptor.TargetType != typeof(DBObject))
+				// A null result is only passed on for a single reference to a DBObject, which it
+				// clears; any other type, and any collection, skips the property.
+				if (transformedValue == null && (propertyDescriptor.TargetType.IsSubclassOf(typeof(DBObject)) == false && propertyDescriptor.TargetType != typeof(DBObject) ||
+					propertyDescriptor.ORMPropertyInfo != null && propertyDescriptor.ORMPropertyInfo.CollectionType != CollectionType.None))
 				{
 					continue;
 				}
@@ -274,11 +270,10 @@ namespace App.Mqtt
 			
 			catch (FormatException)
 			{
-				// A badly formatted value becomes the target type's default instance, so the row
-				// continues instead of failing.
-				val = Activator.CreateInstance(propertyType);
-
+				// A badly formatted value fails the row, which RecordImportFailureBehaviour then
+				// skips or aborts on, rather than writing a default over the property.
 				Log.Write(LogLevel.WARNING, "Value for row {0} has an invalid format");
+				throw;
 			}
 
 			return val;
