@@ -321,7 +321,7 @@ namespace App.Mqtt
             response = message;
             if (!message.IsSuccessStatusCode)
             {
-                message = this.EnsureSuccess(message);
+                message = this.EnsureSuccess(message, System.Net.Http.HttpCompletionOption.ResponseContentRead, this.settings.RequestType == RequestType.Post || this.settings.RequestType == RequestType.Put ? this.CreateContent(body) : null);
             }
 
             result = this.ConvertResponse<T>(message);
@@ -370,7 +370,13 @@ namespace App.Mqtt
             response = message;
             if (!message.IsSuccessStatusCode)
             {
-                message = this.EnsureSuccess(message);
+                var retryContent = this.settings.RequestType == RequestType.Post || this.settings.RequestType == RequestType.Put ? this.CreateContent(body) : null;
+                if (retryContent != null)
+                {
+                    retryContent.Headers.ContentType = mediaType;
+                }
+
+                message = this.EnsureSuccess(message, System.Net.Http.HttpCompletionOption.ResponseContentRead, retryContent);
             }
 
             result = this.ConvertResponse<T>(message);
