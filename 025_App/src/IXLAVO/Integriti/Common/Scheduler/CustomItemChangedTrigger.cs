@@ -53,7 +53,7 @@ namespace IXLAVO.Integriti.Common.Scheduler
 
 		public override string ToString()
 		{
-			return this.FilterStack.ToString();
+			return this.FilterStack?.ToString() ?? string.Empty;
 		}
 
 		public override string TriggerType()
