@@ -174,8 +174,8 @@ namespace IXLAVO.Integriti.Common.Qualification
 
         public override string ToString()
         {
-            // Throws if FilterStack is null.
-            return FilterStack.ToString();
+            // Empty if FilterStack was never set.
+            return FilterStack?.ToString() ?? string.Empty;
         }
 
         [IRDisplayName("Operator")]
