@@ -37,8 +37,12 @@ namespace DesignTools
             LabelElement label = new LabelElement();
             label.VecPosition.Set(pos[0].X, pos[0].Y);
             // Height is half the width taken from the second point, so a width of 80 gives 80 by
-            // 40; the Y of the second point is ignored.
-            label.VecSize.Set(pos[1].X, pos[1].X / 2);
+            // 40; the Y of the second point is ignored. Without a second point VecSize keeps the
+            // element's default size.
+            if (pos.Length > 1)
+            {
+                label.VecSize.Set(pos[1].X, pos[1].X / 2);
+            }
 
             label.Label = "New Label";
             label.VerticalTextAlign = VerticalAlignment.Centre;
