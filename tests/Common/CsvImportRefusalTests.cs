@@ -29,5 +29,22 @@ namespace Security.Tests
             Assert.Equal(5, front.AnalogHysteresis);
             Assert.Equal(1, importer.NumRecordsSkipped);
         }
+
+        [Fact]
+        public void ARowWhoseValueCannotBeParsedIsSkippedRatherThanGivenADefault()
+        {
+            ORMTypeInfo.Get(typeof(Input));
+            var settings = new CSVImportSettings { TypeName = nameof(Input), RecordImportFailureBehaviour = RecordImportFailureBehaviour.SkipRecord };
+            settings.ColumnMappings.Add(new CSVColumnMapping { ColumnName = "Input Name", PropertyName = nameof(Input.Name) });
+            settings.ColumnMappings.Add(new CSVColumnMapping { ColumnName = "Hysteresis", PropertyName = nameof(Input.AnalogHysteresis), KeyLookupSet = true });
+            var importer = new CsvDbObjectImporter(settings);
+
+            // "high" is no number at all.
+            var csv = "Input Name,Hysteresis\nFront Beam,5\nBack Beam,high\n";
+            var inputs = importer.ProcessRecords(new MemoryStream(Encoding.UTF8.GetBytes(csv))).Cast<Input>().ToList();
+
+            Assert.Equal(new[] { "Front Beam" }, inputs.Select(i => i.Name));
+            Assert.Equal(1, importer.NumRecordsSkipped);
+        }
     }
 }
