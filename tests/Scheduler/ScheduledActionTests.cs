@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using App.Mqtt;
 using IXLAVO.Integriti.Common.Licensing;
@@ -86,6 +87,65 @@ namespace Security.Tests
                 Assert.True(action.Execute(new ContextBase()));
                 Assert.True(served.Wait(10000));
                 Assert.Equal(("POST", "/sched/ping", "1", "hello"), served.Result);
+            }
+        }
+
+        [Fact]
+        public void HttpRequestActionAnswersADigestChallengeWithItsBody()
+        {
+            int port = FreePort();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add($"http://127.0.0.1:{port}/sched/");
+                listener.Start();
+                var served = Task.Run(() =>
+                {
+                    var challenge = listener.GetContext();
+                    new StreamReader(challenge.Request.InputStream).ReadToEnd();
+                    challenge.Response.StatusCode = 401;
+                    challenge.Response.AddHeader("WWW-Authenticate", "Digest realm=\"Door Controller\", nonce=\"dcd98b71/02dd2f0e==\", qop=\"auth\", opaque=\"5ccc069c\"");
+                    challenge.Response.Close();
+
+                    // The retry's digest is checked as the device does (RFC 2617, qop auth); the login has no password.
+                    var ctx = listener.GetContext();
+                    string body;
+                    using (var reader = new StreamReader(ctx.Request.InputStream))
+                    {
+                        body = reader.ReadToEnd();
+                    }
+                    var fields = Regex.Matches(ctx.Request.Headers["Authorization"] ?? "", @"(\w+)=""?([^"",]*)""?")
+                        .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+                    string Field(string name) => fields.TryGetValue(name, out var value) ? value : null;
+                    string expected = Md5($"{Md5("admin:Door Controller:")}:{Field("nonce")}:{Field("nc")}:{Field("cnonce")}:{Field("qop")}:{Md5("POST:" + Field("uri"))}");
+                    bool valid = Field("response") == expected && Field("nonce") == "dcd98b71/02dd2f0e==" && Field("opaque") == "5ccc069c";
+                    ctx.Response.StatusCode = valid ? 200 : 403;
+                    ctx.Response.Close();
+                    return (valid, body);
+                });
+
+                var action = new SendHTTPRequestTaskAction
+                {
+                    Address = "127.0.0.1",
+                    Port = port,
+                    Prefix = "sched",
+                    Path = "door",
+                    RequestType = RestClient.RequestType.Post,
+                    AuthenticationType = RestClient.AuthenticationType.Digest,
+                    Name = "admin",
+                    Body = "open"
+                };
+
+                Assert.True(action.Execute(new ContextBase()));
+                Assert.True(served.Wait(10000));
+                Assert.Equal((true, "open"), served.Result);
+            }
+        }
+
+        private static string Md5(string text)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+            {
+                return string.Concat(md5.ComputeHash(System.Text.Encoding.ASCII.GetBytes(text)).Select(b => b.ToString("x2")));
             }
         }
 
