@@ -148,7 +148,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     }
                     else if (entryPointResult2.Result == CustomCodeManager.GetEntryPointResult.Results.OK)
                     {
-                        object obj = codeProvider.GetInstance(ClassName, "m_myVariables");
+                        object obj = codeProvider.GetInstance(codeProvider.ClassName, "m_myVariables");
                         entryPointResult2.Method.Invoke((object)null, new object[3]
                         {
                             context,
@@ -252,7 +252,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                                 CustomCodeManager.GetEntryPointResult getEntryPointResult3;
                                 if (getEntryPointResult2.Result == CustomCodeManager.GetEntryPointResult.Results.OK)
                                 {
-                                    object instance = this.GetInstance(ClassName, "m_myVariables");
+                                    object instance = codeProvider.GetInstance(codeProvider.ClassName, "m_myVariables");
                                     string text3 = (string)getEntryPointResult2.Method.Invoke(null, new object[1]
                                     {
                                         instance
