@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using App.Mqtt;
@@ -193,6 +195,56 @@ namespace Security.Tests
             Assert.True(watch.ElapsedMilliseconds >= 1500);
         }
 
+        [Fact]
+        public void DelayActionWaitsAgainOnItsSecondRun()
+        {
+            var action = new DelayTaskAction { DelayTime = TimeSpan.FromMilliseconds(500) };
+            Assert.True(action.Execute(new ContextBase()));
+
+            var watch = Stopwatch.StartNew();
+
+            Assert.True(action.Execute(new ContextBase()));
+
+            Assert.True(watch.ElapsedMilliseconds >= 500);
+        }
+
+        [Fact]
+        public void StoredInvokeCommandActionSendsToItsConfiguredDevice()
+        {
+            var device = new GenericIntegratedDevice { PluginGuid = Guid.NewGuid() };
+            var server = new ServerInstance();
+            var env = FakeServiceContext.Install();
+            env.Server = server;
+            env.Session = Answering<ISession>.Create(call =>
+                call.MethodName == nameof(ISession.GetObject) && Equals(call.InArgs[0], device.ID) ? (object)device : null);
+            var stored = new IntegratedDeviceInvokeCommandTaskAction { Destination = device, CommandData = "open" }.SerializeItem<TaskAction>();
+
+            // The dispatcher's path: the definition as stored (XML) has no Destination, only its ID.
+            var action = (IntegratedDeviceInvokeCommandTaskAction)SerializeHelper.DeserializeItem<TaskAction>(stored);
+            Assert.True(action.Execute(new ContextBase()));
+
+            var msg = Assert.IsType<IntegrationInvokeCommandMsg>(env.Sent.Single());
+            Assert.Equal(device.ID, msg.DeviceID);
+            Assert.Equal(device.PluginGuid, msg.ReferencePluginID);
+            Assert.Equal("open", msg.CommandData);
+        }
+
+        /// <summary>A stand-in of interface T whose every call is answered by the given function.</summary>
+        private sealed class Answering<T> : RealProxy
+        {
+            private readonly Func<IMethodCallMessage, object> answer;
+
+            private Answering(Func<IMethodCallMessage, object> answer) : base(typeof(T)) { this.answer = answer; }
+
+            public static T Create(Func<IMethodCallMessage, object> answer) => (T)new Answering<T>(answer).GetTransparentProxy();
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(answer(call), null, 0, call.LogicalCallContext, call);
+            }
+        }
+
         private static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
@@ -220,7 +272,8 @@ namespace Security.Tests
             public void BroadcastMessage(Message message) => Sent.Add(message);
             public void BroadcastMessages(IEnumerable<Message> messages) => Sent.AddRange(messages);
             public bool IsFeatureEnabled(FeatureType feature) => false;
-            public ISession GetSession() => null;
+            public ISession Session;
+            public ISession GetSession() => Session;
             public event EventHandler<MessageReceivedEventArgs> MessageReceived { add { } remove { } }
             public void Initialize() { }
             public void Start() { }
@@ -230,7 +283,8 @@ namespace Security.Tests
             public IApi GetApi() => throw new NotSupportedException();
             public IApi GetApi(Operator op) => throw new NotSupportedException();
             public IPersistenceContext PersistenceContext => throw new NotSupportedException();
-            public ServerInstance Server => throw new NotSupportedException();
+            public ServerInstance Server { get => server ?? throw new NotSupportedException(); set => server = value; }
+            private ServerInstance server;
             public Guid Id => Guid.Empty;
             public string Name => "test";
             public DriverConfiguration DriverSettings => throw new NotSupportedException();
