@@ -53,5 +53,25 @@ namespace Security.Tests
             Assert.Equal(new[] { "roof", "main", "back" }, holder.Parts.Select(p => p.Name).ToArray());
             Assert.Equal(new[] { 9, 1, 3 }, holder.Parts.Select(p => p.Id).ToArray());
         }
+
+        [Fact]
+        public void PostedMoves_EachEndAtItsOwnPosition()
+        {
+            var holder = new Holder
+            {
+                Parts = new List<WebPart>
+                {
+                    new WebPart { Id = 1, Name = "front" },
+                    new WebPart { Id = 2, Name = "side" },
+                    new WebPart { Id = 3, Name = "back" },
+                },
+            };
+            var settings = new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Reuse };
+            settings.Converters.Add(new DbObjectListConverter());
+
+            JsonConvert.PopulateObject("{\"Parts\":[{\"Id\":3,\"VPos\":1},{\"Id\":1,\"VPos\":2}]}", holder, settings);
+
+            Assert.Equal(new[] { 2, 3, 1 }, holder.Parts.Select(p => p.Id).ToArray());
+        }
     }
 }
