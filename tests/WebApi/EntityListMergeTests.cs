@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using ActionCommands;
 using IXLAVO.ORM;
@@ -24,6 +25,18 @@ namespace Security.Tests
 
             [Column]
             public string Name { get; set; }
+        }
+
+        [Table]
+        public class WebNote : DBObject
+        {
+            [PrimaryKey]
+            public int Id { get; set; }
+
+            [Column, DisplayName("Text")]
+            public string Text { get; set; }
+
+            public string Draft;
         }
 
         public class Holder
@@ -72,6 +85,18 @@ namespace Security.Tests
             JsonConvert.PopulateObject("{\"Parts\":[{\"Id\":3,\"VPos\":1},{\"Id\":1,\"VPos\":2}]}", holder, settings);
 
             Assert.Equal(new[] { 2, 3, 1 }, holder.Parts.Select(p => p.Id).ToArray());
+        }
+
+        [Fact]
+        public void PostedEntity_WithAMemberOutsideItsSchema_IsReadAsTheContractSays()
+        {
+            var note = new WebNote { Id = 4, Text = "old", Draft = "kept" };
+            var settings = new JsonSerializerSettings { ContractResolver = new DbObjectContractResolver(true) };
+
+            JsonConvert.PopulateObject("{\"Text\":\"new\",\"Draft\":\"posted\"}", note, settings);
+
+            Assert.Equal("new", note.Text);
+            Assert.Equal("kept", note.Draft);
         }
     }
 }
