@@ -431,10 +431,17 @@ namespace IXLAVO.Integriti.DbObjects
         {
             get
             {
-                // Unlike FontFamily, a name that cannot form a FontFamily is not caught here, so
-                // the exception reaches the caller.
-                if (string.IsNullOrWhiteSpace(FlashFontFamilyString)) return null;
-                return new FontFamily(FlashFontFamilyString);
+                try
+                {
+                    // As with FontFamily, a blank name or one that cannot form a FontFamily means
+                    // no font change.
+                    if (string.IsNullOrWhiteSpace(FlashFontFamilyString)) return null;
+                    return new FontFamily(FlashFontFamilyString);
+                }
+                catch (Exception)
+                {
+                }
+                return null;
             }
             set
             {
