@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.Design.Elements
             }
             set
             {
-                if (m_bitmap == value)
+                if (value != null && m_bitmap == value)
                     return;
 
                 // Holding the surface lock while swapping surfaces stops a render on another
