@@ -132,6 +132,7 @@ namespace IXLAVO.Integriti.Design.Elements
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing) OnControlToRenderChanging();
             m_throttleRefresh.Dispose();
             base.Dispose(disposing);
         }
