@@ -300,19 +300,27 @@ namespace IXLAVO.Integriti.Design.Elements.Shapes
         }
         public override bool IsPointTouching(Point pt)
         {
-            // Builds the region lazily so hit-tests work before the first render; a null path
-            // means nothing is hit.
-            if (m_lastDrawnRegion == null)
+            m_regionLock.EnterWriteLock();
+            try
             {
-                PdnGraphicsPath shapePath = CreateShapePath(Points.ToArray());
-                if (shapePath != null)
-                    m_lastDrawnRegion = shapePath.CreateRegion().Clone();
+                // Builds the region lazily so hit-tests work before the first render; a null path
+                // means nothing is hit.
+                if (m_lastDrawnRegion == null)
+                {
+                    PdnGraphicsPath shapePath = CreateShapePath(Points.ToArray());
+                    if (shapePath != null)
+                        m_lastDrawnRegion = shapePath.CreateRegion().Clone();
 
-                shapePath?.Dispose();
-                shapePath = null;
+                    shapePath?.Dispose();
+                    shapePath = null;
+                }
+
+                return (m_lastDrawnRegion != null && m_lastDrawnRegion.IsVisible(pt));
             }
-
-            return (m_lastDrawnRegion != null && m_lastDrawnRegion.IsVisible(pt));
+            finally
+            {
+                m_regionLock.ExitWriteLock();
+            }
         }
 
         public override bool IntersectsWithBounds(Rectangle bounds)
@@ -398,6 +406,8 @@ namespace IXLAVO.Integriti.Design.Elements.Shapes
 
                     if (DrawOutline && outlinePen != null)
                         scalePath.Draw(args.RenderGraphics, outlinePen);
+
+                    scalePath.Dispose();
 
                     args.RenderGraphics.ResetClip();
                 }
