@@ -27,6 +27,8 @@ namespace Singletons
         {
             var readerInfo = p as ExternalReaderDeviceInfo;
 
+            if (readerInfo == null && !p.Children.Any())
+                return default(ExternalCredentialType);
             if (readerInfo == null)
                 return (p.Children.Select(GetCredentialType)
                                   .Aggregate((first, second) => first.Combine(second)));
