@@ -26,7 +26,14 @@ public sealed class ReviewEventHandler : IIntegrationEventSink, IDisposable
     public void ProcessEvent(IntegrationEventDetails p)
     {
         var timestamp = SharedHolder0792.Invoke(p);
-        Actor actor = ActorReader.Invoke(p) ?? SentinelJay.Invoke(Sentinel53.Invoke(SharedHolder0602.Invoke(SingletonToken038.Call())));
+        Actor actor = ActorReader.Invoke(p);
+        if (actor == null)
+        {
+            var integration = SingletonToken038.Call();
+            var package = integration != null ? SharedHolder0602.Invoke(integration) : null;
+            var owner = package != null ? Sentinel53.Invoke(package) : null;
+            actor = owner != null ? SentinelJay.Invoke(owner) : null;
+        }
         var source = SingletonToken122.Call(timestamp, actor, SingletonHolder0912.Invoke(p), SharedHolder060.Invoke(p), SentinelIguana.Invoke(p), ControllerReader.Invoke(p));
         ControllerBase controller = ControllerReader.Invoke(p);
         ReviewControllerSetter.Invoke(source, controller == null ? SharedHolder0992.Invoke(p) : SharedHolder1112.Call(controller));
