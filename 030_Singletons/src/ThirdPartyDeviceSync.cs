@@ -137,7 +137,7 @@ namespace Singletons
       TypesToTriggerSync = typeArray?.Where(type => !typeof(Entity).IsAssignableFrom(type)).ToHashSet() ?? new HashSet<Type>();
       // For each state type, the owning entity is synced as well. An abstract owner needs a
       // concrete subtype in the same list, otherwise construction fails.
-      foreach(Type current in typeArray)
+      foreach(Type current in typeArray ?? Enumerable.Empty<Type>())
       {
         if(current.BaseType == typeof(IXLAVO.Integriti.DbObjects.EntityState))
         {
@@ -429,8 +429,9 @@ namespace Singletons
       HighestSyncedRowVersion = 0L;
       HighestSyncedStateRowVersion = 0L;
       // Setting -1 makes the call below see 0 as an increase, so a reset row version is always
-      // written. The state row version is written only if it was previously negative.
+      // written. The state row version is reset and written the same way.
       Device.HighestSyncedRowVersion = -1L;
+      Device.HighestSyncedStateRowVersion = -1L;
       UpdateHighestRowVersions(0L, 0L);
     }
 
