@@ -195,7 +195,7 @@ namespace Holders
             // bad stored version aborts the caller instead of returning false.
             Version version = Version.Parse(bladeVersion);
             // A major of zero is compared on the build number alone, ignoring minor and the major
-            // argument. Otherwise only major and minor count, so the build argument has no effect.
+            // argument. Otherwise major, then minor, then build are compared in turn.
             if (version.Major == 0)
                 return version.Build < build;
             else if (version.Major < major)
@@ -203,6 +203,8 @@ namespace Holders
             else if (version.Major == major)
             {
                 if (version.Minor < minor)
+                    return true;
+                else if (version.Minor == minor && version.Build < build)
                     return true;
             }
             return false;
@@ -286,24 +288,24 @@ namespace Holders
                 return retValue;
             }
 
-            // Any width is accepted, but only the lowest four bytes of the reversed 64-bit value
-            // are read below, so anything above 32 bits is dropped. Null becomes an empty string,
+            // Any width is accepted, but only the last four bytes of the reversed 64-bit value,
+            // its low bytes, are read below, so anything above 32 bits is dropped. Null becomes an empty string,
             // so Parse throws rather than returning zero.
             byte[] cardNumber = Enumerable.Reverse(BitConverter.GetBytes(UInt64.Parse(wiegandNumber ?? ""))).ToArray();
 
             // The eight bytes are always present after the reverse, so these length checks always
-            // pass; each byte goes into the result at its own index shift.
-            if (cardNumber.Length > 0)
-                retValue |= cardNumber[0];
+            // pass; each byte goes into the result shifted by its position among the last four.
+            if (cardNumber.Length > 4)
+                retValue |= cardNumber[4];
 
-            if (cardNumber.Length > 1)
-                retValue |= ((UInt32)cardNumber[1]) << (8 * 1);
+            if (cardNumber.Length > 5)
+                retValue |= ((UInt32)cardNumber[5]) << (8 * 1);
 
-            if (cardNumber.Length > 2)
-                retValue |= ((UInt32)cardNumber[2]) << (8 * 2);
+            if (cardNumber.Length > 6)
+                retValue |= ((UInt32)cardNumber[6]) << (8 * 2);
 
-            if (cardNumber.Length > 3)
-                retValue |= ((UInt32)cardNumber[3]) << (8 * 3);
+            if (cardNumber.Length > 7)
+                retValue |= ((UInt32)cardNumber[7]) << (8 * 3);
 
             return retValue;
         }
