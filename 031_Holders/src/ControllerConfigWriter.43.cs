@@ -115,9 +115,9 @@ namespace Holders
             for (int index = 0; index < SingletonHolder913.Invoke(ProtectedSingleton084.Invoke(terminal)); index++)
             {
                 var entity = InstanceHolder0563.Invoke(ProtectedSingleton084.Invoke(terminal), index);
-                // This check uses '>' where the q-pair loop uses '>=', so the two capacity checks
-                // differ by one slot.
-                if (index > SingletonHolder863.Apply(ref program.m_idle_entity))
+                // This check uses '>=' like the q-pair loop, so both capacity checks stop at the
+                // same slot.
+                if (index >= SingletonHolder863.Apply(ref program.m_idle_entity))
                 {
                     ReportAlert(ErrorType.InvalidDataOnWrite, ExceptionMessageFactory.Apply(ResourceStrings.GetString(10682), SingletonHolder913.Invoke(ProtectedSingleton084.Invoke(terminal)), SingletonHolder863.Apply(ref program.m_idle_entity)));
                     break;
