@@ -171,9 +171,9 @@ namespace Holders
 
             /// <summary>
             /// Operator scheduling is packed as 4-bit slots, two per byte across 4 bytes, so up to
-            /// 8 operators. Operator b is applied after operand index g when its nibble equals g +
-            /// 1. For example, with byte 0 = 0x21, operator 0 fires after operand 0 and operator 1
-            /// after operand 1.
+            /// 8 operators. Operator b is applied after operand index g when its nibble equals g.
+            /// For example, with byte 0 = 0x21, operator 0 fires after operand 1 and operator 1
+            /// after operand 2.
             /// </summary>
             private void BuildOperators(Stack<AbstractExpression> e, ref EXPRESSION_T f, byte g)
             {
@@ -190,7 +190,7 @@ namespace Holders
                     int num = b / 2;
                     bool flag = b % 2 == 0;
                     byte b2 = (byte)(flag ? 15 : 240);
-                    if ((byte)((array[num] & b2) >> (flag ? 0 : 4)) == g + 1)
+                    if ((byte)((array[num] & b2) >> (flag ? 0 : 4)) == g)
                     {
                         OPERATOR_T op = f.m_oper[b];
                         byte operId = op.OperatorId;

@@ -222,7 +222,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     /// <summary>
     /// A macro expression (031's macro reader): a single value, or up to eight entity operands with up to
     /// eight operators; operator b is applied after operand g when nibble b of the 4-byte order (low nibble
-    /// first) is g + 1.
+    /// first) is g (0 leaves the slot unused, as no operator can follow the first operand alone).
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     [HardwareClass]
