@@ -117,7 +117,7 @@ namespace Holders
                                 return IntegritiPlatformDefinitions.MACRO_OPERATORS.AND;
                             break;
                         case '<':
-                            if (", <=, ".Contains(nameOfOp))
+                            if (", <<, ".Contains(nameOfOp))
                                 return IntegritiPlatformDefinitions.MACRO_OPERATORS.SHIFTLEFT;
                             break;
                         case '=':
@@ -127,7 +127,7 @@ namespace Holders
                                 return IntegritiPlatformDefinitions.MACRO_OPERATORS.GREATERTHANEQUAL;
                             break;
                         case '>':
-                            if (", >=, ".Contains(nameOfOp))
+                            if (", >>, ".Contains(nameOfOp))
                                 return IntegritiPlatformDefinitions.MACRO_OPERATORS.SHIFTRIGHT;
                             break;
                         case '^':
@@ -137,7 +137,7 @@ namespace Holders
                         case 'n':
                             break;
                         case 'r':
-                            if (", !r , ".Contains(nameOfOp))
+                            if (", or , ".Contains(nameOfOp))
                                 return IntegritiPlatformDefinitions.MACRO_OPERATORS.OR;
                             break;
                         case 's':
