@@ -432,9 +432,9 @@ namespace Holders
 
 		public override void Execute()
 		{
-			// The user goes in the second link slot, leaving the first unused, and the new area
-			// and location fill the later slots.
-			Marker034.Apply(InstanceHolder03710.Invoke(this), ResolveStructEntity<USERID_T, User>(ref m_specialisedData.m_user, DuneHarbor.Invoke(this)));
+			// The user goes in the first link slot, and the new area and location fill the later
+			// slots.
+			SingletonHolder1292.Apply(InstanceHolder03710.Invoke(this), ResolveStructEntity<USERID_T, User>(ref m_specialisedData.m_user, DuneHarbor.Invoke(this)));
 			AreaRecorder.Apply(InstanceHolder03710.Invoke(this), CreateEntity<Area>(AlderAnchor.Invoke(m_specialisedData.m_new_area), DuneHarbor.Invoke(this)));
 			// The location is resolved as an item id of type ET_LOCATION from the new location
 			// value.
