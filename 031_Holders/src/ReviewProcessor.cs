@@ -100,9 +100,9 @@ namespace Holders
             revDateTime = a.DateTime;
 
             // Compares only calendar dates: the stored DateTime of the review against the date
-            // taken from the decoded record timestamp. When both fall on the same day no handler
+            // taken from the decoded record timestamp. When they fall on different days no handler
             // is built and null is returned, so callers must handle a null result.
-            if (0 == DateTime.Compare(revDateTimeNew, revDateTime.Date))
+            if (0 != DateTime.Compare(revDateTimeNew, revDateTime.Date))
             {
                 return null;
             }
