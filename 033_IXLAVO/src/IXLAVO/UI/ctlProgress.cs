@@ -107,6 +107,11 @@ namespace IXLAVO.UI
                 {
                     this.progressPanelEx1.Visible = true;
                     this.tLabels.Visible = false;
+                    if (mShowButtons)
+                    {
+                        this.btnCancel.Visible = true;
+                        this.btnFinish.Visible = false;
+                    }
                 }
                 finally
                 {
