@@ -190,7 +190,11 @@ namespace App.Grid
 				}
 				if (fieldDescriptor.PropertyType.IsEnum)
 				{
-					// Enum filters ignore the operator and always match any of the listed names.
+					if (value is Enum)
+					{
+						return new PropertyExpression(propertyName, op, value);
+					}
+					// Enum text filters ignore the operator and always match any of the listed names.
 					return CreateEnumExpression(propertyName, fieldDescriptor.PropertyType, value as string);
 				}
 				if (typeof(DBObject).IsAssignableFrom(fieldDescriptor.PropertyType))
