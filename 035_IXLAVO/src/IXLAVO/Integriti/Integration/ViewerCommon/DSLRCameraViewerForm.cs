@@ -35,6 +35,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
         /// sees every camera it reports.
         /// </summary>
         private static CameraDeviceManager s_deviceManager;
+        private static int s_viewerCount;
         private Image m_image;
 
         public DSLRCameraViewerForm(int viewerId, IntPtr parentWindowHandle)
@@ -67,6 +68,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             s_deviceManager.CameraConnected += DeviceManager_CameraConnected;
             s_deviceManager.CameraDisconnected += DeviceManager_CameraDisconnected;
             s_deviceManager.PhotoCaptured += DeviceManager_PhotoCaptured;
+            Interlocked.Increment(ref s_viewerCount);
             try
             {
                 // Experimental drivers are tried first; if connecting throws, the connect is
@@ -256,7 +258,10 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                 using (var stream = new MemoryStream(viewData.ImageData, viewData.ImageDataPosition,
                     viewData.ImageData.Length - viewData.ImageDataPosition))
                 {
-                    this.m_pictureBoxLiveViewImage.Image = new Bitmap(stream);
+                    using (var frame = new Bitmap(stream))
+                    {
+                        this.m_pictureBoxLiveViewImage.Image = new Bitmap(frame);
+                    }
                 }
             }
             catch (Exception)
@@ -302,6 +307,10 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
                     if (this.m_waitForCapture.WaitOne(100))
                     {
+                        if (this.m_image != null)
+                        {
+                            this.StartLiveStream();
+                        }
                         return this.m_image;
                     }
 
@@ -323,6 +332,11 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
         private void DeviceManager_PhotoCaptured(object sender, PhotoCapturedEventArgs eventArgs)
         {
+            if (!eventArgs.CameraDevice.Equals(this.m_selectedCamera))
+            {
+                return;
+            }
+
             // A unique temporary name keeps concurrent captures from overwriting each other's
             // file.
             string path = Path.Combine(Path.GetTempPath(), string.Format("{0}.jpeg", Guid.NewGuid()));
@@ -450,6 +464,15 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
             s_deviceManager.CameraConnected -= DeviceManager_CameraConnected;
             s_deviceManager.CameraDisconnected -= DeviceManager_CameraDisconnected;
             s_deviceManager.PhotoCaptured -= DeviceManager_PhotoCaptured;
+
+            // The cameras stay connected while other viewers remain, so this viewer's live view
+            // timer is stopped here rather than left polling the camera.
+            this.m_liveViewTimer.Stop();
+
+            if (Interlocked.Decrement(ref s_viewerCount) > 0)
+            {
+                return;
+            }
 
             // ToList takes a copy so disconnecting does not change the collection being
             // enumerated.
