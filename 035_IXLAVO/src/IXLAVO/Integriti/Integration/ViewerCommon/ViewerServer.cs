@@ -415,7 +415,12 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
 
         private void InitializeViewer(InitializeViewerIPCMessage msg)
         {
-            ViewerInformation viewerInfo = m_viewerMap[msg.ViewerId];
+            if (!m_viewerMap.TryGetValue(msg.ViewerId, out ViewerInformation viewerInfo))
+            {
+                Log.Write(LogLevel.WARN, "Could not execute InitializeViewer command, viewer ID {0} was unknown", msg.ViewerId);
+                return;
+            }
+
             try
             {
                 viewerInfo.ViewForm.Execute(vf =>
@@ -922,7 +927,7 @@ namespace IXLAVO.Integriti.Integration.ViewerCommon
                 catch (Exception ex)
                 {
                     Log.WriteException(LogLevel.ERROR, ex, $"Error occurred while retrieving scanner capabilities for {scannerDeviceConnection?.DeviceInfo}");
-                    msg.Reply(new GetIdScannerDataIPCMessageReply() { Message = ex.Message });
+                    msg.Reply(new GetScannerDeviceCapabilitiesIPCMessageReply() { Message = ex.Message });
                 }
             });
         }
