@@ -134,7 +134,7 @@ namespace App.Maintenance
                     // A DBNull or non-numeric category cell throws here.
                     int value = Convert.ToInt32(dataRow[(string)series.Tag]);
                     dp.SetValueXY(x, value);
-                    dp.ToolTip = tooltip + string.Format("{0}" + "{1} h" + "{0}" + "{2} total", series.Name, value, FormatRate(value, width));
+                    dp.ToolTip = tooltip + string.Format("{0}" + "{1}: {2} total" + "{0}" + "{3}", Environment.NewLine, series.Name, value, FormatRate(value, width));
                     series.Points.Add(dp);
                 }
 
@@ -174,9 +174,9 @@ namespace App.Maintenance
 
         public static string FormatDuration(TimeSpan span)
         {
-            // For seven days or more, the whole day count is printed with the "weeks" label, so 14
-            // days reads "14 weeks".
-            if (span.TotalDays >= 7) return string.Format("{0} weeks", (int)span.TotalDays);
+            // For seven days or more, whole weeks and the remaining days are printed, so 15 days
+            // reads "2 weeks 1 days".
+            if (span.TotalDays >= 7) return string.Format("{0} weeks {1} days", (int)span.TotalDays / 7, (int)span.TotalDays % 7);
             if (span.TotalDays >= 1) return string.Format("{0} days {1} hours", (int)span.TotalDays, span.Hours);
             if (span.TotalHours >= 1) return string.Format("{0} hours {1} minutes", (int)span.TotalHours, span.Minutes);
             // Spans under two minutes are shown in seconds only, so 90 seconds reads "90 seconds".
