@@ -109,6 +109,10 @@ namespace App.Reporting
             if (entityAccess.TryGetValue(potentialAffect.GeneratedDateTimeOffset.Date.AddDays(1), out var ps))
                 worstCasePresence = this.FindConflictingSpanAtSelfAccess(potentialAffect, ps, worstCasePresence, uAccessDateTimeOffset);
 
+            /// getting things in the previous day for contact tracing.
+            if (entityAccess.TryGetValue(potentialAffect.GeneratedDateTimeOffset.Date.AddDays(-1), out var prev))
+                worstCasePresence = this.FindConflictingSpanAtSelfAccess(potentialAffect, prev, worstCasePresence, uAccessDateTimeOffset);
+
             if (worstCasePresence != null)
                 unknownResults.Add(worstCasePresence);
 
