@@ -100,6 +100,7 @@ namespace App.Reporting
                 // DoorID is copied from the loaded door before Door is cleared, so the ID stays
                 // available after the object reference is dropped.
                 challengeResponse.DoorID = challengeResponse.Door.ID;
+                var door = challengeResponse.Door;
                 challengeResponse.Door = null;
                 var def = session.GetObject<ChallengeDefinition>(challengeResponse.ChallengeDefinitionID);
 
@@ -109,7 +110,7 @@ namespace App.Reporting
                     // the definition no longer exists, the decision is still saved and broadcast
                     // but no actions run.
                     var action = bAllow ? def.AutomaticActionsUponAllowed : def.AutomaticActionsUponDenied;
-                    var ctx = new ChallengeContext(challengeResponse.User, challengeResponse.Door, def, challengeResponse.RandomSelectionMessage, challengeResponse.Direction);
+                    var ctx = new ChallengeContext(challengeResponse.User, door, def, challengeResponse.RandomSelectionMessage, challengeResponse.Direction);
                     TaskAction.ExecuteSerializedActionAsync(action, ctx);
                 }
 
