@@ -44,7 +44,7 @@ namespace App.Reporting
                     if (m_ReportConfiguration.MaxResultRows > 0)
                         if (auditResults.Count() > m_ReportConfiguration.MaxResultRows)
                         {
-                            Log.Write(LogLevel.Warning, "The amount of records for the audit report {0} exceeded the max allowed result rows. Only the first {1} will be included.", m_ReportConfiguration);
+                            Log.Write(LogLevel.Warning, "The amount of records for the audit report {0} exceeded the max allowed result rows. Only the first {1} will be included.", m_ReportConfiguration, m_ReportConfiguration.MaxResultRows);
                             auditResults = auditResults.Take(m_ReportConfiguration.MaxResultRows);
                         }
 
