@@ -52,6 +52,7 @@ namespace App.Reporting
         private SynchronousRequestHelper<DiscoveredController> m_SynchronousGetControllerDetailsHelper;
         private Guid m_scanMessageId = Guid.Empty;
         private Guid m_connectMessageId = Guid.Empty;
+        private Guid m_controllerDetailsRequestId = Guid.Empty;
 
         public ControllerDiscoveryService()
         {
@@ -80,12 +81,15 @@ namespace App.Reporting
 
         public DiscoveredController GetControllerDetails(IPAddress ipAddress)
         {
-            // A fresh helper is created on every call. Any found reply, even one from an unrelated
-            // scan, is passed to the most recent helper.
+            // A fresh helper is created on every call. Only a found reply to this call's own scan
+            // (its request id, not the address the controller reports, which may differ) is
+            // passed to the most recent helper.
+            MsgRequestScan msgScanReq = new MsgRequestScan { DiscoveryType = MsgRequestScan.DiscoveryTypes.ScanRange, IPAddress = ipAddress.ToString(), NumHosts = 1 };
+            m_controllerDetailsRequestId = msgScanReq.ID;
             m_SynchronousGetControllerDetailsHelper = new SynchronousRequestHelper<DiscoveredController>();
             // Scans the single address and blocks until a found reply arrives or 10000 ms pass.
             // The caller treats a null result as "no controller found".
-            return m_SynchronousGetControllerDetailsHelper.WaitForResult(() => ScanRange(ipAddress, 1), 10000);
+            return m_SynchronousGetControllerDetailsHelper.WaitForResult(() => DispatchScanMessage(msgScanReq), 10000);
         }
 
         private void DispatchScanMessage(IXLAVO.ORM.Message scanMsg)
@@ -335,10 +339,11 @@ namespace App.Reporting
             discoveredController.HardwareRevision = foundMsg.HardwareRevision;
             discoveredController.Enrolled = bEnrolled;
 
-            // The helper is never cleared, so every later found reply is also passed to it.
-            if (m_SynchronousGetControllerDetailsHelper != null)
+            // Only a reply to the scan of the pending lookup is passed to its helper.
+            var detailsHelper = m_SynchronousGetControllerDetailsHelper;
+            if (detailsHelper != null && foundMsg.RequestID == m_controllerDetailsRequestId)
             {
-                m_SynchronousGetControllerDetailsHelper.OnAsynchronousResult(discoveredController);
+                detailsHelper.OnAsynchronousResult(discoveredController);
             }
 
             var ev = ControllerDiscoveredInternal;
