@@ -103,7 +103,7 @@ namespace App.Reporting
         public void BootModuleFirmware(Guid requestId, int controllerId, ControllerFileInfo fileInfo, FirmwareUpdateFunction firmwareUpdateFunction, List<long> moduleIds)
         {
             OperatorContext2.OperatorContext.Permissions.ValidateFeaturePredicate(feature => feature.UpgradeControllerFirmware);
-            var message = new FirmwareUpdateRequestMessage(requestId, controllerId, fileInfo, FirmwareUpdateFunction.Boot)
+            var message = new FirmwareUpdateRequestMessage(requestId, controllerId, fileInfo, firmwareUpdateFunction)
             {
                 IDsToUpdate = moduleIds
             };
