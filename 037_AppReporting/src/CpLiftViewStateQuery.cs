@@ -45,7 +45,10 @@ namespace App.Reporting
 
                 // Only the tracked keys are reset; pending changes from an earlier view stay
                 // queued.
-                queryIdToKeyMap.Clear();
+                lock (_stateChangeLock)
+                {
+                    queryIdToKeyMap.Clear();
+                }
 
                 foreach (var car in cars)
                 {
@@ -53,9 +56,9 @@ namespace App.Reporting
                     foreach (var floor in car.LiftFloors.Where(f => floorIds.Contains(f.ID)))
                     {
                         var key = $"LiftFloorState:floorId={floor.ID}:carId={car.ID}";
-                        bool entryCreated = queryIdToKeyMap.Add(key);
                         lock (_stateChangeLock)
                         {
+                            bool entryCreated = queryIdToKeyMap.Add(key);
                             // Every tracked key is queued at once, so the first GetStateChanges
                             // returns the full starting state.
                             bool change = _stateChanges.Add(key);
@@ -113,18 +116,21 @@ namespace App.Reporting
                 {
                     // Identities from notices for other views are dropped, and no event is raised
                     // for them.
-                    if (change.Identities.Any(qy => queryIdToKeyMap.Contains(qy)))
+                    bool raise = false;
+                    lock (_stateChangeLock)
                     {
-                        var finalKeys = change.Identities.Where(qy => queryIdToKeyMap.Contains(qy as string)).ToList();
-                        if (finalKeys.Count() > 0)
+                        if (change.Identities.Any(qy => queryIdToKeyMap.Contains(qy)))
                         {
-                            lock (_stateChangeLock)
+                            var finalKeys = change.Identities.Where(qy => queryIdToKeyMap.Contains(qy as string)).ToList();
+                            if (finalKeys.Count() > 0)
                             {
                                 _stateChanges.UnionWith(finalKeys);
+                                raise = true;
                             }
-                            RaiseStateChange();
                         }
                     }
+                    if (raise)
+                        RaiseStateChange();
                 }
             }
         }
