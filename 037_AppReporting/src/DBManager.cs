@@ -56,8 +56,16 @@ namespace App.Reporting
                 notReadyReasons.Add(TS.Translate("License is not in the activated state"));
             }
 
+            if (notReadyReasons.Count == 0)
+            {
+                return TS.TranslateFS(
+                    "The Integriti Server is ready to accept connections from clients\r\n{0}\r\n{1}",
+                    ServerApplication.Current.CurrentVersion,
+                    base.GetStatusText());
+            }
+
             return TS.TranslateFS(
-                "The Integriti Server is ready to accept connections from clients\r\n{0}\r\nThe server is in an overall not ready state because [{1}]",
+                "The Integriti Server is ready to accept connections from clients\r\n{0}\r\n{1}\r\nThe server is in an overall not ready state because [{2}]",
                 ServerApplication.Current.CurrentVersion,
                 base.GetStatusText(),
                 string.Join("\r\n", notReadyReasons));
