@@ -395,6 +395,7 @@ namespace App.Reporting
         {
             using (ISession session = ServerApplication.Current.GetDatabaseSession())
             {
+                OperatorContext2.OperatorContext.Permissions.ValidateObjectAccess(session, type, id);
                 DBObject dbObject = session.GetObject(type, id) as DBObject;
                 IXLAVO.Integriti.SharedTypes.DTO.CrossReferenceDetail result = new IXLAVO.Integriti.SharedTypes.DTO.CrossReferenceDetail(
                     type,
