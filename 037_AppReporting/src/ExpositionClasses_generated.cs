@@ -60,9 +60,11 @@ namespace App.Reporting{
 			}
 			
 			// Set before preparing so a second call during the synchronous setup below is
-			// rejected; it is cleared only by RunImport, so an exception thrown before the thread
-			// starts leaves it set.
+			// rejected; it is cleared by RunImport, or below if an exception is thrown before the
+			// thread starts.
 			importInProgress = true;
+			try
+			{
 			// Raised on the caller's thread before the import begins; the step values 2 of 100 are
 			// reported as given.
 			RaiseImportProgress(new ProgressEventArgs(ProgressEventArgs.ProgressStatus.Started, 2, 100, IXLAVO.Util.TS.Translate("Initialising XML data")));
@@ -78,6 +80,12 @@ namespace App.Reporting{
 			// Background so a running import does not keep the process alive at shutdown.
 			importThread.IsBackground = true;
 			importThread.Start();
+			}
+			catch
+			{
+				importInProgress = false;
+				throw;
+			}
 
 		}
 
