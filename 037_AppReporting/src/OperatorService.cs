@@ -82,6 +82,7 @@ namespace App.Reporting
 
         public void ChangeSomeoneElsesPassword(long operatorId, string newPassword)
         {
+            OperatorContext2.OperatorContext.ValidateInvokingThread();
             ISession session = ServerApplication.Current.OpenSession();
             try
             {
