@@ -67,6 +67,10 @@ namespace App.Reporting
 					var task2 = task.ContinueWith(this.OnQueryFinished);
 					task.Start();
 				}
+				else if (this.m_pendingQuery == null)
+				{
+					this.m_pendingQuery = this.m_queryTask.AsyncState as IXLAVO.ORM.IPagedQuery;
+				}
 			}
 		}
 
