@@ -229,7 +229,7 @@ namespace App.Reporting
             var directReferences = GetDirectReferences(tracker);
             if (directReferences.Count == 0)
             {
-                if (DestTypes.Count == 0)
+                if (DestTypes.Count == 0 && tracker.How.Count != 0)
                 {
                     result.Add(tracker);
                     return result;
@@ -440,9 +440,11 @@ namespace App.Reporting
             public void PropagateLinks(IXLAVO.Integriti.SharedTypes.DTO.EntityReferenceTracker tracker, IXLAVO.Integriti.SharedTypes.DTO.EntityReferenceTracker source)
             {
                 AddLink(tracker, source);
+                var previous = source;
                 foreach (var step in tracker.How)
                 {
-                    AddLink(step, source);
+                    AddLink(step, previous);
+                    previous = step;
                 }
             }
 
