@@ -42,6 +42,8 @@ namespace App.Reporting
             // A fresh source is made on each start so a token cancelled by an earlier run does not
             // cancel this one.
             _cancellationTokenSource = new CancellationTokenSource();
+            _reportData = new ArrayList();
+            _globalParameters = new List<ReportGlobalParameter>();
             _reportRunner = ReportFactory.CreateReportRunner(_definition);
             if (_request.OperatorToRunAs != null)
             {
