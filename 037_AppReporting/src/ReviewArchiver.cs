@@ -219,9 +219,9 @@ namespace App.Reporting
                     {
                         // Check if the database exists
                         var dbLastBatchValue = session.ExecuteScalar($"SELECT TOP 1 UtcTimeInserted FROM {QuoteIdentifier(dbName)}.dbo.[REVIEW] ORDER BY UtcTimeInserted desc");
-                        // TOP 1 on an empty table returns no row; this check assumes ExecuteScalar
-                        // hands back DBNull for that case rather than null.
-                        if (dbLastBatchValue is DBNull)
+                        // TOP 1 on an empty table returns no row, so ExecuteScalar hands back
+                        // null; DBNull is treated the same way.
+                        if (dbLastBatchValue == null || dbLastBatchValue is DBNull)
                         {
                             // Table empty or no access
                             missingDbNames.Add(dbName);
@@ -318,9 +318,9 @@ namespace App.Reporting
             {
                 using (var session = databaseManager.GetSession())
                 {
-                    // The query returns only 1 or 0, so recentCount is never above 1.
+                    // The query returns 1 when the database was refreshed in the last 60 days, else 0.
                     var recentCount = (int)session.ExecuteScalar($"SELECT CASE WHEN EXISTS(SELECT 1 FROM {QuoteIdentifier(dbName)}.dbo.SqlSchemaReleaseTable WHERE RefreshDate > GetDate() - 60) THEN 1 ELSE 0 END");
-                    if (recentCount > 1)
+                    if (recentCount > 0)
                     {
                         // This is a triggered cache database, and its been used recently, so its not junk
                         Log.Write(IXLAVO.Logging.LogLevel.NOTICE, "Found old database version {OldDBName} with recent entries in {Count} tables. Database may be in use by source systems...? Not deleting.", dbName, recentCount);
