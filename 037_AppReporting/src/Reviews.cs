@@ -151,6 +151,8 @@ namespace App.Reporting
                 // The previous paged session is disposed before a new one is opened, so each query
                 // owns exactly one session at a time.
                 m_Session?.Dispose();
+                m_tuningQuery = null;
+                m_sortedIdUUIDs = null;
 
                 var clientInfo = OperatorContext2.IsAvailable ? OperatorContext2.OperatorContext : null;
                 var autoLogg = new AutoLog(LogLevel.GENERAL, "ReviewServices.SetQueryParameters", clientInfo?.CurrentOperator?.Name ?? "", clientInfo?.ClientHostName ?? "");
@@ -318,9 +320,6 @@ namespace App.Reporting
         /// </summary>
         private void MessagingServices_MessageReceived(object? sender, IXLAVO.ORM.MessageReceivedEventArgs e)
         {
-            if (!RefreshEnabled)
-                return;
-
             if (e.Message is IXLAVO.ORM.DataChangedMessage dataChangedMessage)
             {
                 if (dataChangedMessage.ChangeType == ChangeType.UPDATED)
@@ -331,6 +330,9 @@ namespace App.Reporting
                     }
                 }
             }
+
+            if (!RefreshEnabled)
+                return;
 
             var insertedMessage = e.Message as ReviewInsertedMessage;
 
