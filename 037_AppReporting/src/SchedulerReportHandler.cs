@@ -47,7 +47,7 @@ namespace App.Reporting
                 return;
             }
 
-            Log.Write(LogLevel.DEBUG, StringPool.ReadString(39261));
+            Log.Write(LogLevel.Debug, StringPool.ReadString(39261));
             // The handler is raised on the messaging thread, so the report runs on a pool task to
             // keep that thread free; the task is never awaited, so exceptions in it are not seen
             // here.
