@@ -127,10 +127,11 @@ namespace App.Reporting
 
             StartMonitoring();
 
-            // Each call adds another handler; calling InitializeMap twice without Dispose in
-            // between subscribes OnChildMapStateChanged twice, while Dispose removes only one.
+            // Any handler from a previous call is removed first, so OnChildMapStateChanged is
+            // attached at most once and Dispose removes it.
             if (!IgnoreChildMapMonitoring)
             {
+                SchematicStateCache.Instance.EntityStateChanged -= OnChildMapStateChanged;
                 SchematicStateCache.Instance.EntityStateChanged += OnChildMapStateChanged;
             }
         }
