@@ -143,13 +143,15 @@ namespace App.Reporting
 
         private void MarkDirty(Guid schematicsMapWithChildId)
         {
+            List<KeyValuePair<Guid, HashSet<Guid>>> hierarchy;
             lock (_syncLock)
             {
                 // Creates the tracker if it is missing. A new tracker is already dirty.
                 GetSchematicsMapChangeTracker(schematicsMapWithChildId).Dirty = true;
+                hierarchy = _schematicsMapChildHierarchy.ToList();
             }
             //Notify any parent maps that this one has changed
-            foreach (KeyValuePair<Guid, HashSet<Guid>> kvp in _schematicsMapChildHierarchy)
+            foreach (KeyValuePair<Guid, HashSet<Guid>> kvp in hierarchy)
             {
                 if (kvp.Key == schematicsMapWithChildId || kvp.Value.Contains(schematicsMapWithChildId))
                 { 
@@ -264,7 +266,8 @@ namespace App.Reporting
                 // Otherwise the cached per-item changes are summarized again.
                 if (changedTracker.Dirty)
                 {
-                    SchematicMapStateMonitor schematicsMapFullState = _schematicsMapFullStates[schematicsStateChangeCriteria];
+                    SchematicMapStateMonitor schematicsMapFullState;
+                    _schematicsMapFullStates.TryGetValue(schematicsStateChangeCriteria, out schematicsMapFullState);
                     if (schematicsMapFullState != null)
                     {
                         // The result is merged into the existing per-item changes rather than
