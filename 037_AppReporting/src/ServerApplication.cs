@@ -406,10 +406,14 @@ namespace App.Reporting
                     {
                         // Only a SqlException counts as losing the database and records
                         // DISCONNECTED. Any other exception records ERROR, because the database
-                        // itself was reachable.
+                        // itself was reachable. Once the database is CONNECTED, a failing step is
+                        // only logged and the state is kept.
                         bool isAvailable = !(ex is SqlException);
                         HealthMonitorLogEventTypes eventType = isAvailable ? HealthMonitorLogEventTypes.ServerStartupError : HealthMonitorLogEventTypes.DatabaseConnectionLost;
-                        SetDatabaseState(ex, StringPool.ReadString(7406) + stepName, isAvailable);
+                        if (DatabaseState == DatabaseStatus.CONNECTED)
+                            Log.WriteException(LogLevel.ERROR, ex, "Startup step failed: {0}", stepName);
+                        else
+                            SetDatabaseState(ex, StringPool.ReadString(7406) + stepName, isAvailable);
                         HealthMonitorService.Instance.HandleHealthEvent(eventType);
 
                         // When a limited step runs out of attempts it is abandoned and startup
