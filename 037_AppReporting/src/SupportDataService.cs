@@ -399,7 +399,7 @@ namespace App.Reporting
         }
         public void LogReview(string sMessage, ReviewBase.Transitions transition, ReviewBase.Levels level = ReviewBase.Levels.Information)
         {
-            Review review = new Review(DateTimeOffset.Now, null, transition, ReviewBase.Levels.Detail, sMessage, null);
+            Review review = new Review(DateTimeOffset.Now, null, transition, level, sMessage, null);
             SaveReview(review);
         }
         #endregion
