@@ -321,6 +321,11 @@ namespace Sentinels
                             PersistedConnection removedConnection;
                             bool removed = 
                               PendingConnections.TryRemove(connection.Id, out removedConnection);
+                            if (!removed)
+                            {
+                                CloseConnection(connection);
+                                continue;
+                            }
                             ActiveConnections.AddOrUpdate(connection.Id, connection,
                               (key, existingConnection) => connection);
 
