@@ -287,6 +287,12 @@ namespace InsightInterfaceW
         public InsightEnumerator(T panels)
         {
             this._Panels = panels;
+            // Reading Count loads the collection now, before this enumerator is subscribed to
+            // ListChanged, so the first load does not invalidate it.
+            if (panels != null)
+            {
+                int loaded = panels.Count;
+            }
             parentAltered = false;
         }
 
@@ -299,7 +305,7 @@ namespace InsightInterfaceW
                 // expects.
                 if (this._Panels != null && _Panels.Count > nCurPos && -1 < nCurPos)
                 {
-                    return this._Panels[nCurPos];
+                    return this._Panels[nCurPos + 1];
                 }
                 throw new InvalidOperationException();
             }
