@@ -173,10 +173,9 @@ namespace InsightInterfaceW
         ModuleInfo = 7,
         SystemMessage = 8,
         /// <summary>
-        /// Time shares the value 8 with SystemMessage, so a category of 8 always reads back as the
-        /// first of those names, and value 9 has no name.
+        /// Time takes the value 9, the value just after SystemMessage.
         /// </summary>
-        Time = 8,
+        Time = 9,
         TimerPulse = 10,
         CommsMessage = 11,
         LiftFloor = 12,
