@@ -52,11 +52,16 @@ namespace InsightInterfaceW
 		{
 			get
 			{
-				// Unlike InsightAreaListsW, this does not load the list first, so the enumerator
-				// may see a list that is still unset.
+				// The enumerator loads the list when it is made, before it is subscribed here.
 				AreaEnum areaEnum = new AreaEnum(this);
-				// Each call adds a subscription that is never removed.
-				ListChanged += areaEnum.parentChanged;
+				// Each call adds a subscription that removes itself when the list next changes.
+				EventHandler<EventArgs> handler = null;
+				handler = (sender, args) =>
+				{
+					ListChanged -= handler;
+					areaEnum.parentChanged(sender, args);
+				};
+				ListChanged += handler;
 				return areaEnum;
 			}
 		}
