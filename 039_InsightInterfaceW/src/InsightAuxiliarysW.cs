@@ -48,10 +48,21 @@ namespace InsightInterfaceW
 		{
 			get
 			{
-				// Does not load the list first. Each call adds a ListChanged subscription that is
-				// never removed.
+				// The enumerator loads the list when it is made, before it is subscribed here.
+				// Each call adds a ListChanged subscription that holds the enumerator weakly and
+				// removes itself once the enumerator has been collected.
 				AuxiliariesEnum auxiliariesEnum = new AuxiliariesEnum(this);
-				ListChanged += new EventHandler<EventArgs>(auxiliariesEnum.parentChanged);
+				WeakReference weakEnum = new WeakReference(auxiliariesEnum);
+				EventHandler<EventArgs> handler = null;
+				handler = delegate(object sender, EventArgs e)
+				{
+					AuxiliariesEnum target = weakEnum.Target as AuxiliariesEnum;
+					if (target != null)
+						target.parentChanged(sender, e);
+					else
+						ListChanged -= handler;
+				};
+				ListChanged += handler;
 				return auxiliariesEnum;
 			}
 		}
