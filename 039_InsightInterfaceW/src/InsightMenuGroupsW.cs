@@ -49,7 +49,7 @@ namespace InsightInterfaceW
 
         /// <summary>
         /// A string index matches Name exactly (case-sensitive) and returns null when absent;
-        /// anything else is cast to int and treated as a 1-based position.
+        /// anything else is converted to int and treated as a 1-based position.
         /// </summary>
         public InsightMenuGroupW this[object index]
         {
@@ -66,7 +66,7 @@ namespace InsightInterfaceW
                             return user;
                     return null;
                 }
-                int nIndex = (int)index;
+                int nIndex = Convert.ToInt32(index);
                 // Index 1 is the first group; an out-of-range value throws
                 // ArgumentOutOfRangeException.
                 return this._IMPMenuGrps[nIndex - 1];
