@@ -270,7 +270,7 @@ namespace InsightInterfaceW
             // Create
             UserExpiryW expiry = new UserExpiryW();
             // A new end date defaults to DateTime.MaxValue, which acts as no expiry.
-            expiry.initEndExpiry(DateTime.MaxValue);
+            expiry.initEndExpiry(DateTime.SpecifyKind(DateTime.MaxValue, DateTimeKind.Utc));
             // Notify the enumerators that we are changing
             OnListChanged(new EventArgs());
             _IMPUserExpiries.Add(expiry);
