@@ -94,13 +94,16 @@ namespace InsightInterfaceW {
             // delete it stays true and every later Update on this object returns at once.
             _bUpdating = true;
             if (!deleted) {
-                // Availability changes are pushed onto the user before the save so they are
-                // written in the same save.
-                if (_availability != null) {
-                    _availability.Update();
+                try {
+                    // Availability changes are pushed onto the user before the save so they are
+                    // written in the same save.
+                    if (_availability != null) {
+                        _availability.Update();
+                    }
+                    InsightW.integritiInstance().Save(_user);
+                } finally {
+                    _bUpdating = false;
                 }
-                InsightW.integritiInstance().Save(_user);
-                _bUpdating = false;
             } else {
                 // A deleted wrapper never saves pending field or availability changes; the
                 // underlying user is deleted as it stands.
@@ -920,8 +923,8 @@ namespace InsightInterfaceW {
         }
 
         public int get_IsBlank() {
-            // Returns 0 once the user is marked deleted, and 1 otherwise.
-            return deleted ? 0 : 1;
+            // Returns 1 once the user is marked deleted, and 0 otherwise.
+            return deleted ? 1 : 0;
         }
 
         /// <summary>
