@@ -181,8 +181,8 @@ namespace InsightInterfaceW
         /// <summary>
         /// String keys match on Name exactly and return the first match, or null if nothing
         /// matches. Any other key is cast to Int32 and treated as 1-based, so 1 returns the first
-        /// user. A non-Int32 key throws an invalid cast exception, and an out-of-range number
-        /// throws an argument exception.
+        /// user. A key that is neither Int32 nor Int16 throws an invalid cast exception, and an
+        /// out-of-range number throws an argument exception.
         /// </summary>
         public InsightVUserW this[object index]
         {
@@ -206,7 +206,7 @@ namespace InsightInterfaceW
                     return null;
                 }
                 
-                int i2 = (Int32)index;
+                int i2 = (index is short) ? (short)index : (Int32)index;
 
                 return _IMPVUsers[i2 - 1];
             }
@@ -219,6 +219,10 @@ namespace InsightInterfaceW
         /// </summary>
         public InsightVUserW Add()
         {
+            if (_IMPVUsers == null)
+            {
+                loadVUsers();
+            }
             // Raised before the list is modified, so open enumerators see the change before it
             // happens.
             OnListChanged(new EventArgs());
@@ -236,8 +240,7 @@ namespace InsightInterfaceW
             }
             vuser.Name = "spare" + sName;
 
-            // This assumes the list is already loaded. Adding before anything has read Count or
-            // the indexer leaves _IMPVUsers null.
+            // The list was loaded at the start of this method if it had not been loaded yet.
             _IMPVUsers.Add(vuser);
             vuser.Update();
             vuser.Refresh();
