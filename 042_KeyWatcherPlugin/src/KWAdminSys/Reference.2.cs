@@ -217,7 +217,7 @@ namespace KeyWatcherPlugin.KWAdminSys {
             set {
                 if ((this.mDOWField.Equals(value) != true)) {
                     this.mDOWField = value;
-                    this.RaisePropertyChanged("mDOW");
+                    this.RaisePropertyChanged("DaysOfWeek");
                 }
             }
         }
@@ -408,7 +408,7 @@ namespace KeyWatcherPlugin.KWAdminSys {
             set {
                 if ((object.ReferenceEquals(this.mBCCField, value) != true)) {
                     this.mBCCField = value;
-                    this.RaisePropertyChanged("mBCC");
+                    this.RaisePropertyChanged("BccAddresses");
                 }
             }
         }
@@ -421,7 +421,7 @@ namespace KeyWatcherPlugin.KWAdminSys {
             set {
                 if ((object.ReferenceEquals(this.mCCField, value) != true)) {
                     this.mCCField = value;
-                    this.RaisePropertyChanged("mCC");
+                    this.RaisePropertyChanged("CcAddresses");
                 }
             }
         }
