@@ -339,7 +339,7 @@ namespace KeyWatcherPlugin
             // The hash uses only Username and Port, the same fields == compares, so equal objects
             // hash alike. Example: a Username hash of 10 and Port 3005 give (91 + 10) * 7 + 3005 =
             // 3712. Large hashes wrap silently, because arithmetic is unchecked by default.
-            return ((((13 * 7) + Username.GetHashCode()) * 7) + Port.GetHashCode());
+            return ((((13 * 7) + (Username?.GetHashCode() ?? 0)) * 7) + Port.GetHashCode());
 #pragma warning restore RECS0025 // Non-readonly field referenced in 'GetHashCode()'
         }
 
@@ -353,6 +353,8 @@ namespace KeyWatcherPlugin
         {
             // Only Username (an ordinal, case-sensitive string comparison) and Port are compared.
             // Details that differ only in passwords, site name or sync options count as equal.
+            if (ReferenceEquals(a, b)) return true;
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return false;
             if (a.Username == b.Username)
             {
                 return (a.Port == b.Port);
@@ -368,6 +370,8 @@ namespace KeyWatcherPlugin
         public static bool operator !=(KeyWatcherConnectionDetails a, KeyWatcherConnectionDetails b)
         {
             // This must stay the exact negation of ==.
+            if (ReferenceEquals(a, b)) return false;
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return true;
             if (a.Username == b.Username)
             {
                 return (a.Port != b.Port);
