@@ -70,8 +70,8 @@ namespace IXLAVO.Integration.Util {
                 sb.AppendFormat("{0} children devices unchanged. ", absentFromNew.Count());
 
             sb.AppendFormat("Current children devices of \"{0}\"", parentDeviceName);
-            if (absentFromNew.Count() > 0)
-                sb.AppendFormat(":\n{0}", string.Join("\n", absentFromNew.Select(device => string.Format("DeviceId:{0}, Name:{1}", IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Converter.DeviceInfo_GetDeviceId(device), IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Converter.DeviceInfo_GetName(device)))));
+            if (newChildren.Count > 0)
+                sb.AppendFormat(":\n{0}", string.Join("\n", newChildren.Select(device => string.Format("DeviceId:{0}, Name:{1}", IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Converter.DeviceInfo_GetDeviceId(device), IXLAVO.Integriti.Integration.Interface.InterfaceTypes.Converter.DeviceInfo_GetName(device)))));
             IXLAVO.Logging.Log.WriteNamed(IXLAVO.Logging.LogLevel.Info, pluginName, sb.ToString());
         }
 
