@@ -100,8 +100,10 @@ namespace IXLAVO.Integration.Util
                 m_loggingMonitor = new IntegritiEntityMonitor(m_api, initialRowVersion) { Name = m_integrationName };
 
             m_loggingMonitor.SyncableTypes = GetSyncableTypes();
-            // Handlers are added on every Start and never removed in Stop, so each restart adds
-            // another subscription to the same monitor.
+            // Handlers are removed before being added on every Start, so each restart keeps a
+            // single subscription to the same monitor.
+            m_loggingMonitor.Updates -= LoggingMonitor_Updates;
+            m_loggingMonitor.RowVersionChanged -= LoggingMonitor_RowVersionChanged;
             m_loggingMonitor.Updates += LoggingMonitor_Updates;
             m_loggingMonitor.RowVersionChanged += LoggingMonitor_RowVersionChanged;
             m_loggingMonitor.Start();
