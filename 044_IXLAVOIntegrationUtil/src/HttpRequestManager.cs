@@ -959,7 +959,7 @@ namespace IXLAVO.Integration.Util
         /// <returns></returns>
         private FormUrlEncodedContent urlEncodedContentHandler(object requestContent)
         {
-            return new FormUrlEncodedContent(requestContent.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).ToDictionary(x => x.Name,x => x.GetValue(requestContent).ToString()));
+            return new FormUrlEncodedContent(requestContent.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).ToDictionary(x => x.Name,x => x.GetValue(requestContent)?.ToString() ?? string.Empty));
         }
 
         #region Status Handling
