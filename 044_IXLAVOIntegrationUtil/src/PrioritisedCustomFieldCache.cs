@@ -27,11 +27,11 @@ namespace IXLAVO.Integration.Util
         protected override void UpdateCachedInfo(List<IRowVersionedObject> e)
         {
             base.UpdateCachedInfo(e);
-            m_prioritisedEntities.Clear();
+            List<PrioritisedEntity<T>> prioritised = new List<PrioritisedEntity<T>>();
 
             foreach (KeyValuePair<long, CachedCustomFieldInfo> cachedEntities in m_cachedInfo)
             {
-                m_prioritisedEntities.Add(new PrioritisedEntity<T>() 
+                prioritised.Add(new PrioritisedEntity<T>() 
                 { 
                      EntityID = cachedEntities.Key, 
                      Rank = CustomFieldHelper.GetCustomFieldByKeyname(cachedEntities.Value, priorityFieldKeyname)
@@ -41,7 +41,7 @@ namespace IXLAVO.Integration.Util
             // Entities with a rank come first, in ascending rank order, and entities whose field
             // is missing (null rank) sort last. Ranks must be mutually comparable, or the sort
             // throws.
-            m_prioritisedEntities = m_prioritisedEntities.OrderByDescending(c => c.Rank != null).ThenBy(c => c.Rank).ToList();
+            m_prioritisedEntities = prioritised.OrderByDescending(c => c.Rank != null).ThenBy(c => c.Rank).ToList();
         }
 
         /// <summary>
