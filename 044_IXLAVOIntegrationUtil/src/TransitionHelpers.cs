@@ -261,11 +261,11 @@ namespace IXLAVO.Integration.Util
             var allAtts = eventType?.GetType()?.GetMember(eventType.ToString())?.FirstOrDefault()?.GetCustomAttributes<AssociatedTransitionAttribute>(false);
 
             //try to find an attribute which explicitly matches the argument.
-            var att = allAtts?.FirstOrDefault(c => argument == null || argument.Equals(c.Argument));
+            var att = allAtts?.FirstOrDefault(c => argument != null && argument.Equals(c.Argument));
             if (att == null)
             {
-                //find the first default attribute.
-                att = allAtts?.FirstOrDefault(c => c.Argument == null);
+                //find the first default attribute; with no argument and no default, the first attribute.
+                att = allAtts?.FirstOrDefault(c => c.Argument == null) ?? (argument == null ? allAtts?.FirstOrDefault() : null);
             }
 
             if (att == null)
