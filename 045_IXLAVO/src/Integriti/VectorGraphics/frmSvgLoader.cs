@@ -296,10 +296,13 @@ namespace IXLAVO.Integriti.VectorGraphics
                 byte[] bitmapBytes = Convert.FromBase64String(base64);
                 using (MemoryStream bitmapStream = new MemoryStream(bitmapBytes, 0, bitmapBytes.Length))
                 {
-                    // The Bitmap is built while the stream is still open. GDI+ may need the source
-                    // stream for the bitmap's whole life, and this stream is disposed straight
+                    // The image is decoded while the stream is still open and then copied, so the
+                    // resulting Bitmap does not depend on this stream, which is disposed straight
                     // after.
-                    Bitmap = new Bitmap(bitmapStream);
+                    using (Bitmap decoded = new Bitmap(bitmapStream))
+                    {
+                        Bitmap = new Bitmap(decoded);
+                    }
                     this.Invoke(new MethodInvoker(delegate
                     {
                         Close();
