@@ -65,10 +65,11 @@ namespace BrivaRia.GeneralTools
                 {
                     //if dbnull
                     //replace it with specified strNullValueString
-                    if (drRow[i] == DBNull.Value)
+                    object oValue = drRow.RowState == DataRowState.Deleted ? drRow[i, DataRowVersion.Original] : drRow[i];
+                    if (oValue == DBNull.Value)
                         strColumnValue = strNullValueString;
                     else
-                        strColumnValue = drRow[i].ToString();
+                        strColumnValue = oValue.ToString();
 
                     //if comma or enter in data
                     //enclose into quotes
@@ -316,7 +317,7 @@ namespace BrivaRia.GeneralTools
                     //-skip data transfer. rather by default null will be inserted to a column
                     if (targetColumn.DataType != sourceColumn.DataType)
                         continue;
-                    else if (targetColumn.MaxLength < sourceColumn.MaxLength)
+                    else if (targetColumn.MaxLength != -1 && targetColumn.MaxLength < sourceColumn.MaxLength)
                         continue;
 
                     targetRow[sourceColumn.ColumnName] = sourceRow[sourceColumn.ColumnName];
@@ -649,10 +650,10 @@ namespace BrivaRia.GeneralTools
 
                     if(nextLine != null)
                     {
-                        //stop if this is an empty last line
+                        //skip an empty line
                         if(String.IsNullOrEmpty(nextLine.Trim()))
                         {
-                            nextLine = null;
+                            continue;
                         }
                     }
 
