@@ -37,16 +37,15 @@ namespace BrivaRia.GeneralTools
         {
             string sTimeZonedString = null;
 
-            DateTime dtCurrentTime = DateTime.Now;
+            DateTime dtCurrentTime = DateTime.UtcNow.Convert(strTimezoneId);
 
-            // Counts whole days from the date to today, using DateTime.Now, the server's local
-            // clock. A negative result means a future date.
-            int iNOD = (int)(dtCurrentTime.Date - dateTime.Date).TotalDays;
+            // Counts whole days from the date to today, both taken in the given time zone. A
+            // negative result means a future date.
+            int iNOD = (int)(dtCurrentTime.Date - dateTime.AsUtc().Convert(strTimezoneId).Date).TotalDays;
 
-            // For dates more than one day ahead, the text begins with the literal format text
-            // "h:mm tt", not a formatted time.
+            // For dates more than one day ahead, the full date and time are shown.
             if (iNOD < -1)
-                sTimeZonedString = "h:mm tt  " + (-iNOD).ToString() + " Days Ago";
+                sTimeZonedString = dateTime.GetTimeZonedString(strTimezoneId, "MMM dd, yyyy  h:mm tt");
 
             else if (iNOD == -1)
                 sTimeZonedString = dateTime.GetTimeZonedString(strTimezoneId, "h:mm tt") + "  Tomorrow";
@@ -95,17 +94,16 @@ namespace BrivaRia.GeneralTools
                 timePeriod.FromDateTime = new DateTime(dt.Year, (dt.Month - 1) / 3 * 3 + 1, 1, 0, 0, 0);
                 timePeriod.ToDateTime = new DateTime(dt.Year, (dt.Month - 1) / 3 * 3 + 3, System.DateTime.DaysInMonth(dt.Year, (dt.Month - 1) / 3 * 3 + 3), 23, 59, 59);
                 timePeriod.FromDateTime = timePeriod.FromDateTime.AddMonths(3 * iIntervalOffset);
-                timePeriod.ToDateTime = timePeriod.ToDateTime.AddMonths(3 * iIntervalOffset);
+                timePeriod.ToDateTime = new DateTime(timePeriod.FromDateTime.Year, timePeriod.FromDateTime.Month + 2, System.DateTime.DaysInMonth(timePeriod.FromDateTime.Year, timePeriod.FromDateTime.Month + 2), 23, 59, 59);
             }
             else if (interval == TimeInterval.Month)
             {
                 timePeriod.FromDateTime = new DateTime(dt.Year, dt.Month, 1, 0, 0, 0);
                 timePeriod.ToDateTime = new DateTime(dt.Year, dt.Month, System.DateTime.DaysInMonth(dt.Year, dt.Month), 23, 59, 59);
-                // For a month with fewer days, AddMonths keeps a valid day, so a 31 January end
-                // moved by +1 becomes 28 or 29 February, not the end of February. The same applies
-                // to quarters.
+                // The end is rebuilt from the moved start, so it always falls on the last day of
+                // that month. The same applies to quarters.
                 timePeriod.FromDateTime = timePeriod.FromDateTime.AddMonths(iIntervalOffset);
-                timePeriod.ToDateTime = timePeriod.ToDateTime.AddMonths(iIntervalOffset);
+                timePeriod.ToDateTime = new DateTime(timePeriod.FromDateTime.Year, timePeriod.FromDateTime.Month, System.DateTime.DaysInMonth(timePeriod.FromDateTime.Year, timePeriod.FromDateTime.Month), 23, 59, 59);
             }
             else if (interval == TimeInterval.Week)
             {
