@@ -39,10 +39,10 @@ namespace BrivaRia.GeneralTools
 		public static string GetTodayOrientedString(this DateTimeOffset dateTime, bool bShowToday, int timezoneOffsetMinutes)
 		{
 			string strResult = null;
-			// Days are counted between the local date now and the date in dateTime's own offset,
-			// not in the zone passed in, so near midnight the label can disagree with the time
-			// shown. Positive means past: yesterday gives 1, tomorrow -1.
-			int iDate = (int)(DateTimeOffset.Now.Date - dateTime.Date).TotalDays;
+			// Days are counted between the date now and the date of dateTime, both taken in the
+			// offset passed in, so the label matches the time shown.
+			// Positive means past: yesterday gives 1, tomorrow -1.
+			int iDate = (int)(DateTimeOffset.Now.Convert(timezoneOffsetMinutes).Date - dateTime.Convert(timezoneOffsetMinutes).Date).TotalDays;
 			if (iDate < -1)
 			{
 				// Future dates beyond tomorrow show only a day count, e.g. -3 gives "In 3 days".
@@ -77,9 +77,9 @@ namespace BrivaRia.GeneralTools
 		public static string GetTodayOrientedString(this DateTimeOffset dateTime, bool bShowToday, string strTimezoneId)
 		{
 			string strResult = null;
-			// Same day count as the offset overload, taken from dateTime's own date rather than
-			// the converted one.
-			int iDate = (int)(DateTimeOffset.Now.Date - dateTime.Date).TotalDays;
+			// Same day count as the offset overload, taken from the dates converted to the
+			// requested zone.
+			int iDate = (int)(DateTimeOffset.Now.Convert(strTimezoneId).Date - dateTime.Convert(strTimezoneId).Date).TotalDays;
 			if (iDate < -1)
 			{
 				strResult = "In " + ((-iDate).ToString()) + " days";
