@@ -18,10 +18,8 @@ namespace BrivaRia.GeneralTools
 			if (string.IsNullOrEmpty(strNameValuePairs) == false)
 			{
 				// Values are split with '"' as the qualifier and trimmed, so a quoted value may
-				// contain the delimiter; the parser strips the quotes from such a token only when
-				// it starts with one.
-				DelimitedStringParser sp = new DelimitedStringParser(strNameValuePairs, mDelimitor, '\"', true);
-				string[] Tokens = sp.GetTokens();
+				// contain the delimiter; a token wholly enclosed in quotes has them stripped.
+				string[] Tokens = SplitOutsideQuotes(strNameValuePairs, mDelimitor);
 				int EqualsIndex = -1;
 				if (Tokens != null && Tokens.Length > 0)
 				{
@@ -57,6 +55,44 @@ namespace BrivaRia.GeneralTools
 					}
 				}
 			}
+		}
+
+		private static string[] SplitOutsideQuotes(string strText, char delimitor)
+		{
+			List<string> tokens = new List<string>();
+			StringBuilder current = new StringBuilder();
+			bool inQuotes = false;
+			foreach (char c in strText)
+			{
+				// A quote opens only at the start of a token or of a value, as Serialize writes it,
+				// so a lone quote inside a value does not swallow the pairs after it.
+				if (c == '\"')
+				{
+					string strSoFar = current.ToString().Trim();
+					inQuotes = inQuotes ? false : (strSoFar.Length == 0 || strSoFar.EndsWith("="));
+				}
+				if (c == delimitor && !inQuotes)
+				{
+					tokens.Add(TrimToken(current.ToString()));
+					current.Clear();
+				}
+				else
+				{
+					current.Append(c);
+				}
+			}
+			tokens.Add(TrimToken(current.ToString()));
+			return tokens.ToArray();
+		}
+
+		private static string TrimToken(string strToken)
+		{
+			string trimmed = strToken.Trim();
+			if (trimmed.Length >= 2 && trimmed.StartsWith("\"") && trimmed.EndsWith("\""))
+			{
+				trimmed = trimmed.Substring(1, trimmed.Length - 2);
+			}
+			return trimmed;
 		}
 
 		public void SetKeyValuePair(string strKey, string strValue)
