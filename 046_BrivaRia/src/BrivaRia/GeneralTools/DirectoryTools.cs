@@ -111,9 +111,9 @@ namespace BrivaRia.GeneralTools
 		{
 			try
 			{
-				// The file name is appended to strFolder as given, so the test file lands inside
-				// the folder only when strFolder ends with a separator.
-				string strTestFilePath = strFolder + Guid.NewGuid().ToString() + ".txt";
+				// The file name is combined with strFolder, so the test file lands inside the
+				// folder whether or not strFolder ends with a separator.
+				string strTestFilePath = Path.Combine(strFolder, Guid.NewGuid().ToString() + ".txt");
 				StreamWriter writer = new StreamWriter(strTestFilePath);
 				writer.Write("test file - feel free to delete.");
 				writer.Close();
@@ -191,8 +191,15 @@ namespace BrivaRia.GeneralTools
 			if (!IsDirectoryWritable(strApplicationFolderPath))
 			{
 				// The fallback is roaming AppData plus the entry assembly name plus a backslash.
-				// It is not created here, so it must already exist to pass the check.
+				// It is created here if missing; a failure to create it is reported by the check.
 				strApplicationFolderPath = FileNameTools.StandardizeFolderPath(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)) + Assembly.GetEntryAssembly().GetName().Name + "\\";
+				try
+				{
+					Directory.CreateDirectory(strApplicationFolderPath);
+				}
+				catch (Exception)
+				{
+				}
 
 				if (!IsDirectoryWritable(strApplicationFolderPath))
 				{
