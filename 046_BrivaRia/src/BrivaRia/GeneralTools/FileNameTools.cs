@@ -134,7 +134,7 @@ namespace BrivaRia.GeneralTools
         /// <returns></returns>
         public static string GetNonConflictingFilePath( string[] astrExistingFilePaths, string strOrigFilePath, int iStartSuffix )
         {
-            Dictionary<string, string> d = new Dictionary<string,string>();
+            Dictionary<string, string> d = new Dictionary<string,string>( StringComparer.OrdinalIgnoreCase );
             string strFilePathToBeProcessed, strPath;
             string strCurSuffix = null;
             int iCurNumSuffix = -1;
@@ -164,17 +164,17 @@ namespace BrivaRia.GeneralTools
                         throw new Exception( "\r\nError raised in GetNonConflictingFilePath(), not all files in astrExistingFilePaths are in the same folder.\r\n" );
                     }
 
-                    // Dictionary.Add throws on a duplicate key, so two entries with exactly the
-                    // same file name (same case) make this method throw.
-                    d.Add( Path.GetFileName( s ), null );
+                    // Names that differ only in case share one key, so repeated names are stored
+                    // once.
+                    d[ Path.GetFileName( s ) ] = null;
                 }
             }
 
             // 2 - Depending on whether the file name is conflict with existing files, 
             // proceed to find a convenient file name.
             i = 0;
-            // The key lookup is case-sensitive, so "ABC.txt" does not conflict with an existing
-            // "abc.txt" here.
+            // The key lookup ignores case, so "ABC.txt" conflicts with an existing "abc.txt"
+            // here.
             while( d.ContainsKey( strOrigFilePath ) )
             {   
                 i = i + 1;
@@ -496,9 +496,9 @@ namespace BrivaRia.GeneralTools
                         throw new Exception( "The file search pattern " + strFileSearchPattern + " contains star wildchar (" + '*' + ") at the beginning of the file extension." );
                     }
                 }
-                // Escaping every dot first turns ".*" into "\.*", so the second Replace matches
-                // only the "." that the star introduced, as in "1*.txt".
-                strRegEx = strRegEx.Replace( ".", "\\." ).Replace( ".*", "(\\..+)?" );
+                // Every dot is escaped first; an escaped dot before the star becomes an optional
+                // extension group, and any other star matches any characters, as in "1*.txt".
+                strRegEx = strRegEx.Replace( ".", "\\." ).Replace( "\\.*", "(\\..+)?" ).Replace( "*", ".*" );
                 // A pattern that still ends with ".*" is left open-ended, so anything may follow
                 // it.
                 if( !strRegEx.EndsWith( ".*" ) )
@@ -542,7 +542,7 @@ namespace BrivaRia.GeneralTools
             string strSuffix;
 
             // 1 - Get the folder part of the file path.
-            strFolderPart = Path.GetDirectoryName( strFilePathBase ).Trim( '\\', '/' );
+            strFolderPart = Path.GetDirectoryName( strFilePathBase ).TrimEnd( '\\', '/' );
             if( strFolderPart != String.Empty )
             {
                 strFolderPart += Path.DirectorySeparatorChar;
