@@ -177,8 +177,9 @@ namespace BrivaRia.GeneralTools
                 cTargetPlace.Value = default(T);
                 cTargetPlace.next = null;
 
-                // The freed node goes to the end of the chain for reuse; its previous link is kept
-                // as it was.
+                // The freed node goes to the end of the chain for reuse; its previous link points
+                // at the former last node.
+                cTargetPlace.previous = cMemoryLast;
                 cMemoryLast.next = cTargetPlace;
                 cMemoryLast = cTargetPlace;
 
@@ -263,8 +264,7 @@ namespace BrivaRia.GeneralTools
         {
             cObjCurrentPointer = cCurFirst;
 
-            // This throws on a queue that has never been filled because cCurLast is then null;
-            // MoveToFirstItem returns default(T) on an empty queue.
+            // On an empty queue this returns default(T).
             return cObjCurrentPointer.Value;
         }
         /// <summary>
@@ -273,7 +273,7 @@ namespace BrivaRia.GeneralTools
         /// <returns>The current item.</returns>
         public T MoveToLastItem()
         {
-            cObjCurrentPointer = cCurLast;
+            cObjCurrentPointer = cCurLast ?? cCurFirst;
 
             return cObjCurrentPointer.Value;
         }
@@ -287,7 +287,7 @@ namespace BrivaRia.GeneralTools
             {
                 throw new Exception( "The pointer has not been located to any item yet." );
             }
-            else if( cObjCurrentPointer == cCurLast )
+            else if( cObjCurrentPointer == ( cCurLast ?? cCurFirst ) )
             {
                 return cObjCurrentPointer.Value;
             }
