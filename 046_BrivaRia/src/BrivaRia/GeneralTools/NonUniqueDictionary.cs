@@ -35,7 +35,7 @@ public partial class NonUniqueDictionary<TKey, TValue> : IEnumerable
             object objCurrentValue = entries[key]; // TValue or List<TValue>
             // If TValue is itself List<T> or object, this type test cannot tell a single value
             // from a list, so the stored shape becomes ambiguous.
-            if (objCurrentValue is TValue) // If we have 2 values under the same key...
+            if (objCurrentValue == null || objCurrentValue is TValue) // If we have 2 values under the same key...
             {
                 // The check calls Equals on the stored value, so a null stored value throws here
                 // when duplicates are refused.
@@ -228,7 +228,7 @@ public partial class NonUniqueDictionary<TKey, TValue> : IEnumerable
         List<TValue> lstValues = new List<TValue>();
         foreach (object objValues in entries.Values)
         {
-            if (objValues is TValue)
+            if (objValues == null || objValues is TValue)
             {
                 lstValues.Add((TValue)objValues);
             }
@@ -256,7 +256,7 @@ public partial class NonUniqueDictionary<TKey, TValue> : IEnumerable
             int iTotalNumOfValues = 0;
             foreach (object objValues in entries.Values)
             {
-                if (objValues is TValue)
+                if (objValues == null || objValues is TValue)
                 {
                     iTotalNumOfValues++;
                 }
