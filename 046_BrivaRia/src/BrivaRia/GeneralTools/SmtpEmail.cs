@@ -135,20 +135,30 @@ namespace BrivaRia.GeneralTools
 
 
         /// <summary>
-        /// If Send throws, the event is never set. A caller waiting on the background event would
-        /// then block forever, and an exception on a thread-pool thread ends the process.
+        /// If Send throws on the background thread, the exception is caught there and the event is
+        /// still set, so a waiting caller is released. A synchronous send passes the exception on.
         /// </summary>
         private void SendEmail(object objParam)
         {
-            _smtpClient.Send(_mailMessage);
-
-            if (objParam != null)
-                if (objParam is ManualResetEvent)
-                    ((ManualResetEvent)objParam).Set();
+            try
+            {
+                _smtpClient.Send(_mailMessage);
+            }
+            catch (Exception)
+            {
+                if (objParam == null)
+                    throw;
+            }
+            finally
+            {
+                if (objParam != null)
+                    if (objParam is ManualResetEvent)
+                        ((ManualResetEvent)objParam).Set();
+            }
         }
 
         /// <summary>
-        /// The returned event is signalled only after a successful send. The caller must not
+        /// The returned event is signalled once the send attempt ends, whether or not it succeeded. The caller must not
         /// dispose this object until the event is set, and must dispose the event itself.
         /// </summary>
         public ManualResetEvent Send_InSeparateThread()
