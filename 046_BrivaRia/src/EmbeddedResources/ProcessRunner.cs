@@ -19,9 +19,10 @@ namespace EmbeddedResources
             bool started = process.Start();
             if (waitForOutput)
             {
-                process.WaitForExit();
+                var errorTask = process.StandardError.ReadToEndAsync();
                 string text = process.StandardOutput.ReadToEnd();
-                string text2 = process.StandardError.ReadToEnd();
+                string text2 = errorTask.Result;
+                process.WaitForExit();
                 // Any text on standard error becomes an exception, even when there was also
                 // standard output.
                 if (string.IsNullOrEmpty(text2))
