@@ -100,11 +100,11 @@ namespace IXLAVO.Util.Cloud
         {
             get
             {
-                // Push and any later value throw here, so a new option must be added to this check
+                // Any later value throws here, so a new option must be added to this check
                 // before use.
-                if (this.MfaOption != MfaOptionEnums.None && this.MfaOption != MfaOptionEnums.Email && this.MfaOption != MfaOptionEnums.TOTP) throw new Exception("What is this new MFA option we have here?? -> " + this.MfaOption);
-                // Only TOTP may be mid-setup; that flag with None or Email is treated as corrupt
-                // state.
+                if (this.MfaOption != MfaOptionEnums.None && this.MfaOption != MfaOptionEnums.Email && this.MfaOption != MfaOptionEnums.TOTP && this.MfaOption != MfaOptionEnums.Push) throw new Exception("What is this new MFA option we have here?? -> " + this.MfaOption);
+                // Only TOTP or Push may be mid-setup; that flag with None or Email is treated as
+                // corrupt state.
                 if ((this.MfaOption == MfaOptionEnums.None || this.MfaOption == MfaOptionEnums.Email) && this.InTheMiddleOfSettingUpMFA)
                 {
                     throw new Exception("How is a user with MFA enabled in the middle of setting up the MFA?");
