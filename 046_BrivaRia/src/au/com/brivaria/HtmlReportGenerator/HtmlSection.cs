@@ -244,8 +244,9 @@ namespace au.com.brivaria.HtmlReportGenerator
                     // time.
                     strTagValue = strTagValue.Replace("<", "&lt;");
                     strTagValue = strTagValue.Replace(">", "&gt;");
-                    // Double quotes are not escaped here, so a value placed inside an attribute
-                    // keeps any quotes it contains.
+                    strTagValue = strTagValue.Replace("\"", "&quot;");
+                    // Double quotes are escaped too, so a value placed inside an attribute
+                    // cannot close it.
                     strTagValue = strTagValue.Trim();
                 }
 
@@ -264,7 +265,7 @@ namespace au.com.brivaria.HtmlReportGenerator
 
                     foreach (string strChildSectionName in dataStructure.ChildSectionNames)
                     {
-                        if (m_dictChildSections.ContainsKey(strChildSectionName))
+                        if (m_dictChildSections != null && m_dictChildSections.ContainsKey(strChildSectionName))
                         {
                             sbChildTemplates = new StringBuilder();
 
