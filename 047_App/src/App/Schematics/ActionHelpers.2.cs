@@ -320,6 +320,8 @@ namespace App.Schematics
 				{
 					// Lifts that do not need floor information get a single action for the lift
 					// itself.
+					action.Floor = null;
+					action.SetAffectedObject(item);
 					ClientContext.ClientSession.Services.ControlContext.InvokeAction(action);
 					continue;
 				}
