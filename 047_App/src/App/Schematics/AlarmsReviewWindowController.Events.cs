@@ -408,7 +408,7 @@ namespace App.Schematics
                 commandButton.ImageOptions.Image = command.Icon;
                 commandButton.ImageOptions.SvgImage = command.IconSvg;
                 commandButton.ImageOptions.SvgImageColorizationMode = SvgImageColorizationMode.CommandBar;
-                commandButton.Tag = command;
+                commandButton.Tag = command.Command;
                 commandButton.ItemClick += OnDynamicItemClick;
                 dynamicMenuItems.Add(commandButton);
                 // The first command always starts a group so it is set apart from the fixed
