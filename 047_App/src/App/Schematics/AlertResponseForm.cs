@@ -38,6 +38,11 @@ namespace App.Schematics
         WidgetContextCache widgetcontext = new WidgetContextCache();
 
         /// <summary>
+        /// Response values already stored for this alert by an earlier finalize attempt
+        /// </summary>
+        private readonly List<string> _recordedResponses = new List<string>();
+
+        /// <summary>
         /// The alert to be displayed
         /// </summary>
         public IXLAVO.Integriti.DbObjects.Alert.Alert DataSource
@@ -168,12 +173,23 @@ namespace App.Schematics
             else
             {
                 //We also need to log the response widgets so that reporting can be done
+                List<string> alreadyRecorded = new List<string>(_recordedResponses);
+                try
+                {
                 foreach (string responseValue in responseValues)
                 {
+                    if (alreadyRecorded.Remove(responseValue)) continue;
                     // With two or more values, or when a resolve text was supplied, each value is
                     // stored on its own. When exactly one value is used as the resolve text it is
                     // not added here, so it is not recorded twice.
                     ClientContext.ClientSession.Services.AlertServices.AddOperatorResponse(DataSource.ID, responseValue);
+                    _recordedResponses.Add(responseValue);
+                }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(TS.Translate("Unable to finalize this alert") + "\n\n" + ex.Message, TS.Translate("Unable to Finalize"));
+                    return;
                 }
             }
 
