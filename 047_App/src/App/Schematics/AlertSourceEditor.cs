@@ -110,12 +110,13 @@ namespace App.Schematics
             // Also reached after the null branch above, where this check ends the handler.
             if (!(m_cboAlertSoruce.EditValue is AlertSourceConfig.AlertSourceType)) return;
             var sourceType=(AlertSourceConfig.AlertSourceType) m_cboAlertSoruce.EditValue;
+            if (m_alert == null) return;
             var newEditor = CreateAlertSourceEditor(sourceType);
             // Keeps the existing settings when the chosen type matches, so reloading a rule does
             // not replace them with defaults.
             if (m_alert?.AlertSource==null || m_alert.AlertSource.SourceType != sourceType)
             {
-                // Assumes a rule is bound; with none, this dereferences null.
+                // A rule is bound here; the handler returns earlier when none is.
                 m_alert.AlertSource = AlertSourceConfig.CreateInstance(sourceType);
             }
             
