@@ -64,6 +64,7 @@ namespace App.Schematics
 
 		public void AttachQuery(IAlertChangedQuery query)
 		{
+			if (disposed) throttledAlertCountQuery = new ThrottledAction(TimeSpan.FromMilliseconds(500));
 			disposed = false;
 			IXLAVO.RPC.Util.ReleaseRemoteObject(alertChangedQuery);
 			alertChangedQuery = query;
