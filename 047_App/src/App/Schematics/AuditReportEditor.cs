@@ -62,11 +62,19 @@ namespace App.Schematics
 
         private void SetSelectedControlsData()
         {
-            // With no report, or no AuditFilter, nothing is loaded: the editor keeps its previous
-            // filter and the grid keeps its previous object.
-            if (m_report == null || m_report.AuditFilter == null)
+            // With no report nothing is loaded: the editor keeps its previous filter and the grid
+            // keeps its previous object. A report with no AuditFilter starts from an empty AND group.
+            if (m_report == null)
                 return;
-            m_editAuditFilter.DataSource = m_report.AuditFilter;
+            if (m_report.AuditFilter == null)
+            {
+                AggregateExpression e = new AggregateExpression();
+                e.SubExpressions = new System.Collections.Generic.List<FilterExpression>();
+                e.OperatorType = GroupOperator.And;
+                m_editAuditFilter.DataSource = e;
+            }
+            else
+                m_editAuditFilter.DataSource = m_report.AuditFilter;
             m_propertyGrid.SelectedObject = m_report;
         }
 
