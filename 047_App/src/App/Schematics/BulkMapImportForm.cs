@@ -251,11 +251,18 @@ namespace App.Schematics
             catch (Exception e)
             {
                 Log.WriteException(LogLevel.Error, e, "Error in Bulk Map Import");
-                this.BeginInvoke((MethodInvoker)delegate
+                try
                 {
-                    this.m_progress.Description = (TS.TranslateFS("Operation Failed: {0}", e.Message));
-                    this.m_progress.SetCompletedError();
-                });
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        this.m_progress.Description = (TS.TranslateFS("Operation Failed: {0}", e.Message));
+                        this.m_progress.SetCompletedError();
+                    });
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form was closed while the import was running; there is nothing left to update.
+                }
 
             }
         }
@@ -334,9 +341,9 @@ namespace App.Schematics
         /// </summary>
         private Bitmap ResizeImageBitmap(Bitmap tmpBitmap)
         {
-            // A width or height field that failed to parse is zero, so any image passes this test
-            // and the zero ratio that follows gives a zero-sized bitmap.
-            if (this.mb_MaxImageSize && (tmpBitmap.Width >= this.mi_MaxImageWidth || tmpBitmap.Height >= this.mi_MaxImageHeight))
+            // A width or height field that failed to parse is zero, in which case the image is
+            // kept at its original size.
+            if (this.mb_MaxImageSize && this.mi_MaxImageWidth > 0 && this.mi_MaxImageHeight > 0 && (tmpBitmap.Width >= this.mi_MaxImageWidth || tmpBitmap.Height >= this.mi_MaxImageHeight))
             {
                 double widthRatio = (double)this.mi_MaxImageWidth / (double)tmpBitmap.Width;
                 double heightRatio = (double)this.mi_MaxImageHeight / (double)tmpBitmap.Height;
