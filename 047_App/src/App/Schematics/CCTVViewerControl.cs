@@ -382,10 +382,13 @@ namespace App.Schematics
         {
             // Captured first because CloseViewer may null DeviceData during the load, and the
             // completion event must still name the device that was requested.
-            var deviceIdBeingLoad = DeviceData.ID;
+            var deviceIdBeingLoad = DeviceData?.ID ?? Guid.Empty;
 
             try
             {
+                if (DeviceData == null)
+                    return;
+
                 DestroyViewer2();
 
                 var newViewerWrapper = IntegrationManager.Instance.ViewerManager.CreateDeviceViewer(
@@ -429,7 +432,7 @@ namespace App.Schematics
                     // A playback request queued while loading is replayed now: with a stored time
                     // it starts at that time, otherwise any command but Stop restarts without one.
                     // Both values are then cleared so the request runs once.
-                    if (pendingPlaybackTime != DateTimeOffset.MinValue && playbackCommand != PlaybackCommand.Seek)
+                    if (pendingPlaybackTime != DateTimeOffset.MinValue)
                         StartPlayback(playbackCommand, 0, pendingPlaybackTime);
                     else if (playbackCommand != PlaybackCommand.Stop)
                         StartPlayback(playbackCommand, 0, null);
