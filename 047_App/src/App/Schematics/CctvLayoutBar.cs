@@ -31,7 +31,7 @@ namespace App.Schematics
                 btnCCTVLayout.Enabled = permission.View;
                 btnCreateCCTVLayout.Visibility = permission.Create ? BarItemVisibility.Always : BarItemVisibility.Never;
                 // Update and Edit Settings share the Edit permission. RefreshLayoutState later
-                // sets their visibility again from whether a layout is loaded, overriding this.
+                // sets their visibility again from whether a layout is loaded and this permission.
                 btnEditCCTVLayoutSettings.Visibility = btnUpdateCCTVLayout.Visibility = permission.Edit ? BarItemVisibility.Always : BarItemVisibility.Never;
             }
 
@@ -273,7 +273,9 @@ namespace App.Schematics
 
             // Update, Edit Settings and Reload only make sense with a layout loaded, so they are
             // hidden when there is none.
-            btnUpdateCCTVLayout.Visibility = btnEditCCTVLayoutSettings.Visibility = btnReloadCCTVLayout.Visibility = (Controller.CctvLayout == null ? DevExpress.XtraBars.BarItemVisibility.Never : DevExpress.XtraBars.BarItemVisibility.Always);
+            bool canEdit = ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(IXLAVO.Integriti.DbObjects.Integrations.CCTVLayout)).Edit;
+            btnReloadCCTVLayout.Visibility = (Controller.CctvLayout == null ? DevExpress.XtraBars.BarItemVisibility.Never : DevExpress.XtraBars.BarItemVisibility.Always);
+            btnUpdateCCTVLayout.Visibility = btnEditCCTVLayoutSettings.Visibility = (Controller.CctvLayout == null || !canEdit ? DevExpress.XtraBars.BarItemVisibility.Never : DevExpress.XtraBars.BarItemVisibility.Always);
         }
 
 
