@@ -303,11 +303,11 @@ namespace App.Schematics
 
 			if (viewerLayout == null)
 			{
-				// A layout saved without a known grid id gets the smallest grid holding column ×
-				// row of its furthest device; for example a device at column 2, row 3 asks for at
-				// least 6 cameras. Devices in row or column 0 add nothing, and an empty device
+				// A layout saved without a known grid id gets the smallest grid holding (column + 1) ×
+				// (row + 1) of its furthest device, as cells are zero-based; for example a device at
+				// column 2, row 3 asks for at least 12 cameras. An empty device
 				// list makes Max throw.
-				viewerLayout = GetLayoutConfigurationByMaxCount(m_cctvLayout.Devices.Max(item => item.GridPositionX * item.GridPositionY));
+				viewerLayout = GetLayoutConfigurationByMaxCount(m_cctvLayout.Devices.Max(item => (item.GridPositionX + 1) * (item.GridPositionY + 1)));
 			}
 
 			if (this.LayoutConfiguration?.ID != viewerLayout.ID)
@@ -630,6 +630,7 @@ namespace App.Schematics
 			if (startTime != null)
 			{
 				this.ctlCCTVControlBar1.SetCurrentTime(startTime.Value);
+				m_dtLastRequestedTime = startTime.Value;
 			}
 
 			foreach (var window in _lstViewerWindows)
@@ -811,7 +812,10 @@ namespace App.Schematics
 					}
 				}
 			}
-			ShowInMainViewer(droppedItem);
+			if (droppedItem != null)
+			{
+				ShowInMainViewer(droppedItem);
+			}
 		}
 
 		public void ApplyDragDropData(CctvViewerControl c, CCTVViewerDragDropData cctvDragData)
