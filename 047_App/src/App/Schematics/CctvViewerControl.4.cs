@@ -100,9 +100,12 @@ namespace App.Schematics
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			// Resources are released on every Dispose call, including finalizer calls where
-			// disposing is false.
-			this.ReleaseResources();
+			// Resources are released only on explicit Dispose calls; finalizer calls, where
+			// disposing is false, leave them untouched.
+			if (disposing)
+			{
+				this.ReleaseResources();
+			}
 			if (disposing && (this.components != null))
 			{
 				this.components.Dispose();
