@@ -61,9 +61,14 @@ namespace App.Schematics
 
         private void gridControl1_DoubleClick(object sender, EventArgs e)
         {
-            // The cast yields null if no row is focused, so an OK result can still return a null
-            // pool.
-            SelectedPoolDetails = linkedItemsView.GetRow(linkedItemsView.FocusedRowHandle) as CloudCredentialPoolDetails;
+            // Only a double-click on a data row picks a pool; anything else leaves the dialog open.
+            var hitInfo = linkedItemsView.CalcHitInfo(gridControl1.PointToClient(MousePosition));
+            if (!hitInfo.InRow)
+                return;
+            var pool = linkedItemsView.GetRow(hitInfo.RowHandle) as CloudCredentialPoolDetails;
+            if (pool == null)
+                return;
+            SelectedPoolDetails = pool;
             DialogResult = DialogResult.OK;
             Close();
         }
