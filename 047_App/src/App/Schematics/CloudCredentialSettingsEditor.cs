@@ -120,9 +120,6 @@ namespace App.Schematics
             switch (e.Button.Kind)
             {
                 case ButtonPredefines.Ellipsis:
-                    // The hyperlink editor's own find form is opened first. The category search
-                    // below then runs as a second step.
-                    editor.Properties.ShowFindEntityForm();
                     // The search is limited to communication services whose HandlerType is EMail,
                     // so only email senders can be chosen for this row.
                     var cands = new FindEntityForm.EntityCategory(TS.Translate("Communication Handlers")
