@@ -58,8 +58,8 @@ namespace App.Schematics
             {
                 // Set new Context
                 _report = value as IXLAVO.Integriti.DbObjects.Reports.AlarmCommsCommissioningReport;
-                // SetPropertyDataSource reads _report.AreaFilter, so assigning anything that is
-                // not an AlarmCommsCommissioningReport (which leaves _report null) fails here.
+                // Anything that is not an AlarmCommsCommissioningReport leaves _report null, and
+                // SetPropertyDataSource then reads no AreaFilter.
                 SetPropertyDataSource();
 
             }
@@ -109,8 +109,9 @@ namespace App.Schematics
 
             // Rebinding the binding source refreshes the Format and CIDMap combo boxes from the
             // new report.
-            this.AlarmCommsCommissioningReportBindingSource.DataSource = this._report;
-            this.m_editAreaFilter.DataSource = this._report.AreaFilter;
+            this.AlarmCommsCommissioningReportBindingSource.DataSource = (object)this._report ?? typeof(IXLAVO.Integriti.DbObjects.Reports.AlarmCommsCommissioningReport);
+            if (this._report != null)
+                this.m_editAreaFilter.DataSource = this._report.AreaFilter;
 
         }
 
