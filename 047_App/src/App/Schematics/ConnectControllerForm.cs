@@ -448,10 +448,9 @@ namespace App.Schematics
                 .Where(a => a.ServerInstance != null && a.ServerInstance.ID.Equals(selectedServer.ID))
                 .ToList();
             // Only addresses tied to the selected server are offered, and the first one is
-            // preselected. An empty result leaves the previous EditValue in place.
+            // preselected. An empty result clears the EditValue.
             m_ServerIPAddressSource.DataSource = addresses;
-            if (addresses.Count > 0)
-                m_lookupServerIPAddress.EditValue = addresses[0];
+            m_lookupServerIPAddress.EditValue = addresses.Count > 0 ? addresses[0] : null;
         }
 
         private void btnEnrollController_Click(object sender, EventArgs e)
