@@ -230,14 +230,14 @@ namespace App.Schematics
                     continue;
                 }
 
-                // Stores the first free draw. If all four draws hit used numbers, the value held
-                // before this call is shown instead, which is the start point or a number chosen
-                // earlier.
+                // Stores the first free draw. If all four draws hit used numbers, the sequential
+                // scan runs from the value held before this call, which is the start point or a
+                // number chosen earlier.
                 _nextCardStackStart = randomTry;
                 break;
             }
 
-            SetSelectedCardNumber(_nextCardStackStart.ToString());
+            SetNextSequentialCardNumber();
         }
 
         private void SetNextSequentialCardNumber()
@@ -306,7 +306,7 @@ namespace App.Schematics
                 }
 
                 // A cancelled or closed dialog returns (null, null) instead.
-                return (credential.ExistingCard, credential.DesiredCardNumber);
+                return (credential.SelectedCardNumberMode == CardNumberSelection.CopyFromExistingCredential ? credential.ExistingCard : null, credential.DesiredCardNumber);
             }
         }
 
