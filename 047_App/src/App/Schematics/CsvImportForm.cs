@@ -143,9 +143,19 @@ namespace App.Schematics
             }).ContinueWith(delegate(Task task)
             {
                 // Reading Exception marks the faulted task's exception as observed. The
-                // continuation runs only when the task faults, and it does nothing else with the
-                // exception.
-                _ = task.Exception;
+                // continuation runs only when the task faults. It shows the error on the progress
+                // page on the UI thread and lets the user finish or go back.
+                Exception exception = task.Exception.GetBaseException();
+                if (!this.IsDisposed)
+                {
+                    this.BeginInvoke(new Action(delegate
+                    {
+                        this.m_ctlProgress.Description = exception.Message;
+                        this.m_ctlProgress.SetCompletedError();
+                        this.m_btnFinishButton.Enabled = true;
+                        this.pageImporting.AllowBack = true;
+                    }));
+                }
             }, TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.NotOnCanceled | TaskContinuationOptions.ExecuteSynchronously);
         }
 
