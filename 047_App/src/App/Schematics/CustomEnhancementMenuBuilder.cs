@@ -138,7 +138,8 @@ ConcurrentDictionary<CustomEnhancementVersionedID, List<CustomEnhancementCommand
         void ExecuteCommand( IEnumerable<DBObject> selection, CustomEnhancementCommand clientSideCommand,
             CustomEnhancement enhancement ) {
             ContextCommandClientResponse response = null;
-            if ( clientSideCommand != null ) {
+            if ( clientSideCommand != null &&
+                 clientSideCommand.EntryPointResult == CustomCodeManager.GetEntryPointResult.Results.OK ) {
                 var commandParams = new ContextCommandParams( selection?.OfType<DBObject>(), "" );
                 // The API scope is disposed as soon as the client-side script returns, so a script
                 // cannot keep using it afterwards.
