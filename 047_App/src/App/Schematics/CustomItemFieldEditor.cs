@@ -92,13 +92,15 @@ namespace App.Schematics
                 return;
             }
 
-            // Editing the display name overwrites the key name with the same value, even when a
-            // key name was set earlier. The cast assumes the column holds a string.
+            // Editing the display name fills in the key name with the same value when no key
+            // name has been set yet. The cast assumes the column holds a string.
             if (e.Column == colDisplayName) {
                 object rowObj = m_gridView.GetRow( e.RowHandle );
                 if (rowObj != null && rowObj is CustomItemField) {
                     CustomItemField cust = (CustomItemField)rowObj;
-                    cust.KeyName = (string)e.Value;
+                    if (string.IsNullOrEmpty( cust.KeyName )) {
+                        cust.KeyName = (string)e.Value;
+                    }
                 }
             }
 
