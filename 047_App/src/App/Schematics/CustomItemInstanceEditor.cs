@@ -41,14 +41,17 @@ namespace App.Schematics
                 propertyGrid.HighLighting = HighLighting;
             }
 
-            // The grid is bound only when a type is set, so an item with no type leaves the grid
-            // on whatever it held before.
+            // The grid is bound only when a type is set; an item with no type clears the grid.
             this.bindingSource1.DataSource = this.m_DataSource;
 
             CustomItemInstance tempCustomItem = m_DataSource as CustomItemInstance;
             if (tempCustomItem != null && tempCustomItem.CustomType != null)
             {
                 propertyGrid.SelectedObject = m_DataSource;
+            }
+            else
+            {
+                propertyGrid.SelectedObject = null;
             }
         }
 
