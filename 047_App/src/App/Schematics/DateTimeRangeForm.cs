@@ -93,10 +93,10 @@ namespace App.Schematics
                 }
 
                 // The date comes from the date editor and the clock time from the time editor. The
-                // offset is the machine's current local offset, not one taken from the stored
-                // value.
-                return new DateTimeOffset(dateEditStart.DateTime.Year, dateEditStart.DateTime.Month, dateEditStart.DateTime.Day,
-                    timeEditStart.Time.Hour, timeEditStart.Time.Minute, timeEditStart.Time.Second, DateTimeOffset.Now.Offset);
+                // offset is the machine's local offset in effect on that date, not one taken from
+                // the stored value.
+                return new DateTimeOffset(new DateTime(dateEditStart.DateTime.Year, dateEditStart.DateTime.Month, dateEditStart.DateTime.Day,
+                    timeEditStart.Time.Hour, timeEditStart.Time.Minute, timeEditStart.Time.Second, DateTimeKind.Local));
             }
             set
             {
@@ -118,8 +118,8 @@ namespace App.Schematics
                    return DateTimeOffset.MinValue;
                 }
 
-                return new DateTimeOffset(dateEditEnd.DateTime.Year, dateEditEnd.DateTime.Month, dateEditEnd.DateTime.Day,
-                    timeEditEnd.Time.Hour, timeEditEnd.Time.Minute, timeEditEnd.Time.Second, DateTimeOffset.Now.Offset);
+                return new DateTimeOffset(new DateTime(dateEditEnd.DateTime.Year, dateEditEnd.DateTime.Month, dateEditEnd.DateTime.Day,
+                    timeEditEnd.Time.Hour, timeEditEnd.Time.Minute, timeEditEnd.Time.Second, DateTimeKind.Local));
             }
             set
             {
@@ -384,9 +384,9 @@ namespace App.Schematics
         {
             var now = DateTimeOffset.Now;
 
-            var monthStart = new DateTimeOffset(now.Year, now.Month, 1, 0, 0, 0, now.Offset);
+            var monthStart = new DateTime(now.Year, now.Month, 1);
             var rangeStart = monthStart.Add(startTime.TimeOfDay);
-            var nextMonth = rangeStart.AddMonths(1);
+            var nextMonth = monthStart.AddMonths(1);
             // Stepping back one day from the same day next month lands on the last day of this
             // month, whatever its length. For example, February 1 becomes March 1 and then the
             // last day of February.
@@ -395,7 +395,7 @@ namespace App.Schematics
             return new Tuple<DateTimeOffset, DateTimeOffset>(rangeStart, rangeEnd);
         }
 
-        private static DateTimeOffset GetStartOfWeek()
+        private static DateTime GetStartOfWeek()
         {
             var day = DateTimeOffset.Now.Date;
             // Adding 7 before the modulo keeps the day count non-negative. With Monday as the
