@@ -36,5 +36,17 @@ namespace App.Schematics
             base.Controls.Clear();
             base.OnHandleDestroyed(e);
         }
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing)
+            {
+                foreach (Control c in detachedControls)
+                {
+                    c.Dispose();
+                }
+                detachedControls.Clear();
+            }
+        }
     }
 }
