@@ -158,8 +158,8 @@ namespace App.Schematics
         {
             var item = cboTargetType.SelectedItem as ImageComboBoxItem;
             // The rule editor is given the selected type so its rules are written against that
-            // type. This assumes an item is selected and that its Value is a Type.
-            ctlEditDisplayThemeRule1.EntityType = (item.Value as Type);
+            // type. With no item selected, or a Value that is not a Type, it is given null.
+            ctlEditDisplayThemeRule1.EntityType = (item?.Value as Type);
         }
 
         public void RefreshNested()
