@@ -295,15 +295,15 @@ namespace App.Schematics
 
             //setup the data binding for the door programming editor
             m_editDoorProgramming.DoorSource = m_dbo;
-            // A new door gets a fresh association marked fully valid and returns early, skipping
-            // the warning panel and the door type apply.
+            // A new door gets a fresh association marked fully valid, so the warning panel is
+            // hidden and the programming group enabled below.
             if (m_dbo.IsNew())
             {
                 m_doorReaderAssociation = new DoorReaderAssociation(m_dbo);
                 m_doorReaderAssociation.SetAllProgrammingValid();
                 bindingSource2.DataSource = m_doorReaderAssociation;
                 m_editDoorProgramming.ReaderAssociationSource = m_doorReaderAssociation;
-                return;
+                m_editDoorProgramming.ApplyDoorType(integritiConfig.DoorType as DoorType, m_doorReaderAssociation.LockNumber);
             }
             else
             {
