@@ -588,8 +588,9 @@ namespace App.Schematics
                 bool b_enabled = false;
                 switch (cm)
                 {
-                    case IXLAVO.Integriti.DbObjects.CredentialModes.ReadOnly:
                     case IXLAVO.Integriti.DbObjects.CredentialModes.Disabled:
+                        break;
+                    case IXLAVO.Integriti.DbObjects.CredentialModes.ReadOnly:
                         b_enabled = true;
                         break;
                     case IXLAVO.Integriti.DbObjects.CredentialModes.ReadOrLocalKeypad:
