@@ -111,11 +111,10 @@ namespace App.Schematics
             foreach (int lockPosition in lockPositions)
             {
                 Control doorControl = null;
-                // Lock positions index module.Doors directly. Because the list is descending, the
-                // first position past the end of Doors stops the whole loop with break, and no
-                // lower positions are shown. Lock positions at or beyond Doors.Count always
-                // produce no buttons.
-                if (lockPosition >= module.Doors.Count) break;
+                // Lock positions index module.Doors directly. A position past the end of Doors is
+                // skipped with continue, and lower positions are still shown. Lock positions at
+                // or beyond Doors.Count always produce no buttons.
+                if (lockPosition >= module.Doors.Count) continue;
                 if (module.Doors[lockPosition] == null)
                 {
                     // create a "Add New Door" Button
