@@ -114,8 +114,8 @@ namespace App.Schematics
 
             Type reportSubTypeEditor = GetReportSubTypeEditor();
             // With no matching editor or no configuration, any previous panel is taken out and
-            // both editor fields are cleared, so a later change back to a mapped type builds a
-            // fresh panel. The rich-text provider field is left as it was.
+            // the editor and rich-text provider fields are cleared, so a later change back to a
+            // mapped type builds a fresh panel.
             if (reportSubTypeEditor == null || m_dataReport.Configuration == null)
             {
                 if (m_formDynamicSubType != null)
@@ -123,6 +123,7 @@ namespace App.Schematics
                     layoutReportEditor.Control.Controls.Remove(m_formDynamicSubType);
                     m_formDynamicSubType = null;
                     m_reportSubTypeEditor = null;
+                    m_richTextProvider = null;
                 }
                 return;
             }
