@@ -240,9 +240,9 @@ namespace App.Schematics
         {
             var originalVisitorManagementConfiguration = ClientContext.ClientSession.DataServices.GetObjectById<VisitorManagementConfiguration>(m_dataSource.ID);
             // A stored copy is loaded only to compare the door and direction against the edits.
-            // For a configuration with no stored copy both flags stay false, so it is saved
-            // without restarting automatic checkout.
-            var failedUpdateIfChangedAutoCheckoutDoor = originalVisitorManagementConfiguration != null && m_dataSource.AutoCheckoutDoor != originalVisitorManagementConfiguration.AutoCheckoutDoor;
+            // For a configuration with no stored copy the door counts as changed, so automatic
+            // checkout is created for it after the save.
+            var failedUpdateIfChangedAutoCheckoutDoor = originalVisitorManagementConfiguration == null || m_dataSource.AutoCheckoutDoor != originalVisitorManagementConfiguration.AutoCheckoutDoor;
             var failedUpdateIfChangedAutoCheckoutDoorDirection = originalVisitorManagementConfiguration != null && m_dataSource.AutoCheckoutDoorDirection != originalVisitorManagementConfiguration.AutoCheckoutDoorDirection;
 
             if (m_dataSource.AutoCheckoutDoor != null && (failedUpdateIfChangedAutoCheckoutDoor || failedUpdateIfChangedAutoCheckoutDoorDirection))
