@@ -38,7 +38,10 @@ namespace App.Schematics {
             // Properties; if GetEditorType gives a type that is not a BaseEdit, item stays null
             // and the assignments below throw.
             if ( item == null ) {
-                item = ( Activator.CreateInstance( GetEditorType( property.PropertyType ) ) as BaseEdit )
+                var valueType = Misc.IsGenericList( property.PropertyType )
+                    ? property.PropertyType.GetGenericArguments()[ 0 ]
+                    : property.PropertyType;
+                item = ( Activator.CreateInstance( GetEditorType( valueType ) ) as BaseEdit )
                     ?.Properties;
             }
 
