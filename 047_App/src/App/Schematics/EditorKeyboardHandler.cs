@@ -94,10 +94,12 @@ namespace App.Schematics
 
 			// If Selection doesnt start at the begining or a linebreak part way through
 			int brokeLength = Math.Max(0, DC.CaretPosition.ToInt() - Environment.NewLine.Length);
+			// The first line has no line break before it, so it is shifted on its own
+			int firstLineShift = DC.CaretPosition.ToInt() == 0 ? ShiftFirstLine(shiftDown) : 0;
 
 			// The length grows by how far the range start moved back, so it still ends where the
 			// selection ended.
-			int Length = selectedLength + (selectedStart - brokeLength);
+			int Length = selectedLength + (selectedStart - brokeLength) + firstLineShift;
 
 			if (adjustForwhitespaceForDoubleClick && s.Length > Environment.NewLine.Length)
 			{
@@ -142,6 +144,21 @@ namespace App.Schematics
 		}
 
 
+		private int ShiftFirstLine(bool shiftDown)
+		{
+			if (shiftDown == false)
+			{
+				DC.InsertText(DC.Range.Start, "    ");
+				return 4;
+			}
+			string head = DC.GetText(DC.CreateRange(0, Math.Min(4, DC.Length)));
+			int width = head.StartsWith("    ") ? 4 : head.StartsWith("\t") ? 1 : 0;
+			if (width > 0)
+				DC.Delete(DC.CreateRange(0, width));
+			return -width;
+		}
+
+
 		/// <summary>
 		/// Finds the selected text, or the last searched text when nothing is selected; Shift searches backwards
 		/// </summary>
@@ -162,8 +179,9 @@ namespace App.Schematics
 
 			// The two ranges split the document just after the selection start; forward search
 			// tries the tail then wraps to the head, and Shift reverses that.
-			DocumentRange range1 = DC.CreateRange(0, DC.Selection.Start.ToInt() + 1);
-			DocumentRange range2 = DC.CreateRange(DC.Selection.Start.ToInt() + 1, DC.Length - DC.Selection.Start.ToInt());
+			int split = Math.Min(DC.Selection.Start.ToInt() + 1, DC.Length);
+			DocumentRange range1 = DC.CreateRange(0, split);
+			DocumentRange range2 = DC.CreateRange(split, DC.Length - split);
 
 			if (shiftDown == false)
 			{
@@ -222,7 +240,7 @@ namespace App.Schematics
 			base.OnKeyDown(e);
 
 			// Only the leading whitespace of the old line is copied onto the new line.
-			string newString = new string(line.TakeWhile(c => (char.IsWhiteSpace(c))).ToArray());
+			string newString = new string(line.TakeWhile(c => (char.IsWhiteSpace(c) && c != '\r' && c != '\n')).ToArray());
 
 			DC.InsertText(DC.CaretPosition, newString);
 		}
