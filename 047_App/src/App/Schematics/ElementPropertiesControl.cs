@@ -116,7 +116,7 @@ namespace App.Schematics
         /// </summary>
         public void ClearElement()
         {
-            element = null;
+            SetElement(null);
         }
 
         /// <summary>
