@@ -96,6 +96,11 @@ namespace App.Schematics
             ClientContext.ClientSession.Services.VisitorManagementServices.CloseEndVisit(hostName);
             closeSiferConnection();
             detachConsoleReader();
+            if (visitorManagerReaderPollService != null)
+            {
+                visitorManagerReaderPollService.Cleanup();
+                visitorManagerReaderPollService = null;
+            }
         }
 
         private void FrmEndVisit_Load(object sender, EventArgs e)
@@ -438,13 +443,17 @@ namespace App.Schematics
 
             SiteKeyword site = NavigationState.Instance.FocussedSite;
             Card card = ClientContext.ClientSession.Services.UtilityServices.FindOrAddCardByRawData(cardFormat, cardData, site).Item1;
-            this_VisitorScannedIntegritiCard(card);
+            if (card != null)
+            {
+                this_VisitorScannedIntegritiCard(card);
+            }
         }
 
         private void attachConsoleReader()
         {
             if (visitorManagerReaderPollService != null)
             {
+                visitorManagerReaderPollService.CardDataReceived -= visitorManagerReaderPollService_CardDataReceived;
                 visitorManagerReaderPollService.CardDataReceived += visitorManagerReaderPollService_CardDataReceived;
             }
         }
@@ -464,7 +473,10 @@ namespace App.Schematics
             List<CardFormat> siferFormats = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardTypes.SiferSiteCode).ToList();
 
             // remove any site card formats from another partition
-            siferFormats.RemoveAll(o => Util.IsObjectForAnotherPartition(o, site.PartitionID));
+            if (site != null)
+            {
+                siferFormats.RemoveAll(o => Util.IsObjectForAnotherPartition(o, site.PartitionID));
+            }
 
             siferCardFormat = siferFormats.FirstOrDefault();
             integritiCardFormat = ClientContext.ClientSession.DataServices.Query<CardFormat>().Where(o => o.CardType == CardTypes.SiferDirect).FirstOrDefault();
