@@ -153,7 +153,7 @@ namespace App.Schematics
         /// <summary>
         /// Builds and sends the connection request. The controller and its state are written to the
         /// client cache before the request is sent, so the client has both objects when progress
-        /// arrives. IPAddress.Parse throws FormatException on text it cannot parse; the edit masks
+        /// arrives. Text that IPAddress cannot parse is reported and nothing is sent; the edit masks
         /// limit input to dotted quads with each part 0-255, but a partly typed value can still
         /// fail here.
         /// </summary>
@@ -163,14 +163,21 @@ namespace App.Schematics
             // bound Controller before its fields are read below.
             ActionHelpers.ResetActiveControl(this);
 
+            IPAddress serverIP, controllerIP;
+            if (!IPAddress.TryParse(this.m_txtServerIP.Text, out serverIP) || !IPAddress.TryParse(this.m_txtControllerIP.Text, out controllerIP))
+            {
+                XtraMessageBox.Show(this, TS.Translate("Please enter a complete Controller IP and Server IP address."), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
             Controller.ConnectionTypes path = Controller.ConnectionTypes.Ethernet;
 
 			MsgConnectRequest item = new MsgConnectRequest();
             item.Path = path;
             item.ServerID = this.m_DiscoveredController.ServerID;
-            item.ServerIPAddress = IPAddress.Parse(this.m_txtServerIP.Text).ToString();
+            item.ServerIPAddress = serverIP.ToString();
                       
-            item.ControllerIPAddress = IPAddress.Parse(this.m_txtControllerIP.Text).ToString();
+            item.ControllerIPAddress = controllerIP.ToString();
 
 			this.m_Controller.Site = NavigationState.Instance.FocussedSite;
             this.m_Controller.FirmwareVersionFormatted = this.m_DiscoveredController.Version;
