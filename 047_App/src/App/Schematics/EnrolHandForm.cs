@@ -245,7 +245,7 @@ namespace App.Schematics
             pictureEditHandImage.SvgImage = ImageResources.Icon_Hand;
 
             // When the reader requires verification, a failed verification keeps the scan out of
-            // the enrolled set. The credential created by the scan is not removed on this path.
+            // the enrolled set. The credential created by the scan is removed again on this path.
             if (_readerDevice.ActualVerificationRequired_Hand)
             {
                 bool verificationResult = false;
@@ -258,6 +258,7 @@ namespace App.Schematics
                     XtraMessageBox.Show(TS.TranslateFS("Verification failed for {0}", scannedHandType.Description()), TS.Translate("Failed To Enrol"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     lblWarning.Text = TS.Translate("Verification Failed");
                     lblWarning.ForeColor = Color.Red;
+                    ClientContext.ClientSession.Services.IntegrationServices.RemoveExternalCredential(_readerID, _readerDevice, _existingHandCredentialID, response.ExternalCredentialDataId);
                     return;
                 }
                 lblWarning.Text = TS.Translate("Verification Succeeded");
