@@ -277,10 +277,10 @@ namespace App.Schematics
 
                     this.DrawLine(
                         e.Graphics,
-                        this.GetCoordinate(this.centerPoint, this.innerRadius, this.angles[saveLastInc]),
-                        this.GetCoordinate(this.centerPoint, this.outerRadius, this.angles[saveLastInc]),
+                        this.GetCoordinate(this.centerPoint, this.InnerRadius, this.angles[saveLastInc]),
+                        this.GetCoordinate(this.centerPoint, this.OuterRadius, this.angles[saveLastInc]),
                         this.colors[i],
-                        this.spokeThickness);
+                        this.SpokeThickness);
 
                     saveLastInc++;
                 }
@@ -444,6 +444,12 @@ namespace App.Schematics
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+
+            if (disposing)
+            {
+                this.timer.Stop();
+                this.timer.Dispose();
             }
 
             base.Dispose(disposing);
