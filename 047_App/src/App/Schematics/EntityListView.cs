@@ -205,7 +205,6 @@ namespace App.Schematics
             {
                 m_RefreshWhenVisible = false;
                 ApplyPageParams();
-                return;
             }
             base.OnVisibleChanged(e);
         }
@@ -545,6 +544,12 @@ namespace App.Schematics
             }
 
             //We have multiple buttons, populate the dropdown with an entry for each type
+            foreach (var oldItem in AddNewChildMenu.ItemLinks.Cast<BarItemLink>().Select(l => l.Item).ToList())
+            {
+                oldItem.ItemClick -= btnAddNewType_Clicked;
+                barManager.Items.Remove(oldItem);
+            }
+            AddNewChildMenu.ItemLinks.Clear();
             foreach (var def in buttonsDef)
             {
                 // Create our new button
@@ -756,7 +761,8 @@ namespace App.Schematics
             }
             if (e.KeyData == Keys.Delete)
             {
-                btnDelete_Clicked(null, null);
+                if (DeleteItem.Enabled)
+                    btnDelete_Clicked(null, null);
                 return;
             }
             if (e.KeyData == (Keys.N | Keys.Control))
@@ -766,7 +772,7 @@ namespace App.Schematics
                 btnAddNewType_Clicked(null, null);
                 return;
             }
-            if (e.KeyData == (Keys.D | Keys.Control))
+            if (e.KeyData == (Keys.D | Keys.Control) && DuplicateItem.Enabled)
                 btnDuplicate_Clicked(null, null);
         }
 
