@@ -85,7 +85,9 @@ namespace App.Schematics
                 m_action.SelectedCustomEnhancement.SetValue(ClientContext.ClientSession.DataServices.GetObjectById<CustomEnhancement>(m_action.SelectedCustomEnhancement.ID));
             }
 
+            irImageComboBoxEditExCustomEnhancementMode.SelectedIndexChanged -= irImageComboBoxEditExCustomEnhancementMode_SelectedIndexChanged;
             irImageComboBoxEditExCustomEnhancementMode.EditValue = mode;
+            irImageComboBoxEditExCustomEnhancementMode.SelectedIndexChanged += irImageComboBoxEditExCustomEnhancementMode_SelectedIndexChanged;
 
             UpdateSelectionModeVisibility(mode);
             UpdateCustomEnhancementPropertyGrid();
