@@ -342,11 +342,11 @@ namespace App.Schematics
 
         private void txtReport_ButtonPressed(object sender, ButtonPressedEventArgs e)
         {
-            // The Delete button clears only the displayed report. ReportToRunId on the task is
-            // left as it was.
+            // The Delete button clears the displayed report and the ReportToRunId on the task.
             if(e.Button.Kind== DevExpress.XtraEditors.Controls.ButtonPredefines.Delete)
             {
                 txtReport.EditValue = null;
+                _taskAction.ReportToRunId = default;
                 return;
             }
 
