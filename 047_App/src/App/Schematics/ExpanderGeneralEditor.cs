@@ -89,7 +89,7 @@ namespace App.Schematics
         {
             // Re-points the binding when the cache swaps its Module; a Module that is not an
             // ExpanderModule leaves the source null.
-            if (e.PropertyName.Equals("Module"))
+            if (e.PropertyName.Equals("Module") && ModuleCache != null)
             {
                 bindingSource1.DataSource = ModuleCache.Module as ExpanderModule;
             }
