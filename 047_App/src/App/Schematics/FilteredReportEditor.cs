@@ -64,8 +64,8 @@ namespace App.Schematics
         /// </summary>
         void DataSourceChanged()
         {
-            // Reports without a filter expression are not loaded, and the editor keeps whatever it
-            // showed before.
+            // Reports without a filter expression are not loaded, and the editor is given an empty
+            // expression instead.
             if (m_report != null && m_report.FilterExpression != null)
             {
                 m_bIsSettingType = true;
@@ -76,6 +76,11 @@ namespace App.Schematics
                 m_bIsSettingType = false;
                 m_editFilter.DataSource = m_report.FilterExpression;
 
+                m_propertyGrid.SelectedObject = m_report;
+            }
+            else if (m_report != null)
+            {
+                m_editFilter.DataSource = new AggregateExpression();
                 m_propertyGrid.SelectedObject = m_report;
             }
         }
@@ -112,9 +117,8 @@ namespace App.Schematics
         /// <param name="e"></param>
         void m_cboEntityType_EditValueChanged(object sender, EventArgs e)
         {
-            // DBNull means the combo was cleared. A report without an expression was never loaded
-            // by DataSourceChanged, so there is nothing to reset.
-            if (m_report == null || m_report.FilterExpression == null || m_cboEntityType.EditValue is DBNull)
+            // DBNull means the combo was cleared, so there is nothing to reset.
+            if (m_report == null || m_cboEntityType.EditValue is DBNull)
                 return;
 
             Type existingType = m_report.TargetType;
