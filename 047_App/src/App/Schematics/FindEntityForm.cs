@@ -184,7 +184,8 @@ namespace App.Schematics
             m_isLoading = false;
             // m_selectedFilter is null when no categories were added, so the list is only loaded
             // when at least one category exists.
-            RefreshList(m_selectedFilter);
+            if (m_selectedFilter != null)
+                RefreshList(m_selectedFilter);
         }
 
 
