@@ -283,10 +283,10 @@ namespace App.Schematics
 
         private void OnRemoveFirmwareClick(object sender, EventArgs e)
         {
-            foreach (int selectedRow in firmwareTileView.GetSelectedRows())
+            foreach (object selectedRow in firmwareTileView.GetSelectedRows().Select(handle => firmwareTileView.GetRow(handle)).ToList())
             {
                 // Auto-created firmware files are never deleted here.
-                if(firmwareTileView.GetRow(selectedRow) is FirmwareSummaryDetails row && row?.FirmwareFile != null && !row.FirmwareFile.AutoCreated)
+                if(selectedRow is FirmwareSummaryDetails row && row?.FirmwareFile != null && !row.FirmwareFile.AutoCreated)
                 {
                     ClientContext.ClientSession.DataServices.DeleteObject(row?.FirmwareFile);
                     // The summary stays listed while modules still run this version, so those
