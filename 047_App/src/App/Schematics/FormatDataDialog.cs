@@ -281,7 +281,11 @@ namespace App.Schematics
 
             if (propertyDescriptor.Attributes.OfType<FormatStringAttribute>().Any())
             {
-                m_Repository_FormatString.CustomDisplayText += this.OnFormatStringEdit_CustomDisplayText;
+                m_Repository_FormatString.CustomDisplayText -= this.OnFormatStringEdit_CustomDisplayText;
+                if (this.m_ItemProvider == null)
+                {
+                    m_Repository_FormatString.CustomDisplayText += this.OnFormatStringEdit_CustomDisplayText;
+                }
                 e.RepositoryItem = this.m_Repository_FormatString;
                 e.Handled = true;
             }
