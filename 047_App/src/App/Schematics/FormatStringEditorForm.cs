@@ -141,6 +141,8 @@ namespace App.Schematics {
             this.btnInsertDateOnly.Visibility = BarItemVisibility.Never;
             this.btnInsertAsHex.Visibility = BarItemVisibility.Never;
             this.btnInsertThousandSeparated.Visibility = BarItemVisibility.Never;
+            this.btnInsertAsStringValue.Visibility = BarItemVisibility.Never;
+            this.btnIntegerValue.Visibility = BarItemVisibility.Never;
             // Branches are tested in order and the first match returns. Date and time types are
             // checked before the numeric tests.
             if (IXLAVO.Util.Misc.IsAnyDateTimeType(propertyType)) {
@@ -154,9 +156,9 @@ namespace App.Schematics {
                 this.btnIntegerValue.Visibility = BarItemVisibility.Always;
                 return;
             }
-            // Integer-like numeric types get hex. Anything assignable to double skips this branch
-            // and falls through to the thousands option below.
-            if (IXLAVO.Util.Misc.IsNumericType(propertyType) && !typeof(double).IsAssignableFrom(propertyType)) {
+            // Integer-like numeric types get hex. Decimal, double and float skip this branch
+            // and fall through to the thousands option below.
+            if (IXLAVO.Util.Misc.IsNumericType(propertyType) && !(typeof(decimal).IsAssignableFrom(propertyType) || typeof(double).IsAssignableFrom(propertyType) || typeof(float).IsAssignableFrom(propertyType))) {
                 this.btnInsertAsHex.Visibility = BarItemVisibility.Always;
                 return;
             }
