@@ -575,10 +575,11 @@ namespace App.Schematics
                 }
             }
 
-            setStepDisplayNumbering();
-
             m_treeList.DeleteSelectedNodes();
             m_treeList.CloseEditor();
+
+            setStepDisplayNumbering();
+            m_treeList.RefreshDataSource();
         }
 
         /// <summary>
