@@ -777,6 +777,8 @@ namespace App.Schematics
         {
             var stepInstanceNode = this.tourStepTreeList.GetDataRecordByNode(this.tourStepTreeList.FocusedNode) as StepInstanceNode;
             var notes = Interaction.InputBox(TS.TranslateFS("Enter a Note for Step {0}:", stepInstanceNode.Step.Name), TS.Translate("Step Note"), stepInstanceNode.Instance.Notes);
+            // InputBox returns an empty string when the dialog is cancelled.
+            if (string.IsNullOrEmpty(notes)) return;
             ClientContext.ClientSession.Services.GuardTourServices.AddNoteToStep(this.m_guardTour.ID, notes, stepInstanceNode.Step.Name);
         }
         #endregion
