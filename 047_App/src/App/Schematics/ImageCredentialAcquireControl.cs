@@ -121,7 +121,8 @@ namespace App.Schematics
                 {
                     // The bitmap is built inside the using block while the stream is still open,
                     // so a non-image payload throws here and leaves the previous image in place.
-                    pictureEditImageCredential.Image = new System.Drawing.Bitmap(ms);
+                    using (var streamImage = new System.Drawing.Bitmap(ms))
+                        pictureEditImageCredential.Image = new System.Drawing.Bitmap(streamImage);
                 }
             }
             else
