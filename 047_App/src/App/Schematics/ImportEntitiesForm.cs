@@ -121,15 +121,17 @@ namespace App.Schematics
             // context.
             Task.Factory.StartNew(() =>
             {
-                _Context.ImportData(SerializeHelper.SerializeItem<ImportSettings>(m_Settings.Settings),
-                    File.ReadAllBytes(m_Settings.Settings.FilePath), false);
-
                 //subscribe for progress updates
                 _Context.ImportProgress += _Context_ImportProgress;
+
+                _Context.ImportData(SerializeHelper.SerializeItem<ImportSettings>(m_Settings.Settings),
+                    File.ReadAllBytes(m_Settings.Settings.FilePath), false);
             })
                 .ContinueWith((obj) =>
             {
                 var exception = obj.Exception;
+                m_control_btnImport.Visible = true;
+                XtraMessageBox.Show(this, exception.GetBaseException().Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 m_control_controlImportProgressBar.Visible = false;
                 m_controlsplitMappingsSettings.Visible = true;
