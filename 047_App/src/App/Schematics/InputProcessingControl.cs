@@ -308,7 +308,9 @@ namespace App.Schematics
                                 if(oldPG == null || tweekedPG.ID != oldPG.ID)
                                 {
                                     // Process group changed
+                                    m_updatingSelection = true;
                                     m_gridView.SetRowCellValue(handle, colProcessGroup, tweekedPG);
+                                    m_updatingSelection = false;
                                 }
                             }
                         }
