@@ -55,7 +55,7 @@ namespace App.Schematics
             set
             {
                 // A value that is not an IntegrationAlertSourceConfig becomes null here, and
-                // DataSourceChanged then reads ValidReviewCategories from it.
+                // DataSourceChanged then shows a blank config with no categories.
                 m_source = value as IntegrationAlertSourceConfig;
                 DataSourceChanged();
             }
@@ -63,15 +63,16 @@ namespace App.Schematics
 
         private void DataSourceChanged()
         {
-            bindingSource1.DataSource = m_source;
+            bindingSource1.DataSource = m_source ?? new IntegrationAlertSourceConfig();
             // The categories editor has no data binding, so its value is copied in by hand here
             // and written back in reviewTransitionsEditor1_EditValueChanged.
-            reviewTransitionsEditor1.EditValue = m_source.ValidReviewCategories;
+            reviewTransitionsEditor1.EditValue = m_source != null ? m_source.ValidReviewCategories : null;
         }
 
         private void reviewTransitionsEditor1_EditValueChanged(object sender, EventArgs e)
         {
-            m_source.ValidReviewCategories = reviewTransitionsEditor1.EditValue as List<IXLAVO.Integriti.DbObjects.ReviewBase.Transitions>;
+            if (m_source != null)
+                m_source.ValidReviewCategories = reviewTransitionsEditor1.EditValue as List<IXLAVO.Integriti.DbObjects.ReviewBase.Transitions>;
         }
 
         private void btnEditGroupFormatString_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
