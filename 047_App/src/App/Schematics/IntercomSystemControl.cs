@@ -27,10 +27,11 @@ namespace App.Schematics
     public class IntercomSystemControl: XtraUserControl
     {
         /// <summary>
-        /// One throttle is shared by queue and device-state events, so a burst of either kind
+        /// Queue and device-state events each have their own throttle, so a burst of either kind
         /// within 100 ms collapses into fewer UI refreshes.
         /// </summary>
         private readonly ThrottledAction _changedThrottle = new ThrottledAction(TimeSpan.FromMilliseconds(100));
+        private readonly ThrottledAction _deviceStateThrottle = new ThrottledAction(TimeSpan.FromMilliseconds(100));
         private IntercomSystemDevice m_device;
         private IIntercomSystemQuery m_commands;
         private CctvViewerCollection m_videoControl;
@@ -187,7 +188,7 @@ namespace App.Schematics
         private void IntercomCommands_DeviceStateChanged(object sender, EventArgs e)
         {
             // slightly delayed action, throttled
-            _changedThrottle.Debounce(delegate
+            _deviceStateThrottle.Debounce(delegate
             {
                 // cross-thread
                 Invoke(new MethodInvoker(DeviceStateChanged));
@@ -224,10 +225,10 @@ namespace App.Schematics
                 else if (m_callQueue.Contains(iqd))
                 {
                     // Re-adding moves an existing call to the end of the list so its entry is
-                    // replaced with the newer data. This happens only when some queued call is
-                    // older than the incoming one; Remove and Contains rely on the equality
+                    // replaced with the newer data. This happens unless the queued entry for the
+                    // same call is newer than the incoming one; Remove and Contains rely on the equality
                     // defined by IntercomQueueData, not on reference identity.
-                    if (m_callQueue.Any(x => x.TimeAdded < iqd.TimeAdded))
+                    if (!m_callQueue.Any(x => x.Equals(iqd) && x.TimeAdded > iqd.TimeAdded))
                     {
                         m_callQueue.Remove(iqd);
                         m_callQueue.Add(iqd);
@@ -427,6 +428,7 @@ namespace App.Schematics
             // released only once.
             SwitchViewMode();
             _changedThrottle.Dispose();
+            _deviceStateThrottle.Dispose();
             if (m_commands != null)
             {
                 IXLAVO.RPC.Util.ReleaseRemoteObject(m_commands);
