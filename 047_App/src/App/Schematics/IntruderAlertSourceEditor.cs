@@ -20,7 +20,7 @@ public partial class IntruderAlertSourceEditor : AlertSourceView
 		{
 			m_AlertSource = value as IntruderEventAlertSource;
 			// Every bound control reads the new record here. A value that is not an
-			// IntruderEventAlertSource becomes null, and RefreshDataSource then dereferences it.
+			// IntruderEventAlertSource becomes null, and RefreshDataSource then shows a blank record.
 			RefreshDataSource();
 		}
 	}
@@ -35,12 +35,14 @@ public partial class IntruderAlertSourceEditor : AlertSourceView
 
 	private void RefreshDataSource()
 	{
-		m_bindingSource.DataSource = m_AlertSource;
-		((DevExpress.XtraEditors.BaseEdit)ctlEditIntruderAlertSource).EditValue = m_AlertSource.ValidReviewCategories;
+		m_bindingSource.DataSource = m_AlertSource ?? new IntruderEventAlertSource();
+		((DevExpress.XtraEditors.BaseEdit)ctlEditIntruderAlertSource).EditValue = m_AlertSource?.ValidReviewCategories;
 	}
 
 	private void ctlEditIntruderAlertSource_EditValueChanged(object sender, EventArgs e)
 	{
+		if (m_AlertSource == null)
+			return;
 		// Anything other than a List of Transitions stores null.
 		m_AlertSource.ValidReviewCategories = ((DevExpress.XtraEditors.BaseEdit)ctlEditIntruderAlertSource).EditValue as System.Collections.Generic.List<IXLAVO.Integriti.DbObjects.ReviewBase.Transitions>;
 	}
