@@ -996,6 +996,7 @@ namespace App.Schematics
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
 			ReleaseData();
+			base.OnFormClosed(e);
 		}
 
 		public void ReleaseData()
