@@ -71,8 +71,8 @@ namespace App.Schematics
             emptySelectionLayoutItem.Visibility = LayoutVisibility.Never;
             mainGroup.Visibility = LayoutVisibility.Always;
             
-            // suppressUpdates keeps MultiItemCheckedChanged from recording an undo command while
-            // the binding pushes the loaded element's values into the editors.
+            // suppressUpdates keeps the change handlers from changing the element or recording an
+            // undo command while the binding pushes the loaded element's values into the editors.
             suppressUpdates = true;
             elementBindingSource.DataSource = SchematicDetails;
             elementBindingSource.ResetBindings(false);
@@ -101,7 +101,7 @@ namespace App.Schematics
 
         private void LinkedItemChanging(object sender, ChangingEventArgs e)
         {
-            if (SchematicDetails == null) return;
+            if (SchematicDetails == null || suppressUpdates) return;
             
             // In this handler the names are swapped: newel holds the value being replaced and
             // oldel the value being chosen.
@@ -139,6 +139,7 @@ namespace App.Schematics
         {
             if (e.Button.Kind == ButtonPredefines.Delete)
             {
+                CacheOriginalAssociatedObject();
                 linkedItemEditor.EditValue = null;
                 // Delete sets the editor to null before the shared update, so the element's
                 // AssociatedObject becomes null.
@@ -156,18 +157,19 @@ namespace App.Schematics
             if (prop == null ||
                 !FindEntityForm.SelectObject(prop, out value, null, null, 0, null, FindEntityForm.CategoryLoadMode.Combined))
                 return;
+            CacheOriginalAssociatedObject();
             linkedItemEditor.EditValue = value;
             FormItemCacheBeforeChanging();
         }
         
         /// <summary>
-        /// Every linked-item edit follows the same order: snapshot the format, apply the change,
-        /// then push a command holding both snapshots. Taking the snapshot after the change would
-        /// record an undo step with identical before and after states.
+        /// Every linked-item edit follows the same order: the caller snapshots the format before it
+        /// sets the editor, then this applies the change and pushes a command holding both
+        /// snapshots. Taking the snapshot after the editor change would miss the presenter that
+        /// LinkedItemChanging sets, so undo could not restore it.
         /// </summary>
         private void FormItemCacheBeforeChanging()
         {
-            CacheOriginalAssociatedObject();
             SchematicDetails.AssociatedObject = linkedItemEditor.EditValue as DBObject;
             presenterEditor.Enabled = SchematicDetails.AssociatedObjectTypedId != null;
             ApplyPresenterHistory();
@@ -315,6 +317,8 @@ namespace App.Schematics
         {
             var newVal = e.NewValue as SchematicMapMultiItemElementPresenter;
             var oldVal = e.OldValue as SchematicMapMultiItemElementPresenter;
+
+            if (suppressUpdates) return;
 
             CacheOriginalAssociatedObject();
             SchematicDetails.ElementPresenter = newVal;
