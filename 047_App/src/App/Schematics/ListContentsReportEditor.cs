@@ -56,7 +56,8 @@ namespace App.Schematics
             set
             {
                 m_report = value as ListContentsReport;
-                SetSelectedControlsData();
+                if (m_report != null)
+                    SetSelectedControlsData();
             }
         }
 
