@@ -292,11 +292,12 @@ namespace App.Schematics
 			}
 			m_list.InListEntities = m_dataSource.Items;
 			// Items whose ID is missing from the available entities are kept in m_dataSourceCopy
-			// so RefreshNested can add them back. This assumes m_list.Entities is not null, which
-			// holds only when the data source is a GlobalEntity or the list was loaded earlier.
+			// so RefreshNested can add them back. While no available entities have been loaded,
+			// every item is kept this way.
+			m_dataSourceCopy.Clear();
 			foreach (Entity obj in m_dataSource.Items)
 			{
-				if (!m_list.Entities.Cast<Entity>().Any(o => o.ID.Equals(obj.ID)))
+				if (m_list.Entities == null || !m_list.Entities.Cast<Entity>().Any(o => o.ID.Equals(obj.ID)))
 				{
 					m_dataSourceCopy.Add(obj);
 				}
