@@ -515,7 +515,7 @@ namespace App.Schematics
             // needs to be pushed to the view.
             if (e.Row.Properties.FieldName == "EnableMapTiles")
             {
-                m_vgMapGroupEditingWorkspace.VectorGraphicsManager.EnableMapTiles(mapGroup.EnableMapTiles);
+                m_vgMapGroupEditingWorkspace.VectorGraphicsManager?.EnableMapTiles(mapGroup.EnableMapTiles);
             }
         }
 
@@ -580,7 +580,7 @@ namespace App.Schematics
 
             // Centring needs the map tiles, so it turns them on both on the group and in the view.
             // This changes the group's stored EnableMapTiles property, not just what is displayed.
-            if (!parentMapGroupSchematic.EnableMapTiles)
+            if (parentMapGroupSchematic != null && !parentMapGroupSchematic.EnableMapTiles)
             {
                 parentMapGroupSchematic.EnableMapTiles = true;
                 m_vgMapGroupEditingWorkspace.VectorGraphicsManager.EnableMapTiles(true);
