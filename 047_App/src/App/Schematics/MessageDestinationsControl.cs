@@ -126,13 +126,11 @@ namespace App.Schematics
             }
 
             // With no allowed field types (the pager case) both lists stay empty, so the contact
-            // column and the context field selector are hidden. Nothing here shows them again if a
-            // later message type offers fields.
-            if (m_editContactField.Items.Count == 0)
-                colContact.Visible = false;
+            // column and the context field selector are hidden. They are shown again when a later
+            // message type offers fields.
+            colContact.Visible = m_editContactField.Items.Count != 0;
 
-            if (cmbContextCustomField.Properties.Items.Count == 0)
-                lblContextCustomField.Visible = cmbContextCustomField.Visible = false;
+            lblContextCustomField.Visible = cmbContextCustomField.Visible = cmbContextCustomField.Properties.Items.Count != 0;
 
             gridView1.RefreshData();
         }
