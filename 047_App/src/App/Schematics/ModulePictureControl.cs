@@ -46,6 +46,7 @@ namespace App.Schematics
 
         void OnModuleChanged()
         {
+            this.picModuleImage.SvgImage = null;
             // With no cache or no module, the placeholder image is shown instead of leaving the
             // previous picture.
             if (ModuleCache == null || ModuleCache.Module == null)
@@ -57,8 +58,9 @@ namespace App.Schematics
             switch (ModuleCache.Module.ModuleType)
             {
                 case ModuleType.Controller:
-                    // Controller sets SvgImage while the other types set EditValue, so a raster
-                    // image from an earlier module may remain alongside it.
+                    // Controller sets SvgImage while the other types set EditValue, so the raster
+                    // image from an earlier module is cleared first.
+                    this.picModuleImage.EditValue = null;
                     this.picModuleImage.SvgImage = ImageResources.DBEdit_Controller;
                     break;
                 case ModuleType.LCDTerminal:
@@ -70,8 +72,9 @@ namespace App.Schematics
                 case ModuleType.IntelligentReader:
                     this.picModuleImage.EditValue = ImageResources.DBEdit_Reader_32x32;
                     break;
-                // Unlisted module types leave whatever picture was already showing.
+                // Unlisted module types show the placeholder image.
                 default:
+                    this.picModuleImage.EditValue = ImageResources.DBEdit_No_Icon_128x128;
                     break;
             }
 
