@@ -40,8 +40,8 @@ namespace App.Schematics
 		/// <param name="selected"> <see cref="IEnumerable{DBObject}" /> being edited </param>
 		public void LoadObjects(IEnumerable<DBObject> selected)
 		{
-			// An empty selection leaves the form without an editor, so the save and undo handlers
-			// would fail on a null editor.
+			// An empty selection leaves the form without an editor, and EditObjects then does not
+			// show it.
 			if (!selected.Any())
 			{
 				return;
@@ -178,7 +178,10 @@ namespace App.Schematics
 		{
 			MultiSelectEditForm form = new MultiSelectEditForm();
 			form.LoadObjects(toEdit);
-			form.ShowDialog();
+			if (form.editor != null)
+			{
+				form.ShowDialog();
+			}
 		}
 	}
 }
