@@ -520,7 +520,20 @@ namespace App.Schematics
         private void PerformFinalQuery(IEnumerable<Area> areaList, DefaultWaitForm temp)
         {
             // Save the Areas
-            ClientContext.ClientSession.DataServices.CommitEntitys(areaList.Cast<object>(), true);
+            try
+            {
+                ClientContext.ClientSession.DataServices.CommitEntitys(areaList.Cast<object>(), true);
+            }
+            catch (Exception ex)
+            {
+                // Close the wait form and report the error on the UI thread
+                Invoke(new MethodInvoker(delegate ()
+                {
+                    temp.Close();
+                    MessageBox.Show(this, ex.Message, TS.Translate("Saving Changes"));
+                }));
+                return;
+            }
 
             // The commit runs on a worker thread, so the reload and the closing of the wait form
             // are sent back to the UI thread. Reloading resets all change flags and the remove
