@@ -315,7 +315,19 @@ namespace App.Schematics
             // does not return until update closes the splash.
             Thread splashThread = new Thread(delegate()
             {
-                update(m_sourceUpdate, splash);
+                try
+                {
+                    update(m_sourceUpdate, splash);
+                }
+                catch (Exception ex)
+                {
+                    // Close the wait dialog on the UI thread so Save returns, and report the error.
+                    Invoke((MethodInvoker)delegate
+                    {
+                        splash.Close();
+                        XtraMessageBox.Show(this, ex.Message, TS.Translate("Saving Changes"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    });
+                }
             });
 
             splashThread.Start();
