@@ -422,9 +422,9 @@ namespace App.Schematics
         void ISiteHandler.ApplyNavigationGroup(NavigationGroup value)
         {
 
-            // The value is true when no site was focussed yet or the same group is picked again.
+            // The value is true when no site was focussed yet or a different group is picked.
             // Only then are the module and controller checked against the new site.
-            bool wasSiteSelected = _keyword == null || _keyword.Equals(value);
+            bool wasSiteSelected = _keyword == null || !_keyword.Equals(value);
 
             if (value.NavigationGroupType != NavigationGroup.Types.Label)
                 FocussedSite = value as SiteKeyword;
