@@ -381,11 +381,15 @@ namespace App.Schematics
                         door = ClientContext.ClientSession.DataServices.GetObject(moduleType, info._ID) as IDoorAccessModule;
                 }
 
-                // Any hardware that resolves to no door module returns here. The door slot items
-                // then keep whatever visibility and captions the previously clicked item gave
-                // them.
+                // Any hardware that resolves to no door module hides the door slot items and
+                // returns here.
                 if (door is null)
+                {
+                    for (Int32 n = 0; n < contextItems.Count; n++)
+                        contextItems[n].Visibility = BarItemVisibility.Never;
+
                     return;
+                }
 
                 // This count only decides whether an empty slot offers "New Door" or shows "No
                 // Readers Available". It has no effect on slots that already hold a door.
