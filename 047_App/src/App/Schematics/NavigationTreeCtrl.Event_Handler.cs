@@ -369,10 +369,10 @@ namespace App.Schematics
             }
 
             // The change index may point past the end of the list, for example after a delete.
-            // Returning here skips the lookup, but it also skips the EndUpdate at the end of this
-            // method.
+            // Returning here skips the lookup, so EndUpdate is called before returning.
             if (bindingSource.List.Count < e.NewIndex + 1)
             {
+                treeList.EndUpdate();
                 return;
             }
 
