@@ -131,9 +131,12 @@ namespace App.Schematics
             }
     
             cboPtzTours.Properties.Items.Clear();
-            foreach (PtzPresetDetails tour in tours)
+            if (tours != null)
             {
-                cboPtzTours.Properties.Items.Add(tour);
+                foreach (PtzPresetDetails tour in tours)
+                {
+                    cboPtzTours.Properties.Items.Add(tour);
+                }
             }
         }
 
