@@ -135,8 +135,7 @@ namespace App.Schematics
             }
          }
  
-         // The index and face flag are never reset here, so a later call on the same instance
-         // carries them on from the last run.
+         // The index and face flag are not reset here; BeginPrint resets them for each run.
          cards = items;
  
          return PrintWithDialog();
@@ -227,6 +226,8 @@ namespace App.Schematics
       {
          // The first page is set up here and later pages in MoveToNextPage, so the two must fill
          // the context the same way.
+         cardIndex = 0;
+         cardFrontPrinted = PrintingStyle != PrintStyle.BackOnly;
          CardPrintItem container = cards[cardIndex];
          CardDesign RenderContainer;
          if (!templates.TryGetValue(container.Template.ID, out RenderContainer))
