@@ -71,7 +71,7 @@ namespace App.Schematics
             trackBarTimelineRange.Properties.Maximum = values.Length - 1;
             foreach (TimelineRange item in values)
             {
-                trackBarTimeline.Properties.Labels.Add(new TrackBarLabel(EnumDescriptionTypeConverter.GetEnumDescription(item), (int)item));
+                trackBarTimelineRange.Properties.Labels.Add(new TrackBarLabel(EnumDescriptionTypeConverter.GetEnumDescription(item), (int)item));
             }
             // The default scale is 1 Day. This raises the range EditValueChanged handler, but the
             // refresh it schedules returns early until a Source is set.
