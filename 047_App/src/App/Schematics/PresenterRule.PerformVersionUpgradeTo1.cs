@@ -294,7 +294,7 @@ namespace App.Schematics {
             if (type == null)
                 throw new Exception(TS.TranslateFS("Unknown integrated device type returned from the plugin. Type was {0}", values.Item2));
 
-            SaveIntegratedDevice(new DeviceCreationRequest(type, values.Item1), null, true);
+            SaveIntegratedDevice(new DeviceCreationRequest(type, values.Item1), site, true);
         }
 
         /// <summary>
