@@ -231,6 +231,8 @@ namespace App.Schematics
       }
       else
       {
+        if (this.Parent == null)
+          return;
         Point point = this.PointToClient(Cursor.Position);
         this.Parent.PointToClient(Cursor.Position);
         // While a mouse button is held, zooming centres on the parent's middle instead of the
