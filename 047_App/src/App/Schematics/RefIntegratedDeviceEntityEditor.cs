@@ -126,8 +126,8 @@ namespace App.Schematics
 					// Check For Existing Entity first
 					if (m_entityBindingSource.OfType<RefCCTVCameraEntity>().Any(
 						x =>
-							x.IntegratedDevice?.ID == device.ID &&
-							x.ReferencedIntegratedDevice?.ID == _integratedDevice.ID))
+							x.IntegratedDevice?.ID == _integratedDevice.ID &&
+							x.ReferencedIntegratedDevice?.ID == device.ID))
 					{
 						++nCountNotAdded;
 						strEntityName = device.Name;
