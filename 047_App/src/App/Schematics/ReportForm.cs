@@ -165,9 +165,9 @@ namespace App.Schematics
                 MessageBox.Show(TS.TranslateFS("Unable to display report:\r\n{0}", ex.Message), TS.Translate("Error Displaying Report"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
 
-                // The error is shown and the form closed, then rethrown so the caller still sees
-                // the failure.
-                throw;
+                // The error is shown and the form closed, then logged rather than rethrown, since
+                // this runs from a UI event handler.
+                Log.WriteException(LogLevel.ERROR, ex, "Error displaying report");
             }
         }
 
