@@ -110,6 +110,23 @@ namespace App.Schematics
 
         protected override void PreQueryDisplayText(QueryDisplayTextEventArgs e)
         {
+            if (this.GetOrCreatePopupControl().OwnerEdit?.IsPopupOpen == true)
+            {
+                // While the popup is open the shared tree holds the user's checks, so the summary
+                // for this value is taken from a separate tree.
+                using (ReviewTransitionTreeControl summaryTree = new ReviewTransitionTreeControl())
+                {
+                    if (this.criteria != null)
+                    {
+                        summaryTree.ApplyFilter(this.criteria);
+                    }
+                    summaryTree.SetCheckedTransitions(e.EditValue as List<Transitions>);
+                    e.DisplayText = summaryTree.GetSelectionSummary() ?? e.EditValue?.ToString();
+                }
+                base.PreQueryDisplayText(e);
+                return;
+            }
+
             // Syncs the tree with the edit value first, so the summary below reflects the current
             // value; a value that is not a transition list is passed as null.
             this.SetTransitions(e.EditValue as List<Transitions>);
