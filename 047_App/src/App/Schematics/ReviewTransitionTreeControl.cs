@@ -324,6 +324,7 @@ namespace App.Schematics
             if (_filterTransitions.SequenceEqual(output)) return;
 
             _filterTransitions = output.ToList();
+            _allNodesCopy = new Dictionary<string, ReviewTransitionNode>(_allNodes);
             
             //so the ones to be removed are any nodes that are in the all map (not contain set) and that match the filter
             //on the last filter
