@@ -203,6 +203,7 @@ namespace App.Schematics
             var timePeriod = m_dataSource as TimePeriod;
             m_editOverrides.DataSource = timePeriod;
             m_timePeriodDisplay.DataSource = timePeriod?.Periods;
+            m_editTimePeriodElements.DataSource = timePeriod?.Periods;
             bindingSource.DataSource = m_dataSource;
             m_propertyGrid.SelectedObject = m_dataSource;
 
