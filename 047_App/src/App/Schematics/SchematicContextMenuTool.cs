@@ -668,7 +668,7 @@ public partial class SchematicContextMenuTool : SchematicMapViewBase
 
             // Only the first associated slot whose target type the dropped object can fill is
             // replaced. If no slot fits, updateFormat stays null and nothing is recorded.
-            foreach (var obj in elementDetails.AssociatedObjects.Where(s => selected.GetType().IsAssignableFrom(s.TargetType)))
+            foreach (var obj in elementDetails.AssociatedObjects.Where(s => s.TargetType?.IsAssignableFrom(selected.GetType()) == true))
             {
                 control = obj;
                 break;
