@@ -63,10 +63,8 @@ namespace App.Schematics
             //Load the coordinate estimator if the coordinates are not finalized.
             if (!(schematicMap.GeoReferencedCoordinatesFinalized))
             {
-                // Inside this branch the flag was false, so this always sets it to true before the
-                // estimator loads. From here on the map counts as finalized, and the properties
-                // sent below report it that way, while MapUnlocked keeps the value set above.
-                schematicMap.GeoReferencedCoordinatesFinalized = !schematicMap.GeoReferencedCoordinatesFinalized;
+                // The flag stays false while the estimator loads, so the properties sent below
+                // report the map as not finalized, and MapUnlocked keeps the value set above.
                 mapDocument.LoadCoordinateEstimator();
             }
 
