@@ -112,14 +112,27 @@ namespace App.Schematics
                 return;
             }
 
-            this.ExecuteElementAction(repeatedAction.Details, repeatedAction.ElementGuid);
-
-            if (repeatedAction.Details.RepeatedActionFrequency > 0)
+            try
             {
-                // Repeat ticks after the first are spaced by RepeatedActionFrequency read as
-                // seconds, e.g. 2 gives a 2000 ms due time. The period of -1 makes each tick
-                // one-shot, so the next run is armed only after the action has finished.
-                this.refreshTimer.Change(repeatedAction.Details.RepeatedActionFrequency * 1000, -1);
+                this.Invoke(new System.Windows.Forms.MethodInvoker(() =>
+                {
+                    this.ExecuteElementAction(repeatedAction.Details, repeatedAction.ElementGuid);
+
+                    // Releasing the button clears the action id, so no further tick is armed after it.
+                    if (repeatedAction.ElementGuid != Guid.Empty && repeatedAction.Details.RepeatedActionFrequency > 0)
+                    {
+                        // Repeat ticks after the first are spaced by RepeatedActionFrequency read as
+                        // seconds, e.g. 2 gives a 2000 ms due time. The period of -1 makes each tick
+                        // one-shot, so the next run is armed only after the action has finished.
+                        this.refreshTimer.Change(repeatedAction.Details.RepeatedActionFrequency * 1000, -1);
+                    }
+                }));
+            }
+            catch (Exception ex)
+            {
+                // The tick runs on a thread-pool thread, where an exception would end the process,
+                // e.g. when the control was disposed while a tick was pending.
+                IXLAVO.Logging.Log.WriteException(IXLAVO.Logging.LogLevel.Error, ex, "Could not perform repeated action");
             }
         }
 
@@ -152,7 +165,7 @@ namespace App.Schematics
                     if (this.refreshTimer == null)
                     {
                         // The first tick runs at once on a thread-pool thread, not the UI thread.
-                        // Any UI work inside the action runs from there.
+                        // The tick hands the action to the UI thread to run.
                         this.refreshTimer = new System.Threading.Timer(RepeatedActionTick, null, 0, -1);
                     }
                     else
@@ -184,6 +197,7 @@ namespace App.Schematics
                 if (this.refreshTimer != null)
                 {
                     this.refreshTimer.Change(-1, -1);
+                    this.repeatedAction.ElementGuid = Guid.Empty;
                 }
             }
             catch (Exception ex)
