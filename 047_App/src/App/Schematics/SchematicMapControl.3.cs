@@ -127,7 +127,7 @@ namespace App.Schematics {
 		{
 			// Duplicate object infos across selected elements are collapsed by the comparer. If
 			// nothing is linked, the method returns without running the command.
-			var objectInfos = selectedElements.SelectMany(x => x.ObjectInfos).Distinct(new SchematicObjectInfoComparer())
+			var objectInfos = selectedElements.SelectMany(x => x.ObjectInfos).Where(x => x != null && x.AssociatedObject != null).Distinct(new SchematicObjectInfoComparer())
 				.ToList();
 			SchematicObjectInfo first = objectInfos.FirstOrDefault();
 			if (first == null)
