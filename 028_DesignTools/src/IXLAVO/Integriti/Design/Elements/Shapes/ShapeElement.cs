@@ -325,17 +325,25 @@ namespace IXLAVO.Integriti.Design.Elements.Shapes
 
         public override bool IntersectsWithBounds(Rectangle bounds)
         {
-            if (m_lastDrawnRegion == null)
+            m_regionLock.EnterWriteLock();
+            try
             {
-                PdnGraphicsPath shapePath = CreateShapePath(Points.ToArray());
-                if (shapePath != null)
-                    m_lastDrawnRegion = shapePath.CreateRegion().Clone();
+                if (m_lastDrawnRegion == null)
+                {
+                    PdnGraphicsPath shapePath = CreateShapePath(Points.ToArray());
+                    if (shapePath != null)
+                        m_lastDrawnRegion = shapePath.CreateRegion().Clone();
 
-                shapePath?.Dispose();
-                shapePath = null;
+                    shapePath?.Dispose();
+                    shapePath = null;
+                }
+
+                return (m_lastDrawnRegion != null && m_lastDrawnRegion.IsVisible(bounds));
             }
-
-            return (m_lastDrawnRegion != null && m_lastDrawnRegion.IsVisible(bounds));
+            finally
+            {
+                m_regionLock.ExitWriteLock();
+            }
         }
 
         public virtual PixelOffsetMode GetPixelOffsetMode()
