@@ -28,5 +28,17 @@ namespace Security.Tests
             Assert.Equal(OperatorType.Like, parts[1].OperatorType);
             Assert.Equal("Fr*", parts[1].Args[0]);
         }
+
+        [Fact]
+        public void GridFilterOnAnEnumValueKeepsItsOperatorAndValue()
+        {
+            var gridFilter = new BinaryOperator(new OperandProperty("ExternalCredentialType"), new OperandValue(ExternalCredentialType.Face), BinaryOperatorType.NotEqual);
+
+            var filter = (PropertyExpression)gridFilter.Accept(new CriteriaFilterVisitor { EntityType = typeof(ExternalCredentialData) });
+
+            Assert.Equal("ExternalCredentialType", filter.PropertyName);
+            Assert.Equal(OperatorType.DoesNotEqual, filter.OperatorType);
+            Assert.Equal(ExternalCredentialType.Face, filter.Args[0]);
+        }
     }
 }
