@@ -132,5 +132,37 @@ namespace Security.Tests
                 Assert.True(sync.SynchronisedTypes.SetEquals(new[] { EntityType.User }));
             }
         }
+
+        [Fact]
+        public void PluginSyncingNoTypesStillGetsASync()
+        {
+            var server = Setup(out var site, out var point);
+            var plugin = new UserSyncPlugin { Types = null };
+            using (ISession session = server.OpenSession())
+            {
+                session.Save(site);
+                session.Save(point);
+                var sync = new ThirdPartyDeviceSync(session, point, plugin);
+                Assert.DoesNotContain(EntityType.User, sync.SynchronisedTypes);
+            }
+        }
+
+        [Fact]
+        public void ResettingTheSyncStartsBothStoredMarksAgain()
+        {
+            var server = Setup(out var site, out var point);
+            var plugin = new UserSyncPlugin();
+            using (ISession session = server.OpenSession())
+            {
+                session.Save(site);
+                session.Save(point);
+                var sync = new ThirdPartyDeviceSync(session, point, plugin);
+                sync.Device.HighestSyncedRowVersion = 10;
+                sync.Device.HighestSyncedStateRowVersion = 50;
+                sync.ResetSyncState();
+                Assert.Equal(0, sync.Device.HighestSyncedRowVersion);
+                Assert.Equal(0, sync.Device.HighestSyncedStateRowVersion);
+            }
+        }
     }
 }
