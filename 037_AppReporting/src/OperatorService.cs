@@ -37,6 +37,7 @@ namespace App.Reporting
 
         public bool IsCurrentOperatorPassword(long operatorID, string ezCryptodPassword)
         {
+            OperatorContext2.OperatorContext.ValidateInvokingThread();
             using (var session = ServerApplication.Current.GetDatabaseSession())
             {
                 var ez = new EasyCrypto();
