@@ -314,7 +314,7 @@ public partial class NonUniqueDictionary<TKey, TValue> : IEnumerable
             List<TValue> lstTValuesUnderKey = null;
 
             object objCurrentValue = kvp.Value; // TValue or List<TValue>
-            if (objCurrentValue is TValue)
+            if (objCurrentValue == null || objCurrentValue is TValue)
             {
                 lstTValuesUnderKey = new List<TValue>();
                 lstTValuesUnderKey.Add((TValue)objCurrentValue);
