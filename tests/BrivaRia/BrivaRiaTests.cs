@@ -1,4 +1,7 @@
 using System;
+using System.Data;
+using System.Linq;
+using System.Text.RegularExpressions;
 using BrivaRia.GeneralTools;
 using IXLAVO.Util.Cloud;
 using Xunit;
@@ -45,6 +48,15 @@ namespace Security.Tests
             Assert.Equal(2, table.Columns.Count);
             Assert.Equal(2, table.Rows.Count);
             Assert.Equal("Perth, WA", table.Rows[0]["City"]);
+        }
+
+        [Fact]
+        public void CsvKeepsTheRowsAfterABlankLine()
+        {
+            var table = DataTable_Extensions.CreateTableFromCsvString("t", "Name,City\nAnn,Perth\n\nBo,Sydney\n", 1, 0);
+
+            Assert.Equal(2, table.Rows.Count);
+            Assert.Equal("Sydney", table.Rows[1]["City"]);
         }
     }
 }
