@@ -58,5 +58,21 @@ namespace Security.Tests
             Assert.Equal(2, table.Rows.Count);
             Assert.Equal("Sydney", table.Rows[1]["City"]);
         }
+
+        [Fact]
+        public void CsvWritesARowMarkedDeleted()
+        {
+            var table = new DataTable("t");
+            table.Columns.Add("Name", typeof(string));
+            table.Rows.Add("Ann");
+            table.Rows.Add("Bo");
+            table.AcceptChanges();
+            table.Rows[1].Delete();
+
+            string csv = table.SerializeDataIntoCSV();
+
+            Assert.Contains("Ann", csv);
+            Assert.Contains("Bo", csv);
+        }
     }
 }
