@@ -74,5 +74,17 @@ namespace Security.Tests
             Assert.Contains("Ann", csv);
             Assert.Contains("Bo", csv);
         }
+
+        [Fact]
+        public void MovedMonthAndQuarterEndOnTheirLastDay()
+        {
+            var month = DateTimeExtensions.GetIntervalPeriod(new DateTime(2026, 4, 15), TimeInterval.Month, 1);
+            Assert.Equal(new DateTime(2026, 5, 1), month.FromDateTime);
+            Assert.Equal(new DateTime(2026, 5, 31, 23, 59, 59), month.ToDateTime);
+
+            var quarter = DateTimeExtensions.GetIntervalPeriod(new DateTime(2026, 8, 15), TimeInterval.Quarter, 1);
+            Assert.Equal(new DateTime(2026, 10, 1), quarter.FromDateTime);
+            Assert.Equal(new DateTime(2026, 12, 31, 23, 59, 59), quarter.ToDateTime);
+        }
     }
 }
