@@ -86,5 +86,19 @@ namespace Security.Tests
             Assert.Equal(new DateTime(2026, 10, 1), quarter.FromDateTime);
             Assert.Equal(new DateTime(2026, 12, 31, 23, 59, 59), quarter.ToDateTime);
         }
+
+        [Fact]
+        public void QuotedValueWithTheDelimiterReadsBack()
+        {
+            var pairs = new DelimitedKeyValuePairs(';', "Server=db1;Password=\"a;b\"");
+            Assert.Equal("a;b", pairs.GetValue("Password"));
+            Assert.Equal("db1", new DelimitedKeyValuePairs(';', pairs.Serialize()).GetValue("Server"));
+            Assert.Equal("a;b", new DelimitedKeyValuePairs(';', pairs.Serialize()).GetValue("Password"));
+
+            // A quote inside a value does not open a quoted part.
+            var plain = new DelimitedKeyValuePairs(';', "Password=ab\"c;Server=db1");
+            Assert.Equal("ab\"c", plain.GetValue("Password"));
+            Assert.Equal("db1", plain.GetValue("Server"));
+        }
     }
 }
