@@ -100,5 +100,17 @@ namespace Security.Tests
             Assert.Equal("ab\"c", plain.GetValue("Password"));
             Assert.Equal("db1", plain.GetValue("Server"));
         }
+
+        [Fact]
+        public void StarBeforeTheExtensionMatchesAnyName()
+        {
+            string regex = FileNameTools.FileSearchPatternToRegEx("report*.txt");
+            Assert.Matches(regex, "report2026.txt");
+            Assert.DoesNotMatch(regex, "report.csv");
+
+            string optional = FileNameTools.FileSearchPatternToRegEx("log.*.txt");
+            Assert.Matches(optional, "log.txt");
+            Assert.Matches(optional, "log.1.txt");
+        }
     }
 }
