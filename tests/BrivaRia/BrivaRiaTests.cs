@@ -112,5 +112,20 @@ namespace Security.Tests
             Assert.Matches(optional, "log.txt");
             Assert.Matches(optional, "log.1.txt");
         }
+
+        [Fact]
+        public void QueuePointerWalksBackOverARecycledNode()
+        {
+            var queue = new FixedSizeQueue<int>(3);
+            queue.Enqueue(1);
+            queue.Enqueue(2);
+            queue.Enqueue(3);
+            Assert.Equal(1, queue.Dequeue());
+            queue.Enqueue(4);
+
+            Assert.Equal(4, queue.MoveToLastItem());
+            Assert.Equal(3, queue.MoveToPreviousItem());
+            Assert.Equal(2, queue.MoveToPreviousItem());
+        }
     }
 }
