@@ -127,5 +127,20 @@ namespace Security.Tests
             Assert.Equal(3, queue.MoveToPreviousItem());
             Assert.Equal(2, queue.MoveToPreviousItem());
         }
+
+        [Fact]
+        public void QueueOfOneMovesToItsItem()
+        {
+            var queue = new FixedSizeQueue<string>(1);
+            queue.Enqueue("a");
+            Assert.Equal("a", queue.MoveToLastItem());
+            Assert.Equal("a", queue.MoveToFirstItem());
+            Assert.Equal("a", queue.MoveToNextItem());
+
+            var empty = new FixedSizeQueue<string>(3);
+            Assert.Null(empty.MoveToLastItem());
+            Assert.Null(empty.MoveToFirstItem());
+            Assert.Null(empty.MoveToNextItem());
+        }
     }
 }
