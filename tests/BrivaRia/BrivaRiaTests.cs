@@ -142,5 +142,18 @@ namespace Security.Tests
             Assert.Null(empty.MoveToFirstItem());
             Assert.Null(empty.MoveToNextItem());
         }
+
+        [Fact]
+        public void ANullValueCountsAsOneValue()
+        {
+            var dictionary = new NonUniqueDictionary<string, string>();
+            dictionary.Add("a", null);
+            dictionary.Add("b", "x");
+            dictionary.Add("b", "y");
+
+            Assert.Equal(3, dictionary.ValuesCount);
+            Assert.Equal(3, dictionary.GetValues().Count);
+            Assert.Equal(new string[] { null }, dictionary.GetKeyValuePairs().Single(p => p.Key == "a").Value);
+        }
     }
 }
