@@ -155,5 +155,14 @@ namespace Security.Tests
             Assert.Equal(3, dictionary.GetValues().Count);
             Assert.Equal(new string[] { null }, dictionary.GetKeyValuePairs().Single(p => p.Key == "a").Value);
         }
+
+        [Fact]
+        public void PushUserCompletesTheLogin()
+        {
+            var session = new UserSessionData { MfaOption = MfaOptionEnums.Push, MfaVerified = true };
+            session.BusinessesOfUser.Add(Guid.NewGuid(), "one");
+
+            Assert.Equal(UserSessionData.StatusEnum.LoginProcessCompleted, session.Status);
+        }
     }
 }
