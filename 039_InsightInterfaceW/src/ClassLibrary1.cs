@@ -85,9 +85,9 @@ namespace InsightInterfaceW
                 else
                 {
                     // Numeric indexes are 1-based: 1 maps to element 0. Index 0 or anything above
-                    // Count throws ArgumentOutOfRangeException, and an index that is neither a
-                    // string nor a boxed int throws InvalidCastException.
-                    return (InsightDoorListW)_IMPDoorLists[(int)index - 1];
+                    // Count throws ArgumentOutOfRangeException; a numeric index of any type is
+                    // converted to int.
+                    return (InsightDoorListW)_IMPDoorLists[Convert.ToInt32(index) - 1];
                 }
             }
         }
@@ -232,7 +232,7 @@ namespace InsightInterfaceW
                 {
                     // Same 1-based rule: 1 is the first door, 0 or past Count throws
                     // ArgumentOutOfRangeException.
-                    return (InsightDoorW)_IMPDoors[(int)index - 1];
+                    return (InsightDoorW)_IMPDoors[Convert.ToInt32(index) - 1];
                 }
             }
         }
@@ -492,7 +492,7 @@ namespace InsightInterfaceW
                 {
                     // 1-based like the other collections; an out-of-range number throws
                     // ArgumentOutOfRangeException.
-                    return _IMPFlrLists[(int)index - 1];
+                    return _IMPFlrLists[Convert.ToInt32(index) - 1];
                 }
             }
         }
@@ -618,7 +618,7 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    return (InsightFloorW)_IMPFloors[(int)index - 1];
+                    return (InsightFloorW)_IMPFloors[Convert.ToInt32(index) - 1];
                 }
             }
         }
@@ -828,7 +828,7 @@ namespace InsightInterfaceW
                 else
                 {
                     // 1-based numeric index; 0 or past Count throws ArgumentOutOfRangeException.
-                    return (InsightForeignKeyW)_IMPForiegnKeys[(int)index - 1];
+                    return (InsightForeignKeyW)_IMPForiegnKeys[Convert.ToInt32(index) - 1];
                 } //nIndex is assumed to be +ve from 1... this is 0 based.
             }
         }
@@ -1069,9 +1069,8 @@ namespace InsightInterfaceW
                     return null;
                 }
 
-                // Numeric index only; a string index throws InvalidCastException here rather than
-                // searching by name.
-                return (InsightImageCategoryW)_IMPImageL[(int)index - 1];
+                // Numeric index only, converted to int; a string index is not searched by name.
+                return (InsightImageCategoryW)_IMPImageL[Convert.ToInt32(index) - 1];
             }
         }
 
@@ -1187,7 +1186,7 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    return (InsightImageW)_IMPAuxLists[(int)index - 1];
+                    return (InsightImageW)_IMPAuxLists[Convert.ToInt32(index) - 1];
                 } //nIndex is assumed to be +ve from 1... this is 0 based.
             }
         }
@@ -1394,7 +1393,7 @@ namespace InsightInterfaceW
                 {
                     // 1-based: 1 is the first input; 0 or past Count throws
                     // ArgumentOutOfRangeException.
-                    return (InsightInputW)_IMPInputs[(int)index - 1];
+                    return (InsightInputW)_IMPInputs[Convert.ToInt32(index) - 1];
                 } 
             }
         }
