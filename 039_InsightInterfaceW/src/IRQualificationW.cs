@@ -172,7 +172,7 @@ namespace InsightInterfaceW
                 // empty collection is null.
                 if (Count == 0)
                     return null;
-                return _IMPQualifyRefs[((int)index) - 1];
+                return _IMPQualifyRefs[Convert.ToInt32(index) - 1];
             }
         }
 
