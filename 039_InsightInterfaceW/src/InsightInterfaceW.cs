@@ -46,10 +46,10 @@ namespace InsightInterfaceW {
                 {
                     return null;
                 }
-                // COM callers index from 1, so index 1 maps to list slot 0. The index must box an
-                // int; any other type throws InvalidCastException, and a value outside 1..Count
-                // throws ArgumentOutOfRangeException.
-                int ind = (int)index - 1;
+                // COM callers index from 1, so index 1 maps to list slot 0. A numeric index of any
+                // type is converted to int, and a value outside 1..Count throws
+                // ArgumentOutOfRangeException.
+                int ind = Convert.ToInt32(index) - 1;
                 return _IMPFields[ind];
             }
         }
@@ -169,7 +169,7 @@ namespace InsightInterfaceW {
                 {
                     return null;
                 }
-                int ind = (int)index - 1;
+                int ind = Convert.ToInt32(index) - 1;
                 return _IMPTemplates[ind];
             }
         }
@@ -282,7 +282,7 @@ namespace InsightInterfaceW {
                 {
                     return null;
                 }
-                int ind = (int)index - 1;
+                int ind = Convert.ToInt32(index) - 1;
                 return _IMPQuals[ind];
             }
         }
@@ -657,7 +657,7 @@ namespace InsightInterfaceW {
                 }
 
                 // A numeric index is 1-based, so 1 returns the first site.
-                int ind = (int)index - 1;
+                int ind = Convert.ToInt32(index) - 1;
                 return _IMPSites[ind];
             }
         }
@@ -765,7 +765,7 @@ namespace InsightInterfaceW {
                     }
                     return null;
                 }
-                int ind = (int)index - 1;
+                int ind = Convert.ToInt32(index) - 1;
                 return _IMPTimezones[ind];
             }
         }
@@ -1311,7 +1311,7 @@ namespace InsightInterfaceW {
                 {
                     return null;
                 }
-                int ind = (int)index - 1;
+                int ind = Convert.ToInt32(index) - 1;
                 return _IMPCustomFields[ind];
             }
         }
