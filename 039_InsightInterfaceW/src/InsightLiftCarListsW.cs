@@ -73,7 +73,7 @@ namespace InsightInterfaceW
                             return user;
                     return null;
                 }
-                int nIndex = (int)index;
+                int nIndex = Convert.ToInt32(index);
                 // Position 1 maps to element 0; 0 or a value above Count throws
                 // ArgumentOutOfRangeException.
                 return this._IMPLiftLists[nIndex - 1];
