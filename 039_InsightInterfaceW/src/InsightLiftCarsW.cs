@@ -68,7 +68,7 @@ namespace InsightInterfaceW
                             return user;
                     return null;
                 }
-                int nIndex = (int)index;
+                int nIndex = Convert.ToInt32(index);
                 // Index 1 is the first car; 0 or past the end throws ArgumentOutOfRangeException.
                 return this._IMPLifts[nIndex - 1];
             }
