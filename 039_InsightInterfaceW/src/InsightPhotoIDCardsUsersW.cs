@@ -43,8 +43,8 @@ namespace InsightInterfaceW
                 {
                     return null;
                 }
-                int nIndex = (int)index;
-                // A non-int index throws InvalidCastException; 0 or past the end throws
+                int nIndex = Convert.ToInt32(index);
+                // A numeric index of any type is converted to int; 0 or past the end throws
                 // ArgumentOutOfRangeException.
                 return this._IMPCardUsers[nIndex - 1];
             }
