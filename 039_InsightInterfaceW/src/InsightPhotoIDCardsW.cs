@@ -46,7 +46,7 @@ namespace InsightInterfaceW
                             return card;
                     return null;
                 }
-                int nIndex = (int)index;
+                int nIndex = Convert.ToInt32(index);
                 return this._IMPCards[nIndex - 1];
             }
         }
