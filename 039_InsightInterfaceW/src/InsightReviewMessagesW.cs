@@ -79,9 +79,9 @@ namespace InsightInterfaceW
                 if (index is string)
                     return null;
 
-                // A one-based position is mapped to the list slot, so 1 gives slot 0; a value that
-                // is neither int nor string throws on the cast.
-                return _IMPReviewMsgs[((int)index) - 1];
+                // A one-based position is mapped to the list slot, so 1 gives slot 0; a numeric
+                // index of any type is converted to int.
+                return _IMPReviewMsgs[Convert.ToInt32(index) - 1];
             }
         }
 
