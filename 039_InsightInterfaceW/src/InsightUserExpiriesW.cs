@@ -78,7 +78,7 @@ namespace InsightInterfaceW
                     loadExpiries(); 
 
                 int i;
-                i = (int)index;
+                i = Convert.ToInt32(index);
                 return _IMPUserExpiries[i - 1];
             }
         }
