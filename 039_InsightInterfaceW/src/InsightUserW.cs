@@ -94,9 +94,9 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    // Any non-string index must be a boxed int, or the cast throws; 0 or a value
-                    // above Count throws ArgumentOutOfRangeException.
-                    int nElementNum = (int)index;
+                    // Any non-string index is converted to int; 0 or a value above Count throws
+                    // ArgumentOutOfRangeException.
+                    int nElementNum = Convert.ToInt32(index);
                     return _IMPUser[nElementNum - 1];
                 }
             }
@@ -326,8 +326,8 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    int nElementNum = (int)index;
-                    // One-based: index 1 is element 0. A non-int index throws on the cast.
+                    int nElementNum = Convert.ToInt32(index);
+                    // One-based: index 1 is element 0.
                     return _IMPUserTypes[nElementNum - 1];
                 }
             }
