@@ -141,7 +141,7 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    int nElementNum = (int)index;
+                    int nElementNum = Convert.ToInt32(index);
                     // One-based; with the single placeholder only 1 is valid and other numbers
                     // throw.
                     return _IMPVAreaLists[nElementNum - 1];
@@ -258,7 +258,7 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    int nElementNum = (int)index;
+                    int nElementNum = Convert.ToInt32(index);
                     // One-based; only 1 is valid for the single placeholder.
                     return _IMPVAreas[nElementNum - 1];
                 }
