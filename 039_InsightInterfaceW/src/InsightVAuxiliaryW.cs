@@ -109,7 +109,7 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    int nElementNum = (int)index;
+                    int nElementNum = Convert.ToInt32(index);
                     // One-based: index 1 is the placeholder; other numbers throw.
                     return _IMPVAuxs[nElementNum - 1];
                 }
