@@ -142,7 +142,7 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    int nElementNum = (int)index;
+                    int nElementNum = Convert.ToInt32(index);
                     // One-based; only 1 is valid for the single placeholder.
                     return _IMPVDoorlists[nElementNum - 1];
                 }
@@ -264,7 +264,7 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    int nElementNum = (int)index;
+                    int nElementNum = Convert.ToInt32(index);
                     // One-based; only 1 is valid for the single placeholder.
                     return _IMPVDoors[nElementNum - 1];
                 }
