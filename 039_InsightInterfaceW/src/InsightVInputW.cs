@@ -109,9 +109,8 @@ namespace InsightInterfaceW
                 }
                 else
                 {
-                    int nElementNum = (int)index;
-                    // One-based: 1 is the placeholder; other numbers throw, and a non-int index
-                    // fails on the cast.
+                    int nElementNum = Convert.ToInt32(index);
+                    // One-based: 1 is the placeholder; other numbers throw.
                     return _IMPVInputs[nElementNum - 1];
                 }
             }
