@@ -87,9 +87,8 @@ namespace InsightInterfaceW
                 else
                 {
                     // Numeric indexes are one-based to match the COM collection convention, so an
-                    // index of 1 returns the first panel. An index of 0, an index beyond Count, or
-                    // an index that is neither a string nor a boxed int throws.
-                    int nIndex = (int)index;
+                    // index of 1 returns the first panel. An index of 0 or beyond Count throws.
+                    int nIndex = Convert.ToInt32(index);
                     return _IMPVPanels[nIndex - 1];
                 }
             }
