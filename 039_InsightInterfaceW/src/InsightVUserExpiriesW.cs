@@ -74,7 +74,7 @@ namespace InsightInterfaceW
                     return null;
 
                 int i;
-                i = (int)index;
+                i = Convert.ToInt32(index);
                 return _IMPUserExpiries[i - 1];
             }
         }
