@@ -180,9 +180,8 @@ namespace InsightInterfaceW
         
         /// <summary>
         /// String keys match on Name exactly and return the first match, or null if nothing
-        /// matches. Any other key is cast to Int32 and treated as 1-based, so 1 returns the first
-        /// user. A key that is neither Int32 nor Int16 throws an invalid cast exception, and an
-        /// out-of-range number throws an argument exception.
+        /// matches. Any other key is converted to Int32 and treated as 1-based, so 1 returns the
+        /// first user. An out-of-range number throws an argument exception.
         /// </summary>
         public InsightVUserW this[object index]
         {
@@ -206,7 +205,7 @@ namespace InsightInterfaceW
                     return null;
                 }
                 
-                int i2 = (index is short) ? (short)index : (Int32)index;
+                int i2 = Convert.ToInt32(index);
 
                 return _IMPVUsers[i2 - 1];
             }
@@ -583,7 +582,7 @@ namespace InsightInterfaceW
                     return null;
                 }
 
-                int i2 = (Int32)index;
+                int i2 = Convert.ToInt32(index);
                 return _IMPVUserTypes[i2 - 1];
             }
         }
