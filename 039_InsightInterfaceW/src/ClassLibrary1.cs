@@ -34,8 +34,8 @@ namespace InsightInterfaceW
         /////////////// enumerator ///////////////
         public IEnumerator GetEnumerator()
         {
-            // Each call hands out a fresh enumerator; every one of them stays subscribed to
-            // ListChanged.
+            // Each call hands out a fresh enumerator, subscribed to ListChanged until the list
+            // next changes.
             return this._NewEnum;
         }
         public IEnumerator _NewEnum
@@ -45,7 +45,9 @@ namespace InsightInterfaceW
                 // The enumerator is hooked to ListChanged before it is returned, so any later
                 // reload, Add or Delete marks it invalid.
                 DoorListsEnum enumerator = new DoorListsEnum(this);
-                ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                ListChanged += handler;
                 return enumerator;
             }
         }
@@ -203,7 +205,9 @@ namespace InsightInterfaceW
             get
             {
                 DoorEnum enumerator = new DoorEnum(this);
-                ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                ListChanged += handler;
                 return enumerator;
             }
         }
@@ -353,8 +357,7 @@ namespace InsightInterfaceW
 
         /// <summary>
         /// Subscribed to the collection's ListChanged when the enumerator is handed out; the
-        /// subscription is never removed, so each enumerator stays referenced by the collection for
-        /// as long as the collection lives.
+        /// subscription removes itself at the first change, which ends the enumerator anyway.
         /// </summary>
         public void parentChanged(object sender, EventArgs e)
         {
@@ -460,7 +463,9 @@ namespace InsightInterfaceW
             get
             {
                 FlrListsEnum enumerator = new FlrListsEnum(this);
-                ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                ListChanged += handler;
                 return enumerator;
             }
         }
@@ -593,7 +598,9 @@ namespace InsightInterfaceW
             get
             {
                 FloorEnum enumerator = new FloorEnum(this);
-                ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                ListChanged += handler;
                 return enumerator;
             }
         }
@@ -1049,7 +1056,9 @@ namespace InsightInterfaceW
             get
             {
                 ImageLEnum enumerator = new ImageLEnum(this);
-                ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                ListChanged += handler;
                 return enumerator;
             }
         }
@@ -1155,7 +1164,9 @@ namespace InsightInterfaceW
             get
             {
                 ImagesEnum enumerator = new ImagesEnum(this);
-                ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                ListChanged += handler;
                 return enumerator;
             }
         }
@@ -1357,7 +1368,9 @@ namespace InsightInterfaceW
             get
             {
                 InputEnum enumerator = new InputEnum(this);
-                ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                ListChanged += handler;
                 return enumerator;
             }
         }
