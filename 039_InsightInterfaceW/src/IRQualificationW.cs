@@ -149,11 +149,12 @@ namespace InsightInterfaceW
         {
             get
             {
-                // Each enumerator subscribes to ListChanged so it hears of a reload, and the
-                // subscription is never removed, so every enumerator handed out stays referenced
-                // by this collection.
+                // Each enumerator subscribes to ListChanged so it hears of a reload; the
+                // subscription removes itself at that first change.
                 QualifyRefsEnumerator QARS = new QualifyRefsEnumerator(this);
-                ListChanged += new EventHandler<EventArgs>(QARS.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; QARS.parentChanged(sender, args); };
+                ListChanged += handler;
                 return QARS;
             }
         }
