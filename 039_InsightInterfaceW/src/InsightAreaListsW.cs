@@ -57,9 +57,10 @@ namespace InsightInterfaceW
                     loadArealists();
                 }
                 ArealistEnum arealistEnum = new ArealistEnum(this);
-				// Every enumerator requested stays subscribed and is never unsubscribed, so the
-				// handler list grows with each enumeration.
-				ListChanged += new EventHandler<EventArgs>(arealistEnum.parentChanged);
+				// The subscription removes itself when the list next changes.
+				EventHandler<EventArgs> handler = null;
+				handler = (sender, args) => { ListChanged -= handler; arealistEnum.parentChanged(sender, args); };
+				ListChanged += handler;
 				return arealistEnum;
 			}
 		}
