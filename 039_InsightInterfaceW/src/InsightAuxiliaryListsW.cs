@@ -49,10 +49,12 @@ namespace InsightInterfaceW
 		{
 			get
 			{
-				// Does not load the list first. Each call leaves another subscription on
-				// ListChanged.
+				// The enumerator loads the list when it is made; its subscription on ListChanged
+				// removes itself when the list next changes.
 				AuxListsEnum auxListsEnum = new AuxListsEnum(this);
-				ListChanged += new EventHandler<EventArgs>(auxListsEnum.parentChanged);
+				EventHandler<EventArgs> handler = null;
+				handler = (sender, args) => { ListChanged -= handler; auxListsEnum.parentChanged(sender, args); };
+				ListChanged += handler;
 				return auxListsEnum;
 			}
 		}
