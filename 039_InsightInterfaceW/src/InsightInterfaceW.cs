@@ -257,15 +257,17 @@ namespace InsightInterfaceW {
 
         /// <summary>
         /// Every fetch builds a new enumerator and subscribes it to ListChanged, so a reload
-        /// notifies every enumerator handed out. Subscriptions are never removed, so each
-        /// enumerator stays referenced by this collection.
+        /// notifies every enumerator handed out. Each subscription removes itself at that first
+        /// change.
         /// </summary>
         public System.Collections.IEnumerator _NewEnum
         {
             get
             {
                 QualificationsEnum enumerator = new QualificationsEnum(this);
-                this.ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { this.ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                this.ListChanged += handler;
                 return enumerator;
             }
         }
@@ -625,7 +627,9 @@ namespace InsightInterfaceW {
             get
             {
                 SiteEnum enumerator = new SiteEnum(this);
-                this.ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { this.ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                this.ListChanged += handler;
                 return enumerator;
             }
         }
@@ -734,7 +738,9 @@ namespace InsightInterfaceW {
             get
             {
                 TimeZoneEnum enumerator = new TimeZoneEnum(this);
-                this.ListChanged += new EventHandler<EventArgs>(enumerator.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { this.ListChanged -= handler; enumerator.parentChanged(sender, args); };
+                this.ListChanged += handler;
                 return enumerator;
             }
         }
