@@ -41,14 +41,16 @@ namespace InsightInterfaceW
 
         /// <summary>
         /// Each read creates a fresh enumerator and subscribes it to ListChanged; the subscription
-        /// is never removed, so the handler list grows by one per enumeration.
+        /// removes itself when the list next changes.
         /// </summary>
         public IEnumerator _NewEnum
         {
             get
             {
                 var en = new LiftListsEnum(this);
-                ListChanged += en.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; en.parentChanged(sender, args); };
+                ListChanged += handler;
                 return en;
             }
         }
