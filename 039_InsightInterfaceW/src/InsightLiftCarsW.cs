@@ -37,14 +37,16 @@ namespace InsightInterfaceW
         }
 
         /// <summary>
-        /// A new enumerator is subscribed to ListChanged on every read and never unsubscribed.
+        /// A new enumerator is subscribed to ListChanged on every read until the list next changes.
         /// </summary>
         public IEnumerator _NewEnum
         {
             get
             {
                 var en = new LiftEnum(this);
-                ListChanged += en.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; en.parentChanged(sender, args); };
+                ListChanged += handler;
                 return en;
             }
         }
