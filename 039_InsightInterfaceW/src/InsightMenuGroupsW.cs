@@ -35,14 +35,16 @@ namespace InsightInterfaceW
         }
 
         /// <summary>
-        /// Each read subscribes a new enumerator to ListChanged without ever removing it.
+        /// Each read subscribes a new enumerator to ListChanged until the list next changes.
         /// </summary>
         public IEnumerator _NewEnum
         {
             get
             {
                 var en = new MenuGrpEnum(this);
-                ListChanged += en.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; en.parentChanged(sender, args); };
+                ListChanged += handler;
                 return en;
             }
         }
