@@ -48,14 +48,16 @@ namespace InsightInterfaceW
         }
 
         /// <summary>
-        /// Each read subscribes a new enumerator to ListChanged; subscriptions are never removed.
+        /// Each read subscribes a new enumerator to ListChanged until the list next changes.
         /// </summary>
         public IEnumerator _NewEnum
         {
             get
             {
                 var pEnum = new PanelEnum(this);
-                ListChanged += pEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; pEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return pEnum;
             }
         }
