@@ -59,7 +59,9 @@ namespace InsightInterfaceW
             get
             {
                 ReviewEnum REE = new ReviewEnum(this);
-                ListChanged += new EventHandler<EventArgs>(REE.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; REE.parentChanged(sender, args); };
+                ListChanged += handler;
                 return REE;
             }
         }
