@@ -61,7 +61,9 @@ namespace InsightInterfaceW
             get
             {
                 UserExpEnum UEE = new UserExpEnum(this);
-                ListChanged += new EventHandler<EventArgs>(UEE.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; UEE.parentChanged(sender, args); };
+                ListChanged += handler;
                 return UEE;
             }
         }
