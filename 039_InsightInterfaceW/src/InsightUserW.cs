@@ -51,15 +51,17 @@ namespace InsightInterfaceW
         }
         /// <summary>
         /// Each call creates a new enumerator and subscribes it to ListChanged, so a reload can
-        /// tell every live enumerator its list has changed. Nothing here unsubscribes them, so each
-        /// enumerator stays referenced by this collection while it lives.
+        /// tell every live enumerator its list has changed. Each subscription removes itself at that
+        /// first change.
         /// </summary>
         public System.Collections.IEnumerator _NewEnum
         {
             get
             {
                 UserEnum newEnum = new UserEnum(this);
-                ListChanged += newEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; newEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return newEnum;
             }
         }
@@ -298,7 +300,9 @@ namespace InsightInterfaceW
             get
             {
                 UTEnum newEnum = new UTEnum(this);
-                ListChanged += newEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; newEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return newEnum;
             }
         }
