@@ -112,7 +112,9 @@ namespace InsightInterfaceW
             get
             {
                 VALEnum newEnum = new VALEnum(this);
-                ListChanged += newEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; newEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return newEnum;
             }
         }
@@ -229,7 +231,9 @@ namespace InsightInterfaceW
             get
             {
                 VAreasEnum newEnum = new VAreasEnum(this);
-                ListChanged += newEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; newEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return newEnum;
             }
         }
