@@ -113,7 +113,9 @@ namespace InsightInterfaceW
             get
             {
                 VDoorlistEnum newEnum = new VDoorlistEnum(this);
-                ListChanged += newEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; newEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return newEnum;
             }
         }
@@ -235,7 +237,9 @@ namespace InsightInterfaceW
                     loadVDoors();
                 }
                 VDoorsEnum newEnum = new VDoorsEnum(this);
-                ListChanged += newEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; newEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return newEnum;
             }
         }
