@@ -80,7 +80,9 @@ namespace InsightInterfaceW
             get
             {
                 VInputEnum newEnum = new VInputEnum(this);
-                ListChanged += newEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; newEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return newEnum;
             }
         }
