@@ -42,10 +42,11 @@ namespace InsightInterfaceW
             get
             {
                 // Each enumerator subscribes to ListChanged so it hears about a reload. The
-                // subscription is never removed, so every enumerator obtained stays referenced by
-                // this collection.
+                // subscription removes itself at that first change.
                 var vPanelsEnum = new VPanelsEnum(this);
-                ListChanged +=vPanelsEnum.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; vPanelsEnum.parentChanged(sender, args); };
+                ListChanged += handler;
                 return vPanelsEnum;
 
             }
