@@ -55,7 +55,9 @@ namespace InsightInterfaceW
             get
             {
                 VUserExpEnum UEE = new VUserExpEnum(this);
-                ListChanged += new EventHandler<EventArgs>(UEE.parentChanged);
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; UEE.parentChanged(sender, args); };
+                ListChanged += handler;
                 return UEE;
             }
         }
