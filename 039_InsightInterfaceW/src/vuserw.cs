@@ -135,9 +135,8 @@ namespace InsightInterfaceW
         }
 
         /// <summary>
-        /// Open enumerators subscribe here, and no shown code ever unsubscribes them. Each
-        /// enumeration therefore stays referenced by this collection until the collection itself is
-        /// released.
+        /// Open enumerators subscribe here; each subscription removes itself at the first change,
+        /// which ends that enumerator anyway.
         /// </summary>
         protected event EventHandler<EventArgs> ListChanged;
 
@@ -161,7 +160,9 @@ namespace InsightInterfaceW
             get
             {
                 VUsersEnum eo = new VUsersEnum(this);
-                ListChanged += eo.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; eo.parentChanged(sender, args); };
+                ListChanged += handler;
                 return eo;
             }
         }
@@ -547,7 +548,9 @@ namespace InsightInterfaceW
             get
             {
                 VUTsEnum eo = new VUTsEnum(this);
-                ListChanged += eo.parentChanged;
+                EventHandler<EventArgs> handler = null;
+                handler = (sender, args) => { ListChanged -= handler; eo.parentChanged(sender, args); };
+                ListChanged += handler;
                 return eo;
             }
         }
