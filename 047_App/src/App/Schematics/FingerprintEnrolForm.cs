@@ -258,8 +258,8 @@ namespace App.Schematics
             pictureEditFingerprintImage.Image = ImageResources.BiometricFingerprint;
 
             // On failed verification the method returns before the dictionary is updated, so an
-            // unverified scan is not enrolled. Unlike the quality failure path, no
-            // RemoveExternalCredential call is made here.
+            // unverified scan is not enrolled. As on the quality failure path, the credential
+            // created by the scan is removed again.
             if (device.ActualVerificationRequired_Fingerprint)
             {
                 bool verified = false;
@@ -273,6 +273,7 @@ namespace App.Schematics
                     XtraMessageBox.Show(TS.TranslateFS("Verification failed for {0}", fingerType.Description()), TS.Translate("Failed To Enrol"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     lblWarning.Text = TS.Translate("Verification Failed");
                     lblWarning.ForeColor = Color.Red;
+                    ClientContext.ClientSession.Services.IntegrationServices.RemoveExternalCredential(integrationId, device, credentialId, ec.ExternalCredentialDataId);
                     return;
                 }
                 else
