@@ -276,7 +276,11 @@ namespace App.Schematics
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     lblWarning.Text = TS.Translate("Verification Failed");
                     lblWarning.ForeColor = Color.Red;
-
+                    ClientContext.ClientSession.Services.IntegrationServices.RemoveExternalCredential(
+                        pluginGuid_,
+                        biometricDevice_,
+                        pendingId_,
+                        face.ExternalCredentialDataId);
                     return;
                 }
                 else
