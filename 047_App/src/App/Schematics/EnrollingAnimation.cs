@@ -293,7 +293,7 @@ namespace App.Schematics
         {
             // Full diameter plus one thickness of padding: outer radius 10 and thickness 4 give a
             // width of 28. Height keeps the proposed value.
-            proposedSize.Width = (this.outerRadius + this.spokeThickness) * 2;
+            proposedSize.Width = (this.OuterRadius + this.SpokeThickness) * 2;
             return proposedSize;
         }
 
