@@ -49,6 +49,7 @@ namespace App.Schematics
 
                 if (!requiresLiftInfo)
                 {
+                    action.Lift = null;
                     ClientContext.ClientSession.Services.ControlContext.InvokeAction(action, ActionEdgeType.Activation);
                     continue;
                 }
