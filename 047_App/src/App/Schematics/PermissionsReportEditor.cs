@@ -44,6 +44,8 @@ namespace App.Schematics
 
         private void LoadReport()
         {
+            if (m_report == null)
+                return;
 
             // Only these three report types are handled. Any other type keeps the designer tab
             // order, the "User Filter" caption and no user filter target type.
