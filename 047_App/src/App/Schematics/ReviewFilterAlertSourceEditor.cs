@@ -65,8 +65,10 @@ namespace App.Schematics
             get
             {
                 // The filter editors are written back into EditedAlertSource on every read.
-                // Reading DataSource therefore changes the edited object, and it throws if
+                // Reading DataSource therefore changes the edited object; it is null if
                 // DataSource was never set or was set to a different type.
+                if (EditedAlertSource == null)
+                    return null;
                 EditedAlertSource.FilterExpression = m_editFilter.DataSource;
                 EditedAlertSource.TriggerDBFilterIDs = m_editFilter.DbFilterIds;
 
@@ -77,10 +79,11 @@ namespace App.Schematics
             }
             set
             {
-                // The "as" cast gives null for any other type. SetUIData then fails when it first
-                // reads EditedAlertSource.
+                // The "as" cast gives null for any other type, and the controls are then left as
+                // they are.
                 EditedAlertSource = value as CustomReviewFilterAlertSource;
-                SetUIData();
+                if (EditedAlertSource != null)
+                    SetUIData();
             }
         }
 
