@@ -48,10 +48,11 @@ namespace App.Schematics
         {
             var type = typeof(object);
             var menu = new List<MenuItemBase>();
-            // Flattens the object infos of every selected part and removes duplicates, so one
-            // object shown by two elements counts once.
+            // Flattens the linked object infos of every selected part and removes duplicates, so
+            // one object shown by two elements counts once.
             var u = activeSchematicParts
                 .SelectMany(x => x.ObjectInfos, (isp, soi) => soi)
+                .Where(x => x?.AssociatedObjectTypedId != null)
                 .Distinct(new SchematicObjectInfoComparer())
                 .ToList();
 
