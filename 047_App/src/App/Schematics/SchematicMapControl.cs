@@ -114,7 +114,7 @@ namespace App.Schematics
                     // Queued actions run before isLoaded becomes true. While they run,
                     // RunWhenReady from another thread still queues new actions. Actions queued by
                     // these actions during the loop land in the same list and are cleared unrun.
-                    foreach (var action in pendingActions)
+                    foreach (var action in pendingActions.ToList())
                         action?.Invoke();
                     pendingActions.Clear();
                 }
@@ -334,8 +334,7 @@ namespace App.Schematics
 
             try
             {
-                if (document == null)
-                    EnsureMapViewer();
+                EnsureMapViewer();
 
             }
             catch (Exception ex)
