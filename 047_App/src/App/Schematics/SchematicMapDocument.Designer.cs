@@ -122,7 +122,7 @@ namespace App.Schematics
         {
             ThisPersistenceContext = new global::Singletons.RemotePersistenceContext(ClientContext.ClientSession.Services.DefaultPersistenceContext);
 
-            if (UpgradeMapToCurrentVersion(schematicMap) || ConvertUnsupportedMapElements(schematicMap))
+            if (UpgradeMapToCurrentVersion(schematicMap) | ConvertUnsupportedMapElements(schematicMap))
             {
                 ClientContext.ClientSession.Services.SchematicServices.UpdateSchematicFormat(schematicMap.GetChanges());
                 schematicMap.AcceptChanges();
@@ -1095,7 +1095,7 @@ namespace App.Schematics
 
                 foreach (var item in eds)
                 {
-                    foreach (var element in ((SchematicElementDetails)item.ElementDetails).ObjectInfos.Where(c => !locationCache.Contains(c.AssociatedObjectTypedId.ID)))
+                    foreach (var element in ((SchematicElementDetails)item.ElementDetails).ObjectInfos.Where(c => c?.AssociatedObjectTypedId != null && !locationCache.Contains(c.AssociatedObjectTypedId.ID)))
                     {
                         if (element.AssociatedObject != null && !element.AssociatedObject.IsNew())
                         {
@@ -1658,7 +1658,12 @@ namespace App.Schematics
 
                 var eid = objInfo.AssociatedObjectTypedId.ID;
 
-                ElementDetailsByObjectId.Remove(eid);
+                if (ElementDetailsByObjectId.TryGetValue(eid, out var detailsList))
+                {
+                    detailsList.Remove(details);
+                    if (detailsList.Count == 0)
+                        ElementDetailsByObjectId.Remove(eid);
+                }
             }
         }
 
