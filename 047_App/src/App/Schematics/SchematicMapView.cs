@@ -424,7 +424,7 @@ namespace App.Schematics
                     if (inactivityCancelation.WaitOne(5000))
                         return; // received signal we are disposing - return
 
-                    bool idChanged = !ReferenceEquals(new TypedIdentifier(MapFile), lastActivityUi);
+                    bool idChanged = !Equals(new TypedIdentifier(MapFile), lastActivityUi);
 
                     // The map is treated as inactive only when the timeout has fully elapsed since
                     // the last recorded activity.
