@@ -205,7 +205,7 @@ public class SetInputTypeForm : DevExpress.XtraEditors.XtraForm
         timeLogFrequency.Properties.EditFormat.FormatString = "T";
         timeLogFrequency.Properties.Mask.EditMask = "HH 'hours' mm 'mins' ss 'secs'";
         timeLogFrequency.Properties.Mask.UseMaskAsDisplayFormat = true;
-        timeLogFrequency.Properties.MaxValue = new TimeSpan(65535000L);
+        timeLogFrequency.Properties.MaxValue = TimeSpan.FromMilliseconds(65535000L);
         timeLogFrequency.Properties.TimeEditStyle = TimeEditStyle.SpinButtons;
         timeLogFrequency.Size = new System.Drawing.Size(274, 20);
         timeLogFrequency.StyleController = frmSetInputTypeConvertedLayout;
