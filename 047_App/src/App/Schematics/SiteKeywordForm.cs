@@ -425,6 +425,9 @@ namespace App.Schematics
 			IXLAVO.Integriti.DbObjects.CardFormat cardFormat = SiteProps.CardFormat ?? SiteDefaults.CardFormat.InherritedValue;
 			IXLAVO.Integriti.DbObjects.CardTemplate curCardTemplate = SiteProps.CardTemplate ?? SiteDefaults.CardTemplate.InherritedValue;
 
+			if (cardFormat == null)
+				return; //No format to base a template on
+
 			IXLAVO.Integriti.DbObjects.CardTemplate newCardTemplate = new IXLAVO.Integriti.DbObjects.CardTemplate() { Site = SiteDefaults.Site, Format = cardFormat };
 
 			string siteCodeName = "";
