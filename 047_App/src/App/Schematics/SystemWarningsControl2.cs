@@ -200,7 +200,7 @@ namespace App.Schematics
             // then repeats every 30 seconds. For example, an expiry 12 s away fires at 12 s, and
             // one 5 minutes away fires at 30 s.
             timer.Change(
-                (long)Math.Min((nextExpirySweep - DateTimeOffset.Now).TotalMilliseconds, TimeSpan.FromSeconds(30).TotalMilliseconds),
+                (long)Math.Max(0d, Math.Min((nextExpirySweep - DateTimeOffset.Now).TotalMilliseconds, TimeSpan.FromSeconds(30).TotalMilliseconds)),
                 (long)TimeSpan.FromSeconds(30).TotalMilliseconds);
         }
 
