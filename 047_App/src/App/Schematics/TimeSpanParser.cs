@@ -54,6 +54,9 @@ namespace App.Schematics
 			{
 				if (split[0].Contains(TimeDelimiter))
 				{
+					// Two parts are hours and minutes, as in the standard format.
+					if (split[0].Count(c => c == TimeDelimiter) == 1)
+						return ParseTime(split[0] + TimeDelimiter + "0");
 					return ParseTime(split[0]);
 				}
 				else
