@@ -54,7 +54,8 @@ namespace App.Schematics
         {
             // The timer is armed before Show because Show blocks until the box closes. A due time
             // of 0 fires at once, and -1 never fires.
-            closeTimer = new System.Threading.Timer(CloseMessageBox, null, timeout, Timeout.Infinite);
+            closeTimer = new System.Threading.Timer(CloseMessageBox, null, Timeout.Infinite, Timeout.Infinite);
+            closeTimer.Change(timeout, Timeout.Infinite);
             var result = System.Windows.MessageBox.Show(message, caption, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation, System.Windows.MessageBoxResult.OK);
             return result;
         }
@@ -78,7 +79,8 @@ namespace App.Schematics
 
         System.Windows.Forms.DialogResult ShowMessage(string message, int timeout, MessageBoxButtons buttons = MessageBoxButtons.OK, MessageBoxIcon icon = MessageBoxIcon.Exclamation)
         {
-            closeTimer = new System.Threading.Timer(CloseMessageBox, null, timeout, Timeout.Infinite);
+            closeTimer = new System.Threading.Timer(CloseMessageBox, null, Timeout.Infinite, Timeout.Infinite);
+            closeTimer.Change(timeout, Timeout.Infinite);
             // The caption passes through translation, so FindWindow only matches when the
             // translated text equals the caption.
             System.Windows.Forms.DialogResult dr = DevExpress.XtraEditors.XtraMessageBox.Show(IXLAVO.Util.TS.Translate(message), IXLAVO.Util.TS.Translate(caption), buttons, icon);
