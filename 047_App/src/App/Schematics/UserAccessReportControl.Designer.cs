@@ -105,6 +105,7 @@ namespace App.Schematics
             set
             {
                 m_report = value as UserAccessReport;
+                if (m_report == null) { m_propertyGrid.SelectedObject = null; return; }
                 PopulateGUIFromObject();
             }
         }
