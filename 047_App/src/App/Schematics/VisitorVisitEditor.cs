@@ -272,6 +272,11 @@ namespace App.Schematics
             // the saved object and not the one that was edited.
             var loadedVisit = VisitorManagerOperations.SaveVisit(this.DataSource);
 
+            // A null result from the save still counts as Completed rather than Saved.
+            if (loadedVisit == null)
+            {
+                return SaveResult.Completed;
+            }
             this.DataSource = loadedVisit;
             RefreshBindings();
             // Check-in runs only when SetCheckInOnSave asked for it and the visit is not already
@@ -284,11 +289,6 @@ namespace App.Schematics
                 }
             }
 
-            // A null result from the save still counts as Completed rather than Saved.
-            if (loadedVisit == null)
-            {
-                return SaveResult.Completed;
-            }
             return SaveResult.Saved;
 
         }
@@ -439,6 +439,7 @@ namespace App.Schematics
             if (visitor != null)
             {
                 this.VisitorManagerVisit.Visitor = visitor;
+                this.RefreshDisplay();
                 this.RefreshBindings();
             }
 
