@@ -19,9 +19,9 @@ namespace App.Schematics
 
         public WaitFormScope(Form owner, Type splashScreenType, bool fadeIn = true, bool fadeOut = false, string caption = "", string description = "", bool notCancellable = false, bool useFadeIn = false)
         {
-            // A null type, or one not assignable from this class or SplashScreen, falls back to
+            // A null type, or one that is neither a WaitForm nor a SplashScreen, falls back to
             // DefaultWaitForm.
-            if ((splashScreenType == null) || (!splashScreenType.IsAssignableFrom(typeof(WaitFormScope)) && !splashScreenType.IsAssignableFrom(typeof(SplashScreen))))
+            if ((splashScreenType == null) || (!typeof(DevExpress.XtraWaitForm.WaitForm).IsAssignableFrom(splashScreenType) && !typeof(SplashScreen).IsAssignableFrom(splashScreenType)))
             {
                 splashScreenType = typeof(DefaultWaitForm);
             }
