@@ -115,7 +115,9 @@ namespace App.Schematics {
 				attributes.SetColorMatrix(matrix);
 				if (svgBitmap!=null) {
 					Point location = CalcLocation(size, size, viewInfo, imageAlignment);
-					graphics.DrawImage(svgBitmap.Render(new Size(size, size), SvgPaletteHelper.GetSvgPalette(UserLookAndFeel.Default, ObjectState.Normal), DefaultBoolean.Default, DefaultBoolean.Default), new Rectangle(location.X, location.Y, size, size), 0, 0, size, size, GraphicsUnit.Pixel, attributes);
+					using (Image rendered = svgBitmap.Render(new Size(size, size), SvgPaletteHelper.GetSvgPalette(UserLookAndFeel.Default, ObjectState.Normal), DefaultBoolean.Default, DefaultBoolean.Default)) {
+						graphics.DrawImage(rendered, new Rectangle(location.X, location.Y, size, size), 0, 0, size, size, GraphicsUnit.Pixel, attributes);
+					}
 				}
 
 				if (textImage!=null) {
