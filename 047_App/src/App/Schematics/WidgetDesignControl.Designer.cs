@@ -15,6 +15,7 @@ using DevExpress.XtraTab;
 using IXLAVO.Integriti.Client.UI.Modules.Widgets.Items;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Scheduler.Actions;
+using IXLAVO.Logging;
 using IXLAVO.UI;
 using IXLAVO.Util;
 
@@ -94,9 +95,11 @@ namespace App.Schematics
                     IXLAVO.Util.SerializeHelper.DeserializeItem<List<WidgetItem>>(
                         this.m_dataSource.PlanItemsXml);
             }
-            catch
+            catch (Exception ex)
             {
-
+                // The plan stays open, but without a data source a save leaves its stored items as they are.
+                Log.WriteException(LogLevel.Warning, ex, "Could not read the response plan items.");
+                this.m_dataSource = null;
             }
 
             if (planItems == null)
