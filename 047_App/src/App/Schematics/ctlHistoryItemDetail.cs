@@ -204,8 +204,16 @@ namespace App.Schematics
                 return;
 
             // Highlighting is set before DataSource so the panel already knows the changed fields
-            // when it binds to the entity.
-            panel.HighLighting = new ChangeHighlighter(m_auditEntry.XmlChangeToken);  //passes the xml token to the panel for highlighting
+            // when it binds to the entity. A token that is empty or not well-formed XML gives no
+            // highlighting, and the entity is still shown.
+            try
+            {
+                panel.HighLighting = new ChangeHighlighter(m_auditEntry.XmlChangeToken);  //passes the xml token to the panel for highlighting
+            }
+            catch (Exception)
+            {
+                panel.HighLighting = null;
+            }
             panel.DataSource = entity;  //Sets the entiy to the panel
         }
         /// <summary>
@@ -230,10 +238,6 @@ namespace App.Schematics
                 // values as pending edits.
                 entity.AcceptChanges();
             }
-
-            // The parsed root is unused, but this line still throws if XmlChangeToken is not
-            // well-formed XML, so a bad token aborts GetEntity instead of returning the entity.
-            XElement root = XElement.Parse(m_auditEntry.XmlChangeToken);
 
             return entity;
         }
