@@ -77,13 +77,13 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         }
 
         /// <summary>
-        /// The getter reads the control, so it needs CreatePanel to have run. The setter also
+        /// The getter reads the control, or the stored value when there is no control. The setter also
         /// stores the value in m_bShowOtherOperators, which ProcessView applies when the control is
         /// created later.
         /// </summary>
         public bool HideOtherOperators
         {
-            get => AlertViewControl.HideClaimedByOthers;
+            get => AlertViewControl?.HideClaimedByOthers ?? m_bShowOtherOperators;
             set
             {
                 if (AlertViewControl != null)
