@@ -128,7 +128,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             try
             {
                 var currentLayout = ClientMetadataHolder.Instance.GetLayout();
-                if (currentLayout == null) return;
+                if (currentLayout == null || Filter == null) return;
 
                 // Uses Filter.ID, so this needs a filter to have been assigned.
                 var panelLayout = ClientContext.ClientSession.DataServices.CreateQuery<FilterStackListPanelLayout>()
