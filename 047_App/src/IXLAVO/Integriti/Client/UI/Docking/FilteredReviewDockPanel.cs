@@ -89,6 +89,8 @@ namespace IXLAVO.Integriti.Client.UI.Docking
                 var parentLayout = ClientMetadataHolder.Instance.GetLayout();
                 if (parentLayout == null)
                     return; // not logged in...woops
+                if (Filter == null)
+                    return;
 
                 // create filter panel
                 var filterPanel = ClientContext.ClientSession.DataServices.CreateQuery<FilterStackListPanelLayout>()
