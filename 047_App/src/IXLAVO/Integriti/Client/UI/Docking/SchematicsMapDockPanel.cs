@@ -204,7 +204,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
             try
             {
                 Layout l = ClientMetadataHolder.Instance.GetLayout();
-                if (l == null) return;
+                if (l == null || MapViewerControl == null) return;
 
 
                 SchematicsPanelLayout layout = ClientContext.ClientSession.DataServices.Query<SchematicsPanelLayout>()
