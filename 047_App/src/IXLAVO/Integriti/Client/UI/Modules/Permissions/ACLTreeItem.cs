@@ -157,9 +157,9 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Permissions
                 }
             }
 
-            // GetValueOrDefault turns "no children" or "all children null" into the enum's default
-            // value rather than null.
-            return summary.GetValueOrDefault();
+            // GetValueOrDefault turns "no children" into the enum's default value rather than null;
+            // children that all agree on null give null.
+            return hasSummary ? summary : summary.GetValueOrDefault();
         }
 
         /// <summary>
