@@ -126,8 +126,9 @@ namespace IXLAVO.Integriti.Client.UI.Modules.PhotoID.Elements
                     // The bitmap is created before the stream is disposed; a non-Bitmap image
                     // result leaves the cache null.
                     using (var ms = new MemoryStream(imageBytes))
+                    using (var img = Image.FromStream(ms))
                     {
-                        m_cachedImage = Image.FromStream(ms) as Bitmap;
+                        m_cachedImage = img is Bitmap ? new Bitmap(img) : null;
                     }
                 }
                 catch { }
