@@ -211,8 +211,17 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
 
         public FormatBase Clone()
         {
-            // A shallow copy: the clone shares the same AnimationFrames list as the original.
-            return MemberwiseClone() as FormatBase;
+            // The clone gets its own AnimationFrames list with copies of each frame.
+            var clone = (ShapeFormat)MemberwiseClone();
+            clone.AnimationFrames = AnimationFrames?.ConvertAll(f => new ShapeAnimationFrame
+            {
+                Duration = f.Duration,
+                Opacity = f.Opacity,
+                FillColor = f.FillColor,
+                StrokeColor = f.StrokeColor,
+                StrokeWidth = f.StrokeWidth
+            });
+            return clone;
         }
 
         public override string ToString()
