@@ -63,7 +63,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics
             }
             set
             {
-                if(this.m_assocLayer != value)
+                if((this.m_assocLayer != value) || (value == null))
                 {
                     this.m_assocLayer = value;
                     if(this.m_assocLayer == null)
