@@ -98,6 +98,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
                 }
                 catch
                 {
+                    m_pictureEdit.EditValue = null;
                 }
 
             }
