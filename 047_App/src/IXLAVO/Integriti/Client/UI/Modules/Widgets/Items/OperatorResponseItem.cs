@@ -86,8 +86,8 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
         public override Control CreateControl()
         {
             m_operatorResponse = new OperatorResponseControl();
-            // Unlike the setters, this applies CustomField whatever the ResponseType is.
-            m_operatorResponse.ApplyCustomFieldDefinition(CustomField, TextFont);
+            // Same rule as the setters: the field only takes effect when the response type is Custom.
+            m_operatorResponse.ApplyCustomFieldDefinition(m_responseType == OperatorResponseType.Custom ? CustomField : null, TextFont);
             m_operatorResponse.SetSubmitModeVisibility(m_submitMode);
             m_operatorResponse.Name = string.Format("Control_{0}", UniqueNameId);
             m_operatorResponse.Enter += m_operatorResponse_Enter;
