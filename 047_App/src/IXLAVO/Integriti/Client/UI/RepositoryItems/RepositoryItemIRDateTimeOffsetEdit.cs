@@ -191,7 +191,8 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
 
         /// <summary>
         /// The mask box yields a plain DateTime; it is paired with the offset the current value
-        /// already has, so editing the text keeps the zone.
+        /// already has, so editing the text keeps the zone. With no value yet, the local offset
+        /// for that time is used.
         /// </summary>
         protected override object MaskBoxGetEditValue(EventArgs e)
         {
@@ -201,7 +202,8 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
             DateTime dt = (DateTime)v;
             try
             {
-                return new DateTimeOffset(dt, this.DateTimeOffset.Offset);
+                var current = this.DateTimeOffset;
+                return new DateTimeOffset(dt, current == DateTimeOffset.MinValue ? TimeZoneInfo.Local.GetUtcOffset(dt) : current.Offset);
             }
             catch
             {
