@@ -139,7 +139,7 @@ namespace IXLAVO.Integriti.Client.UI.RepositoryItems
 		{
 			// Nodes whose data is not a NavigationTreeItem keep whatever image index they already
 			// had.
-			NavigationTreeItem siteItemViewModel = GetKeyValueByIndex(e.Node.Id) as NavigationTreeItem;
+			NavigationTreeItem siteItemViewModel = ((TreeList)sender).GetDataRecordByNode(e.Node) as NavigationTreeItem;
 			if (siteItemViewModel != null)
 			{
 				e.NodeImageIndex = ImageList.IndexOf(siteItemViewModel.ImageKey);
