@@ -16,11 +16,7 @@ namespace App.Networking
             Type tEventHandler = eventInfo.EventHandlerType;
             Type result;
 
-            // Unlocked read first, then a second check under the lock, so each handler type is
-            // emitted only once.
-            if (AdapterTypes.TryGetValue(tEventHandler, out result))
-                return result;
-
+            // Read and added under one lock, so each handler type is emitted only once.
             lock (AdapterTypes)
             {
                 if (AdapterTypes.TryGetValue(tEventHandler, out result))
