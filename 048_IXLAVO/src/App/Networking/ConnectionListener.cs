@@ -66,6 +66,7 @@ namespace App.Networking
         {
             isAccepting = true;
             serverSocket = new Socket(listenEndpoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+            acceptEventArgs.Completed -= OnAcceptCompleted;
             acceptEventArgs.Completed += OnAcceptCompleted;
 
             serverSocket.Bind(listenEndpoint);
