@@ -20,6 +20,7 @@ namespace App.Networking {
 		public ProxyTypeBuilder(ModuleBuilder moduleBuilder, Type interfaceType) : this(moduleBuilder, new Type[] { interfaceType }, null) { }
 
 		private readonly Dictionary<Type, Type> implementedInterfaces = new Dictionary<Type, Type>();
+		private readonly Dictionary<Type, Type> implementedEventInterfaces = new Dictionary<Type, Type>();
 		public ProxyTypeBuilder(ModuleBuilder moduleBuilder, Type[] interfaceTypes, string identifier)
 		{
 			this.moduleBuilder = moduleBuilder;
@@ -141,6 +142,10 @@ namespace App.Networking {
 			if (!interfaceType.IsInterface)
 				throw new ArgumentException(StringTable.GetString(6596));
 
+			if (implementedEventInterfaces.ContainsKey(interfaceType))
+				return;
+			implementedEventInterfaces.Add(interfaceType, interfaceType);
+
 			foreach (EventInfo eventInfo in interfaceType.GetEvents())
 			{
 				Type eventHandlerType = eventInfo.EventHandlerType;
@@ -166,6 +171,13 @@ namespace App.Networking {
 
 				EmitEventAdd(eventInfo.Name, addMethodBuilder, eventField, eventHandlerType);
 				EmitEventRemove(eventInfo.Name, removeMethodBuilder, eventField, eventHandlerType);
+			}
+
+			// GetEvents on an interface does not return inherited events, so each base interface
+			// has to be handled as well.
+			foreach (var baseInterfaceType in interfaceType.GetInterfaces())
+			{
+				ImplementInterfaceEvents(baseInterfaceType);
 			}
 		}
 
@@ -284,7 +296,7 @@ namespace App.Networking {
 				il.Emit(OpCodes.Ldc_I4, i);
 				// Argument 0 is this, so parameter i is argument i + 1. For (int x, string s) the
 				// arrays become { boxed x, s } and { typeof(int), typeof(string) }.
-				il.Emit(OpCodes.Ldarg, i + 1);
+				il.Emit(OpCodes.Ldarg, (short)(i + 1));
 				// Value types are boxed to fit the object array, and reference types are stored as
 				// they are.
 				if (parameterTypes[i].IsValueType)
@@ -351,7 +363,7 @@ namespace App.Networking {
 				il.Emit(OpCodes.Stelem_Ref);
 				il.Emit(OpCodes.Ldloc, arguments);
 				il.Emit(OpCodes.Ldc_I4, i);
-				il.Emit(OpCodes.Ldarg, i + 1);
+				il.Emit(OpCodes.Ldarg, (short)(i + 1));
 				if (parameterTypes[i].IsValueType)
 					il.Emit(OpCodes.Box, parameterTypes[i]);
 				il.Emit(OpCodes.Stelem_Ref);
@@ -361,7 +373,11 @@ namespace App.Networking {
 			il.Emit(OpCodes.Ldloc, argumentTypes);
 			il.Emit(OpCodes.Ldloc, genericArguments);
 			MethodInfo method = typeof(BaseProxyType).GetMethod(isAction ? "InvokeAction" : "InvokeMethod", BindingFlags.NonPublic | BindingFlags.Instance);
+			if (!isAction)
+				method = method.MakeGenericMethod(new Type[] { typeof(object) });
 			il.Emit(OpCodes.Callvirt, method);
+			if (!isAction)
+				il.Emit(OpCodes.Pop);
 			il.Emit(OpCodes.Ret);
 		}
 
