@@ -150,7 +150,7 @@ namespace App.Networking {
                     var signalled = System.Threading.Monitor.Wait(waitLock, timeoutMs);
                     // Cancellation is checked before the reply. A NetExceptionThrow reply rethrows
                     // the remote exception on the calling thread.
-                    if (isCancelled)
+                    if (isCancelled || (!signalled && reply == null))
                         throw new TimeoutException(StringTable.GetString(7997));
                     if (reply is NetExceptionThrow exceptionThrow) throw exceptionThrow.Exception;
                 }
