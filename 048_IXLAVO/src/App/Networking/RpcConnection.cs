@@ -106,7 +106,12 @@ namespace App.Networking
             {
                 new ArraySegment<byte>(clientFrameHeader),
                 new ArraySegment<byte>(buffer, offset, count)
-            }, SocketFlags.None, out _);
+            }, SocketFlags.None, out SocketError sendError);
+            if (sendError != SocketError.Success || l != clientFrameHeader.Length + count)
+            {
+                socket.Close();
+                throw new NoRPCConnectionException();
+            }
         }
 
         /// <summary>
