@@ -401,7 +401,7 @@ namespace App.Networking
 				bool completedSynchronously = !socket.SendAsync(sendArgs);
 				while (completedSynchronously && sendArgs.BytesTransferred > 0 && sendArgs.SocketError == SocketError.Success)
 				{
-					if (sendArgs.BytesTransferred != sendArgs.Buffer.Length)
+					if (sendArgs.BytesTransferred > sendArgs.Count)
 					{
 						throw new Exception();
 					}
@@ -410,6 +410,10 @@ namespace App.Networking
 						break;
 					}
 					completedSynchronously = !socket.SendAsync(sendArgs);
+				}
+				if (completedSynchronously && (sendArgs.BytesTransferred <= 0 || sendArgs.SocketError != SocketError.Success))
+				{
+					HandleError(sendArgs.SocketError);
 				}
 			}
 		}
@@ -472,10 +476,10 @@ namespace App.Networking
 		private bool CompleteSend(SocketAsyncEventArgs args)
 		{
 			TxCount += args.BytesTransferred;
-			if (args.BytesTransferred < args.Buffer.Length)
+			if (args.BytesTransferred < args.Count)
 			{
-				IXLAVO.Logging.Log.Write(LogLevel.Warning, StringTable.GetString(2323), GetLogPrefix(), args.BytesTransferred, args.Buffer.Length);
-				args.SetBuffer(args.BytesTransferred, args.Buffer.Length - args.BytesTransferred);
+				IXLAVO.Logging.Log.Write(LogLevel.Warning, StringTable.GetString(2323), GetLogPrefix(), args.BytesTransferred, args.Count);
+				args.SetBuffer(args.Offset + args.BytesTransferred, args.Count - args.BytesTransferred);
 				return true;
 			}
 			lock (syncRoot)
