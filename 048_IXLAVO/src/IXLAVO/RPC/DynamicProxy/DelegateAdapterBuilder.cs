@@ -133,7 +133,7 @@ namespace IXLAVO.RPC.DynamicProxy
                 funCode.Emit(OpCodes.Ldc_I4, i);
                 // Argument i+1 because argument 0 is this. For (object sender, int x), x is boxed
                 // and stored at index 1.
-                funCode.Emit(OpCodes.Ldarg, i + 1);
+                funCode.Emit(OpCodes.Ldarg, (short)(i + 1));
                 if (argTypes[i].IsValueType)
                 {
                     // Stelem_Ref stores object references, so value types must be boxed first.
