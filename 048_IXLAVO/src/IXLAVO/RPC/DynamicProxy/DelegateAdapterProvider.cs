@@ -39,16 +39,10 @@ namespace IXLAVO.RPC.DynamicProxy
             Type handlerType = eventInfo.EventHandlerType;
             Type ret;
 
-            // Fast path without the lock for handler types already built.
-            if (m_delegateTypeMap.TryGetValue(handlerType, out ret))
-            {
-                return ret;
-            }
-
             lock (m_delegateTypeMap)
             {
-                // Checked again under the lock so two threads missing together do not both emit
-                // the same type name, which DefineType rejects.
+                // Read under the same lock as the add, so two threads missing together do not both
+                // emit the same type name, which DefineType rejects.
                 if (m_delegateTypeMap.TryGetValue(handlerType, out ret))
                 {
                     return ret;
