@@ -28,6 +28,7 @@ namespace IXLAVO.RPC.DynamicProxy
 		{ }
 
 		private readonly Dictionary<Type, Type> m_dictHandledInterfaces = new Dictionary<Type, Type>();
+		private readonly Dictionary<Type, Type> m_dictHandledEventInterfaces = new Dictionary<Type, Type>();
 
 		public ProxyTypeBuilder(ModuleBuilder moduleBuilder, Type[] interfaceTypes, string strHostTypename)
 		{
@@ -205,8 +206,16 @@ namespace IXLAVO.RPC.DynamicProxy
 				throw new ArgumentException("GenerateInterfaceMethods argument must be an interface!");
 			}
 
+			// A base interface reached through several derived interfaces gets its event
+			// accessors only once.
+			if (m_dictHandledEventInterfaces.ContainsKey(interfaceType))
+			{
+				return;
+			}
+			m_dictHandledEventInterfaces.Add(interfaceType, interfaceType);
+
 			// GetEvents on an interface returns only the events it declares. Events declared on
-			// base interfaces are not given accessors here.
+			// base interfaces are handled by the walk over base interfaces below.
 			foreach (EventInfo eInfo in interfaceType.GetEvents())
 			{
 				Type type = eInfo.EventHandlerType;
@@ -242,6 +251,11 @@ namespace IXLAVO.RPC.DynamicProxy
 				// Each event gets its own private delegate field that both accessors share.
 				GenerateEventAddMethod(eInfo.Name, mb, fb, type);
 				GenerateEventSubMethod(eInfo.Name, rmb, fb, type);
+			}
+
+			foreach (Type baseInterfaceType in interfaceType.GetInterfaces())
+			{
+				GenerateEventImplementations(baseInterfaceType);
 			}
 		}
 
