@@ -33,6 +33,7 @@ namespace IXLAVO.RPC.Serialization
     public Object SetObjectData(Object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
     {
       IDictionary objDict = (IDictionary)obj;
+      obj.GetType().GetConstructor(Type.EmptyTypes).Invoke(obj, null);
 
       object[] tmpKVObjs = (object[])info.GetValue("args", typeof(object[]));
       int i = 0;
