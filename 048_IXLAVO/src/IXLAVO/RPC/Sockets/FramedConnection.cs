@@ -240,6 +240,9 @@ namespace IXLAVO.RPC.Sockets {
                         completedSync = !m_socket.SendAsync(m_sendArgs);
                     }
                 }
+                if (completedSync) {
+                    EndWithError(m_sendArgs.SocketError);
+                }
             }
         }
 
@@ -330,11 +333,15 @@ namespace IXLAVO.RPC.Sockets {
                 if (args == null) {
                     return;
                 }
-                while (!m_socket.ReceiveAsync(args) //started async
+                bool completedSync = false;
+                while ((completedSync = !m_socket.ReceiveAsync(args)) //started async
                     && args.BytesTransferred > 0 //completed read
                     && SocketError.Success == args.SocketError //Read succeeded
                     ) {
                     CompleteReceive(args);
+                }
+                if (completedSync) {
+                    EndWithError(args.SocketError);
                 }
             }
             catch (Exception ex) {
