@@ -38,6 +38,7 @@ namespace IXLAVO.RPC.Sockets
 
             this._listenSocket = new Socket(this._localEndPoint.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
 
+            _argsAcceptedListener.Completed-=SocketListener_Completed;
             _argsAcceptedListener.Completed+=SocketListener_Completed;
 
             // Bind the listen socket to the local end point address
