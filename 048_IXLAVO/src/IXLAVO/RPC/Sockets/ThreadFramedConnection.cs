@@ -103,6 +103,9 @@ namespace IXLAVO.RPC.Sockets
             SocketError error;
 
             _socket.Send(new ArraySegment<byte>[] { new ArraySegment<byte>(netSize), new ArraySegment<byte>(buffer, offset, length) }, SocketFlags.None, out error);
+
+            if (error != SocketError.Success)
+                throw new SocketException((int)error);
         }
 
         /// <summary>
