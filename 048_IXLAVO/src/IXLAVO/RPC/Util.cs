@@ -11,7 +11,7 @@ using App.Networking;
 
 namespace IXLAVO.RPC
 {
-    public static class Util
+    public static partial class Util
     {
         /// <summary>
         /// Throws NoRPCSessionException outside a session context; use HasSession to test first.
