@@ -183,13 +183,11 @@ namespace Support
                 // sessions still hold the object.
                 if (sharedObjects.TryGetValue(sharedObj, out var so))
                 {
-                    // Adapters are detached and the entry is dropped only when this was the last
-                    // session referencing the object.
-                    if (so.ReleaseSession(this))
-                    {
-                        DetachEventAdapters(sharedObj);
-                        sharedObjects.Remove(sharedObj);
-                    }
+                    // Adapters are detached and the entry is dropped whether or not other
+                    // sessions still reference the object.
+                    DetachEventAdapters(sharedObj);
+                    sharedObjects.Remove(sharedObj);
+                    so.ReleaseSession(this);
                     result = true;
                 }
                 return result;
