@@ -69,13 +69,12 @@ namespace IXLAVO.Skytunnel.Client.ClientFeatures
 				httpRequest.Host = $"{forwardingRules.TargetDomainName}:{port}";
 
 				// handle the content body of the http request if the external site supports it
-				var content = reader.ReadToEnd();
 				if (httpRequest.ContentLength > 0L)
 				{
 					using (var streamWriter = httpRequest.GetRequestStream())
 					{
-						var bytes = Encoding.UTF8.GetBytes(content);
-						streamWriter.Write(bytes, 0, bytes.Length);
+						int bodyStart = FindBodyStart(Data);
+						streamWriter.Write(Data, bodyStart, Data.Length - bodyStart);
 					}
 				}
 
@@ -83,6 +82,17 @@ namespace IXLAVO.Skytunnel.Client.ClientFeatures
 
 				return true;
 			}
+		}
+
+		private static int FindBodyStart(byte[] data)
+		{
+			for (int i = 0; i < data.Length; i++)
+			{
+				if (data[i] != 10) continue;
+				if (i + 1 < data.Length && data[i + 1] == 10) return i + 2;
+				if (i + 2 < data.Length && data[i + 1] == 13 && data[i + 2] == 10) return i + 3;
+			}
+			return data.Length;
 		}
 
 		private void WrapHeadersAndAssignToHttpWebRequest(HttpWebRequest request, WebHeaderCollection webHeaderCollection)
@@ -115,7 +125,7 @@ namespace IXLAVO.Skytunnel.Client.ClientFeatures
 						request.IfModifiedSince = DateTime.Parse(webHeaderCollection[k]);
 						break;
 					case "Keep-Alive":
-						request.KeepAlive = Boolean.Parse(webHeaderCollection[k]);
+						request.KeepAlive = true;
 						break;
 					case "Referer":
 						request.Referer = webHeaderCollection[k];
@@ -193,15 +203,27 @@ namespace IXLAVO.Skytunnel.Client.ClientFeatures
 				writer.Write(firstLine + "\n");
 
 				// inject the http headers that are being received from the target externam endpoint
+				bool chunked = false;
 				foreach (string k in response.Headers.AllKeys)
 				{
+					if (string.Equals(k, "Transfer-Encoding", StringComparison.OrdinalIgnoreCase))
+					{
+						chunked = true;
+						continue;
+					}
 					writer.Write($"{k}: {response.Headers[k]}\n");
 				}
 
 				// write a empty line ending to the header section, then dump the response stream (could be an empty stream for responses with no content)
-				writer.Write("\n");
-				writer.Flush();
-				response.GetResponseStream().CopyTo(memStream);
+				using (var body = new MemoryStream())
+				{
+					response.GetResponseStream().CopyTo(body);
+					if (chunked)
+						writer.Write($"Content-Length: {body.Length}\n");
+					writer.Write("\n");
+					writer.Flush();
+					body.WriteTo(memStream);
+				}
 				memStream.Flush();
 
 				// at this point, the memory stream has the entire header block and the http response content, get the buffer from the 
