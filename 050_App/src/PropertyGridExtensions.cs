@@ -99,8 +99,12 @@ namespace App
 				// A null field still yields an empty proxy list rather than null.
 				if (obj is IEnumerable items)
 				{
+					var elementType = _propertyType.GetGenericArguments()[0];
 					foreach (var item in items)
-						proxy.Add(ExpandableObjectDescriptor<object>.Wrap(item));
+					{
+						var wrapped = item == null ? null : ExpandableObjectDescriptor<object>.Wrap(item);
+						proxy.Add(elementType.IsInstanceOfType(wrapped) ? wrapped : item);
+					}
 				}
 				return proxy;
 			}
