@@ -551,6 +551,7 @@ namespace App
 				
 				returnValue = returnValue + PackedStringTable.ReadPackedString(259);
 				returnValue = returnValue + PackedStringTable.ReadPackedString(298);
+				if(this.record != null) {
 				returnValue = string.Concat(new string[] {
 					returnValue,
 					PackedStringTable.ReadPackedString(345),
@@ -582,6 +583,7 @@ namespace App
 					PackedStringTable.ReadPackedString(594),
 					this.record.Address
 				});
+				}
 				
 				returnValue = returnValue + PackedStringTable.ReadPackedString(617);
 				returnValue = returnValue + PackedStringTable.ReadPackedString(626);
