@@ -170,6 +170,10 @@ namespace IXLAVO.SchemaManager
             }
             else
             {
+                // A report queued before the scan stopped can arrive after the list is cleared.
+                if (m_connectionTests == null)
+                    return;
+
                 // Refreshes only the row for this test; the binding list and m_connectionTests are
                 // the same list, so the list index is the row index.
                 bindingSource.ResetItem(m_connectionTests.IndexOf((DBConnectionTest)sender));
