@@ -32,7 +32,7 @@ namespace IxdalinPlugin
 
         private static readonly Form _invisibleForm = new Form();
 
-        private static readonly Thread s_thread = new Thread(ThreadedCode) { Name = "Sdk Host Thread" };
+        private static readonly Thread s_thread = new Thread(ThreadedCode) { Name = "Sdk Host Thread", IsBackground = true };
 
         private static bool _isVideoSdkInitialised = false;
         private static string NameOfShameStr => nameof(IxdalinSDKManager);
@@ -225,7 +225,7 @@ namespace IxdalinPlugin
                 {
                     // The handle exists only after ThreadedCode has run, and a Thread can be
                     // started only once, so later calls must skip Start.
-                    if (!_invisibleForm.IsHandleCreated)
+                    if (!_invisibleForm.IsHandleCreated && (s_thread.ThreadState & System.Threading.ThreadState.Unstarted) != 0)
                     {
                         s_thread.Start();
                     }
