@@ -160,7 +160,7 @@ namespace IxdalinPlugin
             }
 
             // Check for certificate and http issue
-            if (deviceUri.Contains("https://"))
+            if (deviceUri.Contains("https://") && string.IsNullOrEmpty(uriBuilder.UserName) && string.IsNullOrEmpty(uriBuilder.Password))
             {
                 deviceUri = deviceUri.Replace("https://", "http://");
 
@@ -675,6 +675,12 @@ namespace IxdalinPlugin
 
         private void SetVolume(int targetVolume)
         {
+            if (_audioInput == null)
+            {
+                _loggerOracle.WriteToLog(LogLevel.WARN, $"_audioInput is null for device {_deviceInfo.Name}");
+                return;
+            }
+
             _audioInput.Stream.Volume = targetVolume;
             _volume = targetVolume;
 
