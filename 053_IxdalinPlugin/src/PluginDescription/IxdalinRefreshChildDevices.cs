@@ -113,10 +113,10 @@ namespace IxdalinPlugin.PluginDescription
                         {
                             if (proxy.VideoInputs != null)
                             {
-                                // The loop starts at 1, so index 0 of VideoInputs is never read;
-                                // input 1 always exists from the camera display name and is
-                                // overwritten here when the proxy reports one.
-                                for (var i = 1; i < proxy.VideoInputs.Count; i++)
+                                // VideoInputs is numbered from 1, as the viewer reads it by
+                                // LogicalNumber; input 1 always exists from the camera display
+                                // name and is overwritten here when the proxy reports one.
+                                for (var i = 1; i <= proxy.VideoInputs.Count; i++)
                                 {
                                     videoInputs[i] = proxy.VideoInputs[i].Name;
                                 }
