@@ -299,8 +299,9 @@ namespace IXLAVO.Skytunnel.Common
             AddTransitionClass(410, CIDTransitionClass.AlarmRestore, "Category 410");
             AddTransitionClass(420, CIDTransitionClass.AlarmRestore, "Category 420");
             AddTransitionClass(430, CIDTransitionClass.AlarmRestore, "Category 420");
-            AddTransitionClass(500, CIDTransitionClass.AlarmRestore, "Wrong Code");
-            AddTransitionClass(510, CIDTransitionClass.AlarmRestore, "Wrong Code");
+            AddTransitionClass(460, CIDTransitionClass.AlarmRestore, "Wrong Code");
+            AddTransitionClass(500, CIDTransitionClass.AlarmRestore, "Access Reader");
+            AddTransitionClass(510, CIDTransitionClass.AlarmRestore, "Access Reader");
             AddTransitionClass(530, CIDTransitionClass.AlarmRestore, "Category 530");
             AddTransitionClass(540, CIDTransitionClass.AlarmRestore, "Category 530");
             AddTransitionClass(520, CIDTransitionClass.AlarmRestore, "Siren Disabled");  
