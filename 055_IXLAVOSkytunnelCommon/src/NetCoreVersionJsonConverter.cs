@@ -13,7 +13,14 @@ namespace IXLAVO.Skytunnel.Common {
             }
             // Object form rebuilds "Major.Minor.Build.Revision"; a missing part leaves an empty
             // segment, so the constructor throws.
-            return new Version($"{jObject["Major"]}.{jObject["Minor"]}.{jObject["Build"]}.{jObject["Revision"]}");
+            string text = $"{jObject["Major"]}.{jObject["Minor"]}";
+            if (jObject["Build"]?.ToString() != "-1") {
+                text += $".{jObject["Build"]}";
+                if (jObject["Revision"]?.ToString() != "-1") {
+                    text += $".{jObject["Revision"]}";
+                }
+            }
+            return new Version(text);
         }
 
         public override void WriteJson(JsonWriter writer, Version value, JsonSerializer serializer) {
