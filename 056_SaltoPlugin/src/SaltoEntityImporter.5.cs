@@ -61,9 +61,8 @@ namespace SaltoPlugin
 
                     foreach (var dbTimedPeriod in dbTimedPeriodTable.SaltoDBTimedPeriodList)
                     {
-                        // Elements are always appended, never matched against existing ones, so
-                        // re-importing a table that was already imported adds its periods again
-                        // next to the old ones.
+                        // An element the period already holds is not added again, so re-importing a
+                        // table that was already imported does not duplicate its periods.
                         var integritiTimePeriodElements = integritiTimePeriod.Periods;
                         var integritiTimePeriodElement = new TimePeriodElement();
                         integritiTimePeriodElement.Monday = dbTimedPeriod.MondayBool;
@@ -77,7 +76,8 @@ namespace SaltoPlugin
                         integritiTimePeriodElement.StartTime = dbTimedPeriod.StartTimeSpan;
                         integritiTimePeriodElement.EndTime = dbTimedPeriod.EndTimeSpan;
 
-                        integritiTimePeriodElements.Add(integritiTimePeriodElement);
+                        if (!integritiTimePeriodElements.Any(e => IsSamePeriodElement(e, integritiTimePeriodElement)))
+                            integritiTimePeriodElements.Add(integritiTimePeriodElement);
                     }
                     // The time period must be saved before its ID is copied, since a new period
                     // has no ID until the save assigns one.
@@ -128,6 +128,16 @@ namespace SaltoPlugin
         private static IXLAVO.Integriti.DbObjects.PermissionGroup FindPermissionGroup(SaltoInstance saltoInstance, IApiSession apiSession, string groupExternalId)
         {
             return FindEntity<IXLAVO.Integriti.DbObjects.PermissionGroup>(saltoInstance, SaltoEntityType.Group, apiSession, groupExternalId);
+        }
+
+        /// <summary>
+        /// Two elements are the same period when their days, holidays flag and times match.
+        /// </summary>
+        private static bool IsSamePeriodElement(TimePeriodElement a, TimePeriodElement b)
+        {
+            return a.Sunday == b.Sunday && a.Monday == b.Monday && a.Tuesday == b.Tuesday && a.Wednesday == b.Wednesday
+                && a.Thursday == b.Thursday && a.Friday == b.Friday && a.Saturday == b.Saturday && a.Holidays == b.Holidays
+                && a.StartTicks == b.StartTicks && a.EndTicks == b.EndTicks;
         }
 
         private static TimePeriod FindTimePeriod(SaltoInstance saltoInstance, SaltoEntityType extSystemType, IApiSession apiSession, string timePeriodExternalId)
