@@ -68,12 +68,11 @@ namespace SaltoPlugin
                                     var userPermission = new UserPermission();
                                     userPermission.PermissionItem = permissionsItem;
 
-                                    // These two flags are set from the absence of their controls,
-                                    // so a permission with no ExtendDoorTime control gets
-                                    // ExtraLongDoorOpenTime true and one with no LockRequired
-                                    // control gets IgnoreDeadbolt true; only LockdownOverride
-                                    // follows its control directly.
-                                    userPermission.ExtraLongDoorOpenTime = !permissions2.Any(p => p.Control.Is(ControlType.Door.Enums.ExtendDoorTime));
+                                    // IgnoreDeadbolt is set from the absence of its control, so a
+                                    // permission with no LockRequired control gets IgnoreDeadbolt
+                                    // true; ExtraLongDoorOpenTime and LockdownOverride follow
+                                    // their controls directly.
+                                    userPermission.ExtraLongDoorOpenTime = permissions2.Any(p => p.Control.Is(ControlType.Door.Enums.ExtendDoorTime));
                                     userPermission.IgnoreDeadbolt = !permissions2.Any(p => p.Control.Is(ControlType.Door.Enums.LockRequired));
                                     userPermission.LockdownOverride = permissions2.Any(p => p.Control.Is(ControlType.Door.Enums.ByPassLockdown));
 
