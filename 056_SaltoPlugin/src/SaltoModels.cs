@@ -65,7 +65,7 @@ namespace SaltoPlugin
         [XmlIgnore]
         public bool UserExpirationEnabledBool { get => UserExpirationEnabled == 1; set => UserExpirationEnabled = value ? 1 : 0; }
         [XmlIgnore]
-        public DateTimeOffset UserExpirationDTO { get => DateTimeOffset.Parse(UserExpiration); set => UserExpiration = value.ToString("yyyy-MM-ddTHH':'mm':'ss.fff'Z'"); }
+        public DateTimeOffset UserExpirationDTO { get => DateTimeOffset.Parse(UserExpiration); set => UserExpiration = value.ToUniversalTime().ToString("yyyy-MM-ddTHH':'mm':'ss.fff'Z'"); }
         [XmlIgnore]
         public bool KeyExpirationDifferentBool { get => KeyExpirationDifferentFromUserExpiration == 1; set => KeyExpirationDifferentFromUserExpiration = value ? 1 : 0; }
         #endregion
