@@ -107,6 +107,9 @@ namespace IXLAVO.Integriti.Integration.Client
 
         void mViewerProcessProxy_Exited(object sender, EventArgs e)
         {
+            // Only the viewer that is still current is cleaned up; a replaced one is already gone.
+            if (!ReferenceEquals(sender, mViewerProcessProxy))
+                return;
             CleanupProcess();
         }
 
