@@ -138,9 +138,14 @@ namespace IXLAVO.Integriti.Integration.COMWrapper.Connection
  
             var completion = new ActionResult<InsightConnection> { Action = method };
             LogUtil.Message(LogLevel.DEBUG, "Request Execution:" + (!doNotBlockForCompletion ? "Block" : ""));
+            if (!doNotBlockForCompletion && mThread == null)
+            {
+                LogUtil.Message(LogLevel.WARN, "Insight Client not running");
+                return;
+            }
             mActionQueue.Enqueue(completion);
-            // A blocking call waits with no timeout, so it hangs if no worker thread was started
-            // because plugins were unavailable.
+            // A blocking call waits with no timeout; it returns early above when no worker
+            // thread was started because plugins were unavailable.
             if (!doNotBlockForCompletion)
             {
                 completion.CompletionEvent.WaitOne();
