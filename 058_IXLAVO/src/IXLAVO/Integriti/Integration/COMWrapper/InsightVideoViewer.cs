@@ -226,7 +226,7 @@ namespace IXLAVO.Integriti.Integration.COMWrapper
         {
             
             // Disposal of the ActiveX host has to happen on the thread that created it.
-            if (this.cntrParentControl.InvokeRequired)
+            if (this.cntrParentControl != null && this.cntrParentControl.InvokeRequired)
             {
                 this.cntrParentControl.Invoke((System.Windows.Forms.MethodInvoker)delegate
                 {
