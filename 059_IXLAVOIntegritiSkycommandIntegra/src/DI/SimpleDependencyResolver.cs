@@ -27,11 +27,10 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.DI
 
         public IDependencyScope BeginScope()
         {
-            // Each call replaces _scope. Dispose only releases the scope created most recently.
-            _scope = ServiceProvider.CreateScope();
-            // The child resolver has no _scope of its own, so disposing it does nothing. The scope
-            // is released only through this parent.
-            return new SimpleDependencyResolver(_scope.ServiceProvider);
+            // Each call creates a new scope owned by the returned child resolver.
+            var scope = ServiceProvider.CreateScope();
+            // The child resolver holds its own _scope, so disposing it releases that scope.
+            return new SimpleDependencyResolver(scope.ServiceProvider) { _scope = scope };
         }
 
         public void Dispose()
