@@ -87,7 +87,20 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Middlewares
             var stopwatch = Stopwatch.StartNew();
             // The elapsed time covers only the downstream pipeline. Request logging is not
             // included.
-            await Next.Invoke(context);
+            try
+            {
+                await Next.Invoke(context);
+            }
+            catch
+            {
+                if (_logBody)
+                {
+                    context.Response.Body = rsStream;
+                    responseBuffer.Position = 0;
+                    await responseBuffer.CopyToAsync(rsStream);
+                }
+                throw;
+            }
             stopwatch.Stop();
 
             var response = context.Response;
