@@ -66,11 +66,11 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Models
         }
 
         /// <summary>
-        /// Throws NullReferenceException when Email is null. Create can leave it null because "as
-        /// string" yields null when the custom field is missing or not a string. ToLower uses the
-        /// current culture.
+        /// Returns an empty string when Email is null, because the token's email claim takes no
+        /// null. Create can leave Email null because "as string" yields null when the custom field
+        /// is missing or not a string. ToLower uses the current culture.
         /// </summary>
-        public string EmailLowered { get { return Email.ToLower(); } }
+        public string EmailLowered { get { return Email == null ? string.Empty : Email.ToLower(); } }
 
         /// <summary>
         /// Starts at 0 until copied from the source record.
