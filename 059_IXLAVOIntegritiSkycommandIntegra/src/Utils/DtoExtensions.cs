@@ -20,7 +20,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
     public static class DtoExtensions
     {
         /// <summary>
-        /// Keyed by record type, shared by all callers with no locking.
+        /// Keyed by record type, shared by all callers and locked on itself.
         /// </summary>
         private static readonly Dictionary<Type, Type> mDtoTypeCache = new Dictionary<Type, Type>();
 
@@ -125,9 +125,12 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
         private static bool TryGetDtoType(this DBObject dbObject, out Type type)
         {
             var dboType = dbObject.GetType();
-            if (mDtoTypeCache.TryGetValue(dboType, out type))
+            lock (mDtoTypeCache)
             {
-                return true;
+                if (mDtoTypeCache.TryGetValue(dboType, out type))
+                {
+                    return true;
+                }
             }
 
             // We need to find the equivalent DTO for this DBO, so get all the types
@@ -144,7 +147,10 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
             {
                 // After a base-type walk the cache key is the base type that matched, not the
                 // original record type, so the original misses the cache again next time.
-                mDtoTypeCache[dboType] = type;
+                lock (mDtoTypeCache)
+                {
+                    mDtoTypeCache[dboType] = type;
+                }
             }
 
             return type != null;
