@@ -221,7 +221,17 @@ namespace IXLAVO.Integriti.Integration.Common
 			if (!Directory.Exists(pluginPath))
 				return;
 
-			var filesToExclude = GetFilesExcludedFromCleanup(pluginPath);
+			List<string> filesToExclude;
+			try
+			{
+				filesToExclude = GetFilesExcludedFromCleanup(pluginPath);
+			}
+			catch (Exception exclusionsException)
+			{
+				// Without the exclusion masks no root file is deleted.
+				Log.WriteException(LogLevel.Warning, exclusionsException, "Cleanup exclusions could not be read; root cleanup skipped.");
+				return;
+			}
 
 			// File names found in the plugin subfolder, including nested folders, are deleted from
 			// the root directory when a copy with the same name exists there. The copies in the
@@ -289,7 +299,11 @@ namespace IXLAVO.Integriti.Integration.Common
 					}
 				}
 			}
-			catch (Exception ex) { }
+			catch (Exception)
+			{
+				_excludedFromCleanup = null!;
+				throw;
+			}
 
 			return _excludedFromCleanup;
 		}
