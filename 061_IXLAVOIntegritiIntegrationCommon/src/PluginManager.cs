@@ -338,8 +338,11 @@ namespace IXLAVO.Integriti.Integration.Common
             {
                 return false;
             }
-            // Read without m_LockObject while the load thread may still be adding entries.
-            return m_IntegrationInterface.ContainsKey(requiredPluginId);
+            // Read under m_LockObject while the load thread may still be adding entries.
+            lock (m_LockObject)
+            {
+                return m_IntegrationInterface.ContainsKey(requiredPluginId);
+            }
         }
 
         public bool IsRequiredIntegrationLoaded(DbObjects.IntegratedDeviceType requiredIntegratedDeviceType)
@@ -349,7 +352,10 @@ namespace IXLAVO.Integriti.Integration.Common
             {
                 return false;
             }
-            return m_DeviceTypes.Contains(requiredIntegratedDeviceType);
+            lock (m_LockObject)
+            {
+                return m_DeviceTypes.Contains(requiredIntegratedDeviceType);
+            }
         }
 
         //Wait for all the plugins to load that are going to load
