@@ -367,6 +367,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
     {
         NamedPipeClientStream m_receiverPipe;
         NamedPipeServerStream m_senderPipe;
+        string m_receiverPipeName;
 
         private volatile bool m_bListening;
 
@@ -388,6 +389,7 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
             
             // The receive end is a client of the peer's outbound server pipe. It is only connected
             // later, on the receiver thread, with a 5 second timeout per attempt.
+            m_receiverPipeName = serverPipeString;
             m_receiverPipe = new NamedPipeClientStream(".", serverPipeString, PipeDirection.In);
             
             // This instance owns the outbound pipe as a server, with up to 10 instances, byte mode
@@ -447,6 +449,8 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
 
                 // Starting the receiver thread here is guarded by m_bListening under _syncLock, so
                 // repeated Start calls create at most one receive thread.
+                m_receiverPipe.Dispose();
+                m_receiverPipe = new NamedPipeClientStream(".", m_receiverPipeName, PipeDirection.In);
                 m_installPipeThread = new Thread(new ThreadStart(ReceiverPipe));
                 m_installPipeThread.SetApartmentState(ApartmentState.MTA);
                 m_installPipeThread.Name = "Named Pipe Learning Thread";
@@ -556,7 +560,14 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
                         m_receiverPipe.Connect(5000);
 
                     // Получаем длину сообщения.
-                    m_receiverPipe.Read(messageLengthBuff, 0, 4);
+                    int lenRead = 0;
+                    while (lenRead < 4)
+                    {
+                        int r = m_receiverPipe.Read(messageLengthBuff, lenRead, 4 - lenRead);
+                        if (r == 0)
+                            throw new EndOfStreamException("IPC pipe closed while reading message length.");
+                        lenRead += r;
+                    }
 
                     if (!m_bListening)
                         break;
@@ -570,12 +581,12 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
                     int offset = 0;
                     // The body is read in chunks of at most 4096 bytes until len is reached. A
                     // 10,000-byte body takes reads of 4096, 4096 and 1808. If Read returns 0 the
-                    // pipe has closed, and the partial stream is handed to the deserialiser.
+                    // pipe has closed, and the partial body is dropped.
                     while (offset < len)
                     {
                         int read = m_receiverPipe.Read(messageBuff, 0, Math.Min(messageBuff.Length, len - offset));
                         if (read == 0)
-                            break;
+                            throw new EndOfStreamException("IPC pipe closed while reading message body.");
                         recvMemStream.Write(messageBuff, 0, read);
                         offset += read;
                     }
@@ -623,6 +634,8 @@ namespace IXLAVO.Integriti.Integration.Common.ViewerIPC
         public void Dispose()
         {
             Stop();
+            m_receiverPipe.Dispose();
+            m_senderPipe.Dispose();
         }
 
         #endregion
