@@ -7,7 +7,7 @@ namespace IXLAVO.Integriti.Integration.LegacyData
     /// </summary>
     public class MobotixIPRecvCommand : BaseCommand
     {
-        private int _port;
+        private int _port = 8000;
         private string _message;
 
         /// <summary>
