@@ -216,7 +216,7 @@ namespace IXLAVO.Integriti.Integration.LegacyData
             switch (details.Type)
             {
                 case CCTVAttributeDetail.AttributeType.TextBox:
-                    data = item.ToString();
+                    data = Convert.ToString(item);
                     break;
                 case CCTVAttributeDetail.AttributeType.CheckBox:
                     // Checkbox state is saved as the attribute's own TrueValue or FalseValue text,
