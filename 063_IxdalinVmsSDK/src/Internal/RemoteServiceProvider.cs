@@ -48,8 +48,12 @@ namespace Ixdalin.Vms.SDK.Internal
 		public static bool Authenticate(string remoteUri, string username, string password)
 		{
 			// The authenticator comes from the bouncer, so it is the default value (null) when the
-			// bouncer is disabled, and the calls below then fail.
+			// bouncer is disabled, and authentication then does not succeed.
 			var authenticator = GetObject<ITicketBasedAuthentication>(remoteUri);
+			if (authenticator == null)
+			{
+				return false;
+			}
 
 			var credentials = new SdkUserCredentials(username, password);
 
@@ -66,7 +70,7 @@ namespace Ixdalin.Vms.SDK.Internal
 		public static bool IsAuthenticatedSession(string remoteUri)
 		{
 			var authenticator = GetObject<ITicketBasedAuthentication>(remoteUri);
-			return authenticator.IsAuthenticatedSession;
+			return authenticator != null && authenticator.IsAuthenticatedSession;
 		}
 
 		/// <summary>
