@@ -169,7 +169,7 @@ namespace App.Schematics
 			this.FieldName = fieldName;
 			this.DisplayName = displayName;
 			if (PropertyDescriptor != null)
-				ColumnWidth = BoundPropertyDescriptor.GetColumnWidth();
+				ColumnWidth = PropertyDescriptor.GetColumnWidth();
 		}
 
 		/// <summary>
