@@ -41,7 +41,7 @@ namespace AiphonePlugin
             ,{ 011, new AiPhoneDeviceDescription(011 ,"IX-RI(4, None relay)","WI-FI VIDEO + RELAY SPLIT"  , "Master", true, false)    }
             ,{ 014, new AiPhoneDeviceDescription(014 ,"IX-MV"       ,"IX-SR module"                       , "Master", false, true) }
             ,{ 015, new AiPhoneDeviceDescription(015 ,"IX-MA"       ,"Video master station"               , "Master", true, true)     }
-            ,{ 016, new AiPhoneDeviceDescription(016 ,"IX-ML"       ,"Audio master station"               , "Master", true, true)     }
+            ,{ 016, new AiPhoneDeviceDescription(016 ,"IX-ML"       ,"Audio master station"               , "Master", false, true)     }
             ,{ 020, new AiPhoneDeviceDescription(020 ,"IX-DVF-*-A(W3|W4)", "Video Main Station", "Master", true, false)   }
         };
 
