@@ -13,7 +13,7 @@ namespace AiphonePlugin
         {
             // A null, empty or too-short input gives a blank field instead of throwing, so a
             // truncated message never raises an exception.
-            if (string.IsNullOrEmpty(s) || s.Length <= startIndex + length)
+            if (string.IsNullOrEmpty(s) || s.Length < startIndex + length)
             {
                 return "";
             }
