@@ -81,16 +81,20 @@ namespace ExacqPlugin
             var hFSF = ExacqVision_Native.EVAPI_AllocConnection();
             int iResult = EVAPI_Ctx_init_Native.EVAPI_ConnectionInit(hFSF, recorderData.Username, recorderData.Password );
 
-            // Any status other than 0 counts as failure and throws, and the allocated handle is
-            // not freed or stored.
+            // Any status other than 0 counts as failure and throws; the allocated handle is
+            // released first and not stored.
             if (iResult != 0)
             {
+                ExacqVision_Native.EVAPI_DeleteConnection(hFSF);
+                EVAPI_Ctx_free_Native.EVAPI_ConnectionDestruct(hFSF);
                 throw new Exception($"{deviceInfo.Name}: Error Initing ExacqVision Connection: {recorderData.Username}]] hFSF={hFSF}, statusCode={iResult}");
             }
 
             iResult = ExacqVision_Native.EVAPI_ConnectionCreate(hFSF, recorderData.Address, recorderData.Port);
             if (iResult != 0)
             {
+                ExacqVision_Native.EVAPI_DeleteConnection(hFSF);
+                EVAPI_Ctx_free_Native.EVAPI_ConnectionDestruct(hFSF);
                 throw new Exception($"{deviceInfo.Name}: Error Creating ExacqVision Connection: {recorderData.Username}] statusCode={iResult}");
             }
 
