@@ -78,7 +78,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
         }
         /// <summary>
         /// Keyed by the device ID. An entry exists from the start of a link until
-        /// StopPersistedConnection removes it, even if monitoring has ended after an uncaught
+        /// StopPersistedConnection removes it, or until monitoring ends after an uncaught
         /// exception.
         /// </summary>
         private static readonly ConcurrentDictionary<Guid, IRVideoNVRConnectionDetails> persistedConnections = new ConcurrentDictionary<Guid, IRVideoNVRConnectionDetails>();
@@ -143,7 +143,15 @@ namespace IrVideoCCTVPlugin.PluginDescription
             // that, the loop checks the token itself.
             connectionDetails.EventMonitoringTask = Task.Factory.StartNew(async () =>
             {
-                await DoEventMonitoringAsync(connectionDetails);
+                try
+                {
+                    await DoEventMonitoringAsync(connectionDetails);
+                }
+                catch (Exception ex) when (!connectionDetails.CancellationTokenSource.IsCancellationRequested)
+                {
+                    connectionDetails.LoggingOracle.WriteToLog(LogLevel.DEBUG, $"Event monitoring for {connectionDetails.Device.Name} ended unexpectedly. Exception given: {ex.Message}");
+                    ((ICollection<KeyValuePair<Guid, IRVideoNVRConnectionDetails>>)persistedConnections).Remove(new KeyValuePair<Guid, IRVideoNVRConnectionDetails>(connectionDetails.Id, connectionDetails));
+                }
             }, connectionDetails.CancellationTokenSource.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
             connectionDetails.LoggingOracle.LogPersistedConnectionStartedMonitoringThread(connectionDetails.Device);
         }
@@ -180,7 +188,7 @@ namespace IrVideoCCTVPlugin.PluginDescription
             bool connectionLostLogged = false;
             // Runs until the token is cancelled. Each pass first sets up the connection if needed,
             // then polls alarms, then polls channel states. Only web-level failures are caught
-            // here. Any other exception ends the task and stops monitoring this device for good.
+            // here. Any other exception ends the task and removes this device's entry.
             while (!details.CancellationTokenSource.IsCancellationRequested)
             {
                 try
@@ -188,13 +196,18 @@ namespace IrVideoCCTVPlugin.PluginDescription
                     await InitializeConnectionAndDeviceMapAsync(details);
                     await MonitorAlarmsAndChannelsAsync(details);
                     await SendChannelStatusesAsync(details);
+                    if (connectionLostLogged)
+                    {
+                        connectionLostLogged = false;
+                        details.LoggingOracle.UpdateDeviceState(details.Device.ID, DeviceState.OK, string.Empty);
+                    }
                 }
                 catch (HttpRequestException ex) when (ex.InnerException is WebException webException)
                 {
                     // The flag comes back from the handler and is carried across passes, so the
-                    // lost-connection log and the FAULT state are raised once per run of the loop.
-                    // Nothing in this loop resets the flag to false, so a second outage after a
-                    // recovery is not logged as lost again.
+                    // lost-connection log and the FAULT state are raised once per outage.
+                    // A successful pass resets the flag to false, so a second outage after a
+                    // recovery is logged as lost again.
                     connectionLostLogged = await HandleConnectionLostAsync(details, connectionLostLogged, webException);
                 }
                 catch (WebException ex)
