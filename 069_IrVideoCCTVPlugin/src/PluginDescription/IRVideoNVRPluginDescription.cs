@@ -391,6 +391,9 @@ namespace IrVideoCCTVPlugin.PluginDescription
                 throw new Exception("Device is empty, thats not expected for a pTZ device");
             // The live connection is keyed by the parent recorder. A camera's PTZ commands
             // therefore travel over its recorder's persisted connection.
+            // A camera created at top level has no parent recorder and so no connection to use.
+            var parentInfo = request.DeviceInfo.ParentDevice;
+            if (parentInfo == null) return;
             var conn = ConnectionManager.RetrieveConnection(request.DeviceInfo.ParentDevice);
             // As with export, the logger's verbosity is taken from the parent recorder's stored
             // data.
