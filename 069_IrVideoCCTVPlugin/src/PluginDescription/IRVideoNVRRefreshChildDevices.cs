@@ -34,9 +34,9 @@ namespace IrVideoCCTVPlugin.PluginDescription
             // type takes this standalone path and yields exactly one child with no channel lookup.
             if (ToDeviceType(deviceInformation.deviceType) == DeviceType.Camera)
             {
-                // The lookup list is the empty result rather than the existing children, so this
-                // entry never picks up attributes stored from an earlier refresh.
-                result.Add(DeviceHelper.CreateOrUpdateChildDevice(result, "_CameraStream", deviceInformation.deviceName, DeviceType.Camera));
+                // The lookup list is the existing children, so this entry picks up attributes
+                // stored from an earlier refresh.
+                result.Add(DeviceHelper.CreateOrUpdateChildDevice(parentInfo.ChildrenDevices, "_CameraStream", deviceInformation.deviceName, DeviceType.Camera));
                 return result;
             }
 
