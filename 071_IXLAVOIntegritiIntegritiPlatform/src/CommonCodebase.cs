@@ -70,9 +70,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 
 				// Only ISO-8859 encodings produce a non-zero part number here. For example,
 				// BodyName "iso-8859-15" gives 15; every other encoding gives 0.
-				if ( m_encoding.BodyName.ToUpper().Contains( "ISO-8859-" ) )
+				if ( m_encoding.BodyName.ToUpperInvariant().Contains( "ISO-8859-" ) )
 				{
-				m_codepage = Convert.ToInt32 (m_encoding.BodyName.ToUpper().Replace( "ISO-8859-", ""));
+				m_codepage = Convert.ToInt32 (m_encoding.BodyName.ToUpperInvariant().Replace( "ISO-8859-", ""));
 				}
 				else
 				{
