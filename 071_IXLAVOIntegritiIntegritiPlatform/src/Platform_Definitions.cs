@@ -977,10 +977,10 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         [FieldOffset(0)]
         public byte m_mode;
-        [FieldOffset(0)]
+        [FieldOffset(8)]
         [MaxElements("ALOG_BIN_CONV_TSIZE")]      /* def: CMAIN_ALOG_BIN_CONV */
         public byte[] m_flag_tbl;
-        [FieldOffset(0)]
+        [FieldOffset(16)]
         [MaxElements("ALOG_BIN_CONV_TSIZE")]      /* def: CMAIN_ALOG_BIN_CONV */
         public uint[] m_map;
         [FieldOffset(0)]
