@@ -55,6 +55,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             }
 
 			PayloadData = new byte[payloadSize];
+			PayloadLength = payloadSize;
             Buffer.BlockCopy(m_decryptedBuffer, 4, this.PayloadData, 0, this.PayloadData.Length);
 			SetPayload(PayloadData);
 			m_payload = IXLAVO.Util.Marshal.BytesToStruct<SKY_PAYLOAD_T>(PayloadData);
@@ -330,8 +331,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 			{
 				// A maximumSegmentSize of 0 or less means the packet goes out as a single segment.
 				int segmentSize = (maximumSegmentSize > 0 && maximumSegmentSize < Header.m_size - bytesWritten) ? maximumSegmentSize : Header.m_size - bytesWritten;
-				// A false result here, which means the socket was closed, does not stop the loop.
-				SendAllBytes(s, dataWriteBuffer, bytesWritten, segmentSize, SocketFlags.None);
+				// A false result here, which means the socket was closed, stops the loop.
+				if (!SendAllBytes(s, dataWriteBuffer, bytesWritten, segmentSize, SocketFlags.None))
+					return bytesWritten;
 				bytesWritten += segmentSize;
 			}
 
@@ -488,7 +490,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         {
             var headerSize = 4;
             byte[] headerbuf = new byte[headerSize];
-            // Returns null whenever a Read gives fewer bytes than requested.
+            // Returns null when the header comes short, or when the stream ends before the body is in.
             if (s.Read(headerbuf, 0, headerbuf.Length) != headerbuf.Length)
             {
                 return null;
@@ -500,9 +502,15 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
             }
             Array.Resize(ref headerbuf, h.m_size + 16);
             int dataSize = h.m_size - 4;
-            if (dataSize != s.Read(headerbuf, 4, dataSize))
+            int dataRead = 0;
+            while (dataRead < dataSize)
             {
-                return null;
+                int n = s.Read(headerbuf, 4 + dataRead, dataSize - dataRead);
+                if (n <= 0)
+                {
+                    return null;
+                }
+                dataRead += n;
             }
             return new SkytunnelPacket(h, headerbuf, cryptoTransform);
         }
@@ -606,9 +614,9 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 			Array.Copy(this.m_decryptedBuffer, tempCopy, origLength);
 			m_decryptedBuffer = new byte[newLength];
 			Array.Copy(Header.ToByteArray(), this.m_decryptedBuffer, 4);
-			// Everything after the block moves back to offset 4. The copy length comes from the
-			// new buffer size, which drops the old trailing bytes.
-			Array.Copy(tempCopy, 4 + packetExtension.BlockSizeInBytes, this.m_decryptedBuffer, 4, m_decryptedBuffer.Length - 4);
+			// Everything after the block moves back to offset 4. The copy length is the smaller of
+			// the new buffer size and the old data left, which drops the old trailing bytes.
+			Array.Copy(tempCopy, 4 + packetExtension.BlockSizeInBytes, this.m_decryptedBuffer, 4, Math.Min(m_decryptedBuffer.Length - 4, origLength - 4 - packetExtension.BlockSizeInBytes));
 
 			if ((this.PayloadData != null) || this.m_payload.HasValue)
 			{
@@ -654,7 +662,8 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
 			while (bytesWritten < Header.m_size)
 			{
 				int segmentSize = (maximumSegmentSize > 0 && maximumSegmentSize < Header.m_size - bytesWritten) ? maximumSegmentSize : Header.m_size - bytesWritten;
-				await SendAllBytesAsync(s, socketArgs, bytesWritten, segmentSize, SocketFlags.None);
+				if (!await SendAllBytesAsync(s, socketArgs, bytesWritten, segmentSize, SocketFlags.None))
+					return bytesWritten;
 				bytesWritten += segmentSize;
 			}
 			return bytesWritten;
