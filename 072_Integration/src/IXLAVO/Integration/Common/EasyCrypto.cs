@@ -175,7 +175,12 @@ namespace IXLAVO.Integration.Common
                         {
                             byte[] src2 = new byte[encryptedSrc.Length];
 
-                            int a = ctx.Read(src2, 0, src2.Length);
+                            int a = 0;
+                            int n;
+                            while ((n = ctx.Read(src2, a, src2.Length - a)) > 0)
+                            {
+                                a += n;
+                            }
 
                             byte[] src3 = new byte[a];
 
