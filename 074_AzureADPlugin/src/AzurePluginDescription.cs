@@ -246,9 +246,9 @@ namespace AzureADPlugin
             }
             
 
-            // Only the import settings whose TypeName is exactly the User type name are used. If
-            // none exist, the import stops and the message is just that type name.
-            var testUserImportSettings = testParams.ImportSettings.FirstOrDefault(a => a.TypeName == nameof(IXLAVO.Integriti.DbObjects.User));
+            // Only the import settings whose TypeName is the integration name or the User type name
+            // are used. If none exist, the import stops and the message is just the User type name.
+            var testUserImportSettings = testParams.ImportSettings.FirstOrDefault(a => a.TypeName == IntegrationName || a.TypeName == nameof(IXLAVO.Integriti.DbObjects.User));
             if (testUserImportSettings == null)
             {
                 throw new Exception(nameof(IXLAVO.Integriti.DbObjects.User));
