@@ -105,7 +105,13 @@ namespace AzureADPlugin
 
             // request full list of users and keep only the ones that are of interest
             // information about group properties can be split queries, as suggested at https://docs.microsoft.com/en-us/graph/api/group-list-members
-            var allUsers = graphClient.Users.Request().Select(propertyList).Expand("memberOf($select=id)").GetAsync().Result.ToList();
+            var usersPage = graphClient.Users.Request().Select(propertyList).Expand("memberOf($select=id)").GetAsync().Result;
+            var allUsers = usersPage.ToList();
+            while (usersPage.NextPageRequest != null)
+            {
+                usersPage = usersPage.NextPageRequest.GetAsync().Result;
+                allUsers.AddRange(usersPage);
+            }
             var usersOfInterest = new Dictionary<Guid, User>(); // guid can be created from user.Id
 
             foreach (var user in allUsers)
