@@ -31,6 +31,7 @@ namespace AzureADPlugin
 
         List<Guid> allowedGroupSids = new List<Guid>();
         Timer timer;
+        readonly object _syncLock = new object();
 
         #endregion
 
@@ -95,7 +96,21 @@ namespace AzureADPlugin
 
             // Fires immediately and then every 5 seconds; most ticks return early until a sync
             // time has passed.
-            timer = new Timer(SyncCycle, null, 0, 5000);
+            timer = new Timer(RunSyncCycle, null, 0, 5000);
+        }
+
+        private void RunSyncCycle(object state)
+        {
+            // Skip this tick if the previous cycle is still running.
+            if (!Monitor.TryEnter(_syncLock)) return;
+            try
+            {
+                SyncCycle(state);
+            }
+            finally
+            {
+                Monitor.Exit(_syncLock);
+            }
         }
 
         private string GenerateColumnSelectParamter()
