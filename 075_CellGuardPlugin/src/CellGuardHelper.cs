@@ -45,7 +45,7 @@ namespace CellGuardPlugin
         }
 
         /// <summary>
-        /// Returns the first run of digits that starts at a word boundary, or -1 if none is found.
+        /// Returns the first run of digits, or -1 if none is found.
         /// For "Door 3A" it returns 3; a run too long for an int also yields -1.
         /// </summary>
         private static int GetIntegerValueFromNode(string node)
@@ -55,7 +55,7 @@ namespace CellGuardPlugin
                 return -1;
             }
 
-            Regex rx = new Regex(@"(\b([\d]+))");
+            Regex rx = new Regex(@"(([\d]+))");
             var mc = rx.Match(node);
             if (!mc.Success || mc.Groups.Count == 0)
             {
