@@ -91,9 +91,8 @@ namespace CellGuardPlugin
 
             if(paramStart == -1)
             {
-                // Without '(' the id is read from all but the last character, so the text's final
-                // character is dropped.
-                paramStart = message.Length - 1;
+                // Without '(' the id is read from the whole text.
+                paramStart = message.Length;
             }
 
             int id;
