@@ -186,6 +186,8 @@ namespace CellGuardPlugin
                             connection.Connected = false;
 
                             ListenerLoop(connection);
+
+                            if (!connection.Running) return;
                         }
 
                         List<CellGuardMessageData> rx = connection.Client.ReceiveData();
@@ -226,7 +228,7 @@ namespace CellGuardPlugin
         private static void ListenerLoop(CellGuardConnectionDetails connection)
         {   
             // wait until connection is good
-            while (true)
+            while (connection.Running)
             {
                 connection.Client.Connect();
                 if (connection.Client.IsConnected())
@@ -234,6 +236,8 @@ namespace CellGuardPlugin
 
                 Thread.Sleep(TimeSpan.FromSeconds(60));
             }
+
+            if (!connection.Running) return;
 
             connection.LoggingOracle.LogPersistedConnectionStarted(connection.Device, connection.Client.Endpoint);
             connection.Connected = true;
