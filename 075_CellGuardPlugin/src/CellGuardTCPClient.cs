@@ -18,6 +18,7 @@ namespace CellGuardPlugin
 		TcpClient client;
 		CellGuardConnectionDetails connectionDetails;
 		int id = 0;
+		string pendingData = "";
 
 		public CellGuardTCPClient(CellGuardConnectionDetails details)
 		{
@@ -51,6 +52,8 @@ namespace CellGuardPlugin
 
 		public void Connect()
 		{
+			// A piece left from an earlier link is not the start of this link's first message.
+			pendingData = "";
 			client.Connect(IPAddress.Parse(connectionDetails.LoginDetails.Address), connectionDetails.LoginDetails.Port);
 		}
 
@@ -132,14 +135,28 @@ namespace CellGuardPlugin
 		{
 			Byte[] bytes = new Byte[RECEIVE_BUFFER_SIZE];
 			int bytesToRead = 0;
-			// Only one Read per call, at most 1024 bytes: a message split across reads, or more
-			// than 1024 bytes waiting, is parsed in pieces.
+			// Reads until no more data is waiting; a trailing piece not yet ended by '\r' is kept
+			// for the next call.
 			client.ReceiveBufferSize = RECEIVE_BUFFER_SIZE;
-			int noBytesRead = client.GetStream().Read(bytes, bytesToRead, RECEIVE_BUFFER_SIZE);
+			NetworkStream stream = client.GetStream();
+			do
+			{
+				int noBytesRead = stream.Read(bytes, bytesToRead, RECEIVE_BUFFER_SIZE);
+				if (noBytesRead == 0)
+					break;
+				pendingData += Encoding.ASCII.GetString(bytes, 0, noBytesRead);
+			} while (stream.DataAvailable);
 
-			// The whole buffer is decoded, not just noBytesRead bytes; trimming '\0' drops the
-			// unfilled tail left by the fresh zeroed array.
-			string message = Encoding.ASCII.GetString(bytes)
+			string message = "";
+			int lastSeparator = pendingData.LastIndexOf('\r');
+			if (lastSeparator >= 0)
+			{
+				message = pendingData.Substring(0, lastSeparator);
+				pendingData = pendingData.Substring(lastSeparator + 1);
+			}
+
+			// Only the bytes actually read are decoded; '\0', '\n' and '\r' are trimmed from the ends.
+			message = message
 				.Trim('\0')
 				.Trim('\n')
 				.Trim('\r');
