@@ -382,6 +382,10 @@ namespace CommendPlugin
                             Global.HostInterface.LogMessage( Global.Plugin, LoggingLevel.NORMAL,
                                                              "Found Message " + string.Format( "Start @ {0} , End @ {1} , Length {2}", startMarkerIndex, endMarker, datamsg.Length ) );
 
+                            // The frame is removed before its event is raised, so a handler
+                            // exception cannot leave it buffered.
+                            mReceiveBytes.RemoveRange( startMarkerIndex, endMarker - startMarkerIndex + 1 );
+
                             switch( ipDataType )
                             {
                                 case IpDataType.Data:
@@ -393,17 +397,20 @@ namespace CommendPlugin
                                     break;
 
                                 case IpDataType.Password:
-                                // Password and other types return without removing the frame, so
-                                // those bytes stay at the head of the buffer until later data
-                                // arrives.
+                                // Password and other types are removed from the buffer without
+                                // raising an event.
                                 default:
-                                    return;
+                                    break;
                             }
-
-                            // The frame is removed only after its event has been raised, so a
-                            // handler exception is caught below and the frame stays buffered.
-                            mReceiveBytes.RemoveRange( startMarkerIndex, endMarker - startMarkerIndex + 1 );
                         }
+                        else
+                        {
+                            mReceiveBytes.RemoveRange( 0, mReceiveBytes.FindIndex( 0, IsEndMarker ) + 1 );
+                        }
+                    }
+                    else
+                    {
+                        mReceiveBytes.RemoveRange( 0, mReceiveBytes.FindIndex( 0, IsEndMarker ) + 1 );
                     }
 
                     DumpData( mReceiveBytes.ToArray(), "Parser Complete" );
