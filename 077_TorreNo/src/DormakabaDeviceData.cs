@@ -113,10 +113,10 @@ namespace TorreNo
             set => ListenerRetryIntervalTicks = value.Ticks;
         }
         /// <summary>
-        /// Private, so XmlSerializer skips it; it holds the value only for the life of the
-        /// instance, and after deserialisation it is 0 until ListenerRetryInterval is set.
+        /// The saved form of ListenerRetryInterval; hidden from the settings editor.
         /// </summary>
-        private long ListenerRetryIntervalTicks { get; set; }
+        [System.ComponentModel.Browsable(false)]
+        public long ListenerRetryIntervalTicks { get; set; }
 
         [System.ComponentModel.DataAnnotations.Display(GroupName = "/Import Settings")]
         [IRCategory("Import Settings")]
