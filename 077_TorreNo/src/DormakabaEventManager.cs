@@ -78,7 +78,7 @@ namespace TorreNo
                     {
                         objectGuid2 = $"DORMA{args.Review.DeviceKeypad}DORMA";
                     }
-                    else if (!args.Review.Keyplan.Equals(nilGuid))
+                    else if (!nilGuid.Equals(args.Review.Keyplan))
                     {
                         var hasKeypad = !string.IsNullOrWhiteSpace(args.Review.Keyplan);
                         objectGuid2 = hasKeypad ? $"DORMA{args.Review.Keyplan}" : null;
@@ -94,7 +94,7 @@ namespace TorreNo
                     // Granted access without a real key plan is turned into an online update, so
                     // no door or area is attached.
                     if (DormakabaControllerPlugin.GetEventTransition(args.Review.EventDescription) == IXLAVO.Integriti.Integration.Interface.Transitions.Access_granted) {
-                        if (args.Review.Keyplan.Equals(nilGuid)) {
+                        if (nilGuid.Equals(args.Review.Keyplan)) {
                             eventData.EventTransition = IXLAVO.Integriti.Integration.Interface.Transitions.OnlineUpdate;
                         }
                         else {
