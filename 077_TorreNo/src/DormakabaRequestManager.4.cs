@@ -39,9 +39,9 @@ namespace TorreNo
                     }
                 }
             }
-            // A true result from ApplyWhitelist ends the method with false, and the gateway step
-            // below runs only when it returns false.
-            if (ApplyWhitelist(dormakabaActuators))
+            // A false result from ApplyWhitelist ends the method with false, and the gateway step
+            // below runs only when it returns true.
+            if (!ApplyWhitelist(dormakabaActuators))
             {
                 return false;
             }
