@@ -65,9 +65,9 @@ namespace TorreNo
 
             var times = new List<TimePeriodElement>();
 
-            // TimeWindows is null when a profile was read or built with no windows; this loop then
-            // throws.
-            foreach (var tw in TimeWindows)
+            // TimeWindows is null when a profile was read or built with no windows; it is then
+            // treated as empty.
+            foreach (var tw in TimeWindows ?? Enumerable.Empty<DormakabaTimeWindow>())
             {
                 times.Add(tw.ToTimePeriodElement());
             }
@@ -82,14 +82,14 @@ namespace TorreNo
         }
 
         /// <summary>
-        /// Replaces the times on an existing period and leaves its other settings alone; it has the
-        /// same null TimeWindows precondition.
+        /// Replaces the times on an existing period and leaves its other settings alone; a null
+        /// TimeWindows is treated as empty.
         /// </summary>
         public virtual void SetTimePeriodSettings(TimePeriod timePeriod)
         {
             var times = new List<TimePeriodElement>();
 
-            foreach (var tw in TimeWindows)
+            foreach (var tw in TimeWindows ?? Enumerable.Empty<DormakabaTimeWindow>())
             {
                 times.Add(tw.ToTimePeriodElement());
             }
