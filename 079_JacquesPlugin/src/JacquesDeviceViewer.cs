@@ -81,9 +81,9 @@ namespace JacquesPlugin
         /// the process bitness.
         /// </summary>
         private static readonly string VLCPluginsFolder = 
-            @"%ProgramW6432%\VideoLAN\VLC\plugins" +
+            Environment.ExpandEnvironmentVariables(@"%ProgramW6432%") +
             (Environment.Is64BitProcess ? "" : @" (x86)") + 
-            @"\VLC";
+            @"\VideoLAN\VLC";
 
         /// <summary>
         /// Shows the text in the video area before throwing, so the user still sees why the viewer
@@ -216,8 +216,8 @@ namespace JacquesPlugin
             string[] xmlFile = new string[5]
             {
                 "<?xml version=\"1.0\" encoding=\"UTF-8\" ?>",
-                $"<ProfilesRequest password=\"{SecurityElement.Escape(password)}\"/>" ,
-                @"<Connection type=""http"" username=""" + SecurityElement.Escape(userName),
+                $"<ProfilesRequest password=\"{SecurityElement.Escape(password)}\">" ,
+                @"<Connection type=""http"" username=""" + SecurityElement.Escape(userName) + @"""/>",
                 @"<Options retries=""500""  retryInterval=""30"" timeout=""3.14159""/>",
                 @"</ProfilesRequest>",
             };
