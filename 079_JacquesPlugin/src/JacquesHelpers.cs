@@ -61,6 +61,7 @@ namespace JacquesPlugin
         public static string GetPropertyValue(IntPtr handle, string propertyName)
         {
             IntPtr propertyValue = IntPtr.Zero;
+            Jccpdll.SetPropertyResultHandler_CALLBACK callbackDelegate = null;
 
             try
             {
@@ -68,7 +69,7 @@ namespace JacquesPlugin
                 propertyValue = Marshal.AllocHGlobal(STRING_LEN);
 
                 // register 'wait for value' callback
-                Jccpdll.SetPropertyResultHandler_CALLBACK callbackDelegate = new Jccpdll.SetPropertyResultHandler_CALLBACK(PropertyResultCallback);
+                callbackDelegate = new Jccpdll.SetPropertyResultHandler_CALLBACK(PropertyResultCallback);
                 // The delegate is held only by this local variable, so it must stay referenced
                 // until the handler is cleared in the finally block.
                 int ret = Jccpdll.Jccpdll_SetPropertyResultHandler(handle, callbackDelegate);
@@ -102,6 +103,7 @@ namespace JacquesPlugin
             {
                 // Deregister 'wait for results succeeded' callback
                 Jccpdll.Jccpdll_SetPropertyResultHandler(handle, null);
+                GC.KeepAlive(callbackDelegate);
 
                 // release memory allocated to the string
                 Marshal.FreeHGlobal(propertyValue);
