@@ -66,14 +66,15 @@ namespace JacquesPlugin
                 throw new Exception($"No IpAddress for device {deviceInfo}");
             }
 
-            // If the connect fails, the exception is thrown without destroying the handle created
-            // here.
+            // If the connect fails, the handle created here is destroyed before the exception is
+            // thrown.
             var logObj = NativeMethods.IrMainCreate();
             // A return code of 0 means success; anything else is thrown with the code in the
             // message.
             int rc = NativeMethods.IrMainConnect(logObj, "CLIENT_NAME", systemInfo.Address);
             if (0 != rc)
             {
+                NativeMethods.IrMainDestroy(logObj);
                 throw new Exception($"Failed to IrMainConnect {rc}");
             }
 
