@@ -407,7 +407,7 @@ namespace JacquesPlugin
 		/// The two strings are copied into managed strings for the duration of the call, so they
 		/// can be kept after the callback returns.
 		/// </summary>
-		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+		[UnmanagedFunctionPointer(CallingConvention.StdCall)]
 		public delegate void SetSiteEventHandler_CALLBACK(IntPtr hjccp, [MarshalAs(UnmanagedType.LPStr)] [In] string name, [MarshalAs(UnmanagedType.LPStr)] [In] string value);
 
 		[UnmanagedFunctionPointer(CallingConvention.StdCall)]
