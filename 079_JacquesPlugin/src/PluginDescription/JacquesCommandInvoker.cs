@@ -96,7 +96,7 @@ namespace JacquesPlugin.PluginDescription
                 case JacquesCommandType.MakeAnnouncement:
                     ExecuteSDKCommand(logger, intercomSystem, systemData, commandType, (intercomConnection) =>
                     {
-                        opSuccessful = MakeAnnouncement(logger, intercomConnection, intercomSystem, systemData, commandType, commandData as JacquesAnnouncementCommandData);
+                        opSuccessful = MakeAnnouncement(logger, intercomConnection, deviceInfo, systemData, commandType, commandData as JacquesAnnouncementCommandData);
                     });
                     break;
 
@@ -468,8 +468,8 @@ namespace JacquesPlugin.PluginDescription
         /// </summary>
         private static bool MakeAnnouncement(LoggingOracle logger, IntPtr intercomConnection, DeviceInfo deviceInfo, JacquesIntercomSystemData intercomData, JacquesCommandType commandType, JacquesAnnouncementCommandData announcementCommand)
         {
-            // When called from InvokeCommand, deviceInfo is already the system, so this yields the
-            // same device.
+            // When called from InvokeCommand, deviceInfo is the commanded device, so a station
+            // yields its parent system.
             DeviceInfo intercomSystem = deviceInfo.Type == (DeviceType)3 ? deviceInfo : deviceInfo.Parent;
             if (string.IsNullOrEmpty(announcementCommand.Annunciator))
             {
