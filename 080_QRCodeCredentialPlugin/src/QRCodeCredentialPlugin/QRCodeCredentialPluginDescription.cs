@@ -202,7 +202,8 @@ namespace QRCodeCredentialPlugin
                     $"Can not generate credential of type {generateParams.CredentialType}. Only supports QR code credential type.");
             }
 
-            var config = IntegrationSerializeHelper.DeserializeItem<QRCodeGeneratorConfiguration>(deviceInfo.Attributes);
+            var config = IntegrationSerializeHelper.DeserializeItem<QRCodeGeneratorConfiguration>(deviceInfo.Attributes) ??
+                         new QRCodeGeneratorConfiguration();
 
             var stringData = GetOutputDataFromGenerateParams(deviceInfo, generateParams, config);
 
@@ -305,7 +306,8 @@ namespace QRCodeCredentialPlugin
         {
             HostInterface.UpdateOrCreateDeviceType(this, false);
 
-            var config = IntegrationSerializeHelper.DeserializeItem<QRCodeGeneratorConfiguration>(device.Attributes);
+            var config = IntegrationSerializeHelper.DeserializeItem<QRCodeGeneratorConfiguration>(device.Attributes) ??
+                         new QRCodeGeneratorConfiguration();
 
             var li = new LoggingOracle(IntegrationName, HostInterface, config.LogVerbosity);
 
