@@ -166,7 +166,7 @@ namespace SaltoPlugin
                 lock (_lockObj)
                 {
                     // Encode request to a Byte Array.
-                    var request = Encoding.ASCII.GetBytes(SaltoApiProlog + xmlRequest); // the prolog is required by salto.
+                    var request = Encoding.GetEncoding("ISO-8859-1").GetBytes(SaltoApiProlog + xmlRequest); // the prolog is required by salto.
 
                     // Encode the request length stuff.
                     var requestInfo = Encoding.ASCII.GetBytes(string.Format("{0:00000000}", request.Length));
@@ -180,19 +180,20 @@ namespace SaltoPlugin
                     // example a 123-byte body is sent as "00000123" then the body.
                     stream.Write(request, 0, request.Length);
 
-                    // Replies larger than one buffer are gathered by reading until no more data is
-                    // waiting on the socket.
+                    // Replies spanning several reads are gathered by reading until the XML body is
+                    // complete or the socket is closed.
                     var buf = new byte[524288];
                     var totalBytes = 0;
                     string responseStr = "";
+                    int bytesRead;
                     do
                     {
                         // Read in the Response into the buffer.
-                        var bytesRead = _client.GetStream().Read(buf, 0, buf.Length);
+                        bytesRead = _client.GetStream().Read(buf, 0, buf.Length);
                         totalBytes += bytesRead;
                         // Encode the response into a string - Specify the Number of Bytes so any trailing spaces are removed.
-                        responseStr += Encoding.ASCII.GetString(buf, 0, bytesRead);
-                    } while (stream.DataAvailable);
+                        responseStr += Encoding.GetEncoding("ISO-8859-1").GetString(buf, 0, bytesRead);
+                    } while (bytesRead > 0 && !IsCompleteResponse(responseStr));
 
                     // Count the characters of the response until we hit a '/' 3 times. 
                     var slashCount = 3;
@@ -224,6 +225,25 @@ namespace SaltoPlugin
         }
 
         #endregion
+
+        /// <summary>
+        ///     Returns true when the XML after the third '/' of the reply parses.
+        /// </summary>
+        private static bool IsCompleteResponse(string responseStr)
+        {
+            var slashCount = 3;
+            var bytesToIgnore = responseStr.TakeWhile(a => (slashCount -= ('/' == a ? 1 : 0)) > 0).Count();
+            if (bytesToIgnore >= responseStr.Length) return false;
+            try
+            {
+                new XmlDocument().LoadXml(responseStr.Substring(bytesToIgnore + 1));
+                return true;
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
+        }
 
         #region Events
 
