@@ -17,9 +17,9 @@ namespace SaltoPlugin
         private bool ValidateUserCustomValues(IXLAVO.Integriti.DbObjects.User user)
         {
             CustomValueAccessor c = user.GetCustomArgValue();
-            // PIN checks run only when the device has EnablePinCode set to false. Otherwise any
+            // PIN checks run only when the device has EnablePinCode set to true. Otherwise any
             // PinCode value is accepted.
-            if (!deviceData.EnablePinCode)
+            if (deviceData.EnablePinCode)
             {
                 string pinCode = null;
                 try
