@@ -560,7 +560,10 @@ namespace SaltoPlugin
             /// </summary>
             private void CheckConnection(object sender, EventArgs e)
             {
-                this.Shutdown();
+                lock (SaltoInstancesLock)
+                {
+                    this.Shutdown();
+                }
             }
         }
 
