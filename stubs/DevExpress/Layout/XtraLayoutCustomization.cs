@@ -67,7 +67,8 @@ namespace DevExpress.XtraLayout
             form.FormClosed += (s, e) => { CustomizationForm = null; HideCustomization?.Invoke(this, EventArgs.Empty); };
             CustomizationForm = form;
             ShowCustomization?.Invoke(this, EventArgs.Empty);
-            form.Show(FindForm());
+            // A host that embeds the form (TopLevel false in ShowCustomization) shows it in place.
+            if (form.TopLevel) form.Show(FindForm()); else form.Show();
         }
 
         public void HideCustomizationForm() { CustomizationForm?.Close(); CustomizationForm = null; }
