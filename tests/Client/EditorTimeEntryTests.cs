@@ -19,6 +19,12 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void HoursAndMinutesPastADayAreReadAsHoursAndMinutes()
+        {
+            Assert.Equal(new TimeSpan(25, 30, 0), TimeSpanParser.ParseTimeSpan("25:30"));
+        }
+
+        [Fact]
         public void UnreadableEntryGivesZero()
         {
             Assert.Equal(TimeSpan.Zero, TimeSpanParser.ParseTimeSpan("soon"));
