@@ -131,7 +131,7 @@ namespace App.Schematics
           var soonestReExpression = suppressedWarnings.Min(r => r.SuppressedUntil);
 
           //Take the lowest of time until expiration but relative to time of expiration, and a set value of 30 seconds
-          timer.Change((long)Math.Min((soonestReExpression - DateTimeOffset.Now).TotalMilliseconds, TimeSpan.FromSeconds(30).TotalMilliseconds), (long)TimeSpan.FromSeconds(30).TotalMilliseconds);
+          timer.Change((long)Math.Max(0d, Math.Min((soonestReExpression - DateTimeOffset.Now).TotalMilliseconds, TimeSpan.FromSeconds(30).TotalMilliseconds)), (long)TimeSpan.FromSeconds(30).TotalMilliseconds);
         }
       }));
     }
