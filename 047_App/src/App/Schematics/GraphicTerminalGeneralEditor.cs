@@ -560,7 +560,7 @@ namespace App.Schematics
             timeSpanEdit2.Properties.EditFormat.FormatString = "T";
             timeSpanEdit2.Properties.Mask.EditMask = "m 'mins' ss 'secs'";
             timeSpanEdit2.Properties.Mask.UseMaskAsDisplayFormat = true;
-            timeSpanEdit2.Properties.MaxValue = new System.TimeSpan(255000L);
+            timeSpanEdit2.Properties.MaxValue = System.TimeSpan.FromMilliseconds(255000L);
             timeSpanEdit2.Properties.TimeEditStyle = DevExpress.XtraEditors.Repository.TimeEditStyle.SpinButtons;
             timeSpanEdit2.Size = new System.Drawing.Size(127, 20);
             timeSpanEdit2.StyleController = dataLayoutControl1;
@@ -578,7 +578,7 @@ namespace App.Schematics
             timeSpanEdit1.Properties.EditFormat.FormatString = "T";
             timeSpanEdit1.Properties.Mask.EditMask = "m 'mins' ss 'secs'";
             timeSpanEdit1.Properties.Mask.UseMaskAsDisplayFormat = true;
-            timeSpanEdit1.Properties.MaxValue = new System.TimeSpan(255000L);
+            timeSpanEdit1.Properties.MaxValue = System.TimeSpan.FromMilliseconds(255000L);
             timeSpanEdit1.Properties.TimeEditStyle = DevExpress.XtraEditors.Repository.TimeEditStyle.SpinButtons;
             timeSpanEdit1.Size = new System.Drawing.Size(127, 20);
             timeSpanEdit1.StyleController = dataLayoutControl1;
