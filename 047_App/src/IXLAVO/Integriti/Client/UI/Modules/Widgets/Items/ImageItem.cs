@@ -88,12 +88,8 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
             {
                 try
                 {
-                    // The stream is disposed right after loading, although GDI+ may need it alive
-                    // for the image's lifetime.
-                    using (var stream = new System.IO.MemoryStream(imgData))
-                    {
-                        m_pictureEdit.EditValue = Image.FromStream(stream);
-                    }
+                    // The stream is left open, as GDI+ needs it alive for the image's lifetime.
+                    m_pictureEdit.EditValue = Image.FromStream(new System.IO.MemoryStream(imgData));
 
                 }
                 catch
