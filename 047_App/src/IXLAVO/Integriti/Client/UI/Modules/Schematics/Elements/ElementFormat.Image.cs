@@ -113,8 +113,8 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
         public bool? AnimateOnce { get; set; }
 
         /// <summary>
-        /// The frame list is shared, not copied, so editing a frame on the clone also changes the
-        /// source. The bitmap is cloned so that each format owns and disposes its own image.
+        /// The frames are copied, so editing a frame on the clone leaves the source alone. The
+        /// bitmap is cloned so that each format owns and disposes its own image.
         /// </summary>
         public FormatBase Clone() {
             ImageFormat fmt = new ImageFormat();
@@ -128,7 +128,12 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
             fmt.AnimationTransitionMode = this.AnimationTransitionMode;
             fmt.BackgroundAnimationShape = this.BackgroundAnimationShape;
 
-            fmt.AnimationFrames = this.AnimationFrames;
+            fmt.AnimationFrames = this.AnimationFrames?.ConvertAll(f => new ImageAnimationFrame() {
+                Duration = f.Duration,
+                BackgroundShapeSize = f.BackgroundShapeSize,
+                BackgroundShapeOpacity = f.BackgroundShapeOpacity,
+                BackgroundShapeFillColor = f.BackgroundShapeFillColor
+            });
 
             if (this.DisplayImage != null) {
                 fmt.DisplayImage = this.DisplayImage.Clone() as Bitmap;
