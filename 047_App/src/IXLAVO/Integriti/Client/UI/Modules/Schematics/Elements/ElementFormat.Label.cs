@@ -292,11 +292,18 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
         public TagPositionTypes? TagPositionType { get; set; }
 
         /// <summary>
-        /// This is a shallow copy, so the clone shares the same AnimationFrames list with the
-        /// source. Strings and nullable values need no deep copy.
+        /// The clone gets its own AnimationFrames list with copies of each frame. Strings and
+        /// nullable values need no deep copy.
         /// </summary>
         public FormatBase Clone() {
-            return this.MemberwiseClone() as FormatBase;
+            var clone = (LabelFormat)this.MemberwiseClone();
+            clone.AnimationFrames = this.AnimationFrames?.ConvertAll(f => new LabelAnimationFrame() {
+                Duration = f.Duration,
+                Size = f.Size,
+                TextColor = f.TextColor,
+                TextOpacity = f.TextOpacity
+            });
+            return clone;
         }
 
         /// <summary>
