@@ -274,8 +274,9 @@ public class SchematicObjectInfo
         }
         set
         {
-            // Assigning the same instance again does nothing, so the object is not re-cached.
-            if (m_assocObject != value)
+            // Assigning the same instance again does nothing, so the object is not re-cached; null
+            // always clears the stored link, even when nothing was cached yet.
+            if (m_assocObject != value || value == null)
             {
                 m_assocObject = value;
 
