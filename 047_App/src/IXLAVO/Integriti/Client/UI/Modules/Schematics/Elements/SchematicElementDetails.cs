@@ -202,10 +202,10 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Schematics.Elements
             }
             set
             {
-                // Assigning the same instance does nothing; a different instance always rewrites
-                // AssociatedObjectTypedId so the identifier stays the source of truth for
+                // Assigning the same instance does nothing; a different instance, or null, always
+                // rewrites AssociatedObjectTypedId so the identifier stays the source of truth for
                 // serialization.
-                if (m_assocObject != value)
+                if (m_assocObject != value || value == null)
                 {
                     m_assocObject = value;
 
