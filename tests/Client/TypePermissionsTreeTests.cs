@@ -44,5 +44,17 @@ namespace Security.Tests
             context.Save();
             Assert.True(row.CanEdit(3, context));
         }
+
+        [Fact]
+        public void TheRootOverAMixedCategoryShowsMixed()
+        {
+            var root = new ACLTypeRootTreeItem("All", null);
+            var doors = new ACLTypeCategoryTreeItem("Doors", null);
+            doors.AddChild(new ACLEntityType(typeof(Door)) { View = PermissionType.Grant });
+            doors.AddChild(new ACLEntityType(typeof(Input)) { View = PermissionType.Deny });
+            root.AddChild(doors);
+
+            Assert.Null(root.View);
+        }
     }
 }
