@@ -62,5 +62,15 @@ namespace Security.Tests
                 Assert.Equal(new[] { door.ID }, loaded.StoredElementGuids.ToArray());
             }
         }
+
+        [Fact]
+        public void ALayerEntryLoadedWithItsLinkIsUnlinkedBySettingNoLayer()
+        {
+            var entry = new IXLAVO.Integriti.Client.UI.Modules.Schematics.SchematicLayerInfo { AssociatedLayerTypedId = new IXLAVO.ORM.TypedIdentifier(typeof(SchematicMapLayer), 5L) };
+
+            entry.AssociatedLayer = null;
+
+            Assert.Null(entry.AssociatedLayerTypedId);
+        }
     }
 }
