@@ -18,6 +18,23 @@ namespace Security.Tests
         event EventHandler<AnnouncedEventArgs> Announced;
     }
 
+    public interface IAnnouncer
+    {
+        event EventHandler<AnnouncedEventArgs> Announced;
+    }
+
+    public interface IDoorService : IRPCInterface, IAnnouncer
+    {
+        void Open(string door);
+    }
+
+    public class DoorService : IDoorService
+    {
+        public event EventHandler<AnnouncedEventArgs> Announced;
+
+        public void Open(string door) => Announced?.Invoke(this, new AnnouncedEventArgs { Text = door + " open" });
+    }
+
     public interface ISessionService : IRPCInterface
     {
         string CurrentUser();
@@ -82,6 +99,35 @@ namespace Security.Tests
                     Assert.True(arrived.Wait(10000));
                 }
                 Assert.Equal("door open", received);
+            }
+            finally
+            {
+                client.Close();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ClientReceivesEventDeclaredOnBaseInterface()
+        {
+            var server = new RPCServer();
+            server.AddInterfaceInstanceProvider<IDoorService>(new ServiceInstantiator((session, args) => new DoorService()));
+            int port = FreePort();
+            server.Start(new IPEndPoint(IPAddress.Loopback, port));
+            var client = new ClientRPCConnection { SynchronousRequestTimeoutMS = 10000 };
+            try
+            {
+                client.Connect("127.0.0.1", port);
+                var doors = client.GetDefaultHandler<IDoorService>();
+
+                string received = null;
+                using (var arrived = new ManualResetEventSlim())
+                {
+                    doors.Announced += (sender, e) => { received = e.Text; arrived.Set(); };
+                    doors.Open("front door");
+                    Assert.True(arrived.Wait(10000));
+                }
+                Assert.Equal("front door open", received);
             }
             finally
             {
