@@ -432,7 +432,7 @@ namespace IXLAVO.RPC.DynamicProxy
 				ilgen.Emit(OpCodes.Ldc_I4, parmIndex);
 				// Ldarg starts at 1 because argument 0 is "this". Parameter index 0 is IL argument
 				// 1.
-				ilgen.Emit(OpCodes.Ldarg, parmIndex + 1);
+				ilgen.Emit(OpCodes.Ldarg, (short)(parmIndex + 1));
 
 				if (parameterTypes[parmIndex].IsValueType)
 				{
@@ -535,7 +535,7 @@ namespace IXLAVO.RPC.DynamicProxy
 				// set the serialize-able parameter object
 				ilgen.Emit(OpCodes.Ldloc, locParams);
 				ilgen.Emit(OpCodes.Ldc_I4, parmIndex);
-				ilgen.Emit(OpCodes.Ldarg, parmIndex + 1);
+				ilgen.Emit(OpCodes.Ldarg, (short)(parmIndex + 1));
 
 				if (parameterTypes[parmIndex].IsValueType)
 				{
