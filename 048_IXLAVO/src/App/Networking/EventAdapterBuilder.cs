@@ -87,7 +87,7 @@ namespace App.Networking
 				ilGen.Emit(OpCodes.Ldloc, localVariable);
 				ilGen.Emit(OpCodes.Ldc_I4, i);
 				// Argument 0 is this, so event parameter i is argument i + 1.
-				ilGen.Emit(OpCodes.Ldarg, i + 1);
+				ilGen.Emit(OpCodes.Ldarg, (short)(i + 1));
 
 				// Value types are boxed before being stored into object[]; reference types go in
 				// as they are.
