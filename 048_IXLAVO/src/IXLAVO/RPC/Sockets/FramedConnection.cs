@@ -232,7 +232,7 @@ namespace IXLAVO.RPC.Sockets {
                     && m_sendArgs.BytesTransferred > 0 //completed send
                     && SocketError.Success == m_sendArgs.SocketError //Send succeeded
                     ) {
-                    if (m_sendArgs.BytesTransferred != m_sendArgs.Buffer.Length) {
+                    if (m_sendArgs.BytesTransferred > m_sendArgs.Count) {
                         throw new Exception(); //Unexpected
                     } else {
                         if(!completeSend(m_sendArgs))
