@@ -1,4 +1,5 @@
 namespace App.Networking {
+    using System;
     using System.Collections;
     using System.Runtime.Serialization;
 
@@ -20,6 +21,7 @@ namespace App.Networking {
         public object SetObjectData(object obj, SerializationInfo info, StreamingContext context,
                                       ISurrogateSelector selector) {
             IDictionary dictionary = (IDictionary)obj;
+            obj.GetType().GetConstructor(Type.EmptyTypes).Invoke(obj, null);
             object[] items = (object[])info.GetValue(StringTable.GetString(5268), typeof(object[]));
             int index = 0;
             while (index + 1 < items.Length) {
