@@ -112,15 +112,11 @@ namespace App.Networking
 
 				if (InstanceStore.TryGetValue(instanceId, out SharedObject so))
 				{
-					// no more ref counts on the actual object
-					// then release the object.
-					if (so.Release(this))
-					{
-						// must release any events.
-						releaseEvents(instanceId);
-
-						InstanceStore.Remove(instanceId);
-					}
+					// This peer's events and entry are dropped whether or not other
+					// peers still reference the object.
+					releaseEvents(instanceId);
+					InstanceStore.Remove(instanceId);
+					so.Release(this);
 
 					result = true;
 				}
