@@ -35,6 +35,13 @@ namespace Security.Tests
         public void Open(string door) => Announced?.Invoke(this, new AnnouncedEventArgs { Text = door + " open" });
     }
 
+    public class DisposableCalculatorService : CalculatorService, IRemoteDisposable
+    {
+        public bool Disposed;
+
+        public void Dispose() => Disposed = true;
+    }
+
     public interface ISessionService : IRPCInterface
     {
         string CurrentUser();
@@ -132,6 +139,38 @@ namespace Security.Tests
             finally
             {
                 client.Close();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void SharedObjectIsDisposedWhenTheLastClientReleasesIt()
+        {
+            var shared = new DisposableCalculatorService();
+            var server = new RPCServer();
+            server.AddInterfaceInstanceProvider<ICalculatorService>(new ServiceInstantiator((session, args) => shared));
+            int port = FreePort();
+            server.Start(new IPEndPoint(IPAddress.Loopback, port));
+            var first = new ClientRPCConnection { SynchronousRequestTimeoutMS = 10000 };
+            var second = new ClientRPCConnection { SynchronousRequestTimeoutMS = 10000 };
+            try
+            {
+                first.Connect("127.0.0.1", port);
+                second.Connect("127.0.0.1", port);
+                var held = second.GetDefaultHandler<ICalculatorService>();
+                var released = first.GetDefaultHandler<ICalculatorService>();
+                released.Announced += (sender, e) => { };
+                IXLAVO.RPC.Util.ReleaseRemoteObject(released);
+
+                held.Announce("door open");
+                IXLAVO.RPC.Util.ReleaseRemoteObject(held);
+
+                Assert.True(shared.Disposed);
+            }
+            finally
+            {
+                first.Close();
+                second.Close();
                 server.Stop();
             }
         }
