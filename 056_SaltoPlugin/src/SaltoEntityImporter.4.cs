@@ -68,8 +68,8 @@ namespace SaltoPlugin
                     tzTimePeriodId.SetID(timezone.TimezoneTableID, SaltoEntityType.TimezoneTable);
                     tzThirdPartyEntityId.ThirdPartyId = tzTimePeriodId.GetSerialisedID();
 
-                    // Elements are only added, never cleared, so re-importing an already linked
-                    // table appends its time bands again alongside the existing ones.
+                    // A time band the period already holds is not added again, so re-importing an
+                    // already linked table does not duplicate its time bands.
                     foreach (var timeBand in timezone.SaltoDBTimezoneList)
                     {
                         var timePeriodCollection = tzTimePeriod.Periods;
@@ -84,7 +84,8 @@ namespace SaltoPlugin
                         tzTimePeriodElement.Holidays = timeBand.HolidayBool;
                         tzTimePeriodElement.StartTime = timeBand.StartTimeSpan;
                         tzTimePeriodElement.EndTime = timeBand.EndTimeSpan;
-                        timePeriodCollection.Add(tzTimePeriodElement);
+                        if (!timePeriodCollection.Any(e => IsSamePeriodElement(e, tzTimePeriodElement)))
+                            timePeriodCollection.Add(tzTimePeriodElement);
                     }
                     // The period must be saved before its ID is copied into the ID record; a new
                     // TimePeriod has no usable ID until this save.
