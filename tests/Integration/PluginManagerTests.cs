@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Threading.Tasks;
 using IXLAVO.Integriti.Integration.COMWrapper;
 using IXLAVO.Integriti.Integration.Common;
 using IXLAVO.Integriti.Integration.Interface;
@@ -28,6 +30,18 @@ namespace Security.Tests
             manager.Shutdown();
             Assert.Null(manager.GetInterface(id));
             Assert.Empty(manager.GetPlugins());
+        }
+
+        [Fact]
+        public void ABlockingInsightCallReturnsWhenNoInsightPluginsAreInstalled()
+        {
+            InsightManager.Instance.Initialize(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            var ran = false;
+
+            var call = Task.Run(() => InsightManager.Instance.Execute(connection => ran = true));
+
+            Assert.True(call.Wait(10000));
+            Assert.False(ran);
         }
     }
 }
