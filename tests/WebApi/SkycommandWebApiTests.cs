@@ -10,9 +10,11 @@ using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Common.DTOs;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.App_Start;
+using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.DI;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Middlewares;
 using IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Services;
 using IXLAVO.ORM;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
 using Microsoft.Owin.Hosting;
 using Newtonsoft.Json;
@@ -102,6 +104,24 @@ namespace Security.Tests
                 Assert.Equal(EServiceStatus.Operational, host.Status.Status);
                 Assert.Equal("cloud up", host.Status.Text);
             }
+        }
+
+        class PerRequest : IDisposable
+        {
+            public bool Disposed;
+            public void Dispose() => Disposed = true;
+        }
+
+        [Fact]
+        public void EndingARequestScopeDisposesItsScopedServices()
+        {
+            var resolver = new SimpleDependencyResolver(new ServiceCollection().AddScoped<PerRequest>().BuildServiceProvider());
+            var scope = resolver.BeginScope();
+            var service = (PerRequest)scope.GetService(typeof(PerRequest));
+
+            scope.Dispose();
+
+            Assert.True(service.Disposed);
         }
     }
 }
