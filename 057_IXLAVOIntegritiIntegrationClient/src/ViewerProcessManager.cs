@@ -144,7 +144,7 @@ namespace IXLAVO.Integriti.Integration.Client
                     // process.
                     ViewerIPC.BroadcastMessage(new ExitIPCMessage());
                     ViewerIPC.MessageReceived -= ProcessIPCMessages;
-                    ViewerIPC.Stop();
+                    ViewerIPC.Dispose();
                     ViewerIPC = null;
 
                     if (!mViewerProcessProxy.WaitForExit(3000))
@@ -159,7 +159,7 @@ namespace IXLAVO.Integriti.Integration.Client
             if (ViewerIPC != null)
             {
                 ViewerIPC.MessageReceived -= ProcessIPCMessages;
-                ViewerIPC.Stop();
+                ViewerIPC.Dispose();
                 ViewerIPC = null;
             }
             if (MessageSync != null)
