@@ -380,7 +380,7 @@ namespace AiphonePlugin.PluginDescription
 
         private static string SubstringSafe(string source, int startIndex, int length)
         {
-            if (string.IsNullOrEmpty(source) || (source.Length <= startIndex + length))
+            if (string.IsNullOrEmpty(source) || (source.Length < startIndex + length))
             {
                 return "";
             }
