@@ -39,6 +39,39 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ReceivedEncryptedPacketIsForwardedUnderAnotherSessionKey()
+        {
+            var seed = Guid.NewGuid().ToByteArray();
+            var payload = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 };
+            var inbound = new MemoryStream();
+            new SkytunnelPacket(SKY_PACKET_PAYLOAD_T.SKY_PACKET_PAYLOAD_NETWORK, payload, true).SendToStream(inbound, Session(seed, 1));
+            inbound.Position = 0;
+
+            var outbound = new MemoryStream();
+            SkytunnelPacket.ReceiveFromStream(inbound, Session(seed, 1)).SendToStream(outbound, Session(seed, 2));
+            outbound.Position = 0;
+
+            Assert.Equal(payload, SkytunnelPacket.ReceiveFromStream(outbound, Session(seed, 2)).PayloadData);
+        }
+
+        /// <summary>A stream that hands out at most 8 bytes a read, as a network stream may.</summary>
+        private sealed class TrickleStream : MemoryStream
+        {
+            public override int Read(byte[] buffer, int offset, int count) => base.Read(buffer, offset, Math.Min(count, 8));
+        }
+
+        [Fact]
+        public void PacketArrivingInSmallPiecesIsReadWhole()
+        {
+            var payload = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20 };
+            var stream = new TrickleStream();
+            new SkytunnelPacket(SKY_PACKET_PAYLOAD_T.SKY_PACKET_PAYLOAD_NETWORK, payload, false).SendToStream(stream);
+            stream.Position = 0;
+
+            Assert.Equal(payload, SkytunnelPacket.ReceiveFromStream(stream).PayloadData);
+        }
+
+        [Fact]
         public void PacketWithAnotherSessionKeyFailsItsCrc()
         {
             var seed = Guid.NewGuid().ToByteArray();
