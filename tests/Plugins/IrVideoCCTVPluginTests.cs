@@ -173,6 +173,25 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void StandaloneCameraKeepsItsChildOnTheNextRefresh()
+        {
+            var description = Load();
+            using (var server = new RecorderServer(request => "deviceName=Front door\ndeviceType=1\n"))
+            {
+                var recorder = Recorder(description, server.Address);
+                var child = description.RefreshChildDevices(recorder).Single();
+                child.ID = Guid.NewGuid();
+                child.Attributes = description.SerializeDeviceAttributes(child, new CameraConnectionDetails { SupportsPtz = true });
+                recorder.ChildDevices.Add(child);
+
+                var again = description.RefreshChildDevices(recorder).Single();
+
+                Assert.Equal(child.ID, again.ID);
+                Assert.Equal(child.Attributes, again.Attributes);
+            }
+        }
+
+        [Fact]
         public void PtzPresetByNameGoesToItsIdAndAMoveUsesTheRecordersSpeedUntilReleased()
         {
             var description = Load();
