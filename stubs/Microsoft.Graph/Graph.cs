@@ -193,8 +193,13 @@ namespace Microsoft.Graph
     {
         internal CollectionRequest(GraphServiceClient client, string url, IEnumerable<QueryOption> options) : base(client, url, options) { }
 
-        /// <summary>The first page of the collection.</summary>
-        public async Task<CollectionPage<T>> GetAsync() => ReadPage<CollectionPage<T>, T>(await Client.GetJsonAsync(RequestUrl()).ConfigureAwait(false));
+        /// <summary>One page of the collection; its NextPageRequest follows "@odata.nextLink", null on the last page.</summary>
+        public async Task<GraphServiceCollectionPage<T>> GetAsync()
+        {
+            var page = ReadPage<GraphServiceCollectionPage<T>, T>(await Client.GetJsonAsync(RequestUrl()).ConfigureAwait(false));
+            if (page.AdditionalData.TryGetValue("@odata.nextLink", out object next)) page.NextPageRequest = new CollectionRequest<T>(Client, next.ToString(), null);
+            return page;
+        }
     }
 
     public class UserDeltaRequest : GraphRequest<UserDeltaRequest>
@@ -207,6 +212,11 @@ namespace Microsoft.Graph
     public class CollectionPage<T> : List<T>
     {
         public IDictionary<string, object> AdditionalData { get; } = new Dictionary<string, object>();
+    }
+
+    public class GraphServiceCollectionPage<T> : CollectionPage<T>
+    {
+        public CollectionRequest<T> NextPageRequest { get; internal set; }
     }
 
     public interface IUserDeltaCollectionPage : IList<User>
