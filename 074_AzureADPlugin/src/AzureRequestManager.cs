@@ -191,9 +191,15 @@ namespace AzureADPlugin
 
         public List<Microsoft.Graph.Group> RetrieveGroups()
         {
-            // .Result blocks the caller until the request completes; only the first page of groups
-            // is returned.
-            return graphClient.Groups.Request().GetAsync().Result.ToList();
+            // .Result blocks the caller until the request completes; every page of groups is read.
+            var groupsPage = graphClient.Groups.Request().GetAsync().Result;
+            var allGroups = groupsPage.ToList();
+            while (groupsPage.NextPageRequest != null)
+            {
+                groupsPage = groupsPage.NextPageRequest.GetAsync().Result;
+                allGroups.AddRange(groupsPage);
+            }
+            return allGroups;
         }
 
 
