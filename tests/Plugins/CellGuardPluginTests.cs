@@ -87,6 +87,38 @@ namespace Security.Tests
             }
         }
 
+        [Fact]
+        public void AMessageSplitAcrossTwoReadsIsAcknowledgedOnceWhole()
+        {
+            var (_, host) = Load();
+            var server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            var node = new DeviceInfo { ID = Guid.NewGuid(), Id = "N1", Name = "Staff station", DeviceType = DeviceType.IntercomPoint };
+            var call = new DeviceInfo { ID = Guid.NewGuid(), Id = "C3", Name = "Cell 3", DeviceType = DeviceType.IntercomPoint };
+            var device = Server(((IPEndPoint)server.LocalEndpoint).Port, node, call);
+            try
+            {
+                CellGuardPersistedConnection.BeginPersistedConnection(device);
+                using (var link = server.AcceptTcpClient())
+                {
+                    var stream = link.GetStream();
+                    stream.ReadTimeout = 5000;
+                    Assert.Equal("1(_ED-1 CONNECT)", Read(stream));
+
+                    Write(stream, "12(N1 TRY");
+                    System.Threading.Thread.Sleep(500);
+                    Write(stream, "ING C3)\r");
+                    Assert.Equal("12", Read(stream));
+                    host.WaitForState(call.ID, DeviceState.Busy);
+                }
+            }
+            finally
+            {
+                CellGuardPersistedConnection.StopPersistedConnection(device.ID);
+                server.Stop();
+            }
+        }
+
         private static string Read(NetworkStream stream)
         {
             var buffer = new byte[256];
