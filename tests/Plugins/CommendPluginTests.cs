@@ -106,6 +106,18 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void DataAfterAPasswordFrameIsStillDelivered()
+        {
+            using (var link = Start(monitorData: true, monitorChallenges: false))
+            {
+                SendFrame(link, 0xF3, "1234");
+                SendFrame(link, 0xF2, "0042001234000011");
+
+                host.WaitForEvent(e => e.Message == "Commend client 127.0.0.1 data: Signal hang up. Serial: 1234, Data: 0000");
+            }
+        }
+
+        [Fact]
         public void LostLinkSetsTheDeviceInErrorAndWaitsToReconnect()
         {
             using (var link = Start(monitorData: true, monitorChallenges: false))
