@@ -199,8 +199,9 @@ namespace SaltoPlugin
                 {
                     /* 
                        From 13.1.3 of the doco:   
-                       "ASCII" encoding is recommended as text encoding.*/
-                    byte[] msg = Encoding.ASCII.GetBytes(XML_HEADER + xmlRequest);
+                       "ASCII" encoding is recommended as text encoding.
+                       ISO-8859-1, which the header declares, sends ASCII unchanged and keeps accented names.*/
+                    byte[] msg = Encoding.GetEncoding("ISO-8859-1").GetBytes(XML_HEADER + xmlRequest);
 
                     /* From 13.1.3 of the doco:
                         The content characters should be left-value justified, and the field completed...
@@ -230,14 +231,14 @@ namespace SaltoPlugin
                     Int32 read = 0;
 
                     var readBuffer = "";
-                    // Keeps reading while more bytes are already buffered. A reply that arrives in
-                    // a later packet after a pause ends the loop early.
+                    // Keeps reading until the XML after the third '/' is complete or the socket
+                    // closes, so a reply that arrives in several packets is read whole.
                     do
                     {
                         read = _tcpClient.GetStream().Read(data, 0, data.Length);
 
-                        readBuffer += Encoding.ASCII.GetString(data, 0, read);
-                    } while (stream.DataAvailable);
+                        readBuffer += Encoding.GetEncoding("ISO-8859-1").GetString(data, 0, read);
+                    } while (read > 0 && !IsCompleteResponse(readBuffer));
 
                     int slashDepth = 3;
 
@@ -262,6 +263,26 @@ namespace SaltoPlugin
 
         }
         #endregion
+
+        /// <summary>
+        /// Returns true when the XML after the third '/' of the reply parses.
+        /// </summary>
+        static bool IsCompleteResponse(string readBuffer)
+        {
+            int slashDepth = 3;
+            int xmlResponseSizeBytes = readBuffer.TakeWhile(x => (slashDepth -= x == '/' ? 1 : 0) > 0).Count();
+            if (xmlResponseSizeBytes >= readBuffer.Length)
+                return false;
+            try
+            {
+                new XmlDocument().LoadXml(readBuffer.Substring(xmlResponseSizeBytes + 1));
+                return true;
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
+        }
 
         public TResponse DeserializeRequestResponse<TResponse>(string responseXml) where TResponse : class
         {
