@@ -332,11 +332,11 @@ namespace SaltoPlugin
                 //session-less way of checking..
                 if (target.Started)
                 {
-                    if ((target.Connection == null) ||
-                        (!target.Connection.Running) ||
-                        (target.EntityManager != null && !target.EntityManager.Started) ||
-                        (target.EventManager != null && !target.EventManager.Running) ||
-                        (target.DoorStatusMonitor != null && !target.DoorStatusMonitor.IsStarted))
+                    // Each part is read once: a client disconnect can null them on another thread meanwhile.
+                    if ((target.Connection?.Running != true) ||
+                        (target.EntityManager?.Started == false) ||
+                        (target.EventManager?.Running == false) ||
+                        (target.DoorStatusMonitor?.IsStarted == false))
                     {
                         target.Status.SetConnectionState(DeviceState.Error, "Reconnecting to configuration database..");
                         target.Stop();
