@@ -46,6 +46,15 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void DeviceWithoutSavedSettingsGeneratesWithTheDefaultSettings()
+        {
+            var device = new DeviceInfo { ID = Guid.NewGuid(), Name = "QR", DeviceType = DeviceType.ExternalCredentialReaderQRCode };
+            var result = Generator().GenerateCredential(device, new GenerateImageCredentialParams { CardNumber = "42" }, null, null);
+
+            Assert.Equal("42", Decode(result.GeneratedCredential.CredentialData));
+        }
+
+        [Fact]
         public void SiteCodeStyleScalesTheSiteCodeByTheCardNumberBitsAndRefusesMoreThan64Bits()
         {
             var device = Device(DataInQRCodeType.CardNumberAndSiteCode);
