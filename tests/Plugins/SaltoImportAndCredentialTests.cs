@@ -107,6 +107,31 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void UserImportReadsAReplySentInTwoPartsAndKeepsAccentedNames()
+        {
+            var api = new SaltoTestSupport.TestApi();
+            var description = SaltoTestSupport.Load(new SaltoTestSupport.Host());
+            using (var server = new SaltoTestSupport.LockServer(request =>
+                request.Contains("<NameType>SaltoDBUsers</NameType>")
+                    ? "<RequestResponse><Params><EOF>1</EOF><SaltoDBUserList><SaltoDBUser><ExtUserID>U8</ExtUserID><FirstName>Zoë</FirstName><LastName>Müller</LastName></SaltoDBUser></SaltoDBUserList></Params></RequestResponse>"
+                    : AuditRefused, split: true))
+            {
+                var (device, instance) = SaltoTestSupport.Connect(description, server.Port, api);
+                try
+                {
+                    Assert.True(instance.Start());
+
+                    Assert.True(description.InvokeCommand(device, 3, null));
+
+                    var user = api.Store.OfType<User>().Single();
+                    Assert.Equal("Zoë", user.FirstName);
+                    Assert.Equal("Müller", user.SecondName);
+                }
+                finally { SaltoPersistedConnection.StopPersistedConnection(device.ID); }
+            }
+        }
+
+        [Fact]
         public void CurrentCredentialsReadTheLinkedMobileUserFromTheLockServer()
         {
             var api = new SaltoTestSupport.TestApi();

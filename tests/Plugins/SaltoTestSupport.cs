@@ -44,7 +44,8 @@ namespace Security.Tests
             private readonly Task m_serving;
             public readonly List<string> Requests = new List<string>();
 
-            public LockServer(Func<string, string> answer)
+            /// <param name="split">Each reply goes out in two writes, a moment apart.</param>
+            public LockServer(Func<string, string> answer, bool split = false)
             {
                 m_listener.Start();
                 m_serving = Task.Run(() =>
@@ -58,17 +59,21 @@ namespace Security.Tests
                             while (true)
                             {
                                 var length = int.Parse(Encoding.ASCII.GetString(Read(stream, 10)).Trim());
-                                var request = Encoding.ASCII.GetString(Read(stream, length));
+                                var request = Latin1.GetString(Read(stream, length));
                                 lock (Requests) Requests.Add(request);
-                                var reply = Encoding.ASCII.GetBytes("<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?>" + answer(request));
+                                var reply = Latin1.GetBytes("<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?>" + answer(request));
                                 var framed = Encoding.ASCII.GetBytes($"STP/00/{reply.Length}/").Concat(reply).ToArray();
-                                stream.Write(framed, 0, framed.Length);
+                                var first = split ? framed.Length / 2 : framed.Length;
+                                stream.Write(framed, 0, first);
+                                if (split) { Thread.Sleep(300); stream.Write(framed, first, framed.Length - first); }
                             }
                         }
                     }
                     catch (Exception) { }
                 });
             }
+
+            private static readonly Encoding Latin1 = Encoding.GetEncoding("ISO-8859-1");
 
             private static byte[] Read(NetworkStream stream, int count)
             {
