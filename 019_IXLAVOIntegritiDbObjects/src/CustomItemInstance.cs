@@ -1,239 +1,321 @@
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.ComponentModel.DataAnnotations;
-using System.Dynamic;
-using System.Linq;
-using Integriti.Aspects;
-using IXLAVO.Integriti.DbObjects;
-using IXLAVO.ORM;
-using IXLAVO.ORM.Engine;
-using IXLAVO.ORM.Entity.Changes;
-using IXLAVO.ORM.Mapping;
-using IXLAVO.ORM.Util;
-using IXLAVO.Util;
-using IXLAVO.Util.Translation;
-
 namespace IXLAVO.Integriti.DbObjects
 {
+    using System;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Globalization;
+    using System.Linq;
+    using IXLAVO.ORM.Mapping;
+    using IXLAVO.Util;
+    using IXLAVO.Util.Translation;
+    using System.Xml.Linq;
+    using global::Integriti.Aspects;
+
     /// <summary>
-    /// Defines a dynamic (runtime) property on <see cref="CustomItemInstance"/>, corresponding to a <see cref="CustomItemField"/> instance on the configured <see cref="CustomItemDefinition"/>.
+    /// This object represents an instance of a custom item in the database and can be linked to other objects by a Key.
     /// </summary>
-    public class CustomItemFieldDescriptor : DBObjectPropertyDescriptor
+    [Table]
+    [EntityDisplayName("Custom Item", "Custom Items")]
+    [InterceptCriteria(typeof(ItemInterceptionCriteria))]
+    [TypeDescriptionProvider(typeof(DBObjectPropertyDescriptorProvider))]
+    public class CustomItemInstance : IntegritiObject, ILocationProvider
     {
         /// <summary>
-        /// The field for which this property operates.
+        /// private const for NO_OP_SENTINEL
         /// </summary>
-        private CustomItemField mCustomItemField;
-
+        private const string NO_OP_SENTINEL = "--NO_OP_SENTINEL--";
 
         /// <summary>
-        /// Initialises a new instance of the <see cref="CustomItemFieldDescriptor"/> class.
+        /// Initializes a new instance of the <see cref="CustomItemInstance"/> class.
         /// </summary>
-        public CustomItemFieldDescriptor(CustomItemField property, Attribute[] attributes) : 
-            base(property.QueryName, attributes, typeof(CustomItemInstance),  CustomFieldTypeInfo.ByFieldType[property.FieldType].ClrType)
+        /// <param name="cid"><see cref="CustomItemDefinition"/></param>
+        /// <param name="key">the key this instance will be linked to</param>
+        public CustomItemInstance(CustomItemDefinition cid, string key)
+            : this()
         {
-            // The descriptor is named by QueryName, but values are read and written through
-            // KeyName.
-            mCustomItemField = property;
+            this.CustomType = cid;
+            this.ExternalID = key;
         }
 
         /// <summary>
-        /// Factory to create a <see cref="CustomItemFieldDescriptor"/> out of a <see cref="CustomItemField"/> definition.
+        /// holds the current state of this instance
         /// </summary>
-        public static CustomItemFieldDescriptor Create(CustomItemField cf)
-        {
-            List<Attribute> attributes = new List<Attribute>();
-
-            // A blank display name makes the field non-browsable and adds no DisplayNameAttribute.
-            // The base constructor then leaves Visibility at default(VisLevel).
-            bool hasDisplayName = !string.IsNullOrWhiteSpace(cf.DisplayName);
-
-            attributes.Add(new BrowsableAttribute(hasDisplayName));
-
-            // The CategoryAttribute is added only for a non-blank category, so grouping falls back
-            // to the grid's default.
-            if (!string.IsNullOrWhiteSpace(cf.Category))
-                attributes.Add(new CategoryAttribute(cf.Category));
-
-            if (hasDisplayName)
-                attributes.Add(new DisplayNameAttribute(cf.DisplayName));
-
-            if (cf.AutoExpandCategory)
-                attributes.Add(new VisibilityAttribute(VisLevel.Default_WithAutoExpand));
-
-            return new CustomItemFieldDescriptor(cf, attributes.ToArray());
-        }
-
-        #region Overrides of PropertyDescriptor
+        private Dictionary<string, CustomItemValue> engine = new Dictionary<string, CustomItemValue>();
 
         /// <summary>
-        /// When overridden in a derived class, returns whether resetting an object changes its value.
+        /// Initializes a new instance of the <see cref="CustomItemInstance"/> class.
         /// </summary>
-        /// <returns>
-        /// We always return false.
-        /// </returns>
-        /// <param name="component">The component to test for reset capability. </param>
-        public override bool CanResetValue(object component)
+        public CustomItemInstance()
         {
-            return false;
+            // A new Guid is assigned up front so the object has an identity before it is first
+            // saved.
+            this.ID = Guid.NewGuid();
         }
 
+        #region IDbOject Members
 
         /// <summary>
-        /// Gets the type of the component this property is bound to.
+        /// Gets or sets ID. Guid representation of the primary key within the database table.
         /// </summary>
-        public override Type ComponentType
-        {
-            get { return typeof(CustomItemInstance); }
-        }
+        [PrimaryKey]
+        [IRDisplayName("Database ID")]
+        [IRDescription("The ID of this object in the database.")]
+        [Visibility(VisLevel.InPropertyGrid_Hidden)]
+        [ReadOnly(true)]
+        public Guid ID { get; set; }
 
-
-        /// <summary>
-        /// When overridden in a derived class, gets the current value of the property on a component.
-        /// </summary>
-        /// <returns>
-        /// The value of the property described by this instance, of the object, component.
-        /// </returns>
-        /// <param name="component">The component with the property for which to retrieve the value.</param>
-        public override object GetValue(object component)
-        {
-            // The direct cast throws InvalidCastException for any component that is not a
-            // CustomItemInstance.
-            return ((CustomItemInstance)component)[mCustomItemField.KeyName];
-        }
-
-
-        /// <summary>
-        /// Gets a value indicating whether this property is read-only.
-        /// </summary>
-        public override bool IsReadOnly
-        {
-            get { return false; }
-        }
-
-
-        /// <summary>
-        /// Gets the type of the property.
-        /// </summary>
-        public override Type PropertyType
-        {
-            // The type is looked up on each call, so it reflects the field's current FieldType. A
-            // FieldType missing from CustomFieldTypeInfo.All throws KeyNotFoundException here and
-            // in the constructor.
-            get { return CustomFieldTypeInfo.ByFieldType[mCustomItemField.FieldType].ClrType; }
-        }
-
-
-        /// <summary>
-        /// Resets the value of a property in the <see cref="CustomItemInstance"/> to the default value.
-        /// </summary>
-        /// <param name="component"><see cref="CustomItemInstance"/> to be set to the default value.</param>
-        public override void ResetValue(object component)
-        {
-            // The as-cast makes a reset on any other component type a no-op. GetValue and SetValue
-            // cast directly and throw instead.
-            CustomItemInstance cii = component as CustomItemInstance;
-            if (cii == null)
-                return;
-
-            // Resetting writes the field definition's DefaultValue, even though CanResetValue
-            // reports false.
-            cii[mCustomItemField.KeyName] = mCustomItemField.DefaultValue;
-        }
-
-        
-        /// <summary>
-        /// Sets the value of the property on the specified instance of <see cref="CustomItemInstance"/>.
-        /// </summary>
-        /// <param name="component"><see cref="CustomItemInstance"/> for which the property is set.</param>
-        /// <param name="value">Value to which the property is set.</param>
-        public override void SetValue(object component, object value)
-        {
-            ((CustomItemInstance)component)[mCustomItemField.KeyName] = value;
-        }
-
-
-        /// <summary>
-        /// Gets a value indicating whether the value stored in the property, for a given object, must be persisted.
-        /// </summary>
-        /// <returns>
-        /// Always true.
-        /// </returns>
-        /// <param name="component">The component with the property to be examined for persistence.</param>
-        public override bool ShouldSerializeValue(object component)
-        {
-            // Always true, so every custom field value counts as needing persistence, unlike the
-            // base descriptor.
-            return true;
-        }
         #endregion
-    }
-}
 
-namespace Integriti.Aspects
-{
-    /// <summary>
-    /// Mapping for CustomItemField custom field types.
-    /// </summary>
-    internal class CustomFieldTypeInfo
-    {
-        /// <summary>
-        /// CustomItemFieldType stored in <see cref="CustomItemField.FieldType"/>.
-        /// </summary>
-        public CustomItemFieldType FieldType;
+        #region Foreign Properties
 
         /// <summary>
-        /// The SQL type used to store <see cref="CustomItemInstanceField"/> values.
+        /// Gets or sets the definition of this custom item instance.
         /// </summary>
-        public string SqlType;
+        [ManyToOne(ColumnName = "CustomItemDefinition_ID", CascadeDelete = CascadeType.Cascade, CascadeUpdate = CascadeType.Cascade)]
+        [IRDisplayName("Item Type")]
 
+        public CustomItemDefinition CustomType { get; set; }
+        #endregion
+
+        #region LiveImageProperties 
         /// <summary>
-        /// The System type used to store <see cref="CustomItemInstanceField"/> values.
+        /// Gets the description for the instance, based on the definition and the field values.
         /// </summary>
-        public Type ClrType;
-
-        /// <summary>
-        /// The place-holders used to construct StoredProcedure SQL.
-        /// </summary>
-        public string Prefix, ColumnType;
-
-
-        /// <summary>
-        /// Initialises a new instance of the <see cref="CustomFieldTypeInfo"/> class.
-        /// </summary>
-        public CustomFieldTypeInfo(CustomItemFieldType cI_Type, string jstp, Type systemType, string dbType, string csfix)
+        [IRDisplayName("Description")]
+        [Visibility(VisLevel.InGrid)]
+        public string Description
         {
-            // The argument order differs from the field names: jstp becomes Prefix, dbType becomes
-            // SqlType and csfix becomes ColumnType. For example, the Integer entry has Prefix "i",
-            // SqlType "integer" and ColumnType "integer".
-            FieldType = cI_Type;
-            Prefix = jstp;
-            ClrType = systemType;
-            SqlType = dbType;
-            ColumnType = csfix;
+            get
+            {
+                if (this.CustomType == null) 
+                {
+                    return ""; 
+                }
+
+                var temp = new List<string>();
+
+                // Follows the order of the definition's fields, not the engine's, so entries that
+                // are not in the definition never appear.
+                foreach (CustomItemField f in this.CustomType.Fields)
+                {
+                    if (this.engine.TryGetValue(f.KeyName, out var val) && val!=null &&  val.Value != null)
+                    {
+                        temp.Add(string.Format("{0}: {1}", f.DisplayName, val.Value.ToString()));
+                    }
+                }
+
+                return string.Join(", ", temp);
+            }
+
+        }
+        
+        
+        
+        #endregion
+
+        #region Foreign Properties
+        /// <summary>
+        /// Gets or sets the external key this instance is linked to. 
+        /// </summary>
+        [IRDisplayName("ExternalID")]
+        [Column(FieldLength = 255)]
+        public string ExternalID { get; set; }
+
+        #endregion
+        #region LiveImageProperties
+
+        /// <summary>
+        /// Gets or sets the state summary of the item. 
+        /// </summary>
+        [IRDisplayName("State Summary")]
+        [IRCategory("State Details")]
+        [Column]
+        public string StateSummary { get; set; }
+
+        #endregion LiveImageProperties
+
+        #region Map data
+        /// <summary>
+        /// Gets or sets the x coordinates of the item on the graphical map.
+        /// </summary>
+        [IRDisplayName("Location X Coordinate")]
+        [IRCategory("State Details")]
+        [Column(NotNull = true)]
+        public double XPosition { get; set; }
+        
+        /// <summary>
+        /// Gets or sets the y coordinates of the item on the graphical map.
+        /// </summary>
+        [IRDisplayName("Location Y Coordinate")]
+        [IRCategory("State Details")]
+        [Column(NotNull = true)]
+        public double YPosition { get; set; }
+
+        /// <summary>
+        /// Gets or sets the z coordinates of the item on the graphical map.
+        /// </summary>
+        [IRDisplayName("Location Z Coordinate")]
+        [IRCategory("State Details")]
+        [Column(NotNull = true)]
+        public double ZPosition { get; set; }
+
+        /// <summary>
+        /// Gets a value indicating whether the item has a position on the graphical map.
+        /// </summary>
+        [IRDisplayName("Has Map Coordinates")]
+        [ProjectedColumn(Alias = "HasPosition", RawSQL = "(CASE WHEN XPosition = 0 AND YPosition = 0 AND ZPosition = 0 THEN 0 ELSE 1 END)", RawSQLPostgresql = "(CASE WHEN XPosition = 0 AND YPosition = 0 AND ZPosition = 0 THEN 0 ELSE 1 END)", NotInSelect = true)]
+        public bool HasPosition 
+        {
+            get
+            {
+                // A point exactly at the origin counts as no position; this must stay in step with
+                // the RawSQL projection above, which applies the same rule in the database.
+                return this.XPosition != 0 || this.YPosition != 0 || this.ZPosition != 0;
+            }
+        }
+        
+        #endregion Map data
+
+        /// <summary>
+        /// Gets or sets the engine in an xml format
+        /// </summary>
+        [Column(FieldType = System.Data.DbType.Xml)]
+        public string XmlData 
+        {
+            get
+            {
+                XElement element = new XElement("COB");
+                foreach (var f in this.engine.Values)
+                {
+                    // A null Value has no type name either, and the XAttribute constructor rejects
+                    // null, so the entry is not written; reading the field back gives its default,
+                    // as a null Value does.
+                    if (f.Value == null)
+                    {
+                        continue;
+                    }
+
+                    // The key name becomes the element name, so it must be a valid XML name or
+                    // serialization throws.
+                    XElement item = new XElement(f.KeyName);
+                    item.Add(new XAttribute("Type", f.TypeName));
+                    item.Add(new XAttribute("Value", f.Value));
+                    element.Add(item);
+                }
+
+                return element.ToString();
+            }
+            set
+            {
+                // The sentinel check must come before engine.Clear(); the indexer setter assigns
+                // NO_OP_SENTINEL to raise change notification, and clearing here would wipe every
+                // stored field value on each indexed write.
+                if (value == NO_OP_SENTINEL)
+                {
+                    // XmlData is used as a sentinel to trigger change notification.
+                    // It's put here, at the top, so that it's guaranteed caught regardless of the state of the engine.
+                    return;
+                }
+
+                // Any other assignment replaces the whole state, so a null, empty or whitespace
+                // value leaves the instance with no field values.
+                this.engine.Clear();
+                
+                if (string.IsNullOrWhiteSpace(value))
+                {
+                    return;
+                }
+
+                // Malformed XML throws here after the engine has already been cleared, leaving the
+                // instance empty.
+                var doc = XElement.Parse(value);
+                var items = doc.Elements();
+                foreach (XElement item in items)
+                {
+                    var entry = new CustomItemValue() { KeyName = item.Name.ToString()};
+                    // Each child element must carry a Type attribute; a missing one throws on the
+                    // null attribute access.
+                    var type = CustomItemValue.GetRealType(item.Attribute("Type").Value.ToString());
+                    // When the type name is not recognised, the entry is still added with a null
+                    // Value, so the key survives but Description skips it.
+                    if (type != null)
+                    {
+                        string val = item.Attribute("Value")?.Value;
+                        // Converts the attribute text with the invariant culture, matching the
+                        // format XAttribute writes; a missing Value attribute leaves the Value null.
+                        entry.Value = val == null ? null : Convert.ChangeType(val, type, CultureInfo.InvariantCulture);
+                    }
+
+                    // Add throws on a repeated element name, so each key may appear only once in
+                    // the XML.
+                    this.engine.Add(entry.KeyName, entry);
+                }
+
+            }
+        }
+
+        /// <summary>
+        /// indexer to access the dynamic properties
+        /// </summary>
+        /// <param name="sPropName">the property name</param>
+        /// <returns>the value in question</returns>
+        public object this[string sPropName]
+        {
+            get
+            {
+                // Only keys defined by the current CustomType are readable; without a type, or for
+                // an unknown key, the result is null even if the engine holds a value.
+                var find = this.CustomType?.Fields.Find(cf => cf.KeyName == sPropName);
+                
+                if (find == null)
+                {
+                    return null;
+                }
+
+                if (this.engine.TryGetValue(sPropName, out var val))
+                {
+                    // Stored values are converted to the field's declared type on every read,
+                    // since values set through the indexer are kept as given.
+                    return find.ConvertToFieldType(val.Value);
+                }
+
+                // Fields never set fall back to the definition's default rather than null.
+                return find.DefaultValue;
+            }
+
+            set
+            {
+                // we can't watch property set like in PropertyChanges
+                // so here we have a side effect, XmlData is set to NO_OP_SENTINEL
+                // to trigger change notification
+                this.XmlData = NO_OP_SENTINEL; // << intentional side effects          
+
+                var entry = new CustomItemValue() { KeyName = sPropName, Value = value};
+                // Overwrites any existing entry for the key; no check is made that sPropName is a
+                // field of CustomType, so unknown keys are stored and later serialized by XmlData.
+                this.engine[sPropName] = entry;
+            }
         }
 
 
         /// <summary>
-        /// The CustomItemField type mapping.
+        /// Validate Before saving
         /// </summary>
-        public static List<CustomFieldTypeInfo>  All = new List<CustomFieldTypeInfo>
+        protected override void ValidateBeforeSave()
         {
-            new CustomFieldTypeInfo(CustomItemFieldType.Text, "s", typeof(String), "nvarchar(2000)", "text"),
-            new CustomFieldTypeInfo(CustomItemFieldType.Integer, "i", typeof(int), "integer", "integer"),
-            new CustomFieldTypeInfo(CustomItemFieldType.Decimal, "f", typeof(Double), "float", "decimal"),
-            new CustomFieldTypeInfo(CustomItemFieldType.DateTime, "d", typeof(DateTime), "DateTime2", "timestamp"),
-            new CustomFieldTypeInfo(CustomItemFieldType.Boolean, "b", typeof(Boolean), "bit", "boolean"),
-        };
+            base.ValidateBeforeSave();
 
-        
-        /// <summary>
-        /// ToDictionary throws on a duplicate key when the type initialises. Every entry in All
-        /// must therefore have a unique FieldType and a unique Prefix. For example, ByPrefix["d"]
-        /// gives the DateTime entry, whose ClrType is DateTime and whose SqlType is DateTime2.
-        /// </summary>
-        public static Dictionary<CustomItemFieldType, CustomFieldTypeInfo> ByFieldType = All.ToDictionary(x => x.FieldType);
-        public static Dictionary<string, CustomFieldTypeInfo> ByPrefix = All.ToDictionary(x => x.Prefix);
+            // Both the type and the external key are required, because an instance without them
+            // cannot be linked to its definition or target object.
+            if (this.CustomType== null)
+            {
+                throw new InvalidIdentityException(TS.Translate("Item Type must be set"));
+            }
+
+            if (string.IsNullOrWhiteSpace(this.ExternalID))
+            {
+                throw new InvalidIdentityException(TS.Translate("KeyIdentifier must be set"));
+            }
+        }
     }
 }
