@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects.Messages
 {
     /// <summary>
     /// What the xml web service (020 RequestHandler2) adds to a virtual card read (the message
-    /// stands in Gaps/k020e; its module is Entity, its reader ReaderNumber).
+    /// stands in Veldadex1K.LiftService.cs; its module is Entity, its reader ReaderNumber).
     /// </summary>
     public partial class InvokeVirtualCardReadMessage
     {
