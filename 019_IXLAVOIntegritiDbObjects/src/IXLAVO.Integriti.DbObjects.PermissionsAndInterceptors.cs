@@ -185,9 +185,9 @@ namespace Integriti.Aspects {
     /// CredentialDescription and PermissionsDescription. Each subclass serves one database through
     /// its marker interface.
     /// </summary>
-    internal abstract class BaseCriteriaInterceptor2 : global::IXLAVO.ORM.Criteria.ICriteriaInterceptor {
+    internal abstract class UserCriteriaInterceptor : global::IXLAVO.ORM.Criteria.ICriteriaInterceptor {
         
-        public BaseCriteriaInterceptor2() {
+        public UserCriteriaInterceptor() {
         }
                 
         public abstract global::IXLAVO.ORM.Criteria.FilterExpression TransformFilterExpression(global::IXLAVO.ORM.Engine.CriteriaTransformer.CriteriaTransformerContext context, global::IXLAVO.ORM.Criteria.PropertyExpression propertyExpression);
@@ -196,7 +196,7 @@ namespace Integriti.Aspects {
     }
     
     
-    internal class MssqlCriteriaInterceptor3 : global::Integriti.Aspects.BaseCriteriaInterceptor2, global::IXLAVO.ORM.Criteria.IMssqlInterceptor {
+    internal class MssqlUserCriteriaInterceptor : global::Integriti.Aspects.UserCriteriaInterceptor, global::IXLAVO.ORM.Criteria.IMssqlInterceptor {
                 
         public override global::IXLAVO.ORM.Criteria.FilterExpression TransformFilterExpression(global::IXLAVO.ORM.Engine.CriteriaTransformer.CriteriaTransformerContext context, global::IXLAVO.ORM.Criteria.PropertyExpression propertyExpression) {
             // Only the first segment of a dotted path decides the rewrite, so
@@ -267,7 +267,7 @@ namespace Integriti.Aspects {
     }
     
     
-    internal class PostgresqlCriteriaInterceptor : global::Integriti.Aspects.BaseCriteriaInterceptor2, global::IXLAVO.ORM.Criteria.IPostgresqlInterceptor {
+    internal class PostgresqlUserCriteriaInterceptor : global::Integriti.Aspects.UserCriteriaInterceptor, global::IXLAVO.ORM.Criteria.IPostgresqlInterceptor {
                 
         public override global::IXLAVO.ORM.Criteria.FilterExpression TransformFilterExpression(global::IXLAVO.ORM.Engine.CriteriaTransformer.CriteriaTransformerContext context, global::IXLAVO.ORM.Criteria.PropertyExpression propertyExpression) {
             string root = propertyExpression.PropertyName.Split(new char[] {

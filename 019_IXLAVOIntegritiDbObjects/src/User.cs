@@ -18,7 +18,7 @@ namespace IXLAVO.Integriti.DbObjects
     [TypeId(EntityType.User)]
     [IXLAVO.ORM.Mapping.Table(Name = "TUser")]
     [EntityDisplayName("User", "Users")]
-    [InterceptCriteria(typeof(BaseCriteriaInterceptor2))]
+    [InterceptCriteria(typeof(UserCriteriaInterceptor))]
     public partial class User : GlobalEntity, IPermissionContainer
     {
         #region General
