@@ -19,7 +19,7 @@ namespace IXLAVO.Integriti.DbObjects
 	[Index("IX_CardNumberNumeric", false, new string[] { "CardNumberNumeric", "IssueNumber" })]
 	[Index("IX_AutomaticCredentialExpiry", false, new string[] { "State", "Site", "LastUsed", "User" })]
 	[Table(Name="Credential")]
-	[InterceptCriteria(typeof(BaseCriteriaInterceptor3))]
+	[InterceptCriteria(typeof(CardCriteriaInterceptor))]
 	[Audit(Enabled=true)]
 	[Serializable]
 	public partial class Card : CredentialBase

@@ -2,8 +2,8 @@ using IXLAVO.ORM.Criteria;
 
 namespace Integriti.Aspects
 {
-    internal class PostgresqlCriteriaInterceptor3
-        : BaseCriteriaInterceptor3, IPostgresqlInterceptor
+    internal class PostgresqlCardCriteriaInterceptor
+        : CardCriteriaInterceptor, IPostgresqlInterceptor
     {
         public override FilterExpression TransformFilterExpression(
             IXLAVO.ORM.Engine.CriteriaTransformer.CriteriaTransformerContext context,

@@ -2,8 +2,8 @@ using IXLAVO.ORM.Criteria;
 
 namespace Integriti.Aspects
 {
-    internal class MssqlCriteriaInterceptor
-        : BaseCriteriaInterceptor3, IMssqlInterceptor
+    internal class MssqlCardCriteriaInterceptor
+        : CardCriteriaInterceptor, IMssqlInterceptor
     {
         public override FilterExpression TransformFilterExpression(
             IXLAVO.ORM.Engine.CriteriaTransformer.CriteriaTransformerContext context,

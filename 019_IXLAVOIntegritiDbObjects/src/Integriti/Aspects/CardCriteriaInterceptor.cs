@@ -6,7 +6,7 @@ namespace Integriti.Aspects
     /// Per-database hook that rewrites filters and sorts; returning null leaves the expression
     /// untouched.
     /// </summary>
-    internal abstract class BaseCriteriaInterceptor3 : ICriteriaInterceptor
+    internal abstract class CardCriteriaInterceptor : ICriteriaInterceptor
     {
         public abstract FilterExpression TransformFilterExpression(
             IXLAVO.ORM.Engine.CriteriaTransformer.CriteriaTransformerContext context,
