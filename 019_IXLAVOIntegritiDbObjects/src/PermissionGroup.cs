@@ -12,7 +12,7 @@ using Integriti.Aspects;
 namespace IXLAVO.Integriti.DbObjects
 {
   [Serializable]
-  [InterceptCriteria(typeof(BaseCriteriaInterceptor4))]
+  [InterceptCriteria(typeof(PermissionGroupCriteriaInterceptor))]
   [EntityDisplayName("Permission Group", "Permission Groups")]
   [Table()]
   [TypeId(DbObjects.EntityType.QPairGroup)]

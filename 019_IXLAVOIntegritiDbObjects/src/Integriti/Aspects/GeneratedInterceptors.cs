@@ -5,14 +5,14 @@ using static IXLAVO.ORM.Engine.CriteriaTransformer;
 
 namespace Integriti.Aspects
 {
-	internal abstract class BaseCriteriaInterceptor4 : ICriteriaInterceptor
+	internal abstract class PermissionGroupCriteriaInterceptor : ICriteriaInterceptor
 	{
 		public abstract FilterExpression TransformFilterExpression(CriteriaTransformerContext context, PropertyExpression propertyExpression);
 
 		public abstract SortElement TransformSortExpression(CriteriaTransformerContext context, SortElement sortElement);
 	}
 
-	internal class MssqlCriteriaInterceptor2 : BaseCriteriaInterceptor4, IMssqlInterceptor
+	internal class MssqlPermissionGroupCriteriaInterceptor : PermissionGroupCriteriaInterceptor, IMssqlInterceptor
 	{
 		public override FilterExpression TransformFilterExpression(CriteriaTransformerContext context, PropertyExpression propertyExpression)
 		{
@@ -46,7 +46,7 @@ namespace Integriti.Aspects
 	/// Same rules as the MSSQL interceptor, but the summary SQL comes from the string-aggregate
 	/// builder instead of the XML one, so filters and sorts match across both servers.
 	/// </summary>
-	internal class PostgresqlCriteriaInterceptor2 : BaseCriteriaInterceptor4, IPostgresqlInterceptor
+	internal class PostgresqlPermissionGroupCriteriaInterceptor : PermissionGroupCriteriaInterceptor, IPostgresqlInterceptor
 	{
 		public override FilterExpression TransformFilterExpression(CriteriaTransformerContext context, PropertyExpression propertyExpression)
 		{
