@@ -27,7 +27,7 @@ namespace IXLAVO.Integriti.DbObjects
     [Union]
     [TypeId(ControllerType.IntegritiController)]
     [EntityDisplayName("Integriti Controller", "Integriti Controllers")]
-    [InterceptCriteria(typeof(BaseCriteriaInterceptor5))]
+    [InterceptCriteria(typeof(ControllerCriteriaInterceptor))]
     public partial class Controller : ControllerBase, IDynamicPropertyVisibility
     {
         /// <summary>

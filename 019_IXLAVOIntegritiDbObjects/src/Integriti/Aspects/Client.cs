@@ -13,9 +13,9 @@ namespace Integriti.Aspects
     /// Base for database-specific rewrites of the ConnectionStatusWithTimeout property; each
     /// override returns null for anything it does not handle.
     /// </summary>
-    internal abstract class BaseCriteriaInterceptor5 : IXLAVO.ORM.Criteria.ICriteriaInterceptor
+    internal abstract class ControllerCriteriaInterceptor : IXLAVO.ORM.Criteria.ICriteriaInterceptor
     {
-        public BaseCriteriaInterceptor5()
+        public ControllerCriteriaInterceptor()
         {
 
         }
@@ -27,7 +27,7 @@ namespace Integriti.Aspects
     /// <summary>
     /// MSSQL implementation for controller object
     /// </summary>
-    internal class MssqlConnectionStatusInterceptor : BaseCriteriaInterceptor5, IMssqlInterceptor
+    internal class MssqlConnectionStatusInterceptor : ControllerCriteriaInterceptor, IMssqlInterceptor
     {
         public override FilterExpression TransformFilterExpression(CriteriaTransformerContext context, PropertyExpression pe)
         {
@@ -73,7 +73,7 @@ namespace Integriti.Aspects
     /// <summary>
     /// PostgreSQL implementation for controller object
     /// </summary>
-    internal class PostgresqlConnectionStatusInterceptor : BaseCriteriaInterceptor5, IPostgresqlInterceptor
+    internal class PostgresqlConnectionStatusInterceptor : ControllerCriteriaInterceptor, IPostgresqlInterceptor
     {
         public override FilterExpression TransformFilterExpression(CriteriaTransformerContext context, PropertyExpression pe)
         {
