@@ -37,7 +37,7 @@ namespace IXLAVO.Integriti.DbObjects
                 Type et = lt.GetGenericArguments()[0];
                 for (int i = 0; i < count; i++)
                 {
-                    props[i] = new ListItemPropertyDescriptor2(lt, et, i);
+                    props[i] = new ListItemPropertyDescriptor(lt, et, i);
                 }
             }
             // For a value that is not an IList, props stays null and an empty collection is
@@ -50,14 +50,14 @@ namespace IXLAVO.Integriti.DbObjects
             return true;
         }
 
-        private class ListItemPropertyDescriptor2 : SimplePropertyDescriptor
+        private class ListItemPropertyDescriptor : SimplePropertyDescriptor
         {
             private int _index;
         
             /// <summary>
             /// Items are shown with one-based names, so index 0 appears as "1".
             /// </summary>
-            public ListItemPropertyDescriptor2(Type listType, Type elementType, int index) :
+            public ListItemPropertyDescriptor(Type listType, Type elementType, int index) :
                 base(listType, (index + 1).ToString(), elementType, null)
             {
                 _index = index;
