@@ -92,7 +92,7 @@ namespace IXLAVO.Integriti.DbObjects
                     return ""; 
                 }
 
-                var temp = new List<string>();
+                var entries = new List<string>();
 
                 // Follows the order of the definition's fields, not the engine's, so entries that
                 // are not in the definition never appear.
@@ -100,11 +100,11 @@ namespace IXLAVO.Integriti.DbObjects
                 {
                     if (this.engine.TryGetValue(f.KeyName, out var val) && val!=null &&  val.Value != null)
                     {
-                        temp.Add(string.Format("{0}: {1}", f.DisplayName, val.Value.ToString()));
+                        entries.Add(string.Format("{0}: {1}", f.DisplayName, val.Value.ToString()));
                     }
                 }
 
-                return string.Join(", ", temp);
+                return string.Join(", ", entries);
             }
 
         }
