@@ -171,7 +171,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Replaces the linked door reference; null is stored as given.
         /// </summary>
-        private void SetDoor2(Door value)
+        private void SetDoor(Door value)
         {
             door = value;
         }
@@ -218,7 +218,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// Replaces the linked reader reference; null is stored as given.
         /// </summary>
-        private void SetReader2(Reader value)
+        private void SetReader(Reader value)
         {
             reader = value;
         }

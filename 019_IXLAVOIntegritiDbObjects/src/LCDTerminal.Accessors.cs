@@ -136,7 +136,7 @@ namespace IXLAVO.Integriti.DbObjects
         {
             return door;
         }
-        private void SetDoor3(Door value)
+        private void SetDoor(Door value)
         {
             door = value;
         }
