@@ -47,7 +47,7 @@ namespace IXLAVO.Integriti.DbObjects
         }
         [IRDescription("The controller will immediately answer calls for this long after it has heard the line ring.")]
         [PersistedProperty("FaxBypassTimeTicks")]
-        [TimeEditor(MinimumValueMS = 0, MaximumValueMS = (long)UInt16.MaxValue * (long)5, EditMask="m 'mins' sss.fff 'secs'")]
+        [TimeEditor(MinimumValueMS = 0, MaximumValueMS = UInt16.MaxValue * 5, EditMask="m 'mins' sss.fff 'secs'")]
         [IRDisplayName("Fax Bypass time (ms)")]
         [IRCategory("Connectivity")]
         public TimeSpan FaxBypassTime
@@ -72,7 +72,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRCategory("Connectivity")]
         [IRDescription("0 = auto (recommended).  Timeout used for ring cadence detection (should be less than 6 seconds)")]
         [IRDisplayName("Ring Cadence time")]
-        [TimeEditor(MinimumValueMS = 0, MaximumValueMS = (long)100 * 255, EditMask="ss.f 'secs'")]
+        [TimeEditor(MinimumValueMS = 0, MaximumValueMS = 100 * 255, EditMask="ss.f 'secs'")]
         public TimeSpan RingCadenceTime
         {
             // A stored 0 gives TimeSpan.Zero, which means auto cadence detection.

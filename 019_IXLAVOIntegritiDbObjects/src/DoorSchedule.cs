@@ -67,7 +67,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         [IRCategory("Schedule Configuration")]
         [IRDisplayName("Duration")]
-        [TimeEditor(MinimumValueMS = (long)0, MaximumValueMS = 429496729500L, EditMask = "hh 'hours' mm 'mins' ss 'secs'")]
+        [TimeEditor(MinimumValueMS = 0, MaximumValueMS = 429496729500L, EditMask = "hh 'hours' mm 'mins' ss 'secs'")]
         [IRDescription("How long this Schedule will unlock the Associated Door for.")]
         public TimeSpan Duration
         {

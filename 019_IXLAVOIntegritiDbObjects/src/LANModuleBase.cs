@@ -42,7 +42,7 @@ namespace IXLAVO.Integriti.DbObjects
 
 		protected void SetValue<T>(string name, T value)
 		{
-			SetValue((object)value, name);
+			SetValue(value, name);
 		}
 
 		protected dynamic Get([System.Runtime.CompilerServices.CallerMemberName] string name = null)

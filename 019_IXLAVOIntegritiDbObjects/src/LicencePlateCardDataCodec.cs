@@ -243,7 +243,7 @@ namespace IXLAVO.Integriti.DbObjects
             Array.Copy(crc32, 0, cardData, cardData.Length - crc32.Length, crc32.Length);
 
             // Add the special header
-            cardData[0] = (byte)1;
+            cardData[0] = 1;
 
             // Copy the data
             for (int i = 1; i < (cardData.Length - crc32.Length); i++)

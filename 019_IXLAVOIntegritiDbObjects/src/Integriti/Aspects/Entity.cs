@@ -37,7 +37,7 @@ namespace Integriti.Aspects
                     // Site matches either a global record that carries Site directly or a
                     // controller-bound record through its controller, so "Site.Name" is also tried
                     // as "Controller.Site.Name".
-                    return Or(new IXLAVO.ORM.Criteria.FilterExpression[] {Cast(typeof(IXLAVO.Integriti.DbObjects.GlobalEntity), propertyExpression), Cast(typeof(IXLAVO.Integriti.DbObjects.ControllerEntity), new IXLAVO.ORM.Criteria.PropertyExpression("Controller." + propertyExpression.PropertyName, propertyExpression.OperatorType, (IEnumerable)propertyExpression.Args)), });
+                    return Or(new IXLAVO.ORM.Criteria.FilterExpression[] {Cast(typeof(IXLAVO.Integriti.DbObjects.GlobalEntity), propertyExpression), Cast(typeof(IXLAVO.Integriti.DbObjects.ControllerEntity), new IXLAVO.ORM.Criteria.PropertyExpression("Controller." + propertyExpression.PropertyName, propertyExpression.OperatorType, propertyExpression.Args)), });
                 default: return null;
             }
         }

@@ -1,4 +1,3 @@
-using System.Collections;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.ORM.Criteria;
 using static IXLAVO.ORM.Engine.CriteriaTransformer;
@@ -24,7 +23,7 @@ namespace Integriti.Aspects
 			// The summary column is replaced by SQL built from this table and its PermissionGroup
 			// link, keeping the caller's operator and arguments.
 			var sql = PermissionQPair.BuildXmlPermissionSummarySql("PermissionGroupPermission", "PermissionGroup.ID", "PermissionGroup_ID");
-			return new PropertyExpression(sql, propertyExpression.OperatorType, (IEnumerable)propertyExpression.Args);
+			return new PropertyExpression(sql, propertyExpression.OperatorType, propertyExpression.Args);
 		}
 
 		public override SortElement TransformSortExpression(CriteriaTransformerContext context, SortElement sortElement)
@@ -54,7 +53,7 @@ namespace Integriti.Aspects
 				return null;
 
 			var sql = PermissionQPair.BuildStringAggPermissionSql("PermissionGroupPermission", "PermissionGroup.ID", "PermissionGroup_ID");
-			return new PropertyExpression(sql, propertyExpression.OperatorType, (IEnumerable)propertyExpression.Args);
+			return new PropertyExpression(sql, propertyExpression.OperatorType, propertyExpression.Args);
 		}
 
 		public override SortElement TransformSortExpression(CriteriaTransformerContext context, SortElement sortElement)
