@@ -18,8 +18,7 @@ namespace IXLAVO.Integriti.DbObjects
         {
             // Layout: bits 48-63 entity type, 32-47 partition or controller, 0-31 number. Example:
             // type 3, controller 2, number 5 gives 0x0003_0002_0000_0005.
-            var nk = ((long)(ushort)entityType << 48) | ((long)partition_or_controllerID << 32) | number;
-            return nk;
+            return ((long)(ushort)entityType << 48) | ((long)partition_or_controllerID << 32) | number;
         }
 
         /// <summary>

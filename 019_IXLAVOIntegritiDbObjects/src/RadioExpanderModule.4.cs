@@ -54,8 +54,7 @@ namespace IXLAVO.Integriti.DbObjects
                 // The result is built from each flag's description, not its name, in the order
                 // Enum.GetValues returns, which is ascending numeric value. An empty selection
                 // gives an empty string.
-                string result = string.Join(",", allAlarms.Select(flag => flag.Description()));
-                return result;
+                return string.Join(",", allAlarms.Select(flag => flag.Description()));
             }
             set
             {
@@ -93,8 +92,7 @@ namespace IXLAVO.Integriti.DbObjects
                     .Where(flag => flag != AlarmInputSelection.None && flag != AlarmInputSelection.All && Sensor9AlarmSelectionEnum.HasFlag(flag)); // Get the selected flags except None and All
                 // Descriptions are joined with commas and no spaces; when nothing is selected the
                 // result is empty.
-                string result = string.Join(",", allAlarms.Select(flag => flag.Description()));
-                return result;
+                return string.Join(",", allAlarms.Select(flag => flag.Description()));
             }
             set
             {
@@ -128,8 +126,7 @@ namespace IXLAVO.Integriti.DbObjects
                 var allAlarms = Enum.GetValues(typeof(AlarmInputSelection))
                     .OfType<AlarmInputSelection>()
                     .Where(flag => flag != AlarmInputSelection.None && flag != AlarmInputSelection.All && Sensor10AlarmSelectionEnum.HasFlag(flag)); // Get the selected flags except None and All
-                string result = string.Join(",", allAlarms.Select(flag => flag.Description()));
-                return result;
+                return string.Join(",", allAlarms.Select(flag => flag.Description()));
             }
             set
             {
@@ -161,8 +158,7 @@ namespace IXLAVO.Integriti.DbObjects
                 var allAlarms = Enum.GetValues(typeof(AlarmInputSelection))
                     .OfType<AlarmInputSelection>()
                     .Where(flag => flag != AlarmInputSelection.None && flag != AlarmInputSelection.All && Sensor11AlarmSelectionEnum.HasFlag(flag)); // Get the selected flags except None and All
-                string result = string.Join(",", allAlarms.Select(flag => flag.Description()));
-                return result;
+                return string.Join(",", allAlarms.Select(flag => flag.Description()));
             }
             set
             {

@@ -72,8 +72,7 @@ namespace IXLAVO.Integriti.DbObjects
 				// time of 00:00 gives +10:00. DateTimeOffset throws if this difference is not a
 				// whole number of minutes or is outside ±14 hours. LocalTimeGenerated is read
 				// twice here, so its getter aspect runs twice for one read of this property.
-				var __temp_meth_result = new System.DateTimeOffset(LocalTimeGenerated, LocalTimeGenerated - UTCTimeGenerated);
-				return __temp_meth_result;
+				return new System.DateTimeOffset(LocalTimeGenerated, LocalTimeGenerated - UTCTimeGenerated);
 			}
 		}
 		/// <summary>
