@@ -99,7 +99,7 @@ namespace IXLAVO.Integriti.DbObjects
         #endregion //Private Static Data Storage
 
         //Map that defines the relationship between an entity type and its related Entity State Type
-        private static Dictionary<Type, Type> _dortEntityStateMap = new Dictionary<Type, Type>
+        private static Dictionary<Type, Type> _entityStateTypeMap = new Dictionary<Type, Type>
         {
             {typeof(Area), typeof(AreaState)},
             {typeof(Input), typeof(InputState)},
@@ -812,10 +812,10 @@ namespace IXLAVO.Integriti.DbObjects
         /// </summary>
         public static Type ConvertToEntityStateType(Type entityType)
         {
-            foreach (Type t1 in _dortEntityStateMap.Keys)
+            foreach (Type t1 in _entityStateTypeMap.Keys)
             {
                 if (t1.IsAssignableFrom(entityType))
-                    return _dortEntityStateMap[t1];
+                    return _entityStateTypeMap[t1];
             }
 
             return null;
