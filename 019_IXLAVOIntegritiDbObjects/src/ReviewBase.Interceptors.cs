@@ -7,7 +7,7 @@ using PostSharp.Reflection;
 namespace IXLAVO.Integriti.DbObjects
 {
     /// <summary>
-    /// Storage of the properties whose accessors in ReviewBase.2.cs were woven by PostSharp: one field, one binding
+    /// Storage of the properties whose accessors in ReviewBase.InterceptedProperties.cs were woven by PostSharp: one field, one binding
     /// (the path from the interception arguments to the field) and one ORM interception aspect per property.
     /// </summary>
     public abstract partial class ReviewBase
