@@ -1,6 +1,0 @@
-namespace IXLAVO.Integriti.DbObjects
-{
-    public partial class SchematicMap : Schematics.Schematic, ILocationContainer
-    {
-    }
-}
