@@ -21,21 +21,21 @@ namespace IXLAVO.Integration.Util
 			this.m_securityType = securityType;
 			this.m_username = username;
 			this.m_password = password;
-			string text = "http{0}://*:{1}/";
-			string text2;
+			string prefixFormat = "http{0}://*:{1}/";
+			string schemeSuffix;
 			if (this.m_securityType != HttpListenerManager.SecurityTypes.HTTPS)
 			{
-				text2 = "";
+				schemeSuffix = "";
 			}
 			else
 			{
-				text2 = "s";
+				schemeSuffix = "s";
 			}
-			string[] array = new string[]
+			string[] prefixes = new string[]
 			{
-				string.Format(text, text2, listenerPort)
+				string.Format(prefixFormat, schemeSuffix, listenerPort)
 			};
-			this.init(array);
+			this.init(prefixes);
 		}
 
 		public HttpListenerManager(string[] prefixes, HttpListenerManager.SecurityTypes securityType, string username, string password, LoggingOracle loggingOracle)
@@ -163,13 +163,12 @@ namespace IXLAVO.Integration.Util
 				HttpListenerRequest request = httpListenerContext.Request;
 				HttpListenerResponse response = httpListenerContext.Response;
 				ListenerURLInfo listenerURLInfo = new ListenerURLInfo(request);
-				ListenerRequestContainer listenerRequestContainer = new ListenerRequestContainer
+				ListenerRequestContainer requestContainer = new ListenerRequestContainer
 				{
 					Request = request,
 					Response = response,
 					URLInfo = listenerURLInfo
 				};
-				ListenerRequestContainer requestContainer = listenerRequestContainer;
 				try
 				{
                     if (!this.CheckSecurity(httpListenerContext, requestContainer))
@@ -178,9 +177,9 @@ namespace IXLAVO.Integration.Util
                     }
                     this.ProcessRequest(requestContainer);
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-                    this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, string.Format("Error Processing Request for url = {0}", requestContainer.URLInfo.URL), ex2);
+                    this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, string.Format("Error Processing Request for url = {0}", requestContainer.URLInfo.URL), ex);
 				}
 				finally
 				{
@@ -194,9 +193,9 @@ namespace IXLAVO.Integration.Util
                     }
 				}
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, "Error in Listner UnPack Callback", ex3);
+				this.m_loggingOracle.WriteExceptionToLog(LogLevel.Error, "Error in Listner UnPack Callback", ex);
 			}
 		}
 		
@@ -224,13 +223,13 @@ namespace IXLAVO.Integration.Util
 				return true;
 			}
 			// OPTIONS requests still get the status code but an empty body on every rejection.
-			bool flag = requestContainer.Request.HttpMethod.ToUpper() == "OPTIONS";
+			bool isOptionsRequest = requestContainer.Request.HttpMethod.ToUpper() == "OPTIONS";
 			if (this.m_securityType == HttpListenerManager.SecurityTypes.Basic || this.m_securityType == HttpListenerManager.SecurityTypes.HTTPS)
 			{
 				HttpListenerBasicIdentity httpListenerBasicIdentity = (HttpListenerBasicIdentity)context.User.Identity;
 				if (httpListenerBasicIdentity == null)
 				{
-					this.SendResponse(requestContainer, flag ? "" : "Basic Authentication not provided.", HttpStatusCode.Forbidden);
+					this.SendResponse(requestContainer, isOptionsRequest ? "" : "Basic Authentication not provided.", HttpStatusCode.Forbidden);
 					return false;
 				}
 				string name = httpListenerBasicIdentity.Name;
@@ -247,7 +246,7 @@ namespace IXLAVO.Integration.Util
 						"****",
 						"****"
 					}));
-					this.SendResponse(requestContainer, flag ? "" : "Basic Authentication Failed.", HttpStatusCode.Forbidden);
+					this.SendResponse(requestContainer, isOptionsRequest ? "" : "Basic Authentication Failed.", HttpStatusCode.Forbidden);
 					return false;
 				}
 			}
@@ -257,46 +256,46 @@ namespace IXLAVO.Integration.Util
 				WindowsIdentity windowsIdentity = (WindowsIdentity)context.User.Identity;
 				if (windowsIdentity == null)
 				{
-					this.SendResponse(requestContainer, flag ? "" : "Basic Authentication not provided.", HttpStatusCode.Forbidden);
+					this.SendResponse(requestContainer, isOptionsRequest ? "" : "Basic Authentication not provided.", HttpStatusCode.Forbidden);
 					return false;
 				}
-				string name2 = windowsIdentity.Name;
-				if (string.IsNullOrEmpty(name2) || name2 != this.m_username)
+				string windowsName = windowsIdentity.Name;
+				if (string.IsNullOrEmpty(windowsName) || windowsName != this.m_username)
 				{
-					this.SendResponse(requestContainer, flag ? "" : "Basic Authentication Failed.", HttpStatusCode.Forbidden);
+					this.SendResponse(requestContainer, isOptionsRequest ? "" : "Basic Authentication Failed.", HttpStatusCode.Forbidden);
 					return false;
 				}
 			}
 			else if (this.m_securityType == HttpListenerManager.SecurityTypes.Bearer)
 			{
-				string[] array = requestContainer?.Request?.Headers?.Get("Authorization")?.Split(new char[]
+				string[] authorizationParts = requestContainer?.Request?.Headers?.Get("Authorization")?.Split(new char[]
 				{
 					' '
 				});
 				// The header must be exactly two space-separated parts with the first being
 				// "Bearer"; double spaces or a missing scheme fail here.
-				if ((array == null ? true : array.Count<string>() != 2) || array[0] != "Bearer")
+				if ((authorizationParts == null ? true : authorizationParts.Count<string>() != 2) || authorizationParts[0] != "Bearer")
 				{
-					this.SendResponse(requestContainer, flag ? "" : "Bearer Authentication not provided.", HttpStatusCode.Unauthorized);
+					this.SendResponse(requestContainer, isOptionsRequest ? "" : "Bearer Authentication not provided.", HttpStatusCode.Unauthorized);
 					return false;
 				}
 				// A single shared token is kept, so expiry is checked against it before the value
 				// is compared.
 				if (DateTimeOffset.Now > this.m_bearerAuthenticationData.TokenExpiryTime)
 				{
-					this.SendResponse(requestContainer, flag ? "" : "Auth Token has Expired.", HttpStatusCode.Unauthorized);
+					this.SendResponse(requestContainer, isOptionsRequest ? "" : "Auth Token has Expired.", HttpStatusCode.Unauthorized);
 					return false;
 				}
-				if (this.m_bearerAuthenticationData.Token != array[1])
+				if (this.m_bearerAuthenticationData.Token != authorizationParts[1])
 				{
-					this.SendResponse(requestContainer, flag ? "" : "Bearer Authentication Failed.", HttpStatusCode.Unauthorized);
+					this.SendResponse(requestContainer, isOptionsRequest ? "" : "Bearer Authentication Failed.", HttpStatusCode.Unauthorized);
 					return false;
 				}
 			}
 			else
 			{
 				// Reached for enum values outside the handled ones, such as a casted integer.
-				this.SendResponse(requestContainer, flag ? "" : "Unsupported Security Type: ", HttpStatusCode.InternalServerError);
+				this.SendResponse(requestContainer, isOptionsRequest ? "" : "Unsupported Security Type: ", HttpStatusCode.InternalServerError);
 				return false;
 			}
 			return true;
