@@ -64,15 +64,13 @@ namespace IXLAVO.Integriti.Common
 		public static List<(PermissionQPair permissionQPair, List<QualEntity> flattenedQualify)> GetFlattenedPermissions(PermissionGroup pg, object session)
 		{
 			List<(PermissionQPair, List<QualEntity>)> flattenedPermissions = new List<(PermissionQPair, List<QualEntity>)>();
-			PermissionGroup permissionGroup = pg;
-			List<(PermissionQPair permissionQPair, List<QualEntity> flattenedQualify)> flattenedPermissions1 = flattenedPermissions;
-			HashSet<long> longs = new HashSet<long>()
+			HashSet<long> cycleDetector = new HashSet<long>()
 			{
 				pg.ID
 			};
 			List<QualEntity> qualEntities = new List<QualEntity>();
 			string pPath = pg.Name ?? "";
-			Util.FlattenPermissionGroup(permissionGroup, flattenedPermissions1, longs, qualEntities, pPath, session);
+			Util.FlattenPermissionGroup(pg, flattenedPermissions, cycleDetector, qualEntities, pPath, session);
 			return flattenedPermissions;
 		}
 
@@ -98,22 +96,22 @@ namespace IXLAVO.Integriti.Common
 				}
 				else
 				{
-					PermissionGroup when = permissionQPair.What as PermissionGroup;
+					PermissionGroup nestedGroup = permissionQPair.What as PermissionGroup;
 					// A group already on the current path is skipped, so cyclic nesting cannot
 					// recurse forever.
-					if (cycleDetector.Contains(when.ID))
+					if (cycleDetector.Contains(nestedGroup.ID))
 					{
 						continue;
 					}
 					else
 					{
-						bool bool1 = cycleDetector.Add(when.ID);
+						cycleDetector.Add(nestedGroup.ID);
 						// The qualifier and cycle entry are pushed before recursing and popped
 						// afterwards, so the same group can still appear under separate branches.
 						qualifyChain.Add(new QualEntity(permissionQPair.When, permissionQPair.Invert));
-						Util.FlattenPermissionGroup(when, flattenedPermissions, cycleDetector, qualifyChain, string.Concat(pPath, ResourceStrings.GetString(5122), when.Name), session);
+						Util.FlattenPermissionGroup(nestedGroup, flattenedPermissions, cycleDetector, qualifyChain, string.Concat(pPath, ResourceStrings.GetString(5122), nestedGroup.Name), session);
 						qualifyChain.RemoveAt(qualifyChain.Count - 1);
-						bool bool2 = cycleDetector.Remove(when.ID);
+						cycleDetector.Remove(nestedGroup.ID);
 					}
 				}
 			}
