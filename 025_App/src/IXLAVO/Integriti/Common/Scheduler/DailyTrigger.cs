@@ -45,21 +45,19 @@ namespace IXLAVO.Integriti.Common.Scheduler
 			}
 			if (!referenceTime.HasValue)
 			{
-				referenceTime = new DateTimeOffset?(DateTimeOffset.UtcNow);
+				referenceTime = DateTimeOffset.UtcNow;
 			}
-			DateTimeOffset? nullable = referenceTime;
 			DateTimeOffset? triggerExpiryDate = base.TriggerExpiryDate;
 			// A reference time after the expiry date means the trigger has no further occurrences.
-			if (nullable.GetValueOrDefault() > triggerExpiryDate.GetValueOrDefault() & nullable.HasValue & triggerExpiryDate.HasValue)
+			if (referenceTime.GetValueOrDefault() > triggerExpiryDate.GetValueOrDefault() & referenceTime.HasValue & triggerExpiryDate.HasValue)
 			{
 				return null;
 			}
-			triggerExpiryDate = referenceTime;
 			DateTimeOffset triggerStartDate = base.TriggerStartDate;
 			// Before the start date the first occurrence is the start itself.
-			if (triggerExpiryDate.HasValue && triggerExpiryDate.GetValueOrDefault() < triggerStartDate)
+			if (referenceTime.HasValue && referenceTime.GetValueOrDefault() < triggerStartDate)
 			{
-				return new DateTimeOffset?(base.TriggerStartDate);
+				return base.TriggerStartDate;
 			}
 			// Whole calendar days since the start date, e.g. start on the 1st, reference on the
 			// 8th, RecurCount 3 gives 7 days and a remainder of 1.
@@ -76,21 +74,21 @@ namespace IXLAVO.Integriti.Common.Scheduler
 			}
 			// Moves forward to the next due day, e.g. remainder 1 with RecurCount 3 adds 2 days,
 			// and takes the time of day from TriggerStartDate.
-			referenceTime = new DateTimeOffset?(referenceTime.Value.AddDays((double)(this.RecurCount - totalDays % this.RecurCount)));
-			return this.ValidateAgainstExpiry(new DateTimeOffset?(CombineDateAndTimeUTC(referenceTime.Value, base.TriggerStartDate)));
+			referenceTime = referenceTime.Value.AddDays(this.RecurCount - totalDays % this.RecurCount);
+			return this.ValidateAgainstExpiry(CombineDateAndTimeUTC(referenceTime.Value, base.TriggerStartDate));
 		}
 
 		public override string ToString()
 		{
 			string loadString = ResourceStrings.GetString(5695);
 			object localDateTime = base.TriggerStartDate.LocalDateTime;
-			string str = (this.RecurCount <= 1 ? ResourceStrings.GetString(5792) : string.Concat(this.RecurCount, ResourceStrings.GetString(5799)));
-			string str1 = string.Format(loadString, localDateTime, str, base.TriggerStartDate.LocalDateTime);
+			string recurrence = (this.RecurCount <= 1 ? ResourceStrings.GetString(5792) : string.Concat(this.RecurCount, ResourceStrings.GetString(5799)));
+			string description = string.Format(loadString, localDateTime, recurrence, base.TriggerStartDate.LocalDateTime);
 			if (this.RepeatingEnabled)
 			{
-				str1 = string.Concat(str1, string.Format(ResourceStrings.GetString(5810), base.RepeatInterval.ToString(), base.EndTime.Value.LocalDateTime));
+				description = string.Concat(description, string.Format(ResourceStrings.GetString(5810), base.RepeatInterval.ToString(), base.EndTime.Value.LocalDateTime));
 			}
-			return str1;
+			return description;
 		}
 
 		public override string TriggerType()

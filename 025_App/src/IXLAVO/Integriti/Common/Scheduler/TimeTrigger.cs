@@ -30,11 +30,11 @@ namespace IXLAVO.Integriti.Common.Scheduler
 
                 // Milliseconds are dropped before the offset change so the value the scheduler
                 // compares against lands on whole seconds.
-                DateTimeOffset temp1 = TrimMilliseconds(m_triggerStartDate);
+                DateTimeOffset trimmedStart = TrimMilliseconds(m_triggerStartDate);
 
                 // The offset is looked up at the stored instant itself, so a start date taken in
                 // summer keeps the summer offset when read in winter.
-                return temp1.ToOffset(ClientTimeZoneInfo.GetUtcOffset(m_triggerStartDate));
+                return trimmedStart.ToOffset(ClientTimeZoneInfo.GetUtcOffset(m_triggerStartDate));
             }
             set
             {
@@ -134,9 +134,9 @@ namespace IXLAVO.Integriti.Common.Scheduler
                 if (m_endTime == null)
                     return null;
 
-                DateTimeOffset temp1 = TrimMilliseconds((DateTimeOffset)m_endTime);
+                DateTimeOffset trimmedEnd = TrimMilliseconds((DateTimeOffset)m_endTime);
 
-                return temp1.ToOffset(ClientTimeZoneInfo.GetUtcOffset((DateTimeOffset)m_endTime));
+                return trimmedEnd.ToOffset(ClientTimeZoneInfo.GetUtcOffset((DateTimeOffset)m_endTime));
             }
             set
             {
@@ -334,7 +334,7 @@ namespace IXLAVO.Integriti.Common.Scheduler
             // Before the start time of day, the first firing today is the start time itself.
             if (currentTime < triggerTime)
             {
-                ret = new DateTimeOffset?(CombineDateAndTimeUTC(referenceTime.Value, TriggerStartDate));
+                ret = CombineDateAndTimeUTC(referenceTime.Value, TriggerStartDate);
                 return true;
             }
             else if (EndTime != null)
@@ -350,7 +350,7 @@ namespace IXLAVO.Integriti.Common.Scheduler
                 if (nt < ToClientLocalTime(EndTime.Value).TimeOfDay)
                     if (TimesOnSameDate(referenceTime.Value, nextTime)) // If the proper trigger time is on the next day, we handle it with DaysFromMidnight logic in this overriders
                     {
-                        ret = ValidateAgainstExpiry(new DateTimeOffset?(nextTime));
+                        ret = ValidateAgainstExpiry(nextTime);
                         return true;
                     }
             }
