@@ -145,22 +145,22 @@ namespace App.Mqtt
         /// </summary>
         public override bool HasValidDestination(MessageDestination inputDest)
         {
-            ConstantMessageDestination destination = inputDest as ConstantMessageDestination;
-            if (destination != null)
+            ConstantMessageDestination constantDestination = inputDest as ConstantMessageDestination;
+            if (constantDestination != null)
             {
-                return !string.IsNullOrWhiteSpace(destination.Destination);
+                return !string.IsNullOrWhiteSpace(constantDestination.Destination);
             }
-            FilterMessageDestination destination2 = inputDest as FilterMessageDestination;
-            if (destination2 != null)
+            FilterMessageDestination filterDestination = inputDest as FilterMessageDestination;
+            if (filterDestination != null)
             {
-                return ((destination2.FilterID != 0L) && (destination2.CustomFieldID != 0));
+                return ((filterDestination.FilterID != 0L) && (filterDestination.CustomFieldID != 0));
             }
-            UserMessageDestination destination3 = inputDest as UserMessageDestination;
-            if (destination3 == null)
+            UserMessageDestination userDestination = inputDest as UserMessageDestination;
+            if (userDestination == null)
             {
                 return false;
             }
-            return ((destination3.UserID != 0L) && (destination3.CustomFieldID != 0));
+            return ((userDestination.UserID != 0L) && (userDestination.CustomFieldID != 0));
         }
     }
 
