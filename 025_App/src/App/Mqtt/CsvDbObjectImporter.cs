@@ -144,7 +144,6 @@ namespace App.Mqtt
 			deleted = false;
 			sufficientFieldSettings = false;
 			if (record == null) return null;
-			var record2 = record;
 
 			foreach (var field in fields)
 			{
@@ -176,7 +175,7 @@ namespace App.Mqtt
 				{
 					if (typeof(IList).IsAssignableFrom(propertyDescriptor.PropertyType))
 						_collectionProperties.Add(propertyDescriptor);
-					PopulateNestedColumns(row, field, reader, record2, propertyDescriptor);
+					PopulateNestedColumns(row, field, reader, record, propertyDescriptor);
 
 					// A nested-only mapping has no value of its own to set on the parent property,
 					// so it stops here.
@@ -199,17 +198,17 @@ namespace App.Mqtt
 				// other collection type is left unchanged.
 				if (propertyDescriptor.ORMPropertyInfo == null || propertyDescriptor.ORMPropertyInfo.CollectionType == CollectionType.None || transformedValue == null || transformedValue as IList != null)
 				{
-					propertyDescriptor.SetValue(record2, transformedValue);
+					propertyDescriptor.SetValue(record, transformedValue);
 				}
 				else if (propertyDescriptor.ORMPropertyInfo.CollectionType == CollectionType.List)
 				{
 
-					var val = ((IList)propertyDescriptor.GetValue(record2)).Add(transformedValue);
+					((IList)propertyDescriptor.GetValue(record)).Add(transformedValue);
 				}
 				sufficientFieldSettings = true;
 			}
 
-			if (record2 is AbstractIntegritiObject integritiObject)
+			if (record is AbstractIntegritiObject integritiObject)
 			{
 				if (integritiObject.Site == null)
 				{
@@ -219,7 +218,7 @@ namespace App.Mqtt
 				}
 			}
 
-			return record2;
+			return record;
 		}
 
 		private bool ShouldSkipBlankValue(string stringValue, CSVColumnMapping field)
@@ -465,7 +464,7 @@ namespace App.Mqtt
 		{
 			if (nestedList != null)
 			{
-				var val = nestedList.Add(nestedRecord);
+				nestedList.Add(nestedRecord);
 			}
 			else
 			{
