@@ -189,7 +189,7 @@ namespace App.Mqtt
             }
         }
 
-        public Task PublishAsync2(MqttApplicationMessage message) =>
+        public Task PublishAsync(MqttApplicationMessage message) =>
             (client?.PublishAsync(message) ?? throw new InvalidOperationException("Client is not connected"));
 
         private async void DisposeAsyncCore()

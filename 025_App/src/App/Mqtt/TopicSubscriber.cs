@@ -162,7 +162,7 @@ namespace App.Mqtt
         public Task PublishApplicationMessageAsync(MqttApplicationMessage message)
         {
             MqttSession client = _Client;
-            Task task = client != null ? client.PublishAsync2(message) : null;
+            Task task = client != null ? client.PublishAsync(message) : null;
             if (task == null)
             {
                 throw new InvalidOperationException("No active client");
