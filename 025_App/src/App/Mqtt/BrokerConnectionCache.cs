@@ -5,9 +5,9 @@ using System.Threading.Tasks;
 
 namespace App.Mqtt
 {
-    public class MqttApplicationMessage2
+    public class OutgoingMessage
     {
-        public MqttApplicationMessage2(string topic, ArraySegment<byte> payload)
+        public OutgoingMessage(string topic, ArraySegment<byte> payload)
         {
             // A default ArraySegment has a null array and is rejected; an empty array is allowed.
             if (payload.Array == null)
@@ -23,11 +23,11 @@ namespace App.Mqtt
             Payload = payload;
         }
 
-        public MqttApplicationMessage2(string topic, byte[] payload) : this(topic, new ArraySegment<byte>(payload))
+        public OutgoingMessage(string topic, byte[] payload) : this(topic, new ArraySegment<byte>(payload))
         {
         }
 
-        public MqttApplicationMessage2(string topic, string payload) : this(topic, System.Text.Encoding.UTF8.GetBytes(payload))
+        public OutgoingMessage(string topic, string payload) : this(topic, System.Text.Encoding.UTF8.GetBytes(payload))
         {
         }
 

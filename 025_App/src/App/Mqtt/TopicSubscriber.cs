@@ -126,7 +126,7 @@ namespace App.Mqtt
         /// Response topic and content type are added only when non-null, leaving them unset on the
         /// built message otherwise.
         /// </summary>
-        public Task PublishAsync(MqttApplicationMessage2 applicationMessage)
+        public Task PublishAsync(OutgoingMessage applicationMessage)
         {
             MqttApplicationMessageBuilder builder = new MqttFactory().CreateApplicationMessageBuilder().WithTopic(applicationMessage.Topic).WithPayload(applicationMessage.Payload).WithRetainFlag(applicationMessage.Retain);
             if (applicationMessage.ResponseTopic != null)
@@ -142,17 +142,17 @@ namespace App.Mqtt
 
         public Task PublishAsync(string topic, ArraySegment<byte> payload)
         {
-            return PublishAsync(new MqttApplicationMessage2(topic, payload));
+            return PublishAsync(new OutgoingMessage(topic, payload));
         }
 
         public Task PublishAsync(string topic, byte[] payload)
         {
-            return PublishAsync(new MqttApplicationMessage2(topic, payload));
+            return PublishAsync(new OutgoingMessage(topic, payload));
         }
 
         public Task PublishAsync(string topic, string payload)
         {
-            return PublishAsync(new MqttApplicationMessage2(topic, payload));
+            return PublishAsync(new OutgoingMessage(topic, payload));
         }
 
         /// <summary>
