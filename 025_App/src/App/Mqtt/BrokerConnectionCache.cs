@@ -14,12 +14,11 @@ namespace App.Mqtt
             {
                 throw new ArgumentException(ResourceStrings.GetString(354), ResourceStrings.GetString(465));
             }
-            string text = topic;
             if (topic == null)
             {
                 throw new ArgumentNullException(ResourceStrings.GetString(480));
             }
-            Topic = text;
+            Topic = topic;
             Payload = payload;
         }
 
