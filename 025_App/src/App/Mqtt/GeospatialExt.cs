@@ -147,23 +147,21 @@ namespace App.Mqtt
         {
             // Both arguments must be BoundingBox instances. The as casts yield null for any other
             // ILocationContainer.
-            var src2 = src as BoundingBox;
-            var toEncompass2 = toEncompass as BoundingBox;
+            var srcBox = src as BoundingBox;
+            var toEncompassBox = toEncompass as BoundingBox;
 
-            src2.LeastX = Math.Min(src2.LeastX, toEncompass2.LeastX);
-            src2.LeastY = Math.Min(src2.LeastY, toEncompass2.LeastY);
-            src2.GreatestX = Math.Max(src2.GreatestX, toEncompass2.GreatestX);
-            src2.GreatestY = Math.Max(src2.GreatestY, toEncompass2.GreatestY);
+            srcBox.LeastX = Math.Min(srcBox.LeastX, toEncompassBox.LeastX);
+            srcBox.LeastY = Math.Min(srcBox.LeastY, toEncompassBox.LeastY);
+            srcBox.GreatestX = Math.Max(srcBox.GreatestX, toEncompassBox.GreatestX);
+            srcBox.GreatestY = Math.Max(srcBox.GreatestY, toEncompassBox.GreatestY);
         }
 
         public static bool IsInsidePolygon(this ILocationProvider ilp, List<Vec2D> floorPlan, ILocationContainer encompassingRect = null)
         {
-            var floorPlan2 = floorPlan;
-
             // Passing a precomputed box avoids rescanning the polygon on every call.
             if (encompassingRect == null)
             {
-                encompassingRect = ComputeBounds(floorPlan2);
+                encompassingRect = ComputeBounds(floorPlan);
             }
 
             // Cheap rejection against the axis-aligned box before walking every edge.
@@ -173,23 +171,23 @@ namespace App.Mqtt
             bool wn = false;
             // j starts at the last vertex, so the first edge closes the polygon from the last
             // point back to the first.
-            int j = floorPlan2.Count - 1;
+            int j = floorPlan.Count - 1;
 
-            for (int i = 0; i < floorPlan2.Count; i++)
+            for (int i = 0; i < floorPlan.Count; i++)
             {
                 // Crossing-number test with a ray toward smaller X. The half-open Y comparison
                 // (one end strictly below, the other at or above) counts a vertex lying on the ray
                 // exactly once, so the parity stays correct.
-                if (((floorPlan2[i].Y < ilp.YPosition) && (floorPlan2[j].Y >= ilp.YPosition)) ||
-                     ((floorPlan2[j].Y < ilp.YPosition) && (floorPlan2[i].Y >= ilp.YPosition)))
+                if (((floorPlan[i].Y < ilp.YPosition) && (floorPlan[j].Y >= ilp.YPosition)) ||
+                     ((floorPlan[j].Y < ilp.YPosition) && (floorPlan[i].Y >= ilp.YPosition)))
                 {
                     // When both edge ends lie to the right of the point, any crossing is on the
                     // right and never flips the parity. Only otherwise is the crossing X
                     // interpolated. The Y check above guarantees the two Y values differ, so the
                     // division is never by zero.
-                    if ((floorPlan2[i].X > ilp.XPosition) && (floorPlan2[j].X > ilp.XPosition))
+                    if ((floorPlan[i].X > ilp.XPosition) && (floorPlan[j].X > ilp.XPosition))
                     { }
-                    else if ((floorPlan2[i].X + (ilp.YPosition - floorPlan2[i].Y) / (floorPlan2[j].Y - floorPlan2[i].Y) * (floorPlan2[j].X - floorPlan2[i].X) < ilp.XPosition))
+                    else if ((floorPlan[i].X + (ilp.YPosition - floorPlan[i].Y) / (floorPlan[j].Y - floorPlan[i].Y) * (floorPlan[j].X - floorPlan[i].X) < ilp.XPosition))
                     {
                         wn = !wn;
                     }
