@@ -68,16 +68,16 @@ namespace App.Mqtt
         /// InProgress skips nothing; with no pending step, everything before the target plus the
         /// target is returned.
         /// </summary>
-        private static List<GuardTourStepInstance> GetSkippedSteps(IEnumerable<GuardTourStepInstance> enumerable1, GuardTourStepInstance firstInProccess, GuardTourStepInstance firstTarget)
+        private static List<GuardTourStepInstance> GetSkippedSteps(IEnumerable<GuardTourStepInstance> steps, GuardTourStepInstance firstInProccess, GuardTourStepInstance firstTarget)
         {
             if (firstInProccess.State == GuardTourStepState.Started) return new List<GuardTourStepInstance>();
-            if (firstTarget == null) return enumerable1.TakeWhile(q => q.Id != firstInProccess.Id).Concat(new GuardTourStepInstance[] { firstInProccess }).ToList();
+            if (firstTarget == null) return steps.TakeWhile(q => q.Id != firstInProccess.Id).Concat(new GuardTourStepInstance[] { firstInProccess }).ToList();
             if (firstInProccess == firstTarget) return new List<GuardTourStepInstance> { firstInProccess };
             List<Guid> boundaryIds = new List<Guid> { firstInProccess.Id, firstTarget.Id };
             List<GuardTourStepInstance> skippedSteps = new List<GuardTourStepInstance>();
             // Collects from whichever boundary comes first through the other one, inclusive; the
             // Count check stops the first boundary from ending the loop by itself.
-            foreach (var item in enumerable1.SkipWhile(q => !boundaryIds.Contains(q.Id)))
+            foreach (var item in steps.SkipWhile(q => !boundaryIds.Contains(q.Id)))
             {
                 skippedSteps.Add(item);
                 if (boundaryIds.Contains(item.Id) && skippedSteps.Count > 1)
