@@ -44,7 +44,7 @@ namespace IXLAVO.Integriti.SharedTypes
 			get
 			{
 				// Module IDs are already natural keys. A controller ID is turned into one with
-				// entity type Controller and version 1, and an unknown type gives 0.
+				// entity type Controller and number 1, and an unknown type gives 0.
 				long result;
 				switch (this.Type)
 				{
@@ -53,10 +53,8 @@ namespace IXLAVO.Integriti.SharedTypes
 						result = this.ID;
 						break;
 					case HardwareInfoType.Controller:
-						EntityType type2 = EntityType.Controller;
-						uint version = 1U;
 						// The ID is cast to ushort, so values above 65535 are truncated.
-						result = IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)this.ID, type2, version);
+						result = IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)this.ID, EntityType.Controller, 1U);
 						break;
 					default:
 						result = 0L;
