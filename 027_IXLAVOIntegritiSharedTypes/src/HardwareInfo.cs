@@ -260,7 +260,7 @@ namespace IXLAVO.Integriti.SharedTypes
 						long parentID = this.Parent_ID;
 						if (this.ParentType == IXLAVO.Integriti.SharedTypes.HardwareInfoType.Controller)
 						{
-							parentID = IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)this.Parent_ID, EntityType.Controller, (uint)1);
+							parentID = IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)this.Parent_ID, EntityType.Controller, 1U);
 						}
 						return EntityManager.GetUnibusModuleAddress(parentID, this.UnibusType, this.UnibusID);
 					}
@@ -385,7 +385,7 @@ namespace IXLAVO.Integriti.SharedTypes
 				IXLAVO.Integriti.SharedTypes.HardwareInfoType _Type = this._Type;
 				if (_Type == IXLAVO.Integriti.SharedTypes.HardwareInfoType.Controller)
 				{
-					return IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)this._ID, EntityType.Controller, (uint)1);
+					return IXLAVO.Integriti.DbObjects.NaturalKey.Create((ushort)this._ID, EntityType.Controller, 1U);
 				}
 				if (_Type == IXLAVO.Integriti.SharedTypes.HardwareInfoType.LANModule || _Type == IXLAVO.Integriti.SharedTypes.HardwareInfoType.UnibusModule)
 				{
