@@ -81,13 +81,12 @@ namespace IXLAVO.Integration.Util {
         public static RTLSAsset CreateOrUpdateRTLSAsset(List<RTLSAsset> existingAssets, Guid associatedIntegratedDeviceId, string deviceId, string name) {
             // Serial numbers are matched exactly, with case counted. An asset whose
             // DeviceId is null throws here.
-            var deviceInfo = existingAssets.FirstOrDefault(asset => asset.DeviceId.Equals(deviceId));
-            if (deviceInfo == null) {
-                deviceInfo = new RTLSAsset();
+            var rtlsAsset = existingAssets.FirstOrDefault(asset => asset.DeviceId.Equals(deviceId));
+            if (rtlsAsset == null) {
+                rtlsAsset = new RTLSAsset();
             }
-            deviceInfo.Name = name;
-            deviceInfo.DeviceId = deviceId;
-            var rtlsAsset = deviceInfo;
+            rtlsAsset.Name = name;
+            rtlsAsset.DeviceId = deviceId;
             // A new RTLSSystemDevice holding only the system id is attached on each call, and it
             // replaces any system device the asset held before.
             var referenceRtlsSystemDevice = new RTLSSystemDevice();
@@ -95,8 +94,8 @@ namespace IXLAVO.Integration.Util {
             rtlsAsset.AssociatedIntegratedDevice = referenceRtlsSystemDevice;
             // The location state is rebuilt from the asset on every call, so an existing asset's
             // earlier location state is replaced.
-            deviceInfo.State = new RTLSAssetState(deviceInfo);
-            return deviceInfo;
+            rtlsAsset.State = new RTLSAssetState(rtlsAsset);
+            return rtlsAsset;
         }
 
         /// <summary>
