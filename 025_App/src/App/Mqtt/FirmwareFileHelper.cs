@@ -303,7 +303,7 @@ namespace App.Mqtt
             /// </summary>
             static ModuleCode()
             {
-                Register(new ModuleCode('e', (UnibusType)11, ResourceStrings.GetString(22184)));
+                Register(new ModuleCode('e', UnibusType.ELM, ResourceStrings.GetString(22184)));
                 // 'i' and 'm' have neither a module type nor a Unibus type, so they count as
                 // undefined and files using them are rejected even though they are registered.
                 Register(new ModuleCode('i'));
@@ -311,42 +311,42 @@ namespace App.Mqtt
                 {
                     DescriptionOverride = ResourceStrings.GetString(22191)
                 });
-                Register(new ModuleCode('r', (UnibusType)7, ""));
-                Register(new ModuleCode('t', (ModuleType)2, ""));
-                Register(new ModuleCode('A', (UnibusType)8, ""));
+                Register(new ModuleCode('r', UnibusType.Reader, ""));
+                Register(new ModuleCode('t', ModuleType.LCDTerminal, ""));
+                Register(new ModuleCode('A', UnibusType.Aux8, ""));
                 Register(new ModuleCode('C', UnibusType.None, ""));
-                Register(new ModuleCode('D', (UnibusType)6, ""));
-                Register(new ModuleCode('E', (ModuleType)18, ""));
-                Register(new ModuleCode('F', (ModuleType)21, ""));
-                Register(new ModuleCode('G', (ModuleType)17, ""));
-                Register(new ModuleCode('I', (ModuleType)20, ""));
-                Register(new ModuleCode('L', (UnibusType)5, ""));
+                Register(new ModuleCode('D', UnibusType.Door, ""));
+                Register(new ModuleCode('E', ModuleType.Expander, ""));
+                Register(new ModuleCode('F', ModuleType.RFExpander, ""));
+                Register(new ModuleCode('G', ModuleType.GraphicTerminal, ""));
+                Register(new ModuleCode('I', ModuleType.IntelligentReader, ""));
+                Register(new ModuleCode('L', UnibusType.LiftControl, ""));
                 Register(new ModuleCode('M', ModuleType.ControlModule, ""));
-                Register(new ModuleCode('N', (UnibusType)9, ""));
-                Register(new ModuleCode('R', (ModuleType)19, ""));
-                Register(new ModuleCode('S', (UnibusType)10, ""));
-                Register(new ModuleCode('T', (UnibusType)1, ""));
-                Register(new ModuleCode('Z', (UnibusType)3, ""));
+                Register(new ModuleCode('N', UnibusType.Analog, ""));
+                Register(new ModuleCode('R', ModuleType.TwoDoorReader, ""));
+                Register(new ModuleCode('S', UnibusType.Sifer, ""));
+                Register(new ModuleCode('T', UnibusType.TcpIp, ""));
+                Register(new ModuleCode('Z', UnibusType.Input, ""));
                 // 'W' shares Unibus type 10 with 'S' and is told apart only by its description
                 // override.
-                Register(new ModuleCode('W', (UnibusType)10, ResourceStrings.GetString(22230)));
-                Register(new ModuleCode('U', (UnibusType)2, ""));
-                Register(new ModuleCode('z', (ModuleType)18, ResourceStrings.GetString(22241))
+                Register(new ModuleCode('W', UnibusType.Sifer, ResourceStrings.GetString(22230)));
+                Register(new ModuleCode('U', UnibusType.UART, ""));
+                Register(new ModuleCode('z', ModuleType.Expander, ResourceStrings.GetString(22241))
                 {
-                    LanModuleType = (LANModuleType)20
+                    LanModuleType = LANModuleType.Class5Expander
                 });
-                Register(new ModuleCode('X', (ModuleType)17, ResourceStrings.GetString(22274))
+                Register(new ModuleCode('X', ModuleType.GraphicTerminal, ResourceStrings.GetString(22274))
                 {
-                    LanModuleType = (LANModuleType)22
+                    LanModuleType = LANModuleType.PrisMAX
                 });
-                Register(new ModuleCode('s', (UnibusType)12, ""));
-                Register(new ModuleCode('1', (ModuleType)12, ResourceStrings.GetString(22289))
+                Register(new ModuleCode('s', UnibusType.Siferpass, ""));
+                Register(new ModuleCode('1', ModuleType.LANPowerSupply, ResourceStrings.GetString(22289))
                 {
-                    LanModuleType = (LANModuleType)23
+                    LanModuleType = LANModuleType.EthernetBridge
                 });
-                Register(new ModuleCode('d', (ModuleType)20, ResourceStrings.GetString(22320))
+                Register(new ModuleCode('d', ModuleType.IntelligentReader, ResourceStrings.GetString(22320))
                 {
-                    LanModuleType = (LANModuleType)24
+                    LanModuleType = LANModuleType.RfDoorModule
                 });
             }
 
