@@ -1469,12 +1469,12 @@ namespace IXLAVO.Integration.Util
             // The factory runs before the transition is applied, so the review it returns must be
             // ready for the transition to be set on it.
             IXLAVO.Integriti.DbObjects.Review review = reviewFunction();
-            int transitionLogging = (int) transition;
+            int transitionNumber = (int) transition;
             // Only transition values that also exist in the review's own transition enum are
             // copied across by their number; any other value leaves the review's transition as the
             // factory set it.
-            if (Enum.IsDefined(typeof(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions), transitionLogging))
-                review.Transition = (IXLAVO.Integriti.DbObjects.ReviewBase.Transitions) transitionLogging;
+            if (Enum.IsDefined(typeof(IXLAVO.Integriti.DbObjects.ReviewBase.Transitions), transitionNumber))
+                review.Transition = (IXLAVO.Integriti.DbObjects.ReviewBase.Transitions) transitionNumber;
             api.Save(review);
         }
 
