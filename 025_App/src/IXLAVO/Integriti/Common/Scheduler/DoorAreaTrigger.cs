@@ -162,21 +162,21 @@ namespace IXLAVO.Integriti.Common.Scheduler
 
     public override bool IsPropertyVisible(string propertyName)
     {
-      var obj = Subject?.StubValue;
+      var subject = Subject?.StubValue;
 
       if ("m_numDoorsInList" == propertyName)
-        return (obj is Door || obj is DoorList);
+        return (subject is Door || subject is DoorList);
 
       if ("Door" == propertyName)
-        return CategoryFilterType == CategoryType.Custom && (obj is Door || obj is DoorList);
+        return CategoryFilterType == CategoryType.Custom && (subject is Door || subject is DoorList);
 
       // Custom mode shows the CustomCategories list in place of AccessResult, since each applies
       // only in its own mode.
       if ("CustomCategories" == propertyName || "AccessResult" == propertyName)
-        return (("CustomCategories" == propertyName) == (CategoryFilterType == CategoryType.Custom)) && (obj is Door || obj is DoorList);
+        return (("CustomCategories" == propertyName) == (CategoryFilterType == CategoryType.Custom)) && (subject is Door || subject is DoorList);
 
       if ("StateChange" == propertyName)
-        return obj is Area;
+        return subject is Area;
 
       return base.IsPropertyVisible(propertyName);
     }
