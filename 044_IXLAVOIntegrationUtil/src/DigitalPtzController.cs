@@ -160,53 +160,53 @@ namespace IXLAVO.Integration.Util
         }
 
         // updates the relative x and y position of the camera
-        void Update_Position(int x_, int y_, int zoom_)
+        void Update_Position(int dx, int dy, int dZoom)
         {
             // update the x and y position
-            int x__ = x + x_;
-            int y__ = y + y_;
-            int zoom__ = zoom + zoom_;
+            int newX = x + dx;
+            int newY = y + dy;
+            int newZoom = zoom + dZoom;
 
             // find the current max x and y position of the video
             int maxX = Math.Abs(control.Width - control.Parent.Width) / 2;
             int maxY = Math.Abs(control.Height - control.Parent.Height) / 2;
 
             // clamp the absolute position
-            if (x__ < -maxX)
+            if (newX < -maxX)
             {
-                x__ = -maxX;
+                newX = -maxX;
             }
-            else if (x__ > maxX)
+            else if (newX > maxX)
             {
-                x__ = maxX;
+                newX = maxX;
             }
-            if (y__ < -maxY)
+            if (newY < -maxY)
             {
-                y__ = -maxY;
+                newY = -maxY;
             }
-            else if (y__ > maxY)
+            else if (newY > maxY)
             {
-                y__ = maxY;
+                newY = maxY;
             }
 
             // clamp the zoom value
-            if (zoom__ < min_zoom)
+            if (newZoom < min_zoom)
             {
-                zoom__ = min_zoom;
+                newZoom = min_zoom;
             }
-            else if (zoom__ > max_zoom)
+            else if (newZoom > max_zoom)
             {
-                zoom__ = max_zoom;
+                newZoom = max_zoom;
             }
 
             // if we are the same as before then do nothing
-            if (x == x__ && y == y__ && zoom == zoom__)
+            if (x == newX && y == newY && zoom == newZoom)
             {
                 return;
             }
-            x = x__;
-            y = y__;
-            zoom = zoom__;
+            x = newX;
+            y = newY;
+            zoom = newZoom;
 
             UpdateControl();
         }
