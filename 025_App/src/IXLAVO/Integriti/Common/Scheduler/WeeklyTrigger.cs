@@ -56,11 +56,11 @@ namespace IXLAVO.Integriti.Common.Scheduler
             }
 
             //Determine the number of weeks
-            long numDays = (long)NumberOfWeeks(TriggerStartDate, (DateTimeOffset)referenceTime);
+            long numWeeks = NumberOfWeeks(TriggerStartDate, (DateTimeOffset)referenceTime);
 
             // RecurCount must be non-zero, because the modulo throws DivideByZeroException for
             // zero. Only weeks that are multiples of RecurCount after the start week are active.
-            if (numDays % RecurCount == 0)
+            if (numWeeks % RecurCount == 0)
             {
                 DateTimeOffset? testRt;
                 if (TestValidDays(ToClientLocalTime((DateTimeOffset)referenceTime)) &&
@@ -74,7 +74,7 @@ namespace IXLAVO.Integriti.Common.Scheduler
 
             // Steps to the next active week. With RecurCount 2 and week 3, the shift is (2 - 1) *
             // 7 = 7 days, which the next line moves back to that week's Sunday.
-            long daysToAdd = (RecurCount - (numDays % RecurCount)) * 7;
+            long daysToAdd = (RecurCount - (numWeeks % RecurCount)) * 7;
             // Subtracting the client DayOfWeek aligns to Sunday, because weeks run Sunday to
             // Saturday.
             referenceTime = ((DateTimeOffset)referenceTime).AddDays(daysToAdd - (int)ToClientLocalTime((DateTimeOffset)referenceTime).DayOfWeek);
