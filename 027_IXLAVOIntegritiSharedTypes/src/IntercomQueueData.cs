@@ -185,14 +185,14 @@ namespace IXLAVO.Integriti.SharedTypes
 
 		public override bool Equals(object obj)
 		{
-			IntercomQueueData intercomQueueDatum = obj as IntercomQueueData;
-			if (intercomQueueDatum == null)
+			IntercomQueueData other = obj as IntercomQueueData;
+			if (other == null)
 			{
 				return false;
 			}
 			// object.Equals treats two null ElementIds as equal, so all entries without an
 			// ElementId match each other.
-			return object.Equals(this.ElementId, intercomQueueDatum.ElementId);
+			return object.Equals(this.ElementId, other.ElementId);
 		}
 
 		public override int GetHashCode()

@@ -10,18 +10,18 @@ namespace IXLAVO.Integriti.SharedTypes.RPCInterfaces
         /// </summary>
         public static bool ChangesPartition(this IPermissionableObject entity, SiteKeyword s)
         {
-            var gbl = entity as GlobalEntity;
-            if (gbl == null)
+            var globalEntity = entity as GlobalEntity;
+            if (globalEntity == null)
                 return false;
 
             //The entity has no assigned site indicating it is in partition zero
-            if (gbl.Site == null)
+            if (globalEntity.Site == null)
             {
                 // No site means partition zero, so only a non-zero target partition is a change.
                 return s.PartitionID != 0;
             }
 
-            return gbl.Site.PartitionID != s.PartitionID;
+            return globalEntity.Site.PartitionID != s.PartitionID;
         }
     }
 
