@@ -12,7 +12,7 @@ using Singletons;
 
 namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 {
-    /// <summary>The HTML helpers the documentation pages (DocController.7) call and that exist nowhere else.</summary>
+    /// <summary>The HTML helpers the documentation pages (DocController.EntityProperties) call and that exist nowhere else.</summary>
     public partial class DocController
     {
         /// <summary>The login request the overview page shows (the route of <see cref="Login"/>).</summary>
