@@ -211,7 +211,7 @@ namespace Singletons
         private static class SingletonHolder1316 { internal static void Invoke(ConcurrentQueue<ChangeSet> queue, ChangeSet set) => queue.Enqueue(set); }
         private static class SingletonHolder804 { internal static bool Invoke(System.Threading.AutoResetEvent signal) => signal.Set(); }
 
-        // AccessProfileSync.5: cards, profiles and access rights.
+        // AccessProfileSync.CardsAndPermissions: cards, profiles and access rights.
         private static class ValueHolder63 { internal static string GetCardNumber(Card card) => card.CardNumber; }
         private static class BoundingBox { internal static string GetFacilityCode(Card card) => card.FacilityCode; }
         private static class ValueHolder09 { internal static string GetFormattedNumber(Card card) => card.ToString(); }
@@ -292,7 +292,7 @@ namespace Singletons
         private static class Holder1282 { internal static ConcurrentDictionary<long, int> GetLiftFloorMap(VeldadexElevatorService2 s) => s.FloorMappings; }
         private static class SingletonHolder12916 { internal static List<LiftCar> GetLiftCars(LiftCarList list) => list.LiftCars; }
 
-        // AccessProfileSync.2: time periods and holidays of a permission group.
+        // AccessProfileSync.Schedules: time periods and holidays of a permission group.
         private static class SentinelHolder006 { internal static List<DBObject> Call() => new List<DBObject>(); }
         private static class SingletonHolder1365 { internal static object Invoke(DBObject item) => item.GetIdentity(); }
         private static class StaticHolder089 { internal static void Invoke(AccessSchedule s, TimePeriod period) => s.AssociatedTimePeriod = period; }
@@ -306,7 +306,7 @@ namespace Singletons
         private static class Sentinel010 { internal static List<Holiday> Invoke(TimePeriod period) => period.Holidays; }
         private static class GraniteToken { internal static void Invoke(List<DBObject> items, IEnumerable<Holiday> holidays) => items.AddRange(holidays); }
 
-        // AccessProfileSync.3: connection watch.
+        // AccessProfileSync.Processing: connection watch.
         private static class Translator { internal static string Translate(string text) => IXLAVO.Util.TS.Translate(text); }
 
         private bool IsOffline => ConnectionMonitor.Current.IsOffline(ClientId);
