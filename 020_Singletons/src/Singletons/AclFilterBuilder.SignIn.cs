@@ -93,7 +93,7 @@ namespace Singletons
             }
         }
 
-        // Call proxies of the sign-in (AclFilterBuilder.5), each one call written from its callers.
+        // Call proxies of the sign-in (AclFilterBuilder.Login), each one call written from its callers.
         private static class StateHolder017 { internal static SystemSettings Invoke(IQuery<SystemSettings> query) => query.FirstResult(); }
         private static class SingletonHolder0452 { internal static LoginResult.AuthenticationResult Invoke(LoginResult result) => result.Result; }
         private static class InstanceHolder10812 { internal static Operator Invoke(LoginResult result) => result.MatchingOperator; }
@@ -131,7 +131,7 @@ namespace Singletons
         private static class SentinelHolder021 { internal static bool Invoke(ServerInformation info) => info.AllowOAuthAuthentication; }
         private static class Sentinel014 { internal static bool Invoke(ServerInformation info) => info.AllowADAuthentication; }
 
-        // Call proxies of HandleEntityChange (AclFilterBuilder.5) over the ORM change token.
+        // Call proxies of HandleEntityChange (AclFilterBuilder.Login) over the ORM change token.
         private static class SingletonHolder1072 { internal static string Invoke(EntityChange change) => change.EntityTypeName; }
         private static class SessionDoorAccessProvider { internal static Type Invoke(ISession session, string entityName) => session.GetEntityType(entityName); }
         private static class Singleton039 { internal static object Invoke(EntityChangeBase change) => change.Identity; }
