@@ -17,7 +17,7 @@ using IXLAVO.ORM.Engine;
 namespace Singletons
 {
     /// <summary>
-    /// The query and response helpers that EntityController.2 calls (entity search, collection update) and that exist
+    /// The query and response helpers that EntityController.CollectionUpdates calls (entity search, collection update) and that exist
     /// nowhere else, written from those callers.
     /// </summary>
     public partial class EntityController
