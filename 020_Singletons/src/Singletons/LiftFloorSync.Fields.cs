@@ -1,6 +1,6 @@
 namespace Singletons
 {
-    // The custom field names the terminal data migration (LiftFloorSync.4) looks up; its log lines name them.
+    // The custom field names the terminal data migration (LiftFloorSync.SchindlerLifts) looks up; its log lines name them.
     public partial class LiftFloorSync
     {
         private const string TERMINAL_FIELD_NAME = "Terminal";

@@ -8,8 +8,8 @@ using IXLAVO.ORM.Criteria;
 
 namespace Singletons
 {
-    // The free-code searches of the floor sync (LiftFloorSync.5 and .8) and the call proxies of its
-    // controller variable/action step (.8); each proxy hides one call.
+    // The free-code searches of the floor sync (LiftFloorSync.LiftCarIds and .Variables) and the call proxies of its
+    // controller variable/action step (.Variables); each proxy hides one call.
     public partial class LiftFloorSync
     {
         /// <summary>Accepts the cars whose id lies in the given controller's (or partition's) id range.</summary>
