@@ -11,7 +11,7 @@ namespace Singletons
     /// <summary>
     /// Card reads at the doors VisitorService watches (the auto check-out doors that Start
     /// registers and the end-visit sessions that EndVisit opens) end the card holder's open visit,
-    /// and the call proxies of its review closures (VisitorService.6).
+    /// and the call proxies of its review closures (VisitorService.Closures).
     /// </summary>
     public partial class VisitorService
     {
@@ -83,7 +83,7 @@ namespace Singletons
             }
         }
 
-        // Call proxies of the review closures (VisitorService.6), each one call.
+        // Call proxies of the review closures (VisitorService.Closures), each one call.
 
         /// <summary>The configuration of the visit (its door rules).</summary>
         private static class VisitCardReader
