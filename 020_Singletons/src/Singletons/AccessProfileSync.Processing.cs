@@ -15,23 +15,23 @@ namespace Singletons
     {
         #region Constants
 
-        private const LogLevel ExceptionLogLevel = (LogLevel)3;
-        private const LogLevel TraceLogLevel = (LogLevel)6;
+        private const LogLevel ExceptionLogLevel = LogLevel.Warning;
+        private const LogLevel TraceLogLevel = LogLevel.Debug;
 
-        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates ConnectedState = (IXLAVO.Integriti.DbObjects.Communication.RunningStates)0;
-        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates StoppedState = (IXLAVO.Integriti.DbObjects.Communication.RunningStates)2;
-        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates ConnectionLostState = (IXLAVO.Integriti.DbObjects.Communication.RunningStates)4;
-        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates FaultedState = (IXLAVO.Integriti.DbObjects.Communication.RunningStates)5;
+        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates ConnectedState = IXLAVO.Integriti.DbObjects.Communication.RunningStates.Running;
+        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates StoppedState = IXLAVO.Integriti.DbObjects.Communication.RunningStates.Stopped;
+        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates ConnectionLostState = IXLAVO.Integriti.DbObjects.Communication.RunningStates.Error;
+        private const IXLAVO.Integriti.DbObjects.Communication.RunningStates FaultedState = IXLAVO.Integriti.DbObjects.Communication.RunningStates.Warning;
 
-        private const ReviewBase.Transitions StatusTransition = (ReviewBase.Transitions)20304;
-        private const ReviewBase.Transitions ErrorTransition = (ReviewBase.Transitions)20346;
-        private const ReviewBase.Levels ReviewLevel = (ReviewBase.Levels)3;
+        private const ReviewBase.Transitions StatusTransition = ReviewBase.Transitions.LiftHLIUserSync;
+        private const ReviewBase.Transitions ErrorTransition = ReviewBase.Transitions.CommunicationHandlerError;
+        private const ReviewBase.Levels ReviewLevel = ReviewBase.Levels.UserDetailed;
 
-        private const EntityType PersonEntityType = (EntityType)1;
-        private const EntityType PermissionGroupEntityType = (EntityType)7;
-        private const EntityType TimePeriodEntityType = (EntityType)12;
-        private const EntityType LiftFloorEntityType = (EntityType)21;
-        private const EntityType SpecialDayEntityType = (EntityType)44;
+        private const EntityType PersonEntityType = EntityType.User;
+        private const EntityType PermissionGroupEntityType = EntityType.QPairGroup;
+        private const EntityType TimePeriodEntityType = EntityType.TimePeriod;
+        private const EntityType LiftFloorEntityType = EntityType.FloorList;
+        private const EntityType SpecialDayEntityType = EntityType.Holiday;
 
         #endregion
 
