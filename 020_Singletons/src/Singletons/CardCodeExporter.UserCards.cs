@@ -18,7 +18,7 @@ namespace Singletons {
 		public void SyncUserCard(ISession session, User user) {
 			string cardCode = codeFormatter.GetCustomFieldText(user, ResourceStrings.FromMilliseconds(197611));
 			if (InstanceHolder0484.Invoke(cardCode)) {
-				SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
+				SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 					ResourceStrings.FromMilliseconds(131188),
 					InstanceHolder097.Call(user),
 					ResourceStrings.FromMilliseconds(13032),
@@ -30,7 +30,7 @@ namespace Singletons {
 				cardCode = string.Empty;
 			}
 			else if (!SingletonHolder088.Invoke(cardCode)) {
-				SingletonHolder12811.Invoke((LogLevel)2, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
+				SingletonHolder12811.Invoke(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 					ResourceStrings.FromMilliseconds(131188),
 					InstanceHolder097.Call(user),
 					ResourceStrings.FromMilliseconds(13032),
@@ -52,7 +52,7 @@ namespace Singletons {
 			// first.
 			bool groupsResolved = ResolveGroupFieldMatches(session, permissionGroups, out groupNames, out groupCodes, out matchedGroups, out unmatchedGroups);
 			if (SelfHolder007.Call(unmatchedGroups) > 0) {
-				SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), InstanceHolder13010.Invoke(ResourceStrings.FromMilliseconds(197828), InstanceHolder097.Call(user), ResourceStrings.FromMilliseconds(197863), SingletonHolder0947.Invoke(ResourceStrings.FromMilliseconds(170441), unmatchedGroups)), Array.Empty<object>());
+				SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), InstanceHolder13010.Invoke(ResourceStrings.FromMilliseconds(197828), InstanceHolder097.Call(user), ResourceStrings.FromMilliseconds(197863), SingletonHolder0947.Invoke(ResourceStrings.FromMilliseconds(170441), unmatchedGroups)), Array.Empty<object>());
 			}
 
 			IQueryable<ThirdPartyEntityId> entityIds = session.CreateLinqQuery<ThirdPartyEntityId>();
@@ -61,7 +61,7 @@ namespace Singletons {
 			ThirdPartyEntityId existingId = entityIds.FirstOrDefault(x => x.Entity_ID == user.ID && x.IntegratedDevice_ID == HandlerId);
 
 			if (!groupsResolved) {
-				SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(197966), Array.Empty<object>());
+				SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(197966), Array.Empty<object>());
 				// If the user was never pushed, there is nothing to remove remotely, so the method
 				// stops here.
 				if (existingId == null) {
@@ -78,7 +78,7 @@ namespace Singletons {
 					// throwing delete does not make this user be picked up again.
 					TrySyncRowVersion();
 					if (errorHandler.IsUserNameUsed(SingletonHolder12111.Call(existingId))) {
-						SingletonHolder12811.Invoke((LogLevel)4, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
+						SingletonHolder12811.Invoke(LogLevel.Message, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 							ResourceStrings.FromMilliseconds(198124),
 							InstanceHolder097.Call(user),
 							ResourceStrings.FromMilliseconds(13032),
@@ -86,12 +86,12 @@ namespace Singletons {
 							ResourceStrings.FromMilliseconds(198151),
 							SingletonHolder12111.Call(existingId)
 						}), Array.Empty<object>());
-						reviewService.AddReviewEntry((ReviewBase.Levels)3, (ReviewBase.Transitions)20309, SingletonHolder14010.Invoke(ResourceStrings.FromMilliseconds(198218), new object[] { SingletonHolder12111.Call(existingId) }));
+						reviewService.AddReviewEntry(ReviewBase.Levels.UserDetailed, ReviewBase.Transitions.LiftHLIUnknown, SingletonHolder14010.Invoke(ResourceStrings.FromMilliseconds(198218), new object[] { SingletonHolder12111.Call(existingId) }));
 						int fieldId = SingletonHolder12113.Call(CustomFieldSeeder.FieldIds, ResourceStrings.FromMilliseconds(125114));
 						// The flag field may not be seeded. In that case the delete is only logged
 						// and the user record is not saved.
 						if (session.GetObject<CustomFieldDefinition>((object)fieldId) == null) {
-							SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(198315), Array.Empty<object>());
+							SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(198315), Array.Empty<object>());
 						}
 						else {
 							// Clears the user's sync flag (false) after a successful remote
@@ -101,7 +101,7 @@ namespace Singletons {
 						}
 					}
 					else {
-						SingletonHolder12811.Invoke((LogLevel)4, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
+						SingletonHolder12811.Invoke(LogLevel.Message, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 							ResourceStrings.FromMilliseconds(198543),
 							InstanceHolder097.Call(user),
 							ResourceStrings.FromMilliseconds(13032),
@@ -113,7 +113,7 @@ namespace Singletons {
 					}
 				}
 				catch (Exception ex) {
-					TabStrip.Invoke((LogLevel)2, ResourceStrings.FromMilliseconds(1571), ex, ValueHolder84.Invoke(new string[] {
+					TabStrip.Invoke(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ex, ValueHolder84.Invoke(new string[] {
 						ResourceStrings.FromMilliseconds(198659),
 						InstanceHolder097.Call(user),
 						ResourceStrings.FromMilliseconds(13032),
@@ -136,9 +136,9 @@ namespace Singletons {
 			// entries from settings-named custom fields, always in the same order.
 			if (syncMode == (UserCardSyncMode)1) {
 				cardEntries = GetCardEntries(user);
-				SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), SingletonHolder04011.Invoke(ResourceStrings.FromMilliseconds(198824), InstanceHolder097.Call(user), EntityIdProvider.Call(user), portCardId), Array.Empty<object>());
+				SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), SingletonHolder04011.Invoke(ResourceStrings.FromMilliseconds(198824), InstanceHolder097.Call(user), EntityIdProvider.Call(user), portCardId), Array.Empty<object>());
 				foreach (var (card, data, direction) in cardEntries) {
-					SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
+					SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 						ResourceStrings.FromMilliseconds(198941),
 						data,
 						ResourceStrings.FromMilliseconds(198986),
@@ -198,8 +198,8 @@ namespace Singletons {
 						// An existing mapping is overwritten with the newly returned remote ID, in
 						// case the service reissued it.
 						DefaultHolder059.Call(session, existingId);
-						reviewService.AddReviewEntry((ReviewBase.Levels)3, (ReviewBase.Transitions)20305, SingletonHolder14010.Invoke(ResourceStrings.FromMilliseconds(199103), new object[] { user == null ? null : DualHolder111.Invoke(user), Holder0233.Call(user), remoteId }));
-						SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
+						reviewService.AddReviewEntry(ReviewBase.Levels.UserDetailed, ReviewBase.Transitions.LiftHLIChangeUserSuccess, SingletonHolder14010.Invoke(ResourceStrings.FromMilliseconds(199103), new object[] { user == null ? null : DualHolder111.Invoke(user), Holder0233.Call(user), remoteId }));
+						SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 							ResourceStrings.FromMilliseconds(199192),
 							user == null ? null : DualHolder111.Invoke(user),
 							ResourceStrings.FromMilliseconds(13032),
@@ -218,7 +218,7 @@ namespace Singletons {
 						// handler's GUID, so other handlers do not claim them.
 						SingletonHolder0252.Call(newId, (ThirdPartySyncDirection)0);
 						DefaultHolder059.Call(session, newId);
-						SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
+						SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 							ResourceStrings.FromMilliseconds(199255),
 							user == null ? null : DualHolder111.Invoke(user),
 							ResourceStrings.FromMilliseconds(13032),
@@ -227,12 +227,12 @@ namespace Singletons {
 							remoteId,
 							ResourceStrings.FromMilliseconds(11049)
 						}), Array.Empty<object>());
-						reviewService.AddReviewEntry((ReviewBase.Levels)3, (ReviewBase.Transitions)20305, SingletonHolder14010.Invoke(ResourceStrings.FromMilliseconds(199318), new object[] { user == null ? null : DualHolder111.Invoke(user), Holder0233.Call(user), remoteId }));
+						reviewService.AddReviewEntry(ReviewBase.Levels.UserDetailed, ReviewBase.Transitions.LiftHLIChangeUserSuccess, SingletonHolder14010.Invoke(ResourceStrings.FromMilliseconds(199318), new object[] { user == null ? null : DualHolder111.Invoke(user), Holder0233.Call(user), remoteId }));
 					}
 
 					int fieldId = SingletonHolder12113.Call(CustomFieldSeeder.FieldIds, ResourceStrings.FromMilliseconds(125114));
 					if (session.GetObject<CustomFieldDefinition>((object)fieldId) == null) {
-						SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(199407), Array.Empty<object>());
+						SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(199407), Array.Empty<object>());
 					}
 					else {
 						SingletonHolder0249.Call(InstanceHolder75.Call(user), fieldId, true, (CustomFieldDescriptors.FieldType)9);
@@ -244,11 +244,11 @@ namespace Singletons {
 					TrySyncRowVersion();
 				}
 				else {
-					SingletonHolder12811.Invoke((LogLevel)6, ResourceStrings.FromMilliseconds(1571), TokenHolder084.Invoke(ResourceStrings.FromMilliseconds(199597), InstanceHolder097.Call(user), ResourceStrings.FromMilliseconds(194231)), Array.Empty<object>());
+					SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), TokenHolder084.Invoke(ResourceStrings.FromMilliseconds(199597), InstanceHolder097.Call(user), ResourceStrings.FromMilliseconds(194231)), Array.Empty<object>());
 				}
 			}
 			catch (Exception ex) {
-				TabStrip.Invoke((LogLevel)2, ResourceStrings.FromMilliseconds(1571), ex, SingletonHolder24.Invoke(ResourceStrings.FromMilliseconds(199700), InstanceHolder097.Call(user)), Array.Empty<object>());
+				TabStrip.Invoke(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), ex, SingletonHolder24.Invoke(ResourceStrings.FromMilliseconds(199700), InstanceHolder097.Call(user)), Array.Empty<object>());
 			}
 		}
 	}

@@ -112,7 +112,7 @@ namespace Singletons
                     }
                     catch (CredentialClashException ex)
                     {
-                        Log.WriteException((LogLevel)3, ex, ResourceStrings.FromMilliseconds(115553), new object[] { dbObject.ToString() });
+                        Log.WriteException(LogLevel.Warning, ex, ResourceStrings.FromMilliseconds(115553), new object[] { dbObject.ToString() });
                         // When a clash is resolved the object has been changed in place, so the
                         // next pass commits it again. If it cannot be resolved, the loop stops and
                         // the method returns false.
@@ -449,8 +449,8 @@ namespace Singletons
             Job.CurrentProvider.TrackReview(new Review(
                 DateTimeOffset.Now,
                 new OperatorActor { Name = Job.CurrentOperator.Name },
-                (ReviewBase.Transitions)20319,
-                (ReviewBase.Levels)5,
+                ReviewBase.Transitions.Import,
+                ReviewBase.Levels.InstallerDetailed,
                 string.Format(message, Array.Empty<object>()),
                 null));
         }
