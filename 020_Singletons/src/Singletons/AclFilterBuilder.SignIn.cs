@@ -116,7 +116,7 @@ namespace Singletons
         private static class SingletonHolder1075 { internal static bool Execute(TwoFactorAuthMode a, TwoFactorAuthMode b) => a == b; }
         private static class InstanceHolder0463 { internal static bool Invoke(TypeRight right) => right.Allowed; }
         private static class InstanceHolder0682 { internal static bool Invoke(TypeRight right) => right.AllowsAccess; }
-        // The same call as Gaps/L's BoolParser, which stays out of the build with the review driver's proxies.
+        // The same call as the review driver's BoolParser (Proxies.ReviewDriver.cs).
         private static class BoolParser { internal static bool Invoke(string a, string b) => string.Equals(a, b); }
         private static class StaticHolder088
         {
