@@ -1,4 +1,4 @@
-// Members the VELDADEX 1K lift service (020: VeldadexElevatorService2, AccessProfileSync, API.Lift,
+// Members the VELDADEX 1K lift service (020: VeldadexElevatorService2, AccessProfileSync, AccessProfileSync.Persons,
 // LiftConfigurationSync, CardBadgeHandler, Veldadex1KCertificateClient, VeldadexAccessLogPoller) reads.
 using System.ComponentModel;
 using IXLAVO.Integriti.DbObjects;
@@ -148,7 +148,7 @@ namespace IXLAVO.Integriti.DbObjects
 {
     public partial class User
     {
-        /// <summary>The id of the person's phone credential, sent to the lift system as a credential (API.Lift).</summary>
+        /// <summary>The id of the person's phone credential, sent to the lift system as a credential (AccessProfileSync.Persons).</summary>
         public string MobileId { get; set; }
     }
 }

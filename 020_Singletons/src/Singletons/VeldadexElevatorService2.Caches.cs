@@ -5,7 +5,7 @@ using IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs;
 
 namespace Singletons
 {
-    // The lookups the VELDADEX 1K service keeps for its workers (AccessProfileSync, API.Lift,
+    // The lookups the VELDADEX 1K service keeps for its workers (AccessProfileSync, AccessProfileSync.Persons,
     // CardBadgeHandler, ElevatorLogReview, Veldadex1KClient).
     public partial class VeldadexElevatorService2
     {

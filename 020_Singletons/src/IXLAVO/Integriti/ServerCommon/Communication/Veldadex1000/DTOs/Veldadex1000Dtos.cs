@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs
 {
     // The VELDADEX 1000 system's records that the request and response DTOs of this folder carry,
-    // with the members their callers (AccessProfileSync, API.Lift, LiftConfigurationSync,
+    // with the members their callers (AccessProfileSync, AccessProfileSync.Persons, LiftConfigurationSync,
     // Veldadex1KClient) read and set; JSON names follow the folder's snake_case.
 
     /// <summary>A group of floors that an access right grants.</summary>
