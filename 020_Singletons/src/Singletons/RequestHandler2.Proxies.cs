@@ -19,7 +19,7 @@ using OperatorType = IXLAVO.Integriti.DbObjects.Permissions.OperatorType;
 
 namespace Singletons
 {
-    // Call proxies of the xml web service's request handler (RequestHandler2.* and DBObject.Get),
+    // Call proxies of the xml web service's request handler (RequestHandler2.*),
     // each one call written from its callers there. They sit inside the class because several
     // names stand elsewhere in 020 for another call (Holder1252, InstanceHolder0089, ...).
     internal partial class RequestHandler2
