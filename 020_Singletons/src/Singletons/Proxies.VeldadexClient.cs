@@ -4,7 +4,7 @@ namespace Singletons
     using IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs;
 
     // Call proxies of the elevator client's unassign and update state machines
-    // (Singletons.VeldadexElevatorClient.cs): each reads or sets one DTO property.
+    // (VeldadexElevatorClient.StateMachines.cs): each reads or sets one DTO property.
 
     /// <summary>Call proxy: UnassignAccessRightRequest.PersonId setter.</summary>
     internal static class SingletonHolder973

@@ -6,7 +6,7 @@ using IXLAVO.Integriti.ServerCommon.Communication.Veldadex.DTOs;
 
 namespace Singletons
 {
-    // Starts the resumable bodies held in Singletons.VeldadexElevatorClient.cs: each method
+    // Starts the resumable bodies held in VeldadexElevatorClient.StateMachines.cs: each method
     // fills its state machine, starts it and hands back the builder's task.
     public partial class VeldadexElevatorClient
     {
