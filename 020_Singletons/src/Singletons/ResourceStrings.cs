@@ -2,7 +2,7 @@ namespace Singletons
 {
     /// <summary>
     /// The common layer's (020) names for this assembly's one table of hidden strings, read by
-    /// StringTable (030_Singletons/src/Manager.cs).
+    /// StringTable (030_Singletons/src/StringTable.cs).
     /// </summary>
     internal static class ResourceStrings
     {
