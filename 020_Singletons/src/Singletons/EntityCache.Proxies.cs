@@ -4,7 +4,7 @@ namespace Singletons
     using System.Reflection;
     using IXLAVO.ORM;
 
-    // Call proxies of AssemblyLocator and EntityCache<T> (Interface.cs); each hides one call.
+    // Call proxies of AssemblyLocator and EntityCache<T> (EntityCache.cs); each hides one call.
 
     /// <summary>Call proxy: Assembly.GetAssembly (the assembly a type is defined in).</summary>
     internal static class SingletonHolder194 { internal static Assembly GetAssembly(Type type) => Assembly.GetAssembly(type); }
