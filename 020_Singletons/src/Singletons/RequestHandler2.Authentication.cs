@@ -34,11 +34,11 @@ namespace Singletons
                 var basicIdentity = (HttpListenerBasicIdentity)InstanceHolder252.Invoke(Sentinel08.Invoke(context));
                 var userName = IdentityNameReader.Invoke(basicIdentity);
                 var password = SingletonHolder08911.Invoke(basicIdentity);
-                var session = InstanceHolder0618.Invoke(context3);
+                var session = InstanceHolder0618.Invoke(serverConnection);
                 try
                 {
                     var loginParams = Sentinel042.Create(userName, password, default(Guid));
-                    var loginResult = AclFilterBuilder.Login(session, loginParams, context3, default(Guid));
+                    var loginResult = AclFilterBuilder.Login(session, loginParams, serverConnection, default(Guid));
                     if (SingletonHolder0452.Invoke(loginResult) == LoginResult.AuthenticationResult.Success)
                         authenticatedOperator = InstanceHolder10812.Invoke(loginResult);
                     // A login result other than Success leaves the operator null, so any failure,
@@ -75,7 +75,7 @@ namespace Singletons
                 }
                 var windowsIdentity = (WindowsIdentity)InstanceHolder252.Invoke(Sentinel08.Invoke(context));
                 var userName = SingletonHolder682.Create(windowsIdentity);
-                var session = InstanceHolder0618.Invoke(context3);
+                var session = InstanceHolder0618.Invoke(serverConnection);
                 try
                 {
                     var operatorQuery = session.CreateLinqQuery<Operator>();
@@ -177,7 +177,7 @@ namespace Singletons
                 throw InstanceHolder1339.Create(ResourceStrings.FromMilliseconds(145680));
             }
 
-            var session = new OperatorSession(InstanceHolder0618.Invoke(context3), currentOperator);
+            var session = new OperatorSession(InstanceHolder0618.Invoke(serverConnection), currentOperator);
             try
             {
                 var filterEntry = GetFilterCacheEntry(apiRequest, session);

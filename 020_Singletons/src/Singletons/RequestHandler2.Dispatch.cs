@@ -116,7 +116,7 @@ namespace Singletons
 
         private void DispatchMessageRequest(RequestHandler apiRequest)
         {
-            var dispatcher = new ReportHandler(apiRequest, response, context3);
+            var dispatcher = new ReportHandler(apiRequest, response, serverConnection);
             dispatcher.ProcessRequest();
         }
 
@@ -152,7 +152,7 @@ namespace Singletons
                     // answered with its ID.
                     DBObject dbObject = GetDbObject(body);
                     var result = new XElement(XName.Get("Result"));
-                    using (ISession session = new OperatorSession(context3.GetSession(), currentOperator))
+                    using (ISession session = new OperatorSession(serverConnection.GetSession(), currentOperator))
                     {
                         if (dbObject is Review review)
                         {

@@ -159,9 +159,9 @@ namespace Singletons
             // A zero value is treated as unset and filled from the context before saving.
             if (SingletonHolder0186.Call(review) == 0L)
             {
-                InstanceHolder1432.Call(review, SingletonHolder1236.Call(SingletonHolder1362.Call(context3)));
+                InstanceHolder1432.Call(review, SingletonHolder1236.Call(SingletonHolder1362.Call(serverConnection)));
             }
-            context3.CurrentProvider.TrackReview(review);
+            serverConnection.CurrentProvider.TrackReview(review);
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace Singletons
             object key;
             key = ConvertValue(InstanceHolder0855.Call(apiRequest), EventBridge.Call(apiRequest));
             ISession session;
-            session = new OperatorSession(InstanceHolder0618.Call(context3), currentOperator);
+            session = new OperatorSession(InstanceHolder0618.Call(serverConnection), currentOperator);
             try
             {
                 object item;

@@ -96,7 +96,7 @@ namespace Singletons
                     return;
                 }
 
-                using (var searcherSession = new OperatorSession(context3.GetSession(), currentOperator))
+                using (var searcherSession = new OperatorSession(serverConnection.GetSession(), currentOperator))
                 {
                     WriteResults(searcherSession, request, res.Cast<DBObject>(), total, pageLength, pageNumber);
                 }
@@ -203,7 +203,7 @@ namespace Singletons
             var lastPoll = ParseDateSetting(request, timeFrom, maxInterval, DateTime.Now.AddSeconds(-3));
             var since = ParseDateSetting(request, "since", 300, DateTime.Now);
 
-            using (var session = (ISession)context3.CurrentProvider.GetReviewSource())
+            using (var session = (ISession)serverConnection.CurrentProvider.GetReviewSource())
             {
                 var result = ActionCommands.FindReviewSince(session, lastPoll, timeout, queryFilter, since);
                 if (result == null)
@@ -215,7 +215,7 @@ namespace Singletons
                 }
 
                 var xml = new XElement("IntegritiResponse");
-                using (var searcherSession = new OperatorSession(context3.GetSession(), currentOperator))
+                using (var searcherSession = new OperatorSession(serverConnection.GetSession(), currentOperator))
                 {
                     var reviewXml = new DbObjectXmlReader(searcherSession);
                     xml.Add(reviewXml.Serialize(result, false));

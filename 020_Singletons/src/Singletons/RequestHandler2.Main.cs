@@ -17,7 +17,7 @@ namespace Singletons
         private readonly HttpListenerContext context;
         private readonly HttpListenerRequest request;
         private readonly HttpListenerResponse response;
-        private readonly DatabaseManager context3;
+        private readonly DatabaseManager serverConnection;
         private readonly XMLWebServiceServiceSettings serviceSettings;
         /// <summary>The listener's licence messages, listed by the Info answer.</summary>
         private readonly List<string> pathSegments;
@@ -31,7 +31,7 @@ namespace Singletons
             this.context = context;
             request = context.Request;
             response = context.Response;
-            context3 = databaseManager;
+            serverConnection = databaseManager;
             pathSegments = licenceMessages;
             serviceSettings = settings;
         }

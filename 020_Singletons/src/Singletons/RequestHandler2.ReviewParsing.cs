@@ -50,7 +50,7 @@ namespace Singletons
             // just ENROLMENT_MANAGEMENT is not enough.
             LicenseManager2.Instance.RequireFeature(FeatureType.ENROLMENT_MANAGEMENT_ASYNC);
             DBObject review = null;
-            using (var session = context3.GetSession())
+            using (var session = serverConnection.GetSession())
             {
                 review = new DbObjectXmlReader(session).Deserialize(reviewData);
             }
@@ -92,7 +92,7 @@ namespace Singletons
             XElement dataXml;
             // The session is disposed before waiting, so the message is built first and the wait
             // runs without holding it open.
-            using (var session = new OperatorSession(context3.GetSession(), currentOperator))
+            using (var session = new OperatorSession(serverConnection.GetSession(), currentOperator))
             {
                 Guid guid = Guid.NewGuid();
                 DBObjectXMLSerializer serialiser = new DbObjectXmlReader(session);
@@ -106,7 +106,7 @@ namespace Singletons
             // The wait call fills this element, and it is sent with 200 regardless of the success
             // flag.
             dataXml = new XElement("Result");
-            bool success = ActionCommands.SendXmlActionAndWait(context3, msg, timeout, dataXml, msg.ToString());
+            bool success = ActionCommands.SendXmlActionAndWait(serverConnection, msg, timeout, dataXml, msg.ToString());
             SendResponse(HttpStatusCode.OK, dataXml);
         }
 
@@ -125,7 +125,7 @@ namespace Singletons
             int reviewTypeValue = ReadInt(dataNode.SelectSingleNode("ReviewType"));
             int levelValue = ReadInt(dataNode.SelectSingleNode("Level"));
             Review review;
-            using (var session = context3.GetSession())
+            using (var session = serverConnection.GetSession())
             {
                 Actor actor = LoadById<Actor>(dataNode.SelectSingleNode("Actor"), session);
                 XmlNode descriptionNode = dataNode.SelectSingleNode("Description");

@@ -130,7 +130,7 @@ namespace Singletons
 
             // The session runs as the current operator for the whole read and serialisation, and
             // is disposed afterwards.
-            using (var session = new OperatorSession(InstanceHolder0618.Invoke(context3), currentOperator))
+            using (var session = new OperatorSession(InstanceHolder0618.Invoke(serverConnection), currentOperator))
             {
                 var reviews = (IList)InstanceHolder34.Invoke(InstanceHolder1029.Invoke(session, typeof(Review), query));
                 var db = new DbObjectXmlReader(session);
@@ -161,7 +161,7 @@ namespace Singletons
             // BuildFilter runs. Keep this order.
             SingletonHolder1298.Invoke(SingletonHolder813.Invoke(request), ResourceStrings.FromMilliseconds(148906));
             var filter = FilterBuilder.BuildFilter(otype, SingletonHolder813.Invoke(request), null, false);
-            using (var session = new OperatorSession(InstanceHolder0618.Invoke(context3), currentOperator))
+            using (var session = new OperatorSession(InstanceHolder0618.Invoke(serverConnection), currentOperator))
             {
                 var query = (DBObject)SingletonHolder566.Invoke(SingletonHolder092.Invoke(SingletonHolder383.Invoke(session, SingletonHolder0458.Get(otype)), filter));
                 var action = PathResolver.Call(ActionTypeHolder.Invoke(request));
@@ -193,7 +193,7 @@ namespace Singletons
                 var response = TokenHolder008.Call(SingletonHolder04111.Call(ResourceStrings.FromMilliseconds(148153)));
                 // Waits up to five seconds for the reply. The result flag is not checked, so the
                 // client always gets 200 with whatever the response document holds.
-                bool sent = ActionCommands.SendXmlActionAndWait(context3, message, Delay.Call(5d), response, null);
+                bool sent = ActionCommands.SendXmlActionAndWait(serverConnection, message, Delay.Call(5d), response, null);
                 SendResponse(HttpStatusCode.OK, response);
             }
         }
@@ -216,10 +216,10 @@ namespace Singletons
         {
             if (StateHolder071.Invoke(InstanceHolder1017.Call(typeof(ReviewBase).TypeHandle), objectType))
             {
-                return (ISession)context3.CurrentProvider.GetReviewSource();
+                return (ISession)serverConnection.CurrentProvider.GetReviewSource();
             }
 
-            return new OperatorSession(InstanceHolder0618.Invoke(context3), currentOperator);
+            return new OperatorSession(InstanceHolder0618.Invoke(serverConnection), currentOperator);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Singletons
             XElement ResponseElement = new XElement("Response");
             long SequenceNumber;
 
-            using (ISession DBSession = new OperatorSession(context3.GetSession(), currentOperator))
+            using (ISession DBSession = new OperatorSession(serverConnection.GetSession(), currentOperator))
             {
                 ProcessVirtualCardRead(Payload, VirtualCardReadMsg, DBSession);
                 LinkReaderToModule(Payload, VirtualCardReadMsg, DBSession, out SequenceNumber);
@@ -110,11 +110,11 @@ namespace Singletons
 
             DateTime UltimateDate = DateTime.Now;
 
-            if (ActionCommands.SendXmlActionAndWait(context3, VirtualCardReadMsg, UserResponseTimeout, ResponseElement, UserResponseMessage))
+            if (ActionCommands.SendXmlActionAndWait(serverConnection, VirtualCardReadMsg, UserResponseTimeout, ResponseElement, UserResponseMessage))
             {
                 if (Payload.QueryString.Get("Timeout") != null)
                 {
-                    using (ISession DBSession = (ISession)context3.CurrentProvider.GetReviewSource())
+                    using (ISession DBSession = (ISession)serverConnection.CurrentProvider.GetReviewSource())
                     {
                         List<ReviewBase.Transitions> ResultTransitions = ReviewBase.GrantedTransitions.Union(ReviewBase.DeniedTransitions).ToList();
 
