@@ -19,7 +19,7 @@ namespace Singletons
         /// <summary>
         /// Makes this controller's lift floors from the lift system's elevator layouts: one floor per distinct
         /// layout (its floor id the layout's label and reference, as SyncControllerLifts matches them; its layout
-        /// type and degree, as SyncLiftFloors2 matches them), each made once.
+        /// type and degree, as SyncLiftFloorLists matches them), each made once.
         /// </summary>
         private void SyncFloors(ISession session, SchindlerController controller, CommunicationService communicationService, SiteKeyword siteKeyword)
         {

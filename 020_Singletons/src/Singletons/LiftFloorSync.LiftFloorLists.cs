@@ -13,7 +13,7 @@ namespace Singletons
 {
     public partial class LiftFloorSync
     {
-        private void SyncLiftFloors2(ISession session, SchindlerController controller, SiteKeyword floorSiteKeyword)
+        private void SyncLiftFloorLists(ISession session, SchindlerController controller, SiteKeyword floorSiteKeyword)
         {
             try
             {

@@ -76,7 +76,7 @@ namespace Singletons
                     // Steps run in this fixed order inside the same session, so later steps see
                     // the objects written by earlier ones.
                     SyncFloors(session, schindlerService, commSvr, site);
-                    SyncLiftFloors2(session, schindlerService, site);
+                    SyncLiftFloorLists(session, schindlerService, site);
                     SyncAccessTemplates(session, site);
                     SyncLiftFloors(session, schindlerService, site);
                     SyncSchindlerLifts(session, schindlerService, commSvr, site);
