@@ -117,7 +117,7 @@ namespace Singletons
                     string testValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.LiftFloorsProperty) as string;
                     // The round trip through a HashSet drops duplicate floors. For example, 3,3,5
                     // becomes 3,5, and the list order is not guaranteed.
-                    List<int> intList = dbContext.ParseFloorList(testValue).ToHashSet().ToList();
+                    List<int> intList = veldadexClient.ParseFloorList(testValue).ToHashSet().ToList();
                     accessRightDTO.GroupIds = intList;
                 }
                 catch (Exception ex)

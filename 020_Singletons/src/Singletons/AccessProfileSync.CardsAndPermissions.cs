@@ -129,10 +129,10 @@ namespace Singletons
 
         private void CreateOrUpdatePerson(Person veldadex1000User, long permissionId)
         {
-            TaskExtensions2.GetResult(dbContext.CreateOrUpdatePersonAsync(veldadex1000User));
+            TaskExtensions2.GetResult(veldadexClient.CreateOrUpdatePersonAsync(veldadex1000User));
             // The transition is queued only after the database write returns; if that write
             // throws, no review transition is recorded.
-            personStore.QueueTransition(Transitions.UpdateVeldadex1KUser, SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(171485), InstanceHolder1337.ToInt32(permissionId)));
+            transitionRecorder.QueueTransition(Transitions.UpdateVeldadex1KUser, SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(171485), InstanceHolder1337.ToInt32(permissionId)));
         }
 
         /// <summary>
@@ -143,8 +143,8 @@ namespace Singletons
         {
             // The permission id is narrowed to int for the transition payload and will throw if it
             // is outside the int range.
-            TaskExtensions2.GetResult(dbContext.DeletePersonAsync(permissionId));
-            personStore.QueueTransition(Transitions.DeleteVeldadex1KUserProfile, SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(171485), InstanceHolder1337.ToInt32(permissionId)));
+            TaskExtensions2.GetResult(veldadexClient.DeletePersonAsync(permissionId));
+            transitionRecorder.QueueTransition(Transitions.DeleteVeldadex1KUserProfile, SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(171485), InstanceHolder1337.ToInt32(permissionId)));
         }
 
         /// <summary>

@@ -16,9 +16,9 @@ namespace Singletons
         {
             // Reviews are taken from the store before it is cleared; reversing these two steps
             // would drop every pending transition before it reaches the session.
-            var reviews = this.personStore.GroupTransitions(this.GetUpdateSource).ToList();
+            var reviews = this.transitionRecorder.GroupTransitions(this.GetUpdateSource).ToList();
 
-            this.personStore.ClearEntries();
+            this.transitionRecorder.ClearEntries();
 
             foreach (var review in reviews)
             {
@@ -60,7 +60,7 @@ namespace Singletons
                 transition = MapTransition(transition);
                 // The change id must convert to an Int32 here; a value that does not convert
                 // throws from inside the catch block.
-                this.personStore.AddTransition(transition, string.Format(ResourceStrings.FromMilliseconds(171485), Convert.ToInt32(change.EntityId)));
+                this.transitionRecorder.AddTransition(transition, string.Format(ResourceStrings.FromMilliseconds(171485), Convert.ToInt32(change.EntityId)));
                 Log.WriteException(LogLevel.Warning, ex, ex.Message);
             }
         }
@@ -81,8 +81,8 @@ namespace Singletons
             var mobiex = new Mobiex();
             // Mobiex is off when no enabled field is configured, and a missing or null custom
             // value counts as false.
-            mobiex.Enabled = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMobiEx)
-                             && (((bool?)integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMobiEx)) ?? false);
+            mobiex.Enabled = !string.IsNullOrWhiteSpace(this.veldadexClient.ElevatorSettings.VeldadexCF_VeldadexMobiEx)
+                             && (((bool?)integritiUser.CustomFieldAccessor.GetValue(this.veldadexClient.ElevatorSettings.VeldadexCF_VeldadexMobiEx)) ?? false);
             person.Mobiex = mobiex;
 
             // Separate first and last names are required only for Mobiex users; other profiles
@@ -94,11 +94,11 @@ namespace Singletons
                     throw new InvalidDataException(string.Format(ResourceStrings.FromMilliseconds(260054)));
                 }
 
-                var firstName = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.FirstNameField)
-                                ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.FirstNameField) as string
+                var firstName = !string.IsNullOrWhiteSpace(this.veldadexClient.ElevatorSettings.FirstNameField)
+                                ? integritiUser.CustomFieldAccessor.GetValue(this.veldadexClient.ElevatorSettings.FirstNameField) as string
                                 : "";
-                var lastName = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.LastNameField)
-                               ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.LastNameField) as string
+                var lastName = !string.IsNullOrWhiteSpace(this.veldadexClient.ElevatorSettings.LastNameField)
+                               ? integritiUser.CustomFieldAccessor.GetValue(this.veldadexClient.ElevatorSettings.LastNameField) as string
                                : "";
 
                 if (string.IsNullOrWhiteSpace(firstName) || string.IsNullOrWhiteSpace(lastName))
@@ -112,8 +112,8 @@ namespace Singletons
 
             // An unconfigured or non-LiftFloor value gives no home floor, and the person is sent
             // with no lift floors.
-            LiftFloor liftFloor = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexUserHomeFloor)
-                                  ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexUserHomeFloor) as LiftFloor
+            LiftFloor liftFloor = !string.IsNullOrWhiteSpace(this.veldadexClient.ElevatorSettings.VeldadexCF_VeldadexUserHomeFloor)
+                                  ? integritiUser.CustomFieldAccessor.GetValue(this.veldadexClient.ElevatorSettings.VeldadexCF_VeldadexUserHomeFloor) as LiftFloor
                                   : null;
 
             if (liftFloor != null)
@@ -132,8 +132,8 @@ namespace Singletons
                 }
             }
 
-            var overrideFloor = !string.IsNullOrWhiteSpace(this.dbContext.ElevatorSettings.OverrideFloorsField)
-                                ? integritiUser.CustomFieldAccessor.GetValue(this.dbContext.ElevatorSettings.OverrideFloorsField) as string
+            var overrideFloor = !string.IsNullOrWhiteSpace(this.veldadexClient.ElevatorSettings.OverrideFloorsField)
+                                ? integritiUser.CustomFieldAccessor.GetValue(this.veldadexClient.ElevatorSettings.OverrideFloorsField) as string
                                 : null;
 
             // Override floors are passed on as the raw string without parsing or checking here.
@@ -200,9 +200,9 @@ namespace Singletons
 
                 // A template with no XSLT value falls back to an empty snippet rather than
                 // skipping the card.
-                var xsltValue = card.CardType.CustomFieldAccessor?.GetValue(this.dbContext.ElevatorSettings.CardXsltField) as string ?? "";
+                var xsltValue = card.CardType.CustomFieldAccessor?.GetValue(this.veldadexClient.ElevatorSettings.CardXsltField) as string ?? "";
 
-                var mediaType = card.CardType.CustomFieldAccessor?.GetValue(this.dbContext.ElevatorSettings.VeldadexCF_VeldadexMediaType) as string;
+                var mediaType = card.CardType.CustomFieldAccessor?.GetValue(this.veldadexClient.ElevatorSettings.VeldadexCF_VeldadexMediaType) as string;
 
                 // Cards whose template has no media type are skipped entirely.
                 if (!string.IsNullOrWhiteSpace(mediaType))
@@ -232,7 +232,7 @@ namespace Singletons
 
             // The mobile id credential is added in addition to any card media, with the user's own
             // start and expiry dates.
-            if (this.dbContext.ElevatorSettings.SendMobileIdCredential)
+            if (this.veldadexClient.ElevatorSettings.SendMobileIdCredential)
             {
                 var media = new Media();
                 media.Value = integritiUser.MobileId;

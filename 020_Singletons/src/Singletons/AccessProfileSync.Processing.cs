@@ -185,7 +185,7 @@ namespace Singletons
 
             try
             {
-                TaskExtensions2.GetResult(dbContext.PingSystemAsync());
+                TaskExtensions2.GetResult(veldadexClient.PingSystemAsync());
 
                 connected = true;
             }
@@ -214,7 +214,7 @@ namespace Singletons
                     {
                         // Runs only after a successful ping; a failure here is logged but does not
                         // mark the connection as lost.
-                        TaskExtensions2.GetResult(dbContext.EnsureCertificateAsync());
+                        TaskExtensions2.GetResult(veldadexClient.EnsureCertificateAsync());
                     }
                     catch (Exception ex)
                     {
@@ -254,7 +254,7 @@ namespace Singletons
 
             isActive = false;
 
-            veldadexService.UnsubscribeBadgeEvents();
+            cardBadgeHandler.UnsubscribeBadgeEvents();
 
             SetRunningState(StoppedState, "");
 
@@ -377,7 +377,7 @@ namespace Singletons
 
         private void PublishChanges(IEnumerable<Change> changes)
         {
-            var publisher = new ChangePublisher(dbContext.GetProfileAsync().Result);
+            var publisher = new ChangePublisher(veldadexClient.GetProfileAsync().Result);
 
             IXLAVO.Logging.Log.Write(TraceLogLevel, ResourceStrings.Get(257760));
 
@@ -395,7 +395,7 @@ namespace Singletons
             // is sent.
             SyncAll(publisher);
 
-            TaskExtensions2.GetResult(dbContext.UpdateProfileAsync(publisher.BuildUpdateRequest()));
+            TaskExtensions2.GetResult(veldadexClient.UpdateProfileAsync(publisher.BuildUpdateRequest()));
         }
 
         #endregion

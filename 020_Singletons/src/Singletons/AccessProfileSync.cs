@@ -3,8 +3,8 @@ namespace Singletons {
         private System.Threading.Thread syncThread;
         private IXLAVO.Util.NonReEntrantTimer connectionTimer;
         private VeldadexElevatorService2 client;
-        private Veldadex1KClient dbContext;
-        private CardBadgeHandler veldadexService;
+        private Veldadex1KClient veldadexClient;
+        private CardBadgeHandler cardBadgeHandler;
         private bool isActive;
         private IXLAVO.Integriti.DbObjects.CodeSnippetCardCodec cardCodec;
         private long lastUpdateTicks;
@@ -14,7 +14,7 @@ namespace Singletons {
         private long highestSyncedStateRowVersion;
         private long permissionedToOperatorId;
         private readonly System.Threading.AutoResetEvent queueSignal = new System.Threading.AutoResetEvent(false);
-        private TransitionRecorder personStore = new TransitionRecorder();
+        private TransitionRecorder transitionRecorder = new TransitionRecorder();
         private System.Collections.Concurrent.ConcurrentQueue<ChangeSet> pendingChanges = new System.Collections.Concurrent.ConcurrentQueue<ChangeSet>();
         private IXLAVO.Util.ThrottledAction throttledRefresh = new IXLAVO.Util.ThrottledAction(Delay.InvokeStatic(1d));
         private IXLAVO.Integriti.DbObjects.Communication.RunningStates runningState = IXLAVO.Integriti.DbObjects.Communication.RunningStates.Initialising;
@@ -28,7 +28,7 @@ namespace Singletons {
         /// </summary>
         public AccessProfileSync(VeldadexElevatorService2 service, Veldadex1KClient veldadex1KClient, IXLAVO.Integriti.Common.Communication.Veldadex1KServiceData serviceData) {
             client = service;
-            dbContext = veldadex1KClient;
+            veldadexClient = veldadex1KClient;
             Holder26.InvokeStatic(this, SingletonHolder1358.InvokeStatic(InstanceHolder0763.Invoke(SingletonHolder69.Invoke(service)), SingletonHolder03113.Invoke(SingletonHolder69.Invoke(service))));
             System.Collections.Generic.List<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship> groupRelationships = LiftHolder89.Invoke(client.ServiceSettings);
             System.Func<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship, object> groupSelector = AccessProfileSync.DelegateCache.groupControllerSelector;
@@ -49,7 +49,7 @@ namespace Singletons {
                     SingletonHolder595.ReleaseEnumerator(controllerIds);
                 }
             }
-            veldadexService = new CardBadgeHandler(service);
+            cardBadgeHandler = new CardBadgeHandler(service);
             if ((object)ComponentSlot032.Invoke(client.ServiceSettings) != null) {
                 cardCodec = new IXLAVO.Integriti.DbObjects.CodeSnippetCardCodec(ComponentSlot032.Invoke(client.ServiceSettings));
             }
