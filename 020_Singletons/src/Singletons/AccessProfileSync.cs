@@ -42,7 +42,7 @@ namespace Singletons {
             try {
                 while (SingletonHolder1179.Advance(controllerIds)) {
                     object controllerId = SingletonHolder0353.Invoke(controllerIds);
-                    bool added = ServiceHolder005.Invoke(SliderControl.InvokeStatic(this), (int)controllerId);
+                    ServiceHolder005.Invoke(SliderControl.InvokeStatic(this), (int)controllerId);
                 }
             } finally {
                 if (controllerIds != null) {
