@@ -42,8 +42,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
 
             m_pagedQRequest = pagedQRequest;
             TotalRecords = totalRecords;
-            Page = (int)pagedQRequest.QueryParams.Page;
-            PageSize = (int)pagedQRequest.QueryParams.PageSize;
+            Page = pagedQRequest.QueryParams.Page;
+            PageSize = pagedQRequest.QueryParams.PageSize;
             // Rounds up so a partial last page counts. For example, 201 records at 25 per page
             // gives 9 pages. A PageSize of 0 gives a double infinity or NaN before the int cast,
             // so callers must send a positive MaxEntitiesToReturn.
