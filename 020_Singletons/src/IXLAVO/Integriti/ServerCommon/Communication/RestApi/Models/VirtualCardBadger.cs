@@ -179,8 +179,8 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             // Reader locations pair up per door: door n's entry reader sits at location 2n-1 and
             // its exit at 2n, so door 2 gives 3 and 4. FindIndex returns -1 when no reader
             // matches, so a missing reader becomes reader number 0.
-            var numReaders = dam.Readers.FindIndex(r => ((Reader)r)?.Location == (Reader.ReaderLocations)((doorNum * 2) - 1)) + 1;
-            var numRex = dam.Readers.FindIndex(r => ((Reader)r)?.Location == (Reader.ReaderLocations)(doorNum * 2)) + 1;
+            var numReaders = dam.Readers.FindIndex(r => r?.Location == (Reader.ReaderLocations)((doorNum * 2) - 1)) + 1;
+            var numRex = dam.Readers.FindIndex(r => r?.Location == (Reader.ReaderLocations)(doorNum * 2)) + 1;
 
             // Inside picks the entry reader and Outside the exit reader. Any other side prefers
             // the exit reader and falls back to the entry reader when the module has no exit
