@@ -130,7 +130,7 @@ namespace Singletons
 
             if (name == null)
             {
-                name = Sentinel1112.Call(ResourceStrings.FromMilliseconds(254501), InstanceHolder0349.Call((Enum)InstanceHolder0256.Call(SharedHolder087.Invoke(record))), InstanceHolder1337.Call(SharedHolder087.Invoke(record)));
+                name = Sentinel1112.Call(ResourceStrings.FromMilliseconds(254501), InstanceHolder0349.Call(InstanceHolder0256.Call(SharedHolder087.Invoke(record))), InstanceHolder1337.Call(SharedHolder087.Invoke(record)));
             }
 
             HashSet<long> holidayIds = default;
@@ -293,7 +293,7 @@ namespace Singletons
 
                     if (name == null)
                     {
-                        name = Sentinel1112.Call(ResourceStrings.FromMilliseconds(254501), InstanceHolder0349.Call((Enum)InstanceHolder0256.Call(pair.Key)), InstanceHolder1337.Call(pair.Key));
+                        name = Sentinel1112.Call(ResourceStrings.FromMilliseconds(254501), InstanceHolder0349.Call(InstanceHolder0256.Call(pair.Key)), InstanceHolder1337.Call(pair.Key));
                     }
 
                     SingletonHolder01312.Call(LogLevel.Error, ex, TokenHolder084.Call(ResourceStrings.FromMilliseconds(255625), name, ResourceStrings.FromMilliseconds(255769)));
