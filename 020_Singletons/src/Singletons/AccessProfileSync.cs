@@ -38,7 +38,7 @@ namespace Singletons {
             }
             // Every selected id is cast to int when it is added, so a relationship whose
             // controller id is not a boxed int throws here and the constructor fails.
-            System.Collections.Generic.IEnumerator<object> controllerIds = FilteredEnumeratorFactory.Invoke(System.Linq.Enumerable.Union<object>(System.Linq.Enumerable.Select<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship, object>((System.Collections.Generic.IEnumerable<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship>)groupRelationships, groupSelector), System.Linq.Enumerable.Select<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship, object>((System.Collections.Generic.IEnumerable<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship>)StateHolder020.Invoke(client.ServiceSettings), AccessProfileSync.DelegateCache.accessBlockControllerSelector ?? (AccessProfileSync.DelegateCache.accessBlockControllerSelector = new System.Func<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship, object>(AccessProfileSync.DelegateCache.HolidaySelectors.SelectAccessBlockControllerId)))));
+            System.Collections.Generic.IEnumerator<object> controllerIds = FilteredEnumeratorFactory.Invoke(System.Linq.Enumerable.Union<object>(System.Linq.Enumerable.Select<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship, object>(groupRelationships, groupSelector), System.Linq.Enumerable.Select<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship, object>(StateHolder020.Invoke(client.ServiceSettings), AccessProfileSync.DelegateCache.accessBlockControllerSelector ?? (AccessProfileSync.DelegateCache.accessBlockControllerSelector = new System.Func<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship, object>(AccessProfileSync.DelegateCache.HolidaySelectors.SelectAccessBlockControllerId)))));
             try {
                 while (SingletonHolder1179.Advance(controllerIds)) {
                     object controllerId = SingletonHolder0353.Invoke(controllerIds);
@@ -50,7 +50,7 @@ namespace Singletons {
                 }
             }
             cardBadgeHandler = new CardBadgeHandler(service);
-            if ((object)ComponentSlot032.Invoke(client.ServiceSettings) != null) {
+            if (ComponentSlot032.Invoke(client.ServiceSettings) != null) {
                 cardCodec = new IXLAVO.Integriti.DbObjects.CodeSnippetCardCodec(ComponentSlot032.Invoke(client.ServiceSettings));
             }
             // Both skip marks start from the service's persisted state and are only read later on,
@@ -173,7 +173,7 @@ namespace Singletons {
             IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Verbose, ResourceStrings.FromMilliseconds(254309));
             // Nothing is queued when the change list is null or empty, or while the sync is not
             // active; pendingChanges is left untouched and queueSignal is not set.
-            if ((changes != null ? !System.Linq.Enumerable.Any<EntityChangeRecord>((System.Collections.Generic.IEnumerable<EntityChangeRecord>)changes) : true) || !isActive) {
+            if ((changes != null ? !System.Linq.Enumerable.Any<EntityChangeRecord>(changes) : true) || !isActive) {
                 return;
             }
             IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Verbose, SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(254414), StateHolder093.Invoke(changes)));
@@ -183,7 +183,7 @@ namespace Singletons {
             // Changes are handled in ascending order of the key chosen by changeOrderSelector, so
             // a lift floor or code snippet read earlier in the batch is already in its cache when
             // a later record in the same batch is handled.
-            System.Collections.Generic.IEnumerator<EntityChangeRecord> orderedChanges = InstanceHolder0754.Invoke(System.Linq.Enumerable.OrderBy<EntityChangeRecord, long>((System.Collections.Generic.IEnumerable<EntityChangeRecord>)changes, AccessProfileSync.DelegateCache.changeOrderSelector ?? (AccessProfileSync.DelegateCache.changeOrderSelector = new System.Func<EntityChangeRecord, long>(AccessProfileSync.DelegateCache.HolidaySelectors.SelectChangeOrder))));
+            System.Collections.Generic.IEnumerator<EntityChangeRecord> orderedChanges = InstanceHolder0754.Invoke(System.Linq.Enumerable.OrderBy<EntityChangeRecord, long>(changes, AccessProfileSync.DelegateCache.changeOrderSelector ?? (AccessProfileSync.DelegateCache.changeOrderSelector = new System.Func<EntityChangeRecord, long>(AccessProfileSync.DelegateCache.HolidaySelectors.SelectChangeOrder))));
             try {
                 while (SingletonHolder1179.Advance(orderedChanges)) {
                     EntityChangeRecord changeRecord = SingletonHolder12918.Invoke(orderedChanges);
@@ -235,22 +235,22 @@ namespace Singletons {
                         IXLAVO.Integriti.DbObjects.LiftFloorList liftFloorList;
                         if (entityType == IXLAVO.Integriti.DbObjects.EntityType.LiftFloorList) {
                             liftFloorList = (object)SingletonHolder322.Invoke(record) as IXLAVO.Integriti.DbObjects.LiftFloorList;
-                            if ((object)liftFloorList != null) {
+                            if (liftFloorList != null) {
                                 // A lift floor list where no floor passes MatchesLiftFloor is
                                 // still queued, but with the Delta flag, which marks it as
                                 // excluded further down.
-                                if (!System.Linq.Enumerable.Any<IXLAVO.Integriti.DbObjects.LiftFloor>((System.Collections.Generic.IEnumerable<IXLAVO.Integriti.DbObjects.LiftFloor>)Holder1124.Invoke(liftFloorList), new System.Func<IXLAVO.Integriti.DbObjects.LiftFloor, bool>(MatchesLiftFloor))) {
+                                if (!System.Linq.Enumerable.Any<IXLAVO.Integriti.DbObjects.LiftFloor>(Holder1124.Invoke(liftFloorList), new System.Func<IXLAVO.Integriti.DbObjects.LiftFloor, bool>(MatchesLiftFloor))) {
                                     record.Flags |= OptionFlags.Delta;
                                 }
                             }
                         }
                         IXLAVO.ORM.DBObject dbObject = SingletonHolder322.Invoke(record);
                         permissionClosure.container = (object)dbObject as IXLAVO.Integriti.DbObjects.IPermissionContainer;
-                        if ((object)permissionClosure.container != null) {
+                        if (permissionClosure.container != null) {
                             // The Beta flag is set only when the container passes HasController
                             // for every controller in the set. An empty controller set makes All
                             // return true, so every permission container would then be flagged.
-                            if (System.Linq.Enumerable.All<int>((System.Collections.Generic.IEnumerable<int>)SliderControl.InvokeStatic(this), new System.Func<int, bool>(permissionClosure.HasController))) {
+                            if (System.Linq.Enumerable.All<int>(SliderControl.InvokeStatic(this), new System.Func<int, bool>(permissionClosure.HasController))) {
                                 record.Flags |= OptionFlags.Beta;
                             }
                         }
@@ -259,10 +259,10 @@ namespace Singletons {
                         schedule = BuildSchedule(session, entityType, record, liftFloors, codeSnippets);
                         // A record is converted only when it has no flags. Any record flagged
                         // above is still queued, but it carries no converted payload.
-                        converted = (int)record.Flags == 0 ? ConvertEntity(record, schedule) : null;
+                        converted = record.Flags == 0 ? ConvertEntity(record, schedule) : null;
                         entity = (object)SingletonHolder322.Invoke(record) as IXLAVO.Integriti.DbObjects.Entity;
-                        description = (object)entity == null ? Sentinel1112.InvokeStatic(ResourceStrings.FromMilliseconds(254501), InstanceHolder0349.InvokeStatic(entityType), InstanceHolder1337.InvokeStatic(SharedHolder087.Invoke(record))) : InstanceHolder13010.InvokeStatic(InstanceHolder0349.InvokeStatic(entityType), ResourceStrings.FromMilliseconds(10857), InstanceHolder097.Invoke(entity), ResourceStrings.FromMilliseconds(10862));
-                        action = (int)record.Flags != 0 ? ResourceStrings.FromMilliseconds(254539) : ResourceStrings.FromMilliseconds(254520);
+                        description = entity == null ? Sentinel1112.InvokeStatic(ResourceStrings.FromMilliseconds(254501), InstanceHolder0349.InvokeStatic(entityType), InstanceHolder1337.InvokeStatic(SharedHolder087.Invoke(record))) : InstanceHolder13010.InvokeStatic(InstanceHolder0349.InvokeStatic(entityType), ResourceStrings.FromMilliseconds(10857), InstanceHolder097.Invoke(entity), ResourceStrings.FromMilliseconds(10862));
+                        action = record.Flags != 0 ? ResourceStrings.FromMilliseconds(254539) : ResourceStrings.FromMilliseconds(254520);
                         IXLAVO.Logging.Log.Write(IXLAVO.Logging.LogLevel.Verbose, InstanceHolder13010.InvokeStatic(ResourceStrings.FromMilliseconds(254556), description, ResourceStrings.FromMilliseconds(254617), action));
                         // IsExcluded and change.Flags both come from the same flags, so a receiver
                         // of the change can tell that it was excluded and also why.
@@ -273,7 +273,7 @@ namespace Singletons {
                     } catch (System.Exception ex) {
                         IXLAVO.Integriti.DbObjects.Entity failedEntity = (object)(changeRecord != null ? ServiceHolder094.InvokeStatic(changeRecord) : null) as IXLAVO.Integriti.DbObjects.Entity;
                         string failedName;
-                        if ((object)failedEntity == null) {
+                        if (failedEntity == null) {
                             failedName = null;
                         } else {
                             failedName = InstanceHolder097.Invoke(failedEntity);
