@@ -21,7 +21,7 @@ namespace Singletons {
                 if (SingletonHolder0509.Contains(directCache, objectType)) {
                     System.Collections.Generic.List<int> cachedIds = SingletonHolder10213.Get(directCache, objectType);
                     IXLAVO.ORM.IQuery query = SingletonHolder1003.CreateQuery(session, objectType, MarkerFf.In(ResourceStrings.FromMilliseconds(11955), cachedIds), null);
-                    aclIds.AddRange(System.Linq.Enumerable.Cast<int>((System.Collections.IEnumerable)InstanceHolder11512.Select(query, new string[]{ResourceStrings.FromMilliseconds(3385)})));
+                    aclIds.AddRange(System.Linq.Enumerable.Cast<int>(InstanceHolder11512.Select(query, new string[]{ResourceStrings.FromMilliseconds(3385)})));
                 }
             }
             return aclIds;
@@ -46,7 +46,7 @@ namespace Singletons {
                 }
             } else if (StateHolder071.IsAssignable(typeof(IXLAVO.Integriti.DbObjects.IPermissionableObject), objectType)) {
                 IXLAVO.ORM.Engine.ORMTypeInfo typeInfo = SharedHolder47.GetTypeInfo(objectType);
-                int aclId = System.Linq.Enumerable.FirstOrDefault<int>(System.Linq.Enumerable.OfType<int>((System.Collections.IEnumerable)InstanceHolder11512.Select(SingletonHolder092.Where(SingletonHolder383.CreateQuery(session, objectType), LiftHolder16.Equal(ServiceHolder028.GetName(SingletonHolder0711.GetKeyColumn(typeInfo)), objectId)), new string[]{ResourceStrings.FromMilliseconds(11955)})));
+                int aclId = System.Linq.Enumerable.FirstOrDefault<int>(System.Linq.Enumerable.OfType<int>(InstanceHolder11512.Select(SingletonHolder092.Where(SingletonHolder383.CreateQuery(session, objectType), LiftHolder16.Equal(ServiceHolder028.GetName(SingletonHolder0711.GetKeyColumn(typeInfo)), objectId)), new string[]{ResourceStrings.FromMilliseconds(11955)})));
                 // Zero is what FirstOrDefault yields when no row matches, so only positive ids are
                 // kept.
                 if (aclId > 0) {
