@@ -39,7 +39,7 @@ namespace Singletons
                 using (ISession session = m_veldadexService.OrmSession.GetSession())
                 {
                     IntelligentReaderModule modul = session.CreateLinqQuery<IntelligentReaderModule>().Where(s => s.ID == veldadexIntelligentReader.ID).FirstOrDefault();
-                    if (!this.m_veldadexService.ServiceSettings.ControllerVELDADEXGroupRelationships.Select(s => (object)s.IntegritiLiftCar.ID).Contains((object)modul.ID))
+                    if (!this.m_veldadexService.ServiceSettings.ControllerVELDADEXGroupRelationships.Select(s => (object)s.IntegritiLiftCar.ID).Contains(modul.ID))
                     {
                         IXLAVO.Logging.Log.Write(LogLevel.Trace, $"LIFT READER: {modul?.Name} has not relationship with any controllers, i am aborting the lift calcs");
                         return;
