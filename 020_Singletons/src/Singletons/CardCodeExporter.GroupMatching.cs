@@ -193,7 +193,7 @@ namespace Singletons
 				builder.ServerName = owner.reviewService.ServiceHost.ServerInstance.Name;
 				builder.Level = ReviewBase.Levels.Warning;
 				builder.Transition = ReviewBase.Transitions.SCHIDLERPORT_EVENT_ENTITYID;
-				StringBuilder description = builder.SetDescription(string.Concat(owner.reviewService.ServiceSettings.Name, ResourceStrings.FromMilliseconds(162190), string.Format(ResourceStrings.FromMilliseconds(289739), (object)card.EntityID).Trim()));
+				StringBuilder description = builder.SetDescription(string.Concat(owner.reviewService.ServiceSettings.Name, ResourceStrings.FromMilliseconds(162190), string.Format(ResourceStrings.FromMilliseconds(289739), card.EntityID).Trim()));
 				DBObject entity = card.Entity;
 				string entityText = entity?.ToString();
 				// When the entity is null, the appended text is null, and the description stays as
