@@ -90,7 +90,7 @@ namespace Singletons {
 						int fieldId = SingletonHolder12113.Call(CustomFieldSeeder.FieldIds, ResourceStrings.FromMilliseconds(125114));
 						// The flag field may not be seeded. In that case the delete is only logged
 						// and the user record is not saved.
-						if (session.GetObject<CustomFieldDefinition>((object)fieldId) == null) {
+						if (session.GetObject<CustomFieldDefinition>(fieldId) == null) {
 							SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(198315), Array.Empty<object>());
 						}
 						else {
@@ -216,7 +216,7 @@ namespace Singletons {
 						StateHolder100.Call(newId, remoteId);
 						// New mappings are recorded with sync direction 0 and tagged with this
 						// handler's GUID, so other handlers do not claim them.
-						SingletonHolder0252.Call(newId, (ThirdPartySyncDirection)0);
+						SingletonHolder0252.Call(newId, ThirdPartySyncDirection.ToThirdParty);
 						DefaultHolder059.Call(session, newId);
 						SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ValueHolder84.Invoke(new string[] {
 							ResourceStrings.FromMilliseconds(199255),
@@ -231,7 +231,7 @@ namespace Singletons {
 					}
 
 					int fieldId = SingletonHolder12113.Call(CustomFieldSeeder.FieldIds, ResourceStrings.FromMilliseconds(125114));
-					if (session.GetObject<CustomFieldDefinition>((object)fieldId) == null) {
+					if (session.GetObject<CustomFieldDefinition>(fieldId) == null) {
 						SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(199407), Array.Empty<object>());
 					}
 					else {
