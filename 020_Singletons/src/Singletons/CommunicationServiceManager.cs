@@ -276,7 +276,7 @@ namespace Singletons
             // The cutoff is now minus the monitor timeout plus half a minute. With a timeout of
             // 10, a message whose SendAfter is more than 9.5 minutes old is marked Failed and no
             // longer retried.
-            if (dbItem.RetryTime < now.AddMinutes(-(long)settings.StopRetryAfter + 0.5))
+            if (dbItem.RetryTime < now.AddMinutes(-settings.StopRetryAfter + 0.5))
             {
                 dbItem.Status = CommunicationMessageStatus.Failed;
                 updateEmailMessage(dbItem);
@@ -408,7 +408,7 @@ namespace Singletons
                 using (var session = serverConnection.GetSession())
                 {
                     // The continue below leaves the using block, so the session is still disposed.
-                    CommunicationService dbItem = session.GetObject<CommunicationService>((object)serviceId);
+                    CommunicationService dbItem = session.GetObject<CommunicationService>(serviceId);
 
                     // The row passed to this call comes from GetObject and is used without a null
                     // check.
@@ -658,7 +658,7 @@ namespace Singletons
         {
             using (var session = serverConnection.GetSession())
             {
-                var dbItem = session.GetObject<CommunicationService>((object)servicesId);
+                var dbItem = session.GetObject<CommunicationService>(servicesId);
 
                 if (dbItem == null)
                     return;
@@ -708,11 +708,11 @@ namespace Singletons
             // the result is null.
             if (serverStatus == null)
             {
-                var dbItem = session.GetObject<CommunicationService>((object)servicesId);
+                var dbItem = session.GetObject<CommunicationService>(servicesId);
                 if (dbItem == null)
                     return null;
 
-                var serviceStatus = session.GetObject<CommunicationServiceStatus>((object)servicesId);
+                var serviceStatus = session.GetObject<CommunicationServiceStatus>(servicesId);
                 if (serviceStatus == null)
                     serviceStatus = new CommunicationServiceStatus(dbItem);
 
@@ -730,7 +730,7 @@ namespace Singletons
             // Ignore events from a handler that has been replaced in _instances by another one for
             // the same ID. Events for IDs not in _instances, such as those still being checked,
             // are processed.
-            if (_instances.TryGetValue(e.ServiceId, out current) && (object)current != state)
+            if (_instances.TryGetValue(e.ServiceId, out current) && current != state)
                 return;
 
             UpdateCommunicationServiceRunningState(e.ServiceId, e.State, e.ExtraInfo);
@@ -756,7 +756,7 @@ namespace Singletons
             {
                 // The message row is used without a null check, so a row deleted meanwhile will
                 // throw here.
-                CommunicationMessage dm = session.GetObject<CommunicationMessage>((object)e.MessageId);
+                CommunicationMessage dm = session.GetObject<CommunicationMessage>(e.MessageId);
                 dm.Status = e.Status;
                 // Sent time and sender are stamped only on success. Failed and Error statuses only
                 // update Status.
