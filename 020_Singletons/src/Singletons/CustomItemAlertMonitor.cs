@@ -61,7 +61,7 @@ namespace Singletons
         {
             using (ISession session = InstanceHolder0618.Invoke(Source))
             {
-                List<AlertDefinition> enabledDefinitions = SharedHolder52.Invoke(SelfHolder071.Invoke(session.CreateQuery<AlertDefinition>(), LiftHolder16.Execute(ResourceStrings.FromMilliseconds(18552), (object)true)));
+                List<AlertDefinition> enabledDefinitions = SharedHolder52.Invoke(SelfHolder071.Invoke(session.CreateQuery<AlertDefinition>(), LiftHolder16.Execute(ResourceStrings.FromMilliseconds(18552), true)));
                 // Only enabled definitions whose source config is a custom item change are kept,
                 // so the loop in ProcessItem can rely on that source type.
                 List<AlertDefinition> definitions = enabledDefinitions.Where(definition => VersionGate.Invoke(definition) is CustomItemChangedAlertSourceConfig).ToList();
