@@ -196,7 +196,7 @@ namespace Singletons
                         else
                         {
                             InitialiseCollectionPropertiesFromList(dbobject, GetParentListObjectFromWebQuery(typeinfo, typeinfo.Type, queryParams), props);
-                            return await AddOrUpdateEntity(typeinfo.Type, (DBObject)dbobject, queryParams, ormSession: ORMSession, localSessionCache: localSessionCache);
+                            return await AddOrUpdateEntity(typeinfo.Type, dbobject, queryParams, ormSession: ORMSession, localSessionCache: localSessionCache);
                         }
                     }
                     else
