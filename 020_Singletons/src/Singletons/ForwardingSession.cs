@@ -303,7 +303,7 @@ namespace Singletons
             SecurityToken = request.SecurityToken;
             try
             {
-                IConnectionWelcomeMessage item = await generalSkytunnelClientConnection.Start<IConnectionWelcomeMessage>((IConnectionRequest<IConnectionWelcomeMessage>)request);
+                IConnectionWelcomeMessage item = await generalSkytunnelClientConnection.Start<IConnectionWelcomeMessage>(request);
             }
             catch (Exception exception)
             {
