@@ -206,7 +206,7 @@ namespace Singletons
                         ControllerMapping mapping;
                         if (!this.controllerMappings.TryGetValue(entry.ControllerId, out mapping))
                         {
-                            throw new KeyNotFoundException(string.Format(ResourceStrings.FromMilliseconds(115882), (object)entry.ControllerId));
+                            throw new KeyNotFoundException(string.Format(ResourceStrings.FromMilliseconds(115882), entry.ControllerId));
                         }
                         controllerType = mapping.DestinationController.ControllerType;
                     }
@@ -538,7 +538,7 @@ namespace Singletons
 		{
 			return Filter.AnyOf(ResourceStrings.FromMilliseconds(159958), Filter.Subquery(typeof(Card), ResourceStrings.FromMilliseconds(3385)).Where(new AggregateExpression(GroupOperator.And, new FilterExpression[]
 			{
-				Filter.Equal(ResourceStrings.FromMilliseconds(26441), (object)cardKey.FacilityCode),
+				Filter.Equal(ResourceStrings.FromMilliseconds(26441), cardKey.FacilityCode),
 				Filter.Equal(ResourceStrings.FromMilliseconds(26479), cardKey.CardNumber)
 			})));
 		}
