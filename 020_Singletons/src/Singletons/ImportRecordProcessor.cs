@@ -38,7 +38,7 @@ namespace Singletons
                 // With no navigation group in the row, id 1 is used instead. The group is loaded
                 // once here and reused for site numbers, label tagging and filtering.
                 object navigationGroupId = _importRow.NavigationGroupSerialized == null
-                    ? (object)1
+                    ? 1
                     : _importRow.NavigationGroupSerialized.ID;
                 _importRow.NavigationGroup = session.GetObject<NavigationGroup>(navigationGroupId);
             }
@@ -278,7 +278,7 @@ namespace Singletons
             {
                 SiteKeyword site = _importRow.NavigationGroup as SiteKeyword;
                 int siteNumber = site == null ? 0 : site.PartitionID;
-                result = FromId(targetType, (long)ControllerIdAllocator.FindAllocatedId(session, (ushort)siteNumber, targetType));
+                result = FromId(targetType, ControllerIdAllocator.FindAllocatedId(session, (ushort)siteNumber, targetType));
             }
             else
             {
@@ -298,7 +298,7 @@ namespace Singletons
 
             // In lookup mode 0, matches are limited to the current site or label. Any other mode
             // searches across all records of the type.
-            if (_importRow.ExistingEntityLookupMode == (ExistingEntityLookupMode)0)
+            if (_importRow.ExistingEntityLookupMode == ExistingEntityLookupMode.SelectedSite)
             {
                 filter = Filter.And(filter, BuildNavigationFilter(_importRow.NavigationGroupSerialized));
             }
