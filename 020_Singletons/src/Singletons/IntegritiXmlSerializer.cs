@@ -84,12 +84,12 @@ namespace Singletons
         private void AddKeywordAttributes(XElement element, SiteKeyword keyword)
         {
             element.Add(new XAttribute(ResourceStrings.FromMilliseconds(220752), keyword.Parent));
-            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(220769), (object)keyword.Name));
+            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(220769), keyword.Name));
         }
 
         private void AddControllerAttributes(XElement element, IControllerEntity controllerEntity)
         {
-            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147201), (object)controllerEntity.ControllerID));
+            element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147201), controllerEntity.ControllerID));
             element.Add(new XAttribute(ResourceStrings.FromMilliseconds(147226), controllerEntity.Controller.CreationDate));
         }
 
