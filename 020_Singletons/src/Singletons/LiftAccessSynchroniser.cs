@@ -119,10 +119,10 @@ public readonly IEntityFieldFormatter TargetSite;
             {
                 var floorGroups = new Dictionary<long, long>();
                 var serviceData = liftService._schindlerStatusData;
-                int? controllerAddress = serviceData != null ? serviceData.SchindlerControllerId : ( int? )null;
+                int? controllerAddress = serviceData != null ? serviceData.SchindlerControllerId : null;
                 // When the lookup reports a matching system, the service adopts the found
                 // controller's address and republishes its status.
-                var controller = LiftFloorRepository.GetOrCreateController( session, MachineSettings.MachineId, controllerAddress.HasValue ? ( long )controllerAddress.Value : ( long? )null, out bool isIntegritiSystem );
+                var controller = LiftFloorRepository.GetOrCreateController( session, MachineSettings.MachineId, controllerAddress.HasValue ? controllerAddress.Value : null, out bool isIntegritiSystem );
                 if ( isIntegritiSystem && controller != null )
                 {
                     liftService._schindlerStatusData.SchindlerControllerId = controller.ID;
