@@ -25,7 +25,7 @@ namespace Singletons
             System.Nullable<long>
             buildingKey = (area == null) ?
             new System.Nullable<long>() :
-            (System.Nullable<long>)EntityIdProvider.Call(area);
+            EntityIdProvider.Call(area);
 
             // This returns a builder, so the chain continues from the original builder after the
             // entity id is set.
