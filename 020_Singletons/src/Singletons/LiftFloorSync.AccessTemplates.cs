@@ -77,7 +77,7 @@ namespace Singletons
                         perm.Name = templateName.Trim();
                         perm.Notes = permissionGroupLiftEntriesJson;
                         perm.Site = sKeyword;
-                        perm.ID = (int)(long)ControllerIdAllocator.FindAllocatedId(s, (ushort)sKeyword.ID, typeof(PermissionGroup));
+                        perm.ID = (int)ControllerIdAllocator.FindAllocatedId(s, (ushort)sKeyword.ID, typeof(PermissionGroup));
                         var customValues = perm.CustomFieldAccessor;
                         customValues.SetValue(apiFieldDefinition.Name, apiFieldDefinition.Presets.ElementAt(1).Value, FieldType.String);
                         customValues.SetValue(lifEntriesDefinition.Name, templateName.Trim(), FieldType.String);
