@@ -148,7 +148,7 @@ namespace Singletons
                             // The allocated ID comes from the filter site, which must be non-null;
                             // its ID is narrowed to ushort and the result is cast through long to
                             // int.
-                            var controllerAccessLevelId = (int)(long)ControllerIdAllocator.FindAllocatedId(session, (ushort)filterSite.ID, typeof(PermissionGroup));
+                            var controllerAccessLevelId = (int)ControllerIdAllocator.FindAllocatedId(session, (ushort)filterSite.ID, typeof(PermissionGroup));
                             var description = $"Description={ZoneName} and CustomField={FloorNumber}";
 
                             var permissionGroup = new PermissionGroup
