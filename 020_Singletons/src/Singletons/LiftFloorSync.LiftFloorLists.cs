@@ -125,7 +125,7 @@ namespace Singletons
                             Notes = elevatorInfo,
                             LiftFloors = existingFloors,
                             Site = floorSiteKeyword,
-                            ID = (int)(long)ControllerIdAllocator.FindAllocatedId(session, (ushort)floorSiteKeyword.ID, typeof(LiftFloorList)),
+                            ID = (int)ControllerIdAllocator.FindAllocatedId(session, (ushort)floorSiteKeyword.ID, typeof(LiftFloorList)),
                         };
                         var customValues = newLiftFloorList.CustomFieldAccessor;
                         customValues.SetValue(getDigiCodeReader.Name, digiCodeReaderValue, FieldType.EntityLink);
