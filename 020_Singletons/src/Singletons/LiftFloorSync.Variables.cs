@@ -56,11 +56,11 @@ namespace Singletons {
 				} else {
 					num = new int?(SingletonHolder10617.Invoke(schindlerServiceData));
 				}
-				IXLAVO.Integriti.DbObjects.Controllers.SchindlerController schindlerController = StateHolder037.Call(QueryFilter.Call(query, LiftHolder16.Invoke(value, (object)num)));
+				IXLAVO.Integriti.DbObjects.Controllers.SchindlerController schindlerController = StateHolder037.Call(QueryFilter.Call(query, LiftHolder16.Invoke(value, num)));
 				if (schindlerController == null) {
 					// Service data is read again only to log which number failed to match.
 					IXLAVO.Integriti.Common.Communication.SchindlerServiceData currentServiceData = SingletonHolder0617.Call(this.controller);
-					SingletonHolder12811.Invoke(IXLAVO.Logging.LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(211969), (object)((currentServiceData == null) ? null : new int?(SingletonHolder10617.Invoke(currentServiceData)))), Array.Empty<object>());
+					SingletonHolder12811.Invoke(IXLAVO.Logging.LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(211969), ((currentServiceData == null) ? null : new int?(SingletonHolder10617.Invoke(currentServiceData)))), Array.Empty<object>());
 					result = false;
 				}
 				else {
