@@ -42,8 +42,8 @@ namespace Singletons
             var filtered = System.Linq.Queryable.Where<IXLAVO.Integriti.DbObjects.ServerInstance>(query, System.Linq.Expressions.Expression.Lambda<Func<IXLAVO.Integriti.DbObjects.ServerInstance, bool>>(
                 InstanceHolder0735.Equal(InstanceHolder0715.Convert(SingletonHolder10715.Property(parameter,
                 (System.Reflection.MethodInfo)SingletonHolder1134.FromHandle(typeof(IXLAVO.Integriti.DbObjects.ServerInstance).GetMethod("get_ServerType", System.Reflection.BindingFlags.Public |
-                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, (System.Reflection.Binder)null,
-                new Type[] { }, (System.Reflection.ParameterModifier[])null).MethodHandle)), InstanceHolder1017.
+                System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
+                new Type[] { }, null).MethodHandle)), InstanceHolder1017.
                 FromHandle(typeof(int).TypeHandle)), InstanceHolder10110.Constant(1, InstanceHolder1017.
                 FromHandle(typeof(int).TypeHandle))), new System.Linq.Expressions.ParameterExpression[] { parameter }));
             parameter = Singleton037.Parameter(InstanceHolder1017.FromHandle(typeof(IXLAVO.Integriti.DbObjects.ServerInstance).TypeHandle),
@@ -53,8 +53,8 @@ namespace Singletons
             var servers = System.Linq.Enumerable.ToList<IXLAVO.Integriti.DbObjects.ServerInstance>(System.Linq.Queryable.OrderByDescending<IXLAVO.Integriti.DbObjects.ServerInstance, DateTime>(filtered,
                 System.Linq.Expressions.Expression.Lambda<Func<IXLAVO.Integriti.DbObjects.ServerInstance, DateTime>>(SingletonHolder10715.Property(parameter,
                 (System.Reflection.MethodInfo)SingletonHolder1134.FromHandle(typeof(IXLAVO.Integriti.DbObjects.ServerInstance).GetMethod("get_Heartbeat",
-                System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, (System.Reflection.Binder)null,
-                new Type[] { }, (System.Reflection.ParameterModifier[])null).MethodHandle)), new System.Linq.Expressions.ParameterExpression[] { parameter })));
+                System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
+                new Type[] { }, null).MethodHandle)), new System.Linq.Expressions.ParameterExpression[] { parameter })));
             Func<IXLAVO.Integriti.DbObjects.ServerInstance, bool> filter = CachedDelegates.serverTypeFilter;
             if(filter == null)
             {
