@@ -135,7 +135,7 @@ namespace Singletons
 
             if (openTime <= TimeSpan.Zero)
             {
-                openTime = TimeSpan.FromSeconds((double)30);
+                openTime = TimeSpan.FromSeconds(30);
             }
 
             grantAction.UnlockTime = openTime;
