@@ -151,7 +151,7 @@ namespace Singletons
         {
             get
             {
-                return String.Format("{0}.[{1}Q{2}]", ReviewCacheBase.SchemaName, (object)this.Year, (object)this.Quarter);
+                return String.Format("{0}.[{1}Q{2}]", ReviewCacheBase.SchemaName, this.Year, this.Quarter);
             }
         }
 
