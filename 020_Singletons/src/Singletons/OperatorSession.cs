@@ -25,7 +25,7 @@ namespace Singletons
         
         private Object tag;
 
-        public OperatorSession(ISession session,  Operator oper) : this(session, oper, (AclFilterBuilder)null)
+        public OperatorSession(ISession session,  Operator oper) : this(session, oper, null)
         {
         }
 
