@@ -77,7 +77,7 @@ namespace Singletons
 			{
 				// First throws if no tracked context matches the partition, so every key's
 				// partition must be tracked.
-				ReviewContext context=((IEnumerable<ReviewContext>)source.TrackedItems).Where(item => item.ReviewDB.ID==group.Key).First();
+				ReviewContext context=source.TrackedItems.Where(item => item.ReviewDB.ID==group.Key).First();
 				FilterExpression filter=new PropertyExpression("Identity",OperatorType.AnyOf,group.Select(id => id.ID).ToList());
 				using(ISession session=connectionManager.GetSession(connectionManager.DbDriverConfiguration.GetDriverConfiguration(context.DBName)))
 				using(ITransaction transaction=session.BeginTransaction(IsolationLevel.ReadUncommitted))
@@ -129,7 +129,7 @@ namespace Singletons
 			var partitions=new ConcurrentBag<List<ReviewID>>();
 			try
 			{
-				Parallel.ForEach((IEnumerable<ReviewContext>)source.TrackedItems,delegate (ReviewContext context)
+				Parallel.ForEach(source.TrackedItems,delegate (ReviewContext context)
 				{
 					processPartitioned(context,partitions);
 				});
@@ -179,8 +179,8 @@ namespace Singletons
 			//do a parallel load of identities
 			var results=new ConcurrentBag<ReviewID>();
 			// Only records newer than since are read, combined with the caller's filter.
-			FilterExpression criteria=Filter.And(Filter.Greater(ResourceStrings.FromMilliseconds(33330),(object)since),filter);
-			Parallel.ForEach((IEnumerable<ReviewContext>)source.TrackedItems,delegate (ReviewContext context) //for each partioned table
+			FilterExpression criteria=Filter.And(Filter.Greater(ResourceStrings.FromMilliseconds(33330),since),filter);
+			Parallel.ForEach(source.TrackedItems,delegate (ReviewContext context) //for each partioned table
 			{
 				using(var log=new AutoLog(LogLevel.Debug,"System.Threading.ThreadPool.SetMaxThreads(: {maxWorkerThreads}, {maxCompletionPortThreads})",ThreadPoolStatus.Capture().MaxThreads))
 				{
