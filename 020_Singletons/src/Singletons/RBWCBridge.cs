@@ -227,7 +227,7 @@ namespace Singletons
             while (otherMember.MoveNext())
             {
                 var otherMan = otherMember.Current;
-                if ((object)this.Entities.Find(man => man == otherMan) == null)
+                if (this.Entities.Find(man => man == otherMan) == null)
                     return false;
             }
 
