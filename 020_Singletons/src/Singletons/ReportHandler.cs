@@ -688,7 +688,7 @@ namespace Singletons
 
 		private string FormatTypeId(Type type)
 		{
-			return string.Format(ResourceStrings.FromMilliseconds(144387), (object)EntityManager.GetEntityType(type));
+			return string.Format(ResourceStrings.FromMilliseconds(144387), EntityManager.GetEntityType(type));
 		}
 
 		/// <summary>
