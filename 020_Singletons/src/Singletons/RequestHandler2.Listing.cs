@@ -173,7 +173,7 @@ namespace Singletons
         {
             // The third argument is the total passed in by ListPage. This value is divided by the
             // page size and rounded up.
-            int currentPage = (int)Math.Ceiling((double)startIndex / (double)pageNumber);
+            int currentPage = (int)Math.Ceiling((double)startIndex / pageNumber);
             int count = results.Count();
             XElement el = new XElement("IntegritiResponse");
             el.SetAttributeValue("startIndex", startIndex);
