@@ -106,7 +106,7 @@ namespace Singletons
                     {
                         // The value is already an int. The cast picks the overload of this setter
                         // that takes an int.
-                        SingletonHolder0752.Invoke(review, (int)testValue);
+                        SingletonHolder0752.Invoke(review, testValue);
                         return;
                     }
 
@@ -233,7 +233,7 @@ namespace Singletons
                     }
                     if (requestValue != -1)
                     {
-                        SingletonHolder0752.Invoke(review, (int)requestValue);
+                        SingletonHolder0752.Invoke(review, requestValue);
                         return;
                     }
                     break;
@@ -630,7 +630,7 @@ namespace Singletons
                         // text leaves the value unset.
                         if (SingletonHolder0932.Call(customState, ResourceStrings.FromMilliseconds(145737)) || SingletonHolder0932.Call(customState, ResourceStrings.FromMilliseconds(148657)))
                         {
-                            SingletonHolder0752.Invoke(review, (object)SingletonHolder0932.Call(customState, ResourceStrings.FromMilliseconds(145737)));
+                            SingletonHolder0752.Invoke(review, SingletonHolder0932.Call(customState, ResourceStrings.FromMilliseconds(145737)));
                             return;
                         }
                     }
@@ -659,7 +659,7 @@ namespace Singletons
                         healthState = LiftHolder80.Invoke(healthNode);
                         if (SingletonHolder0932.Call(healthState, ResourceStrings.FromMilliseconds(145737)) || SingletonHolder0932.Call(healthState, ResourceStrings.FromMilliseconds(148657)))
                         {
-                            SingletonHolder0752.Invoke(review, (object)SingletonHolder0932.Call(healthState, ResourceStrings.FromMilliseconds(145737)));
+                            SingletonHolder0752.Invoke(review, SingletonHolder0932.Call(healthState, ResourceStrings.FromMilliseconds(145737)));
                         }
                     }
 
