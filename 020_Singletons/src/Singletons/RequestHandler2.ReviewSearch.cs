@@ -132,7 +132,7 @@ namespace Singletons
             // is disposed afterwards.
             using (var session = new OperatorSession(InstanceHolder0618.Invoke(serverConnection), currentOperator))
             {
-                var reviews = (IList)InstanceHolder34.Invoke(InstanceHolder1029.Invoke(session, typeof(Review), query));
+                var reviews = InstanceHolder34.Invoke(InstanceHolder1029.Invoke(session, typeof(Review), query));
                 var db = new DbObjectXmlReader(session);
                 var doc = TokenHolder008.Call(SingletonHolder04111.Call(ResourceStrings.FromMilliseconds(148891)));
                 // Records are written in query order. The false flag is passed to the serializer
@@ -216,7 +216,7 @@ namespace Singletons
         {
             if (StateHolder071.Invoke(InstanceHolder1017.Call(typeof(ReviewBase).TypeHandle), objectType))
             {
-                return (ISession)serverConnection.CurrentProvider.GetReviewSource();
+                return serverConnection.CurrentProvider.GetReviewSource();
             }
 
             return new OperatorSession(InstanceHolder0618.Invoke(serverConnection), currentOperator);
