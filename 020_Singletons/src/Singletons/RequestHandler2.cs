@@ -114,16 +114,16 @@ namespace Singletons
             {
                 if (Payload.QueryString.Get("Timeout") != null)
                 {
-                    using (ISession DBSession = (ISession)serverConnection.CurrentProvider.GetReviewSource())
+                    using (ISession DBSession = serverConnection.CurrentProvider.GetReviewSource())
                     {
                         List<ReviewBase.Transitions> ResultTransitions = ReviewBase.GrantedTransitions.Union(ReviewBase.DeniedTransitions).ToList();
 
                         AggregateExpression Filter = IXLAVO.ORM.Filter.And(new FilterExpression[]
                         {
                             IXLAVO.ORM.Filter.AnyOf(ResourceStrings.FromMilliseconds(27300), ResultTransitions),
-                            IXLAVO.ORM.Filter.Greater(ResourceStrings.FromMilliseconds(33330), (object)UltimateDate),
-                            IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(146311), (object)VirtualCardReadMsg.UserResponseTimeout.ID),
-                            IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(146334), (object)SequenceNumber)
+                            IXLAVO.ORM.Filter.Greater(ResourceStrings.FromMilliseconds(33330), UltimateDate),
+                            IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(146311), VirtualCardReadMsg.UserResponseTimeout.ID),
+                            IXLAVO.ORM.Filter.Equal(ResourceStrings.FromMilliseconds(146334), SequenceNumber)
                         });
 
                         Review FoundReview = ActionCommands.FindReviewSince(DBSession, UltimateDate.AddSeconds(-3d), UserResponseTimeout, Filter, UltimateDate);
