@@ -86,7 +86,7 @@ namespace Singletons
       DbCommand command,
       Review review)
     {
-      ProviderExtensions.ToDialect((IDbConnection) command.Connection).SaveReviewRecord(command, review, this.ReviewManager.GetTableName(), ResourceStrings.FromMilliseconds(41965), this.ReviewManager.Context.ServerInstance.ID.ToString(), true);
+      ProviderExtensions.ToDialect(command.Connection).SaveReviewRecord(command, review, this.ReviewManager.GetTableName(), ResourceStrings.FromMilliseconds(41965), this.ReviewManager.Context.ServerInstance.ID.ToString(), true);
     }
 
     internal ReviewCacheBase ReviewManager
@@ -154,7 +154,7 @@ namespace Singletons
       private Thread workerThread;
       private int shardIndex;
       private ConcurrentQueue<ReviewCache2.ReviewEntry> queue = new ConcurrentQueue<ReviewCache2.ReviewEntry>();
-      private EventWaitHandle signal = (EventWaitHandle) new AutoResetEvent(false);
+      private EventWaitHandle signal = new AutoResetEvent(false);
       private ConcurrentDictionary<long, (DateTimeOffset, long, DateTime)> lastTimestamps = new ConcurrentDictionary<long, (DateTimeOffset, long, DateTime)>();
       private DateTime lastPersist = DateTime.MinValue;
 
@@ -216,7 +216,7 @@ namespace Singletons
         List<ReviewCache2.ReviewEntry> entries = new List<ReviewCache2.ReviewEntry>();
         for (int index = 0; index < maxCount; ++index)
         {
-          ReviewCache2.ReviewEntry entry = (ReviewCache2.ReviewEntry) null;
+          ReviewCache2.ReviewEntry entry = null;
           if (!this.queue.TryDequeue(out entry))
             break;
           entries.Add(entry);
@@ -235,7 +235,7 @@ namespace Singletons
           if (review.Actor_ID == 0L)
           {
             ServerInstance server = this.owner.ReviewManager.Context.ServerInstance;
-            review.SetActor(server != null ? server.Actor : (Actor) null);
+            review.SetActor(server != null ? server.Actor : null);
           }
           // The default value means no transition was set, so the first available one is taken.
           // The transition stays unset when none are available.
@@ -248,7 +248,7 @@ namespace Singletons
         }
         // Filtered after the loop above, so expansion sees actors and transitions already filled
         // in.
-        IEnumerable<Review> source1 = reviews.Where<Review>(review => ((ReviewBase) review).m_bNeedsShortNameExpansion);
+        IEnumerable<Review> source1 = reviews.Where<Review>(review => review.m_bNeedsShortNameExpansion);
         this.ExpandShortNames(source1);
       }
 
@@ -298,7 +298,7 @@ namespace Singletons
                     // lookup returns a non-empty name.
                     if (num != 0L)
                     {
-                      object obj = session.ExecuteScalar(ResourceStrings.FromMilliseconds(280927), (object) num);
+                      object obj = session.ExecuteScalar(ResourceStrings.FromMilliseconds(280927), num);
                       if (obj != null)
                       {
                         string s = obj.ToString();
@@ -339,7 +339,7 @@ namespace Singletons
         // A leading '&' with a non-zero partition looks the name up in partition 0. Otherwise the
         // review's own partition is used. A name must start with a letter and end with a digit to
         // be looked up.
-        return shortName.Contains(ResourceStrings.FromMilliseconds(281019)) ? 0L : EntityManager.GetNaturalKey((int) review.m_partitionID != 0 & flag ? (ushort) 0 : (ushort) review.m_partitionID, controllerID, shortName);
+        return shortName.Contains(ResourceStrings.FromMilliseconds(281019)) ? 0L : EntityManager.GetNaturalKey(review.m_partitionID != 0 & flag ? (ushort) 0 : (ushort) review.m_partitionID, controllerID, shortName);
       }
 
       private long TranslateId(long id, int foreignControllerID)
@@ -373,12 +373,12 @@ namespace Singletons
         IEnumerable<KeyValuePair<long, (DateTimeOffset, long, DateTime)>> source = this.lastTimestamps.Where<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>(this.IsChangedSinceLastPersist);
         if (!source.Any<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>())
           return;
-        using (new AutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(281030), (object) this.shardIndex, (object) source.Count<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>(), (object) source.First<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>().Key, (object) source.First<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>().Value.Item2))
+        using (new AutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(281030), this.shardIndex, source.Count<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>(), source.First<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>().Key, source.First<KeyValuePair<long, (DateTimeOffset, long, DateTime)>>().Value.Item2))
         {
           using (ISession session = this.owner.ReviewManager.Context.GetSession())
           {
             foreach (KeyValuePair<long, (DateTimeOffset, long, DateTime)> keyValuePair in source)
-              ControllerStateCache.UpdateController((int) keyValuePair.Key, ResourceStrings.FromMilliseconds(281188), new ControllerStateCache.TimestampJob(keyValuePair.Value.Item1, new ControllerStateCache.ValueJob(keyValuePair.Value.Item2, (ControllerStateCache.ControllerJob) null)), false, false);
+              ControllerStateCache.UpdateController((int) keyValuePair.Key, ResourceStrings.FromMilliseconds(281188), new ControllerStateCache.TimestampJob(keyValuePair.Value.Item1, new ControllerStateCache.ValueJob(keyValuePair.Value.Item2, null)), false, false);
           }
         }
         // This is set only after the writes succeed. If a write throws, the same changes stay
@@ -401,7 +401,7 @@ namespace Singletons
         IEnumerable<Review> reviews,
         FiscalQuarter quarter)
       {
-        using (AutoLog autoLog = new AutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(281201), (object) this.shardIndex, (object) reviews.Count<Review>(), (object) this.QueueLength))
+        using (AutoLog autoLog = new AutoLog(LogLevel.Information, ResourceStrings.FromMilliseconds(281201), this.shardIndex, reviews.Count<Review>(), this.QueueLength))
         {
           // Timing is logged as a warning above 600 ms and as an error above 1500 ms.
           autoLog.WarningIfLongerThanMS(600L);
