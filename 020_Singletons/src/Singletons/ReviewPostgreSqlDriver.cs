@@ -177,7 +177,7 @@ namespace Singletons
             // The id written comes from InstanceHolder1353 itself when that value's entity type is
             // DBAlarmReview. Otherwise it comes from the referenced entity's id, and it is 0 when
             // there is no reference.
-            long num = InstanceHolder0256.Call(InstanceHolder1353.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.User ? InstanceHolder1353.Invoke(review) : (((object)SingletonHolder07911.Invoke(review) == null) ? 0L : EntityIdProvider.Invoke(SingletonHolder07911.Invoke(review)));
+            long num = InstanceHolder0256.Call(InstanceHolder1353.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.User ? InstanceHolder1353.Invoke(review) : ((SingletonHolder07911.Invoke(review) == null) ? 0L : EntityIdProvider.Invoke(SingletonHolder07911.Invoke(review)));
             System.DateTime t = InstanceHolder0672.Invoke(review);
             // When the review date compares as InstanceHolder11412 against now plus 5 units, the
             // stored time is rebuilt relative to now from the difference between the two review
@@ -229,7 +229,7 @@ namespace Singletons
             {
                 expiryId = SingletonHolder10814.Invoke(review);
             }
-            else if ((object)TokenHolder091.Invoke(review) != null)
+            else if (TokenHolder091.Invoke(review) != null)
             {
                 expiryId = EntityIdProvider.Invoke(TokenHolder091.Invoke(review));
             }
@@ -243,7 +243,7 @@ namespace Singletons
             {
                 num2 = InstanceHolder1353.Invoke(review);
             }
-            else if ((object)SingletonHolder07911.Invoke(review) != null)
+            else if (SingletonHolder07911.Invoke(review) != null)
             {
                 num2 = EntityIdProvider.Invoke(SingletonHolder07911.Invoke(review));
             }
@@ -257,7 +257,7 @@ namespace Singletons
             {
                 num4 = SingletonHolder234.Invoke(review);
             }
-            else if ((object)TargetRefHolder.Invoke(review) != null)
+            else if (TargetRefHolder.Invoke(review) != null)
             {
                 num4 = EntityIdProvider.Invoke(TargetRefHolder.Invoke(review));
             }
@@ -290,10 +290,10 @@ namespace Singletons
             SingletonHolder1462.Invoke(stringBuilder, ResourceStrings.FromMilliseconds(50939));
             SingletonHolder1462.Invoke(stringBuilder, ResourceStrings.FromMilliseconds(77674));
             CommandTextSetter.Invoke(npgsqlCommand, StringBuilderText.Invoke(stringBuilder));
-            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(26125), (object)num3);
-            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78744), (object)t);
-            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78761), (object)5);
-            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78776), (object)num6);
+            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(26125), num3);
+            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78744), t);
+            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78761), 5);
+            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78776), num6);
             // The call result goes through SharedHolder10 before the comparison. Only a count of
             // at least 1 counts as success.
             return SharedHolder10.Call(SingletonHolder1268.Invoke(npgsqlCommand)) >= 1;
@@ -319,7 +319,7 @@ namespace Singletons
         /// </summary>
         public override string BuildSqlText(ReviewCacheBase cache, IXLAVO.ORM.ISession session, string dateText, FiscalQuarter quarter)
         {
-            if ((object)Holder1412.Invoke(OrderByHolder.Invoke(Holder0752.Invoke(session.CreateQuery<IXLAVO.Integriti.DbObjects.ReviewDB>(), InstanceHolder68.Call(new IXLAVO.ORM.Criteria.FilterExpression[]
+            if (Holder1412.Invoke(OrderByHolder.Invoke(Holder0752.Invoke(session.CreateQuery<IXLAVO.Integriti.DbObjects.ReviewDB>(), InstanceHolder68.Call(new IXLAVO.ORM.Criteria.FilterExpression[]
             {
                 LiftHolder16.Call(ResourceStrings.FromMilliseconds(54539), dateText)
             })), ResourceStrings.FromMilliseconds(55000), IXLAVO.ORM.SortOrder.Ascending)) == null)
@@ -769,7 +769,7 @@ namespace Singletons
             SingletonHolder1248.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), npgsqlParameter);
             npgsqlParameter = ParameterFactory.Invoke(npgsqlCommand);
             // A ReviewId of 0 is written as NULL, not as 0.
-            SingletonHolder13515.Invoke(npgsqlParameter, SingletonHolder0526.Invoke(review) == 0 ? System.DBNull.Value : (object)SingletonHolder0526.Invoke(review));
+            SingletonHolder13515.Invoke(npgsqlParameter, SingletonHolder0526.Invoke(review) == 0 ? System.DBNull.Value : SingletonHolder0526.Invoke(review));
             SingletonHolder0693.Invoke(npgsqlParameter, ResourceStrings.FromMilliseconds(92276));
             SharedInstanceHolderI.Invoke(npgsqlParameter, System.Data.DbType.Int32);
             SingletonHolder1248.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), npgsqlParameter);
@@ -810,12 +810,12 @@ namespace Singletons
             npgsqlParameter = ParameterFactory.Invoke(npgsqlCommand);
             // Values are narrowed through int to short while DbType.Byte is declared. Values above
             // short.MaxValue wrap on the cast.
-            SingletonHolder13515.Invoke(npgsqlParameter, (object)(short)(int)InstanceHolder005.Invoke(review));
+            SingletonHolder13515.Invoke(npgsqlParameter, (short)(int)InstanceHolder005.Invoke(review));
             SingletonHolder0693.Invoke(npgsqlParameter, ResourceStrings.FromMilliseconds(92471));
             SharedInstanceHolderI.Invoke(npgsqlParameter, System.Data.DbType.Byte);
             SingletonHolder1248.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), npgsqlParameter);
             npgsqlParameter = ParameterFactory.Invoke(npgsqlCommand);
-            SingletonHolder13515.Invoke(npgsqlParameter, (object)(short)(int)SelfInstanceHolder064.Invoke(review));
+            SingletonHolder13515.Invoke(npgsqlParameter, (short)(int)SelfInstanceHolder064.Invoke(review));
             SingletonHolder0693.Invoke(npgsqlParameter, ResourceStrings.FromMilliseconds(92482));
             SharedInstanceHolderI.Invoke(npgsqlParameter, System.Data.DbType.Byte);
             SingletonHolder1248.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), npgsqlParameter);
@@ -877,7 +877,7 @@ namespace Singletons
             SharedInstanceHolderI.Invoke(npgsqlParameter, System.Data.DbType.Binary);
             SingletonHolder1248.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), npgsqlParameter);
             npgsqlParameter = ParameterFactory.Invoke(npgsqlCommand);
-            SingletonHolder13515.Invoke(npgsqlParameter, (int)Holder1252.Invoke(review));
+            SingletonHolder13515.Invoke(npgsqlParameter, Holder1252.Invoke(review));
             SingletonHolder0693.Invoke(npgsqlParameter, ResourceStrings.FromMilliseconds(92705));
             SharedInstanceHolderI.Invoke(npgsqlParameter, System.Data.DbType.Int32);
             SingletonHolder1248.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), npgsqlParameter);
@@ -968,7 +968,7 @@ namespace Singletons
                 PrimaryParameters = ToParameterObject(InstanceHolder019.Invoke(review)),
                 SecondaryParameters = ToParameterObject(InstanceHolder1109.Invoke(review)),
                 ParentId = SingletonHolder0186.Invoke(review),
-                Attempts = (int)Holder1252.Invoke(review),
+                Attempts = Holder1252.Invoke(review),
                 Score = Sentinel1172.Invoke(review)
             };
 
@@ -1067,7 +1067,7 @@ namespace Singletons
             record.PrimaryParameters = ToParameterObject(InstanceHolder019.Invoke(review));
             record.SecondaryParameters = ToParameterObject(InstanceHolder1109.Invoke(review));
             record.ParentId = SingletonHolder0186.Invoke(review);
-            record.Attempts = (int)Holder1252.Invoke(review);
+            record.Attempts = Holder1252.Invoke(review);
             record.Score = Sentinel1172.Invoke(review);
             ReviewParameterRecord result = record;
             if (StaticHolder026.Invoke(review) != null)
