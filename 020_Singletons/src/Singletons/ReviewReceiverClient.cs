@@ -32,13 +32,13 @@ namespace Singletons {
     public void Start(System.IO.Stream connectionStream, ReviewReceiverServiceSettings serviceSettings) {
       SingletonHolder0715.Invoke(this, serviceSettings);
       // Fails before connecting when the settings lack the required value.
-      if ((object)SingletonHolder10015.Invoke(this) == null) {
+      if (SingletonHolder10015.Invoke(this) == null) {
         throw SingletonHolder13411.Invoke(ResourceStrings.FromMilliseconds(159755));
       }
       base.Connect(connectionStream, InstanceHolder1066.Call(serviceSettings));
       stream = GetBufferedStream();
       // The thread is created here but is only run by Start().
-      readThread = SharedHolder036.Invoke((System.Threading.ThreadStart)BeginReading);
+      readThread = SharedHolder036.Invoke(BeginReading);
       state = ReadState.Idle;
     }
 
@@ -205,7 +205,7 @@ namespace Singletons {
           System.EventHandler<EventArgs<string>> d = (System.EventHandler<EventArgs<string>>)Singleton012.Invoke(c, value);
           current = System.Threading.Interlocked.CompareExchange<System.EventHandler<EventArgs<string>>>(ref messageReceived, d, c);
         }
-        while ((object)current != (object)c);
+        while ((object)current != c);
       }
       remove {
         System.EventHandler<EventArgs<string>> current = messageReceived;
@@ -217,7 +217,7 @@ namespace Singletons {
           System.EventHandler<EventArgs<string>> d = (System.EventHandler<EventArgs<string>>)ValueHolder108.Invoke(c, value);
           current = System.Threading.Interlocked.CompareExchange<System.EventHandler<EventArgs<string>>>(ref messageReceived, d, c);
         }
-        while ((object)current != (object)c);
+        while ((object)current != c);
       }
     }
 
