@@ -51,7 +51,7 @@ namespace Singletons
             }
             finally
             {
-              if ((object)session != null)
+              if (session != null)
               {
                 SingletonHolder595.cb0e0a2ef5edde80d05008e5d2bce0aad(session);
               }
@@ -69,7 +69,7 @@ namespace Singletons
       IXLAVO.ORM.DataChangedMessage message = SingletonHolder1395.cb0e0a2ef5edde80d05008e5d2bce0aad(e) as IXLAVO.ORM.DataChangedMessage;
       // Only data-changed messages that concern ScheduledTask cause a reload; all other messages
       // are ignored.
-      if ((object)message == null || !StateHolder071.cb0e0a2ef5edde80d05008e5d2bce0aad(InstanceHolder1017.c6d42727a81d8ac7743b18d76d716f596(typeof(IXLAVO.Integriti.DbObjects.Scheduler.ScheduledTask).TypeHandle), Holder91.cb0e0a2ef5edde80d05008e5d2bce0aad(message)))
+      if (message == null || !StateHolder071.cb0e0a2ef5edde80d05008e5d2bce0aad(InstanceHolder1017.c6d42727a81d8ac7743b18d76d716f596(typeof(IXLAVO.Integriti.DbObjects.Scheduler.ScheduledTask).TypeHandle), Holder91.cb0e0a2ef5edde80d05008e5d2bce0aad(message)))
       {
         return;
       }
@@ -86,7 +86,7 @@ namespace Singletons
       }
       finally
       {
-        if ((object)session != null)
+        if (session != null)
         {
           SingletonHolder595.cb0e0a2ef5edde80d05008e5d2bce0aad(session);
         }
