@@ -58,7 +58,7 @@ namespace Singletons
             }
             catch (Exception ex)
             {
-                Log.WriteException(LogLevel.ERROR, ex, $"{nameof(ex.StackTrace)} {(dbObject != null ? dbObject.GetIdentity() : (object)null)}");
+                Log.WriteException(LogLevel.ERROR, ex, $"{nameof(ex.StackTrace)} {(dbObject != null ? dbObject.GetIdentity() : null)}");
                 packet = CreateInactiveCard();
                 return false;
             }
