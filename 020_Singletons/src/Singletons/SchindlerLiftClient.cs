@@ -505,7 +505,7 @@ namespace Singletons
                     "' in permission group '",
                     permissionGroup?.Name ?? "(none)",
                     "' is not on this controller",
-                    string.Format(" (permission group ID {0}).", (object)permissionGroup?.ID)
+                    string.Format(" (permission group ID {0}).", permissionGroup?.ID)
                 }));
                 return;
             }
