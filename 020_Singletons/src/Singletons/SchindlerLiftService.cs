@@ -736,7 +736,7 @@ namespace Singletons
             // The same get-or-create sequence appears in several methods. A newly created
             // controller has its ID saved into the status data and published, so later calls reuse
             // the same controller instead of creating another.
-            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
+            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, data?.SchindlerControllerId, out created);
             if (created && controller != null)
             {
                 _schindlerStatusData.SchindlerControllerId = controller.ID;
@@ -1147,7 +1147,7 @@ namespace Singletons
 
             SchindlerServiceData data = _schindlerStatusData;
             bool created;
-            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
+            SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, data?.SchindlerControllerId, out created);
             if (created && controller != null)
             {
                 _schindlerStatusData.SchindlerControllerId = controller.ID;
@@ -1284,7 +1284,7 @@ namespace Singletons
             {
                 SchindlerServiceData data = _schindlerStatusData;
                 bool created;
-                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
+                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, data?.SchindlerControllerId, out created);
                 if (created && controller != null)
                 {
                     _schindlerStatusData.SchindlerControllerId = controller.ID;
@@ -1310,7 +1310,7 @@ namespace Singletons
 
                 SchindlerServiceData data = _schindlerStatusData;
                 bool created;
-                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, (long?)data?.SchindlerControllerId, out created);
+                SchindlerController controller = LiftFloorRepository.GetOrCreateController(session, MachineSettings.MachineId, data?.SchindlerControllerId, out created);
                 if (created && controller != null)
                 {
                     _schindlerStatusData.SchindlerControllerId = controller.ID;
