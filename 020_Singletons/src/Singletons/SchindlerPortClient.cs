@@ -180,7 +180,7 @@ namespace Singletons
             {
                 List<LiftCar> list = SingletonHolder12015.Call(SingletonHolder0695.Call(
                     session.CreateQuery<LiftCar>(),
-                    LiftHolder16.Invoke(ResourceStrings.FromMilliseconds(213045), (object)SingletonHolder0746.Call(settings))));
+                    LiftHolder16.Invoke(ResourceStrings.FromMilliseconds(213045), SingletonHolder0746.Call(settings))));
                 // The map is cleared once before refilling, so cars no longer returned by the
                 // query are dropped. ReloadCars does not clear, so it only adds or replaces keys.
                 InstanceHolder1189.Call(cars);
@@ -212,7 +212,7 @@ namespace Singletons
                 }
 
                 SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571),
-                    SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(213082), (object)SharedHolder1112.Call(cars)),
+                    SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(213082), SharedHolder1112.Call(cars)),
                     Array.Empty<object>());
             }
         }
@@ -348,7 +348,7 @@ namespace Singletons
                 // attempt always starts from a fresh socket.
                 CloseConnection();
                 TabStrip.Invoke(LogLevel.Error, ResourceStrings.FromMilliseconds(1571), error,
-                    Sentinel1112.Invoke(ResourceStrings.FromMilliseconds(292641), (object)LoggerErrorCount, (object)MaxConsecutiveErrors),
+                    Sentinel1112.Invoke(ResourceStrings.FromMilliseconds(292641), LoggerErrorCount, MaxConsecutiveErrors),
                     Array.Empty<object>());
                 // Once the limit is passed, Disconnected is raised on every further failed
                 // attempt, not just once, until a connect succeeds and the count is reset.
@@ -369,7 +369,7 @@ namespace Singletons
                 // drop the wait below that bound.
                 delay = MarkerBj.Invoke(1000, delay + jitter);
                 SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571),
-                    Sentinel1112.Invoke(ResourceStrings.FromMilliseconds(292722), (object)delay, (object)reconnectAttempts),
+                    Sentinel1112.Invoke(ResourceStrings.FromMilliseconds(292722), delay, reconnectAttempts),
                     Array.Empty<object>());
                 await SharedHolder60.Invoke(delay);
             }
@@ -465,7 +465,7 @@ namespace Singletons
                     new object[] { SelfInstanceHolder035.Call(settings) }));
             SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571),
                 SingletonHolder04011.Invoke(ResourceStrings.FromMilliseconds(290462), SelfInstanceHolder035.Call(settings),
-                    (object)ReceiveTimeoutSeconds, (object)(WsSubscriptions?.Length ?? 0)),
+                    ReceiveTimeoutSeconds, (WsSubscriptions?.Length ?? 0)),
                 Array.Empty<object>());
             // The connect is bounded by a 20-second timeout linked with the stop token; either one
             // cancels it.
@@ -477,7 +477,7 @@ namespace Singletons
                 {
                     await SingletonHolder1088.Call(webSocket, uri, InstanceHolder023.Call(linkedSource));
                     SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(290579),
-                        SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(290618), (object)SocketStateProxy.Call(webSocket)),
+                        SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(290618), SocketStateProxy.Call(webSocket)),
                         Array.Empty<object>());
                     service.AddReviewEntry(ReviewBase.Levels.Info, ReviewBase.Transitions.FmControllerCfgDownload,
                         InstanceHolder0967.Invoke(ResourceStrings.FromMilliseconds(290669)));
@@ -571,7 +571,7 @@ namespace Singletons
 
                     service.AddReviewEntry(ReviewBase.Levels.Info, ReviewBase.Transitions.FmControllerCfgDownload,
                         SingletonHolder14010.Invoke(ResourceStrings.FromMilliseconds(291837),
-                            new object[] { (object)(WsSubscriptions?.Length ?? 0) }));
+                            new object[] { (WsSubscriptions?.Length ?? 0) }));
                 }
                 catch (Exception ex)
                 {
@@ -736,7 +736,7 @@ namespace Singletons
             {
                 // Only ids of type long are kept, and the list is copied so the queued reload does
                 // not depend on the message object.
-                List<long> floorIds = ((IEnumerable)ServiceHolder139.Call(dataChangedMessage)).OfType<long>().ToList();
+                List<long> floorIds = (ServiceHolder139.Call(dataChangedMessage)).OfType<long>().ToList();
                 System.Action action = () => ReloadFloors(floorIds);
                 // The reload runs through a separate dispatch call instead of on the notifying
                 // thread, which keeps database queries out of the notification path.
@@ -746,7 +746,7 @@ namespace Singletons
 
             if (SingletonHolder356.Invoke(Holder91.Call(dataChangedMessage), typeof(LiftCar)))
             {
-                List<long> carIds = ((IEnumerable)ServiceHolder139.Call(dataChangedMessage)).OfType<long>().ToList();
+                List<long> carIds = (ServiceHolder139.Call(dataChangedMessage)).OfType<long>().ToList();
                 System.Action action2 = () => ReloadCars(carIds);
                 DefaultInstanceHolderAJ.Invoke(action2, Array.Empty<object>());
             }
@@ -796,7 +796,7 @@ namespace Singletons
                 }
 
                 SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571),
-                    SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(214019), (object)ComponentSlot047.Call(list)),
+                    SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(214019), ComponentSlot047.Call(list)),
                     Array.Empty<object>());
             }
         }
@@ -817,11 +817,11 @@ namespace Singletons
                     LiftHolder16.Invoke(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(207517))));
                 // A missing definition leaves its id null; the load methods check those ids and
                 // skip their work.
-                floorFieldId = floorDefinition == null ? (int?)null : StaticHolder001.Invoke(floorDefinition);
-                floorGroupFieldId = floorGroupDefinition == null ? (int?)null : StaticHolder001.Invoke(floorGroupDefinition);
-                floorLevelFieldId = floorLevelDefinition == null ? (int?)null : StaticHolder001.Invoke(floorLevelDefinition);
-                carFieldId = carDefinition == null ? (int?)null : StaticHolder001.Invoke(carDefinition);
-                carAlternateFieldId = carAlternateDefinition == null ? (int?)null : StaticHolder001.Invoke(carAlternateDefinition);
+                floorFieldId = floorDefinition == null ? null : StaticHolder001.Invoke(floorDefinition);
+                floorGroupFieldId = floorGroupDefinition == null ? null : StaticHolder001.Invoke(floorGroupDefinition);
+                floorLevelFieldId = floorLevelDefinition == null ? null : StaticHolder001.Invoke(floorLevelDefinition);
+                carFieldId = carDefinition == null ? null : StaticHolder001.Invoke(carDefinition);
+                carAlternateFieldId = carAlternateDefinition == null ? null : StaticHolder001.Invoke(carAlternateDefinition);
                 // One warning covers any missing field; Start goes on, and each loader decides for
                 // itself which fields it needs.
                 if (!Sentinel108.Invoke(ref floorFieldId) ||
@@ -851,7 +851,7 @@ namespace Singletons
             {
                 List<LiftFloor> list = SharedHolder1382.Call(InstanceHolder12812.Call(
                     session.CreateQuery<LiftFloor>(),
-                    LiftHolder16.Invoke(ResourceStrings.FromMilliseconds(213045), (object)SingletonHolder0746.Call(settings))));
+                    LiftHolder16.Invoke(ResourceStrings.FromMilliseconds(213045), SingletonHolder0746.Call(settings))));
                 // The floor map and the cached controller are reset together, so the controller
                 // always comes from the current floor set.
                 SingletonHolder0878.Call(floors);
@@ -885,7 +885,7 @@ namespace Singletons
                 }
 
                 SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571),
-                    SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(214375), (object)InstanceHolder0128.Call(floors)),
+                    SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(214375), InstanceHolder0128.Call(floors)),
                     Array.Empty<object>());
             }
         }
@@ -990,7 +990,7 @@ namespace Singletons
                 }
 
                 SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571),
-                    SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(214684), (object)SingletonHolder007.Call(list)),
+                    SingletonHolder0512.CreateConverter(ResourceStrings.FromMilliseconds(214684), SingletonHolder007.Call(list)),
                     Array.Empty<object>());
             }
         }
@@ -1039,7 +1039,7 @@ namespace Singletons
                         queryableORMData = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId>();
                     IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId
                         thirdPartyEntityId = System.Linq.Queryable.FirstOrDefault<ThirdPartyEntityId>(
-                            (System.Linq.IQueryable<ThirdPartyEntityId>)queryableORMData,
+                            queryableORMData,
                             entity => entity.ThirdPartyId == thirdPartyId);
                     return thirdPartyEntityId != null ? new long?(ComponentSlot059.Invoke(thirdPartyEntityId)) : null;
                 }
