@@ -67,11 +67,11 @@ namespace Singletons
 
             if (SmartPhoneXMLServiceSettings.SecurityType == SmartPhoneXMLServiceSettings.SecurityOption.Basic)
             {
-                httpListener.Prefixes.Add(string.Format(ResourceStrings.FromMilliseconds(152776), (object)SmartPhoneXMLServiceSettings.Port));
+                httpListener.Prefixes.Add(string.Format(ResourceStrings.FromMilliseconds(152776), SmartPhoneXMLServiceSettings.Port));
             }
             else
             {
-                httpListener.Prefixes.Add(string.Format(ResourceStrings.FromMilliseconds(152819), (object)SmartPhoneXMLServiceSettings.Port));
+                httpListener.Prefixes.Add(string.Format(ResourceStrings.FromMilliseconds(152819), SmartPhoneXMLServiceSettings.Port));
             }
 
             httpListener.AuthenticationSchemeSelectorDelegate = SelectScheme;
@@ -378,7 +378,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
 
             if (entities != null)
@@ -424,7 +424,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
 
             WriteXml(resp.OutputStream, result);
@@ -453,7 +453,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -469,7 +469,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -516,7 +516,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -631,7 +631,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -689,7 +689,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -735,7 +735,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -778,7 +778,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -818,7 +818,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -863,7 +863,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -904,7 +904,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -950,7 +950,7 @@ namespace Singletons
             finally
             {
                 if (session != null)
-                    ((IDisposable)session).Dispose();
+                    session.Dispose();
             }
         }
 
@@ -1176,7 +1176,7 @@ namespace Singletons
             {
                 if (long.TryParse(key, out id))
                 {
-                    filter = FilterExpression.And(filter, PropertyExpression.Equal(ResourceStrings.FromMilliseconds(3385), (object)id));
+                    filter = FilterExpression.And(filter, PropertyExpression.Equal(ResourceStrings.FromMilliseconds(3385), id));
                 }
                 else
                 {
@@ -1188,7 +1188,7 @@ namespace Singletons
             {
                 if (int.TryParse(site, out siteId))
                 {
-                    filter = FilterExpression.And(filter, PropertyExpression.Equal(ResourceStrings.FromMilliseconds(11393), (object)siteId));
+                    filter = FilterExpression.And(filter, PropertyExpression.Equal(ResourceStrings.FromMilliseconds(11393), siteId));
                 }
             }
 
@@ -1244,7 +1244,7 @@ namespace Singletons
 
             if (@operator == null)
             {
-                ((IDisposable)session).Dispose();
+                session.Dispose();
                 return null;
             }
 
@@ -1254,7 +1254,7 @@ namespace Singletons
                 List<bool> entites = @operator.OperatorType.EntityACL.Select(a => !a.Deny).ToList();
             }
 
-            ((IDisposable)session).Dispose();
+            session.Dispose();
 
             bool logRequest;
             if (bool.TryParse(context.Request.QueryString[ResourceStrings.FromMilliseconds(155197)], out logRequest) && logRequest)
