@@ -64,7 +64,7 @@ namespace Singletons
                         ResourceStrings.FromMilliseconds(13032),
                         person.PersonBaseData.LastName,
                         ResourceStrings.FromMilliseconds(170231),
-                        string.Format(ResourceStrings.FromMilliseconds(283643), (object)ex.ErrorCode, ex.Message)
+                        string.Format(ResourceStrings.FromMilliseconds(283643), ex.ErrorCode, ex.Message)
                     }),
                     Array.Empty<object>());
             }
