@@ -72,7 +72,7 @@ namespace Singletons
                 ResourceStrings.FromMilliseconds(172668),
                 Convert.ToBase64String(
                     Encoding.UTF8.GetBytes(
-                        string.Format(ResourceStrings.FromMilliseconds(172679), (object)ClientId))));
+                        string.Format(ResourceStrings.FromMilliseconds(172679), ClientId))));
 
             return client;
         }
