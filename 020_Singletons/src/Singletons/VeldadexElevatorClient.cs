@@ -180,8 +180,8 @@ namespace Singletons
 
             // The user's Guid is split across two 64-bit free fields so the service can carry it
             // and it can be rebuilt from the high and low halves together.
-            personTenantFreeFields.freeField1 = (long?)(user.GID.GetHighBits());
-            personTenantFreeFields.freeField2 = (long?)(user.GID.GetLowBits());
+            personTenantFreeFields.freeField1 = (user.GID.GetHighBits());
+            personTenantFreeFields.freeField2 = (user.GID.GetLowBits());
             // The tenant id is narrowed to int, so a configured value outside the int range cannot
             // be represented here.
             personTenantFreeFields.tenantId = (int)serviceSettings.TenantId;
