@@ -107,12 +107,12 @@ namespace Singletons
 			else if (!liftIntegrationEnabled)
 			{
 				this.RunningState = this.UserSync.RunningState;
-				this.RunningStateInfo = StringExtensions.JoinWith(string.Format(ResourceStrings.FromMilliseconds(183892), (object)this.UserSync.RunningState), ResourceStrings.FromMilliseconds(158974), this.UserSync.RunningStateInfo) + ResourceStrings.FromMilliseconds(183917);
+				this.RunningStateInfo = StringExtensions.JoinWith(string.Format(ResourceStrings.FromMilliseconds(183892), this.UserSync.RunningState), ResourceStrings.FromMilliseconds(158974), this.UserSync.RunningStateInfo) + ResourceStrings.FromMilliseconds(183917);
 			}
 			else if (!userSyncEnabled)
 			{
 				this.RunningState = this.liftSync.RunningState;
-				this.RunningStateInfo = StringExtensions.JoinWith(string.Format(ResourceStrings.FromMilliseconds(183966), (object)this.liftSync.RunningState), ResourceStrings.FromMilliseconds(158974), this.liftSync.RunningStateInfo);
+				this.RunningStateInfo = StringExtensions.JoinWith(string.Format(ResourceStrings.FromMilliseconds(183966), this.liftSync.RunningState), ResourceStrings.FromMilliseconds(158974), this.liftSync.RunningStateInfo);
 			}
 			else
 			{
@@ -133,8 +133,8 @@ namespace Singletons
 				{
 					this.RunningState = RunningStates.Error;
 				}
-				this.RunningStateInfo = StringExtensions.JoinWith(string.Format(ResourceStrings.FromMilliseconds(183892), (object)this.UserSync.RunningState), ResourceStrings.FromMilliseconds(158974), this.UserSync.RunningStateInfo)
-					+ StringExtensions.JoinWith(string.Format(ResourceStrings.FromMilliseconds(184041), (object)this.liftSync.RunningState), ResourceStrings.FromMilliseconds(158974), this.liftSync.RunningStateInfo);
+				this.RunningStateInfo = StringExtensions.JoinWith(string.Format(ResourceStrings.FromMilliseconds(183892), this.UserSync.RunningState), ResourceStrings.FromMilliseconds(158974), this.UserSync.RunningStateInfo)
+					+ StringExtensions.JoinWith(string.Format(ResourceStrings.FromMilliseconds(184041), this.liftSync.RunningState), ResourceStrings.FromMilliseconds(158974), this.liftSync.RunningStateInfo);
 			}
 			// Listeners are notified only when the state or its text actually changes, so repeated
 			// refresh calls with nothing new raise no events.
@@ -191,7 +191,7 @@ namespace Singletons
 			ISession session = this.context.GetSession();
 			try
 			{
-				CommunicationService value = session.GetObject<CommunicationService>((object)this.ElevatorSettings.ID);
+				CommunicationService value = session.GetObject<CommunicationService>(this.ElevatorSettings.ID);
 				bool flag = value == null;
 				if (flag)
 				{
@@ -215,7 +215,7 @@ namespace Singletons
 					catch (Exception exception)
 					{
 						this.VeldadexServiceStatusData = new VeldadexServiceData();
-						Log.WriteException(LogLevel.Warning, exception, string.Format(ResourceStrings.FromMilliseconds(186296), ResourceStrings.FromMilliseconds(186460), this.ElevatorSettings.Name, (object)this.ElevatorSettings.ID), Array.Empty<object>());
+						Log.WriteException(LogLevel.Warning, exception, string.Format(ResourceStrings.FromMilliseconds(186296), ResourceStrings.FromMilliseconds(186460), this.ElevatorSettings.Name, this.ElevatorSettings.ID), Array.Empty<object>());
 					}
 				}
 				bool flag3 = this.ElevatorSettings.CardCodecSerialized != null;
@@ -240,7 +240,7 @@ namespace Singletons
 				bool flag4 = session != null;
 				if (flag4)
 				{
-					((IDisposable)session).Dispose();
+					session.Dispose();
 				}
 			}
 		}
