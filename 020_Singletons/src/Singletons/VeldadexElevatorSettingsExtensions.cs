@@ -210,7 +210,7 @@ namespace Singletons
             }
             int number;
             var ok = int.TryParse(liftFloor.Name, out number);
-            return ok ? number : (int?)null;
+            return ok ? number : null;
         }
 
         /// <summary>
