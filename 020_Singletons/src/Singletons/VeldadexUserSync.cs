@@ -62,7 +62,7 @@ namespace Singletons
             ClientId = Guid.NewGuid();
             http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue(
                 ResourceStrings.FromMilliseconds(172668),
-                Convert.ToBase64String(Encoding.UTF8.GetBytes(string.Format(ResourceStrings.FromMilliseconds(172679), (object)ClientId))));
+                Convert.ToBase64String(Encoding.UTF8.GetBytes(string.Format(ResourceStrings.FromMilliseconds(172679), ClientId))));
             return Task.CompletedTask;
         }
 
