@@ -83,7 +83,7 @@ namespace Singletons
             {
                 using (ISession session = Connection.GetSession())
                 {
-                    VisitorManagementConfiguration configuration = session.GetObject<VisitorManagementConfiguration>((object)configurationId);
+                    VisitorManagementConfiguration configuration = session.GetObject<VisitorManagementConfiguration>(configurationId);
                     // The default properties must be loaded from their stored data before
                     // CreateVisitFromDefaults reads them. No existing visit is passed in, so a new
                     // one is built.
@@ -171,11 +171,11 @@ namespace Singletons
                     // check-in action receives.
                     if (operatorId.HasValue && (cachedOperator == null || cachedOperator.ID != operatorId.Value))
                     {
-                        cachedOperator = session.GetObject<Operator>((object)operatorId);
+                        cachedOperator = session.GetObject<Operator>(operatorId);
                     }
 
-                    VisitorManagerVisit visit = session.GetObject<VisitorManagerVisit>((object)visitId);
-                    User user = session.GetObject<User>((object)visit.Visitor.ID);
+                    VisitorManagerVisit visit = session.GetObject<VisitorManagerVisit>(visitId);
+                    User user = session.GetObject<User>(visit.Visitor.ID);
 
                     // A user state is attached only when the configuration names an entity.
                     if (visit.AssociatedVisitConfiguration.DefaultCheckInVisitorLocation != null)
@@ -239,10 +239,10 @@ namespace Singletons
                     // loaded operator in place for the check-out action.
                     if (operatorId.HasValue && (cachedOperator == null || cachedOperator.ID != operatorId.Value))
                     {
-                        cachedOperator = session.GetObject<Operator>((object)operatorId);
+                        cachedOperator = session.GetObject<Operator>(operatorId);
                     }
 
-                    VisitorManagerVisit visit = session.GetObject<VisitorManagerVisit>((object)visitId);
+                    VisitorManagerVisit visit = session.GetObject<VisitorManagerVisit>(visitId);
                     visit.CheckOutTime = new DateTimeOffset(DateTime.Now);
                     // Check-out defaults are applied after CheckOutTime is set, so they see the
                     // closing time. The returned visit replaces the loaded one.
