@@ -198,7 +198,7 @@ namespace Singletons
 			{
 				// Default of 50 ms matches the initial value; a value of 0 or less disables the
 				// pause between passes.
-				numMillisecondsSleep = (int)RegistryHelper.GetValueSetDefault(Registry.LocalMachine, RegistryPaths.ServerKeyPath, "DBObjectCacheMillisecondsSleep", (object)50);
+				numMillisecondsSleep = (int)RegistryHelper.GetValueSetDefault(Registry.LocalMachine, RegistryPaths.ServerKeyPath, "DBObjectCacheMillisecondsSleep", 50);
 			}
 			catch (Exception e)
 			{
