@@ -48,7 +48,7 @@ public sealed class ReviewEventHandler : IIntegrationEventSink, IDisposable
         SharedHolder006.Invoke(source, SharedHolder0332.Invoke(p));
         SharedHolder093.Invoke(source, Sentinel64.Invoke(p));
         SingletonToken018.Invoke(source, Sentinel18.Invoke(p));
-        ((ReviewBase)source).m_containsUserStateChange = SharedHolder014.Invoke(p);
+        source.m_containsUserStateChange = SharedHolder014.Invoke(p);
 
         // Drops the review only when the source declares supported transitions, the device has a
         // transition set, and that set lacks the review's state. A missing device or set lets the
