@@ -124,7 +124,7 @@ namespace Singletons
       IEnumerable<Type> typeArray;
       if(entitySynchroniser == null)
       {
-        typeArray = (IEnumerable<Type>) null;
+        typeArray = null;
       }
       else
       {
@@ -145,7 +145,7 @@ namespace Singletons
           if(type.IsAbstract)
           {
             if(!typeArray.Any<Type>(new Func<Type, bool>(type.IsAssignableFrom)))
-              throw new InvalidOperationException(string.Format(StringTable.ReadString(16669), (object) current, (object) type));
+              throw new InvalidOperationException(string.Format(StringTable.ReadString(16669), current, type));
           }
           else
             SynchronisedTypes.Add(EntityManager.GetEntityType(type));
@@ -287,7 +287,7 @@ namespace Singletons
           integrationIdToEntityIdsMap.Add(docNumber, entityIds);
           ICollection<Guid> guids1 = WarningCache.Instance.FindWarningIdsByGroup(session, id, WarningType.IntegrationDataSyncError, StringTable.ReadString(15850), integrationIdToEntityIdsMap);
           ICollection<Guid> guids2 = WarningCache.Instance.FindWarningIdsByGroup(session, id, WarningType.IntegrationDataSyncError, StringTable.ReadString(15897), integrationIdToEntityIdsMap);
-          list = System.Linq.Enumerable.ToList<Guid>(System.Linq.Enumerable.Union<Guid>((IEnumerable<Guid>) guids1, (IEnumerable<Guid>) guids2));
+          list = System.Linq.Enumerable.ToList<Guid>(System.Linq.Enumerable.Union<Guid>(guids1, guids2));
         }
         // Wakes the sync queue so the newly queued entries are processed without waiting.
         Server.ServerContext.SyncQueue.Wake();
@@ -296,7 +296,7 @@ namespace Singletons
       {
         // The batch is always closed, even when handling throws. In that case, or when no entity
         // IDs were collected, the resolved list is empty.
-        WarningCache.Instance.ReleaseWarningGroup(id, (ICollection<Guid>) list);
+        WarningCache.Instance.ReleaseWarningGroup(id, list);
       }
     }
 
@@ -351,19 +351,19 @@ namespace Singletons
       {
         // The synchroniser gets a new dictionary mapping entity ID to third-party ID. The cache's
         // row GUIDs are not passed, and the cache itself is not handed out.
-        IEnumerable<EntitySyncResult> entitySyncResults = entitySynchroniser.SyncEntityChanges(Device.DeviceInfo, (IEnumerable<PendingEntitySync>) list1, SyncedThirdPartyEntities.ToDictionary<KeyValuePair<long, ValueTuple<Guid, string>>, long, string>(entry => entry.Key, entry => entry.Value.Item2));
+        IEnumerable<EntitySyncResult> entitySyncResults = entitySynchroniser.SyncEntityChanges(Device.DeviceInfo, list1, SyncedThirdPartyEntities.ToDictionary<KeyValuePair<long, ValueTuple<Guid, string>>, long, string>(entry => entry.Key, entry => entry.Value.Item2));
         ApplyThirdPartyIds(session, entitySyncResults);
         // The marks passed here are the current ones, so this only persists progress already
         // recorded. It does not advance from this batch's results.
         UpdateHighestRowVersions(HighestSyncedRowVersion, HighestSyncedStateRowVersion);
         RecordSyncWarnings(session, entitySyncResults);
-        Log.Write(LogLevel.Trace, StringTable.ReadString(16420), (object) (entitySyncResults != null ? entitySyncResults.Count<EntitySyncResult>() : 0), (object) list1.Where<PendingEntitySync>(pending => !pending.IsDelete).Count<PendingEntitySync>(), (object) list1.Where<PendingEntitySync>(pending => pending.IsDelete).Count<PendingEntitySync>(), Device.DeviceInfo.Name);
+        Log.Write(LogLevel.Trace, StringTable.ReadString(16420), (entitySyncResults != null ? entitySyncResults.Count<EntitySyncResult>() : 0), list1.Where<PendingEntitySync>(pending => !pending.IsDelete).Count<PendingEntitySync>(), list1.Where<PendingEntitySync>(pending => pending.IsDelete).Count<PendingEntitySync>(), Device.DeviceInfo.Name);
       }
       catch(Exception ex)
       {
         // Dequeued items are not put back. When the external call or the ID bookkeeping throws,
         // the whole batch is logged with its size and dropped.
-        Log.WriteException(LogLevel.Error, ex, StringTable.ReadString(16558), (object) list1.Count, (object) Device.DeviceInfo.Name);
+        Log.WriteException(LogLevel.Error, ex, StringTable.ReadString(16558), list1.Count, Device.DeviceInfo.Name);
       }
     }
 
@@ -381,7 +381,7 @@ namespace Singletons
           if(SyncedThirdPartyEntities.TryGetValue(synchroniserResult.EntityId, out valueTuple))
           {
             SyncedThirdPartyEntities.Remove(synchroniserResult.EntityId);
-            session.Delete<ThirdPartyEntityId>((object) valueTuple.Item1);
+            session.Delete<ThirdPartyEntityId>(valueTuple.Item1);
           }
         }
       }
@@ -454,7 +454,7 @@ namespace Singletons
       }
       if(!flag)
         return;
-      Server.ServerContext.StateUpdates.Enqueue((IXLAVO.ORM.DBObject) Device.BuildDeviceState());
+      Server.ServerContext.StateUpdates.Enqueue(Device.BuildDeviceState());
     }
 
     private void RecordSyncWarnings(
@@ -497,7 +497,7 @@ namespace Singletons
       }
       finally
       {
-        WarningCache.Instance.ReleaseWarningGroup(id, (ICollection<Guid>) guidList);
+        WarningCache.Instance.ReleaseWarningGroup(id, guidList);
       }
     }
 
@@ -508,7 +508,7 @@ namespace Singletons
         providers.Add(Server.ServerContext.SyncQueue.CredentialSync);
       if(Integration is IThirdPartyControllerSyncProvider)
         providers.Add(Server.ServerContext.SyncQueue.ControllerSync);
-      return (IEnumerable<IEntitySync>) providers;
+      return providers;
     }
 
     /// <summary>
