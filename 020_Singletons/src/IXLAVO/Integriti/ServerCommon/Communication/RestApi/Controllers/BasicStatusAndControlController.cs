@@ -441,7 +441,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
 			// the caller. The message is always sent on the Completion edge, matching the edge
 			// used to seed the command.
 			InvokeActionMessage a = new InvokeActionMessage(Guid.NewGuid(), actionXML, causingEntityXML, ActionEdgeType.Completion);
-			Boolean xx = Singletons.ActionCommands.SendControllerCommandAndWait(ApiContext, a, waitTime, controllerCommand);
+			Singletons.ActionCommands.SendControllerCommandAndWait(ApiContext, a, waitTime, controllerCommand);
 		}
 		#endregion
 	}
