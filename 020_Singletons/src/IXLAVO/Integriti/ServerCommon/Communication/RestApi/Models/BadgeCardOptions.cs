@@ -87,7 +87,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             // The same StringBuilder is reused for every text section, so builderXML and
             // builderJSON are aliases of builderREST rather than separate buffers.
             var builderREST = new System.Text.StringBuilder(ResourceStrings.GetResource(222805));
-            var t = builderREST.Append(ResourceStrings.GetResource(222920) + docController.MakeHelpLink(typeof(BadgeCardOptions), null, true) + ResourceStrings.GetResource(223064));
+            builderREST.Append(ResourceStrings.GetResource(222920) + docController.MakeHelpLink(typeof(BadgeCardOptions), null, true) + ResourceStrings.GetResource(223064));
 
             var builderXML = builderREST.Append(ResourceStrings.GetResource(223115));
             // The route text is taken from the builder before Clear, since Append stores a string
