@@ -61,7 +61,7 @@ namespace IXLAVO.Integriti.ServerCommon
             this.m_conditionChains.AddRange(other.m_conditionChains);
             foreach (var path in other.m_paths)
             {
-                bool p = m_paths.Add(path);
+                m_paths.Add(path);
             }
         }
         internal void AddConditionToAllChains(PermissionCondition permissionCondition)
