@@ -21,7 +21,7 @@ namespace IXLAVO.Integriti.ServerCommon
 
             // The database composite type must be named driverreview and its attribute names must
             // match this record's field names exactly.
-            var mapper = NpgsqlConnection.GlobalTypeMapper.MapComposite<ReviewParameterRecord>("driverreview", new NpgsqlReviewParameterObjectTranslator("driverreview"));
+            NpgsqlConnection.GlobalTypeMapper.MapComposite<ReviewParameterRecord>("driverreview", new NpgsqlReviewParameterObjectTranslator("driverreview"));
 
             _registered = true;
         }
