@@ -205,7 +205,7 @@ private set
       }
    }
    // The result of the lookup is ignored. liftFloor stays null when nothing matches.
-   System.Boolean floorFound = SingletonHolder14015.Call(MarkerFc.Call(service), floorName, ref liftFloor);
+   SingletonHolder14015.Call(MarkerFc.Call(service), floorName, ref liftFloor);
    return liftFloor;
 }private IXLAVO.Integriti.DbObjects.LiftCar FindLiftCar(IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.AccessLogEntryBase entry)
 {
