@@ -52,7 +52,7 @@ namespace Singletons {
             /// Removes the zone from pending deletions; an index not present is ignored.
             /// </summary>
             public void TestAccessZone(int accessZoneIndex) {
-                var removed = this.AccessZonesDict.Remove(accessZoneIndex);
+                this.AccessZonesDict.Remove(accessZoneIndex);
             }
 
             /// <summary>
@@ -63,7 +63,7 @@ namespace Singletons {
                 var index = GetProfileIndex(profileID);
 
                 if (entry.AccessRight == null) {
-                    var removed = this.AccessRightsDict.Remove(index);
+                    this.AccessRightsDict.Remove(index);
                 } else {
                     // Stored under the access right's own index, while the removal above uses the
                     // profile index.
@@ -71,7 +71,7 @@ namespace Singletons {
                 }
 
                 if (entry.Profile == null) {
-                    var removedProfile = this.ProfilesDict.Remove(index);
+                    this.ProfilesDict.Remove(index);
                     return;
                 }
 
@@ -84,8 +84,8 @@ namespace Singletons {
             /// </summary>
             public void EvaluateAccessRight(long profileID) {
                 var index = GetProfileIndex(profileID);
-                var existing = this.ProfilesDict.Remove(index);
-                var dontCare = this.AccessRightsDict.Remove(index);
+                this.ProfilesDict.Remove(index);
+                this.AccessRightsDict.Remove(index);
             }
 
             public void AddValidityTime(ValidityTime validityTime) {
@@ -93,7 +93,7 @@ namespace Singletons {
             }
 
             public void TestValidityTime(int validityTimeIndex) {
-                var removed = this.ValidityTimesDict.Remove(validityTimeIndex);
+                this.ValidityTimesDict.Remove(validityTimeIndex);
             }
 
             public void AddSpecialDay(SpecialDay specialDay) {
@@ -103,7 +103,7 @@ namespace Singletons {
             public void TestSpecialDay(int specialDayIndex) {
                 // Special days are removed under the given index plus 100, so callers pass the
                 // unoffset index.
-                var removed = this.SpecialDaysDict.Remove(specialDayIndex + 100);
+                this.SpecialDaysDict.Remove(specialDayIndex + 100);
             }
         }
     }
