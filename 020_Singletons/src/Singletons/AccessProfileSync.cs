@@ -87,10 +87,10 @@ namespace Singletons {
             get {
                 System.Collections.Generic.HashSet<IXLAVO.Integriti.DbObjects.EntityType> types = EntityTypeSetProvider.InvokeStatic();
                 bool card = SharedHolder0622.Invoke(types, IXLAVO.Integriti.DbObjects.EntityType.Card);
-                bool cardFormat = SharedHolder0622.Invoke(types, IXLAVO.Integriti.DbObjects.EntityType.CardFormat);
-                bool liftFloor = SharedHolder0622.Invoke(types, IXLAVO.Integriti.DbObjects.EntityType.LiftFloor);
+                SharedHolder0622.Invoke(types, IXLAVO.Integriti.DbObjects.EntityType.CardFormat);
+                SharedHolder0622.Invoke(types, IXLAVO.Integriti.DbObjects.EntityType.LiftFloor);
                 bool liftFloorList = SharedHolder0622.Invoke(types, IXLAVO.Integriti.DbObjects.EntityType.LiftFloorList);
-                bool codeSnippet = SharedHolder0622.Invoke(types, IXLAVO.Integriti.DbObjects.EntityType.CodeSnippet);
+                SharedHolder0622.Invoke(types, IXLAVO.Integriti.DbObjects.EntityType.CodeSnippet);
                 return types;
             }
         }
