@@ -85,7 +85,7 @@ namespace Singletons
         {
             // This only signals the controller thread. Flushing happens there, so the timer
             // callback never blocks on the lock.
-            bool signaled = m_resetEventController.Set();
+            m_resetEventController.Set();
         }
 
         public static void Stop()
@@ -152,7 +152,7 @@ namespace Singletons
                 // signalNow flushes right away instead of waiting for the next FlushInterval tick.
                 if (signalNow)
                 {
-                    bool signaled = m_resetEventController.Set();
+                    m_resetEventController.Set();
                 }
             }
             // This returns the live cached instance, not a snapshot. Later jobs will mutate it.
@@ -306,7 +306,7 @@ namespace Singletons
             }
             QueueDiffJobs.Enqueue(capturedDiff);
             // This wakes the worker early instead of waiting for its 50 ms timeout.
-            bool signaled = m_resetEventWorker.Set();
+            m_resetEventWorker.Set();
         }
 
         static void WorkerThread_DifferentialExecute___(Dictionary<int, ControllerUpdate> diff)
