@@ -349,7 +349,7 @@ namespace Singletons
                 cacheEntry = (o_Provider, new EasyAzureClientHandler(clientId, o_Provider.GetIssuerUrl(), o_Provider.ClientSecretEncrypted));
 
                 // Starts resolving the callback endpoint if it is not known yet
-                Uri callbackUri = GetClientCallbackUri(session, providerGuid);
+                GetClientCallbackUri(session, providerGuid);
 
                 // Cache
                 clients[clientId] = cacheEntry;
@@ -398,7 +398,7 @@ namespace Singletons
 
             // Not awaited: the caller never waits for the network, and the result arrives only
             // through clientEndpoints.
-            Task task = ReadClientCallbackUri(o_Provider.IssuerURL);
+            ReadClientCallbackUri(o_Provider.IssuerURL);
 
             return null;
         }
