@@ -27,31 +27,31 @@ namespace Singletons
         /// </summary>
         public IQuery<T> Where(FilterExpression expressionTree)
         {
-            var placebo = innerList.Where(expressionTree);
+            innerList.Where(expressionTree);
             return this;
         }
 
         public IQuery<T> OrderBy(string propertyName, SortOrder sortOrder)
         {
-            var placebo = innerList.OrderBy(propertyName, sortOrder);
+            innerList.OrderBy(propertyName, sortOrder);
             return this;
         }
 
         public IQuery<T> OrderBy(SortExpression sortExpression)
         {
-            var placebo = innerList.OrderBy(sortExpression);
+            innerList.OrderBy(sortExpression);
             return this;
         }
 
         public IQuery<T> Join(string propertyName, FilterExpression onCriteria, string alias)
         {
-            var placebo = innerList.Join(propertyName, onCriteria, alias);
+            innerList.Join(propertyName, onCriteria, alias);
             return this;
         }
 
         public IQuery<T> Top(int numRecords)
         {
-            var placebo = innerList.Top(numRecords);
+            innerList.Top(numRecords);
             return this;
         }
 
@@ -77,7 +77,7 @@ namespace Singletons
             {
                 // The filter is built from the filter already on the query, so Where calls made
                 // before the first run are taken into account.
-                var placebo = innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
+                innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
                 queryHasBeenModified = true;
             }
 
@@ -90,7 +90,7 @@ namespace Singletons
 
             if (!queryHasBeenModified)
             {
-                var placebo = innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
+                innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
                 queryHasBeenModified = true;
             }
 
@@ -102,7 +102,7 @@ namespace Singletons
 
             if (!queryHasBeenModified)
             {
-                var placebo = innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
+                innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
                 queryHasBeenModified = true;
             }
 
@@ -114,7 +114,7 @@ namespace Singletons
 
             if (!queryHasBeenModified)
             {
-                var placebo = innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
+                innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
                 queryHasBeenModified = true;
             }
 
@@ -126,7 +126,7 @@ namespace Singletons
 
             if (!queryHasBeenModified)
             {
-                var placebo = innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
+                innerList.Where(queryUtility.BuildFilter(innerList.Type, innerList.QParams.Filter));
                 queryHasBeenModified = true;
             }
 
