@@ -105,7 +105,7 @@ namespace Singletons
                 mRunning = false;
                 System.Threading.Monitor.Pulse(obj);
             }
-            bool joined = mThread.Join(5000);
+            mThread.Join(5000);
         }
 
         public void BroadcastMessage(Message message)
