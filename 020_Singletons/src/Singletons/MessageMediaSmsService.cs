@@ -83,7 +83,7 @@ namespace Singletons
 			var number = msg.Destination;
 			var body = msg.Content;
 			var newMessage = new SMSMessage(number, body);
-			var result = MessageMediaClient.Instance.SendMessages(newMessage);
+			MessageMediaClient.Instance.SendMessages(newMessage);
 			MessageMediaClient.Instance.GetMessageReports();
 		}
 
@@ -115,7 +115,7 @@ namespace Singletons
 				}
 			}
 
-			var listId = MessageMediaClient.Instance.SendMessages(messagesQueue);
+			MessageMediaClient.Instance.SendMessages(messagesQueue);
 
 		}
 
