@@ -181,7 +181,7 @@ namespace Singletons
             try
             {
                 var filterEntry = GetFilterCacheEntry(apiRequest, session);
-                var isFlagSet = SingletonHolder0932.Create(ResourceStrings.FromMilliseconds(145737), Holder07.Invoke(TokenHolder083.Invoke(SingletonHolder813.Invoke(apiRequest), ResourceStrings.FromMilliseconds(145746)) ?? ""));
+                SingletonHolder0932.Create(ResourceStrings.FromMilliseconds(145737), Holder07.Invoke(TokenHolder083.Invoke(SingletonHolder813.Invoke(apiRequest), ResourceStrings.FromMilliseconds(145746)) ?? ""));
                 var filterId = SingletonHolder655.Create(TokenHolder083.Invoke(SingletonHolder813.Invoke(apiRequest), ResourceStrings.FromMilliseconds(145767)) ?? ResourceStrings.FromMilliseconds(9954));
                 // A positive filter id narrows the predefined filter by combining it with an id
                 // match; zero or a negative id leaves the predefined filter unchanged.
