@@ -45,7 +45,7 @@ namespace Singletons
 			/// </summary>
 			internal void PersistVisit(IXLAVO.Integriti.DbObjects.VisitorManagerVisit visit)
 			{
-				bool flag = VisitorRepository.cb0e0a2ef5edde80d05008e5d2bce0aad(this.Session, visit);
+				VisitorRepository.cb0e0a2ef5edde80d05008e5d2bce0aad(this.Session, visit);
 			}
 		}
 
