@@ -85,10 +85,10 @@ namespace Singletons
 				cacheDict.Add(dbObject.GetIdentity(), dbObject);
 			}
 
-			bool placebo = requestEvent.Set();
+			requestEvent.Set();
 			// Marks the cache busy so WaitIdle blocks until the worker has drained everything
 			// enqueued so far.
-			var placebo2 = requestSyncObject.Reset();
+			requestSyncObject.Reset();
 		}
 
 		public bool TryGetPending(object dbObjectID, out DBObject foundDBObject)
