@@ -17,19 +17,19 @@ namespace Singletons
 	/// </summary>
 	public class SlaveDataStore : ISlaveDataStore
 	{
-		private readonly ModbusSlaveBridge _ss;
+		private readonly ModbusSlaveBridge _bridge;
 		readonly CoilDiscreteSource _coils;
 		readonly CoilInputSource _discreteInputs;
 		readonly HoldingRegisterSource _holdingRegisters;
 		readonly InputRegisterSource _inputRegisters;
 
-		public SlaveDataStore(ModbusSlaveBridge ss)
+		public SlaveDataStore(ModbusSlaveBridge bridge)
 		{
-			_ss = ss;
-			_coils = new CoilDiscreteSource(_ss);
-			_discreteInputs = new CoilInputSource(_ss);
-			_holdingRegisters = new HoldingRegisterSource(_ss);
-			_inputRegisters = new InputRegisterSource(_ss);
+			_bridge = bridge;
+			_coils = new CoilDiscreteSource(_bridge);
+			_discreteInputs = new CoilInputSource(_bridge);
+			_holdingRegisters = new HoldingRegisterSource(_bridge);
+			_inputRegisters = new InputRegisterSource(_bridge);
 		}
 
 		public IPointSource<bool> CoilDiscretes
@@ -55,34 +55,34 @@ namespace Singletons
 
 	public class CoilDiscreteSource : IPointSource<bool>
 	{
-		private readonly ModbusSlaveBridge _ss;
-		public CoilDiscreteSource(ModbusSlaveBridge ss)
+		private readonly ModbusSlaveBridge _bridge;
+		public CoilDiscreteSource(ModbusSlaveBridge bridge)
 		{
-			_ss = ss;
+			_bridge = bridge;
 		}
 
 		public bool[] ReadPoints(ushort startAddress, ushort numberOfPoints)
 		{
-			return _ss.ReadInputs(startAddress, numberOfPoints);
+			return _bridge.ReadInputs(startAddress, numberOfPoints);
 		}
 
 		public void WritePoints(ushort startAddress, bool[] points)
 		{
-			_ss.WriteCoils(startAddress, points);
+			_bridge.WriteCoils(startAddress, points);
 		}
 	}
 
 	public class CoilInputSource : IPointSource<bool>
 	{
-		private readonly ModbusSlaveBridge _ss;
-		public CoilInputSource(ModbusSlaveBridge ss)
+		private readonly ModbusSlaveBridge _bridge;
+		public CoilInputSource(ModbusSlaveBridge bridge)
 		{
-			_ss = ss;
+			_bridge = bridge;
 		}
 
 		public bool[] ReadPoints(ushort startAddress, ushort numberOfPoints)
 		{
-			return _ss.ReadCoils(startAddress, numberOfPoints);
+			return _bridge.ReadCoils(startAddress, numberOfPoints);
 		}
 
 		/// <summary>
@@ -98,34 +98,34 @@ namespace Singletons
 
 	public class HoldingRegisterSource : IPointSource<ushort>
 	{
-		private readonly ModbusSlaveBridge _ss;
-		public HoldingRegisterSource(ModbusSlaveBridge ss)
+		private readonly ModbusSlaveBridge _bridge;
+		public HoldingRegisterSource(ModbusSlaveBridge bridge)
 		{
-			_ss = ss;
+			_bridge = bridge;
 		}
 
 		public ushort[] ReadPoints(ushort startAddress, ushort numberOfPoints)
 		{
-			return _ss.ReadInputRegisters(startAddress, numberOfPoints);
+			return _bridge.ReadInputRegisters(startAddress, numberOfPoints);
 		}
 
 		public void WritePoints(ushort startAddress, ushort[] points)
 		{
-			_ss.WriteRegisters(startAddress, points);
+			_bridge.WriteRegisters(startAddress, points);
 		}
 	}
 
 	public class InputRegisterSource : IPointSource<ushort>
 	{
-		private readonly ModbusSlaveBridge _ss;
-		public InputRegisterSource(ModbusSlaveBridge ss)
+		private readonly ModbusSlaveBridge _bridge;
+		public InputRegisterSource(ModbusSlaveBridge bridge)
 		{
-			_ss = ss;
+			_bridge = bridge;
 		}
 
 		public ushort[] ReadPoints(ushort startAddress, ushort numberOfPoints)
 		{
-			return _ss.ReadHoldingRegisters(startAddress, numberOfPoints);
+			return _bridge.ReadHoldingRegisters(startAddress, numberOfPoints);
 		}
 
 		public void WritePoints(ushort startAddress, ushort[] points)
@@ -143,17 +143,17 @@ namespace Singletons
 		ISlaveDataStore _slaveDataStore;
 		IModbusSlave _slave;
 		ModbusFactory _modbusFactory;
-		private ModbusSlaveBridge _ss;
+		private ModbusSlaveBridge _bridge;
 
 		/// <summary>
 		/// The listener binds every local interface on the given port, but nothing opens it until
 		/// Start runs.
 		/// </summary>
-		public ModbusTcpHost(ModbusSlaveBridge ss, int port)
+		public ModbusTcpHost(ModbusSlaveBridge bridge, int port)
 		{
 			_cancelSource = new CancellationTokenSource();
 			listenerSocket = new TcpListener(IPAddress.Any, port);
-			this._ss = ss;
+			this._bridge = bridge;
 			List<IModbusFunctionService> functions = new List<IModbusFunctionService>();
 			this._modbusFactory = new ModbusFactory(functions);
 		}
@@ -167,7 +167,7 @@ namespace Singletons
 			try
 			{
 				_modbusSlaveNetwork = _modbusFactory.CreateSlaveNetwork(listenerSocket);
-				_slaveDataStore = new SlaveDataStore(this._ss);
+				_slaveDataStore = new SlaveDataStore(this._bridge);
 				// The slave answers only requests addressed to unit id 1; requests for other unit
 				// ids get no data from this store.
 				_slave = _modbusFactory.CreateSlave(1, _slaveDataStore);
@@ -199,8 +199,8 @@ namespace Singletons
 			_slaveDataStore = null;
 			// The host owns the bridge passed to its constructor and disposes it here, so the
 			// caller must not reuse that bridge after Stop.
-			this._ss.Dispose();
-			this._ss = null;
+			this._bridge.Dispose();
+			this._bridge = null;
 		}
 	}
 
