@@ -47,12 +47,12 @@ namespace Singletons
         private sealed class DeviceAccessScope
         {
             public CredentialSyncService Owner;
-            public User User2;
+            public User User;
 
-            internal bool CanDeviceAccess(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo child) => Owner.IsDeviceExcluded(User2, child);
+            internal bool CanDeviceAccess(IXLAVO.Integriti.Integration.Interface.InterfaceTypes.DeviceInfo child) => Owner.IsDeviceExcluded(User, child);
 
             /// <summary>A row of the user's permissions (through nested permission groups) grants the entity.</summary>
-            internal bool HasPermission(long entityId) => Grants(User2.PermissionRows, entityId, new HashSet<long>());
+            internal bool HasPermission(long entityId) => Grants(User.PermissionRows, entityId, new HashSet<long>());
 
             private static bool Grants(IEnumerable<PermissionQPair> rows, long entityId, HashSet<long> seenGroups)
                 => rows != null && rows.Any(row => row.What != null && !row.Invert

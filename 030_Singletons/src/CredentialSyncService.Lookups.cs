@@ -171,7 +171,7 @@ namespace Singletons
         {
             var scope = new DeviceAccessScope();
             scope.Owner = this;
-            scope.User2 = user;
+            scope.User = user;
             if ( deviceInfo.ChildDevices != null )
             {
                 if ( deviceInfo.ChildDevices.Any( scope.CanDeviceAccess ) )
