@@ -26,7 +26,7 @@ namespace Singletons
         /// Backs Description; starts empty, so a builder with no description set yields an empty
         /// string rather than null.
         /// </summary>
-        private System.Text.StringBuilder _pathId = new System.Text.StringBuilder();
+        private System.Text.StringBuilder _description = new System.Text.StringBuilder();
 
         public ReviewBuilder()
         {
@@ -58,9 +58,9 @@ namespace Singletons
 
         public string Description
         {
-            get { return _pathId.ToString(); }
+            get { return _description.ToString(); }
             // Replaces the whole buffer, so text added earlier by AppendDescription is discarded.
-            set { _pathId = new System.Text.StringBuilder(value); }
+            set { _description = new System.Text.StringBuilder(value); }
         }
 
         public Controller Controller
@@ -123,8 +123,8 @@ namespace Singletons
         /// </summary>
         public System.Text.StringBuilder AppendDescription(string nextId)
         {
-            _pathId.Append(nextId);
-            return _pathId;
+            _description.Append(nextId);
+            return _description;
         }
 
         /// <summary>
@@ -133,8 +133,8 @@ namespace Singletons
         /// </summary>
         public System.Text.StringBuilder SetDescription(string sublevelString)
         {
-            _pathId = new System.Text.StringBuilder(sublevelString);
-            return _pathId;
+            _description = new System.Text.StringBuilder(sublevelString);
+            return _description;
         }
 
         /// <summary>
