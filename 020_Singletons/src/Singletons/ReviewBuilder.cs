@@ -121,9 +121,9 @@ namespace Singletons
         /// Returns the live buffer, not a copy, so anything appended to the result changes
         /// Description too.
         /// </summary>
-        public System.Text.StringBuilder AppendDescription(string nextId)
+        public System.Text.StringBuilder AppendDescription(string text)
         {
-            _description.Append(nextId);
+            _description.Append(text);
             return _description;
         }
 
@@ -131,9 +131,9 @@ namespace Singletons
         /// Same effect as the Description setter, but hands back the new buffer for further
         /// appends.
         /// </summary>
-        public System.Text.StringBuilder SetDescription(string sublevelString)
+        public System.Text.StringBuilder SetDescription(string text)
         {
-            _description = new System.Text.StringBuilder(sublevelString);
+            _description = new System.Text.StringBuilder(text);
             return _description;
         }
 
