@@ -17,14 +17,14 @@ namespace Singletons
 {
     public partial class VeldadexElevatorClient
     {
-        private VeldadexElevatorService sessionContext;
+        private VeldadexElevatorService elevatorService;
         private IXLAVO.Integriti.Common.Communication.VeldadexElevatorIntegrationServiceSettings serviceSettings;
         private VeldadexCardFormatCache accessChecker;
         private CodeSnippetCardCodec cardCodec;
 
         public VeldadexElevatorClient(IXLAVO.Integriti.Common.Communication.VeldadexElevatorIntegrationServiceSettings settings, VeldadexCardFormatCache cardFormatCache, IXLAVO.Integriti.Common.Communication.VeldadexServiceData serviceData, VeldadexElevatorService service)
         {
-            sessionContext = service;
+            elevatorService = service;
             serviceSettings = settings;
 
             // The settings are dereferenced below without a check, so a null settings argument
@@ -197,7 +197,7 @@ namespace Singletons
             personElevatorData.callPrecheck = VeldadexElevatorSettingsExtensions.GetUserSecondaryNumber(serviceSettings, user);
 
 
-            personElevatorData.homeFloor = VeldadexElevatorSettingsExtensions.ResolveLiftFloorNumber(serviceSettings, user, sessionContext);
+            personElevatorData.homeFloor = VeldadexElevatorSettingsExtensions.ResolveLiftFloorNumber(serviceSettings, user, elevatorService);
 
             PersonAccessControlData.PersonElevatorData = personElevatorData;
 

@@ -81,7 +81,7 @@ namespace Singletons
         /// <summary>The card format a site gives its cards (its own or inherited site defaults).</summary>
         private CardFormat DefaultCardFormatOf(SiteKeyword site)
         {
-            using (ISession session = sessionContext.Context.GetSession())
+            using (ISession session = elevatorService.Context.GetSession())
                 return ControllerIdAllocator.LoadSiteDefaults(session, site.ID).CardFormat.Value;
         }
     }
