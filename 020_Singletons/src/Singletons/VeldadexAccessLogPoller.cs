@@ -24,8 +24,8 @@ namespace Singletons
         private NonReEntrantTimer m_Timer;
         private Veldadex1KClient m_Channel;
         private Veldadex1KElevatorIntegrationServiceSettings m_Veldadex1000ElevatorIntegrationServiceSettings;
-        private Veldadex1KServiceData m_ClientData;
-        private DatabaseManager m_Session;
+        private Veldadex1KServiceData m_ServiceData;
+        private DatabaseManager m_DatabaseManager;
         private VeldadexElevatorService2 m_Service;
         private PageCache m_History;
 
@@ -65,8 +65,8 @@ namespace Singletons
         {
             m_Channel = channel;
             m_Veldadex1000ElevatorIntegrationServiceSettings = veldadex1000ElevatorIntegrationServiceSettings;
-            m_ClientData = clientData;
-            m_Session = service.OrmSession;
+            m_ServiceData = clientData;
+            m_DatabaseManager = service.OrmSession;
             m_Service = service;
 
             m_History = new PageCache();
@@ -101,11 +101,11 @@ namespace Singletons
         {
             var connection = new VeldadexApiConnection(new Uri(string.Format("https://{0}:{1}", m_Veldadex1000ElevatorIntegrationServiceSettings.Host, m_Veldadex1000ElevatorIntegrationServiceSettings.Port)));
             connection.Timeout = m_Veldadex1000ElevatorIntegrationServiceSettings.CommTimeout;
-            connection.ClientId = m_ClientData.CertificateClientID;
+            connection.ClientId = m_ServiceData.CertificateClientID;
 
             // Without a client certificate no stream can authenticate, so startup stops here. It
             // creates no watchers, changes no warning and starts no timer.
-            X509Certificate2 cert = Veldadex1KCertificateService.ExtractPfxCertificate(m_ClientData);
+            X509Certificate2 cert = Veldadex1KCertificateService.ExtractPfxCertificate(m_ServiceData);
             if (cert == null)
             {
                 Log.Write(LogLevel.Error, string.Format("Failed to start up acknowledgement communication as they certificate was not found in the machines trusted roots {0}. {1}", m_Veldadex1000ElevatorIntegrationServiceSettings.Name, "Please configure the Integriti Service Modifier accordingly to supply the certificate."));
@@ -118,7 +118,7 @@ namespace Singletons
             CommunicationService service;
             // The service record is read through a short-lived copy of the session, which is
             // disposed before any network call.
-            using (var session = this.m_Session.GetSession())
+            using (var session = this.m_DatabaseManager.GetSession())
             {
                 service = session.GetObject<CommunicationService>(m_Veldadex1000ElevatorIntegrationServiceSettings.ID);
             }
