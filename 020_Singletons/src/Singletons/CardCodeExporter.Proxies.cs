@@ -11,7 +11,7 @@ using IXLAVO.ORM;
 
 namespace Singletons
 {
-    // The lift user/card exporter's joins and call proxies (CardCodeExporter .2-.8); each proxy hides one
+    // The lift user/card exporter's joins and call proxies (the other pieces of CardCodeExporter); each proxy hides one
     // call. The card code and the three badge fields follow the PORT user sync of SchindlerLiftCardSync.
     internal partial class CardCodeExporter
     {
