@@ -40,10 +40,10 @@ namespace Singletons
         }
 
         /// <summary>
-        /// The value the integration server's status text shows for this service (ServerPluginContext.GetStatusText,
-        /// under its compiled name); the callers do not pin it down: the number of devices whose syncs run.
+        /// The value the integration server's status text shows for this service (ServerPluginContext.GetStatusText):
+        /// the number of devices whose syncs run.
         /// </summary>
-        public int cb4dce65d80264e6d3f9ff17d0643a6ce => server.SyncQueue?.Count ?? 0;
+        public int SyncingDeviceCount => server.SyncQueue?.Count ?? 0;
 
         /// <summary>The parent's endpoint list starts over with room for the given number of children.</summary>
         public void AdjustEndpointCount(Guid parentId, int count)

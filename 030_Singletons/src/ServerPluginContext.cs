@@ -57,7 +57,7 @@ namespace Singletons
         /// </summary>
         public override string GetStatusText()
         {
-            return string.Format(StringTable.ReadString(5887), SharedHolder100.cb0e0a2ef5edde80d05008e5d2bce0aad(SingletonToken038.c6d42727a81d8ac7743b18d76d716f596()).cb4dce65d80264e6d3f9ff17d0643a6ce,
+            return string.Format(StringTable.ReadString(5887), SharedHolder100.cb0e0a2ef5edde80d05008e5d2bce0aad(SingletonToken038.c6d42727a81d8ac7743b18d76d716f596()).SyncingDeviceCount,
                 string.Join(StringTable.ReadString(5966), SentinelAxolotl.cb0e0a2ef5edde80d05008e5d2bce0aad(SharedHolder1072.cb0e0a2ef5edde80d05008e5d2bce0aad(SingletonToken038.c6d42727a81d8ac7743b18d76d716f596()))
                                                               .Select(p => SharedHolder0402.cb0e0a2ef5edde80d05008e5d2bce0aad(p))));
         }
