@@ -187,26 +187,26 @@ namespace Singletons
                 foreach (LiftCar item in list)
                 {
                     CustomValueAccessor customValueAccessor = SelfHolder120.Invoke(item);
-                    object name = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref carFieldId));
-                    string key1 = name == null ? null : StringBuilderText.Call(name);
-                    key1 = key1 == null ? null : LiftHolder34.Invoke(key1);
-                    object obj = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref carAlternateFieldId));
-                    string key2 = obj == null ? null : StringBuilderText.Call(obj);
-                    key2 = key2 == null ? null : LiftHolder34.Invoke(key2);
+                    object primaryValue = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref carFieldId));
+                    string primaryKey = primaryValue == null ? null : StringBuilderText.Call(primaryValue);
+                    primaryKey = primaryKey == null ? null : LiftHolder34.Invoke(primaryKey);
+                    object alternateValue = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref carAlternateFieldId));
+                    string alternateKey = alternateValue == null ? null : StringBuilderText.Call(alternateValue);
+                    alternateKey = alternateKey == null ? null : LiftHolder34.Invoke(alternateKey);
                     // A car without a primary key value is not stored under that key but can still
                     // be found by its alternate key.
-                    if (!InstanceHolder0484.Invoke(key1))
+                    if (!InstanceHolder0484.Invoke(primaryKey))
                     {
-                        SingletonHolder324.Call(cars, key1, item);
+                        SingletonHolder324.Call(cars, primaryKey, item);
                     }
 
                     // The alternate key is registered only for cars of the Schindler EMS type;
                     // other cars are reachable by the primary key alone.
                     if (InstanceHolder0945.Call(item) == LiftCar.EMSTypes.Schindler)
                     {
-                        if (!InstanceHolder0484.Invoke(key2))
+                        if (!InstanceHolder0484.Invoke(alternateKey))
                         {
-                            SingletonHolder324.Call(cars, key2, item);
+                            SingletonHolder324.Call(cars, alternateKey, item);
                         }
                     }
                 }
@@ -775,22 +775,22 @@ namespace Singletons
                 foreach (LiftCar item in list)
                 {
                     CustomValueAccessor customValueAccessor = SelfHolder120.Invoke(item);
-                    object name = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref carFieldId));
-                    string key1 = name == null ? null : StringBuilderText.Call(name);
-                    key1 = key1 == null ? null : LiftHolder34.Invoke(key1);
-                    object obj = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref carAlternateFieldId));
-                    string key2 = obj == null ? null : StringBuilderText.Call(obj);
-                    key2 = key2 == null ? null : LiftHolder34.Invoke(key2);
-                    if (!InstanceHolder0484.Invoke(key1))
+                    object primaryValue = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref carFieldId));
+                    string primaryKey = primaryValue == null ? null : StringBuilderText.Call(primaryValue);
+                    primaryKey = primaryKey == null ? null : LiftHolder34.Invoke(primaryKey);
+                    object alternateValue = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref carAlternateFieldId));
+                    string alternateKey = alternateValue == null ? null : StringBuilderText.Call(alternateValue);
+                    alternateKey = alternateKey == null ? null : LiftHolder34.Invoke(alternateKey);
+                    if (!InstanceHolder0484.Invoke(primaryKey))
                     {
-                        SingletonHolder324.Call(cars, key1, item);
+                        SingletonHolder324.Call(cars, primaryKey, item);
                     }
 
                     if (InstanceHolder0945.Call(item) == LiftCar.EMSTypes.Schindler)
                     {
-                        if (!InstanceHolder0484.Invoke(key2))
+                        if (!InstanceHolder0484.Invoke(alternateKey))
                         {
-                            SingletonHolder324.Call(cars, key2, item);
+                            SingletonHolder324.Call(cars, alternateKey, item);
                         }
                     }
                 }
@@ -859,18 +859,18 @@ namespace Singletons
                 foreach (LiftFloor item in list)
                 {
                     CustomValueAccessor customValueAccessor = SelfHolder120.Invoke(item);
-                    object obj = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref floorGroupFieldId));
-                    string key2 = obj == null ? null : StringBuilderText.Call(obj);
-                    key2 = key2 == null ? null : LiftHolder34.Invoke(key2);
-                    object obj2 = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref floorLevelFieldId));
-                    string key3 = obj2 == null ? null : StringBuilderText.Call(obj2);
-                    key3 = key3 == null ? null : LiftHolder34.Invoke(key3);
+                    object groupValue = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref floorGroupFieldId));
+                    string groupKey = groupValue == null ? null : StringBuilderText.Call(groupValue);
+                    groupKey = groupKey == null ? null : LiftHolder34.Invoke(groupKey);
+                    object floorValue = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref floorLevelFieldId));
+                    string floorKey = floorValue == null ? null : StringBuilderText.Call(floorValue);
+                    floorKey = floorKey == null ? null : LiftHolder34.Invoke(floorKey);
                     // A floor is stored only when both group and level values are present; its key
                     // is group, separator and level, the same form FindFloor builds.
-                    if (!InstanceHolder0484.Invoke(key2) && !InstanceHolder0484.Invoke(key3))
+                    if (!InstanceHolder0484.Invoke(groupKey) && !InstanceHolder0484.Invoke(floorKey))
                     {
-                        string key4 = TokenHolder084.Invoke(key2, ResourceStrings.FromMilliseconds(163419), key3);
-                        SingletonHolder1025.Call(floors, key4, item);
+                        string key = TokenHolder084.Invoke(groupKey, ResourceStrings.FromMilliseconds(163419), floorKey);
+                        SingletonHolder1025.Call(floors, key, item);
                     }
 
                     // Only the first floor with a controller sets it; later floors never replace
@@ -968,16 +968,16 @@ namespace Singletons
                 foreach (LiftFloor item in list)
                 {
                     CustomValueAccessor customValueAccessor = SelfHolder120.Invoke(item);
-                    object obj = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref floorGroupFieldId));
-                    string key2 = obj == null ? null : StringBuilderText.Call(obj);
-                    key2 = key2 == null ? null : LiftHolder34.Invoke(key2);
-                    object obj2 = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref floorLevelFieldId));
-                    string key3 = obj2 == null ? null : StringBuilderText.Call(obj2);
-                    key3 = key3 == null ? null : LiftHolder34.Invoke(key3);
-                    if (!InstanceHolder0484.Invoke(key2) && !InstanceHolder0484.Invoke(key3))
+                    object groupValue = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref floorGroupFieldId));
+                    string groupKey = groupValue == null ? null : StringBuilderText.Call(groupValue);
+                    groupKey = groupKey == null ? null : LiftHolder34.Invoke(groupKey);
+                    object floorValue = InstanceHolder0894.Call(customValueAccessor, TokenHolder019.Invoke(ref floorLevelFieldId));
+                    string floorKey = floorValue == null ? null : StringBuilderText.Call(floorValue);
+                    floorKey = floorKey == null ? null : LiftHolder34.Invoke(floorKey);
+                    if (!InstanceHolder0484.Invoke(groupKey) && !InstanceHolder0484.Invoke(floorKey))
                     {
-                        string key4 = TokenHolder084.Invoke(key2, ResourceStrings.FromMilliseconds(163419), key3);
-                        SingletonHolder1025.Call(floors, key4, item);
+                        string key = TokenHolder084.Invoke(groupKey, ResourceStrings.FromMilliseconds(163419), floorKey);
+                        SingletonHolder1025.Call(floors, key, item);
                     }
 
                     if (controller == null)
