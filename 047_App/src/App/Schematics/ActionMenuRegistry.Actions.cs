@@ -289,21 +289,21 @@ namespace App.Schematics
                 });
 
             CommandRegistry doorListTimedUnlockCommands = doorListUnlockCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{BC4232C9-A778-4350-AB50-BBC773ED2B08}"), IXLAVO.Util.TS.Translate("Unlock (Timed)..."), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.SendDoorList), DelegateCache.Instance.CanSendDoorList2, singleSelect)
+                .AddCommand(new CommandDefinition(new System.Guid("{BC4232C9-A778-4350-AB50-BBC773ED2B08}"), IXLAVO.Util.TS.Translate("Unlock (Timed)..."), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.UnlockDoorListsTimed), DelegateCache.Instance.CanUnlockDoorListsTimed, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
             CommandRegistry doorListLockCommands = doorListTimedUnlockCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{C16BA919-9B23-4F2D-B62E-CD74ABF73B24}"), IXLAVO.Util.TS.Translate("Lock"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.SendDoorListAssertOne), DelegateCache.Instance.CanSendDoorListAssertOne, singleSelect)
+                .AddCommand(new CommandDefinition(new System.Guid("{C16BA919-9B23-4F2D-B62E-CD74ABF73B24}"), IXLAVO.Util.TS.Translate("Lock"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.LockDoorLists), DelegateCache.Instance.CanLockDoorLists, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
             doorListLockCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{4CCBDEBB-F01C-41FE-B9C0-42C12F27C234}"), IXLAVO.Util.TS.Translate("Override Locked"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.SendDoorListGenreOne), DelegateCache.Instance.CanSendDoorListGenreOne, singleSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{2BD7583D-37A5-4555-BE4F-BCFDFBC3FCE4}"), IXLAVO.Util.TS.Translate("Override Un-Locked"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.SendDoorListGenreOneAssertTwo), DelegateCache.Instance.CanSendDoorListGenreOneAssertTwo, singleSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{18E3EE08-F86B-4F95-924D-41D31F3B3E30}"), IXLAVO.Util.TS.Translate("Remove Override"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.SendDoorListGenreTwo), DelegateCache.Instance.CanSendDoorListGenreTwo, singleSelect));
+                .AddCommand(new CommandDefinition(new System.Guid("{4CCBDEBB-F01C-41FE-B9C0-42C12F27C234}"), IXLAVO.Util.TS.Translate("Override Locked"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.OverrideDoorListsLocked), DelegateCache.Instance.CanOverrideDoorListsLocked, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{2BD7583D-37A5-4555-BE4F-BCFDFBC3FCE4}"), IXLAVO.Util.TS.Translate("Override Un-Locked"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.OverrideDoorListsUnlocked), DelegateCache.Instance.CanOverrideDoorListsUnlocked, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{18E3EE08-F86B-4F95-924D-41D31F3B3E30}"), IXLAVO.Util.TS.Translate("Remove Override"), ImageResources.DBEdit_DoorList, new ActionAdapter(DelegateCache.Instance.RemoveDoorListsOverride), DelegateCache.Instance.CanRemoveDoorListsOverride, singleSelect));
 
             // The three Input commands use separate IsolateAction instances. Isolate and Sticky
             // Isolate both use Do; Sticky Isolate also sets Sticky = true. De-Isolate uses Undo.
@@ -311,17 +311,17 @@ namespace App.Schematics
             IXLAVO.Integriti.DbObjects.IsolateAction isolateAction = new IXLAVO.Integriti.DbObjects.IsolateAction();
             ((IXLAVO.Integriti.DbObjects.Action)isolateAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
             CommandRegistry inputIsolateCommands = inputCommands
-                .AddCommand(new System.Guid("{CB21EA0B-589E-4C41-AA4B-F3A14AF8DD9D}"), IXLAVO.Util.TS.Translate("Isolate"), ImageResources.DBEdit_Input, new ActionEdgeDescriptor(isolateAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorListBasic, true);
+                .AddCommand(new System.Guid("{CB21EA0B-589E-4C41-AA4B-F3A14AF8DD9D}"), IXLAVO.Util.TS.Translate("Isolate"), ImageResources.DBEdit_Input, new ActionEdgeDescriptor(isolateAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanIsolateInputs, true);
             IXLAVO.Integriti.DbObjects.IsolateAction stickyIsolateAction = new IXLAVO.Integriti.DbObjects.IsolateAction();
             ((IXLAVO.Integriti.DbObjects.Action)stickyIsolateAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
             // Sticky is the only field that separates this from the plain Isolate action above.
             stickyIsolateAction.Sticky = true;
             CommandRegistry inputStickyIsolateCommands = inputIsolateCommands
-                .AddCommand(new System.Guid("{9B9E2935-8F74-40CD-9DA2-ECC27E16CF79}"), IXLAVO.Util.TS.Translate("Sticky Isolate"), ImageResources.DBEdit_Input, new ActionEdgeDescriptor(stickyIsolateAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorListMenu);
+                .AddCommand(new System.Guid("{9B9E2935-8F74-40CD-9DA2-ECC27E16CF79}"), IXLAVO.Util.TS.Translate("Sticky Isolate"), ImageResources.DBEdit_Input, new ActionEdgeDescriptor(stickyIsolateAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanStickyIsolateInputs);
             IXLAVO.Integriti.DbObjects.IsolateAction deisolateAction = new IXLAVO.Integriti.DbObjects.IsolateAction();
             ((IXLAVO.Integriti.DbObjects.Action)deisolateAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
             inputStickyIsolateCommands
-                .AddCommand(new System.Guid("{86DD1737-09C4-479E-A795-B6A4986BDC8A}"), IXLAVO.Util.TS.Translate("De-Isolate"), ImageResources.DBEdit_Input, new ActionEdgeDescriptor(deisolateAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorListAlt);
+                .AddCommand(new System.Guid("{86DD1737-09C4-479E-A795-B6A4986BDC8A}"), IXLAVO.Util.TS.Translate("De-Isolate"), ImageResources.DBEdit_Input, new ActionEdgeDescriptor(deisolateAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanDeisolateInputs);
 
             // For lifts, Undo means Free All and Do means Secure All. This is the reverse of the
             // aux and macro pattern, where Do is the "on" edge.
@@ -329,47 +329,47 @@ namespace App.Schematics
             IXLAVO.Integriti.DbObjects.FloorLiftAction liftCarFreeAction = new IXLAVO.Integriti.DbObjects.FloorLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftCarFreeAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
             CommandRegistry liftCarFreeCommands = liftCarCommands
-                .AddCommand(new System.Guid("{1E8C655A-97A0-4FD5-8FA2-E26F20C2AF2F}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Car_16x16, new ActionEdgeDescriptor(liftCarFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorListExtra, true);
+                .AddCommand(new System.Guid("{1E8C655A-97A0-4FD5-8FA2-E26F20C2AF2F}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Car_16x16, new ActionEdgeDescriptor(liftCarFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanFreeAllLiftCar, true);
             IXLAVO.Integriti.DbObjects.FloorLiftAction liftCarSecureAction = new IXLAVO.Integriti.DbObjects.FloorLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftCarSecureAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
             // The three dialog commands (Desecure..., Secure... and Restore) use delegate handlers
             // instead of action objects.
             liftCarFreeCommands
-                .AddCommand(new System.Guid("{7A413CF5-A18B-4444-8D22-7A8C9BBF444E}"), IXLAVO.Util.TS.Translate("Secure All"), ImageResources.DBEdit_Lift_Car_16x16, new ActionEdgeDescriptor(liftCarSecureAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendDoorListLast)
-                .AddCommand(new System.Guid("{D796E90E-2A0C-47F9-B0F8-728571A5FE27}"), IXLAVO.Util.TS.Translate("Desecure..."), ImageResources.DBEdit_Lift_Floor_16x16, new ActionAdapter(DelegateCache.Instance.SendFloorLiftAssertTwo), DelegateCache.Instance.CanSendFloorLiftAssertTwo, true)
-                .AddCommand(new System.Guid("{00986208-6C10-4443-95F0-6A53578F3285}"), IXLAVO.Util.TS.Translate("Secure..."), ImageResources.DBEdit_Lift_Floor_16x16, new ActionAdapter(DelegateCache.Instance.SendFloorLiftAssertOne), DelegateCache.Instance.CanSendFloorLiftAssertOne)
-                .AddCommand(new System.Guid("{5B79EBB4-45E8-42CB-809B-0640930C2091}"), IXLAVO.Util.TS.Translate("Restore"), ImageResources.DBEdit_Lift_Floor_16x16, new ActionAdapter(DelegateCache.Instance.SendFloorLiftRestore), DelegateCache.Instance.CanSendFloorLiftRestore);
+                .AddCommand(new System.Guid("{7A413CF5-A18B-4444-8D22-7A8C9BBF444E}"), IXLAVO.Util.TS.Translate("Secure All"), ImageResources.DBEdit_Lift_Car_16x16, new ActionEdgeDescriptor(liftCarSecureAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSecureAllLiftCar)
+                .AddCommand(new System.Guid("{D796E90E-2A0C-47F9-B0F8-728571A5FE27}"), IXLAVO.Util.TS.Translate("Desecure..."), ImageResources.DBEdit_Lift_Floor_16x16, new ActionAdapter(DelegateCache.Instance.DesecureLiftCars), DelegateCache.Instance.CanDesecureLiftCars, true)
+                .AddCommand(new System.Guid("{00986208-6C10-4443-95F0-6A53578F3285}"), IXLAVO.Util.TS.Translate("Secure..."), ImageResources.DBEdit_Lift_Floor_16x16, new ActionAdapter(DelegateCache.Instance.SecureLiftCars), DelegateCache.Instance.CanSecureLiftCars)
+                .AddCommand(new System.Guid("{5B79EBB4-45E8-42CB-809B-0640930C2091}"), IXLAVO.Util.TS.Translate("Restore"), ImageResources.DBEdit_Lift_Floor_16x16, new ActionAdapter(DelegateCache.Instance.RestoreLiftCars), DelegateCache.Instance.CanRestoreLiftCars);
             // LiftCarList offers only Free All and Secure All, using FloorLiftListAction with the
             // same Undo/Do mapping.
             CommandRegistry liftCarListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftCarList));
             IXLAVO.Integriti.DbObjects.FloorLiftListAction liftCarListFreeAction = new IXLAVO.Integriti.DbObjects.FloorLiftListAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftCarListFreeAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
             CommandRegistry liftCarListFreeCommands = liftCarListCommands
-                .AddCommand(new System.Guid("{C71DEAAD-93D0-4D0E-9B40-1F716914117B}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Car_List_16x16, new ActionEdgeDescriptor(liftCarListFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreAlt, true);
+                .AddCommand(new System.Guid("{C71DEAAD-93D0-4D0E-9B40-1F716914117B}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Car_List_16x16, new ActionEdgeDescriptor(liftCarListFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanFreeAllLiftCarList, true);
             IXLAVO.Integriti.DbObjects.FloorLiftListAction liftCarListSecureAction = new IXLAVO.Integriti.DbObjects.FloorLiftListAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftCarListSecureAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
             liftCarListFreeCommands
-                .AddCommand(new System.Guid("{64104645-6BFD-43F4-AAF1-E26A2593F8AA}"), IXLAVO.Util.TS.Translate("Secure All"), ImageResources.DBEdit_Lift_Car_List_16x16, new ActionEdgeDescriptor(liftCarListSecureAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreB);
+                .AddCommand(new System.Guid("{64104645-6BFD-43F4-AAF1-E26A2593F8AA}"), IXLAVO.Util.TS.Translate("Secure All"), ImageResources.DBEdit_Lift_Car_List_16x16, new ActionEdgeDescriptor(liftCarListSecureAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSecureAllLiftCarList);
             // LiftFloor repeats the LiftCar set with FloorLiftAction and the "Alt" handlers.
             CommandRegistry liftFloorCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftFloor));
             IXLAVO.Integriti.DbObjects.FloorLiftAction liftFloorFreeAction = new IXLAVO.Integriti.DbObjects.FloorLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftFloorFreeAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
             CommandRegistry liftFloorFreeCommands = liftFloorCommands
-                .AddCommand(new System.Guid("{14D2F4BA-EEF9-43BE-BE31-E2A8F3A4C504}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Floor_16x16, new ActionEdgeDescriptor(liftFloorFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreC, true);
+                .AddCommand(new System.Guid("{14D2F4BA-EEF9-43BE-BE31-E2A8F3A4C504}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Floor_16x16, new ActionEdgeDescriptor(liftFloorFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanFreeAllLiftFloor, true);
             IXLAVO.Integriti.DbObjects.FloorLiftAction liftFloorSecureAction = new IXLAVO.Integriti.DbObjects.FloorLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftFloorSecureAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
             liftFloorFreeCommands
-                .AddCommand(new System.Guid("{83A5A113-41E4-48C8-9212-3AB78D1E5CA7}"), IXLAVO.Util.TS.Translate("Secure All"), ImageResources.DBEdit_Lift_Floor_16x16, new ActionEdgeDescriptor(liftFloorSecureAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreD)
-                .AddCommand(new System.Guid("{0DBA1A7D-64C6-4DAC-845B-11601863038F}"), IXLAVO.Util.TS.Translate("Desecure..."), ImageResources.DBEdit_Lift_Car_16x16, new ActionAdapter(DelegateCache.Instance.SendFloorLiftAssertTwoAlt), DelegateCache.Instance.CanSendFloorLiftAlt, true)
-                .AddCommand(new System.Guid("{EC64C2A3-74E1-4EB2-8C8F-851B02954DEE}"), IXLAVO.Util.TS.Translate("Secure..."), ImageResources.DBEdit_Lift_Car_16x16, new ActionAdapter(DelegateCache.Instance.SendFloorLiftAssertOneAlt), DelegateCache.Instance.CanSendFloorLiftAltB)
-                .AddCommand(new System.Guid("{A088876D-E889-41BB-BE4E-7AC28BD3556F}"), IXLAVO.Util.TS.Translate("Restore"), ImageResources.DBEdit_Lift_Car_16x16, new ActionAdapter(DelegateCache.Instance.SendFloorLiftRestoreAlt), DelegateCache.Instance.CanSendFloorLiftRestoreAltB);
+                .AddCommand(new System.Guid("{83A5A113-41E4-48C8-9212-3AB78D1E5CA7}"), IXLAVO.Util.TS.Translate("Secure All"), ImageResources.DBEdit_Lift_Floor_16x16, new ActionEdgeDescriptor(liftFloorSecureAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSecureAllLiftFloor)
+                .AddCommand(new System.Guid("{0DBA1A7D-64C6-4DAC-845B-11601863038F}"), IXLAVO.Util.TS.Translate("Desecure..."), ImageResources.DBEdit_Lift_Car_16x16, new ActionAdapter(DelegateCache.Instance.DesecureLiftFloors), DelegateCache.Instance.CanDesecureLiftFloors, true)
+                .AddCommand(new System.Guid("{EC64C2A3-74E1-4EB2-8C8F-851B02954DEE}"), IXLAVO.Util.TS.Translate("Secure..."), ImageResources.DBEdit_Lift_Car_16x16, new ActionAdapter(DelegateCache.Instance.SecureLiftFloors), DelegateCache.Instance.CanSecureLiftFloors)
+                .AddCommand(new System.Guid("{A088876D-E889-41BB-BE4E-7AC28BD3556F}"), IXLAVO.Util.TS.Translate("Restore"), ImageResources.DBEdit_Lift_Car_16x16, new ActionAdapter(DelegateCache.Instance.RestoreLiftFloors), DelegateCache.Instance.CanRestoreLiftFloors);
             // LiftFloorList uses FloorListLiftAction, with Undo for Free All and Do for Secure
             // All, plus a Restore handler.
             CommandRegistry liftFloorListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftFloorList));
             IXLAVO.Integriti.DbObjects.FloorListLiftAction liftFloorListFreeAction = new IXLAVO.Integriti.DbObjects.FloorListLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftFloorListFreeAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
             CommandRegistry liftFloorListFreeCommands = liftFloorListCommands
-                .AddCommand(new System.Guid("{D4BABA83-94E1-4CCB-8AFB-92101800AD32}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Floor_List_16x16, new ActionEdgeDescriptor(liftFloorListFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendFloorLiftRestoreAltC, true);
+                .AddCommand(new System.Guid("{D4BABA83-94E1-4CCB-8AFB-92101800AD32}"), IXLAVO.Util.TS.Translate("Free All"), ImageResources.DBEdit_Lift_Floor_List_16x16, new ActionEdgeDescriptor(liftFloorListFreeAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanFreeAllLiftFloorList, true);
             IXLAVO.Integriti.DbObjects.FloorListLiftAction liftFloorListSecureAction = new IXLAVO.Integriti.DbObjects.FloorListLiftAction();
             ((IXLAVO.Integriti.DbObjects.Action)liftFloorListSecureAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Do;
             liftFloorListFreeCommands

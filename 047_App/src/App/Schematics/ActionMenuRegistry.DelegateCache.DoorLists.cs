@@ -9,7 +9,7 @@ namespace App.Schematics {
     {
         private sealed partial class DelegateCache
         {
-            internal void SendDoorList(IEnumerable<DBObject> entities)
+            internal void UnlockDoorListsTimed(IEnumerable<DBObject> entities)
             {
                 // This goes through UnlockEntities with a DoorListAction left at its defaults. The
                 // neighbouring entries set Genre and OnAssert explicitly and use
@@ -17,12 +17,12 @@ namespace App.Schematics {
                 ActionHelpers.UnlockEntities(entities, new DoorListAction());
             }
 
-            internal bool CanSendDoorList2(DBObject entity)
+            internal bool CanUnlockDoorListsTimed(DBObject entity)
             {
                 // The `??` builds the predicate delegate on the first call and stores it in the
                 // field. Later calls reuse it instead of allocating a new delegate each time the
                 // menu is evaluated.
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(cccc55c550ff1aa669ffcb16508501a49 ?? (cccc55c550ff1aa669ffcb16508501a49 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowed)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsUnlockDoorListsTimedAllowedDelegate ?? (IsUnlockDoorListsTimedAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsUnlockDoorListsTimedAllowed)));
             }
 
             /// <summary>
@@ -30,12 +30,12 @@ namespace App.Schematics {
             /// the bodies are identical. Changing the permission for one entry therefore leaves the
             /// others untouched.
             /// </summary>
-            internal bool IsSendActionAllowed(FeaturePermissions permissions)
+            internal bool IsUnlockDoorListsTimedAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal void SendDoorListAssertOne(IEnumerable<DBObject> entities)
+            internal void LockDoorLists(IEnumerable<DBObject> entities)
             {
                 // Only OnAssert is set here, so Genre keeps whatever default DoorListAction has.
                 // Because no timed genre is set, only SendAction is checked.
@@ -45,21 +45,21 @@ namespace App.Schematics {
                 });
             }
 
-            internal bool CanSendDoorListAssertOne(DBObject entity)
+            internal bool CanLockDoorLists(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c8899a799747af5eb650a4ee46f7ef975 ?? (c8899a799747af5eb650a4ee46f7ef975 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedAssertOne)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsLockDoorListsAllowedDelegate ?? (IsLockDoorListsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsLockDoorListsAllowed)));
             }
 
-            internal bool IsSendActionAllowedAssertOne(FeaturePermissions permissions)
+            internal bool IsLockDoorListsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal void SendDoorListGenreOne(IEnumerable<DBObject> entities)
+            internal void OverrideDoorListsLocked(IEnumerable<DBObject> entities)
             {
                 // LockTemporarily with OnAssert On is the timed counterpart of
-                // SendDoorListAssertOne. It is offered only under the override permission checked
-                // in CanSendDoorListGenreOne.
+                // LockDoorLists. It is offered only under the override permission checked
+                // in CanOverrideDoorListsLocked.
                 ActionHelpers.InvokeEntityAction(entities, new DoorListAction
                 {
                     Genre = DoorActionGenre.LockTemporarily,
@@ -67,20 +67,20 @@ namespace App.Schematics {
                 });
             }
 
-            internal bool CanSendDoorListGenreOne(DBObject entity)
+            internal bool CanOverrideDoorListsLocked(DBObject entity)
             {
                 // The override check runs only when the send-action check passes, because the `if`
                 // short-circuits. A temporary lock is offered only when the operator holds both
                 // SendAction and SendOverrideCommands. Either one alone returns false.
-                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(c63099689a829070e71b9f8b3b1ccdbaf ?? (c63099689a829070e71b9f8b3b1ccdbaf = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreOne))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendActionAllowedForOverrideLockedDelegate ?? (IsSendActionAllowedForOverrideLockedDelegate = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedForOverrideLocked))))
                 {
-                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c67413480c0f83d4e3c45252a7b240358 ?? (c67413480c0f83d4e3c45252a7b240358 = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreOne)));
+                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendOverrideAllowedForOverrideLockedDelegate ?? (IsSendOverrideAllowedForOverrideLockedDelegate = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedForOverrideLocked)));
                 }
 
                 return false;
             }
 
-            internal bool IsSendActionAllowedGenreOne(FeaturePermissions permissions)
+            internal bool IsSendActionAllowedForOverrideLocked(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
@@ -89,15 +89,15 @@ namespace App.Schematics {
             /// This is the second of the two gates for timed door actions, checked only after
             /// SendAction.
             /// </summary>
-            internal bool IsSendOverrideAllowedGenreOne(FeaturePermissions permissions)
+            internal bool IsSendOverrideAllowedForOverrideLocked(FeaturePermissions permissions)
             {
                 return permissions.SendOverrideCommands;
             }
 
-            internal void SendDoorListGenreOneAssertTwo(IEnumerable<DBObject> entities)
+            internal void OverrideDoorListsUnlocked(IEnumerable<DBObject> entities)
             {
-                // This matches SendDoorListGenreOne except OnAssert is Off. The gate is
-                // CanSendDoorListGenreOneAssertTwo.
+                // This matches OverrideDoorListsLocked except OnAssert is Off. The gate is
+                // CanOverrideDoorListsUnlocked.
                 ActionHelpers.InvokeEntityAction(entities, new DoorListAction
                 {
                     Genre = DoorActionGenre.LockTemporarily,
@@ -105,19 +105,19 @@ namespace App.Schematics {
                 });
             }
 
-            internal bool CanSendDoorListGenreOneAssertTwo(DBObject entity)
+            internal bool CanOverrideDoorListsUnlocked(DBObject entity)
             {
                 // A timed lock with OnAssert Off needs the same pair of permissions as the timed
                 // lock with OnAssert On.
-                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(c42849484a626f26bb031e76755732e5f ?? (c42849484a626f26bb031e76755732e5f = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreOneAssertTwo))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendActionAllowedForOverrideUnlockedDelegate ?? (IsSendActionAllowedForOverrideUnlockedDelegate = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedForOverrideUnlocked))))
                 {
-                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c701530368f4cb4407e07bb3258f44f0b ?? (c701530368f4cb4407e07bb3258f44f0b = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreOneAssertTwo)));
+                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendOverrideAllowedForOverrideUnlockedDelegate ?? (IsSendOverrideAllowedForOverrideUnlockedDelegate = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedForOverrideUnlocked)));
                 }
 
                 return false;
             }
 
-            internal bool IsSendActionAllowedGenreOneAssertTwo(FeaturePermissions permissions)
+            internal bool IsSendActionAllowedForOverrideUnlocked(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
@@ -125,14 +125,14 @@ namespace App.Schematics {
             /// <summary>
             /// This is the override half of the gate for the timed lock with OnAssert Off.
             /// </summary>
-            internal bool IsSendOverrideAllowedGenreOneAssertTwo(FeaturePermissions permissions)
+            internal bool IsSendOverrideAllowedForOverrideUnlocked(FeaturePermissions permissions)
             {
                 return permissions.SendOverrideCommands;
             }
 
-            internal void SendDoorListGenreTwo(IEnumerable<DBObject> entities)
+            internal void RemoveDoorListsOverride(IEnumerable<DBObject> entities)
             {
-                // UnlockTemporarily with OnAssert On. Its gate is CanSendDoorListGenreTwo, which
+                // UnlockTemporarily with OnAssert On. Its gate is CanRemoveDoorListsOverride, which
                 // also requires override permission.
                 ActionHelpers.InvokeEntityAction(entities, new DoorListAction
                 {
@@ -141,19 +141,19 @@ namespace App.Schematics {
                 });
             }
 
-            internal bool CanSendDoorListGenreTwo(DBObject entity)
+            internal bool CanRemoveDoorListsOverride(DBObject entity)
             {
                 // A timed unlock is gated like a timed lock: SendAction, then
                 // SendOverrideCommands.
-                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(c5b4a5b69ab8b52bdc33b3529dc17927d ?? (c5b4a5b69ab8b52bdc33b3529dc17927d = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedGenreTwo))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendActionAllowedForRemoveOverrideDelegate ?? (IsSendActionAllowedForRemoveOverrideDelegate = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedForRemoveOverride))))
                 {
-                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c44894fd3a1ba1bf80daf440e04376122 ?? (c44894fd3a1ba1bf80daf440e04376122 = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedGenreTwo)));
+                    return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendOverrideAllowedForRemoveOverrideDelegate ?? (IsSendOverrideAllowedForRemoveOverrideDelegate = new Predicate<FeaturePermissions>(Instance.IsSendOverrideAllowedForRemoveOverride)));
                 }
 
                 return false;
             }
 
-            internal bool IsSendActionAllowedGenreTwo(FeaturePermissions permissions)
+            internal bool IsSendActionAllowedForRemoveOverride(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
@@ -161,108 +161,108 @@ namespace App.Schematics {
             /// <summary>
             /// This is the override half of the gate for the timed unlock.
             /// </summary>
-            internal bool IsSendOverrideAllowedGenreTwo(FeaturePermissions permissions)
+            internal bool IsSendOverrideAllowedForRemoveOverride(FeaturePermissions permissions)
             {
                 return permissions.SendOverrideCommands;
             }
 
-            internal bool CanSendDoorListBasic(DBObject entity)
+            internal bool CanIsolateInputs(DBObject entity)
             {
                 // Only SendAction is checked. The entity argument is not consulted, so the result
                 // is the same for every selected object.
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c9d88035bf7035b93647bac322f9c2559 ?? (c9d88035bf7035b93647bac322f9c2559 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedBasic)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsIsolateInputsAllowedDelegate ?? (IsIsolateInputsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsIsolateInputsAllowed)));
             }
 
-            internal bool IsSendActionAllowedBasic(FeaturePermissions permissions)
+            internal bool IsIsolateInputsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal bool CanSendDoorListMenu(DBObject entity)
+            internal bool CanStickyIsolateInputs(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ca020567d7742a1faeb1f22b14cd7a480 ?? (ca020567d7742a1faeb1f22b14cd7a480 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedDoorListA)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsStickyIsolateInputsAllowedDelegate ?? (IsStickyIsolateInputsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsStickyIsolateInputsAllowed)));
             }
 
-            internal bool IsSendActionAllowedDoorListA(FeaturePermissions permissions)
-            {
-                return permissions.SendAction;
-            }
-
-            internal bool CanSendDoorListAlt(DBObject entity)
-            {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c259555347038516a5eef22f514987725 ?? (c259555347038516a5eef22f514987725 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedDoorListB)));
-            }
-
-            internal bool IsSendActionAllowedDoorListB(FeaturePermissions permissions)
+            internal bool IsStickyIsolateInputsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal bool CanSendDoorListExtra(DBObject entity)
+            internal bool CanDeisolateInputs(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c16e362bee8d22354ea28f20de47fe14b ?? (c16e362bee8d22354ea28f20de47fe14b = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedExtra)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsDeisolateInputsAllowedDelegate ?? (IsDeisolateInputsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsDeisolateInputsAllowed)));
             }
 
-            internal bool IsSendActionAllowedExtra(FeaturePermissions permissions)
-            {
-                return permissions.SendAction;
-            }
-
-            internal bool CanSendDoorListLast(DBObject entity)
-            {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(cb0b4cd0514f0e87c86bd59d2834ffc5c ?? (cb0b4cd0514f0e87c86bd59d2834ffc5c = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedLast)));
-            }
-
-            internal bool IsSendActionAllowedLast(FeaturePermissions permissions)
+            internal bool IsDeisolateInputsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal void SendFloorLiftAssertTwo(IEnumerable<DBObject> entities)
+            internal bool CanFreeAllLiftCar(DBObject entity)
+            {
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsFreeAllLiftCarAllowedDelegate ?? (IsFreeAllLiftCarAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsFreeAllLiftCarAllowed)));
+            }
+
+            internal bool IsFreeAllLiftCarAllowed(FeaturePermissions permissions)
+            {
+                return permissions.SendAction;
+            }
+
+            internal bool CanSecureAllLiftCar(DBObject entity)
+            {
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSecureAllLiftCarAllowedDelegate ?? (IsSecureAllLiftCarAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsSecureAllLiftCarAllowed)));
+            }
+
+            internal bool IsSecureAllLiftCarAllowed(FeaturePermissions permissions)
+            {
+                return permissions.SendAction;
+            }
+
+            internal void DesecureLiftCars(IEnumerable<DBObject> entities)
             {
                 // OnAssert Off is passed through InvokeFloorLiftAction. The same values are also
-                // sent through ApplyFloorLiftAction by SendFloorLiftAssertTwoAlt.
+                // sent through ApplyFloorLiftAction by DesecureLiftFloors.
                 ActionHelpers.InvokeFloorLiftAction(entities, new FloorLiftAction
                 {
                     OnAssert = ActionPredicate.Off,
                 });
             }
 
-            internal bool CanSendFloorLiftAssertTwo(DBObject entity)
+            internal bool CanDesecureLiftCars(DBObject entity)
             {
                 // Only SendAction is checked. The entity is not queried for support, unlike the
                 // restore gates.
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c4a9fbc0b4b95282aa3f309f5e4da73db ?? (c4a9fbc0b4b95282aa3f309f5e4da73db = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAssertTwo)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsDesecureLiftCarsAllowedDelegate ?? (IsDesecureLiftCarsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsDesecureLiftCarsAllowed)));
             }
 
-            internal bool IsSendActionAllowedFloorLiftAssertTwo(FeaturePermissions permissions)
+            internal bool IsDesecureLiftCarsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal void SendFloorLiftAssertOne(IEnumerable<DBObject> entities)
+            internal void SecureLiftCars(IEnumerable<DBObject> entities)
             {
                 // OnAssert On through InvokeFloorLiftAction. The ApplyFloorLiftAction counterpart
-                // is SendFloorLiftAssertOneAlt.
+                // is SecureLiftFloors.
                 ActionHelpers.InvokeFloorLiftAction(entities, new FloorLiftAction
                 {
                     OnAssert = ActionPredicate.On,
                 });
             }
 
-            internal bool CanSendFloorLiftAssertOne(DBObject entity)
+            internal bool CanSecureLiftCars(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c5c4dd1463cd7a2ab97392c4bf3f1c742 ?? (c5c4dd1463cd7a2ab97392c4bf3f1c742 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAssertOne)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSecureLiftCarsAllowedDelegate ?? (IsSecureLiftCarsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsSecureLiftCarsAllowed)));
             }
 
-            internal bool IsSendActionAllowedFloorLiftAssertOne(FeaturePermissions permissions)
+            internal bool IsSecureLiftCarsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal void SendFloorLiftRestore(IEnumerable<DBObject> entities)
+            internal void RestoreLiftCars(IEnumerable<DBObject> entities)
             {
-                // The restore action is sent with OnAssert On. CanSendFloorLiftRestore checks
+                // The restore action is sent with OnAssert On. CanRestoreLiftCars checks
                 // support for exactly this shape.
                 ActionHelpers.InvokeFloorLiftAction(entities, new FloorLiftRestoreAction
                 {
@@ -270,15 +270,15 @@ namespace App.Schematics {
                 });
             }
 
-            internal bool CanSendFloorLiftRestore(DBObject entity)
+            internal bool CanRestoreLiftCars(DBObject entity)
             {
                 // The support check runs only after the SendAction check passes. An operator
                 // without SendAction never reaches the controller query for this entity.
-                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(cee639a4c765322b71ceca255f2f670de ?? (cee639a4c765322b71ceca255f2f670de = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestore))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsRestoreLiftCarsAllowedDelegate ?? (IsRestoreLiftCarsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsRestoreLiftCarsAllowed))))
                 {
                     // The permission check alone does not decide this item. The entity must also
                     // accept a FloorLiftRestoreAction with OnAssert On. That is the same action
-                    // shape SendFloorLiftRestore sends, so the two should be changed together.
+                    // shape RestoreLiftCars sends, so the two should be changed together.
                     return IXLAVO.Integriti.Integration.Client.Util.CanSupportControllerAction(entity, new FloorLiftRestoreAction
                     {
                         OnAssert = ActionPredicate.On,
@@ -288,112 +288,112 @@ namespace App.Schematics {
                 return false;
             }
 
-            internal bool IsSendActionAllowedFloorLiftRestore(FeaturePermissions permissions)
+            internal bool IsRestoreLiftCarsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal bool CanSendFloorLiftRestoreAlt(DBObject entity)
+            internal bool CanFreeAllLiftCarList(DBObject entity)
             {
                 // Only SendAction is checked. There is no controller support check, unlike
-                // CanSendFloorLiftRestore.
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(cae25f80f538d832fd995a0e9ac7ce0e9 ?? (cae25f80f538d832fd995a0e9ac7ce0e9 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAlt)));
+                // CanRestoreLiftCars.
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsFreeAllLiftCarListAllowedDelegate ?? (IsFreeAllLiftCarListAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsFreeAllLiftCarListAllowed)));
             }
 
-            internal bool IsSendActionAllowedFloorLiftRestoreAlt(FeaturePermissions permissions)
+            internal bool IsFreeAllLiftCarListAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal bool CanSendFloorLiftRestoreB(DBObject entity)
+            internal bool CanSecureAllLiftCarList(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c19fa68d234c8772f6b7bf49371abe2e7 ?? (c19fa68d234c8772f6b7bf49371abe2e7 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreB)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSecureAllLiftCarListAllowedDelegate ?? (IsSecureAllLiftCarListAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsSecureAllLiftCarListAllowed)));
             }
 
-            internal bool IsSendActionAllowedFloorLiftRestoreB(FeaturePermissions permissions)
-            {
-                return permissions.SendAction;
-            }
-
-            internal bool CanSendFloorLiftRestoreC(DBObject entity)
-            {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c67661f3c10e29f7d3d612e84899f8ecb ?? (c67661f3c10e29f7d3d612e84899f8ecb = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreC)));
-            }
-
-            internal bool IsSendActionAllowedFloorLiftRestoreC(FeaturePermissions permissions)
+            internal bool IsSecureAllLiftCarListAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal bool CanSendFloorLiftRestoreD(DBObject entity)
+            internal bool CanFreeAllLiftFloor(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(ca6a9a1f4755094ca399948ed079a7cca ?? (ca6a9a1f4755094ca399948ed079a7cca = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreD)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsFreeAllLiftFloorAllowedDelegate ?? (IsFreeAllLiftFloorAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsFreeAllLiftFloorAllowed)));
             }
 
-            internal bool IsSendActionAllowedFloorLiftRestoreD(FeaturePermissions permissions)
+            internal bool IsFreeAllLiftFloorAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal void SendFloorLiftAssertTwoAlt(IEnumerable<DBObject> entities)
+            internal bool CanSecureAllLiftFloor(DBObject entity)
+            {
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSecureAllLiftFloorAllowedDelegate ?? (IsSecureAllLiftFloorAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsSecureAllLiftFloorAllowed)));
+            }
+
+            internal bool IsSecureAllLiftFloorAllowed(FeaturePermissions permissions)
+            {
+                return permissions.SendAction;
+            }
+
+            internal void DesecureLiftFloors(IEnumerable<DBObject> entities)
             {
                 // This uses ApplyFloorLiftAction rather than InvokeFloorLiftAction, with the same
-                // action values as SendFloorLiftAssertTwo.
+                // action values as DesecureLiftCars.
                 ActionHelpers.ApplyFloorLiftAction(entities, new FloorLiftAction
                 {
                     OnAssert = ActionPredicate.Off,
                 });
             }
 
-            internal bool CanSendFloorLiftAlt(DBObject entity)
+            internal bool CanDesecureLiftFloors(DBObject entity)
             {
                 // Only SendAction is checked. The entity argument does not affect the result.
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c68c2ea7326f2c56be3a834f5e7d3d948 ?? (c68c2ea7326f2c56be3a834f5e7d3d948 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAlt)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsDesecureLiftFloorsAllowedDelegate ?? (IsDesecureLiftFloorsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsDesecureLiftFloorsAllowed)));
             }
 
-            internal bool IsSendActionAllowedFloorLiftAlt(FeaturePermissions permissions)
+            internal bool IsDesecureLiftFloorsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal void SendFloorLiftAssertOneAlt(IEnumerable<DBObject> entities)
+            internal void SecureLiftFloors(IEnumerable<DBObject> entities)
             {
                 // ApplyFloorLiftAction with OnAssert On, the counterpart of
-                // SendFloorLiftAssertOne.
+                // SecureLiftCars.
                 ActionHelpers.ApplyFloorLiftAction(entities, new FloorLiftAction
                 {
                     OnAssert = ActionPredicate.On,
                 });
             }
 
-            internal bool CanSendFloorLiftAltB(DBObject entity)
+            internal bool CanSecureLiftFloors(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(cfeca9e7e381451215763d584269a43a1 ?? (cfeca9e7e381451215763d584269a43a1 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftAltB)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSecureLiftFloorsAllowedDelegate ?? (IsSecureLiftFloorsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsSecureLiftFloorsAllowed)));
             }
 
-            internal bool IsSendActionAllowedFloorLiftAltB(FeaturePermissions permissions)
+            internal bool IsSecureLiftFloorsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal void SendFloorLiftRestoreAlt(IEnumerable<DBObject> entities)
+            internal void RestoreLiftFloors(IEnumerable<DBObject> entities)
             {
                 // ApplyFloorLiftAction with the restore action. Its gate is
-                // CanSendFloorLiftRestoreAltB.
+                // CanRestoreLiftFloors.
                 ActionHelpers.ApplyFloorLiftAction(entities, new FloorLiftRestoreAction
                 {
                     OnAssert = ActionPredicate.On,
                 });
             }
 
-            internal bool CanSendFloorLiftRestoreAltB(DBObject entity)
+            internal bool CanRestoreLiftFloors(DBObject entity)
             {
-                // As in CanSendFloorLiftRestore, this is two gates: SendAction first, then whether
+                // As in CanRestoreLiftCars, this is two gates: SendAction first, then whether
                 // the entity supports the action.
-                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(cca9f2ca9077483fa661b8f5fb13af8d5 ?? (cca9f2ca9077483fa661b8f5fb13af8d5 = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAltB))))
+                if (ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsRestoreLiftFloorsAllowedDelegate ?? (IsRestoreLiftFloorsAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsRestoreLiftFloorsAllowed))))
                 {
-                    // This mirrors the support check in CanSendFloorLiftRestore for the restore
-                    // action that SendFloorLiftRestoreAlt sends. Keep the OnAssert value in step
+                    // This mirrors the support check in CanRestoreLiftCars for the restore
+                    // action that RestoreLiftFloors sends. Keep the OnAssert value in step
                     // with that method.
                     return IXLAVO.Integriti.Integration.Client.Util.CanSupportControllerAction(entity, new FloorLiftRestoreAction
                     {
@@ -404,17 +404,17 @@ namespace App.Schematics {
                 return false;
             }
 
-            internal bool IsSendActionAllowedFloorLiftRestoreAltB(FeaturePermissions permissions)
+            internal bool IsRestoreLiftFloorsAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
 
-            internal bool CanSendFloorLiftRestoreAltC(DBObject entity)
+            internal bool CanFreeAllLiftFloorList(DBObject entity)
             {
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(c7e8b114a5e0932ba27ceaf5c12de7dae ?? (c7e8b114a5e0932ba27ceaf5c12de7dae = new Predicate<FeaturePermissions>(Instance.IsSendActionAllowedFloorLiftRestoreAltC)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsFreeAllLiftFloorListAllowedDelegate ?? (IsFreeAllLiftFloorListAllowedDelegate = new Predicate<FeaturePermissions>(Instance.IsFreeAllLiftFloorListAllowed)));
             }
 
-            internal bool IsSendActionAllowedFloorLiftRestoreAltC(FeaturePermissions permissions)
+            internal bool IsFreeAllLiftFloorListAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }
