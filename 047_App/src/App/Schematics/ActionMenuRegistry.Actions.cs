@@ -132,14 +132,14 @@ namespace App.Schematics
             // 24-hour pair. Only Force Arm passes allowMultiSelect; all the rest pass
             // singleSelect.
             CommandRegistry areaArmCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Area))
-                .AddCommand(new CommandDefinition(new System.Guid("{0C682058-9511-42BA-8DAE-944B04778C00}"), IXLAVO.Util.TS.Translate("Force Arm"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.SendAreaActionOnAssertOne), DelegateCache.Instance.CanSendAreaAction, allowMultiSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{646F9C14-9E2A-49E2-9D69-D75565511F83}"), IXLAVO.Util.TS.Translate("Arm..."), ImageResources.DBEdit_Area, new ActionAdapter(ActionHelpers.InvokeAreaAction), DelegateCache.Instance.CanSendAreaActionAlt, singleSelect)
+                .AddCommand(new CommandDefinition(new System.Guid("{0C682058-9511-42BA-8DAE-944B04778C00}"), IXLAVO.Util.TS.Translate("Force Arm"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.ForceArmAreas), DelegateCache.Instance.CanForceArmAreas, allowMultiSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{646F9C14-9E2A-49E2-9D69-D75565511F83}"), IXLAVO.Util.TS.Translate("Arm..."), ImageResources.DBEdit_Area, new ActionAdapter(ActionHelpers.InvokeAreaAction), DelegateCache.Instance.CanArmAreas, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
             CommandRegistry areaDisarmCommands = areaArmCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{020BC839-82FC-4A58-B0B7-F25239D4763F}"), IXLAVO.Util.TS.Translate("Disarm"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.SendAreaActionOnAssertTwo), DelegateCache.Instance.CanSendAreaActionThree, singleSelect)
+                .AddCommand(new CommandDefinition(new System.Guid("{020BC839-82FC-4A58-B0B7-F25239D4763F}"), IXLAVO.Util.TS.Translate("Disarm"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.DisarmAreas), DelegateCache.Instance.CanDisarmAreas, singleSelect)
                 {
                     ShowInEditor = true
                 });
@@ -147,27 +147,27 @@ namespace App.Schematics
             // The 24-hour pair follows the same pattern as plain arm and disarm, with different
             // handlers and checks.
             areaDisarmCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{D9329DAC-A30D-427C-B35D-639DDD7E529A}"), IXLAVO.Util.TS.Translate("Arm (24 Hour)"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.SendAreaActionTypeTwoOnAssertOne), DelegateCache.Instance.CanSendAreaActionFour, singleSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{BA43F052-34C0-4527-99E0-841FC8F51869}"), IXLAVO.Util.TS.Translate("Disarm (24 Hour)"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.SendAreaActionTypeTwoOnAssertTwo), DelegateCache.Instance.CanSendAreaActionFive, singleSelect));
+                .AddCommand(new CommandDefinition(new System.Guid("{D9329DAC-A30D-427C-B35D-639DDD7E529A}"), IXLAVO.Util.TS.Translate("Arm (24 Hour)"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.Arm24HourAreas), DelegateCache.Instance.CanArm24HourAreas, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{BA43F052-34C0-4527-99E0-841FC8F51869}"), IXLAVO.Util.TS.Translate("Disarm (24 Hour)"), ImageResources.DBEdit_Area, new ActionAdapter(DelegateCache.Instance.Disarm24HourAreas), DelegateCache.Instance.CanDisarm24HourAreas, singleSelect));
 
             // AreaList mirrors the Area block command for command, with the list-specific
             // handlers, checks and icon.
             CommandRegistry areaListArmCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.AreaList))
-                .AddCommand(new CommandDefinition(new System.Guid("{DC08F5E2-0672-43AE-9D84-6D546EE8D97B}"), IXLAVO.Util.TS.Translate("Force Arm"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.SendAreaListActionOnAssertOne), DelegateCache.Instance.CanSendAreaListAction, allowMultiSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{5EFAF715-0D09-4F56-8016-2CEBF39D9BE4}"), IXLAVO.Util.TS.Translate("Arm..."), ImageResources.DBEdit_AreaList, new ActionAdapter(ActionHelpers.InvokeAreaListAction), DelegateCache.Instance.CanSendAreaListActionAlt, singleSelect)
+                .AddCommand(new CommandDefinition(new System.Guid("{DC08F5E2-0672-43AE-9D84-6D546EE8D97B}"), IXLAVO.Util.TS.Translate("Force Arm"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.ForceArmAreaLists), DelegateCache.Instance.CanForceArmAreaLists, allowMultiSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{5EFAF715-0D09-4F56-8016-2CEBF39D9BE4}"), IXLAVO.Util.TS.Translate("Arm..."), ImageResources.DBEdit_AreaList, new ActionAdapter(ActionHelpers.InvokeAreaListAction), DelegateCache.Instance.CanArmAreaLists, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
             CommandRegistry areaListDisarmCommands = areaListArmCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{7CE32075-5204-4BAB-86D4-F47983C673C0}"), IXLAVO.Util.TS.Translate("Disarm"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.SendAreaListActionOnAssertTwo), DelegateCache.Instance.CanSendAreaListActionThree, singleSelect)
+                .AddCommand(new CommandDefinition(new System.Guid("{7CE32075-5204-4BAB-86D4-F47983C673C0}"), IXLAVO.Util.TS.Translate("Disarm"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.DisarmAreaLists), DelegateCache.Instance.CanDisarmAreaLists, singleSelect)
                 {
                     ShowInEditor = true
                 });
 
             areaListDisarmCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{3A59FF1D-E342-4F87-97E3-C28FE2F98F99}"), IXLAVO.Util.TS.Translate("Arm (24 Hour)"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.SendAreaListActionTypeTwoOnAssertOne), DelegateCache.Instance.CanSendAreaListActionFour, singleSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{86BF5D00-B6AE-4589-9440-80E5D15733EA}"), IXLAVO.Util.TS.Translate("Disarm (24 Hour)"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.SendAreaListActionTypeTwoOnAssertTwo), DelegateCache.Instance.CanSendAreaListActionFive, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{3A59FF1D-E342-4F87-97E3-C28FE2F98F99}"), IXLAVO.Util.TS.Translate("Arm (24 Hour)"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.Arm24HourAreaLists), DelegateCache.Instance.CanArm24HourAreaLists, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{86BF5D00-B6AE-4589-9440-80E5D15733EA}"), IXLAVO.Util.TS.Translate("Disarm (24 Hour)"), ImageResources.DBEdit_AreaList, new ActionAdapter(DelegateCache.Instance.Disarm24HourAreaLists), DelegateCache.Instance.CanDisarm24HourAreaLists, singleSelect))
                 .AddCommand(new System.Guid("{11FE0E3C-F191-4DE8-B584-56E3A534A0AE}"), IXLAVO.Util.TS.Translate("Show List Contents Report"), ImageResources.DBEdit_Print_16x16, new ActionAdapter(ActionHelpers.ShowListContentsReport), DelegateCache.Instance.CanViewControllerDataPermission);
 
             // From here on, state-changing commands are built from action objects rather than
@@ -238,7 +238,7 @@ namespace App.Schematics
                 });
 
             CommandRegistry doorLockCommands = doorTimedUnlockCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{A8799606-FA16-4D3B-8F56-A31635C7CE42}"), IXLAVO.Util.TS.Translate("Lock"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.ApplyDoorActionAssertOne), DelegateCache.Instance.CanSendHold, singleSelect)
+                .AddCommand(new CommandDefinition(new System.Guid("{A8799606-FA16-4D3B-8F56-A31635C7CE42}"), IXLAVO.Util.TS.Translate("Lock"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.LockDoors), DelegateCache.Instance.CanLockDoors, singleSelect)
                 {
                     ShowInEditor = true
                 });
@@ -246,11 +246,11 @@ namespace App.Schematics
             // The overrides and DOTL feedback commands use CommandDefinition without an
             // initializer, so ShowInEditor stays at its default.
             doorLockCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{5A1EFFDE-D44D-43FD-B248-A21E2AA8F26D}"), IXLAVO.Util.TS.Translate("Override Locked"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.ApplyDoorActionGenreOne), DelegateCache.Instance.CanSendDoorCommands, singleSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{8D97AFBB-A5F5-43F4-BD6C-555E4BA0AE02}"), IXLAVO.Util.TS.Translate("Override Un-Locked"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.ApplyDoorActionGenreOneAssertTwo), DelegateCache.Instance.CanSendOverrideCommands, singleSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{F22D0102-3E2F-42B0-8AEF-F6B2BF9EDD09}"), IXLAVO.Util.TS.Translate("Remove Override"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.ApplyDoorActionGenreTwo), DelegateCache.Instance.CanSendDoorOverrideCommands, singleSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{2637B725-BD2F-4FD1-BA1E-3D63577D2087}"), IXLAVO.Util.TS.Translate("Enable DOTL Feedback"), ImageResources.DBEdit_Warning, new ActionAdapter(DelegateCache.Instance.ApplyWarnToneAction), DelegateCache.Instance.CanSendWarnTone, singleSelect))
-                .AddCommand(new CommandDefinition(new System.Guid("{AEA4E374-5861-46E9-A95C-61338902D4E1}"), IXLAVO.Util.TS.Translate("Disable DOTL Feedback"), ImageResources.DBEdit_Warning, new ActionAdapter(DelegateCache.Instance.ApplyWarnToneActionAssertOne), DelegateCache.Instance.CanSendWarnToneOverride, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{5A1EFFDE-D44D-43FD-B248-A21E2AA8F26D}"), IXLAVO.Util.TS.Translate("Override Locked"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.OverrideDoorsLocked), DelegateCache.Instance.CanOverrideDoorsLocked, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{8D97AFBB-A5F5-43F4-BD6C-555E4BA0AE02}"), IXLAVO.Util.TS.Translate("Override Un-Locked"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.OverrideDoorsUnlocked), DelegateCache.Instance.CanOverrideDoorsUnlocked, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{F22D0102-3E2F-42B0-8AEF-F6B2BF9EDD09}"), IXLAVO.Util.TS.Translate("Remove Override"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.RemoveDoorsOverride), DelegateCache.Instance.CanRemoveDoorsOverride, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{2637B725-BD2F-4FD1-BA1E-3D63577D2087}"), IXLAVO.Util.TS.Translate("Enable DOTL Feedback"), ImageResources.DBEdit_Warning, new ActionAdapter(DelegateCache.Instance.EnableDotlFeedback), DelegateCache.Instance.CanSendWarnTone, singleSelect))
+                .AddCommand(new CommandDefinition(new System.Guid("{AEA4E374-5861-46E9-A95C-61338902D4E1}"), IXLAVO.Util.TS.Translate("Disable DOTL Feedback"), ImageResources.DBEdit_Warning, new ActionAdapter(DelegateCache.Instance.DisableDotlFeedback), DelegateCache.Instance.CanSendWarnToneOverride, singleSelect))
                 .AddCommand(new CommandDefinition(new System.Guid("{62375AE2-3929-41D8-8D62-17BC8D5CF8C2}"), IXLAVO.Util.TS.Translate("Door-User Activity Report"), ImageResources.DBEdit_User, new ActionAdapter(ActivityReportForm.ShowDoorActivityReport), null, allowMultiSelect))
                 .AddCommand(new CommandDefinition(new System.Guid("{79273850-313D-4E85-82FF-1B674018DF60}"), IXLAVO.Util.TS.Translate("Door-User Reference Report"), ImageResources.DBEdit_User, new ActionAdapter(EntityReferenceReportControl.ShowUserReferenceReport), null, singleSelect))
                 .AddCommand(new CommandDefinition(new System.Guid("{F28C6DFE-77A8-4FBE-B8F5-449761FAFCC0}"), IXLAVO.Util.TS.Translate("Configure Upcoming Schedules"), ImageResources.DBEdit_DoorSchedule_16x16, new SingleActionHandler(DoorScheduleListForm.ShowForDoor), DelegateCache.Instance.CanViewDoorSchedule, allowMultiSelect));

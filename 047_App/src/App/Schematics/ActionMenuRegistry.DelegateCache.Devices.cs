@@ -174,7 +174,7 @@ namespace App.Schematics
             /// Sets the selected areas armed instantly with the EntryDelay predicate; the handler
             /// below differs only by the UserSpecified predicate.
             /// </summary>
-            internal void SendAreaActionOnAssertOne(IEnumerable<DBObject> dbObjects)
+            internal void ForceArmAreas(IEnumerable<DBObject> dbObjects)
             {
                 // A new AreaAction is built on every click, so no option chosen on one invocation
                 // carries over to the next.
@@ -187,62 +187,62 @@ namespace App.Schematics
             /// granting or revoking that one flag enables or disables all of these menu entries
             /// together.
             /// </summary>
-            internal bool CanSendAreaAction(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionAllowed);
+            internal bool CanForceArmAreas(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsForceArmAreasAllowed);
 
-            internal bool IsSendAreaActionAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsForceArmAreasAllowed(FeaturePermissions c) => c.SendAction;
 
-            internal bool CanSendAreaActionAlt(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionAltAllowed);
+            internal bool CanArmAreas(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsArmAreasAllowed);
 
-            internal bool IsSendAreaActionAltAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsArmAreasAllowed(FeaturePermissions c) => c.SendAction;
 
-            internal void SendAreaActionOnAssertTwo(IEnumerable<DBObject> dbObjects)
+            internal void DisarmAreas(IEnumerable<DBObject> dbObjects)
             {
                 var setAction = new AreaAction{AreaActionType = AreaActionTypes.SetArmedInstant, OnAssert = ActionPredicate.UserSpecified};
                 ActionHelpers.InvokeEntityAction(dbObjects, setAction);
             }
 
-            internal bool CanSendAreaActionThree(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionThreeAllowed);
+            internal bool CanDisarmAreas(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsDisarmAreasAllowed);
 
-            internal bool IsSendAreaActionThreeAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsDisarmAreasAllowed(FeaturePermissions c) => c.SendAction;
 
             /// <summary>
             /// Sends SetUnsetFull rather than SetArmedInstant, paired with the EntryDelay
             /// predicate.
             /// </summary>
-            internal void SendAreaActionTypeTwoOnAssertOne(IEnumerable<DBObject> dbObjects)
+            internal void Arm24HourAreas(IEnumerable<DBObject> dbObjects)
             {
                 var setAction = new AreaAction{AreaActionType = AreaActionTypes.SetUnsetFull, OnAssert = ActionPredicate.EntryDelay};
                 ActionHelpers.InvokeEntityAction(dbObjects, setAction);
             }
 
-            internal bool CanSendAreaActionFour(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionFourAllowed);
+            internal bool CanArm24HourAreas(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsArm24HourAreasAllowed);
 
-            internal bool IsSendAreaActionFourAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsArm24HourAreasAllowed(FeaturePermissions c) => c.SendAction;
 
             /// <summary>
             /// Sends SetUnsetFull with the UserSpecified predicate, the fourth combination of
             /// action type and predicate.
             /// </summary>
-            internal void SendAreaActionTypeTwoOnAssertTwo(IEnumerable<DBObject> dbObjects)
+            internal void Disarm24HourAreas(IEnumerable<DBObject> dbObjects)
             {
                 var setAction = new AreaAction{AreaActionType = AreaActionTypes.SetUnsetFull, OnAssert = ActionPredicate.UserSpecified};
                 ActionHelpers.InvokeEntityAction(dbObjects, setAction);
             }
 
-            internal bool CanSendAreaActionFive(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaActionFiveAllowed);
+            internal bool CanDisarm24HourAreas(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsDisarm24HourAreasAllowed);
 
-            internal bool IsSendAreaActionFiveAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsDisarm24HourAreasAllowed(FeaturePermissions c) => c.SendAction;
 
             /// <summary>
             /// Same four type and predicate pairs as the area handlers above, but wrapped in an
             /// AreaListAction for objects that are area lists.
             /// </summary>
-            internal void SendAreaListActionOnAssertOne(IEnumerable<DBObject> dbObjects)
+            internal void ForceArmAreaLists(IEnumerable<DBObject> dbObjects)
             {
                 var setAction = new AreaListAction
                 {
@@ -252,17 +252,17 @@ namespace App.Schematics
                 ActionHelpers.InvokeEntityAction(dbObjects, setAction);
             }
 
-            internal bool CanSendAreaListAction(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionAllowed);
+            internal bool CanForceArmAreaLists(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsForceArmAreaListsAllowed);
 
-            internal bool IsSendAreaListActionAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsForceArmAreaListsAllowed(FeaturePermissions c) => c.SendAction;
 
-            internal bool CanSendAreaListActionAlt(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionAltAllowed);
+            internal bool CanArmAreaLists(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsArmAreaListsAllowed);
 
-            internal bool IsSendAreaListActionAltAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsArmAreaListsAllowed(FeaturePermissions c) => c.SendAction;
 
-            internal void SendAreaListActionOnAssertTwo(IEnumerable<DBObject> dbObjects)
+            internal void DisarmAreaLists(IEnumerable<DBObject> dbObjects)
             {
                 var setAction = new AreaListAction
                 {
@@ -272,12 +272,12 @@ namespace App.Schematics
                 ActionHelpers.InvokeEntityAction(dbObjects, setAction);
             }
 
-            internal bool CanSendAreaListActionThree(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionThreeAllowed);
+            internal bool CanDisarmAreaLists(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsDisarmAreaListsAllowed);
 
-            internal bool IsSendAreaListActionThreeAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsDisarmAreaListsAllowed(FeaturePermissions c) => c.SendAction;
 
-            internal void SendAreaListActionTypeTwoOnAssertOne(IEnumerable<DBObject> dbObjects)
+            internal void Arm24HourAreaLists(IEnumerable<DBObject> dbObjects)
             {
                 var setAction = new AreaListAction
                 {
@@ -287,12 +287,12 @@ namespace App.Schematics
                 ActionHelpers.InvokeEntityAction(dbObjects, setAction);
             }
 
-            internal bool CanSendAreaListActionFour(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionFourAllowed);
+            internal bool CanArm24HourAreaLists(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsArm24HourAreaListsAllowed);
 
-            internal bool IsSendAreaListActionFourAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsArm24HourAreaListsAllowed(FeaturePermissions c) => c.SendAction;
 
-            internal void SendAreaListActionTypeTwoOnAssertTwo(IEnumerable<DBObject> dbObjects)
+            internal void Disarm24HourAreaLists(IEnumerable<DBObject> dbObjects)
             {
                 var setAction = new AreaListAction
                 {
@@ -302,10 +302,10 @@ namespace App.Schematics
                 ActionHelpers.InvokeEntityAction(dbObjects, setAction);
             }
 
-            internal bool CanSendAreaListActionFive(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAreaListActionFiveAllowed);
+            internal bool CanDisarm24HourAreaLists(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsDisarm24HourAreaListsAllowed);
 
-            internal bool IsSendAreaListActionFiveAllowed(FeaturePermissions c) => c.SendAction;
+            internal bool IsDisarm24HourAreaListsAllowed(FeaturePermissions c) => c.SendAction;
 
             /// <summary>
             /// Enabled from session permissions alone, whatever controller object is selected.

@@ -18,7 +18,7 @@ namespace App.Schematics
             internal static Predicate<FeaturePermissions> DoorScheduleSendAllowedDelegate;
             internal static Predicate<FeaturePermissions> ForceCloseFilter;
             internal static Predicate<FeaturePermissions> HasSendActionPermissionDelegate;
-            internal static Predicate<FeaturePermissions> HoldAllowedDelegate;
+            internal static Predicate<FeaturePermissions> LockDoorsAllowedDelegate;
             internal static Predicate<FeaturePermissions> LatchActionAllowedDelegate;
             internal static Predicate<FeaturePermissions> LatchUnlockDoorsAllowedDelegate;
             internal static Predicate<FeaturePermissions> LockActionAllowedDelegate;

@@ -136,17 +136,17 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// Same door action as the pulse entry but with OnAssert False, so the two entries
 			/// differ only in the predicate.
 			/// </summary>
-			internal void ApplyDoorActionAssertOne(IEnumerable<DBObject> objects)
+			internal void LockDoors(IEnumerable<DBObject> objects)
 			{
 				ActionHelpers.InvokeEntityAction(objects, new DoorAction { OnAssert = ActionPredicate.False });
 			}
 
-			internal bool CanSendHold(DBObject obj)
+			internal bool CanLockDoors(DBObject obj)
 			{
-				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(HoldAllowedDelegate ?? (HoldAllowedDelegate = this.HoldAllowed));
+				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(LockDoorsAllowedDelegate ?? (LockDoorsAllowedDelegate = this.LockDoorsAllowed));
 			}
 
-			internal bool HoldAllowed(FeaturePermissions permissions)
+			internal bool LockDoorsAllowed(FeaturePermissions permissions)
 			{
 				return permissions.SendAction;
 			}
@@ -154,7 +154,7 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// <summary>
 			/// Unlatch with OnAssert False. The other unlatch entry uses OnAssert True.
 			/// </summary>
-			internal void ApplyDoorActionGenreOne(IEnumerable<DBObject> objects)
+			internal void OverrideDoorsLocked(IEnumerable<DBObject> objects)
 			{
 				ActionHelpers.InvokeEntityAction(objects, new DoorAction { Genre = DoorActionGenre.Unlatch, OnAssert = ActionPredicate.False });
 			}
@@ -163,7 +163,7 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// Both checks must pass. SendOverrideCommands is only consulted once SendAction has
 			/// been granted, and a missing SendAction returns false at once.
 			/// </summary>
-			internal bool CanSendDoorCommands(DBObject obj)
+			internal bool CanOverrideDoorsLocked(DBObject obj)
 			{
 				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionAllowedForCommandsDelegate ?? (SendActionAllowedForCommandsDelegate = this.SendActionAllowedForCommands)))
 				{
@@ -185,16 +185,16 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// <summary>
 			/// Unlatch with OnAssert True. Its counterpart uses False.
 			/// </summary>
-			internal void ApplyDoorActionGenreOneAssertTwo(IEnumerable<DBObject> objects)
+			internal void OverrideDoorsUnlocked(IEnumerable<DBObject> objects)
 			{
 				ActionHelpers.InvokeEntityAction(objects, new DoorAction { Genre = DoorActionGenre.Unlatch, OnAssert = ActionPredicate.True });
 			}
 
 			/// <summary>
-			/// Same two-step rule as CanSendDoorCommands: SendAction first, then
+			/// Same two-step rule as CanOverrideDoorsLocked: SendAction first, then
 			/// SendOverrideCommands.
 			/// </summary>
-			internal bool CanSendOverrideCommands(DBObject obj)
+			internal bool CanOverrideDoorsUnlocked(DBObject obj)
 			{
 				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionAllowedForOverrideDelegate ?? (SendActionAllowedForOverrideDelegate = this.SendActionAllowedForOverride)))
 				{
@@ -216,7 +216,7 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// <summary>
 			/// Latch with OnAssert False.
 			/// </summary>
-			internal void ApplyDoorActionGenreTwo(IEnumerable<DBObject> objects)
+			internal void RemoveDoorsOverride(IEnumerable<DBObject> objects)
 			{
 				ActionHelpers.InvokeEntityAction(objects, new DoorAction { Genre = DoorActionGenre.Latch, OnAssert = ActionPredicate.False });
 			}
@@ -225,7 +225,7 @@ public partial class ActionMenuRegistry : RegistryBase
 			/// Same two-step rule: SendAction, then SendOverrideCommands. Either flag missing gives
 			/// false.
 			/// </summary>
-			internal bool CanSendDoorOverrideCommands(DBObject obj)
+			internal bool CanRemoveDoorsOverride(DBObject obj)
 			{
 				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(DoorOverrideSendAllowedDelegate ?? (DoorOverrideSendAllowedDelegate = this.DoorOverrideSendAllowed)))
 				{
@@ -244,9 +244,9 @@ public partial class ActionMenuRegistry : RegistryBase
 				return permissions.SendOverrideCommands;
 			}
 
-			internal void ApplyWarnToneAction(IEnumerable<DBObject> objects)
+			internal void EnableDotlFeedback(IEnumerable<DBObject> objects)
 			{
-				// Warning tone with OnAssert True. ApplyWarnToneActionAssertOne sends the False
+				// Warning tone with OnAssert True. DisableDotlFeedback sends the False
 				// form.
 				ActionHelpers.InvokeEntityAction(objects, new DOTLWarnToneAction { OnAssert = ActionPredicate.True });
 			}
@@ -274,7 +274,7 @@ public partial class ActionMenuRegistry : RegistryBase
 				return permissions.SendOverrideCommands;
 			}
 
-			internal void ApplyWarnToneActionAssertOne(IEnumerable<DBObject> objects)
+			internal void DisableDotlFeedback(IEnumerable<DBObject> objects)
 			{
 				ActionHelpers.InvokeEntityAction(objects, new DOTLWarnToneAction { OnAssert = ActionPredicate.False });
 			}
