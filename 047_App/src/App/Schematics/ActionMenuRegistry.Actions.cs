@@ -378,10 +378,10 @@ namespace App.Schematics
             // Views open through a SingleActionHandler. The muster view also has a variant that
             // opens in a new tab.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.LiftView))
-                .AddCommand(new System.Guid("{3AD3671C-960B-4351-8FFD-AC4183CCD5C7}"), IXLAVO.Util.TS.Translate("View/Open Lift-View"), ImageResources.DBEdit_Lift_Car_16x16, new SingleActionHandler(DelegateCache.Instance.ProcessLiftView), null, true);
+                .AddCommand(new System.Guid("{3AD3671C-960B-4351-8FFD-AC4183CCD5C7}"), IXLAVO.Util.TS.Translate("View/Open Lift-View"), ImageResources.DBEdit_Lift_Car_16x16, new SingleActionHandler(DelegateCache.Instance.OpenLiftView), null, true);
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.MusterView))
-                .AddCommand(new System.Guid("{27EF548E-DEB9-4F65-9E1D-FEB09800E08D}"), IXLAVO.Util.TS.Translate("View/Open Muster View"), ImageResources.DBEdit_MusterView, new SingleActionHandler(DelegateCache.Instance.ProcessMusterViewPrimary), null, true)
-                .AddCommand(new System.Guid("{A8E79A08-9CC5-4CFE-A7F7-F3325450C19E}"), IXLAVO.Util.TS.Translate("View/Open Muster View In New Tab"), ImageResources.DBEdit_MusterView, new SingleActionHandler(DelegateCache.Instance.ProcessMusterViewSecondary), null);
+                .AddCommand(new System.Guid("{27EF548E-DEB9-4F65-9E1D-FEB09800E08D}"), IXLAVO.Util.TS.Translate("View/Open Muster View"), ImageResources.DBEdit_MusterView, new SingleActionHandler(DelegateCache.Instance.OpenMusterView), null, true)
+                .AddCommand(new System.Guid("{A8E79A08-9CC5-4CFE-A7F7-F3325450C19E}"), IXLAVO.Util.TS.Translate("View/Open Muster View In New Tab"), ImageResources.DBEdit_MusterView, new SingleActionHandler(DelegateCache.Instance.OpenMusterViewInNewTab), null);
 
             // Macro Start uses Do and Stop uses Undo, each on its own MacroAction instance.
             CommandRegistry macroCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Macro));
@@ -397,12 +397,12 @@ namespace App.Schematics
             // The map commands set CommandType = ShowOnMap inside the initializer, rather than
             // passing it positionally as the other display commands do.
             CommandRegistry mapCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.SchematicMap))
-                .AddCommand(new CommandDefinition(new System.Guid("{4F126342-ED1B-41AE-A3A5-A6006BA2C7D9}"), IXLAVO.Util.TS.Translate("View/Open Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ProcessBatchPrimary), null, true)
+                .AddCommand(new CommandDefinition(new System.Guid("{4F126342-ED1B-41AE-A3A5-A6006BA2C7D9}"), IXLAVO.Util.TS.Translate("View/Open Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.OpenMaps), null, true)
                 {
                     ShowInEditor = true, CommandType = CommandFlags.ShowOnMap
                 });
             mapCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{6A3BE363-B3B6-4625-80C6-8D0EFA718BED}"), IXLAVO.Util.TS.Translate("View/Open Map In New Tab"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ProcessBatchSecondary), null, false)
+                .AddCommand(new CommandDefinition(new System.Guid("{6A3BE363-B3B6-4625-80C6-8D0EFA718BED}"), IXLAVO.Util.TS.Translate("View/Open Map In New Tab"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.OpenMapsInNewTab), null, false)
                 {
                     ShowInEditor = true, CommandType = CommandFlags.ShowOnMap
                 });
@@ -410,75 +410,75 @@ namespace App.Schematics
             // Map groups mirror the map pair: one open command and one new-tab command, both
             // flagged ShowOnMap and shown in the editor.
             CommandRegistry mapGroupCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.SchematicMapGroup))
-                .AddCommand(new CommandDefinition(new System.Guid("{5456AC12-2733-4AB6-888B-06A677B86F58}"), IXLAVO.Util.TS.Translate("View/Open Map Group"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ProcessBatchAlternate), null, true)
+                .AddCommand(new CommandDefinition(new System.Guid("{5456AC12-2733-4AB6-888B-06A677B86F58}"), IXLAVO.Util.TS.Translate("View/Open Map Group"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.OpenMapGroups), null, true)
                 {
                     ShowInEditor = true, CommandType = CommandFlags.ShowOnMap
                 });
             mapGroupCommands
-                .AddCommand(new CommandDefinition(new System.Guid("{C5BF226A-2DC1-4FA0-9325-CD44E9B71048}"), IXLAVO.Util.TS.Translate("View/Open Map Group In New Tab"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ProcessBatchAlternateSecondary), null, false)
+                .AddCommand(new CommandDefinition(new System.Guid("{C5BF226A-2DC1-4FA0-9325-CD44E9B71048}"), IXLAVO.Util.TS.Translate("View/Open Map Group In New Tab"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.OpenMapGroupsInNewTab), null, false)
                 {
                     ShowInEditor = true, CommandType = CommandFlags.ShowOnMap
                 });
 
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.DBObjectFilter))
-                .AddCommand(new System.Guid("{60E800AE-34F5-498B-83DD-731E964B7CC1}"), IXLAVO.Util.TS.Translate("View/Open Filter"), ImageResources.DBEdit_Filter, new SingleActionHandler(DelegateCache.Instance.ProcessDbObjectFilter), null, true);
+                .AddCommand(new System.Guid("{60E800AE-34F5-498B-83DD-731E964B7CC1}"), IXLAVO.Util.TS.Translate("View/Open Filter"), ImageResources.DBEdit_Filter, new SingleActionHandler(DelegateCache.Instance.OpenFilter), null, true);
             // For Cards, only the external-credential command has a check (HasExternalCredentials)
             // and a selection argument.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Card))
                 .AddCommand(new System.Guid("{3E116940-5853-4448-B3C7-6213020394E7}"), IXLAVO.Util.TS.Translate("User Card Assignment History"), ImageResources.DBEdit_User, new ActionAdapter(CardAssignmentHistoryForm.ShowCardAssignmentHistory))
-                .AddCommand(new System.Guid("{C9555979-2C51-4E4F-848B-55E5A5E22289}"), IXLAVO.Util.TS.Translate("Print Card"), ImageResources.DBEdit_Photo_ID_16x16, new ActionAdapter(DelegateCache.Instance.SyncCards))
-                .AddCommand(new System.Guid("{A928BD5F-DBBD-4E3A-B8B2-4C2308BB8273}"), IXLAVO.Util.TS.Translate("Send/Resend External Credential(s)"), ImageResources.SendInvitation_16x16, new SingleActionHandler(DelegateCache.Instance.SyncCard), DelegateCache.Instance.HasExternalCredentials, true);
+                .AddCommand(new System.Guid("{C9555979-2C51-4E4F-848B-55E5A5E22289}"), IXLAVO.Util.TS.Translate("Print Card"), ImageResources.DBEdit_Photo_ID_16x16, new ActionAdapter(DelegateCache.Instance.PrintCards))
+                .AddCommand(new System.Guid("{A928BD5F-DBBD-4E3A-B8B2-4C2308BB8273}"), IXLAVO.Util.TS.Translate("Send/Resend External Credential(s)"), ImageResources.SendInvitation_16x16, new SingleActionHandler(DelegateCache.Instance.SendExternalCredentials), DelegateCache.Instance.HasExternalCredentials, true);
 
             // Alert state commands are each gated by their own check. Action carries
             // CommandFlags.AlertAction, and the display commands carry the video and map flags.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Alert.Alert))
-                .AddCommand(new System.Guid("{563F7ADA-B9C6-4D22-97AF-326EB65E24F8}"), IXLAVO.Util.TS.Translate("Action"), ImageResources.DBEdit_Alert_Action_16x16, new SingleActionHandler(ActionHelpers.ProcessSelectedAlert), DelegateCache.Instance.IsAlertNotInStateTwo, true, CommandFlags.AlertAction)
-                .AddCommand(new System.Guid("{839AB170-B9BF-49CF-A7D0-37B1D57AAA00}"), IXLAVO.Util.TS.Translate("Show Alert Summary"), ImageResources.DBEdit_Alert_Summary_16x16, new SingleActionHandler(DelegateCache.Instance.ProcessAlert), null, false)
-                .AddCommand(new System.Guid("{D8C8BFD9-A714-46F7-9C6A-A4093674E203}"), IXLAVO.Util.TS.Translate("Show Alert Response Plan"), ImageResources.DBEdit_ResponsePlan, new SingleActionHandler(DelegateCache.Instance.ProcessAlertSecondary), DelegateCache.Instance.HasResponsePlanLicense, false)
-                .AddCommand(new System.Guid("{2CA51E5B-016E-4D5E-A8C6-CD966D323CA8}"), IXLAVO.Util.TS.Translate("Claim"), ImageResources.DBEdit_Alert_Claim_16x16, new ActionAdapter(ActionHelpers.ClaimAlerts), DelegateCache.Instance.IsAlertStateNotTwoForRule, true)
-                .AddCommand(new System.Guid("{CCB00844-1C0A-4063-A11A-D1FF55E0FA89}"), IXLAVO.Util.TS.Translate("Un-Claim"), ImageResources.DBEdit_Alert_Unclaim_16x16, new ActionAdapter(ActionHelpers.UnclaimAlerts), DelegateCache.Instance.IsAlertStateNotTwoForSelection, false)
-                .AddCommand(new System.Guid("{AC95FF67-4EAF-4217-AAA9-86C5C19F7C40}"), IXLAVO.Util.TS.Translate("Force-Finalize"), ImageResources.DBEdit_Alert_Finalize_16x16, new ActionAdapter(ActionHelpers.FinalizeAlertsWithoutResponse), DelegateCache.Instance.IsAlertStateNotTwoForExport, false)
-                .AddCommand(new System.Guid("{AAF3A2AC-488C-4031-80E8-87DC78C1400B}"), IXLAVO.Util.TS.Translate("Mute"), ImageResources.DBEdit_Alert_Mute_16x16, new ActionAdapter(ActionHelpers.MuteAlerts), DelegateCache.Instance.IsAlertStateNotTwoForFilter, false)
-                .AddCommand(new System.Guid("{1FF17779-CE6B-400B-85A7-EEAF8741BC09}"), IXLAVO.Util.TS.Translate("Un-Mute"), ImageResources.DBEdit_Alert_Unmute_16x16, new ActionAdapter(ActionHelpers.UnmuteAlerts), DelegateCache.Instance.IsAlertStateNotTwoForRetry, false)
-                .AddCommand(new System.Guid("{CE5DDE98-B39E-43D1-9958-3A8A830F9A7F}"), IXLAVO.Util.TS.Translate("Show Video"), ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new SingleActionHandler(DelegateCache.Instance.ProcessAlertTimestamp), null, false, CommandFlags.ShowVideo)
-                .AddCommand(new System.Guid("{EF7BF919-8AD0-4197-B542-7FE053EFAD45}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ProcessBatchWithTimeout), null, false, CommandFlags.ShowOnMap)
+                .AddCommand(new System.Guid("{563F7ADA-B9C6-4D22-97AF-326EB65E24F8}"), IXLAVO.Util.TS.Translate("Action"), ImageResources.DBEdit_Alert_Action_16x16, new SingleActionHandler(ActionHelpers.ProcessSelectedAlert), DelegateCache.Instance.IsAlertNotClosed, true, CommandFlags.AlertAction)
+                .AddCommand(new System.Guid("{839AB170-B9BF-49CF-A7D0-37B1D57AAA00}"), IXLAVO.Util.TS.Translate("Show Alert Summary"), ImageResources.DBEdit_Alert_Summary_16x16, new SingleActionHandler(DelegateCache.Instance.ShowAlertSummary), null, false)
+                .AddCommand(new System.Guid("{D8C8BFD9-A714-46F7-9C6A-A4093674E203}"), IXLAVO.Util.TS.Translate("Show Alert Response Plan"), ImageResources.DBEdit_ResponsePlan, new SingleActionHandler(DelegateCache.Instance.ShowAlertResponsePlan), DelegateCache.Instance.HasResponsePlanLicense, false)
+                .AddCommand(new System.Guid("{2CA51E5B-016E-4D5E-A8C6-CD966D323CA8}"), IXLAVO.Util.TS.Translate("Claim"), ImageResources.DBEdit_Alert_Claim_16x16, new ActionAdapter(ActionHelpers.ClaimAlerts), DelegateCache.Instance.IsAlertNotClosedForClaim, true)
+                .AddCommand(new System.Guid("{CCB00844-1C0A-4063-A11A-D1FF55E0FA89}"), IXLAVO.Util.TS.Translate("Un-Claim"), ImageResources.DBEdit_Alert_Unclaim_16x16, new ActionAdapter(ActionHelpers.UnclaimAlerts), DelegateCache.Instance.IsAlertNotClosedForUnclaim, false)
+                .AddCommand(new System.Guid("{AC95FF67-4EAF-4217-AAA9-86C5C19F7C40}"), IXLAVO.Util.TS.Translate("Force-Finalize"), ImageResources.DBEdit_Alert_Finalize_16x16, new ActionAdapter(ActionHelpers.FinalizeAlertsWithoutResponse), DelegateCache.Instance.IsAlertNotClosedForForceFinalize, false)
+                .AddCommand(new System.Guid("{AAF3A2AC-488C-4031-80E8-87DC78C1400B}"), IXLAVO.Util.TS.Translate("Mute"), ImageResources.DBEdit_Alert_Mute_16x16, new ActionAdapter(ActionHelpers.MuteAlerts), DelegateCache.Instance.IsAlertNotClosedForMute, false)
+                .AddCommand(new System.Guid("{1FF17779-CE6B-400B-85A7-EEAF8741BC09}"), IXLAVO.Util.TS.Translate("Un-Mute"), ImageResources.DBEdit_Alert_Unmute_16x16, new ActionAdapter(ActionHelpers.UnmuteAlerts), DelegateCache.Instance.IsAlertNotClosedForUnmute, false)
+                .AddCommand(new System.Guid("{CE5DDE98-B39E-43D1-9958-3A8A830F9A7F}"), IXLAVO.Util.TS.Translate("Show Video"), ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new SingleActionHandler(DelegateCache.Instance.ShowAlertVideo), null, false, CommandFlags.ShowVideo)
+                .AddCommand(new System.Guid("{EF7BF919-8AD0-4197-B542-7FE053EFAD45}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ShowAlertsOnMap), null, false, CommandFlags.ShowOnMap)
                 .AddCommand(new System.Guid("{BBC4EC6B-384A-4082-9177-B6F5E4F329BF}"), IXLAVO.Util.TS.Translate("Show on Map and Show Video"), ImageResources.DBEdit_SchematicAndCCTV_16x16, new ActionAdapter(ActionHelpers.ShowItemsOnSchematicsMap), null, false, CommandFlags.ShowVideo | CommandFlags.ShowOnMap)
                 .AddCommand(new System.Guid("{D5E3F4F1-8687-4433-B6E2-640680C56ACA}"), IXLAVO.Util.TS.Translate("Save Evidence to Vault"), ImageResources.DBEdit_EvidenceItem, new SingleActionHandler(ActionHelpers.SaveEvidenceToVault), DelegateCache.Instance.CanCreateEvidenceItemRights, true, CommandFlags.SaveEvidence);
 
             // Set Value is gated by HasSendActionRights and takes the overload default for the
             // selection argument.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.GeneralVariable))
-                .AddCommand(new System.Guid("{7C4542AF-9159-4811-AC21-5733399C8690}"), IXLAVO.Util.TS.Translate("Set Value..."), ImageResources.DBEdit_GeneralVariable, new ActionAdapter(DelegateCache.Instance.ProcessGVarBatch), DelegateCache.Instance.HasSendActionRights);
+                .AddCommand(new System.Guid("{7C4542AF-9159-4811-AC21-5733399C8690}"), IXLAVO.Util.TS.Translate("Set Value..."), ImageResources.DBEdit_GeneralVariable, new ActionAdapter(DelegateCache.Instance.SetGeneralVariableValues), DelegateCache.Instance.HasSendActionRights);
 
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Reports.ReportDefinition))
-                .AddCommand(new System.Guid("{24BCA03C-D653-4711-9229-6DE5AF638AAB}"), IXLAVO.Util.TS.Translate("Display Report"), ImageResources.DBEdit_Run_16x16, new SingleActionHandler(DelegateCache.Instance.ProcessReportDefinition), null, true);
+                .AddCommand(new System.Guid("{24BCA03C-D653-4711-9229-6DE5AF638AAB}"), IXLAVO.Util.TS.Translate("Display Report"), ImageResources.DBEdit_Run_16x16, new SingleActionHandler(DelegateCache.Instance.DisplayReport), null, true);
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.ChallengeDefinition))
-                .AddCommand(new System.Guid("{2AF4FFF5-4D54-4BA5-B439-E5020BDC1847}"), IXLAVO.Util.TS.Translate("Display Challenge Response"), ImageResources.DBEdit_ChallengeResponse, new SingleActionHandler(DelegateCache.Instance.ProcessChallengeDefinition), null, true);
+                .AddCommand(new System.Guid("{2AF4FFF5-4D54-4BA5-B439-E5020BDC1847}"), IXLAVO.Util.TS.Translate("Display Challenge Response"), ImageResources.DBEdit_ChallengeResponse, new SingleActionHandler(DelegateCache.Instance.DisplayChallengeResponse), null, true);
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition))
-                .AddCommand(new System.Guid("{7DC81355-4489-4BD1-A0E3-D09D8EAFF3BA}"), IXLAVO.Util.TS.Translate("Show Associated Guard Tours"), ImageResources.DBEdit_GuardTour, new SingleActionHandler(DelegateCache.Instance.ProcessGuardTourDefinition))
-                .AddCommand(new System.Guid("{9094787A-364D-4EF0-B6D7-38975823FB51}"), IXLAVO.Util.TS.Translate("Start Guard Tour"), ImageResources.DBEdit_GuardTour, new SingleActionHandler(DelegateCache.Instance.ProcessGuardTourDefinitionSecondary));
+                .AddCommand(new System.Guid("{7DC81355-4489-4BD1-A0E3-D09D8EAFF3BA}"), IXLAVO.Util.TS.Translate("Show Associated Guard Tours"), ImageResources.DBEdit_GuardTour, new SingleActionHandler(DelegateCache.Instance.ShowAssociatedGuardTours))
+                .AddCommand(new System.Guid("{9094787A-364D-4EF0-B6D7-38975823FB51}"), IXLAVO.Util.TS.Translate("Start Guard Tour"), ImageResources.DBEdit_GuardTour, new SingleActionHandler(DelegateCache.Instance.StartGuardTour));
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance))
                 .AddCommand(new System.Guid("{A3D902CF-1A10-4A4C-8B75-750DAF00EF1F}"), IXLAVO.Util.TS.Translate("Stop Guard Tour"), ImageResources.Icon_Minus, new SingleActionHandler(DelegateCache.Instance.StopGuardTour), null, true)
-                .AddCommand(new System.Guid("{4951F5E6-2006-46B4-847D-E539F409B8D0}"), IXLAVO.Util.TS.Translate("Show Guard Tour Summary"), ImageResources.DBEdit_Alert_Summary_16x16, new SingleActionHandler(DelegateCache.Instance.ReassignGuardTourStepGroup), null)
+                .AddCommand(new System.Guid("{4951F5E6-2006-46B4-847D-E539F409B8D0}"), IXLAVO.Util.TS.Translate("Show Guard Tour Summary"), ImageResources.DBEdit_Alert_Summary_16x16, new SingleActionHandler(DelegateCache.Instance.ShowGuardTourSummary), null)
                 .AddCommand(new System.Guid("{25BFCA67-8006-461B-8CA8-ABB5C168058F}"), IXLAVO.Util.TS.Translate("Skip To Next Step"), ImageResources.NavBar_MoveLastItem_16x16, new SingleActionHandler(DelegateCache.Instance.SkipGuardTourStep), null, false)
-                .AddCommand(new System.Guid("{F0282A3F-8101-4EEE-B63B-007AE2EB4B41}"), IXLAVO.Util.TS.Translate("Show Video of Current Step"), ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new SingleActionHandler(DelegateCache.Instance.ProcessEntryWithoutTimestamp), null, true, CommandFlags.ShowVideo)
-                .AddCommand(new System.Guid("{6C922FA7-591B-4906-BE0D-6D35569AFF07}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ProcessBatchWithTimeoutAlternate), null, false, CommandFlags.ShowOnMap)
+                .AddCommand(new System.Guid("{F0282A3F-8101-4EEE-B63B-007AE2EB4B41}"), IXLAVO.Util.TS.Translate("Show Video of Current Step"), ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new SingleActionHandler(DelegateCache.Instance.ShowVideoOfCurrentStep), null, true, CommandFlags.ShowVideo)
+                .AddCommand(new System.Guid("{6C922FA7-591B-4906-BE0D-6D35569AFF07}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ShowGuardToursOnMap), null, false, CommandFlags.ShowOnMap)
                 .AddCommand(new System.Guid("{358FE931-B874-4C1F-A9FF-191DF2C3A4A0}"), IXLAVO.Util.TS.Translate("Show on Map and Show Video"), ImageResources.DBEdit_SchematicAndCCTV_16x16, new ActionAdapter(ActionHelpers.ShowItemsOnSchematicsMap), null, false, CommandFlags.ShowVideo | CommandFlags.ShowOnMap);
 
             // Every ReviewDB command has its own server-admin check.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.ReviewDB))
-                .AddCommand(new System.Guid("{1806B005-6D50-4A4E-B313-145A9AED28C3}"), IXLAVO.Util.TS.Translate("Enable"), ImageResources.DBEdit_OK_16x16, new ActionAdapter(DelegateCache.Instance.SyncReviewDbs), DelegateCache.Instance.HasServerAdminRights, true)
-                .AddCommand(new System.Guid("{722E79FC-400D-4124-9DD4-51FA9F726B61}"), IXLAVO.Util.TS.Translate("Disable"), ImageResources.Icon_Cross, new ActionAdapter(DelegateCache.Instance.ProcessReviewDbsSecondary), DelegateCache.Instance.HasServerAdminAccess, false)
-                .AddCommand(new System.Guid("{0C22D50B-A4A2-48D0-989C-E08D6157031A}"), IXLAVO.Util.TS.Translate("Delete Entry"), ImageResources.Icon_Cross, new ActionAdapter(DelegateCache.Instance.ProcessReviewDbsTertiary), DelegateCache.Instance.HasServerAdminControl, true)
-                .AddCommand(new System.Guid("{37F2FBC3-CC17-4AD5-A55F-C6D0BF5032B4}"), IXLAVO.Util.TS.Translate("Set Quota"), ImageResources.DBEdit_GeneralVariable, new ActionAdapter(DelegateCache.Instance.ProcessReviewDbsQuaternary), DelegateCache.Instance.HasServerAdminPrivilege, false)
-                .AddCommand(new System.Guid("{4C33054C-411D-47D0-8826-F56033316913}"), IXLAVO.Util.TS.Translate("Re-Process"), ImageResources.DBEdit_File_Star_Alert_16x16, new ActionAdapter(DelegateCache.Instance.ProcessReviewDbsQuinary), DelegateCache.Instance.HasServerAdminAuthority, false);
+                .AddCommand(new System.Guid("{1806B005-6D50-4A4E-B313-145A9AED28C3}"), IXLAVO.Util.TS.Translate("Enable"), ImageResources.DBEdit_OK_16x16, new ActionAdapter(DelegateCache.Instance.EnableReviewDbs), DelegateCache.Instance.HasServerAdminRights, true)
+                .AddCommand(new System.Guid("{722E79FC-400D-4124-9DD4-51FA9F726B61}"), IXLAVO.Util.TS.Translate("Disable"), ImageResources.Icon_Cross, new ActionAdapter(DelegateCache.Instance.DisableReviewDbs), DelegateCache.Instance.HasServerAdminAccess, false)
+                .AddCommand(new System.Guid("{0C22D50B-A4A2-48D0-989C-E08D6157031A}"), IXLAVO.Util.TS.Translate("Delete Entry"), ImageResources.Icon_Cross, new ActionAdapter(DelegateCache.Instance.DeleteReviewDbs), DelegateCache.Instance.HasServerAdminControl, true)
+                .AddCommand(new System.Guid("{37F2FBC3-CC17-4AD5-A55F-C6D0BF5032B4}"), IXLAVO.Util.TS.Translate("Set Quota"), ImageResources.DBEdit_GeneralVariable, new ActionAdapter(DelegateCache.Instance.SetReviewDbQuota), DelegateCache.Instance.HasServerAdminPrivilege, false)
+                .AddCommand(new System.Guid("{4C33054C-411D-47D0-8826-F56033316913}"), IXLAVO.Util.TS.Translate("Re-Process"), ImageResources.DBEdit_File_Star_Alert_16x16, new ActionAdapter(DelegateCache.Instance.ReProcessReviewDbs), DelegateCache.Instance.HasServerAdminAuthority, false);
 
             // The third evidence command is added with AppendCommand instead of AddCommand. Its
             // handler is wrapped in a ConditionalCommand whose condition is AlwaysAllow, and the
             // separate CanCreateEvidenceItem check controls availability.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.EvidenceItem))
-                .AddCommand(new System.Guid("{2011BED3-1F94-491E-898C-2E095449671E}"), IXLAVO.Util.TS.Translate("View Evidence..."), ImageResources.DBEdit_EvidenceItem, new SingleActionHandler(DelegateCache.Instance.ProcessEvidenceItem), null, true)
-                .AddCommand(new System.Guid("{63CCC387-415D-4526-BF76-54C15F2011E1}"), IXLAVO.Util.TS.Translate("Extract Evidence To..."), ImageResources.DBEdit_EvidenceItem, new SingleActionHandler(DelegateCache.Instance.ProcessEvidenceItemSecondary), null)
+                .AddCommand(new System.Guid("{2011BED3-1F94-491E-898C-2E095449671E}"), IXLAVO.Util.TS.Translate("View Evidence..."), ImageResources.DBEdit_EvidenceItem, new SingleActionHandler(DelegateCache.Instance.ViewEvidence), null, true)
+                .AddCommand(new System.Guid("{63CCC387-415D-4526-BF76-54C15F2011E1}"), IXLAVO.Util.TS.Translate("Extract Evidence To..."), ImageResources.DBEdit_EvidenceItem, new SingleActionHandler(DelegateCache.Instance.ExtractEvidence), null)
                 .AddCommand(new CommandDefinition(new System.Guid("{A633C9A4-3772-4019-9352-C5720C20F359}"), IXLAVO.Util.TS.Translate("Add File To Evidence ..."), ImageResources.Icon_Plus, new ConditionalCommand(DelegateCache.Instance.AlwaysAllow, ActionHelpers.ImportEvidenceFromFile), DelegateCache.Instance.CanCreateEvidenceItem, false));
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.ClientConnection))
                 .AddCommand(new CommandDefinition(new System.Guid("{5A110CE9-7DB4-4016-9637-30D99D90AF2D}"), IXLAVO.Util.TS.Translate("Disconnect..."), ImageResources.DBEdit_ActionList, new ActionAdapter(ActionHelpers.SendLogoutToClients), DelegateCache.Instance.HasForceClosePermission, true));
@@ -492,17 +492,17 @@ namespace App.Schematics
                 .AddCommand(new System.Guid("{44F6DACE-EF18-4241-973D-E98808783F12}"), IXLAVO.Util.TS.Translate("De-activate Device/s..."), ImageResources.Icon_Minus, new ActionAdapter(ActionHelpers.DeactivateMobileDevices), DelegateCache.Instance.CanEditActivatedDevice, true);
 
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.CustomItemInstance))
-                .AddCommand(new System.Guid("{F34BBD4B-979F-4F0E-94E9-4906E349F599}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.RunBatchAction), null, false, CommandFlags.ShowOnMap);
+                .AddCommand(new System.Guid("{F34BBD4B-979F-4F0E-94E9-4906E349F599}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ShowCustomItemsOnMap), null, false, CommandFlags.ShowOnMap);
 
             // The visitor visit commands each pair a SingleActionHandler with a check and pass
             // true as the selection argument.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.VisitorManagementConfiguration))
-                .AddCommand(new System.Guid("{07F4495B-EF50-448B-819B-3EF6E2B0E7AC}"), IXLAVO.Util.TS.Translate("Show Visitor Management"), ImageResources.Icon_VisitorManagement, new SingleActionHandler(DelegateCache.Instance.ConfigureVisitorManagement), DelegateCache.Instance.CanViewVisitorVisits, true);
+                .AddCommand(new System.Guid("{07F4495B-EF50-448B-819B-3EF6E2B0E7AC}"), IXLAVO.Util.TS.Translate("Show Visitor Management"), ImageResources.Icon_VisitorManagement, new SingleActionHandler(DelegateCache.Instance.ShowVisitorManagement), DelegateCache.Instance.CanViewVisitorVisits, true);
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.VisitorManagerVisit))
-                .AddCommand(new System.Guid("{D888D31E-F140-4528-8115-0512519D0EA3}"), IXLAVO.Util.TS.Translate("Check In..."), ImageResources.Icon_Check_In, new SingleActionHandler(DelegateCache.Instance.StartVisit), DelegateCache.Instance.CanCheckInVisit, true)
-                .AddCommand(new System.Guid("{29224590-D76C-4378-A496-47915D4EEE06}"), IXLAVO.Util.TS.Translate("Check Out"), ImageResources.Icon_Check_Out, new SingleActionHandler(DelegateCache.Instance.EndVisit), DelegateCache.Instance.CanCheckOutVisit, true)
-                .AddCommand(new System.Guid("{4DBE45D9-4562-42D7-9208-131C0C029E18}"), IXLAVO.Util.TS.Translate("Add Card"), ImageResources.Icon_AddCredential, new SingleActionHandler(DelegateCache.Instance.ReviewVisit), DelegateCache.Instance.CanCancelVisit, true)
-                .AddCommand(new System.Guid("{19841C04-B3D2-4372-BE31-0B3BD54EB62C}"), IXLAVO.Util.TS.Translate("Send Message to Host"), ImageResources.Icon_SendMessage, new SingleActionHandler(DelegateCache.Instance.PrintVisitPass), DelegateCache.Instance.CanNotifyHost, true);
+                .AddCommand(new System.Guid("{D888D31E-F140-4528-8115-0512519D0EA3}"), IXLAVO.Util.TS.Translate("Check In..."), ImageResources.Icon_Check_In, new SingleActionHandler(DelegateCache.Instance.CheckInVisit), DelegateCache.Instance.CanCheckInVisit, true)
+                .AddCommand(new System.Guid("{29224590-D76C-4378-A496-47915D4EEE06}"), IXLAVO.Util.TS.Translate("Check Out"), ImageResources.Icon_Check_Out, new SingleActionHandler(DelegateCache.Instance.CheckOutVisit), DelegateCache.Instance.CanCheckOutVisit, true)
+                .AddCommand(new System.Guid("{4DBE45D9-4562-42D7-9208-131C0C029E18}"), IXLAVO.Util.TS.Translate("Add Card"), ImageResources.Icon_AddCredential, new SingleActionHandler(DelegateCache.Instance.AddCardToVisit), DelegateCache.Instance.CanAddCardToVisit, true)
+                .AddCommand(new System.Guid("{19841C04-B3D2-4372-BE31-0B3BD54EB62C}"), IXLAVO.Util.TS.Translate("Send Message to Host"), ImageResources.Icon_SendMessage, new SingleActionHandler(DelegateCache.Instance.SendMessageToHost), DelegateCache.Instance.CanNotifyHost, true);
         }
     }
 }

@@ -65,21 +65,21 @@ namespace App.Schematics
 				return permissions.SendAction;
 			}
 			
-			internal void ProcessLiftView(IXLAVO.ORM.DBObject dbObject)
+			internal void OpenLiftView(IXLAVO.ORM.DBObject dbObject)
 			{
 				// The "as" cast yields null for any object that is not a LiftView. Whatever
 				// ShowLiftView does with null then applies, because no exception is raised here.
 				ClientMetadataHolder.Instance.CreateLiftViewPanel(dbObject as IXLAVO.Integriti.DbObjects.LiftView);
 			}
 			
-			internal void ProcessMusterViewPrimary(IXLAVO.ORM.DBObject dbObject)
+			internal void OpenMusterView(IXLAVO.ORM.DBObject dbObject)
 			{
 				// Primary and Secondary differ only in the FindOptions action type passed on. The
 				// view shown is the same.
 				ClientMetadataHolder.Instance.CreateMusterViewPanel(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Primary));
 			}
 			
-			internal void ProcessMusterViewSecondary(IXLAVO.ORM.DBObject dbObject)
+			internal void OpenMusterViewInNewTab(IXLAVO.ORM.DBObject dbObject)
 			{
 				ClientMetadataHolder.Instance.CreateMusterViewPanel(dbObject as IXLAVO.Integriti.DbObjects.MusterView,new FindOptions(ActionType2.Secondary));
 			}
@@ -104,41 +104,41 @@ namespace App.Schematics
 				return permissions.SendAction;
 			}
 			
-			internal void ProcessBatchPrimary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void OpenMaps(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Primary));
 			}
 			
-			internal void ProcessBatchSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void OpenMapsInNewTab(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Secondary));
 			}
 			
-			internal void ProcessBatchAlternate(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void OpenMapGroups(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
-				// This sends the same call as ProcessBatchPrimary. The two are kept as separate
+				// This sends the same call as OpenMaps. The two are kept as separate
 				// handlers so each menu entry keeps its own delegate.
 				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Primary));
 			}
 			
-			internal void ProcessBatchAlternateSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void OpenMapGroupsInNewTab(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				ClientMetadataHolder.Instance.UpdateSchematicFindMode(items,new FindOptions(ActionType2.Secondary));
 			}
 			
-			internal void ProcessDbObjectFilter(IXLAVO.ORM.DBObject dbObject)
+			internal void OpenFilter(IXLAVO.ORM.DBObject dbObject)
 			{
 				ClientMetadataHolder.Instance.CreateFilteredPanel(dbObject as IXLAVO.Integriti.DbObjects.DBObjectFilter);
 			}
 			
-			internal void SyncCards(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void PrintCards(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				// OfType drops anything in the selection that is not a Card, so a mixed selection
 				// prints only its cards. A selection with no cards passes an empty sequence.
 				CardPhotoPreviewForm.PrintCards(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.Card>(items));
 			}
 			
-			internal void SyncCard(IXLAVO.ORM.DBObject dbObject)
+			internal void SendExternalCredentials(IXLAVO.ORM.DBObject dbObject)
 			{
 				ActionHelpers.SendExternalCredentials(dbObject as IXLAVO.Integriti.DbObjects.Card);
 			}
@@ -160,7 +160,7 @@ namespace App.Schematics
 				return credential.CanSendCredential;
 			}
 			
-			internal bool IsAlertNotInStateTwo(IXLAVO.ORM.DBObject alert)
+			internal bool IsAlertNotClosed(IXLAVO.ORM.DBObject alert)
 			{
 				// This is a direct cast, so it throws InvalidCastException for a non-Alert. It
 				// must only be wired to menus whose items are Alerts. Any state other than Closed
@@ -168,12 +168,12 @@ namespace App.Schematics
 				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
 			}
 			
-			internal void ProcessAlert(IXLAVO.ORM.DBObject dbObject)
+			internal void ShowAlertSummary(IXLAVO.ORM.DBObject dbObject)
 			{
 				AlertSummaryForm.ShowForAlert(dbObject as IXLAVO.Integriti.DbObjects.Alert.Alert);
 			}
 			
-			internal void ProcessAlertSecondary(IXLAVO.ORM.DBObject dbObject)
+			internal void ShowAlertResponsePlan(IXLAVO.ORM.DBObject dbObject)
 			{
 				AlertResponseForm.ShowForAlert(dbObject as IXLAVO.Integriti.DbObjects.Alert.Alert);
 			}
@@ -196,42 +196,42 @@ namespace App.Schematics
 				return false;
 			}
 			
-			internal bool IsAlertStateNotTwoForRule(IXLAVO.ORM.DBObject alert)
+			internal bool IsAlertNotClosedForClaim(IXLAVO.ORM.DBObject alert)
 			{
 				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
 			}
 			
-			internal bool IsAlertStateNotTwoForSelection(IXLAVO.ORM.DBObject alert)
+			internal bool IsAlertNotClosedForUnclaim(IXLAVO.ORM.DBObject alert)
 			{
 				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
 			}
 			
-			internal bool IsAlertStateNotTwoForExport(IXLAVO.ORM.DBObject alert)
+			internal bool IsAlertNotClosedForForceFinalize(IXLAVO.ORM.DBObject alert)
 			{
 				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
 			}
 			
-			internal bool IsAlertStateNotTwoForFilter(IXLAVO.ORM.DBObject alert)
+			internal bool IsAlertNotClosedForMute(IXLAVO.ORM.DBObject alert)
 			{
 				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
 			}
 			
-			internal bool IsAlertStateNotTwoForRetry(IXLAVO.ORM.DBObject alert)
+			internal bool IsAlertNotClosedForUnmute(IXLAVO.ORM.DBObject alert)
 			{
 				return !(((IXLAVO.Integriti.DbObjects.Alert.Alert)alert).State == IXLAVO.Integriti.DbObjects.Alert.Alert.AlertStates.Closed);
 			}
 			
-			internal void ProcessAlertTimestamp(IXLAVO.ORM.DBObject dbObject)
+			internal void ShowAlertVideo(IXLAVO.ORM.DBObject dbObject)
 			{
 				// Footage is looked up around the alert's creation time. For a non-Alert the "?."
-				// makes the time null, which matches the call in ProcessEntryWithoutTimestamp.
+				// makes the time null, which matches the call in ShowVideoOfCurrentStep.
 				ActionHelpers.ShowAssociatedCctvFootage(new System.Collections.Generic.List<IXLAVO.ORM.DBObject>{dbObject},(dbObject as IXLAVO.Integriti.DbObjects.Alert.Alert)?.DateTimeCreated,new FindOptions(ActionType2.Primary));
 			}
 			
-			internal void ProcessBatchWithTimeout(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void ShowAlertsOnMap(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				// Items are zoomed with Primary options and the fixed value 25, the same as
-				// ProcessBatchWithTimeoutAlternate.
+				// ShowGuardToursOnMap.
 				ActionHelpers.ZoomToItemsOnSchematicsMap(items,new FindOptions(ActionType2.Primary),25);
 			}
 			
@@ -242,7 +242,7 @@ namespace App.Schematics
 				return ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(IXLAVO.Integriti.DbObjects.EvidenceItem)).Create;
 			}
 			
-			internal void ProcessGVarBatch(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void SetGeneralVariableValues(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				// Each invocation gets a new GVarAction, so settings from one run do not carry
 				// into the next.
@@ -259,22 +259,22 @@ namespace App.Schematics
 				return permissions.SendAction;
 			}
 			
-			internal void ProcessReportDefinition(IXLAVO.ORM.DBObject dbObject)
+			internal void DisplayReport(IXLAVO.ORM.DBObject dbObject)
 			{
 				ReportForm.PrepareAndRunReport(dbObject as IXLAVO.Integriti.DbObjects.Reports.ReportDefinition);
 			}
 			
-			internal void ProcessChallengeDefinition(IXLAVO.ORM.DBObject dbObject)
+			internal void DisplayChallengeResponse(IXLAVO.ORM.DBObject dbObject)
 			{
 				ClientMetadataHolder.Instance.OpenChallengeResponsePanel(dbObject as IXLAVO.Integriti.DbObjects.ChallengeDefinition);
 			}
 			
-			internal void ProcessGuardTourDefinition(IXLAVO.ORM.DBObject dbObject)
+			internal void ShowAssociatedGuardTours(IXLAVO.ORM.DBObject dbObject)
 			{
 				ClientMetadataHolder.Instance.ShowGuardTour(dbObject as IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition);
 			}
 			
-			internal void ProcessGuardTourDefinitionSecondary(IXLAVO.ORM.DBObject dbObject)
+			internal void StartGuardTour(IXLAVO.ORM.DBObject dbObject)
 			{
 				ActionHelpers.ExecuteGuardTour(dbObject as IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition);
 			}
@@ -287,7 +287,7 @@ namespace App.Schematics
 				ClientContext.ClientSession.Services.GuardTourServices.StopTour(((IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance)dbObject).ID,true);
 			}
 			
-			internal void ReassignGuardTourStepGroup(IXLAVO.ORM.DBObject dbObject)
+			internal void ShowGuardTourSummary(IXLAVO.ORM.DBObject dbObject)
 			{
 				// The instance's own TourStepGroup is passed as the starting group for the
 				// summary.
@@ -301,19 +301,19 @@ namespace App.Schematics
 				ClientContext.ClientSession.Services.GuardTourServices.SkipToNextStep(((IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance)dbObject).ID);
 			}
 			
-			internal void ProcessEntryWithoutTimestamp(IXLAVO.ORM.DBObject dbObject)
+			internal void ShowVideoOfCurrentStep(IXLAVO.ORM.DBObject dbObject)
 			{
 				// A null time is passed explicitly, so no creation timestamp is used for the
 				// footage lookup.
 				ActionHelpers.ShowAssociatedCctvFootage(new System.Collections.Generic.List<IXLAVO.ORM.DBObject>{dbObject},default(System.DateTimeOffset?),new FindOptions(ActionType2.Primary));
 			}
 			
-			internal void ProcessBatchWithTimeoutAlternate(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void ShowGuardToursOnMap(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				ActionHelpers.ZoomToItemsOnSchematicsMap(items,new FindOptions(ActionType2.Primary),25);
 			}
 			
-			internal void SyncReviewDbs(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void EnableReviewDbs(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				// Only ReviewDB items in the selection are acted on. The other review database
 				// handlers filter the selection the same way.
@@ -332,7 +332,7 @@ namespace App.Schematics
 				return permissions.CanAdministerServers;
 			}
 			
-			internal void ProcessReviewDbsSecondary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void DisableReviewDbs(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				ActionHelpers.DisableReviewDatabases(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
 			}
@@ -347,7 +347,7 @@ namespace App.Schematics
 				return permissions.CanAdministerServers;
 			}
 			
-			internal void ProcessReviewDbsTertiary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void DeleteReviewDbs(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				ActionHelpers.DeleteReviewDatabases(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
 			}
@@ -362,7 +362,7 @@ namespace App.Schematics
 				return permissions.CanAdministerServers;
 			}
 			
-			internal void ProcessReviewDbsQuaternary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void SetReviewDbQuota(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				ActionHelpers.SetReviewDbQuota(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
 			}
@@ -377,7 +377,7 @@ namespace App.Schematics
 				return permissions.CanAdministerServers;
 			}
 			
-			internal void ProcessReviewDbsQuinary(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
+			internal void ReProcessReviewDbs(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
 				ActionHelpers.ReProcessReviewDatabases(System.Linq.Enumerable.OfType<IXLAVO.Integriti.DbObjects.ReviewDB>(items));
 			}
@@ -392,12 +392,12 @@ namespace App.Schematics
 				return permissions.CanAdministerServers;
 			}
 			
-			internal void ProcessEvidenceItem(IXLAVO.ORM.DBObject dbObject)
+			internal void ViewEvidence(IXLAVO.ORM.DBObject dbObject)
 			{
 				ActionHelpers.OpenEvidenceFile(dbObject as IXLAVO.Integriti.DbObjects.EvidenceItem);
 			}
 			
-			internal void ProcessEvidenceItemSecondary(IXLAVO.ORM.DBObject dbObject)
+			internal void ExtractEvidence(IXLAVO.ORM.DBObject dbObject)
 			{
 				ActionHelpers.SaveEvidenceAs(dbObject as IXLAVO.Integriti.DbObjects.EvidenceItem);
 			}

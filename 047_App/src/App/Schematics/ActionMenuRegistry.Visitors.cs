@@ -53,14 +53,14 @@ namespace App.Schematics
 				return mobileDevice != null && MobileDevice.ActivatedDeviceStates.Contains(mobileDevice.State) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(MobileDevice)).Edit;
 			}
 
-			internal void RunBatchAction(IEnumerable<DBObject> items)
+			internal void ShowCustomItemsOnMap(IEnumerable<DBObject> items)
 			{
 				// Zooms the map to all given items at once and highlights them, with 25 passed as
 				// the unsigned zoom argument.
 				ActionHelpers.ZoomToItemsOnSchematicsMap(items, new FindOptions(ActionType2.Highlight), 25u);
 			}
 
-			internal void ConfigureVisitorManagement(DBObject dbObject)
+			internal void ShowVisitorManagement(DBObject dbObject)
 			{
 				// The cast yields null for any item that is not a VisitorManagementConfiguration,
 				// and that null is passed on unchanged.
@@ -74,7 +74,7 @@ namespace App.Schematics
 				return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.VisitorManagement) && ClientContext.ClientSession.Permissions.TypePermissionsSummary.ForType(typeof(VisitorManagerVisit)).View;
 			}
 
-			internal void StartVisit(DBObject dbObject)
+			internal void CheckInVisit(DBObject dbObject)
 			{
 				VisitorManagerVisit visitorManagerVisit = dbObject as VisitorManagerVisit;
 				if (visitorManagerVisit == null)
@@ -101,7 +101,7 @@ namespace App.Schematics
 				return false;
 			}
 
-			internal void EndVisit(DBObject dbObject)
+			internal void CheckOutVisit(DBObject dbObject)
 			{
 				VisitorManagerVisit visitorManagerVisit = dbObject as VisitorManagerVisit;
 				if (visitorManagerVisit == null)
@@ -125,7 +125,7 @@ namespace App.Schematics
 				return false;
 			}
 
-			internal void ReviewVisit(DBObject dbObject)
+			internal void AddCardToVisit(DBObject dbObject)
 			{
 				VisitorManagerVisit visitorManagerVisit = dbObject as VisitorManagerVisit;
 				if (visitorManagerVisit == null)
@@ -135,7 +135,7 @@ namespace App.Schematics
 				VisitorManagerOperations.AssignCredentials(visitorManagerVisit);
 			}
 
-			internal bool CanCancelVisit(DBObject dbObject)
+			internal bool CanAddCardToVisit(DBObject dbObject)
 			{
 				VisitorManagerVisit visitorManagerVisit = dbObject as VisitorManagerVisit;
 				// Same open-visit state as check-out, but gated on card management rights rather
@@ -150,7 +150,7 @@ namespace App.Schematics
 				return false;
 			}
 
-			internal void PrintVisitPass(DBObject dbObject)
+			internal void SendMessageToHost(DBObject dbObject)
 			{
 				VisitorManagerVisit visitorManagerVisit = dbObject as VisitorManagerVisit;
 				if (visitorManagerVisit == null)
