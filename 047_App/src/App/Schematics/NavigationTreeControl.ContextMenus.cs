@@ -155,7 +155,7 @@ namespace App.Schematics
                 {
                     // Navigation trees show only the default item. Every other managed item stays
                     // hidden from the call to HideManagedItems.
-                    defaultItem.Visibility = defaultItem.Tag is EntityTarget botTag && !botTag.IsEnabled ? BarItemVisibility.Never : BarItemVisibility.Always;
+                    btnAddKeyword.Visibility = btnAddKeyword.Tag is EntityTarget botTag && !botTag.IsEnabled ? BarItemVisibility.Never : BarItemVisibility.Always;
                 }
             }
             finally
@@ -273,47 +273,47 @@ namespace App.Schematics
                         // generic menu.
                         if (navigationItem is LabelItem)
                         {
-                            popupMenu = contextMenu;
+                            popupMenu = m_menuKeyword;
                         }
                         else
                         {
-                            popupMenu = genericMenu;
+                            popupMenu = m_menuNavGroup;
                         }
                         break;
                     case NavigationTreeKey.NavigationItemType.Hardware:
                         {
                             var info = ((HardwareTreeItem)navigationItem).Value;
 
-                            // hardwareMenu is the fallback for any hardware type or module type
+                            // m_menuModule is the fallback for any hardware type or module type
                             // not matched below.
-                            popupMenu = hardwareMenu;
+                            popupMenu = m_menuModule;
 
                             if (info._Type == HardwareInfoType.Controller)
                             {
-                                popupMenu = controllerMenu;
+                                popupMenu = m_menuController;
                             }
                             else if (info._Type == HardwareInfoType.IO)
                             {
-                                popupMenu = auxiliaryMenu;
+                                popupMenu = m_menuThirdPartyController;
                             }
                             else if (info._Type == HardwareInfoType.LANModule)
                             {
                                 switch (info.LANModuleType)
                                 {
                                     case ModuleType.IntegritiController:
-                                        popupMenu = controllerMenu;
+                                        popupMenu = m_menuController;
                                         break;
                                     case ModuleType.IntelligentLanAccessModule:
                                     case ModuleType.SingleLanAccessModule:
                                     case ModuleType.OctaveDoorModule:
                                     case ModuleType.OctaveSE4DoorModule:
-                                        popupMenu = controllerMenu2;
+                                        popupMenu = m_menuReaderModule;
                                         break;
                                 }
                             }
                             else if (info._Type == HardwareInfoType.Output)
                             {
-                                popupMenu = groupMenu;
+                                popupMenu = m_menuUnibusModule;
                             }
                             // This runs for every hardware item. It sets the door slot captions
                             // before UpdateMenuVisibility, which skips door slot items and so
@@ -360,8 +360,8 @@ namespace App.Schematics
             // Group and reader assignment are shown only for controllers and the two Octave door
             // module types. This is decided before the lookup below, so they stay visible even
             // when the lookup fails.
-            groupItem.Visibility = showAccessElements ? BarItemVisibility.Always : BarItemVisibility.Never;
-            assignReadersItem.Visibility = showAccessElements ? BarItemVisibility.Always : BarItemVisibility.Never;
+            btnDistributeOSDPKeys.Visibility = showAccessElements ? BarItemVisibility.Always : BarItemVisibility.Never;
+            btnSetOSDPAddress.Visibility = showAccessElements ? BarItemVisibility.Always : BarItemVisibility.Never;
 
             try
             {
@@ -465,7 +465,7 @@ namespace App.Schematics
                 bar.Visibility = BarItemVisibility.Always;
 
                 // Move Up is hidden for the site with ID 1 whose parent ID is -1.
-                if (bar.Id == moveUpItem.Id && navigationTreeItem is SiteItem site && site.Key.ID == 1 && site.ParentKey.ID == -1)
+                if (bar.Id == cmdDelete.Id && navigationTreeItem is SiteItem site && site.Key.ID == 1 && site.ParentKey.ID == -1)
                 {
                     bar.Visibility = BarItemVisibility.Never;
                 }

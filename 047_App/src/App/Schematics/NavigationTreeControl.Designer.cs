@@ -28,99 +28,99 @@ namespace App.Schematics
             this.nameColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.statusColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.imageComboBox = new IXLAVO.Integriti.Client.UI.RepositoryItems.RepositoryItemImageComboBoxEx();
-            this.descriptionColumn = new DevExpress.XtraTreeList.Columns.TreeListColumn();
+            this.colVisible = new DevExpress.XtraTreeList.Columns.TreeListColumn();
             this.checkEditRepository = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
             this.bindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.addEntityBar = new DevExpress.XtraBars.Bar();
-            this.expandAllItem = new DevExpress.XtraBars.BarButtonItem();
-            this.collapseAllItem = new DevExpress.XtraBars.BarButtonItem();
-            this.defaultItem = new DevExpress.XtraBars.BarButtonItem();
-            this.addItem = new DevExpress.XtraBars.BarButtonItem();
-            this.searchItem = new DevExpress.XtraBars.BarButtonItem();
-            this.printItem = new DevExpress.XtraBars.BarButtonItem();
-            this.sortAscItem = new DevExpress.XtraBars.BarButtonItem();
+            this.btnRefresh = new DevExpress.XtraBars.BarButtonItem();
+            this.btnAddSite = new DevExpress.XtraBars.BarButtonItem();
+            this.btnAddKeyword = new DevExpress.XtraBars.BarButtonItem();
+            this.btnAddPartition = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDiscoverControllers = new DevExpress.XtraBars.BarButtonItem();
+            this.btnNewSecurityController = new DevExpress.XtraBars.BarButtonItem();
+            this.btnNewAccessController = new DevExpress.XtraBars.BarButtonItem();
             this.toolsBar = new DevExpress.XtraBars.Bar();
-            this.reportItem = new DevExpress.XtraBars.BarButtonItem();
-            this.reportSubItem = new DevExpress.XtraBars.BarSubItem();
+            this.btnRefreshNavTree = new DevExpress.XtraBars.BarButtonItem();
+            this.btnExpandOptions = new DevExpress.XtraBars.BarSubItem();
             this.dockTop = new DevExpress.XtraBars.BarDockControl();
             this.dockBottom = new DevExpress.XtraBars.BarDockControl();
             this.dockLeft = new DevExpress.XtraBars.BarDockControl();
             this.dockRight = new DevExpress.XtraBars.BarDockControl();
-            this.addSiteItem = new DevExpress.XtraBars.BarButtonItem();
-            this.deleteItem = new DevExpress.XtraBars.BarButtonItem();
-            this.moveUpItem = new DevExpress.XtraBars.BarButtonItem();
-            this.moveDownItem = new DevExpress.XtraBars.BarButtonItem();
-            this.sortByNameItem = new DevExpress.XtraBars.BarButtonItem();
-            this.resetItem = new DevExpress.XtraBars.BarButtonItem();
-            this.sortByTypeItem = new DevExpress.XtraBars.BarButtonItem();
-            this.redoWriteItem = new DevExpress.XtraBars.BarButtonItem();
-            this.redoReadItem = new DevExpress.XtraBars.BarButtonItem();
-            this.groupBySiteItem = new DevExpress.XtraBars.BarButtonItem();
-            this.groupByTypeItem = new DevExpress.XtraBars.BarButtonItem();
-            this.addEntitySubItem = new DevExpress.XtraBars.BarSubItem();
-            this.addEntityItem = new DevExpress.XtraBars.BarButtonItem();
-            this.removeItem = new DevExpress.XtraBars.BarButtonItem();
-            this.editItem = new DevExpress.XtraBars.BarButtonItem();
-            this.duplicateItem = new DevExpress.XtraBars.BarButtonItem();
-            this.locateItem = new DevExpress.XtraBars.BarButtonItem();
-            this.copyItem = new DevExpress.XtraBars.BarButtonItem();
-            this.refreshEntitiesItem = new DevExpress.XtraBars.BarButtonItem();
-            this.exportItem = new DevExpress.XtraBars.BarButtonItem();
-            this.importItem = new DevExpress.XtraBars.BarButtonItem();
-            this.enableItem = new DevExpress.XtraBars.BarButtonItem();
-            this.disableItem = new DevExpress.XtraBars.BarButtonItem();
-            this.lockItem = new DevExpress.XtraBars.BarButtonItem();
-            this.unlockItem = new DevExpress.XtraBars.BarButtonItem();
-            this.expandNodeItem = new DevExpress.XtraBars.BarButtonItem();
-            this.collapseNodeItem = new DevExpress.XtraBars.BarButtonItem();
-            this.selectAllItem = new DevExpress.XtraBars.BarButtonItem();
-            this.clearSelectionItem = new DevExpress.XtraBars.BarButtonItem();
-            this.showHiddenItem = new DevExpress.XtraBars.BarButtonItem();
-            this.viewSubItem = new DevExpress.XtraBars.BarSubItem();
-            this.pasteItem = new DevExpress.XtraBars.BarButtonItem();
-            this.cutItem = new DevExpress.XtraBars.BarButtonItem();
-            this.renameItem = new DevExpress.XtraBars.BarButtonItem();
-            this.filterSubItem = new DevExpress.XtraBars.BarSubItem();
-            this.propertiesItem = new DevExpress.XtraBars.BarButtonItem();
-            this.openItem = new DevExpress.XtraBars.BarButtonItem();
-            this.closeItem = new DevExpress.XtraBars.BarButtonItem();
-            this.pingItem = new DevExpress.XtraBars.BarButtonItem();
-            this.resyncItem = new DevExpress.XtraBars.BarButtonItem();
-            this.groupItem = new DevExpress.XtraBars.BarButtonItem();
-            this.assignReadersItem = new DevExpress.XtraBars.BarButtonItem();
-            this.filterByStatusItem = new DevExpress.XtraBars.BarButtonItem();
-            this.filterByTypeItem = new DevExpress.XtraBars.BarButtonItem();
-            this.filterClearItem = new DevExpress.XtraBars.BarButtonItem();
-            this.previewItem = new DevExpress.XtraBars.BarButtonItem();
-            this.helpItem = new DevExpress.XtraBars.BarButtonItem();
-            this.saveItem = new DevExpress.XtraBars.BarButtonItem();
-            this.undoItem = new DevExpress.XtraBars.BarButtonItem();
-            this.redoItem = new DevExpress.XtraBars.BarButtonItem();
-            this.findItem = new DevExpress.XtraBars.BarButtonItem();
-            this.sortDescItem = new DevExpress.XtraBars.BarButtonItem();
-            this.startItem = new DevExpress.XtraBars.BarButtonItem();
-            this.stopItem = new DevExpress.XtraBars.BarButtonItem();
-            this.genericMenu = new DevExpress.XtraBars.PopupMenu(this.components);
-            this.controllerMenu = new DevExpress.XtraBars.PopupMenu(this.components);
-            this.groupMenu = new DevExpress.XtraBars.PopupMenu(this.components);
-            this.hardwareMenu = new DevExpress.XtraBars.PopupMenu(this.components);
-            this.auxiliaryMenu = new DevExpress.XtraBars.PopupMenu(this.components);
-            this.controllerMenu2 = new DevExpress.XtraBars.PopupMenu(this.components);
-            this.contextMenu = new DevExpress.XtraBars.PopupMenu(this.components);
+            this.cmdEdit = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdStatus = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdDelete = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdRename = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdConnect = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdConnectNow = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdDisconnect = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdResyncToController = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdResyncFromController = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdSecureLAN = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdShowWebPage = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdAddNew = new DevExpress.XtraBars.BarSubItem();
+            this.btnAddIFDAM = new DevExpress.XtraBars.BarButtonItem();
+            this.btnNewSaltoController = new DevExpress.XtraBars.BarButtonItem();
+            this.btnNewDormakabaController = new DevExpress.XtraBars.BarButtonItem();
+            this.btnNewVeldadex1KController = new DevExpress.XtraBars.BarButtonItem();
+            this.btnNewSchindlerController = new DevExpress.XtraBars.BarButtonItem();
+            this.btnEnrolCCTVDevice = new DevExpress.XtraBars.BarButtonItem();
+            this.btnAddUnibusModule = new DevExpress.XtraBars.BarButtonItem();
+            this.BrowseFilesButton = new DevExpress.XtraBars.BarButtonItem();
+            this.HumanReadableProgrammingButton = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDoor1 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDoor2 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDoor3 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDoor4 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDoor5 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDoor6 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDoor7 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDoor8 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnEditControlModule = new DevExpress.XtraBars.BarButtonItem();
+            this.barSubItemControllerDoors = new DevExpress.XtraBars.BarSubItem();
+            this.btnEditLicenseKeys = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdLockLan = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdUnLockLan = new DevExpress.XtraBars.BarButtonItem();
+            this.barSubItemLan = new DevExpress.XtraBars.BarSubItem();
+            this.btnHardReset = new DevExpress.XtraBars.BarButtonItem();
+            this.btnInstallerLockout = new DevExpress.XtraBars.BarButtonItem();
+            this.btnReinstateInstaller = new DevExpress.XtraBars.BarButtonItem();
+            this.btnLanModuleBeeperOn = new DevExpress.XtraBars.BarButtonItem();
+            this.btnLanModuleBeeperOff = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDistributeOSDPKeys = new DevExpress.XtraBars.BarButtonItem();
+            this.btnSetOSDPAddress = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDisableOnLAN = new DevExpress.XtraBars.BarButtonItem();
+            this.btnEnableOnLan = new DevExpress.XtraBars.BarButtonItem();
+            this.btnExportNavigationGroup = new DevExpress.XtraBars.BarButtonItem();
+            this.btnExportController = new DevExpress.XtraBars.BarButtonItem();
+            this.btnEditKeyword = new DevExpress.XtraBars.BarButtonItem();
+            this.btnMoveReviewPointer = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdSiteProperties = new DevExpress.XtraBars.BarButtonItem();
+            this.btnRunWelcomeWizard = new DevExpress.XtraBars.BarButtonItem();
+            this.btnEditInDashboard = new DevExpress.XtraBars.BarButtonItem();
+            this.cmdUploadMacros = new DevExpress.XtraBars.BarButtonItem();
+            this.btnEditIntegratedDevice = new DevExpress.XtraBars.BarButtonItem();
+            this.btnAddDoor = new DevExpress.XtraBars.BarButtonItem();
+            this.m_menuNavGroup = new DevExpress.XtraBars.PopupMenu(this.components);
+            this.m_menuController = new DevExpress.XtraBars.PopupMenu(this.components);
+            this.m_menuUnibusModule = new DevExpress.XtraBars.PopupMenu(this.components);
+            this.m_menuModule = new DevExpress.XtraBars.PopupMenu(this.components);
+            this.m_menuThirdPartyController = new DevExpress.XtraBars.PopupMenu(this.components);
+            this.m_menuReaderModule = new DevExpress.XtraBars.PopupMenu(this.components);
+            this.m_menuKeyword = new DevExpress.XtraBars.PopupMenu(this.components);
             ((System.ComponentModel.ISupportInitialize) (this.textEditRepository)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.treeList)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.imageComboBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.checkEditRepository)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.bindingSource)).BeginInit();
             ((System.ComponentModel.ISupportInitialize) (this.barManager)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize) (this.genericMenu)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize) (this.controllerMenu)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize) (this.groupMenu)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize) (this.hardwareMenu)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize) (this.auxiliaryMenu)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize) (this.controllerMenu2)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize) (this.contextMenu)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuNavGroup)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuController)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuUnibusModule)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuModule)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuThirdPartyController)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuReaderModule)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuKeyword)).BeginInit();
             this.SuspendLayout();
             // 
             // repositoryItemTextEdit1
@@ -134,7 +134,7 @@ namespace App.Schematics
             this.treeList.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
             this.nameColumn,
             this.statusColumn,
-            this.descriptionColumn});
+            this.colVisible});
             this.treeList.DataSource = this.bindingSource;
             this.treeList.Dock = System.Windows.Forms.DockStyle.Fill;
             this.treeList.KeyFieldName = "Key";
@@ -205,14 +205,14 @@ namespace App.Schematics
             // 
             // colVisible
             // 
-            this.descriptionColumn.ColumnEdit = this.checkEditRepository;
-            this.descriptionColumn.FieldName = "Visible";
-            this.descriptionColumn.Name = "colVisible";
-            this.descriptionColumn.OptionsColumn.FixedWidth = true;
-            this.descriptionColumn.OptionsFilter.AllowAutoFilter = false;
-            this.descriptionColumn.Visible = true;
-            this.descriptionColumn.VisibleIndex = 2;
-            this.descriptionColumn.Width = 46;
+            this.colVisible.ColumnEdit = this.checkEditRepository;
+            this.colVisible.FieldName = "Visible";
+            this.colVisible.Name = "colVisible";
+            this.colVisible.OptionsColumn.FixedWidth = true;
+            this.colVisible.OptionsFilter.AllowAutoFilter = false;
+            this.colVisible.Visible = true;
+            this.colVisible.VisibleIndex = 2;
+            this.colVisible.Width = 46;
             // 
             // m_editVisible
             // 
@@ -241,69 +241,69 @@ namespace App.Schematics
             this.barManager.DockControls.Add(this.dockRight);
             this.barManager.Form = this;
             this.barManager.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
-            this.expandAllItem,
-            this.collapseAllItem,
-            this.addItem,
-            this.defaultItem,
-            this.searchItem,
-            this.addSiteItem,
-            this.deleteItem,
-            this.moveUpItem,
-            this.moveDownItem,
-            this.sortByNameItem,
-            this.resetItem,
-            this.sortByTypeItem,
-            this.redoWriteItem,
-            this.redoReadItem,
-            this.groupBySiteItem,
-            this.groupByTypeItem,
-            this.addEntitySubItem,
-            this.printItem,
-            this.exportItem,
-            this.importItem,
-            this.enableItem,
-            this.disableItem,
-            this.lockItem,
-            this.unlockItem,
-            this.expandNodeItem,
-            this.collapseNodeItem,
-            this.selectAllItem,
-            this.clearSelectionItem,
-            this.showHiddenItem,
-            this.viewSubItem,
-            this.copyItem,
-            this.pasteItem,
-            this.cutItem,
-            this.renameItem,
-            this.filterSubItem,
-            this.filterByStatusItem,
-            this.filterByTypeItem,
-            this.filterClearItem,
-            this.previewItem,
-            this.propertiesItem,
-            this.helpItem,
-            this.openItem,
-            this.closeItem,
-            this.saveItem,
-            this.undoItem,
-            this.redoItem,
-            this.findItem,
-            this.refreshEntitiesItem,
-            this.addEntityItem,
-            this.pingItem,
-            this.resyncItem,
-            this.sortAscItem,
-            this.sortDescItem,
-            this.groupItem,
-            this.assignReadersItem,
-            this.removeItem,
-            this.editItem,
-            this.duplicateItem,
-            this.locateItem,
-            this.startItem,
-            this.stopItem,
-            this.reportItem,
-            this.reportSubItem});
+            this.btnRefresh,
+            this.btnAddSite,
+            this.btnAddPartition,
+            this.btnAddKeyword,
+            this.btnDiscoverControllers,
+            this.cmdEdit,
+            this.cmdStatus,
+            this.cmdDelete,
+            this.cmdRename,
+            this.cmdConnect,
+            this.cmdConnectNow,
+            this.cmdDisconnect,
+            this.cmdResyncToController,
+            this.cmdResyncFromController,
+            this.cmdSecureLAN,
+            this.cmdShowWebPage,
+            this.cmdAddNew,
+            this.btnNewSecurityController,
+            this.BrowseFilesButton,
+            this.HumanReadableProgrammingButton,
+            this.btnDoor1,
+            this.btnDoor2,
+            this.btnDoor3,
+            this.btnDoor4,
+            this.btnDoor5,
+            this.btnDoor6,
+            this.btnDoor7,
+            this.btnDoor8,
+            this.btnEditControlModule,
+            this.barSubItemControllerDoors,
+            this.btnEnrolCCTVDevice,
+            this.btnEditLicenseKeys,
+            this.cmdLockLan,
+            this.cmdUnLockLan,
+            this.barSubItemLan,
+            this.btnDisableOnLAN,
+            this.btnEnableOnLan,
+            this.btnExportNavigationGroup,
+            this.btnExportController,
+            this.btnHardReset,
+            this.btnEditKeyword,
+            this.btnInstallerLockout,
+            this.btnReinstateInstaller,
+            this.btnMoveReviewPointer,
+            this.cmdSiteProperties,
+            this.btnRunWelcomeWizard,
+            this.btnEditInDashboard,
+            this.btnAddUnibusModule,
+            this.btnAddIFDAM,
+            this.btnLanModuleBeeperOn,
+            this.btnLanModuleBeeperOff,
+            this.btnNewAccessController,
+            this.cmdUploadMacros,
+            this.btnDistributeOSDPKeys,
+            this.btnSetOSDPAddress,
+            this.btnNewSaltoController,
+            this.btnNewDormakabaController,
+            this.btnNewVeldadex1KController,
+            this.btnNewSchindlerController,
+            this.btnEditIntegratedDevice,
+            this.btnAddDoor,
+            this.btnRefreshNavTree,
+            this.btnExpandOptions});
             this.barManager.MaxItemId = 80;
             this.barManager.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnExecuteActionClick);
             // 
@@ -315,13 +315,13 @@ namespace App.Schematics
             this.addEntityBar.DockStyle = DevExpress.XtraBars.BarDockStyle.Right;
             this.addEntityBar.FloatLocation = new System.Drawing.Point(333, 328);
             this.addEntityBar.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.expandAllItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.collapseAllItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.defaultItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.addItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.searchItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.printItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.sortAscItem)});
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnRefresh),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddSite, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddKeyword),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddPartition),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDiscoverControllers, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnNewSecurityController),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnNewAccessController)});
             this.addEntityBar.OptionsBar.AllowQuickCustomization = false;
             this.addEntityBar.OptionsBar.DrawDragBorder = false;
             this.addEntityBar.OptionsBar.UseWholeRow = true;
@@ -330,55 +330,55 @@ namespace App.Schematics
             // 
             // btnRefresh
             // 
-            this.expandAllItem.Caption = TS.Translate("Refresh");
-            this.expandAllItem.Id = 9;
-            this.expandAllItem.ImageOptions.Image = ImageResources.DBEdit_Refresh_16x16;
-            this.expandAllItem.Name = "btnRefresh";
-            this.expandAllItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnRefreshItemClick);
+            this.btnRefresh.Caption = TS.Translate("Refresh");
+            this.btnRefresh.Id = 9;
+            this.btnRefresh.ImageOptions.Image = ImageResources.DBEdit_Refresh_16x16;
+            this.btnRefresh.Name = "btnRefresh";
+            this.btnRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnRefreshItemClick);
             // 
             // btnAddSite
             // 
-            this.collapseAllItem.Caption = TS.Translate("Add Site");
-            this.collapseAllItem.Id = 13;
-            this.collapseAllItem.ImageOptions.Image = ImageResources.DBEdit_Site_16x16;
-            this.collapseAllItem.Name = "btnAddSite";
+            this.btnAddSite.Caption = TS.Translate("Add Site");
+            this.btnAddSite.Id = 13;
+            this.btnAddSite.ImageOptions.Image = ImageResources.DBEdit_Site_16x16;
+            this.btnAddSite.Name = "btnAddSite";
             // 
             // btnAddKeyword
             // 
-            this.defaultItem.Caption = TS.Translate("Add Keyword");
-            this.defaultItem.Id = 16;
-            this.defaultItem.ImageOptions.Image = ImageResources.DBEdit_Keyword_16x16;
-            this.defaultItem.Name = "btnAddKeyword";
+            this.btnAddKeyword.Caption = TS.Translate("Add Keyword");
+            this.btnAddKeyword.Id = 16;
+            this.btnAddKeyword.ImageOptions.Image = ImageResources.DBEdit_Keyword_16x16;
+            this.btnAddKeyword.Name = "btnAddKeyword";
             // 
             // btnAddPartition
             // 
-            this.addItem.Caption = TS.Translate("Add Partition");
-            this.addItem.Id = 66;
-            this.addItem.ImageOptions.Image = ImageResources.partition_add_16x16;
-            this.addItem.Name = "btnAddPartition";
+            this.btnAddPartition.Caption = TS.Translate("Add Partition");
+            this.btnAddPartition.Id = 66;
+            this.btnAddPartition.ImageOptions.Image = ImageResources.partition_add_16x16;
+            this.btnAddPartition.Name = "btnAddPartition";
             // 
             // btnDiscoverControllers
             // 
-            this.searchItem.Caption = TS.Translate("Discover Controllers");
-            this.searchItem.Id = 17;
-            this.searchItem.ImageOptions.Image = ImageResources.DBEdit_Discover_Controllers_16x16;
-            this.searchItem.Name = "btnDiscoverControllers";
+            this.btnDiscoverControllers.Caption = TS.Translate("Discover Controllers");
+            this.btnDiscoverControllers.Id = 17;
+            this.btnDiscoverControllers.ImageOptions.Image = ImageResources.DBEdit_Discover_Controllers_16x16;
+            this.btnDiscoverControllers.Name = "btnDiscoverControllers";
             // 
             // btnNewSecurityController
             // 
-            this.printItem.Caption = TS.Translate("New Security Controller");
-            this.printItem.Id = 25;
-            this.printItem.ImageOptions.SvgImage = ImageResources.DBEdit_Controller;
-            this.printItem.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
-            this.printItem.Name = "btnNewSecurityController";
+            this.btnNewSecurityController.Caption = TS.Translate("New Security Controller");
+            this.btnNewSecurityController.Id = 25;
+            this.btnNewSecurityController.ImageOptions.SvgImage = ImageResources.DBEdit_Controller;
+            this.btnNewSecurityController.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
+            this.btnNewSecurityController.Name = "btnNewSecurityController";
             // 
             // btnNewAccessController
             // 
-            this.sortAscItem.Caption = TS.Translate("New Access Controller");
-            this.sortAscItem.Id = 64;
-            this.sortAscItem.ImageOptions.SvgImage = ImageResources.DBEdit_Controller;
-            this.sortAscItem.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
-            this.sortAscItem.Name = "btnNewAccessController";
+            this.btnNewAccessController.Caption = TS.Translate("New Access Controller");
+            this.btnNewAccessController.Id = 64;
+            this.btnNewAccessController.ImageOptions.SvgImage = ImageResources.DBEdit_Controller;
+            this.btnNewAccessController.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
+            this.btnNewAccessController.Name = "btnNewAccessController";
             // 
             // toolsBar
             // 
@@ -387,31 +387,31 @@ namespace App.Schematics
             this.toolsBar.DockRow = 0;
             this.toolsBar.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.toolsBar.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.reportItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.reportSubItem)});
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnRefreshNavTree),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnExpandOptions)});
             this.toolsBar.Text = TS.Translate("Custom 3");
             // 
             // btnRefreshNavTree
             // 
-            this.reportItem.Id = 73;
-            this.reportItem.ImageOptions.Image = ImageResources.DBEdit_Refresh_16x16;
-            this.reportItem.Name = "btnRefreshNavTree";
+            this.btnRefreshNavTree.Id = 73;
+            this.btnRefreshNavTree.ImageOptions.Image = ImageResources.DBEdit_Refresh_16x16;
+            this.btnRefreshNavTree.Name = "btnRefreshNavTree";
             toolTipItem1.AllowHtmlText = DevExpress.Utils.DefaultBoolean.True;
             toolTipItem1.Text = TS.Translate("<b>Refresh the Navigation Tree</b>");
             superToolTip1.Items.Add(toolTipItem1);
-            this.reportItem.SuperTip = superToolTip1;
-            this.reportItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnRefreshClick);
+            this.btnRefreshNavTree.SuperTip = superToolTip1;
+            this.btnRefreshNavTree.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnRefreshClick);
             // 
             // btnExpandOptions
             // 
-            this.reportSubItem.Id = 78;
-            this.reportSubItem.ImageOptions.SvgImage = ImageResources.autoexpand;
-            this.reportSubItem.Name = "btnExpandOptions";
-            this.reportSubItem.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
+            this.btnExpandOptions.Id = 78;
+            this.btnExpandOptions.ImageOptions.SvgImage = ImageResources.autoexpand;
+            this.btnExpandOptions.Name = "btnExpandOptions";
+            this.btnExpandOptions.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
             toolTipItem2.AllowHtmlText = DevExpress.Utils.DefaultBoolean.True;
             toolTipItem2.Text = TS.Translate("<b>Navigation Tree Expand Options</b>");
             superToolTip2.Items.Add(toolTipItem2);
-            this.reportSubItem.SuperTip = superToolTip2;
+            this.btnExpandOptions.SuperTip = superToolTip2;
             // 
             // dockTop
             // 
@@ -451,535 +451,535 @@ namespace App.Schematics
             // 
             // cmdEdit
             // 
-            this.addSiteItem.Caption = TS.Translate("Edit");
-            this.addSiteItem.Id = 18;
-            this.addSiteItem.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
-            this.addSiteItem.Name = "cmdEdit";
-            this.addSiteItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenSelectedNode);
+            this.cmdEdit.Caption = TS.Translate("Edit");
+            this.cmdEdit.Id = 18;
+            this.cmdEdit.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
+            this.cmdEdit.Name = "cmdEdit";
+            this.cmdEdit.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenSelectedNode);
             // 
             // cmdStatus
             // 
-            this.deleteItem.Caption = TS.Translate("Status");
-            this.deleteItem.Id = 49;
-            this.deleteItem.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
-            this.deleteItem.Name = "cmdStatus";
-            this.deleteItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenHardwareModuleState);
+            this.cmdStatus.Caption = TS.Translate("Status");
+            this.cmdStatus.Id = 49;
+            this.cmdStatus.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
+            this.cmdStatus.Name = "cmdStatus";
+            this.cmdStatus.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenHardwareModuleState);
             // 
             // cmdDelete
             // 
-            this.moveUpItem.Caption = TS.Translate("Delete");
-            this.moveUpItem.Id = 19;
-            this.moveUpItem.ImageOptions.SvgImage = ImageResources.Icon_Cross;
-            this.moveUpItem.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
-            this.moveUpItem.Name = "cmdDelete";
-            this.moveUpItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.DeleteSelectedItem);
+            this.cmdDelete.Caption = TS.Translate("Delete");
+            this.cmdDelete.Id = 19;
+            this.cmdDelete.ImageOptions.SvgImage = ImageResources.Icon_Cross;
+            this.cmdDelete.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
+            this.cmdDelete.Name = "cmdDelete";
+            this.cmdDelete.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.DeleteSelectedItem);
             // 
             // cmdRename
             // 
-            this.moveDownItem.Caption = TS.Translate("Rename");
-            this.moveDownItem.Id = 20;
-            this.moveDownItem.ImageOptions.Image = ImageResources.DBEdit_Rename_16x16;
-            this.moveDownItem.Name = "cmdRename";
-            this.moveDownItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenSelectedItem);
+            this.cmdRename.Caption = TS.Translate("Rename");
+            this.cmdRename.Id = 20;
+            this.cmdRename.ImageOptions.Image = ImageResources.DBEdit_Rename_16x16;
+            this.cmdRename.Name = "cmdRename";
+            this.cmdRename.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenSelectedItem);
             // 
             // cmdConnect
             // 
-            this.sortByNameItem.Caption = TS.Translate("Connect (Manual) ...");
-            this.sortByNameItem.Id = 21;
-            this.sortByNameItem.ImageOptions.Image = ImageResources.DBEdit_Connect_16x16;
-            this.sortByNameItem.Name = "cmdConnect";
-            this.sortByNameItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowHardwareDialogClick);
+            this.cmdConnect.Caption = TS.Translate("Connect (Manual) ...");
+            this.cmdConnect.Id = 21;
+            this.cmdConnect.ImageOptions.Image = ImageResources.DBEdit_Connect_16x16;
+            this.cmdConnect.Name = "cmdConnect";
+            this.cmdConnect.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowHardwareDialogClick);
             // 
             // cmdConnectNow
             // 
-            this.resetItem.Caption = TS.Translate("Connect (Auto)");
-            this.resetItem.Id = 33;
-            this.resetItem.ImageOptions.Image = ImageResources.DBEdit_Connect_16x16;
-            this.resetItem.Name = "cmdConnectNow";
-            this.resetItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ConnectSelectedControllers);
+            this.cmdConnectNow.Caption = TS.Translate("Connect (Auto)");
+            this.cmdConnectNow.Id = 33;
+            this.cmdConnectNow.ImageOptions.Image = ImageResources.DBEdit_Connect_16x16;
+            this.cmdConnectNow.Name = "cmdConnectNow";
+            this.cmdConnectNow.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ConnectSelectedControllers);
             // 
             // cmdDisconnect
             // 
-            this.sortByTypeItem.Caption = TS.Translate("Disconnect");
-            this.sortByTypeItem.Id = 22;
-            this.sortByTypeItem.ImageOptions.Image = ImageResources.DBEdit_Disconnect_16x16;
-            this.sortByTypeItem.Name = "cmdDisconnect";
-            this.sortByTypeItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.DisconnectSelectedControllers);
+            this.cmdDisconnect.Caption = TS.Translate("Disconnect");
+            this.cmdDisconnect.Id = 22;
+            this.cmdDisconnect.ImageOptions.Image = ImageResources.DBEdit_Disconnect_16x16;
+            this.cmdDisconnect.Name = "cmdDisconnect";
+            this.cmdDisconnect.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.DisconnectSelectedControllers);
             // 
             // cmdResyncToController
             // 
-            this.redoWriteItem.Caption = TS.Translate("Resynchronize (Server -> Controller)");
-            this.redoWriteItem.Id = 27;
-            this.redoWriteItem.ImageOptions.Image = ImageResources.DBEdit_Generic_16x16;
-            this.redoWriteItem.Name = "cmdResyncToController";
-            this.redoWriteItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ResyncSelectedControllers);
+            this.cmdResyncToController.Caption = TS.Translate("Resynchronize (Server -> Controller)");
+            this.cmdResyncToController.Id = 27;
+            this.cmdResyncToController.ImageOptions.Image = ImageResources.DBEdit_Generic_16x16;
+            this.cmdResyncToController.Name = "cmdResyncToController";
+            this.cmdResyncToController.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ResyncSelectedControllers);
             // 
             // cmdResyncFromController
             // 
-            this.redoReadItem.Caption = TS.Translate("Resynchronize (Controller -> Server)");
-            this.redoReadItem.Id = 28;
-            this.redoReadItem.ImageOptions.Image = ImageResources.DBEdit_Generic_16x16;
-            this.redoReadItem.Name = "cmdResyncFromController";
-            this.redoReadItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ResyncOnlineControllers);
+            this.cmdResyncFromController.Caption = TS.Translate("Resynchronize (Controller -> Server)");
+            this.cmdResyncFromController.Id = 28;
+            this.cmdResyncFromController.ImageOptions.Image = ImageResources.DBEdit_Generic_16x16;
+            this.cmdResyncFromController.Name = "cmdResyncFromController";
+            this.cmdResyncFromController.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ResyncOnlineControllers);
             // 
             // cmdSecureLAN
             // 
-            this.groupBySiteItem.Caption = TS.Translate("Secure System");
-            this.groupBySiteItem.Id = 42;
-            this.groupBySiteItem.Name = "cmdSecureLAN";
-            this.groupBySiteItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.SendStatusRequest);
+            this.cmdSecureLAN.Caption = TS.Translate("Secure System");
+            this.cmdSecureLAN.Id = 42;
+            this.cmdSecureLAN.Name = "cmdSecureLAN";
+            this.cmdSecureLAN.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.SendStatusRequest);
             // 
             // cmdShowWebPage
             // 
-            this.groupByTypeItem.Caption = TS.Translate("Show Webpage");
-            this.groupByTypeItem.Id = 23;
-            this.groupByTypeItem.ImageOptions.Image = ImageResources.DBEdit_Webpage_16x16;
-            this.groupByTypeItem.Name = "cmdShowWebPage";
-            this.groupByTypeItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenHardwareWebPage);
+            this.cmdShowWebPage.Caption = TS.Translate("Show Webpage");
+            this.cmdShowWebPage.Id = 23;
+            this.cmdShowWebPage.ImageOptions.Image = ImageResources.DBEdit_Webpage_16x16;
+            this.cmdShowWebPage.Name = "cmdShowWebPage";
+            this.cmdShowWebPage.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenHardwareWebPage);
             // 
             // cmdAddNew
             // 
-            this.addEntitySubItem.Caption = TS.Translate("Add New");
-            this.addEntitySubItem.Id = 24;
-            this.addEntitySubItem.ImageOptions.SvgImage = ImageResources.Icon_Plus;
-            this.addEntitySubItem.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
-            this.addEntitySubItem.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.addEntityItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.collapseAllItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.defaultItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.addItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.printItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.sortAscItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.removeItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.editItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.duplicateItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.locateItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.searchItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.copyItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.refreshEntitiesItem, true)});
-            this.addEntitySubItem.Name = "cmdAddNew";
+            this.cmdAddNew.Caption = TS.Translate("Add New");
+            this.cmdAddNew.Id = 24;
+            this.cmdAddNew.ImageOptions.SvgImage = ImageResources.Icon_Plus;
+            this.cmdAddNew.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
+            this.cmdAddNew.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddIFDAM),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddSite, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddKeyword),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddPartition),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnNewSecurityController, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnNewAccessController),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnNewSaltoController),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnNewDormakabaController),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnNewVeldadex1KController),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnNewSchindlerController),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDiscoverControllers),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEnrolCCTVDevice),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddUnibusModule, true)});
+            this.cmdAddNew.Name = "cmdAddNew";
             // 
             // btnAddIFDAM
             // 
-            this.addEntityItem.Caption = TS.Translate("IFDAM");
-            this.addEntityItem.Id = 61;
-            this.addEntityItem.ImageOptions.Image = ImageResources.DBEdit_IntelligentReader_16x16;
-            this.addEntityItem.Name = "btnAddIFDAM";
+            this.btnAddIFDAM.Caption = TS.Translate("IFDAM");
+            this.btnAddIFDAM.Id = 61;
+            this.btnAddIFDAM.ImageOptions.Image = ImageResources.DBEdit_IntelligentReader_16x16;
+            this.btnAddIFDAM.Name = "btnAddIFDAM";
             // 
             // btnNewSaltoController
             // 
-            this.removeItem.Caption = TS.Translate("New Salto Controller");
-            this.removeItem.Id = 68;
-            this.removeItem.ImageOptions.SvgImage = ImageResources.ThirdPartyLogo_Salto;
-            this.removeItem.Name = "btnNewSaltoController";
+            this.btnNewSaltoController.Caption = TS.Translate("New Salto Controller");
+            this.btnNewSaltoController.Id = 68;
+            this.btnNewSaltoController.ImageOptions.SvgImage = ImageResources.ThirdPartyLogo_Salto;
+            this.btnNewSaltoController.Name = "btnNewSaltoController";
             // 
             // btnNewDormakabaController
             // 
-            this.editItem.Caption = TS.Translate("New Dormakaba Controller");
-            this.editItem.Id = 72;
-            this.editItem.ImageOptions.SvgImage = ImageResources.ThirdPartyLogo_Dorm;
-            this.editItem.Name = "btnNewDormakabaController";
+            this.btnNewDormakabaController.Caption = TS.Translate("New Dormakaba Controller");
+            this.btnNewDormakabaController.Id = 72;
+            this.btnNewDormakabaController.ImageOptions.SvgImage = ImageResources.ThirdPartyLogo_Dorm;
+            this.btnNewDormakabaController.Name = "btnNewDormakabaController";
             // 
             // btnNewVeldadex1KController
             // 
-            this.duplicateItem.Caption = TS.Translate("New Veldadex 1K Controller");
-            this.duplicateItem.Id = 84;
-            this.duplicateItem.ImageOptions.SvgImage = ImageResources.DBEdit_Controller;
-            this.duplicateItem.Name = "btnNewVeldadex1KController";
+            this.btnNewVeldadex1KController.Caption = TS.Translate("New Veldadex 1K Controller");
+            this.btnNewVeldadex1KController.Id = 84;
+            this.btnNewVeldadex1KController.ImageOptions.SvgImage = ImageResources.DBEdit_Controller;
+            this.btnNewVeldadex1KController.Name = "btnNewVeldadex1KController";
             // 
             // btnNewSchindlerController
             // 
-            this.locateItem.Caption = TS.Translate("New Schindler PORT Controller");
-            this.locateItem.Id = 85;
-            this.locateItem.ImageOptions.SvgImage = ImageResources.DBEdit_Controller;
-            this.locateItem.Name = "btnNewSchindlerController";
+            this.btnNewSchindlerController.Caption = TS.Translate("New Schindler PORT Controller");
+            this.btnNewSchindlerController.Id = 85;
+            this.btnNewSchindlerController.ImageOptions.SvgImage = ImageResources.DBEdit_Controller;
+            this.btnNewSchindlerController.Name = "btnNewSchindlerController";
             // 
             // btnEnrolCCTVDevice
             // 
-            this.copyItem.Caption = TS.Translate("Enrol CCTV Device");
-            this.copyItem.Id = 42;
-            this.copyItem.ImageOptions.SvgImage = ImageResources.DBEdit_NewIntegratedDevice;
-            this.copyItem.Name = "btnEnrolCCTVDevice";
+            this.btnEnrolCCTVDevice.Caption = TS.Translate("Enrol CCTV Device");
+            this.btnEnrolCCTVDevice.Id = 42;
+            this.btnEnrolCCTVDevice.ImageOptions.SvgImage = ImageResources.DBEdit_NewIntegratedDevice;
+            this.btnEnrolCCTVDevice.Name = "btnEnrolCCTVDevice";
             // 
             // btnAddUnibusModule
             // 
-            this.refreshEntitiesItem.Caption = TS.Translate("Add Unibus Device");
-            this.refreshEntitiesItem.Id = 58;
-            this.refreshEntitiesItem.ImageOptions.Image = ImageResources.unibus_module_16x16;
-            this.refreshEntitiesItem.Name = "btnAddUnibusModule";
+            this.btnAddUnibusModule.Caption = TS.Translate("Add Unibus Device");
+            this.btnAddUnibusModule.Id = 58;
+            this.btnAddUnibusModule.ImageOptions.Image = ImageResources.unibus_module_16x16;
+            this.btnAddUnibusModule.Name = "btnAddUnibusModule";
             // 
             // BrowseFilesButton
             // 
-            this.exportItem.Caption = TS.Translate("Browse Controller Files...");
-            this.exportItem.Id = 26;
-            this.exportItem.Name = "BrowseFilesButton";
-            this.exportItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowControllerDetails);
+            this.BrowseFilesButton.Caption = TS.Translate("Browse Controller Files...");
+            this.BrowseFilesButton.Id = 26;
+            this.BrowseFilesButton.Name = "BrowseFilesButton";
+            this.BrowseFilesButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowControllerDetails);
             // 
             // HumanReadableProgrammingButton
             // 
-            this.importItem.Caption = TS.Translate("Human Readable Programming Summary...");
-            this.importItem.Id = 55;
-            this.importItem.Name = "HumanReadableProgrammingButton";
-            this.importItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowControllerSettings);
+            this.HumanReadableProgrammingButton.Caption = TS.Translate("Human Readable Programming Summary...");
+            this.HumanReadableProgrammingButton.Id = 55;
+            this.HumanReadableProgrammingButton.Name = "HumanReadableProgrammingButton";
+            this.HumanReadableProgrammingButton.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowControllerSettings);
             // 
             // btnDoor1
             // 
-            this.enableItem.Caption = TS.Translate("Door 1");
-            this.enableItem.Id = 29;
-            this.enableItem.Name = "btnDoor1";
-            this.enableItem.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-            this.enableItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
+            this.btnDoor1.Caption = TS.Translate("Door 1");
+            this.btnDoor1.Id = 29;
+            this.btnDoor1.Name = "btnDoor1";
+            this.btnDoor1.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+            this.btnDoor1.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
             // 
             // btnDoor2
             // 
-            this.disableItem.Caption = TS.Translate("Door 2");
-            this.disableItem.Id = 30;
-            this.disableItem.Name = "btnDoor2";
-            this.disableItem.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-            this.disableItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
+            this.btnDoor2.Caption = TS.Translate("Door 2");
+            this.btnDoor2.Id = 30;
+            this.btnDoor2.Name = "btnDoor2";
+            this.btnDoor2.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+            this.btnDoor2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
             // 
             // btnDoor3
             // 
-            this.lockItem.Caption = TS.Translate("Door 3");
-            this.lockItem.Id = 31;
-            this.lockItem.Name = "btnDoor3";
-            this.lockItem.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-            this.lockItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
+            this.btnDoor3.Caption = TS.Translate("Door 3");
+            this.btnDoor3.Id = 31;
+            this.btnDoor3.Name = "btnDoor3";
+            this.btnDoor3.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+            this.btnDoor3.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
             // 
             // btnDoor4
             // 
-            this.unlockItem.Caption = TS.Translate("Door 4");
-            this.unlockItem.Id = 32;
-            this.unlockItem.Name = "btnDoor4";
-            this.unlockItem.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-            this.unlockItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
+            this.btnDoor4.Caption = TS.Translate("Door 4");
+            this.btnDoor4.Id = 32;
+            this.btnDoor4.Name = "btnDoor4";
+            this.btnDoor4.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+            this.btnDoor4.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
             // 
             // btnDoor5
             // 
-            this.expandNodeItem.Caption = TS.Translate("Door 5");
-            this.expandNodeItem.Id = 36;
-            this.expandNodeItem.Name = "btnDoor5";
-            this.expandNodeItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
+            this.btnDoor5.Caption = TS.Translate("Door 5");
+            this.btnDoor5.Id = 36;
+            this.btnDoor5.Name = "btnDoor5";
+            this.btnDoor5.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
             // 
             // btnDoor6
             // 
-            this.collapseNodeItem.Caption = TS.Translate("Door 6");
-            this.collapseNodeItem.Id = 37;
-            this.collapseNodeItem.Name = "btnDoor6";
-            this.collapseNodeItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
+            this.btnDoor6.Caption = TS.Translate("Door 6");
+            this.btnDoor6.Id = 37;
+            this.btnDoor6.Name = "btnDoor6";
+            this.btnDoor6.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
             // 
             // btnDoor7
             // 
-            this.selectAllItem.Caption = TS.Translate("Door 7");
-            this.selectAllItem.Id = 38;
-            this.selectAllItem.Name = "btnDoor7";
-            this.selectAllItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
+            this.btnDoor7.Caption = TS.Translate("Door 7");
+            this.btnDoor7.Id = 38;
+            this.btnDoor7.Name = "btnDoor7";
+            this.btnDoor7.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
             // 
             // btnDoor8
             // 
-            this.clearSelectionItem.Caption = TS.Translate("Door 8");
-            this.clearSelectionItem.Id = 39;
-            this.clearSelectionItem.Name = "btnDoor8";
-            this.clearSelectionItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
+            this.btnDoor8.Caption = TS.Translate("Door 8");
+            this.btnDoor8.Id = 39;
+            this.btnDoor8.Name = "btnDoor8";
+            this.btnDoor8.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnModuleOrDoorClick);
             // 
             // bntEditControlModule
             // 
-            this.showHiddenItem.Caption = TS.Translate("Edit");
-            this.showHiddenItem.Id = 35;
-            this.showHiddenItem.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
-            this.showHiddenItem.Name = "bntEditControlModule";
-            this.showHiddenItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ToggleControlModule);
+            this.btnEditControlModule.Caption = TS.Translate("Edit");
+            this.btnEditControlModule.Id = 35;
+            this.btnEditControlModule.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
+            this.btnEditControlModule.Name = "bntEditControlModule";
+            this.btnEditControlModule.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ToggleControlModule);
             // 
             // barSubItemControllerDoors
             // 
-            this.viewSubItem.Caption = TS.Translate("Doors");
-            this.viewSubItem.Id = 34;
-            this.viewSubItem.ImageOptions.SvgImage = ImageResources.DBEdit_Door;
-            this.viewSubItem.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
-            this.viewSubItem.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.enableItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.disableItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.lockItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.unlockItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.expandNodeItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.collapseNodeItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.selectAllItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.clearSelectionItem)});
-            this.viewSubItem.Name = "barSubItemControllerDoors";
+            this.barSubItemControllerDoors.Caption = TS.Translate("Doors");
+            this.barSubItemControllerDoors.Id = 34;
+            this.barSubItemControllerDoors.ImageOptions.SvgImage = ImageResources.DBEdit_Door;
+            this.barSubItemControllerDoors.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
+            this.barSubItemControllerDoors.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor1),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor2),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor3),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor4),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor5),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor6),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor7),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor8)});
+            this.barSubItemControllerDoors.Name = "barSubItemControllerDoors";
             // 
             // btnEditLicenseKeys
             // 
-            this.pasteItem.Caption = TS.Translate("Manage License Keys...");
-            this.pasteItem.Id = 43;
-            this.pasteItem.ImageOptions.SvgImage = ImageResources.DBEdit_LicenseManager;
-            this.pasteItem.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
-            this.pasteItem.Name = "btnEditLicenseKeys";
+            this.btnEditLicenseKeys.Caption = TS.Translate("Manage License Keys...");
+            this.btnEditLicenseKeys.Id = 43;
+            this.btnEditLicenseKeys.ImageOptions.SvgImage = ImageResources.DBEdit_LicenseManager;
+            this.btnEditLicenseKeys.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
+            this.btnEditLicenseKeys.Name = "btnEditLicenseKeys";
             // 
             // cmdLockLan
             // 
-            this.cutItem.Caption = TS.Translate("Lock LAN");
-            this.cutItem.Id = 44;
-            this.cutItem.Name = "cmdLockLan";
+            this.cmdLockLan.Caption = TS.Translate("Lock LAN");
+            this.cmdLockLan.Id = 44;
+            this.cmdLockLan.Name = "cmdLockLan";
             // 
             // cmdUnLockLan
             // 
-            this.renameItem.Caption = TS.Translate("Un-Lock LAN");
-            this.renameItem.Id = 45;
-            this.renameItem.Name = "cmdUnLockLan";
+            this.cmdUnLockLan.Caption = TS.Translate("Un-Lock LAN");
+            this.cmdUnLockLan.Id = 45;
+            this.cmdUnLockLan.Name = "cmdUnLockLan";
             // 
             // barSubItem2
             // 
-            this.filterSubItem.Caption = TS.Translate("LAN");
-            this.filterSubItem.Id = 46;
-            this.filterSubItem.ImageOptions.Image = ImageResources.DBEdit_Hardware_16x16;
-            this.filterSubItem.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.groupBySiteItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.cutItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.renameItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.propertiesItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.openItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.closeItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.pingItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.resyncItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.groupItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.assignReadersItem)});
-            this.filterSubItem.Name = "barSubItem2";
+            this.barSubItemLan.Caption = TS.Translate("LAN");
+            this.barSubItemLan.Id = 46;
+            this.barSubItemLan.ImageOptions.Image = ImageResources.DBEdit_Hardware_16x16;
+            this.barSubItemLan.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdSecureLAN),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdLockLan),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdUnLockLan),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnHardReset),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnInstallerLockout),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnReinstateInstaller),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnLanModuleBeeperOn),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnLanModuleBeeperOff),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDistributeOSDPKeys),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnSetOSDPAddress)});
+            this.barSubItemLan.Name = "barSubItem2";
             // 
             // btnHardReset
             // 
-            this.propertiesItem.Caption = TS.Translate("Hard Reset Controller");
-            this.propertiesItem.Id = 51;
-            this.propertiesItem.Name = "btnHardReset";
+            this.btnHardReset.Caption = TS.Translate("Hard Reset Controller");
+            this.btnHardReset.Id = 51;
+            this.btnHardReset.Name = "btnHardReset";
             // 
             // btnInstallerLockout
             // 
-            this.openItem.Caption = TS.Translate("Lock out Installer");
-            this.openItem.Id = 53;
-            this.openItem.Name = "btnInstallerLockout";
+            this.btnInstallerLockout.Caption = TS.Translate("Lock out Installer");
+            this.btnInstallerLockout.Id = 53;
+            this.btnInstallerLockout.Name = "btnInstallerLockout";
             // 
             // btnReinstateInstaller
             // 
-            this.closeItem.Caption = TS.Translate("Reinstate Installer");
-            this.closeItem.Id = 54;
-            this.closeItem.Name = "btnReinstateInstaller";
+            this.btnReinstateInstaller.Caption = TS.Translate("Reinstate Installer");
+            this.btnReinstateInstaller.Id = 54;
+            this.btnReinstateInstaller.Name = "btnReinstateInstaller";
             // 
             // btnLanModuleBeeperOn
             // 
-            this.pingItem.Caption = TS.Translate("Beeper On");
-            this.pingItem.Id = 59;
-            this.pingItem.Name = "btnLanModuleBeeperOn";
+            this.btnLanModuleBeeperOn.Caption = TS.Translate("Beeper On");
+            this.btnLanModuleBeeperOn.Id = 59;
+            this.btnLanModuleBeeperOn.Name = "btnLanModuleBeeperOn";
             // 
             // btnLanModuleBeeperOff
             // 
-            this.resyncItem.Caption = TS.Translate("Beeper Off");
-            this.resyncItem.Id = 60;
-            this.resyncItem.Name = "btnLanModuleBeeperOff";
+            this.btnLanModuleBeeperOff.Caption = TS.Translate("Beeper Off");
+            this.btnLanModuleBeeperOff.Id = 60;
+            this.btnLanModuleBeeperOff.Name = "btnLanModuleBeeperOff";
             // 
             // btnDistributeOSDPKeys
             // 
-            this.groupItem.Caption = TS.Translate("Distribute OSDP Key");
-            this.groupItem.Id = 66;
-            this.groupItem.Name = "btnDistributeOSDPKeys";
+            this.btnDistributeOSDPKeys.Caption = TS.Translate("Distribute OSDP Key");
+            this.btnDistributeOSDPKeys.Id = 66;
+            this.btnDistributeOSDPKeys.Name = "btnDistributeOSDPKeys";
             // 
             // btnSetOSDPAddress
             // 
-            this.assignReadersItem.Caption = TS.Translate("Set OSDP Reader Address");
-            this.assignReadersItem.Id = 67;
-            this.assignReadersItem.Name = "btnSetOSDPAddress";
+            this.btnSetOSDPAddress.Caption = TS.Translate("Set OSDP Reader Address");
+            this.btnSetOSDPAddress.Id = 67;
+            this.btnSetOSDPAddress.Name = "btnSetOSDPAddress";
             // 
             // btnDisableOnLAN
             // 
-            this.filterByStatusItem.Caption = TS.Translate("Disable on LAN");
-            this.filterByStatusItem.Id = 47;
-            this.filterByStatusItem.Name = "btnDisableOnLAN";
+            this.btnDisableOnLAN.Caption = TS.Translate("Disable on LAN");
+            this.btnDisableOnLAN.Id = 47;
+            this.btnDisableOnLAN.Name = "btnDisableOnLAN";
             // 
             // btnEnableOnLan
             // 
-            this.filterByTypeItem.Caption = TS.Translate("Enable on LAN");
-            this.filterByTypeItem.Id = 48;
-            this.filterByTypeItem.Name = "btnEnableOnLan";
+            this.btnEnableOnLan.Caption = TS.Translate("Enable on LAN");
+            this.btnEnableOnLan.Id = 48;
+            this.btnEnableOnLan.Name = "btnEnableOnLan";
             // 
             // btnExportNavigationGroup
             // 
-            this.filterClearItem.Caption = TS.Translate("Export...");
-            this.filterClearItem.Id = 49;
-            this.filterClearItem.ImageOptions.Image = ImageResources.NavBar_ExportGrid_16x16;
-            this.filterClearItem.Name = "btnExportNavigationGroup";
-            this.filterClearItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowSelectedItemDetails);
+            this.btnExportNavigationGroup.Caption = TS.Translate("Export...");
+            this.btnExportNavigationGroup.Id = 49;
+            this.btnExportNavigationGroup.ImageOptions.Image = ImageResources.NavBar_ExportGrid_16x16;
+            this.btnExportNavigationGroup.Name = "btnExportNavigationGroup";
+            this.btnExportNavigationGroup.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowSelectedItemDetails);
             // 
             // btnExportController
             // 
-            this.previewItem.Caption = TS.Translate("Export...");
-            this.previewItem.Id = 50;
-            this.previewItem.ImageOptions.Image = ImageResources.NavBar_ExportGrid_16x16;
-            this.previewItem.Name = "btnExportController";
-            this.previewItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowSelectedItemHistory);
+            this.btnExportController.Caption = TS.Translate("Export...");
+            this.btnExportController.Id = 50;
+            this.btnExportController.ImageOptions.Image = ImageResources.NavBar_ExportGrid_16x16;
+            this.btnExportController.Name = "btnExportController";
+            this.btnExportController.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowSelectedItemHistory);
             // 
             // btnEditKeyword
             // 
-            this.helpItem.Caption = TS.Translate("Edit");
-            this.helpItem.Id = 52;
-            this.helpItem.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
-            this.helpItem.Name = "btnEditKeyword";
-            this.helpItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenSelectedItemFromMenu);
+            this.btnEditKeyword.Caption = TS.Translate("Edit");
+            this.btnEditKeyword.Id = 52;
+            this.btnEditKeyword.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
+            this.btnEditKeyword.Name = "btnEditKeyword";
+            this.btnEditKeyword.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OpenSelectedItemFromMenu);
             // 
             // btnMoveReviewPointer
             // 
-            this.saveItem.Caption = TS.Translate("Move Review Pointer...");
-            this.saveItem.Id = 56;
-            this.saveItem.Name = "btnMoveReviewPointer";
-            this.saveItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowControllerWindow);
+            this.btnMoveReviewPointer.Caption = TS.Translate("Move Review Pointer...");
+            this.btnMoveReviewPointer.Id = 56;
+            this.btnMoveReviewPointer.Name = "btnMoveReviewPointer";
+            this.btnMoveReviewPointer.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.ShowControllerWindow);
             // 
             // cmdSiteProperties
             // 
-            this.undoItem.Caption = TS.Translate("Properties...");
-            this.undoItem.Id = 57;
-            this.undoItem.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
-            this.undoItem.Name = "cmdSiteProperties";
-            this.undoItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnShowNavigationItemClick);
+            this.cmdSiteProperties.Caption = TS.Translate("Properties...");
+            this.cmdSiteProperties.Id = 57;
+            this.cmdSiteProperties.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
+            this.cmdSiteProperties.Name = "cmdSiteProperties";
+            this.cmdSiteProperties.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnShowNavigationItemClick);
             // 
             // btnRunWelcomeWizard
             // 
-            this.redoItem.Caption = TS.Translate("Run Setup Site Wizard...");
-            this.redoItem.Id = 58;
-            this.redoItem.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
-            this.redoItem.Name = "btnRunWelcomeWizard";
-            this.redoItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnEditSiteKeywordClick);
+            this.btnRunWelcomeWizard.Caption = TS.Translate("Run Setup Site Wizard...");
+            this.btnRunWelcomeWizard.Id = 58;
+            this.btnRunWelcomeWizard.ImageOptions.Image = ImageResources.DBEdit_Properties_16x16;
+            this.btnRunWelcomeWizard.Name = "btnRunWelcomeWizard";
+            this.btnRunWelcomeWizard.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnEditSiteKeywordClick);
             // 
             // btnEditInDashboard
             // 
-            this.findItem.Caption = TS.Translate("Edit In Dashboard");
-            this.findItem.Id = 57;
-            this.findItem.Name = "btnEditInDashboard";
-            this.findItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnEditModuleClick);
+            this.btnEditInDashboard.Caption = TS.Translate("Edit In Dashboard");
+            this.btnEditInDashboard.Id = 57;
+            this.btnEditInDashboard.Name = "btnEditInDashboard";
+            this.btnEditInDashboard.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnEditModuleClick);
             // 
             // cmdUploadMacros
             // 
-            this.sortDescItem.Caption = TS.Translate("Upload Macros");
-            this.sortDescItem.Id = 65;
-            this.sortDescItem.ImageOptions.Image = ImageResources.DBEdit_Generic_16x16;
-            this.sortDescItem.Name = "cmdUploadMacros";
-            this.sortDescItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.SendSelectedOperation);
+            this.cmdUploadMacros.Caption = TS.Translate("Upload Macros");
+            this.cmdUploadMacros.Id = 65;
+            this.cmdUploadMacros.ImageOptions.Image = ImageResources.DBEdit_Generic_16x16;
+            this.cmdUploadMacros.Name = "cmdUploadMacros";
+            this.cmdUploadMacros.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.SendSelectedOperation);
             // 
             // btnEditIntegratedDevice
             // 
-            this.startItem.Caption = TS.Translate("Edit Integrated Device");
-            this.startItem.Id = 69;
-            this.startItem.ImageOptions.SvgImage = ImageResources.DBEdit_IntegratedDevice_3rdPartyDoorController;
-            this.startItem.Name = "btnEditIntegratedDevice";
-            this.startItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnOpenThirdPartyDeviceClick);
+            this.btnEditIntegratedDevice.Caption = TS.Translate("Edit Integrated Device");
+            this.btnEditIntegratedDevice.Id = 69;
+            this.btnEditIntegratedDevice.ImageOptions.SvgImage = ImageResources.DBEdit_IntegratedDevice_3rdPartyDoorController;
+            this.btnEditIntegratedDevice.Name = "btnEditIntegratedDevice";
+            this.btnEditIntegratedDevice.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnOpenThirdPartyDeviceClick);
             // 
             // btnAddDoor
             // 
-            this.stopItem.Caption = TS.Translate("Add Door");
-            this.stopItem.Id = 70;
-            this.stopItem.ImageOptions.SvgImage = ImageResources.DBEdit_Door;
-            this.stopItem.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
-            this.stopItem.Name = "btnAddDoor";
-            this.stopItem.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnThirdPartyControllerClick);
+            this.btnAddDoor.Caption = TS.Translate("Add Door");
+            this.btnAddDoor.Id = 70;
+            this.btnAddDoor.ImageOptions.SvgImage = ImageResources.DBEdit_Door;
+            this.btnAddDoor.ImageOptions.SvgImageSize = new System.Drawing.Size(16, 16);
+            this.btnAddDoor.Name = "btnAddDoor";
+            this.btnAddDoor.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.OnThirdPartyControllerClick);
             // 
             // m_menuNavGroup
             // 
-            this.genericMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.undoItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveDownItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveUpItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.filterClearItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.redoItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.addEntitySubItem)});
-            this.genericMenu.Manager = this.barManager;
-            this.genericMenu.Name = "m_menuNavGroup";
+            this.m_menuNavGroup.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdSiteProperties),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdRename),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdDelete),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnExportNavigationGroup, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnRunWelcomeWizard, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdAddNew)});
+            this.m_menuNavGroup.Manager = this.barManager;
+            this.m_menuNavGroup.Name = "m_menuNavGroup";
             // 
             // m_menuController
             // 
-            this.controllerMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.addSiteItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.findItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveUpItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.previewItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.pasteItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.exportItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.saveItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.importItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.resetItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.sortByNameItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.sortByTypeItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.redoWriteItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.redoReadItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.sortDescItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.filterSubItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.viewSubItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.addEntitySubItem)});
-            this.controllerMenu.Manager = this.barManager;
-            this.controllerMenu.Name = "m_menuController";
+            this.m_menuController.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdEdit),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEditInDashboard),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdDelete),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnExportController, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEditLicenseKeys, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.BrowseFilesButton),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnMoveReviewPointer),
+            new DevExpress.XtraBars.LinkPersistInfo(this.HumanReadableProgrammingButton, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdConnectNow, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdConnect),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdDisconnect),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdResyncToController),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdResyncFromController),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdUploadMacros),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barSubItemLan),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barSubItemControllerDoors, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdAddNew)});
+            this.m_menuController.Manager = this.barManager;
+            this.m_menuController.Name = "m_menuController";
             // 
             // m_menuUnibusModule
             // 
-            this.groupMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.deleteItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveUpItem)});
-            this.groupMenu.Manager = this.barManager;
-            this.groupMenu.Name = "m_menuUnibusModule";
+            this.m_menuUnibusModule.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdStatus),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdDelete)});
+            this.m_menuUnibusModule.Manager = this.barManager;
+            this.m_menuUnibusModule.Name = "m_menuUnibusModule";
             // 
             // m_menuModule
             // 
-            this.hardwareMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.addSiteItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.findItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveUpItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.filterByTypeItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.filterByStatusItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.pingItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.resyncItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.refreshEntitiesItem, true)});
-            this.hardwareMenu.Manager = this.barManager;
-            this.hardwareMenu.Name = "m_menuModule";
+            this.m_menuModule.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdEdit),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEditInDashboard),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdDelete, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEnableOnLan),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDisableOnLAN),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnLanModuleBeeperOn),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnLanModuleBeeperOff),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddUnibusModule, true)});
+            this.m_menuModule.Manager = this.barManager;
+            this.m_menuModule.Name = "m_menuModule";
             // 
             // m_menuThirdPartyController
             // 
-            this.auxiliaryMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.addSiteItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.startItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveUpItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.previewItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.stopItem, true)});
-            this.auxiliaryMenu.Manager = this.barManager;
-            this.auxiliaryMenu.Name = "m_menuThirdPartyController";
+            this.m_menuThirdPartyController.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdEdit),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEditIntegratedDevice),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdDelete, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnExportController, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddDoor, true)});
+            this.m_menuThirdPartyController.Manager = this.barManager;
+            this.m_menuThirdPartyController.Name = "m_menuThirdPartyController";
             // 
             // m_menuReaderModule
             // 
-            this.controllerMenu2.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.addSiteItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.findItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveUpItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.refreshEntitiesItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.filterByTypeItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.filterByStatusItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.pingItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.resyncItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.groupItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.assignReadersItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.enableItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.disableItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.lockItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.unlockItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.expandNodeItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.collapseNodeItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.selectAllItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.clearSelectionItem)});
-            this.controllerMenu2.Manager = this.barManager;
-            this.controllerMenu2.Name = "m_menuReaderModule";
+            this.m_menuReaderModule.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdEdit),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEditInDashboard),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdDelete, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddUnibusModule, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEnableOnLan, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDisableOnLAN),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnLanModuleBeeperOn),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnLanModuleBeeperOff),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDistributeOSDPKeys),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnSetOSDPAddress),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor1, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor2),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor3),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor4),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor5),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor6),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor7),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDoor8)});
+            this.m_menuReaderModule.Manager = this.barManager;
+            this.m_menuReaderModule.Name = "m_menuReaderModule";
             // 
             // m_menuKeyword
             // 
-            this.contextMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.helpItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveDownItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.moveUpItem),
-            new DevExpress.XtraBars.LinkPersistInfo(this.filterClearItem, true),
-            new DevExpress.XtraBars.LinkPersistInfo(this.defaultItem, true)});
-            this.contextMenu.Manager = this.barManager;
-            this.contextMenu.Name = "m_menuKeyword";
+            this.m_menuKeyword.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEditKeyword),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdRename),
+            new DevExpress.XtraBars.LinkPersistInfo(this.cmdDelete),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnExportNavigationGroup, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnAddKeyword, true)});
+            this.m_menuKeyword.Manager = this.barManager;
+            this.m_menuKeyword.Name = "m_menuKeyword";
             // 
             // ctlNavigationTree
             // 
@@ -999,13 +999,13 @@ namespace App.Schematics
             ((System.ComponentModel.ISupportInitialize) (this.checkEditRepository)).EndInit();
             ((System.ComponentModel.ISupportInitialize) (this.bindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize) (this.barManager)).EndInit();
-            ((System.ComponentModel.ISupportInitialize) (this.genericMenu)).EndInit();
-            ((System.ComponentModel.ISupportInitialize) (this.controllerMenu)).EndInit();
-            ((System.ComponentModel.ISupportInitialize) (this.groupMenu)).EndInit();
-            ((System.ComponentModel.ISupportInitialize) (this.hardwareMenu)).EndInit();
-            ((System.ComponentModel.ISupportInitialize) (this.auxiliaryMenu)).EndInit();
-            ((System.ComponentModel.ISupportInitialize) (this.controllerMenu2)).EndInit();
-            ((System.ComponentModel.ISupportInitialize) (this.contextMenu)).EndInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuNavGroup)).EndInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuController)).EndInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuUnibusModule)).EndInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuModule)).EndInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuThirdPartyController)).EndInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuReaderModule)).EndInit();
+            ((System.ComponentModel.ISupportInitialize) (this.m_menuKeyword)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -20,31 +20,31 @@ namespace App.Schematics
 		/// </summary>
 		private void ConfigureBarItemTags()
 		{
-			collapseAllItem.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysEnabled(), () => AddSiteKeyword());
-			defaultItem.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysVisible(), () => AddLabelKeyword());
-			addItem.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysAllowed(), () => RefreshItems());
-			searchItem.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllers(p), () => Cache.Instance.OpenEditorDialog());
-			printItem.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllersCheck(p), () => AddControllerTypeZeroHardwareOne());
-			sortAscItem.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllersGate(p), () => AddControllerTypeZeroHardwareTwo());
-			removeItem.Tag = new ConditionalCommand(() => Cache.Instance.HasSaltoPermission(), () => AddControllerTypeOneHardwareZero());
-			editItem.Tag = new ConditionalCommand(() => Cache.Instance.HasDormakabaPermission(), () => AddControllerTypeTwoHardwareZero());
-			duplicateItem.Tag = new ConditionalCommand(() => Cache.Instance.HasVeldadex1KPermission(), () => AddControllerTypeFiveHardwareZero());
-			locateItem.Tag = new ConditionalCommand(() => Cache.Instance.HasSchindlerPermission(), () => AddControllerTypeFourHardwareZero());
-			copyItem.Tag = new ConditionalCommand(() => Cache.Instance.CanCreateCctvRecorder(), () => AddNetworkControllers());
-			pasteItem.Tag = new PermissionCommand(p => Cache.Instance.IsManageLicensesAllowed(p), () => AddHardwareControllers());
-			cutItem.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanAllowed(p), () => RunControllerOperationFour());
-			renameItem.Tag = new PermissionCommand(p => Cache.Instance.IsLanLockPermitted(p), () => RunControllerOperationFive());
-			propertiesItem.Tag = new PermissionCommand(p => Cache.Instance.IsResetControllerAllowed(p), () => RunTreeAction());
-			filterByStatusItem.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesAllowed(p), () => RunControllerOperationSix());
-			filterByTypeItem.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesPermitted(p), () => RunControllerOperationSeven());
-			pingItem.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesGranted(p), () => RunControllerOperationFifteen());
-			resyncItem.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesEnabled(p), () => RunControllerOperationSixteen());
-			openItem.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesActive(p), () => RunBulkOperationEleven());
-			closeItem.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesOk(p), () => RunBulkOperationTwelve());
-			groupItem.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanGranted(p), () => RunControllerOperationEighteen());
-			assignReadersItem.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanEnabled(p), () => RunControllerOperationNineteen());
-			refreshEntitiesItem.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesVisible(p), () => ReloadAllNodes());
-			addEntityItem.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesReady(p), () => CollapseNodes());
+			btnAddSite.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysEnabled(), () => AddSiteKeyword());
+			btnAddKeyword.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysVisible(), () => AddLabelKeyword());
+			btnAddPartition.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysAllowed(), () => RefreshItems());
+			btnDiscoverControllers.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllers(p), () => Cache.Instance.OpenEditorDialog());
+			btnNewSecurityController.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllersCheck(p), () => AddControllerTypeZeroHardwareOne());
+			btnNewAccessController.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllersGate(p), () => AddControllerTypeZeroHardwareTwo());
+			btnNewSaltoController.Tag = new ConditionalCommand(() => Cache.Instance.HasSaltoPermission(), () => AddControllerTypeOneHardwareZero());
+			btnNewDormakabaController.Tag = new ConditionalCommand(() => Cache.Instance.HasDormakabaPermission(), () => AddControllerTypeTwoHardwareZero());
+			btnNewVeldadex1KController.Tag = new ConditionalCommand(() => Cache.Instance.HasVeldadex1KPermission(), () => AddControllerTypeFiveHardwareZero());
+			btnNewSchindlerController.Tag = new ConditionalCommand(() => Cache.Instance.HasSchindlerPermission(), () => AddControllerTypeFourHardwareZero());
+			btnEnrolCCTVDevice.Tag = new ConditionalCommand(() => Cache.Instance.CanCreateCctvRecorder(), () => AddNetworkControllers());
+			btnEditLicenseKeys.Tag = new PermissionCommand(p => Cache.Instance.IsManageLicensesAllowed(p), () => AddHardwareControllers());
+			cmdLockLan.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanAllowed(p), () => RunControllerOperationFour());
+			cmdUnLockLan.Tag = new PermissionCommand(p => Cache.Instance.IsLanLockPermitted(p), () => RunControllerOperationFive());
+			btnHardReset.Tag = new PermissionCommand(p => Cache.Instance.IsResetControllerAllowed(p), () => RunTreeAction());
+			btnDisableOnLAN.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesAllowed(p), () => RunControllerOperationSix());
+			btnEnableOnLan.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesPermitted(p), () => RunControllerOperationSeven());
+			btnLanModuleBeeperOn.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesGranted(p), () => RunControllerOperationFifteen());
+			btnLanModuleBeeperOff.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesEnabled(p), () => RunControllerOperationSixteen());
+			btnInstallerLockout.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesActive(p), () => RunBulkOperationEleven());
+			btnReinstateInstaller.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesOk(p), () => RunBulkOperationTwelve());
+			btnDistributeOSDPKeys.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanGranted(p), () => RunControllerOperationEighteen());
+			btnSetOSDPAddress.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanEnabled(p), () => RunControllerOperationNineteen());
+			btnAddUnibusModule.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesVisible(p), () => ReloadAllNodes());
+			btnAddIFDAM.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesReady(p), () => CollapseNodes());
 
 			// Adds one submenu button per ExpandOptions value, with the value's Description as
 			// caption. A new enum member gets a button automatically but does nothing until
@@ -55,7 +55,7 @@ namespace App.Schematics
 				barItem.ItemClick += ExpandOptionClick;
 				// CollapseAll gets the collapse icon and every other option the expand icon.
 				barItem.ImageOptions.SvgImage = item == ExpandOptions.CollapseAll ? ImageResources.collapsefieldpivottable : ImageResources.expandfieldpivottable;
-				reportSubItem.AddItem(barItem);
+				btnExpandOptions.AddItem(barItem);
 			}
 		}
 		#endregion

@@ -23,8 +23,8 @@ namespace App.Schematics
 
 		private bool IsNotExpandButton(BarItem i)
 		{
-			// Returns true for every bar item except addItem.
-			return i != addItem;
+			// Returns true for every bar item except btnAddPartition.
+			return i != btnAddPartition;
 		}
 
 		#region Create New Sub Items
