@@ -22,14 +22,14 @@ namespace App.Schematics
 		{
 			btnAddSite.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysEnabled(), () => AddSiteKeyword());
 			btnAddKeyword.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysVisible(), () => AddLabelKeyword());
-			btnAddPartition.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysAllowed(), () => RefreshItems());
+			btnAddPartition.Tag = new ConditionalCommand(() => Cache.Instance.IsAlwaysAllowed(), () => AddNewPartition());
 			btnDiscoverControllers.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllers(p), () => Cache.Instance.OpenEditorDialog());
-			btnNewSecurityController.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllersCheck(p), () => AddControllerTypeZeroHardwareOne());
-			btnNewAccessController.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllersGate(p), () => AddControllerTypeZeroHardwareTwo());
-			btnNewSaltoController.Tag = new ConditionalCommand(() => Cache.Instance.HasSaltoPermission(), () => AddControllerTypeOneHardwareZero());
-			btnNewDormakabaController.Tag = new ConditionalCommand(() => Cache.Instance.HasDormakabaPermission(), () => AddControllerTypeTwoHardwareZero());
-			btnNewVeldadex1KController.Tag = new ConditionalCommand(() => Cache.Instance.HasVeldadex1KPermission(), () => AddControllerTypeFiveHardwareZero());
-			btnNewSchindlerController.Tag = new ConditionalCommand(() => Cache.Instance.HasSchindlerPermission(), () => AddControllerTypeFourHardwareZero());
+			btnNewSecurityController.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllersCheck(p), () => AddIntegritiIscController());
+			btnNewAccessController.Tag = new PermissionCommand(p => Cache.Instance.CanEnrolControllersGate(p), () => AddIntegritiIacController());
+			btnNewSaltoController.Tag = new ConditionalCommand(() => Cache.Instance.HasSaltoPermission(), () => AddSaltoController());
+			btnNewDormakabaController.Tag = new ConditionalCommand(() => Cache.Instance.HasDormakabaPermission(), () => AddDormakabaController());
+			btnNewVeldadex1KController.Tag = new ConditionalCommand(() => Cache.Instance.HasVeldadex1KPermission(), () => AddVeldadex1KController());
+			btnNewSchindlerController.Tag = new ConditionalCommand(() => Cache.Instance.HasSchindlerPermission(), () => AddSchindlerController());
 			btnEnrolCCTVDevice.Tag = new ConditionalCommand(() => Cache.Instance.CanCreateCctvRecorder(), () => AddNetworkControllers());
 			btnEditLicenseKeys.Tag = new PermissionCommand(p => Cache.Instance.IsManageLicensesAllowed(p), () => AddHardwareControllers());
 			cmdLockLan.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanAllowed(p), () => RunControllerOperationFour());
@@ -43,8 +43,8 @@ namespace App.Schematics
 			btnReinstateInstaller.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesOk(p), () => RunBulkOperationTwelve());
 			btnDistributeOSDPKeys.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanGranted(p), () => RunControllerOperationEighteen());
 			btnSetOSDPAddress.Tag = new PermissionCommand(p => Cache.Instance.IsLockLanEnabled(p), () => RunControllerOperationNineteen());
-			btnAddUnibusModule.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesVisible(p), () => ReloadAllNodes());
-			btnAddIFDAM.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesReady(p), () => CollapseNodes());
+			btnAddUnibusModule.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesVisible(p), () => AddUnibusDevice());
+			btnAddIFDAM.Tag = new PermissionCommand(p => Cache.Instance.IsDisableModulesReady(p), () => AddIfdam());
 
 			// Adds one submenu button per ExpandOptions value, with the value's Description as
 			// caption. A new enum member gets a button automatically but does nothing until

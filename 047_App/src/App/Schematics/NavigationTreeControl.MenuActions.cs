@@ -38,17 +38,17 @@ namespace App.Schematics
 			AddNavigationItem(new LabelKeyword());
 		}
 
-		private void RefreshItems()
+		private void AddNewPartition()
 		{
 			AddPartition();
 		}
 
-		private void AddControllerTypeZeroHardwareOne()
+		private void AddIntegritiIscController()
 		{
 			ShowNewControllerForm(ControllerType.IntegritiController, Controller.ControllerHardwareTypes.Integriti_ISC);
 		}
 
-		private void AddControllerTypeZeroHardwareTwo()
+		private void AddIntegritiIacController()
 		{
 			ShowNewControllerForm(ControllerType.IntegritiController, Controller.ControllerHardwareTypes.Integriti_IAC);
 		}
@@ -57,22 +57,22 @@ namespace App.Schematics
 		/// Third-party controllers (Salto, Dormakaba, Veldadex 1K, Schindler) are created with no
 		/// hardware type. Only the Integriti controller is paired with ISC or IAC hardware.
 		/// </summary>
-		private void AddControllerTypeOneHardwareZero()
+		private void AddSaltoController()
 		{
 			ShowNewControllerForm(ControllerType.SaltoController, Controller.ControllerHardwareTypes.Unknown);
 		}
 
-		private void AddControllerTypeTwoHardwareZero()
+		private void AddDormakabaController()
 		{
 			ShowNewControllerForm(ControllerType.DormakabaController, Controller.ControllerHardwareTypes.Unknown);
 		}
 
-		private void AddControllerTypeFiveHardwareZero()
+		private void AddVeldadex1KController()
 		{
 			ShowNewControllerForm(ControllerType.Veldadex1KController, Controller.ControllerHardwareTypes.Unknown);
 		}
 
-		private void AddControllerTypeFourHardwareZero()
+		private void AddSchindlerController()
 		{
 			ShowNewControllerForm(ControllerType.SchindlerController, Controller.ControllerHardwareTypes.Unknown);
 		}
@@ -148,14 +148,14 @@ namespace App.Schematics
 			SendControllerOperation(ControllerOperationMessage.Operation.FactoryReset);
 		}
 
-		private void ReloadAllNodes()
+		private void AddUnibusDevice()
 		{
-			OpenLanModule();
+			ShowAddUnibusModuleForm();
 		}
 
-		private void CollapseNodes()
+		private void AddIfdam()
 		{
-			ConvertToIntelligentReader();
+			AddIntelligentReaderModule();
 		}
 
 		/// <summary>

@@ -66,7 +66,7 @@ namespace App.Schematics
 			ClientContext.ClientSession.Services.HardwareServices.SendControllerCommand(selectedNode.Value.ID, operation);
 		}
 
-		private void OpenLanModule()
+		private void ShowAddUnibusModuleForm()
 		{
 			var selectedNode = currentItem as HardwareTreeItem;
 
@@ -80,7 +80,7 @@ namespace App.Schematics
 			AddUnibusModuleForm.AddUnibusModule(selectedNode.Value.NaturalKey);
 		}
 
-		private void ConvertToIntelligentReader()
+		private void AddIntelligentReaderModule()
 		{
 			var selectedNode = currentItem as HardwareTreeItem;
 
