@@ -340,7 +340,7 @@ namespace App.Schematics
                 return;
             }
 
-            if (e.Column != descriptionColumn)
+            if (e.Column != colVisible)
             {
                 return;
             }
