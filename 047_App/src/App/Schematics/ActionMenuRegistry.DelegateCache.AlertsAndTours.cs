@@ -36,11 +36,10 @@ namespace App.Schematics
 			
 			internal void RunFloorLiftRestore(System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> items)
 			{
-				System.Collections.Generic.IEnumerable<IXLAVO.ORM.DBObject> objects = items;
 				// OnAssert is set to ActionPredicate.Always, so the restore is sent without any
 				// condition on the target's current state.
 				IXLAVO.Integriti.DbObjects.FloorLiftRestoreAction restoreAction = new IXLAVO.Integriti.DbObjects.FloorLiftRestoreAction{OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Always};
-				ActionHelpers.ApplyFloorLiftActionToLists(objects,restoreAction);
+				ActionHelpers.ApplyFloorLiftActionToLists(items,restoreAction);
 			}
 			
 			internal bool CanSupportFloorLiftRestore(IXLAVO.ORM.DBObject dbObject)
@@ -50,12 +49,11 @@ namespace App.Schematics
 				// result is false.
 				if(ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilterSecond ?? (SendActionFilterSecond = Instance.IsSendActionEnabled)))
 				{
-					IXLAVO.ORM.DBObject target = dbObject;
 					// The probe action has to match the one RunFloorLiftRestore sends, an
 					// Always-predicate restore. Otherwise the menu could be enabled for objects
 					// whose controller rejects the action that is actually sent.
 					IXLAVO.Integriti.DbObjects.FloorLiftRestoreAction restoreAction = new IXLAVO.Integriti.DbObjects.FloorLiftRestoreAction{OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Always};
-					return IXLAVO.Integriti.Integration.Client.Util.CanSupportControllerAction(target,restoreAction);
+					return IXLAVO.Integriti.Integration.Client.Util.CanSupportControllerAction(dbObject,restoreAction);
 				}
 				return false;
 			}
