@@ -68,24 +68,24 @@ namespace App.Schematics
             // A single PTZ command for cameras, with its availability check supplied by
             // CanSendDeviceToPtz.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.CCTVCamera))
-                .AddCommand(new System.Guid("{B469DAB6-83B8-4098-A73C-B104916340EA}"), IXLAVO.Util.TS.Translate("Send Camera to PTZ Preset"), ImageResources.CCTV_PTZ, new SingleActionHandler(DelegateCache.Instance.RefreshIntegratedDevice), DelegateCache.Instance.CanSendDeviceToPtz, true);
+                .AddCommand(new System.Guid("{B469DAB6-83B8-4098-A73C-B104916340EA}"), IXLAVO.Util.TS.Translate("Send Camera to PTZ Preset"), ImageResources.CCTV_PTZ, new SingleActionHandler(DelegateCache.Instance.GoToPtzPreset), DelegateCache.Instance.CanSendDeviceToPtz, true);
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.RTLSAsset))
-                .AddCommand(new System.Guid("{EAC2FEDA-D915-43B6-8A70-E2C2194B7E1F}"), IXLAVO.Util.TS.Translate("Show Associated CCTV Footage"), ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new ActionAdapter(DelegateCache.Instance.ApplyDeviceAction), null, false, CommandFlags.ShowVideo)
-                .AddCommand(new System.Guid("{A56778BB-9C7A-4FC5-9689-20E9FF364FDC}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ApplyDeviceActionWithTimeout), null, false, CommandFlags.ShowOnMap);
+                .AddCommand(new System.Guid("{EAC2FEDA-D915-43B6-8A70-E2C2194B7E1F}"), IXLAVO.Util.TS.Translate("Show Associated CCTV Footage"), ImageResources.DBEdit_IntegratedDevice_CCTVCamera, new ActionAdapter(DelegateCache.Instance.ShowAssetCctvFootage), null, false, CommandFlags.ShowVideo)
+                .AddCommand(new System.Guid("{A56778BB-9C7A-4FC5-9689-20E9FF364FDC}"), IXLAVO.Util.TS.Translate("Show on Map"), ImageResources.DBEdit_SchematicMap, new ActionAdapter(DelegateCache.Instance.ShowAssetsOnMap), null, false, CommandFlags.ShowOnMap);
             // The intercom system device offers only the call queue view.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.IntercomSystemDevice))
-                .AddCommand(new System.Guid("{2AE524F1-7151-4942-AFFA-2E39F43AB9BD}"), IXLAVO.Util.TS.Translate("View Call Queue"), ImageResources.DBEdit_Telnum_16x16, new SingleActionHandler(DelegateCache.Instance.ProcessIntercomDevice), DelegateCache.Instance.IsIntercomCallQueueVisible, true);
+                .AddCommand(new System.Guid("{2AE524F1-7151-4942-AFFA-2E39F43AB9BD}"), IXLAVO.Util.TS.Translate("View Call Queue"), ImageResources.DBEdit_Telnum_16x16, new SingleActionHandler(DelegateCache.Instance.ShowIntercomCallQueue), DelegateCache.Instance.IsIntercomCallQueueVisible, true);
             // An intercom point registers three call commands. Only the first passes true as its
             // selection argument; the other two pass false.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.IntercomPointDevice))
-                .AddCommand(new System.Guid("{37B79790-555B-40F3-8DCA-A7676701E1FA}"), IXLAVO.Util.TS.Translate("Call Intercom Point"), ImageResources.DBEdit_Telnum_16x16, new SingleActionHandler(DelegateCache.Instance.ShowIntercomCallQueue), DelegateCache.Instance.CanAnswerIntercomCall, true)
+                .AddCommand(new System.Guid("{37B79790-555B-40F3-8DCA-A7676701E1FA}"), IXLAVO.Util.TS.Translate("Call Intercom Point"), ImageResources.DBEdit_Telnum_16x16, new SingleActionHandler(DelegateCache.Instance.CallIntercomPoint), DelegateCache.Instance.CanAnswerIntercomCall, true)
                 .AddCommand(new System.Guid("{C500498A-2359-4298-9091-4B85B48533CA}"), IXLAVO.Util.TS.Translate("Answer Call"), ImageResources.DBEdit_Telnum_16x16, new SingleActionHandler(DelegateCache.Instance.AnswerIntercomCallForDevice), DelegateCache.Instance.CanEndIntercomCall, false)
-                .AddCommand(new System.Guid("{9E48062A-93E1-47AC-A099-D4B11ADD054B}"), IXLAVO.Util.TS.Translate("End Call"), ImageResources.DBEdit_Telnum_16x16, new SingleActionHandler(DelegateCache.Instance.EndIntercomCallForDevice), DelegateCache.Instance.CanPerformIntercomCommandFour, false);
+                .AddCommand(new System.Guid("{9E48062A-93E1-47AC-A099-D4B11ADD054B}"), IXLAVO.Util.TS.Translate("End Call"), ImageResources.DBEdit_Telnum_16x16, new SingleActionHandler(DelegateCache.Instance.EndIntercomCallForDevice), DelegateCache.Instance.CanCreateIntercomCall, false);
             // Two layout video commands, both with a null check. They differ in handler and in the
             // selection argument.
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.Integrations.CCTVLayout))
-                .AddCommand(new System.Guid("{7D46A694-0C76-4E64-83A6-1CAC505A7F25}"), IXLAVO.Util.TS.Translate("Show Video"), ImageResources.DBEdit_CCTVLayout, new SingleActionHandler(DelegateCache.Instance.ApplyCctvLayoutAction), null, true, CommandFlags.ShowVideo)
-                .AddCommand(new System.Guid("{7737763C-8729-4CEC-9CD9-5F81787B86A1}"), IXLAVO.Util.TS.Translate("Show Video In New Tab"), ImageResources.DBEdit_CCTVLayout, new SingleActionHandler(DelegateCache.Instance.ApplyCctvLayoutSecondaryAction), null, false, CommandFlags.ShowVideo);
+                .AddCommand(new System.Guid("{7D46A694-0C76-4E64-83A6-1CAC505A7F25}"), IXLAVO.Util.TS.Translate("Show Video"), ImageResources.DBEdit_CCTVLayout, new SingleActionHandler(DelegateCache.Instance.ShowCctvLayoutVideo), null, true, CommandFlags.ShowVideo)
+                .AddCommand(new System.Guid("{7737763C-8729-4CEC-9CD9-5F81787B86A1}"), IXLAVO.Util.TS.Translate("Show Video In New Tab"), ImageResources.DBEdit_CCTVLayout, new SingleActionHandler(DelegateCache.Instance.ShowCctvLayoutVideoInNewTab), null, false, CommandFlags.ShowVideo);
             GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.EditorLayoutSet))
                 .AddCommand(new System.Guid("{4FC60A25-63F3-42D4-99F1-10D9E19FF41B}"), IXLAVO.Util.TS.Translate("Load Layout Set"), ImageResources.DBEdit_Layout_Load, new SingleActionHandler(DelegateCache.Instance.SetCurrentLayoutSetId), null, true);
 
@@ -112,8 +112,8 @@ namespace App.Schematics
             // the check and the selection argument. Print Card uses CommandDefinition so that it
             // can set ShowInEditor.
             userReportCommands
-                .AddCommand(new System.Guid("{E4F079C1-8BFC-4181-AFDA-6F20A882D781}"), IXLAVO.Util.TS.Translate("User-Door Activity Report"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.EnableDbObjects))
-                .AddCommand(new System.Guid("{AE7813F5-C25D-47B2-879A-AABF38CB502C}"), IXLAVO.Util.TS.Translate("User Activity Report"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.DisableDbObjects))
+                .AddCommand(new System.Guid("{E4F079C1-8BFC-4181-AFDA-6F20A882D781}"), IXLAVO.Util.TS.Translate("User-Door Activity Report"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.ShowUserDoorActivityReport))
+                .AddCommand(new System.Guid("{AE7813F5-C25D-47B2-879A-AABF38CB502C}"), IXLAVO.Util.TS.Translate("User Activity Report"), ImageResources.DBEdit_Door, new ActionAdapter(DelegateCache.Instance.ShowUserActivityReport))
                 .AddCommand(new System.Guid("{FBB45DF1-16C3-4B3E-BF52-F09748B860FC}"), IXLAVO.Util.TS.Translate("User Reference Report"), ImageResources.DBEdit_Door, new ActionAdapter(EntityReferenceReportControl.ShowDoorReferenceReport))
                 .AddCommand(new CommandDefinition(new System.Guid("{9DE613C5-6C46-4590-A3FB-8D809A34106C}"), IXLAVO.Util.TS.Translate("Print Card"), ImageResources.DBEdit_Photo_ID_16x16, new ActionAdapter(ActionHelpers.AssignCardsToUsers), null, false)
                 {

@@ -25,7 +25,7 @@ namespace App.Schematics
             /// Passes a null preset to GoToPresetOnDevice; a non-IntegratedDevice becomes a null
             /// device.
             /// </summary>
-            internal void RefreshIntegratedDevice(DBObject dbObject) =>
+            internal void GoToPtzPreset(DBObject dbObject) =>
                 ActionHelpers.GoToPresetOnDevice(dbObject as IntegratedDevice, null);
 
             internal bool CanSendDeviceToPtz(DBObject actionableObject)
@@ -38,23 +38,23 @@ namespace App.Schematics
             /// A null timestamp with the Primary find option is passed when showing footage for the
             /// selection.
             /// </summary>
-            internal void ApplyDeviceAction(IEnumerable<DBObject> objects) =>
+            internal void ShowAssetCctvFootage(IEnumerable<DBObject> objects) =>
                 ActionHelpers.ShowAssociatedCctvFootage(objects, default(DateTimeOffset?), new FindOptions(ActionType2.Primary));
 
             /// <summary>
             /// Zooms the schematics map to the selected items, passing 25 as the final argument
             /// together with the Primary find option.
             /// </summary>
-            internal void ApplyDeviceActionWithTimeout(IEnumerable<DBObject> objects) =>
+            internal void ShowAssetsOnMap(IEnumerable<DBObject> objects) =>
                 ActionHelpers.ZoomToItemsOnSchematicsMap(objects, new FindOptions(ActionType2.Primary), 25u);
 
-            internal void ProcessIntercomDevice(DBObject actionableObject) =>
+            internal void ShowIntercomCallQueue(DBObject actionableObject) =>
                 ClientMetadataHolder.Instance.CreateIntercomPanel(actionableObject as IntegratedDevice);
 
             internal bool IsIntercomCallQueueVisible(DBObject actionableObject) =>
                 IXLAVO.Integriti.Integration.Client.Util.CanShowIntercomCallQueue(actionableObject as IntegratedDevice);
 
-            internal void ShowIntercomCallQueue(DBObject actionableObject) =>
+            internal void CallIntercomPoint(DBObject actionableObject) =>
                 ActionHelpers.InitialiseIntercomCallForDevice(actionableObject as IntegratedDevice);
 
             /// <summary>
@@ -94,7 +94,7 @@ namespace App.Schematics
             /// <summary>
             /// Checks the Call command rather than Answer or End.
             /// </summary>
-            internal bool CanPerformIntercomCommandFour(DBObject actionableObject)
+            internal bool CanCreateIntercomCall(DBObject actionableObject)
             {
                 return IXLAVO.Integriti.Integration.Client.Util.CanPerformIntercomCommand(
                     actionableObject as IntegratedDevice,
@@ -104,13 +104,13 @@ namespace App.Schematics
             /// <summary>
             /// Opens the layout with the Primary find option and no timestamp.
             /// </summary>
-            internal void ApplyCctvLayoutAction(DBObject dbObject) =>
+            internal void ShowCctvLayoutVideo(DBObject dbObject) =>
                 ActionHelpers.ShowCctvLayout(dbObject as CCTVLayout, default(DateTimeOffset?), new FindOptions(ActionType2.Primary));
 
             /// <summary>
             /// Differs from the primary handler only by the Secondary find option.
             /// </summary>
-            internal void ApplyCctvLayoutSecondaryAction(DBObject dbObject) =>
+            internal void ShowCctvLayoutVideoInNewTab(DBObject dbObject) =>
                 ActionHelpers.ShowCctvLayout(dbObject as CCTVLayout, default(DateTimeOffset?), new FindOptions(ActionType2.Secondary));
 
             /// <summary>
@@ -146,12 +146,12 @@ namespace App.Schematics
             /// Opens the activity report for the selected objects, passing true as the form's flag;
             /// the Disable handler below is identical apart from passing false.
             /// </summary>
-            internal void EnableDbObjects(IEnumerable<DBObject> objects)
+            internal void ShowUserDoorActivityReport(IEnumerable<DBObject> objects)
             {
                 ActivityReportForm.ShowActivityReport(objects, true);
             }
 
-            internal void DisableDbObjects(IEnumerable<DBObject> objects)
+            internal void ShowUserActivityReport(IEnumerable<DBObject> objects)
             {
                 ActivityReportForm.ShowActivityReport(objects, false);
             }
