@@ -96,7 +96,7 @@ namespace App.Schematics
             LiveRefreshPaused = true;
 
             selectedReview = context.review;
-            context.isFlagged = ClientContext.ClientSession.Permissions.TypePermissionsSummary
+            context.canEditRadioExpanders = ClientContext.ClientSession.Permissions.TypePermissionsSummary
                 .ForType(typeof(RadioExpanderModule)).Edit;
 
             List<object> CreatedSubMenu = new List<object>();
@@ -160,10 +160,10 @@ namespace App.Schematics
 
                 // Each loop pass touches only the item that matches the current link, so these
                 // calls can run for every link.
-                UpdateItemVisibility(primaryActionButton, al, context.IsTypeSeven);
+                UpdateItemVisibility(primaryActionButton, al, context.CanCopyCardNumber);
                 UpdateItemVisibility(helpItem, al, context.HasDirectEntryTransition);
-                UpdateItemVisibility(saveLayoutItem, al, context.IsTypeSevenCheck);
-                UpdateItemVisibility(exportItem, al, context.IsFlaggedTypeThirtyFive);
+                UpdateItemVisibility(saveLayoutItem, al, context.CanCreateNewUser);
+                UpdateItemVisibility(exportItem, al, context.CanEnrolSensor);
             }
 
             // The associated devices and dynamic commands read selectedReview, so it must be set

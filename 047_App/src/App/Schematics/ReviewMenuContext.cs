@@ -6,17 +6,17 @@ namespace App.Schematics
     /// <summary>
     /// The right-clicked review of ReviewListView's context menu and the checks that show or hide
     /// its review-specific entries; each check matches the test that the entry's own handler makes
-    /// (ReviewListView.2.cs) before it acts.
+    /// (ReviewListView.Selection.cs) before it acts.
     /// </summary>
     internal class ReviewMenuContext
     {
         public Review review;
 
         /// <summary>Edit permission on radio expander modules, needed to enrol a sensor.</summary>
-        public bool isFlagged;
+        public bool canEditRadioExpanders;
 
         /// <summary>"Copy Card Number": card information reviews (CopyCardNumber).</summary>
-        public bool IsTypeSeven()
+        public bool CanCopyCardNumber()
         {
             return review.Type == ReviewBase.ReviewTypes.CardInfo;
         }
@@ -28,15 +28,15 @@ namespace App.Schematics
         }
 
         /// <summary>"Create New User": card information reviews (AddCardFromReview).</summary>
-        public bool IsTypeSevenCheck()
+        public bool CanCreateNewUser()
         {
             return review.Type == ReviewBase.ReviewTypes.CardInfo;
         }
 
         /// <summary>"Enrol Sensor": RF zone reviews, for an operator who may edit the module (EnrollRfSensor).</summary>
-        public bool IsFlaggedTypeThirtyFive()
+        public bool CanEnrolSensor()
         {
-            return isFlagged && review.Type == ReviewBase.ReviewTypes.RFZone;
+            return canEditRadioExpanders && review.Type == ReviewBase.ReviewTypes.RFZone;
         }
     }
 }
