@@ -5,7 +5,7 @@ namespace App.Schematics
 {
     public partial class FormMain
     {
-        /// <summary>The panel factory of FormMain.K, attached to this window's managers.</summary>
+        /// <summary>The panel factory (DockPanelFactory), attached to this window's managers.</summary>
         class PanelFactory : DockPanelFactory
         {
             public PanelFactory(FormMain form)

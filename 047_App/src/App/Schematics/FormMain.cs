@@ -10,7 +10,7 @@ namespace App.Schematics
 {
     /// <summary>
     /// The operator client's main window (ClientApplicationType.ClientApplication): the ribbon, the
-    /// dock manager and the tabbed document view that the panel factory of FormMain.K attaches to,
+    /// dock manager and the tabbed document view that the panel factory (DockPanelFactory) attaches to,
     /// and the alert count buttons that the alert status flasher updates.
     /// </summary>
     public partial class FormMain : RibbonForm
