@@ -111,7 +111,7 @@ namespace IXLAVO.Integriti.DbObjects
         [IRDescription("Remote Unlock")] RemoteUnlock = 517,
         [IRDescription("Unknown Entity")] UnknownEntity = 0xFF00,
 
-        // 031's write dispatch (ControllerConfigWriter.23) names each kind by the writer it runs: other names of the kind that writer casts its entity to. StatusMapper names the kind of the state it makes (doors and inputs by their own names Door and Input, since DOOR and INPUT are the dispatch's permission group and RF template writers); EVENT_ACTION_PLAN, AREAS and ZIGBEE_SLOT run writers 031 does not hold yet, so no caller pins them
+        // 031's write dispatch (ControllerConfigWriter.EntitySync) names each kind by the writer it runs: other names of the kind that writer casts its entity to. StatusMapper names the kind of the state it makes (doors and inputs by their own names Door and Input, since DOOR and INPUT are the dispatch's permission group and RF template writers); EVENT_ACTION_PLAN, AREAS and ZIGBEE_SLOT run writers 031 does not hold yet, so no caller pins them
         ACCESS_GROUP = User,
         ALARM = MenuGroup,
         ALARM_CATEGORY = TimePeriod,

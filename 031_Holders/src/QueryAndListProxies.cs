@@ -6,8 +6,8 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 
 // Call proxies pinned by their call sites: the ORM query chains of IntegritiModelTranslator__bank1 (the same
-// RefInputArea query stands in plain code in ControllerConfigWriter.47: Where(Restrictions.Eq(column, id))),
-// the per-controller area index of ControllerConfigWriter.31 (WriteAreaLists), the pair lookup of
+// RefInputArea query stands in plain code in ControllerConfigWriter.AuxiliariesAndInputs: Where(Restrictions.Eq(column, id))),
+// the per-controller area index of ControllerConfigWriter.MenuGroupsAndAreaLists (WriteAreaLists), the pair lookup of
 // Integriti.IntegritiModelTranslator (GroupByController seeds every controller key), a log call and a
 // controller read.
 namespace Holders
@@ -26,8 +26,8 @@ namespace Holders
     internal static class SingletonHolder1334 { internal static List<Area> Invoke(Dictionary<int, List<Area>> o, int key) => o[key]; }
     internal static class Sentinel0203 { internal static List<QualifiedLiftTypeQpair> Invoke(Dictionary<int, List<QualifiedLiftTypeQpair>> o, int key) => o[key]; }
 
-    // ControllerConfigWriter.23: (level, exception, format, args), as MicroLogger in TextProxies.cs.
+    // ControllerConfigWriter.EntitySync: (level, exception, format, args), as MicroLogger in TextProxies.cs.
     internal static class InstanceHolder0182 { internal static void Invoke(LogLevel level, Exception exception, string message, params object[] args) => Log.WriteException(level, exception, message, args); }
-    // ControllerConfigWriter.23 CreateDefaultJob: the controller argument of ControllerWriteRequest, read from the entity.
+    // ControllerConfigWriter.EntitySync CreateDefaultJob: the controller argument of ControllerWriteRequest, read from the entity.
     internal static class InstanceHolder0793 { internal static Controller Get(IControllerEntity o) => (Controller)o.Controller; }
 }

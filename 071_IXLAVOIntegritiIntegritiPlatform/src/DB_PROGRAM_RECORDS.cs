@@ -1157,7 +1157,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
     {
         public DB_RECORD_HEADER_T m_header;
         private fixed byte m_name[RecordName.Length];
-        // In the order of the record as ControllerConfigWriter.27 describes it (UD_T).
+        // In the order of the record as ControllerConfigWriter.UserExport describes it (UD_T).
         public byte m_tenancy_area;
         public byte m_default_floor;
         public ushort m_primary_permission;

@@ -357,7 +357,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         ZE_DATA_MOD = ZE_MOD_S,
         ST_TR_EXPANSION_MODP = ZE_MOD_S,
 
-        // 031's record-read dispatch (ControllerConfigWriter.23) names each record by the reader it runs: other names of the record the reader reads
+        // 031's record-read dispatch (ControllerConfigWriter.EntitySync) names each record by the reader it runs: other names of the record the reader reads
         DEFINE_C2_OUTPUT_GROUP = AUX_S,
         DEFINE_TR20_INPUT = INPUT_S,
         NORMAL_DOOR_TIMEZONE_STRUCT = LT_MOD_S,
