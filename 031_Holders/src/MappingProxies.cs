@@ -1,7 +1,7 @@
 // Call proxies pinned by their call sites (see each line).
 namespace Holders
 {
-    // IntegritiModelTranslator.cs.cs: the one-based slot number of a lift/door mapping; the same number
+    // ControllerConfigWriter.IntercomAndSectel: the one-based slot number of a lift/door mapping; the same number
     // ExceedsDoorCount compares with the door count (Mapping.CallLocation).
     internal static class Sentinel023 { internal static int Invoke(global::IXLAVO.Integriti.DbObjects.IntercomLiftDoorMapping o) => o.CallLocation; }
     // ControllerConfigWriter.ControlModuleExport/.ReaderAndPowerSupplyModules/.IntelligentReadersAndVirtualModules: bound of the loop that pairs Doors[i] with DoorHoles[i]

@@ -5,7 +5,7 @@ using IXLAVO.Logging;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 
-// Call proxies pinned by their call sites: the ORM query chains of IntegritiModelTranslator__bank1 (the same
+// Call proxies pinned by their call sites: the ORM query chains of ControllerConfigWriter.InputsAndMacroUpload (the same
 // RefInputArea query stands in plain code in ControllerConfigWriter.AuxiliariesAndInputs: Where(Restrictions.Eq(column, id))),
 // the per-controller area index of ControllerConfigWriter.MenuGroupsAndAreaLists (WriteAreaLists), the pair lookup of
 // Integriti.IntegritiModelTranslator (GroupByController seeds every controller key), a log call and a
