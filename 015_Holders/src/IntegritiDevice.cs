@@ -179,7 +179,7 @@ namespace Holders
         /// </summary>
         public void Stop(string serialNumber)
         {
-            Channel.Close(ConnectionState2.Closed);
+            Channel.Close(ConnectionCloseReason.Closed);
         }
 
         // -------------------------------------------------------------------------

@@ -139,7 +139,7 @@ namespace Holders
             }
         }
 
-        private void OnError(ConnectionState2 state, string message)
+        private void OnError(ConnectionCloseReason state, string message)
         {
             EventHandler<ConnectionLostEventArgs> handler = ErrorRaised;
             if (handler != null)
@@ -185,7 +185,7 @@ namespace Holders
                 }
             }
 
-            OnError(ConnectionState2.Disconnected, StringResources.GetString(38357));
+            OnError(ConnectionCloseReason.Disconnected, StringResources.GetString(38357));
 
         }
 
@@ -202,7 +202,7 @@ namespace Holders
 
             _connection.Stop();
 
-            OnError(ConnectionState2.Faulted, msg);
+            OnError(ConnectionCloseReason.Faulted, msg);
         }
 
 

@@ -76,7 +76,7 @@ namespace Holders
         /// <summary>
         /// The reason is not passed on. Listeners get only the description.
         /// </summary>
-        private void TriggerCommunicationError(ConnectionState2 reason, string CommunicationDescription)
+        private void TriggerCommunicationError(ConnectionCloseReason reason, string CommunicationDescription)
         {
             // Send event:
             EventHandler<ConnectionLostEventArgs> handler = ErrorOccurred;
@@ -107,7 +107,7 @@ namespace Holders
         /// <summary>
         /// Closing also disposes the receive args. The state argument is not used here.
         /// </summary>
-        public void Close(ConnectionState2 state)
+        public void Close(ConnectionCloseReason state)
         {
             sock_tcp.Close();
             // And cleanup the async event args.
@@ -190,7 +190,7 @@ namespace Holders
         {
             string errMessage;
             LogLevel LogType;
-            ConnectionState2 ReportAs;
+            ConnectionCloseReason ReportAs;
             // Aborted sockets are logged as a normal Closed, and resets as Reset, both at info
             // level. Any other error counts as Faulted, is logged as an error and is reported to
             // health monitoring.
@@ -200,7 +200,7 @@ namespace Holders
                     // Remote side closed the connection normally.
                     {
                         LogType = LogLevel.LEVEL_INFO;
-                        ReportAs = ConnectionState2.Closed;
+                        ReportAs = ConnectionCloseReason.Closed;
                         errMessage = string.Format(Resources.THROW_EXCEPTION_MSG_O30025, ep_remote, ep_local);
                         try
                         {
@@ -217,7 +217,7 @@ namespace Holders
                     // Client is gone. Normal shutdown.
                     {
                         LogType = LogLevel.LEVEL_INFO;
-                        ReportAs = ConnectionState2.Closed;
+                        ReportAs = ConnectionCloseReason.Closed;
                         errMessage = string.Format(Resources.THROW_EXCEPTION_MSG_O30025, ep_remote, ep_local);
                         break;
                     }
@@ -226,7 +226,7 @@ namespace Holders
                     // Client is gone and may have dircted a reconnect attempt back at us.
                     {
                         LogType = LogLevel.LEVEL_INFO;
-                        ReportAs = ConnectionState2.Reset;
+                        ReportAs = ConnectionCloseReason.Reset;
                         errMessage = string.Format(Resources.THROW_EXCEPTION_MSG_O30026, ep_remote, ep_local);
                         break;
                     }
@@ -234,7 +234,7 @@ namespace Holders
                 default:
                     // No Known issue; but the connection is marked as failed.
                     {
-                        ReportAs = ConnectionState2.Faulted;
+                        ReportAs = ConnectionCloseReason.Faulted;
                         LogType = LogLevel.LEVEL_ERROR;
                         errMessage = string.Format(Resources.THROW_EXCEPTION_MSG_O30027, ep_remote, ep_local, e.BytesTransferred, e.SocketError);
 
@@ -294,9 +294,9 @@ namespace Holders
                     
                     Log.Write(LogLevel.LEVEL_WARN, desc);
                     
-                    Close(ConnectionState2.Faulted);
+                    Close(ConnectionCloseReason.Faulted);
 
-                    TriggerCommunicationError(ConnectionState2.Faulted, desc);
+                    TriggerCommunicationError(ConnectionCloseReason.Faulted, desc);
 
                     return;
                 }
@@ -386,9 +386,9 @@ namespace Holders
 
             Log.Write(LogLevel.LEVEL_DEBUG, "Invalid IR Integriti packet received from '{0}'. Reason: {1}", ep_local, reason);
 
-            Close(ConnectionState2.InvalidPacket);
+            Close(ConnectionCloseReason.InvalidPacket);
 
-            TriggerCommunicationError(ConnectionState2.InvalidPacket, desc);
+            TriggerCommunicationError(ConnectionCloseReason.InvalidPacket, desc);
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 namespace Holders
 {
     /// <summary>Why a controller connection (socket or serial link) stopped: the reason its error events name.</summary>
-    public enum ConnectionState2
+    public enum ConnectionCloseReason
     {
         Closed,
         Disconnected,
