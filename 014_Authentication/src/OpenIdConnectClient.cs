@@ -209,7 +209,7 @@ namespace Authentication
 
 		public sealed class AuthorizationRequest : OpenIdConnectClient.ValidationContext
 		{
-			private OpenIdConnectClient.UseCase2 useCase;
+			private OpenIdConnectClient.UseCase useCase;
 
 			private string state;
 
@@ -219,7 +219,7 @@ namespace Authentication
 
 			private bool forceFreshLogin;
 
-			public OpenIdConnectClient.UseCase2 UseCase
+			public OpenIdConnectClient.UseCase UseCase
 			{
 				get
 				{
@@ -283,7 +283,7 @@ namespace Authentication
 
 			public string RedirectUri { get; set; }
 
-			public AuthorizationRequest(OpenIdConnectClient.UseCase2 useCase, string authToken, string state, string verifier, string challenge, bool forceFreshLogin, string redirectUri)
+			public AuthorizationRequest(OpenIdConnectClient.UseCase useCase, string authToken, string state, string verifier, string challenge, bool forceFreshLogin, string redirectUri)
 			{
 				this.UseCase = useCase;
 				this.AuthToken = authToken;
@@ -294,7 +294,7 @@ namespace Authentication
 				this.RedirectUri = redirectUri;
 			}
 
-			public AuthorizationRequest(OpenIdConnectClient.UseCase2 useCase, string authToken, string verifier)
+			public AuthorizationRequest(OpenIdConnectClient.UseCase useCase, string authToken, string verifier)
 			{
 				this.UseCase = useCase;
 				this.AuthToken = authToken;
@@ -309,11 +309,11 @@ namespace Authentication
 			/// <summary>
 			/// Same as the overload below with no redirect URI.
 			/// </summary>
-			public AuthorizationRequest(OpenIdConnectClient.UseCase2 useCase, bool forceFreshLogin) : this(useCase, forceFreshLogin, null)
+			public AuthorizationRequest(OpenIdConnectClient.UseCase useCase, bool forceFreshLogin) : this(useCase, forceFreshLogin, null)
 			{
 			}
 
-			public AuthorizationRequest(OpenIdConnectClient.UseCase2 useCase, bool forceFreshLogin, string redirectUri)
+			public AuthorizationRequest(OpenIdConnectClient.UseCase useCase, bool forceFreshLogin, string redirectUri)
 			{
 				this.UseCase = useCase;
 				this.ForceFreshLogin = forceFreshLogin;
@@ -503,7 +503,7 @@ namespace Authentication
 			UnknownError
 		}
 
-		public enum UseCase2
+		public enum UseCase
 		{
 			Login,
 			Logout,

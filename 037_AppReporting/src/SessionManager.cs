@@ -420,7 +420,7 @@ namespace App.Reporting
             // "/app/api/x" gives a redirect path of "app/".
             UriBuilder redirectBuilder = new UriBuilder(request.RequestUri) {Path = request.RequestUri.Segments[1]};  // First element is "/"
             var requestBuilder = new OAuthRequestBuilder(providerId, clientId, null);
-            var pkceState = new Authentication.OpenIdConnectClient.AuthorizationRequest(Authentication.OpenIdConnectClient.UseCase2.Login, isWebClient, redirectBuilder.ToString());
+            var pkceState = new Authentication.OpenIdConnectClient.AuthorizationRequest(Authentication.OpenIdConnectClient.UseCase.Login, isWebClient, redirectBuilder.ToString());
             return new IXLAVO.Integriti.WebInterface.Controllers.WIUserController.GetOAuthTokenResponse(requestBuilder.BuildAuthorizationUri(pkceState), pkceState.Verifier, pkceState.State, pkceState.RedirectUri);
         }
         

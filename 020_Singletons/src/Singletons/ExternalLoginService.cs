@@ -96,7 +96,7 @@ namespace Singletons
 
                 OpenIdConnectClient.AuthorizationRequest fullParameters =
                     new OpenIdConnectClient.AuthorizationRequest(
-                        OpenIdConnectClient.UseCase2.Login,
+                        OpenIdConnectClient.UseCase.Login,
                         unencrypted,
                         "",
                         loginParameters.OAuthPkcsVerifier,

@@ -44,7 +44,7 @@ namespace App.Schematics
 
         async void frmEnrolOAuth_Load(object sender, EventArgs e)
         {
-            var request = new Authentication.OpenIdConnectClient.AuthorizationRequest(Authentication.OpenIdConnectClient.UseCase2.Login, true);
+            var request = new Authentication.OpenIdConnectClient.AuthorizationRequest(Authentication.OpenIdConnectClient.UseCase.Login, true);
             // Authenticate runs off the UI thread so the dialog stays responsive and Cancel can
             // still be clicked.
             var result = await Task.Run(() => launcher.Authenticate(request));
