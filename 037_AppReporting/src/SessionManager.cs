@@ -189,13 +189,13 @@ namespace App.Reporting
             return this.databaseManager.MessagingServices;
         }
         
-        public AuthSession2 Authenticate(AuthSession request)
+        public AuthSessionState Authenticate(AuthSession request)
         {
             try
             {
                 using (IXLAVO.ORM.ISession session = this.databaseManager.GetSession())
                 {
-                    var result = new AuthSession2();
+                    var result = new AuthSessionState();
                     // A blank or missing SessionID leaves the response's ID at its default, so the
                     // connection and the web-session set are keyed by that value; a non-blank
                     // value that is not a GUID throws FormatException, caught below and returned
@@ -310,7 +310,7 @@ namespace App.Reporting
             catch (Exception ex)
             {
                 Log.WriteException(LogLevel.Warning, ex, "Login");
-                return new AuthSession2() {Message = ex.Message, Authenticated = false};
+                return new AuthSessionState() {Message = ex.Message, Authenticated = false};
             }
         }
         

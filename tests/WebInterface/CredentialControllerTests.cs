@@ -37,10 +37,10 @@ namespace Security.Tests
             readonly ConnectionManager _manager;
             public Server(ConnectionManager manager) { _manager = manager; }
 
-            public AuthSession2 Authenticate(AuthSession credential)
+            public AuthSessionState Authenticate(AuthSession credential)
                 => credential.Password == "s3cret"
-                    ? new AuthSession2 { Authenticated = true, Operator = new Operator { ID = 7, Name = "Clerk", UserName = "clerk" }, OperatorPermission = new Permissions(), Message = "Success" }
-                    : new AuthSession2 { Message = "Bad credentials" };
+                    ? new AuthSessionState { Authenticated = true, Operator = new Operator { ID = 7, Name = "Clerk", UserName = "clerk" }, OperatorPermission = new Permissions(), Message = "Success" }
+                    : new AuthSessionState { Message = "Bad credentials" };
             public ISession OpenSession(WebSession session) => _manager.GetSession();
             public ISession CreateSession() => _manager.GetSession();
             public ISession OpenReadSession(WebSession session) => _manager.GetSession();

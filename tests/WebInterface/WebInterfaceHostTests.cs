@@ -35,11 +35,11 @@ namespace Security.Tests
             public readonly Operator Operator = new Operator { ID = 7, Name = "Night Guard", UserName = "guard" };
             public readonly List<Guid> LoggedOut = new List<Guid>();
 
-            public AuthSession2 Authenticate(AuthSession credential)
+            public AuthSessionState Authenticate(AuthSession credential)
             {
                 if (credential.UserName == "guard" && credential.Password == "s3cret")
-                    return new AuthSession2 { Authenticated = true, Operator = Operator, OperatorPermission = new Permissions(), Message = "Success" };
-                return new AuthSession2 { Message = "Bad credentials" };
+                    return new AuthSessionState { Authenticated = true, Operator = Operator, OperatorPermission = new Permissions(), Message = "Success" };
+                return new AuthSessionState { Message = "Bad credentials" };
             }
 
             public void Logout(WebSession session) => LoggedOut.Add(session.SessionID);

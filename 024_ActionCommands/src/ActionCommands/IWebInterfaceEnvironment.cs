@@ -23,7 +23,7 @@ namespace ActionCommands
 
         IMessagingServices GetMessagingServices();
         void PostMessage(Message message);
-        AuthSession2 Authenticate(AuthSession credential);
+        AuthSessionState Authenticate(AuthSession credential);
         void Logout(WebSession session);
         void EndSession(WebSession session);
         void ChangePassword(Operator o, string oldPassword, string newPassword);

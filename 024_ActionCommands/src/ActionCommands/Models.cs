@@ -24,7 +24,7 @@ using IXLAVO.Integriti.WebInterface.Controllers;
 namespace ActionCommands
 {
     /// <summary>
-    /// Login outcome sent to the client, copied from an AuthSession2.
+    /// Login outcome sent to the client, copied from an AuthSessionState.
     /// </summary>
     public class LoginResult
     {
@@ -38,7 +38,7 @@ namespace ActionCommands
         {
         }
 
-        public LoginResult(AuthSession2 session)
+        public LoginResult(AuthSessionState session)
         {
             OperatorId = session.OperatorId;
             Expired = session.Expired;

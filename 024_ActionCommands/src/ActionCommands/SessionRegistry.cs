@@ -167,7 +167,7 @@ namespace ActionCommands
         /// Replace the existing session of the same ID with an updated version
         /// </summary>
         /// <param name="session">New or updated session object to track.</param>
-        public void UpdateSession(AuthSession2 session)
+        public void UpdateSession(AuthSessionState session)
         {
             string sessionID = session?.SessionID.ToString() ?? throw new ArgumentNullException();
 

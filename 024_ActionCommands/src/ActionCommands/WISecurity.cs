@@ -16,7 +16,7 @@ namespace ActionCommands
     /// <summary>
     /// Login state for one operator session, with a new random SessionID for each instance.
     /// </summary>
-    public class AuthSession2
+    public class AuthSessionState
     {
         #region Public Fields
 
