@@ -7,8 +7,8 @@ namespace Holders
     // per-bit-length lookup that FindCardFormatByTotalBits passes on.
     public sealed partial class DataCache
     {
-        private readonly App.Mqtt.EntityCache<long, CardFormat> cd17ba21e6624ed8166697cce49fec454;
-        private static readonly ConcurrentDictionary<int, CardFormat> c9c6035d6ba2188399e979035bfbf34e2;
+        private readonly App.Mqtt.EntityCache<long, CardFormat> _cardFormatCache;
+        private static readonly ConcurrentDictionary<int, CardFormat> _cardFormatsByTotalBits;
     }
 
     // Call proxies of DataCache: the lookup's store and its one get-or-add call.

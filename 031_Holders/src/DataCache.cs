@@ -28,7 +28,7 @@ namespace Holders
             _cardTemplateCache = new App.Mqtt.EntityCache<long, CardTemplate>(connection);
             // The card format cache is built and disposed alongside the other caches, and
             // GetCardFormat reads through it.
-            cd17ba21e6624ed8166697cce49fec454 = new App.Mqtt.EntityCache<long, CardFormat>(connection);
+            _cardFormatCache = new App.Mqtt.EntityCache<long, CardFormat>(connection);
             _lanModuleCache = new App.Mqtt.EntityCache<long, LANModuleBase>(connection);
         }
 
@@ -36,7 +36,7 @@ namespace Holders
         {
             // Runs once per type before first use. FindCardFormatByTotalBits passes this value on
             // every call.
-            c9c6035d6ba2188399e979035bfbf34e2 = DelegateCache.c6d42727a81d8ac7743b18d76d716f596();
+            _cardFormatsByTotalBits = DelegateCache.c6d42727a81d8ac7743b18d76d716f596();
         }
 
 
@@ -46,7 +46,7 @@ namespace Holders
         {
             _doorCache.Dispose();
             _cardTemplateCache.Dispose();
-            cd17ba21e6624ed8166697cce49fec454.Dispose();
+            _cardFormatCache.Dispose();
             _lanModuleCache.Dispose();
         }
 
@@ -61,7 +61,7 @@ namespace Holders
         {
             // The callback reads CustomEnhancement.Name while the format is being loaded, so the
             // related enhancement is touched then. The string itself is thrown away.
-            return cd17ba21e6624ed8166697cce49fec454.GetEntity(id,
+            return _cardFormatCache.GetEntity(id,
                 cardFormat =>
                 {
                     if (cardFormat.SoftwareCodecSrc != null)
@@ -106,7 +106,7 @@ namespace Holders
         ///</summary>
         internal CardFormat FindCardFormatByTotalBits(byte desiredBits)
         {
-            return QueryInvoker.cb0e0a2ef5edde80d05008e5d2bce0aad(c9c6035d6ba2188399e979035bfbf34e2, desiredBits, new Func<int, CardFormat>(bits =>
+            return QueryInvoker.cb0e0a2ef5edde80d05008e5d2bce0aad(_cardFormatsByTotalBits, desiredBits, new Func<int, CardFormat>(bits =>
             {
                 // The lambda's bits argument is not used. The query filters on the captured
                 // desiredBits.
