@@ -293,7 +293,7 @@ namespace Singletons
                     // A superseded or aborted session may still be unwinding. Its reports are
                     // dropped here so that they cannot overwrite the progress of the session that
                     // replaced it.
-                    if (_connectTaskRunner == null || !_connectTaskRunner.IsRunning2())
+                    if (_connectTaskRunner == null || !_connectTaskRunner.IsRunningOnOwnTask())
                     {
                         return;
                     }
@@ -310,7 +310,7 @@ namespace Singletons
             {
                 // The lock and running check stop an aborted or superseded session from installing
                 // its connection. When this returns false, the caller disconnects instead.
-                if (_connectTaskRunner == null || !_connectTaskRunner.IsRunning2())
+                if (_connectTaskRunner == null || !_connectTaskRunner.IsRunningOnOwnTask())
                 {
                     return false;
                 }
@@ -758,7 +758,7 @@ namespace Singletons
                 ProgressChanged?.Invoke(this, null);
             }
 
-            internal bool IsRunning2()
+            internal bool IsRunningOnOwnTask()
             {
                 if (!_isCanceled)
                 {
