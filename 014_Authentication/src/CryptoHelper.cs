@@ -140,7 +140,7 @@ namespace Authentication
 			return global::System.Convert.ToBase64String(data).Replace(StringResources.ca7f3216086fd53adf449d2210b6e94f5(1779), StringResources.ca7f3216086fd53adf449d2210b6e94f5(1782)).Replace(StringResources.ca7f3216086fd53adf449d2210b6e94f5(1), StringResources.ca7f3216086fd53adf449d2210b6e94f5(1785)).Replace(StringResources.ca7f3216086fd53adf449d2210b6e94f5(1788), "");
 		}
 
-		public static string Encrypt2(string plainText)
+		public static string Encrypt(string plainText)
 		{
 			// Null, empty and whitespace-only input all yield an empty string rather than
 			// ciphertext.
