@@ -1,287 +1,370 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
-using IXLAVO.Util;
-using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace TrakaPlugin
 {
-    public class TrakaPersistedConnection
-    {
-        // ReSharper disable once NotAccessedField.Global
-        public static Dictionary<Guid, TrakaInstance> s_activePersistedConnections = new Dictionary<Guid, TrakaInstance>();
-        private static Dictionary<Guid, TrakaInstance> s_inactivePersistedConnections = new Dictionary<Guid, TrakaInstance>();
-        private static object s_persistedConnectionLock = new object();
-        /// <summary>
-        /// StartTimer(10000, 60000) is called in InactivateShortPersistedConnection each time a
-        /// connection is moved to the inactive list.
-        /// </summary>
-        private static NonReEntrantTimer s_nonReEntrantTimer = new NonReEntrantTimer(PersistedTimerCallback, null, -1, 60000);
+	/// <summary>
+	/// Tracks each device's connection in one of two maps: active (started, or assigned and
+	/// awaiting start) or pending (failed and waiting for the retry timer). A device is moved
+	/// between them and is never meant to be in both.
+	/// </summary>
+	public class TrakaPersistedConnection
+	{
+		public static Dictionary<Guid, TrakaInstance> s_activePersistedConnections = new Dictionary<Guid, TrakaInstance>();
 
-        private static IHostInterface HostInterface { get => TrakaPlugin.s_hostInterface; }
+		private static Dictionary<Guid, TrakaInstance> s_pendingConnections = new Dictionary<Guid, TrakaInstance>();
+		private static object s_pendingLock = new object();
 
-        public static bool PersistedConnectionEnabled(Guid deviceId)
-        {
-            // A device waiting in the retry list still counts as enabled.
-            lock (s_persistedConnectionLock)
-            {
-                return s_activePersistedConnections.ContainsKey(deviceId) || s_inactivePersistedConnections.ContainsKey(deviceId);
-            }
-        }
+		/// <summary>
+		/// Created disarmed (due time -1) so nothing retries until QueueReconnect arms it; after
+		/// that it fires every 60 seconds.
+		/// </summary>
+		private static Timer s_retryTimer = new Timer(RetryPendingConnections, null, -1, 60000);
 
-        public static void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiApi)
-        {
-            TrakaPlugin.StartHostInterfaceIfRequired(HostInterface, 25, false);
+		private static IHostInterface Host => TrakaPluginDescription.HostInterface;
 
-            TrakaInstance trakaInstance = GetPersistedConnection(device);
-            trakaInstance.IntegritiAPI = integritiApi;
+		public class TrakaInstance : ConnectionDetails
+		{
+			private TrakaSystemData _systemData;
 
-            lock (s_persistedConnectionLock)
-            {
-                s_activePersistedConnections[device.Id] = trakaInstance;
-            }
-        }
+			private TrakaStateData _stateData;
 
-        private static TrakaInstance GetPersistedConnection(DeviceInfo deviceInfo)
-        {
-            TrakaSystemData systemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.Attributes);
-            TrakaStateData stateData;
+			private IApi _integritiApi;
 
-            string stateDataAttribute = HostInterface.GetDeviceAttribute(deviceInfo.Id);
-            // With no saved attribute, for example on first run, the device starts from the
-            // default state data and its default LastRowId.
-            if (string.IsNullOrWhiteSpace(stateDataAttribute))
-            {
-                stateData = TrakaStateData.DefaultStatusData();
-            }
-            else
-            {
-                stateData = IntegrationSerializeHelper.DeserializeItem<TrakaStateData>(stateDataAttribute);
-            }
+			private TrakaUserSyncManager _userSyncManager;
 
-            var trakaInstance = new TrakaInstance
-            {
-                ConnectionId = deviceInfo.Id,
-                SystemData = systemData,
-                StateData = stateData,
-                Device = deviceInfo,
-                LoggingOracle = LogHelper.Initialise(TrakaPlugin.VERSION, HostInterface, systemData?.DeviceData()?.LogVerbosity() ?? LogVerbosity.Basic)
-            };
+			private EventHandler<IXLAVO.Util.EventArgs<long>> _rowUpdateEvent;
 
-            // The handlers are stored on the instance so that DisposeConnection can unsubscribe
-            // these same delegate objects. Each lambda captures its own instance, so saved state
-            // goes to the right device.
-            trakaInstance.RowUpdateEvent = (_, id) => { UpdateLastRowId(trakaInstance, id); };
-            trakaInstance.PersistStateData = (_, _4) => { SaveStateData(trakaInstance); };
+			private EventHandler _persistStateData;
 
-            return trakaInstance;
-        }
+			private TrakaEventManager _eventManager;
 
-        private static void SaveStateData(TrakaInstance trakaInstance)
-        {
-            HostInterface.SetStateCache(trakaInstance.ConnectionId, IntegrationSerializeHelper.SerializeItem(trakaInstance.StateData));
-        }
+			public TrakaSystemData SystemData
+			{
+				get
+				{
+					return _systemData;
+				}
+				set
+				{
+					_systemData = value;
+				}
+			}
 
-        private static void UpdateLastRowId(TrakaInstance trakaInstance, EventArgs<long> rowId)
-        {
-            // The row id is set in memory first so the serialised state written next includes it.
-            trakaInstance.StateData.LastRowId = rowId.Value;
-            HostInterface.SetStateCache(trakaInstance.ConnectionId, IntegrationSerializeHelper.SerializeItem(trakaInstance.StateData));
-        }
+			public TrakaStateData StateData
+			{
+				get
+				{
+					return _stateData;
+				}
+				set
+				{
+					_stateData = value;
+				}
+			}
 
-        public static void BeginPersistedConnection(DeviceInfo deviceInfo)
-        {
-            // Only devices registered through AssignDeviceIntegritiAPI are started. An unknown id
-            // does nothing.
-            TrakaInstance value;
-            bool found;
-            lock (s_persistedConnectionLock)
-            {
-                found = s_activePersistedConnections.TryGetValue(deviceInfo.Id, out value);
-            }
-            if (found)
-            {
-                if (!StartPersistedConnection(value))
-                {
-                    // Passes false so no inactive message is logged. The failed start has already
-                    // logged the exception or set the GeneralError state.
-                    InactivateShortPersistedConnection(value, false);
-                }
-            }
-        }
+			public IApi IntegritiAPI
+			{
+				get
+				{
+					return _integritiApi;
+				}
+				set
+				{
+					_integritiApi = value;
+				}
+			}
 
-        private static bool StartPersistedConnection(TrakaInstance trakaInstance)
-        {
-            try
-            {
-                if (CreateConnectionInstance(trakaInstance))
-                {
-                    trakaInstance.LoggingOracle.LogStarted(trakaInstance.Device);
-                    return true;
-                }
-            }
-            catch (Exception e)
-            {
-                trakaInstance.LoggingOracle.LogStartFailed(trakaInstance.Device, e);
-            }
+			public TrakaUserSyncManager UserSyncManager
+			{
+				get
+				{
+					return _userSyncManager;
+				}
+				set
+				{
+					_userSyncManager = value;
+				}
+			}
 
-            return false;
-        }
+			public EventHandler<IXLAVO.Util.EventArgs<long>> RowUpdateEvent
+			{
+				get
+				{
+					return _rowUpdateEvent;
+				}
+				set
+				{
+					_rowUpdateEvent = value;
+				}
+			}
 
-        private static bool CreateConnectionInstance(TrakaInstance trakaInstance)
-        {
-            ITrakaConnection trakaConnection = TrakaConnectionManager.GetConnection(trakaInstance.Device);
-            if (trakaConnection == null)
-            {
-                // With no connection, the device is marked GeneralError and no managers are
-                // created, so the caller treats this as a failed start.
-                trakaInstance.LoggingOracle.SetDeviceState(trakaInstance.Device.Id, DeviceState.GeneralError, SystemState.GetErrorState(DeviceState.GeneralError));
-                return false;
-            }
+			public EventHandler PersistStateData
+			{
+				get
+				{
+					return _persistStateData;
+				}
+				set
+				{
+					_persistStateData = value;
+				}
+			}
 
-            if (trakaInstance.SystemData.DeviceData().SyncEvents)
-            {
-                trakaInstance.EventManager = new TrakaEventManager(trakaInstance.ConnectionId, trakaInstance.IntegritiAPI, HostInterface, trakaInstance.Device.TrakaDeviceId(), trakaInstance.LoggingOracle, trakaInstance.Device, trakaInstance.SystemData, trakaInstance.StateData, trakaConnection);
-                trakaInstance.EventManager.RowUpdated += trakaInstance.RowUpdateEvent;
-                trakaInstance.EventManager.StateDataChanged += trakaInstance.PersistStateData;
-                // This runs after the handlers are attached, so the manager resumes from the saved
-                // row and any row update it raises is saved.
-                trakaInstance.EventManager.SetLastRowId(trakaInstance.StateData.LastRowId);
-            }
+			public TrakaEventManager EventManager
+			{
+				get
+				{
+					return _eventManager;
+				}
+				set
+				{
+					_eventManager = value;
+				}
+			}
+		}
 
-            if (trakaInstance.SystemData.DeviceData().SyncUsers)
-            {
-                trakaInstance.UserSyncManager = new TrakaUserSyncManager(trakaInstance.Device, trakaInstance.LoggingOracle, trakaInstance.SystemData, trakaInstance.IntegritiAPI, trakaConnection);
-                trakaInstance.UserSyncManager.Start();
-            }
+		public static bool PersistedConnectionEnabled(Guid deviceId)
+		{
+			lock (s_pendingLock)
+			{
+				if (!s_activePersistedConnections.ContainsKey(deviceId))
+				{
+					// A device still counts as enabled while it waits in the pending map for a retry.
+					return s_pendingConnections.ContainsKey(deviceId);
+				}
+				return true;
+			}
+		}
 
-            trakaInstance.LoggingOracle.LogPersistedConnectionConnected(trakaInstance.Device);
-            trakaInstance.LoggingOracle.SetDeviceState(trakaInstance.Device.Id, DeviceState.Good, SystemState.GetHealthyState());
-            return true;
-        }
+		public static void AssignDeviceIntegritiAPI(DeviceInfo device, IApi integritiApi)
+		{
+			// The current active entry for this device is replaced without being stopped, so any
+			// managers it started are not stopped here.
+			Licensing.EnsureVersionLicensed(Host, 21, false);
 
-        public static void StopPersistedConnection(Guid deviceId)
-        {
-            TrakaInstance inactivePersistedConnection;
-            TrakaInstance activePersistedConnection;
-            lock (s_persistedConnectionLock)
-            {
-                if (s_inactivePersistedConnections.TryGetValue(deviceId, out inactivePersistedConnection))
-                {
-                    _ = s_inactivePersistedConnections.Remove(deviceId);
-                }
+			TrakaInstance trakaInstance = CreateInstance(device);
+			trakaInstance.IntegritiAPI = integritiApi;
+			lock (s_pendingLock)
+			{
+				s_activePersistedConnections[device.ID] = trakaInstance;
+			}
+		}
 
-                if (s_activePersistedConnections.TryGetValue(deviceId, out activePersistedConnection))
-                {
-                    _ = s_activePersistedConnections.Remove(deviceId);
-                }
-            }
+		/// Given a device instantiate a TrakaInstance object.
+		private static TrakaInstance CreateInstance(DeviceInfo deviceInfo)
+		{
+			// Parsed from the device's stored JSON settings on every assignment, so changed
+			// settings take effect on reassignment.
+			TrakaSystemData trakaSystemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.Attributes);
 
-            if (activePersistedConnection != null)
-            {
-                DisposeConnection(activePersistedConnection);
-            }
+			string text = Host.RetrieveStateCache(deviceInfo.ID);
+			TrakaStateData trakaStateData;
+			// Empty or missing saved state starts from a default TrakaStateData, so user sync
+			// resumes from its default LastRowId.
+			if (string.IsNullOrWhiteSpace(text))
+			{
+				trakaStateData = new TrakaStateData();
+			}
+			else
+			{
+				trakaStateData = IntegrationSerializeHelper.DeserializeItem<TrakaStateData>(text);
+			}
 
-            // The stop is logged once for whichever dictionary held the device, preferring the
-            // active one. If neither held it, nothing is logged.
-            TrakaInstance connection = activePersistedConnection ?? inactivePersistedConnection;
-            if (connection != null)
-            {
-                connection.LoggingOracle.LogStopped(connection.Device);
-            }
-        }
+			TrakaInstance trakaInstance = new TrakaInstance();
+			trakaInstance.Id = deviceInfo.ID;
+			trakaInstance.SystemData = trakaSystemData;
+			trakaInstance.StateData = trakaStateData;
+			trakaInstance.Device = deviceInfo;
 
-        private static void DisposeConnection(TrakaInstance trakaInstance)
-        {
-            if (trakaInstance.EventManager != null)
-            {
-                trakaInstance.EventManager.RowUpdated -= trakaInstance.RowUpdateEvent;
-                trakaInstance.EventManager.StateDataChanged -= trakaInstance.PersistStateData;
-                trakaInstance.EventManager.Dispose();
-            }
-            if (trakaInstance.UserSyncManager != null)
-            {
-                trakaInstance.UserSyncManager.Dispose();
-            }
+			// Verbosity falls back to Info when the settings or their DeviceData section are
+			// absent.
+			trakaInstance.LoggingOracle = new LoggingOracle(
+				TrakaPluginDescription.IntegrationName,
+				Host,
+				trakaSystemData?.DeviceData?.LogVerbosity ?? LogVerbosity.Message);
 
-            // This runs on every dispose, including an explicit stop, not only after failures.
-            TrakaConnectionManager.RestartConnection(trakaInstance.ConnectionId);
-        }
+			// These handlers capture this instance, so they keep writing to its own StateData
+			// after it moves between the active and pending maps.
+			trakaInstance.RowUpdateEvent += (sender, args) => UpdateLastRow(trakaInstance, args);
+			trakaInstance.PersistStateData += (sender, args) => SaveStateData(trakaInstance);
 
-        private static void InactivateShortPersistedConnection(TrakaInstance trakaInstance, bool logInactive)
-        {
-            DisposeConnection(trakaInstance);
+			return trakaInstance;
+		}
 
-            if (logInactive)
-            {
-                trakaInstance.LoggingOracle.LogInactive(trakaInstance.Device);
-            }
+		private static void SaveStateData(TrakaInstance instance)
+		{
+			Host.SetStateCache(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
+		}
 
-            lock (s_persistedConnectionLock)
-            {
-                //If the connection isn't in the active list then leave it dead!
-                if (!s_activePersistedConnections.ContainsKey(trakaInstance.ConnectionId))
-                {
-                    return;
-                }
+		private static void UpdateLastRow(TrakaInstance instance, IXLAVO.Util.EventArgs<long> args)
+		{
+			// The row id is updated in memory before the whole state is saved, so a restart
+			// resumes user sync after the last reported row.
+			instance.StateData.LastRowVersion = args.Data;
+			Host.SetStateCache(instance.Id, IntegrationSerializeHelper.SerializeItem<TrakaStateData>(instance.StateData));
+		}
 
-                _ = s_activePersistedConnections.Remove(trakaInstance.ConnectionId);
+		/// Begins the Traka connection for a Traka device
+		/// that has been assigned an Integriti API.
+		public static void BeginPersistedConnection(DeviceInfo deviceInfo)
+		{
+			TrakaInstance instance;
+			bool found;
+			lock (s_pendingLock)
+			{
+				found = s_activePersistedConnections.TryGetValue(deviceInfo.ID, out instance);
+			}
+			if (found)
+			{
+				if (!TryStartInstance(instance))
+				{
+					// Only devices that are already in the active map are started; an unknown
+					// device is ignored here.
+					QueueReconnect(instance, false);
+				}
+			}
+		}
 
-                s_inactivePersistedConnections[trakaInstance.ConnectionId] = trakaInstance;
-            }
+		private static bool TryStartInstance(TrakaInstance instance)
+		{
+			bool started = false;
 
-            s_nonReEntrantTimer.StartTimer(10000, 60000);
-        }
+			try
+			{
+				// Managers may have been partly started when this throws, so callers stop them
+				// before the next attempt.
+				StartManagers(instance);
+				started = true;
+				instance.LoggingOracle.LogPersistedConnectionConnected(instance.Device);
+			}
+			catch (Exception ex)
+			{
+				instance.LoggingOracle.LogPersistedConnectionFailedToBegin(instance.Device, ex);
+			}
+			return started;
+		}
 
-        private static void PersistedTimerCallback(object state)
-        {
-            lock (s_persistedConnectionLock)
-            {
-                // The values are copied with ToList because entries are removed from this
-                // dictionary inside the loop. The lock stays held for every reconnect attempt, so
-                // StopPersistedConnection waits until the whole pass finishes.
-                foreach (TrakaInstance persistedConnection in s_inactivePersistedConnections.Values.ToList())
-                {
-                    try
-                    {
-                        if (StartPersistedConnection(persistedConnection))
-                        {
-                            _ = s_inactivePersistedConnections.Remove(persistedConnection.ConnectionId);
-                            s_activePersistedConnections[persistedConnection.ConnectionId] = persistedConnection;
-                            persistedConnection.LoggingOracle.LogRestored(persistedConnection.Device);
-                        }
-                        else
-                        {
-                            // A failed attempt may have created an event manager or user sync
-                            // manager before failing. Disposing here clears them and restarts the
-                            // connection, so the next pass starts fresh.
-                            DisposeConnection(persistedConnection);
-                        }
-                    }
-                    catch
-                    {
-                        // Leave the instance in the inactive list so it can be attempted again.
-                    }
-                }
-            }
-        }
+		private static void StartManagers(TrakaInstance instance)
+		{
+			ITrakaConnection connection = TrakaConnectionManager.GetConnection(instance.Device);
+			if (instance.SystemData.DeviceData.SyncUsers)
+			{
+				instance.UserSyncManager = new TrakaUserSyncManager(instance.Id, instance.IntegritiAPI, Host, instance.Device.Name, instance.LoggingOracle, instance.Device, instance.SystemData, instance.StateData, connection);
+				instance.UserSyncManager.RowVersionUpdate += instance.RowUpdateEvent;
+				instance.UserSyncManager.PersistStateData += instance.PersistStateData;
+				instance.UserSyncManager.Start(instance.StateData.LastRowVersion);
+			}
+			if (instance.SystemData.DeviceData.ListenForEvents)
+			{
+				instance.EventManager = new TrakaEventManager(instance.Device, instance.LoggingOracle, instance.SystemData, instance.IntegritiAPI, connection);
+				instance.EventManager.Start();
+			}
+			instance.LoggingOracle.LogPersistedConnectionStarted(instance.Device);
+		}
 
-        /// <summary>
-        /// This holds the per-device settings, saved progress, sync managers and the handlers wired
-        /// between them.
-        /// </summary>
-        public class TrakaInstance : ConnectionDetails
-        {
-            public TrakaSystemData SystemData { get; set; }
-            public TrakaStateData StateData { get; set; }
-            public IApi IntegritiAPI { get; set; }
-            public TrakaUserSyncManager UserSyncManager { get; set; }
-            public EventHandler<EventArgs<long>> RowUpdateEvent { get; set; }
-            public EventHandler PersistStateData { get; set; }
-            public TrakaEventManager EventManager { get; set; }
-        }
-    }
+		private static void RetryPendingConnections(object state)
+		{
+			lock (s_pendingLock)
+			{
+				// Iterates over a copy because a successful start removes entries from the map
+				// during the loop.
+				foreach (TrakaInstance current in s_pendingConnections.Values.ToList())
+				{
+					try
+					{
+						if (TryStartInstance(current))
+						{
+							s_pendingConnections.Remove(current.Id);
+							s_activePersistedConnections[current.Id] = current;
+							current.LoggingOracle.LogPersistedConnectionRestored(current.Device);
+						}
+						else
+						{
+							// Clears whatever was partly started so the next tick begins from a
+							// clean connection.
+							StopManagers(current);
+						}
+					}
+					catch
+					{
+					}
+				}
+			}
+		}
+
+		public static void StopPersistedConnection(Guid deviceId)
+		{
+			TrakaInstance pendingInstance;
+			TrakaInstance activeInstance;
+			lock (s_pendingLock)
+			{
+				if (s_pendingConnections.TryGetValue(deviceId, out pendingInstance))
+				{
+					s_pendingConnections.Remove(deviceId);
+				}
+				if (s_activePersistedConnections.TryGetValue(deviceId, out activeInstance))
+				{
+					s_activePersistedConnections.Remove(deviceId);
+				}
+			}
+			if (activeInstance != null)
+			{
+				StopManagers(activeInstance);
+			}
+			// The instance is taken from either map, so a device that is only pending still logs
+			// its stop.
+			TrakaInstance instance = activeInstance ?? pendingInstance;
+			if (instance != null)
+			{
+				instance.LoggingOracle.LogPersistedConnectionStopped(instance.Device);
+			}
+		}
+
+		private static void StopManagers(TrakaInstance instance)
+		{
+			if (instance.UserSyncManager != null)
+			{
+				// Handlers are detached before Stop so no state saves are triggered during
+				// shutdown.
+				instance.UserSyncManager.RowVersionUpdate -= instance.RowUpdateEvent;
+				instance.UserSyncManager.PersistStateData -= instance.PersistStateData;
+				instance.UserSyncManager.Stop();
+			}
+			if (instance.EventManager != null)
+			{
+				instance.EventManager.Shutdown();
+			}
+			TrakaConnectionManager.Disconnect(instance.Id);
+		}
+
+		private static void QueueReconnect(TrakaInstance instance, bool connectionLost)
+		{
+			StopManagers(instance);
+			if (connectionLost)
+			{
+				instance.LoggingOracle.LogPersistedConnectionLost(instance.Device);
+			}
+			// Only an active device is queued, so a device already stopped or pending is not put
+			// back.
+			lock (s_pendingLock)
+			{
+				if (!s_activePersistedConnections.ContainsKey(instance.Id))
+				{
+					return;
+				}
+				s_activePersistedConnections.Remove(instance.Id);
+				s_pendingConnections[instance.Id] = instance;
+			}
+			// The first retry runs after 10 seconds, then every 60 seconds; each new queue
+			// restarts that countdown.
+			s_retryTimer.Change(10000, 60000);
+		}
+	}
 }
