@@ -1,129 +1,84 @@
-using IXLAVO.Integriti.Common;
-using IXLAVO.Integriti.DbObjects;
-
+using IntegritiIntegration.Integration.GuardRfidPlugin.Properties;
+using IXLAVO.Integration.Util;
+using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
+using IXLAVO.Util;
+using Annotations;
 using Support;
-
-using System;
+using SolriLin;
 using System.ComponentModel;
-using System.ComponentModel.DataAnnotations;
-using System.Linq;
-using System.Xml.Serialization;
 using IXLAVO.Util.Translation;
 
-namespace GuardRfidPlugin;
-
-/// <summary>
-/// Snapshot of one device's settings with the floors and staff tags read from it; Floors and
-/// StaffTags stay null until filled.
-/// </summary>
-public class GuardRfidSystemData
+namespace GuardRfidPlugin
 {
-    public GuardRfidDeviceData DeviceData { get; set; } = new();
-    public Area[]? Floors { get; set; }
-    public Tag[]? StaffTags { get; set; }
-}
-
-public class GuardRfidMapConfiguration
-{
-    [ReadOnly(true)]
-    [IRDescription("The name of the Floor configured in the AllGuard server.")]
-    [IRDisplayName("AllGuard Floor")]
-	[IRCategory("Configuration")]
-	public string FloorName { get; set; } = "";
-
-    [IRDescription("Select the Integriti Schematics Map to use to convert the coordinates from the AllGuard system to GPS.")]
-    [IRDisplayName("Coordinates Map")]
-    [IRCategory("Configuration")]
-    [Required(AllowEmptyStrings = false)]
-    public SerializedIntegritiObjectRef<SchematicMap> IntegritiMap { get; set; } = new();
-
     /// <summary>
-    /// Not decorated for display, so it is still serialized but carries no label or description.
+    /// Page command data that adds an optional custom light and sound pattern per LED and speaker
+    /// on top of the tag number.
     /// </summary>
-    public int FloorId { get; set; }
-
-    public override string ToString()
+    public class GuardRfidPageCommandData : GuardRfidTagNumberCommandData
     {
-        return "Floor Name: " + FloorName + " mapped to Integriti Map: " + IntegritiMap;
-    }
-}
+        [IRCategory("Command Details"), IRDisplayName("Customise Annunciation Pattern"), IRDescription("Select whether to use the default page signal or a custom pattern.")]
+        public bool CustomiseAnnunciationPattern { get; set; }
 
-/// <summary>
-/// Lets the XML serializer write and read the listed derived type where a BaseCommand is declared.
-/// </summary>
-[XmlInclude(typeof(GuardRfidPageCommandData))]
-public class BaseCommand
-{
+        [IRCategory("Command Details"), IRDisplayName("Red LED Annunciation Pattern"), IRDescription("Customise the annunciation pattern for the red LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        public GuardRfidCustomAnnunciationPattern RedLedPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
-}
+        [IRCategory("Command Details"), IRDisplayName("Green LED Annunciation Pattern"), IRDescription("Customise the annunciation pattern for the green LED on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        public GuardRfidCustomAnnunciationPattern GreenLedPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
-public class GuardRfidTagNumberCommandData : BaseCommand, IDynamicPropertyVisibility
-{
-    [IRDisplayName("Tag Serial Number")]
-    [IRCategory("Command Details")]
-    [IRDescription("The printed serial number of the tag for the command.")]
-	public string TagNumber { get; set; } = "";
+        [IRCategory("Command Details"), IRDisplayName("Speaker Annunciation Pattern"), IRDescription("Customise the annunciation pattern for the speaker on the tag."), TypeConverter(typeof(ExpandableObjectConverter))]
+        public GuardRfidCustomAnnunciationPattern SpeakerPattern { get; set; } = new GuardRfidCustomAnnunciationPattern();
 
-    [IRDisplayName("Target Tag Selection")]
-    [IRCategory("Command Details")]
-    [IRDescription("The printed serial number of the tag for the command.")]
-	public TagSelectionMode SelectionMode { get; set; }
-
-	[IRDisplayName("RTLS Asset")]
-    [IRDescription("The printed serial number of the tag for the command.")]
-	[IRCategory("Command Details")]
-	public SerializedIntegritiObjectRef<RTLSAsset> RtlsAsset { get; set; } = new();
-
-	public GuardRfidTagNumberCommandData()
-    {
-
+        public override bool IsPropertyVisible(string propertyName)
+        {
+            // The three pattern properties are shown only while CustomiseAnnunciationPattern is
+            // set; every other property falls back to the base rule.
+            return propertyName == nameof(RedLedPattern) || propertyName == nameof(GreenLedPattern) || propertyName == nameof(SpeakerPattern) ? CustomiseAnnunciationPattern : base.IsPropertyVisible(propertyName);
+        }
     }
 
     /// <summary>
-    /// Returns the printed serial number either straight from TagNumber or by looking up the RTLS
-    /// asset's tag.
+    /// One element's pattern, packed into a single byte by ToBinary.
     /// </summary>
-    public string GetTagNumber(Guid deviceId, GuardRfidSystemData systemData)
+    public class GuardRfidCustomAnnunciationPattern
     {
-        if (SelectionMode == TagSelectionMode.ByTagNumber)
+        [IRDisplayName("Enabled"), IRDescription("Specify whether to use this annunciation pattern.")]
+        public bool Enabled { get; set; }
+
+        [IRDisplayName("Duration"), IRDescription("The total duration to flash or beep this element.")]
+        public AnnunciationDuration Duration { get; set; }
+
+        [IRDisplayName("Pause"), IRDescription("The duration to pause between flash or beep sequences.")]
+        public AnnunciationPause Pause { get; set; }
+
+        [IRDisplayName("Pattern"), IRDescription("How many times to flash or beep in sequence.")]
+        public AnnunciationPattern Pattern { get; set; }
+
+        /// <summary>
+        /// Packs Pattern into bits 0-1, Pause into bits 2-3 and Duration from bit 4 up, with bit 7
+        /// as the enabled flag. For example Pattern 1, Pause 2 and Duration 3 while enabled give
+        /// 0x80 | 0x30 | 0x08 | 0x01 = 0xB9. Enum values wider than their slot would spill into the
+        /// next field, since nothing masks them.
+        /// </summary>
+        public int ToBinary()
         {
-            return TagNumber;
+            var value = 0;
+            value |= (int)Pattern;
+            value |= (int)Pause << 2;
+            value |= (int)Duration << 4;
+            value |= Enabled ? 0x80 : 0;
+
+            return value;
         }
 
-        // The API handle is disposed when the method returns, including when one of the lookups
-        // below throws.
-        using var api = GuardRfidRefreshDevice.GetApi(deviceId);
-
-        var assetRef = RtlsAsset.ID;
-        if (assetRef == null)
+        /// <summary>
+        /// The three descriptions are shown only when enabled; a disabled pattern shows the
+        /// resource text alone.
+        /// </summary>
+        public override string ToString()
         {
-            throw new ArgumentException("Unable to Get RTLS Asset for Tag Number");
+            return Enabled
+                       ? string.Format("({0}, {1}, {2})", Duration.GetDescription(), Pause.GetDescription(), Pattern.GetDescription())
+                       : Resources.GuardRfidCustomAnnunciationPattern_ToString_Disabled_;
         }
-
-        var asset = api.GetObject<RTLSAsset>(assetRef);
-
-        // The asset's DeviceId must hold the numeric tag id as text; any other value makes
-        // int.Parse throw.
-        var tagId = int.Parse(asset.DeviceId);
-
-        // StaffTags must already be loaded, as a null array fails here before the not-configured
-        // check is reached.
-        var tag = systemData.StaffTags.FirstOrDefault(t => t.ID == tagId)
-            ?? throw new ArgumentException("Tag was not configured in plugin");
-
-        return tag.Number;
     }
-
-	public virtual bool IsPropertyVisible(string propertyName)
-	{
-		switch (propertyName)
-        {
-            case nameof(RtlsAsset):
-                return SelectionMode == TagSelectionMode.ByRtlsAsset;
-            case nameof(TagNumber):
-                return SelectionMode == TagSelectionMode.ByTagNumber;
-            default:
-                return true;
-        }
-	}
 }
