@@ -22,15 +22,15 @@ namespace SaltoPlugin
             return change.RowVersion;
         }
 
-        private static bool IsEntityType12Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.TimePeriod;
+        private static bool IsTimePeriodChange(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.TimePeriod;
 
-        private static bool IsEntityType18Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.Door;
+        private static bool IsDoorChange(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.Door;
 
-        private static bool IsEntityType19Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.DoorList;
+        private static bool IsDoorListChange(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.DoorList;
 
-        private static bool IsEntityType7Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.PermissionGroup;
+        private static bool IsPermissionGroupChange(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.PermissionGroup;
 
-        private static bool IsEntityType1Change(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.User;
+        private static bool IsUserChange(PendingEntitySync change) => NaturalKey.GetEntityType(change.EntityId) == EntityType.User;
 
         /// <summary>Records one sync outcome for the next report of queued statuses (FlushQueuedStatuses); the sender passes false for a delete.</summary>
         private void EnqueueSyncStatus(Type integritiType, bool wasSuccessful, bool isNotDelete)

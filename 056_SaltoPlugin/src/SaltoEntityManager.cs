@@ -263,11 +263,11 @@ namespace SaltoPlugin
             // Changes are synced in a fixed order of entity types, and results come back in that
             // order after the queued time period results. Reordering these calls changes which
             // records exist on the lock side when later types are processed.
-            results.AddRange(ProcessEntitySyncs(changes.Where(IsEntityType12Change).ToList()));
-            results.AddRange(ProcessEntitySyncs(changes.Where(IsEntityType18Change).ToList()));
-            results.AddRange(ProcessEntitySyncs(changes.Where(IsEntityType19Change).ToList()));
-            results.AddRange(ProcessEntitySyncs(changes.Where(IsEntityType7Change).ToList()));
-            results.AddRange(ProcessEntitySyncs(changes.Where(IsEntityType1Change).ToList()));
+            results.AddRange(ProcessEntitySyncs(changes.Where(IsTimePeriodChange).ToList()));
+            results.AddRange(ProcessEntitySyncs(changes.Where(IsDoorChange).ToList()));
+            results.AddRange(ProcessEntitySyncs(changes.Where(IsDoorListChange).ToList()));
+            results.AddRange(ProcessEntitySyncs(changes.Where(IsPermissionGroupChange).ToList()));
+            results.AddRange(ProcessEntitySyncs(changes.Where(IsUserChange).ToList()));
 
             // Raises the sync watermark and never lowers it, so a batch holding only older row
             // versions leaves it unchanged. Max over an empty changes sequence throws before the
