@@ -35,7 +35,7 @@ namespace SaltoPlugin
         /// <summary>Records one sync outcome for the next report of queued statuses (FlushQueuedStatuses); the sender passes false for a delete.</summary>
         private void EnqueueSyncStatus(Type integritiType, bool wasSuccessful, bool isNotDelete)
         {
-            lock (syncLock2)
+            lock (queuedStatusLock)
             {
                 queuedEntitySyncStatuses.Add(new QueuedEntitySyncStatus { IntegritiType = integritiType, WasSuccessful = wasSuccessful, IsDelete = !isNotDelete });
             }

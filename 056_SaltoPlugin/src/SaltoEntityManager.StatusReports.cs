@@ -32,9 +32,9 @@ namespace SaltoPlugin
         private void FlushQueuedStatuses()
         {
             List<QueuedEntitySyncStatus> accumulated;
-            // Copies and clears under syncLock2 so statuses queued while reporting go to the next
+            // Copies and clears under queuedStatusLock so statuses queued while reporting go to the next
             // flush and none is reported twice.
-            lock (syncLock2)
+            lock (queuedStatusLock)
             {
                 accumulated = queuedEntitySyncStatuses.ToList();
                 queuedEntitySyncStatuses.Clear();

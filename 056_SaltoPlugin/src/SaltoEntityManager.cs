@@ -55,7 +55,7 @@ namespace SaltoPlugin
         public bool Started { get => started; set => started = value; }
 
         private HashSet<long> processedDoorIds = new HashSet<long>();
-        private object syncLock2 = new object();
+        private object queuedStatusLock = new object();
         private List<QueuedEntitySyncStatus> queuedEntitySyncStatuses = new List<QueuedEntitySyncStatus>();
 
         public SaltoEntityManager(Guid deviceId, DeviceInfo deviceInfo, IApi api, IHostInterface hostInterface, SaltoGenericDeviceData deviceData, SaltoStateData stateData, SaltoPersistedConnection.ConnectionStatus status, SaltoConnection connection, LoggingOracle loggingOracle) : base(api, deviceInfo, ENTITY_MANAGER_PRIORITY)
