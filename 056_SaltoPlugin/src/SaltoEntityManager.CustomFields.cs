@@ -65,9 +65,9 @@ namespace SaltoPlugin
             // The caption above uses the enum names as they stand, while the description uses each
             // option's GetDescription text, so the two can read differently.
             fields1_Mob_key_up_per.Description = $"Defines functioning period.{Environment.NewLine}{SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings.GetEnumDescription()}  {Environment.NewLine}{SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod.GetEnumDescription()} {Environment.NewLine}{SaltoKeyUpdatePeriodOption.MatchesUserExpiry.GetEnumDescription()}";
-            // The picklist options come from cachedEntityValues, so they must be filled before
+            // The picklist options come from keyUpdatePeriodOptionValues, so they must be filled before
             // this method runs, or the picklist shows nothing to choose.
-            fields1_Mob_key_up_per.ComboBoxPresetList = cachedEntityValues;
+            fields1_Mob_key_up_per.ComboBoxPresetList = keyUpdatePeriodOptionValues;
             MakeFieldAvailable(fields1_Mob_key_up_per, new SaltoFieldInfo { EntityType = SaltoEntityType.User, SaltoFieldName = "KeyUpdatePeriod" });
             userCFGroup = userCFGroup.Add(fields1_Mob_key_up_per);
 
@@ -80,9 +80,9 @@ namespace SaltoPlugin
 
             var fields1_days_left_to_expire = new FieldEntryInfo("Days Left To Expire", $"Defines functioning period.{Environment.NewLine}{SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod} is {SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod} days. At the same time it stands for unique mobile key update period, if feature is used on stand - alone lock{Environment.NewLine}Depends on the {SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings}", FieldRole.Default, CustomFieldEditorType.Picklist);
             fields1_days_left_to_expire.Description = $"Defines functioning period.{Environment.NewLine}{SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod.GetEnumDescription()} is {SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod.GetEnumDescription()} days. At the same time it stands for unique mobile key update period, if feature is used on stand - alone lock{Environment.NewLine}Depends on the {SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings.GetEnumDescription()}";
-            // This picklist takes its options from defaultValuesA and not from cachedEntityValues,
+            // This picklist takes its options from keyUpdatePeriodUnitValues and not from keyUpdatePeriodOptionValues,
             // so changing one list does not change the other.
-            fields1_days_left_to_expire.ComboBoxPresetList = defaultValuesA;
+            fields1_days_left_to_expire.ComboBoxPresetList = keyUpdatePeriodUnitValues;
             MakeFieldAvailable(fields1_days_left_to_expire, new SaltoFieldInfo { EntityType = SaltoEntityType.User, SaltoFieldName = "PA0110" });
             userCFGroup = userCFGroup.Add(fields1_days_left_to_expire);
 

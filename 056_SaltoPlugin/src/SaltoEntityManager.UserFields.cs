@@ -15,10 +15,10 @@ namespace SaltoPlugin
             CustomValueAccessor customValueAccessor = updateSubject.CustomFieldAccessor;
             string text = (updateSubject.Type == EntityType.User) ? ((string)customValueAccessor.GetValue((object)SALTO_USER_KEY_EXPIRY_OPTIONS)) : null;
             // The user's key-lockdown update-period value is used as a key into
-            // cachedEntityValues, and the option found there drives three of the conversions
+            // keyUpdatePeriodOptionValues, and the option found there drives three of the conversions
             // below. It stays null for non-users or a blank value, which makes those conversions
             // fall back to deviceData defaults.
-            object obj = ((!string.IsNullOrWhiteSpace(text)) ? ((object)cachedEntityValues[text]) : null);
+            object obj = ((!string.IsNullOrWhiteSpace(text)) ? ((object)keyUpdatePeriodOptionValues[text]) : null);
             // The "profile" field is skipped here because AddUserElements writes it as
             // USER_PERMISSION_PROFILE_ID.
             foreach (FieldEntryInfo item in cfData.FieldEntries.Where((FieldEntryInfo x) => x.CustomFieldKeyname != "profile"))
@@ -78,7 +78,7 @@ namespace SaltoPlugin
                             if (item.CustomFieldKeyname == SALTO_USER_KEY_EXPIRY_OPTIONS)
                             {
                                 // Both update-period fields take their output from the option
-                                // looked up through cachedEntityValues, not from the dropdown's
+                                // looked up through keyUpdatePeriodOptionValues, not from the dropdown's
                                 // own converted value; the TryGetValue above still acts as a gate,
                                 // so an unmapped dropdown value drops the element.
                                 value = ConvertKeyUpdatePeriod(obj);
@@ -256,7 +256,7 @@ namespace SaltoPlugin
 
         /// <summary>
         /// With no cached option, or option 0, the device's alarm-connected period is used.
-        /// Otherwise the raw dropdown value is looked up in defaultValuesA, which throws if the key
+        /// Otherwise the raw dropdown value is looked up in keyUpdatePeriodUnitValues, which throws if the key
         /// is absent.
         /// </summary>
         private object LookupKeyUpdatePeriod(object value, object defaultValue)
@@ -271,7 +271,7 @@ namespace SaltoPlugin
                     (int)(deviceData.UserKeyExpiryUpdatePeriodUnit);
             }
 
-            return defaultValuesA[(string)value];
+            return keyUpdatePeriodUnitValues[(string)value];
         }
     }
 }

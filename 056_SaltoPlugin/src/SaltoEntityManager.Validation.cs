@@ -88,9 +88,9 @@ namespace SaltoPlugin
             // An empty lockdown door skips all key-update-period checks.
             if (!string.IsNullOrWhiteSpace(specificLockdownDoor))
             {
-                // The door value must be a key in cachedEntityValues. Its stored object must be a
+                // The door value must be a key in keyUpdatePeriodOptionValues. Its stored object must be a
                 // SaltoKeyUpdatePeriodOption, because the cast below assumes it.
-                if (!cachedEntityValues.TryGetValue(specificLockdownDoor, out object selectedPeriodAsObject))
+                if (!keyUpdatePeriodOptionValues.TryGetValue(specificLockdownDoor, out object selectedPeriodAsObject))
                 {
                     logger.WriteToLog(LogLevel.Error, $"Entity {entity.Name} had an invalid value for checkin {SaltoFields.DoorFieldKeyUpdateOption}, was '{specificLockdownDoor}', Allowable options are '{nameof(SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings)}' or '{nameof(SaltoKeyUpdatePeriodOption.MatchesUserExpiry)}' or {nameof(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod)}' currently.");
                     return new DTOConversionException($"CreateUserDTOException", ErrorType.Custom);

@@ -85,13 +85,13 @@ namespace SaltoPlugin
             { "[access mode 2]", 2 }
         };
 
-        private static Dictionary<string, object> defaultValuesA = new Dictionary<string, object>()
+        private static Dictionary<string, object> keyUpdatePeriodUnitValues = new Dictionary<string, object>()
         {
             { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodUnit.Days), 0 },
             { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodUnit.Hours), 1 }
         };
 
-        private static Dictionary<string, object> cachedEntityValues = new Dictionary<string, object>()
+        private static Dictionary<string, object> keyUpdatePeriodOptionValues = new Dictionary<string, object>()
         {
             { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings), SaltoKeyUpdatePeriodOption.IntegratedDeviceSettings },
             { DescriptionEnumConverter.GetEnumDescription(SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod), SaltoKeyUpdatePeriodOption.UniqueUpdatePeriod },
