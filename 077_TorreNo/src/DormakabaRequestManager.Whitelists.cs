@@ -91,7 +91,7 @@ namespace TorreNo
                 return UserMediaSyncResult.AllFailed;
             }
             List <ActuatorUserMediaUpdateInfo> actuatorsToUpdate = BuildUpdateInfos(doorsToAdd, false);
-            return SyncUserMedia2(userCard, actuatorsToUpdate);
+            return SyncAddedUserMedia(userCard, actuatorsToUpdate);
         }
 
         /// <summary>
@@ -205,14 +205,14 @@ namespace TorreNo
                     newResult.Actuator = dormakabaActuator;
                 }
 
-                // SyncUserMedia2 writes into Whitelist with a null-forgiving access, so every
+                // SyncAddedUserMedia writes into Whitelist with a null-forgiving access, so every
                 // entry must leave here with a Whitelist object.
                 if (newResult.Actuator!.Whitelist == null)
                 {
                     newResult.Actuator.Whitelist = new DormakabaWhitelist();
                 }
 
-                // This flag is the grouping key in SyncUserMedia2: true entries go to the gateway
+                // This flag is the grouping key in SyncAddedUserMedia: true entries go to the gateway
                 // path, false entries to the whitelist command path.
                 newResult.Joined = errorDescription.Item1;
     
@@ -227,7 +227,7 @@ namespace TorreNo
         /// </summary>
         /// <param name="userCard"></param>
         /// <param name="actuatorsToUpdate"></param>
-        private UserMediaSyncResult SyncUserMedia2(DormakabaUserMediaEntry userCard, List<ActuatorUserMediaUpdateInfo> actuatorsToUpdate)
+        private UserMediaSyncResult SyncAddedUserMedia(DormakabaUserMediaEntry userCard, List<ActuatorUserMediaUpdateInfo> actuatorsToUpdate)
         {
             // Grouping by the mechanical flag gives at most two batches, so each target path
             // receives a single call however many doors are involved.
