@@ -18,7 +18,7 @@ namespace SaltoPlugin
             // keyUpdatePeriodOptionValues, and the option found there drives three of the conversions
             // below. It stays null for non-users or a blank value, which makes those conversions
             // fall back to deviceData defaults.
-            object obj = ((!string.IsNullOrWhiteSpace(text)) ? ((object)keyUpdatePeriodOptionValues[text]) : null);
+            object obj = ((!string.IsNullOrWhiteSpace(text)) ? keyUpdatePeriodOptionValues[text] : null);
             // The "profile" field is skipped here because AddUserElements writes it as
             // USER_PERMISSION_PROFILE_ID.
             foreach (FieldEntryInfo item in cfData.FieldEntries.Where((FieldEntryInfo x) => x.CustomFieldKeyname != "profile"))
@@ -35,7 +35,7 @@ namespace SaltoPlugin
                 {
                     if (item.CustomFieldKeyname == SALTO_USER_PIN_KEYNAME)
                     {
-                        saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.SaltoFieldName, (object)"VALUE_TO_GENERATE"));
+                        saltoEntityElement.Add(new XElement(saltoFieldInfo.SaltoFieldName, "VALUE_TO_GENERATE"));
                     }
                     continue;
                 }
@@ -100,7 +100,7 @@ namespace SaltoPlugin
                         }
                         break;
                 }
-                saltoEntityElement.Add(new XElement((XName)saltoFieldInfo.SaltoFieldName, value));
+                saltoEntityElement.Add(new XElement(saltoFieldInfo.SaltoFieldName, value));
             }
         }
 
@@ -115,8 +115,8 @@ namespace SaltoPlugin
             {
                 if (crModeValue.Value)
                 {
-                    saltoUserElement.Add(new XElement((XName)"EXTENDING_OPENING_TIME", 1));
-                    saltoUserElement.Add(new XElement((XName)"AUX"));
+                    saltoUserElement.Add(new XElement("EXTENDING_OPENING_TIME", 1));
+                    saltoUserElement.Add(new XElement("AUX"));
                     return;
                 }
             }
@@ -124,12 +124,12 @@ namespace SaltoPlugin
             // unless CrMode was true.
             if (!string.IsNullOrEmpty(user.Email()))
             {
-                saltoUserElement.Add(new XElement((XName)"EXTENDING_OPENING_TIME", 1));
-                saltoUserElement.Add(new XElement((XName)"AUX", user.Email()));
+                saltoUserElement.Add(new XElement("EXTENDING_OPENING_TIME", 1));
+                saltoUserElement.Add(new XElement("AUX", user.Email()));
                 return;
             }
-            saltoUserElement.Add(new XElement((XName)"EXTENDING_OPENING_TIME", 0));
-            saltoUserElement.Add(new XElement((XName)"AUX"));
+            saltoUserElement.Add(new XElement("EXTENDING_OPENING_TIME", 0));
+            saltoUserElement.Add(new XElement("AUX"));
         }
 
         /// <summary>
@@ -175,23 +175,23 @@ namespace SaltoPlugin
             // DATE_VALUE is set 100 years from the current local time.
             saltoUserElement.Add(new object[9]
             {
-                new XElement((XName)$"{GetEntityTypeLabel(saltoFieldInfo.EntityType)}_REFERENCE", text),
-                new XElement((XName)"BEGIN_DATE", user.FirstName.PadRight(32)),
-                new XElement((XName)"END_DATE", user.SecondName.PadRight(32)),
-                new XElement((XName)"STATE", 1),
-                new XElement((XName)"IS_KEY_DISABLED", 1),
-                new XElement((XName)"DATE_VALUE", user.ExpiryDateTime.HasValue ? user.ExpiryDateTime.Value.ToString("o") : DateTime.Now.AddYears(100).ToString("o")),
-                new XElement((XName)"DOOR_RELAY", user.IsWhitelisted ? 1 : 0),
-                new XElement((XName)"USER_PERMISSION", (string.IsNullOrWhiteSpace(value) ? 1 : 0)),
-                new XElement((XName)"USER_PERMISSION_PROFILE_ID", (!string.IsNullOrWhiteSpace(value)) ? value : "INITIALPROFILE")
+                new XElement($"{GetEntityTypeLabel(saltoFieldInfo.EntityType)}_REFERENCE", text),
+                new XElement("BEGIN_DATE", user.FirstName.PadRight(32)),
+                new XElement("END_DATE", user.SecondName.PadRight(32)),
+                new XElement("STATE", 1),
+                new XElement("IS_KEY_DISABLED", 1),
+                new XElement("DATE_VALUE", user.ExpiryDateTime.HasValue ? user.ExpiryDateTime.Value.ToString("o") : DateTime.Now.AddYears(100).ToString("o")),
+                new XElement("DOOR_RELAY", user.IsWhitelisted ? 1 : 0),
+                new XElement("USER_PERMISSION", (string.IsNullOrWhiteSpace(value) ? 1 : 0)),
+                new XElement("USER_PERMISSION_PROFILE_ID", (!string.IsNullOrWhiteSpace(value)) ? value : "INITIALPROFILE")
             });
             if (saltoFieldInfo.EntityType == SaltoEntityType.MobileUser)
             {
                 saltoUserElement.Add(new object[3]
                 {
-                    new XElement((XName)"ANDROID_UID", (user.CustomFieldAccessor[deviceData.CurrentMobileCustomFieldKeyName] as string)),
-                    new XElement((XName)"PHONE_TYPE", "ANDROID"),
-                    new XElement((XName)"MOBILE_EXPIRY_TIME", 2)
+                    new XElement("ANDROID_UID", (user.CustomFieldAccessor[deviceData.CurrentMobileCustomFieldKeyName] as string)),
+                    new XElement("PHONE_TYPE", "ANDROID"),
+                    new XElement("MOBILE_EXPIRY_TIME", 2)
                 });
             }
             else
@@ -203,11 +203,11 @@ namespace SaltoPlugin
                 // generated value.
                 if (string.IsNullOrWhiteSpace(value2))
                 {
-                    saltoUserElement.Add((object)new XElement((XName)"CASN_PENDING"));
+                    saltoUserElement.Add(new XElement("CASN_PENDING"));
                 }
                 else
                 {
-                    saltoUserElement.Add((object)new XElement((XName)"CASN_PENDING", (object)value2));
+                    saltoUserElement.Add(new XElement("CASN_PENDING", value2));
                 }
             }
             AddUserPermissionElements(user, saltoUserElement);
