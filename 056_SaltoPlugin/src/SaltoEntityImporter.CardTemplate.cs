@@ -13,7 +13,7 @@ namespace SaltoPlugin
         {
             var templateRef = instance.DeviceData.ImportCardTemplate;
             if (templateRef != null && templateRef.ID != 0L)
-                templateRef.SetValue(session.GetObject<CardTemplate>((object)templateRef.ID));
+                templateRef.SetValue(session.GetObject<CardTemplate>(templateRef.ID));
         }
     }
 }

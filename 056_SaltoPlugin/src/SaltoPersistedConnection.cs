@@ -210,7 +210,7 @@ namespace SaltoPlugin
 
             private void LoadEntitySourceData(IApiSession session)
             {
-                var integratedDevice = session.GetObject<IntegratedDevice>((object)this.Device.ID);
+                var integratedDevice = session.GetObject<IntegratedDevice>(this.Device.ID);
                 //we can safely cast no matter what type of integrated device we have since
                 //the relationships specified in the DBObjects means that all IntegratedDevices can have one.
                 var sourceSystemDevice = (integratedDevice as IntegratedSystem)?.Children?.OfType<MobileCredentialPool>().FirstOrDefault()?.ID;
@@ -219,14 +219,14 @@ namespace SaltoPlugin
                 var entitySource = integratedDevice as IntegratedSystem;
                 if (entitySource?.GenerationCardTemplate != null)
                 {
-                    DeviceData.CurrentGenerationCardTemplate = session.GetObject<CardTemplate>((object)entitySource.GenerationCardTemplate.ID);
+                    DeviceData.CurrentGenerationCardTemplate = session.GetObject<CardTemplate>(entitySource.GenerationCardTemplate.ID);
                     var cardDataCodec = DeviceData.CurrentGenerationCardTemplate.Format.Codec;
                 }
                 if (DeviceData.EncoderCardTemplate != null)
                 {
                     if (DeviceData.EncoderCardTemplate.ID != 0L)
                     {
-                        DeviceData.CachedEncoderTemplate = session.GetObject<CardTemplate>((object)DeviceData.EncoderCardTemplate.ID);
+                        DeviceData.CachedEncoderTemplate = session.GetObject<CardTemplate>(DeviceData.EncoderCardTemplate.ID);
                         CardDataCodec keyCardDataCodec = DeviceData.CachedEncoderTemplate.Format.Codec;
                     }
                 }
