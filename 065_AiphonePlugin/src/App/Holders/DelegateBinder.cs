@@ -9,7 +9,7 @@ namespace App.Holders
     /// <summary>
     /// Binds the static delegate fields of a type to a method resolved from metadata tokens of the containing module.
     /// </summary>
-    internal class DelegateBinder2
+    internal class DelegateBinder
     {
         /// <summary>
         /// Tokens are resolved only against the first module of the executing assembly. A token
@@ -17,7 +17,7 @@ namespace App.Holders
         /// </summary>
         private static readonly ModuleHandle moduleHandle;
 
-        static DelegateBinder2()
+        static DelegateBinder()
         {
             moduleHandle = Assembly.GetExecutingAssembly().GetModules()[0].ModuleHandle;
         }
