@@ -229,22 +229,22 @@ namespace Sentinels
         {
             var additionalTransitions = new List<IXLAVO.Integriti.Integration.Interface.Transitions>()
             {
-                (Transitions)8002,
-                (Transitions)8003,
-                (Transitions)8004,
-                (Transitions)8005,
-                (Transitions)8006,
-                (Transitions)2006,
-                (Transitions)2002,
-                (Transitions)2004,
-                (Transitions)2005,
-                (Transitions)2001,
-                (Transitions)2003,
-                (Transitions)8001,
-                (Transitions)4053,
-                (Transitions)8072,
-                (Transitions)8071,
-                (Transitions)8070,
+                Transitions.CardChange,
+                Transitions.EntityAdded,
+                Transitions.EntityChanged,
+                Transitions.EntityDeleted,
+                Transitions.EntityChangeFailed,
+                Transitions.PersistedConnectionError,
+                Transitions.PersistedConnectionFailed,
+                Transitions.PersistedConnectionLost,
+                Transitions.PersistedConnectionRestored,
+                Transitions.PersistedConnectionStarted,
+                Transitions.PersistedConnectionStopped,
+                Transitions.IntegrationEvent,
+                Transitions.LoginEvent,
+                Transitions.MobileCredentialEvent,
+                Transitions.MobileCredentialInvitationAccepted,
+                Transitions.MobileCredentialInvitationSent,
             };
 
 
@@ -486,7 +486,7 @@ namespace Sentinels
                 ExternalCredentialTypeFeatureSetter.Invoke(erdi, IXLAVO.Integriti.DbObjects.ExternalCredentialType.Mobile);
                 Sentinel85.Invoke(erdi, IntegratedDevicePropertySupportMode.None);
                 // This is the only property given a mode other than None.
-                Sentinel96.Invoke(erdi, (IntegratedDevicePropertySupportMode)2);
+                Sentinel96.Invoke(erdi, IntegratedDevicePropertySupportMode.Required);
                 Sentinel21.Invoke(erdi, IntegratedDevicePropertySupportMode.None);
                 Sentinel143.Invoke(erdi, IntegratedDevicePropertySupportMode.None);
                 DeviceRelaySupportSetter.Invoke(erdi, IntegratedDevicePropertySupportMode.None);
