@@ -28,9 +28,9 @@ namespace BASIPPlugin
     /// </summary>
     public class BASIPPersistedConnection
     {
-        private const Transitions c_unknownEventTransition = (Transitions)6003;
-        private const DeviceState c_stateUpdateDeviceState = (DeviceState)2;
-        private const HttpListenerManager.SecurityTypes c_listenerSecurityType = (HttpListenerManager.SecurityTypes)3;
+        private const Transitions c_unknownEventTransition = Transitions.IntercomEvent;
+        private const DeviceState c_stateUpdateDeviceState = DeviceState.Online;
+        private const HttpListenerManager.SecurityTypes c_listenerSecurityType = HttpListenerManager.SecurityTypes.Bearer;
 
         public static Dictionary<Guid, BASIPConnectionDetails> s_activePersistedConnections = new Dictionary<Guid, BASIPConnectionDetails>();
 

@@ -19,10 +19,10 @@ namespace JacquesPlugin.PluginDescription
             // SDK even if this is the first call in the process.
             JacquesSDK.InitialiseSDK(null, 20, false);
 
-            // A device of type 3 is treated as the intercom system itself. Any other device is a
+            // An IntercomSystem device is treated as the intercom system itself. Any other device is a
             // station whose parent holds the system data and connection, so a station with no
             // parent fails here.
-            DeviceInfo intercomSystem = deviceInfo.Type != (DeviceType)3 ? deviceInfo.Parent : deviceInfo;
+            DeviceInfo intercomSystem = deviceInfo.Type != DeviceType.IntercomSystem ? deviceInfo.Parent : deviceInfo;
             // The serialized system data supplies the connection address and workstation mappings
             // used by every SDK call below.
             JacquesIntercomSystemData systemData = IntegrationSerializeHelper.DeserializeItem<JacquesIntercomSystemData>(intercomSystem.Attributes);
@@ -470,7 +470,7 @@ namespace JacquesPlugin.PluginDescription
         {
             // When called from InvokeCommand, deviceInfo is the commanded device, so a station
             // yields its parent system.
-            DeviceInfo intercomSystem = deviceInfo.Type == (DeviceType)3 ? deviceInfo : deviceInfo.Parent;
+            DeviceInfo intercomSystem = deviceInfo.Type == DeviceType.IntercomSystem ? deviceInfo : deviceInfo.Parent;
             if (string.IsNullOrEmpty(announcementCommand.Annunciator))
             {
                 SendAnnouncement(logger, intercomConnection, intercomSystem, intercomData, deviceInfo.Id as string, string.Empty, true);

@@ -23,7 +23,7 @@ namespace AiphonePlugin.PluginDescription
 
         private const int MessageBodyLength = 328;
 
-        private const Transitions EventValueTransition = (Transitions)6003;
+        private const Transitions EventValueTransition = Transitions.IntercomEvent;
 
         public static Dictionary<Guid, AiphoneConnectionDetails> s_activePersistedConnections = new Dictionary<Guid, AiphoneConnectionDetails>();
 
