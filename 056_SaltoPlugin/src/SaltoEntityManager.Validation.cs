@@ -202,9 +202,9 @@ namespace SaltoPlugin
             if (requestType == SaltoSHIPRequestType.Delete)
             {
                 string idStr = GetEntityValue(entity, genericSaltoField.EntityType);
-                // When the field Id is 0, a delete sends only a bare item with the type-labelled
+                // For a User field, a delete sends only a bare item with the type-labelled
                 // tag and the id string. The property bag is skipped.
-                if (genericSaltoField.EntityType == 0)
+                if (genericSaltoField.EntityType == SaltoEntityType.User)
                 {
                     var toReturn = new XElement(SaltoSHIPConstants.XmlTagItem,
                         new XElement(

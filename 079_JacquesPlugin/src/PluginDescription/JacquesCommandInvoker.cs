@@ -310,10 +310,10 @@ namespace JacquesPlugin.PluginDescription
             // Workstation names are replaced by their mapped intercom ids. Values with no mapping
             // are kept as given.
             InterpretCallEndpoints(intercomConnectionId, intercomData, callCommandData);
-            // Command type value 0 takes the creation path. One message carries the source and the
+            // CreateCall takes the creation path. One message carries the source and the
             // formatted call type, with the destination as its value. No queue lookup is done for
             // it.
-            if (callCommandData.CommandType == 0)
+            if (callCommandData.CommandType == JacquesCallCommandType.CreateCall)
             {
                 return SendCpaMessage(logger, intercomConnectionId, StringTable.ReadString(3981) + callCommandData.TagFrom + StringTable.ReadString(3984) + callCommandData.CallType.ToString(StringTable.ReadString(4011)), callCommandData.TagTo);
             }
