@@ -303,7 +303,7 @@ namespace SaltoPlugin
         {
             if (instances.TryGetValue(device.ID, out var instance))
             {
-                connectionTimer.Change(0, The10Seconds);
+                connectionTimer.Change(0, ConnectionCheckPeriodMs);
             }
         }
 
@@ -319,11 +319,11 @@ namespace SaltoPlugin
 
             //Disable the timer when no connection has been added.
             if (!instances.Any())
-                connectionTimer.Change(-1, The10Seconds);
+                connectionTimer.Change(-1, ConnectionCheckPeriodMs);
         }
 
-        const int The10Seconds = 40000;
-        static Timer connectionTimer = new Timer(ConnectionCallback, null, -1, The10Seconds);
+        const int ConnectionCheckPeriodMs = 40000;
+        static Timer connectionTimer = new Timer(ConnectionCallback, null, -1, ConnectionCheckPeriodMs);
         public static void ConnectionCallback(object state)
         {
             foreach (var instance in instances.Values.ToList())
