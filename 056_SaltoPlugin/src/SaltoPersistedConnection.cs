@@ -319,11 +319,11 @@ namespace SaltoPlugin
 
             //Disable the timer when no connection has been added.
             if (!instances.Any())
-                connectionTimer.Change(-1, ConnectionCheckPeriodMs);
+                connectionTimer.Change(Timeout.Infinite, ConnectionCheckPeriodMs);
         }
 
         const int ConnectionCheckPeriodMs = 40000;
-        static Timer connectionTimer = new Timer(ConnectionCallback, null, -1, ConnectionCheckPeriodMs);
+        static Timer connectionTimer = new Timer(ConnectionCallback, null, Timeout.Infinite, ConnectionCheckPeriodMs);
         public static void ConnectionCallback(object state)
         {
             foreach (var instance in instances.Values.ToList())
