@@ -112,14 +112,14 @@ namespace TorreNo
                         }
                         else
                         {
-                            door.SetIsLocked(NumberTrue(state));
+                            door.SetIsLocked(IsLockedValue(state));
 
                             // Online and alarm state are left as they were when disableState is
                             // blank.
                             if (!string.IsNullOrWhiteSpace(disableState))
                             {
-                                door.SetIsOnline(DisableNumberTrue(disableState));
-                                door.SetIsAlarmSet(TrueNumber(disableState));
+                                door.SetIsOnline(IsOnlineValue(disableState));
+                                door.SetIsAlarmSet(IsAlarmValue(disableState));
                             }
                             bool locked;
 
@@ -157,16 +157,16 @@ namespace TorreNo
             
         }
 
-        private bool NumberTrue(string value)
+        private bool IsLockedValue(string value)
         {
             return value.Equals("00");
         }
-        private bool DisableNumberTrue(string value)
+        private bool IsOnlineValue(string value)
         {
             return value.Equals("9");
         }
 
-        private bool TrueNumber(string value)
+        private bool IsAlarmValue(string value)
         {
             return value.Equals("64");
         }
