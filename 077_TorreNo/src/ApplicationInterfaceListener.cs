@@ -112,7 +112,7 @@ namespace TorreNo
         public DormakabaEventFields CustomField { get; }
 
         /// <summary>The Integriti door the event concerns, 0 if none.</summary>
-        public long CustomField2ULong => Review.DoorMain.GetValueOrDefault();
+        public long DoorId => Review.DoorMain.GetValueOrDefault();
 
         public DormakabaEventDescription EventDescription => Review.EventDescription;
 

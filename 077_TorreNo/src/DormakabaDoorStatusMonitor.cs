@@ -57,8 +57,8 @@ namespace TorreNo
             using (var session = api.CreateSession())
             {
 
-                var doorIds = toProcess.Where(c=>c.CustomField2ULong!=0)
-                    .Select(c => c.CustomField2ULong).ToHashSet();
+                var doorIds = toProcess.Where(c=>c.DoorId!=0)
+                    .Select(c => c.DoorId).ToHashSet();
 
                 // One query loads every door named in the batch, keyed by ID, so each event is a
                 // dictionary lookup and not a round trip per event.
@@ -70,7 +70,7 @@ namespace TorreNo
                     {
                         // Events with no door ID were left out of the query, so they land here and
                         // are skipped along with IDs that match no door.
-                        if (!doorsToUpdate.TryGetValue(tp.CustomField2ULong, out var door))
+                        if (!doorsToUpdate.TryGetValue(tp.DoorId, out var door))
                         {
                             continue;
                         }
