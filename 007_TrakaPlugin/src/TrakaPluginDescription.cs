@@ -171,14 +171,14 @@ namespace TrakaPlugin
             systemData.TrakaEventDefinitionMap = LogEvents(conn, log, deviceInfo);
             // This must run after Regions is filled above, because it only queries the regions
             // fetched there. If region fetching failed, no region-to-door entries are built.
-            systemData.TrakaRegionToItemAccessGroupsMap = LogR2D(conn, log, deviceInfo, systemData.TrakaRegionsMap.Values.ToList());
+            systemData.TrakaRegionToItemAccessGroupsMap = LogRegionItemAccessGroups(conn, log, deviceInfo, systemData.TrakaRegionsMap.Values.ToList());
             // Each fetch catches its own errors, so a failed call still overwrites the stored
             // cache with an empty or partly filled collection rather than keeping the previous
             // one.
             deviceInfo.Attributes = IntegrationSerializeHelper.SerializeItem(systemData);
         }
 
-        private IXLAVO.Integration.Util.XmlDictionary<string, List<string>> LogR2D(ITrakaConnection conn, LoggingOracle log,
+        private IXLAVO.Integration.Util.XmlDictionary<string, List<string>> LogRegionItemAccessGroups(ITrakaConnection conn, LoggingOracle log,
             DeviceInfo deviceInfo, List<TrakaRegion> regions)
         {
             var itemsToReturn = new IXLAVO.Integration.Util.XmlDictionary<string, List<string>>();
