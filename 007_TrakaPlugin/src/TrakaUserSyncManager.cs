@@ -32,7 +32,7 @@ namespace TrakaPlugin
         public const string ASSIGNS_TRAKA_ITEM_ACCESS_GROUP = "cf_AssignsTrakaItemAccessGroup";
         public const string TRAKA_CARD_TEMPLATE_RANKING = "cf_TrakaCardTemplateRanking";
 
-        private Dictionary<long, CardTemplate> m_cardTemplateCache_ = new Dictionary<long, CardTemplate>();
+        private Dictionary<long, CardTemplate> m_cardTemplatesById = new Dictionary<long, CardTemplate>();
 
         public TrakaUserSyncManager(Guid deviceId, IApi api, IHostInterface hostInterface, string integrationName, LoggingOracle oracle, InterfaceTypes.DeviceInfo deviceInfo, TrakaSystemData systemData, TrakaStateData stateData, ITrakaConnection connection)
             : base(deviceId, api, hostInterface, integrationName, oracle, deviceInfo)
@@ -90,7 +90,7 @@ namespace TrakaPlugin
 
             // Cleared per batch so template changes made since the last batch are seen by
             // GetFormattedTrakaCardId.
-            m_cardTemplateCache_.Clear();
+            m_cardTemplatesById.Clear();
 
             // The card format is resolved once per batch, only for SpecifiedCardFormat; a positive
             // ID takes precedence over a lookup by name, and a missing format leaves m_cardFormat
@@ -321,10 +321,10 @@ namespace TrakaPlugin
                 using (var session = m_api.CreateSession())
                 {
                     CardTemplate template;
-                    if (!m_cardTemplateCache_.TryGetValue(card.CardType.ID, out template))
+                    if (!m_cardTemplatesById.TryGetValue(card.CardType.ID, out template))
                     {
                         template = session.GetObject<IXLAVO.Integriti.DbObjects.CardTemplate>(card.CardType.ID);
-                        m_cardTemplateCache_.Add(card.CardType.ID, template);
+                        m_cardTemplatesById.Add(card.CardType.ID, template);
                     }
                     if (m_cardFormat != null)
                     {
