@@ -413,12 +413,12 @@ namespace JacquesPlugin.PluginDescription
 
         private static void BeginCallbacks(JacquesConnectionDetails details)
         {
-            BeginCalllCallbacks(details);
+            BeginCallCallbacks(details);
             BeginStateCallbacks(details);
             BeginTagCallbacks(details);
         }
 
-        private static void BeginCalllCallbacks(JacquesConnectionDetails details)
+        private static void BeginCallCallbacks(JacquesConnectionDetails details)
         {
             details.SiteEventCallback = SiteChangedCallback;
             Jccpdll.Jcc_HLI_SetSiteEvent(details.Handle, details.SiteEventCallback);
