@@ -783,7 +783,7 @@ namespace Sentinels
                                 "DorteVio Mobile Access Skytunnel Event: Configuring Sifer Reader", Array.Empty<object>()), Sentinel79.Invoke(connection),
                             null, Transitions.MobileCredentialEvent, Levels.Installer, DateTimeOffset.Now, null);
 
-                        Token38.Invoke(configEvent, (object)DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
+                        Token38.Invoke(configEvent, DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
 
                         Sentinel19.Invoke(configHost, configEvent);
 
@@ -799,7 +799,7 @@ namespace Sentinels
                                 "DorteVio Mobile Access Skytunnel Event: Initialising Sifer Reader", Array.Empty<object>()), Sentinel79.Invoke(connection),
                             null, Transitions.MobileCredentialEvent, Levels.Installer, DateTimeOffset.Now, null);
 
-                        Token38.Invoke(initialEvent, (object)DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
+                        Token38.Invoke(initialEvent, DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
 
                         Sentinel19.Invoke(initialHost, initialEvent);
 
@@ -818,7 +818,7 @@ namespace Sentinels
                                     string.Format("{0} Mobile Access Unknown Skytunnel Event: {1}", "DorteVio", dto.GetType()), Array.Empty<object>()), Sentinel79.Invoke(connection),
                                 null, Transitions.MobileCredentialEvent, Levels.Installer, DateTimeOffset.Now, null);
 
-                        Token38.Invoke(unknownEvent, (object)DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
+                        Token38.Invoke(unknownEvent, DeviceIdProvider.Invoke(Sentinel79.Invoke(connection)));
 
                         Sentinel19.Invoke(unknownHost, unknownEvent);
 
@@ -890,7 +890,7 @@ namespace Sentinels
                             "DorteVio Mobile Access Invitation Sent for Card Number: '" + eventCardNumber + "'", Array.Empty<object>()),
                         deviceInfo, null, Transitions.MobileCredentialInvitationSent, Levels.Installer, DateTimeOffset.Now, null);
 
-                    Token38.Invoke(sentEvent, (object)DeviceIdProvider.Invoke(deviceInfo));
+                    Token38.Invoke(sentEvent, DeviceIdProvider.Invoke(deviceInfo));
 
                     Token13.Invoke(sentEvent,
                         UserIdAccessor.Invoke(CardUserAccessor.Invoke(Sentinel76.Invoke(credential))));
@@ -961,7 +961,7 @@ namespace Sentinels
                             "DorteVio Mobile Access Invitation Accepted for Card Number: '" + (credential != null ? CardNumberAccessor.Call(credential) : null) + "'", Array.Empty<object>()), deviceInfo,
                         null, Transitions.MobileCredentialInvitationAccepted, Levels.Installer, DateTimeOffset.Now, null);
 
-                    Token38.Invoke(acceptedEvent, (object)DeviceIdProvider.Invoke(deviceInfo));
+                    Token38.Invoke(acceptedEvent, DeviceIdProvider.Invoke(deviceInfo));
 
                     Token13.Invoke(acceptedEvent,
                         UserIdAccessor.Invoke(CardUserAccessor.Invoke(Sentinel76.Invoke(credential))));
@@ -1022,7 +1022,7 @@ namespace Sentinels
                     "SkyTunnel Connection to DorteVio Mobile Access Disconnected on '" + DeviceDisplayName.Invoke(deviceInfo) + "'", Array.Empty<object>()), deviceInfo, null,
                 Transitions.PersistedConnectionLost, Levels.Installer, DateTimeOffset.Now, null);
 
-            Token38.Invoke(disconnectedEvent, (object)DeviceIdProvider.Invoke(deviceInfo));
+            Token38.Invoke(disconnectedEvent, DeviceIdProvider.Invoke(deviceInfo));
 
             Sentinel19.Invoke(eventHost, disconnectedEvent);
         }
@@ -1040,7 +1040,7 @@ namespace Sentinels
                     "SkyTunnel Connection to DorteVio Mobile Access Connected on '" + DeviceDisplayName.Invoke(deviceInfo) + "'", Array.Empty<object>()), deviceInfo, null,
                 Transitions.PersistedConnectionRestored, Levels.Installer, DateTimeOffset.Now, null);
 
-            Token38.Invoke(connectedEvent, (object)DeviceIdProvider.Invoke(deviceInfo));
+            Token38.Invoke(connectedEvent, DeviceIdProvider.Invoke(deviceInfo));
 
             Sentinel19.Invoke(eventHost, connectedEvent);
         }
