@@ -30,13 +30,13 @@ namespace Bindings
         if (genericTypeToken == 16777215)
         {
           RuntimeMethodHandle local = DelegateBinder.moduleHandle.ResolveMethodHandle(methodToken);
-          obj = (object) MethodBase.GetMethodFromHandle(local);
+          obj = MethodBase.GetMethodFromHandle(local);
         }
         else
         {
           RuntimeMethodHandle local1 = DelegateBinder.moduleHandle.ResolveMethodHandle(methodToken);
           RuntimeTypeHandle local2 = DelegateBinder.moduleHandle.ResolveTypeHandle(genericTypeToken);
-          obj = (object) MethodBase.GetMethodFromHandle(local1, local2);
+          obj = MethodBase.GetMethodFromHandle(local1, local2);
         }
         methodInfo = (MethodInfo) obj;
       }
@@ -96,7 +96,7 @@ namespace Bindings
             iLgenerator.Emit(OpCodes.Ret);
             @delegate = dynamicMethod.CreateDelegate(type1);
           }
-          field.SetValue((object) null, (object) @delegate);
+          field.SetValue(null, @delegate);
         }
         catch (Exception)
         {
