@@ -19,24 +19,24 @@ namespace Bindings
 
     public static void BindDelegates(int typeToken, int methodToken, int genericTypeToken)
     {
-      Type type1;
+      Type holderType;
       MethodInfo methodInfo;
       try
       {
-        type1 = Type.GetTypeFromHandle(DelegateBinder.moduleHandle.ResolveTypeHandle(typeToken));
+        holderType = Type.GetTypeFromHandle(DelegateBinder.moduleHandle.ResolveTypeHandle(typeToken));
         object obj;
         // This value selects the non-generic lookup. Any other value is resolved as the type token
         // that supplies the generic context.
         if (genericTypeToken == 16777215)
         {
-          RuntimeMethodHandle local = DelegateBinder.moduleHandle.ResolveMethodHandle(methodToken);
-          obj = MethodBase.GetMethodFromHandle(local);
+          RuntimeMethodHandle methodHandle = DelegateBinder.moduleHandle.ResolveMethodHandle(methodToken);
+          obj = MethodBase.GetMethodFromHandle(methodHandle);
         }
         else
         {
-          RuntimeMethodHandle local1 = DelegateBinder.moduleHandle.ResolveMethodHandle(methodToken);
-          RuntimeTypeHandle local2 = DelegateBinder.moduleHandle.ResolveTypeHandle(genericTypeToken);
-          obj = MethodBase.GetMethodFromHandle(local1, local2);
+          RuntimeMethodHandle genericMethodHandle = DelegateBinder.moduleHandle.ResolveMethodHandle(methodToken);
+          RuntimeTypeHandle genericTypeHandle = DelegateBinder.moduleHandle.ResolveTypeHandle(genericTypeToken);
+          obj = MethodBase.GetMethodFromHandle(genericMethodHandle, genericTypeHandle);
         }
         methodInfo = (MethodInfo) obj;
       }
@@ -47,7 +47,7 @@ namespace Bindings
       }
       // Every matching field receives the same method. If one field fails to bind, its catch
       // leaves that field as it was, and binding continues with the rest.
-      foreach (FieldInfo field in type1.GetFields(BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.GetField))
+      foreach (FieldInfo field in holderType.GetFields(BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.GetField))
       {
         try
         {
@@ -73,9 +73,9 @@ namespace Bindings
             int index = 1;
             for (; index < argumentCount; ++index)
               parameterTypes[index] = parameters[index - 1].ParameterType;
-            // Owning the dynamic method by type1 with skipVisibility true lets it call non-public
+            // Owning the dynamic method by holderType with skipVisibility true lets it call non-public
             // members.
-            DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, methodInfo.ReturnType, parameterTypes, type1, true);
+            DynamicMethod dynamicMethod = new DynamicMethod(string.Empty, methodInfo.ReturnType, parameterTypes, holderType, true);
             ILGenerator iLgenerator = dynamicMethod.GetILGenerator();
             iLgenerator.Emit(OpCodes.Ldarg_0);
             if (argumentCount > 1)
@@ -94,7 +94,7 @@ namespace Bindings
             }
             iLgenerator.Emit(field.IsFamilyOrAssembly ? OpCodes.Callvirt : OpCodes.Call, methodInfo);
             iLgenerator.Emit(OpCodes.Ret);
-            @delegate = dynamicMethod.CreateDelegate(type1);
+            @delegate = dynamicMethod.CreateDelegate(holderType);
           }
           field.SetValue(null, @delegate);
         }
