@@ -67,8 +67,7 @@ namespace Bindings
             }
             else
             {
-              Type typeFromHandle = typeof (object);
-              parameterTypes[0] = typeFromHandle;
+              parameterTypes[0] = typeof (object);
             }
             int index = 1;
             for (; index < argumentCount; ++index)
