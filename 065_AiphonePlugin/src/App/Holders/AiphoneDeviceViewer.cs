@@ -240,24 +240,24 @@ namespace App.Holders
         /// </summary>
         private void ChangeVolume(int delta)
         {
-            int num = vlcControl.Audio.Volume + delta;
-            if (num <= 0)
+            int newVolume = vlcControl.Audio.Volume + delta;
+            if (newVolume <= 0)
             {
                 if (vlcControl.Audio.Volume == 0)
                 {
                     return;
                 }
-                num = 0;
+                newVolume = 0;
             }
-            else if (num >= MaxVolume)
+            else if (newVolume >= MaxVolume)
             {
                 if (vlcControl.Audio.Volume == MaxVolume)
                 {
                     return;
                 }
-                num = MaxVolume;
+                newVolume = MaxVolume;
             }
-            SetVolume(num);
+            SetVolume(newVolume);
         }
 
         private void SetVolume(int volume)
