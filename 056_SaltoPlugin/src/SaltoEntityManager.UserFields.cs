@@ -13,12 +13,12 @@ namespace SaltoPlugin
         public void AddCustomFieldData(Entity updateSubject, XElement saltoEntityElement, CustomFieldData cfData)
         {
             CustomValueAccessor customValueAccessor = updateSubject.CustomFieldAccessor;
-            string text = (updateSubject.Type == EntityType.User) ? ((string)customValueAccessor.GetValue((object)SALTO_USER_KEY_EXPIRY_OPTIONS)) : null;
+            string keyExpiryOption = (updateSubject.Type == EntityType.User) ? ((string)customValueAccessor.GetValue((object)SALTO_USER_KEY_EXPIRY_OPTIONS)) : null;
             // The user's key-lockdown update-period value is used as a key into
             // keyUpdatePeriodOptionValues, and the option found there drives three of the conversions
             // below. It stays null for non-users or a blank value, which makes those conversions
             // fall back to deviceData defaults.
-            object obj = ((!string.IsNullOrWhiteSpace(text)) ? keyUpdatePeriodOptionValues[text] : null);
+            object keyUpdatePeriodOption = ((!string.IsNullOrWhiteSpace(keyExpiryOption)) ? keyUpdatePeriodOptionValues[keyExpiryOption] : null);
             // The "profile" field is skipped here because AddUserElements writes it as
             // USER_PERMISSION_PROFILE_ID.
             foreach (FieldEntryInfo item in cfData.FieldEntries.Where((FieldEntryInfo x) => x.CustomFieldKeyname != "profile"))
@@ -71,7 +71,7 @@ namespace SaltoPlugin
                         }
                     case CustomFieldEditorType.Dropdown:
                         {
-                            if (!item.ComboBoxPresetList.TryGetValue(value.ToString(), out var value2))
+                            if (!item.ComboBoxPresetList.TryGetValue(value.ToString(), out var presetValue))
                             {
                                 continue;
                             }
@@ -81,22 +81,22 @@ namespace SaltoPlugin
                                 // looked up through keyUpdatePeriodOptionValues, not from the dropdown's
                                 // own converted value; the TryGetValue above still acts as a gate,
                                 // so an unmapped dropdown value drops the element.
-                                value = ConvertKeyUpdatePeriod(obj);
+                                value = ConvertKeyUpdatePeriod(keyUpdatePeriodOption);
                             }
                             else if (item.CustomFieldKeyname == SALTO_USER_KEY_UPDATE_PERIOD_UNIT_KEYNAME)
                             {
-                                value = LookupKeyUpdatePeriod(value, obj);
+                                value = LookupKeyUpdatePeriod(value, keyUpdatePeriodOption);
                             }
                             else
                             {
-                                value = value2;
+                                value = presetValue;
                             }
                             break;
                         }
                     case CustomFieldEditorType.number:
                         if (item.CustomFieldKeyname == SALTO_USER_KEY_UPDATE_PERIOD_KEYNAME)
                         {
-                            value = FilterKeyUpdateValue(value, obj);
+                            value = FilterKeyUpdateValue(value, keyUpdatePeriodOption);
                         }
                         break;
                 }
@@ -162,20 +162,20 @@ namespace SaltoPlugin
         private void AddUserElements(User user, XElement saltoUserElement, FieldEntryInfo fieldInfo, UserChange userChange)
         {
             SaltoFieldInfo saltoFieldInfo = fieldInfo.SDKIdentifier as SaltoFieldInfo;
-            string text = GetEntityValue((Entity)user, saltoFieldInfo.EntityType);
+            string referenceId = GetEntityValue((Entity)user, saltoFieldInfo.EntityType);
             // A blank reference is replaced with a placeholder that carries the ID, so each user
             // still gets a distinct reference. For example, user 42 becomes "NONE42" for a card
             // and "NONEEXIST42" otherwise.
-            if (string.IsNullOrWhiteSpace(text))
+            if (string.IsNullOrWhiteSpace(referenceId))
             {
-                text = ((saltoFieldInfo.EntityType == SaltoEntityType.User) ? ("NONE" + ((Entity)user).ID.ToString()) : ("NONEEXIST" + ((Entity)user).ID.ToString()));
+                referenceId = ((saltoFieldInfo.EntityType == SaltoEntityType.User) ? ("NONE" + ((Entity)user).ID.ToString()) : ("NONEEXIST" + ((Entity)user).ID.ToString()));
             }
             string value = Convert.ToString(user.CustomFieldAccessor["profile"]);
             // The element order here follows the order of the Add calls. With no expiry date,
             // DATE_VALUE is set 100 years from the current local time.
             saltoUserElement.Add(new object[9]
             {
-                new XElement($"{GetEntityTypeLabel(saltoFieldInfo.EntityType)}_REFERENCE", text),
+                new XElement($"{GetEntityTypeLabel(saltoFieldInfo.EntityType)}_REFERENCE", referenceId),
                 new XElement("BEGIN_DATE", user.FirstName.PadRight(32)),
                 new XElement("END_DATE", user.SecondName.PadRight(32)),
                 new XElement("STATE", 1),
@@ -197,17 +197,17 @@ namespace SaltoPlugin
             else
             {
                 saltoUserElement.Add(Array.Empty<object>());
-                var val = userChange.Credentials.FirstOrDefault() as Card;
-                string value2 = GetUserCardSerialNumber(val);
+                var card = userChange.Credentials.FirstOrDefault() as Card;
+                string cardSerialNumber = GetUserCardSerialNumber(card);
                 // An empty CASN_PENDING element is still written when there is no card or no
                 // generated value.
-                if (string.IsNullOrWhiteSpace(value2))
+                if (string.IsNullOrWhiteSpace(cardSerialNumber))
                 {
                     saltoUserElement.Add(new XElement("CASN_PENDING"));
                 }
                 else
                 {
-                    saltoUserElement.Add(new XElement("CASN_PENDING", value2));
+                    saltoUserElement.Add(new XElement("CASN_PENDING", cardSerialNumber));
                 }
             }
             AddUserPermissionElements(user, saltoUserElement);
