@@ -27,7 +27,7 @@ namespace Emulator
                 {
                     while (enumerator.MoveNext())
                     {
-                        MarkedElement userElement = (MarkedElement)enumerator.Current;
+                        UserElement userElement = (UserElement)enumerator.Current;
                         uint uid;
                         // The label's first character is dropped and the rest must parse as a
                         // uint, e.g. "U12" gives 12; labels that don't parse are skipped silently.
@@ -118,9 +118,9 @@ namespace Emulator
 
             if (c.Registry.HasKey("ReaderModule"))
             {
-                foreach (IdentifiedReference moduleElement in c.Registry.GetItems("ReaderModule"))
+                foreach (ReaderModuleElement moduleElement in c.Registry.GetItems("ReaderModule"))
                 {
-                    IdentifiedReference readerModuleConfig = (IdentifiedReference)moduleElement;
+                    ReaderModuleElement readerModuleConfig = (ReaderModuleElement)moduleElement;
                     byte uid;
                     // Primary and secondary IDs are handled independently, so one module can add
                     // zero, one or two doors.

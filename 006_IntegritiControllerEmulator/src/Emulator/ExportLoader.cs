@@ -346,7 +346,7 @@ namespace Emulator
                 // Shared types are appended to lists used by every controller; duplicates are not
                 // checked.
                 case "User":
-                    _userList.Add(new MarkedElement("User", nameNode.Value, addrNode.Value, objNode));
+                    _userList.Add(new UserElement("User", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "Door":
                     c = findController(objNode);
@@ -380,90 +380,90 @@ namespace Emulator
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new ZoneElement("DoorType", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new DoorTypeElement("DoorType", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "MenuGroup":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new GroupElement("MenuGroup", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new MenuGroupElement("MenuGroup", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "ProcessGroup":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new VisibleElement("ProcessGroup", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new ProcessGroupElement("ProcessGroup", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "PermissionGroup":
-                    _permissionGroupList.Add(new EnabledElement("PermissionGroup", nameNode.Value, addrNode.Value, objNode));
+                    _permissionGroupList.Add(new PermissionGroupElement("PermissionGroup", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "TimePeriod":
-                    _timePeriodList.Add(new HiddenElement("TimePeriod", nameNode.Value, addrNode.Value, objNode));
+                    _timePeriodList.Add(new TimePeriodElement("TimePeriod", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "Schedule":
-                    _schedulelist.Add(new ActiveElement("Schedule", nameNode.Value, addrNode.Value, objNode));
+                    _schedulelist.Add(new ScheduleElement("Schedule", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "GeneralVariable":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new CardElement("GeneralVariable", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new GeneralVariableElement("GeneralVariable", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "AreaList":
-                    _areaList.Add(new SimpleConfigItem1("AreaList", nameNode.Value, addrNode.Value, objNode));
+                    _areaList.Add(new AreaListElement("AreaList", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "DoorList":
-                    _doorList.Add(new ReaderElement("DoorList", nameNode.Value, addrNode.Value, objNode));
+                    _doorList.Add(new DoorListElement("DoorList", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "LiftCarList":
-                    _liftCarList.Add(new TimerElement("LiftCarList", nameNode.Value, addrNode.Value, objNode));
+                    _liftCarList.Add(new LiftCarListElement("LiftCarList", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "LiftFloorList":
-                    _liftFloorList.Add(new LevelElement("LiftFloorList", nameNode.Value, addrNode.Value, objNode));
+                    _liftFloorList.Add(new LiftFloorListElement("LiftFloorList", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "AuxiliaryList":
-                    _auxList.Add(new SimpleConfigItem2("AuxiliaryList", nameNode.Value, addrNode.Value, objNode));
+                    _auxList.Add(new AuxiliaryListElement("AuxiliaryList", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "TelephoneNumber":
-                    _telephoneNumberList.Add(new LockedElement("TelephoneNumber", nameNode.Value, addrNode.Value, objNode));
+                    _telephoneNumberList.Add(new TelephoneNumberElement("TelephoneNumber", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "CardFormat":
-                    _cardFormatList.Add(new SimpleConfigItem4("CardFormat", nameNode.Value, addrNode.Value, objNode));
+                    _cardFormatList.Add(new CardFormatElement("CardFormat", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "CardTemplate":
-                    _cardTemplateList.Add(new SimpleConfigItem5("CardTemplate", nameNode.Value, addrNode.Value, objNode));
+                    _cardTemplateList.Add(new CardTemplateElement("CardTemplate", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "Calibration":
-                    _calibrationList.Add(new SimpleConfigItem3("Calibration", nameNode.Value, addrNode.Value, objNode));
+                    _calibrationList.Add(new CalibrationElement("Calibration", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "EndOfLine":
-                    _endOfLine.Add(new AlarmElement("EndOfLine", nameNode.Value, addrNode.Value, objNode));
+                    _endOfLine.Add(new EndOfLineElement("EndOfLine", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "Holiday":
-                    _holidayList.Add(new SirenElement("Holiday", nameNode.Value, addrNode.Value, objNode));
+                    _holidayList.Add(new HolidayElement("Holiday", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "DNSName":
-                    _DNSServer.Add(new SimpleConfigItem6("DNSName", nameNode.Value, addrNode.Value, objNode));
+                    _DNSServer.Add(new DNSNameElement("DNSName", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "LiftType":
-                    _liftTypes.Add(new ScheduleElement("LiftType", nameNode.Value, addrNode.Value, objNode));
+                    _liftTypes.Add(new LiftTypeElement("LiftType", nameNode.Value, addrNode.Value, objNode));
                     break;
                 case "LiftFloor":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new InputElement("LiftFloor", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new LiftFloorElement("LiftFloor", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "LiftCar":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new OutputElement("LiftCar", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new LiftCarElement("LiftCar", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "AirConditioner":
@@ -477,7 +477,7 @@ namespace Emulator
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new PartitionElement("NamedAction", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new NamedActionElement("NamedAction", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "CommsTask":
@@ -500,7 +500,7 @@ namespace Emulator
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new IdentifiedReference("ReaderModule", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new ReaderModuleElement("ReaderModule", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "LCDTerminal":
@@ -514,21 +514,21 @@ namespace Emulator
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new LinkedElement("PowerSupplyModule", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new PowerSupplyModuleElement("PowerSupplyModule", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "GraphicTerminal":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new ContactElement("GraphicTerminal", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new GraphicTerminalElement("GraphicTerminal", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "ExpanderModule":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new RelayElement("ExpanderModule", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new ExpanderModuleElement("ExpanderModule", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "IntelligentReaderModule":
@@ -542,7 +542,7 @@ namespace Emulator
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new PlainElement("RadioExpanderModule", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new RadioExpanderModuleElement("RadioExpanderModule", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "NetworkInterface":
@@ -550,7 +550,7 @@ namespace Emulator
                     if (c != null)
                     {
                         // The address is passed for both name and address, as for CommsTask.
-                        c.AddItem(new FloorElement("NetworkInterface", addrNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new NetworkInterfaceElement("NetworkInterface", addrNode.Value, addrNode.Value, objNode));
                     }
                     break;
             }

@@ -250,7 +250,7 @@ namespace Emulator
             // Reader Module built-in inputs
             if (registry.HasKey("ReaderModule"))
             {
-                foreach (IdentifiedReference readerDef in registry.GetItems("ReaderModule"))
+                foreach (ReaderModuleElement readerDef in registry.GetItems("ReaderModule"))
                 {
                     dataList = new List<WELLEVIO_NORLE_FDATA_T>();
                     totalDataSize = 0;
@@ -346,7 +346,7 @@ namespace Emulator
             // Expander module built-in inputs
             if (registry.HasKey("ExpanderModule"))
             {
-                foreach (RelayElement expanderDef in registry.GetItems("ExpanderModule"))
+                foreach (ExpanderModuleElement expanderDef in registry.GetItems("ExpanderModule"))
                 {
                     dataList = new List<WELLEVIO_NORLE_FDATA_T>();
                     totalDataSize = 0;
@@ -514,7 +514,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (RelayElement moduleDef in registry.GetItems("ExpanderModule"))
+            foreach (ExpanderModuleElement moduleDef in registry.GetItems("ExpanderModule"))
             {
                 if (moduleDef.DoorNumber != 0)
                 {
@@ -571,7 +571,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (SirenElement holidayDef in registry.GetItems("Holiday"))
+            foreach (HolidayElement holidayDef in registry.GetItems("Holiday"))
             {
                 if (byte.TryParse(holidayDef.Label.Substring(2), out byte holidayNum))
                 {
@@ -685,7 +685,7 @@ namespace Emulator
             // Reader Module built-in inputs
             if (registry.HasKey("ReaderModule"))
             {
-                foreach (IdentifiedReference readerDef in registry.GetItems("ReaderModule"))
+                foreach (ReaderModuleElement readerDef in registry.GetItems("ReaderModule"))
                 {
                     dataList = new List<WELLEVIO_NORLE_FDATA_T>();
                     totalDataSize = 0;
@@ -781,7 +781,7 @@ namespace Emulator
             // Expander module built-in inputs
             if (registry.HasKey("ExpanderModule"))
             {
-                foreach (RelayElement expanderDef in registry.GetItems("ExpanderModule"))
+                foreach (ExpanderModuleElement expanderDef in registry.GetItems("ExpanderModule"))
                 {
                     dataList = new List<WELLEVIO_NORLE_FDATA_T>();
                     totalDataSize = 0;
@@ -892,7 +892,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (IdentifiedReference moduleDef in registry.GetItems("ReaderModule"))
+            foreach (ReaderModuleElement moduleDef in registry.GetItems("ReaderModule"))
             {
                 if (moduleDef.DoorNumber != 0)
                 {
@@ -996,7 +996,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (ActiveElement scheduleDef in registry.GetItems("Schedule"))
+            foreach (ScheduleElement scheduleDef in registry.GetItems("Schedule"))
             {
                 if (byte.TryParse(scheduleDef.Label.Substring(2), out byte scheduleNum))
                 {
@@ -1056,7 +1056,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (HiddenElement timePeriodDef in registry.GetItems("TimePeriod"))
+            foreach (TimePeriodElement timePeriodDef in registry.GetItems("TimePeriod"))
             {
                 if (byte.TryParse(timePeriodDef.Label.Substring(2), out byte timePeriodNum))
                 {
@@ -1110,7 +1110,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (MarkedElement userDef in registry.GetItems("User"))
+            foreach (UserElement userDef in registry.GetItems("User"))
             {
                 // For "U70000" the number is 70000. A label with no digits fails the parse and is
                 // skipped.

@@ -2,15 +2,15 @@ using System.Xml;
 
 namespace Emulator
 {
-    /// <summary>
-    /// Schedule config item; every schedule read from the export counts as in use.
-    /// </summary>
     public sealed class ScheduleElement : ConfigElement
     {
-        public ScheduleElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
-            : base(controllerAddress, busCategory, settingsRefs)
-        {
-            IsInUse = true;
-        }
+		/// <summary>
+		/// The XML node is accepted but not read; the item is always marked in use.
+		/// </summary>
+		public ScheduleElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
+		{
+		    IsInUse = true;
+		}
     }
 }

@@ -41,13 +41,13 @@ namespace IntegritiControllerEmulator
                 foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Registry.GetItems("LCDTerminal"))
                     SendLcdAuxs(lcd.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("ReaderModule"))
-                foreach (IdentifiedReference rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
+                foreach (ReaderModuleElement rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
                     SendRdrAuxs(rdr.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("IntelligentReaderModule"))
                 foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Registry.GetItems("IntelligentReaderModule"))
                     SendIRdrAuxs(irdr.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("ExpanderModule"))
-                foreach (RelayElement exp in ((ControllerConfig)m_controller).Registry.GetItems("ExpanderModule"))
+                foreach (ExpanderModuleElement exp in ((ControllerConfig)m_controller).Registry.GetItems("ExpanderModule"))
                     SendExpAuxs(exp.DoorNumber);
 		}
 
@@ -79,13 +79,13 @@ namespace IntegritiControllerEmulator
                 foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Registry.GetItems("LCDTerminal"))
                     SendLcdInputs(lcd.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("ReaderModule"))
-                foreach (IdentifiedReference rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
+                foreach (ReaderModuleElement rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
                     SendRdrInputs(rdr.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("IntelligentReaderModule"))
                 foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Registry.GetItems("IntelligentReaderModule"))
                     SendIRdrInputs(irdr.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("ExpanderModule"))
-                foreach (RelayElement exp in ((ControllerConfig)m_controller).Registry.GetItems("ExpanderModule"))
+                foreach (ExpanderModuleElement exp in ((ControllerConfig)m_controller).Registry.GetItems("ExpanderModule"))
                     SendExpInputs(exp.DoorNumber);
         }
 
@@ -100,7 +100,7 @@ namespace IntegritiControllerEmulator
 
 			if ((this.m_controller as ControllerConfig).Registry.HasKey("ReaderModule"))
 			{
-				foreach (IdentifiedReference rdr in (this.m_controller as ControllerConfig).Registry.GetItems("ReaderModule"))
+				foreach (ReaderModuleElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("ReaderModule"))
 				{
 					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_READER, rdr.DoorNumber, true, true));
 				}
@@ -136,7 +136,7 @@ namespace IntegritiControllerEmulator
 			moduleStatus = new System.Collections.Generic.List<StatusParent>();
 			if ((this.m_controller as ControllerConfig).Registry.HasKey("ExpanderModule"))
 			{
-				foreach (RelayElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("ExpanderModule"))
+				foreach (ExpanderModuleElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("ExpanderModule"))
 				{
 					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_EXPANDER, rdr.DoorNumber, true, true));
 				}

@@ -2,12 +2,12 @@ using System.Xml;
 
 namespace Emulator
 {
-    public sealed class HiddenElement : ConfigElement
+    public sealed class TimePeriodElement : ConfigElement
     {
 		/// <summary>
 		/// The XML node is accepted but not read; the item is always marked in use.
 		/// </summary>
-		public HiddenElement(string reference, string alias, string label, XmlNode node)
+		public TimePeriodElement(string reference, string alias, string label, XmlNode node)
             : base(reference, alias, label)
 		{
 		    IsInUse = true;

@@ -8,7 +8,7 @@ namespace Emulator
     /// <summary>
     /// Configuration item that is always in use.
     /// </summary>
-    public sealed class SimpleConfigItem2 : ConfigElement
+    public sealed class AreaListElement : ConfigElement
     {
         #region Constructors
 
@@ -18,7 +18,7 @@ namespace Emulator
         /// <param name="obRef">Objects reference</param>
         /// <param name="iName">Integer name</param>
         /// <param name="sName">Short name</param>
-        public SimpleConfigItem2(String obRef, String iName, String sName, XmlNode dataXml) : base (obRef, iName, sName)
+        public AreaListElement(String obRef, String iName, String sName, XmlNode dataXml) : base (obRef, iName, sName)
         {
             // Marked in use so that it counts in ConfigRegistry.CountOf; dataXml is not read.
             IsInUse = true;

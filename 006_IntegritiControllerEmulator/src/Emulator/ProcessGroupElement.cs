@@ -2,12 +2,12 @@ using System.Xml;
 
 namespace Emulator
 {
-    public sealed class VisibleElement : ConfigElement
+    public sealed class ProcessGroupElement : ConfigElement
     {
 		/// <summary>
 		/// The XML node is accepted but not read; the item is always marked in use.
 		/// </summary>
-		public VisibleElement(string reference, string alias, string label, XmlNode node)
+		public ProcessGroupElement(string reference, string alias, string label, XmlNode node)
             : base(reference, alias, label)
 		{
 		    IsInUse = true;

@@ -2,12 +2,12 @@ using System.Xml;
 
 namespace Emulator
 {
-    public sealed class ActiveElement : ConfigElement
+    public sealed class UserElement : ConfigElement
     {
 		/// <summary>
 		/// The XML node is accepted but not read; the item is always marked in use.
 		/// </summary>
-		public ActiveElement(string reference, string alias, string label, XmlNode node)
+		public UserElement(string reference, string alias, string label, XmlNode node)
             : base(reference, alias, label)
 		{
 		    IsInUse = true;

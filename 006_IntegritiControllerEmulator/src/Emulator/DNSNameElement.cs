@@ -6,7 +6,7 @@ namespace Emulator
     /// <summary>
     /// Configuration item that is always in use.
     /// </summary>
-    public sealed class SimpleConfigItem4 : ConfigElement
+    public sealed class DNSNameElement : ConfigElement
     {
         #region Constructors
 
@@ -16,7 +16,7 @@ namespace Emulator
         /// <param name="obRef">Objects reference</param>
         /// <param name="iName">Integer name</param>
         /// <param name="sName">Short name</param>
-        public SimpleConfigItem4(String obRef, String iName, String sName, XmlNode dataXml) : base (obRef, iName, sName)
+        public DNSNameElement(String obRef, String iName, String sName, XmlNode dataXml) : base (obRef, iName, sName)
         {
             // Marked in use so that it counts in ConfigRegistry.CountOf; dataXml is not read.
             IsInUse = true;

@@ -1,14 +1,12 @@
 using System;
 using System.Xml;
-using IXLAVO.Integriti.DbObjects;
-using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace Emulator
 {
     /// <summary>
     /// Configuration item that is always in use.
     /// </summary>
-    public sealed class SimpleConfigItem3 : ConfigElement
+    public sealed class CardTemplateElement : ConfigElement
     {
         #region Constructors
 
@@ -18,7 +16,7 @@ namespace Emulator
         /// <param name="obRef">Objects reference</param>
         /// <param name="iName">Integer name</param>
         /// <param name="sName">Short name</param>
-        public SimpleConfigItem3(String obRef, String iName, String sName, XmlNode dataXml) : base (obRef, iName, sName)
+        public CardTemplateElement(String obRef, String iName, String sName, XmlNode dataXml) : base (obRef, iName, sName)
         {
             // Marked in use so that it counts in ConfigRegistry.CountOf; dataXml is not read.
             IsInUse = true;

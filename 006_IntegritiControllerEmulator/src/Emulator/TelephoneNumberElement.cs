@@ -2,12 +2,12 @@ using System.Xml;
 
 namespace Emulator
 {
-    public sealed class LockedElement : ConfigElement
+    public sealed class TelephoneNumberElement : ConfigElement
     {
 		/// <summary>
 		/// The XML node is accepted but not read; the item is always marked in use.
 		/// </summary>
-		public LockedElement(string reference, string alias, string label, XmlNode node)
+		public TelephoneNumberElement(string reference, string alias, string label, XmlNode node)
             : base(reference, alias, label)
 		{
 		    IsInUse = true;

@@ -2,12 +2,12 @@ using System.Xml;
 
 namespace Emulator
 {
-    public sealed class LinkedElement : DoorPanelBase
+    public sealed class PowerSupplyModuleElement : DoorPanelBase
     {
 		/// <summary>
 		/// The XML node is accepted but not read; the item is always marked in use.
 		/// </summary>
-		public LinkedElement(string reference, string alias, string label, XmlNode node)
+		public PowerSupplyModuleElement(string reference, string alias, string label, XmlNode node)
             : base(reference, alias, label)
 		{
 		    IsInUse = true;

@@ -2,7 +2,7 @@ using System.Xml;
 
 namespace Emulator
 {
-    public sealed class IdentifiedReference : DoorPanelBase
+    public sealed class ReaderModuleElement : DoorPanelBase
     {
         /// <summary>
         /// Both IDs start empty and stay empty when the XML lacks the door or Ref node.
@@ -12,7 +12,7 @@ namespace Emulator
         /// <summary>
         /// Reads the ID attribute of the Ref child under each of the two door nodes.
         /// </summary>
-        public IdentifiedReference(string reference, string alias, string label, XmlNode node)
+        public ReaderModuleElement(string reference, string alias, string label, XmlNode node)
             : base(reference, alias, label)
 		{
 		    XmlNode door1 = ExportLoader.FindChild(node, Door1Node);
