@@ -32,7 +32,7 @@ namespace Emulator
         private static void Main(string[] args)
         {
             Bootstrap.Install();
-            Diagnostics2.SetProcessDpiAwareness();
+            DpiAwareness.SetProcessDpiAwareness();
 
             // Client settings are read before either mode, so both use the same stored client
             // configuration.

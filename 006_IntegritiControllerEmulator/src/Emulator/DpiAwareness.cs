@@ -6,7 +6,7 @@ namespace Emulator
     /// <summary>
     /// Process display settings of the emulator's windows.
     /// </summary>
-    internal static class Diagnostics2
+    internal static class DpiAwareness
     {
         [DllImport("user32.dll")]
         private static extern bool SetProcessDPIAware();
