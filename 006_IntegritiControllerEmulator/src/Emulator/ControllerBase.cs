@@ -552,7 +552,7 @@ namespace Emulator
         /// Stores or replaces a record in its entity type's registry. Marking here does not set
         /// IsFlagged or change NumberOfDirtyRecords.
         /// </summary>
-        public void MarkRecordDirty(EntityComparer2 record)
+        public void MarkRecordDirty(SortedEntityRecord record)
         {
             // The registry for an entity type is created the first time a record of that type is
             // marked.
@@ -644,7 +644,7 @@ namespace Emulator
                 PacketRegistry registry = this.registries[entityType];
                 lock (registry.SyncRoot)
                 {
-                    foreach (EntityComparer2 record in registry.Entries)
+                    foreach (SortedEntityRecord record in registry.Entries)
                     {
                         record.IsFlagged = true;
                         // The counter goes up once per record in each call, so calling this twice
@@ -677,7 +677,7 @@ namespace Emulator
                 int batchSize = 0;
                 lock (registry.SyncRoot)
                 {
-                    foreach (EntityComparer2 record in registry.Entries)
+                    foreach (SortedEntityRecord record in registry.Entries)
                     {
                         if (record.IsFlagged)
                         {
@@ -800,7 +800,7 @@ namespace Emulator
                 {
                     // The first entry with a matching number wins. It is used only if its header
                     // type equals the requested type, otherwise the default entity is returned.
-                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ItemNumber == filter.number);
+                    SortedEntityRecord match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ItemNumber == filter.number);
                     if (null != match)
                     {
                         if (match.Entity.Info.EntityType== entityType)
@@ -888,7 +888,7 @@ namespace Emulator
                 {
                     // Same rule as FindEntityByNumber: the first number match is used only if its
                     // type also matches, otherwise a new descriptor is returned.
-                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ItemNumber == filter.number);
+                    SortedEntityRecord match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ItemNumber == filter.number);
                     if (null != match)
                     {
                         if (match.Entity.Info.EntityType== entityType)
@@ -936,7 +936,7 @@ namespace Emulator
                 {
                     // This is a linear scan of the Module registry for the first entry with a
                     // matching module type and module number.
-                    EntityComparer2 match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ModuleType == filter.moduleType && entry.Entity.Info.ModuleNumber == filter.number);
+                    SortedEntityRecord match = registry.Entries.FirstOrDefault(entry => entry.Entity.Info.ModuleType == filter.moduleType && entry.Entity.Info.ModuleNumber == filter.number);
                     if (null != match)
                     {
                         if (match.Entity.Info.EntityType == IntegritiPlatformDefinitions.ENTITY_ENUM_T.Module)

@@ -13,9 +13,9 @@ namespace Emulator
     /// </summary>
     internal sealed class PacketRegistry
     {
-        public SortedSet<EntityComparer2> Entries = new SortedSet<EntityComparer2>();
+        public SortedSet<SortedEntityRecord> Entries = new SortedSet<SortedEntityRecord>();
 
-        public Dictionary<PacketKey, EntityComparer2> Packets = new Dictionary<PacketKey, EntityComparer2>(new PacketKeyComparer());
+        public Dictionary<PacketKey, SortedEntityRecord> Packets = new Dictionary<PacketKey, SortedEntityRecord>(new PacketKeyComparer());
 
         public object SyncRoot = new object();
 

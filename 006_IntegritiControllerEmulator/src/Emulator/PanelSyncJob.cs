@@ -217,7 +217,7 @@ namespace Emulator
                 e.RecordData = data;
                 // The record is marked dirty on the host before the batch is sent. When DonotSync
                 // suppresses the send, the host therefore still records the entity as changed.
-                Host.MarkRecordDirty(new EntityComparer2(e));
+                Host.MarkRecordDirty(new SortedEntityRecord(e));
 
                 if (records.Count > 0)
                 {
@@ -275,7 +275,7 @@ namespace Emulator
                 EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                 e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                 e.RecordData = data;
-                Host.MarkRecordDirty(new EntityComparer2(e));
+                Host.MarkRecordDirty(new SortedEntityRecord(e));
             }
             if (records.Count > 0)
             {
@@ -343,7 +343,7 @@ namespace Emulator
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                     e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
-                    Host.MarkRecordDirty(new EntityComparer2(e));
+                    Host.MarkRecordDirty(new SortedEntityRecord(e));
                 }
             }
             if (records.Count > 0)
@@ -410,7 +410,7 @@ namespace Emulator
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                     e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
-                    Host.MarkRecordDirty(new EntityComparer2(e));
+                    Host.MarkRecordDirty(new SortedEntityRecord(e));
                 }
             }
             if (records.Count > 0)
@@ -475,7 +475,7 @@ namespace Emulator
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                     e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
-                    Host.MarkRecordDirty(new EntityComparer2(e));
+                    Host.MarkRecordDirty(new SortedEntityRecord(e));
                 }
             }
             if (records.Count > 0)
@@ -554,7 +554,7 @@ namespace Emulator
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                     e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
-                    Host.MarkRecordDirty(new EntityComparer2(e));
+                    Host.MarkRecordDirty(new SortedEntityRecord(e));
                 }
                 
 
@@ -634,7 +634,7 @@ namespace Emulator
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                         e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
-                        Host.MarkRecordDirty(new EntityComparer2(e));
+                        Host.MarkRecordDirty(new SortedEntityRecord(e));
                     }
                 }
                 if (mod_zero_records.Count > 0)
@@ -695,7 +695,7 @@ namespace Emulator
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                             e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
-                            Host.MarkRecordDirty(new EntityComparer2(e));
+                            Host.MarkRecordDirty(new SortedEntityRecord(e));
                         }
                     }
                     if (module_records.Count > 0)
@@ -757,7 +757,7 @@ namespace Emulator
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                             e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
-                            Host.MarkRecordDirty(new EntityComparer2(e));
+                            Host.MarkRecordDirty(new SortedEntityRecord(e));
                         }
                     }
                     if (module_records.Count > 0)
@@ -817,7 +817,7 @@ namespace Emulator
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                         e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
-                        Host.MarkRecordDirty(new EntityComparer2(e));
+                        Host.MarkRecordDirty(new SortedEntityRecord(e));
                     }
                 }
                 if (module_records.Count > 0)
@@ -888,7 +888,7 @@ namespace Emulator
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                         e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
-                        Host.MarkRecordDirty(new EntityComparer2(e));
+                        Host.MarkRecordDirty(new SortedEntityRecord(e));
                     }
                 }
                 if (mod_zero_records.Count > 0)
@@ -948,7 +948,7 @@ namespace Emulator
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                             e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
-                            Host.MarkRecordDirty(new EntityComparer2(e));
+                            Host.MarkRecordDirty(new SortedEntityRecord(e));
                         }
 
                     }
@@ -1010,7 +1010,7 @@ namespace Emulator
                             EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                             e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                             e.RecordData = data;
-                            Host.MarkRecordDirty(new EntityComparer2(e));
+                            Host.MarkRecordDirty(new SortedEntityRecord(e));
                         }
 
                     }
@@ -1071,7 +1071,7 @@ namespace Emulator
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                         e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
-                        Host.MarkRecordDirty(new EntityComparer2(e));
+                        Host.MarkRecordDirty(new SortedEntityRecord(e));
                     }
 
                 }
@@ -1136,7 +1136,7 @@ namespace Emulator
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                         e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
-                        Host.MarkRecordDirty(new EntityComparer2(e));
+                        Host.MarkRecordDirty(new SortedEntityRecord(e));
                     }
                 }
                 if (records.Count > 0)
@@ -1196,7 +1196,7 @@ namespace Emulator
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                     e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
-                    Host.MarkRecordDirty(new EntityComparer2(e));
+                    Host.MarkRecordDirty(new SortedEntityRecord(e));
                 }
             }
             if (records.Count > 0)
@@ -1367,7 +1367,7 @@ namespace Emulator
                         EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                         e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                         e.RecordData = data;
-                        Host.MarkRecordDirty(new EntityComparer2(e));
+                        Host.MarkRecordDirty(new SortedEntityRecord(e));
                     }
                 }
                 if (records.Count > 0)
@@ -1429,7 +1429,7 @@ namespace Emulator
                 EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                 e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                 e.RecordData = data;
-                Host.MarkRecordDirty(new EntityComparer2(e));
+                Host.MarkRecordDirty(new SortedEntityRecord(e));
             }
             if (records.Count > 0)
             {
@@ -1484,7 +1484,7 @@ namespace Emulator
                     EntityLookup.EntityDescriptor e = new EntityLookup.EntityDescriptor();
                     e.Info = new IXLAVO.Integriti.WELLEVIO.EntityKey(ENTITY);
                     e.RecordData = data;
-                    Host.MarkRecordDirty(new EntityComparer2(e));
+                    Host.MarkRecordDirty(new SortedEntityRecord(e));
                 }
             }
             if (records.Count > 0)

@@ -692,7 +692,7 @@ namespace IntegritiControllerEmulator
             EntityRecordCommand pktC = (EntityRecordCommand)ptp.m_cmd;
             pktC.Records.ForEach((ent) =>
             {
-                m_serverConnection.Config.MarkRecordDirty(new EntityComparer2(ent));                
+                m_serverConnection.Config.MarkRecordDirty(new SortedEntityRecord(ent));                
             });
 
             var EntityUpdateCount = pktC.Records.Count;

@@ -7,7 +7,7 @@ namespace Emulator
     /// <summary>
     /// FOR SORTING SFTOKENS, AS SOME TYPES REQUIRE A PARTICULAR ORDER
     /// </summary>
-    public sealed class EntityComparer2 : Comparer<EntityComparer2>, IComparable
+    public sealed class SortedEntityRecord : Comparer<SortedEntityRecord>, IComparable
     {
         public EntityLookup.EntityDescriptor Entity;
         public bool IsFlagged;
@@ -16,7 +16,7 @@ namespace Emulator
         /// No type check happens here. The token type is read fresh from Entity on every
         /// comparison, so changing Entity.Report after construction changes where this item sorts.
         /// </summary>
-        public EntityComparer2(EntityLookup.EntityDescriptor entity)
+        public SortedEntityRecord(EntityLookup.EntityDescriptor entity)
         {
             this.Entity = entity;
         }
@@ -24,7 +24,7 @@ namespace Emulator
         /// <summary>
         /// A record the server wrote: its key and data are the entity's.
         /// </summary>
-        public EntityComparer2(IXLAVO.Integriti.WELLEVIO.EntityRecordCommand.EntityRecord record)
+        public SortedEntityRecord(IXLAVO.Integriti.WELLEVIO.EntityRecordCommand.EntityRecord record)
             : this(new EntityLookup.EntityDescriptor { Info = record.TheId, RecordData = record.FetchData })
         {
         }
@@ -285,7 +285,7 @@ namespace Emulator
         /// <param name="x"></param>
         /// <param name="y"></param>
         /// <returns></returns>
-        public override int Compare(EntityComparer2 x, EntityComparer2 y)
+        public override int Compare(SortedEntityRecord x, SortedEntityRecord y)
         {
             // Entity type is the primary key, so tokens of different types never interleave. The
             // per-type fields are only compared once both tokens are known to share a type.
@@ -305,7 +305,7 @@ namespace Emulator
         /// <param name="x"></param>
         /// <param name="y"></param>
         /// <returns></returns>
-        private int CompareTokenTypeID(EntityComparer2 x, EntityComparer2 y)
+        private int CompareTokenTypeID(SortedEntityRecord x, SortedEntityRecord y)
         {
 
             // Casting to int makes the order follow the numeric values of ENTITY_ENUM_T, not the
@@ -319,7 +319,7 @@ namespace Emulator
         /// <param name="x"></param>
         /// <param name="y"></param>
         /// <returns></returns>
-        private int CompareSecondaryID(EntityComparer2 x, EntityComparer2 y)
+        private int CompareSecondaryID(SortedEntityRecord x, SortedEntityRecord y)
         {
             // Types with no case here leave this at 0. Two tokens of such a type then compare as
             // equal, and their relative order is left to the sort algorithm.
@@ -648,7 +648,7 @@ namespace Emulator
         public int CompareTo(object obj)
         {
             // A null argument or an object of another type gives other == null here.
-            var other = obj as EntityComparer2;
+            var other = obj as SortedEntityRecord;
             if (other == null)
                 return 1;
 
