@@ -14,14 +14,14 @@ namespace Emulator
 
         private string unlockDurationStr;
 
-        public DoorElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
-            : base(controllerAddress, busCategory, settingsRefs)
+        public DoorElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
         {
-            XmlNode doorType = ExportLoader.FindChild(iotData, DOOR_TYPE_T);
+            XmlNode doorType = ExportLoader.FindChild(node, DOOR_TYPE_T);
             // A door with no DoorType child is kept but marked unused.
             IsInUse = doorType != null;
 
-            XmlNode unlockDurationNode = ExportLoader.FindChild(iotData, "UnlockTimeStandardTicks");
+            XmlNode unlockDurationNode = ExportLoader.FindChild(node, "UnlockTimeStandardTicks");
             if (unlockDurationNode != null)
             {
                 // Kept as the raw text of the node; it stays null when the node is absent.
@@ -30,7 +30,7 @@ namespace Emulator
 
             // Each area or aux link is read from the Id of a Ref child; a missing node or Ref
             // leaves the property null.
-            XmlNode insideNode = ExportLoader.FindChild(iotData, INSIDE_AREA);
+            XmlNode insideNode = ExportLoader.FindChild(node, INSIDE_AREA);
             if (insideNode != null)
             {
                 XmlNode insideNodeRef = ExportLoader.FindChild(insideNode, RefTag);
@@ -40,7 +40,7 @@ namespace Emulator
                 }
             }
 
-            XmlNode outsideNode = ExportLoader.FindChild(iotData, OUTSIDE_AREA);
+            XmlNode outsideNode = ExportLoader.FindChild(node, OUTSIDE_AREA);
             if (outsideNode != null)
             {
                 XmlNode outsideNodeRef = ExportLoader.FindChild(outsideNode, RefTag);
@@ -50,7 +50,7 @@ namespace Emulator
                 }
             }
 
-            XmlNode lockAux = ExportLoader.FindChild(iotData, LOCK_AUX);
+            XmlNode lockAux = ExportLoader.FindChild(node, LOCK_AUX);
             if (lockAux != null)
             {
                 XmlNode lockAuxRef = ExportLoader.FindChild(lockAux, RefTag);

@@ -18,12 +18,12 @@ namespace Emulator
         private string door1SecondaryStr = "";
         private string door2SecondaryStr = "";
 
-        public DoorPairElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
-            : base(controllerAddress, busCategory, settingsRefs)
+        public DoorPairElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
         {
             // Door1 fills Door1Primary from the Id of its Ref child. A missing node or Ref keeps
             // "".
-            XmlNode power = ExportLoader.FindChild(iotData, Door1Node);
+            XmlNode power = ExportLoader.FindChild(node, Door1Node);
             if (power != null)
             {
                 XmlNode penalty = ExportLoader.FindChild(power, RefTag);
@@ -33,7 +33,7 @@ namespace Emulator
                 }
             }
 
-            XmlNode aux = ExportLoader.FindChild(iotData, Door2Node);
+            XmlNode aux = ExportLoader.FindChild(node, Door2Node);
             if (aux != null)
             {
                 XmlNode output = ExportLoader.FindChild(aux, RefTag);
@@ -44,7 +44,7 @@ namespace Emulator
             }
 
             // Door3 holds the secondary door for the first slot.
-            XmlNode power2 = ExportLoader.FindChild(iotData, DOOR3);
+            XmlNode power2 = ExportLoader.FindChild(node, DOOR3);
             if (power2 != null)
             {
                 XmlNode penalty = ExportLoader.FindChild(power2, RefTag);
@@ -55,7 +55,7 @@ namespace Emulator
             }
 
             // Door4 holds the secondary door for the second slot.
-            XmlNode aux2 = ExportLoader.FindChild(iotData, DOOR4);
+            XmlNode aux2 = ExportLoader.FindChild(node, DOOR4);
             if (aux2 != null)
             {
                 XmlNode output = ExportLoader.FindChild(aux2, RefTag);

@@ -8,8 +8,8 @@ namespace Emulator
         protected const string Door1Node = "Door1";
         protected const string Door2Node = "Door2";
 
-        public DoorPanelBase(string controllerAddress, string busCategory, string settingsRefs)
-            : base(controllerAddress, busCategory, settingsRefs)
+        public DoorPanelBase(string reference, string alias, string label)
+            : base(reference, alias, label)
         {
             IsInUse = true;
         }

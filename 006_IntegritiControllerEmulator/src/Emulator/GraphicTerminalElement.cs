@@ -7,8 +7,8 @@ namespace Emulator
     /// </summary>
     public sealed class GraphicTerminalElement : DoorPanelBase
     {
-        public GraphicTerminalElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
-            : base(controllerAddress, busCategory, settingsRefs)
+        public GraphicTerminalElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
         {
         }
     }

@@ -7,8 +7,8 @@ namespace Emulator
     /// </summary>
     public sealed class LiftCarListElement : ConfigElement
     {
-        public LiftCarListElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
-            : base(controllerAddress, busCategory, settingsRefs)
+        public LiftCarListElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
         {
             IsInUse = true;
         }

@@ -7,8 +7,8 @@ namespace Emulator
     /// </summary>
     public sealed class LiftFloorListElement : ConfigElement
     {
-        public LiftFloorListElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
-            : base(controllerAddress, busCategory, settingsRefs)
+        public LiftFloorListElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
         {
             IsInUse = true;
         }

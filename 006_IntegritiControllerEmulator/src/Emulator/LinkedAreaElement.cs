@@ -9,11 +9,11 @@ namespace Emulator
     {
         private string linkedAreaStr;
 
-        public LinkedAreaElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
-            : base(controllerAddress, busCategory, settingsRefs)
+        public LinkedAreaElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
         {
             // Only Door1 is read here; without it or its Ref, LinkedArea stays null.
-            XmlNode relay = ExportLoader.FindChild(iotData, Door1Node);
+            XmlNode relay = ExportLoader.FindChild(node, Door1Node);
             if (relay != null)
             {
                 XmlNode state = ExportLoader.FindChild(relay, RefTag);

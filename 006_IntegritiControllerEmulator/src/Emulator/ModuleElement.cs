@@ -11,12 +11,12 @@ namespace Emulator
         private byte modNum;
         private byte pointNum;
 
-        public ModuleElement(string controllerAddress, string busCategory, string settingsRefs, XmlNode iotData)
-            : base(controllerAddress, busCategory, settingsRefs)
+        public ModuleElement(string reference, string alias, string label, XmlNode node)
+            : base(reference, alias, label)
         {
             IsInUse = true;
 
-            XmlNode moduleType = ExportLoader.FindChild(iotData, "ModuleType");
+            XmlNode moduleType = ExportLoader.FindChild(node, "ModuleType");
             // The value is taken from the node's first child; an empty element has none to read.
             if (moduleType != null)    
             {
@@ -51,7 +51,7 @@ namespace Emulator
                 }
             }
 
-            XmlNode moduleNumber = ExportLoader.FindChild(iotData, "ModuleNumber");
+            XmlNode moduleNumber = ExportLoader.FindChild(node, "ModuleNumber");
             if (moduleNumber != null)
             {
                 // A failed parse sets modNum to 0, so a missing, non-numeric or over-255 number
@@ -59,7 +59,7 @@ namespace Emulator
                 byte.TryParse(moduleNumber.FirstChild.Value, out modNum);
             }
 
-            XmlNode pointNumber = ExportLoader.FindChild(iotData, "PointNumber");
+            XmlNode pointNumber = ExportLoader.FindChild(node, "PointNumber");
             if (pointNumber != null)
             {
                 // As with the module number, a bad or out-of-range value leaves 0.
