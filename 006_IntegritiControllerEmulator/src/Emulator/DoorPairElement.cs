@@ -23,45 +23,45 @@ namespace Emulator
         {
             // Door1 fills Door1Primary from the Id of its Ref child. A missing node or Ref keeps
             // "".
-            XmlNode power = ExportLoader.FindChild(node, Door1Node);
-            if (power != null)
+            XmlNode door1 = ExportLoader.FindChild(node, Door1Node);
+            if (door1 != null)
             {
-                XmlNode penalty = ExportLoader.FindChild(power, RefTag);
-                if (penalty != null)
+                XmlNode ref1 = ExportLoader.FindChild(door1, RefTag);
+                if (ref1 != null)
                 {
-                    Door1Primary = ExportLoader.GetAttributeValue(penalty, IdTag);
+                    Door1Primary = ExportLoader.GetAttributeValue(ref1, IdTag);
                 }
             }
 
-            XmlNode aux = ExportLoader.FindChild(node, Door2Node);
-            if (aux != null)
+            XmlNode door2 = ExportLoader.FindChild(node, Door2Node);
+            if (door2 != null)
             {
-                XmlNode output = ExportLoader.FindChild(aux, RefTag);
-                if (output != null)
+                XmlNode ref2 = ExportLoader.FindChild(door2, RefTag);
+                if (ref2 != null)
                 {
-                    Door2Primary = ExportLoader.GetAttributeValue(output, IdTag);
+                    Door2Primary = ExportLoader.GetAttributeValue(ref2, IdTag);
                 }
             }
 
             // Door3 holds the secondary door for the first slot.
-            XmlNode power2 = ExportLoader.FindChild(node, DOOR3);
-            if (power2 != null)
+            XmlNode door3 = ExportLoader.FindChild(node, DOOR3);
+            if (door3 != null)
             {
-                XmlNode penalty = ExportLoader.FindChild(power2, RefTag);
-                if (penalty != null)
+                XmlNode ref3 = ExportLoader.FindChild(door3, RefTag);
+                if (ref3 != null)
                 {
-                    Door1Secondary = ExportLoader.GetAttributeValue(penalty, IdTag);
+                    Door1Secondary = ExportLoader.GetAttributeValue(ref3, IdTag);
                 }
             }
 
             // Door4 holds the secondary door for the second slot.
-            XmlNode aux2 = ExportLoader.FindChild(node, DOOR4);
-            if (aux2 != null)
+            XmlNode door4 = ExportLoader.FindChild(node, DOOR4);
+            if (door4 != null)
             {
-                XmlNode output = ExportLoader.FindChild(aux2, RefTag);
-                if (output != null)
+                XmlNode ref4 = ExportLoader.FindChild(door4, RefTag);
+                if (ref4 != null)
                 {
-                    Door2Secondary = ExportLoader.GetAttributeValue(output, IdTag);
+                    Door2Secondary = ExportLoader.GetAttributeValue(ref4, IdTag);
                 }
             }
         }

@@ -13,13 +13,13 @@ namespace Emulator
             : base(reference, alias, label)
         {
             // Only Door1 is read here; without it or its Ref, LinkedArea stays null.
-            XmlNode relay = ExportLoader.FindChild(node, Door1Node);
-            if (relay != null)
+            XmlNode door1 = ExportLoader.FindChild(node, Door1Node);
+            if (door1 != null)
             {
-                XmlNode state = ExportLoader.FindChild(relay, RefTag);
-                if (state != null)
+                XmlNode ref1 = ExportLoader.FindChild(door1, RefTag);
+                if (ref1 != null)
                 {
-                    LinkedArea = ExportLoader.GetAttributeValue(state, IdTag);
+                    LinkedArea = ExportLoader.GetAttributeValue(ref1, IdTag);
                 }
             }
         }
