@@ -8,11 +8,7 @@ namespace Emulator
     /// <summary>
     /// Builds default panel configuration records and sends them for synchronisation. Each override
     /// skips entities that the host can already resolve. It then serialises a default record for
-    /// each missing one, marks it dirty on the host and sends the records in batches. The override
-    /// names do not match what is built: SendHeartbeat builds the controller module, SendEventLog
-    /// builds inputs, SendTamperStatus builds auxiliaries, SendOutputStatus, SendChannelStatus and
-    /// SendPowerStatus build modules, SendFirmwareInfo builds doors and SendConfiguration builds
-    /// areas.
+    /// each missing one, marks it dirty on the host and sends the records in batches.
     /// </summary>
     public sealed class PanelSyncJob : SyncBase
     {
@@ -36,7 +32,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendHeartbeat()
+        protected override void SendControllerModuleRecord()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             // The running total of entry sizes is passed along with the batch, so it must include
@@ -226,7 +222,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendInputStatus()
+        protected override void SendCommsTaskRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             int total_bytes = 0;
@@ -283,7 +279,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendAlarmStatus()
+        protected override void SendHolidayRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             int total_bytes = 0;
@@ -352,7 +348,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendZoneStatus()
+        protected override void SendScheduleRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             int total_bytes = 0;
@@ -419,7 +415,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendAreaStatus()
+        protected override void SendTimePeriodRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             int total_bytes = 0;
@@ -484,7 +480,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendUserStatus()
+        protected override void SendUserRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             int total_bytes = 0;
@@ -577,7 +573,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendEventLog()
+        protected override void SendInputRecords()
         {
             // On an IR350 controller, inputs 1 to 99 of controller module 1 are built and sent as
             // a single batch. On any other model, inputs are built for every TR and IR reader
@@ -827,7 +823,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendTamperStatus()
+        protected override void SendAuxiliaryRecords()
         {
             if (Host.ControllerModel == DET_MODEL_T.IR350)
             {
@@ -1082,7 +1078,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendOutputStatus()
+        protected override void SendReaderModuleRecords()
         {
             // TR reader module records are built only for an IR200. For any other model this
             // override sends nothing.
@@ -1146,7 +1142,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendChannelStatus()
+        protected override void SendExpanderModuleRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             int total_bytes = 0;
@@ -1205,7 +1201,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendPowerStatus()
+        protected override void SendIntelligentReaderModuleRecords()
         {
             // IR reader module records, one per NumberOfZones, are built only for an IR200. Each
             // carries the full door and reader map.
@@ -1377,7 +1373,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendFirmwareInfo()
+        protected override void SendDoorRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             int total_bytes = 0;
@@ -1437,7 +1433,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendConfiguration()
+        protected override void SendAreaRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> records = new List<WELLEVIO_NORLE_FDATA_T>();
             int total_bytes = 0;
@@ -1493,7 +1489,7 @@ namespace Emulator
             }
         }
 
-        protected override void SendDoorStatus()
+        protected override void SendTerminalModuleRecords()
         {
             // This only reads the running flag; no door records are built or sent.
             _ = Processor.isRunning;

@@ -22,7 +22,7 @@ namespace Emulator
             : base(parent)
         {
             // Taken from the parent before any Send* override can run, because every override
-            // except SendHeartbeat reads it first thing.
+            // except SendControllerModuleRecord reads it first thing.
             registry = parent.Registry;
         }
 
@@ -31,7 +31,7 @@ namespace Emulator
         /// heartbeat message. It is skipped when the host already reports that module as
         /// ENTITY_MODULE_CONTROLLER, so calling it again sends nothing.
         /// </summary>
-        protected override void SendHeartbeat()
+        protected override void SendControllerModuleRecord()
         {
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
@@ -89,7 +89,7 @@ namespace Emulator
         /// Builds area records from the "Area" items, using each item's ChannelNumber as the area
         /// number and its Alias as the name.
         /// </summary>
-        protected override void SendConfiguration()
+        protected override void SendAreaRecords()
         {
             // With no "Area" key there is nothing to send, so no empty batch goes out.
             if (!registry.HasKey("Area")) return;
@@ -146,7 +146,7 @@ namespace Emulator
         /// for each terminal, reader, intelligent reader and expander module. The controller's
         /// records go in one batch and each module gets its own batch.
         /// </summary>
-        protected override void SendTamperStatus()
+        protected override void SendAuxiliaryRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
@@ -397,7 +397,7 @@ namespace Emulator
         /// Builds communication task records from the "CommsTask" items. The task number is parsed
         /// from each label after its first two characters.
         /// </summary>
-        protected override void SendInputStatus()
+        protected override void SendCommsTaskRecords()
         {
             if (!registry.HasKey("CommsTask")) return;
 
@@ -449,7 +449,7 @@ namespace Emulator
         /// Builds door records from the "Door" items, with the inside and outside area numbers
         /// parsed from references.
         /// </summary>
-        protected override void SendFirmwareInfo()
+        protected override void SendDoorRecords()
         {
             if (!registry.HasKey("Door")) return;
 
@@ -507,7 +507,7 @@ namespace Emulator
         /// <summary>
         /// Builds expander module records, one per nonzero "ExpanderModule" DoorNumber.
         /// </summary>
-        protected override void SendChannelStatus()
+        protected override void SendExpanderModuleRecords()
         {
             if (!registry.HasKey("ExpanderModule")) return;
 
@@ -564,7 +564,7 @@ namespace Emulator
         /// Builds holiday records from the "Holiday" items, numbered from each label after its
         /// first two characters.
         /// </summary>
-        protected override void SendAlarmStatus()
+        protected override void SendHolidayRecords()
         {
             if (!registry.HasKey("Holiday")) return;
 
@@ -623,7 +623,7 @@ namespace Emulator
         /// Builds the built-in input (ENTITY_INPUT) records for terminal, reader, intelligent
         /// reader and expander modules, one batch per module.
         /// </summary>
-        protected override void SendEventLog()
+        protected override void SendInputRecords()
         {
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
@@ -639,7 +639,7 @@ namespace Emulator
                     dataList = new List<WELLEVIO_NORLE_FDATA_T>();
                     totalDataSize = 0;
                     // Inputs 1..6 per terminal. The host lookup here is an input lookup, separate
-                    // from the aux lookup used in SendTamperStatus.
+                    // from the aux lookup used in SendAuxiliaryRecords.
                     for (byte i = 1; i <= 6; i++) // LCD terminal has 6 built-in inputs
                     {
                         WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
@@ -831,7 +831,7 @@ namespace Emulator
         /// Builds intelligent reader module records, one per nonzero "IntelligentReaderModule"
         /// DoorNumber.
         /// </summary>
-        protected override void SendPowerStatus()
+        protected override void SendIntelligentReaderModuleRecords()
         {
             if (!registry.HasKey("IntelligentReaderModule")) return;
 
@@ -885,7 +885,7 @@ namespace Emulator
         /// Builds reader module records, one per nonzero "ReaderModule" DoorNumber, using the
         /// m_tr_mod layout and TR_DATA_MOD.
         /// </summary>
-        protected override void SendOutputStatus()
+        protected override void SendReaderModuleRecords()
         {
             if (!registry.HasKey("ReaderModule")) return;
 
@@ -937,7 +937,7 @@ namespace Emulator
         /// Builds LCD terminal module records, one per nonzero "LCDTerminal" DoorNumber, using the
         /// m_lt_mod layout and LCDTERM_MOD.
         /// </summary>
-        protected override void SendDoorStatus()
+        protected override void SendTerminalModuleRecords()
         {
             if (!registry.HasKey("LCDTerminal")) return;
 
@@ -989,7 +989,7 @@ namespace Emulator
         /// Builds schedule records from the "Schedule" items, numbered from each label after its
         /// first two characters.
         /// </summary>
-        protected override void SendZoneStatus()
+        protected override void SendScheduleRecords()
         {
             if (!registry.HasKey("Schedule")) return;
 
@@ -1049,7 +1049,7 @@ namespace Emulator
         /// Builds time period records from the "TimePeriod" items, numbered from each label after
         /// its first two characters.
         /// </summary>
-        protected override void SendAreaStatus()
+        protected override void SendTimePeriodRecords()
         {
             if (!registry.HasKey("TimePeriod")) return;
 
@@ -1103,7 +1103,7 @@ namespace Emulator
         /// Builds user records from the "User" items. The user number is parsed from each label
         /// after its first character as a uint.
         /// </summary>
-        protected override void SendUserStatus()
+        protected override void SendUserRecords()
         {
             if (!registry.HasKey("User")) return;
 

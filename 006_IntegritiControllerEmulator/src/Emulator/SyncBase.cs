@@ -12,21 +12,21 @@ namespace Emulator
         protected PacketProcessor Processor;
         private bool donotsync = false;
 
-        protected abstract void SendHeartbeat();
-        protected abstract void SendDoorStatus();
-        protected abstract void SendInputStatus();
-        protected abstract void SendAlarmStatus();
-        protected abstract void SendZoneStatus();
+        protected abstract void SendControllerModuleRecord();
+        protected abstract void SendTerminalModuleRecords();
+        protected abstract void SendCommsTaskRecords();
+        protected abstract void SendHolidayRecords();
+        protected abstract void SendScheduleRecords();
 
-        protected abstract void SendAreaStatus();
-        protected abstract void SendUserStatus();
-        protected abstract void SendEventLog();
-        protected abstract void SendTamperStatus();
-        protected abstract void SendOutputStatus();
-        protected abstract void SendPowerStatus();
-        protected abstract void SendChannelStatus();
-        protected abstract void SendFirmwareInfo();
-        protected abstract void SendConfiguration();
+        protected abstract void SendTimePeriodRecords();
+        protected abstract void SendUserRecords();
+        protected abstract void SendInputRecords();
+        protected abstract void SendAuxiliaryRecords();
+        protected abstract void SendReaderModuleRecords();
+        protected abstract void SendIntelligentReaderModuleRecords();
+        protected abstract void SendExpanderModuleRecords();
+        protected abstract void SendDoorRecords();
+        protected abstract void SendAreaRecords();
 
         #region Constructor
         public SyncBase(ControllerBase host)
@@ -119,20 +119,20 @@ namespace Emulator
         }
         private void SendAll()
         {
-            SendHeartbeat();
-            SendConfiguration();
-            SendFirmwareInfo();
-            SendOutputStatus();
-            SendDoorStatus();
-            SendPowerStatus();
-            SendChannelStatus();
-            SendTamperStatus();
-            SendEventLog();
-            SendUserStatus();
-            SendAreaStatus();
-            SendZoneStatus();
-            SendAlarmStatus();
-            SendInputStatus();
+            SendControllerModuleRecord();
+            SendAreaRecords();
+            SendDoorRecords();
+            SendReaderModuleRecords();
+            SendTerminalModuleRecords();
+            SendIntelligentReaderModuleRecords();
+            SendExpanderModuleRecords();
+            SendAuxiliaryRecords();
+            SendInputRecords();
+            SendUserRecords();
+            SendTimePeriodRecords();
+            SendScheduleRecords();
+            SendHolidayRecords();
+            SendCommsTaskRecords();
         }
         #endregion
     }
