@@ -12,7 +12,7 @@ namespace Emulator
     /// </summary>
     public sealed class PanelSyncJob : SyncBase
     {
-        public PanelSyncJob(ControllerBase cade) : base(cade) { }
+        public PanelSyncJob(ControllerBase host) : base(host) { }
 
         /// <summary>
         /// This value is added to every generated user number and read on every pass, so changing

@@ -30,14 +30,14 @@ namespace Emulator
         /// Creates the generators on first use; a reviewer made here starts immediately, unlike one
         /// made by BeginReview.
         /// </summary>
-        public void QueueActionReview(PacketProcessor pktProcessor, ActionCommand rgmh)
+        public void QueueActionReview(PacketProcessor pktProcessor, ActionCommand actionCommand)
         {
             if (Reviewer == null)
             {
                 if (StateWorker == null) StateWorker = Host.CreateStateGenerator();
                 Reviewer = new ReviewGenerator(this, true);
             }
-            Reviewer.CreateActionReview(pktProcessor, rgmh);
+            Reviewer.CreateActionReview(pktProcessor, actionCommand);
         }
         public void BeginReview(PacketProcessor pktProcessor, bool startimmediately = false)
         {
