@@ -1,4 +1,4 @@
-// The rest of the partial AzurePluginDescription: the versions it supports and the hook it subscribes
+// This part of the partial AzurePluginDescription: the versions it supports and the hook it subscribes
 // to the host's log lines with.
 using System.Collections.Generic;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
