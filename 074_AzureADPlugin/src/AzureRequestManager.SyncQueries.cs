@@ -1,4 +1,4 @@
-// The rest of the partial AzureRequestManager: the sync queries the user manager runs, the group list
+// This part of the partial AzureRequestManager: the sync queries the user manager runs, the group list
 // for the device refresh, clean-up, and the access token of the signed-in account.
 using System;
 using System.Collections.Generic;
