@@ -68,16 +68,16 @@ namespace SinePlugin
       }
     }
 
-    static private object GenerateConnection(LoggingOracle log, DeviceInfo scheduledDeviceInfo, SineDeviceData opcDeviceData)
+    static private object GenerateConnection(LoggingOracle log, DeviceInfo scheduledDeviceInfo, SineDeviceData sineDeviceData)
     {
       LoggingOracle logger = log;
       DeviceInfo deviceInfo = scheduledDeviceInfo;
       // The null fallback only applies to the ToString result. A null SineURL would throw before
       // reaching it.
-      string empty = (opcDeviceData.SineURL.ToString() ?? "");
-      LoggingOracleExtensions.LogAction(logger, deviceInfo, empty, opcDeviceData.ToString());
+      string empty = (sineDeviceData.SineURL.ToString() ?? "");
+      LoggingOracleExtensions.LogAction(logger, deviceInfo, empty, sineDeviceData.ToString());
       object obj = new object();
-      LoggingOracleExtensions.LogConnectionCreated(log, scheduledDeviceInfo, opcDeviceData.SineURL.ToString() ?? "");
+      LoggingOracleExtensions.LogConnectionCreated(log, scheduledDeviceInfo, sineDeviceData.SineURL.ToString() ?? "");
       return obj;
     }
 
@@ -89,7 +89,7 @@ namespace SinePlugin
     {
       lock (m_Lock)
       {
-        var opcDeviceData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(scheduledDeviceInfo.Attributes);
+        var sineSystemData = IntegrationSerializeHelper.DeserializeItem<SineSystemData>(scheduledDeviceInfo.Attributes);
         LoggingOracle logging = new LoggingOracle(string.Format("{0}({1})", scheduledDeviceInfo.Name, scheduledDeviceInfo.ID), SinePluginDescription.HostInterface);
 
         DeviceInfo storedDeviceInfo;
@@ -117,7 +117,7 @@ namespace SinePlugin
 
         // The lock is held across creation, so two callers for the same ID cannot both create and
         // store a connection.
-        sineConnection = GenerateConnection(logging, scheduledDeviceInfo, opcDeviceData.DeviceData);
+        sineConnection = GenerateConnection(logging, scheduledDeviceInfo, sineSystemData.DeviceData);
         m_Connections[scheduledDeviceInfo.ID] = sineConnection;
 
         return sineConnection;
