@@ -291,7 +291,7 @@ namespace AzureADPlugin
         private void ExportUsers(List<Microsoft.Graph.User> users, bool isDelta)
         {
             var userImport = GenerateUserImport(users, isDelta, _deviceData.GenerateReviewOnImport, _importSettings, _deviceInfo, _logOracle);
-            var gvg = ApiFactory.GetApi().ImportEntities(userImport);
+            ApiFactory.GetApi().ImportEntities(userImport);
 
         }
 
