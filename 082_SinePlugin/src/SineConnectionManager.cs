@@ -70,12 +70,9 @@ namespace SinePlugin
 
     static private object GenerateConnection(LoggingOracle log, DeviceInfo scheduledDeviceInfo, SineDeviceData sineDeviceData)
     {
-      LoggingOracle logger = log;
-      DeviceInfo deviceInfo = scheduledDeviceInfo;
       // The null fallback only applies to the ToString result. A null SineURL would throw before
       // reaching it.
-      string empty = (sineDeviceData.SineURL.ToString() ?? "");
-      LoggingOracleExtensions.LogAction(logger, deviceInfo, empty, sineDeviceData.ToString());
+      LoggingOracleExtensions.LogAction(log, scheduledDeviceInfo, sineDeviceData.SineURL.ToString() ?? "", sineDeviceData.ToString());
       object obj = new object();
       LoggingOracleExtensions.LogConnectionCreated(log, scheduledDeviceInfo, sineDeviceData.SineURL.ToString() ?? "");
       return obj;
