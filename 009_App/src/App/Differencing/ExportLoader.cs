@@ -98,7 +98,7 @@ namespace App.Differencing
         /// </summary>
         private void FixEntityLinks(IXLAVO.Integriti.DbObjects.Entity entityToFix)
         {
-            PropertyInfo[] properties = ((object)entityToFix).GetType().GetProperties();
+            PropertyInfo[] properties = entityToFix.GetType().GetProperties();
             foreach (PropertyInfo propertyInfo in properties)
             {
                 // Only visible, user-editable properties whose type derives from Entity are
