@@ -47,41 +47,41 @@ namespace App.Differencing
                 var list2 = new List<DiffResult>();
                 // Each item is checked against every item on the other side, so cost grows with
                 // the product of the list sizes; duplicates match the same counterpart.
-                foreach (Entity item in leftItems)
+                foreach (Entity leftItem in leftItems)
                 {
-                    var flag = false;
-                    foreach (Entity item2 in rightItems)
+                    var foundOnRight = false;
+                    foreach (Entity rightItem in rightItems)
                     {
-                        if (MatchesEntity(item, item2))
+                        if (MatchesEntity(leftItem, rightItem))
                         {
-                            flag = true;
+                            foundOnRight = true;
                             break;
                         }
                     }
 
-                    if (!flag)
+                    if (!foundOnRight)
                     {
                         // Item rows are labelled with the list's element type name and show the
                         // entity's name, or its address when the name is blank.
-                        list2.Add(new MissingOnRightDifference(propertyInfo.PropertyType.GenericTypeArguments[0].Name, string.IsNullOrWhiteSpace(item.Name) ? item.Address : item.Name));
+                        list2.Add(new MissingOnRightDifference(propertyInfo.PropertyType.GenericTypeArguments[0].Name, string.IsNullOrWhiteSpace(leftItem.Name) ? leftItem.Address : leftItem.Name));
                     }
                 }
 
-                foreach (Entity item3 in rightItems)
+                foreach (Entity rightItem in rightItems)
                 {
-                    var flag2 = false;
-                    foreach (Entity item4 in leftItems)
+                    var foundOnLeft = false;
+                    foreach (Entity leftItem in leftItems)
                     {
-                        if (MatchesEntity(item4, item3))
+                        if (MatchesEntity(leftItem, rightItem))
                         {
-                            flag2 = true;
+                            foundOnLeft = true;
                             break;
                         }
                     }
 
-                    if (!flag2)
+                    if (!foundOnLeft)
                     {
-                        list2.Add(new MissingOnLeftDifference(propertyInfo.PropertyType.GenericTypeArguments[0].Name, string.IsNullOrWhiteSpace(item3.Name) ? item3.Address : item3.Name));
+                        list2.Add(new MissingOnLeftDifference(propertyInfo.PropertyType.GenericTypeArguments[0].Name, string.IsNullOrWhiteSpace(rightItem.Name) ? rightItem.Address : rightItem.Name));
                     }
                 }
 

@@ -28,25 +28,25 @@ namespace App.Differencing
             var list = new List<DiffResult>();
             // A value that is not a string reads as null here, so non-string properties report as
             // missing or are skipped.
-            var text = propertyInfo.GetValue(leftObject) as string;
-            var text2 = propertyInfo.GetValue(rightObject) as string;
-            if (text == null)
+            var leftText = propertyInfo.GetValue(leftObject) as string;
+            var rightText = propertyInfo.GetValue(rightObject) as string;
+            if (leftText == null)
             {
                 // Both sides null is no difference and yields an empty list.
-                if (text2 == null)
+                if (rightText == null)
                 {
                     return list;
                 }
 
-                list.Add(new MissingOnLeftDifference(displayName, text2));
+                list.Add(new MissingOnLeftDifference(displayName, rightText));
             }
-            else if (text2 == null)
+            else if (rightText == null)
             {
-                list.Add(new MissingOnRightDifference(displayName, text));
+                list.Add(new MissingOnRightDifference(displayName, leftText));
             }
-            else if (!text.Equals(text2))
+            else if (!leftText.Equals(rightText))
             {
-                list.Add(new DataDifference(displayName, text, text2));
+                list.Add(new DataDifference(displayName, leftText, rightText));
             }
 
             return list;
