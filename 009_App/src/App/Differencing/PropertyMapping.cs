@@ -57,7 +57,7 @@ namespace App.Differencing
             //has the name property
             if (HasVisibleType(ci))
             {
-                IRDisplayNameAttribute maper = (IRDisplayNameAttribute)(ci.GetCustomAttributes(typeof(IRDisplayNameAttribute), true).FirstOrDefault());
+                IRDisplayNameAttribute displayNameAttribute = (IRDisplayNameAttribute)(ci.GetCustomAttributes(typeof(IRDisplayNameAttribute), true).FirstOrDefault());
 
 
                 PrimaryKeyAttribute pk = (PrimaryKeyAttribute)(ci.GetCustomAttributes(typeof(PrimaryKeyAttribute), true).FirstOrDefault());
@@ -65,7 +65,7 @@ namespace App.Differencing
 
                 System.ComponentModel.ReadOnlyAttribute readOnlyAtt = (System.ComponentModel.ReadOnlyAttribute)(ci.GetCustomAttributes(typeof(System.ComponentModel.ReadOnlyAttribute), true).FirstOrDefault());
 
-                return (maper != null && pk == null && (readOnlyAtt == null || !readOnlyAtt.IsReadOnly) && (vatt == null || ((vatt.Level & (VisLevel.ImportExport)) == VisLevel.ImportExport)));
+                return (displayNameAttribute != null && pk == null && (readOnlyAtt == null || !readOnlyAtt.IsReadOnly) && (vatt == null || ((vatt.Level & (VisLevel.ImportExport)) == VisLevel.ImportExport)));
             }
 
             return false;
@@ -187,23 +187,23 @@ namespace App.Differencing
                     dynamic origLst = Convert.ChangeType(prop.GetValue(orig), prop.PropertyType);
                     dynamic modLst = null;
 
-                    ListPropertyNode trnll = null;
+                    ListPropertyNode listNode = null;
                     // When there is no modified record the list node is built with a null modified
                     // list, so every item of the original is compared against nothing.
                     if (mod != null)
                     {
                         modLst = Convert.ChangeType(prop.GetValue(mod), prop.PropertyType);
-                        trnll = new ListPropertyNode(origLst, modLst, calcMethod, prop, GetDisplayName(orig.GetType(), prop.Name));
+                        listNode = new ListPropertyNode(origLst, modLst, calcMethod, prop, GetDisplayName(orig.GetType(), prop.Name));
                     }
                     else
                     {
-                        trnll = new ListPropertyNode(origLst, null, calcMethod, prop, GetDisplayName(orig.GetType(), prop.Name));
+                        listNode = new ListPropertyNode(origLst, null, calcMethod, prop, GetDisplayName(orig.GetType(), prop.Name));
                     }
 
                     // Children are built one level deep only; entities inside the list items are
                     // handled separately.
-                    trnll.BuildChildren(incExcp);//This is only proccessing one layer, the second will be entities, but we can process those sepererately
-                    return trnll;
+                    listNode.BuildChildren(incExcp);//This is only proccessing one layer, the second will be entities, but we can process those sepererately
+                    return listNode;
                 }
                 else
                 {
