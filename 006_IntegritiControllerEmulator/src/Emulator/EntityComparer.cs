@@ -123,8 +123,8 @@ namespace Emulator
         {
             if (obj is ENTITY_T)
             {
-                var localThing = (ENTITY_T)obj;
-                return _entityCompare.Equals(new EntityCompare(localThing));
+                var entity = (ENTITY_T)obj;
+                return _entityCompare.Equals(new EntityCompare(entity));
             }
 
             var compare = obj as EntityCompare;
