@@ -202,7 +202,7 @@ namespace Emulator
                 Array.Copy(tpkt.Data, startIndex, cKey, 0, 16);
                 Config.ControllerGuid = new Guid(cKey);
 
-                PacketDecoder pktParser = ParseConnectPacket(tpkt);
+                PacketDecoder pktParser = ParsePacket(tpkt);
                 if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
                 {
                     return;
@@ -221,10 +221,10 @@ namespace Emulator
         }
 
         /// <summary>
-        /// Despite the name, every packet type is decoded here; the crypt context is chosen by the
+        /// Decodes a packet of any type; the crypt context is chosen by the
         /// packet's crypt type.
         /// </summary>
-        private PacketDecoder ParseConnectPacket(SkytunnelEnvelope tpkt)
+        private PacketDecoder ParsePacket(SkytunnelEnvelope tpkt)
         {
             PanelCipher crypt = Config.GetCryptoContext(tpkt.Header.CryptType);
             PacketDecoder parser = new PacketDecoder("Emulator " + Config.SerialNumber, crypt);
@@ -239,7 +239,7 @@ namespace Emulator
 
         private void ParseConnectPKT(SkytunnelEnvelope tpkt)
         {
-            PacketDecoder pktParser = ParseConnectPacket(tpkt);
+            PacketDecoder pktParser = ParsePacket(tpkt);
 
             if (mProcessor == null)
             {
@@ -271,7 +271,7 @@ namespace Emulator
 
         private void ParseInfoRequestPKT(SkytunnelEnvelope tpkt)
         {
-            PacketDecoder pktParser = ParseConnectPacket(tpkt);
+            PacketDecoder pktParser = ParsePacket(tpkt);
             if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
             {
                 return;
@@ -290,7 +290,7 @@ namespace Emulator
 
         private void ParseDataRequestPacket(SkytunnelEnvelope tpkt)
         {
-            PacketDecoder pktParser = ParseConnectPacket(tpkt);
+            PacketDecoder pktParser = ParsePacket(tpkt);
             if (!string.IsNullOrEmpty(pktParser.ErrorMessage))
             {
                 return;
