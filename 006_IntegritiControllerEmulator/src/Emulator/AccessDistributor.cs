@@ -48,7 +48,7 @@ namespace Emulator
             for (uint i = 1; i <= userCount; i++)
             {
                 Readers.Add(
-                    new EntityComparer(
+                    new UserEntry(
                         i + PanelSyncJob.
                             UserIdOffset));
             }

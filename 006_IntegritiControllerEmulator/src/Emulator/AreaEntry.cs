@@ -17,7 +17,7 @@ namespace Emulator
         //The Controller associated with this area;
         private ControllerBase controller;
         //The links which are a part of this area. Sorted and unique.
-        private SortedSet<EntityComparer> links = new SortedSet<EntityComparer>();
+        private SortedSet<UserEntry> links = new SortedSet<UserEntry>();
         //The inputs that are a part of this area
         private List<InputEntry> inputs = new List<InputEntry>();
         /// <summary>
@@ -72,7 +72,7 @@ namespace Emulator
         /// belongs to at most one area at a time. Any exception is swallowed, which can leave the
         /// link detached from its old area without being added to this one.
         /// </summary>
-        public void AttachLink(EntityComparer link)
+        public void AttachLink(UserEntry link)
         {
             try
             {
@@ -113,7 +113,7 @@ namespace Emulator
         /// Removes a link from this area
         /// </summary>
         /// <param name="link"></param>
-        public void DetachLink(EntityComparer link)
+        public void DetachLink(UserEntry link)
         {
             // A null link is ignored. The link's controller is cleared even if the removal throws.
             if (link != null)

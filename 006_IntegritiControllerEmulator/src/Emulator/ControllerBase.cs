@@ -474,7 +474,7 @@ namespace Emulator
         /// <summary>
         /// Gets a record from the records.
         /// </summary>
-        public EntityComparer GetRecords(bool option)
+        public UserEntry GetRecords(bool option)
         {
             return Records.SelectReader(option);
         }
@@ -482,7 +482,7 @@ namespace Emulator
         /// <summary>
         /// Gets the door of a record.
         /// </summary>
-        public DoorEntry SaveRecord(EntityComparer record, out bool found)
+        public DoorEntry SaveRecord(UserEntry record, out bool found)
         {
             return Records.SelectDoor(record, out found);
         }

@@ -16,7 +16,7 @@ namespace Emulator
         public abstract void ProcessMessage(ControllerBase message);
         protected List<AreaEntry> Areas = new List<AreaEntry>();
         protected List<DoorEntry> Doors = new List<DoorEntry>();
-        protected List<EntityComparer> Readers = new List<EntityComparer>();
+        protected List<UserEntry> Readers = new List<UserEntry>();
         protected List<InputEntry> Inputs = new List<InputEntry>();
         protected object SyncRoot = new object();
 
@@ -53,9 +53,9 @@ namespace Emulator
         /// LastUsed of 0 marks an entity never used; otherwise the lowest nonzero LastUsed is the
         /// least recently used. Returns null only when there are no readers.
         /// </summary>
-        public EntityComparer SelectReader(bool preferUnused)
+        public UserEntry SelectReader(bool preferUnused)
         {
-            EntityComparer reader = null;
+            UserEntry reader = null;
             if (preferUnused)
             {
                 // With preferUnused, the first never-used reader wins outright, ahead of any used
@@ -92,7 +92,7 @@ namespace Emulator
         /// badge counts as going in. A reader with no Controller is sent to a door whose outside is
         /// unset and whose inside is set, always entering.
         /// </summary>
-        public DoorEntry SelectDoor(EntityComparer reader, out bool entering)
+        public DoorEntry SelectDoor(UserEntry reader, out bool entering)
         {
             DoorEntry door = null;
             if (reader.Controller == null)

@@ -5,7 +5,7 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 
 namespace Emulator
 {
-    public sealed class EntityComparer : IComparer<EntityComparer>,IComparable<EntityComparer>
+    public sealed class UserEntry : IComparer<UserEntry>,IComparable<UserEntry>
     {
         private EntityCompare _entityCompare;
         private AreaEntry entityCached;
@@ -15,12 +15,12 @@ namespace Emulator
 
         #region Constructors
 
-        public EntityComparer(ENTITY_T e)
+        public UserEntry(ENTITY_T e)
         {
             _entityCompare = new EntityCompare(e);
         }
 
-        public EntityComparer(uint userId)
+        public UserEntry(uint userId)
         {
             // The id is packed little-endian into three bytes, so bits above 23 are dropped; for
             // example 0x01234567 keeps only 0x234567.
@@ -84,7 +84,7 @@ namespace Emulator
         /// Nulls sort before any instance and two nulls are equal, so a sorted list puts nulls
         /// first.
         /// </summary>
-        public int Compare(EntityComparer x, EntityComparer y)
+        public int Compare(UserEntry x, UserEntry y)
         {
             if (x == null)
             {
@@ -107,7 +107,7 @@ namespace Emulator
             return new EntityCompare(x.Entity).CompareTo(y.Entity);
         }
 
-        public int CompareTo(EntityComparer other)
+        public int CompareTo(UserEntry other)
         {
             return Compare(this, other);
         }
@@ -117,7 +117,7 @@ namespace Emulator
 
         /// <summary>
         /// Matches a raw ENTITY_T or an EntityCompare by entity; any other object, including
-        /// another EntityComparer, falls back to reference equality.
+        /// another UserEntry, falls back to reference equality.
         /// </summary>
         public override bool Equals(object obj)
         {
