@@ -76,11 +76,11 @@ namespace Emulator
         {
             try
             {
-                if (link.Controller != null)
+                if (link.CurrentArea != null)
                 {
-                    link.Controller.DetachLink(link);
+                    link.CurrentArea.DetachLink(link);
                 }
-                link.Controller = this;
+                link.CurrentArea = this;
                 links.Add(link);
             }
             catch (Exception)
@@ -126,7 +126,7 @@ namespace Emulator
                 {
                     //ignored
                 }
-                link.Controller = null;
+                link.CurrentArea = null;
             }
         }
 

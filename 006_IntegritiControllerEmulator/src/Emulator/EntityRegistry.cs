@@ -89,13 +89,13 @@ namespace Emulator
 
         /// <summary>
         /// Picks the least recently used door for a reader and reports through entering whether the
-        /// badge counts as going in. A reader with no Controller is sent to a door whose outside is
+        /// badge counts as going in. A reader with no CurrentArea is sent to a door whose outside is
         /// unset and whose inside is set, always entering.
         /// </summary>
         public DoorEntry SelectDoor(UserEntry reader, out bool entering)
         {
             DoorEntry door = null;
-            if (reader.Controller == null)
+            if (reader.CurrentArea == null)
             {
                 entering = true;
                 door = Doors.FirstOrDefault(candidate => candidate.OutsideArea == null && candidate.InsideArea != null && candidate.LastUsed == 0);
@@ -116,13 +116,13 @@ namespace Emulator
             else
             {
                 // First choice is a never-used door whose outside area equals the reader's
-                // Controller.
-                door = Doors.FirstOrDefault(candidate => candidate.OutsideArea != null && candidate.OutsideArea.Equals(reader.Controller) && candidate.LastUsed == 0);
+                // CurrentArea.
+                door = Doors.FirstOrDefault(candidate => candidate.OutsideArea != null && candidate.OutsideArea.Equals(reader.CurrentArea) && candidate.LastUsed == 0);
                 if (door == null)
                 {
                     Doors.ForEach(candidate =>
                     {
-                        if (candidate.OutsideArea != null && candidate.OutsideArea.Equals(reader.Controller))
+                        if (candidate.OutsideArea != null && candidate.OutsideArea.Equals(reader.CurrentArea))
                         {
                             if (door == null || door.LastUsed > candidate.LastUsed)
                             {
@@ -139,26 +139,26 @@ namespace Emulator
                 }
                 else
                 {
-                    entering = (door.InsideArea != null && door.OutsideArea.Equals(reader.Controller));
+                    entering = (door.InsideArea != null && door.OutsideArea.Equals(reader.CurrentArea));
                 }
 
-                // No door has the Controller outside, so look at doors that have it inside;
+                // No door has the CurrentArea outside, so look at doors that have it inside;
                 // entering is false for these.
                 if (door == null)
                 {
                     entering = false;
-                    door = Doors.FirstOrDefault(candidate => candidate.InsideArea != null && candidate.InsideArea.Equals(reader.Controller) && candidate.LastUsed == 0);
+                    door = Doors.FirstOrDefault(candidate => candidate.InsideArea != null && candidate.InsideArea.Equals(reader.CurrentArea) && candidate.LastUsed == 0);
                 }
                 else
                 {
-                    entering = (door.InsideArea != null && door.OutsideArea.Equals(reader.Controller));
+                    entering = (door.InsideArea != null && door.OutsideArea.Equals(reader.CurrentArea));
                 }
 
                 if (door == null)
                 {
                     Doors.ForEach(candidate =>
                     {
-                        if (candidate.InsideArea != null && candidate.InsideArea.Equals(reader.Controller))
+                        if (candidate.InsideArea != null && candidate.InsideArea.Equals(reader.CurrentArea))
                         {
                             if (door == null || door.LastUsed > candidate.LastUsed)
                             {
@@ -169,11 +169,11 @@ namespace Emulator
                 }
 
                 // Still nothing matched, so reuse the reader's last door and derive entering from
-                // whether its outside area is the Controller.
+                // whether its outside area is the CurrentArea.
                 if (door == null)
                 {
                     door = reader.LastDoor;
-                    entering = (door != null && door.OutsideArea != null && door.OutsideArea.Equals(reader.Controller));
+                    entering = (door != null && door.OutsideArea != null && door.OutsideArea.Equals(reader.CurrentArea));
                 }
             }
 

@@ -8,7 +8,7 @@ namespace Emulator
     public sealed class UserEntry : IComparer<UserEntry>,IComparable<UserEntry>
     {
         private EntityCompare _entityCompare;
-        private AreaEntry entityCached;
+        private AreaEntry currentArea;
         private long lastUsed;
 
         private DoorEntry lastDoor;
@@ -59,10 +59,10 @@ namespace Emulator
             get { return ((int)_entityCompare.Entity.m_user.m_lsb | (int)((int)_entityCompare.Entity.m_user.m_isb << 8) | (int)((int)_entityCompare.Entity.m_user.m_msb << 16)); }
         }
 
-        internal AreaEntry Controller
+        internal AreaEntry CurrentArea
         {
-            get { return entityCached; }
-            set { entityCached = value; }
+            get { return currentArea; }
+            set { currentArea = value; }
         }
 
         internal long LastUsed

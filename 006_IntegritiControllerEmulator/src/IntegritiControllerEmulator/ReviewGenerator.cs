@@ -694,7 +694,7 @@ namespace IntegritiControllerEmulator
 
                 // Captured before the link changes below, because the decrement must name the area
                 // the user was in.
-                var oldArea = aus.Controller;
+                var oldArea = aus.CurrentArea;
                 var newArea = (AreaEntry)null;
                 UserThruDoor(aus.UserIdAsInt, dr.DoorNumber, bEnter);
                 aus.LastDoor = dr;
@@ -709,26 +709,26 @@ namespace IntegritiControllerEmulator
                         dr.InsideArea.LastUsed = aus.LastUsed;
                         newArea = dr.InsideArea;
                     }
-                    else if (aus.Controller != null)
+                    else if (aus.CurrentArea != null)
                     {
-                        aus.Controller.DetachLink(aus);
+                        aus.CurrentArea.DetachLink(aus);
                     }
                 }
                 else
                 {
                     // Enter or exit does not matter as long as the user
                     // is not an exit or enter ony user
-                    if (dr.InsideArea != null && (aus.Controller == null || !aus.Controller.Equals(dr.InsideArea)))
+                    if (dr.InsideArea != null && (aus.CurrentArea == null || !aus.CurrentArea.Equals(dr.InsideArea)))
                     {
                         dr.InsideArea.AttachLink(aus);
                         dr.InsideArea.LastUsed = aus.LastUsed;
                         newArea = dr.InsideArea;
                     }
-                    else if (aus.Controller != null)
+                    else if (aus.CurrentArea != null)
                     {
-                        if (dr.OutsideArea == null || aus.Controller.Equals(dr.OutsideArea))
+                        if (dr.OutsideArea == null || aus.CurrentArea.Equals(dr.OutsideArea))
                         {
-                            aus.Controller.DetachLink(aus);
+                            aus.CurrentArea.DetachLink(aus);
                         } else 
                         {
                             dr.OutsideArea.AttachLink(aus);
