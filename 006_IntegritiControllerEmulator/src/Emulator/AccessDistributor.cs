@@ -47,7 +47,7 @@ namespace Emulator
 
             for (uint i = 1; i <= userCount; i++)
             {
-                Readers.Add(
+                Users.Add(
                     new UserEntry(
                         i + PanelSyncJob.
                             UserIdOffset));

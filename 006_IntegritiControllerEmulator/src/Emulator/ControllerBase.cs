@@ -472,19 +472,19 @@ namespace Emulator
         #endregion //Remote Comms methods
 
         /// <summary>
-        /// Gets a record from the records.
+        /// Picks the user to move through a door next.
         /// </summary>
-        public UserEntry GetRecords(bool option)
+        public UserEntry SelectUser(bool preferUnused)
         {
-            return Records.SelectReader(option);
+            return Records.SelectUser(preferUnused);
         }
 
         /// <summary>
-        /// Gets the door of a record.
+        /// Picks the door the user passes through, and whether the user enters.
         /// </summary>
-        public DoorEntry SaveRecord(UserEntry record, out bool found)
+        public DoorEntry SelectDoor(UserEntry user, out bool entering)
         {
-            return Records.SelectDoor(record, out found);
+            return Records.SelectDoor(user, out entering);
         }
         
         private void InitialiseStructItems()

@@ -33,7 +33,7 @@ namespace Emulator
                         // uint, e.g. "U12" gives 12; labels that don't parse are skipped silently.
                         if (uint.TryParse(userElement.Label.Substring(1), out uid))
                         {
-                            Readers.Add(new UserEntry(uid));
+                            Users.Add(new UserEntry(uid));
                         }
                     }
                 }

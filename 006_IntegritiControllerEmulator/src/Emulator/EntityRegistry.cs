@@ -16,7 +16,7 @@ namespace Emulator
         public abstract void ProcessMessage(ControllerBase message);
         protected List<AreaEntry> Areas = new List<AreaEntry>();
         protected List<DoorEntry> Doors = new List<DoorEntry>();
-        protected List<UserEntry> Readers = new List<UserEntry>();
+        protected List<UserEntry> Users = new List<UserEntry>();
         protected List<InputEntry> Inputs = new List<InputEntry>();
         protected object SyncRoot = new object();
 
@@ -34,11 +34,11 @@ namespace Emulator
                 return Areas.Count;
             }
         }
-        public int ReaderCount
+        public int UserCount
         {
             get
             {
-                return Readers.Count;
+                return Users.Count;
             }
         }
         public int InputCount
@@ -51,51 +51,51 @@ namespace Emulator
 
         /// <summary>
         /// LastUsed of 0 marks an entity never used; otherwise the lowest nonzero LastUsed is the
-        /// least recently used. Returns null only when there are no readers.
+        /// least recently used. Returns null only when there are no users.
         /// </summary>
-        public UserEntry SelectReader(bool preferUnused)
+        public UserEntry SelectUser(bool preferUnused)
         {
-            UserEntry reader = null;
+            UserEntry user = null;
             if (preferUnused)
             {
-                // With preferUnused, the first never-used reader wins outright, ahead of any used
+                // With preferUnused, the first never-used user wins outright, ahead of any used
                 // one.
-                reader = Readers.FirstOrDefault(candidate => candidate.LastUsed == 0);
+                user = Users.FirstOrDefault(candidate => candidate.LastUsed == 0);
             }
 
-            if (reader == null)
+            if (user == null)
             {
-                Readers.ForEach(candidate =>
+                Users.ForEach(candidate =>
                 {
                     if (candidate.LastUsed != 0)
                     {
-                        if (reader == null ||
-                            reader.LastUsed > candidate.LastUsed)
+                        if (user == null ||
+                            user.LastUsed > candidate.LastUsed)
                         {
-                            reader = candidate;
+                            user = candidate;
                         }
                     }
                 });
 
-                // Every reader is still unused and preferUnused was false, so fall back to the
+                // Every user is still unused and preferUnused was false, so fall back to the
                 // first in the list.
-                if (reader == null && Readers.Count != 0)
+                if (user == null && Users.Count != 0)
                 {
-                    reader = Readers[0];
+                    user = Users[0];
                 }
             }
-            return reader;
+            return user;
         }
 
         /// <summary>
-        /// Picks the least recently used door for a reader and reports through entering whether the
-        /// badge counts as going in. A reader with no CurrentArea is sent to a door whose outside is
+        /// Picks the least recently used door for a user and reports through entering whether the
+        /// badge counts as going in. A user with no CurrentArea is sent to a door whose outside is
         /// unset and whose inside is set, always entering.
         /// </summary>
-        public DoorEntry SelectDoor(UserEntry reader, out bool entering)
+        public DoorEntry SelectDoor(UserEntry user, out bool entering)
         {
             DoorEntry door = null;
-            if (reader.CurrentArea == null)
+            if (user.CurrentArea == null)
             {
                 entering = true;
                 door = Doors.FirstOrDefault(candidate => candidate.OutsideArea == null && candidate.InsideArea != null && candidate.LastUsed == 0);
@@ -115,21 +115,21 @@ namespace Emulator
             }
             else
             {
-                // First choice is a never-used door whose outside area equals the reader's
+                // First choice is a never-used door whose outside area equals the user's
                 // CurrentArea.
-                door = Doors.FirstOrDefault(candidate => candidate.OutsideArea != null && candidate.OutsideArea.Equals(reader.CurrentArea) && candidate.LastUsed == 0);
+                door = Doors.FirstOrDefault(candidate => candidate.OutsideArea != null && candidate.OutsideArea.Equals(user.CurrentArea) && candidate.LastUsed == 0);
                 if (door == null)
                 {
                     Doors.ForEach(candidate =>
                     {
-                        if (candidate.OutsideArea != null && candidate.OutsideArea.Equals(reader.CurrentArea))
+                        if (candidate.OutsideArea != null && candidate.OutsideArea.Equals(user.CurrentArea))
                         {
                             if (door == null || door.LastUsed > candidate.LastUsed)
                             {
                                 // When falling back to the least recently used outside door, the
-                                // reader's last door is passed over so the same reader does not
+                                // user's last door is passed over so the same user does not
                                 // keep cycling through one door.
-                                if (!candidate.Equals(reader.LastDoor))
+                                if (!candidate.Equals(user.LastDoor))
                                 {
                                     door = candidate;
                                 }
@@ -139,7 +139,7 @@ namespace Emulator
                 }
                 else
                 {
-                    entering = (door.InsideArea != null && door.OutsideArea.Equals(reader.CurrentArea));
+                    entering = (door.InsideArea != null && door.OutsideArea.Equals(user.CurrentArea));
                 }
 
                 // No door has the CurrentArea outside, so look at doors that have it inside;
@@ -147,18 +147,18 @@ namespace Emulator
                 if (door == null)
                 {
                     entering = false;
-                    door = Doors.FirstOrDefault(candidate => candidate.InsideArea != null && candidate.InsideArea.Equals(reader.CurrentArea) && candidate.LastUsed == 0);
+                    door = Doors.FirstOrDefault(candidate => candidate.InsideArea != null && candidate.InsideArea.Equals(user.CurrentArea) && candidate.LastUsed == 0);
                 }
                 else
                 {
-                    entering = (door.InsideArea != null && door.OutsideArea.Equals(reader.CurrentArea));
+                    entering = (door.InsideArea != null && door.OutsideArea.Equals(user.CurrentArea));
                 }
 
                 if (door == null)
                 {
                     Doors.ForEach(candidate =>
                     {
-                        if (candidate.InsideArea != null && candidate.InsideArea.Equals(reader.CurrentArea))
+                        if (candidate.InsideArea != null && candidate.InsideArea.Equals(user.CurrentArea))
                         {
                             if (door == null || door.LastUsed > candidate.LastUsed)
                             {
@@ -168,12 +168,12 @@ namespace Emulator
                     });
                 }
 
-                // Still nothing matched, so reuse the reader's last door and derive entering from
+                // Still nothing matched, so reuse the user's last door and derive entering from
                 // whether its outside area is the CurrentArea.
                 if (door == null)
                 {
-                    door = reader.LastDoor;
-                    entering = (door != null && door.OutsideArea != null && door.OutsideArea.Equals(reader.CurrentArea));
+                    door = user.LastDoor;
+                    entering = (door != null && door.OutsideArea != null && door.OutsideArea.Equals(user.CurrentArea));
                 }
             }
 

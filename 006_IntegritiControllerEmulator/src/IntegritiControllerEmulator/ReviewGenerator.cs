@@ -656,8 +656,8 @@ namespace IntegritiControllerEmulator
         }
 
         /// <summary>
-        /// Counts door simulations, so every sixth call can ask GetRecords for a different kind of
-        /// record.
+        /// Counts door simulations, so every sixth call can ask SelectUser for a different kind of
+        /// user.
         /// </summary>
         uint nProcessed = 0;
 
@@ -672,17 +672,17 @@ namespace IntegritiControllerEmulator
             {
                 nProcessed++;
                 // False on calls 6, 12, 18 and so on, and true otherwise.
-                var aus = m_controller.GetRecords(nProcessed % 6 != 0);
-                if (aus == null)
+                var user = m_controller.SelectUser(nProcessed % 6 != 0);
+                if (user == null)
                 {
                     Log.Write(LogLevel.DEBUG, "No user found for controller: {0}", m_controller.SerialNumber);
                     return;
                 }
-                aus.LastUsed = DateTime.Now.Ticks;
+                user.LastUsed = DateTime.Now.Ticks;
 
                 bool bEnter;
-                var dr = m_controller.SaveRecord(aus, out bEnter);
-                if (dr == null)
+                var door = m_controller.SelectDoor(user, out bEnter);
+                if (door == null)
                 {
                     Log.Write(LogLevel.DEBUG, "No door found for controller: {0}", m_controller.SerialNumber);
                     return;
@@ -690,50 +690,50 @@ namespace IntegritiControllerEmulator
 
                 // Marks the door with the same timestamp as the user, so the rotation treats both
                 // as used together.
-                dr.LastUsed = aus.LastUsed;
+                door.LastUsed = user.LastUsed;
 
                 // Captured before the link changes below, because the decrement must name the area
                 // the user was in.
-                var oldArea = aus.CurrentArea;
+                var oldArea = user.CurrentArea;
                 var newArea = (AreaEntry)null;
-                UserThruDoor(aus.UserIdAsInt, dr.DoorNumber, bEnter);
-                aus.LastDoor = dr;
+                UserThruDoor(user.UserIdAsInt, door.DoorNumber, bEnter);
+                user.LastDoor = door;
 
                 // Entering links the user to the inside area. A door with no inside area only
                 // unlinks the user from the current area.
                 if (bEnter)
                 {
-                    if (dr.InsideArea != null)
+                    if (door.InsideArea != null)
                     {
-                        dr.InsideArea.AttachLink(aus);
-                        dr.InsideArea.LastUsed = aus.LastUsed;
-                        newArea = dr.InsideArea;
+                        door.InsideArea.AttachLink(user);
+                        door.InsideArea.LastUsed = user.LastUsed;
+                        newArea = door.InsideArea;
                     }
-                    else if (aus.CurrentArea != null)
+                    else if (user.CurrentArea != null)
                     {
-                        aus.CurrentArea.DetachLink(aus);
+                        user.CurrentArea.DetachLink(user);
                     }
                 }
                 else
                 {
                     // Enter or exit does not matter as long as the user
                     // is not an exit or enter ony user
-                    if (dr.InsideArea != null && (aus.CurrentArea == null || !aus.CurrentArea.Equals(dr.InsideArea)))
+                    if (door.InsideArea != null && (user.CurrentArea == null || !user.CurrentArea.Equals(door.InsideArea)))
                     {
-                        dr.InsideArea.AttachLink(aus);
-                        dr.InsideArea.LastUsed = aus.LastUsed;
-                        newArea = dr.InsideArea;
+                        door.InsideArea.AttachLink(user);
+                        door.InsideArea.LastUsed = user.LastUsed;
+                        newArea = door.InsideArea;
                     }
-                    else if (aus.CurrentArea != null)
+                    else if (user.CurrentArea != null)
                     {
-                        if (dr.OutsideArea == null || aus.CurrentArea.Equals(dr.OutsideArea))
+                        if (door.OutsideArea == null || user.CurrentArea.Equals(door.OutsideArea))
                         {
-                            aus.CurrentArea.DetachLink(aus);
+                            user.CurrentArea.DetachLink(user);
                         } else 
                         {
-                            dr.OutsideArea.AttachLink(aus);
-                            dr.OutsideArea.LastUsed = aus.LastUsed;
-                            newArea = dr.OutsideArea;
+                            door.OutsideArea.AttachLink(user);
+                            door.OutsideArea.LastUsed = user.LastUsed;
+                            newArea = door.OutsideArea;
                         }
                     }
                 }
@@ -742,12 +742,12 @@ namespace IntegritiControllerEmulator
                 // user in both areas. The counts passed are LinkCount after the move.
                 if (oldArea != null)
                 {
-                    DecrementAreaCount(aus.UserIdAsInt, (byte)oldArea.Entity.m_area.m_num, oldArea.LinkCount);
+                    DecrementAreaCount(user.UserIdAsInt, (byte)oldArea.Entity.m_area.m_num, oldArea.LinkCount);
                 }
 
                 if (newArea != null)
                 {
-                    IncrementAreaCount(aus.UserIdAsInt, (byte)newArea.Entity.m_area.m_num , newArea.LinkCount );
+                    IncrementAreaCount(user.UserIdAsInt, (byte)newArea.Entity.m_area.m_num , newArea.LinkCount );
                 }
             }
         }
