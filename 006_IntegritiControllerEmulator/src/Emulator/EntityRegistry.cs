@@ -13,7 +13,7 @@ namespace Emulator
     /// </summary>
     public abstract class EntityRegistry
     {
-        public abstract void ProcessMessage(ControllerBase message);
+        public abstract void ProcessMessage(ControllerBase controller);
         protected List<AreaEntry> Areas = new List<AreaEntry>();
         protected List<DoorEntry> Doors = new List<DoorEntry>();
         protected List<UserEntry> Users = new List<UserEntry>();
