@@ -48,14 +48,14 @@ namespace SinePlugin
             //Add the fields we need.
             GetCustomFieldData(typeof(User)).Add( //Forename
                 "Forenames",
-                PerformanceDeclarations.GetStandardCustomFieldProperty(FieldNames.Forenames),
+                StandardCustomFields.GetStandardCustomFieldProperty(FieldNames.Forenames),
                 FieldRole.None,
                 CustomFieldEditorType.Short,
                 true);
 
             GetCustomFieldData(typeof(User)).Add( //Surname
                 "Surname",
-                PerformanceDeclarations.GetStandardCustomFieldProperty(FieldNames.Surname),
+                StandardCustomFields.GetStandardCustomFieldProperty(FieldNames.Surname),
                 FieldRole.None,
                 CustomFieldEditorType.Short,
                 true);

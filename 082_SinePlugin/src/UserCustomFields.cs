@@ -11,7 +11,7 @@ namespace SinePlugin
         Surname
     }
 
-    public static class PerformanceDeclarations
+    public static class StandardCustomFields
     {
         /// <summary>
         /// The user property that holds the named field.
