@@ -37,7 +37,7 @@ namespace AzureADPlugin
 
         // parameters used for getting only changed data
         private IUserDeltaCollectionPage userDeltaCollectionPage;
-        private object dbelneTeckUsers;
+        private object deltaLinkUsers;
 
         private string lastPropertyList; // required to re-send queries for retrieving changed users
 
@@ -134,19 +134,19 @@ namespace AzureADPlugin
             idsOfInterest = usersOfInterest.Keys.ToHashSet();
             // The delta link is taken after the full list, so later calls to RetrieveChangedUsers
             // return changes made from this point on.
-            RetrieveAndCacheDbelneTeckForUsers();
+            RetrieveAndCacheDeltaLinkForUsers();
 
             return usersOfInterest.Values.ToList();
         }
         public List<User> RetrieveChangedUsers()
         {
-            if (userDeltaCollectionPage == null || dbelneTeckUsers == null)
-                RetrieveAndCacheDbelneTeckForUsers();
+            if (userDeltaCollectionPage == null || deltaLinkUsers == null)
+                RetrieveAndCacheDeltaLinkForUsers();
 
-            // Once this runs, userDeltaCollectionPage and dbelneTeckUsers are filled: the delta
+            // Once this runs, userDeltaCollectionPage and deltaLinkUsers are filled: the delta
             // request is stored first, so the next page request starts from the position saved by
             // the previous query.
-            userDeltaCollectionPage.InitializeNextPageRequest(graphClient, dbelneTeckUsers.ToString());
+            userDeltaCollectionPage.InitializeNextPageRequest(graphClient, deltaLinkUsers.ToString());
             // create a request to retrieve all pages of the data
             var updatedUsers = userDeltaCollectionPage.NextPageRequest.GetAsync().Result;
             // Each delta result replaces the stored page and link, so the next call returns only
@@ -205,7 +205,7 @@ namespace AzureADPlugin
 
 
         // methods with logic for Graph library, HTTP and authorization
-        private void RetrieveAndCacheDbelneTeckForUsers()
+        private void RetrieveAndCacheDeltaLinkForUsers()
         {
             // create a request to retrieve all pages of the data
             var queryOptions = new List<QueryOption>()
@@ -225,7 +225,7 @@ namespace AzureADPlugin
             // Reading AdditionalData with the indexer throws if the response carries no
             // "@odata.deltaLink" key, and then the old page and link stay partly replaced: the
             // page is already set.
-            dbelneTeckUsers = page.AdditionalData["@odata.deltaLink"];
+            deltaLinkUsers = page.AdditionalData["@odata.deltaLink"];
         }
         private async Task AuthenticateRequestAsyncStub(HttpRequestMessage requestMessage)
         {

@@ -24,7 +24,7 @@ namespace AzureADPlugin
         AzureDeviceData _deviceData;
         LoggingOracle _logOracle;
         IntegrationMappingImportSettings _importSettings;
-        string _dbelneTeck;
+        string _selectParameter;
         bool _needsReconnectNotification = false;
         DateTime _nextDirectorySync;
         DateTime _nextDeltaSync;
@@ -88,7 +88,7 @@ namespace AzureADPlugin
 
             // The select parameter is built once at start, so mapping changes are picked up only
             // on the next Start.
-            _dbelneTeck = GenerateColumnSelectParamter();
+            _selectParameter = GenerateColumnSelectParamter();
 
             // The first tick therefore always runs a delta query straight away.
             _nextDeltaSync = DateTime.Now;
@@ -182,7 +182,7 @@ namespace AzureADPlugin
 
                 if (hasDeltaExpired)
                 {
-                    resultUsers = AzureRequestManager.ProcessDeltaQuery(requestManager, allowedGroupSids, _dbelneTeck);
+                    resultUsers = AzureRequestManager.ProcessDeltaQuery(requestManager, allowedGroupSids, _selectParameter);
                 }
                 else
                 {
