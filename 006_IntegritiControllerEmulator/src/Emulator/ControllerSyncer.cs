@@ -91,7 +91,7 @@ namespace Emulator
                         // "D5" gives door 5; anything above 255 is skipped.
                         if (byte.TryParse(lcdTerminalConfig.LinkedArea.Substring(1), out uid))
                         {
-                            DoorEntry lCDTerminals = new DoorEntry(uid);
+                            DoorEntry doorEntry = new DoorEntry(uid);
 
                             // The door is found by the exact same label, so the door entry and its
                             // DoorElement share one number.
@@ -103,13 +103,13 @@ namespace Emulator
                                 // An empty side label leaves that side null rather than searching
                                 // for it.
                                 if (!string.IsNullOrEmpty(door.InsideArea)) 
-                                    lCDTerminals.InsideArea = FindAreaByLabel(door.InsideArea);
+                                    doorEntry.InsideArea = FindAreaByLabel(door.InsideArea);
 
 
                                 if (!string.IsNullOrEmpty(door.OutsideArea))
-                                    lCDTerminals.OutsideArea = FindAreaByLabel(door.OutsideArea);
+                                    doorEntry.OutsideArea = FindAreaByLabel(door.OutsideArea);
                                 
-                                Doors.Add(lCDTerminals);
+                                Doors.Add(doorEntry);
                             }
                         }
                     }
@@ -126,19 +126,19 @@ namespace Emulator
                     // zero, one or two doors.
                     if (!string.IsNullOrEmpty(readerModuleConfig.PrimaryId) && byte.TryParse(readerModuleConfig.PrimaryId.Substring(1), out uid))
                     {
-                        DoorEntry lCDTerminals = new DoorEntry(uid);
+                        DoorEntry doorEntry = new DoorEntry(uid);
 
                         DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(readerModuleConfig.PrimaryId)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
-                                lCDTerminals.InsideArea = FindAreaByLabel(door.InsideArea);
+                                doorEntry.InsideArea = FindAreaByLabel(door.InsideArea);
 
 
                             if (!string.IsNullOrEmpty(door.OutsideArea))
-                                lCDTerminals.OutsideArea = FindAreaByLabel(door.OutsideArea);
+                                doorEntry.OutsideArea = FindAreaByLabel(door.OutsideArea);
 
-                            Doors.Add(lCDTerminals);
+                            Doors.Add(doorEntry);
                         }
                     }
 
@@ -146,19 +146,19 @@ namespace Emulator
                     // before it is read.
                     if (!string.IsNullOrEmpty(readerModuleConfig.SecondaryId) && byte.TryParse(readerModuleConfig.SecondaryId.Substring(1), out uid))
                     {
-                        DoorEntry lCDTerminals = new DoorEntry(uid);
+                        DoorEntry doorEntry = new DoorEntry(uid);
 
                         DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(readerModuleConfig.SecondaryId)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
-                                lCDTerminals.InsideArea = FindAreaByLabel(door.InsideArea);
+                                doorEntry.InsideArea = FindAreaByLabel(door.InsideArea);
 
 
                             if (!string.IsNullOrEmpty(door.OutsideArea))
-                                lCDTerminals.OutsideArea = FindAreaByLabel(door.OutsideArea);
+                                doorEntry.OutsideArea = FindAreaByLabel(door.OutsideArea);
 
-                            Doors.Add(lCDTerminals);
+                            Doors.Add(doorEntry);
                         }
                     }
                 }
@@ -174,73 +174,73 @@ namespace Emulator
                     // secondary reader label.
                     if (!string.IsNullOrEmpty(ireaderModuleConfig.Door1Primary) && byte.TryParse(ireaderModuleConfig.Door1Primary.Substring(1), out uid))
                     {
-                        DoorEntry lCDTerminals = new DoorEntry(uid);
+                        DoorEntry doorEntry = new DoorEntry(uid);
 
                         DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door1Primary)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
-                                lCDTerminals.InsideArea = FindAreaByLabel(door.InsideArea);
+                                doorEntry.InsideArea = FindAreaByLabel(door.InsideArea);
 
 
                             if (!string.IsNullOrEmpty(door.OutsideArea))
-                                lCDTerminals.OutsideArea = FindAreaByLabel(door.OutsideArea);
+                                doorEntry.OutsideArea = FindAreaByLabel(door.OutsideArea);
 
-                            Doors.Add(lCDTerminals);
+                            Doors.Add(doorEntry);
                         }
                     }
 
                     if (!string.IsNullOrEmpty(ireaderModuleConfig.Door2Primary) && byte.TryParse(ireaderModuleConfig.Door2Primary.Substring(1), out uid))
                     {
-                        DoorEntry lCDTerminals = new DoorEntry(uid);
+                        DoorEntry doorEntry = new DoorEntry(uid);
 
                         DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door2Primary)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
-                                lCDTerminals.InsideArea = FindAreaByLabel(door.InsideArea);
+                                doorEntry.InsideArea = FindAreaByLabel(door.InsideArea);
 
 
                             if (!string.IsNullOrEmpty(door.OutsideArea))
-                                lCDTerminals.OutsideArea = FindAreaByLabel(door.OutsideArea);
+                                doorEntry.OutsideArea = FindAreaByLabel(door.OutsideArea);
 
-                            Doors.Add(lCDTerminals);
+                            Doors.Add(doorEntry);
                         }
                     }
 
                     if (!string.IsNullOrEmpty(ireaderModuleConfig.Door1Secondary) && byte.TryParse(ireaderModuleConfig.Door1Secondary.Substring(1), out uid))
                     {
-                        DoorEntry lCDTerminals = new DoorEntry(uid);
+                        DoorEntry doorEntry = new DoorEntry(uid);
 
                         DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door1Secondary)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
-                                lCDTerminals.InsideArea = FindAreaByLabel(door.InsideArea);
+                                doorEntry.InsideArea = FindAreaByLabel(door.InsideArea);
 
 
                             if (!string.IsNullOrEmpty(door.OutsideArea))
-                                lCDTerminals.OutsideArea = FindAreaByLabel(door.OutsideArea);
+                                doorEntry.OutsideArea = FindAreaByLabel(door.OutsideArea);
 
-                            Doors.Add(lCDTerminals);
+                            Doors.Add(doorEntry);
                         }
                     }
 
                     if (!string.IsNullOrEmpty(ireaderModuleConfig.Door2Secondary) && byte.TryParse(ireaderModuleConfig.Door2Secondary.Substring(1), out uid))
                     {
-                        DoorEntry lCDTerminals = new DoorEntry(uid);
+                        DoorEntry doorEntry = new DoorEntry(uid);
 
                         DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(ireaderModuleConfig.Door2Secondary)) as DoorElement;
                         if (door != null && door.IsInUse)
                         {
                             if (!string.IsNullOrEmpty(door.InsideArea))
-                                lCDTerminals.InsideArea = FindAreaByLabel(door.InsideArea);
+                                doorEntry.InsideArea = FindAreaByLabel(door.InsideArea);
 
 
                             if (!string.IsNullOrEmpty(door.OutsideArea))
-                                lCDTerminals.OutsideArea = FindAreaByLabel(door.OutsideArea);
+                                doorEntry.OutsideArea = FindAreaByLabel(door.OutsideArea);
 
-                            Doors.Add(lCDTerminals);
+                            Doors.Add(doorEntry);
                         }
                     }
                 }
