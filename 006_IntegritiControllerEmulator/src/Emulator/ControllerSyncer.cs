@@ -81,21 +81,21 @@ namespace Emulator
             }
             if (c.Registry.HasKey("LCDTerminal"))
             {
-                foreach (LinkedAreaElement terminalElement in c.Registry.GetItems("LCDTerminal"))
+                foreach (LCDTerminalElement terminalElement in c.Registry.GetItems("LCDTerminal"))
                 {
-                    LinkedAreaElement lcdTerminalConfig = (LinkedAreaElement)terminalElement;
+                    LCDTerminalElement lcdTerminalConfig = (LCDTerminalElement)terminalElement;
                     byte uid;
-                    if (!string.IsNullOrEmpty(lcdTerminalConfig.LinkedArea))  
+                    if (!string.IsNullOrEmpty(lcdTerminalConfig.DoorId))  
                     {
                         // The linked label must parse as a byte after its first character, e.g.
                         // "D5" gives door 5; anything above 255 is skipped.
-                        if (byte.TryParse(lcdTerminalConfig.LinkedArea.Substring(1), out uid))
+                        if (byte.TryParse(lcdTerminalConfig.DoorId.Substring(1), out uid))
                         {
                             DoorEntry doorEntry = new DoorEntry(uid);
 
                             // The door is found by the exact same label, so the door entry and its
                             // DoorElement share one number.
-                            DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(lcdTerminalConfig.LinkedArea)) as DoorElement;
+                            DoorElement door = c.Registry.GetItems("Door").FirstOrDefault((ConfigElement element) => element.Label.Equals(lcdTerminalConfig.DoorId)) as DoorElement;
                             // Only doors in use are recorded; an entry for an unused or missing
                             // door is dropped.
                             if(door != null && door.IsInUse)

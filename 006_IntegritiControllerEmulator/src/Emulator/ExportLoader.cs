@@ -507,7 +507,7 @@ namespace Emulator
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new LinkedAreaElement("LCDTerminal", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new LCDTerminalElement("LCDTerminal", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "PowerSupplyModule":

@@ -199,7 +199,7 @@ namespace Emulator
             // Terminal built-in inputs
             if (registry.HasKey("LCDTerminal"))
             {
-                foreach (LinkedAreaElement terminalDef in registry.GetItems("LCDTerminal"))
+                foreach (LCDTerminalElement terminalDef in registry.GetItems("LCDTerminal"))
                 {
                     // The list and the running total are reset per terminal. Otherwise each batch
                     // would resend the previous module's entries and overstate totalDataSize.
@@ -634,7 +634,7 @@ namespace Emulator
             // Terminal built-in inputs
             if (registry.HasKey("LCDTerminal"))
             {
-                foreach (LinkedAreaElement terminalDef in registry.GetItems("LCDTerminal"))
+                foreach (LCDTerminalElement terminalDef in registry.GetItems("LCDTerminal"))
                 {
                     dataList = new List<WELLEVIO_NORLE_FDATA_T>();
                     totalDataSize = 0;
@@ -944,7 +944,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (LinkedAreaElement terminalDef in registry.GetItems("LCDTerminal"))
+            foreach (LCDTerminalElement terminalDef in registry.GetItems("LCDTerminal"))
             {
                 if (terminalDef.DoorNumber != 0)
                 {

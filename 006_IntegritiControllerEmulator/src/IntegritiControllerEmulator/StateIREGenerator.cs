@@ -38,7 +38,7 @@ namespace IntegritiControllerEmulator
 			SendCMAuxs();
 
 			if (((ControllerConfig)m_controller).Registry.HasKey("LCDTerminal"))
-                foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Registry.GetItems("LCDTerminal"))
+                foreach (LCDTerminalElement lcd in ((ControllerConfig)m_controller).Registry.GetItems("LCDTerminal"))
                     SendLcdAuxs(lcd.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("ReaderModule"))
                 foreach (ReaderModuleElement rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
@@ -76,7 +76,7 @@ namespace IntegritiControllerEmulator
 			SendCMInputs();
 
 			if (((ControllerConfig)m_controller).Registry.HasKey("LCDTerminal"))
-                foreach (LinkedAreaElement lcd in ((ControllerConfig)m_controller).Registry.GetItems("LCDTerminal"))
+                foreach (LCDTerminalElement lcd in ((ControllerConfig)m_controller).Registry.GetItems("LCDTerminal"))
                     SendLcdInputs(lcd.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("ReaderModule"))
                 foreach (ReaderModuleElement rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
@@ -113,7 +113,7 @@ namespace IntegritiControllerEmulator
 			moduleStatus = new System.Collections.Generic.List<StatusParent>();
 			if ((this.m_controller as ControllerConfig).Registry.HasKey("LCDTerminal"))
 			{
-				foreach (LinkedAreaElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("LCDTerminal"))
+				foreach (LCDTerminalElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("LCDTerminal"))
 				{
 					// LCD terminals are reported as programmable keypad modules.
 					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_PROG_KEYPAD, rdr.DoorNumber, true, true));
