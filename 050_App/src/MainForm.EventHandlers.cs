@@ -149,7 +149,7 @@ namespace App
                     }
                 }
 
-                var service = editor.GetService<ISyntaxHighlightService>() as IKeywordHighlighter;
+                var service = editor.GetService<ISyntaxHighlightService>() as KeywordHighlighter;
                 
                 if (service != null)
                 {
@@ -204,7 +204,7 @@ namespace App
             }
 
             // Apply the highlighting
-            var service = editor.GetService<ISyntaxHighlightService>() as IKeywordHighlighter;
+            var service = editor.GetService<ISyntaxHighlightService>() as KeywordHighlighter;
 
             if (service != null)
             {

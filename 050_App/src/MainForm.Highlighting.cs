@@ -6,7 +6,7 @@ namespace App
 {
     public sealed partial class MainForm : Form
     {
-        private sealed partial class IKeywordHighlighter
+        private sealed partial class KeywordHighlighter
         {
             /// <summary>
             /// Marks the pending text (the packet at the other end of a multi-row selection) where

@@ -12,13 +12,13 @@ namespace App
     public sealed partial class MainForm : Form
     {
         #region Inner Classes
-        private sealed partial class IKeywordHighlighter : ISyntaxHighlightService
+        private sealed partial class KeywordHighlighter : ISyntaxHighlightService
         {
             private string[] keywords = new string[0];
             private string pendingText = "";
             private RichEditControl editor;
 
-            public IKeywordHighlighter(RichEditControl editor)
+            public KeywordHighlighter(RichEditControl editor)
             {
                 this.editor = editor;
             }

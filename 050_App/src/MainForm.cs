@@ -107,7 +107,7 @@ namespace App
             InitializeComponent();
             // Registers the keyword highlighter as the editor's syntax highlight service. The
             // editor must exist first, so this follows InitializeComponent.
-            editor.AddService(typeof(DevExpress.XtraRichEdit.Services.ISyntaxHighlightService), new IKeywordHighlighter(editor));
+            editor.AddService(typeof(DevExpress.XtraRichEdit.Services.ISyntaxHighlightService), new KeywordHighlighter(editor));
             string logFilePath = System.IO.Path.Combine(System.Windows.Forms.Application.LocalUserAppDataPath, "Log.txt");
             // The path is combined onto "Log.txt", so the leading ".." steps back up to the
             // per-user app data folder before descending.
