@@ -1,300 +1,243 @@
+using System;
+using Newtonsoft.Json;
+
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using IXLAVO.Util;
+
 namespace IXLAVO.Logging
 {
-    using System;
-    using System.Text;
-    using Utilities;
-    using System.Diagnostics;
+	/// <summary>
+	/// Times a block from construction to Dispose and writes one line, unless the minimum time, the
+	/// custom condition or repeat muting suppresses it.
+	/// </summary>
+	public class AutoLog : IDisposable
+	{
+		/// <summary>
+		/// Use AutoLog to mark the start and and of a code block.
+		/// At the end of the code block, the elapsed time is calculated automatically, then auto logged.
+		/// AutoLog shall handle exceptional code path correctly too - use C#7.2's 'using' syntax to Dispose() the instance.
+		/// 
+		///    <code>
+		///    void yourOwnFunctionName() {
+		///        using(AutoLog ac = new AutoLog()) {
+		///            Trace.WriteLine("Line1.");
+		///            Trace.WriteLine("Line2.");
+		///        }  // no need to call ac.Dispose() explicitly since C#7.2
+		///    }  
+		///    </code>
+		/// 
+		/// void yourOwnFunctionName() {
+		///		using(AutoLog ac = new AutoLog()) {
+		///			Trace.WriteLine("Line1.");
+		///			Trace.WriteLine("Line2.");
+		///		}  // no need to call ac.Dispose() apparently
+		///	}  
+		/// </summary>
+		#region Fields
 
-    /// <summary>
-    /// Starts timing at construction and writes the log line on Dispose, so it is meant for a using
-    /// block. Time spent while paused is not counted.
-    /// </summary>
-    public class AutoLog : IDisposable //RAII 构造函数称量器 析构函数发言器
-    {
-        private TickTime m_startTick = TickTime.Now;
-        private long m_elapsedMS = 0;
+		private Tick m_startTick;
+		private long m_elapsedMS;
+		private readonly System.Text.StringBuilder m_sbMessage;
+		private LogLevel m_logLevel;
+		private long m_warnTimeMs;
+		private long m_errorTimeMs;
+		private long m_ignoreTimeMs;
+		private Func<bool> m_ignoreOnCustomCondition;
+		private bool m_bIsRunning;
+		private readonly AutoLogExtraFilteringState m_stateObjectForMutingRepeatedLogs;
 
-        private LogLevel m_logLevel;
-        private readonly StringBuilder m_sbMessage = new StringBuilder();
-        private long m_warnTimeMs = 0;
-        private long m_errorTimeMs = 0;
-        private long m_ignoreTimeMs = 0;   //如果耗时小于默认附加消息的执行间隔 就不用打印了
-        /// <summary>
-        /// Checked on Dispose after the short-run check. Returning true skips the log line
-        /// entirely.
-        /// </summary>
-        private Func<bool> m_ignoreOnCustomCondition = () => { return false; }; //自定义的忽略日志条件,如果为真则忽略,在构析函数时Invoke
-        /// <summary>
-        /// Null means no muting. One state object shared by several scopes mutes repeats across all
-        /// of them.
-        /// </summary>
-        private readonly AutoLogExtraFilteringState m_stateObjectForMutingRepeatedLogs;
+		#endregion
 
-        private bool m_bIsRunning = true;
+		#region Constructors and Destructors
+		/// <summary>
+		/// This runs after the chained constructor, so the message is formatted before the muting
+		/// state is attached. A null state means no muting.
+		/// </summary>
+		public AutoLog(LogLevel level, AutoLogExtraFilteringState stateobj, string format, params object[] args) : this(level, format, args) {
+			m_stateObjectForMutingRepeatedLogs = stateobj;
+		}
 
-        public AutoLog(LogLevel level, AutoLogExtraFilteringState stateobj, string format, params object[] args)
-            : this(level, format, args)
-        {
-            m_stateObjectForMutingRepeatedLogs = stateobj;
-        }
+		public AutoLog(LogLevel level, string format, params object[] args)
+		{
+			m_startTick = Tick.Now;
+			m_sbMessage = new System.Text.StringBuilder();
+			// The default condition never ignores, so Dispose can invoke it without a null check.
+			m_ignoreOnCustomCondition = () => { return false; };
+			m_bIsRunning = true;
+			m_logLevel = level;
+			AppendToMessage(format, args);
+		}
 
-        public AutoLog(LogLevel level, string format, params object[] args)
-        {
-            m_logLevel = level;
-            AppendToMessage(format, args);
-        }
+		public void SetMessage(string message, params object[] args)
+		{
+			m_sbMessage.Clear();
+			AppendToMessage(message, args);
+		}
 
-        /// <summary>
-        /// Replaces the whole message, including the text given to the constructor.
-        /// </summary>
-        public void SetMessage(string message, params object[] args)
-        {
-            m_sbMessage.Clear();
-            AppendToMessage(message, args);
-        }
+		public void AppendToMessage(string format, params object[] args)
+		{
+			try {
+				// Adds one space between pieces unless either side already has one, e.g. "Load"
+				// then "file {0}" with 3 gives "Load file 3". An empty format adds no space. A
+				// null format throws here and is caught below.
+				if(m_sbMessage.Length > 0 && m_sbMessage[m_sbMessage.Length-1] != ' ' && format.Length > 0 && format[0] != ' ') m_sbMessage.Append(' ');
+				m_sbMessage.Append(string.Format(format, args));
+			} catch(Exception ex) {
+				// Format errors are traced and swallowed, so a bad format string never breaks the
+				// timed block.
+				Trace.WriteLine(string.Format("AutoLog.AppendToMessage error {0}, {1}", ex.Message, format));
+			}
+		}
+		#endregion
 
-        public void AppendToMessage(string format, params object[] args)
-        {
-            try
-            {
-                // A single space is added only when neither the existing text ends with a space
-                // nor the new format starts with one. Empty formats add nothing.
-                if (m_sbMessage.Length > 0)
-                {
-                    if (m_sbMessage[m_sbMessage.Length - 1] != ' ') //如果最后一位不是空格
-                    {
-                        if (format.Length > 0)
-                        {
-                            if (format[0] != ' ') //如果新加的第一位不是空格
-                            {
-                                m_sbMessage.Append(' ');    //补一个
-                            }
-                        }
-                    }
-                }
+		#region Public Methods and Operators
 
-                // The separator space has already been added if formatting throws here. A bad
-                // format string is traced and its text dropped, and the scope still logs.
-                m_sbMessage.Append(string.Format(format, args));
-            }
-            catch (Exception e)
-            {
-                Trace.WriteLine(string.Format("autolog 因为格式化报错失败 原因[{0}] 源总信息[{1}]", e.Message, format));
-            }
-        }
+		///<summary>
+		/// Provided for conditions that cannon be determined before the AutoLog is triggered to dispose.
+		/// For example, you execute a costly query to the DB or some other resources that are hard to reference back manually,
+		/// and the problem might depend on the conditions you couldn't possibly anticipate when AutoLog is disposed & log'd.
+		///
+		/// ```
+		///	using(AutoLog mainLog = new AutoLog(LogLevel.Trace, "---LONG---"))
+		///	{
+		///		/// we use a function since we cannot possibly anticipate what produces the problem data when the AutoLog gets disposed.
+		///         mainLog.IgnoreOnCustomCondition(()=> { return IncidentReporterIsNotFocused(); /;});
+		///                   
+		///         /// streetlight effect, your observability lies only within what lies in your radar.
+		///         /// I recommend storing these on a static variable, and enable/disable on demand, 
+		///         /// so you can check the value at any place, while still allowing you to toggle on and off on the fly.
+		///         
+		///         return ReportRevisitButtonVisible && IncidentReporterIsNotFocused();
+		///	}
+		///
+		/// /// somewhere else in the code.
+		/// if(! IncidentReporter.Focused) {
+		///     IncidentReporter.Focus();
+		/// }
+		/// 
+		/// ```
+		/// </summary>
+		/// <param name="condition"></param>
+		/// <returns></returns>
+		public void IgnoreOnCustomCondition(Func<bool> condition)
+		{
+			if(m_ignoreOnCustomCondition == null) throw new ArgumentNullException();
+			m_ignoreOnCustomCondition = condition;
+		}
 
-        /// <summary>
-        /// 当这个为技师真时 忽略 并且不检查下方 
-        /// </summary>
-        /// <param name="condition"></param>
-        public void IgnoreOnCustomCondition(Func<bool> condition)
-        {
-            if (m_ignoreOnCustomCondition == null)
-                throw new ArgumentNullException();
+		///<summary>
+		///Won't log if this AutoLog is shorter than ms.
+		///</summary>
+		public void IgnoreIfShorterThanMS(long ms)
+		{
+			m_ignoreTimeMs = ms;
+		}
 
-            m_ignoreOnCustomCondition = condition;
-        }
+		public void WarningIfLongerThanMS(long ms)
+		{
+			m_warnTimeMs = ms;
+		}
 
-        /// <summary>
-        /// The default of 0 means no run is skipped for being short.
-        /// </summary>
-        public void IgnoreIfShorterThanMS(long ms)
-        {
-            m_ignoreTimeMs = ms;
-        }
+		public void ErrorIfLongerThanMS(long ms)
+		{
+			m_errorTimeMs = ms;
+		}
 
-        /// <summary>
-        /// Zero or less disables the check. The elapsed time must be strictly greater than the
-        /// limit.
-        /// </summary>
-        public void WarningIfLongerThanMS(long ms)
-        {
-            m_warnTimeMs = ms;
-        }
 
-        /// <summary>
-        /// Checked after the warning limit, so when both are exceeded the level ends up Error.
-        /// </summary>
-        public void ErrorIfLongerThanMS(long ms)
-        {
-            m_errorTimeMs = ms;
-        }
+		/// <summary>
+		/// Pause the time measuring. Combine with Continue() to check how much your code block is taken.
+		/// You should call Continue() as many times as you called this to get proper measurement.
+		/// </summary>
+		public void Pause()
+		{
+			if (m_bIsRunning)
+			{
+				Tick now = Tick.Now;
+				// Time is added only while running, so repeated Pause calls without Continue add
+				// nothing.
+				m_elapsedMS += (now.TickCount - m_startTick.TickCount);
+				m_bIsRunning = false;
+			}
+		}
 
-        /// <summary>
-        /// Calling this twice has no extra effect. Example: run 100, pause 50, continue, run 30
-        /// gives a total of 130.
-        /// </summary>
-        public void Pause()
-        {
-            if (m_bIsRunning)
-            {
-                TickTime nowTick = TickTime.Now;
-                m_elapsedMS += (nowTick.TickCount - m_startTick.TickCount);
-                m_bIsRunning = false;
-            }
-        }
+		/// <summary>
+		/// Continues time measuring until Dispose() is called.
+		/// </summary>
+		public void Continue()
+		{
+			if (!m_bIsRunning)
+			{
+				// Starts a new segment, so time spent paused is not counted.
+				m_startTick = Tick.Now;
+				m_bIsRunning = true;
+			}
+		}
 
-        public void Continue()
-        {
-            if (!m_bIsRunning)
-            {
-                m_startTick = TickTime.Now;
-                m_bIsRunning = true;
-            }
-        }
+		/// <summary>
+		/// Sum of closed segments plus the open one if still running. Dispose treats the result as
+		/// milliseconds.
+		/// </summary>
+		private long GetElapsedTicks()
+		{
+			long ms = m_elapsedMS;
+			if (m_bIsRunning)
+			{
+				long now = Tick.Now.TickCount;
+				ms += (now - m_startTick.TickCount);
+			}
+			return ms;
+		}
 
-        /// <summary>
-        /// Adds the banked time to the current run only while running.
-        /// </summary>
-        private long GetElapsedTicks()
-        {
-            long Result = m_elapsedMS;
+		///<summary>
+		/// Called by standard dispose implementation, which is automatically called by C#7.2's using syntax.
+		///</summary>
+		public void Dispose()
+		{
+			long ms = GetElapsedTicks();
+			// The time check runs before the custom condition, so the condition is not invoked for
+			// short blocks.
+			if (ms < m_ignoreTimeMs) return;
 
-            if (m_bIsRunning)
-            {
-                long tCurTick = TickTime.Now.TickCount;
-                Result += (tCurTick - m_startTick.TickCount);
-            }
+			if(m_ignoreOnCustomCondition.Invoke()) return;
 
-            return Result;
-        }
+			string append="";
+			// A threshold of 0 disables that check. The error check comes second so it wins, e.g.
+			// warn 100, error 500, 600 elapsed gives Error with "(E)".
+			if(m_warnTimeMs > 0 && ms > m_warnTimeMs) {
+				append = "(w)";
+				m_logLevel = LogLevel.Warning;
+			}
+			if(m_errorTimeMs > 0 && ms > m_errorTimeMs) {
+				append = "(E)";
+				m_logLevel = LogLevel.Error;
+			}
 
-        public void Dispose()
-        {
-            long lElapsedMs = GetElapsedTicks();    //取时间先 防止来回的分支太慢影响计时
-            // The short-run check comes before the custom condition, so the condition is not
-            // called for short runs.
-            if (lElapsedMs < m_ignoreTimeMs)
-            {
-                return;
-            }
+			string uppendix = "";
+			// Muting is keyed on the final level after escalation. Muted calls are only counted.
+			// The next unmuted call reports the count, resets it and opens a new mute window.
+			if(m_stateObjectForMutingRepeatedLogs != null) {
+				if(m_stateObjectForMutingRepeatedLogs.ShouldMute(m_logLevel)) {
+					m_stateObjectForMutingRepeatedLogs.MsgMuted(m_logLevel);
+					return;
+				}
+				int muteCnt = m_stateObjectForMutingRepeatedLogs.GetMutingInfo(m_logLevel).mutedCount;
+				if(muteCnt > 0) uppendix = $" muted {muteCnt}x";
+				m_stateObjectForMutingRepeatedLogs.ResetMute(m_logLevel);
+			}
 
-            if (m_ignoreOnCustomCondition())
-            {
-                return;
-            }
+			string realMsg = "";
+			// E.g. 850 gives "//850ms", and 2345 with a warning and 3 muted gives "//(w)2.345s
+			// muted 3x".
+			if (ms < 1000) {
+				realMsg = $"//{append}{ms}ms{uppendix}";
+			} else {
+				realMsg = $"//{append}{ms/1000.0:F3}s{uppendix}";
+			}
 
-            string strErrTime = "";
-            if (m_warnTimeMs > 0 && lElapsedMs > m_warnTimeMs)
-            {
-                strErrTime = " (耗时超过预警阈值)";
-                m_logLevel = LogLevel.Warning;
-            }
+			Log.Write(m_logLevel, "[AutoLog] {0} {1}", m_sbMessage.ToString(), realMsg);
+		}
+		#endregion
 
-            if (m_errorTimeMs > 0 && lElapsedMs > m_errorTimeMs)
-            {
-                strErrTime = " (耗时超过错误阈值)";
-                m_logLevel = LogLevel.Error;
-            }
-
-            //mute repeated message
-            string muteMsg = "";
-            // Muting is decided on the level after escalation, so a run escalated to Error uses
-            // the Error slot and not the one for the level it was created with.
-            if (m_stateObjectForMutingRepeatedLogs != null)//is need check mute 
-            {
-                if (m_stateObjectForMutingRepeatedLogs.ShouldMute(m_logLevel))
-                {
-                    m_stateObjectForMutingRepeatedLogs.MsgMuted(m_logLevel);
-                    return;
-                }
-
-                // This is the number of lines muted at this level since the last line that was
-                // written. It is reported once and then reset.
-                int nEatMsgCount = m_stateObjectForMutingRepeatedLogs.GetMutingInfo(m_logLevel).mutedCount;
-                if (nEatMsgCount > 0)
-                {
-                    muteMsg = string.Format("(摘要计数[{0}])", nEatMsgCount);
-                }
-
-                // Starts a new mute window from now. With the parameterless state the window is
-                // zero length.
-                m_stateObjectForMutingRepeatedLogs.ResetMute(m_logLevel);
-            }
-
-            //send to logw
-            string strMsg = "";
-            // Example: 850 shows as "850ms前" and 1500 shows as "1.5s前".
-            if (lElapsedMs < 1000)
-            {
-                strMsg = string.Format("{0}{1}ms前 {2}", strErrTime, lElapsedMs, muteMsg);
-            }
-            else
-            {
-                strMsg = string.Format("{0}{1}s前 {2}", strErrTime, lElapsedMs / 1000.0, muteMsg);
-            }
-
-            Log.Write(m_logLevel, "{0} ({1})", m_sbMessage.ToString(), strMsg);
-        }
-    }
-
-    /// <summary>
-    /// 摘要: 按照 时间 个数 聚集日志
-    /// </summary>
-    public class AutoLogExtraFilteringState
-    {
-        /// <summary>
-        /// Only these six levels have an entry. Muting any other level fails on the dictionary
-        /// lookup.
-        /// </summary>
-        public AutoLogExtraFilteringState()
-        {
-            m_mapLevel_MutingInfo = new System.Collections.Concurrent.ConcurrentDictionary<LogLevel, InfoForMuting>
-            {
-                [LogLevel.Fatal] = new InfoForMuting(),
-                [LogLevel.Error] = new InfoForMuting(),
-                [LogLevel.Warning] = new InfoForMuting(),
-                [LogLevel.Message] = new InfoForMuting(),
-                [LogLevel.Trace] = new InfoForMuting(),
-                [LogLevel.Debug] = new InfoForMuting(),
-            };
-        }
-
-        public AutoLogExtraFilteringState(long muteFor_t_ms_onRepeat) : this()
-        {
-            m_muteRepeatedForMS = muteFor_t_ms_onRepeat;
-        }
-
-        /// <summary>
-        /// 用于记录并更新聚集后发言的时间以及次数
-        /// </summary>
-        internal class InfoForMuting
-        {
-            internal int mutedCount = 0;
-            internal TickTime muteUntil = TickTime.Zero;
-        }
-
-        internal void MsgMuted(LogLevel lv)
-        {
-            // Interlocked because several scopes can share one state object across threads.
-            int count = System.Threading.Interlocked.Increment(ref m_mapLevel_MutingInfo[lv].mutedCount);
-        }
-
-        internal void ResetMute(LogLevel lv)
-        {
-            _ = System.Threading.Interlocked.Exchange(ref m_mapLevel_MutingInfo[lv].mutedCount, 0);
-            m_mapLevel_MutingInfo[lv].muteUntil = TickTime.Add(TickTime.Now, TimeSpan.FromMilliseconds(m_muteRepeatedForMS));
-        }
-
-        internal bool ShouldMute(LogLevel lv)
-        {
-            // True while the window set by ResetMute is still in the future.
-            return TickTime.IsLaterThan(m_mapLevel_MutingInfo[lv].muteUntil, TickTime.Now);
-        }
-
-        internal InfoForMuting GetMutingInfo(LogLevel lv)
-        {
-            // CompareExchange with 0, 0 is an atomic read. The result is a snapshot copy, so
-            // changing it does not affect the stored state.
-            int count = System.Threading.Interlocked.CompareExchange(ref m_mapLevel_MutingInfo[lv].mutedCount, 0, 0);
-            return new InfoForMuting
-            {
-                mutedCount = count,
-                muteUntil = m_mapLevel_MutingInfo[lv].muteUntil,
-            };
-        }
-
-        private readonly System.Collections.Concurrent.ConcurrentDictionary<LogLevel, InfoForMuting> m_mapLevel_MutingInfo;
-        private readonly long m_muteRepeatedForMS;
-    }
+	}
 }

@@ -1,30 +1,28 @@
+using IXLAVO.Logging;
 using Microsoft.Extensions.Logging;
-using Utilities;
 
-namespace IXLAVO.Logging.Abstractions;
-
-public sealed class IRLoggerProvider : ILoggerProvider
+namespace IXLAVO.Logging.Abstractions
 {
-	/// <summary>
-	/// The default category shares one instance. Other names get a new logger per call.
-	/// </summary>
-	private static readonly IRLogger Logger = new IRLogger(StaticLogger.DefaultCategory);
+   public sealed class IRLoggerProvider : ILoggerProvider
+   {
+      /// <summary>
+      /// The static category shares one logger instance across calls.
+      /// </summary>
+      private static readonly IRLogger Logger = new IRLogger(Abstractions.Logger.STATIC_LOGGER_CATEGORY);
 
-	public ILogger CreateLogger(string categoryName)
-	{
-		if (categoryName == StaticLogger.DefaultCategory)
-		{
-			return Logger;
-		}
+      public ILogger CreateLogger(string categoryName)
+      {
+         if (categoryName == Abstractions.Logger.STATIC_LOGGER_CATEGORY)
+            return Logger;
+         return new IRLogger(categoryName);
+      }
 
-		return new IRLogger(categoryName);
-	}
-
-	/// <summary>
-	/// This shuts down the global Log for every logger.
-	/// </summary>
-	public void Dispose()
-	{
-		Log.Shutdown();
-	}
+      /// <summary>
+      /// Disposing the provider shuts down the whole in-house log, not only its loggers.
+      /// </summary>
+      public void Dispose()
+      {
+         Log.Shutdown();
+      }
+   }
 }
