@@ -8,13 +8,13 @@ public sealed class PacketRecord
 {
 public PacketRecord(string line)
 {
-char[] separators = new char[]{(char)9};
+char[] separators = new char[]{'\t'};
 string[] fields = SingletonHolder004.Call((SingletonHolder093.Call(line)), separators);
 // Time is only set when both the first and second fields exist; otherwise it keeps its default
 // before the BaseTime comparison below.
 if ((fields.Length > 1))
 {
-SlotHolder22.Invoke(this, (SingletonHolderA03.Invoke(SingletonHolder125.Invoke(fields[(int)0], (PackedStringTable.ReadPackedString(1)), fields[(int)1]))));
+SlotHolder22.Invoke(this, (SingletonHolderA03.Invoke(SingletonHolder125.Invoke(fields[0], (PackedStringTable.ReadPackedString(1)), fields[1]))));
 }
 // BaseTime only moves when this record's time wins the comparison, so after loading a dump it
 // holds the earliest time seen.
@@ -24,7 +24,7 @@ BaseTime = SlotHolder07.Invoke(this);
 }
 // Fields from index 2 on are optional and read in a fixed order; index advances only when a field
 // is present, so inserting a column shifts every later property.
-int index = (int)2;
+int index = 2;
 if ((fields.Length > index))
 {
 SingletonHolder1172.Invoke(this, (SingletonHolder119.Call(fields[index++], (PackedStringTable.ReadPackedString((int)4)), "")));
@@ -108,7 +108,7 @@ public static int ParseIntOrDefault(string text)
 {
 try
 {
-int value = (int)-1;
+int value = -1;
 if ((SingletonHolder1283.Invoke(text, ref value)))
 {
 return value;
