@@ -14,10 +14,6 @@ public abstract class ChannelBase
 
     public const string OkayResponse = "\n00 OKAY @\r";
 
-    /// <summary>
-    /// ProcessByte matches the literal values 6 and 15, not these constants, so changing a constant
-    /// here does not change parsing.
-    /// </summary>
     public const char AckByte = (char)6;
 
     public const char ErrorByte = (char)15;
@@ -161,7 +157,7 @@ public abstract class ChannelBase
 
                 break;
 
-            case (char)6:
+            case AckByte:
                 readStatus = TickTime.Now;
                 // An ACK counts only in the Awaiting state; anything else is reported as
                 // unexpected.
@@ -186,7 +182,7 @@ public abstract class ChannelBase
 
                 break;
 
-            case (char)15:
+            case ErrorByte:
                 if (exchangeState == ExchangeState.Awaiting)
                 {
                     lock (syncLock)
