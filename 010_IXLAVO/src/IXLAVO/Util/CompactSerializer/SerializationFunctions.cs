@@ -321,7 +321,7 @@ namespace IXLAVO.Util.CompactSerializer
             Type elementType = staticType.GetElementType();
             if (array == null)
             {
-                bw.Write((int)-1);	// Magic cookie for null reference array
+                bw.Write(-1);	// Magic cookie for null reference array
                 return;
             }
             if (staticType.Equals(typeof(byte[])))	// Optimization for byte[] arrays..
