@@ -91,8 +91,7 @@ namespace Utilities
                 }
             }
 
-            var result = new PropertyAccessor(pi, getter, setter);
-            return result;
+            return new PropertyAccessor(pi, getter, setter);
         }
 
         private DynamicMethod CreateGetterMethod(PropertyInfo pi)
@@ -301,8 +300,7 @@ namespace Utilities
                 }
             }
 
-            var result = new FieldAccessor(fi, getter, setter);
-            return result;
+            return new FieldAccessor(fi, getter, setter);
         }
 
         private DynamicMethod CreateGetterMethod(FieldInfo fi)

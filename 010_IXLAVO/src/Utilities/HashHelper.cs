@@ -15,8 +15,7 @@ public static class HashHelper
             var hash = md5.ComputeHash(Encoding.UTF8.GetBytes(text));
             // Uppercase byte pairs joined by dashes: 16 bytes give 47 characters, such as
             // "0A-1B-…".
-            string result = BitConverter.ToString(hash);
-            return result;
+            return BitConverter.ToString(hash);
         }
         finally
         {

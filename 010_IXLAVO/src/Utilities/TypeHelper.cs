@@ -351,8 +351,7 @@ namespace Utilities
         {
             // Full name plus the short assembly name, with no version, culture or key, e.g.
             // "System.String, mscorlib".
-            string name = $"{type.FullName}, {type.Assembly.GetName().Name}";
-            return name;
+            return $"{type.FullName}, {type.Assembly.GetName().Name}";
         }
     }
 }
