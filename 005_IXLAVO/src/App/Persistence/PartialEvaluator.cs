@@ -22,8 +22,7 @@ namespace App.Persistence
             // Nomination must run first so that folding only replaces maximal subtrees whose every
             // node passed the check.
             var nominator = new SubtreeNominator(canBePruned).Nominate(expression);
-            var result = new ConstantFoldingVisitor(nominator).Apply(expression);
-            return result;
+            return new ConstantFoldingVisitor(nominator).Apply(expression);
         }
 
         public static Expression Evaluate(Expression expression)

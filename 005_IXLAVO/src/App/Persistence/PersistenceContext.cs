@@ -532,8 +532,7 @@ namespace App.Persistence {
         object IPersistenceContext.LoadReference(Type entityType, string propertyName, object parentID) {
             EntityMapping entityMapping = mapping.GetEntityMapping(entityType);
             AssociationPropertyMapping association = (AssociationPropertyMapping) entityMapping.GetProperty(propertyName);
-            object result = LoadAssociation(entityMapping, association, parentID);
-            return result;
+            return LoadAssociation(entityMapping, association, parentID);
         }
         void IPersistenceContext.LoadStub(object entity) {
             IEntity e = (IEntity) entity;

@@ -68,8 +68,7 @@ namespace IXLAVO.ORM
 		{
 			// The schema is rebuilt from the registered mappings on every call, so types added
 			// later show up in the next script.
-			var result = this.DriverConfiguration.Driver.DDLCreateDatabase(GetModelSchema());
-			return result;
+			return this.DriverConfiguration.Driver.DDLCreateDatabase(GetModelSchema());
 		}
 
 		/// <summary>
@@ -88,8 +87,7 @@ namespace IXLAVO.ORM
 		/// <returns>A list of update statements that will update the schema</returns>
 		public List<string> GetSchemaUpdateScript(IDbConnection dbConnection)
 		{
-			var result = this.DriverConfiguration.Driver.DDLUpdateDatabase(GetModelSchema(), dbConnection);
-			return result;
+			return this.DriverConfiguration.Driver.DDLUpdateDatabase(GetModelSchema(), dbConnection);
 		}
 
 		public ConnectionManager CreateConnectionManager()

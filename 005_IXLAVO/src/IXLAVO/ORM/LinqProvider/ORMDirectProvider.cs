@@ -32,8 +32,7 @@ namespace IXLAVO.ORM.LinqProvider
         protected override IQuery FabricateORMQueryInterface(Type queryType, Criteria.QParams parameters)
         {
             var ss = this.Session;
-            var pp = ss.CreateQuery(queryType, parameters);
-            return pp;
+            return ss.CreateQuery(queryType, parameters);
         }
 
         /// <summary>

@@ -200,8 +200,7 @@ namespace IXLAVO.ORM.XML
                 // The first Read puts the reader on the root element, because XmlReader starts
                 // before the first node.
                 xmlReader.Read();
-                DBObject retVal = this.Deserialize(xmlReader);
-                return retVal;
+                return this.Deserialize(xmlReader);
             }
         }
 
