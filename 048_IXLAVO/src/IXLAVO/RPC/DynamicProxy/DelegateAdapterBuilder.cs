@@ -65,8 +65,7 @@ namespace IXLAVO.RPC.DynamicProxy
             // module, so each handler type can be built only once; the provider's cache keeps to
             // this.
             string strName = string.Format("{0}_EventAdapter", m_targetEvent.EventHandlerType.FullName);
-            TypeBuilder tb = m_moduleBuilder.DefineType(strName, TypeAttributes.NotPublic, typeof(BaseEventAdapter));
-            return tb;
+            return m_moduleBuilder.DefineType(strName, TypeAttributes.NotPublic, typeof(BaseEventAdapter));
         }
 
         /// <summary>
