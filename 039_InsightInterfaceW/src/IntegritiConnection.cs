@@ -92,8 +92,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<Controller> p = ClientSession.Current.DataServices.CreateQuery<Controller>().List();
-                return p;
+                return ClientSession.Current.DataServices.CreateQuery<Controller>().List();
             }
             return new List<Controller>();
         }
@@ -101,8 +100,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<Area> p = ClientSession.Current.DataServices.CreateQuery<Area>().List();
-                return p;
+                return ClientSession.Current.DataServices.CreateQuery<Area>().List();
             }
             return new List<Area>();
         }
@@ -155,8 +153,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<User> u = ClientSession.Current.DataServices.CreateQuery<User>().List();
-                return u;
+                return ClientSession.Current.DataServices.CreateQuery<User>().List();
             }
             else
             {
@@ -167,8 +164,7 @@ namespace InsightInterfaceW
         {
             if (isLoggedOn())
             {
-                List<PermissionGroup> p = ClientSession.Current.DataServices.CreateQuery<PermissionGroup>().List();
-                return p;
+                return ClientSession.Current.DataServices.CreateQuery<PermissionGroup>().List();
             }
             return new List<PermissionGroup>();
         }
@@ -220,8 +216,7 @@ namespace InsightInterfaceW
         public List<CustomFieldDefinition> customFieldDefinitions()
         {
             // used as part of the import
-            List<CustomFieldDefinition> list = ClientSession.Current.DataServices.CreateQuery<CustomFieldDefinition>().Where(Filter.Equal("EntityTypeName", typeof(User).FullName)).List();
-            return list;
+            return ClientSession.Current.DataServices.CreateQuery<CustomFieldDefinition>().Where(Filter.Equal("EntityTypeName", typeof(User).FullName)).List();
         }
 
         public void Save(object obj)
