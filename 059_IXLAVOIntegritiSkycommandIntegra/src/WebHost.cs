@@ -52,8 +52,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server
             string path = serviceProvider.ServiceSettings.ApplicationPath;
             string protocol = serviceProvider.ServiceSettings.UseHttps ? "https://" : "http://";
 
-            string result = string.Format("{0}{1}:{2}/{3}", protocol, hostUrl, portNumber, path.TrimStart('/'));
-            return result;
+            return string.Format("{0}{1}:{2}/{3}", protocol, hostUrl, portNumber, path.TrimStart('/'));
 
         }
         public void Stop()

@@ -86,8 +86,7 @@ namespace IXLAVO.Integriti.SkycommandIntegration.WebApi.Server.Utils
     {
         public static string UserIdAndRowVersionAsUniqueName(long entityId, long rowVersion)
         {
-            string claimUniqueName = $@"{entityId}/{rowVersion}";
-            return claimUniqueName;
+            return $@"{entityId}/{rowVersion}";
         }
         public static bool TryParseUniqueNameAsUserIdAndRowversion(string claimUniqueName, out long entityId, out long rowVersion)
         {
