@@ -126,8 +126,7 @@ namespace IXLAVO.Skytunnel.Common.Messages
             // Each field is zero-padded to a fixed width: Code 131 gives "131", Group 1 gives
             // "01", point 7 gives "007". Larger values widen the field and the line loses its
             // fixed layout.
-            string result = $"\n{h:X}{l:X} {ClientCode} 18 {QualChar}{Code:000} {Group:00} {(char)description.DataType}{m_point:000}\r";
-            return result;
+            return $"\n{h:X}{l:X} {ClientCode} 18 {QualChar}{Code:000} {Group:00} {(char)description.DataType}{m_point:000}\r";
         }
 
         public override string ToString()
