@@ -25,14 +25,12 @@ namespace IXLAVO.AutoUpdate
     /// </summary>
     public UpdateRequestResponse GetUpdateInfo(ProductInfo clientInfo)
     {
-      UpdateRequestResponse result = new UpdateRequestResponse(UpdateHelper.BuildUpdateResponse(new ProductInfoV3(clientInfo), m_isUpdateRequired));
-      return result;
+      return new UpdateRequestResponse(UpdateHelper.BuildUpdateResponse(new ProductInfoV3(clientInfo), m_isUpdateRequired));
     }
 
     public ProductInfo GetProductInfo()
     {
-      ProductInfo result = new ProductInfo(UpdateUtil.GetProductInfo());
-      return result;
+      return new ProductInfo(UpdateUtil.GetProductInfo());
     }
 
     /// <summary>
@@ -80,14 +78,12 @@ namespace IXLAVO.AutoUpdate
     /// </summary>
     public UpdateRequestResponse GetUpdateInfo(ProductInfo clientInfo)
     {
-      UpdateRequestResponse result = new UpdateRequestResponse(UpdateHelper.BuildUpdateResponse(new ProductInfoV3(clientInfo), m_isUpdateRequired));
-      return result;
+      return new UpdateRequestResponse(UpdateHelper.BuildUpdateResponse(new ProductInfoV3(clientInfo), m_isUpdateRequired));
     }
 
     public ProductInfo GetProductInfo()
     {
-      ProductInfo result = new ProductInfo(UpdateUtil.GetProductInfo());
-      return result;
+      return new ProductInfo(UpdateUtil.GetProductInfo());
     }
 
     /// <summary>
