@@ -83,8 +83,7 @@ namespace IXLAVO.Integriti.VectorGraphics
         {
             try
             {
-                List<Guid> Ids = JsonConvert.DeserializeObject<List<Guid>>(jsonIds);
-                return Ids;
+                return JsonConvert.DeserializeObject<List<Guid>>(jsonIds);
             }
             catch (Exception e)
             {
