@@ -14,7 +14,7 @@ namespace ServiceHost
         private static void Main(string[] args)
         {
             NativeMethods.EnsureNotDebugged();
-            ca1369160ef0ea2d971ee570212c5fad1.c27ca363780a20b4ee7015536906ffef7();
+            ProcessSetup.Initialize();
             // The handler only logs the error. It does not stop the runtime from ending the
             // process.
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(OnUnhandledException);
