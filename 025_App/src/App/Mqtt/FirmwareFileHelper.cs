@@ -50,8 +50,7 @@ namespace App.Mqtt
             ModuleCode info = ModuleCode.FromLetter((char)header.ModuleLetter);
             // A file is accepted only with the three signature bytes, revision 2 and a registered
             // module letter; an unknown letter alone is enough to reject it.
-            bool flag = header.Signature1 == 'I' && header.Signature2 == 'G' && header.Signature3 == 'D' && header.Revision == 2 && info.IsDefined;
-            firmwareFile.IsFirmwareFile = flag;
+            firmwareFile.IsFirmwareFile = header.Signature1 == 'I' && header.Signature2 == 'G' && header.Signature3 == 'D' && header.Revision == 2 && info.IsDefined;
             if (firmwareFile.IsFirmwareFile)
             {
 
@@ -223,13 +222,13 @@ namespace App.Mqtt
                     {
                         // Exactly 12 bytes are decoded as ASCII and cut at the first NUL; a name
                         // with no NUL keeps all 12 characters.
-                        string text = new string((sbyte*)ptr, 0, 12, Encoding.ASCII);
-                        int index = text.IndexOf('\0');
+                        string name = new string((sbyte*)ptr, 0, 12, Encoding.ASCII);
+                        int index = name.IndexOf('\0');
                         if (index >= 0)
                         {
-                            return text.Substring(0, index);
+                            return name.Substring(0, index);
                         }
-                        return text;
+                        return name;
                     }
                 }
             }
