@@ -48,9 +48,9 @@ namespace App.Mqtt
             {
                 // A null user, a null state or an empty Guid all count as "no skycommand ID", so
                 // this lambda never dereferences a null user.
-                bool flag = (user?.State?.SkycommandUserId ?? Guid.Empty) == Guid.Empty;
+                bool hasNoSkycommandId = (user?.State?.SkycommandUserId ?? Guid.Empty) == Guid.Empty;
                 MessageDestinationDetails result;
-                if (flag)
+                if (hasNoSkycommandId)
                 {
                     Log.Write(LogLevel.Warning, string.Format("User {0} does not have skycommand ID assigned. Not able to send message to IXLAVO Connect", user?.ID), Array.Empty<object>());
                     // A null result means no details for this user; the warning is logged and no

@@ -51,32 +51,32 @@ namespace App.Mqtt
 
             // Each level between slashes is checked on its own; "a//b" or a leading or trailing
             // slash gives an empty level and is rejected.
-            string[] array = topicFilter.Split('/');
-            for(int i = 0; i < array.Length; i++)
+            string[] levels = topicFilter.Split('/');
+            for(int i = 0; i < levels.Length; i++)
             {
-                var text = array[i];
-                if(string.IsNullOrWhiteSpace(text))
+                var level = levels[i];
+                if(string.IsNullOrWhiteSpace(level))
                 {
                     throw new ArgumentException(string.Format("Must not contain empty topic level ('{1}').", topicFilter, i));
                 }
                 // A lone "#" is allowed only as the final level, e.g. "site/#" passes but
                 // "site/#/x" throws.
-                if(text == "#")
+                if(level == "#")
                 {
-                    if(i < array.Length - 1)
+                    if(i < levels.Length - 1)
                     {
                         throw new ArgumentException("Wildcard '#' must be the last character in the filter.","topicFilter");
                     }
                 }
-                else if(!(text == "+"))
+                else if(!(level == "+"))
                 {
                     // Text is non-empty here because blank levels already threw; a wildcard at
                     // either end of a longer level, such as "a+" or "#b", is refused.
-                    char first = text[0];
-                    char last = text[text.Length - 1];
+                    char first = level[0];
+                    char last = level[level.Length - 1];
                     if(first == '#' || first == '+' || last == '#' || last == '+')
                     {
-                        throw new ArgumentException("Must not contain '" + text + "'.", "topicFilter");
+                        throw new ArgumentException("Must not contain '" + level + "'.", "topicFilter");
                     }
                 }
                 
