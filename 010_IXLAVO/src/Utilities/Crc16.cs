@@ -21,7 +21,7 @@ namespace Utilities
                 {
                     if (((crc ^ value) & (ushort)(1 << 15)) != 0)
                     {
-                        crc = (ushort)((crc << 1) ^ 0x1021);
+                        crc = (ushort)((crc << 1) ^ Polynomial);
                     }
                     else
                     {

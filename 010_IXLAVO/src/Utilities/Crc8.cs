@@ -22,7 +22,7 @@ namespace Utilities
                 {
                     if ((crc & 0x80) != 0)
                     {
-                        crc = (crc << 1) ^ 0xD5;
+                        crc = (crc << 1) ^ Polynomial;
                     }
                     else
                     {
