@@ -326,14 +326,14 @@ namespace IXLAVO.Util.CompactSerializer
             }
             if (staticType.Equals(typeof(byte[])))	// Optimization for byte[] arrays..
             {
-                bw.Write((int)array.Length);
+                bw.Write(array.Length);
                 bw.Write((byte[])array);
                 return;
             }
-            bw.Write((int)array.Rank);				// Write the rank of the array to the stream
+            bw.Write(array.Rank);				// Write the rank of the array to the stream
             for (Int32 i = 0; i < array.Rank; i++)	// Iterate over all of the Ranks of the array and write them out
             {
-                bw.Write((Int32)array.GetLength(i));
+                bw.Write(array.GetLength(i));
             }
 
             IEnumerator enumerator = array.GetEnumerator();
@@ -405,12 +405,12 @@ namespace IXLAVO.Util.CompactSerializer
 
         private static void WriteSerializationInfo(SerializationSession s, SerializationInfo si, BinaryWriter bw)
         {
-            bw.Write((int)si.MemberCount);
+            bw.Write(si.MemberCount);
             SerializationInfoEnumerator enumerator = si.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 SerializationEntry r = enumerator.Current;
-                bw.Write((string)r.Name);
+                bw.Write(r.Name);
                 WriteObject(s, typeof(object), r.Value, bw);
             }
         }
@@ -435,24 +435,24 @@ namespace IXLAVO.Util.CompactSerializer
             if (iName < 0)
             {
                 bs.Write((byte)PayloadType.ASSEMBLY);
-                bs.Write((string)t.Assembly.FullName);
+                bs.Write(t.Assembly.FullName);
             }
             else
             {
                 bs.Write((byte)PayloadType.ASSEMBLY_BACKREFERENCE);
-                bs.Write((int)iName);
+                bs.Write(iName);
             }
 
             int iType = s.CacheTypeName(t.FullName);
             if (iType < 0)
             {
                 bs.Write((byte)PayloadType.TYPE);
-                bs.Write((string)t.FullName);
+                bs.Write(t.FullName);
             }
             else
             {
                 bs.Write((byte)PayloadType.TYPE_BACKREFERENCE);
-                bs.Write((int)iType);
+                bs.Write(iType);
             }
         }
 
