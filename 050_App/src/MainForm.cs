@@ -255,7 +255,7 @@ namespace App
         {
             // The button caption is the only record of whether a load is in progress, so this
             // comparison must match the text set in LoadFrames.
-            if ((string)applyButton.Text == "Cancel")
+            if (applyButton.Text == "Cancel")
             {
                 captureSession.Reset();
                 // Auto refresh is switched off so that a cancelled load is not restarted by the
