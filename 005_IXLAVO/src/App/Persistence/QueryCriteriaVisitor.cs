@@ -22,10 +22,10 @@ namespace App.Persistence
         QParams _Query;
 
         /// <summary> constructor </summary>
-        /// <param name="expressionZ">Expression</param>
-        internal QueryCriteriaVisitor(Expression expressionZ)
+        /// <param name="expression">Expression</param>
+        internal QueryCriteriaVisitor(Expression expression)
         {
-            _Expression = expressionZ;
+            _Expression = expression;
         }
 
         /// <summary> Query being constructed</summary>
