@@ -13,12 +13,12 @@ namespace IXLAVO.Util
         public static byte[] ToBytes<s_type>(s_type value) where s_type : struct
         {
             int length = Marshal.SizeOf<s_type>(value);
-            IntPtr num1 = Marshal.AllocHGlobal(length);
-            Marshal.StructureToPtr<s_type>(value, num1, false);
-            byte[] numArray = new byte[length];
-            Marshal.Copy(num1, numArray, 0, length);
-            Marshal.FreeHGlobal(num1);
-            return numArray;
+            IntPtr buffer = Marshal.AllocHGlobal(length);
+            Marshal.StructureToPtr<s_type>(value, buffer, false);
+            byte[] bytes = new byte[length];
+            Marshal.Copy(buffer, bytes, 0, length);
+            Marshal.FreeHGlobal(buffer);
+            return bytes;
         }
 
         /// <summary>
