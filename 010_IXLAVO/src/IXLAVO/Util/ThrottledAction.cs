@@ -57,8 +57,8 @@ namespace IXLAVO.Util
                     TimeSpan timeSpan = this._lastRun + this._maximumDelay - now;
                     // The delay is clamped at zero, e.g. a last run 3 s ago with a 1 s threshold
                     // fires immediately.
-                    long num1 = (long) Math.Max(0.0, timeSpan.TotalMilliseconds);
-                    int num2 = threadNotifyTimer.Change(num1, -1L) ? 1 : 0;
+                    long dueTime = (long) Math.Max(0.0, timeSpan.TotalMilliseconds);
+                    threadNotifyTimer.Change(dueTime, -1L);
                     return;
                 }
 
