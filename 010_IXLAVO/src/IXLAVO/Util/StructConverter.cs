@@ -30,13 +30,13 @@ namespace IXLAVO.Util
             int length = Marshal.SizeOf(typeof(s_type));
             byte[] destinationArray = new byte[length];
             if (bytes.Length - offset < length)
-                Array.Copy((Array)bytes, offset, (Array)destinationArray, 0, bytes.Length - offset);
+                Array.Copy(bytes, offset, destinationArray, 0, bytes.Length - offset);
             else
-                Array.Copy((Array)bytes, offset, (Array)destinationArray, 0, length);
-            IntPtr num = Marshal.AllocHGlobal(length);
-            Marshal.Copy(destinationArray, 0, num, length);
-            s_type structure = (s_type)Marshal.PtrToStructure(num, typeof(s_type));
-            Marshal.FreeHGlobal(num);
+                Array.Copy(bytes, offset, destinationArray, 0, length);
+            IntPtr buffer = Marshal.AllocHGlobal(length);
+            Marshal.Copy(destinationArray, 0, buffer, length);
+            s_type structure = (s_type)Marshal.PtrToStructure(buffer, typeof(s_type));
+            Marshal.FreeHGlobal(buffer);
             return structure;
         }
 
@@ -57,7 +57,7 @@ namespace IXLAVO.Util
                 if (buffer.Count < length - index2)
                     ((ICollection<byte>)buffer).CopyTo(destinationArray, index2);
                 else
-                    Array.Copy((Array)buffer.Array, buffer.Offset, (Array)destinationArray, index2, length - index2);
+                    Array.Copy(buffer.Array, buffer.Offset, destinationArray, index2, length - index2);
                 // The position advances by the full segment count even when fewer bytes were
                 // copied. That is harmless because the loop ends once the length is reached.
                 index2 += buffer.Count;
