@@ -81,18 +81,16 @@ namespace IXLAVO.Util
                 this._deferredAction = action;
                 if (this._nagleStart == Tick.MinVal)
                     this._nagleStart = Tick.Now;
-                else if (this._nagleStart + TimeSpan.FromMilliseconds((double) maximumNagelHoldupMS) < Tick.Now)
+                else if (this._nagleStart + TimeSpan.FromMilliseconds(maximumNagelHoldupMS) < Tick.Now)
                     return;
-                int num = this.threadNotifyTimer.Change((long) this._naglesMaximumDelay.TotalMilliseconds, -1L)
-                    ? 1
-                    : 0;
+                this.threadNotifyTimer.Change((long) this._naglesMaximumDelay.TotalMilliseconds, -1L);
             }
         }
 
         public void Cancel()
         {
             lock (this._lock)
-                this._deferredAction = (Action) null;
+                this._deferredAction = null;
         }
 
         private void timerCallback(object state)
@@ -106,14 +104,12 @@ namespace IXLAVO.Util
                 // instead of overlapping the run.
                 if (this._inDelay)
                 {
-                    int num = this.threadNotifyTimer.Change((long) this._maximumDelay.TotalMilliseconds, -1L)
-                        ? 1
-                        : 0;
+                    this.threadNotifyTimer.Change((long) this._maximumDelay.TotalMilliseconds, -1L);
                     return;
                 }
 
                 action = this._deferredAction;
-                this._deferredAction = (Action) null;
+                this._deferredAction = null;
                 this._lastRun = Tick.Now;
                 // A run resets the nagle window, so the next burst starts a fresh holdup.
                 this._nagleStart = Tick.MinVal;
@@ -162,7 +158,7 @@ namespace IXLAVO.Util
             {
                 this.threadNotifyTimer?.Dispose();
                 this.threadNotifyTimer = (Timer) null;
-                this._deferredAction = (Action) null;
+                this._deferredAction = null;
             }
         }
     }
