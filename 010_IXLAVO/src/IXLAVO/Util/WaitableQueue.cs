@@ -50,7 +50,7 @@ namespace IXLAVO.Util
 				Monitor.Enter(obj, ref flag);
 				OnEnqueue(item);
 				queue.Enqueue(item);
-				bool flag2 = Event.Set();
+				Event.Set();
 				return queue.Count;
 			}
 			finally
@@ -152,7 +152,7 @@ namespace IXLAVO.Util
 			try
 			{
 				Monitor.Enter(obj, ref flag);
-				bool flag2 = Event.Set();
+				Event.Set();
 			}
 			finally
 			{
