@@ -273,7 +273,7 @@ namespace IXLAVO.Util
 		public void AsyncReceive()
 		{
 			UDPSocket.ReceiveState receiveState = new UDPSocket.ReceiveState(socket);
-			bool flag = ThreadPool.QueueUserWorkItem(new WaitCallback(ReceiveLoop), receiveState);
+			ThreadPool.QueueUserWorkItem(new WaitCallback(ReceiveLoop), receiveState);
 		}
 
 		/// <summary>
@@ -301,7 +301,7 @@ namespace IXLAVO.Util
 				Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 				socket.Bind(localEndPoint);
 				UDPSocket.ReceiveState receiveState = new UDPSocket.ReceiveState(socket);
-				bool flag2 = ThreadPool.QueueUserWorkItem(new WaitCallback(ReceiveLoop), receiveState);
+				ThreadPool.QueueUserWorkItem(new WaitCallback(ReceiveLoop), receiveState);
 				// The field is replaced only after Bind and queuing succeed; on failure the closed
 				// socket stays in place and the error is reported.
 				this.socket = socket;
@@ -320,7 +320,7 @@ namespace IXLAVO.Util
 			try
 			{
 				Monitor.Enter(obj, ref flag);
-				int num = socket.SendTo(toSend, remoteEndPoint);
+				socket.SendTo(toSend, remoteEndPoint);
 			}
 			finally
 			{
