@@ -28,7 +28,7 @@ namespace IXLAVO.Util
             var cloneMethod = System.Linq.Enumerable.First(System.Linq.Enumerable.Where(System.Linq.Enumerable.Where(methods, a => a.ReturnType == typeof(void) && System.Linq.Enumerable.Count(a.GetParameters()) == 2),
                 a => System.Linq.Enumerable.Any(System.Reflection.CustomAttributeExtensions.GetCustomAttributes<DisplayNameAttribute>(a), attr => attr.DisplayName == "CloneCopy")));
 
-            var result = cloneMethod.Invoke(null, new object[] { source, target });
+            cloneMethod.Invoke(null, new object[] { source, target });
         }
     }
 }
