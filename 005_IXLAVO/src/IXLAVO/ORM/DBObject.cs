@@ -284,14 +284,14 @@ if (!hasCustomAttribute)
 							if (current.PropertyInfo.PropertyType.IsArray && current.PropertyInfo.PropertyType.GetElementType().IsValueType)
 							{
 								Array array = value as Array;
-								int[] array2 = new int[array.Rank];
-								for (int i = 0; i < array2.Length; i++)
+								int[] lengths = new int[array.Rank];
+								for (int i = 0; i < lengths.Length; i++)
 								{
-									array2[i] = array.GetLength(i);
+									lengths[i] = array.GetLength(i);
 								}
-								Array array3 = Array.CreateInstance(current.PropertyInfo.PropertyType.GetElementType(), array2);
-								Array.Copy(array, array3, array.Length);
-								current.SetValue(dBObject, array3);
+								Array arrayCopy = Array.CreateInstance(current.PropertyInfo.PropertyType.GetElementType(), lengths);
+								Array.Copy(array, arrayCopy, array.Length);
+								current.SetValue(dBObject, arrayCopy);
 							}
 							else
 							{
@@ -299,19 +299,19 @@ if (!hasCustomAttribute)
 								// that type needs a parameterless constructor. Only DBObject items
 								// are carried over, and any other items are dropped.
 								System.Collections.IList iList = value as System.Collections.IList;
-								Array array4 = value as Array;
-								if (array4 != null)
+								Array valueArray = value as Array;
+								if (valueArray != null)
 								{
-									Array array5 = (Array)array4.Clone();
-									for (int j = 0; current.IsComposition && array5.Rank == 1 && j < array5.Length; j++)
+									Array clonedArray = (Array)valueArray.Clone();
+									for (int j = 0; current.IsComposition && clonedArray.Rank == 1 && j < clonedArray.Length; j++)
 									{
-										DBObject dBObject3 = array5.GetValue(j) as DBObject;
+										DBObject dBObject3 = clonedArray.GetValue(j) as DBObject;
 										if (dBObject3 != null)
 										{
-											array5.SetValue(dBObject3.Clone(referenceResolver), j);
+											clonedArray.SetValue(dBObject3.Clone(referenceResolver), j);
 										}
 									}
-									current.SetValue(dBObject, array5);
+									current.SetValue(dBObject, clonedArray);
 								}
 								else if (iList != null)
 								{
