@@ -117,10 +117,10 @@ namespace InsightInterfaceW
                     return null;
                 }
 
-                int num = Convert.ToInt32(index);
+                int position = Convert.ToInt32(index);
                 // Numeric indexes are 1-based, so index 1 is element 0. Index 0 or an index past
                 // Count throws ArgumentOutOfRangeException.
-                return _IMPArealists[num - 1];
+                return _IMPArealists[position - 1];
 			}
 		}
 

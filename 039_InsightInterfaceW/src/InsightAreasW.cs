@@ -90,9 +90,9 @@ namespace InsightInterfaceW
                     return null;
                 }
 
-                int num = Convert.ToInt32(index);
+                int position = Convert.ToInt32(index);
                 // The index is 1-based. 0, a negative number or anything beyond Count throws.
-                return _IMPAreas[num - 1];
+                return _IMPAreas[position - 1];
 			}
 		}
 

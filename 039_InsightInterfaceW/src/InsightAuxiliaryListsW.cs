@@ -83,9 +83,9 @@ namespace InsightInterfaceW
                     return null;
                 }
 
-                int num = Convert.ToInt32(index);
+                int position = Convert.ToInt32(index);
                 // Numeric indexes are 1-based; anything outside 1..Count throws.
-                return _IMPAuxLists[num - 1];
+                return _IMPAuxLists[position - 1];
 			}
 		}
 

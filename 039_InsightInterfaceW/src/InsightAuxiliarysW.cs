@@ -93,8 +93,8 @@ namespace InsightInterfaceW
                 }
 
                 // 1-based. Index 0 or anything past Count throws ArgumentOutOfRangeException.
-                int num = Convert.ToInt32(index);
-                return _IMPAuxiliaries[num - 1];
+                int position = Convert.ToInt32(index);
+                return _IMPAuxiliaries[position - 1];
 			}
 		}
 
