@@ -45,7 +45,7 @@ namespace IXLAVO.Util
          }
 
          int pos1 = 0, pos2 = 0;
-         int num1 = 0, num2 = 0;
+         int length1 = 0, length2 = 0;
 
          while (pos1 < s1.Length || pos2 < s2.Length)
          {
@@ -89,21 +89,21 @@ namespace IXLAVO.Util
                // so runs of any length are handled.
                string digits1 = chunk1.ToString().TrimStart('0');
                string digits2 = chunk2.ToString().TrimStart('0');
-               num1 = digits1.Length;
-               num2 = digits2.Length;
-               if (num1 == num2)
+               length1 = digits1.Length;
+               length2 = digits2.Length;
+               if (length1 == length2)
                {
                   result = string.CompareOrdinal(digits1, digits2);
                }
 
                // Equal numbers with leading zeros, such as "07" and "7", compare as equal and the
                // loop goes on.
-               if (num1 < num2)
+               if (length1 < length2)
                {
                   result = -1;
                }
 
-               if (num1 > num2)
+               if (length1 > length2)
                {
                   result = 1;
                }
