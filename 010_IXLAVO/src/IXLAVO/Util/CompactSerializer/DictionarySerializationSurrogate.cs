@@ -18,11 +18,11 @@ namespace IXLAVO.Util.CompactSerializer
             // Key at each even index and its value at the following odd index. An empty dictionary
             // yields an empty array.
             object[] array = new object[d.Count * 2];
-            int num = 0;
+            int index = 0;
             foreach (object key in d.Keys)
             {
-                array[num++] = key;
-                array[num++] = d[key];
+                array[index++] = key;
+                array[index++] = d[key];
             }
             info.AddValue(StringTable.Get(18263), array);
         }
@@ -33,12 +33,12 @@ namespace IXLAVO.Util.CompactSerializer
             // parameterless constructor. The returned instance replaces obj.
             IDictionary dictionary = (IDictionary)Activator.CreateInstance(obj.GetType());
             object[] array = (object[])info.GetValue(StringTable.Get(18263), typeof(object[]));
-            int num = 0;
-            while (num < array.Length)
+            int index = 0;
+            while (index < array.Length)
             {
                 // C# evaluates arguments left to right, so the even slot becomes the key and the
                 // odd slot its value. Add throws if the stored keys repeat.
-                dictionary.Add(array[num++], array[num++]);
+                dictionary.Add(array[index++], array[index++]);
             }
             return dictionary;
         }
