@@ -164,17 +164,17 @@ namespace TrakaPlugin
 			// settings take effect on reassignment.
 			TrakaSystemData trakaSystemData = IntegrationSerializeHelper.DeserializeItem<TrakaSystemData>(deviceInfo.Attributes);
 
-			string text = Host.RetrieveStateCache(deviceInfo.ID);
+			string stateCache = Host.RetrieveStateCache(deviceInfo.ID);
 			TrakaStateData trakaStateData;
 			// Empty or missing saved state starts from a default TrakaStateData, so user sync
 			// resumes from its default LastRowId.
-			if (string.IsNullOrWhiteSpace(text))
+			if (string.IsNullOrWhiteSpace(stateCache))
 			{
 				trakaStateData = new TrakaStateData();
 			}
 			else
 			{
-				trakaStateData = IntegrationSerializeHelper.DeserializeItem<TrakaStateData>(text);
+				trakaStateData = IntegrationSerializeHelper.DeserializeItem<TrakaStateData>(stateCache);
 			}
 
 			TrakaInstance trakaInstance = new TrakaInstance();

@@ -323,10 +323,10 @@ namespace KeyWatcherPlugin
             {
                 return false;
             }
-            KeyWatcherConnectionDetails val = (KeyWatcherConnectionDetails)obj;
+            KeyWatcherConnectionDetails other = (KeyWatcherConnectionDetails)obj;
             // This calls the overloaded == below, so equality means the same Username and Port,
             // not the same reference.
-            return this == val;
+            return this == other;
         }
 
         /// <summary>

@@ -27,14 +27,14 @@ namespace TorreNo
             var cav = newObjectIntegritiTimePeriod.CustomFieldAccessor;
 
             //This is where we put the functionality of the timepro into the timeperiod
-            object val;
+            object timeProMode;
             // Only a Function found in the shared function table sets the mode field; an unknown
             // Function leaves it unset with no error.
-            if (DormakabaEntityManager.m_timeProFunctions.TryGetValue(Function, out val))
+            if (DormakabaEntityManager.m_timeProFunctions.TryGetValue(Function, out timeProMode))
             {
                 // The mode field is set as a single-option custom value on the new period after
                 // the base has applied the times.
-                cav.SetValue(Constants.TIME_PRO_MODE, val, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.SingleOption);
+                cav.SetValue(Constants.TIME_PRO_MODE, timeProMode, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.SingleOption);
             }
 
             return newObjectIntegritiTimePeriod;
@@ -48,12 +48,12 @@ namespace TorreNo
             var cav = timePeriod.CustomFieldAccessor;
 
             //This is where we put the functionality of the timepro into the timeperiod
-            object val;
+            object timeProMode;
             // A Function that is not in the table leaves the period's existing mode value as it
             // was.
-            if (DormakabaEntityManager.m_timeProFunctions.TryGetValue(Function, out val))
+            if (DormakabaEntityManager.m_timeProFunctions.TryGetValue(Function, out timeProMode))
             {
-                cav.SetValue(Constants.TIME_PRO_MODE, val, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.SingleOption);
+                cav.SetValue(Constants.TIME_PRO_MODE, timeProMode, IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.SingleOption);
             }
         }
     }
