@@ -91,7 +91,7 @@ namespace SaltoPlugin
             foreach (var permissionGroup in relevantPermissions.GroupBy(simplePermission => simplePermission.WhatID))
             {
                 var entityType = NaturalKey.GetEntityType(permissionGroup.Key);
-                var typeName = AliasFinder.GetAlias(permissionGroup.Key);
+                var typeName = EntityClassFinder.GetEntityClass(permissionGroup.Key);
                 var saltoEntityType = GetEntityType(entityType);
 
                 SaltoEntity relevantEntity;

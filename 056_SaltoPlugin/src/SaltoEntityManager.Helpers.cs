@@ -49,9 +49,9 @@ namespace SaltoPlugin
     }
 
     /// <summary>The entity class that an entity id names.</summary>
-    internal static class AliasFinder
+    internal static class EntityClassFinder
     {
-        internal static Type GetAlias(long entityId)
+        internal static Type GetEntityClass(long entityId)
         {
             return EntityManager.GetEntityInfo(NaturalKey.GetEntityType(entityId)).Type;
         }

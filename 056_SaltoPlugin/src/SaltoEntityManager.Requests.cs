@@ -20,7 +20,7 @@ namespace SaltoPlugin
         /// </summary>
         private SaltoEntityChange BuildEntityChange(EntityChange entityChange)
         {
-            Type entityType = AliasFinder.GetAlias(entityChange.EntityId);
+            Type entityType = EntityClassFinder.GetEntityClass(entityChange.EntityId);
             CustomFieldData customFieldData = m_customFieldMap[entityType];
             Entity entity = entityChange.DBObject as Entity;
             List<FieldEntryInfo> fieldInfoList = GetFieldEntries(entityType);

@@ -217,7 +217,7 @@ namespace SaltoPlugin
             // The remote identifier is read back after all requests, so it reflects state left by
             // whichever requests succeeded; an entity removed by a successful delete gets no
             // ThirdPartyId.
-            if (entityStateManager.GetSaltoEntityMap(AliasFinder.GetAlias(res.EntityId))
+            if (entityStateManager.GetSaltoEntityMap(EntityClassFinder.GetEntityClass(res.EntityId))
                 .TryGetValue(res.EntityId, out var saltoEntityState))
             {
                 res.ThirdPartyId = saltoEntityState.EntityID.GetSerialisedID();
