@@ -9,7 +9,7 @@ namespace SaltoPlugin
     public partial class SaltoEntityManager
     {
         /// <summary>The name the custom field base files this manager's fields under (as the sibling entity managers name theirs).</summary>
-        private const string ENTITY_MANAGER_PRIORITY = "SaltoEntityManager";
+        private const string ENTITY_MANAGER_INTEGRATION_NAME = "SaltoEntityManager";
 
         /// <summary>Saves go through the batcher, which runs SetStateData once the burst of requests settles.</summary>
         private void RequestStateSave()

@@ -58,7 +58,7 @@ namespace SaltoPlugin
         private object queuedStatusLock = new object();
         private List<QueuedEntitySyncStatus> queuedEntitySyncStatuses = new List<QueuedEntitySyncStatus>();
 
-        public SaltoEntityManager(Guid deviceId, DeviceInfo deviceInfo, IApi api, IHostInterface hostInterface, SaltoGenericDeviceData deviceData, SaltoStateData stateData, SaltoPersistedConnection.ConnectionStatus status, SaltoConnection connection, LoggingOracle loggingOracle) : base(api, deviceInfo, ENTITY_MANAGER_PRIORITY)
+        public SaltoEntityManager(Guid deviceId, DeviceInfo deviceInfo, IApi api, IHostInterface hostInterface, SaltoGenericDeviceData deviceData, SaltoStateData stateData, SaltoPersistedConnection.ConnectionStatus status, SaltoConnection connection, LoggingOracle loggingOracle) : base(api, deviceInfo, ENTITY_MANAGER_INTEGRATION_NAME)
         {
             this.deviceData = deviceData;
             this.stateData = stateData;
