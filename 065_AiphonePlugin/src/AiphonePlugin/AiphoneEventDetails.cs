@@ -78,13 +78,13 @@ namespace AiphonePlugin
             DestinationDevice = connectionDetails.GetDeviceFromId(nameof(connectionDetails.Device), GetDestTerminalID());
 
             // Any non-zero contact_type is treated as type 1.
-            ContactType = (ContactType)(callingDetails.ContactName == 0 ? 0 : 1);
+            ContactType = callingDetails.ContactName == 0 ? ContactType.Input : ContactType.Output;
             // A contact status of 0 means open.
             ContactOpen = (callingDetails.ContactOpen == 0);
 
             // Only error_type 3 is a DHCP error. Every other value, including 0, becomes
             // ConnectionError.
-            ErrorType = (ErrorTypes)(callingDetails.ErrorType == 3 ? 0 : 1);
+            ErrorType = callingDetails.ErrorType == 3 ? ErrorTypes.DHCPError : ErrorTypes.ConnectionError;
             // A clear status of 0 means the error has cleared.
             ErrorCleared = (callingDetails.ErrorState == 0);
 
