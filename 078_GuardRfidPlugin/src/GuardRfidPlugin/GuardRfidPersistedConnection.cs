@@ -294,13 +294,13 @@ namespace GuardRfidPlugin
             var arEvent = currentEvent;
             // Alarm types not defined in EventType map to 0. An undefined type is logged only if 0
             // is in the monitored set, and it is then labeled with its raw number.
-            var alarmType = (EventType)(Enum.IsDefined(typeof(EventType), arEvent.TypeID) ? arEvent.TypeID : 0);
+            var alarmType = Enum.IsDefined(typeof(EventType), arEvent.TypeID) ? (EventType)arEvent.TypeID : EventType.Unknown;
             if (!instance.SystemData.DeviceData.m_eventTypesToMonitor.Contains(alarmType))
             {
                 return;
             }
 
-            var alarmTypeString = alarmType != 0 ? alarmType.GetEnumDescription() : ((int)arEvent.TypeID).ToString();
+            var alarmTypeString = alarmType != EventType.Unknown ? alarmType.GetEnumDescription() : ((int)arEvent.TypeID).ToString();
             var transition = alarmType.GetAssociatedTransition(Transitions.GuardRFIDEvent);
 
             string stateText;
