@@ -300,7 +300,7 @@ namespace GuardRfidPlugin
                 return;
             }
 
-            var alarmTypeString = alarmType != EventType.Unknown ? alarmType.GetEnumDescription() : ((int)arEvent.TypeID).ToString();
+            var alarmTypeString = alarmType != EventType.Unknown ? alarmType.GetEnumDescription() : arEvent.TypeID.ToString();
             var transition = alarmType.GetAssociatedTransition(Transitions.GuardRFIDEvent);
 
             string stateText;
