@@ -253,7 +253,7 @@ namespace GuardRfidPlugin
 
             switch (arEvent.TypeID)
             {
-                case 1000000016:
+                case (int)EventType.TagBeacon:
                     if (item.State != IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary)
                     {
                         item.State = IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary;
@@ -262,25 +262,25 @@ namespace GuardRfidPlugin
                         isModified = true;
                     }
                     break;
-                case 1000000019:
+                case (int)EventType.TagInMotion:
                     // The flag records a change only if the item was not already moving, but the
                     // moving timer is restarted every time.
                     isModified |= !item.IsMoving;
                     instance.DatabaseManager.SetTagMoving(arEvent.TagID, item);
                     break;
-                case 1000000018:
+                case (int)EventType.TagLowBattery:
                     // A low-battery alarm always marks the item modified, even if it is already
                     // Low, so it is saved again.
                     item.BatteryState = IXLAVO.Integriti.DbObjects.RTLSTagBatteryState.Low;
                     isModified = true;
                     break;
-                case 1000001003:
+                case (int)EventType.TagMissing:
                     item.State = IXLAVO.Integriti.DbObjects.RTLSTagState.Moving;
                     item.Status = nameof(IXLAVO.Integriti.DbObjects.RTLSTagState.Moving);
 
                     isModified = true;
                     break;
-                case 1000000017:
+                case (int)EventType.TagTamper:
                     break;
             }
 
