@@ -230,28 +230,27 @@ namespace GuardRfidPlugin
         }
         private static void ProcessAssetEvent(GuardRfidInstance instance, RTLSAssetState item, Event currentEvent)
         {
-            var arEvent = currentEvent;
             bool isModified = false;
-            var loc = arEvent.Location;
+            var loc = currentEvent.Location;
             Point readerLoc = loc != null ? loc.Point : null;
             if (readerLoc != null)
             {
                 // Location is updated only when the reporting reader has a map configured.
                 // Otherwise only the alarm-type changes below apply.
-                var config = instance.SystemData.DeviceData.MapConfigurations.FirstOrDefault(a => a.FloorId == arEvent.Location.FloorID);
+                var config = instance.SystemData.DeviceData.MapConfigurations.FirstOrDefault(a => a.FloorId == currentEvent.Location.FloorID);
                 var mapRef = config?.IntegritiMap?.ID;
                 if (mapRef is Guid mapId)
                 {
                     DateTimeOffset eventDate;
                     // An unparsable timestamp falls back to the local receive time, so the event
                     // is not dropped.
-                    if (!DateTimeOffset.TryParse(arEvent.Timestamp, out eventDate))
+                    if (!DateTimeOffset.TryParse(currentEvent.Timestamp, out eventDate))
                         eventDate = DateTimeOffset.Now;
-                    isModified = instance.DatabaseManager.UpdateAssetLocation(arEvent.Location, eventDate, mapId, item, arEvent.TagID);
+                    isModified = instance.DatabaseManager.UpdateAssetLocation(currentEvent.Location, eventDate, mapId, item, currentEvent.TagID);
                 }
             }
 
-            switch (arEvent.TypeID)
+            switch (currentEvent.TypeID)
             {
                 case (int)EventType.TagBeacon:
                     if (item.State != IXLAVO.Integriti.DbObjects.RTLSTagState.Stationary)
@@ -266,7 +265,7 @@ namespace GuardRfidPlugin
                     // The flag records a change only if the item was not already moving, but the
                     // moving timer is restarted every time.
                     isModified |= !item.IsMoving;
-                    instance.DatabaseManager.SetTagMoving(arEvent.TagID, item);
+                    instance.DatabaseManager.SetTagMoving(currentEvent.TagID, item);
                     break;
                 case (int)EventType.TagLowBattery:
                     // A low-battery alarm always marks the item modified, even if it is already
@@ -291,41 +290,40 @@ namespace GuardRfidPlugin
         }
         private static void PublishEvent(GuardRfidInstance instance, IXLAVO.Integriti.DbObjects.RTLSAssetState item, Event currentEvent)
         {
-            var arEvent = currentEvent;
             // Alarm types not defined in EventType map to 0. An undefined type is logged only if 0
             // is in the monitored set, and it is then labeled with its raw number.
-            var alarmType = Enum.IsDefined(typeof(EventType), arEvent.TypeID) ? (EventType)arEvent.TypeID : EventType.Unknown;
+            var alarmType = Enum.IsDefined(typeof(EventType), currentEvent.TypeID) ? (EventType)currentEvent.TypeID : EventType.Unknown;
             if (!instance.SystemData.DeviceData.m_eventTypesToMonitor.Contains(alarmType))
             {
                 return;
             }
 
-            var alarmTypeString = alarmType != EventType.Unknown ? alarmType.GetEnumDescription() : arEvent.TypeID.ToString();
+            var alarmTypeString = alarmType != EventType.Unknown ? alarmType.GetEnumDescription() : currentEvent.TypeID.ToString();
             var transition = alarmType.GetAssociatedTransition(Transitions.GuardRFIDEvent);
 
             string stateText;
             switch (alarmType)
             {
                 case EventType.TagButtonStatus:
-                    stateText = $"Change: {((TagButtonState)arEvent.LeftButtonState).GetEnumDescription()}->{((TagButtonState)arEvent.RightButtonState).GetEnumDescription()}";
+                    stateText = $"Change: {((TagButtonState)currentEvent.LeftButtonState).GetEnumDescription()}->{((TagButtonState)currentEvent.RightButtonState).GetEnumDescription()}";
                     break;
                 case EventType.TemperatureSensor:
-                    stateText = $"Value: {arEvent.Param}";
+                    stateText = $"Value: {currentEvent.Param}";
                     break;
                 default:
                     stateText = "";
                     break;
             }
-            if (!string.IsNullOrEmpty(arEvent.LocationPath))
+            if (!string.IsNullOrEmpty(currentEvent.LocationPath))
             {
-                var text = "Zone: " + arEvent.LocationPath;
+                var text = "Zone: " + currentEvent.LocationPath;
                 // Zone text is appended after any state text, for example "Value: 21; Zone: A". On
                 // its own it is just "Zone: A".
                 stateText = (stateText != "") ? stateText + "; " + text : text;
             }
 
             DateTimeOffset timestamp;
-            if (!DateTimeOffset.TryParse(arEvent.Timestamp, out timestamp))
+            if (!DateTimeOffset.TryParse(currentEvent.Timestamp, out timestamp))
                 timestamp = DateTimeOffset.Now;
 
             // Events matched to an asset are logged against it. Unmatched events use the plain RTLS
