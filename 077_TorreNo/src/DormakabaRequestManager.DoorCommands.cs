@@ -73,14 +73,13 @@ namespace TorreNo
         {
             // The order is passed through unchanged, so the caller must fill every field the door
             // needs.
-            DormakabaHelperCommand dormakabaHelperCommand = new DormakabaHelperCommand()
+            DormakabaHelperCommand helperCommand = new DormakabaHelperCommand()
             {
                 Command = "DataTransferError", 
                 Client = deviceData.ClientName, 
                 Stream = deviceData.GatewayStreamName, 
                 CommandData = new DormakabaDataClass[] { command }
             };
-            var helperCommand = dormakabaHelperCommand;
             var answer = SendXmlRequest(helperCommand);
             return answer.result.returncode == "ACK";
         }
@@ -111,7 +110,7 @@ namespace TorreNo
             {
                 // GatewayIP carries the gateway's index as a string here, not an IP address; door
                 // and mode fields are sent as empty strings and the numeric fields as "0".
-                var dormakabaOrder = new DormakabaOrder()
+                var order = new DormakabaOrder()
                 {
                     Command = "PULL_PARAM_EVENT", 
                     Subcommand = "", 
@@ -121,15 +120,13 @@ namespace TorreNo
                     Data = "0", 
                     Extension = "0"
                 };
-                var order = dormakabaOrder;
-                var dormakabaHelperCommand = new DormakabaHelperCommand()
+                var helperCommand = new DormakabaHelperCommand()
                 {
                     Command = "DataTransferError", 
                     Client = deviceData.ClientName, 
                     Stream = deviceData.GatewayStreamName, 
                     CommandData = new DormakabaDataClass[] { order }
                 };
-                var helperCommand = dormakabaHelperCommand;
                 var answer = SendXmlRequest(helperCommand);
                 // Anything but exactly "ACK", including an empty result, is logged as an error;
                 // the method never reports failure to its caller.
@@ -143,7 +140,7 @@ namespace TorreNo
             // the wording of the error log differs from the first loop.
             foreach (var gateway in stream.Gateways)
             {
-                var dormakabaOrder1 = new DormakabaOrder()
+                var order = new DormakabaOrder()
                 {
                     Command = "PULL_PARAM_EVENT", 
                     Subcommand = "", 
@@ -153,15 +150,13 @@ namespace TorreNo
                     Data = "0", 
                     Extension = "0"
                 };
-                var order = dormakabaOrder1;
-                var dormakabaHelperCommand1 = new DormakabaHelperCommand()
+                var helperCommand = new DormakabaHelperCommand()
                 {
                     Command = "DataTransferError", 
                     Client = deviceData.ClientName, 
                     Stream = deviceData.GatewayStreamName, 
                     CommandData = new DormakabaDataClass[] { order }
                 };
-                var helperCommand = dormakabaHelperCommand1;
                 var answer = SendXmlRequest(helperCommand);
                 if (answer.result.returncode != "ACK")
                 {
