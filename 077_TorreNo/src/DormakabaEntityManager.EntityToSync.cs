@@ -81,12 +81,10 @@ namespace TorreNo
 
             newMedia.DTO = newMediaEntry;
 
-            var entryChange = badgeChange;
-
             var relevantDoors = new IXLAVO.Integration.Util.XmlDictionary<int, List<long>>();
             using (var session = m_api.CreateSession())
             {
-                foreach (var permission in entryChange.RelevantPermissions.GroupBy(x => x.WhatID))
+                foreach (var permission in badgeChange.RelevantPermissions.GroupBy(x => x.WhatID))
                 {
                     if (permission.Any())
                     {
@@ -184,7 +182,7 @@ namespace TorreNo
                     }
                 }
 
-                SyncUserTimeProfiles(newMedia, entryChange, relevantDoors, session);
+                SyncUserTimeProfiles(newMedia, badgeChange, relevantDoors, session);
 
                 return newMedia;
             }

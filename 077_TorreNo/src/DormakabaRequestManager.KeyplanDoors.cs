@@ -238,13 +238,11 @@ namespace TorreNo
             whitelistConfig.Actuators = doors.ToArray();
 
 
-            var Request = new DormakabaHelperCommand();
-            Request.Command = "ACTUATOR_MEDIA_ADDED_REQUEST";
-            Request.Client = deviceData.ClientName;
-            Request.Stream = deviceData.GatewayStreamName;
-            Request.CommandData = new[] { whitelistConfig };
-
-            var command = Request;
+            var command = new DormakabaHelperCommand();
+            command.Command = "ACTUATOR_MEDIA_ADDED_REQUEST";
+            command.Client = deviceData.ClientName;
+            command.Stream = deviceData.GatewayStreamName;
+            command.CommandData = new[] { whitelistConfig };
 
             return SendXmlRequest(command).result.returncode == "OK";
         }
@@ -259,13 +257,11 @@ namespace TorreNo
             whitelistConfig.Client = deviceData.ClientName;
             whitelistConfig.Actuators = doors.ToArray();
 
-            var Request = new DormakabaHelperCommand();
-            Request.Command = "ACTUATOR_MEDIA_REMOVED_REQUEST";
-            Request.Client = deviceData.ClientName;
-            Request.Stream = deviceData.GatewayStreamName;
-            Request.CommandData = new[] { whitelistConfig };
-
-            var command = Request;
+            var command = new DormakabaHelperCommand();
+            command.Command = "ACTUATOR_MEDIA_REMOVED_REQUEST";
+            command.Client = deviceData.ClientName;
+            command.Stream = deviceData.GatewayStreamName;
+            command.CommandData = new[] { whitelistConfig };
 
             return SendXmlRequest(command).result.returncode == "OK";
         }
