@@ -31,12 +31,11 @@ namespace SaltoPlugin
             // zone or output is judged together and yields at most one XML entry.
             foreach (var pg in permissions.Where(u => u.ExistsInLogicit).GroupBy(p => p.ItemId))
             {
-                var permissions2 = pg;
                 if (pg.Key != null)
                 {
-                    if (permissions2.Any())
+                    if (pg.Any())
                     {
-                        var permissionsItem = permissions2.First().PermissionItem;
+                        var permissionsItem = pg.First().PermissionItem;
                         // Items whose type has no state list here are not synced to the locks and
                         // are passed over silently.
                         if (entityStateManager.EntityMap.Keys.Where(t => t == permissionsItem.GetType()).Any())
@@ -47,7 +46,7 @@ namespace SaltoPlugin
                             // system, so nothing is written for it.
                             if (name != null)
                             {
-                                var qualEntities = permissions2.Select(
+                                var qualEntities = pg.Select(
                                     p => p.QualEntity)
                                     .ToList();
                                 // Only plain OR entries can be sent; any AND or other logic
@@ -72,9 +71,9 @@ namespace SaltoPlugin
                                     // permission with no LockRequired control gets IgnoreDeadbolt
                                     // true; ExtraLongDoorOpenTime and LockdownOverride follow
                                     // their controls directly.
-                                    userPermission.ExtraLongDoorOpenTime = permissions2.Any(p => p.Control.Is(ControlType.Door.Enums.ExtendDoorTime));
-                                    userPermission.IgnoreDeadbolt = !permissions2.Any(p => p.Control.Is(ControlType.Door.Enums.LockRequired));
-                                    userPermission.LockdownOverride = permissions2.Any(p => p.Control.Is(ControlType.Door.Enums.ByPassLockdown));
+                                    userPermission.ExtraLongDoorOpenTime = pg.Any(p => p.Control.Is(ControlType.Door.Enums.ExtendDoorTime));
+                                    userPermission.IgnoreDeadbolt = !pg.Any(p => p.Control.Is(ControlType.Door.Enums.LockRequired));
+                                    userPermission.LockdownOverride = pg.Any(p => p.Control.Is(ControlType.Door.Enums.ByPassLockdown));
 
                                     AssignQualifiedEntity(userPermission, qualEntities);
                                     string timezoneName = null;
