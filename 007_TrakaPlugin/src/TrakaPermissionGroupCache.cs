@@ -33,15 +33,13 @@ namespace TrakaPlugin
             // and each value boxed to object as the list expects.
             var enumSource = systemData.TrakaItemAccessGroupsMap.ToDictionary(kvp => kvp.Key, kvp => (object)kvp.Value);
 
-            var validEnums = enumSource;
-            
             ConfigureCustomField(
                 customFieldData,
                 name,
                 description,
                 fieldRole,
                 editorType,
-                validEnums: validEnums,
+                validEnums: enumSource,
                 applyDefaultValue: false
                 );
 
