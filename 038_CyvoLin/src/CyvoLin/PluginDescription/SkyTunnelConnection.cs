@@ -35,9 +35,7 @@ public class SkytunnelConnection : SkytunnelClientConnectionBase
         na.ID = Sentinels.MobileCredentialPlugin.PluginIdentifier;
         na.SerialNumber = SerialNumber;
 
-        var cm = na;
-
-        this.SendMessage(SKY_MESSAGE_TYPE.SKY_NEW_CONNECTION_REQUEST, System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(cm)));
+        this.SendMessage(SKY_MESSAGE_TYPE.SKY_NEW_CONNECTION_REQUEST, System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(na)));
     }
 
     protected override void OnSkyMessage(BaseMessage message)
