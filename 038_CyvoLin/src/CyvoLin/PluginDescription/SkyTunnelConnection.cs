@@ -29,13 +29,13 @@ public class SkytunnelConnection : SkytunnelClientConnectionBase
     /// </summary>
     protected override void OnHandshakeComplete()
     {
-        var na = new NewConnectionRequest();
-        na.ConnectionType = NewConnectionRequest.ConnectionTypes.IntegritiSwMobileAccess;
-        na.Version = ProtocolVersion.ToString("D");
-        na.ID = Sentinels.MobileCredentialPlugin.PluginIdentifier;
-        na.SerialNumber = SerialNumber;
+        var request = new NewConnectionRequest();
+        request.ConnectionType = NewConnectionRequest.ConnectionTypes.IntegritiSwMobileAccess;
+        request.Version = ProtocolVersion.ToString("D");
+        request.ID = Sentinels.MobileCredentialPlugin.PluginIdentifier;
+        request.SerialNumber = SerialNumber;
 
-        this.SendMessage(SKY_MESSAGE_TYPE.SKY_NEW_CONNECTION_REQUEST, System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(na)));
+        this.SendMessage(SKY_MESSAGE_TYPE.SKY_NEW_CONNECTION_REQUEST, System.Text.Encoding.UTF8.GetBytes(Newtonsoft.Json.JsonConvert.SerializeObject(request)));
     }
 
     protected override void OnSkyMessage(BaseMessage message)
