@@ -224,7 +224,7 @@ namespace App.Holders
                     ChangeVolume(VolumeStep);
                     break;
                 case AudioCommand.VolumeUp:
-                    ChangeVolume(-10);
+                    ChangeVolume(-VolumeStep);
                     break;
                 default:
                     // Only the five commands declared in BuildCapabilities are handled. Any other
