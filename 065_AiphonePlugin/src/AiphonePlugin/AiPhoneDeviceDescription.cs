@@ -10,7 +10,7 @@ namespace AiphonePlugin
     {
         private readonly string m_abbreviations = "", m_Annotation = "", m_DOorMaster = "";
         private readonly bool m_HasCamera;
-        private readonly bool m_IXGSeres;
+        private readonly bool m_IXGSeries;
         private readonly int m_ModelType;
 
         public AiPhoneDeviceDescription(int dvcType, string abbr, string ann, string doorOrMaster, bool hasCam, bool bIXG)
@@ -20,7 +20,7 @@ namespace AiphonePlugin
             m_Annotation = ann;
             m_DOorMaster = doorOrMaster;
             m_HasCamera = hasCam;
-            m_IXGSeres = bIXG;
+            m_IXGSeries = bIXG;
         }
 
 
@@ -49,7 +49,7 @@ namespace AiphonePlugin
         internal string Annotation { get => m_Annotation; }
         internal string DoorOrMaster { get => m_DOorMaster; }
         internal bool HasCamera { get => m_HasCamera; }
-        internal bool IXG { get => m_IXGSeres; }
+        internal bool IXG { get => m_IXGSeries; }
         internal int ModelType { get => m_ModelType; }
 
         /// <summary>
