@@ -32,7 +32,7 @@ namespace AiphonePlugin
             exEventType = Convert.ToInt32(s.Substring(8, 5), 16);
             priority = Convert.ToInt32(s.Substring(16, 4), 16);
             PacketNumber = Convert.ToInt32(s.Substring(20, 4), 16);
-            ProgramType = (int)Convert.ToInt32(s.Substring(24, 1), 16);
+            ProgramType = Convert.ToInt32(s.Substring(24, 1), 16);
             // A single hex digit, so the value is 0 to 15 and always fits in a byte.
             PacketDivFlag = (byte)Convert.ToInt32(s.Substring(25, 1), 16);
             EventType_int = Convert.ToInt32(s.Substring(26, 2), 16);
