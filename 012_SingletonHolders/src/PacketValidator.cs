@@ -79,15 +79,15 @@ namespace IXLAVO.Integriti.WELLEVIO
 			// undefined cast, returns false.
 			switch (c)
 			{
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)0:
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)1:
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)11:
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)16:
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)17:
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)18:
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)19:
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)20:
-				case (IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T)32:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_CM:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_LT:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_PM:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_GT:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_ZE:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_TR:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_FR:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_RE:
+				case IXLAVO.Integriti.IntegritiPlatformDefinitions.MOD_TYPES_T.MOD_VM:
 						return true;
 			}
 			return false;
