@@ -103,7 +103,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                 // An error value of zero is treated as success, so only the acknowledged sequence
                 // and last good database version are logged; otherwise the failure fields are
                 // logged instead.
-                if (ChannelData.m_error == (GEN_RET_T)0)
+                if (ChannelData.m_error == GEN_RET_T.RET_OK)
                 {
                     text = text + string.Format(StringTable.GetString(9331), (object)ChannelData.m_ack_sequence);
                     text = text + string.Format(StringTable.GetString(9386), (object)ChannelData.m_last_ok_db_version);
