@@ -92,7 +92,7 @@ public static IXLAVO.Integriti.DbObjects.Entity ResolveEntity(EntityKey address,
       long entityId = ResolveEntityId
 (address, controller, ResourceStrings.GetString(12609));
 if (entityId==0) return null;
-return InstanceHolder0219.Invoke(entityId,(IXLAVO.Integriti.DbObjects.ControllerType)0);
+return InstanceHolder0219.Invoke(entityId,IXLAVO.Integriti.DbObjects.ControllerType.IntegritiController);
 }
 
 public static long ResolveEntityId(EntityKey address,IXLAVO.Integriti.DbObjects.Controller controller,string context)
