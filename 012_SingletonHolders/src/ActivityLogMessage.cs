@@ -60,7 +60,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 		{
 			List<WELLEVIO_ALOG_ENTRY_T> result = new List<WELLEVIO_ALOG_ENTRY_T>();
 			// m_number drives the loop; a count of zero yields an empty list.
-			for (int i = 0; i < (int)this.stream.m_number; i++)
+			for (int i = 0; i < this.stream.m_number; i++)
 			{
 				WELLEVIO_ALOG_ENTRY_T entry = InstanceHolder080.Invoke(ref this.stream.m_item, i);
 				result.Add(entry);

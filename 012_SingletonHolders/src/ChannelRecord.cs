@@ -180,7 +180,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         public override string ToString()
         {
-            return string.Concat(base.ToString(), string.Format(Resources.WELLEVIO_RChannel_ToString, (object)this.Channel));
+            return string.Concat(base.ToString(), string.Format(Resources.WELLEVIO_RChannel_ToString, this.Channel));
         }
 
         

@@ -55,7 +55,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 			// the log before the base checks run.
 			if (!Enum.IsDefined(typeof(WELLEVIO_STATUS_MODE_T), Mode))
 			{
-				InconsistencyError = (string.Format(StringTable.GetString(10800), (object)Mode));
+				InconsistencyError = (string.Format(StringTable.GetString(10800), Mode));
 				return false;
 			}
 			return base.Validate();
@@ -75,14 +75,14 @@ namespace IXLAVO.Integriti.WELLEVIO
 		}
 		public override string ToString()
 		{
-			return base.ToString() + string.Format(StringTable.GetString(10853), (object)Mode);
+			return base.ToString() + string.Format(StringTable.GetString(10853), Mode);
 		}
 		public override string Description
 		{
 			get
 			{
 				// Uses base.ToString so the mode is not appended twice through the override above.
-				return base.ToString() + string.Format(StringTable.GetString(10866), (object)Mode);
+				return base.ToString() + string.Format(StringTable.GetString(10866), Mode);
 			}
 		}
 	}

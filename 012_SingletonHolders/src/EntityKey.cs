@@ -589,7 +589,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_PRESET:
 					return this.EntityData.m_preset.m_msg;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_TIMER:
-					return (int)this.EntityData.m_atimer.m_type;
+					return this.EntityData.m_atimer.m_type;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_PROCESSID:
 					return this.EntityData.m_processid.m_subtype;
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_FILE:
@@ -649,7 +649,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 					byte[] array = IntegritiDefs.CommonCodebase.GetBytes(ref this.EntityData.m_generic, 0, 3);
 					// The first three bytes of the generic payload form a 24-bit number in the
 					// same order as the user number, e.g. bytes 0x00,0x01,0x2C give 300.
-					return (int)(array[0] << 16 | array[1] << 8 | array[2]);
+					return (array[0] << 16 | array[1] << 8 | array[2]);
 				}
 				case IntegritiDefs.ENTITY_ENUM_T.ENTITY_TPERIOD:
 					return (int)this.EntityData.m_tperiod.m_num;

@@ -353,7 +353,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             if (iCount < iRawLenPad32)
             {
                 // RLE END MARKER
-                tempTrimmed[iCount] = (byte)0x80;
+                tempTrimmed[iCount] = 0x80;
             }
 
             return tempTrimmed;

@@ -86,7 +86,7 @@ namespace IXLAVO.Integriti.WELLEVIO
                     int rleHead = 8;
                     if (rSize < st + rleHead || frame.payload.Length < rleHead)
                     {
-                        LastParseError = string.Format(StringTable.GetString(12614), PacketCodec.ToSpacedHex(frame.payload, 0, Math.Min((int)rle_data_size, frame.payload.Length)));
+                        LastParseError = string.Format(StringTable.GetString(12614), PacketCodec.ToSpacedHex(frame.payload, 0, Math.Min(rle_data_size, frame.payload.Length)));
                         this.wasParsedCorrectly = false;
                         return false;
                     }

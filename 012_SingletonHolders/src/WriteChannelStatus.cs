@@ -105,19 +105,19 @@ namespace IXLAVO.Integriti.WELLEVIO
                 // logged instead.
                 if (ChannelData.m_error == GEN_RET_T.RET_OK)
                 {
-                    text = text + string.Format(StringTable.GetString(9331), (object)ChannelData.m_ack_sequence);
-                    text = text + string.Format(StringTable.GetString(9386), (object)ChannelData.m_last_ok_db_version);
+                    text = text + string.Format(StringTable.GetString(9331), ChannelData.m_ack_sequence);
+                    text = text + string.Format(StringTable.GetString(9386), ChannelData.m_last_ok_db_version);
                 }
                 else
                 {
                     // The error value is passed twice so the format string can show it in two
                     // forms.
-                    text = text + string.Format(StringTable.GetString(9441), (object)ChannelData.m_error, (object)ChannelData.m_error);
-                    text = text + string.Format(StringTable.GetString(9524), (object)ChannelData.m_fail_sequence);
-                    text = text + string.Format(StringTable.GetString(9567), (object)ChannelData.m_error_item_index);
+                    text = text + string.Format(StringTable.GetString(9441), ChannelData.m_error, ChannelData.m_error);
+                    text = text + string.Format(StringTable.GetString(9524), ChannelData.m_fail_sequence);
+                    text = text + string.Format(StringTable.GetString(9567), ChannelData.m_error_item_index);
                 }
                 // The flash database version is logged in both the success and the error case.
-                text = text + string.Format(StringTable.GetString(9604), (object)ChannelData.m_flash_db_version);
+                text = text + string.Format(StringTable.GetString(9604), ChannelData.m_flash_db_version);
                 return text;
             }
         }
