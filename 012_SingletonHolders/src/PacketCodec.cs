@@ -56,7 +56,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             // BinaryReader reads little-endian, so on a little-endian host the bytes are returned
             // in their stored order.
             using (MemoryStream f = new MemoryStream(c, d, 2)) 
-                    e = (Int16)new BinaryReader(f).ReadInt16();
+                    e = new BinaryReader(f).ReadInt16();
 
             if (BitConverter.IsLittleEndian)
                 return e;
@@ -77,7 +77,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             Int32 e = 0;
 
             using (MemoryStream f = new MemoryStream(c, d, 4))
-                    e = (Int32)new BinaryReader(f).ReadInt32();
+                    e = new BinaryReader(f).ReadInt32();
 
             if (BitConverter.IsLittleEndian)
                 return e;
@@ -122,7 +122,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             UInt16 e = 0;
             using (MemoryStream f = new MemoryStream(c, d, 2)) 
-                    e = (UInt16)new BinaryReader(f).ReadUInt16();
+                    e = new BinaryReader(f).ReadUInt16();
 
             if (BitConverter.IsLittleEndian)
                 return e;
@@ -140,7 +140,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             UInt32 e = 0;
             using (MemoryStream f = new MemoryStream(c, d, 4))
-                    e = (UInt32)new BinaryReader(f).ReadUInt32();
+                    e = new BinaryReader(f).ReadUInt32();
 
             if (BitConverter.IsLittleEndian)
                 return e;
@@ -160,7 +160,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
             UInt64 e = 0;
             using (MemoryStream f = new MemoryStream(c, d, 8)) 
-                    e = (UInt64)new BinaryReader(f).ReadUInt64();
+                    e = new BinaryReader(f).ReadUInt64();
 
             if (BitConverter.IsLittleEndian)
                 return e;
@@ -487,7 +487,7 @@ namespace IXLAVO.Integriti.WELLEVIO
             DateTimeOffset newTimestamp = new
                 DateTimeOffset(2010, 1, 1, 0, 0, 0, new TimeSpan(timezonesign, 0, 0));
 
-            return  ((DateTimeOffset)(newTimestamp + yearAdd));
+            return newTimestamp + yearAdd;
         }
 
         static public DateTimeOffset CreateEpochUtc()
