@@ -23,8 +23,8 @@ namespace IXLAVO.Integriti.WELLEVIO
             // here.
             this.Request = default(WELLEVIO_CONN_REQ_T);
             // 90000 ms is 90 seconds and 30000 ms below is 30 seconds.
-            InsightHeartbeatPeriodMs = ((uint)(90000));
-            PanelHeartbeatPeriodMs = ((uint)(30000));
+            InsightHeartbeatPeriodMs = 90000;
+            PanelHeartbeatPeriodMs = 30000;
         }
 
         /// <summary>
