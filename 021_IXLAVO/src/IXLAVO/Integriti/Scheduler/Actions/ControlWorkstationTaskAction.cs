@@ -293,7 +293,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             msg.ActionCCTVPlayMode = (byte) CCTVPlayMode;
             // The stop time is set only for the play-for-duration mode and comes from the alarm
             // trigger time in UTC; other modes send null.
-            msg.ActionCCTVPlayforDurationStopAt = ContextItemShowMode == ClientControlContextItemShowMode.ContextCameraPlayForDuration ? (DateTimeOffset?)context.ExtractCCTVPlaybackTime(false).ToUniversalTime() : null;
+            msg.ActionCCTVPlayforDurationStopAt = ContextItemShowMode == ClientControlContextItemShowMode.ContextCameraPlayForDuration ? context.ExtractCCTVPlaybackTime(false).ToUniversalTime() : null;
             msg.ActionWindowOpenMode = (byte) WindowOpenMode;
             msg.ActionSchematicMapZoomMode = (byte) SchematicMapZoomMode;
             msg.ActionUrlToShow = UrlToShow;

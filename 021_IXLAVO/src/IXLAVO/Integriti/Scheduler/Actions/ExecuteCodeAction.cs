@@ -126,7 +126,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     if (SelectedCustomEnhancement != null) customEnhancement = api.GetObject<CustomEnhancement>(SelectedCustomEnhancement.ID);
                     // A selected stored enhancement takes precedence; this action's own code is
                     // used only when none is selected or it could not be loaded.
-                    ICustomEnhancementCodeProvider codeProvider = (ICustomEnhancementCodeProvider)customEnhancement ?? (ICustomEnhancementCodeProvider)this;
+                    ICustomEnhancementCodeProvider codeProvider = (ICustomEnhancementCodeProvider)customEnhancement ?? this;
 
                     // Both lookups are done up front. RunAction is used only with a stored
                     // enhancement; otherwise ExecuteAction is tried, then RunScheduledTask.
@@ -138,7 +138,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         object editor = codeProvider.GetInstance(codeProvider.ClassName, "m_editor");
                         // RunAction is invoked as a static method with four arguments in this
                         // order; the user code's signature must match.
-                        entryPointResult.Method.Invoke((object)null, new object[4]
+                        entryPointResult.Method.Invoke(null, new object[4]
                         {
                             context,
                             api,
@@ -149,7 +149,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                     else if (entryPointResult2.Result == CustomCodeManager.GetEntryPointResult.Results.OK)
                     {
                         object obj = codeProvider.GetInstance(codeProvider.ClassName, "m_myVariables");
-                        entryPointResult2.Method.Invoke((object)null, new object[3]
+                        entryPointResult2.Method.Invoke(null, new object[3]
                         {
                             context,
                             api,
@@ -164,7 +164,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                             // No usable entry point is reported as a failure, not an exception.
                             return false;
                         }
-                        entryPointResult3.Method.Invoke((object)null, new object[2]
+                        entryPointResult3.Method.Invoke(null, new object[2]
                         {
                             context,
                             api

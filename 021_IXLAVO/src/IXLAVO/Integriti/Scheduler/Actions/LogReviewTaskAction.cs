@@ -116,7 +116,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions {
 
                 // The cardholder is the first context object whose id is a Guid. With no context
                 // or no Guid id, the cast gives null and no cardholder is set.
-                review.SetCardholderId((Guid?)aios?.Select(aio => aio.GetId()).OfType<Guid>().FirstOrDefault());
+                review.SetCardholderId(aios?.Select(aio => aio.GetId()).OfType<Guid>().FirstOrDefault());
 
                 // Descriptions longer than 1024 characters are cut before saving. For example, a
                 // 1500-character message keeps characters 0 to 1023.

@@ -87,7 +87,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         public override string ToString()
         {
             // The text shows the number of contained tasks, counting only direct children.
-            return string.Format(ActionTypeNameFormatter.Format(StringResourceReader.ReadString(11019)), (object)this.Actions.Count);
+            return string.Format(ActionTypeNameFormatter.Format(StringResourceReader.ReadString(11019)), this.Actions.Count);
         }
     }
 }

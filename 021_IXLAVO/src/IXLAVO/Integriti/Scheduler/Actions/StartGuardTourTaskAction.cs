@@ -88,7 +88,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     return default(long);
                 }
-                return ((long)(_var.ID));
+                return _var.ID;
             }
             set
             {

@@ -49,7 +49,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 {
                     var cont = new ControllerStub();
                     cont.Name = c.Name;
-                    cont.ID = ((int)c.ID);
+                    cont.ID = c.ID;
 
                     return cont;
                 }).ToList();
