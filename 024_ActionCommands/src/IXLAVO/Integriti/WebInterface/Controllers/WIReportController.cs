@@ -156,7 +156,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
                     if (property == null) continue;
                     propertyExpression.Args =
                         new ParameterCollection();
-                    ((ParameterCollection)propertyExpression.Args).AddRange(property.Values);
+                    propertyExpression.Args.AddRange(property.Values);
                     lbe.PropertyDescriptor.SetValue( reportDef.Configuration, lbe.FullExpression, null);
                 }
 

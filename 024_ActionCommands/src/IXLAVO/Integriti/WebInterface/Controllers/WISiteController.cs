@@ -55,11 +55,11 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
 
             public SiteDataResult(SiteKeyword site, bool loadChildren = false)
             {
-                Id = ((NavigationGroup)site).ID;
+                Id = site.ID;
                 PartitionId = site.PartitionID;
-                Name = ((NavigationGroup)site).Name;
-                NavigationGroupType = ((NavigationGroup)site).NavigationGroupType.ToString();
-                if (((NavigationGroup)site).NavigationGroupType == NavigationGroup.Types.Partition)
+                Name = site.Name;
+                NavigationGroupType = site.NavigationGroupType.ToString();
+                if (site.NavigationGroupType == NavigationGroup.Types.Partition)
                 {
                     Icon = "/Core/Icons/TreeSingleNodeArea.svg";
                 }
@@ -68,7 +68,7 @@ namespace IXLAVO.Integriti.WebInterface.Controllers
                     Icon = "/Core/Icons/TreeSingleNodeZone.svg";
                 }
 
-                if (!((NavigationGroup)site).Children.Any()) {
+                if (!site.Children.Any()) {
                     Lazy = false;
                 }
             }
