@@ -24,7 +24,7 @@ namespace Holders
     {
 
         public MacroOperatorToken(MacroExpressionOperator op, AbstractExpression lhs, AbstractExpression rhs)
-            : base((OperatorDefinition)null)
+            : base(null)
         {
             OperatorValue = op;
 
@@ -147,7 +147,7 @@ namespace Holders
         public NumericValueToken(MacroNumericToken e)
             : base("")
         {
-            Value = (Int64)e.Value;
+            Value = e.Value;
         }
 
         public NumericValueToken(Int64 e)
@@ -201,7 +201,7 @@ namespace Holders
             EntityValueToken rl = operand.Token as EntityValueToken;
             NumericValueToken rn = operand.Token as NumericValueToken;
             
-            MacroExpressionOperator op = (MacroExpressionOperator)((MacroOperator)exprOperator.Operator.Operator).Value;
+            MacroExpressionOperator op = ((MacroOperator)exprOperator.Operator.Operator).Value;
 
             // Invert the target
             if (op == MacroExpressionOperator.Not)
@@ -242,7 +242,7 @@ namespace Holders
 
             NumericValueToken rhsVal = rhs.Token as NumericValueToken;
 
-            MacroExpressionOperator op = (MacroExpressionOperator)((MacroOperator)exprOperator.Operator.Operator).Value;
+            MacroExpressionOperator op = ((MacroOperator)exprOperator.Operator.Operator).Value;
 
             // Compress the operator tree if possible... otherwise return an operator node
 

@@ -215,7 +215,7 @@ namespace Holders
         {
             // Non-identity causes always yield 0, so callers can treat 0 as "no encoded identity
             // id".
-            if (!get_IsIdentityCause()) return (ushort)0;
+            if (!get_IsIdentityCause()) return 0;
             return Sentinel027.Invoke(InstanceHolder0115.Invoke(this));
         }
         /// <summary>
