@@ -121,7 +121,7 @@ namespace Authentication
 				Username = ((!jwtSecurityToken2.Payload.TryGetValue("preferred_username", out obj)) ? null : (obj as string)),
 				Ver = ((!jwtSecurityToken2.Payload.TryGetValue("ver", out obj)) ? null : (obj as string)),
 				Jti = ((!jwtSecurityToken2.Payload.TryGetValue("jti", out obj)) ? null : (obj as string)),
-				AuthTime = ((jwtSecurityToken2.Payload.AuthTime != null) ? new DateTime?(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds((double)jwtSecurityToken2.Payload.AuthTime.GetValueOrDefault())) : null),
+				AuthTime = ((jwtSecurityToken2.Payload.AuthTime != null) ? new DateTime?(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(jwtSecurityToken2.Payload.AuthTime.GetValueOrDefault())) : null),
 				AuthenticationMethodReferences = jwtSecurityToken2.Payload.Amr,
 				Idp = ((!jwtSecurityToken2.Payload.TryGetValue("idp", out obj)) ? null : (obj as string)),
 				Nonce = jwtSecurityToken2.Payload.Nonce,
@@ -136,7 +136,7 @@ namespace Authentication
 				Website = ((!jwtSecurityToken2.Payload.TryGetValue("website", out obj)) ? null : (obj as string)),
 				Gender = ((!jwtSecurityToken2.Payload.TryGetValue("gender", out obj)) ? null : (obj as string)),
 				Birthdate = ((!jwtSecurityToken2.Payload.TryGetValue("birthdate", out obj)) ? null : (obj as string)),
-				UpdatedAt = ((jwtSecurityToken2.Payload.TryGetValue("updated_at", out obj) && obj is int) ? new DateTime?(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds((double)((int)obj))) : null),
+				UpdatedAt = ((jwtSecurityToken2.Payload.TryGetValue("updated_at", out obj) && obj is int) ? new DateTime?(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds((int)obj)) : null),
 				AtHash = ((!jwtSecurityToken2.Payload.TryGetValue("at_hash", out obj)) ? null : (obj as string)),
 				CHash = ((!jwtSecurityToken2.Payload.TryGetValue("c_hash", out obj)) ? null : (obj as string)),
 				Groups = ((jwtSecurityToken2.Payload.TryGetValue("groups", out obj) && obj is JsonElement) ? (((JsonElement)obj).ValueKind switch
