@@ -49,7 +49,7 @@ namespace App.Maintenance
                 {
                     frmDbConfiguration.AttemptAutomaticUpgradeorCreate = true;
                 }
-                DialogResult dialogResult = ((Form)frmDbConfiguration).ShowDialog();
+                DialogResult dialogResult = frmDbConfiguration.ShowDialog();
             }
             ComponentInitializer.Initialize(null);
         }
