@@ -6,7 +6,7 @@ using PostSharp.Reflection;
 namespace IXLAVO.Integriti.DbObjects
 {
     /// <summary>
-    /// Aspect holders of the properties whose accessors in IXLAVO.Integriti.DbObjects.2.cs and .5.cs were woven by
+    /// Aspect holders of the properties whose accessors in IXLAVO.Integriti.DbObjects.CustomFieldValues.cs and .PermissionsAndInterceptors.cs were woven by
     /// PostSharp: one location and one ORM interception aspect per property (the bindings stand in those files).
     /// </summary>
     internal static class WovenAspects
