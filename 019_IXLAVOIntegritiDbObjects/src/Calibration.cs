@@ -93,7 +93,7 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDisplayName("Linear Effective Gain")]
 		[IRDescription("The gain that would achieve the same result (without the shift).")]
 		[ReadOnly(true)]
-		public String EffectiveGain { get { return string.Format("{0:0.0####}", (Double)((Double)Gain / (Double)(1 << Shift))); } }
+		public String EffectiveGain { get { return string.Format("{0:0.0####}", (Double)Gain / (1 << Shift)); } }
 		
 		//---------------------------------------------------------------------------------------------
 		//Calibration Quadratic Component
@@ -123,7 +123,7 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDisplayName("Quadratic Effective Gain")]
 		[IRDescription("The gain that would achieve the same result (without the shift).")]
 		[ReadOnly(true)]
-		public String QuadEffectiveGain { get { return string.Format("{0:0.0####}", (Double)((Double)QuadGain / (Double)(1 << QuadShift))); } }
+		public String QuadEffectiveGain { get { return string.Format("{0:0.0####}", (Double)QuadGain / (1 << QuadShift)); } }
 		
 		//---------------------------------------------------------------------------------------------
 		//Calibration Cubic Component
@@ -153,7 +153,7 @@ namespace IXLAVO.Integriti.DbObjects
 		[IRDisplayName("Cubic Effective Gain")]
 		[IRDescription("The gain that would achieve the same result (without the shift).")]
 		[ReadOnly(true)]
-		public String CubicEffectiveGain { get { return string.Format("{0:0.0####}", (Double)((Double)CubicGain / (Double)(1 << CubicShift))); } }
+		public String CubicEffectiveGain { get { return string.Format("{0:0.0####}", (Double)CubicGain / (1 << CubicShift)); } }
 		
 		//---------------------------------------------------------------------------------------------
 		//Display
@@ -184,13 +184,13 @@ namespace IXLAVO.Integriti.DbObjects
 				// Gain / 2^Shift, e.g. Gain 300 with Shift 8 is 300 / 256 = 1.171875, shown as
 				// 1.172 here (three decimals at most) but as 1.17188 by EffectiveGain (five), so
 				// the equation and the effective gain fields can differ in their last digits.
-				parts.Add(Gain == 0 ? "" : string.Format("(R x {0:0.0##})", (Double)((Double)Gain / (Double)(1 << Shift))));
+				parts.Add(Gain == 0 ? "" : string.Format("(R x {0:0.0##})", (Double)Gain / (1 << Shift)));
 				// QuadGain / 2^QuadShift, e.g. QuadGain 1 with QuadShift 10 is shown as 0.001
 				// (1/1024 rounded to three decimals), while QuadEffectiveGain shows 0.00098.
-				parts.Add(QuadGain == 0 ? "" : string.Format("(R² x {0:0.0##})", (Double)((Double)QuadGain / (Double)(1 << QuadShift))));
+				parts.Add(QuadGain == 0 ? "" : string.Format("(R² x {0:0.0##})", (Double)QuadGain / (1 << QuadShift)));
 				// CubicGain / 2^CubicShift; a gain too small for three decimals is shown as 0.0
 				// although the term is still listed because the raw factor is non-zero.
-				parts.Add(CubicGain == 0 ? "" : string.Format("(R³ x {0:0.0##})", (Double)((Double)CubicGain / (Double)(1 << CubicShift))));
+				parts.Add(CubicGain == 0 ? "" : string.Format("(R³ x {0:0.0##})", (Double)CubicGain / (1 << CubicShift)));
 
 				// IsNullOrWhiteSpace removes the empty placeholders, so a calibration with every
 				// factor zero yields an empty equation, or "() / (n)" if OverallShift is set.

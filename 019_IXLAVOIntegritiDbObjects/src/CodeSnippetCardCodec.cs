@@ -57,7 +57,7 @@ namespace IXLAVO.Integriti.DbObjects
                 // them.
                 if (!String.IsNullOrWhiteSpace(src.CustomSettingsXML))
                 {
-                    var setter = this.getMethod(this.createCallPointRequest((ICustomEnhancementCodeProvider)src, "SetSettingsXML"));
+                    var setter = this.getMethod(this.createCallPointRequest(src, "SetSettingsXML"));
                     if (setter != null)
                     {
                         // The settings method is invoked as a static method.

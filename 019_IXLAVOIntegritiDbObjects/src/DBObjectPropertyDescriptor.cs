@@ -99,7 +99,7 @@ namespace IXLAVO.Integriti.DbObjects
             // Default.
             VisibilityAttribute visAttrib = AttributeHelper.GetFirstCustomAttribute<VisibilityAttribute>(propertyInfo, true);
             if (AttributeHelper.HasCustomAttribute<DisplayNameAttribute>(propertyInfo, true))
-                Visibility = (VisLevel)(visAttrib == null ? VisLevel.Default : visAttrib.Level);
+                Visibility = visAttrib == null ? VisLevel.Default : visAttrib.Level;
 
 
             AddAttrs(AttributeHelper.GetFirstCustomAttribute<RequiredFirmwareVersionAttribute>(propertyInfo, true));

@@ -51,13 +51,13 @@ namespace IXLAVO.Integriti.DbObjects
                 case EntityManager.EntityIdentityType.ControllerEntity:
                 case EntityManager.EntityIdentityType.ModulePoint:
                     if (isIntegritiEntity)
-                        Controller = new Controller((int)NaturalKey.GetPartition(id));
+                        Controller = new Controller(NaturalKey.GetPartition(id));
                     else
                     {
                         // A non-Integriti owner is represented by a placeholder controller;
                         // AcceptChanges marks it unchanged so saving this record does not also try
                         // to insert that controller.
-                        Controller = new Controllers.UnknownThirdPartyController((int)NaturalKey.GetPartitionOrControllerID(id));
+                        Controller = new Controllers.UnknownThirdPartyController(NaturalKey.GetPartitionOrControllerID(id));
                         Controller.AcceptChanges();
                     }
                         

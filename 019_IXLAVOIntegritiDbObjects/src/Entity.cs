@@ -156,7 +156,7 @@ namespace IXLAVO.Integriti.DbObjects
             // looked up for that partition and the given address.
             var partID = NaturalKey.GetPartition(ID);
 
-            this.ID = EntityManager.GetNaturalKey(partID, (ushort)partID, mn_Address);
+            this.ID = EntityManager.GetNaturalKey(partID, partID, mn_Address);
         }
 
         /// <summary>

@@ -732,19 +732,19 @@ namespace IXLAVO.Integriti.DbObjects
             switch (cType)
             {
                 case ControllerType.IntegritiController:
-                    return new Controller((int)NaturalKey.GetPartition(naturalKey));
+                    return new Controller(NaturalKey.GetPartition(naturalKey));
                 case ControllerType.SaltoController:
-                    return new IXLAVO.Integriti.DbObjects.Controllers.SaltoController((int)NaturalKey.GetPartition(naturalKey));
+                    return new IXLAVO.Integriti.DbObjects.Controllers.SaltoController(NaturalKey.GetPartition(naturalKey));
                 case ControllerType.DormakabaController:
-                    return new IXLAVO.Integriti.DbObjects.Controllers.DormakabaController((int)NaturalKey.GetPartition(naturalKey));
+                    return new IXLAVO.Integriti.DbObjects.Controllers.DormakabaController(NaturalKey.GetPartition(naturalKey));
                 case ControllerType.InceptionController:
-                    return new IXLAVO.Integriti.DbObjects.Controllers.InceptionController((int)NaturalKey.GetPartition(naturalKey));
+                    return new IXLAVO.Integriti.DbObjects.Controllers.InceptionController(NaturalKey.GetPartition(naturalKey));
                 case ControllerType.UnknownThirdPartyController:
-                    return new IXLAVO.Integriti.DbObjects.Controllers.UnknownThirdPartyController((int)NaturalKey.GetPartition(naturalKey));
+                    return new IXLAVO.Integriti.DbObjects.Controllers.UnknownThirdPartyController(NaturalKey.GetPartition(naturalKey));
                 case ControllerType.Veldadex1KController:
-                    return new Integriti.DbObjects.Controllers.Veldadex1KController((int)NaturalKey.GetPartition(naturalKey));
+                    return new Integriti.DbObjects.Controllers.Veldadex1KController(NaturalKey.GetPartition(naturalKey));
                 case ControllerType.SchindlerController:
-                    return new Integriti.DbObjects.Controllers.SchindlerController((int)NaturalKey.GetPartition(naturalKey));
+                    return new Integriti.DbObjects.Controllers.SchindlerController(NaturalKey.GetPartition(naturalKey));
                 default:
                     // A controller type added to the enum must also get a case here, or creating
                     // its items throws.

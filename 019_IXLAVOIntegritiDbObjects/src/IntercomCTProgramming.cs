@@ -53,7 +53,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// The editor limits this to 0 through 65535 seconds, for example 18 hours 12 mins 15 secs.
         /// Zero means the door's own unlock time is used.
         /// </summary>
-        [PersistedProperty("DoorTimeTicks"), IRCategory("Door / Lift Options"), IRDisplayName("Door Time"), IRDescription("Time the door will be unlocked for. (0 means use the door's time)"), TimeEditor(MinimumValueMS = 0, MaximumValueMS = ((ushort)(65535)) * 1000, EditMask = "hh 'hours' mm 'mins' ss 'secs'")]
+        [PersistedProperty("DoorTimeTicks"), IRCategory("Door / Lift Options"), IRDisplayName("Door Time"), IRDescription("Time the door will be unlocked for. (0 means use the door's time)"), TimeEditor(MinimumValueMS = 0, MaximumValueMS = 65535 * 1000, EditMask = "hh 'hours' mm 'mins' ss 'secs'")]
         public TimeSpan DoorTime
         {
             get
@@ -75,7 +75,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// The editor limits this to 0 through 255 seconds, which is at most 4 mins 15 secs, so the
         /// edit mask has no hours part. Zero means the floor's own time is used.
         /// </summary>
-        [PersistedProperty("FloorTimeTicks"), IRCategory("Door / Lift Options"), IRDisplayName("Floor Time"), IRDescription("Time the Floor(s) will be unsecured for. (0 means use the Floor's time)"), TimeEditor(MinimumValueMS = 0, MaximumValueMS = ((ushort)(255)) * 1000, EditMask = "m 'mins' ss 'secs'")]
+        [PersistedProperty("FloorTimeTicks"), IRCategory("Door / Lift Options"), IRDisplayName("Floor Time"), IRDescription("Time the Floor(s) will be unsecured for. (0 means use the Floor's time)"), TimeEditor(MinimumValueMS = 0, MaximumValueMS = 255 * 1000, EditMask = "m 'mins' ss 'secs'")]
         public TimeSpan FloorTime
         {
             get
@@ -96,7 +96,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// <summary>
         /// The editor limits this to 0 through 65535 seconds, the same range as DoorTime.
         /// </summary>
-        [PersistedProperty("HeartbeatTimeoutTicks"), IRCategory("Door / Lift Options"), IRDisplayName("Heartbeat Time"), IRDescription(""), TimeEditor(MinimumValueMS = 0, MaximumValueMS = ((ushort)(65535)) * 1000, EditMask = "hh 'hours' mm 'mins' ss 'secs'")]
+        [PersistedProperty("HeartbeatTimeoutTicks"), IRCategory("Door / Lift Options"), IRDisplayName("Heartbeat Time"), IRDescription(""), TimeEditor(MinimumValueMS = 0, MaximumValueMS = 65535 * 1000, EditMask = "hh 'hours' mm 'mins' ss 'secs'")]
         public TimeSpan HeartbeatTimeout
         {
             get

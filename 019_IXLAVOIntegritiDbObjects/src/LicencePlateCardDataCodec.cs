@@ -230,7 +230,7 @@ namespace IXLAVO.Integriti.DbObjects
             var urf8Encoded = Encoding.UTF8.GetBytes(licencePlate);
             // The CRC is formatted as hex and turned back into bytes, giving the checksum bytes in
             // big-endian order, usually four.
-            var crc32 = (byte[])Util.HexConverter.FromHex(Crc32.ComputeChecksum(urf8Encoded).ToString("X2"));
+            var crc32 = Util.HexConverter.FromHex(Crc32.ComputeChecksum(urf8Encoded).ToString("X2"));
 
             // Needs room for the header byte plus the checksum; a smaller payload throws.
             if (crc32.Length > cardData.Length - 1)

@@ -22,7 +22,7 @@ namespace IXLAVO.Integriti.DbObjects
         /// controller, type and number through the other constructor.
         /// </summary>
         public ModuleEntity( Controller controller, ModuleType moduleType, byte moduleNumber, byte pointNumber )
-            : this ((LANModuleBase)EntityManager.CreateInstance(EntityManager.GetEntityInfo(moduleType).EntityType, controller, (int)moduleNumber), pointNumber)
+            : this ((LANModuleBase)EntityManager.CreateInstance(EntityManager.GetEntityInfo(moduleType).EntityType, controller, moduleNumber), pointNumber)
         {
         }
 

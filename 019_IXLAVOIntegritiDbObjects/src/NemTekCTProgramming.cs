@@ -243,7 +243,7 @@ namespace IXLAVO.Integriti.DbObjects
                 // Indexer throws KeyNotFoundException when the point number has no entry, so an
                 // energizer input outside 1 to 26 (0x01 to 0x1A) stops the loop part way. Inputs
                 // already renamed and saved keep their new names.
-                oInput.Name = sPrefix + InputPointNames[(int)oInput.PointNumber];
+                oInput.Name = sPrefix + InputPointNames[oInput.PointNumber];
                 session.Save(oInput);
             }
 
@@ -252,7 +252,7 @@ namespace IXLAVO.Integriti.DbObjects
                 // Same rule as the inputs: only point numbers 1 to 14 (0x01 to 0x0E) have names.
                 // Any other auxiliary point throws here, after every input has been renamed and
                 // saved.
-                oOutput.Name = sPrefix + AuxiliaryPointNames[(int)oOutput.PointNumber];
+                oOutput.Name = sPrefix + AuxiliaryPointNames[oOutput.PointNumber];
                 session.Save(oOutput);
             }
         }

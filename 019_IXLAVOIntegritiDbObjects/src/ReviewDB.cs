@@ -133,7 +133,7 @@ namespace IXLAVO.Integriti.DbObjects
 					if (Size >= Quota)
 						s.Intensity = StatusIntensity.Blue;
 					else if (Quota > 0)
-						s.PercentComplete = (int)(((double)Size / (double)Quota) * 100);
+						s.PercentComplete = (int)(((double)Size / Quota) * 100);
 					break;
 				// Only RegistrationPending reaches here, because every other status is handled
 				// above.

@@ -17,7 +17,7 @@ namespace IXLAVO.Integriti.DbObjects
             // A null controller maps to partition 0 and controller 0, so the key is still built
             // without a controller.
             ushort ctrlId = (ushort)(controller?.ID ?? 0);
-            ushort partitionId = (ushort)(controller?.PartitionID ?? 0);
+            ushort partitionId = controller?.PartitionID ?? 0;
             // A leading '@' asks for the analog value and '#' for the count; any other first
             // character leaves the Boolean state access. An empty address throws here.
             if (address[0] == '@')

@@ -214,7 +214,7 @@ namespace IXLAVO.Integriti.DbObjects
                 // position. Digit 0 is stored as 1 and digit 9 as 10. Position i goes into bits
                 // 31-4i down to 28-4i, so the first digit fills the top nibble. For example, "12"
                 // packs to 0x23000000.
-                tempCode |= ((((uint)num - (uint)'0') + 1) & 0xF) << (32 - ((i + 1) * 4));
+                tempCode |= ((((uint)num - '0') + 1) & 0xF) << (32 - ((i + 1) * 4));
             }
 
             return tempCode;

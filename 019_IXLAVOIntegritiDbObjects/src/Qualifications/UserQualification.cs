@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.DbObjects.Qualifications
                 _configuration = value;
                 // Keeps the stored type column in step with the configuration; a null
                 // configuration resets the type to 0.
-                ConfigurationType = (QualificationTypes)(value?.ConfigurationType ?? 0);
+                ConfigurationType = value?.ConfigurationType ?? 0;
             }
         }
 

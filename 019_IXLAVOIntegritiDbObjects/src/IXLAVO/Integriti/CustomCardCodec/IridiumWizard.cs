@@ -216,7 +216,7 @@ namespace IXLAVO.Integriti.CustomCardCodec
                 StringBuilder builder = new StringBuilder();
 
                 foreach (byte offset in offsets)
-                    builder.Append(stringBuilder[(int)offset]);
+                    builder.Append(stringBuilder[offset]);
 
                 return Convert.ToInt64(builder.ToString(), 2);
             }
