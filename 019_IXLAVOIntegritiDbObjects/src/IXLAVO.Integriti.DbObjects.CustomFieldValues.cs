@@ -54,7 +54,7 @@ namespace IXLAVO.Integriti.DbObjects
 				// All reads go through the aspect, which reaches the backing field through the
 				// binding; reading the field directly would bypass the interception hooks.
 				LocationInterceptionArgsImpl<String> args = new LocationInterceptionArgsImpl<String>(this, Arguments.Empty);
-				((LocationLevelAdviceArgs)args).Location = IndexedStringCustomFieldValueAspects.IndexedStringValueLocation;
+				args.Location = IndexedStringCustomFieldValueAspects.IndexedStringValueLocation;
 				args.TypedBinding = IndexedStringValueBinding.Instance;
 				IndexedStringCustomFieldValueAspects.IndexedStringValueAspect.OnGetValue(args);
 				return args.TypedValue;
@@ -64,9 +64,9 @@ namespace IXLAVO.Integriti.DbObjects
 				// Writes are handed to the aspect rather than stored here; the field only changes
 				// if the aspect proceeds through the binding's SetValue.
 				LocationInterceptionArgsImpl<String> args = new LocationInterceptionArgsImpl<String>(this, Arguments.Empty);
-				((LocationLevelAdviceArgs)args).Location = IndexedStringCustomFieldValueAspects.IndexedStringValueLocation;
+				args.Location = IndexedStringCustomFieldValueAspects.IndexedStringValueLocation;
 				args.TypedBinding = IndexedStringValueBinding.Instance;
-				((LocationLevelAdviceArgs)args).LocationName = "IndexedStringValue";
+				args.LocationName = "IndexedStringValue";
 				args.TypedValue = value;
 				IndexedStringCustomFieldValueAspects.IndexedStringValueAspect.OnSetValue(args);
 			}
@@ -250,7 +250,7 @@ namespace IXLAVO.Integriti.DbObjects
 			get
 			{
 				LocationInterceptionArgsImpl<Int64> args = new LocationInterceptionArgsImpl<Int64>(this, Arguments.Empty);
-				((LocationLevelAdviceArgs)args).Location = LongCustomFieldValueAspects.LongValueLocation;
+				args.Location = LongCustomFieldValueAspects.LongValueLocation;
 				args.TypedBinding = LongValueBinding.Instance;
 				LongCustomFieldValueAspects.LongValueAspect.OnGetValue(args);
 				return args.TypedValue;
@@ -258,9 +258,9 @@ namespace IXLAVO.Integriti.DbObjects
 			set
 			{
 				LocationInterceptionArgsImpl<Int64> args = new LocationInterceptionArgsImpl<Int64>(this, Arguments.Empty);
-				((LocationLevelAdviceArgs)args).Location = LongCustomFieldValueAspects.LongValueLocation;
+				args.Location = LongCustomFieldValueAspects.LongValueLocation;
 				args.TypedBinding = LongValueBinding.Instance;
-				((LocationLevelAdviceArgs)args).LocationName = "LongValue";
+				args.LocationName = "LongValue";
 				args.TypedValue = value;
 				LongCustomFieldValueAspects.LongValueAspect.OnSetValue(args);
 			}
@@ -400,7 +400,7 @@ namespace IXLAVO.Integriti.DbObjects
 			get
 			{
 				LocationInterceptionArgsImpl<Double> args = new LocationInterceptionArgsImpl<Double>(this, Arguments.Empty);
-				((LocationLevelAdviceArgs)args).Location = DoubleCustomFieldValueAspects.DoubleValueLocation;
+				args.Location = DoubleCustomFieldValueAspects.DoubleValueLocation;
 				args.TypedBinding = DoubleValueBinding.Instance;
 				DoubleCustomFieldValueAspects.DoubleValueAspect.OnGetValue(args);
 				return args.TypedValue;
@@ -408,9 +408,9 @@ namespace IXLAVO.Integriti.DbObjects
 			set
 			{
 				LocationInterceptionArgsImpl<Double> args = new LocationInterceptionArgsImpl<Double>(this, Arguments.Empty);
-				((LocationLevelAdviceArgs)args).Location = DoubleCustomFieldValueAspects.DoubleValueLocation;
+				args.Location = DoubleCustomFieldValueAspects.DoubleValueLocation;
 				args.TypedBinding = DoubleValueBinding.Instance;
-				((LocationLevelAdviceArgs)args).LocationName = "DoubleValue";
+				args.LocationName = "DoubleValue";
 				args.TypedValue = value;
 				DoubleCustomFieldValueAspects.DoubleValueAspect.OnSetValue(args);
 			}
@@ -536,7 +536,7 @@ namespace IXLAVO.Integriti.DbObjects
 			get
 			{
 				LocationInterceptionArgsImpl<Guid> args = new LocationInterceptionArgsImpl<Guid>(this, Arguments.Empty);
-				((LocationLevelAdviceArgs)args).Location = GuidCustomFieldValueAspects.GuidValueLocation;
+				args.Location = GuidCustomFieldValueAspects.GuidValueLocation;
 				args.TypedBinding = GuidValueBinding.Instance;
 				GuidCustomFieldValueAspects.GuidValueAspect.OnGetValue(args);
 				return args.TypedValue;
@@ -544,9 +544,9 @@ namespace IXLAVO.Integriti.DbObjects
 			set
 			{
 				LocationInterceptionArgsImpl<Guid> args = new LocationInterceptionArgsImpl<Guid>(this, Arguments.Empty);
-				((LocationLevelAdviceArgs)args).Location = GuidCustomFieldValueAspects.GuidValueLocation;
+				args.Location = GuidCustomFieldValueAspects.GuidValueLocation;
 				args.TypedBinding = GuidValueBinding.Instance;
-				((LocationLevelAdviceArgs)args).LocationName = "GuidValue";
+				args.LocationName = "GuidValue";
 				args.TypedValue = value;
 				GuidCustomFieldValueAspects.GuidValueAspect.OnSetValue(args);
 			}

@@ -45,16 +45,16 @@ namespace IXLAVO.Integriti.DbObjects {
                 // Every access runs through the aspect first, so reads and writes can be
                 // intercepted. The backing field is reached only through the binding below.
                 LocationInterceptionArgsImpl<User> args = new LocationInterceptionArgsImpl<User>(this, Arguments.Empty);
-                ((LocationLevelAdviceArgs)args).Location = UserPermissionAspects.UserLocation;
+                args.Location = UserPermissionAspects.UserLocation;
                 args.TypedBinding = UserLocationBinding.Instance;
                 UserPermissionAspects.UserAspect.OnGetValue(args);
                 return args.TypedValue;
             }
             set {
                 LocationInterceptionArgsImpl<User> args = new LocationInterceptionArgsImpl<User>(this, Arguments.Empty);
-                ((LocationLevelAdviceArgs)args).Location = UserPermissionAspects.UserLocation;
+                args.Location = UserPermissionAspects.UserLocation;
                 args.TypedBinding = UserLocationBinding.Instance;
-                ((LocationLevelAdviceArgs)args).LocationName = "User";
+                args.LocationName = "User";
                 args.TypedValue = value;
                 UserPermissionAspects.UserAspect.OnSetValue(args);
             }
@@ -64,16 +64,16 @@ namespace IXLAVO.Integriti.DbObjects {
         public bool ManagedByActiveDirectory {
             get {
                 LocationInterceptionArgsImpl<bool> args = new LocationInterceptionArgsImpl<bool>(this, Arguments.Empty);
-                ((LocationLevelAdviceArgs)args).Location = UserPermissionAspects.ManagedByActiveDirectoryLocation;
+                args.Location = UserPermissionAspects.ManagedByActiveDirectoryLocation;
                 args.TypedBinding = ManagedByActiveDirectoryLocationBinding.Instance;
                 UserPermissionAspects.ManagedByActiveDirectoryAspect.OnGetValue(args);
                 return args.TypedValue;
             }
             set {
                 LocationInterceptionArgsImpl<bool> args = new LocationInterceptionArgsImpl<bool>(this, Arguments.Empty);
-                ((LocationLevelAdviceArgs)args).Location = UserPermissionAspects.ManagedByActiveDirectoryLocation;
+                args.Location = UserPermissionAspects.ManagedByActiveDirectoryLocation;
                 args.TypedBinding = ManagedByActiveDirectoryLocationBinding.Instance;
-                ((LocationLevelAdviceArgs)args).LocationName = "ManagedByActiveDirectory";
+                args.LocationName = "ManagedByActiveDirectory";
                 args.TypedValue = value;
                 UserPermissionAspects.ManagedByActiveDirectoryAspect.OnSetValue(args);
             }

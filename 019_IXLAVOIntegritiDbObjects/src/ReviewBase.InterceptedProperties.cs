@@ -34,7 +34,7 @@ namespace IXLAVO.Integriti.DbObjects
 				// TypedBinding set next tell the aspect which member and which storage accessor it
 				// is handling.
 				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.LocalTimeGeneratedLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.LocalTimeGeneratedLocation;
 				// The binding is the path to the underlying storage. An aspect that does not
 				// proceed through it returns TypedValue unchanged from the args.
 				__interceptionArgs.TypedBinding = LocalTimeBinding.Instance;
@@ -49,9 +49,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.LocalTimeGeneratedLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.LocalTimeGeneratedLocation;
 				__interceptionArgs.TypedBinding = LocalTimeBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "LocalTimeGenerated";
+				__interceptionArgs.LocationName = "LocalTimeGenerated";
 				__interceptionArgs.TypedValue = value;
 				// The value is handed over through TypedValue, and the aspect decides whether and
 				// how it reaches storage via the binding.
@@ -93,7 +93,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new System.DateTime();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
 				__interceptionArgs.TypedBinding = UtcTimeBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2687.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -103,9 +103,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
 				__interceptionArgs.TypedBinding = UtcTimeBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "UTCTimeGenerated";
+				__interceptionArgs.LocationName = "UTCTimeGenerated";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2687.OnSetValue(__interceptionArgs);
 			}
@@ -126,7 +126,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new System.DateTime();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
 				__interceptionArgs.TypedBinding = UtcInsertedBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2688.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -136,9 +136,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
 				__interceptionArgs.TypedBinding = UtcInsertedBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "UTCTimeInserted";
+				__interceptionArgs.LocationName = "UTCTimeInserted";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2688.OnSetValue(__interceptionArgs);
 			}
@@ -161,7 +161,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new Integriti.DbObjects.ReviewBase.ClassificationFlags();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ClassificationFlags>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.ClassificationLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.ClassificationLocation;
 				__interceptionArgs.TypedBinding = ClassificationBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2689.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -171,9 +171,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ClassificationFlags>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.ClassificationLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.ClassificationLocation;
 				__interceptionArgs.TypedBinding = ClassificationBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "Classification";
+				__interceptionArgs.LocationName = "Classification";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2689.OnSetValue(__interceptionArgs);
 			}
@@ -193,7 +193,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new Integriti.DbObjects.ReviewBase.Levels();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Levels>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.LevelLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.LevelLocation;
 				__interceptionArgs.TypedBinding = LevelBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2690.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -203,9 +203,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Levels>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.LevelLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.LevelLocation;
 				__interceptionArgs.TypedBinding = LevelBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "Level";
+				__interceptionArgs.LocationName = "Level";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2690.OnSetValue(__interceptionArgs);
 			}
@@ -226,7 +226,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new Integriti.DbObjects.ReviewBase.Priorities();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Priorities>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.PriorityLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.PriorityLocation;
 				__interceptionArgs.TypedBinding = PriorityBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2691.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -236,9 +236,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Priorities>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.PriorityLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.PriorityLocation;
 				__interceptionArgs.TypedBinding = PriorityBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "Priority";
+				__interceptionArgs.LocationName = "Priority";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2691.OnSetValue(__interceptionArgs);
 			}
@@ -259,7 +259,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new Integriti.DbObjects.ReviewBase.ReviewTypes();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ReviewTypes>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.TypeLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.TypeLocation;
 				__interceptionArgs.TypedBinding = TypeBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2692.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -269,9 +269,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ReviewTypes>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.TypeLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.TypeLocation;
 				__interceptionArgs.TypedBinding = TypeBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "Type";
+				__interceptionArgs.LocationName = "Type";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2692.OnSetValue(__interceptionArgs);
 			}
@@ -290,7 +290,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new long();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.Entity1IdLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.Entity1IdLocation;
 				__interceptionArgs.TypedBinding = Entity1IdBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2693.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -300,9 +300,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.Entity1IdLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.Entity1IdLocation;
 				__interceptionArgs.TypedBinding = Entity1IdBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "Entity_1_ID";
+				__interceptionArgs.LocationName = "Entity_1_ID";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2693.OnSetValue(__interceptionArgs);
 			}
@@ -318,7 +318,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new long();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.Entity2IdLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.Entity2IdLocation;
 				__interceptionArgs.TypedBinding = Entity2IdBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2694.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -328,9 +328,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.Entity2IdLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.Entity2IdLocation;
 				__interceptionArgs.TypedBinding = Entity2IdBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "Entity_2_ID";
+				__interceptionArgs.LocationName = "Entity_2_ID";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2694.OnSetValue(__interceptionArgs);
 			}
@@ -346,7 +346,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new long();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.Entity3IdLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.Entity3IdLocation;
 				__interceptionArgs.TypedBinding = Entity3IdBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2695.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -356,9 +356,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.Entity3IdLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.Entity3IdLocation;
 				__interceptionArgs.TypedBinding = Entity3IdBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "Entity_3_ID";
+				__interceptionArgs.LocationName = "Entity_3_ID";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2695.OnSetValue(__interceptionArgs);
 			}
@@ -375,7 +375,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __temp_meth_result = new long();
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.Entity4IdLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.Entity4IdLocation;
 				__interceptionArgs.TypedBinding = Entity4IdBinding.Instance;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2696.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
@@ -385,9 +385,9 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				Arguments __args = Arguments.Empty;
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				((LocationLevelAdviceArgs)__interceptionArgs).Location = ReviewBaseInterceptors.Entity4IdLocation;
+				__interceptionArgs.Location = ReviewBaseInterceptors.Entity4IdLocation;
 				__interceptionArgs.TypedBinding = Entity4IdBinding.Instance;
-				((LocationLevelAdviceArgs)__interceptionArgs).LocationName = "Entity_4_ID";
+				__interceptionArgs.LocationName = "Entity_4_ID";
 				__interceptionArgs.TypedValue = value;
 				ReviewBaseInterceptors.ReviewBaseInterceptAspect2696.OnSetValue(__interceptionArgs);
 			}
