@@ -41,7 +41,7 @@ namespace IXLAVO.Integriti.DbObjects
 				// Each property has its own aspect instance, and the Location, binding and aspect
 				// must all belong to the same property. Pairing one property's binding with
 				// another's aspect would read or write the wrong field.
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2686.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.LocalTimeGeneratedAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -55,7 +55,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedValue = value;
 				// The value is handed over through TypedValue, and the aspect decides whether and
 				// how it reaches storage via the binding.
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2686.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.LocalTimeGeneratedAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -95,7 +95,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
 				__interceptionArgs.TypedBinding = UtcTimeBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2687.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.UtcTimeGeneratedAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -107,7 +107,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = UtcTimeBinding.Instance;
 				__interceptionArgs.LocationName = "UTCTimeGenerated";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2687.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.UtcTimeGeneratedAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -128,7 +128,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
 				__interceptionArgs.TypedBinding = UtcInsertedBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2688.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.UtcTimeInsertedAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -140,7 +140,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = UtcInsertedBinding.Instance;
 				__interceptionArgs.LocationName = "UTCTimeInserted";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2688.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.UtcTimeInsertedAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -163,7 +163,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ClassificationFlags>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.ClassificationLocation;
 				__interceptionArgs.TypedBinding = ClassificationBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2689.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.ClassificationAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -175,7 +175,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = ClassificationBinding.Instance;
 				__interceptionArgs.LocationName = "Classification";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2689.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.ClassificationAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -195,7 +195,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Levels>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.LevelLocation;
 				__interceptionArgs.TypedBinding = LevelBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2690.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.LevelAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -207,7 +207,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = LevelBinding.Instance;
 				__interceptionArgs.LocationName = "Level";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2690.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.LevelAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -228,7 +228,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Priorities>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.PriorityLocation;
 				__interceptionArgs.TypedBinding = PriorityBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2691.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.PriorityAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -240,7 +240,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = PriorityBinding.Instance;
 				__interceptionArgs.LocationName = "Priority";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2691.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.PriorityAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -261,7 +261,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ReviewTypes>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.TypeLocation;
 				__interceptionArgs.TypedBinding = TypeBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2692.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.TypeAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -273,7 +273,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = TypeBinding.Instance;
 				__interceptionArgs.LocationName = "Type";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2692.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.TypeAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -292,7 +292,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.Entity1IdLocation;
 				__interceptionArgs.TypedBinding = Entity1IdBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2693.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.Entity1IdAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -304,7 +304,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = Entity1IdBinding.Instance;
 				__interceptionArgs.LocationName = "Entity_1_ID";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2693.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.Entity1IdAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -320,7 +320,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.Entity2IdLocation;
 				__interceptionArgs.TypedBinding = Entity2IdBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2694.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.Entity2IdAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -332,7 +332,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = Entity2IdBinding.Instance;
 				__interceptionArgs.LocationName = "Entity_2_ID";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2694.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.Entity2IdAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -348,7 +348,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.Entity3IdLocation;
 				__interceptionArgs.TypedBinding = Entity3IdBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2695.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.Entity3IdAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -360,7 +360,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = Entity3IdBinding.Instance;
 				__interceptionArgs.LocationName = "Entity_3_ID";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2695.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.Entity3IdAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 		/// <summary>
@@ -377,7 +377,7 @@ namespace IXLAVO.Integriti.DbObjects
 				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
 				__interceptionArgs.Location = ReviewBaseInterceptors.Entity4IdLocation;
 				__interceptionArgs.TypedBinding = Entity4IdBinding.Instance;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2696.OnGetValue(__interceptionArgs);
+				ReviewBaseInterceptors.Entity4IdAspect.OnGetValue(__interceptionArgs);
 				__temp_meth_result = __interceptionArgs.TypedValue;
 				return __temp_meth_result;
 			}
@@ -389,7 +389,7 @@ namespace IXLAVO.Integriti.DbObjects
 				__interceptionArgs.TypedBinding = Entity4IdBinding.Instance;
 				__interceptionArgs.LocationName = "Entity_4_ID";
 				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ReviewBaseInterceptAspect2696.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.Entity4IdAspect.OnSetValue(__interceptionArgs);
 			}
 		}
 	}

@@ -70,17 +70,17 @@ namespace IXLAVO.Integriti.DbObjects
             public static readonly LocationInfo Entity3IdLocation = new LocationInfo(typeof(ReviewBase).GetProperty(nameof(ReviewBase.Entity_3_ID)));
             public static readonly LocationInfo Entity4IdLocation = new LocationInfo(typeof(ReviewBase).GetProperty(nameof(ReviewBase.Entity_4_ID)));
 
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2686 = CreateAspect(LocalTimeGeneratedLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2687 = CreateAspect(UtcTimeGeneratedLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2688 = CreateAspect(UtcTimeInsertedLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2689 = CreateAspect(ClassificationLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2690 = CreateAspect(LevelLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2691 = CreateAspect(PriorityLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2692 = CreateAspect(TypeLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2693 = CreateAspect(Entity1IdLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2694 = CreateAspect(Entity2IdLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2695 = CreateAspect(Entity3IdLocation);
-            public static readonly ORMInterceptPropertyAspect ReviewBaseInterceptAspect2696 = CreateAspect(Entity4IdLocation);
+            public static readonly ORMInterceptPropertyAspect LocalTimeGeneratedAspect = CreateAspect(LocalTimeGeneratedLocation);
+            public static readonly ORMInterceptPropertyAspect UtcTimeGeneratedAspect = CreateAspect(UtcTimeGeneratedLocation);
+            public static readonly ORMInterceptPropertyAspect UtcTimeInsertedAspect = CreateAspect(UtcTimeInsertedLocation);
+            public static readonly ORMInterceptPropertyAspect ClassificationAspect = CreateAspect(ClassificationLocation);
+            public static readonly ORMInterceptPropertyAspect LevelAspect = CreateAspect(LevelLocation);
+            public static readonly ORMInterceptPropertyAspect PriorityAspect = CreateAspect(PriorityLocation);
+            public static readonly ORMInterceptPropertyAspect TypeAspect = CreateAspect(TypeLocation);
+            public static readonly ORMInterceptPropertyAspect Entity1IdAspect = CreateAspect(Entity1IdLocation);
+            public static readonly ORMInterceptPropertyAspect Entity2IdAspect = CreateAspect(Entity2IdLocation);
+            public static readonly ORMInterceptPropertyAspect Entity3IdAspect = CreateAspect(Entity3IdLocation);
+            public static readonly ORMInterceptPropertyAspect Entity4IdAspect = CreateAspect(Entity4IdLocation);
 
             private static ORMInterceptPropertyAspect CreateAspect(LocationInfo location)
             {
