@@ -25,37 +25,32 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				// The default here is only a placeholder. The returned value is whatever the
-				// aspect leaves in TypedValue after OnGetValue, whether or not it reads through
-				// the binding.
-				var __temp_meth_result = new System.DateTime();
-				Arguments __args = Arguments.Empty;
+				// The returned value is whatever the aspect leaves in TypedValue after OnGetValue,
+				// whether or not it reads through the binding.
 				// Each access builds fresh interception args with no arguments. The Location and
 				// TypedBinding set next tell the aspect which member and which storage accessor it
 				// is handling.
-				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.LocalTimeGeneratedLocation;
+				var args = new LocationInterceptionArgsImpl<System.DateTime>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.LocalTimeGeneratedLocation;
 				// The binding is the path to the underlying storage. An aspect that does not
 				// proceed through it returns TypedValue unchanged from the args.
-				__interceptionArgs.TypedBinding = LocalTimeBinding.Instance;
+				args.TypedBinding = LocalTimeBinding.Instance;
 				// Each property has its own aspect instance, and the Location, binding and aspect
 				// must all belong to the same property. Pairing one property's binding with
 				// another's aspect would read or write the wrong field.
-				ReviewBaseInterceptors.LocalTimeGeneratedAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				ReviewBaseInterceptors.LocalTimeGeneratedAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.LocalTimeGeneratedLocation;
-				__interceptionArgs.TypedBinding = LocalTimeBinding.Instance;
-				__interceptionArgs.LocationName = "LocalTimeGenerated";
-				__interceptionArgs.TypedValue = value;
+				var args = new LocationInterceptionArgsImpl<System.DateTime>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.LocalTimeGeneratedLocation;
+				args.TypedBinding = LocalTimeBinding.Instance;
+				args.LocationName = "LocalTimeGenerated";
+				args.TypedValue = value;
 				// The value is handed over through TypedValue, and the aspect decides whether and
 				// how it reaches storage via the binding.
-				ReviewBaseInterceptors.LocalTimeGeneratedAspect.OnSetValue(__interceptionArgs);
+				ReviewBaseInterceptors.LocalTimeGeneratedAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -90,24 +85,20 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				var __temp_meth_result = new System.DateTime();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
-				__interceptionArgs.TypedBinding = UtcTimeBinding.Instance;
-				ReviewBaseInterceptors.UtcTimeGeneratedAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<System.DateTime>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
+				args.TypedBinding = UtcTimeBinding.Instance;
+				ReviewBaseInterceptors.UtcTimeGeneratedAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
-				__interceptionArgs.TypedBinding = UtcTimeBinding.Instance;
-				__interceptionArgs.LocationName = "UTCTimeGenerated";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.UtcTimeGeneratedAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<System.DateTime>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.UtcTimeGeneratedLocation;
+				args.TypedBinding = UtcTimeBinding.Instance;
+				args.LocationName = "UTCTimeGenerated";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.UtcTimeGeneratedAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -123,24 +114,20 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				var __temp_meth_result = new System.DateTime();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
-				__interceptionArgs.TypedBinding = UtcInsertedBinding.Instance;
-				ReviewBaseInterceptors.UtcTimeInsertedAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<System.DateTime>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
+				args.TypedBinding = UtcInsertedBinding.Instance;
+				ReviewBaseInterceptors.UtcTimeInsertedAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<System.DateTime>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
-				__interceptionArgs.TypedBinding = UtcInsertedBinding.Instance;
-				__interceptionArgs.LocationName = "UTCTimeInserted";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.UtcTimeInsertedAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<System.DateTime>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.UtcTimeInsertedLocation;
+				args.TypedBinding = UtcInsertedBinding.Instance;
+				args.LocationName = "UTCTimeInserted";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.UtcTimeInsertedAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -158,24 +145,20 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				// A new enum instance is the zero value, and it is always overwritten by
 				// TypedValue below.
-				var __temp_meth_result = new Integriti.DbObjects.ReviewBase.ClassificationFlags();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ClassificationFlags>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.ClassificationLocation;
-				__interceptionArgs.TypedBinding = ClassificationBinding.Instance;
-				ReviewBaseInterceptors.ClassificationAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ClassificationFlags>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.ClassificationLocation;
+				args.TypedBinding = ClassificationBinding.Instance;
+				ReviewBaseInterceptors.ClassificationAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ClassificationFlags>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.ClassificationLocation;
-				__interceptionArgs.TypedBinding = ClassificationBinding.Instance;
-				__interceptionArgs.LocationName = "Classification";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.ClassificationAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ClassificationFlags>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.ClassificationLocation;
+				args.TypedBinding = ClassificationBinding.Instance;
+				args.LocationName = "Classification";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.ClassificationAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -190,24 +173,20 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				var __temp_meth_result = new Integriti.DbObjects.ReviewBase.Levels();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Levels>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.LevelLocation;
-				__interceptionArgs.TypedBinding = LevelBinding.Instance;
-				ReviewBaseInterceptors.LevelAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Levels>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.LevelLocation;
+				args.TypedBinding = LevelBinding.Instance;
+				ReviewBaseInterceptors.LevelAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Levels>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.LevelLocation;
-				__interceptionArgs.TypedBinding = LevelBinding.Instance;
-				__interceptionArgs.LocationName = "Level";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.LevelAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Levels>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.LevelLocation;
+				args.TypedBinding = LevelBinding.Instance;
+				args.LocationName = "Level";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.LevelAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -223,24 +202,20 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				var __temp_meth_result = new Integriti.DbObjects.ReviewBase.Priorities();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Priorities>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.PriorityLocation;
-				__interceptionArgs.TypedBinding = PriorityBinding.Instance;
-				ReviewBaseInterceptors.PriorityAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Priorities>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.PriorityLocation;
+				args.TypedBinding = PriorityBinding.Instance;
+				ReviewBaseInterceptors.PriorityAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Priorities>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.PriorityLocation;
-				__interceptionArgs.TypedBinding = PriorityBinding.Instance;
-				__interceptionArgs.LocationName = "Priority";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.PriorityAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.Priorities>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.PriorityLocation;
+				args.TypedBinding = PriorityBinding.Instance;
+				args.LocationName = "Priority";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.PriorityAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -256,24 +231,20 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				var __temp_meth_result = new Integriti.DbObjects.ReviewBase.ReviewTypes();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ReviewTypes>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.TypeLocation;
-				__interceptionArgs.TypedBinding = TypeBinding.Instance;
-				ReviewBaseInterceptors.TypeAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ReviewTypes>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.TypeLocation;
+				args.TypedBinding = TypeBinding.Instance;
+				ReviewBaseInterceptors.TypeAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ReviewTypes>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.TypeLocation;
-				__interceptionArgs.TypedBinding = TypeBinding.Instance;
-				__interceptionArgs.LocationName = "Type";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.TypeAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<Integriti.DbObjects.ReviewBase.ReviewTypes>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.TypeLocation;
+				args.TypedBinding = TypeBinding.Instance;
+				args.LocationName = "Type";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.TypeAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -287,24 +258,20 @@ namespace IXLAVO.Integriti.DbObjects
 			{
 				// The long starts at zero, but the returned value always comes from the aspect
 				// through TypedValue.
-				var __temp_meth_result = new long();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.Entity1IdLocation;
-				__interceptionArgs.TypedBinding = Entity1IdBinding.Instance;
-				ReviewBaseInterceptors.Entity1IdAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<long>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.Entity1IdLocation;
+				args.TypedBinding = Entity1IdBinding.Instance;
+				ReviewBaseInterceptors.Entity1IdAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.Entity1IdLocation;
-				__interceptionArgs.TypedBinding = Entity1IdBinding.Instance;
-				__interceptionArgs.LocationName = "Entity_1_ID";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.Entity1IdAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<long>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.Entity1IdLocation;
+				args.TypedBinding = Entity1IdBinding.Instance;
+				args.LocationName = "Entity_1_ID";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.Entity1IdAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -315,24 +282,20 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				var __temp_meth_result = new long();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.Entity2IdLocation;
-				__interceptionArgs.TypedBinding = Entity2IdBinding.Instance;
-				ReviewBaseInterceptors.Entity2IdAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<long>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.Entity2IdLocation;
+				args.TypedBinding = Entity2IdBinding.Instance;
+				ReviewBaseInterceptors.Entity2IdAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.Entity2IdLocation;
-				__interceptionArgs.TypedBinding = Entity2IdBinding.Instance;
-				__interceptionArgs.LocationName = "Entity_2_ID";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.Entity2IdAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<long>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.Entity2IdLocation;
+				args.TypedBinding = Entity2IdBinding.Instance;
+				args.LocationName = "Entity_2_ID";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.Entity2IdAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -343,24 +306,20 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				var __temp_meth_result = new long();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.Entity3IdLocation;
-				__interceptionArgs.TypedBinding = Entity3IdBinding.Instance;
-				ReviewBaseInterceptors.Entity3IdAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<long>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.Entity3IdLocation;
+				args.TypedBinding = Entity3IdBinding.Instance;
+				ReviewBaseInterceptors.Entity3IdAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.Entity3IdLocation;
-				__interceptionArgs.TypedBinding = Entity3IdBinding.Instance;
-				__interceptionArgs.LocationName = "Entity_3_ID";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.Entity3IdAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<long>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.Entity3IdLocation;
+				args.TypedBinding = Entity3IdBinding.Instance;
+				args.LocationName = "Entity_3_ID";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.Entity3IdAspect.OnSetValue(args);
 			}
 		}
 		/// <summary>
@@ -372,24 +331,20 @@ namespace IXLAVO.Integriti.DbObjects
 		{
 			get
 			{
-				var __temp_meth_result = new long();
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.Entity4IdLocation;
-				__interceptionArgs.TypedBinding = Entity4IdBinding.Instance;
-				ReviewBaseInterceptors.Entity4IdAspect.OnGetValue(__interceptionArgs);
-				__temp_meth_result = __interceptionArgs.TypedValue;
-				return __temp_meth_result;
+				var args = new LocationInterceptionArgsImpl<long>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.Entity4IdLocation;
+				args.TypedBinding = Entity4IdBinding.Instance;
+				ReviewBaseInterceptors.Entity4IdAspect.OnGetValue(args);
+				return args.TypedValue;
 			}
 			set
 			{
-				Arguments __args = Arguments.Empty;
-				var __interceptionArgs = new LocationInterceptionArgsImpl<long>(this, __args);
-				__interceptionArgs.Location = ReviewBaseInterceptors.Entity4IdLocation;
-				__interceptionArgs.TypedBinding = Entity4IdBinding.Instance;
-				__interceptionArgs.LocationName = "Entity_4_ID";
-				__interceptionArgs.TypedValue = value;
-				ReviewBaseInterceptors.Entity4IdAspect.OnSetValue(__interceptionArgs);
+				var args = new LocationInterceptionArgsImpl<long>(this, Arguments.Empty);
+				args.Location = ReviewBaseInterceptors.Entity4IdLocation;
+				args.TypedBinding = Entity4IdBinding.Instance;
+				args.LocationName = "Entity_4_ID";
+				args.TypedValue = value;
+				ReviewBaseInterceptors.Entity4IdAspect.OnSetValue(args);
 			}
 		}
 	}
