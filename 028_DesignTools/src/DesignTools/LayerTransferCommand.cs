@@ -95,7 +95,7 @@ namespace DesignTools
                 foreach (var element in m_ZIndices.Keys)
                 {
                     m_Document.RemoveElement(element);
-                    m_Document.GraphicsManager.RemoveElement(((Schematic)m_Document.Schematic).ID, element.ID);
+                    m_Document.GraphicsManager.RemoveElement(m_Document.Schematic.ID, element.ID);
                 }
             }
             finally

@@ -354,7 +354,7 @@ public class SchematicDocument : IDisposable
             ids.Add(e.ID.ToString());
         }
 
-        this.VGDocumentView.VectorGraphicsManager.SelectElements(((Schematic)this.Schematic).ID.ToString(), ids);
+        this.VGDocumentView.VectorGraphicsManager.SelectElements(this.Schematic.ID.ToString(), ids);
     }
 
     /// <summary>
@@ -364,7 +364,7 @@ public class SchematicDocument : IDisposable
     public void SelectElement(Design.Elements.Element element)
     {
         this.Selection.SelectElement(element);
-        this.VGDocumentView.VectorGraphicsManager.SelectElement(((Schematic)this.Schematic).ID.ToString(), element.ID.ToString());
+        this.VGDocumentView.VectorGraphicsManager.SelectElement(this.Schematic.ID.ToString(), element.ID.ToString());
     }
 
     /// <summary>
@@ -375,7 +375,7 @@ public class SchematicDocument : IDisposable
     public void SelectFovElement(Design.Elements.Element element, Design.Elements.Element fov)
     {
         this.Selection.SelectElement(fov);
-        this.VGDocumentView.VectorGraphicsManager.SelectFovElement(((Schematic)this.Schematic).ID.ToString(), element.ID.ToString(), fov.ID.ToString());
+        this.VGDocumentView.VectorGraphicsManager.SelectFovElement(this.Schematic.ID.ToString(), element.ID.ToString(), fov.ID.ToString());
     }
 
     /// <summary>
@@ -395,7 +395,7 @@ public class SchematicDocument : IDisposable
     public void ZoomToElement(Design.Elements.Element element, uint percentageElementIsOfView)
     {
         this.Selection.SelectElement(element);
-        this.VGDocumentView.VectorGraphicsManager.ZoomToElement(((Schematic)this.Schematic).ID.ToString(), element.ID.ToString(), percentageElementIsOfView);
+        this.VGDocumentView.VectorGraphicsManager.ZoomToElement(this.Schematic.ID.ToString(), element.ID.ToString(), percentageElementIsOfView);
     }
     #endregion VGInterface
 
@@ -482,7 +482,7 @@ public class SchematicDocument : IDisposable
 
     protected virtual void OnLayerRemoved(int id)
     {
-        this.VGDocumentView.VectorGraphicsManager.RemoveLayer(((Schematic)this.Schematic).ID.ToString(), id);
+        this.VGDocumentView.VectorGraphicsManager.RemoveLayer(this.Schematic.ID.ToString(), id);
     }
 
     public virtual void UpdateLayer(LayerInfo layerInfo, LayerFormat layerFormat)
@@ -528,7 +528,7 @@ public class SchematicDocument : IDisposable
 
     public void SendLayerPropertiesToJs(LayerInfo layerInfo, LayerFormat layerFormat)
     {
-        this.VGDocumentView.VectorGraphicsManager.UpdateLayerProperties(((Schematic)this.Schematic).ID.ToString(), layerInfo.ID, layerFormat);
+        this.VGDocumentView.VectorGraphicsManager.UpdateLayerProperties(this.Schematic.ID.ToString(), layerInfo.ID, layerFormat);
     }
 
     public void OnLayerPropertiesUpdatedFromJs(LayerPropertyUpdatesFromJSArgs updateArgsFromJs)
@@ -741,7 +741,7 @@ public class SchematicDocument : IDisposable
 
     public void SendMapPropertiesToJs(MapFormat mapFormat)
     {
-        this.VGDocumentView.VectorGraphicsManager.SendMapPropertiesToJS(((Schematic)this.Schematic).ID, mapFormat);
+        this.VGDocumentView.VectorGraphicsManager.SendMapPropertiesToJS(this.Schematic.ID, mapFormat);
     }
 
     public Design.Elements.Element FindElement(Guid id)
@@ -761,7 +761,7 @@ public class SchematicDocument : IDisposable
 
     public void RemoveElementById(Guid id)
     {
-        this.VGDocumentView.VectorGraphicsManager.RemoveElement(((Schematic)this.Schematic).ID, id);
+        this.VGDocumentView.VectorGraphicsManager.RemoveElement(this.Schematic.ID, id);
     }
 
     public event EventHandler<ElementFormatEventArgs> ElementFormatChanged;
@@ -773,7 +773,7 @@ public class SchematicDocument : IDisposable
 
     public void UpdateElementProperties(Design.Elements.Element element, ElementFormat elementFormat)
     {
-        this.VGDocumentView.VectorGraphicsManager.UpdateElementProperties(((Schematic)this.Schematic).ID, element.ID, elementFormat);
+        this.VGDocumentView.VectorGraphicsManager.UpdateElementProperties(this.Schematic.ID, element.ID, elementFormat);
         this.RaiseElementFormatChanged(new ElementFormatEventArgs(element, elementFormat));
     }
 
@@ -812,12 +812,12 @@ public class SchematicDocument : IDisposable
 
     public void RequestUpdatedLocation(Design.Elements.Element element)
     {
-        this.VGDocumentView.VectorGraphicsManager.GetUpdatedLocation(((Schematic)this.Schematic).ID, element.ID);
+        this.VGDocumentView.VectorGraphicsManager.GetUpdatedLocation(this.Schematic.ID, element.ID);
     }
 
     public void RequestUpdatedLocationsForAll()
     {
-        this.VGDocumentView.VectorGraphicsManager.GetUpdatedLocationForAllElements(((Schematic)this.Schematic).ID);
+        this.VGDocumentView.VectorGraphicsManager.GetUpdatedLocationForAllElements(this.Schematic.ID);
     }
 
     public virtual ElementFormat CreateStatusLabelFormat(Design.Elements.Element element)
@@ -1310,17 +1310,17 @@ public class SchematicDocument : IDisposable
 
     public void SetElementDynamicSize(bool isScalingEnabled)
     {
-        this.VGDocumentView.VectorGraphicsManager.SendMapPropertiesToJS(((Schematic)this.Schematic).ID, new MapFormat { IsElementDynamicSizeEnabled = isScalingEnabled });
+        this.VGDocumentView.VectorGraphicsManager.SendMapPropertiesToJS(this.Schematic.ID, new MapFormat { IsElementDynamicSizeEnabled = isScalingEnabled });
     }
 
     public void SetElementDynamicVisibility(bool isZoomEnabled)
     {
-        this.VGDocumentView.VectorGraphicsManager.SendMapPropertiesToJS(((Schematic)this.Schematic).ID, new MapFormat { IsElementDynamicVisibilityEnabled = isZoomEnabled });
+        this.VGDocumentView.VectorGraphicsManager.SendMapPropertiesToJS(this.Schematic.ID, new MapFormat { IsElementDynamicVisibilityEnabled = isZoomEnabled });
     }
 
     public void DistributeSelectedElements(VectorGraphicsManager.ElementDistributionTypes distributionType)
     {
-        this.VGDocumentView.VectorGraphicsManager.DistributeSelectedElements(((Schematic)this.Schematic).ID, distributionType);
+        this.VGDocumentView.VectorGraphicsManager.DistributeSelectedElements(this.Schematic.ID, distributionType);
     }
     #endregion Properties
 

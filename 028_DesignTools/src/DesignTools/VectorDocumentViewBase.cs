@@ -351,7 +351,7 @@ namespace DesignTools
     {
       this.Documents.FirstOrDefault<SchematicDocument>(x =>
       {
-        Guid id = ((Schematic) x.Schematic).ID;
+        Guid id = x.Schematic.ID;
         Guid mapId = e.MapId;
         return id == mapId;
       })?.OnLayerPropertiesUpdatedFromJs(e);
@@ -363,7 +363,7 @@ namespace DesignTools
     {
       SchematicDocument document = this.Documents.FirstOrDefault<SchematicDocument>(x =>
       {
-        Guid id = ((Schematic) x.Schematic).ID;
+        Guid id = x.Schematic.ID;
         Guid mapId = e.MapId;
         return id == mapId;
       });
@@ -380,7 +380,7 @@ namespace DesignTools
       object sender,
       MapPropertyUpdatesFromJSArgs e)
     {
-      this.Documents.FirstOrDefault<SchematicDocument>(x => ((Schematic) x.Schematic).ID == e.MapId)?.ApplyMapFormat(e.MapFormat);
+      this.Documents.FirstOrDefault<SchematicDocument>(x => x.Schematic.ID == e.MapId)?.ApplyMapFormat(e.MapFormat);
     }
 
     private void CopyPasteHandler(IEditCommand copyPast)
@@ -540,7 +540,7 @@ namespace DesignTools
         };
         // Each moved element is pushed to the browser on its own, keyed by the current schematic
         // ID and the element ID.
-        this.VectorGraphicsManager.UpdateElementProperties(((Schematic) this.CurrentDocument.Schematic).ID, element.ID, formatItemChanges);
+        this.VectorGraphicsManager.UpdateElementProperties(this.CurrentDocument.Schematic.ID, element.ID, formatItemChanges);
       }
     }
 

@@ -487,7 +487,7 @@ namespace DesignTools
 
         // Any failure while unhiding or zooming is logged rather than thrown out of the click
         // handler.
-        m_editControl.VectorGraphicsManager.ZoomToSelectedElements(((Schematic)m_schematicCanvas.Schematic).ID.ToString(), m_maximumLocateZoomLevel);
+        m_editControl.VectorGraphicsManager.ZoomToSelectedElements(m_schematicCanvas.Schematic.ID.ToString(), m_maximumLocateZoomLevel);
       }
       catch (Exception ex) {
         Log.WriteException (LogLevel.Error, ex, "Unable to locate selected elements");

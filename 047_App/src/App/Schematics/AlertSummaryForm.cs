@@ -57,8 +57,8 @@ public class AlertSummaryForm : XtraForm
 	{
 		// Both lists read audit entries narrowed to rows whose Alert equals this alert; each call
 		// replaces any earlier source, so binding again switches the form to another alert.
-		alertDetailsList.SetDataSource(new App.Grid.ListQuery(typeof(AlertDetail), (FilterExpression)Filter.Equal("Alert", alert)));
-		responseHistoryList.SetDataSource(new App.Grid.ListQuery(typeof(AlertResponse), (FilterExpression)Filter.Equal("Alert", alert)));
+		alertDetailsList.SetDataSource(new App.Grid.ListQuery(typeof(AlertDetail), Filter.Equal("Alert", alert)));
+		responseHistoryList.SetDataSource(new App.Grid.ListQuery(typeof(AlertResponse), Filter.Equal("Alert", alert)));
 	}
 
 	/// <summary>

@@ -57,7 +57,7 @@ namespace App.Schematics
 			// card-number column is shown. Items that are not CredentialBase are dropped, so an
 			// empty result gives a filter matching no card.
 			IEnumerable<Guid> cardIDs = tables.OfType<CredentialBase>().Select( a => a.ID ).Distinct();
-			c.m_list.SetFilters( new App.Grid.ListQuery( typeof( CardAssignmentHistory ), (FilterExpression)Filter.AnyOf( "CardID", cardIDs ) ) );
+			c.m_list.SetFilters( new App.Grid.ListQuery( typeof( CardAssignmentHistory ), Filter.AnyOf( "CardID", cardIDs ) ) );
 
 			// Newest entries first: descending on LocalTime, added before the form is shown.
 			c.m_list.gridView1.SortInfo.AddRange( new GridColumnSortInfo[] { 

@@ -325,7 +325,7 @@ namespace App.Schematics
 
 			foreach (var item in m_cctvLayout.Devices)
 			{
-				if (item.IntegratedDevice != null && viewerWindowsByDeviceControl.TryGetValue(((IntegratedDevice)item.IntegratedDevice).ID, out var matchedItem))
+				if (item.IntegratedDevice != null && viewerWindowsByDeviceControl.TryGetValue(item.IntegratedDevice.ID, out var matchedItem))
 				{
 					if (item.ShowingInMain)
 					{
@@ -553,7 +553,7 @@ namespace App.Schematics
 
                     // Existing device rows are reused so their saved records are updated rather
                     // than duplicated.
-                    var layoutDevice = layout.Devices.FirstOrDefault(item => ((IntegratedDevice)item.IntegratedDevice).ID == ((IntegratedDevice)viewerWindow.DeviceData).ID) ?? new RefIntegratedDeviceCCTVLayout(viewerWindow.DeviceData, layout);
+                    var layoutDevice = layout.Devices.FirstOrDefault(item => item.IntegratedDevice.ID == viewerWindow.DeviceData.ID) ?? new RefIntegratedDeviceCCTVLayout(viewerWindow.DeviceData, layout);
 
                     layoutDevice.GridPositionX = realItem.OptionsTableLayoutItem.ColumnIndex;
                     layoutDevice.GridPositionY = realItem.OptionsTableLayoutItem.RowIndex;

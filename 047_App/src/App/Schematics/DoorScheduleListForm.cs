@@ -132,7 +132,7 @@ namespace App.Schematics
 
         private void btnFuture_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ctlEntityList1.FilterCriteria = (IXLAVO.ORM.Criteria.FilterExpression)Filter.And(
+            ctlEntityList1.FilterCriteria = Filter.And(
                 _doorFilter,
                 Filter.GreaterOrEqual("EndTime", DateTimeOffset.Now)
             );
@@ -142,7 +142,7 @@ namespace App.Schematics
         {
             // Today, This Week and This Month only match schedules that lie wholly inside the
             // range. A schedule that starts before the range or ends after it is left out.
-            ctlEntityList1.FilterCriteria = (IXLAVO.ORM.Criteria.FilterExpression)Filter.And(
+            ctlEntityList1.FilterCriteria = Filter.And(
                 _doorFilter,
                 Filter.GreaterOrEqual("StartTime", DateTimeOffset.Now.Date),
                 Filter.Less("EndTime", DateTimeOffset.Now.Date.AddDays(1))
@@ -159,7 +159,7 @@ namespace App.Schematics
             // DateTime rather than a DateTimeOffset.
             DateTime epoch = DateTimeOffset.Now.AddDays(-daysTillMonday).Date;
 
-            ctlEntityList1.FilterCriteria = (IXLAVO.ORM.Criteria.FilterExpression)Filter.And(
+            ctlEntityList1.FilterCriteria = Filter.And(
                 _doorFilter,
                 Filter.GreaterOrEqual("StartTime", epoch),
                 Filter.Less("EndTime", epoch.AddDays(7))
@@ -172,7 +172,7 @@ namespace App.Schematics
             // Midnight on the first of the month, keeping the current offset. A schedule counts
             // only if it starts at or after this and ends before the first of the next month.
             DateTimeOffset start = new DateTimeOffset(now.Year, now.Month, 1, 0, 0, 0, now.Offset);
-            ctlEntityList1.FilterCriteria = (IXLAVO.ORM.Criteria.FilterExpression)Filter.And(
+            ctlEntityList1.FilterCriteria = Filter.And(
                 _doorFilter,
                 Filter.GreaterOrEqual("StartTime", start),
                 Filter.Less("EndTime", start.AddMonths(1))
@@ -181,7 +181,7 @@ namespace App.Schematics
 
         private void btnActive_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ctlEntityList1.FilterCriteria = (IXLAVO.ORM.Criteria.FilterExpression)Filter.And(
+            ctlEntityList1.FilterCriteria = Filter.And(
                 _doorFilter,
                 Filter.Equal("State", DoorScheduleState.Active)
             );
@@ -189,7 +189,7 @@ namespace App.Schematics
 
         private void btnCompleted_ItemClick(object sender, ItemClickEventArgs e)
         {
-            ctlEntityList1.FilterCriteria = (IXLAVO.ORM.Criteria.FilterExpression)Filter.And(
+            ctlEntityList1.FilterCriteria = Filter.And(
                 _doorFilter,
                 Filter.Equal("State", DoorScheduleState.Completed)
             );

@@ -171,7 +171,7 @@ namespace App.Schematics
 
             if (Device.Parent == null) return;
 
-            ((IntegratedDevice)Device.Parent).PersistedConnectionRunMode = PersistedConnectionRunMode.Disabled;
+            Device.Parent.PersistedConnectionRunMode = PersistedConnectionRunMode.Disabled;
         }
 
         protected override void OnServersLoaded(IEnumerable<ServerInstance> serversToApply)

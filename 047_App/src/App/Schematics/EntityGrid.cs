@@ -91,7 +91,7 @@ namespace App.Schematics
         {
             if (EntityTypeFilter == null) return;
             m_loaded = true;
-            var filter = m_baseFilter == null ? m_entityFilter : m_entityFilter == null ? m_baseFilter : (FilterExpression)IXLAVO.ORM.Filter.And(m_baseFilter, m_entityFilter);
+            var filter = m_baseFilter == null ? m_entityFilter : m_entityFilter == null ? m_baseFilter : IXLAVO.ORM.Filter.And(m_baseFilter, m_entityFilter);
             SetDataSource(new App.Grid.ListQuery(EntityTypeFilter.EntityType, filter));
         }
     }

@@ -294,7 +294,7 @@ namespace App.Schematics
             // Otherwise the restriction is AND'd with the initial criteria, so it can only narrow
             // the base list.
             if (InitialGridCriteria != null)
-                DisplayThemePageParams.Criteria = (FilterExpression)Filter.And(InitialGridCriteria, permissionCriteria);
+                DisplayThemePageParams.Criteria = Filter.And(InitialGridCriteria, permissionCriteria);
             else
                 DisplayThemePageParams.Criteria = permissionCriteria;
         }
@@ -1106,7 +1106,7 @@ namespace App.Schematics
 
             var filter = new DBObjectFilter();
             filter.TargetType = AssignedType;
-            filter.FilterExpression = (FilterExpression)Filter.And(gridFilter, FilterExpression);
+            filter.FilterExpression = Filter.And(gridFilter, FilterExpression);
             filter.Name = TS.TranslateFS("{0} Filter", AssignedType.Name);
             ClientMetadataHolder.Instance.OpenEntityEditor(filter, true);
         }

@@ -190,7 +190,7 @@ namespace App.Schematics
             // so switching pools can show "No Credential Selected" even when the user holds a
             // mobile credential elsewhere.
             var existing = m_user?.Cards?.Where(c => CredentialBase.ActiveCredentialStates.Contains(c.State)).SelectMany(c => c.ExternalCredentials)
-                .FirstOrDefault(c => c.ExternalCredentialType == ExternalCredentialType.Mobile && c is MobileCredentialData && ((IntegratedDevice)m_pool).ID.Equals(((MobileCredentialData) c).GeneratedBy_ID));
+                .FirstOrDefault(c => c.ExternalCredentialType == ExternalCredentialType.Mobile && c is MobileCredentialData && m_pool.ID.Equals(((MobileCredentialData) c).GeneratedBy_ID));
 
             m_acquiredCredential = ExternalCredentialSummary.Create(existing);
 

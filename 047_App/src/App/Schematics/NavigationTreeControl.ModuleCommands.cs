@@ -49,7 +49,7 @@ namespace App.Schematics
 			// The editor opens only when the controller exists and has a linked device.
 			if (thirdPartyController?.ThirdPartySystemDevice != null)
 			{
-				ClientMetadataHolder.Instance.EditEntityItem(typeof(GenericIntegratedDevice), ((IntegratedDevice)thirdPartyController.ThirdPartySystemDevice).ID, true);
+				ClientMetadataHolder.Instance.EditEntityItem(typeof(GenericIntegratedDevice), thirdPartyController.ThirdPartySystemDevice.ID, true);
 			}
 		}
 

@@ -95,7 +95,7 @@ namespace App.Schematics
             // OAuth is left out of the enum items because each OAuth provider is added below as
             // its own item, carrying the provider object.
             ActionHelpers.PopulateEnumItems<AuthenticationMode>(cboAuthenticationMode.Properties, mode => mode != AuthenticationMode.OAuth);
-            foreach (ExternalAuthenticationProvider provider in ClientContext.ClientSession.DataServices.CreateQuery<ExternalAuthenticationProvider>().Where((FilterExpression)Filter.Equal("Type", ExternalAuthenticationProviderType.OAuth_Authorization_Code_flow_with_Proof_Key_for_Code_Exchange)).List())
+            foreach (ExternalAuthenticationProvider provider in ClientContext.ClientSession.DataServices.CreateQuery<ExternalAuthenticationProvider>().Where(Filter.Equal("Type", ExternalAuthenticationProviderType.OAuth_Authorization_Code_flow_with_Proof_Key_for_Code_Exchange)).List())
             {
                 m_oauthProviders.Add(provider);
                 cboAuthenticationMode.Properties.Items.Add(new ImageComboBoxItem(provider.Name, provider));

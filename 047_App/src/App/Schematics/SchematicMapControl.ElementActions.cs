@@ -70,7 +70,7 @@ namespace App.Schematics
                 return;
             }
 
-            var container = document?.Layers.FirstOrDefault(x => ((Schematic)x.Schematic).ID == schematicId);
+            var container = document?.Layers.FirstOrDefault(x => x.Schematic.ID == schematicId);
             if (container != null)
             {
                 SelectTreeNode(container);
@@ -84,11 +84,11 @@ namespace App.Schematics
             // selected element is used. With none selected, the key is the schematic id alone.
             if (selectedElements.Any())
             {
-                node = elementTree.FindNodeByKeyID(string.Format("{0}:{1}", ((Schematic)container.Schematic).ID, selectedElements.First().Element.ID));
+                node = elementTree.FindNodeByKeyID(string.Format("{0}:{1}", container.Schematic.ID, selectedElements.First().Element.ID));
             }
             else
             {
-                node = elementTree.FindNodeByKeyID(((Schematic)container.Schematic).ID);
+                node = elementTree.FindNodeByKeyID(container.Schematic.ID);
             }
 
             if (node == null)

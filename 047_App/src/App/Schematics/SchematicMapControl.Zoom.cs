@@ -109,7 +109,7 @@ namespace App.Schematics
 
                 // Maps are addressed by the schematic ID in string form.
                 document.VectorGraphicsManager.ZoomToLocationOnMap(
-                    ((Schematic)mapToShowLocationOn.Schematic).ID.ToString(),
+                    mapToShowLocationOn.Schematic.ID.ToString(),
                     new VGVec2D(locationOfObject.XPosition, locationOfObject.YPosition),
                     zoomPercent, 10u);
 
@@ -213,11 +213,11 @@ namespace App.Schematics
                     continue;
 
                 // Dictionary.Add throws if the same schematic ID appears twice in the content.
-                itemsForLookup.Add(((Schematic)contentItem.Schematic).ID, new MapItemDetails(((Schematic)contentItem.Schematic).ID, ((Schematic)contentItem.Schematic).Name));
+                itemsForLookup.Add(contentItem.Schematic.ID, new MapItemDetails(contentItem.Schematic.ID, contentItem.Schematic.Name));
 
                 foreach (var element in contentItem.GetAllElements().Where(o => o.ElementType == ActiveMapDetailsTaskElementType))
                 {
-                    var details = new MapItemDetails(((Schematic)contentItem.Schematic).ID, ((Schematic)contentItem.Schematic).Name, element.ID, !string.IsNullOrWhiteSpace(element.ElementDetailsDescription) ? element.ElementDetailsDescription : element.ElementTypeDescription, element.ElementTypeDescription);
+                    var details = new MapItemDetails(contentItem.Schematic.ID, contentItem.Schematic.Name, element.ID, !string.IsNullOrWhiteSpace(element.ElementDetailsDescription) ? element.ElementDetailsDescription : element.ElementTypeDescription, element.ElementTypeDescription);
 
                     // Element IDs must not collide with schematic IDs or other element IDs, or Add
                     // throws.

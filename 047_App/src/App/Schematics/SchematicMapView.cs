@@ -365,7 +365,7 @@ namespace App.Schematics
             if (newHasAlarm != m_hasAlarm)
             {
                 m_hasAlarm = newHasAlarm;
-                VGView.SendMapPropertiesToJS(((Schematic)MapFile).ID, new MapFormat()         
+                VGView.SendMapPropertiesToJS(MapFile.ID, new MapFormat()         
                 {HasAlerts = m_hasAlarm });             
             }
         }
@@ -432,7 +432,7 @@ namespace App.Schematics
                         continue;  // still active
 
                     Log.Write(LogLevel.Error,
-                        "map update watchdog: Map {0} ({1}) - Inactivity detected!  Map will be closed", ((Schematic)MapFile).ID,
+                        "map update watchdog: Map {0} ({1}) - Inactivity detected!  Map will be closed", MapFile.ID,
                         MapFile.Name);
 
                     // The loop keeps running after this, so the event can be raised again every 5

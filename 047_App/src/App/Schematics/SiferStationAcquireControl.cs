@@ -150,7 +150,7 @@ namespace App.Schematics
             this.m_List.SetFilter(new EntityFilter(typeof(Card)));
             // Only active cards with no user are listed, which are the cards that can be handed
             // out.
-            this.m_List.BaseFilter = (FilterExpression)Filter.And(Filter.AnyOf("State", CredentialBase.ActiveCredentialStates), Filter.IsNull("User"));
+            this.m_List.BaseFilter = Filter.And(Filter.AnyOf("State", CredentialBase.ActiveCredentialStates), Filter.IsNull("User"));
             this.m_List.MainView.DoubleClick += this.OnListDoubleClick;
             this.m_List.MainView.SortInfo.Clear();
             this.m_List.MainView.SortInfo.Add(new DevExpress.XtraGrid.Columns.GridColumnSortInfo(this.m_List.MainView.Columns["ModifiedDate"], DevExpress.Data.ColumnSortOrder.Descending));

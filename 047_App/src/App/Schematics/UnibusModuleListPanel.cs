@@ -216,7 +216,7 @@ namespace App.Schematics
             // The module type is mapped to its entity type, and the filter compares the stored
             // Type field with that entity type's integer value.
             EntityManager.Entry entry = EntityManager.GetEntityInfo(type);
-            EntityFilter = (FilterExpression)Filter.Equal("Type", (int)entry.EntityType);
+            EntityFilter = Filter.Equal("Type", (int)entry.EntityType);
             // Picks made under another type are dropped once the new filter is set; choosing
             // UNDEFINED returns earlier and keeps them.
             m_selectedModules.Clear();

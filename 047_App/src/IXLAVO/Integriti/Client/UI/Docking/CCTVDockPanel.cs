@@ -104,7 +104,7 @@ namespace IXLAVO.Integriti.Client.UI.Docking
         {
             foreach (var device in devices.Where(d => d.Parent != null))
             {
-                var config = ((IntegratedDevice)device.Parent).Attributes;
+                var config = device.Parent.Attributes;
             }
         }
 

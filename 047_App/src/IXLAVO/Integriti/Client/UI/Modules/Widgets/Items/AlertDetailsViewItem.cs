@@ -59,7 +59,7 @@ namespace IXLAVO.Integriti.Client.UI.Modules.Widgets.Items
                 // source is left in place.
                 if (alertContext.Alert != null)
                 {
-                    m_listControl.SetDataSource(new App.Grid.ListQuery(typeof(AlertDetail), (FilterExpression)Filter.Equal("Alert", alertContext.Alert)));
+                    m_listControl.SetDataSource(new App.Grid.ListQuery(typeof(AlertDetail), Filter.Equal("Alert", alertContext.Alert)));
                 }
             }
         }
