@@ -448,7 +448,7 @@ namespace App.Schematics
             return IsFormInActiveChain(form.ParentForm);
         }
 
-        private void HandleMouseLeave2(object sender, EventArgs e)
+        private void HandleMouseLeave(object sender, EventArgs e)
         {
             OnMouseLeave();
         }

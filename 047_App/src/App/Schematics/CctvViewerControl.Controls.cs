@@ -855,7 +855,7 @@ namespace App.Schematics
 			this.MouseClick += new MouseEventHandler(OnViewerMouseDown);
 			this.MouseEnter += new System.EventHandler(HandleMouseEnter);
 			// Mouse enter and leave on the control drive showing and hiding the control bar.
-			this.MouseLeave += new System.EventHandler(HandleMouseLeave2);
+			this.MouseLeave += new System.EventHandler(HandleMouseLeave);
 			this.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			this.MouseWheel += new MouseEventHandler(HandleMouseWheel);
 			this.Resize += new System.EventHandler(HandleResize);

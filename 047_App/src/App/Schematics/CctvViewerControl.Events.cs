@@ -29,12 +29,12 @@ namespace App.Schematics
         /// Forwards a child control's mouse-enter to this panel's own handler, so hovering over the
         /// child raises the panel's MouseEnter event.
         /// </summary>
-        void HandleMouseEnter2(object sender, EventArgs e)
+        void ForwardChildMouseEnter(object sender, EventArgs e)
         {
             this.OnMouseEnter();
         }
 
-        void HandleMouseLeave(object sender, EventArgs e)
+        void ForwardChildMouseLeave(object sender, EventArgs e)
         {
             this.OnMouseLeave();
         }

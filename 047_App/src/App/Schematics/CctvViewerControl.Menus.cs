@@ -70,7 +70,7 @@ namespace App.Schematics
 			viewerWrapper?.BringToForeground();
 		}
 
-		private void DestroyViewer2()
+		private void DestroyViewerWrapper()
 		{
 			// The wrapper is destroyed and cleared under the same lock so another thread holding
 			// viewerLock never sees a destroyed but non-null wrapper.

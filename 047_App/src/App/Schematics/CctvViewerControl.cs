@@ -250,8 +250,8 @@ namespace App.Schematics
         {
             foreach (Control control in controls)
             {
-                control.MouseEnter += HandleMouseEnter2;
-                control.MouseLeave += HandleMouseLeave;
+                control.MouseEnter += ForwardChildMouseEnter;
+                control.MouseLeave += ForwardChildMouseLeave;
                 control.DragDrop += HandleDragDrop;
                 control.DragOver += HandleDragOver;
 
@@ -389,7 +389,7 @@ namespace App.Schematics
                 if (DeviceData == null)
                     return;
 
-                DestroyViewer2();
+                DestroyViewerWrapper();
 
                 var newViewerWrapper = IntegrationManager.Instance.ViewerManager.CreateDeviceViewer(
                     DeviceData,
@@ -458,7 +458,7 @@ namespace App.Schematics
             // cleared again at the end.
             m_bIsClosingViewer = true;
 
-            DestroyViewer2();
+            DestroyViewerWrapper();
 
             LoadingViewer = false;
 
