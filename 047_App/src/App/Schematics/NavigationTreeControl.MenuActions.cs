@@ -124,17 +124,17 @@ namespace App.Schematics
 		}
 
 		/// <summary>
-		/// The module enable and disable operations go through SendControllerOperation2. Every
+		/// The module enable and disable operations go through SendOperationToSelectedNode. Every
 		/// other operation here goes through SendControllerOperation.
 		/// </summary>
 		private void RunBulkOperationEleven()
 		{
-			SendControllerOperation2(ControllerOperationMessage.Operation.DisableModules);
+			SendOperationToSelectedNode(ControllerOperationMessage.Operation.DisableModules);
 		}
 
 		private void RunBulkOperationTwelve()
 		{
-			SendControllerOperation2(ControllerOperationMessage.Operation.EnableModules);
+			SendOperationToSelectedNode(ControllerOperationMessage.Operation.EnableModules);
 		}
 
 		private void RunControllerOperationEighteen()

@@ -53,7 +53,7 @@ namespace App.Schematics
 			}
 		}
 
-		private void SendControllerOperation2(ControllerOperationMessage.Operation operation)
+		private void SendOperationToSelectedNode(ControllerOperationMessage.Operation operation)
 		{
 			var selectedNode = currentItem as HardwareTreeItem;
 
