@@ -83,7 +83,7 @@ namespace App.Schematics
 			{
 				return identifier.Type;
 			}
-			internal object GetIdentifierValue2(IXLAVO.ORM.TypedIdentifier identifier)
+			internal object GetIdentifierValue(IXLAVO.ORM.TypedIdentifier identifier)
 			{
 				return identifier.ID;
 			}

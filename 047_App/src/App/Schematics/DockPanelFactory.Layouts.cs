@@ -546,8 +546,8 @@ namespace App.Schematics
 			public static Func<SurroundingCamerasDockPanel, bool> IsSurroundingCamerasPanel;
 			public static Func<SurroundingCamerasDockPanel> SurroundingCamerasPanelFactory;
 			public static Func<DBObject, bool> IsActiveDbObject;
-			public static Func<TypedIdentifier, Type> GetIdentifierType2;
-			public static Func<TypedIdentifier, object> GetIdentifierValue;
+			public static Func<TypedIdentifier, Type> IdentifierTypeSelector;
+			public static Func<TypedIdentifier, object> IdentifierValueSelector;
 			public static Func<TypedIdentifier, bool> IsIdentifierSet;
 			public static Func<TypedIdentifier, long> GetIdentifierNumber;
 			public static Func<IntegratedDeviceEndpoint, IntegratedDeviceWithAssociation> IntegratedDeviceConverter;
