@@ -184,14 +184,14 @@ namespace App.Schematics
             // OnAssert.
             CommandRegistry auxiliaryOnCommands = auxiliaryCommands
                 .AddCommand(new System.Guid("{1D24182C-4D2C-4AB3-AF5B-0693525E808E}"), IXLAVO.Util.TS.Translate("On"), ImageResources.DBEdit_Auxiliary, new ActionEdgeDescriptor(auxOnAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.CanSendAuxActionPermission, true)
-                .AddCommand(new System.Guid("{9D85923A-7801-4CBE-B76D-7803BE51D8CC}"), IXLAVO.Util.TS.Translate("On (Timed)..."), ImageResources.DBEdit_Auxiliary, new ActionAdapter(DelegateCache.Instance.SendAuxAction), DelegateCache.Instance.CanSendAuxAction2);
+                .AddCommand(new System.Guid("{9D85923A-7801-4CBE-B76D-7803BE51D8CC}"), IXLAVO.Util.TS.Translate("On (Timed)..."), ImageResources.DBEdit_Auxiliary, new ActionAdapter(DelegateCache.Instance.TurnOnAuxTimed), DelegateCache.Instance.CanTurnOnAuxTimed);
             // A separate instance is used for Off. Reusing auxOnAction and changing its OnAssert
             // would also change what the On command sends.
             IXLAVO.Integriti.DbObjects.AuxAction auxOffAction = new IXLAVO.Integriti.DbObjects.AuxAction();
             ((IXLAVO.Integriti.DbObjects.Action)auxOffAction).OnAssert = IXLAVO.Integriti.DbObjects.ActionPredicate.Undo;
             auxiliaryOnCommands
                 .AddCommand(new System.Guid("{22609C3C-1E3B-43B6-B4BE-238277ECF3AB}"), IXLAVO.Util.TS.Translate("Off"), ImageResources.DBEdit_Auxiliary, new ActionEdgeDescriptor(auxOffAction, default(IXLAVO.Integriti.DbObjects.ActionEdgeType)), DelegateCache.Instance.IsSendActionPermitted)
-                .AddCommand(new System.Guid("{12835D55-CAB8-4894-B1A9-8234BCCFB3CC}"), IXLAVO.Util.TS.Translate("Set Analog Value..."), ImageResources.DBEdit_Auxiliary, new ActionAdapter(DelegateCache.Instance.ApplyAnalogAuxAction), DelegateCache.Instance.CanSendAuxAction);
+                .AddCommand(new System.Guid("{12835D55-CAB8-4894-B1A9-8234BCCFB3CC}"), IXLAVO.Util.TS.Translate("Set Analog Value..."), ImageResources.DBEdit_Auxiliary, new ActionAdapter(DelegateCache.Instance.ApplyAnalogAuxAction), DelegateCache.Instance.CanSetAnalogAuxValue);
 
             CommandRegistry auxiliaryListCommands = GetCommandInfo(typeof(IXLAVO.Integriti.DbObjects.AuxiliaryList));
             // AuxiliaryList follows the Auxiliary pattern: Do for On and Undo for Off. Each has

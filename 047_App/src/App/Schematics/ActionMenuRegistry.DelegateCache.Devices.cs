@@ -324,15 +324,15 @@ namespace App.Schematics
             /// Turns the selected auxiliary outputs on, using a freshly built AuxAction with its
             /// default settings each time.
             /// </summary>
-            internal void SendAuxAction(IEnumerable<DBObject> dbObjects)
+            internal void TurnOnAuxTimed(IEnumerable<DBObject> dbObjects)
             {
                 ActionHelpers.TurnOnAux(dbObjects, new AuxAction());
             }
 
-            internal bool CanSendAuxAction2(DBObject actionableObject) =>
-                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsSendAuxActionPermitted);
+            internal bool CanTurnOnAuxTimed(DBObject actionableObject) =>
+                ClientContext.ClientSession.Permissions.IsFeaturePermitted(IsTurnOnAuxTimedPermitted);
 
-            internal bool IsSendAuxActionPermitted(FeaturePermissions c) => c.SendAction;
+            internal bool IsTurnOnAuxTimedPermitted(FeaturePermissions c) => c.SendAction;
         }
     }
 }

@@ -371,10 +371,10 @@ namespace App.Schematics
                 // The predicate is built on the first call and cached in SendActionFilter, so
                 // later calls reuse one delegate instance. It checks the session's feature
                 // permissions and ignores dbObject.
-                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilter ?? (SendActionFilter = new Predicate<FeaturePermissions>(Instance.HasSendActionPermission2)));
+                return ClientContext.ClientSession.Permissions.IsFeaturePermitted(SendActionFilter ?? (SendActionFilter = new Predicate<FeaturePermissions>(Instance.IsSendActionDefaultAllowed)));
             }
 
-            internal bool HasSendActionPermission2(FeaturePermissions permissions)
+            internal bool IsSendActionDefaultAllowed(FeaturePermissions permissions)
             {
                 return permissions.SendAction;
             }

@@ -32,7 +32,7 @@ public partial class ActionMenuRegistry : RegistryBase
 				ActionHelpers.SetAnalogAuxValue(objects, new IXLAVO.Integriti.DbObjects.AnalogAuxAction());
 			}
 
-			internal bool CanSendAuxAction(DBObject obj)
+			internal bool CanSetAnalogAuxValue(DBObject obj)
 			{
 				return ClientContext.ClientSession.Permissions.IsFeaturePermitted(AuxActionAllowedDelegate ?? (AuxActionAllowedDelegate = this.AuxActionAllowed));
 			}
