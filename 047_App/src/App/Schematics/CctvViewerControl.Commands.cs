@@ -206,7 +206,7 @@ namespace App.Schematics
             }
             // The list is cleared before the null check, so with no profiles the combo box is left
             // empty.
-            speedComboBox.Items.Clear();
+            cboActiveStream.Items.Clear();
     
             if (loadedCapabilities?.StreamingProfiles == null || !loadedCapabilities.StreamingProfiles.Any())
                 return;
@@ -214,14 +214,14 @@ namespace App.Schematics
             // Only profiles that pass CanStreamProfile are listed.
             foreach (var profile in loadedCapabilities.StreamingProfiles.Where(CanStreamProfile))
             {
-                speedComboBox.Items.Add(profile);
+                cboActiveStream.Items.Add(profile);
             }
 
             // The current selection is kept when it is already a profile. Otherwise the device
             // default is chosen, or the first reported profile if there is no default.
-            if (!(speedBarItem.EditValue is StreamingProfileDetails))
+            if (!(barItemStreamSelect.EditValue is StreamingProfileDetails))
             {
-                speedBarItem.EditValue = loadedCapabilities.DefaultStreamingProfile ??
+                barItemStreamSelect.EditValue = loadedCapabilities.DefaultStreamingProfile ??
                                          loadedCapabilities.StreamingProfiles.First();
             }
         }
@@ -376,12 +376,12 @@ namespace App.Schematics
             if (e.Button == MouseButtons.Right)
             {
                 // Display right click context menu
-                ptzContextMenu.ShowPopup(MousePosition);
+                popupMenuAssociatedCommands.ShowPopup(MousePosition);
             }
             else if (e.Button == MouseButtons.Left)
             {
                 // Hide the right click context menu
-                ptzContextMenu.HidePopup();
+                popupMenuAssociatedCommands.HidePopup();
                 // A left click shows this viewer in its collection's main viewer.
                 LinkedViewerCollection?.ShowViewerDevice(this);
             }
@@ -427,11 +427,11 @@ namespace App.Schematics
                     .IntersectsWith(RectangleToScreen(ClientRectangle)))
                 return;
 
-            controlBarFlyout.ShowPopup(true);
+            flyoutPanelControlBar.ShowPopup(true);
             // The playback flyout only appears when playback is enabled, while the control bar
             // always appears.
             if (isPlaybackEnabled)
-                mainFlyout.ShowPopup(true);
+                flyoutPanelPTZ.ShowPopup(true);
         }
 
         /// <summary>
@@ -484,9 +484,9 @@ namespace App.Schematics
             // client space.
             if (ClientRectangle.Contains(PointToClient(MousePosition)))
                 return true;
-            if (controlBarFlyout.ClientRectangle.Contains(controlBarFlyout.PointToClient(MousePosition)))
+            if (flyoutPanelControlBar.ClientRectangle.Contains(flyoutPanelControlBar.PointToClient(MousePosition)))
                 return true;
-            if (mainFlyout.ClientRectangle.Contains(mainFlyout.PointToClient(MousePosition)))
+            if (flyoutPanelPTZ.ClientRectangle.Contains(flyoutPanelPTZ.PointToClient(MousePosition)))
                 return true;
 
             return false;
@@ -564,7 +564,7 @@ namespace App.Schematics
             // scrolling does not resend it on every wheel notch.
             if (newCommand != ptzCommand)
             {
-                viewerHostLink.SendPtzCommand(newCommand, true);
+                ptzControl.SendPtzCommand(newCommand, true);
             }
 
             // The debounce restarts on each wheel event, so the stop command is sent only after
@@ -585,10 +585,10 @@ namespace App.Schematics
         /// </summary>
         public void UpdateOverlayBounds()
         {
-            // Marshals on toolbarPanel's own handle, because the panel is the control being moved.
-            if (toolbarPanel.InvokeRequired)
+            // Marshals on m_cctvPanel's own handle, because the panel is the control being moved.
+            if (m_cctvPanel.InvokeRequired)
             {
-                toolbarPanel.BeginInvoke((MethodInvoker)UpdateOverlayBounds);
+                m_cctvPanel.BeginInvoke((MethodInvoker)UpdateOverlayBounds);
                 return;
             }
 
@@ -597,8 +597,8 @@ namespace App.Schematics
             try
             {
                 var size = GetDisplayRectangle(DeviceData);
-                toolbarPanel.Location = size.Location;
-                toolbarPanel.Size = size.Size;
+                m_cctvPanel.Location = size.Location;
+                m_cctvPanel.Size = size.Size;
             }
             catch
             {

@@ -29,107 +29,107 @@ namespace App.Schematics
 			// button is created inline inside an array and cannot have its properties set
 			// afterwards.
 			DevExpress.XtraEditors.ButtonsPanelControl.ButtonImageOptions buttonImageOptions1 = new DevExpress.XtraEditors.ButtonsPanelControl.ButtonImageOptions();
-			toolbarPanel = new PanelControl();
+			m_cctvPanel = new PanelControl();
 			viewerHost = new PtzControlPanel();
-			playbackButton = new SimpleButton();
-			controlBarFlyout = new FlyoutPanel();
-			controlBarFlyoutContent = new FlyoutPanelControl();
-			audioSeparator = new SeparatorControl();
-			ptzPanel = new PanelControl();
-			ptzPanelSeparator = new SeparatorControl();
-			audioTalkButton = new SimpleButton();
-			audioMuteButton = new SimpleButton();
-			audioButton = new SimpleButton();
-			audioListenButton = new SimpleButton();
-			ptzSeparator = new SeparatorControl();
-			audioPanel = new PanelControl();
-			audioPanelSeparator = new SeparatorControl();
-			ptzZoomOutButton = new SimpleButton();
-			ptzPresetButton = new SimpleButton();
-			ptzZoomInButton = new SimpleButton();
-			ptzLeftButton = new SimpleButton();
-			playbackSeparator = new SeparatorControl();
-			deviceNameButton = new SimpleButton();
-			exportSeparator = new SeparatorControl();
-			exportButton = new SimpleButton();
-			pinSeparator = new SeparatorControl();
-			pinButton = new SimpleButton();
-			viewerSeparator = new SeparatorControl();
-			fullscreenButton = new SimpleButton();
-			snapshotSeparator = new SeparatorControl();
-			mainFlyout = new FlyoutPanel();
-			mainFlyoutContent = new FlyoutPanelControl();
-			viewerHostLink = new PtzControl();
+			btnSettings = new SimpleButton();
+			flyoutPanelControlBar = new FlyoutPanel();
+			flyoutControlBar = new FlyoutPanelControl();
+			separatorAudio = new SeparatorControl();
+			pnlVolume = new PanelControl();
+			separatorControl3 = new SeparatorControl();
+			btnVolumeUp = new SimpleButton();
+			btnVolumeDown = new SimpleButton();
+			btnAudio = new SimpleButton();
+			btnPTT = new SimpleButton();
+			separatorPTZ = new SeparatorControl();
+			pnlZoom = new PanelControl();
+			separatorControl2 = new SeparatorControl();
+			btnZoomIn = new SimpleButton();
+			btnZoomOut = new SimpleButton();
+			btnZoom = new SimpleButton();
+			btnPTZ = new SimpleButton();
+			separatorCameraName = new SeparatorControl();
+			lblCameraName = new SimpleButton();
+			separatorExport = new SeparatorControl();
+			btnExport = new SimpleButton();
+			separatorControl1 = new SeparatorControl();
+			btnPinControlBar = new SimpleButton();
+			separatorControl4 = new SeparatorControl();
+			btnShowSurroundingCameras = new SimpleButton();
+			separatorSettings = new SeparatorControl();
+			flyoutPanelPTZ = new FlyoutPanel();
+			flyoutControlPTZ = new FlyoutPanelControl();
+			ptzControl = new PtzControl();
 			// Both popup menus and the bar manager are registered with the components container,
 			// unlike the plain controls, which are owned through the Controls collections instead.
-			ptzContextMenu = new PopupMenu(components);
+			popupMenuAssociatedCommands = new PopupMenu(components);
 			barManager = new BarManager(components);
 			bottomDock = new BarDockControl();
 			leftDock = new BarDockControl();
 			topDock = new BarDockControl();
 			rightDock = new BarDockControl();
-			zoomBarItem = new BarEditItem();
-			zoomTrackBar = new RepositoryItemZoomTrackBar();
-			focusBarItem = new BarEditItem();
-			focusTrackBar = new RepositoryItemZoomTrackBar();
-			gotoBarItem = new BarButtonItem();
-			ptzTourBarItem = new BarButtonItem();
-			ptzPresetBarItem = new BarButtonItem();
-			speedBarItem = new BarEditItem();
-			speedComboBox = new RepositoryItemComboBox();
-			emptyStateLabel = new LabelControl();
-			viewerContextMenu = new PopupMenu(components);
-			((System.ComponentModel.ISupportInitialize)toolbarPanel).BeginInit();
-			toolbarPanel.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)controlBarFlyout).BeginInit();
-			controlBarFlyout.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)controlBarFlyoutContent).BeginInit();
-			controlBarFlyoutContent.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)audioSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)ptzPanel).BeginInit();
-			ptzPanel.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)ptzPanelSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)ptzSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)audioPanel).BeginInit();
-			audioPanel.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)audioPanelSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)playbackSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)exportSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)pinSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)viewerSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)snapshotSeparator).BeginInit();
-			((System.ComponentModel.ISupportInitialize)mainFlyout).BeginInit();
-			mainFlyout.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)mainFlyoutContent).BeginInit();
-			mainFlyoutContent.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)ptzContextMenu).BeginInit();
+			barItemFocus = new BarEditItem();
+			zoomTrackBarFocus = new RepositoryItemZoomTrackBar();
+			barItemBrarozo = new BarEditItem();
+			zoomTrackBarBrarozo = new RepositoryItemZoomTrackBar();
+			barItemCloseStream = new BarButtonItem();
+			btnAutoFocus = new BarButtonItem();
+			btnAutoBrarozo = new BarButtonItem();
+			barItemStreamSelect = new BarEditItem();
+			cboActiveStream = new RepositoryItemComboBox();
+			lblDescriptorText = new LabelControl();
+			popupMenuSettings = new PopupMenu(components);
+			((System.ComponentModel.ISupportInitialize)m_cctvPanel).BeginInit();
+			m_cctvPanel.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)flyoutPanelControlBar).BeginInit();
+			flyoutPanelControlBar.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)flyoutControlBar).BeginInit();
+			flyoutControlBar.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)separatorAudio).BeginInit();
+			((System.ComponentModel.ISupportInitialize)pnlVolume).BeginInit();
+			pnlVolume.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)separatorControl3).BeginInit();
+			((System.ComponentModel.ISupportInitialize)separatorPTZ).BeginInit();
+			((System.ComponentModel.ISupportInitialize)pnlZoom).BeginInit();
+			pnlZoom.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)separatorControl2).BeginInit();
+			((System.ComponentModel.ISupportInitialize)separatorCameraName).BeginInit();
+			((System.ComponentModel.ISupportInitialize)separatorExport).BeginInit();
+			((System.ComponentModel.ISupportInitialize)separatorControl1).BeginInit();
+			((System.ComponentModel.ISupportInitialize)separatorControl4).BeginInit();
+			((System.ComponentModel.ISupportInitialize)separatorSettings).BeginInit();
+			((System.ComponentModel.ISupportInitialize)flyoutPanelPTZ).BeginInit();
+			flyoutPanelPTZ.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)flyoutControlPTZ).BeginInit();
+			flyoutControlPTZ.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)popupMenuAssociatedCommands).BeginInit();
 			((System.ComponentModel.ISupportInitialize)barManager).BeginInit();
-			((System.ComponentModel.ISupportInitialize)zoomTrackBar).BeginInit();
-			((System.ComponentModel.ISupportInitialize)focusTrackBar).BeginInit();
-			((System.ComponentModel.ISupportInitialize)speedComboBox).BeginInit();
-			((System.ComponentModel.ISupportInitialize)viewerContextMenu).BeginInit();
+			((System.ComponentModel.ISupportInitialize)zoomTrackBarFocus).BeginInit();
+			((System.ComponentModel.ISupportInitialize)zoomTrackBarBrarozo).BeginInit();
+			((System.ComponentModel.ISupportInitialize)cboActiveStream).BeginInit();
+			((System.ComponentModel.ISupportInitialize)popupMenuSettings).BeginInit();
 			// Layout of the user control itself is suspended last and resumed last, so docking of
 			// all children is computed once after every Dock and Size value is in place.
 			this.SuspendLayout();
 			//
-			// toolbarPanel
+			// m_cctvPanel
 			//
-			toolbarPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			toolbarPanel.Appearance.BackColor = Color.Transparent;
-			toolbarPanel.Appearance.Options.UseBackColor = true;
-			toolbarPanel.Controls.Add(viewerHost);
-			toolbarPanel.Location = new Point(0, 0);
+			m_cctvPanel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			m_cctvPanel.Appearance.BackColor = Color.Transparent;
+			m_cctvPanel.Appearance.Options.UseBackColor = true;
+			m_cctvPanel.Controls.Add(viewerHost);
+			m_cctvPanel.Location = new Point(0, 0);
 			// The Name strings differ from the field names; lookups by Name or designer
 			// serialization must use these strings, not the field names.
-			toolbarPanel.Name = "m_cctvPanel";
-			toolbarPanel.Size = new Size(608, 467);
-			toolbarPanel.TabIndex = 0;
+			m_cctvPanel.Name = "m_cctvPanel";
+			m_cctvPanel.Size = new Size(608, 467);
+			m_cctvPanel.TabIndex = 0;
 			// The same click, move and wheel handlers are attached to the panel, the video host,
 			// the empty-state label and the control itself, because each child swallows mouse
 			// input and the handlers would otherwise fire only over uncovered areas.
-			toolbarPanel.MouseClick += new MouseEventHandler(OnViewerMouseDown);
-			toolbarPanel.MouseMove += new MouseEventHandler(HandleMouseDragStart);
-			toolbarPanel.MouseWheel += new MouseEventHandler(HandleMouseWheel);
+			m_cctvPanel.MouseClick += new MouseEventHandler(OnViewerMouseDown);
+			m_cctvPanel.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			m_cctvPanel.MouseWheel += new MouseEventHandler(HandleMouseWheel);
 			//
 			// viewerHost
 			//
@@ -144,503 +144,503 @@ namespace App.Schematics
 			viewerHost.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			viewerHost.MouseWheel += new MouseEventHandler(HandleMouseWheel);
 			//
-			// playbackButton
+			// btnSettings
 			//
-			playbackButton.ButtonStyle = BorderStyles.NoBorder;
+			btnSettings.ButtonStyle = BorderStyles.NoBorder;
 			// The bar's buttons use Dock Left or Right, so their visual order is decided by
 			// docking order in the Controls collection, not by the Location values, which only
 			// reflect the designer's last layout.
-			playbackButton.Dock = DockStyle.Right;
-			playbackButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			playbackButton.ImageOptions.SvgImage = ImageResources.CCTV_Settings;
-			playbackButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			playbackButton.Location = new Point(580, 2);
-			playbackButton.Margin = new Padding(2, 3, 2, 3);
-			playbackButton.Name = "btnSettings";
-			playbackButton.Size = new Size(27, 27);
-			playbackButton.TabIndex = 8;
-			playbackButton.ToolTip = "Extra Options";
+			btnSettings.Dock = DockStyle.Right;
+			btnSettings.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnSettings.ImageOptions.SvgImage = ImageResources.CCTV_Settings;
+			btnSettings.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnSettings.Location = new Point(580, 2);
+			btnSettings.Margin = new Padding(2, 3, 2, 3);
+			btnSettings.Name = "btnSettings";
+			btnSettings.Size = new Size(27, 27);
+			btnSettings.TabIndex = 8;
+			btnSettings.ToolTip = "Extra Options";
 			// The settings button opens the settings popup at the cursor rather than at a fixed
 			// position.
-			playbackButton.Click += new System.EventHandler(ToggleMenuAtCursor);
+			btnSettings.Click += new System.EventHandler(ToggleMenuAtCursor);
 			//
-			// controlBarFlyout
+			// flyoutPanelControlBar
 			//
-			controlBarFlyout.AllowDrop = true;
-			controlBarFlyout.AnimationRate = 60;
-			controlBarFlyout.Controls.Add(controlBarFlyoutContent);
-			controlBarFlyout.Location = new Point(-1, 435);
-			controlBarFlyout.LookAndFeel.SkinName = "DevExpress Dark Style";
-			controlBarFlyout.LookAndFeel.UseDefaultLookAndFeel = false;
-			controlBarFlyout.Margin = new Padding(2, 3, 2, 3);
-			controlBarFlyout.Name = "flyoutPanelControlBar";
-			controlBarFlyout.Options.AnchorType = PopupToolWindowAnchor.Bottom;
-			controlBarFlyout.Options.AnimationType = PopupToolWindowAnimation.Slide;
-			controlBarFlyout.OptionsButtonPanel.ButtonPanelHeight = 21;
+			flyoutPanelControlBar.AllowDrop = true;
+			flyoutPanelControlBar.AnimationRate = 60;
+			flyoutPanelControlBar.Controls.Add(flyoutControlBar);
+			flyoutPanelControlBar.Location = new Point(-1, 435);
+			flyoutPanelControlBar.LookAndFeel.SkinName = "DevExpress Dark Style";
+			flyoutPanelControlBar.LookAndFeel.UseDefaultLookAndFeel = false;
+			flyoutPanelControlBar.Margin = new Padding(2, 3, 2, 3);
+			flyoutPanelControlBar.Name = "flyoutPanelControlBar";
+			flyoutPanelControlBar.Options.AnchorType = PopupToolWindowAnchor.Bottom;
+			flyoutPanelControlBar.Options.AnimationType = PopupToolWindowAnimation.Slide;
+			flyoutPanelControlBar.OptionsButtonPanel.ButtonPanelHeight = 21;
 			// OwnerControl ties the flyout's position to this control, so the bar follows the
 			// viewer when it moves or resizes.
-			controlBarFlyout.OwnerControl = this;
-			controlBarFlyout.Size = new Size(609, 31);
-			controlBarFlyout.TabIndex = 2;
+			flyoutPanelControlBar.OwnerControl = this;
+			flyoutPanelControlBar.Size = new Size(609, 31);
+			flyoutPanelControlBar.TabIndex = 2;
 			// Shown and Hiding are hooked so that focus can move back to the host and viewer when
 			// the bar goes away; both flyouts share the Shown handler.
-			controlBarFlyout.Shown += new FlyoutPanelEventHandler(OnFlyoutObjectChosen);
-			controlBarFlyout.Hiding += new FlyoutPanelEventHandler(ActivateHostAndViewer);
+			flyoutPanelControlBar.Shown += new FlyoutPanelEventHandler(OnFlyoutObjectChosen);
+			flyoutPanelControlBar.Hiding += new FlyoutPanelEventHandler(ActivateHostAndViewer);
 			//
-			// controlBarFlyoutContent
+			// flyoutControlBar
 			//
-			controlBarFlyoutContent.Appearance.BackColor = Color.Transparent;
-			controlBarFlyoutContent.Appearance.Options.UseBackColor = true;
+			flyoutControlBar.Appearance.BackColor = Color.Transparent;
+			flyoutControlBar.Appearance.Options.UseBackColor = true;
 			// Order of Add matters for docking: controls added earlier are docked later, so the
 			// sequence here sets the left-to-right order of the bar's buttons and separators.
-			controlBarFlyoutContent.Controls.Add(audioSeparator);
-			controlBarFlyoutContent.Controls.Add(ptzPanel);
-			controlBarFlyoutContent.Controls.Add(audioButton);
-			controlBarFlyoutContent.Controls.Add(audioListenButton);
-			controlBarFlyoutContent.Controls.Add(ptzSeparator);
-			controlBarFlyoutContent.Controls.Add(audioPanel);
-			controlBarFlyoutContent.Controls.Add(ptzZoomInButton);
-			controlBarFlyoutContent.Controls.Add(ptzLeftButton);
-			controlBarFlyoutContent.Controls.Add(playbackSeparator);
-			controlBarFlyoutContent.Controls.Add(deviceNameButton);
-			controlBarFlyoutContent.Controls.Add(exportSeparator);
-			controlBarFlyoutContent.Controls.Add(exportButton);
-			controlBarFlyoutContent.Controls.Add(pinSeparator);
-			controlBarFlyoutContent.Controls.Add(pinButton);
-			controlBarFlyoutContent.Controls.Add(viewerSeparator);
-			controlBarFlyoutContent.Controls.Add(fullscreenButton);
-			controlBarFlyoutContent.Controls.Add(snapshotSeparator);
-			controlBarFlyoutContent.Controls.Add(playbackButton);
-			controlBarFlyoutContent.Dock = DockStyle.Fill;
-			controlBarFlyoutContent.FlyoutPanel = controlBarFlyout;
-			controlBarFlyoutContent.Location = new Point(0, 0);
-			controlBarFlyoutContent.Margin = new Padding(2, 3, 2, 3);
-			controlBarFlyoutContent.Name = "flyoutControlBar";
-			controlBarFlyoutContent.Size = new Size(609, 31);
-			controlBarFlyoutContent.TabIndex = 0;
+			flyoutControlBar.Controls.Add(separatorAudio);
+			flyoutControlBar.Controls.Add(pnlVolume);
+			flyoutControlBar.Controls.Add(btnAudio);
+			flyoutControlBar.Controls.Add(btnPTT);
+			flyoutControlBar.Controls.Add(separatorPTZ);
+			flyoutControlBar.Controls.Add(pnlZoom);
+			flyoutControlBar.Controls.Add(btnZoom);
+			flyoutControlBar.Controls.Add(btnPTZ);
+			flyoutControlBar.Controls.Add(separatorCameraName);
+			flyoutControlBar.Controls.Add(lblCameraName);
+			flyoutControlBar.Controls.Add(separatorExport);
+			flyoutControlBar.Controls.Add(btnExport);
+			flyoutControlBar.Controls.Add(separatorControl1);
+			flyoutControlBar.Controls.Add(btnPinControlBar);
+			flyoutControlBar.Controls.Add(separatorControl4);
+			flyoutControlBar.Controls.Add(btnShowSurroundingCameras);
+			flyoutControlBar.Controls.Add(separatorSettings);
+			flyoutControlBar.Controls.Add(btnSettings);
+			flyoutControlBar.Dock = DockStyle.Fill;
+			flyoutControlBar.FlyoutPanel = flyoutPanelControlBar;
+			flyoutControlBar.Location = new Point(0, 0);
+			flyoutControlBar.Margin = new Padding(2, 3, 2, 3);
+			flyoutControlBar.Name = "flyoutControlBar";
+			flyoutControlBar.Size = new Size(609, 31);
+			flyoutControlBar.TabIndex = 0;
 			// Mouse movement over the bar background is routed to the same handler as the video
 			// area, so moving across the bar does not look like leaving the viewer.
-			controlBarFlyoutContent.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			flyoutControlBar.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// audioSeparator
+			// separatorAudio
 			//
-			audioSeparator.Dock = DockStyle.Right;
-			audioSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			audioSeparator.LineOrientation = Orientation.Vertical;
-			audioSeparator.Location = new Point(325, 2);
-			audioSeparator.Margin = new Padding(2, 3, 2, 3);
-			audioSeparator.Name = "separatorAudio";
-			audioSeparator.Padding = new Padding(6, 7, 6, 7);
-			audioSeparator.Size = new Size(20, 27);
-			audioSeparator.TabIndex = 2;
-			audioSeparator.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			separatorAudio.Dock = DockStyle.Right;
+			separatorAudio.LineColor = Color.FromArgb(224, 224, 224);
+			separatorAudio.LineOrientation = Orientation.Vertical;
+			separatorAudio.Location = new Point(325, 2);
+			separatorAudio.Margin = new Padding(2, 3, 2, 3);
+			separatorAudio.Name = "separatorAudio";
+			separatorAudio.Padding = new Padding(6, 7, 6, 7);
+			separatorAudio.Size = new Size(20, 27);
+			separatorAudio.TabIndex = 2;
+			separatorAudio.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// ptzPanel
+			// pnlVolume
 			//
-			ptzPanel.Controls.Add(ptzPanelSeparator);
-			ptzPanel.Controls.Add(audioTalkButton);
-			ptzPanel.Controls.Add(audioMuteButton);
-			ptzPanel.Dock = DockStyle.Right;
-			ptzPanel.Location = new Point(345, 2);
-			ptzPanel.Margin = new Padding(2, 3, 2, 3);
-			ptzPanel.Name = "pnlVolume";
-			ptzPanel.Size = new Size(67, 27);
-			ptzPanel.TabIndex = 6;
+			pnlVolume.Controls.Add(separatorControl3);
+			pnlVolume.Controls.Add(btnVolumeUp);
+			pnlVolume.Controls.Add(btnVolumeDown);
+			pnlVolume.Dock = DockStyle.Right;
+			pnlVolume.Location = new Point(345, 2);
+			pnlVolume.Margin = new Padding(2, 3, 2, 3);
+			pnlVolume.Name = "pnlVolume";
+			pnlVolume.Size = new Size(67, 27);
+			pnlVolume.TabIndex = 6;
 			// The volume panel starts hidden; it only appears while hovering the audio button or
 			// the panel itself.
-			ptzPanel.Visible = false;
+			pnlVolume.Visible = false;
 			// The panel's MouseLeave uses the timer-driven variant so that moving from the panel
 			// back to the audio button does not hide it in between.
-			ptzPanel.MouseLeave += new System.EventHandler(HideSecondaryPanelIfOutsideTick);
+			pnlVolume.MouseLeave += new System.EventHandler(HideSecondaryPanelIfOutsideTick);
 			//
-			// ptzPanelSeparator
+			// separatorControl3
 			//
-			ptzPanelSeparator.Dock = DockStyle.Fill;
-			ptzPanelSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			ptzPanelSeparator.Location = new Point(24, 2);
-			ptzPanelSeparator.Margin = new Padding(2, 3, 2, 3);
-			ptzPanelSeparator.Name = "separatorControl3";
-			ptzPanelSeparator.Padding = new Padding(6, 7, 6, 7);
-			ptzPanelSeparator.Size = new Size(19, 23);
-			ptzPanelSeparator.TabIndex = 2;
-			ptzPanelSeparator.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			separatorControl3.Dock = DockStyle.Fill;
+			separatorControl3.LineColor = Color.FromArgb(224, 224, 224);
+			separatorControl3.Location = new Point(24, 2);
+			separatorControl3.Margin = new Padding(2, 3, 2, 3);
+			separatorControl3.Name = "separatorControl3";
+			separatorControl3.Padding = new Padding(6, 7, 6, 7);
+			separatorControl3.Size = new Size(19, 23);
+			separatorControl3.TabIndex = 2;
+			separatorControl3.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// audioTalkButton
+			// btnVolumeUp
 			//
-			audioTalkButton.ButtonStyle = BorderStyles.NoBorder;
-			audioTalkButton.Dock = DockStyle.Right;
-			audioTalkButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			audioTalkButton.ImageOptions.SvgImage = ImageResources.CCTV_Audio_VolumeUp;
-			audioTalkButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			audioTalkButton.Location = new Point(43, 2);
-			audioTalkButton.Margin = new Padding(2, 3, 2, 3);
-			audioTalkButton.Name = "btnVolumeUp";
-			audioTalkButton.Size = new Size(22, 23);
-			audioTalkButton.TabIndex = 1;
-			audioTalkButton.ToolTip = "Volume Up";
+			btnVolumeUp.ButtonStyle = BorderStyles.NoBorder;
+			btnVolumeUp.Dock = DockStyle.Right;
+			btnVolumeUp.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnVolumeUp.ImageOptions.SvgImage = ImageResources.CCTV_Audio_VolumeUp;
+			btnVolumeUp.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnVolumeUp.Location = new Point(43, 2);
+			btnVolumeUp.Margin = new Padding(2, 3, 2, 3);
+			btnVolumeUp.Name = "btnVolumeUp";
+			btnVolumeUp.Size = new Size(22, 23);
+			btnVolumeUp.TabIndex = 1;
+			btnVolumeUp.ToolTip = "Volume Up";
 			// Volume up and volume down go to separate handlers, each carrying its own audio
 			// command.
-			audioTalkButton.Click += new System.EventHandler(OnAudioCommand8Click);
+			btnVolumeUp.Click += new System.EventHandler(OnAudioCommand8Click);
 			//
-			// audioMuteButton
+			// btnVolumeDown
 			//
-			audioMuteButton.ButtonStyle = BorderStyles.NoBorder;
-			audioMuteButton.Dock = DockStyle.Left;
-			audioMuteButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			audioMuteButton.ImageOptions.SvgImage = ImageResources.CCTV_Audio_VolumeDown;
-			audioMuteButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			audioMuteButton.Location = new Point(2, 2);
-			audioMuteButton.Margin = new Padding(2, 3, 2, 3);
-			audioMuteButton.Name = "btnVolumeDown";
-			audioMuteButton.Size = new Size(22, 23);
-			audioMuteButton.TabIndex = 0;
-			audioMuteButton.ToolTip = "Volume Down";
-			audioMuteButton.Click += new System.EventHandler(OnAudioCommand16Click);
+			btnVolumeDown.ButtonStyle = BorderStyles.NoBorder;
+			btnVolumeDown.Dock = DockStyle.Left;
+			btnVolumeDown.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnVolumeDown.ImageOptions.SvgImage = ImageResources.CCTV_Audio_VolumeDown;
+			btnVolumeDown.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnVolumeDown.Location = new Point(2, 2);
+			btnVolumeDown.Margin = new Padding(2, 3, 2, 3);
+			btnVolumeDown.Name = "btnVolumeDown";
+			btnVolumeDown.Size = new Size(22, 23);
+			btnVolumeDown.TabIndex = 0;
+			btnVolumeDown.ToolTip = "Volume Down";
+			btnVolumeDown.Click += new System.EventHandler(OnAudioCommand16Click);
 			//
-			// audioButton
+			// btnAudio
 			//
-			audioButton.ButtonStyle = BorderStyles.NoBorder;
-			audioButton.Dock = DockStyle.Right;
-			audioButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			audioButton.ImageOptions.SvgImage = ImageResources.CCTV_Audio_Mute;
-			audioButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			audioButton.Location = new Point(412, 2);
-			audioButton.Margin = new Padding(2, 3, 2, 3);
-			audioButton.Name = "btnAudio";
-			audioButton.Size = new Size(27, 27);
-			audioButton.TabIndex = 1;
-			audioButton.ToolTip = "Volume Mute/Unmute";
-			audioButton.Click += new System.EventHandler(OnAudioMuteClick);
+			btnAudio.ButtonStyle = BorderStyles.NoBorder;
+			btnAudio.Dock = DockStyle.Right;
+			btnAudio.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnAudio.ImageOptions.SvgImage = ImageResources.CCTV_Audio_Mute;
+			btnAudio.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnAudio.Location = new Point(412, 2);
+			btnAudio.Margin = new Padding(2, 3, 2, 3);
+			btnAudio.Name = "btnAudio";
+			btnAudio.Size = new Size(27, 27);
+			btnAudio.TabIndex = 1;
+			btnAudio.ToolTip = "Volume Mute/Unmute";
+			btnAudio.Click += new System.EventHandler(OnAudioMuteClick);
 			// Enter shows the volume panel, leave hides it only when the pointer is outside both
 			// the button and the panel, and move keeps it open while hovering.
-			audioButton.MouseEnter += new System.EventHandler(ShowSecondaryPanel);
-			audioButton.MouseLeave += new System.EventHandler(HideSecondaryPanelIfOutside);
-			audioButton.MouseMove += new MouseEventHandler(OnSecondaryPanelMouseDown);
+			btnAudio.MouseEnter += new System.EventHandler(ShowSecondaryPanel);
+			btnAudio.MouseLeave += new System.EventHandler(HideSecondaryPanelIfOutside);
+			btnAudio.MouseMove += new MouseEventHandler(OnSecondaryPanelMouseDown);
 			//
-			// audioListenButton
+			// btnPTT
 			//
-			audioListenButton.ButtonStyle = BorderStyles.NoBorder;
-			audioListenButton.Dock = DockStyle.Right;
-			audioListenButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			audioListenButton.ImageOptions.SvgImage = ImageResources.CCTV_Audio_MicOff;
-			audioListenButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			audioListenButton.Location = new Point(439, 2);
-			audioListenButton.Margin = new Padding(2, 3, 2, 3);
-			audioListenButton.Name = "btnPTT";
-			audioListenButton.Size = new Size(27, 27);
-			audioListenButton.TabIndex = 4;
-			audioListenButton.ToolTip = "Microphone On/Off";
-			audioListenButton.Click += new System.EventHandler(OnMicToggleClick);
+			btnPTT.ButtonStyle = BorderStyles.NoBorder;
+			btnPTT.Dock = DockStyle.Right;
+			btnPTT.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnPTT.ImageOptions.SvgImage = ImageResources.CCTV_Audio_MicOff;
+			btnPTT.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnPTT.Location = new Point(439, 2);
+			btnPTT.Margin = new Padding(2, 3, 2, 3);
+			btnPTT.Name = "btnPTT";
+			btnPTT.Size = new Size(27, 27);
+			btnPTT.TabIndex = 4;
+			btnPTT.ToolTip = "Microphone On/Off";
+			btnPTT.Click += new System.EventHandler(OnMicToggleClick);
 			//
-			// ptzSeparator
+			// separatorPTZ
 			//
-			ptzSeparator.Dock = DockStyle.Left;
-			ptzSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			ptzSeparator.LineOrientation = Orientation.Vertical;
-			ptzSeparator.Location = new Point(259, 2);
-			ptzSeparator.Margin = new Padding(2, 3, 2, 3);
-			ptzSeparator.Name = "separatorPTZ";
-			ptzSeparator.Padding = new Padding(6, 7, 6, 7);
-			ptzSeparator.Size = new Size(20, 27);
-			ptzSeparator.TabIndex = 7;
-			ptzSeparator.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			separatorPTZ.Dock = DockStyle.Left;
+			separatorPTZ.LineColor = Color.FromArgb(224, 224, 224);
+			separatorPTZ.LineOrientation = Orientation.Vertical;
+			separatorPTZ.Location = new Point(259, 2);
+			separatorPTZ.Margin = new Padding(2, 3, 2, 3);
+			separatorPTZ.Name = "separatorPTZ";
+			separatorPTZ.Padding = new Padding(6, 7, 6, 7);
+			separatorPTZ.Size = new Size(20, 27);
+			separatorPTZ.TabIndex = 7;
+			separatorPTZ.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// audioPanel
+			// pnlZoom
 			//
-			audioPanel.Controls.Add(audioPanelSeparator);
-			audioPanel.Controls.Add(ptzZoomOutButton);
-			audioPanel.Controls.Add(ptzPresetButton);
-			audioPanel.Dock = DockStyle.Left;
-			audioPanel.Location = new Point(192, 2);
-			audioPanel.Margin = new Padding(2, 3, 2, 3);
-			audioPanel.Name = "pnlZoom";
-			audioPanel.Size = new Size(67, 27);
-			audioPanel.TabIndex = 5;
-			audioPanel.Visible = false;
-			audioPanel.MouseLeave += new System.EventHandler(HideOverlayPanelIfOutsideTick);
+			pnlZoom.Controls.Add(separatorControl2);
+			pnlZoom.Controls.Add(btnZoomIn);
+			pnlZoom.Controls.Add(btnZoomOut);
+			pnlZoom.Dock = DockStyle.Left;
+			pnlZoom.Location = new Point(192, 2);
+			pnlZoom.Margin = new Padding(2, 3, 2, 3);
+			pnlZoom.Name = "pnlZoom";
+			pnlZoom.Size = new Size(67, 27);
+			pnlZoom.TabIndex = 5;
+			pnlZoom.Visible = false;
+			pnlZoom.MouseLeave += new System.EventHandler(HideOverlayPanelIfOutsideTick);
 			//
-			// audioPanelSeparator
+			// separatorControl2
 			//
-			audioPanelSeparator.Dock = DockStyle.Fill;
-			audioPanelSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			audioPanelSeparator.Location = new Point(24, 2);
-			audioPanelSeparator.Margin = new Padding(2, 3, 2, 3);
-			audioPanelSeparator.Name = "separatorControl2";
-			audioPanelSeparator.Padding = new Padding(6, 7, 6, 7);
-			audioPanelSeparator.Size = new Size(19, 23);
-			audioPanelSeparator.TabIndex = 2;
-			audioPanelSeparator.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			separatorControl2.Dock = DockStyle.Fill;
+			separatorControl2.LineColor = Color.FromArgb(224, 224, 224);
+			separatorControl2.Location = new Point(24, 2);
+			separatorControl2.Margin = new Padding(2, 3, 2, 3);
+			separatorControl2.Name = "separatorControl2";
+			separatorControl2.Padding = new Padding(6, 7, 6, 7);
+			separatorControl2.Size = new Size(19, 23);
+			separatorControl2.TabIndex = 2;
+			separatorControl2.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// ptzZoomOutButton
+			// btnZoomIn
 			//
-			ptzZoomOutButton.ButtonStyle = BorderStyles.NoBorder;
-			ptzZoomOutButton.Dock = DockStyle.Right;
-			ptzZoomOutButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			ptzZoomOutButton.ImageOptions.SvgImage = ImageResources.CCTV_PTZ_ZoomIn;
-			ptzZoomOutButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			ptzZoomOutButton.Location = new Point(43, 2);
-			ptzZoomOutButton.Margin = new Padding(2, 3, 2, 3);
-			ptzZoomOutButton.Name = "btnZoomIn";
-			ptzZoomOutButton.Size = new Size(22, 23);
-			ptzZoomOutButton.TabIndex = 1;
-			ptzZoomOutButton.ToolTip = "Zoom In";
+			btnZoomIn.ButtonStyle = BorderStyles.NoBorder;
+			btnZoomIn.Dock = DockStyle.Right;
+			btnZoomIn.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnZoomIn.ImageOptions.SvgImage = ImageResources.CCTV_PTZ_ZoomIn;
+			btnZoomIn.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnZoomIn.Location = new Point(43, 2);
+			btnZoomIn.Margin = new Padding(2, 3, 2, 3);
+			btnZoomIn.Name = "btnZoomIn";
+			btnZoomIn.Size = new Size(22, 23);
+			btnZoomIn.TabIndex = 1;
+			btnZoomIn.ToolTip = "Zoom In";
 			// Zoom uses MouseDown and MouseUp instead of Click: the lens moves while the button is
 			// held and stops on release. Both zoom buttons share the handlers, so the handler must
 			// tell them apart by sender.
-			ptzZoomOutButton.MouseDown += new MouseEventHandler(OnPtzMouseDown);
-			ptzZoomOutButton.MouseUp += new MouseEventHandler(OnPtzMouseUp);
+			btnZoomIn.MouseDown += new MouseEventHandler(OnPtzMouseDown);
+			btnZoomIn.MouseUp += new MouseEventHandler(OnPtzMouseUp);
 			//
-			// ptzPresetButton
+			// btnZoomOut
 			//
-			ptzPresetButton.ButtonStyle = BorderStyles.NoBorder;
-			ptzPresetButton.Dock = DockStyle.Left;
-			ptzPresetButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			ptzPresetButton.ImageOptions.SvgImage = ImageResources.CCTV_PTZ_ZoomOut;
-			ptzPresetButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			ptzPresetButton.Location = new Point(2, 2);
-			ptzPresetButton.Margin = new Padding(2, 3, 2, 3);
-			ptzPresetButton.Name = "btnZoomOut";
-			ptzPresetButton.Size = new Size(22, 23);
-			ptzPresetButton.TabIndex = 0;
-			ptzPresetButton.ToolTip = "Zoom Out";
-			ptzPresetButton.MouseDown += new MouseEventHandler(OnPtzMouseDown);
-			ptzPresetButton.MouseUp += new MouseEventHandler(OnPtzMouseUp);
+			btnZoomOut.ButtonStyle = BorderStyles.NoBorder;
+			btnZoomOut.Dock = DockStyle.Left;
+			btnZoomOut.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnZoomOut.ImageOptions.SvgImage = ImageResources.CCTV_PTZ_ZoomOut;
+			btnZoomOut.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnZoomOut.Location = new Point(2, 2);
+			btnZoomOut.Margin = new Padding(2, 3, 2, 3);
+			btnZoomOut.Name = "btnZoomOut";
+			btnZoomOut.Size = new Size(22, 23);
+			btnZoomOut.TabIndex = 0;
+			btnZoomOut.ToolTip = "Zoom Out";
+			btnZoomOut.MouseDown += new MouseEventHandler(OnPtzMouseDown);
+			btnZoomOut.MouseUp += new MouseEventHandler(OnPtzMouseUp);
 			//
-			// ptzZoomInButton
+			// btnZoom
 			//
-			ptzZoomInButton.ButtonStyle = BorderStyles.NoBorder;
-			ptzZoomInButton.Dock = DockStyle.Left;
-			ptzZoomInButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			ptzZoomInButton.ImageOptions.SvgImage = ImageResources.CCTV_PTZ_Zoom;
-			ptzZoomInButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			ptzZoomInButton.Location = new Point(165, 2);
-			ptzZoomInButton.Margin = new Padding(2, 3, 2, 3);
-			ptzZoomInButton.Name = "btnZoom";
-			ptzZoomInButton.Size = new Size(27, 27);
-			ptzZoomInButton.TabIndex = 3;
-			ptzZoomInButton.ToolTip = "Zoom";
+			btnZoom.ButtonStyle = BorderStyles.NoBorder;
+			btnZoom.Dock = DockStyle.Left;
+			btnZoom.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnZoom.ImageOptions.SvgImage = ImageResources.CCTV_PTZ_Zoom;
+			btnZoom.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnZoom.Location = new Point(165, 2);
+			btnZoom.Margin = new Padding(2, 3, 2, 3);
+			btnZoom.Name = "btnZoom";
+			btnZoom.Size = new Size(27, 27);
+			btnZoom.TabIndex = 3;
+			btnZoom.ToolTip = "Zoom";
 			// Hovering the zoom button shows the zoom panel, which hides again only once the
 			// pointer has left both.
-			ptzZoomInButton.MouseEnter += new System.EventHandler(ShowOverlayPanel);
-			ptzZoomInButton.MouseLeave += new System.EventHandler(HideOverlayPanelIfOutside);
-			ptzZoomInButton.MouseMove += new MouseEventHandler(OnOverlayPanelMouseDown);
+			btnZoom.MouseEnter += new System.EventHandler(ShowOverlayPanel);
+			btnZoom.MouseLeave += new System.EventHandler(HideOverlayPanelIfOutside);
+			btnZoom.MouseMove += new MouseEventHandler(OnOverlayPanelMouseDown);
 			//
-			// ptzLeftButton
+			// btnPTZ
 			//
-			ptzLeftButton.ButtonStyle = BorderStyles.NoBorder;
-			ptzLeftButton.Dock = DockStyle.Left;
-			ptzLeftButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			ptzLeftButton.ImageOptions.SvgImage = ImageResources.CCTV_PTZ;
-			ptzLeftButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			ptzLeftButton.Location = new Point(138, 2);
-			ptzLeftButton.Margin = new Padding(2, 3, 2, 3);
-			ptzLeftButton.Name = "btnPTZ";
-			ptzLeftButton.Size = new Size(27, 27);
-			ptzLeftButton.TabIndex = 0;
-			ptzLeftButton.ToolTip = "PTZ Control";
+			btnPTZ.ButtonStyle = BorderStyles.NoBorder;
+			btnPTZ.Dock = DockStyle.Left;
+			btnPTZ.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnPTZ.ImageOptions.SvgImage = ImageResources.CCTV_PTZ;
+			btnPTZ.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnPTZ.Location = new Point(138, 2);
+			btnPTZ.Margin = new Padding(2, 3, 2, 3);
+			btnPTZ.Name = "btnPTZ";
+			btnPTZ.Size = new Size(27, 27);
+			btnPTZ.TabIndex = 0;
+			btnPTZ.ToolTip = "PTZ Control";
 			// The PTZ button toggles the pan-tilt-zoom flyout rather than sending a command
 			// itself.
-			ptzLeftButton.Click += new System.EventHandler(ToggleFlyoutPanel);
+			btnPTZ.Click += new System.EventHandler(ToggleFlyoutPanel);
 			//
-			// playbackSeparator
+			// separatorCameraName
 			//
-			playbackSeparator.Dock = DockStyle.Left;
-			playbackSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			playbackSeparator.LineOrientation = Orientation.Vertical;
-			playbackSeparator.Location = new Point(118, 2);
-			playbackSeparator.Margin = new Padding(2, 3, 2, 3);
-			playbackSeparator.Name = "separatorCameraName";
-			playbackSeparator.Padding = new Padding(6, 7, 6, 7);
-			playbackSeparator.Size = new Size(20, 27);
-			playbackSeparator.TabIndex = 10;
-			playbackSeparator.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			separatorCameraName.Dock = DockStyle.Left;
+			separatorCameraName.LineColor = Color.FromArgb(224, 224, 224);
+			separatorCameraName.LineOrientation = Orientation.Vertical;
+			separatorCameraName.Location = new Point(118, 2);
+			separatorCameraName.Margin = new Padding(2, 3, 2, 3);
+			separatorCameraName.Name = "separatorCameraName";
+			separatorCameraName.Padding = new Padding(6, 7, 6, 7);
+			separatorCameraName.Size = new Size(20, 27);
+			separatorCameraName.TabIndex = 10;
+			separatorCameraName.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// deviceNameButton
+			// lblCameraName
 			//
-			deviceNameButton.Appearance.ForeColor = Color.PaleVioletRed;
-			deviceNameButton.Appearance.Options.UseForeColor = true;
-			deviceNameButton.Appearance.Options.UseTextOptions = true;
-			deviceNameButton.Appearance.TextOptions.HAlignment = HorzAlignment.Center;
+			lblCameraName.Appearance.ForeColor = Color.PaleVioletRed;
+			lblCameraName.Appearance.Options.UseForeColor = true;
+			lblCameraName.Appearance.Options.UseTextOptions = true;
+			lblCameraName.Appearance.TextOptions.HAlignment = HorzAlignment.Center;
 			// AutoSize with ellipsis trimming lets the camera name widen the button while long
 			// names are shortened with an ellipsis.
-			deviceNameButton.Appearance.TextOptions.Trimming = Trimming.EllipsisCharacter;
-			deviceNameButton.Appearance.TextOptions.VAlignment = VertAlignment.Center;
-			deviceNameButton.AutoSize = true;
-			deviceNameButton.ButtonStyle = BorderStyles.NoBorder;
-			deviceNameButton.Dock = DockStyle.Left;
-			deviceNameButton.ImageOptions.Location = ImageLocation.MiddleLeft;
-			deviceNameButton.ImageOptions.SvgImage = ImageResources.CCTV_Command;
-			deviceNameButton.ImageOptions.SvgImageSize = new Size(15, 15);
-			deviceNameButton.Location = new Point(49, 2);
-			deviceNameButton.Margin = new Padding(2, 3, 2, 3);
-			deviceNameButton.Name = "lblCameraName";
-			deviceNameButton.Size = new Size(69, 27);
-			deviceNameButton.TabIndex = 9;
+			lblCameraName.Appearance.TextOptions.Trimming = Trimming.EllipsisCharacter;
+			lblCameraName.Appearance.TextOptions.VAlignment = VertAlignment.Center;
+			lblCameraName.AutoSize = true;
+			lblCameraName.ButtonStyle = BorderStyles.NoBorder;
+			lblCameraName.Dock = DockStyle.Left;
+			lblCameraName.ImageOptions.Location = ImageLocation.MiddleLeft;
+			lblCameraName.ImageOptions.SvgImage = ImageResources.CCTV_Command;
+			lblCameraName.ImageOptions.SvgImageSize = new Size(15, 15);
+			lblCameraName.Location = new Point(49, 2);
+			lblCameraName.Margin = new Padding(2, 3, 2, 3);
+			lblCameraName.Name = "lblCameraName";
+			lblCameraName.Size = new Size(69, 27);
+			lblCameraName.TabIndex = 9;
 			// The default caption is passed through translation, as with the other visible
 			// captions; it is replaced once a camera is assigned.
-			deviceNameButton.Text = IXLAVO.Util.TS.Translate("Camera 1");
-			deviceNameButton.ToolTip = "Associated Entity Commands";
+			lblCameraName.Text = IXLAVO.Util.TS.Translate("Camera 1");
+			lblCameraName.ToolTip = "Associated Entity Commands";
 			// Clicking the camera name opens the menu of commands linked to that device.
-			deviceNameButton.Click += new System.EventHandler(ToggleDeviceMenu);
+			lblCameraName.Click += new System.EventHandler(ToggleDeviceMenu);
 			//
-			// exportSeparator
+			// separatorExport
 			//
-			exportSeparator.Dock = DockStyle.Right;
-			exportSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			exportSeparator.LineOrientation = Orientation.Vertical;
-			exportSeparator.Location = new Point(466, 2);
-			exportSeparator.Margin = new Padding(2, 3, 2, 3);
-			exportSeparator.Name = "separatorExport";
-			exportSeparator.Padding = new Padding(6, 7, 6, 7);
-			exportSeparator.Size = new Size(20, 27);
-			exportSeparator.TabIndex = 12;
-			exportSeparator.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			separatorExport.Dock = DockStyle.Right;
+			separatorExport.LineColor = Color.FromArgb(224, 224, 224);
+			separatorExport.LineOrientation = Orientation.Vertical;
+			separatorExport.Location = new Point(466, 2);
+			separatorExport.Margin = new Padding(2, 3, 2, 3);
+			separatorExport.Name = "separatorExport";
+			separatorExport.Padding = new Padding(6, 7, 6, 7);
+			separatorExport.Size = new Size(20, 27);
+			separatorExport.TabIndex = 12;
+			separatorExport.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// exportButton
+			// btnExport
 			//
-			exportButton.ButtonStyle = BorderStyles.NoBorder;
-			exportButton.Dock = DockStyle.Right;
-			exportButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			exportButton.ImageOptions.SvgImage = ImageResources.CCTV_Export;
-			exportButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			exportButton.Location = new Point(486, 2);
-			exportButton.Margin = new Padding(2, 3, 2, 3);
-			exportButton.Name = "btnExport";
-			exportButton.Size = new Size(27, 27);
-			exportButton.TabIndex = 14;
-			exportButton.ToolTip = "Export";
-			exportButton.Click += new System.EventHandler(OnExportClick);
+			btnExport.ButtonStyle = BorderStyles.NoBorder;
+			btnExport.Dock = DockStyle.Right;
+			btnExport.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnExport.ImageOptions.SvgImage = ImageResources.CCTV_Export;
+			btnExport.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnExport.Location = new Point(486, 2);
+			btnExport.Margin = new Padding(2, 3, 2, 3);
+			btnExport.Name = "btnExport";
+			btnExport.Size = new Size(27, 27);
+			btnExport.TabIndex = 14;
+			btnExport.ToolTip = "Export";
+			btnExport.Click += new System.EventHandler(OnExportClick);
 			//
-			// pinSeparator
+			// separatorControl1
 			//
-			pinSeparator.Dock = DockStyle.Left;
-			pinSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			pinSeparator.LineOrientation = Orientation.Vertical;
-			pinSeparator.Location = new Point(29, 2);
-			pinSeparator.Margin = new Padding(2, 3, 2, 3);
-			pinSeparator.Name = "separatorControl1";
-			pinSeparator.Padding = new Padding(6, 7, 6, 7);
-			pinSeparator.Size = new Size(20, 27);
-			pinSeparator.TabIndex = 16;
-			pinSeparator.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			separatorControl1.Dock = DockStyle.Left;
+			separatorControl1.LineColor = Color.FromArgb(224, 224, 224);
+			separatorControl1.LineOrientation = Orientation.Vertical;
+			separatorControl1.Location = new Point(29, 2);
+			separatorControl1.Margin = new Padding(2, 3, 2, 3);
+			separatorControl1.Name = "separatorControl1";
+			separatorControl1.Padding = new Padding(6, 7, 6, 7);
+			separatorControl1.Size = new Size(20, 27);
+			separatorControl1.TabIndex = 16;
+			separatorControl1.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// pinButton
+			// btnPinControlBar
 			//
-			pinButton.ButtonStyle = BorderStyles.NoBorder;
-			pinButton.Dock = DockStyle.Left;
-			pinButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			pinButton.ImageOptions.SvgImage = ImageResources.CCTV_Unpin;
-			pinButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			pinButton.Location = new Point(2, 2);
-			pinButton.Margin = new Padding(2, 3, 2, 3);
-			pinButton.Name = "btnPinControlBar";
-			pinButton.Size = new Size(27, 27);
-			pinButton.TabIndex = 15;
+			btnPinControlBar.ButtonStyle = BorderStyles.NoBorder;
+			btnPinControlBar.Dock = DockStyle.Left;
+			btnPinControlBar.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnPinControlBar.ImageOptions.SvgImage = ImageResources.CCTV_Unpin;
+			btnPinControlBar.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnPinControlBar.Location = new Point(2, 2);
+			btnPinControlBar.Margin = new Padding(2, 3, 2, 3);
+			btnPinControlBar.Name = "btnPinControlBar";
+			btnPinControlBar.Size = new Size(27, 27);
+			btnPinControlBar.TabIndex = 15;
 			// The pin button's Tag holds the same text as its tooltip; the pin handler may switch
 			// both when the bar is pinned or unpinned.
-			pinButton.Tag = "Pin Control Bar";
-			pinButton.ToolTip = "Pin Control Bar";
-			pinButton.Click += new System.EventHandler(OnPinToggleClick);
+			btnPinControlBar.Tag = "Pin Control Bar";
+			btnPinControlBar.ToolTip = "Pin Control Bar";
+			btnPinControlBar.Click += new System.EventHandler(OnPinToggleClick);
 			//
-			// viewerSeparator
+			// separatorControl4
 			//
-			viewerSeparator.Dock = DockStyle.Right;
-			viewerSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			viewerSeparator.LineOrientation = Orientation.Vertical;
-			viewerSeparator.Location = new Point(513, 2);
-			viewerSeparator.Margin = new Padding(2, 3, 2, 3);
-			viewerSeparator.Name = "separatorControl4";
-			viewerSeparator.Padding = new Padding(6, 7, 6, 7);
-			viewerSeparator.Size = new Size(20, 27);
-			viewerSeparator.TabIndex = 18;
+			separatorControl4.Dock = DockStyle.Right;
+			separatorControl4.LineColor = Color.FromArgb(224, 224, 224);
+			separatorControl4.LineOrientation = Orientation.Vertical;
+			separatorControl4.Location = new Point(513, 2);
+			separatorControl4.Margin = new Padding(2, 3, 2, 3);
+			separatorControl4.Name = "separatorControl4";
+			separatorControl4.Padding = new Padding(6, 7, 6, 7);
+			separatorControl4.Size = new Size(20, 27);
+			separatorControl4.TabIndex = 18;
 			//
-			// fullscreenButton
+			// btnShowSurroundingCameras
 			//
-			fullscreenButton.ButtonStyle = BorderStyles.NoBorder;
-			fullscreenButton.Dock = DockStyle.Right;
-			fullscreenButton.ImageOptions.Location = ImageLocation.MiddleCenter;
-			fullscreenButton.ImageOptions.SvgImage = ImageResources.CCTV_SurroundingCameras;
-			fullscreenButton.ImageOptions.SvgImageSize = new Size(20, 20);
-			fullscreenButton.Location = new Point(533, 2);
-			fullscreenButton.Margin = new Padding(2, 3, 2, 3);
-			fullscreenButton.Name = "btnShowSurroundingCameras";
-			fullscreenButton.Size = new Size(27, 27);
-			fullscreenButton.TabIndex = 19;
-			fullscreenButton.ToolTip = "Show Surrounding Cameras";
-			fullscreenButton.Click += new System.EventHandler(OnDeviceOpenClick);
+			btnShowSurroundingCameras.ButtonStyle = BorderStyles.NoBorder;
+			btnShowSurroundingCameras.Dock = DockStyle.Right;
+			btnShowSurroundingCameras.ImageOptions.Location = ImageLocation.MiddleCenter;
+			btnShowSurroundingCameras.ImageOptions.SvgImage = ImageResources.CCTV_SurroundingCameras;
+			btnShowSurroundingCameras.ImageOptions.SvgImageSize = new Size(20, 20);
+			btnShowSurroundingCameras.Location = new Point(533, 2);
+			btnShowSurroundingCameras.Margin = new Padding(2, 3, 2, 3);
+			btnShowSurroundingCameras.Name = "btnShowSurroundingCameras";
+			btnShowSurroundingCameras.Size = new Size(27, 27);
+			btnShowSurroundingCameras.TabIndex = 19;
+			btnShowSurroundingCameras.ToolTip = "Show Surrounding Cameras";
+			btnShowSurroundingCameras.Click += new System.EventHandler(OnDeviceOpenClick);
 			//
-			// snapshotSeparator
+			// separatorSettings
 			//
-			snapshotSeparator.Dock = DockStyle.Right;
-			snapshotSeparator.LineColor = Color.FromArgb(224, 224, 224);
-			snapshotSeparator.LineOrientation = Orientation.Vertical;
-			snapshotSeparator.Location = new Point(560, 2);
-			snapshotSeparator.Margin = new Padding(2, 3, 2, 3);
-			snapshotSeparator.Name = "separatorSettings";
-			snapshotSeparator.Padding = new Padding(6, 7, 6, 7);
-			snapshotSeparator.Size = new Size(20, 27);
-			snapshotSeparator.TabIndex = 11;
-			snapshotSeparator.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			separatorSettings.Dock = DockStyle.Right;
+			separatorSettings.LineColor = Color.FromArgb(224, 224, 224);
+			separatorSettings.LineOrientation = Orientation.Vertical;
+			separatorSettings.Location = new Point(560, 2);
+			separatorSettings.Margin = new Padding(2, 3, 2, 3);
+			separatorSettings.Name = "separatorSettings";
+			separatorSettings.Padding = new Padding(6, 7, 6, 7);
+			separatorSettings.Size = new Size(20, 27);
+			separatorSettings.TabIndex = 11;
+			separatorSettings.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// mainFlyout
+			// flyoutPanelPTZ
 			//
-			mainFlyout.AnimationRate = 60;
+			flyoutPanelPTZ.AnimationRate = 60;
 			// The PTZ flyout grows and shrinks to fit the PTZ control inside it; the 21 pixel top
 			// padding leaves room for the button panel height set just below.
-			mainFlyout.AutoSize = true;
-			mainFlyout.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-			mainFlyout.Controls.Add(mainFlyoutContent);
-			mainFlyout.Location = new Point(4, 231);
-			mainFlyout.LookAndFeel.SkinName = "DevExpress Dark Style";
-			mainFlyout.LookAndFeel.UseDefaultLookAndFeel = false;
-			mainFlyout.Margin = new Padding(2, 3, 2, 3);
-			mainFlyout.Name = "flyoutPanelPTZ";
+			flyoutPanelPTZ.AutoSize = true;
+			flyoutPanelPTZ.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			flyoutPanelPTZ.Controls.Add(flyoutControlPTZ);
+			flyoutPanelPTZ.Location = new Point(4, 231);
+			flyoutPanelPTZ.LookAndFeel.SkinName = "DevExpress Dark Style";
+			flyoutPanelPTZ.LookAndFeel.UseDefaultLookAndFeel = false;
+			flyoutPanelPTZ.Margin = new Padding(2, 3, 2, 3);
+			flyoutPanelPTZ.Name = "flyoutPanelPTZ";
 			// Anchored top right so the PTZ flyout opens in the viewer's upper right corner, away
 			// from the bottom control bar.
-			mainFlyout.Options.AnchorType = PopupToolWindowAnchor.TopRight;
-			mainFlyout.Options.AnimationType = PopupToolWindowAnimation.Slide;
-			mainFlyout.OptionsButtonPanel.ButtonPanelHeight = 21;
+			flyoutPanelPTZ.Options.AnchorType = PopupToolWindowAnchor.TopRight;
+			flyoutPanelPTZ.Options.AnimationType = PopupToolWindowAnimation.Slide;
+			flyoutPanelPTZ.OptionsButtonPanel.ButtonPanelHeight = 21;
 			buttonImageOptions1.SvgImage = ImageResources.CCTV_Close;
 			buttonImageOptions1.SvgImageSize = new Size(20, 20);
-			mainFlyout.OptionsButtonPanel.Buttons.AddRange(new IBaseButton[] {
+			flyoutPanelPTZ.OptionsButtonPanel.Buttons.AddRange(new IBaseButton[] {
 				new PeekFormButton("Close", false, buttonImageOptions1, DevExpress.XtraBars.Docking2010.ButtonStyle.PushButton, "Close", -1, true, null, true, false, true, null, -1, false)});
-			mainFlyout.OptionsButtonPanel.ShowButtonPanel = true;
-			mainFlyout.OwnerControl = this;
+			flyoutPanelPTZ.OptionsButtonPanel.ShowButtonPanel = true;
+			flyoutPanelPTZ.OwnerControl = this;
 			// Top padding equals ButtonPanelHeight so the content starts just below the close
 			// button strip: 21 plus 186 of content gives the 207 pixel height.
-			mainFlyout.Padding = new Padding(0, 21, 0, 0);
-			mainFlyout.Size = new Size(186, 207);
-			mainFlyout.TabIndex = 0;
-			mainFlyout.Shown += new FlyoutPanelEventHandler(OnFlyoutObjectChosen);
-			mainFlyout.ButtonClick += new FlyoutPanelButtonClickEventHandler(OnFlyoutButtonClick);
+			flyoutPanelPTZ.Padding = new Padding(0, 21, 0, 0);
+			flyoutPanelPTZ.Size = new Size(186, 207);
+			flyoutPanelPTZ.TabIndex = 0;
+			flyoutPanelPTZ.Shown += new FlyoutPanelEventHandler(OnFlyoutObjectChosen);
+			flyoutPanelPTZ.ButtonClick += new FlyoutPanelButtonClickEventHandler(OnFlyoutButtonClick);
 			//
-			// mainFlyoutContent
+			// flyoutControlPTZ
 			//
-			mainFlyoutContent.AutoSize = true;
-			mainFlyoutContent.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-			mainFlyoutContent.Controls.Add(viewerHostLink);
-			mainFlyoutContent.Dock = DockStyle.Fill;
-			mainFlyoutContent.FlyoutPanel = mainFlyout;
-			mainFlyoutContent.Location = new Point(0, 21);
-			mainFlyoutContent.Margin = new Padding(2, 3, 2, 3);
-			mainFlyoutContent.Name = "flyoutControlPTZ";
-			mainFlyoutContent.Size = new Size(186, 186);
-			mainFlyoutContent.TabIndex = 0;
+			flyoutControlPTZ.AutoSize = true;
+			flyoutControlPTZ.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			flyoutControlPTZ.Controls.Add(ptzControl);
+			flyoutControlPTZ.Dock = DockStyle.Fill;
+			flyoutControlPTZ.FlyoutPanel = flyoutPanelPTZ;
+			flyoutControlPTZ.Location = new Point(0, 21);
+			flyoutControlPTZ.Margin = new Padding(2, 3, 2, 3);
+			flyoutControlPTZ.Name = "flyoutControlPTZ";
+			flyoutControlPTZ.Size = new Size(186, 186);
+			flyoutControlPTZ.TabIndex = 0;
 			//
-			// viewerHostLink
+			// ptzControl
 			//
-			viewerHostLink.AutoSize = true;
-			viewerHostLink.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-			viewerHostLink.Dock = DockStyle.Fill;
-			viewerHostLink.Location = new Point(2, 2);
-			viewerHostLink.Name = "ctlPTZControl1";
-			viewerHostLink.Size = new Size(182, 182);
-			viewerHostLink.TabIndex = 0;
+			ptzControl.AutoSize = true;
+			ptzControl.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			ptzControl.Dock = DockStyle.Fill;
+			ptzControl.Location = new Point(2, 2);
+			ptzControl.Name = "ctlPTZControl1";
+			ptzControl.Size = new Size(182, 182);
+			ptzControl.TabIndex = 0;
 			//
-			// ptzContextMenu
+			// popupMenuAssociatedCommands
 			//
-			ptzContextMenu.Manager = barManager;
-			ptzContextMenu.Name = "popupMenuAssociatedCommands";
+			popupMenuAssociatedCommands.Manager = barManager;
+			popupMenuAssociatedCommands.Name = "popupMenuAssociatedCommands";
 			//
 			// barManager
 			//
@@ -652,17 +652,17 @@ namespace App.Schematics
 			// Item Ids run from 0 to 5, so MaxItemId is 6, one past the highest; a new bar item
 			// needs the next Id and a higher MaxItemId.
 			barManager.Items.AddRange(new BarItem[] {
-				zoomBarItem,
-				focusBarItem,
-				gotoBarItem,
-				ptzTourBarItem,
-				ptzPresetBarItem,
-				speedBarItem});
+				barItemFocus,
+				barItemBrarozo,
+				barItemCloseStream,
+				btnAutoFocus,
+				btnAutoBrarozo,
+				barItemStreamSelect});
 			barManager.MaxItemId = 6;
 			barManager.RepositoryItems.AddRange(new RepositoryItem[] {
-				zoomTrackBar,
-				focusTrackBar,
-				speedComboBox});
+				zoomTrackBarFocus,
+				zoomTrackBarBrarozo,
+				cboActiveStream});
 			//
 			// bottomDock
 			//
@@ -700,133 +700,133 @@ namespace App.Schematics
 			rightDock.Margin = new Padding(2, 3, 2, 3);
 			rightDock.Size = new Size(0, 467);
 			//
-			// zoomBarItem
+			// barItemFocus
 			//
-			zoomBarItem.Caption = IXLAVO.Util.TS.Translate("Focus");
-			zoomBarItem.Edit = zoomTrackBar;
-			zoomBarItem.EditValue = 0;
-			zoomBarItem.EditWidth = 150;
-			zoomBarItem.Id = 0;
-			zoomBarItem.Name = "barItemFocus";
+			barItemFocus.Caption = IXLAVO.Util.TS.Translate("Focus");
+			barItemFocus.Edit = zoomTrackBarFocus;
+			barItemFocus.EditValue = 0;
+			barItemFocus.EditWidth = 150;
+			barItemFocus.Id = 0;
+			barItemFocus.Name = "barItemFocus";
 			//
-			// zoomTrackBar
+			// zoomTrackBarFocus
 			//
-			zoomTrackBar.LargeChange = 1;
-			zoomTrackBar.Maximum = 1;
-			zoomTrackBar.Middle = 0;
-			zoomTrackBar.Minimum = -1;
-			zoomTrackBar.Name = "zoomTrackBarFocus";
+			zoomTrackBarFocus.LargeChange = 1;
+			zoomTrackBarFocus.Maximum = 1;
+			zoomTrackBarFocus.Middle = 0;
+			zoomTrackBarFocus.Minimum = -1;
+			zoomTrackBarFocus.Name = "zoomTrackBarFocus";
 			// EditValueChanging sends the command while dragging, and MouseUp resets the slider to
 			// 0 so the lens stops when the user lets go.
-			zoomTrackBar.EditValueChanging += new ChangingEventHandler(OnPtzSecondAxisChanging);
-			zoomTrackBar.MouseUp += new MouseEventHandler(ResetSecondSlider);
+			zoomTrackBarFocus.EditValueChanging += new ChangingEventHandler(OnPtzSecondAxisChanging);
+			zoomTrackBarFocus.MouseUp += new MouseEventHandler(ResetSecondSlider);
 			//
-			// focusBarItem
+			// barItemBrarozo
 			//
-			focusBarItem.Caption = IXLAVO.Util.TS.Translate("Brarozo");
-			focusBarItem.Edit = focusTrackBar;
-			focusBarItem.EditValue = 0;
-			focusBarItem.EditWidth = 150;
-			focusBarItem.Id = 1;
-			focusBarItem.Name = "barItemBrarozo";
+			barItemBrarozo.Caption = IXLAVO.Util.TS.Translate("Brarozo");
+			barItemBrarozo.Edit = zoomTrackBarBrarozo;
+			barItemBrarozo.EditValue = 0;
+			barItemBrarozo.EditWidth = 150;
+			barItemBrarozo.Id = 1;
+			barItemBrarozo.Name = "barItemBrarozo";
 			//
-			// focusTrackBar
+			// zoomTrackBarBrarozo
 			//
-			focusTrackBar.LargeChange = 1;
-			focusTrackBar.Maximum = 1;
-			focusTrackBar.Minimum = -1;
-			focusTrackBar.Name = "zoomTrackBarBrarozo";
+			zoomTrackBarBrarozo.LargeChange = 1;
+			zoomTrackBarBrarozo.Maximum = 1;
+			zoomTrackBarBrarozo.Minimum = -1;
+			zoomTrackBarBrarozo.Name = "zoomTrackBarBrarozo";
 			// The second slider mirrors the first with the same -1 to 1 range and its own change
 			// and reset handlers.
-			focusTrackBar.EditValueChanging += new ChangingEventHandler(OnPtzFirstAxisChanging);
-			focusTrackBar.MouseUp += new MouseEventHandler(ResetFirstSlider);
+			zoomTrackBarBrarozo.EditValueChanging += new ChangingEventHandler(OnPtzFirstAxisChanging);
+			zoomTrackBarBrarozo.MouseUp += new MouseEventHandler(ResetFirstSlider);
 			//
-			// gotoBarItem
+			// barItemCloseStream
 			//
-			gotoBarItem.Caption = IXLAVO.Util.TS.Translate("Close Stream");
-			gotoBarItem.Id = 2;
-			gotoBarItem.ImageOptions.SvgImage = ImageResources.CCTV_Close;
-			gotoBarItem.Name = "barItemCloseStream";
-			gotoBarItem.PaintStyle = BarItemPaintStyle.CaptionGlyph;
+			barItemCloseStream.Caption = IXLAVO.Util.TS.Translate("Close Stream");
+			barItemCloseStream.Id = 2;
+			barItemCloseStream.ImageOptions.SvgImage = ImageResources.CCTV_Close;
+			barItemCloseStream.Name = "barItemCloseStream";
+			barItemCloseStream.PaintStyle = BarItemPaintStyle.CaptionGlyph;
 			// Closing the stream runs as a background task so the UI does not block while the
 			// stream shuts down.
-			gotoBarItem.ItemClick += new ItemClickEventHandler(OnStartBackgroundTask);
+			barItemCloseStream.ItemClick += new ItemClickEventHandler(OnStartBackgroundTask);
 			//
-			// ptzTourBarItem
+			// btnAutoFocus
 			//
-			ptzTourBarItem.Caption = IXLAVO.Util.TS.Translate("Auto-Focus");
-			ptzTourBarItem.Id = 3;
-			ptzTourBarItem.Name = "btnAutoFocus";
+			btnAutoFocus.Caption = IXLAVO.Util.TS.Translate("Auto-Focus");
+			btnAutoFocus.Id = 3;
+			btnAutoFocus.Name = "btnAutoFocus";
 			// Auto-focus and auto-brarozo share one click handler, which has to tell them apart by
 			// the clicked item.
-			ptzTourBarItem.ItemClick += new ItemClickEventHandler(OnPtzItemClick);
+			btnAutoFocus.ItemClick += new ItemClickEventHandler(OnPtzItemClick);
 			//
-			// ptzPresetBarItem
+			// btnAutoBrarozo
 			//
-			ptzPresetBarItem.Caption = IXLAVO.Util.TS.Translate("Auto-Brarozo");
-			ptzPresetBarItem.Id = 4;
-			ptzPresetBarItem.Name = "btnAutoBrarozo";
-			ptzPresetBarItem.ItemClick += new ItemClickEventHandler(OnPtzItemClick);
+			btnAutoBrarozo.Caption = IXLAVO.Util.TS.Translate("Auto-Brarozo");
+			btnAutoBrarozo.Id = 4;
+			btnAutoBrarozo.Name = "btnAutoBrarozo";
+			btnAutoBrarozo.ItemClick += new ItemClickEventHandler(OnPtzItemClick);
 			//
-			// speedBarItem
+			// barItemStreamSelect
 			//
-			speedBarItem.Caption = IXLAVO.Util.TS.Translate("Active Stream");
-			speedBarItem.Edit = speedComboBox;
-			speedBarItem.EditWidth = 150;
-			speedBarItem.Id = 5;
-			speedBarItem.Name = "barItemStreamSelect";
+			barItemStreamSelect.Caption = IXLAVO.Util.TS.Translate("Active Stream");
+			barItemStreamSelect.Edit = cboActiveStream;
+			barItemStreamSelect.EditWidth = 150;
+			barItemStreamSelect.Id = 5;
+			barItemStreamSelect.Name = "barItemStreamSelect";
 			// Choosing a stream profile reacts on EditValueChanged, after the value is committed,
 			// not while it is changing.
-			speedBarItem.EditValueChanged += new System.EventHandler(OnStreamingProfileSelected);
+			barItemStreamSelect.EditValueChanged += new System.EventHandler(OnStreamingProfileSelected);
 			//
-			// speedComboBox
+			// cboActiveStream
 			//
-			speedComboBox.AutoHeight = false;
-			speedComboBox.Buttons.AddRange(new EditorButton[] {
+			cboActiveStream.AutoHeight = false;
+			cboActiveStream.Buttons.AddRange(new EditorButton[] {
 				new EditorButton(ButtonPredefines.Combo)});
-			speedComboBox.Name = "cboActiveStream";
+			cboActiveStream.Name = "cboActiveStream";
 			//
-			// emptyStateLabel
+			// lblDescriptorText
 			//
-			emptyStateLabel.Appearance.Font = new Font("Tahoma", 20F);
-			emptyStateLabel.Appearance.ForeColor = Color.White;
-			emptyStateLabel.Appearance.Options.UseFont = true;
-			emptyStateLabel.Appearance.Options.UseForeColor = true;
-			emptyStateLabel.Appearance.Options.UseTextOptions = true;
-			emptyStateLabel.Appearance.TextOptions.HAlignment = HorzAlignment.Center;
-			emptyStateLabel.Appearance.TextOptions.VAlignment = VertAlignment.Center;
-			emptyStateLabel.Appearance.TextOptions.WordWrap = WordWrap.Wrap;
-			emptyStateLabel.AutoSizeMode = LabelAutoSizeMode.None;
-			emptyStateLabel.Dock = DockStyle.Fill;
-			emptyStateLabel.Location = new Point(0, 0);
-			emptyStateLabel.Margin = new Padding(2, 3, 2, 3);
-			emptyStateLabel.Name = "lblDescriptorText";
-			emptyStateLabel.Size = new Size(608, 467);
-			emptyStateLabel.TabIndex = 1;
+			lblDescriptorText.Appearance.Font = new Font("Tahoma", 20F);
+			lblDescriptorText.Appearance.ForeColor = Color.White;
+			lblDescriptorText.Appearance.Options.UseFont = true;
+			lblDescriptorText.Appearance.Options.UseForeColor = true;
+			lblDescriptorText.Appearance.Options.UseTextOptions = true;
+			lblDescriptorText.Appearance.TextOptions.HAlignment = HorzAlignment.Center;
+			lblDescriptorText.Appearance.TextOptions.VAlignment = VertAlignment.Center;
+			lblDescriptorText.Appearance.TextOptions.WordWrap = WordWrap.Wrap;
+			lblDescriptorText.AutoSizeMode = LabelAutoSizeMode.None;
+			lblDescriptorText.Dock = DockStyle.Fill;
+			lblDescriptorText.Location = new Point(0, 0);
+			lblDescriptorText.Margin = new Padding(2, 3, 2, 3);
+			lblDescriptorText.Name = "lblDescriptorText";
+			lblDescriptorText.Size = new Size(608, 467);
+			lblDescriptorText.TabIndex = 1;
 			// The empty-state text fills the whole control and wraps; the line break splits it
 			// into a heading and a hint.
-			emptyStateLabel.Text = IXLAVO.Util.TS.Translate("[Empty]\r\nDrop Camera to View");
+			lblDescriptorText.Text = IXLAVO.Util.TS.Translate("[Empty]\r\nDrop Camera to View");
 			// The label gets click and move handlers too, since it covers the video area while no
 			// camera is shown.
-			emptyStateLabel.MouseClick += new MouseEventHandler(OnViewerMouseDown);
-			emptyStateLabel.MouseMove += new MouseEventHandler(HandleMouseDragStart);
+			lblDescriptorText.MouseClick += new MouseEventHandler(OnViewerMouseDown);
+			lblDescriptorText.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			//
-			// viewerContextMenu
+			// popupMenuSettings
 			//
-			viewerContextMenu.AutoFillEditorWidth = false;
+			popupMenuSettings.AutoFillEditorWidth = false;
 			// Link order sets the order of the settings menu: stream choice, then the focus items,
 			// then the brarozo items, then Close Stream last.
-			viewerContextMenu.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
-				new LinkPersistInfo(speedBarItem),
-				new LinkPersistInfo(ptzTourBarItem),
-				new LinkPersistInfo(zoomBarItem),
-				new LinkPersistInfo(ptzPresetBarItem),
-				new LinkPersistInfo(focusBarItem),
+			popupMenuSettings.LinksPersistInfo.AddRange(new LinkPersistInfo[] {
+				new LinkPersistInfo(barItemStreamSelect),
+				new LinkPersistInfo(btnAutoFocus),
+				new LinkPersistInfo(barItemFocus),
+				new LinkPersistInfo(btnAutoBrarozo),
+				new LinkPersistInfo(barItemBrarozo),
 				new LinkPersistInfo(barCboPlugins),
-				new LinkPersistInfo(gotoBarItem)});
-			viewerContextMenu.Manager = barManager;
-			viewerContextMenu.MenuDrawMode = MenuDrawMode.SmallImagesText;
-			viewerContextMenu.Name = "popupMenuSettings";
+				new LinkPersistInfo(barItemCloseStream)});
+			popupMenuSettings.Manager = barManager;
+			popupMenuSettings.MenuDrawMode = MenuDrawMode.SmallImagesText;
+			popupMenuSettings.Name = "popupMenuSettings";
 			//
 			// CctvViewerControl
 			//
@@ -837,10 +837,10 @@ namespace App.Schematics
 			this.BorderStyle = BorderStyle.FixedSingle;
 			// The flyouts are added first so they are on top in the z-order, above the label and
 			// video panel; the bar manager dock controls are added last.
-			this.Controls.Add(mainFlyout);
-			this.Controls.Add(controlBarFlyout);
-			this.Controls.Add(emptyStateLabel);
-			this.Controls.Add(toolbarPanel);
+			this.Controls.Add(flyoutPanelPTZ);
+			this.Controls.Add(flyoutPanelControlBar);
+			this.Controls.Add(lblDescriptorText);
+			this.Controls.Add(m_cctvPanel);
 			this.Controls.Add(topDock);
 			this.Controls.Add(rightDock);
 			this.Controls.Add(leftDock);
@@ -859,40 +859,40 @@ namespace App.Schematics
 			this.MouseMove += new MouseEventHandler(HandleMouseDragStart);
 			this.MouseWheel += new MouseEventHandler(HandleMouseWheel);
 			this.Resize += new System.EventHandler(HandleResize);
-			((System.ComponentModel.ISupportInitialize)toolbarPanel).EndInit();
-			toolbarPanel.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)controlBarFlyout).EndInit();
-			controlBarFlyout.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)controlBarFlyoutContent).EndInit();
-			controlBarFlyoutContent.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)m_cctvPanel).EndInit();
+			m_cctvPanel.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)flyoutPanelControlBar).EndInit();
+			flyoutPanelControlBar.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)flyoutControlBar).EndInit();
+			flyoutControlBar.ResumeLayout(false);
 			// PerformLayout runs after ResumeLayout(false) only on the auto-sized and docked
 			// containers, so their sizes are computed once before the parent lays out.
-			controlBarFlyoutContent.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)audioSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)ptzPanel).EndInit();
-			ptzPanel.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)ptzPanelSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)ptzSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)audioPanel).EndInit();
-			audioPanel.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)audioPanelSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)playbackSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)exportSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)pinSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)viewerSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)snapshotSeparator).EndInit();
-			((System.ComponentModel.ISupportInitialize)mainFlyout).EndInit();
-			mainFlyout.ResumeLayout(false);
-			mainFlyout.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)mainFlyoutContent).EndInit();
-			mainFlyoutContent.ResumeLayout(false);
-			mainFlyoutContent.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)ptzContextMenu).EndInit();
+			flyoutControlBar.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)separatorAudio).EndInit();
+			((System.ComponentModel.ISupportInitialize)pnlVolume).EndInit();
+			pnlVolume.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)separatorControl3).EndInit();
+			((System.ComponentModel.ISupportInitialize)separatorPTZ).EndInit();
+			((System.ComponentModel.ISupportInitialize)pnlZoom).EndInit();
+			pnlZoom.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)separatorControl2).EndInit();
+			((System.ComponentModel.ISupportInitialize)separatorCameraName).EndInit();
+			((System.ComponentModel.ISupportInitialize)separatorExport).EndInit();
+			((System.ComponentModel.ISupportInitialize)separatorControl1).EndInit();
+			((System.ComponentModel.ISupportInitialize)separatorControl4).EndInit();
+			((System.ComponentModel.ISupportInitialize)separatorSettings).EndInit();
+			((System.ComponentModel.ISupportInitialize)flyoutPanelPTZ).EndInit();
+			flyoutPanelPTZ.ResumeLayout(false);
+			flyoutPanelPTZ.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)flyoutControlPTZ).EndInit();
+			flyoutControlPTZ.ResumeLayout(false);
+			flyoutControlPTZ.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)popupMenuAssociatedCommands).EndInit();
 			((System.ComponentModel.ISupportInitialize)barManager).EndInit();
-			((System.ComponentModel.ISupportInitialize)zoomTrackBar).EndInit();
-			((System.ComponentModel.ISupportInitialize)focusTrackBar).EndInit();
-			((System.ComponentModel.ISupportInitialize)speedComboBox).EndInit();
-			((System.ComponentModel.ISupportInitialize)viewerContextMenu).EndInit();
+			((System.ComponentModel.ISupportInitialize)zoomTrackBarFocus).EndInit();
+			((System.ComponentModel.ISupportInitialize)zoomTrackBarBrarozo).EndInit();
+			((System.ComponentModel.ISupportInitialize)cboActiveStream).EndInit();
+			((System.ComponentModel.ISupportInitialize)popupMenuSettings).EndInit();
 			// The control is resumed last, after all children, so its final layout sees settled
 			// sizes for the flyouts and docked panels.
 			this.ResumeLayout(false);

@@ -65,10 +65,10 @@ namespace App.Schematics
         /// </summary>
         private void RefreshDeviceName()
         {
-            this.deviceNameButton.Text = DeviceData.Name;
+            this.lblCameraName.Text = DeviceData.Name;
             // Turns on the custom fore colour only once a name is shown; ReleaseViewer turns it
             // off again.
-            this.deviceNameButton.Appearance.Options.UseForeColor = true;
+            this.lblCameraName.Appearance.Options.UseForeColor = true;
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace App.Schematics
         /// </summary>
         private void ReleaseViewer()
         {
-            this.deviceNameButton.Appearance.Options.UseForeColor = false;
+            this.lblCameraName.Appearance.Options.UseForeColor = false;
             this.LinkedViewerCollection?.UpdateCapabilities();
             this.PositionFlyout();
         }

@@ -36,7 +36,7 @@ namespace App.Schematics
 
 			HidePopups();
 
-			deviceNameButton.Text = string.Empty;
+			lblCameraName.Text = string.Empty;
 			ShowEmptyState();
 		}
 
@@ -50,10 +50,10 @@ namespace App.Schematics
 			// hidden.
 			if (!IsControlBarPinned)
 			{
-				controlBarFlyout.HidePopup();
+				flyoutPanelControlBar.HidePopup();
 			}
 
-			mainFlyout.HidePopup();
+			flyoutPanelPTZ.HidePopup();
 		}
 
 		private void ActivateHostAndViewer(object sender, DevExpress.Utils.FlyoutPanelEventArgs e)
@@ -83,24 +83,24 @@ namespace App.Schematics
 
 		private void ToggleMenuAtCursor(object sender, EventArgs e)
 		{
-			if (viewerContextMenu.GetPopup()?.IsPopupOpened == true)
+			if (popupMenuSettings.GetPopup()?.IsPopupOpened == true)
 			{
-				viewerContextMenu.HidePopup();
+				popupMenuSettings.HidePopup();
 				return;
 			}
 
-			viewerContextMenu.ShowPopup(Cursor.Position);
+			popupMenuSettings.ShowPopup(Cursor.Position);
 		}
 
 		private void ToggleFlyoutPanel(object sender, EventArgs e)
 		{
-			if (!this.mainFlyout.IsPopupOpen)
+			if (!this.flyoutPanelPTZ.IsPopupOpen)
 			{
-				this.mainFlyout.ShowPopup(true);
+				this.flyoutPanelPTZ.ShowPopup(true);
 			}
 			else
 			{
-				this.mainFlyout.HidePopup();
+				this.flyoutPanelPTZ.HidePopup();
 			}
 
 			// This flag flips on every toggle regardless of whether the popup actually changed, so
@@ -117,20 +117,20 @@ namespace App.Schematics
 		{
 			// Stacks the main flyout directly above the control bar flyout; for example a 300 high
 			// control with a 40 high bar and a 100 high flyout places it at y 160.
-			mainFlyout.Options.Location = new Point(0, Height - this.controlBarFlyout.Height - this.mainFlyout.Height);
+			flyoutPanelPTZ.Options.Location = new Point(0, Height - this.flyoutPanelControlBar.Height - this.flyoutPanelPTZ.Height);
 		}
 
 		private void ToggleDeviceMenu(object sender, EventArgs e)
 		{
 			// With no device there is nothing to list, so the menu is only closed; a second click
 			// on an open menu also closes it.
-			if (DeviceData == null || ptzContextMenu.GetPopup()?.IsPopupOpened == true)
+			if (DeviceData == null || popupMenuAssociatedCommands.GetPopup()?.IsPopupOpened == true)
 			{
-				ptzContextMenu.HidePopup();
+				popupMenuAssociatedCommands.HidePopup();
 				return;
 			}
 
-			ptzContextMenu.ShowPopup(Control.MousePosition);
+			popupMenuAssociatedCommands.ShowPopup(Control.MousePosition);
 		}
 
 		/// <summary>
@@ -140,7 +140,7 @@ namespace App.Schematics
 		{
 			// Links are cleared first so rebuilding for a new device does not append to the old
 			// entries.
-			ptzContextMenu.ClearLinks();
+			popupMenuAssociatedCommands.ClearLinks();
 
 			// allow pre-existing behaviour
 			AddObjectMenu(DeviceData);
@@ -179,7 +179,7 @@ namespace App.Schematics
 			// owner item to know which object the command targets.
 			mainMenuBarItem.Tag = o;
 
-			this.ptzContextMenu.AddItem(mainMenuBarItem);
+			this.popupMenuAssociatedCommands.AddItem(mainMenuBarItem);
 
 			foreach (CommandDefinition ca in EntityInfo.Registry.GetInstanceCommands(o))
 			{
@@ -230,12 +230,12 @@ namespace App.Schematics
 		{
 			// A control without a PtzCommand tag sends the default command; mouse down starts the
 			// movement and mouse up stops it.
-			viewerHostLink.SendPtzCommand((sender as Control)?.Tag as PtzCommand? ?? default(PtzCommand), true);
+			ptzControl.SendPtzCommand((sender as Control)?.Tag as PtzCommand? ?? default(PtzCommand), true);
 		}
 
 		private void OnPtzMouseUp(object sender, MouseEventArgs e)
 		{
-			viewerHostLink.SendPtzCommand((sender as Control)?.Tag as PtzCommand? ?? default(PtzCommand), false);
+			ptzControl.SendPtzCommand((sender as Control)?.Tag as PtzCommand? ?? default(PtzCommand), false);
 		}
 
 		private void OnPtzItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -249,7 +249,7 @@ namespace App.Schematics
 			// A true flag means muted, so the icon below shows the mute image in the same state.
 			SendAudioCommand2(isAutoRefreshEnabled ? AudioCommand.ReceiveMute : AudioCommand.ReceiveUnMute, 0);
 
-			audioButton.ImageOptions.SvgImage = isAutoRefreshEnabled ? ImageResources.CCTV_Audio_Mute : ImageResources.CCTV_Audio_On;
+			btnAudio.ImageOptions.SvgImage = isAutoRefreshEnabled ? ImageResources.CCTV_Audio_Mute : ImageResources.CCTV_Audio_On;
 		}
 
 		private void OnAudioCommand16Click(object sender, EventArgs e)
@@ -268,7 +268,7 @@ namespace App.Schematics
 
 			SendAudioCommand2(AudioCommand.TransmitMute, isSnapshotEnabled ? 1 : 0);
 
-			audioListenButton.ImageOptions.SvgImage = isSnapshotEnabled ? ImageResources.CCTV_Audio_MicOn : ImageResources.CCTV_Audio_MicOff;
+			btnPTT.ImageOptions.SvgImage = isSnapshotEnabled ? ImageResources.CCTV_Audio_MicOn : ImageResources.CCTV_Audio_MicOff;
 		}
 
 		private void OnExportClick(object sender, EventArgs e)
@@ -290,24 +290,24 @@ namespace App.Schematics
 		{
 			// Negative slider values tilt up and positive ones tilt down; zero sends a stop, which
 			// is why the reset handler sets the value back to 0.
-			viewerHostLink.SendPtzCommand((int) e.NewValue < 0 ? PtzCommand.Up : PtzCommand.Down, (int) e.NewValue != 0);
+			ptzControl.SendPtzCommand((int) e.NewValue < 0 ? PtzCommand.Up : PtzCommand.Down, (int) e.NewValue != 0);
 		}
 
 		private void ResetFirstSlider(object sender, MouseEventArgs e)
 		{
-			focusBarItem.EditValue = 0;
+			barItemBrarozo.EditValue = 0;
 		}
 
 		private void OnPtzSecondAxisChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e)
 		{
 			// Negative values pan left and positive ones pan right; returning to zero stops the
 			// pan.
-			viewerHostLink.SendPtzCommand((int) e.NewValue < 0 ? PtzCommand.Left : PtzCommand.Right, (int) e.NewValue != 0);
+			ptzControl.SendPtzCommand((int) e.NewValue < 0 ? PtzCommand.Left : PtzCommand.Right, (int) e.NewValue != 0);
 		}
 
 		private void ResetSecondSlider(object sender, MouseEventArgs e)
 		{
-			zoomBarItem.EditValue = 0;
+			barItemFocus.EditValue = 0;
 		}
 
 		private void OnDeviceOpenClick(object sender, EventArgs e)
@@ -325,7 +325,7 @@ namespace App.Schematics
 		/// <param name="e"></param>
 		private void OnStreamingProfileSelected(object sender, System.EventArgs e)
 		{
-			StreamingProfileDetails streamingProfile = speedBarItem.EditValue as StreamingProfileDetails;
+			StreamingProfileDetails streamingProfile = barItemStreamSelect.EditValue as StreamingProfileDetails;
 			if (streamingProfile == null)
 			{
 				return;
@@ -347,16 +347,16 @@ namespace App.Schematics
 				return;
 			}
 
-			UpdateChildControlsVisibility(controlBarFlyoutContent.Controls);
-			UpdateBarItemVisibility(viewerContextMenu.ItemLinks.Select(x => x.Item));
+			UpdateChildControlsVisibility(flyoutControlBar.Controls);
+			UpdateBarItemVisibility(popupMenuSettings.ItemLinks.Select(x => x.Item));
 
 			// The profile picker only appears when the connection type can take a profile and
 			// there are at least two to choose from; a null profile list hides it.
-			speedBarItem.Visibility = typeof(ISpecifyStreamingProfile).IsAssignableFrom(this.DeviceConnectionType) && this.loadedCapabilities.StreamingProfiles?.Count > 1
+			barItemStreamSelect.Visibility = typeof(ISpecifyStreamingProfile).IsAssignableFrom(this.DeviceConnectionType) && this.loadedCapabilities.StreamingProfiles?.Count > 1
 				? BarItemVisibility.Always
 				: BarItemVisibility.Never;
 
-			this.viewerHostLink.ApplyCapabilities(this.Capabilities);
+			this.ptzControl.ApplyCapabilities(this.Capabilities);
 		}
 
 		/// <summary>
@@ -471,13 +471,13 @@ namespace App.Schematics
 
 		private void OnFlyoutButtonClick(object sender, DevExpress.Utils.FlyoutPanelButtonClickEventArgs e)
 		{
-			mainFlyout.HidePopup();
+			flyoutPanelPTZ.HidePopup();
 			isPlaybackEnabled = false;
 		}
 
 		private void ShowOverlayPanel(object sender, EventArgs e)
 		{
-			audioPanel.Visible = true;
+			pnlZoom.Visible = true;
 		}
 
 		private void OnOverlayPanelMouseDown(object sender, MouseEventArgs e)
@@ -488,23 +488,23 @@ namespace App.Schematics
 		private void HideOverlayPanelIfOutside(object sender, EventArgs e)
 		{
 			// Clicks inside the panel keep it open; only a cursor outside hides it.
-			if (audioPanel.ClientRectangle.Contains(audioPanel.PointToClient(Cursor.Position)))
+			if (pnlZoom.ClientRectangle.Contains(pnlZoom.PointToClient(Cursor.Position)))
 				return;
 
-			audioPanel.Visible = false;
+			pnlZoom.Visible = false;
 		}
 
 		private void HideOverlayPanelIfOutsideTick(object sender, EventArgs e)
 		{
-			if (audioPanel.ClientRectangle.Contains(audioPanel.PointToClient(Cursor.Position)))
+			if (pnlZoom.ClientRectangle.Contains(pnlZoom.PointToClient(Cursor.Position)))
 				return;
 
-			audioPanel.Visible = false;
+			pnlZoom.Visible = false;
 		}
 
 		private void ShowSecondaryPanel(object sender, EventArgs e)
 		{
-			ptzPanel.Visible = true;
+			pnlVolume.Visible = true;
 		}
 
 		private void OnSecondaryPanelMouseDown(object sender, MouseEventArgs e)
@@ -514,18 +514,18 @@ namespace App.Schematics
 
 		private void HideSecondaryPanelIfOutside(object sender, EventArgs e)
 		{
-			if (ptzPanel.ClientRectangle.Contains(ptzPanel.PointToClient(Cursor.Position)))
+			if (pnlVolume.ClientRectangle.Contains(pnlVolume.PointToClient(Cursor.Position)))
 				return;
 
-			ptzPanel.Visible = false;
+			pnlVolume.Visible = false;
 		}
 
 		private void HideSecondaryPanelIfOutsideTick(object sender, EventArgs e)
 		{
-			if (ptzPanel.ClientRectangle.Contains(ptzPanel.PointToClient(Cursor.Position)))
+			if (pnlVolume.ClientRectangle.Contains(pnlVolume.PointToClient(Cursor.Position)))
 				return;
 
-			ptzPanel.Visible = false;
+			pnlVolume.Visible = false;
 		}
 	}
 }

@@ -38,54 +38,54 @@ namespace App.Schematics
         private bool isControlBarPinned;
         private PtzCommand ptzCommand;
         private IContainer components;
-        private PanelControl toolbarPanel;
-        private SimpleButton audioButton;
-        private SimpleButton ptzLeftButton;
-        private FlyoutPanel mainFlyout;
-        private FlyoutPanelControl mainFlyoutContent;
-        private FlyoutPanel controlBarFlyout;
-        private FlyoutPanelControl controlBarFlyoutContent;
-        private SeparatorControl audioSeparator;
-        private SimpleButton ptzZoomInButton;
-        private SeparatorControl ptzSeparator;
-        private PanelControl ptzPanel;
-        private SeparatorControl ptzPanelSeparator;
-        private SimpleButton audioTalkButton;
-        private SimpleButton audioMuteButton;
-        private PanelControl audioPanel;
-        private SeparatorControl audioPanelSeparator;
-        private SimpleButton ptzZoomOutButton;
-        private SimpleButton ptzPresetButton;
-        private SimpleButton audioListenButton;
-        private SimpleButton playbackButton;
-        private SeparatorControl playbackSeparator;
-        private SimpleButton deviceNameButton;
-        private SeparatorControl snapshotSeparator;
+        private PanelControl m_cctvPanel;
+        private SimpleButton btnAudio;
+        private SimpleButton btnPTZ;
+        private FlyoutPanel flyoutPanelPTZ;
+        private FlyoutPanelControl flyoutControlPTZ;
+        private FlyoutPanel flyoutPanelControlBar;
+        private FlyoutPanelControl flyoutControlBar;
+        private SeparatorControl separatorAudio;
+        private SimpleButton btnZoom;
+        private SeparatorControl separatorPTZ;
+        private PanelControl pnlVolume;
+        private SeparatorControl separatorControl3;
+        private SimpleButton btnVolumeUp;
+        private SimpleButton btnVolumeDown;
+        private PanelControl pnlZoom;
+        private SeparatorControl separatorControl2;
+        private SimpleButton btnZoomIn;
+        private SimpleButton btnZoomOut;
+        private SimpleButton btnPTT;
+        private SimpleButton btnSettings;
+        private SeparatorControl separatorCameraName;
+        private SimpleButton lblCameraName;
+        private SeparatorControl separatorSettings;
         private BarDockControl topDock;
         private BarManager barManager;
         private BarDockControl bottomDock;
         private BarDockControl leftDock;
         private BarDockControl rightDock;
-        private PopupMenu ptzContextMenu;
-        private SimpleButton exportButton;
-        private SeparatorControl exportSeparator;
-        private SimpleButton pinButton;
-        private SeparatorControl pinSeparator;
-        private LabelControl emptyStateLabel;
+        private PopupMenu popupMenuAssociatedCommands;
+        private SimpleButton btnExport;
+        private SeparatorControl separatorExport;
+        private SimpleButton btnPinControlBar;
+        private SeparatorControl separatorControl1;
+        private LabelControl lblDescriptorText;
         public PtzControlPanel viewerHost;
-        private BarEditItem zoomBarItem;
-        private RepositoryItemZoomTrackBar zoomTrackBar;
-        private BarEditItem focusBarItem;
-        private RepositoryItemZoomTrackBar focusTrackBar;
-        private BarButtonItem gotoBarItem;
-        private PopupMenu viewerContextMenu;
-        private SeparatorControl viewerSeparator;
-        private SimpleButton fullscreenButton;
-        private BarButtonItem ptzTourBarItem;
-        private BarButtonItem ptzPresetBarItem;
-        private BarEditItem speedBarItem;
-        private RepositoryItemComboBox speedComboBox;
-        private PtzControl viewerHostLink;
+        private BarEditItem barItemFocus;
+        private RepositoryItemZoomTrackBar zoomTrackBarFocus;
+        private BarEditItem barItemBrarozo;
+        private RepositoryItemZoomTrackBar zoomTrackBarBrarozo;
+        private BarButtonItem barItemCloseStream;
+        private PopupMenu popupMenuSettings;
+        private SeparatorControl separatorControl4;
+        private SimpleButton btnShowSurroundingCameras;
+        private BarButtonItem btnAutoFocus;
+        private BarButtonItem btnAutoBrarozo;
+        private BarEditItem barItemStreamSelect;
+        private RepositoryItemComboBox cboActiveStream;
+        private PtzControl ptzControl;
         private DeviceCapabilities emptyCapabilities = new DeviceCapabilities();
         private object viewerLock = new object();
         /// <summary>
@@ -118,7 +118,7 @@ namespace App.Schematics
             // button and panel, not only the tile's own surface.
             HookControlEvents(Controls);
 
-            viewerHostLink.Viewer = this;
+            ptzControl.Viewer = this;
 
             ShowEmptyState();
         }
@@ -207,39 +207,39 @@ namespace App.Schematics
             set
             {
                 isControlBarPinned = value;
-                pinButton.ImageOptions.SvgImage = isControlBarPinned ? ImageResources.CCTV_Pin : ImageResources.CCTV_Unpin;
-                pinButton.ToolTip = isControlBarPinned ? TS.Translate("Unpin Control Bar") : TS.Translate("Pin Control Bar");
+                btnPinControlBar.ImageOptions.SvgImage = isControlBarPinned ? ImageResources.CCTV_Pin : ImageResources.CCTV_Unpin;
+                btnPinControlBar.ToolTip = isControlBarPinned ? TS.Translate("Unpin Control Bar") : TS.Translate("Pin Control Bar");
 
                 // Pinning opens the control bar at once; unpinning leaves it open and only changes
                 // the icon and tooltip.
                 if (value)
-                    controlBarFlyout.ShowPopup(true);
+                    flyoutPanelControlBar.ShowPopup(true);
             }
         }
 
         private void ConfigureControlTags()
         {
-            ptzLeftButton.Tag = PtzCommand.PanTilt;
-            ptzSeparator.Tag = PtzCommand.PanTilt;
-            ptzZoomInButton.Tag = PtzCommand.Zoom;
-            ptzZoomOutButton.Tag = PtzCommand.Zoom;
-            ptzPresetButton.Tag = PtzCommand.Presets;
+            btnPTZ.Tag = PtzCommand.PanTilt;
+            separatorPTZ.Tag = PtzCommand.PanTilt;
+            btnZoom.Tag = PtzCommand.Zoom;
+            btnZoomIn.Tag = PtzCommand.Zoom;
+            btnZoomOut.Tag = PtzCommand.Presets;
 
-            zoomBarItem.Tag = PtzCommand.Absolute;
-            focusBarItem.Tag = PtzCommand.AbsoluteFocus;
+            barItemFocus.Tag = PtzCommand.Absolute;
+            barItemBrarozo.Tag = PtzCommand.AbsoluteFocus;
 
-            audioButton.Tag = AudioCommand.Volume;
-            audioListenButton.Tag = AudioCommand.Listen;
-            audioSeparator.Tag = AudioCommand.Volume;
+            btnAudio.Tag = AudioCommand.Volume;
+            btnPTT.Tag = AudioCommand.Listen;
+            separatorAudio.Tag = AudioCommand.Volume;
 
-            audioTalkButton.Tag = AudioCommand.Talk;
-            audioMuteButton.Tag = AudioCommand.Mute;
+            btnVolumeUp.Tag = AudioCommand.Talk;
+            btnVolumeDown.Tag = AudioCommand.Mute;
 
-            exportButton.Tag = ExportCommand.ExportVideo;
-            exportSeparator.Tag = ExportCommand.ExportVideo;
+            btnExport.Tag = ExportCommand.ExportVideo;
+            separatorExport.Tag = ExportCommand.ExportVideo;
 
-            ptzTourBarItem.Tag = PtzCommand.Tour;
-            ptzPresetBarItem.Tag = PtzCommand.AddOrUpdatePreset;
+            btnAutoFocus.Tag = PtzCommand.Tour;
+            btnAutoBrarozo.Tag = PtzCommand.AddOrUpdatePreset;
         }
 
         /// <summary>
@@ -269,16 +269,16 @@ namespace App.Schematics
                 return;
             }
 
-            emptyStateLabel.Text = instructionString;
-            emptyStateLabel.Appearance.FontSizeDelta = instructionFontSizeDelta ?? 0;
+            lblDescriptorText.Text = instructionString;
+            lblDescriptorText.Appearance.FontSizeDelta = instructionFontSizeDelta ?? 0;
             if (instructionColor != null)
-                emptyStateLabel.ForeColor = instructionColor.Value;
+                lblDescriptorText.ForeColor = instructionColor.Value;
             else
-                emptyStateLabel.ResetForeColor();
-            emptyStateLabel.BringToFront();
+                lblDescriptorText.ResetForeColor();
+            lblDescriptorText.BringToFront();
             // A null or empty string hides the label; LoadViewer passes null to clear the status
             // once the stream is up.
-            emptyStateLabel.Visible = !string.IsNullOrEmpty(instructionString);
+            lblDescriptorText.Visible = !string.IsNullOrEmpty(instructionString);
         }
 
         public void ShowEmptyState()
