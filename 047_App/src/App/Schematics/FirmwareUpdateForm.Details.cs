@@ -28,32 +28,32 @@ namespace App.Schematics
 		{
 			firmwareSummarySource.DataSource = firmwareSummaries;
 			lanModuleSource.DataSource = lanModules;
-			gridControl.RefreshDataSource();
+			m_gridModules.RefreshDataSource();
 		}
 
 		private FirmwareUpdateForm.FirmwareSummaryDetails GetFirmwareSummaryAt(int rowHandle)
 		{
-			return firmwareTileView.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
+			return tileViewFirmwareSummary.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
 		}
 
 		private FirmwareUpdateForm.FirmwareSummaryDetails FindFirmwareSummaryAt(int rowHandle)
 		{
-			return firmwareTileView.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
+			return tileViewFirmwareSummary.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
 		}
 
 		private FirmwareUpdateForm.FirmwareSummaryDetails ResolveFirmwareSummaryAt(int rowHandle)
 		{
-			return firmwareTileView.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
+			return tileViewFirmwareSummary.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
 		}
 
 		private FirmwareUpdateForm.FirmwareSummaryDetails LookupFirmwareSummaryAt(int rowHandle)
 		{
-			return firmwareTileView.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
+			return tileViewFirmwareSummary.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
 		}
 
 		private FirmwareUpdateForm.FirmwareSummaryDetails RowFirmwareSummaryAt(int rowHandle)
 		{
-			return firmwareTileView.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
+			return tileViewFirmwareSummary.GetRow(rowHandle) as FirmwareUpdateForm.FirmwareSummaryDetails;
 		}
 
 		#region FirmwareSummaryDetails

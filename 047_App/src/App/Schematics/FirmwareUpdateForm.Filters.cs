@@ -37,8 +37,8 @@ namespace App.Schematics
         private void OnShowAllCheckedChanged(object sender, EventArgs e)
         {
             // Show All disables the type and mode pickers and forces the host controller type.
-            moduleTypeCheckedComboBox.Enabled = firmwareComboBox.Enabled = !allModulesCheck.Checked;
-            if (allModulesCheck.Checked)
+            cboModuleType.Enabled = cboModuleSelectionMode.Enabled = !chkUpdateAllModulesOnController.Checked;
+            if (chkUpdateAllModulesOnController.Checked)
             {
                 CheckModuleTypeItems(new List<ModuleType>() {ModuleType.Controller});
             }
@@ -46,8 +46,8 @@ namespace App.Schematics
             {
                 // Turning Show All off restores the type check from the first selected uploaded
                 // firmware.
-                var focusedRow = firmwareTileView.GetSelectedRows()
-                    .Select(WidgetHandle => (FirmwareSummaryDetails)firmwareTileView.GetRow(WidgetHandle))
+                var focusedRow = tileViewFirmwareSummary.GetSelectedRows()
+                    .Select(WidgetHandle => (FirmwareSummaryDetails)tileViewFirmwareSummary.GetRow(WidgetHandle))
                     .FirstOrDefault(t => !t.IsRecommendedFirmware);
                 CheckModuleTypeItems(GetModuleTypes(focusedRow));
             }
@@ -57,14 +57,14 @@ namespace App.Schematics
         {
             // Auto-created summaries are skipped, so the first selected uploaded firmware drives
             // the filters; with none selected the current filters stay unchanged.
-            var selectedFirmware = firmwareTileView.GetSelectedRows()
-                .Select(WidgetHandle => (FirmwareSummaryDetails)firmwareTileView.GetRow(WidgetHandle))
+            var selectedFirmware = tileViewFirmwareSummary.GetSelectedRows()
+                .Select(WidgetHandle => (FirmwareSummaryDetails)tileViewFirmwareSummary.GetRow(WidgetHandle))
                 .FirstOrDefault(t => !t.IsRecommendedFirmware);
             if (selectedFirmware == null)
                 return;
 
             // A combo value that is not a match mode falls back to All.
-            var currentMode = firmwareComboBox.EditValue is FirmwareMatchMode selectedMode ? selectedMode : FirmwareMatchMode.ReadyForUpdateOnline;
+            var currentMode = cboModuleSelectionMode.EditValue is FirmwareMatchMode selectedMode ? selectedMode : FirmwareMatchMode.ReadyForUpdateOnline;
 
             var viewFilters = new List<CriteriaOperator>();
             AddModuleTypeFilters(selectedFirmware, currentMode, viewFilters);
@@ -89,14 +89,14 @@ namespace App.Schematics
             
             // Detail rows are only shown for firmware without a module type, because only that
             // path builds the reader or Unibus detail filters.
-            gridView.OptionsDetail.EnableMasterViewMode = selectedFirmware.ModuleType == ModuleType.None;
+            gridViewModules.OptionsDetail.EnableMasterViewMode = selectedFirmware.ModuleType == ModuleType.None;
 
-            gridView.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, viewFilters);
+            gridViewModules.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, viewFilters);
         }
 
         private void AddModuleTypeFilters(FirmwareSummaryDetails selectedFirmware, FirmwareMatchMode currentMode, List<CriteriaOperator> viewFilters)
         {
-            var selectedIntegritiDevices = moduleTypeCheckedComboBox.Properties.Items.GetCheckedValues().OfType<EntityInfo>().Select(item => EntityManager.GetModuleType(item.EntityType));
+            var selectedIntegritiDevices = cboModuleType.Properties.Items.GetCheckedValues().OfType<EntityInfo>().Select(item => EntityManager.GetModuleType(item.EntityType));
 
             // With no module types checked no type filter is added, so all module types pass.
             if (selectedIntegritiDevices.Any())
@@ -106,7 +106,7 @@ namespace App.Schematics
 
             // Version filtering for module firmware is skipped while All Modules is checked.
             if (selectedFirmware.ModuleType != ModuleType.None
-                && !allModulesCheck.Checked)
+                && !chkUpdateAllModulesOnController.Checked)
             {
                 if (currentMode == FirmwareMatchMode.ReadyForUpdateOnline || currentMode == FirmwareMatchMode.ReadyForUpdateAll)
                 {
@@ -165,7 +165,7 @@ namespace App.Schematics
 
             // The reader detail grid always filters by reader type; the version criterion is added
             // only for modes that set one.
-            moduleGridView.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, relatedFilters);
+            gridViewSifer.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, relatedFilters);
         }
 
         private void ApplyUnibusModuleFilter(FirmwareSummaryDetails selectedFirmware, FirmwareMatchMode currentMode, List<CriteriaOperator> viewFilters)
@@ -199,7 +199,7 @@ namespace App.Schematics
             
             // The module detail grid always filters by Unibus type; the version criterion is added
             // only for modes that set one.
-            detailGridView.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, relatedFilters);
+            gridViewUnibus.ActiveFilterCriteria = GroupOperator.Combine(GroupOperatorType.And, relatedFilters);
         }
         
         private string GetFilterColumnName(FirmwareSummaryDetails selectedFirmware)
@@ -283,7 +283,7 @@ namespace App.Schematics
 
         private void OnRemoveFirmwareClick(object sender, EventArgs e)
         {
-            foreach (object selectedRow in firmwareTileView.GetSelectedRows().Select(handle => firmwareTileView.GetRow(handle)).ToList())
+            foreach (object selectedRow in tileViewFirmwareSummary.GetSelectedRows().Select(handle => tileViewFirmwareSummary.GetRow(handle)).ToList())
             {
                 // Auto-created firmware files are never deleted here.
                 if(selectedRow is FirmwareSummaryDetails row && row?.FirmwareFile != null && !row.FirmwareFile.AutoCreated)

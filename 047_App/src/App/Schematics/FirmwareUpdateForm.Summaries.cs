@@ -215,7 +215,7 @@ namespace App.Schematics
             var statusMessage = TS.TranslateFS("{0} (Total: {1}%)", e.Message.StatusText, e.Message.PercentDone);
             // Progress is always scaled against 100, so PercentDone is treated as a percentage.
             item.UpdateProgress(e.Message.PercentDone, 100, statusMessage);
-            progressGridControl.RefreshDataSource();
+            m_gridProgress.RefreshDataSource();
 
         }
 
@@ -279,16 +279,16 @@ namespace App.Schematics
         {
             // Only the first selected row that has a firmware file drives the filters; with none,
             // the filters are cleared through null values.
-            var row = firmwareTileView.GetSelectedRows().Select(GetFirmwareSummaryAt).FirstOrDefault(x=>x?.FirmwareFile != null);
+            var row = tileViewFirmwareSummary.GetSelectedRows().Select(GetFirmwareSummaryAt).FirstOrDefault(x=>x?.FirmwareFile != null);
             // Select All is enabled only for files that were not auto-created.
-            selectAllButton.Enabled = row?.FirmwareFile is {AutoCreated: false};
+            btnRemove.Enabled = row?.FirmwareFile is {AutoCreated: false};
             // With all module types checked, the module type selection is left untouched.
-            if (!allModulesCheck.Checked)
+            if (!chkUpdateAllModulesOnController.Checked)
             {
                 CheckModuleTypeItems(GetModuleTypes(row));
             }
-            unibusTypeCombo.EditValue = row?.UnibusType;
-            lanModuleTypeCombo.EditValue = row?.LanModuleType;
+            cboUnibusType.EditValue = row?.UnibusType;
+            cboLanModuleType.EditValue = row?.LanModuleType;
             ApplyFirmwareFilters();
         }
 
@@ -297,7 +297,7 @@ namespace App.Schematics
         {
 
             //need to disable multiple selected checkboxes or no complaint items will be seen
-            foreach (CheckedListBoxItem value in moduleTypeCheckedComboBox.Properties.Items)
+            foreach (CheckedListBoxItem value in cboModuleType.Properties.Items)
             {
                 // An item is checked only when its value is an EntityInfo whose module type is in
                 // the given set; all others are unchecked.

@@ -27,7 +27,7 @@ namespace App.Schematics
             {
                 // Only the first selected tile that resolves to a firmware summary is used; with
                 // nothing selected the click does nothing.
-                var selectedFirmware = (from r in firmwareTileView.GetSelectedRows()
+                var selectedFirmware = (from r in tileViewFirmwareSummary.GetSelectedRows()
                                    select LookupFirmwareSummaryAt(r)).FirstOrDefault(f => f != null);
                 if (selectedFirmware == null) return;
 
@@ -82,23 +82,23 @@ namespace App.Schematics
 
                 // Throws if the combo has no value; the outer catch turns that into an error
                 // message.
-                var lanModuleType = (LANModuleType)lanModuleTypeCombo.EditValue;
+                var lanModuleType = (LANModuleType)cboLanModuleType.EditValue;
                 var fileInfo = new ControllerFileInfo(selectedFirmware.FirmwareFile);
                 // Modules are grouped by module type so each service call carries modules of a
                 // single type.
                 foreach (var r in selectedModules.GroupBy(m => m.ModuleType))
                 {
-                    if (allModulesCheck.Checked)
+                    if (chkUpdateAllModulesOnController.Checked)
                     {
                         // In all-modules mode the unibus and LAN module types come from the
                         // firmware summary and module template IDs are sent de-duplicated;
                         // otherwise the per-module IDs are sent with the types chosen in the
                         // combos.
-                        ClientContext.ClientSession.Services.ControllerFileServices.AutoUpdateFirmwareAllModules(selectedFirmware.FirmwareFile.ID, fileInfo, selectedFirmware.ModuleType, r.Select(m => m.ModuleTemplateID).Distinct().ToList<int>(), forceUpdateCheck.Checked, selectedFirmware.UnibusType, selectedFirmware.LanModuleType);
+                        ClientContext.ClientSession.Services.ControllerFileServices.AutoUpdateFirmwareAllModules(selectedFirmware.FirmwareFile.ID, fileInfo, selectedFirmware.ModuleType, r.Select(m => m.ModuleTemplateID).Distinct().ToList<int>(), chkForceDefault.Checked, selectedFirmware.UnibusType, selectedFirmware.LanModuleType);
                     }
                     else
                     {
-                        ClientContext.ClientSession.Services.ControllerFileServices.AutoUpdateFirmware(selectedFirmware.FirmwareFile.ID, fileInfo, r.Select(m => m.ID).ToList<long>(), forceUpdateCheck.Checked, (UnibusType)unibusTypeCombo.EditValue, lanModuleType);
+                        ClientContext.ClientSession.Services.ControllerFileServices.AutoUpdateFirmware(selectedFirmware.FirmwareFile.ID, fileInfo, r.Select(m => m.ID).ToList<long>(), chkForceDefault.Checked, (UnibusType)cboUnibusType.EditValue, lanModuleType);
                     }
                 }
             }
@@ -112,10 +112,10 @@ namespace App.Schematics
         
         private void OnMasterRowEmpty(object sender, MasterRowEmptyEventArgs e)
             {
-                var selectedFirmware = (from r in firmwareTileView.GetSelectedRows()
+                var selectedFirmware = (from r in tileViewFirmwareSummary.GetSelectedRows()
                                    select RowFirmwareSummaryAt(r)).FirstOrDefault(f => f != null);
                 if (selectedFirmware == null) return;
-                var relationName = gridView.GetRelationName(e.RowHandle, e.RelationIndex);
+                var relationName = gridViewModules.GetRelationName(e.RowHandle, e.RelationIndex);
                 // Only the detail relation matching the selected firmware's filter column is
                 // shown; every other relation is reported empty.
                 e.IsEmpty = !GetFilterColumnName(selectedFirmware).Equals(relationName);
@@ -134,7 +134,7 @@ namespace App.Schematics
             }
 
             // The grid is refreshed so the changed Selected flags are shown.
-            gridView.RefreshData();
+            gridViewModules.RefreshData();
 
             #endregion
         }
@@ -149,7 +149,7 @@ namespace App.Schematics
                 module.Selected = false;
             }
 
-            gridView.RefreshData();
+            gridViewModules.RefreshData();
 
             #endregion
         }
@@ -159,9 +159,9 @@ namespace App.Schematics
             var rows = new List<LanModuleDetails>();
             // DataRowCount covers filtered data rows only, so rows hidden by a filter are left
             // out.
-            for (int i = 0; i < gridView.DataRowCount; i++)
+            for (int i = 0; i < gridViewModules.DataRowCount; i++)
             {
-                rows.Add(gridView.GetRow(i) as LanModuleDetails);
+                rows.Add(gridViewModules.GetRow(i) as LanModuleDetails);
             }
             return rows;
         }

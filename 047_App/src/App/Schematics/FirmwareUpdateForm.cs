@@ -29,94 +29,94 @@ namespace App.Schematics
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraLayout.LayoutControl layoutControl;
         private DevExpress.XtraLayout.LayoutControlGroup rootLayoutGroup;
-        private DevExpress.XtraGrid.GridControl tileGridControl;
+        private DevExpress.XtraGrid.GridControl gridControlFirmwareInfo;
         private System.Windows.Forms.BindingSource firmwareSummarySource;
-        private DevExpress.XtraGrid.Views.Tile.TileView firmwareTileView;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn01;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn02;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn03;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn04;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn05;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn06;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn07;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn08;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn09;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn10;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn11;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn12;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn13;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn14;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn15;
-        private DevExpress.XtraEditors.SimpleButton updateSelectedButton;
-        private DevExpress.XtraGrid.GridControl progressGridControl;
-        private DevExpress.XtraGrid.Views.Grid.GridView progressGridView;
-        private DevExpress.XtraGrid.GridControl gridControl;
-        private DevExpress.XtraGrid.Views.Grid.GridView gridView;
-        private DevExpress.XtraEditors.SimpleButton selectAllButton;
-        private DevExpress.XtraEditors.SimpleButton refreshButton;
-        private DevExpress.XtraEditors.CheckEdit allModulesCheck;
+        private DevExpress.XtraGrid.Views.Tile.TileView tileViewFirmwareSummary;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colFirmwareFile;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colFirmwareVersion;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colFileSize;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colCreatedDate;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colTargetType;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colModuleType;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colLanModuleType;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colUnibusType;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colFileName;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colNumModulesOnFirmware;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colTotalModulesOfType;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colUpdatedModuleSummary;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colVersion;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colIsRecommendedFirmware;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colPercentOfModules;
+        private DevExpress.XtraEditors.SimpleButton btnAddFirmwareFile;
+        private DevExpress.XtraGrid.GridControl m_gridProgress;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewProgress;
+        private DevExpress.XtraGrid.GridControl m_gridModules;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewModules;
+        private DevExpress.XtraEditors.SimpleButton btnRemove;
+        private DevExpress.XtraEditors.SimpleButton btnRefresh;
+        private DevExpress.XtraEditors.CheckEdit chkUpdateAllModulesOnController;
         private System.Windows.Forms.BindingSource lanModuleSource;
-        private DevExpress.XtraEditors.CheckEdit forceUpdateCheck;
-        private DevExpress.XtraEditors.ImageComboBoxEdit lanModuleTypeCombo;
-        private DevExpress.XtraEditors.ImageComboBoxEdit unibusTypeCombo;
-        private DevExpress.XtraEditors.SimpleButton clearFilterButton;
+        private DevExpress.XtraEditors.CheckEdit chkForceDefault;
+        private DevExpress.XtraEditors.ImageComboBoxEdit cboLanModuleType;
+        private DevExpress.XtraEditors.ImageComboBoxEdit cboUnibusType;
+        private DevExpress.XtraEditors.SimpleButton btnUpdateSelected;
         private System.Windows.Forms.BindingSource progressBindingSource;
-        private DevExpress.XtraGrid.Columns.GridColumn DetailColumn01;
-        private DevExpress.XtraGrid.Columns.GridColumn DetailColumn02;
-        private DevExpress.XtraGrid.Columns.GridColumn DetailColumn03;
-        private DevExpress.XtraGrid.Columns.GridColumn DetailColumn04;
-        private DevExpress.XtraGrid.Views.Grid.GridView detailGridView;
-        private DevExpress.XtraGrid.Views.Grid.GridView moduleGridView;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn01;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn02;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn03;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn04;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn05;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn06;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn07;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn08;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn09;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn10;
-        private DevExpress.XtraGrid.Columns.GridColumn ModuleColumn11;
-        private DevExpress.XtraEditors.SimpleButton cancelButton;
-        private DevExpress.XtraEditors.SimpleButton closeButton;
-        private DevExpress.XtraLayout.LayoutControlGroup firmwareGroup;
-        private DevExpress.XtraLayout.LayoutControlItem tileGridItem;
-        private DevExpress.XtraLayout.LayoutControlItem updateButtonItem;
-        private DevExpress.XtraLayout.LayoutControlItem gridItem;
-        private DevExpress.XtraLayout.EmptySpaceItem spacerItem;
-        private DevExpress.XtraLayout.LayoutControlItem refreshItem;
-        private DevExpress.XtraLayout.LayoutControlGroup detailsGroup;
-        private DevExpress.XtraLayout.LayoutControlItem checkItem;
-        private DevExpress.XtraLayout.LayoutControlGroup lanGroup;
-        private DevExpress.XtraLayout.LayoutControlItem lanTypeItem;
-        private DevExpress.XtraLayout.LayoutControlItem unibusTypeItem;
-        private DevExpress.XtraLayout.LayoutControlItem hideEmptyItem;
-        private DevExpress.XtraLayout.LayoutControlItem clearFilterItem;
-        private DevExpress.XtraLayout.SplitterItem splitterItem1;
-        private DevExpress.XtraLayout.SplitterItem splitterItem2;
-        private DevExpress.XtraLayout.LayoutControlGroup summaryGroup;
-        private DevExpress.XtraLayout.LayoutControlItem summaryGridItem;
-        private DevExpress.XtraLayout.LayoutControlItem progressGridItem;
-        private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem;
-        private DevExpress.XtraLayout.LayoutControlItem cancelItem;
-        private DevExpress.XtraLayout.LayoutControlItem closeItem;
+        private DevExpress.XtraGrid.Columns.GridColumn colPanelName;
+        private DevExpress.XtraGrid.Columns.GridColumn colModuleName;
+        private DevExpress.XtraGrid.Columns.GridColumn colFileName1;
+        private DevExpress.XtraGrid.Columns.GridColumn colProgress;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewUnibus;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewSifer;
+        private DevExpress.XtraGrid.Columns.GridColumn colSelected;
+        private DevExpress.XtraGrid.Columns.GridColumn colSite;
+        private DevExpress.XtraGrid.Columns.GridColumn colController;
+        private DevExpress.XtraGrid.Columns.GridColumn colAddress;
+        private DevExpress.XtraGrid.Columns.GridColumn colName;
+        private DevExpress.XtraGrid.Columns.GridColumn colSerialNumber;
+        private DevExpress.XtraGrid.Columns.GridColumn colFirmwareVersion1;
+        private DevExpress.XtraGrid.Columns.GridColumn colStatus;
+        private DevExpress.XtraGrid.Columns.GridColumn colID;
+        private DevExpress.XtraGrid.Columns.GridColumn colIsPresentOnBus;
+        private DevExpress.XtraGrid.Columns.GridColumn colModuleType1;
+        private DevExpress.XtraEditors.SimpleButton btnSelectAll;
+        private DevExpress.XtraEditors.SimpleButton btnSelectNone;
+        private DevExpress.XtraLayout.LayoutControlGroup layoutGroupFirmwareSummary;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem1;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem5;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem6;
+        private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem3;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem7;
+        private DevExpress.XtraLayout.LayoutControlGroup layoutGroupProgress;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem4;
+        private DevExpress.XtraLayout.LayoutControlGroup layoutGroupAdvanced;
+        private DevExpress.XtraLayout.LayoutControlItem layoutItemUnibusType;
+        private DevExpress.XtraLayout.LayoutControlItem layoutItemLanModuleType;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem11;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem12;
         private DevExpress.XtraLayout.SplitterItem splitterItem3;
-        private DevExpress.XtraLayout.SimpleLabelItem descriptionLabelItem;
-        private DevExpress.XtraEditors.ImageComboBoxEdit firmwareComboBox;
-        private DevExpress.XtraLayout.LayoutControlItem firmwareComboItem;
-        private CheckedImageComboBoxEdit moduleTypeCheckedComboBox;
-        private DevExpress.XtraLayout.LayoutControlItem moduleTypesItem;
-        private DevExpress.XtraGrid.Columns.TileViewColumn TileColumn16;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn01;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn02;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn03;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn04;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn05;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn06;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn07;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn08;
-        private DevExpress.XtraGrid.Columns.GridColumn SummaryColumn09;
+        private DevExpress.XtraLayout.SplitterItem splitterItem1;
+        private DevExpress.XtraLayout.LayoutControlGroup layoutGroupModules;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem3;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem9;
+        private DevExpress.XtraLayout.EmptySpaceItem emptySpaceItem2;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem8;
+        private DevExpress.XtraLayout.LayoutControlItem layoutControlItem10;
+        private DevExpress.XtraLayout.SplitterItem splitterItem2;
+        private DevExpress.XtraLayout.SimpleLabelItem lblInstructions;
+        private DevExpress.XtraEditors.ImageComboBoxEdit cboModuleSelectionMode;
+        private DevExpress.XtraLayout.LayoutControlItem layoutItemModuleSelectionMode;
+        private CheckedImageComboBoxEdit cboModuleType;
+        private DevExpress.XtraLayout.LayoutControlItem layoutItemModuleType;
+        private DevExpress.XtraGrid.Columns.TileViewColumn colSortableFirmwareVersion;
+        private DevExpress.XtraGrid.Columns.GridColumn colSerialNumber1;
+        private DevExpress.XtraGrid.Columns.GridColumn colID1;
+        private DevExpress.XtraGrid.Columns.GridColumn colUnibusType1;
+        private DevExpress.XtraGrid.Columns.GridColumn colFirmwareVersion2;
+        private DevExpress.XtraGrid.Columns.GridColumn colSortableFirmwareVersion1;
+        private DevExpress.XtraGrid.Columns.GridColumn colSerialNumber2;
+        private DevExpress.XtraGrid.Columns.GridColumn colReaderType;
+        private DevExpress.XtraGrid.Columns.GridColumn colFirmwareVersion3;
+        private DevExpress.XtraGrid.Columns.GridColumn colSortableFirmwareVersion2;
 
         private readonly ConcurrentDictionary<(ModuleType, UnibusType, Version), FirmwareSummaryDetails>
             firmwareDetailsCache =
@@ -142,10 +142,10 @@ namespace App.Schematics
                 PopulateModuleTypes();
             }
             
-            progressGridControl.DataSource = progressItems;
-            descriptionLabelItem.Text = TS.Translate("Select the desired firmware. The recommended firmware version is highlighted in colour with green or orange.\r\nGreen identifies that all modules of that type are up to date with the recommended firmware.\r\nOrange identifies that not all module of that type are completely up to date.\r\nTick the modules to update from the Modules list. By default, all modules are shown with details on the various firmware installed across the range of module types with total counts of different firmwares stated with the progress bar.\r\nOnce the modules to update are selected, press the 'Update Selected' button to update the firmware.");
+            m_gridProgress.DataSource = progressItems;
+            lblInstructions.Text = TS.Translate("Select the desired firmware. The recommended firmware version is highlighted in colour with green or orange.\r\nGreen identifies that all modules of that type are up to date with the recommended firmware.\r\nOrange identifies that not all module of that type are completely up to date.\r\nTick the modules to update from the Modules list. By default, all modules are shown with details on the various firmware installed across the range of module types with total counts of different firmwares stated with the progress bar.\r\nOnce the modules to update are selected, press the 'Update Selected' button to update the firmware.");
             // Tiles sort by the shown text rather than the underlying value.
-            firmwareTileView.Columns.ForEach(c => c.SortMode = ColumnSortMode.DisplayText);
+            tileViewFirmwareSummary.Columns.ForEach(c => c.SortMode = ColumnSortMode.DisplayText);
 
         }
 
@@ -158,7 +158,7 @@ namespace App.Schematics
 
         private void PopulateModuleTypes()
         {
-            moduleTypeCheckedComboBox.Properties.ImageMember = "Icon16";
+            cboModuleType.Properties.ImageMember = "Icon16";
 
             // Module types are ordered by their enum names so the checked combo lists them
             // alphabetically.
@@ -174,17 +174,17 @@ namespace App.Schematics
                 // Only static entity kinds are offered as filters; dynamically created ones are
                 // skipped.
                 if (!module.IsDynamicallyCreated)
-                    moduleTypeCheckedComboBox.Properties.Items.Add(module);
+                    cboModuleType.Properties.Items.Add(module);
             }
 
             // The None and Unknown values are left out of the uniBus and LAN type filters, but
             // every match mode is offered.
-            ActionHelpers.PopulateEnumItems<UnibusType>(unibusTypeCombo.Properties, a => a != UnibusType.None);
-            ActionHelpers.PopulateEnumItems<LANModuleType>(lanModuleTypeCombo.Properties, a => a != LANModuleType.Unknown);
-            ActionHelpers.PopulateEnumItems<FirmwareMatchMode>(firmwareComboBox.Properties, mode => true);
+            ActionHelpers.PopulateEnumItems<UnibusType>(cboUnibusType.Properties, a => a != UnibusType.None);
+            ActionHelpers.PopulateEnumItems<LANModuleType>(cboLanModuleType.Properties, a => a != LANModuleType.Unknown);
+            ActionHelpers.PopulateEnumItems<FirmwareMatchMode>(cboModuleSelectionMode.Properties, mode => true);
 
             // This selects the first match mode, so the combo always starts with a value.
-            firmwareComboBox.SelectedIndex = 0;
+            cboModuleSelectionMode.SelectedIndex = 0;
         }
 
         private void HandleFormLoad(object sender, EventArgs e)
