@@ -350,11 +350,11 @@ namespace App.Schematics
 		/// </summary>
 		private RecentReviewUnits GetUnitsForSpan( TimeSpan span )
 		{
-			if ( span.TotalMinutes <= 120.0 )
+			if ( span.TotalMinutes <= MaxMinutes )
 				return RecentReviewUnits.Minutes;
-			if ( span.TotalHours <= 48.0 )
+			if ( span.TotalHours <= MaxHours )
 				return RecentReviewUnits.Hours;
-			if ( span.TotalDays <= 60.0 )
+			if ( span.TotalDays <= MaxDays )
 				return RecentReviewUnits.Days;
 			return RecentReviewUnits.Weeks;
 		}
