@@ -251,7 +251,7 @@ namespace App.Schematics
           // The requested zoom is limited to the range MinZoom to MaxZoom (1 to 10). The ratio is
           // taken against the old factor, so a clamped step can give a ratio of 1, which is
           // treated as a pure pan.
-          zoom = Math.Max(Math.Min(this.zoomFactor + this.zoomDelta, 10f), 1f);
+          zoom = Math.Max(Math.Min(this.zoomFactor + this.zoomDelta, MaxZoom), MinZoom);
           ratio = zoom / this.zoomFactor;
           this.zoomFactor = zoom;
           // When the zoom changes, the shift keeps the point under the cursor fixed. Example:
