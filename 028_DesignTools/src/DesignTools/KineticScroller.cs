@@ -111,8 +111,8 @@ namespace DesignTools
             // With offset = v*t - d*t*t and d = v/800, the offset peaks at t = 400 ms, so every
             // glide lasts about 400 ms whatever the speed; e.g. v = 2 px/ms travels 2*400 -
             // 0.0025*160000 = 400 px.
-            this.deceleration.X = this.velocity.X / 800f;
-            this.deceleration.Y = this.velocity.Y / 800f;
+            this.deceleration.X = this.velocity.X / DecelerationDivisor;
+            this.deceleration.Y = this.velocity.Y / DecelerationDivisor;
             this.animationTimer.Start();
             this.animationStartTime = DateTime.Now;
             // Step and travelled are reset because each tick scrolls only the difference between
