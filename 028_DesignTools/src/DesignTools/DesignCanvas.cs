@@ -25,7 +25,7 @@ namespace DesignTools
         private Type pushedToolType;
 
         /// <summary>
-        /// Count of unmatched PushNullTool2 calls; the tool recorded in pushedToolType is restored
+        /// Count of unmatched PushNullTool calls; the tool recorded in pushedToolType is restored
         /// when it returns to zero.
         /// </summary>
         private int nullToolCount;
@@ -209,7 +209,7 @@ namespace DesignTools
         /// pushes only count. For example, push, push, pop, pop restores the tool on the second
         /// pop.
         /// </summary>
-        public void PushNullTool2()
+        public void PushNullTool()
         {
             // Push a null tool
             if (this.nullToolCount == 0)
@@ -226,11 +226,11 @@ namespace DesignTools
         }
 
         /// <summary>
-        /// Every call must match an earlier PushNullTool2. When the count returns to zero the
+        /// Every call must match an earlier PushNullTool. When the count returns to zero the
         /// recorded tool is restored, which may be none. A pop without a push leaves the count
         /// negative and throws.
         /// </summary>
-        public void PopNullTool2()
+        public void PopNullTool()
         {
             // Pop a null tool
             nullToolCount--;
@@ -440,9 +440,9 @@ namespace DesignTools
             if (this.GetCurrentToolType() == null)
                 this.SetTool(this.GetDefaultToolType());
 
-            // Paired with the PopNullTool2 in OnLeave, so no tool is active between loading a
+            // Paired with the PopNullTool in OnLeave, so no tool is active between loading a
             // document and leaving the canvas; the tool chosen just above is what gets restored.
-            this.PushNullTool2();
+            this.PushNullTool();
 
             // Also clear the selection if we have one
             if (this.Selection.HasElements == true)
@@ -452,7 +452,7 @@ namespace DesignTools
         protected override void OnLeave()
         {
             base.OnLeave();
-            this.PopNullTool2();            
+            this.PopNullTool();            
 
             if (this.Document != null)
                 Document.Invalidate();
