@@ -216,8 +216,6 @@ namespace App.Schematics
 		/// </summary>
 		private void OnBindCompleted(object sender, BindingCompleteEventArgs e)
 		{
-			var m_editObj = m_dataSource;
-
 			// BindingComplete fires for every bound control; the programming grid is refreshed
 			// only when the type combo finishes binding. The combo commits on property change, so
 			// a new type selection reaches here straight away.
@@ -225,10 +223,10 @@ namespace App.Schematics
 			{
 				// With no object, the grid is cleared and the group title falls back to the
 				// generic "Automation Programming".
-				if (m_editObj == null)
+				if (m_dataSource == null)
 					UpdateAutomationConfigraphyProgrammingEditor(null);
 				else
-					UpdateAutomationConfigraphyProgrammingEditor(m_editObj.Programming);
+					UpdateAutomationConfigraphyProgrammingEditor(m_dataSource.Programming);
 			}
 		}
 
