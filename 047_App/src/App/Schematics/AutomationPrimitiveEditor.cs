@@ -224,13 +224,13 @@ namespace App.Schematics
 				// With no object, the grid is cleared and the group title falls back to the
 				// generic "Automation Programming".
 				if (m_dataSource == null)
-					UpdateAutomationConfigraphyProgrammingEditor(null);
+					UpdateProgrammingEditor(null);
 				else
-					UpdateAutomationConfigraphyProgrammingEditor(m_dataSource.Programming);
+					UpdateProgrammingEditor(m_dataSource.Programming);
 			}
 		}
 
-		void UpdateAutomationConfigraphyProgrammingEditor(AutomationProgramming automationProgramming)
+		void UpdateProgrammingEditor(AutomationProgramming automationProgramming)
 		{
 			// The grid edits the primitive's Programming object itself, and the group title
 			// follows that object's type description.
