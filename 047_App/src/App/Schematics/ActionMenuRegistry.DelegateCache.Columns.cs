@@ -79,7 +79,7 @@ namespace App.Schematics
 				column.SortIndex = 0;
 			}
 
-			internal void ConfigureSiteNameColumnAlt(ItemEditor column)
+			internal void ConfigureEntitySiteNameColumn(ItemEditor column)
 			{
 				column.DisplayName = TS.Translate("Site");
 			}
@@ -162,7 +162,7 @@ namespace App.Schematics
 				column.ColumnWidth = 50;
 			}
 
-			internal void ConfigureNarrowColumnAlt(ItemEditor column)
+			internal void ConfigureOperatorPasswordExpiredColumn(ItemEditor column)
 			{
 				column.ColumnWidth = 50;
 			}
@@ -198,7 +198,7 @@ namespace App.Schematics
 				column.DisplayName = TS.Translate("Outside Area");
 			}
 
-			internal void ConfigureHiddenMapCoordinatesColumnAlt(ItemEditor column)
+			internal void ConfigureDoorStateHasPositionColumn(ItemEditor column)
 			{
 				column.DefaultVisible = false;
 				column.DisplayName = TS.Translate("Has Map Coordinates");
@@ -255,7 +255,7 @@ namespace App.Schematics
 				column.DisplayName = TS.Translate("Integrated Device");
 			}
 
-			internal void ConfigureAutoFillColumnOnly(ItemEditor column)
+			internal void ConfigureSystemWarningDetailsColumn(ItemEditor column)
 			{
 				column.IsAutoFillColumn = true;
 			}
@@ -286,7 +286,7 @@ namespace App.Schematics
 				column.DefaultVisible = false;
 			}
 
-			internal void ConfigureSecondarySortAscendingAlt(ItemEditor column)
+			internal void ConfigureIntegratedDeviceNameColumn(ItemEditor column)
 			{
 				column.SortDirection = ListSortDirection.Ascending;
 				column.SortIndex = 1;
@@ -296,7 +296,7 @@ namespace App.Schematics
 			/// Same caption as the other status preset but with weight 80, so it sits in a
 			/// different position relative to the summary column at 85.
 			/// </summary>
-			internal void ConfigureStatusColumnAlt(ItemEditor column)
+			internal void ConfigureIntegratedDeviceStatusStateColumn(ItemEditor column)
 			{
 				column.ViewIndexWeight = 80;
 				column.DisplayName = TS.Translate("Status");
@@ -438,7 +438,7 @@ namespace App.Schematics
 				column.SortIndex = 1;
 			}
 
-			internal void SetStandardColumnWidthAlt(ItemEditor column)
+			internal void ConfigureEditorLayoutSetNameColumn(ItemEditor column)
 			{
 				column.ColumnWidth = 160;
 			}
@@ -449,7 +449,7 @@ namespace App.Schematics
 				column.SortIndex = 1;
 			}
 
-			internal void ConfigureSortedTypedColumnAlt(ItemEditor column)
+			internal void ConfigureCustomFieldDefinitionEntityTypeColumn(ItemEditor column)
 			{
 				column.ColumnType = CacheMode.Primary;
 				column.SortDirection = ListSortDirection.Ascending;
@@ -483,7 +483,7 @@ namespace App.Schematics
 				column.DefaultVisible = true;
 			}
 
-			internal void ConfigureVisibleWidth20ColumnAlt(ItemEditor column)
+			internal void ConfigureUnibusModuleFirmwareVersionColumn(ItemEditor column)
 			{
 				column.ColumnWidth = 20;
 				column.DefaultVisible = true;
@@ -619,7 +619,7 @@ namespace App.Schematics
 				column.DefaultVisible = false;
 			}
 
-			internal void SortFirstAscendingAlt(ItemEditor column)
+			internal void ConfigureSchematicMapNameColumn(ItemEditor column)
 			{
 				column.SortIndex = 0;
 				column.SortDirection = ListSortDirection.Ascending;

@@ -43,7 +43,7 @@ namespace App.Schematics
                 column.DisplayName = TS.Translate("Has Map Coordinates");
             }
 
-            internal void HideMapCoordinatesColumnOnly(ItemEditor column)
+            internal void ConfigureInputStateHasPositionColumn(ItemEditor column)
             {
                 column.DefaultVisible = false;
                 column.DisplayName = TS.Translate("Has Map Coordinates");
@@ -57,7 +57,7 @@ namespace App.Schematics
                 column.DisplayName = TS.Translate("User Count");
             }
 
-            internal void HideMapCoordinatesColumnQuiet(ItemEditor column)
+            internal void ConfigureAreaStateHasPositionColumn(ItemEditor column)
             {
                 column.DefaultVisible = false;
                 column.DisplayName = TS.Translate("Has Map Coordinates");
@@ -129,7 +129,7 @@ namespace App.Schematics
                 column.ViewIndexWeight = 100;
             }
 
-            internal void HideMapCoordinatesColumnFinal(ItemEditor column)
+            internal void ConfigureCustomItemInstanceHasPositionColumn(ItemEditor column)
             {
                 column.DefaultVisible = false;
                 column.DisplayName = TS.Translate("Has Map Coordinates");
@@ -142,7 +142,7 @@ namespace App.Schematics
                 column.SortIndex = 0;
             }
 
-            internal void SortFirstAscendingReset(ItemEditor column)
+            internal void ConfigureGuardTourDefinitionNameColumn(ItemEditor column)
             {
                 column.SortIndex = 0;
                 column.SortDirection = ListSortDirection.Ascending;
@@ -154,19 +154,19 @@ namespace App.Schematics
                 column.SortDirection = ListSortDirection.Descending;
             }
 
-            internal void SortFirstDescendingReset(ItemEditor column)
+            internal void ConfigureGuardTourInstanceTourEndDateColumn(ItemEditor column)
             {
                 column.SortIndex = 0;
                 column.SortDirection = ListSortDirection.Descending;
             }
 
-            internal void SortFirstDescendingAgain(ItemEditor column)
+            internal void ConfigureDisplayThemeEnabledColumn(ItemEditor column)
             {
                 column.SortIndex = 0;
                 column.SortDirection = ListSortDirection.Descending;
             }
 
-            internal void SortSecondAscendingTyped(ItemEditor column)
+            internal void ConfigureDisplayThemeTargetTypeColumn(ItemEditor column)
             {
                 column.SortIndex = 1;
                 column.SortDirection = ListSortDirection.Ascending;
@@ -206,25 +206,25 @@ namespace App.Schematics
                 column.AllowCustomColors = true;
             }
 
-            internal void SortSecondAscendingOnly(ItemEditor column)
+            internal void ConfigureMediaFileDataNameColumn(ItemEditor column)
             {
                 column.SortDirection = ListSortDirection.Ascending;
                 column.SortIndex = 1;
             }
 
-            internal void SortSecondAscendingAgain(ItemEditor column)
+            internal void ConfigureEvidenceItemNameColumn(ItemEditor column)
             {
                 column.SortDirection = ListSortDirection.Ascending;
                 column.SortIndex = 1;
             }
 
-            internal void SortFirstAscendingOnly(ItemEditor column)
+            internal void ConfigureEvidenceItemTypeColumn(ItemEditor column)
             {
                 column.SortDirection = ListSortDirection.Ascending;
                 column.SortIndex = 0;
             }
 
-            internal void SortFirstAscendingAgain(ItemEditor column)
+            internal void ConfigureDoorScheduleStartTimeColumn(ItemEditor column)
             {
                 column.SortDirection = ListSortDirection.Ascending;
                 column.SortIndex = 0;
@@ -236,7 +236,7 @@ namespace App.Schematics
                 column.SortIndex = 1;
             }
 
-            internal void AllowColorsOnly(ItemEditor column)
+            internal void ConfigureDoorScheduleStateColumn(ItemEditor column)
             {
                 column.AllowCustomColors = true;
             }
@@ -248,7 +248,7 @@ namespace App.Schematics
                 return global::App.Mqtt.LicenseExtensions.HasFeature(ClientContext.ClientSession.SoftwareLicenseInfo, FeatureType.IntegrationPlugins);
             }
 
-            internal void SortFirstAscendingLast(ItemEditor column)
+            internal void ConfigureVisitorManagementConfigurationNameColumn(ItemEditor column)
             {
                 column.SortDirection = ListSortDirection.Ascending;
                 column.SortIndex = 0;
@@ -297,7 +297,7 @@ namespace App.Schematics
                 return permissions.CanAdministerServers;
             }
 
-            internal void SortFirstAscendingFinal(ItemEditor column)
+            internal void ConfigureServerPerformanceMonitoringSnapshotSnapshotTimeColumn(ItemEditor column)
             {
                 column.SortIndex = 0;
                 column.SortDirection = ListSortDirection.Ascending;

@@ -91,7 +91,7 @@ namespace App.Schematics
             // follow it at 1 to 5 in the same group.
             RegisterEntity(typeof(Entity), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_Everything, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core, IXLAVO.Util.TS.Translate("Everything"))
-                .CreateColumn("Site.Name", DelegateCache.Instance.ConfigureSiteNameColumnAlt)
+                .CreateColumn("Site.Name", DelegateCache.Instance.ConfigureEntitySiteNameColumn)
                 .CreateColumn("Name", DelegateCache.Instance.SetStandardColumnWidth)
                 .CreateColumn("State.Summary", DelegateCache.Instance.ConfigureStatusColumn)
                 .CreateColumn("State.TimeStamp", DelegateCache.Instance.ConfigureStatusTimestampColumn)
@@ -127,7 +127,7 @@ namespace App.Schematics
                 .CreateColumn("UserName", DelegateCache.Instance.ConfigureWideSecondarySortColumn)
                 .CreateColumn("OperatorType", DelegateCache.Instance.ConfigureOperatorTypeColumn)
                 .CreateColumn("Disabled", DelegateCache.Instance.ConfigureNarrowColumn)
-                .CreateColumn("PasswordExpired", DelegateCache.Instance.ConfigureNarrowColumnAlt);
+                .CreateColumn("PasswordExpired", DelegateCache.Instance.ConfigureOperatorPasswordExpiredColumn);
 
             // The type is written with its full namespace because the short name OperatorType is
             // also used as a column name on Operator above. Only the type needs qualifying; the
@@ -157,7 +157,7 @@ namespace App.Schematics
                 .CreateColumn("Configuration.ConfigType", DelegateCache.Instance.ConfigureManufacturerColumn)
                 .CreateColumn("Configuration.InsideArea.Name", DelegateCache.Instance.ConfigureInsideAreaColumn)
                 .CreateColumn("Configuration.OutsideArea.Name", DelegateCache.Instance.ConfigureOutsideAreaColumn)
-                .CreateColumn("State.HasPosition", DelegateCache.Instance.ConfigureHiddenMapCoordinatesColumnAlt)
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.ConfigureDoorStateHasPositionColumn)
                 .CreateColumn("Configuration.DoorType.Name", DelegateCache.Instance.ConfigureDoorTypeColumn);
 
             // The first column uses a descending-sort configurator, and Text is set to auto-fill
@@ -249,7 +249,7 @@ namespace App.Schematics
                 .CreateColumn("AffectedEntity.Name", DelegateCache.Instance.ConfigureEntityColumn)
                 .CreateColumn("AffectedServer.Name", DelegateCache.Instance.ConfigureServerColumn)
                 .CreateColumn("IntegrationWarning.Name", DelegateCache.Instance.ConfigureIntegratedDeviceColumn)
-                .CreateColumn("Details", DelegateCache.Instance.ConfigureAutoFillColumnOnly);
+                .CreateColumn("Details", DelegateCache.Instance.ConfigureSystemWarningDetailsColumn);
 
             // The four warning subtypes register only an editor and an image, with no placement or
             // columns of their own.
@@ -277,9 +277,9 @@ namespace App.Schematics
             // editor used when several items are selected together.
             RegisterEntity(typeof(IntegratedDevice), typeof(EditIntegratedDeviceControl), ImageResources.DBEdit_IntegratedDevice_OtherIntegratedDevice, true)
                 .SetMultiSelectEditor(typeof(IntegratedDeviceMultiSelectEdit))
-                .CreateColumn("Name", DelegateCache.Instance.ConfigureSecondarySortAscendingAlt)
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureIntegratedDeviceNameColumn)
                 .CreateColumn("DeviceType")
-                .CreateColumn("Status.State", DelegateCache.Instance.ConfigureStatusColumnAlt)
+                .CreateColumn("Status.State", DelegateCache.Instance.ConfigureIntegratedDeviceStatusStateColumn)
                 .CreateColumn("Status.Status", DelegateCache.Instance.ConfigureSummaryColumn)
                 .CreateColumn("PluginNameAndVersion", DelegateCache.Instance.SetViewIndexWeight90);
 
@@ -423,12 +423,12 @@ namespace App.Schematics
 
             RegisterEntity(typeof(EditorLayoutSet), typeof(EditEditorLayoutSetControl), ImageResources.DBEdit_Layout_Set_Manage_16x16, ImageResources.DBEdit_Layout_Set_Manage_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Layout, RibbonGroups.View)
-                .CreateColumn("Name", DelegateCache.Instance.SetStandardColumnWidthAlt);
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureEditorLayoutSetNameColumn);
 
             RegisterEntity(typeof(CustomFieldDefinition), typeof(CustomFieldEditor), ImageResources.DBEdit_CustomField, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Users, RibbonGroups.Scheduler)
                 .CreateColumn("Name", DelegateCache.Instance.SortSecondaryAscending)
-                .CreateColumn("EntityType", DelegateCache.Instance.ConfigureSortedTypedColumnAlt)
+                .CreateColumn("EntityType", DelegateCache.Instance.ConfigureCustomFieldDefinitionEntityTypeColumn)
                 .CreateColumn("Mandatory", DelegateCache.Instance.ConfigureWidth100Column);
 
             // Every column on this module uses a configurator with a fixed width (60, 20, 50, 20,
@@ -437,7 +437,7 @@ namespace App.Schematics
                 .CreateColumn("UnibusType", DelegateCache.Instance.ConfigureVisibleWidth60Column)
                 .CreateColumn("UnibusNumber", DelegateCache.Instance.ConfigureVisibleWidth20Column)
                 .CreateColumn("SerialNumber", DelegateCache.Instance.ConfigureVisibleWidth50Column)
-                .CreateColumn("FirmwareVersion", DelegateCache.Instance.ConfigureVisibleWidth20ColumnAlt)
+                .CreateColumn("FirmwareVersion", DelegateCache.Instance.ConfigureUnibusModuleFirmwareVersionColumn)
                 .CreateColumn("Address", DelegateCache.Instance.ConfigureVisibleWidth20ColumnB);
 
             // The filter takes index 3 in the Queries group on the desktop but sits in the General
@@ -549,7 +549,7 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Operate, RibbonGroups.Schematics)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 0, RibbonPages.BasicAdvancedConfig, RibbonGroups.General)
                 .DefineRibbonPlacement(ClientApplicationType.IngressClient, 0, RibbonPages.Home, RibbonGroups.Controls)
-                .CreateColumn("Name", DelegateCache.Instance.SortFirstAscendingAlt);
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureSchematicMapNameColumn);
 
             RegisterEntity(typeof(SchematicMapGroup), typeof(SchematicMapGroupEditor), ImageResources.DBEdit_SchematicGroup, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Operate, RibbonGroups.Schematics)
@@ -626,7 +626,7 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Site, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Advanced, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Hardware, RibbonGroups.AuxOutput)
-                .CreateColumn("State.HasPosition", DelegateCache.Instance.HideMapCoordinatesColumnOnly);
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.ConfigureInputStateHasPositionColumn);
 
             RegisterEntity(typeof(LCDMessage), typeof(ControllerEditor), ImageResources.DBEdit_LCDTerminal_16x16, ImageResources.DBEdit_LCDTerminal_32x32, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Hardware, RibbonGroups.Terminal);
@@ -662,7 +662,7 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Site, RibbonGroups.Core)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 1, RibbonPages.BasicAdvancedConfig, RibbonGroups.Core)
                 .CreateColumn("State.ExtendedStatus", DelegateCache.Instance.SetUserCountColumnWeight)
-                .CreateColumn("State.HasPosition", DelegateCache.Instance.HideMapCoordinatesColumnQuiet);
+                .CreateColumn("State.HasPosition", DelegateCache.Instance.ConfigureAreaStateHasPositionColumn);
 
             RegisterEntity(typeof(AreaList), typeof(ListEntityEditor), ImageResources.DBEdit_AreaList, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.BasicAdvancedConfig, RibbonGroups.Person)
@@ -938,7 +938,7 @@ namespace App.Schematics
                 .CreateColumn("Name")
                 .CreateColumn("ExternalID")
                 .CreateColumn("Description", DelegateCache.Instance.SetViewWeightHundred)
-                .CreateColumn("HasPosition", DelegateCache.Instance.HideMapCoordinatesColumnFinal);
+                .CreateColumn("HasPosition", DelegateCache.Instance.ConfigureCustomItemInstanceHasPositionColumn);
 
             RegisterEntity(typeof(CustomEnhancement), typeof(EditCustomEnhancement), ImageResources.DBEdit_Macro, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 2, RibbonPages.Users, RibbonGroups.Custom)
@@ -952,14 +952,14 @@ namespace App.Schematics
             // descending, set through the two configurators.
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.GuardTour.GuardTourDefinition), typeof(GuardTourDefinitionEditor), ImageResources.DBEdit_GuardTourDefinition, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Operate, RibbonGroups.Guard)
-                .CreateColumn("Name", DelegateCache.Instance.SortFirstAscendingReset);
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureGuardTourDefinitionNameColumn);
 
             RegisterEntity(typeof(IXLAVO.Integriti.DbObjects.GuardTour.GuardTourInstance), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_GuardTour, true)
                 .CreateColumn("Definition.Name")
                 .CreateColumn("Guard.Name")
                 .CreateColumn("State")
                 .CreateColumn("TourStartDate", DelegateCache.Instance.SortSecondDescending)
-                .CreateColumn("TourEndDate", DelegateCache.Instance.SortFirstDescendingReset)
+                .CreateColumn("TourEndDate", DelegateCache.Instance.ConfigureGuardTourInstanceTourEndDateColumn)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Deletable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable);
 
             RegisterEntity(typeof(SecurityPolicy), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_SecurityPolicy, true)
@@ -972,8 +972,8 @@ namespace App.Schematics
             RegisterEntity(typeof(DisplayTheme), typeof(DisplayThemeEditor), ImageResources.DBEdit_DisplayTheme, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.Layout, RibbonGroups.Queries)
                 .CreateColumn("Name")
-                .CreateColumn("Enabled", DelegateCache.Instance.SortFirstDescendingAgain)
-                .CreateColumn("TargetType", DelegateCache.Instance.SortSecondAscendingTyped)
+                .CreateColumn("Enabled", DelegateCache.Instance.ConfigureDisplayThemeEnabledColumn)
+                .CreateColumn("TargetType", DelegateCache.Instance.ConfigureDisplayThemeTargetTypeColumn)
                 .CreateColumn("Preference", DelegateCache.Instance.SortThirdAscending)
                 .CreateColumn("PreferForDarkTheme", DelegateCache.Instance.SortFourthAscending)
                 .CreateColumn("ApplicableClientType");
@@ -990,14 +990,14 @@ namespace App.Schematics
 
             RegisterEntity(typeof(MediaFileData), typeof(SoundEditControl), ImageResources.DBEdit_Sound, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 0, RibbonPages.Operate, RibbonGroups.Media)
-                .CreateColumn("Name", DelegateCache.Instance.SortSecondAscendingOnly)
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureMediaFileDataNameColumn)
                 .CreateColumn("FileSize");
 
             RegisterEntity(typeof(EvidenceItem), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_EvidenceItem, true)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Operate, RibbonGroups.Media)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 7, RibbonPages.BasicAdvancedConfig, RibbonGroups.General)
-                .CreateColumn("Name", DelegateCache.Instance.SortSecondAscendingAgain)
-                .CreateColumn("Type", DelegateCache.Instance.SortFirstAscendingOnly)
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureEvidenceItemNameColumn)
+                .CreateColumn("Type", DelegateCache.Instance.ConfigureEvidenceItemTypeColumn)
                 .CreateColumn("UNCPath")
                 .CreateColumn("FileName")
                 .CreateColumn("FileExtension")
@@ -1010,10 +1010,10 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 1, RibbonPages.Card_Management, RibbonGroups.Process)
                 .CreateColumn("Name")
                 .CreateColumn("AssociatedDoor")
-                .CreateColumn("StartTime", DelegateCache.Instance.SortFirstAscendingAgain)
+                .CreateColumn("StartTime", DelegateCache.Instance.ConfigureDoorScheduleStartTimeColumn)
                 .CreateColumn("EndTime", DelegateCache.Instance.SortSecondAscendingRow)
                 .CreateColumn("Duration")
-                .CreateColumn("State", DelegateCache.Instance.AllowColorsOnly);
+                .CreateColumn("State", DelegateCache.Instance.ConfigureDoorScheduleStateColumn);
 
             // DelegateCache.Instance.HasSoftwareLicense is attached only to the web client placement. The two desktop
             // placements carry no check.
@@ -1021,7 +1021,7 @@ namespace App.Schematics
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 3, RibbonPages.BasicAdvancedConfig, RibbonGroups.Configuration)
                 .DefineRibbonPlacement(ClientApplicationType.ClientApplication, 5, RibbonPages.Card_Management, RibbonGroups.Process)
                 .DefineRibbonPlacement(ClientApplicationType.Webclient, 6, RibbonPages.BasicAdvancedConfig, RibbonGroups.General, null, DevExpress.XtraBars.Ribbon.RibbonItemStyles.Default, DelegateCache.Instance.HasSoftwareLicense)
-                .CreateColumn("Name", DelegateCache.Instance.SortFirstAscendingLast);
+                .CreateColumn("Name", DelegateCache.Instance.ConfigureVisitorManagementConfigurationNameColumn);
 
             // The column path strings must match the property names exactly as declared, including
             // ScheduledDepatureTime. Remote rights are ViewSDK alone, without Viewable.
@@ -1044,7 +1044,7 @@ namespace App.Schematics
             RegisterEntity(typeof(ServerPerformanceMonitoringSnapshot), typeof(EditGenericIntegritiObject), ImageResources.DBEdit_ServerInstance, false, DelegateCache.Instance.HasServerAdminAccess)
                 .SetRemoteModifyDeleteRight(ModifyItemEnum.Viewable | ModifyItemEnum.Modifyable | ModifyItemEnum.Creatable | ModifyItemEnum.Copyable)
                 .CreateColumn("Server")
-                .CreateColumn("SnapshotTime", DelegateCache.Instance.SortFirstAscendingFinal)
+                .CreateColumn("SnapshotTime", DelegateCache.Instance.ConfigureServerPerformanceMonitoringSnapshotSnapshotTimeColumn)
                 .CreateColumn("ProcessCpuUsage")
                 .CreateColumn("TotalCpuUsage")
                 .CreateColumn("ProcessMemoryUsageMB")
