@@ -87,29 +87,29 @@ namespace Singletons
         {
             // True when anything was changed: a card handled, instant deactivation, cleared groups
             // or cleared state.
-            bool flag1 = false;
-            List<Card> card1 = new List<Card>();
+            bool changed = false;
+            List<Card> removedCards = new List<Card>();
             // Reloads the visitor through rpcSession, so the changes below apply to that session's
             // copy rather than the caller's object.
             visitor = rpcSession.GetObject<User>(visitor.ID);
             var cards = visitor?.Cards;
-            foreach (IXLAVO.Integriti.DbObjects.Card card2 in (cards != null ? cards.ToList() : null)!)
+            foreach (IXLAVO.Integriti.DbObjects.Card card in (cards != null ? cards.ToList() : null)!)
             {
                 switch (config.CardCheckoutOptions)
                 {
                     case VisitorManagementConfiguration.CardOptionsOnCheckout .Remove:
-                        flag1 = true;
-                        card1.Add(card2);
-                        rpcSession.Save(card2);
+                        changed = true;
+                        removedCards.Add(card);
+                        rpcSession.Save(card);
                         break;
                     case VisitorManagementConfiguration.CardOptionsOnCheckout .Suspend:
-                        flag1 = true;
-                        card2.State = CredentialState.Lost;
-                        rpcSession.Save(card2);
+                        changed = true;
+                        card.State = CredentialState.Lost;
+                        rpcSession.Save(card);
                         break;
                     case VisitorManagementConfiguration.CardOptionsOnCheckout .Delete:
-                        flag1 = true;
-                        rpcSession.Delete(card2);
+                        changed = true;
+                        rpcSession.Delete(card);
                         break;
                     case VisitorManagementConfiguration.CardOptionsOnCheckout .DoNothing:
                         // ReturnAll leaves the card untouched here and does not set the flag.
@@ -117,37 +117,37 @@ namespace Singletons
                 }
             }
             // Returned cards are taken off the visitor only after every card has been handled.
-            if (card1.Any<IXLAVO.Integriti.DbObjects.Card>())
+            if (removedCards.Any<IXLAVO.Integriti.DbObjects.Card>())
             {
-                foreach (IXLAVO.Integriti.DbObjects.Card card3 in card1)
+                foreach (IXLAVO.Integriti.DbObjects.Card removedCard in removedCards)
                 {
-                    visitor.Cards.Remove(card3);
+                    visitor.Cards.Remove(removedCard);
                 }
             }
             if (config.DeactivationTime == VisitorManagementConfiguration.VisitorDeactivationTime.CheckOut)
             {
-                flag1 = true;
+                changed = true;
                 visitor.Disabled = true;
             }
             if (config.ClearPermissionsOnCheckoutOut)
             {
                 visitor.Permissions = new List<UserPermission>();
                 visitor.PrimaryPermissionGroup = null;
-                flag1 = true;
+                changed = true;
             }
             // Only the new state is committed here. The visitor's own changes (Disabled,
             // permissions, card removal) are left for the caller to commit.
             if (config.ClearLocationOnCheckout)
             {
                 User user1 = visitor;
-                UserState user2 = new UserState(visitor.ID);
-                user2.AreaOrLocation = null;
-                user2.TimeStamp = DateTime.Now;
-                user1.State = user2;
+                UserState clearedState = new UserState(visitor.ID);
+                clearedState.AreaOrLocation = null;
+                clearedState.TimeStamp = DateTime.Now;
+                user1.State = clearedState;
                 rpcSession.Save(visitor.State);
-                flag1 = true;
+                changed = true;
             }
-            return flag1;
+            return changed;
         }
 
         private void ReturnVisitCard(VisitorManagerVisit visit, ISession session, Card card)
