@@ -139,11 +139,10 @@ namespace Singletons
             // permissions, card removal) are left for the caller to commit.
             if (config.ClearLocationOnCheckout)
             {
-                User user1 = visitor;
                 UserState clearedState = new UserState(visitor.ID);
                 clearedState.AreaOrLocation = null;
                 clearedState.TimeStamp = DateTime.Now;
-                user1.State = clearedState;
+                visitor.State = clearedState;
                 rpcSession.Save(visitor.State);
                 changed = true;
             }
