@@ -48,15 +48,15 @@ namespace Singletons {
 				IXLAVO.ORM.IQuery<IXLAVO.Integriti.DbObjects.Controllers.SchindlerController> query = session.CreateQuery<IXLAVO.Integriti.DbObjects.Controllers.SchindlerController>();
 				string value = ResourceStrings.FromMilliseconds(3385);
 				IXLAVO.Integriti.Common.Communication.SchindlerServiceData schindlerServiceData = SingletonHolder0617.Call(this.controller);
-				int? num;
+				int? controllerNumber;
 				// With no service data the lookup is filtered on a null number, which is expected
 				// to match no controller and ends in the false branch below.
 				if (schindlerServiceData == null) {
-					num = null;
+					controllerNumber = null;
 				} else {
-					num = new int?(SingletonHolder10617.Invoke(schindlerServiceData));
+					controllerNumber = new int?(SingletonHolder10617.Invoke(schindlerServiceData));
 				}
-				IXLAVO.Integriti.DbObjects.Controllers.SchindlerController schindlerController = StateHolder037.Call(QueryFilter.Call(query, LiftHolder16.Invoke(value, num)));
+				IXLAVO.Integriti.DbObjects.Controllers.SchindlerController schindlerController = StateHolder037.Call(QueryFilter.Call(query, LiftHolder16.Invoke(value, controllerNumber)));
 				if (schindlerController == null) {
 					// Service data is read again only to log which number failed to match.
 					IXLAVO.Integriti.Common.Communication.SchindlerServiceData currentServiceData = SingletonHolder0617.Call(this.controller);
@@ -93,12 +93,12 @@ namespace Singletons {
 						// Reached when the action had no variable-setting step; an existing step
 						// already pointing at this variable is left as it is.
 						if (!updated && gvarAction == null) {
-							IXLAVO.Integriti.DbObjects.GVarAction gvarAction2 = HarborKey.Invoke();
-							ActionVariableSetter.Call(gvarAction2, generalVariable);
-							TokenHolder016.Call(gvarAction2, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
-							LiftHolder01.Call(gvarAction2, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
-							InstanceHolder036.Call(gvarAction2, false);
-							InstanceHolder1242.Call(namedAction, gvarAction2);
+							IXLAVO.Integriti.DbObjects.GVarAction newStep = HarborKey.Invoke();
+							ActionVariableSetter.Call(newStep, generalVariable);
+							TokenHolder016.Call(newStep, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
+							LiftHolder01.Call(newStep, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
+							InstanceHolder036.Call(newStep, false);
+							InstanceHolder1242.Call(namedAction, newStep);
 							DefaultHolder059.Call(session, namedAction);
 						}
 						result = true;
@@ -106,70 +106,70 @@ namespace Singletons {
 					else if (generalVariable != null && namedAction == null) {
 						// The controller code is cast to ushort to select that controller's code
 						// range for the search.
-						int num4 = LiftFloorSync.FindFreeActionCode(session, (ushort)CodeReader.Call(schindlerController));
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction3 = HarborKey.Invoke();
-						ActionVariableSetter.Call(gvarAction3, generalVariable);
-						TokenHolder016.Call(gvarAction3, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
-						LiftHolder01.Call(gvarAction3, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
-						InstanceHolder036.Call(gvarAction3, false);
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction = gvarAction3;
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction2 = SingletonHolder05811.Invoke();
-						ServiceHolder090.Call(namedAction2, name);
-						SingletonHolder0756.Call(namedAction2, schindlerController);
-						SelfInstanceHolder123.Call(namedAction2, num4);
-						InstanceHolder1242.Call(namedAction2, gvarAction);
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction3 = namedAction2;
+						int actionCode = LiftFloorSync.FindFreeActionCode(session, (ushort)CodeReader.Call(schindlerController));
+						IXLAVO.Integriti.DbObjects.GVarAction step = HarborKey.Invoke();
+						ActionVariableSetter.Call(step, generalVariable);
+						TokenHolder016.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
+						LiftHolder01.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
+						InstanceHolder036.Call(step, false);
+						IXLAVO.Integriti.DbObjects.GVarAction gvarAction = step;
+						IXLAVO.Integriti.DbObjects.NamedAction action = SingletonHolder05811.Invoke();
+						ServiceHolder090.Call(action, name);
+						SingletonHolder0756.Call(action, schindlerController);
+						SelfInstanceHolder123.Call(action, actionCode);
+						InstanceHolder1242.Call(action, gvarAction);
+						IXLAVO.Integriti.DbObjects.NamedAction namedAction3 = action;
 						DefaultHolder059.Call(session, namedAction3);
 						result = true;
 					}
 					else if (generalVariable == null && namedAction != null) {
 						bool flag = SingletonHolder03810.Call(session, namedAction);
-						int num5 = LiftFloorSync.FindFreeVariableCode(session, (ushort)CodeReader.Call(schindlerController));
-						IXLAVO.Integriti.DbObjects.GeneralVariable generalVariable2 = SelfInstanceHolder056.Invoke();
-						ServiceHolder090.Call(generalVariable2, name);
-						SingletonHolder0756.Call(generalVariable2, schindlerController);
-						SelfInstanceHolder123.Call(generalVariable2, num5);
-						IXLAVO.Integriti.DbObjects.GeneralVariable gvar = generalVariable2;
+						int variableCode = LiftFloorSync.FindFreeVariableCode(session, (ushort)CodeReader.Call(schindlerController));
+						IXLAVO.Integriti.DbObjects.GeneralVariable variable = SelfInstanceHolder056.Invoke();
+						ServiceHolder090.Call(variable, name);
+						SingletonHolder0756.Call(variable, schindlerController);
+						SelfInstanceHolder123.Call(variable, variableCode);
+						IXLAVO.Integriti.DbObjects.GeneralVariable gvar = variable;
 						// The variable is saved before the action code search and before the
 						// action step refers to it, so the step links to a persisted variable.
 						DefaultHolder059.Call(session, gvar);
-						int num6 = LiftFloorSync.FindFreeActionCode(session, (ushort)CodeReader.Call(schindlerController));
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction4 = HarborKey.Invoke();
-						ActionVariableSetter.Call(gvarAction4, gvar);
-						TokenHolder016.Call(gvarAction4, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
-						LiftHolder01.Call(gvarAction4, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
-						InstanceHolder036.Call(gvarAction4, false);
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction5 = gvarAction4;
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction4 = SingletonHolder05811.Invoke();
-						ServiceHolder090.Call(namedAction4, name);
-						SingletonHolder0756.Call(namedAction4, schindlerController);
-						SelfInstanceHolder123.Call(namedAction4, num6);
-						InstanceHolder1242.Call(namedAction4, gvarAction5);
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction5 = namedAction4;
+						int actionCode = LiftFloorSync.FindFreeActionCode(session, (ushort)CodeReader.Call(schindlerController));
+						IXLAVO.Integriti.DbObjects.GVarAction step = HarborKey.Invoke();
+						ActionVariableSetter.Call(step, gvar);
+						TokenHolder016.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
+						LiftHolder01.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
+						InstanceHolder036.Call(step, false);
+						IXLAVO.Integriti.DbObjects.GVarAction gvarAction5 = step;
+						IXLAVO.Integriti.DbObjects.NamedAction action = SingletonHolder05811.Invoke();
+						ServiceHolder090.Call(action, name);
+						SingletonHolder0756.Call(action, schindlerController);
+						SelfInstanceHolder123.Call(action, actionCode);
+						InstanceHolder1242.Call(action, gvarAction5);
+						IXLAVO.Integriti.DbObjects.NamedAction namedAction5 = action;
 						DefaultHolder059.Call(session, namedAction5);
 						result = true;
 					}
 					else if (generalVariable == null && namedAction == null) {
-						int num7 = LiftFloorSync.FindFreeVariableCode(session, (ushort)CodeReader.Call(schindlerController));
-						IXLAVO.Integriti.DbObjects.GeneralVariable generalVariable3 = SelfInstanceHolder056.Invoke();
-						ServiceHolder090.Call(generalVariable3, name);
-						SingletonHolder0756.Call(generalVariable3, schindlerController);
-						SelfInstanceHolder123.Call(generalVariable3, num7);
-						IXLAVO.Integriti.DbObjects.GeneralVariable gvar2 = generalVariable3;
+						int variableCode = LiftFloorSync.FindFreeVariableCode(session, (ushort)CodeReader.Call(schindlerController));
+						IXLAVO.Integriti.DbObjects.GeneralVariable variable = SelfInstanceHolder056.Invoke();
+						ServiceHolder090.Call(variable, name);
+						SingletonHolder0756.Call(variable, schindlerController);
+						SelfInstanceHolder123.Call(variable, variableCode);
+						IXLAVO.Integriti.DbObjects.GeneralVariable gvar2 = variable;
 						DefaultHolder059.Call(session, gvar2);
-						int num8 = LiftFloorSync.FindFreeActionCode(session, (ushort)CodeReader.Call(schindlerController));
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction6 = HarborKey.Invoke();
-						ActionVariableSetter.Call(gvarAction6, gvar2);
-						TokenHolder016.Call(gvarAction6, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
-						LiftHolder01.Call(gvarAction6, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
-						InstanceHolder036.Call(gvarAction6, false);
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction7 = gvarAction6;
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction6 = SingletonHolder05811.Invoke();
-						ServiceHolder090.Call(namedAction6, name);
-						SingletonHolder0756.Call(namedAction6, schindlerController);
-						SelfInstanceHolder123.Call(namedAction6, num8);
-						InstanceHolder1242.Call(namedAction6, gvarAction7);
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction7 = namedAction6;
+						int actionCode = LiftFloorSync.FindFreeActionCode(session, (ushort)CodeReader.Call(schindlerController));
+						IXLAVO.Integriti.DbObjects.GVarAction step = HarborKey.Invoke();
+						ActionVariableSetter.Call(step, gvar2);
+						TokenHolder016.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
+						LiftHolder01.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
+						InstanceHolder036.Call(step, false);
+						IXLAVO.Integriti.DbObjects.GVarAction gvarAction7 = step;
+						IXLAVO.Integriti.DbObjects.NamedAction action = SingletonHolder05811.Invoke();
+						ServiceHolder090.Call(action, name);
+						SingletonHolder0756.Call(action, schindlerController);
+						SelfInstanceHolder123.Call(action, actionCode);
+						InstanceHolder1242.Call(action, gvarAction7);
+						IXLAVO.Integriti.DbObjects.NamedAction namedAction7 = action;
 						DefaultHolder059.Call(session, namedAction7);
 						result = true;
 					}
