@@ -112,14 +112,12 @@ namespace Singletons {
 						TokenHolder016.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
 						LiftHolder01.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
 						InstanceHolder036.Call(step, false);
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction = step;
 						IXLAVO.Integriti.DbObjects.NamedAction action = SingletonHolder05811.Invoke();
 						ServiceHolder090.Call(action, name);
 						SingletonHolder0756.Call(action, schindlerController);
 						SelfInstanceHolder123.Call(action, actionCode);
-						InstanceHolder1242.Call(action, gvarAction);
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction3 = action;
-						DefaultHolder059.Call(session, namedAction3);
+						InstanceHolder1242.Call(action, step);
+						DefaultHolder059.Call(session, action);
 						result = true;
 					}
 					else if (generalVariable == null && namedAction != null) {
@@ -129,24 +127,21 @@ namespace Singletons {
 						ServiceHolder090.Call(variable, name);
 						SingletonHolder0756.Call(variable, schindlerController);
 						SelfInstanceHolder123.Call(variable, variableCode);
-						IXLAVO.Integriti.DbObjects.GeneralVariable gvar = variable;
 						// The variable is saved before the action code search and before the
 						// action step refers to it, so the step links to a persisted variable.
-						DefaultHolder059.Call(session, gvar);
+						DefaultHolder059.Call(session, variable);
 						int actionCode = LiftFloorSync.FindFreeActionCode(session, (ushort)CodeReader.Call(schindlerController));
 						IXLAVO.Integriti.DbObjects.GVarAction step = HarborKey.Invoke();
-						ActionVariableSetter.Call(step, gvar);
+						ActionVariableSetter.Call(step, variable);
 						TokenHolder016.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
 						LiftHolder01.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
 						InstanceHolder036.Call(step, false);
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction5 = step;
 						IXLAVO.Integriti.DbObjects.NamedAction action = SingletonHolder05811.Invoke();
 						ServiceHolder090.Call(action, name);
 						SingletonHolder0756.Call(action, schindlerController);
 						SelfInstanceHolder123.Call(action, actionCode);
-						InstanceHolder1242.Call(action, gvarAction5);
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction5 = action;
-						DefaultHolder059.Call(session, namedAction5);
+						InstanceHolder1242.Call(action, step);
+						DefaultHolder059.Call(session, action);
 						result = true;
 					}
 					else if (generalVariable == null && namedAction == null) {
@@ -155,22 +150,19 @@ namespace Singletons {
 						ServiceHolder090.Call(variable, name);
 						SingletonHolder0756.Call(variable, schindlerController);
 						SelfInstanceHolder123.Call(variable, variableCode);
-						IXLAVO.Integriti.DbObjects.GeneralVariable gvar2 = variable;
-						DefaultHolder059.Call(session, gvar2);
+						DefaultHolder059.Call(session, variable);
 						int actionCode = LiftFloorSync.FindFreeActionCode(session, (ushort)CodeReader.Call(schindlerController));
 						IXLAVO.Integriti.DbObjects.GVarAction step = HarborKey.Invoke();
-						ActionVariableSetter.Call(step, gvar2);
+						ActionVariableSetter.Call(step, variable);
 						TokenHolder016.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.IsEqualTo);
 						LiftHolder01.Call(step, IXLAVO.Integriti.DbObjects.ActionPredicate.Set);
 						InstanceHolder036.Call(step, false);
-						IXLAVO.Integriti.DbObjects.GVarAction gvarAction7 = step;
 						IXLAVO.Integriti.DbObjects.NamedAction action = SingletonHolder05811.Invoke();
 						ServiceHolder090.Call(action, name);
 						SingletonHolder0756.Call(action, schindlerController);
 						SelfInstanceHolder123.Call(action, actionCode);
-						InstanceHolder1242.Call(action, gvarAction7);
-						IXLAVO.Integriti.DbObjects.NamedAction namedAction7 = action;
-						DefaultHolder059.Call(session, namedAction7);
+						InstanceHolder1242.Call(action, step);
+						DefaultHolder059.Call(session, action);
 						result = true;
 					}
 					else {
