@@ -223,10 +223,9 @@ namespace Singletons
                     backupRecord.DatabaseName = item;
                     backupRecord.FileLocation = fileLocation;
                     backupRecord.LatestReview = text;
-                    BackupRecord item2 = backupRecord;
                     // Every candidate is queued for restore before the backup file is checked, so
                     // a missing file still leads to a restore attempt with that path.
-                    list.Add(item2);
+                    list.Add(backupRecord);
                     if (File.Exists(fileLocation))
                     {
                         restore.Devices.Clear();
@@ -317,7 +316,6 @@ namespace Singletons
                     BackupRecord backupRecord = new BackupRecord();
                     backupRecord.DatabaseName = item.Name;
                     backupRecord.FileLocation = fileLocation;
-                    BackupRecord item2 = backupRecord;
                     if (File.Exists(fileLocation))
                     {
                         restore.Devices.Clear();
@@ -336,7 +334,7 @@ namespace Singletons
                             string a = dataTable.Rows[0][ResourceStrings.FromMilliseconds(8789)].ToString();
                             if (item.Name == a)
                             {
-                                list.Add(item2);
+                                list.Add(backupRecord);
                             }
                         }
                     }
