@@ -363,14 +363,13 @@ namespace Singletons
                         serialPort.ReadTimeout = 5000;
                         serialPort.WriteTimeout = 5000;
 
-                        SerialPort serialPort1 = serialPort;
-                        serialPort1.Open();
+                        serialPort.Open();
 
-                        _stream = serialPort1.BaseStream;
+                        _stream = serialPort.BaseStream;
                         _reader = Stream.Synchronized(_stream);
                         _writer = Stream.Synchronized(_stream);
 
-                        lComment = string.Format("[{0}]", serialPort1.PortName);
+                        lComment = string.Format("[{0}]", serialPort.PortName);
                     }
                     break;
             }
