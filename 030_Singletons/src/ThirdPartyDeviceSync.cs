@@ -470,13 +470,11 @@ namespace Singletons
         // Results for entities that no longer exist are skipped.
         HashSet<long> source = results.Select<EntitySyncResult, Entity>(result => EntityLookup.Find(result.EntityId)).Where<Entity>(entity => entity != null).Select<Entity, long>(entity => entity.ID).ToHashSet<long>();
         WarningCache domainLogFactory = WarningCache.Instance;
-        ISession p1 = session;
-        Guid guid = id;
         IXLAVO.Integriti.DbObjects.WarningType warningType = WarningType.IntegrationDataSyncError;
         string s = StringTable.ReadString(15897);
         Dictionary<Guid, HashSet<long>> integrationIdToEntityIdsMap = new Dictionary<Guid, HashSet<long>>();
         integrationIdToEntityIdsMap.Add(docNumber, source);
-        guidList = domainLogFactory.FindWarningIdsByGroup(p1, guid, warningType, s, integrationIdToEntityIdsMap).ToList<Guid>();
+        guidList = domainLogFactory.FindWarningIdsByGroup(session, id, warningType, s, integrationIdToEntityIdsMap).ToList<Guid>();
         foreach(EntitySyncResult entityId in results)
         {
           // A result that failed, or that succeeded with an error attached, adds a new warning
