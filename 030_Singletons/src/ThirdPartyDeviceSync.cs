@@ -465,29 +465,29 @@ namespace Singletons
       Guid id = WarningCache.Instance.CreateWarningGroup();
       try
       {
-        Guid docNumber = Device.DeviceInfo.ID;
+        Guid deviceId = Device.DeviceInfo.ID;
         // Only results whose entity is still found by lookup have their earlier warnings resolved.
         // Results for entities that no longer exist are skipped.
-        HashSet<long> source = results.Select<EntitySyncResult, Entity>(result => EntityLookup.Find(result.EntityId)).Where<Entity>(entity => entity != null).Select<Entity, long>(entity => entity.ID).ToHashSet<long>();
-        WarningCache domainLogFactory = WarningCache.Instance;
+        HashSet<long> foundEntityIds = results.Select<EntitySyncResult, Entity>(result => EntityLookup.Find(result.EntityId)).Where<Entity>(entity => entity != null).Select<Entity, long>(entity => entity.ID).ToHashSet<long>();
+        WarningCache warningCache = WarningCache.Instance;
         IXLAVO.Integriti.DbObjects.WarningType warningType = WarningType.IntegrationDataSyncError;
         string s = StringTable.ReadString(15897);
         Dictionary<Guid, HashSet<long>> integrationIdToEntityIdsMap = new Dictionary<Guid, HashSet<long>>();
-        integrationIdToEntityIdsMap.Add(docNumber, source);
-        guidList = domainLogFactory.FindWarningIdsByGroup(session, id, warningType, s, integrationIdToEntityIdsMap).ToList<Guid>();
-        foreach(EntitySyncResult entityId in results)
+        integrationIdToEntityIdsMap.Add(deviceId, foundEntityIds);
+        guidList = warningCache.FindWarningIdsByGroup(session, id, warningType, s, integrationIdToEntityIdsMap).ToList<Guid>();
+        foreach(EntitySyncResult result in results)
         {
           // A result that failed, or that succeeded with an error attached, adds a new warning
           // under the same category as the one just resolved.
-          if(!entityId.Success || entityId.WarningDetails != null)
+          if(!result.Success || result.WarningDetails != null)
           {
             WarningCache warningLog = WarningCache.Instance;
             // The warning refers to a stub device built from the ID, not a loaded record.
             IntegrationWarning integrationWarning = new IntegrationWarning(Device.FindIntegratedDevice(), WarningType.IntegrationDataSyncError);
-            integrationWarning.AffectedEntity = EntityLookup.Find(entityId.EntityId);
-            integrationWarning.Text = entityId.WarningDetails.Description;
-            integrationWarning.Details = entityId.WarningDetails.Details;
-            integrationWarning.SyncError = entityId.WarningDetails.Type;
+            integrationWarning.AffectedEntity = EntityLookup.Find(result.EntityId);
+            integrationWarning.Text = result.WarningDetails.Description;
+            integrationWarning.Details = result.WarningDetails.Details;
+            integrationWarning.SyncError = result.WarningDetails.Type;
             integrationWarning.AffectedType = StringTable.ReadString(15897);
             warningLog.AddOrUpdateWarning(integrationWarning);
           }
