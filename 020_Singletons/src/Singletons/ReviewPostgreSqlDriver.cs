@@ -1104,8 +1104,7 @@ namespace Singletons
             Npgsql.NpgsqlParameter npgsqlParameter = SingletonHolder936.Call();
             SingletonHolder0693.Invoke(npgsqlParameter, ResourceStrings.FromMilliseconds(92865));
             InstanceHolder0117.Invoke(npgsqlParameter, SharedHolder128.Invoke(records));
-            Npgsql.NpgsqlParameter npgsqlParameter2 = npgsqlParameter;
-            SingletonHolder1248.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), npgsqlParameter2);
+            SingletonHolder1248.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), npgsqlParameter);
             IXLAVO.Logging.AutoLog autoLog = SingletonHolder02011.Call(IXLAVO.Logging.LogLevel.Info, ResourceStrings.FromMilliseconds(71191), System.Array.Empty<object>());
             try
             {
