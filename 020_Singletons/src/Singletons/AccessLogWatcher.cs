@@ -99,8 +99,7 @@ private set
             Holder0623.Call(context, entry);
             Holder0094.Call(context, FindLiftFloor(entry));
             InstanceHolder0559.Call(context, FindLiftCar(entry));
-            LiftAccessContext accessContext = context;
-            IXLAVO.Integriti.DbObjects.Review review = reviewSource.GetReview(accessContext);
+            IXLAVO.Integriti.DbObjects.Review review = reviewSource.GetReview(context);
             // With no review, the entry is neither saved nor passed to the service.
             if (review == null)
             {
@@ -311,8 +310,7 @@ private set
             {
                fromTime = lastPollTime;
             }
-            System.DateTimeOffset from = fromTime;
-            System.Collections.Generic.List<IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.AccessLogEntryBase> entries = InstanceHolder132.Call(client.GetAccessLogsAsync(from, ServiceHolder091.Invoke()));
+            System.Collections.Generic.List<IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.AccessLogEntryBase> entries = InstanceHolder132.Call(client.GetAccessLogsAsync(fromTime, ServiceHolder091.Invoke()));
             // The stored poll time is set to the earlier of its current value and a value derived
             // from the last fetched entry, so it never moves forward past what was stored. An
             // empty batch gives LastOrDefault null.
