@@ -125,11 +125,10 @@ namespace Singletons
                         newEntityId.ThirdPartyId = name;
                         // The direction is left at the enum's default value.
                         newEntityId.SyncDirection = default(ThirdPartySyncDirection);
-                        ThirdPartyEntityId inserted = newEntityId;
 
                         // An insert happens only when no row of this integration was found for
                         // this holiday ID, and only with a non-blank name.
-                        session.Save(inserted);
+                        session.Save(newEntityId);
                         Log.Write(LogLevel.Trace, DefaultLogCategory, $"Applied remote reference with name {name}");
                         lastEntityId = holiday.ID;
                         TrySyncRowVersion();
