@@ -101,9 +101,8 @@ namespace Singletons
                                 thirdPartyEntityId1.IntegratedDevice_ID = HandlerId;
                                 thirdPartyEntityId1.ThirdPartyId = integrationData;
                                 thirdPartyEntityId1.SyncDirection = ThirdPartySyncDirection.BiDirectional;
-                                ThirdPartyEntityId obj = thirdPartyEntityId1;
 
-                                databaseConnection.Save(obj);
+                                databaseConnection.Save(thirdPartyEntityId1);
 
                                 lastEntityId = group.RowVersion;
                                 TrySyncRowVersion();
