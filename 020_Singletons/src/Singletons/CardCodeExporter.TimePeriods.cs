@@ -203,8 +203,7 @@ namespace Singletons
                         StateHolder100.Call(entityId, templateId);
                         SingletonHolder0252.Call(entityId, IXLAVO.Integriti.DbObjects.Integrations.ThirdPartySyncDirection.FromThirdParty);
 
-                        IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId savedEntityId = entityId;
-                        DefaultHolder059.Call(session, savedEntityId);
+                        DefaultHolder059.Call(session, entityId);
                         lastPeriodId =
                             SingletonHolder0609.Call(timePeriod);
 
