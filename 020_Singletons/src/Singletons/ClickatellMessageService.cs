@@ -163,13 +163,12 @@ namespace Singletons
         {
             UriBuilder builder = new UriBuilder("https", newHost);
             builder.Path = "v1/message";
-            UriBuilder output = builder;
             var req = new MessageBatch();
             // The record description is used as the recipient ("to") value, so it must hold the
             // destination number in the form the gateway expects.
             req.messages.Add(new OutgoingMessage(message.Content, message.Destination, TextSettings.Channel));
 
-            using (var httpRequest = new HttpRequestMessage(HttpMethod.Post, output.Uri))
+            using (var httpRequest = new HttpRequestMessage(HttpMethod.Post, builder.Uri))
             {
                 var rootJ = JsonConvert.SerializeObject(req);
                 httpRequest.Content = new StringContent(rootJ);
@@ -194,8 +193,7 @@ namespace Singletons
         {
             UriBuilder builder = new UriBuilder("https", newHost);
             builder.Path = ResourceStrings.FromMilliseconds(156309);
-            UriBuilder output = builder;
-            using (var httpRequest = new HttpRequestMessage(HttpMethod.Get, output.Uri))
+            using (var httpRequest = new HttpRequestMessage(HttpMethod.Get, builder.Uri))
             {
                 using (var x = httpClient.SendAsync(httpRequest).Result)
                 {
