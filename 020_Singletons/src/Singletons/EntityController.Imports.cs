@@ -57,9 +57,8 @@ namespace Singletons
             {
                 review.LocalTimeGenerated = DateTime.Now;
 
-                var rev = review;
 
-                rev.UTCTimeGenerated = review.LocalTimeGenerated.ToUniversalTime();
+                review.UTCTimeGenerated = review.LocalTimeGenerated.ToUniversalTime();
             }
             else
             {
