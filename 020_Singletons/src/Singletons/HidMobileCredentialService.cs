@@ -321,17 +321,16 @@ namespace Singletons
 			var newUser = new UserDetailsBase();
 			newUser.Schemas = _settings.Schemas;
 
-			UserDetailsBase target = newUser;
 			if (!String.IsNullOrEmpty(requestDetails.UserAddress))
 			{
 				var extFields = new List<HIDValue>();
 				extFields.Add(new HIDValue(requestDetails.UserAddress));
-				target.ExtendedFields = extFields;
+				newUser.ExtendedFields = extFields;
 			}
-			target.Name = new HIDName(requestDetails.UserGivenName, requestDetails.UserSurname);
-			target.ExternalId = MakeExternalReference(requestDetails.PoolId, requestDetails.Partition);
+			newUser.Name = new HIDName(requestDetails.UserGivenName, requestDetails.UserSurname);
+			newUser.ExternalId = MakeExternalReference(requestDetails.PoolId, requestDetails.Partition);
 
-			return target;
+			return newUser;
 		}
 
 		private string MakeExternalReference(string credentialPoolId, int credentialSlotNumber)
@@ -349,8 +348,7 @@ namespace Singletons
 			action.UpdateCredential(update: true);
 			action.InviteUser(invite: false);
 			action.UpdateLanguage(language: requestDetails.Language);
-			var userAction = action;
-			userAction.UpdateEmail(email: !String.IsNullOrEmpty(requestDetails.EmailAddress) ? requestDetails.EmailAddress : "");
+			action.UpdateEmail(email: !String.IsNullOrEmpty(requestDetails.EmailAddress) ? requestDetails.EmailAddress : "");
 			return action;
 		}
 
