@@ -8,15 +8,13 @@ namespace Singletons
     {
         public static ReviewBuilder WithDestinationFloor(this ReviewBuilder builder, IXLAVO.Integriti.DbObjects.LiftFloor floor)
         {
-            ReviewBuilder target = builder;
 
             long
             floorKey = (floor == null) ?
             0 :
             EntityIdProvider.Call(floor);
 
-            SingletonHolder0848.Invoke(target, floorKey);
-            ReviewBuilder next = builder;
+            SingletonHolder0848.Invoke(builder, floorKey);
 
             // The building key comes from the floor's area, so a floor with no area leaves it
             // empty instead of failing.
@@ -29,18 +27,17 @@ namespace Singletons
 
             // This returns a builder, so the chain continues from the original builder after the
             // entity id is set.
-            return next.WithEntityId(NullableValueGetter.Call(ref buildingKey));
+            return builder.WithEntityId(NullableValueGetter.Call(ref buildingKey));
         }
         public static ReviewBuilder WithDestinationCar(this ReviewBuilder builder, IXLAVO.Integriti.DbObjects.LiftCar car)
         {
-            ReviewBuilder target = builder;
 
             long
             carKey = (car == null) ?
             0 :
             EntityIdProvider.Call(car);
 
-            InstanceHolder1397.Invoke(target, carKey);
+            InstanceHolder1397.Invoke(builder, carKey);
             // Returns the same builder passed in, so calls can be chained in any order.
             return builder;
         }
