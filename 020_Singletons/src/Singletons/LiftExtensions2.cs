@@ -8,7 +8,6 @@ namespace Singletons
     {
         public static ReviewBuilder SetLiftFloor(this ReviewBuilder builder, IXLAVO.Integriti.DbObjects.LiftFloor floor)
         {
-            ReviewBuilder target = builder;
             long id;
             if (floor == null)
             {
@@ -19,13 +18,12 @@ namespace Singletons
                 id = EntityIdProvider.Get(floor);
             }
 
-            InstanceHolder1397.Set(target, id);
+            InstanceHolder1397.Set(builder, id);
             return builder;
         }
 
         public static ReviewBuilder SetLiftCar(this ReviewBuilder builder, IXLAVO.Integriti.DbObjects.LiftCar car)
         {
-            ReviewBuilder target = builder;
             long id;
             if (car == null)
             {
@@ -38,13 +36,12 @@ namespace Singletons
 
             // The primary car goes to a different holder than the alternate car, so both can be
             // set on one record.
-            SingletonHolder404.Set(target, id);
+            SingletonHolder404.Set(builder, id);
             return builder;
         }
 
         public static ReviewBuilder SetAlternateLiftCar(this ReviewBuilder builder, IXLAVO.Integriti.DbObjects.LiftCar car)
         {
-            ReviewBuilder target = builder;
             long id;
             if (car == null)
             {
@@ -55,13 +52,12 @@ namespace Singletons
                 id = EntityIdProvider.Get(car);
             }
 
-            StateHolder053.Set(target, id);
+            StateHolder053.Set(builder, id);
             return builder;
         }
 
         public static ReviewBuilder SetFloorAndArea(this ReviewBuilder builder, IXLAVO.Integriti.DbObjects.LiftFloor floor)
         {
-            ReviewBuilder target = builder;
             long floorId;
             if (floor == null)
             {
@@ -74,8 +70,7 @@ namespace Singletons
 
             // The floor id is stored before the area is looked up, so it is set even when the
             // floor has no area.
-            SingletonHolder0848.Set(target, floorId);
-            ReviewBuilder result = builder;
+            SingletonHolder0848.Set(builder, floorId);
             long? areaId;
             if (floor == null)
             {
@@ -96,7 +91,7 @@ namespace Singletons
 
             // The area id stays null both when the floor is null and when the floor has no area,
             // so a missing area is never turned into identifier zero here.
-            return result.WithEntityId(NullableValueGetter.Get(ref areaId));
+            return builder.WithEntityId(NullableValueGetter.Get(ref areaId));
         }
 
         /// <summary>
