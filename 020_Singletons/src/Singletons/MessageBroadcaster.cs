@@ -291,11 +291,10 @@ namespace Singletons
             // ConcurrentDictionary allows removal while it is being enumerated.
             foreach (var timestampItem in mMessageSendTimestampCache)
             {
-                var timestampItemCopy = timestampItem;
                 //if older than 30 seconds
-                if (newestMessageTimestamp - timestampItemCopy.Value > 30000)
+                if (newestMessageTimestamp - timestampItem.Value > 30000)
                 {
-                    mMessageSendTimestampCache.TryRemove(timestampItemCopy.Key, out dummy);
+                    mMessageSendTimestampCache.TryRemove(timestampItem.Key, out dummy);
                 }
             }
             mLastMessageSendCacheClearedTimestamp = Environment.TickCount;
