@@ -41,14 +41,13 @@ namespace Singletons
         /// </summary>
         public static void Initialize(DatabaseManager db, IValueSource server = null)
         {
-            var d = db;
             var s = server;
 
             if (server == null)
             {
                 s = new ReadOnlyViewFactory(db);
             }
-            _singlton = new PermissionCache(d, s);
+            _singlton = new PermissionCache(db, s);
         }
 
         public void Start()
