@@ -55,7 +55,6 @@ namespace Singletons
 
             var keyProperty = dbo.ORMTypeInfo.PrimaryKey.PropertyName;
             SortExpression sorting = BuildSortExpression(request, dbo);
-            FilterExpression filtering = queryFilter;
             
             using (var session = CreateSession(dbo.Type))
             {
@@ -63,7 +62,7 @@ namespace Singletons
                 // fetched with this one and dropped here; the sort keeps the pages apart.
                 // One row beyond the page size is fetched only to learn whether more rows follow;
                 // it is never returned to the caller.
-                IList res = session.CreateQuery(dbo.Type).Where(filtering).OrderBy(sorting).Top(startIndex + pageNumber + 1).List();
+                IList res = session.CreateQuery(dbo.Type).Where(queryFilter).OrderBy(sorting).Top(startIndex + pageNumber + 1).List();
                 for (int skipped = 0; skipped < startIndex && res.Count > 0; skipped++)
                     res.RemoveAt(0);
 
