@@ -265,14 +265,13 @@ namespace Singletons
                             catch (Exception ex)
                             {
                                 LogLevel level = LogLevel.Error;
-                                Exception exception = ex;
                                 string message = ResourceStrings.FromMilliseconds(34346);
                                 object[] objectData = new object[3];
                                 objectData[0] = reviewActionID;
                                 DateTime t = review.UTCTimeGenerated;
                                 objectData[1] = ReviewDB.GetPreciseTicks(ref t);
                                 objectData[2] = review.ID;
-                                Log.WriteException(level, exception, message, objectData);
+                                Log.WriteException(level, ex, message, objectData);
                             }
                         }
                     }
