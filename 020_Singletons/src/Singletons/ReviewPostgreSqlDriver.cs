@@ -1069,12 +1069,11 @@ namespace Singletons
             record.ParentId = SingletonHolder0186.Invoke(review);
             record.Attempts = Holder1252.Invoke(review);
             record.Score = Sentinel1172.Invoke(review);
-            ReviewParameterRecord result = record;
             if (StaticHolder026.Invoke(review) != null)
             {
-                result.Attachment = (InstanceHolder58.Invoke(StaticHolder026.Invoke(review))) as byte[];
+                record.Attachment = (InstanceHolder58.Invoke(StaticHolder026.Invoke(review))) as byte[];
             }
-            return result;
+            return record;
         }
         /// <summary>
         /// Sends all reviews in one command as a single array parameter. savedGuids receives the
