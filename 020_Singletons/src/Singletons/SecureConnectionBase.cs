@@ -86,8 +86,7 @@ namespace Singletons
                         // SupportedSslProtocols is ignored.
                         sslConnectionSettings.EnabledSslProtocols = this.settings.ForceTls12OrHigher ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SslProtocolType;
                         sslConnectionSettings.RequireClientCertificate = this.settings.RequireClientCertificate;
-                        var sslConnectionSettingsLocal = sslConnectionSettings;
-                        this.sslConnection = new SslConnection(sslConnectionSettingsLocal, networkStream, false, SecureConnectionBase.BufferSize);
+                        this.sslConnection = new SslConnection(sslConnectionSettings, networkStream, false, SecureConnectionBase.BufferSize);
                         // This BufferedStream uses the default buffer size, not BufferSize.
                         this.bufferedStream = sslConnection.GetStream();
                         // Returns skip the plain-stream fallback at the end of the method.
@@ -111,8 +110,7 @@ namespace Singletons
                         sslConnectionSettings.CheckCertificateRevocation = this.settings.CheckCertificateRevocation;
                         sslConnectionSettings.EnabledSslProtocols = this.settings.ForceTls12OrHigher ? SslProtocols.Tls12 | SslProtocols.Tls13 : this.settings.SslProtocolType;
                         sslConnectionSettings.RequireClientCertificate = SslCommunicationEndPointSettings.RequireClientCertificate;
-                        var sslConnectionSettingsClient = sslConnectionSettings;
-                        this.sslConnection = new SslConnection(sslConnectionSettingsClient, networkStream, false, SecureConnectionBase.BufferSize);
+                        this.sslConnection = new SslConnection(sslConnectionSettings, networkStream, false, SecureConnectionBase.BufferSize);
                         this.bufferedStream = sslConnection.GetStream();
                         return;
                     }
