@@ -168,23 +168,22 @@ namespace Singletons
         {
 			var requestHandler = new WebRequestHandler();
 			requestHandler.SslProtocols = SslProtocols.Tls12;
-			WebRequestHandler handler = requestHandler;
-			HttpClient client = new HttpClient(handler);
+			HttpClient client = new HttpClient(requestHandler);
 			// The timeout is built as a TimeSpan string around CommTimeout, so TimeSpan.Parse
 			// throws if the combined text is not a valid TimeSpan.
 			client.Timeout = TimeSpan.Parse(ResourceStrings.FromMilliseconds(250039) + ElevatorSettings.CommTimeout + ResourceStrings.FromMilliseconds(250056));
 
 			if (ElevatorSettings.UseLocallyInstalledCertificates)
 			{
-				handler.ClientCertificateOptions = ClientCertificateOption.Automatic;
+				requestHandler.ClientCertificateOptions = ClientCertificateOption.Automatic;
 				return client;
 			}
 
 			var clientCertificate = Veldadex1KCertificateService.ExtractPfxCertificate(serviceData);
-			handler.ClientCertificateOptions = ClientCertificateOption.Manual;
+			requestHandler.ClientCertificateOptions = ClientCertificateOption.Manual;
 			if (clientCertificate != null)
 			{
-				handler.ClientCertificates.Add(clientCertificate);
+				requestHandler.ClientCertificates.Add(clientCertificate);
 			}
 			return client;
 		}
