@@ -207,12 +207,11 @@ namespace Singletons
                 var results = instance.RefreshChildDevices(msg.IntegratedDevice.ConvertDeviceInfo());
 
                 var pluginGuid = integratedSystem.ID;
-                var vInstance = instance;
                 // A null result from the plugin is treated as an empty discovery, which under the
                 // delete-missing behaviour removes all non-standalone children.
                 var vRes = results ?? EmptyDeviceInfoList;
                 var refreshChildDevicesBehaviour = msg.RefreshChildDevicesBehaviour;
-                RefreshChildDevices(pluginGuid, vInstance, vRes, refreshChildDevicesBehaviour);
+                RefreshChildDevices(pluginGuid, instance, vRes, refreshChildDevicesBehaviour);
                 reply.IsSuccess = true;
 
                 var msgService = Server.ServerContext.DbOrmContext.MessagingServices;
