@@ -230,13 +230,12 @@ namespace Singletons
                 if (device == null) return null;
                 Api api = ApiFactory.Call(SharedHolder0602.Invoke(SingletonToken038.Call()), SingletonHolder1402.Invoke(SingletonToken038.Call()));
                 ApiMultiDeviceSetter.Invoke(api, multipleDevicePerPlugin);
-                Api result = api;
                 //
                 if (Sentinel120.Invoke(device) != null)
                 {
-                    ApiScopeSetter.Invoke(result, Sentinel120.Invoke(device));
+                    ApiScopeSetter.Invoke(api, Sentinel120.Invoke(device));
                 }
-                return result;
+                return api;
             }
             finally
             {
