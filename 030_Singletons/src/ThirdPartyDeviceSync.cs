@@ -387,9 +387,8 @@ namespace Singletons
       }
       // Non-deferred successes record the external ID the system returned. Nothing is written when
       // the cache already holds that exact ID for the entity.
-      foreach(EntitySyncResult entity in results.Where<EntitySyncResult>(item => !item.Change.IsDelete && item.Success))
+      foreach(EntitySyncResult syncResult in results.Where<EntitySyncResult>(item => !item.Change.IsDelete && item.Success))
       {
-        EntitySyncResult syncResult = entity;
         ValueTuple<Guid, string> valueTuple;
         if(!SyncedThirdPartyEntities.TryGetValue(syncResult.EntityId, out valueTuple) || valueTuple.Item2 != syncResult.ThirdPartyId)
         {
@@ -410,12 +409,11 @@ namespace Singletons
               existing.IntegratedDevice_ID = Device.DeviceInfo.ID;
               existing.Entity_ID = syncResult.EntityId;
             }
-            ThirdPartyEntityId entityId = existing;
-            entityId.ThirdPartyId = syncResult.ThirdPartyId;
-            session.Save(entityId);
+            existing.ThirdPartyId = syncResult.ThirdPartyId;
+            session.Save(existing);
             // Keeps the cache keyed by entity ID and in step with the saved row, including its row
             // GUID, which deferred deletes need later.
-            SyncedThirdPartyEntities[syncResult.EntityId] = new ValueTuple<Guid, string>(entityId.ID, entityId.ThirdPartyId);
+            SyncedThirdPartyEntities[syncResult.EntityId] = new ValueTuple<Guid, string>(existing.ID, existing.ThirdPartyId);
           }
         }
       }
