@@ -46,9 +46,8 @@ namespace Singletons
         public void EvaluateTriggers(DBObject obj, DateTimeOffset timestamp)
         {
             List<TourStepReference> tasks = new List<TourStepReference>();
-            foreach (var c in monitor.Entries)
+            foreach (var state in monitor.Entries)
             {
-                var state = c;
                 var triggers = state.ActiveTriggers;
                 foreach (var binding in triggers.Where(b => b.Trigger is TTrigger))
                 {
