@@ -218,11 +218,10 @@ namespace Singletons
                 RefreshExpiry();
                 return this;
             }
-            public CredentialSyncService.CachedCredential RemoveCredential(Guid p)
+            public CredentialSyncService.CachedCredential RemoveCredential(Guid credentialId)
             {
                 // Removing a credential that is still pending addition cancels that addition, but
                 // its ID is queued for deletion anyway, so a delete is always recorded.
-                var credentialId = p;
                 var existing = CredentialsToAdd.FirstOrDefault(credential => credential.ID == credentialId);
                 if (existing != null)
                     CredentialsToAdd.Remove(existing);
