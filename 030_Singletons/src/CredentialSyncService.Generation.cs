@@ -70,61 +70,60 @@ namespace Singletons
 			}
 		}
 
-		private static IXLAVO.Integriti.DbObjects.Card EnsureCard(ISession session, User user, long cardTemplateId, GenerateCredentialResult result, ExternalCredentialData gen, IXLAVO.Integriti.DbObjects.Card o, Guid id)
+		private static IXLAVO.Integriti.DbObjects.Card EnsureCard(ISession session, User user, long cardTemplateId, GenerateCredentialResult result, ExternalCredentialData gen, IXLAVO.Integriti.DbObjects.Card card, Guid id)
 		{
-			if (o == null)
+			if (card == null)
 			{
 				var pc = new IXLAVO.Integriti.DbObjects.Card { CardNumber = gen.ExternalCardNumber };
 				pc.Site = user.Site;
 				pc.CardType = session.GetObject<CardTemplate>(cardTemplateId);
-				o = pc;
-				user.Cards.Add(o);
+				card = pc;
+				user.Cards.Add(card);
 			}
 
 			// Missing credential data marks the card as errored; otherwise it is left
 			// provisioning.
-			o.State = gen.CredentialData == null ? CredentialState.IssuingFailure : CredentialState.ActiveIssuing;
+			card.State = gen.CredentialData == null ? CredentialState.IssuingFailure : CredentialState.ActiveIssuing;
 			var md = gen as MobileCredentialData;
 			if (md != null)
 			{
 				if (md.GeneratedBy_ID == id)
 				{
-					if (o.StartDateTime == DateTimeOffset.Now)
-						o.StartDateTime = DateTimeOffset.MinValue;
-					if (o.User != null)
+					if (card.StartDateTime == DateTimeOffset.Now)
+						card.StartDateTime = DateTimeOffset.MinValue;
+					if (card.User != null)
 					{
-						if (o.User.ID != user.ID)
-							o.User = null;
+						if (card.User.ID != user.ID)
+							card.User = null;
 					}
 				}
 			}
 
 			if (!string.IsNullOrEmpty(result.CredentialSerialNumber))
 			{
-				var fa = o.CardType?.Format;
+				var fa = card.CardType?.Format;
 				// For prox formats with card encoding, the credential fills the card number only
 				// when none is set. Other formats store it as the formatted number instead.
 				if (fa != null && (fa.CardType == CardTypes.HID_H10302_34_BIT_WIEGAND || fa.CardType == CardTypes.Card26Wiegand))
 				{
-					var card = o;
 					if (card.CardNumber == null)
 						card.CardNumber = result.CredentialSerialNumber;
 				}
 				else
-					o.CardSerialNumber = result.CredentialSerialNumber;
+					card.CardSerialNumber = result.CredentialSerialNumber;
 			}
 
 			// A new card is saved through its user, because it was added to CardsCreated. Clashes
 			// are cleared first, with cascading unassignment.
-			if (o.IsNew())
+			if (card.IsNew())
 			{
 				CredentialImporterBase.ImportUserCredentials(session, user, CredentialClashBehaviour.TakeExistingCredential);
 				session.Save(user);
 			}
 			else
-				session.Save(o);
+				session.Save(card);
 
-			return AddCredentialToCard(session, user, gen, o);
+			return AddCredentialToCard(session, user, gen, card);
 		}
 
 		private static IXLAVO.Integriti.DbObjects.Card AddCredentialToCard(ISession session, User user, ExternalCredentialData gen, IXLAVO.Integriti.DbObjects.Card o)
