@@ -126,19 +126,19 @@ namespace Singletons
 			return AddCredentialToCard(session, user, gen, card);
 		}
 
-		private static IXLAVO.Integriti.DbObjects.Card AddCredentialToCard(ISession session, User user, ExternalCredentialData gen, IXLAVO.Integriti.DbObjects.Card o)
+		private static IXLAVO.Integriti.DbObjects.Card AddCredentialToCard(ISession session, User user, ExternalCredentialData gen, IXLAVO.Integriti.DbObjects.Card card)
 		{
-			gen.Card = o;
+			gen.Card = card;
 			// If the card already holds a record that would duplicate this one, the new record
 			// takes over its running number before the write, so that row is replaced. The old
 			// entry is then removed from the list so the card keeps only one.
-			var grd = o.ExternalCredentials.FirstOrDefault(gen.WouldBeDuplicate);
-			if (grd != null)
-				gen.ID = grd.ID;
+			var duplicate = card.ExternalCredentials.FirstOrDefault(gen.WouldBeDuplicate);
+			if (duplicate != null)
+				gen.ID = duplicate.ID;
 			session.Save(gen);
 
-			if (grd != null)
-				gen.Card.ExternalCredentials.Remove(grd);
+			if (duplicate != null)
+				gen.Card.ExternalCredentials.Remove(duplicate);
 
 			gen.Card.ExternalCredentials.Add(gen);
 			gen.Card.User = user;
@@ -147,7 +147,7 @@ namespace Singletons
 			// the addition.
 			gen.Card.SyncExternalCredentialDataCache();
 
-			return o;
+			return card;
 		}
 
 		#endregion
