@@ -96,7 +96,7 @@ namespace Singletons {
 						else {
 							// Clears the user's sync flag (false) after a successful remote
 							// delete. The upsert path sets it to true.
-							SingletonHolder0249.Call(InstanceHolder75.Call(user), fieldId, false, (CustomFieldDescriptors.FieldType)9);
+							SingletonHolder0249.Call(InstanceHolder75.Call(user), fieldId, false, CustomFieldDescriptors.FieldType.Boolean);
 							DefaultHolder059.Call(session, user);
 						}
 					}
@@ -134,7 +134,7 @@ namespace Singletons {
 			List<(string card, string data, string direction)> cardEntries;
 			// Mode 1 sends the user's own card list. Any other mode builds exactly three fixed
 			// entries from settings-named custom fields, always in the same order.
-			if (syncMode == (UserCardSyncMode)1) {
+			if (syncMode == UserCardSyncMode.UseAssociatedCardData) {
 				cardEntries = GetCardEntries(user);
 				SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), SingletonHolder04011.Invoke(ResourceStrings.FromMilliseconds(198824), InstanceHolder097.Call(user), EntityIdProvider.Call(user), portCardId), Array.Empty<object>());
 				foreach (var (card, data, direction) in cardEntries) {
@@ -235,7 +235,7 @@ namespace Singletons {
 						SingletonHolder12811.Invoke(LogLevel.Debug, ResourceStrings.FromMilliseconds(1571), ResourceStrings.FromMilliseconds(199407), Array.Empty<object>());
 					}
 					else {
-						SingletonHolder0249.Call(InstanceHolder75.Call(user), fieldId, true, (CustomFieldDescriptors.FieldType)9);
+						SingletonHolder0249.Call(InstanceHolder75.Call(user), fieldId, true, CustomFieldDescriptors.FieldType.Boolean);
 						DefaultHolder059.Call(session, user);
 					}
 					// The sync position advances only after the mapping and flag are saved, so a
