@@ -70,7 +70,7 @@ namespace Singletons
         {
             foreach (Dto.AccessRight accessRight in publisher.AccessRightsDict.Values)
             {
-                this.SyncAccessRightDoors(accessRight, publisher);
+                this.SyncAccessRightValidityTimes(accessRight, publisher);
                 this.SyncAccessRightZones(accessRight, publisher);
             }
         }
@@ -110,10 +110,10 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Despite the name, this method checks the validity time ids of an access right, not its
+        /// Checks the validity time ids of an access right, not its
         /// doors.
         /// </summary>
-        private void SyncAccessRightDoors(Dto.AccessRight accessRight, AccessProfileSync.ChangePublisher publisher)
+        private void SyncAccessRightValidityTimes(Dto.AccessRight accessRight, AccessProfileSync.ChangePublisher publisher)
         {
             var changed = false;
             var validIds = accessRight.ValidityTimeIds.ToList();
