@@ -363,7 +363,7 @@ namespace App.Reporting
             RunStep(StringPool.ReadString(6793), () => alarmNotifier.Start());
             RunStep(StringPool.ReadString(6840), () => schedulerReportHandler.Subscribe());
             RunStep(StringPool.ReadString(6897), () => CommunicationServiceManager.Initialize(new DatabaseHolder(DbManager)));
-            RunStep(StringPool.ReadString(6940), () => CommunicationServiceManager.Current.PauseRetry());
+            RunStep(StringPool.ReadString(6940), () => CommunicationServiceManager.Current.RetryNow());
             RunStep(StringPool.ReadString(6995), () => scheduleManager.Start());
             RunStep(StringPool.ReadString(7052), () => timeZoneSync.Start());
             RunStep(StringPool.ReadString(7085), () => deviceSyncManager.Start());

@@ -108,9 +108,9 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Despite the name, this runs a retry pass right away rather than pausing anything.
+        /// Runs a retry pass right away.
         /// </summary>
-        public void PauseRetry()
+        public void RetryNow()
         {
             _servicesStatusTimer.ChangeDueTime(0);
         }
