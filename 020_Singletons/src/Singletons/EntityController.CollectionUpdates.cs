@@ -51,10 +51,10 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Despite its name, this deletes: it checks delete permission, then removes the entity
+        /// Deletes: it checks delete permission, then removes the entity
         /// found at the given address. An unknown type name gives 404 before any session is opened.
         /// </summary>
-        protected IHttpActionResult GetEntityByName(string typename, string id)
+        protected IHttpActionResult DeleteEntityByName(string typename, string id)
         {
             var typeinfo = DBObjectTypeInfo.Get(typename);
             if (typeinfo == null)

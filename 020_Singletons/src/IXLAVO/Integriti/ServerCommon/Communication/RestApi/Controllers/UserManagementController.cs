@@ -149,7 +149,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
         [QueryParam("type", "The Type of the DB Entity to remove.", AllowedParamType = QueryParamAttribute.ParamKind.Boolean)]
         [QueryParam("id", "The Id/Address of the DB Entity to remove.")]
         [VersionAttribute(4)]
-        public IHttpActionResult DeleteEntity(string type, string id) => GetEntityByName(type, id);
+        public IHttpActionResult DeleteEntity(string type, string id) => DeleteEntityByName(type, id);
 
 
         #endregion
