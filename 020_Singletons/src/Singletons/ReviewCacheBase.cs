@@ -649,10 +649,10 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Despite its name, this collects archived reviews whose quarter ended before the cutoff,
+        /// Collects archived reviews whose quarter ended before the cutoff,
         /// passes them to StoreDumpsters, and returns how many there were.
         /// </summary>
-        public virtual int CountReviewsSince(DateTime oldestTimeToKeep)
+        public virtual int StoreArchivedReviewsBefore(DateTime oldestTimeToKeep)
         {
             using (var session = Context.GetSession())
             {

@@ -126,7 +126,7 @@ namespace Singletons
         }
         int Scheduling.IServiceContext.GetCountBeforeDate(DateTime startTime)
         {
-            return serverConnection.CurrentProvider.CountReviewsSince(startTime);
+            return serverConnection.CurrentProvider.StoreArchivedReviewsBefore(startTime);
         }
 
         /// <summary>
