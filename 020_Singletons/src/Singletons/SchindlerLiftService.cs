@@ -405,7 +405,7 @@ namespace Singletons
                 StopFloorSyncTimer();
                 if (portClient != null)
                 {
-                    portClient.StartAsync();
+                    portClient.StopAsync();
                     portClient.Disconnected -= OnPortDisconnected;
                 }
                 liftAccessSynchroniser.StopTimer();

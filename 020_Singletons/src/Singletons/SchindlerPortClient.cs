@@ -218,11 +218,11 @@ namespace Singletons
         }
 
         /// <summary>
-        /// Despite its name, this stops the client: it clears running, detaches the data-change
+        /// Stops the client: it clears running, detaches the data-change
         /// handler and tears down the socket. It is async void, so callers cannot await it and
         /// exceptions outside the inner catches are not seen by them.
         /// </summary>
-        public async void StartAsync()
+        public async void StopAsync()
         {
             if (!running)
             {
