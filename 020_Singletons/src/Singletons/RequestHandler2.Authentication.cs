@@ -124,7 +124,7 @@ namespace Singletons
             return true;
         }
 
-        void ProcessRequest2()
+        void ProcessReadRequest()
         {
             var apiRequest = new RequestHandler(request);
             // Every known request type returns after its handler; only unmatched types fall

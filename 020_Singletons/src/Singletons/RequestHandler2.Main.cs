@@ -60,7 +60,7 @@ namespace Singletons
                     else if (request.HttpMethod == "DELETE")
                         HandleRequest();
                     else
-                        ProcessRequest2();
+                        ProcessReadRequest();
                 }
                 catch (Exception e)
                 {
