@@ -21,7 +21,7 @@ namespace Singletons
         bool TryAuthenticate(out Operator authenticatedOperator)
         {
             authenticatedOperator = null;
-            if (HasOpenSecurity)
+            if (UsesBasicSignIn)
             {
                 // Open security needs basic credentials because the password is passed to Login;
                 // any other identity type, or none, is refused with 403 before a session is
@@ -64,7 +64,7 @@ namespace Singletons
                         SingletonHolder595.ReleaseEnumerator(session);
                 }
             }
-            else if (IsSecurityTypeOne)
+            else if (UsesDigestSignIn)
             {
                 // Windows security never checks a password here; the operator is matched by user
                 // name only, so the Windows identity itself is the proof of sign-in.

@@ -37,10 +37,10 @@ namespace Singletons
         }
 
         /// <summary>Basic sign-in: the listener asks for Basic credentials (basic and ssl).</summary>
-        private bool HasOpenSecurity => serviceSettings.SecurityType == SecurityTypeOpt.Basic || serviceSettings.SecurityType == SecurityTypeOpt.HTTPS;
+        private bool UsesBasicSignIn => serviceSettings.SecurityType == SecurityTypeOpt.Basic || serviceSettings.SecurityType == SecurityTypeOpt.HTTPS;
 
         /// <summary>Digest sign-in: the caller comes as a Windows identity.</summary>
-        private bool IsSecurityTypeOne => serviceSettings.SecurityType == SecurityTypeOpt.Digest;
+        private bool UsesDigestSignIn => serviceSettings.SecurityType == SecurityTypeOpt.Digest;
 
         /// <summary>
         /// Signs the caller in when the service uses security, then answers: POST saves a posted
