@@ -23,7 +23,7 @@ namespace Singletons
         private readonly List<string> pathSegments;
         private Operator currentOperator;
         /// <summary>This request's cache of predefined filters.</summary>
-        private OperatorSession2 authResult;
+        private OperatorSession2 filterCache;
         private AutoLog autoLog;
 
         public RequestHandler2(HttpListenerContext context, DatabaseManager databaseManager, List<string> licenceMessages, XMLWebServiceServiceSettings settings)
@@ -52,7 +52,7 @@ namespace Singletons
             {
                 try
                 {
-                    authResult = new OperatorSession2();
+                    filterCache = new OperatorSession2();
                     if (serviceSettings.UseSecurity && !TryAuthenticate(out currentOperator))
                         return;
                     if (request.HttpMethod == "POST")

@@ -33,7 +33,7 @@ namespace Singletons
                 useInnerType ? ResourceStrings.FromMilliseconds(145973) : ResourceStrings.FromMilliseconds(145960));
 
             OperatorSession2.CacheEntry cachedEntry;
-            if (authResult.Entries.TryGetValue(cacheKey, out cachedEntry))
+            if (filterCache.Entries.TryGetValue(cacheKey, out cachedEntry))
             {
                 return cachedEntry;
             }
@@ -67,7 +67,7 @@ namespace Singletons
 
             if (storeInCache)
             {
-                authResult.Entries.AddOrUpdate(cacheKey, key => entry, (key, existing) => entry);
+                filterCache.Entries.AddOrUpdate(cacheKey, key => entry, (key, existing) => entry);
             }
 
             return entry;
