@@ -84,7 +84,7 @@ namespace Singletons
                     else if (req is IntegrationRefreshDeviceMsg)
                         DoRefreshDeviceMsg((IntegrationRefreshDeviceMsg)req);
                     else if (req is IntegrationExportFootageMsg)
-                        DoExportFootagehMsg((IntegrationExportFootageMsg)req);
+                        DoExportFootageMsg((IntegrationExportFootageMsg)req);
                     else if (req is AdvancedIntercomCallCommandMsg)
                         DoAdvancedIntercomCallCommand((AdvancedIntercomCallCommandMsg)req);
                     else if (req is IntercomCallCommandMsg)
@@ -598,7 +598,7 @@ namespace Singletons
             }
         }
 
-        private void DoExportFootagehMsg(IntegrationExportFootageMsg msg)
+        private void DoExportFootageMsg(IntegrationExportFootageMsg msg)
         {
             var reply = new IntegrationExportFootageReply();
             reply.IsSuccess = false;
