@@ -27,12 +27,12 @@ namespace Singletons
         /// Throttles the batched ReviewInsertedMessage send, so bursts of inserts are merged into
         /// fewer bus messages; the interval comes from the registry and defaults to 350 ms.
         /// </summary>
-        private ThrottledAction CacheDumpsterActionLogging;
+        private ThrottledAction reviewInsertedThrottle;
         /// <summary>
         /// Throttles the Location change notice to one per 30 seconds, while the LocationState
         /// notice is sent on every change.
         /// </summary>
-        private ThrottledAction _cacheLocationState;
+        private ThrottledAction locationNoticeThrottle;
         private DatabaseManager serverConnection;
         private Lazy<ReviewCache2> _loader;
         protected SettingsLevel currentSettingsLevel;
@@ -59,8 +59,8 @@ namespace Singletons
             // ExecutionAndPublication means CreateLoader, including its JoinAll, runs at most
             // once, even when several threads touch Loader first.
             _loader = new Lazy<ReviewCache2>(CreateLoader, LazyThreadSafetyMode.ExecutionAndPublication);
-            CacheDumpsterActionLogging = new ThrottledAction(TimeSpan.FromMilliseconds(GetCacheDumpsterActionLoggingInterval()));
-            _cacheLocationState = new ThrottledAction(TimeSpan.FromSeconds(30));
+            reviewInsertedThrottle = new ThrottledAction(TimeSpan.FromMilliseconds(GetReviewInsertedThrottleInterval()));
+            locationNoticeThrottle = new ThrottledAction(TimeSpan.FromSeconds(30));
             RAMCache = new ReviewCache4(this);
             // The review handlers are registered only when the database manager reports IsServerSide;
             // otherwise ProcessReviews still updates caches and counts but notifies no handler.
@@ -148,7 +148,7 @@ namespace Singletons
         /// Reads an override of the throttle interval in milliseconds; any failure, such as a value
         /// of the wrong type, is logged and the 350 ms default is kept.
         /// </summary>
-        private int GetCacheDumpsterActionLoggingInterval()
+        private int GetReviewInsertedThrottleInterval()
         {
             int ms = 350;
             try { return (int)Registry.LocalMachine.GetValue(RegistryPaths.DeveloperParameters, ResourceStrings.FromMilliseconds(34028), ms); } catch (Exception e) { Log.WriteException(LogLevel.Info, e, ResourceStrings.FromMilliseconds(34091)); }
@@ -176,14 +176,14 @@ namespace Singletons
         {
             RAMCache.Dispose();
 
-            if (_cacheLocationState != null)
+            if (locationNoticeThrottle != null)
             {
-                _cacheLocationState.Dispose();
+                locationNoticeThrottle.Dispose();
             }
 
-            if (CacheDumpsterActionLogging != null)
+            if (reviewInsertedThrottle != null)
             {
-                CacheDumpsterActionLogging.Dispose();
+                reviewInsertedThrottle.Dispose();
             }
 
             foreach (IDisposable handler in reviewHandlers.OfType<IDisposable>())
@@ -403,7 +403,7 @@ namespace Singletons
                 Log.Write(LogLevel.Info, ResourceStrings.FromMilliseconds(34813), reviewActionId, reviewInsertedMessage.Count, queuedCount);
             }
 
-            CacheDumpsterActionLogging.Debounce(SendReviewInsertedMessage, false);
+            reviewInsertedThrottle.Debounce(SendReviewInsertedMessage, false);
         }
 
         private void Response_CheckTransitionsAgainstCaches(Review review)
@@ -461,7 +461,7 @@ namespace Singletons
                             if (locationId != 0)
                             {
                                 Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(LocationState).Name, locationId));
-                                _cacheLocationState.Debounce(() => Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(Location).Name, locationId)), false);
+                                locationNoticeThrottle.Debounce(() => Context.MessagingServices.BroadcastMessage(new DataChangedMessage(IXLAVO.ORM.ChangeType.Update, typeof(Location).Name, locationId)), false);
                             }
                         }
                     }
