@@ -23,7 +23,7 @@ namespace Singletons
     {
         private readonly SchindlerLiftService service;
         private readonly IXLAVO.Integriti.Common.Communication.SchindlerPORTIntegrationServiceSettings settings;
-        private readonly DatabaseManager serviceHost;
+        private readonly DatabaseManager serverConnection;
         private readonly System.Random random;
         private System.Net.WebSockets.ClientWebSocket webSocket;
         private System.Threading.CancellationTokenSource cancellationSource;
@@ -73,7 +73,7 @@ namespace Singletons
                 throw new ArgumentNullException(ResourceStrings.FromMilliseconds(214963));
             }
 
-            serviceHost = context;
+            serverConnection = context;
             random = new Random();
             MaxReconnectDelayMs = 10_000;
             // Floors and cars share one key comparer, so lookups in FindFloor and FindCar follow
@@ -152,7 +152,7 @@ namespace Singletons
             LoadCars();
             // The data-change handler is attached before the run loop starts, so floor and car
             // edits made while the first connect is in progress still update the maps.
-            SharedHolder83.Call(InstanceHolder1336.Call(serviceHost), new EventHandler<MessageReceivedEventArgs>(OnMessageReceived));
+            SharedHolder83.Call(InstanceHolder1336.Call(serverConnection), new EventHandler<MessageReceivedEventArgs>(OnMessageReceived));
             SingletonHolder0511.Invoke(new Func<Task>(RunAsync));
             service.AddReviewEntry(ReviewBase.Levels.Info, ReviewBase.Transitions.FmControllerCfgDownload,
                 InstanceHolder0967.Invoke(ResourceStrings.FromMilliseconds(212664)));
@@ -176,7 +176,7 @@ namespace Singletons
                 return;
             }
 
-            using (ISession session = InstanceHolder0618.Call(serviceHost))
+            using (ISession session = InstanceHolder0618.Call(serverConnection))
             {
                 List<LiftCar> list = SingletonHolder12015.Call(SingletonHolder0695.Call(
                     session.CreateQuery<LiftCar>(),
@@ -232,7 +232,7 @@ namespace Singletons
             // Clearing running first lets RunAsync and its error path see the stop and leave the
             // loop instead of counting a failure and reconnecting.
             running = false;
-            SelfInstanceHolder107.Call(InstanceHolder1336.Call(serviceHost),
+            SelfInstanceHolder107.Call(InstanceHolder1336.Call(serverConnection),
                 new EventHandler<MessageReceivedEventArgs>(OnMessageReceived));
             try
             {
@@ -667,7 +667,7 @@ namespace Singletons
             ReviewBuilder builder = new ReviewBuilder();
             builder.ThenApply(new Action<ReviewBuilder>(review =>
             {
-                PebbleHandle.Call(review, SingletonHolder1236.Call(SingletonHolder1362.Call(serviceHost)));
+                PebbleHandle.Call(review, SingletonHolder1236.Call(SingletonHolder1362.Call(serverConnection)));
                 ValueHolder138.Call(review, floorName);
                 InstanceHolder0074.Call(review, level);
                 SharedHolder113.Call(review, transition);
@@ -684,7 +684,7 @@ namespace Singletons
             string json = InstanceHolder0152.Call(data, Formatting.None, Array.Empty<JsonConverter>());
             builder.AppendDescription(InstanceHolder13010.Invoke(ResourceStrings.FromMilliseconds(213963),
                 messageType, ResourceStrings.FromMilliseconds(168901), json));
-            serviceHost.CurrentProvider.TrackReview(builder.WithTimeGenerated()
+            serverConnection.CurrentProvider.TrackReview(builder.WithTimeGenerated()
                 .Build());
         }
 
@@ -693,7 +693,7 @@ namespace Singletons
             ReviewBuilder builder = new ReviewBuilder();
             builder.ThenApply(new Action<ReviewBuilder>(review =>
             {
-                PebbleHandle.Call(review, SingletonHolder1236.Call(SingletonHolder1362.Call(serviceHost)));
+                PebbleHandle.Call(review, SingletonHolder1236.Call(SingletonHolder1362.Call(serverConnection)));
                 ValueHolder138.Call(review, floorName);
                 InstanceHolder0074.Call(review, IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Error);
                 SharedHolder113.Call(review, IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.FmFksAuthChallengeError);
@@ -707,7 +707,7 @@ namespace Singletons
 
             builder.AppendDescription(TokenHolder084.Invoke(ResourceStrings.FromMilliseconds(213974), reason,
                 ResourceStrings.FromMilliseconds(11049)));
-            serviceHost.CurrentProvider.TrackReview(builder.WithTimeGenerated()
+            serverConnection.CurrentProvider.TrackReview(builder.WithTimeGenerated()
                 .Build());
         }
 
@@ -767,7 +767,7 @@ namespace Singletons
                 return;
             }
 
-            using (ISession session = InstanceHolder0618.Call(serviceHost))
+            using (ISession session = InstanceHolder0618.Call(serverConnection))
             {
                 List<LiftCar> list = SingletonHolder12015.Call(SingletonHolder0695.Call(
                     session.CreateQuery<LiftCar>(),
@@ -803,7 +803,7 @@ namespace Singletons
 
         private void LoadCustomFieldIds()
         {
-            using (ISession session = InstanceHolder0618.Call(serviceHost))
+            using (ISession session = InstanceHolder0618.Call(serverConnection))
             {
                 CustomFieldDefinition floorDefinition = SentinelHolder089.Call(Holder74.Call(session.CreateQuery<CustomFieldDefinition>(),
                     LiftHolder16.Invoke(ResourceStrings.FromMilliseconds(187320), ResourceStrings.FromMilliseconds(205106))));
@@ -847,7 +847,7 @@ namespace Singletons
                 return;
             }
 
-            using (ISession session = InstanceHolder0618.Call(serviceHost))
+            using (ISession session = InstanceHolder0618.Call(serverConnection))
             {
                 List<LiftFloor> list = SharedHolder1382.Call(InstanceHolder12812.Call(
                     session.CreateQuery<LiftFloor>(),
@@ -960,7 +960,7 @@ namespace Singletons
                 return;
             }
 
-            using (ISession session = InstanceHolder0618.Call(serviceHost))
+            using (ISession session = InstanceHolder0618.Call(serverConnection))
             {
                 List<LiftFloor> list = SharedHolder1382.Call(InstanceHolder12812.Call(
                     session.CreateQuery<LiftFloor>(),
@@ -1033,7 +1033,7 @@ namespace Singletons
 
             try
             {
-                using (ISession session = InstanceHolder0618.Call(serviceHost))
+                using (ISession session = InstanceHolder0618.Call(serverConnection))
                 {
                     IXLAVO.ORM.LinqProvider.QueryableORMData<ThirdPartyEntityId>
                         queryableORMData = session.CreateLinqQuery<IXLAVO.Integriti.DbObjects.Integrations.ThirdPartyEntityId>();
