@@ -15,7 +15,7 @@ namespace Singletons
     /// </summary>
     public class PXmitMessagingService : CommunicationServiceBase
     {
-        private ConnectionListenerBase<ReviewMonitor> _iceService;
+        private ConnectionListenerBase<ReviewMonitor> _listener;
 
         internal IPXmitServiceSettings Settings => (IPXmitServiceSettings)settings;
 
@@ -54,11 +54,11 @@ namespace Singletons
                 // Set to Running before the listener is built; a failure below moves the state to
                 // Faulted, so Reset will still try to stop it later.
                 currentState2 = Level2.Running;
-                _iceService = CreateConnection<ReviewMonitor>(Settings.ConnectionSettings);
-                _iceService.Connected += _iceService_Connected;
-                _iceService.Error += _iceService_Error;
-                _iceService.ConnectionChanged += _iceService_ConnectionChanged;
-                _iceService.Start();
+                _listener = CreateConnection<ReviewMonitor>(Settings.ConnectionSettings);
+                _listener.Connected += _listener_Connected;
+                _listener.Error += _listener_Error;
+                _listener.ConnectionChanged += _listener_ConnectionChanged;
+                _listener.Start();
 
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Running, StatusText), true);
                 return true;
@@ -85,10 +85,10 @@ namespace Singletons
             {
                 // Stop runs before the handlers are detached, so events raised during shutdown are
                 // still logged and recorded.
-                _iceService.Stop();
-                _iceService.Connected -= _iceService_Connected;
-                _iceService.Error -= _iceService_Error;
-                _iceService.ConnectionChanged -= _iceService_ConnectionChanged;
+                _listener.Stop();
+                _listener.Connected -= _listener_Connected;
+                _listener.Error -= _listener_Error;
+                _listener.ConnectionChanged -= _listener_ConnectionChanged;
             }
             catch (Exception ex)
             {
@@ -99,7 +99,7 @@ namespace Singletons
             RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Stopped, null), true);
         }
 
-        private void _iceService_Connected(object sender, ConnectionEventArgs e)
+        private void _listener_Connected(object sender, ConnectionEventArgs e)
         {
             // Only ReviewMonitor connections are initialised and recorded; any other connection
             // type is ignored.
@@ -112,14 +112,14 @@ namespace Singletons
             }
         }
 
-        private void _iceService_Error(object sender, ErrorEventArgs e)
+        private void _listener_Error(object sender, ErrorEventArgs e)
         {
             Log.WriteException(LogLevel.Error, e.Exception, string.Format(ResourceStrings.FromMilliseconds(132967), e.Message), Array.Empty<object>());
 
             RecordTransition(e.Message, Transitions.Transmission_Receiver_9, Levels.Critical);
         }
 
-        private void _iceService_ConnectionChanged(object sender, EventArgs<ReviewMonitor> e)
+        private void _listener_ConnectionChanged(object sender, EventArgs<ReviewMonitor> e)
         {
             var monitor = e.Data;
             if (monitor != null)
