@@ -124,10 +124,10 @@ namespace Singletons
 
 		private bool CheckDatabaseIsPresent()
 		{
-			int dPageIDialogWarnings = 0;
+			int channel = 0;
 			// The channel must be present and parse as an int. The parsed value itself is not
 			// used; null, empty or non-numeric input fails the start.
-			if (string.IsNullOrEmpty(m_DataSettings().DainChannel) || !int.TryParse(m_DataSettings().DainChannel, out dPageIDialogWarnings))
+			if (string.IsNullOrEmpty(m_DataSettings().DainChannel) || !int.TryParse(m_DataSettings().DainChannel, out channel))
 			{
 				return false;
 			}
