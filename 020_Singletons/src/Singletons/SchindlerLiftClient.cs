@@ -601,54 +601,54 @@ namespace Singletons
         public static List<TimePatternFrame> BuildTimePatternFrames(TimePeriod timePeriod)
         {
 
-            List<TimePatternFrame> list = new List<TimePatternFrame>();
+            List<TimePatternFrame> frames = new List<TimePatternFrame>();
             if (timePeriod == null)
             {
-                return list;
+                return frames;
             }
             // Holiday names get the service prefix and are de-duplicated, so two holidays both
             // named "Xmas" become one entry. Holidays with an empty name are skipped.
-            List<string> list2 = ((IEnumerable<Holiday>)timePeriod.Holidays ?? new ObservableCollection<Holiday>())
+            List<string> holidayNames = ((IEnumerable<Holiday>)timePeriod.Holidays ?? new ObservableCollection<Holiday>())
                                   .Where(x => !string.IsNullOrEmpty(x?.Name))
                                   .Select(x => string.Concat(SchindlerLiftService.ServiceName, x.Name.Trim()))
                                   .Distinct()
                                   .ToList();
             foreach (TimePeriodElement item in timePeriod.Periods ?? Enumerable.Empty<TimePeriodElement>())
             {
-                List<string> list3 = new List<string>();
+                List<string> weekdays = new List<string>();
                 if (item.Monday)
                 {
-                    list3.Add("Monday");
+                    weekdays.Add("Monday");
                 }
 
                 if (item.Tuesday)
                 {
-                    list3.Add("Tuesday");
+                    weekdays.Add("Tuesday");
                 }
 
                 if (item.Wednesday)
                 {
-                    list3.Add("Wednesday");
+                    weekdays.Add("Wednesday");
                 }
 
                 if (item.Thursday)
                 {
-                    list3.Add("Thursday");
+                    weekdays.Add("Thursday");
                 }
 
                 if (item.Friday)
                 {
-                    list3.Add("Friday");
+                    weekdays.Add("Friday");
                 }
 
                 if (item.Saturday)
                 {
-                    list3.Add("Saturday");
+                    weekdays.Add("Saturday");
                 }
 
                 if (item.Sunday)
                 {
-                    list3.Add("Sunday");
+                    weekdays.Add("Sunday");
                 }
 
                 TimeSpan startTime = item.StartTime;
@@ -659,43 +659,43 @@ namespace Singletons
                 bool startOrEndTimeNotZero = TimeSpan.Zero != startTime || TimeSpan.Zero != endTime;
                 // Holiday frames are added only for a weekday element that is not itself marked as
                 // a holiday, and only when the period has at least one named holiday.
-                bool flag = !item.Holidays && list2.Count > 0;
+                bool addHolidayFrames = !item.Holidays && holidayNames.Count > 0;
                 // An element with no weekdays ticked yields either a single holiday-only frame or
                 // nothing at all; it never yields a timed frame.
-                if (list3.Count == 0)
+                if (weekdays.Count == 0)
                 {
-                    if (flag)
+                    if (addHolidayFrames)
                     {
-                        list.Add(new TimePatternFrame
+                        frames.Add(new TimePatternFrame
                         {
-                            Day = ((list2.Count == 1) ? list2[0] : null),
-                            Days = ((list2.Count > 1) ? list2.ToList() : null),
+                            Day = ((holidayNames.Count == 1) ? holidayNames[0] : null),
+                            Days = ((holidayNames.Count > 1) ? holidayNames.ToList() : null),
                             HolidayOnly = true
                         });
                     }
                 }
                 else
                 {
-                    list.Add(new TimePatternFrame
+                    frames.Add(new TimePatternFrame
                     {
-                        Day = ((list3.Count == 1) ? list3[0] : null),
-                        Days = ((list3.Count > 1) ? list3 : null),
+                        Day = ((weekdays.Count == 1) ? weekdays[0] : null),
+                        Days = ((weekdays.Count > 1) ? weekdays : null),
                         From = (startOrEndTimeNotZero ? startTime.ToString("hh\\:mm\\:ss") : null),
                         To = (startOrEndTimeNotZero ? endTime.ToString("hh\\:mm\\:ss") : null)
                     });
-                    if (flag)
+                    if (addHolidayFrames)
                     {
-                        list.Add(new TimePatternFrame
+                        frames.Add(new TimePatternFrame
                         {
-                            Day = ((list2.Count == 1) ? list2[0] : null),
-                            Days = ((list2.Count > 1) ? list2.ToList() : null),
+                            Day = ((holidayNames.Count == 1) ? holidayNames[0] : null),
+                            Days = ((holidayNames.Count > 1) ? holidayNames.ToList() : null),
                             HolidayOnly = true
                         });
                     }
                 }
             }
 
-            return list;
+            return frames;
         }
 
         /// <summary>
