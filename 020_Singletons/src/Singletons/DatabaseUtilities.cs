@@ -195,37 +195,37 @@ namespace Singletons
         public static void RestoreReviewDatabases(DriverConfiguration config, string oldDatabaseBackupLocation)
         {
             IntegritiSchemaManager db = new IntegritiSchemaManager(config);
-            List<BackupRecord> list = new List<BackupRecord>();
+            List<BackupRecord> backups = new List<BackupRecord>();
             using (ISession iSession = db.ConfigureSchema().GetSession())
             {
-                List<string> list2 = ProviderExtensions.ToDialect(iSession).ListColumnNames(iSession, ReviewCacheBase.SyncState.Pending, false);
+                List<string> pendingNames = ProviderExtensions.ToDialect(iSession).ListColumnNames(iSession, ReviewCacheBase.SyncState.Pending, false);
                 // Only review databases kept outside the main database with a Status value below 4
                 // are candidates for restore.
                 List<ReviewDB> reviewDatabases = iSession.CreateLinqQuery<ReviewDB>().Where((ReviewDB reviewDb) => reviewDb.IsInMainDatabase == false && (int)reviewDb.Status < 4).ToList();
                 // A name must appear both in the pending list from the dialect and in the review
                 // table; names found in only one of them are skipped.
-                List<string> list3 = list2.Where((string name) => reviewDatabases.Select((ReviewDB reviewDb) => reviewDb.Name).Contains(name)).ToList();
+                List<string> candidateNames = pendingNames.Where((string name) => reviewDatabases.Select((ReviewDB reviewDb) => reviewDb.Name).Contains(name)).ToList();
                 Restore restore = new Restore();
                 restore.Action = RestoreActionType.Database;
                 Microsoft.SqlServer.Management.Smo.Server server = new Microsoft.SqlServer.Management.Smo.Server(config.DataSource());
-                foreach (string item in list3)
+                foreach (string databaseName in candidateNames)
                 {
-                    string fileLocation = Path.Combine(oldDatabaseBackupLocation, string.Format(ResourceStrings.FromMilliseconds(8465), item));
+                    string fileLocation = Path.Combine(oldDatabaseBackupLocation, string.Format(ResourceStrings.FromMilliseconds(8465), databaseName));
                     // The scalar is cast to a nullable Guid, so a null result gives an empty
                     // LatestReview, while a non-Guid value throws and ends the whole method.
-                    Guid? guid = (Guid?)iSession.ExecuteScalar(string.Concat(ResourceStrings.FromMilliseconds(8480), item, ResourceStrings.FromMilliseconds(8523)));
+                    Guid? guid = (Guid?)iSession.ExecuteScalar(string.Concat(ResourceStrings.FromMilliseconds(8480), databaseName, ResourceStrings.FromMilliseconds(8523)));
                     string text = "";
                     if (guid.HasValue)
                     {
                         text = guid.Value.ToString();
                     }
                     BackupRecord backupRecord = new BackupRecord();
-                    backupRecord.DatabaseName = item;
+                    backupRecord.DatabaseName = databaseName;
                     backupRecord.FileLocation = fileLocation;
                     backupRecord.LatestReview = text;
                     // Every candidate is queued for restore before the backup file is checked, so
                     // a missing file still leads to a restore attempt with that path.
-                    list.Add(backupRecord);
+                    backups.Add(backupRecord);
                     if (File.Exists(fileLocation))
                     {
                         restore.Devices.Clear();
@@ -251,7 +251,7 @@ namespace Singletons
                             {
                                 if (a == text)
                                 {
-                                    bool vm = list.Remove(backupRecord);
+                                    bool vm = backups.Remove(backupRecord);
                                 }
                             }
                         }
@@ -259,17 +259,17 @@ namespace Singletons
                 }
                 // Logs the number of candidates and the number still queued for restore after
                 // matching backups were removed.
-                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8643), list3.Count, list.Count);
+                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8643), candidateNames.Count, backups.Count);
             }
             // Restores run after the session is disposed; each failure is swallowed so one bad
             // database does not stop the rest.
-            foreach (BackupRecord item3 in list)
+            foreach (BackupRecord backup in backups)
             {
                 try
                 {
                     // The latest review Guid, or an empty string, is passed as the schemaToCopy
                     // argument of the restore.
-                    RunDatabaseTask(config.GetDriverConfiguration(item3.DatabaseName), item3.FileLocation, sharedRoles: true, false, "", "", item3.LatestReview);
+                    RunDatabaseTask(config.GetDriverConfiguration(backup.DatabaseName), backup.FileLocation, sharedRoles: true, false, "", "", backup.LatestReview);
                 }
                 catch
                 {
@@ -294,15 +294,15 @@ namespace Singletons
         public static void BackupReviewDatabases(DriverConfiguration config, string oldDatabaseBackupLocation)
         {
             IntegritiSchemaManager schemaManager = new IntegritiSchemaManager(config);
-            List<BackupRecord> list = new List<BackupRecord>();
-            List<string> from = new List<string>();
+            List<BackupRecord> backups = new List<BackupRecord>();
+            List<string> unregisteredNames = new List<string>();
             using (ISession iSession = schemaManager.ConfigureSchema().GetSession())
             {
                 //Get all the archive files on the server
-                List<string> list2 = ProviderExtensions.ToDialect(iSession).ListColumnNames(iSession, ReviewCacheBase.SyncState.None, true);
+                List<string> archiveNames = ProviderExtensions.ToDialect(iSession).ListColumnNames(iSession, ReviewCacheBase.SyncState.None, true);
                 List<ReviewDB_JustNames> reviewNames = iSession.CreateQuery<ReviewDB_JustNames>().ToList();
                 //Remove all the database names that are already in the Review Database.
-                from = (from name in list2
+                unregisteredNames = (from name in archiveNames
                         where !reviewNames.Any((ReviewDB_JustNames reviewName) => reviewName.Name == name)
                         select name).ToList();
                 Restore restore = new Restore();
@@ -334,33 +334,33 @@ namespace Singletons
                             string a = dataTable.Rows[0][ResourceStrings.FromMilliseconds(8789)].ToString();
                             if (item.Name == a)
                             {
-                                list.Add(backupRecord);
+                                backups.Add(backupRecord);
                             }
                         }
                     }
                 }
                 // The second count is review rows without a matching backup file, and the third is
                 // the number of unregistered names.
-                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8814), list.Count, reviewNames.Count - list.Count, from.Count);
+                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8814), backups.Count, reviewNames.Count - backups.Count, unregisteredNames.Count);
             }
-            foreach (BackupRecord item3 in list)
+            foreach (BackupRecord backup in backups)
             {
                 try
                 {
                     // Status 1 is set for every database whose backup was confirmed; failures are
                     // ignored.
-                    config.GetDriverConfiguration(item3.DatabaseName).SetDatabaseStatus(item3.FileLocation, 1);
+                    config.GetDriverConfiguration(backup.DatabaseName).SetDatabaseStatus(backup.FileLocation, 1);
                 }
                 catch
                 {
                 }
             }
-            foreach (string item4 in from)
+            foreach (string databaseName in unregisteredNames)
             {
-                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8984), item4);
+                Log.Write(LogLevel.DEBUG, ResourceStrings.FromMilliseconds(8984), databaseName);
                 // Registration is outside any try block, so one failure stops registration of the
                 // remaining names and propagates to the caller.
-                config.GetDriverConfiguration(item4).RegisterDatabase(item4);
+                config.GetDriverConfiguration(databaseName).RegisterDatabase(databaseName);
             }
         }
         /// <summary>
