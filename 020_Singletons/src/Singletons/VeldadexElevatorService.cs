@@ -201,8 +201,7 @@ namespace Singletons
 				}
 				// Missing or unreadable saved status falls back to a new empty object, so a
 				// damaged record only logs a warning and never stops startup.
-				bool flag2 = string.IsNullOrEmpty(value.Status?.ServiceData);
-				if (flag2)
+				if (string.IsNullOrEmpty(value.Status?.ServiceData))
 				{
 					this.VeldadexServiceStatusData = new VeldadexServiceData();
 				}
@@ -218,8 +217,7 @@ namespace Singletons
 						Log.WriteException(LogLevel.Warning, exception, string.Format(ResourceStrings.FromMilliseconds(186296), ResourceStrings.FromMilliseconds(186460), this.ElevatorSettings.Name, this.ElevatorSettings.ID), Array.Empty<object>());
 					}
 				}
-				bool flag3 = this.ElevatorSettings.CardCodecSerialized != null;
-				if (flag3)
+				if (this.ElevatorSettings.CardCodecSerialized != null)
 				{
 					// The enhancement object is replaced by the copy loaded in this session, found
 					// by its parent key and object type. If no matching object is found, the cast
@@ -237,8 +235,7 @@ namespace Singletons
 			}
 			finally
 			{
-				bool flag4 = session != null;
-				if (flag4)
+				if (session != null)
 				{
 					session.Dispose();
 				}
