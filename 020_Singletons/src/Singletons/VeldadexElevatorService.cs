@@ -153,16 +153,14 @@ namespace Singletons
 				// again.
 				this.Reset();
 				this.currentState2 = Level2.On;
-				bool flag = this.ElevatorSettings.ReviewLogger_Enabled;
-				if (flag)
+				if (this.ElevatorSettings.ReviewLogger_Enabled)
 				{
 					// These workers are created in Start. If Start returned early because no
 					// stored service record was found, they are still null and the exception
 					// handler below reports the failure.
 					this.liftSync.Start();
 				}
-				flag = this.ElevatorSettings.UserSync_Enabled;
-				if (flag)
+				if (this.ElevatorSettings.UserSync_Enabled)
 				{
 					this.UserSync.Start();
 				}
@@ -192,8 +190,7 @@ namespace Singletons
 			try
 			{
 				CommunicationService value = session.GetObject<CommunicationService>(this.ElevatorSettings.ID);
-				bool flag = value == null;
-				if (flag)
+				if (value == null)
 				{
 					// With no stored service record the workers are never created and the service
 					// stays unusable.
