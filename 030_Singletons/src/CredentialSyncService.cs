@@ -124,9 +124,9 @@ namespace Singletons
             if (this.credentialCache.Count != 0)
             {
                 userChange.PendingCredentials.AddRange(this.credentialCache.Values.ToList<ExternalCredentialData>());
-                foreach (string text3 in user.Cards.Select(DelegateCache.Instance.GetCardNumber))
+                foreach (string cardNumber in user.Cards.Select(DelegateCache.Instance.GetCardNumber))
                 {
-                    _ = this.credentialCache.TryRemove(text3, out o);
+                    _ = this.credentialCache.TryRemove(cardNumber, out o);
                 }
             }
             // The cache is keyed by both card number and card display name, so a second pass
@@ -135,9 +135,9 @@ namespace Singletons
             if (this.credentialCache.Count != 0)
             {
                 userChange.PendingCredentials.AddRange(this.credentialCache.Values.ToList<ExternalCredentialData>());
-                foreach (string text4 in user.Cards.Select(DelegateCache.Instance.GetCardDisplayName))
+                foreach (string displayName in user.Cards.Select(DelegateCache.Instance.GetCardDisplayName))
                 {
-                    _ = this.credentialCache.TryRemove(text4, out o);
+                    _ = this.credentialCache.TryRemove(displayName, out o);
                 }
             }
             if (sync.Device.SyncCard != SyncCardCredentials.DoNotSync)
