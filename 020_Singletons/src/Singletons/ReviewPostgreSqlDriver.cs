@@ -237,47 +237,43 @@ namespace Singletons
             {
                 expiryId = 0L;
             }
-            long num = expiryId;
-            long num2;
+            long areaId;
             if (InstanceHolder0256.Call(InstanceHolder1353.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.Area)
             {
-                num2 = InstanceHolder1353.Invoke(review);
+                areaId = InstanceHolder1353.Invoke(review);
             }
             else if (SingletonHolder07911.Invoke(review) != null)
             {
-                num2 = EntityIdProvider.Invoke(SingletonHolder07911.Invoke(review));
+                areaId = EntityIdProvider.Invoke(SingletonHolder07911.Invoke(review));
             }
             else
             {
-                num2 = 0L;
+                areaId = 0L;
             }
-            long num3 = num2;
-            long num4;
+            long locationId;
             if (InstanceHolder0256.Call(SingletonHolder234.Invoke(review)) == IXLAVO.Integriti.DbObjects.EntityType.Location)
             {
-                num4 = SingletonHolder234.Invoke(review);
+                locationId = SingletonHolder234.Invoke(review);
             }
             else if (TargetRefHolder.Invoke(review) != null)
             {
-                num4 = EntityIdProvider.Invoke(TargetRefHolder.Invoke(review));
+                locationId = EntityIdProvider.Invoke(TargetRefHolder.Invoke(review));
             }
             else
             {
-                num4 = 0L;
+                locationId = 0L;
             }
-            long num5 = num4;
             long targetId;
             // When the output id resolves to 0, the target falls back to the input-derived id. For
-            // example, num5 0 and num 42 gives a target of 42, while num5 7 gives 7.
-            if (num5 == 0L)
+            // example, locationId 0 and expiryId 42 gives a target of 42, while locationId 7 gives 7.
+            if (locationId == 0L)
             {
-                targetId = num;
+                targetId = expiryId;
             }
             else
             {
-                targetId = num5;
+                targetId = locationId;
             }
-            long num6 = targetId;
             // This is the same time adjustment as in InsertReview, so both paths store identical
             // timestamps for the same review.
             System.DateTime t = InstanceHolder0672.Invoke(review);
@@ -290,10 +286,10 @@ namespace Singletons
             SingletonHolder1462.Invoke(stringBuilder, ResourceStrings.FromMilliseconds(50939));
             SingletonHolder1462.Invoke(stringBuilder, ResourceStrings.FromMilliseconds(77674));
             CommandTextSetter.Invoke(npgsqlCommand, StringBuilderText.Invoke(stringBuilder));
-            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(26125), num3);
+            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(26125), areaId);
             InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78744), t);
             InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78761), 5);
-            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78776), num6);
+            InstanceHolder0888.Invoke(SingletonHolder11915.Invoke(npgsqlCommand), ResourceStrings.FromMilliseconds(78776), targetId);
             // The call result goes through SharedHolder10 before the comparison. Only a count of
             // at least 1 counts as success.
             return SharedHolder10.Call(SingletonHolder1268.Invoke(npgsqlCommand)) >= 1;
