@@ -906,17 +906,17 @@ namespace Singletons
             // propagates and skips this log.
             IXLAVO.Logging.LogLevel logLevel = IXLAVO.Logging.LogLevel.Data;
             string message = ResourceStrings.FromMilliseconds(71260);
-            object[] array2 = new object[6];
-            array2[0] = description;
-            array2[1] = Singleton011.Invoke(review);
+            object[] args = new object[6];
+            args[0] = description;
+            args[1] = Singleton011.Invoke(review);
             long caseId = SingletonHolder13010.Invoke(review);
-            array2[2] = InstanceHolder862.Call(ref caseId);
+            args[2] = InstanceHolder862.Call(ref caseId);
             System.DateTime d2 = SingletonHolder802.Invoke(review);
-            array2[3] = SingletonHolder705.Call(ref d2);
+            args[3] = SingletonHolder705.Call(ref d2);
             d2 = SingletonHolder802.Invoke(review);
-            array2[4] = Sentinel02.Call(ref d2);
-            array2[5] = SingletonHolder1109.Invoke(review);
-            Log.Write(logLevel, message, array2);
+            args[4] = Sentinel02.Call(ref d2);
+            args[5] = SingletonHolder1109.Invoke(review);
+            Log.Write(logLevel, message, args);
             return false;
         }
 
@@ -1013,17 +1013,17 @@ namespace Singletons
             }
             IXLAVO.Logging.LogLevel logLevel = IXLAVO.Logging.LogLevel.Data;
             string message = ResourceStrings.FromMilliseconds(71260);
-            object[] array2 = new object[6];
-            array2[0] = description;
-            array2[1] = Singleton011.Invoke(review);
+            object[] args = new object[6];
+            args[0] = description;
+            args[1] = Singleton011.Invoke(review);
             long caseId = SingletonHolder13010.Invoke(review);
-            array2[2] = InstanceHolder862.Call(ref caseId);
+            args[2] = InstanceHolder862.Call(ref caseId);
             System.DateTime d = SingletonHolder802.Invoke(review);
-            array2[3] = SingletonHolder705.Call(ref d);
+            args[3] = SingletonHolder705.Call(ref d);
             d = SingletonHolder802.Invoke(review);
-            array2[4] = Sentinel02.Call(ref d);
-            array2[5] = SingletonHolder1109.Invoke(review);
-            Log.Write(logLevel, message, array2);
+            args[4] = Sentinel02.Call(ref d);
+            args[5] = SingletonHolder1109.Invoke(review);
+            Log.Write(logLevel, message, args);
             return false;
         }
 
