@@ -48,7 +48,7 @@ namespace Singletons
 				return results;
 			// Only keys not already in results are fetched, so a caller may pass partly filled
 			// results.
-			IEnumerable<ReviewID> missing=sessionFactory.RAMCache.FindMissing(results,page);
+			IEnumerable<ReviewID> missing=reviewCache.RAMCache.FindMissing(results,page);
 			loadResults(results,missing);
 			ranks=new Dictionary<object,int>();
 			int position=0;
@@ -117,7 +117,7 @@ namespace Singletons
 
 		private int LoadIdentitiesWithoutPartition()
 		{
-			identities=sessionFactory.RAMCache.LoadIdentities(m_qparams,idProperty,source.Criteria,source.Orders);
+			identities=reviewCache.RAMCache.LoadIdentities(m_qparams,idProperty,source.Criteria,source.Orders);
 			// The set is rebuilt with the list so membership checks in CountFiltered stay in step.
 			identitySet=new HashSet<ReviewID>(identities);
 			RaiseProgress(IXLAVO.Util.ProgressEventArgs.ProgressStatus.CompletedOK,identities.Count,string.Format("{0} & hash",identities.Count));

@@ -15,7 +15,7 @@ namespace Singletons
     public abstract class ProgressQueryBase : IXLAVO.ORM.Session.BasicQueryImpl, IQuery
     {
         protected ConnectionManager connectionManager;
-        protected ReviewCacheBase sessionFactory;
+        protected ReviewCacheBase reviewCache;
         protected PropertyInfo idProperty;
 
         protected bool isPaged;
@@ -34,7 +34,7 @@ namespace Singletons
             this.m_entityType = type;
             this.idProperty = IXLAVO.ORM.Engine.ORMTypeInfo.Get(this.m_entityType).PrimaryKey.PropertyInfo;
             this.connectionManager = this.connectionManager = core.Settings.ConnectionManager;
-            this.sessionFactory = core.Factory;
+            this.reviewCache = core.Factory;
         }
 
 
@@ -132,7 +132,7 @@ namespace Singletons
                 // results.
                 if (this.isPaged)
                 {
-                    return this.sessionFactory.GetReviewSource().ExecuteQuery(
+                    return this.reviewCache.GetReviewSource().ExecuteQuery(
                         results,
                         this.m_qparams,
                         this.idProperty,

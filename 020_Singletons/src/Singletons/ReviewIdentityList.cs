@@ -55,7 +55,7 @@ namespace Singletons
             }
 
             // The identities returned here are the ones passed on to be loaded from the database.
-            IEnumerable<ReviewID> ids = sessionFactory.RAMCache.FindMissing(alreadyStored, list);
+            IEnumerable<ReviewID> ids = reviewCache.RAMCache.FindMissing(alreadyStored, list);
             PopulatePartitions(alreadyStored, ids);
 
             // Positions are relative to the slice, so 0 is the item at originalIndex.
@@ -135,7 +135,7 @@ namespace Singletons
 
         private int loadUsingSearchLogReviewIDs()
         {
-            identities = sessionFactory.RAMCache.LoadIdentities(m_qparams, idProperty, session.Criteria, session.Orders);
+            identities = reviewCache.RAMCache.LoadIdentities(m_qparams, idProperty, session.Criteria, session.Orders);
             // The set must always hold exactly what the list holds, so appends in CountFiltered
             // can skip duplicates.
             knownIdentities = new HashSet<IXLAVO.Integriti.DbObjects.ReviewID>(identities);
