@@ -29,18 +29,18 @@ namespace Singletons
         }
         public string FilterIDColName
         {
-            get { return FilterIDColNameCache; }
-            private set { FilterIDColNameCache = value; }
+            get { return filterIdColumnName; }
+            private set { filterIdColumnName = value; }
         }
         public Type FilterType
         {
-            get { return FilterTypeCache; }
-            private set { FilterTypeCache = value; }
+            get { return filterType; }
+            private set { filterType = value; }
         }
         public FilterExpression Filter_Criteria
         {
-            get { return Filter_CriteriaCache; }
-            private set { Filter_CriteriaCache = value; }
+            get { return filterCriteria; }
+            private set { filterCriteria = value; }
         }
 
         public bool DefinitionIsStale
@@ -61,9 +61,9 @@ namespace Singletons
         public DBObjectFilter DataObject { get; private set; }
 
         private long FilterIDCache;
-        private string FilterIDColNameCache;
-        private Type FilterTypeCache;
-        private FilterExpression Filter_CriteriaCache;
+        private string filterIdColumnName;
+        private Type filterType;
+        private FilterExpression filterCriteria;
         private bool definitionIsStaleCache;
         private bool isCachableCache = false;
 
