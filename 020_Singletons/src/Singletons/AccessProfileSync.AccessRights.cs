@@ -22,7 +22,7 @@ namespace Singletons
         private void ApplyAccessRight(DTOs.AccessRight accessRightDTO, long accessRightId)
         {
             int accessFiltered = 0;
-            if (client.accessRightUsageFilteredCacheMap.TryGetValue(accessRightId, out accessFiltered))
+            if (elevatorService.accessRightUsageFilteredCacheMap.TryGetValue(accessRightId, out accessFiltered))
             {
                 // The usage group is added without a duplicate check, so calling this twice for
                 // one DTO adds it twice.
@@ -30,7 +30,7 @@ namespace Singletons
             }
 
             int accessScheduled = 0;
-            if (client.accessRightUnlockScheduledCacheMap.TryGetValue(accessRightId, out accessScheduled))
+            if (elevatorService.accessRightUnlockScheduledCacheMap.TryGetValue(accessRightId, out accessScheduled))
             {
                 // Add the group only if it is absent, because the scheduled and locked maps may
                 // give the same group id.
@@ -41,7 +41,7 @@ namespace Singletons
             }
 
             int accessLocked = 0;
-            if (client.accessRightLockedScheduledCacheMap.TryGetValue(accessRightId, out accessLocked))
+            if (elevatorService.accessRightLockedScheduledCacheMap.TryGetValue(accessRightId, out accessLocked))
             {
                 if (!accessRightDTO.AllowGroupIds.Contains(accessLocked))
                 {
@@ -53,13 +53,13 @@ namespace Singletons
         private void ApplyPermissionGroup(PermissionGroup pg, DTOs.AccessRight accessRightDTO)
         {
             bool DoolLockRestrictions = false;
-            if (!string.IsNullOrEmpty(client.ServiceSettings.DoorLockRestrictionsProperty))
+            if (!string.IsNullOrEmpty(elevatorService.ServiceSettings.DoorLockRestrictionsProperty))
             {
                 try
                 {
                     // A missing key, or a value that is not a bool, leaves the DTO default
                     // unchanged. Failures are logged and do not stop the sync.
-                    bool? testValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.DoorLockRestrictionsProperty) as bool?;
+                    bool? testValue = pg.CustomFieldAccessor.GetValue(elevatorService.ServiceSettings.DoorLockRestrictionsProperty) as bool?;
                     if (testValue.HasValue)
                     {
                         DoolLockRestrictions = testValue.Value;
@@ -88,11 +88,11 @@ namespace Singletons
                 }
             }
 
-            if (!string.IsNullOrEmpty(client.ServiceSettings.OverrideRestrictionsProperty))
+            if (!string.IsNullOrEmpty(elevatorService.ServiceSettings.OverrideRestrictionsProperty))
             {
                 try
                 {
-                    bool? overrideValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.OverrideRestrictionsProperty) as bool?;
+                    bool? overrideValue = pg.CustomFieldAccessor.GetValue(elevatorService.ServiceSettings.OverrideRestrictionsProperty) as bool?;
                     if (overrideValue.HasValue)
                     {
                         accessRightDTO.OverrideRestrictions = overrideValue.Value;
@@ -109,12 +109,12 @@ namespace Singletons
                 Log.Write(LogLevel.Error, "The <OverrideRestrictions> property is not set up for this Controller");
             }
 
-            if (!string.IsNullOrEmpty(client.ServiceSettings.LiftFloorsProperty)
-                && !string.IsNullOrEmpty(pg.CustomFieldAccessor.GetValue(client.ServiceSettings.LiftFloorsProperty) as string))
+            if (!string.IsNullOrEmpty(elevatorService.ServiceSettings.LiftFloorsProperty)
+                && !string.IsNullOrEmpty(pg.CustomFieldAccessor.GetValue(elevatorService.ServiceSettings.LiftFloorsProperty) as string))
             {
                 try
                 {
-                    string testValue = pg.CustomFieldAccessor.GetValue(client.ServiceSettings.LiftFloorsProperty) as string;
+                    string testValue = pg.CustomFieldAccessor.GetValue(elevatorService.ServiceSettings.LiftFloorsProperty) as string;
                     // The round trip through a HashSet drops duplicate floors. For example, 3,3,5
                     // becomes 3,5, and the list order is not guaranteed.
                     List<int> intList = veldadexClient.ParseFloorList(testValue).ToHashSet().ToList();
@@ -164,7 +164,7 @@ namespace Singletons
 
         /// <summary>
         /// Builds the validity time for this period and also updates the two-way holiday cache in
-        /// client.ValidityTimeCache.
+        /// elevatorService.ValidityTimeCache.
         /// </summary>
         private object BuildTimePeriodZones(EntityRecord record, AccessSchedule holidayInput)
         {
@@ -175,7 +175,7 @@ namespace Singletons
             // Drops this period from the reverse map of every holiday it held last time but no
             // longer holds, so HolidayTimePeriods keeps only current links. The check against
             // Holidays uses the entity's own list, not holidayInput.
-            if (client.VeldadexServiceStatusData.TimePeriodToHolidayMap.TryGetValue(cachedValidityTime.ID, out HashSet<long> accessRightBaseHolidaySet))
+            if (elevatorService.VeldadexServiceStatusData.TimePeriodToHolidayMap.TryGetValue(cachedValidityTime.ID, out HashSet<long> accessRightBaseHolidaySet))
             {
                 // Works on a copy so that the cached set for this period is not changed during the
                 // removal.
@@ -187,7 +187,7 @@ namespace Singletons
                 }
                 foreach (var item in tempSet)
                 {
-                    if (client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap.TryGetValue(item, out HashSet<long> inclusion))
+                    if (elevatorService.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap.TryGetValue(item, out HashSet<long> inclusion))
                     {
                         inclusion.Remove(cachedValidityTime.ID);
                     }
@@ -199,7 +199,7 @@ namespace Singletons
 
                 // Replaces the holiday set for this period only when holidayInput has holidays. If
                 // it has none, the old entry stays in TimePeriodHolidays.
-                client.VeldadexServiceStatusData.TimePeriodToHolidayMap[cachedValidityTime.ID] =
+                elevatorService.VeldadexServiceStatusData.TimePeriodToHolidayMap[cachedValidityTime.ID] =
                 holidayInput.AssociatedHolidays.Select(x => x.ID).ToHashSet();
 
                 HashSet<long> outputSet = null;
@@ -207,10 +207,10 @@ namespace Singletons
                 {
                     // Makes the reverse set on first use. A period is added once per holiday
                     // because HashSet ignores duplicates.
-                    if (!client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap.TryGetValue(holiday.ID, out outputSet))
+                    if (!elevatorService.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap.TryGetValue(holiday.ID, out outputSet))
                     {
                         outputSet = new HashSet<long>();
-                        client.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap[holiday.ID] = outputSet;
+                        elevatorService.VeldadexServiceStatusData.ValidityTimeUseOfHolidayMap[holiday.ID] = outputSet;
                     }
                     outputSet.Add(cachedValidityTime.ID);
                 }

@@ -153,7 +153,7 @@ namespace Singletons
         private object BuildPermissionEntry(EntityRecord record, AccessSchedule schedule)
         {
             PermissionGroup pg = SingletonHolder322.GetEntity(record) as PermissionGroup;
-            string permType = (string)InstanceHolder10713.GetValue(InstanceHolder75.GetCustomProperties(pg), TokenHolder026.GetPermissionTypeKey(client.ServiceSettings));
+            string permType = (string)InstanceHolder10713.GetValue(InstanceHolder75.GetCustomProperties(pg), TokenHolder026.GetPermissionTypeKey(elevatorService.ServiceSettings));
             Veldadex1KPermissionType kpt;
             // A permission type that is missing or not a Veldadex1KPermissionType name throws, so a
             // group without a valid custom property stops the whole entry.
@@ -240,13 +240,13 @@ namespace Singletons
             // If the group was recorded under a different parent than this schedule's owner, it is
             // removed from that old parent's child set before being re-linked, so a group appears
             // under one parent only.
-            if (SingletonHolder0416.TryGetParentId(StaticHolder084.GetParentLookup(SingletonHolder69.GetSiteCache(client)), EntityIdProvider.GetId(permission), ref lockId))
+            if (SingletonHolder0416.TryGetParentId(StaticHolder084.GetParentLookup(SingletonHolder69.GetSiteCache(elevatorService)), EntityIdProvider.GetId(permission), ref lockId))
             {
                 // A schedule with no owner also detaches the group from its old parent, and
                 // nothing new is linked below.
                 if (SelfInstanceHolder050.GetOwner(schedule) == null || EntityIdProvider.GetId(SelfInstanceHolder050.GetOwner(schedule)) != lockId)
                 {
-                    if (SingletonHolder873.TryGetValue(SharedInstanceHolderAG.GetChildLookup(SingletonHolder69.GetSiteCache(client)), lockId, ref lockIds))
+                    if (SingletonHolder873.TryGetValue(SharedInstanceHolderAG.GetChildLookup(SingletonHolder69.GetSiteCache(elevatorService)), lockId, ref lockIds))
                     {
                         SharedHolder037.Remove(lockIds, EntityIdProvider.GetId(permission));
                     }
@@ -258,11 +258,11 @@ namespace Singletons
             {
                 // The parent and child lookups are kept in step: the parent entry is set and the
                 // child set for the owner is created on first use.
-                SingletonHolder03612.SetParent(StaticHolder084.GetParentLookup(SingletonHolder69.GetSiteCache(client)), EntityIdProvider.GetId(permission), EntityIdProvider.GetId(SelfInstanceHolder050.GetOwner(schedule)));
-                if (!SingletonHolder873.TryGetValue(SharedInstanceHolderAG.GetChildLookup(SingletonHolder69.GetSiteCache(client)), EntityIdProvider.GetId(SelfInstanceHolder050.GetOwner(schedule)), ref cacheLocks))
+                SingletonHolder03612.SetParent(StaticHolder084.GetParentLookup(SingletonHolder69.GetSiteCache(elevatorService)), EntityIdProvider.GetId(permission), EntityIdProvider.GetId(SelfInstanceHolder050.GetOwner(schedule)));
+                if (!SingletonHolder873.TryGetValue(SharedInstanceHolderAG.GetChildLookup(SingletonHolder69.GetSiteCache(elevatorService)), EntityIdProvider.GetId(SelfInstanceHolder050.GetOwner(schedule)), ref cacheLocks))
                 {
                     cacheLocks = SingletonHolder812.CreateLongSet();
-                    Sentinel1322.Add(SharedInstanceHolderAG.GetChildLookup(SingletonHolder69.GetSiteCache(client)), EntityIdProvider.GetId(SelfInstanceHolder050.GetOwner(schedule)), cacheLocks);
+                    Sentinel1322.Add(SharedInstanceHolderAG.GetChildLookup(SingletonHolder69.GetSiteCache(elevatorService)), EntityIdProvider.GetId(SelfInstanceHolder050.GetOwner(schedule)), cacheLocks);
                 }
                 SingletonHolder0442.Add(cacheLocks, EntityIdProvider.GetId(permission));
             }
@@ -288,7 +288,7 @@ namespace Singletons
                         int liftFloorId = 0;
                         // Lift floors not present in the floor map are silently left out of the
                         // access right.
-                        if (InstanceHolder0873.TryGetValue(Holder1282.GetLiftFloorMap(client), EntityIdProvider.GetId(InstanceHolder0246.GetEntity(e)), ref liftFloorId))
+                        if (InstanceHolder0873.TryGetValue(Holder1282.GetLiftFloorMap(elevatorService), EntityIdProvider.GetId(InstanceHolder0246.GetEntity(e)), ref liftFloorId))
                         {
                             SingletonHolder1052.Add(Singleton132.GetLiftFloors(accessRight), liftFloorId);
                         }

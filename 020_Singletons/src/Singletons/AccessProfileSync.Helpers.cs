@@ -54,9 +54,9 @@ namespace Singletons
         /// </summary>
         private void SaveTicks()
         {
-            client.VeldadexServiceStatusData.UserSyncRowVersion = lastUpdateTicks;
-            client.VeldadexServiceStatusData.PermissionSyncRowVersion = maxQueuedVersion;
-            client.SaveServiceStatus();
+            elevatorService.VeldadexServiceStatusData.UserSyncRowVersion = lastUpdateTicks;
+            elevatorService.VeldadexServiceStatusData.PermissionSyncRowVersion = maxQueuedVersion;
+            elevatorService.SaveServiceStatus();
         }
 
         /// <summary>
@@ -82,14 +82,14 @@ namespace Singletons
             {
                 // The force flag is read before being cleared, so this run still honours a
                 // full-sync request while the next run starts incremental.
-                var startingState = client.VeldadexServiceStatusData.ForceFullSync;
+                var startingState = elevatorService.VeldadexServiceStatusData.ForceFullSync;
 
-                client.VeldadexServiceStatusData.ForceFullSync = false;
+                elevatorService.VeldadexServiceStatusData.ForceFullSync = false;
                 // The cleared flag is saved before syncing, so a failed sync is not retried as a
                 // full sync.
-                client.SaveServiceStatus();
+                elevatorService.SaveServiceStatus();
 
-                var liftConfigurationSync = new LiftConfigurationSync(client);
+                var liftConfigurationSync = new LiftConfigurationSync(elevatorService);
                 liftConfigurationSync.SyncBuildingConfiguration(startingState);
             }
             catch (Exception ex)
@@ -112,25 +112,25 @@ namespace Singletons
             // repeated identical calls trigger no refresh.
             if (previousState != RunningState || previousDescription != RunningStateInfo)
             {
-                client.RefreshStateAfterSettingsChange();
+                elevatorService.RefreshStateAfterSettingsChange();
             }
         }
 
         private void LogEvent(string message, Transitions transition, Levels level = Levels.Information)
         {
             // Reviews are stamped with local time, not UTC.
-            client.OrmSession.CurrentProvider.TrackReview(new Review(
+            elevatorService.OrmSession.CurrentProvider.TrackReview(new Review(
                 DateTime.Now,
-                client.OrmSession.ServerInstance?.Actor,
+                elevatorService.OrmSession.ServerInstance?.Actor,
                 transition,
                 level,
-                string.Format(ResourceStrings.FromMilliseconds(127929), client.ServiceSettings.Name, message),
+                string.Format(ResourceStrings.FromMilliseconds(127929), elevatorService.ServiceSettings.Name, message),
                 null));
         }
 
         public ReviewBuilder GetUpdates()
         {
-            return client.CreateReview().ThenApply(ConfigureUpdates);
+            return elevatorService.CreateReview().ThenApply(ConfigureUpdates);
         }
 
         /// <summary>
@@ -157,12 +157,12 @@ namespace Singletons
 
         private bool MatchesLiftFloor(LiftFloor liftFloor)
         {
-            return client.FloorMappings.ContainsKey(liftFloor.ID);
+            return elevatorService.FloorMappings.ContainsKey(liftFloor.ID);
         }
 
         private ReviewBuilder GetUpdateSource()
         {
-            return client.CreateReview();
+            return elevatorService.CreateReview();
         }
 
         private class PermissionEntry

@@ -24,7 +24,7 @@ namespace Singletons
             {
                 // Each review is stamped with its generation time only as it is added, so all
                 // reviews from one reload carry the time of this pass.
-                this.client.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
+                this.elevatorService.OrmSession.CurrentProvider.TrackReview(review.WithTimeGenerated().Build());
             }
         }
 
@@ -120,7 +120,7 @@ namespace Singletons
             {
                 // A floor with no mapping to a destination-control floor number is logged and
                 // skipped rather than failing the whole person.
-                if (!this.client.FloorMappings.TryGetValue(liftFloor.ID, out int veldadexFloorNumber))
+                if (!this.elevatorService.FloorMappings.TryGetValue(liftFloor.ID, out int veldadexFloorNumber))
                 {
                     Log.Write(LogLevel.Warning, string.Concat(new string[] {
                         ResourceStrings.FromMilliseconds(260640), liftFloor.Name, ResourceStrings.FromMilliseconds(260707), integritiUser.Name, ResourceStrings.FromMilliseconds(260732)

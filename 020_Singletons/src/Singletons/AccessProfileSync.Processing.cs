@@ -56,7 +56,7 @@ namespace Singletons
                     {
                         // Drops the parent links of a deleted object so a later lookup does not
                         // treat it as still linked.
-                        client.Cache.Parents.Remove(record.Key);
+                        elevatorService.Cache.Parents.Remove(record.Key);
 
                         var deleted = Change.Create(record, null);
 
@@ -69,9 +69,9 @@ namespace Singletons
 
                     // A key with no entry in Parents, and one whose set is empty, are handled the
                     // same way.
-                    if (!client.Cache.Parents.TryGetValue(record.Key, out parents) || !parents.Any())
+                    if (!elevatorService.Cache.Parents.TryGetValue(record.Key, out parents) || !parents.Any())
                     {
-                        client.Cache.Parents.Remove(record.Key);
+                        elevatorService.Cache.Parents.Remove(record.Key);
 
                         var orphaned = Change.Create(record, null);
 

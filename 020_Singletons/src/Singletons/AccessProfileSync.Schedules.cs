@@ -63,16 +63,16 @@ namespace Singletons
             long existingId = default;
             // found reports whether a previous id is already linked to this record; existingId is
             // only meaningful when found is true.
-            bool found = SingletonHolder0416.Invoke(StaticHolder084.Invoke(SingletonHolder69.Invoke(client)), SharedHolder087.Invoke(record), ref existingId);
+            bool found = SingletonHolder0416.Invoke(StaticHolder084.Invoke(SingletonHolder69.Invoke(elevatorService)), SharedHolder087.Invoke(record), ref existingId);
             HashSet<long> linkedIds = default;
 
             // Flags of zero marks a live record; any set flag is handled as a removal and unlinks
             // the record instead.
             if (record.Flags == 0)
             {
-                if (!InstanceHolder0484.Call(Sentinel31.Invoke(client.ServiceSettings)))
+                if (!InstanceHolder0484.Call(Sentinel31.Invoke(elevatorService.ServiceSettings)))
                 {
-                    TimePeriod timePeriod = InstanceHolder10713.Invoke(InstanceHolder75.Invoke(group), Sentinel31.Invoke(client.ServiceSettings)) as TimePeriod;
+                    TimePeriod timePeriod = InstanceHolder10713.Invoke(InstanceHolder75.Invoke(group), Sentinel31.Invoke(elevatorService.ServiceSettings)) as TimePeriod;
 
                     if (timePeriod != null)
                     {
@@ -104,7 +104,7 @@ namespace Singletons
                 // still runs.
                 if (found)
                 {
-                    if (SingletonHolder873.Invoke(SharedInstanceHolderAG.Invoke(SingletonHolder69.Invoke(client)), existingId, ref linkedIds))
+                    if (SingletonHolder873.Invoke(SharedInstanceHolderAG.Invoke(SingletonHolder69.Invoke(elevatorService)), existingId, ref linkedIds))
                     {
                         // The record is dropped from the old id's reverse set before that id is
                         // queued, keeping both link tables consistent.
@@ -114,7 +114,7 @@ namespace Singletons
                     SingletonHolder0936.Invoke(result, Singleton122.Call(existingId));
                 }
 
-                LiftHolder104.Invoke(StaticHolder084.Invoke(SingletonHolder69.Invoke(client)), SharedHolder087.Invoke(record));
+                LiftHolder104.Invoke(StaticHolder084.Invoke(SingletonHolder69.Invoke(elevatorService)), SharedHolder087.Invoke(record));
             }
 
             return result;
@@ -134,7 +134,7 @@ namespace Singletons
             }
 
             HashSet<long> holidayIds = default;
-            bool found = SingletonHolder873.Invoke(DefaultHolder070.Invoke(SingletonHolder69.Invoke(client)), SharedHolder087.Invoke(record), ref holidayIds);
+            bool found = SingletonHolder873.Invoke(DefaultHolder070.Invoke(SingletonHolder69.Invoke(elevatorService)), SharedHolder087.Invoke(record), ref holidayIds);
 
             List<DBObject> result = SentinelHolder006.Call();
 
@@ -167,7 +167,7 @@ namespace Singletons
                 {
                     foreach (long holidayId in holidayIds)
                     {
-                        if (SingletonHolder873.Invoke(SingletonHolder03711.Invoke(SingletonHolder69.Invoke(client)), holidayId, ref linkedIds))
+                        if (SingletonHolder873.Invoke(SingletonHolder03711.Invoke(SingletonHolder69.Invoke(elevatorService)), holidayId, ref linkedIds))
                         {
                             SharedHolder037.Invoke(linkedIds, SharedHolder087.Invoke(record));
                         }
@@ -176,7 +176,7 @@ namespace Singletons
                     }
                 }
 
-                StaticHolder132.Invoke(DefaultHolder070.Invoke(SingletonHolder69.Invoke(client)), SharedHolder087.Invoke(record));
+                StaticHolder132.Invoke(DefaultHolder070.Invoke(SingletonHolder69.Invoke(elevatorService)), SharedHolder087.Invoke(record));
 
                 return result;
             }
@@ -202,7 +202,7 @@ namespace Singletons
 
             foreach (long holidayId in remainingIds)
             {
-                if (SingletonHolder873.Invoke(SingletonHolder03711.Invoke(SingletonHolder69.Invoke(client)), holidayId, ref remainingLinkedIds))
+                if (SingletonHolder873.Invoke(SingletonHolder03711.Invoke(SingletonHolder69.Invoke(elevatorService)), holidayId, ref remainingLinkedIds))
                 {
                     SharedHolder037.Invoke(remainingLinkedIds, SharedHolder087.Invoke(record));
                 }
@@ -229,7 +229,7 @@ namespace Singletons
                     {
                         case DeletedEntity _:
                             {
-                                StaticHolder132.Invoke(SharedInstanceHolderAG.Invoke(SingletonHolder69.Invoke(client)), SharedHolder087.Invoke(record));
+                                StaticHolder132.Invoke(SharedInstanceHolderAG.Invoke(SingletonHolder69.Invoke(elevatorService)), SharedHolder087.Invoke(record));
 
                                 Change deletion = Change.Create(record, null);
 
@@ -253,9 +253,9 @@ namespace Singletons
                             {
                                 // A time period with no remaining linked groups is published as a
                                 // removal instead of an update.
-                                if (!SingletonHolder873.Invoke(SharedInstanceHolderAG.Invoke(SingletonHolder69.Invoke(client)), SharedHolder087.Invoke(record), ref linkedIds) || !Enumerable.Any(linkedIds))
+                                if (!SingletonHolder873.Invoke(SharedInstanceHolderAG.Invoke(SingletonHolder69.Invoke(elevatorService)), SharedHolder087.Invoke(record), ref linkedIds) || !Enumerable.Any(linkedIds))
                                 {
-                                    StaticHolder132.Invoke(SharedInstanceHolderAG.Invoke(SingletonHolder69.Invoke(client)), SharedHolder087.Invoke(record));
+                                    StaticHolder132.Invoke(SharedInstanceHolderAG.Invoke(SingletonHolder69.Invoke(elevatorService)), SharedHolder087.Invoke(record));
 
                                     Change removal = Change.Create(record, null);
 

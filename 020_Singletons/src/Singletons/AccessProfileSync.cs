@@ -2,7 +2,7 @@ namespace Singletons {
     public partial class AccessProfileSync : ISyncState, System.IDisposable {
         private System.Threading.Thread syncThread;
         private IXLAVO.Util.NonReEntrantTimer connectionTimer;
-        private VeldadexElevatorService2 client;
+        private VeldadexElevatorService2 elevatorService;
         private Veldadex1KClient veldadexClient;
         private CardBadgeHandler cardBadgeHandler;
         private bool isActive;
@@ -27,10 +27,10 @@ namespace Singletons {
         /// it.
         /// </summary>
         public AccessProfileSync(VeldadexElevatorService2 service, Veldadex1KClient veldadex1KClient, IXLAVO.Integriti.Common.Communication.Veldadex1KServiceData serviceData) {
-            client = service;
+            elevatorService = service;
             veldadexClient = veldadex1KClient;
             Holder26.InvokeStatic(this, SingletonHolder1358.InvokeStatic(InstanceHolder0763.Invoke(SingletonHolder69.Invoke(service)), SingletonHolder03113.Invoke(SingletonHolder69.Invoke(service))));
-            System.Collections.Generic.List<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship> groupRelationships = LiftHolder89.Invoke(client.ServiceSettings);
+            System.Collections.Generic.List<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship> groupRelationships = LiftHolder89.Invoke(elevatorService.ServiceSettings);
             System.Func<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship, object> groupSelector = AccessProfileSync.DelegateCache.groupControllerSelector;
             if (groupSelector == null) {
                 groupSelector = new System.Func<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship, object>(AccessProfileSync.DelegateCache.HolidaySelectors.SelectGroupControllerId);
@@ -38,7 +38,7 @@ namespace Singletons {
             }
             // Every selected id is cast to int when it is added, so a relationship whose
             // controller id is not a boxed int throws here and the constructor fails.
-            System.Collections.Generic.IEnumerator<object> controllerIds = FilteredEnumeratorFactory.Invoke(System.Linq.Enumerable.Union<object>(System.Linq.Enumerable.Select<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship, object>(groupRelationships, groupSelector), System.Linq.Enumerable.Select<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship, object>(StateHolder020.Invoke(client.ServiceSettings), AccessProfileSync.DelegateCache.accessBlockControllerSelector ?? (AccessProfileSync.DelegateCache.accessBlockControllerSelector = new System.Func<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship, object>(AccessProfileSync.DelegateCache.HolidaySelectors.SelectAccessBlockControllerId)))));
+            System.Collections.Generic.IEnumerator<object> controllerIds = FilteredEnumeratorFactory.Invoke(System.Linq.Enumerable.Union<object>(System.Linq.Enumerable.Select<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexGroupControllerRelationship, object>(groupRelationships, groupSelector), System.Linq.Enumerable.Select<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship, object>(StateHolder020.Invoke(elevatorService.ServiceSettings), AccessProfileSync.DelegateCache.accessBlockControllerSelector ?? (AccessProfileSync.DelegateCache.accessBlockControllerSelector = new System.Func<IXLAVO.Integriti.SharedTypes.DTO.Veldadex1KObjectControllerAssociations.VeldadexAccessBlockControllerRelationship, object>(AccessProfileSync.DelegateCache.HolidaySelectors.SelectAccessBlockControllerId)))));
             try {
                 while (SingletonHolder1179.Advance(controllerIds)) {
                     object controllerId = SingletonHolder0353.Invoke(controllerIds);
@@ -50,8 +50,8 @@ namespace Singletons {
                 }
             }
             cardBadgeHandler = new CardBadgeHandler(service);
-            if (ComponentSlot032.Invoke(client.ServiceSettings) != null) {
-                cardCodec = new IXLAVO.Integriti.DbObjects.CodeSnippetCardCodec(ComponentSlot032.Invoke(client.ServiceSettings));
+            if (ComponentSlot032.Invoke(elevatorService.ServiceSettings) != null) {
+                cardCodec = new IXLAVO.Integriti.DbObjects.CodeSnippetCardCodec(ComponentSlot032.Invoke(elevatorService.ServiceSettings));
             }
             // Both skip marks start from the service's persisted state and are only read later on,
             // so records at or below these values are never queued again by this object.
@@ -76,7 +76,7 @@ namespace Singletons {
         }
         public System.Guid ClientId {
             get {
-                return Sentinel134.Invoke(client);
+                return Sentinel134.Invoke(elevatorService);
             }
         }
         /// <summary>
