@@ -38,7 +38,7 @@ namespace IXLAVO.Integriti.IntegritiPlatformDefinitions
         MOD_NONE = 0xFF,
         UNKNOWN_MOD_TYPE = MOD_NONE,
         MOD_TYPE_INVALID = MOD_NONE,
-        // Codes of the emulator's (006) module settings (ModuleElement, ModuleConfig), numbered as they read them.
+        // Codes of the emulator's (006) module settings (InputElement, AuxiliaryElement), numbered as they read them.
         MOD_TYPES_T_0_UNDEFINED = 0,
         MOD_TYPES_T_1_IIC = 1,
         MOD_TYPES_T_2_RS485 = 2,

@@ -6,7 +6,7 @@ using Xunit;
 namespace Security.Tests
 {
     /// <summary>
-    /// The emulator reading a module's settings from the export (Emulator.ModuleElement).
+    /// The emulator reading a module's settings from the export (Emulator.InputElement).
     /// </summary>
     public class EmulatorModuleSettingsTests
     {
@@ -21,7 +21,7 @@ namespace Security.Tests
         [Fact]
         public void ModuleTypeCodeAndNumbersAreRead()
         {
-            var module = new ModuleElement("1", "bus", "refs", Data("19", "4", "7"));
+            var module = new InputElement("1", "bus", "refs", Data("19", "4", "7"));
 
             Assert.Equal(MOD_TYPES_T.MOD_TYPES_T_19_DOOR, module.ModuleType);
             Assert.Equal((byte)19, (byte)module.ModuleType);
@@ -32,7 +32,7 @@ namespace Security.Tests
         [Fact]
         public void UnlistedTypeCodeAndOutOfRangePointLeaveDefaults()
         {
-            var module = new ModuleElement("1", "bus", "refs", Data("14", "4", "300"));
+            var module = new InputElement("1", "bus", "refs", Data("14", "4", "300"));
 
             Assert.Equal(default(MOD_TYPES_T), module.ModuleType);
             Assert.Equal(0, module.PointNumber);

@@ -43,7 +43,7 @@ namespace Emulator
         {
             aux = new AUX_T();
             var door = Registry.GetItems(ConfigRegistry.Door)?.OfType<DoorElement>().FirstOrDefault(d => d.DoorNumber == (byte)entity.m_door.m_num);
-            var output = door == null ? null : Registry.GetItems(ConfigRegistry.Auxiliary)?.OfType<ModuleConfig>().FirstOrDefault(a => a.Label == door.LockAux);
+            var output = door == null ? null : Registry.GetItems(ConfigRegistry.Auxiliary)?.OfType<AuxiliaryElement>().FirstOrDefault(a => a.Label == door.LockAux);
             if (output == null)
                 return false;
 

@@ -41,26 +41,26 @@ namespace Emulator
 
             if (c.Registry.HasKey("Input"))
             {
-                foreach (ModuleElement inputElement in c.Registry.GetItems("Input"))
+                foreach (InputElement inputElement in c.Registry.GetItems("Input"))
                 {
                     Inputs.Add(new InputEntry(inputElement.ModuleType, inputElement.ModuleNumber, inputElement.PointNumber));
                 }
             }
             if (c.Registry.HasKey("Area"))
             {
-                foreach (InputGroupConfig areaConfig in c.Registry.GetItems("Area"))
+                foreach (AreaElement areaConfig in c.Registry.GetItems("Area"))
                 {
                     // Channel number zero and areas not in use are skipped, so no door can link to
                     // them.
                     if (areaConfig.ChannelNumber != 0 && areaConfig.IsInUse)
                     {
                         AreaEntry areaEntry = new AreaEntry(areaConfig.ChannelNumber);
-                        foreach (InputGroupConfig.InputEntry member in areaConfig.Entries)
+                        foreach (AreaElement.InputEntry member in areaConfig.Entries)
                         {
                             // Area members are matched by input label and then by module type,
                             // module number and point number, so an area can only hold inputs
                             // already added above.
-                            ModuleElement moduleElement = c.Registry.GetItems("Input").FirstOrDefault((ConfigElement element) => element.Label.Equals(member.Name)) as ModuleElement;
+                            InputElement moduleElement = c.Registry.GetItems("Input").FirstOrDefault((ConfigElement element) => element.Label.Equals(member.Name)) as InputElement;
                             if (moduleElement != null)
                             {
                                 // Module and point numbers are cast to byte before comparing, so
@@ -166,9 +166,9 @@ namespace Emulator
 
             if (c.Registry.HasKey("IntelligentReaderModule"))
             {
-                foreach (DoorPairElement moduleElement in c.Registry.GetItems("IntelligentReaderModule"))
+                foreach (IntelligentReaderModuleElement moduleElement in c.Registry.GetItems("IntelligentReaderModule"))
                 {
-                    DoorPairElement ireaderModuleConfig = (DoorPairElement)moduleElement;
+                    IntelligentReaderModuleElement ireaderModuleConfig = (IntelligentReaderModuleElement)moduleElement;
                     byte uid;
                     // Up to four doors per module: door 1 and door 2, each with a primary and a
                     // secondary reader label.

@@ -81,9 +81,9 @@ namespace Emulator
                         // area; one area with entries is enough to suppress it.
                         bool aanyAreasInputProgrammed = false;
 
-                        // The foreach casts every "Area" item to InputGroupConfig, so an item of
+                        // The foreach casts every "Area" item to AreaElement, so an item of
                         // another type stored under that key throws InvalidCastException.
-                        foreach (InputGroupConfig o in c.GetItems("Area"))
+                        foreach (AreaElement o in c.GetItems("Area"))
                         {
                             if (o.Entries.Count > 0)
                             {
@@ -359,21 +359,21 @@ namespace Emulator
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new InputGroupConfig("Area", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new AreaElement("Area", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "Auxiliary":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new ModuleConfig("Auxiliary", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new AuxiliaryElement("Auxiliary", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "Input":
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new ModuleElement("Input", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new InputElement("Input", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "DoorType":
@@ -535,7 +535,7 @@ namespace Emulator
                     c = findController(objNode);
                     if (c != null)
                     {
-                        c.AddItem(new DoorPairElement("IntelligentReaderModule", nameNode.Value, addrNode.Value, objNode));
+                        c.AddItem(new IntelligentReaderModuleElement("IntelligentReaderModule", nameNode.Value, addrNode.Value, objNode));
                     }
                     break;
                 case "RadioExpanderModule":

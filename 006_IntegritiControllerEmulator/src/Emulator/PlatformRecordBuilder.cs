@@ -97,7 +97,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (InputGroupConfig areaDef in registry.GetItems("Area"))
+            foreach (AreaElement areaDef in registry.GetItems("Area"))
             {
                 WELLEVIO_NORLE_FDATA_T entry = default(WELLEVIO_NORLE_FDATA_T);
 
@@ -298,7 +298,7 @@ namespace Emulator
             // Intelligent reader module built-in inputs
             if (registry.HasKey("IntelligentReaderModule"))
             {
-                foreach (DoorPairElement readerDef in registry.GetItems("IntelligentReaderModule"))
+                foreach (IntelligentReaderModuleElement readerDef in registry.GetItems("IntelligentReaderModule"))
                 {
                     dataList = new List<WELLEVIO_NORLE_FDATA_T>();
                     totalDataSize = 0;
@@ -732,7 +732,7 @@ namespace Emulator
             // Intelligent reader module built-in inputs
             if (registry.HasKey("IntelligentReaderModule"))
             {
-                foreach (DoorPairElement readerDef in registry.GetItems("IntelligentReaderModule"))
+                foreach (IntelligentReaderModuleElement readerDef in registry.GetItems("IntelligentReaderModule"))
                 {
                     dataList = new List<WELLEVIO_NORLE_FDATA_T>();
                     totalDataSize = 0;
@@ -838,7 +838,7 @@ namespace Emulator
             List<WELLEVIO_NORLE_FDATA_T> dataList = new List<WELLEVIO_NORLE_FDATA_T>();
             int totalDataSize = 0;
 
-            foreach (DoorPairElement moduleDef in registry.GetItems("IntelligentReaderModule"))
+            foreach (IntelligentReaderModuleElement moduleDef in registry.GetItems("IntelligentReaderModule"))
             {
                 if (moduleDef.DoorNumber != 0)
                 {

@@ -21,7 +21,7 @@ namespace IntegritiControllerEmulator
 				return;
 
 			var areaStatusList = new System.Collections.Generic.List<StatusParent>();
-			foreach (InputGroupConfig area in (m_controller as ControllerConfig).Registry.GetItems("Area"))
+			foreach (AreaElement area in (m_controller as ControllerConfig).Registry.GetItems("Area"))
 			{
 				// The area's own channel number becomes the area number. Numbers are not
 				// renumbered from 1.
@@ -44,7 +44,7 @@ namespace IntegritiControllerEmulator
                 foreach (ReaderModuleElement rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
                     SendRdrAuxs(rdr.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("IntelligentReaderModule"))
-                foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Registry.GetItems("IntelligentReaderModule"))
+                foreach (IntelligentReaderModuleElement irdr in ((ControllerConfig)m_controller).Registry.GetItems("IntelligentReaderModule"))
                     SendIRdrAuxs(irdr.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("ExpanderModule"))
                 foreach (ExpanderModuleElement exp in ((ControllerConfig)m_controller).Registry.GetItems("ExpanderModule"))
@@ -82,7 +82,7 @@ namespace IntegritiControllerEmulator
                 foreach (ReaderModuleElement rdr in ((ControllerConfig)m_controller).Registry.GetItems("ReaderModule"))
                     SendRdrInputs(rdr.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("IntelligentReaderModule"))
-                foreach (DoorPairElement irdr in ((ControllerConfig)m_controller).Registry.GetItems("IntelligentReaderModule"))
+                foreach (IntelligentReaderModuleElement irdr in ((ControllerConfig)m_controller).Registry.GetItems("IntelligentReaderModule"))
                     SendIRdrInputs(irdr.DoorNumber);
             if (((ControllerConfig)m_controller).Registry.HasKey("ExpanderModule"))
                 foreach (ExpanderModuleElement exp in ((ControllerConfig)m_controller).Registry.GetItems("ExpanderModule"))
@@ -125,7 +125,7 @@ namespace IntegritiControllerEmulator
 			moduleStatus = new System.Collections.Generic.List<StatusParent>();
 			if ((this.m_controller as ControllerConfig).Registry.HasKey("IntelligentReaderModule"))
 			{
-				foreach (DoorPairElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("IntelligentReaderModule"))
+				foreach (IntelligentReaderModuleElement rdr in (this.m_controller as ControllerConfig).Registry.GetItems("IntelligentReaderModule"))
 				{
 					moduleStatus.Add(CreateModuleState(MOD_TYPES_T.MODULE_TYPE_INTELLIGENT_READER, rdr.DoorNumber, true, true));
 				}

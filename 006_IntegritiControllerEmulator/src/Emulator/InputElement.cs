@@ -4,14 +4,14 @@ using System.Xml;
 namespace Emulator
 {
     /// <summary>
-    /// Module config item holding its type, module number and point number from the export.
+    /// Input config item holding its module type, module number and point number from the export.
     /// </summary>
-    public sealed class ModuleElement : ConfigElement
+    public sealed class InputElement : ConfigElement
     {
         private byte modNum;
         private byte pointNum;
 
-        public ModuleElement(string reference, string alias, string label, XmlNode node)
+        public InputElement(string reference, string alias, string label, XmlNode node)
             : base(reference, alias, label)
         {
             IsInUse = true;

@@ -7,9 +7,9 @@ using System.Xml;
 namespace Emulator
 {
     /// <summary>
-    /// Input module class for Integriti controller emulator
+    /// Area config item for the Integriti controller emulator
     /// </summary>
-    public sealed class InputGroupConfig : ConfigElement
+    public sealed class AreaElement : ConfigElement
     {
         #region Private constants
         /// <summary>
@@ -47,25 +47,25 @@ namespace Emulator
         /// <param name="obRef">Objects reference</param>
         /// <param name="iName">Integer name</param>
         /// <param name="sName">Short name</param>
-        public InputGroupConfig(String obRef, String iName, String sName, XmlNode dataXml) : base (obRef, iName, sName)
+        public AreaElement(String obRef, String iName, String sName, XmlNode dataXml) : base (obRef, iName, sName)
         {
             // Every input group counts as in use, whatever the data holds.
             IsInUse = true;
 
             // With no Inputs child, or a null dataXml as far as FindChild allows, the constructor
             // leaves Entries empty.
-            XmlNode defSettingsNode = ExportLoader.FindChild(dataXml, InputGroupConfig.ModuleNodeTag);
+            XmlNode defSettingsNode = ExportLoader.FindChild(dataXml, AreaElement.ModuleNodeTag);
             if (defSettingsNode != null)
             {
                 foreach (XmlNode subNode in defSettingsNode.ChildNodes)
                 {
                     // Only RefInputArea children are read; any other child under Inputs is
                     // skipped.
-                    if (subNode.Name.Equals(InputGroupConfig.InputAreaNodeTag))
+                    if (subNode.Name.Equals(AreaElement.InputAreaNodeTag))
                     {
                         // The area reference sits under an Input child, while the process group is
                         // a sibling of that Input child, under the same RefInputArea.
-                        XmlNode areaNode = ExportLoader.FindChild(subNode, InputGroupConfig.ModuleChildNodeTag);
+                        XmlNode areaNode = ExportLoader.FindChild(subNode, AreaElement.ModuleChildNodeTag);
                         if (areaNode != null)
                         {
                             string areaRef = "";
@@ -82,7 +82,7 @@ namespace Emulator
                             // RefInputArea.
                             if(!string.IsNullOrEmpty(areaRef))
                             {
-                                XmlNode processGroupNode = ExportLoader.FindChild(subNode, InputGroupConfig.ProcessGroupNodeTag);
+                                XmlNode processGroupNode = ExportLoader.FindChild(subNode, AreaElement.ProcessGroupNodeTag);
                                 if (processGroupNode != null)
                                 {
                                     XmlNode nameNode = ExportLoader.FindChild(processGroupNode, RefTag);

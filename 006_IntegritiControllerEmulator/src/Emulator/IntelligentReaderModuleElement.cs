@@ -3,9 +3,10 @@ using System.Xml;
 namespace Emulator
 {
     /// <summary>
-    /// Door pair config item: Door1 and Door2 give the primary pair, Door3 and Door4 the secondary.
+    /// Intelligent reader module config item: Door1 and Door2 give the primary pair, Door3 and Door4
+    /// the secondary.
     /// </summary>
-    public sealed class DoorPairElement : DoorPanelBase
+    public sealed class IntelligentReaderModuleElement : DoorPanelBase
     {
         private const string DOOR3 = "Door3";
         private const string DOOR4 = "Door4";
@@ -18,7 +19,7 @@ namespace Emulator
         private string door1SecondaryStr = "";
         private string door2SecondaryStr = "";
 
-        public DoorPairElement(string reference, string alias, string label, XmlNode node)
+        public IntelligentReaderModuleElement(string reference, string alias, string label, XmlNode node)
             : base(reference, alias, label)
         {
             // Door1 fills Door1Primary from the Id of its Ref child. A missing node or Ref keeps

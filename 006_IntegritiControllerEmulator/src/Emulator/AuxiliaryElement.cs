@@ -8,26 +8,26 @@ using IXLAVO.Integriti.IntegritiPlatformDefinitions;
 namespace Emulator
 {
     /// <summary>
-    /// Holds the type, module number and point number of a module.
+    /// Auxiliary config item: the type, module number and point number of its module.
     /// </summary>
-    public sealed class ModuleConfig : ConfigElement
+    public sealed class AuxiliaryElement : ConfigElement
     {
         #region Private fields
 
         /// <summary>
         /// Module type
         /// </summary>
-        private MOD_TYPES_T door_module_type;
+        private MOD_TYPES_T module_type;
 
         /// <summary>
         /// Module number
         /// </summary>
-        private byte door_module_number;
+        private byte module_number;
 
         /// <summary>
         /// Point number
         /// </summary>
-        private byte door_point_number;
+        private byte point_number;
 
         #endregion Private fields
 
@@ -38,7 +38,7 @@ namespace Emulator
         /// <param name="obRef">Objects reference</param>
         /// <param name="iName">Integer name</param>
         /// <param name="sName">Short name</param>
-        public ModuleConfig(String obRef, String iName, String sName, XmlNode dataXml) : base(obRef, iName, sName)
+        public AuxiliaryElement(String obRef, String iName, String sName, XmlNode dataXml) : base(obRef, iName, sName)
         {
             // Every module counts as in use, whatever the data holds.
             IsInUse = true;
@@ -179,10 +179,10 @@ namespace Emulator
         /// </summary>
         public MOD_TYPES_T ModuleKind
         {
-            get { return door_module_type; }
+            get { return module_type; }
             private set
             {
-                door_module_type = value;
+                module_type = value;
             }
         }
 
@@ -191,10 +191,10 @@ namespace Emulator
         /// </summary>
         public byte ModuleNumber
         {
-            get { return door_module_number; }
+            get { return module_number; }
             private set
             {
-                door_module_number = value;
+                module_number = value;
             }
         }
 
@@ -203,10 +203,10 @@ namespace Emulator
         /// </summary>
         public byte PointNumber
         {
-            get { return door_point_number; }
+            get { return point_number; }
             private set
             {
-                door_point_number = value;
+                point_number = value;
             }
         }
         #endregion Public properties
