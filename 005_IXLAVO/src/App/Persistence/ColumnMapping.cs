@@ -82,7 +82,8 @@ namespace App.Persistence
             {
                 return;
             }
-            // Unlike ApplyValueToUpdate, this path passes the value with UseRawSQL set.
+            // Unlike ApplyValueToUpdate, this path passes the value as a default: it is a parameter of
+            // the insert only, never of the update.
             _sqlInsertStatement.AddColumnValue( this.Column , this.GetPropertyValue(value), isDefault: true );
         }
     }
