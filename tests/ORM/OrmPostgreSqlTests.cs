@@ -363,6 +363,15 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void LateBoundExpressionUnderANotIsCollected()
+        {
+            var late = new LateBoundExpression(Filter.Equal("Name", "a"), typeof(object), typeof(OrmWidget));
+            var visitor = new LateBoundExpressionVisitor();
+            Filter.Not(late).Accept(visitor);
+            Assert.Same(late, Assert.Single(visitor.LateBoundExpressions));
+        }
+
+        [Fact]
         public void MessagingStartFailsAgainAfterAFailedStart()
         {
             var messaging = new IXLAVO.ORM.Driver.PostgreSQL.Messaging.ServiceBrokerMessaging(

@@ -44,6 +44,7 @@ namespace IXLAVO.ORM.Criteria
 
         public object VisitNotExpression(NotExpression expr)
         {
+            expr.Expression.Accept(this);
             return expr;
         }
 
