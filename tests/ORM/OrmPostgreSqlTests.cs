@@ -372,6 +372,19 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void MssqlSelectGroupsBeforeItSorts()
+        {
+            var query = new IXLAVO.ORM.Query.SelectQuery { SortExpression = new SortExpression("Name", SortOrder.Ascending), GroupBy = new List<string> { "Name" } };
+            query.AddColumn("Name");
+            query.Tables.Add("OrmWidget");
+            IDBDriver driver = new IXLAVO.ORM.Driver.MSSQL.MSSQLDBDriver();
+            using (var command = driver.CreateSelectCommand(new IXLAVO.ORM.DDL.DDLSchema(), new System.Data.SqlClient.SqlConnection(), query))
+            {
+                Assert.EndsWith(" GROUP BY Name ORDER BY Name ASC", command.CommandText);
+            }
+        }
+
+        [Fact]
         public void MessagingStartFailsAgainAfterAFailedStart()
         {
             var messaging = new IXLAVO.ORM.Driver.PostgreSQL.Messaging.ServiceBrokerMessaging(

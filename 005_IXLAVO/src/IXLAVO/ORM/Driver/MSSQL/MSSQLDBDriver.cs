@@ -853,15 +853,15 @@ namespace IXLAVO.ORM.Driver.MSSQL
                 builder.Append(" WHERE ");
                 builder.Append(BuildWhereClause(schema, dbCommand, parameters, query.FilterExpression));
             }
-            if (query.SortExpression != null && !query.SortExpression.IsEmpty())
-            {
-                builder.Append(" ORDER BY ");
-                builder.Append(BuildOrderByClause(schema, dbCommand, parameters, query.SortExpression));
-            }
             if (query.GroupBy != null && query.GroupBy.Any())
             {
                 builder.Append(" GROUP BY ");
                 builder.Append(string.Join(", ", query.GroupBy));
+            }
+            if (query.SortExpression != null && !query.SortExpression.IsEmpty())
+            {
+                builder.Append(" ORDER BY ");
+                builder.Append(BuildOrderByClause(schema, dbCommand, parameters, query.SortExpression));
             }
             return builder.ToString();
         }
