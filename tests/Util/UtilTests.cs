@@ -319,6 +319,29 @@ namespace Security.Tests
             Assert.Equal("Anna", gate.Out.Holder);
         }
 
+        public class Reader { public Type Kind; public int Number; }
+
+        // SerializationCore writes and reads the compact format directly; its constructors are internal.
+        static object CoreRoundTrip(object graph, System.Runtime.Serialization.ISurrogateSelector selector = null)
+        {
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            object Context(SerializationMode mode) => Activator.CreateInstance(typeof(Formatter).Assembly.GetType("IXLAVO.Util.CompactSerializer.SerializationContext"),
+                new object[] { mode, new System.Runtime.Serialization.StreamingContext(), new FieldAccessorCache(), new TypeNameCache(), selector });
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            ((SerializationCore)Activator.CreateInstance(typeof(SerializationCore), flags, null, new object[] { writer, Context(SerializationMode.Serialize) }, null)).SerializeObject(graph);
+            stream.Position = 0;
+            return ((SerializationCore)Activator.CreateInstance(typeof(SerializationCore), flags, null, new object[] { new BinaryReader(stream), Context(SerializationMode.Deserialize) }, null)).DeserializeObject();
+        }
+
+        [Fact]
+        public void CompactSerializationCoreReadsANullTypeField()
+        {
+            var reader = (Reader)CoreRoundTrip(new Reader { Kind = null, Number = 7 });
+            Assert.Null(reader.Kind);
+            Assert.Equal(7, reader.Number);
+        }
+
         [Fact]
         public void NullableTargetsAndNullTypesConvert()
         {

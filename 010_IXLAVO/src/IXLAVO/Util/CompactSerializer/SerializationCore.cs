@@ -213,6 +213,10 @@ namespace IXLAVO.Util.CompactSerializer {
 
         private Type ReadType() {
             PayloadType payloadType = ReadPayloadType();
+            if (PayloadType.NULL == payloadType) {
+                return null;
+            }
+
             string assemblyName;
             if (PayloadType.ASSEMBLY_BACKREFERENCE == payloadType) {
                 assemblyName = serializationContext.GetCachedAssemblyName(reader.ReadInt32());
