@@ -343,6 +343,21 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void CompactSerializationCoreKeepsSharedValuesAfterSurrogatesAndDates()
+        {
+            var selector = new System.Runtime.Serialization.SurrogateSelector();
+            selector.AddSurrogate(typeof(Gate), new System.Runtime.Serialization.StreamingContext(), new GateSurrogate());
+            var anna = new Badge { Holder = "Anna", Number = 7 };
+
+            var gate = (Gate)CoreRoundTrip(new Gate { In = anna, Out = anna }, selector);
+            var row = (object[])CoreRoundTrip(new object[] { DateTime.Today, anna, anna });
+
+            Assert.Same(gate.In, gate.Out);
+            Assert.Same(row[1], row[2]);
+            Assert.Equal(DateTime.Today, row[0]);
+        }
+
+        [Fact]
         public void NullableTargetsAndNullTypesConvert()
         {
             Assert.Equal(5, Misc.ConvertFromString("5", typeof(int?)));

@@ -145,12 +145,12 @@ namespace IXLAVO.Util.CompactSerializer {
                 var surrogate = serializationContext.GetSurrogate(type);
                 if (surrogate != null) {
                     object graph = FormatterServices.GetUninitializedObject(type);
-                    SerializationInfo info = ReadObjectInfo(type);
-                    graph = surrogate.SetObjectData(graph, info, serializationContext.Context, null);
                     if (type.IsClass) {
                         serializationContext.CacheObject(graph);
                     }
 
+                    SerializationInfo info = ReadObjectInfo(type);
+                    graph = surrogate.SetObjectData(graph, info, serializationContext.Context, null);
                     return graph;
                 } else if (typeof(ISerializable).IsAssignableFrom(type)) {
                     return ReadObjectGraphFromSerializationInfo(type);
@@ -176,7 +176,10 @@ namespace IXLAVO.Util.CompactSerializer {
 
         private object ReadObjectGraphFromSerializationInfo(Type type) {
             var obj = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(type);
-            int objId = serializationContext.CacheObject(obj);
+            if (type.IsClass) {
+                int objId = serializationContext.CacheObject(obj);
+            }
+
             SerializationInfo info = ReadObjectInfo(type);
             object result = serializationContext.ConstructSerializable(type, obj, info);
             // This deserializer will call IDeserializationCallback before deserializing all nested graphs
