@@ -5,11 +5,11 @@ namespace Utilities {
         return null;
       }
       phoneNumber = CommonHelpers.ExtractDigits(phoneNumber);
-      // Only a 10-digit number with a leading 0 changes: "0298765432" becomes "1298765432"; other
+      // Only a 10-digit number with a leading 0 changes: "0298765432" becomes "61298765432"; other
       // inputs are returned as ExtractDigits leaves them.
       if (phoneNumber.Length == 10) {
         if (phoneNumber.StartsWith("0")) {
-          return "1" + phoneNumber.Substring(1);
+          return "61" + phoneNumber.Substring(1);
         }
       }
       return phoneNumber;
