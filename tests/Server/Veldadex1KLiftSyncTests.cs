@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.Serialization;
+using IXLAVO.Integriti.Common.Communication;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs;
 using Singletons;
@@ -38,6 +44,31 @@ namespace Security.Tests
 
             // A value with a hex length prefix: 0x1A = 26 bits, so the last 7 characters are kept.
             Assert.Equal("ABCDEF1", AccessProfileSync.ExtractCardValue("1A0000000000000000ABCDEF1"));
+        }
+
+        [Fact]
+        public void MediaList_ExpiredMobilePassIsSentWithItsExpiry()
+        {
+            // A card kind that is a mobile pass, made at run time so that this assembly's model
+            // (the schema tests') gains no mapped type.
+            var phoneCard = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PhoneCards"), AssemblyBuilderAccess.Run)
+                .DefineDynamicModule("PhoneCards").DefineType("PhoneCard", TypeAttributes.Public, typeof(Card), new[] { typeof(MobilePass) });
+            phoneCard.DefineDefaultConstructor(MethodAttributes.Public);
+            var card = (Card)Activator.CreateInstance(phoneCard.CreateType());
+            var template = new CardTemplate();
+            template.CustomFieldAccessor.SetValue(7, "mobile");
+            var expiry = new DateTimeOffset(2020, 1, 2, 3, 4, 5, TimeSpan.Zero);
+            card.CardNumber = "12";
+            card.CardType = template;
+            card.ExpiryDateTime = expiry;
+            var user = new User { Cards = new List<Card> { card } };
+            var sync = (AccessProfileSync)FormatterServices.GetUninitializedObject(typeof(AccessProfileSync));
+            typeof(AccessProfileSync).GetField("veldadexClient", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(sync, new Veldadex1KClient(new Veldadex1KElevatorIntegrationServiceSettings { VeldadexCF_VeldadexMediaType = "7" }, null));
+
+            var media = (List<Media>)typeof(AccessProfileSync).GetMethod("BuildMediaList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sync, new object[] { user });
+
+            Assert.Equal(expiry, Assert.Single(media).ExpirationIntegrityToken);
         }
     }
 }

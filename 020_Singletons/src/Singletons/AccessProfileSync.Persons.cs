@@ -214,9 +214,10 @@ namespace Singletons
                         Type = mediaType,
                     };
 
-                    // Expired cards get no expiration token; round-tripping through Unix seconds
+                    // An expiry of MinValue means none was set, so no expiration token is sent; an
+                    // expiry already past is sent as it is. Round-tripping through Unix seconds
                     // truncates the time to whole seconds, e.g. 10:00:05.9 becomes 10:00:05.
-                    media.ExpirationIntegrityToken = card.ExpiryDateTime > DateTimeOffset.Now
+                    media.ExpirationIntegrityToken = card.ExpiryDateTime != DateTimeOffset.MinValue
                                                      ? DateTimeOffset.FromUnixTimeSeconds(card.ExpiryDateTime.ToUnixTimeSeconds())
                                                      : default(DateTimeOffset?);
 
