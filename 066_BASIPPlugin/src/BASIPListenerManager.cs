@@ -152,13 +152,13 @@ namespace BASIPPlugin
                     SendResponse(requestContainer, JsonConvert.SerializeObject(errorMessage), HttpStatusCode.NotFound);
                     return;
                 }
-                if (data.login != clientInfo.Name)
+                if (data.login != clientInfo.Name || (data.password ?? string.Empty) != (clientInfo.ServerPassword ?? string.Empty))
                 {
                     var errorEvent = new BASIPErrorEventArgs();
-                    errorEvent.message = "Process Login Invalid UserName";
+                    errorEvent.message = "Process Login Invalid UserName or Password";
                     errorEvent.SourceIPAddress = RequestContext(requestContainer).RemoteEndPoint.Address.ToString();
                     var errorMessage = new BASIPErrorMessage();
-                    errorMessage.message = "Process Login Invalid UserName";
+                    errorMessage.message = "Process Login Invalid UserName or Password";
                     SendResponse(requestContainer, JsonConvert.SerializeObject(errorMessage), HttpStatusCode.Unauthorized);
                     RaiseOnErrorEvent(new EventArgs<BASIPErrorEventArgs>(errorEvent));
                     return;

@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using BASIPPlugin;
+using IXLAVO.Integration.Util;
 using IXLAVO.Integriti.Integration.Interface;
 using IXLAVO.Integriti.Integration.Interface.InterfaceTypes;
 using Xunit;
@@ -167,6 +170,26 @@ namespace Security.Tests
 
                 Assert.Contains("up to date firmware", Assert.ThrowsAny<Exception>(() => description.SetIntercomPointVolume(device, 50)).Message);
                 Assert.Equal(new[] { "POST /bas-ip/api/v1.0//api/intercom/volume {\"volume_level\":3}" }, panel.Requests);
+            }
+        }
+
+        [Fact]
+        public void ListenerLoginNeedsTheEventMonitoringPassword()
+        {
+            var socket = new TcpListener(IPAddress.Loopback, 0);
+            socket.Start();
+            string prefix = "http://127.0.0.1:" + ((IPEndPoint)socket.LocalEndpoint).Port + "/";
+            socket.Stop();
+            using (var listener = new BASIPListenerManager(new[] { prefix }, "secret", new LoggingOracle("Test"), HttpListenerManager.SecurityTypes.Bearer))
+            using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) })
+            {
+                listener.AddClient(new IntercomConnectionDetails { Address = "127.0.0.1", Name = "admin", ServerPassword = "secret" });
+                Assert.True(listener.Start());
+                Func<string, HttpStatusCode> login = body => client.PostAsync(prefix + "login", new StringContent(body)).Result.StatusCode;
+
+                Assert.Equal(HttpStatusCode.Unauthorized, login("{\"login\":\"admin\",\"password\":\"wrong\"}"));
+                Assert.Equal(HttpStatusCode.OK, login("{\"login\":\"admin\",\"password\":\"secret\"}"));
+                listener.Stop();
             }
         }
     }
