@@ -169,7 +169,7 @@ namespace BASIPPlugin
             m_bearerAuthenticationData.TokenExpiryTime =
                 DateTimeOffset.Now.Add(BearerTokenLifeSpan);
             m_bearerAuthenticationData.RefreshToken = Guid.NewGuid().ToString();
-            m_bearerAuthenticationData.RefreshTokenExpiryTime = DateTimeOffset.Now.Add(BearerTokenLifeSpan);
+            m_bearerAuthenticationData.RefreshTokenExpiryTime = DateTimeOffset.Now.Add(RefreshTokenLifeSpan);
             var resultMessage = new BASIPPluginAuthenticationResponse();
             resultMessage.token = m_bearerAuthenticationData.Token;
             resultMessage.refresh = m_bearerAuthenticationData.RefreshToken;

@@ -192,5 +192,25 @@ namespace Security.Tests
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void ListenerRefreshWorksAfterTheBearerTokenExpired()
+        {
+            var socket = new TcpListener(IPAddress.Loopback, 0);
+            socket.Start();
+            string prefix = "http://127.0.0.1:" + ((IPEndPoint)socket.LocalEndpoint).Port + "/";
+            socket.Stop();
+            using (var listener = new BASIPListenerManager(new[] { prefix }, "", new LoggingOracle("Test"), HttpListenerManager.SecurityTypes.Bearer) { BearerTokenLifeSpan = TimeSpan.Zero })
+            using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) })
+            {
+                listener.AddClient(new IntercomConnectionDetails { Address = "127.0.0.1", Name = "admin" });
+                Assert.True(listener.Start());
+                var tokens = Newtonsoft.Json.JsonConvert.DeserializeObject<BASIPPluginAuthenticationResponse>(
+                    client.PostAsync(prefix + "login", new StringContent("{\"login\":\"admin\"}")).Result.Content.ReadAsStringAsync().Result);
+
+                Assert.Equal(HttpStatusCode.OK, client.PostAsync(prefix + "refresh", new StringContent("{\"token\":\"" + tokens.refresh + "\"}")).Result.StatusCode);
+                listener.Stop();
+            }
+        }
     }
 }
