@@ -385,6 +385,22 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void GroupedQuerySumsEachGroup()
+        {
+            string tag = "g" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SaveNew(tag, 2);
+            SaveNew(tag, 3);
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                var row = (IDictionary<string, object>)Assert.Single(session.CreateQuery<OrmWidget>()
+                    .Where(Filter.Equal("Name", tag))
+                    .GroupBy(new QueryColumn("Name"), new QueryColumn("Quantity", "Total", AggregateFunction.Sum)));
+                Assert.Equal(5L, Convert.ToInt64(row["Total"]));
+            }
+        }
+
+        [Fact]
         public void MessagingStartFailsAgainAfterAFailedStart()
         {
             var messaging = new IXLAVO.ORM.Driver.PostgreSQL.Messaging.ServiceBrokerMessaging(

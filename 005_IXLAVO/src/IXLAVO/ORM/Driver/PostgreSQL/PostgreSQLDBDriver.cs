@@ -818,6 +818,12 @@ namespace IXLAVO.ORM.Driver.PostgreSQL
                 completeCommand.Append(GetControlExpressionForCommandText(schema, dbCommand, paramCounter, selectExpression.FilterExpression));
             }
 
+            if (selectExpression.GroupBy != null && selectExpression.GroupBy.Count > 0)
+            {
+                completeCommand.Append(" GROUP BY ");
+                completeCommand.Append(string.Join(", ", selectExpression.GroupBy));
+            }
+
             if (selectExpression.SortExpression != null && !selectExpression.SortExpression.IsEmpty())
             {
                 completeCommand.Append(" ORDER BY ");
