@@ -131,15 +131,16 @@ namespace Holders
             // while this loop is running.
             while (queuedSendMessages.TryDequeue(out message))
             {
+                SyncOperation sent = message;
                 ProtocolMessage packet = buildPacket(message);
                 // The record is only tracked after the send callback gives the packet its sequence
                 // number; acknowledgements are matched by that number.
                 SendMessage(packet, () =>
                 {
-                    message.Sequence = packet.Sequence;
+                    sent.Sequence = packet.Sequence;
                     lock (queuedRecvMessages)
                     {
-                        queuedRecvMessages.Add(message);
+                        queuedRecvMessages.Add(sent);
                         // Progress is logged every 500th sequence; once the backlog reaches 512
                         // unacknowledged records it is raised to a warning.
                         if (packet.Sequence % 500 == 0)
