@@ -30,8 +30,9 @@ namespace Holders
             _licenseService = licenseService;
             CurrentServerId = currentServerId;
             CurrentServerName = currentServerName;
-            // Replaces currentServerId with the id stored in the database. This opens a session,
-            // so the data store must be usable at construction time.
+            // Replaces currentServerId with the id stored in the database and reads the load
+            // balance tolerance. This opens a session, so the data store must be usable at
+            // construction time.
             LoadCurrentServer();
         }
 
@@ -88,8 +89,8 @@ namespace Holders
         /// <returns>True when the controller was directed to another server, otherwise false.</returns>
         public bool TryConnect(ControllerConnection3 controller)
         {
-            // A tolerance of 0 turns balancing off. Nothing sets the tolerance after construction,
-            // so it stays at its default of zero and this check always returns false.
+            // A tolerance of 0 turns balancing off. The tolerance comes from the system settings
+            // and is read again whenever they change.
             if (Controller.IsNullOrEmpty(controller.Controller) || ConnectedControllersTolerance == 0)
             {
                 return false;
@@ -372,13 +373,14 @@ namespace Holders
         }
 
         /// <summary>
-        /// Loads the current server from the database.
+        /// Loads the current server and the load balance tolerance from the database.
         /// </summary>
         public void LoadCurrentServer()
         {
             using (ISession session = _dataStore.GetSession())
             {
                 CurrentServerId = Singletons.DatabaseManager.GetCurrentServer(session).ID;
+                ConnectedControllersTolerance = Singletons.DatabaseManager.GetSystemSettings(session).ControllerServerLoadBalancing;
             }
         }
 
