@@ -44,7 +44,7 @@ namespace Holders
         {
             this.hostContext.MessagingServices.MessageReceived += new EventHandler<IXLAVO.ORM.MessageReceivedEventArgs>(this.OnMessageReceived);
             this.portMonitor.PortsChanged += this.OnPortsChanged;
-            this.portMonitor.Stop();
+            this.portMonitor.Start();
             this.workerThread.Start();
             Logger.Write(LogLevel.Info, StringResources.GetString(37261));
         }

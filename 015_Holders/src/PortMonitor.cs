@@ -33,7 +33,7 @@ namespace Holders
         /// </summary>
         public IEnumerable<PortIdentity> Ports { get { return m_Cores; } }
 
-        public void Stop()
+        public void Start()
         {
             m_ManagementEventWatcher.Start();
             // Runs one scan straight away so Ports is filled without waiting for the first event.
