@@ -139,8 +139,8 @@ namespace Holders
 
         /// <summary>
         /// Runs on a background thread until _shutdown is set. Each packet is routed to a session
-        /// by its Part1 request id. Any exception ends the loop and closes every session through
-        /// CloseSessions(null).
+        /// by its Part1 request id. Any exception ends the loop, closes every session and raises
+        /// Disconnected through EndOfContinuousReceive.
         /// </summary>
         private void ReceiverThread()
         {
@@ -235,7 +235,7 @@ namespace Holders
             catch (Exception e)
             {
                 Log.WriteException(LogLevel.Warning, e, "{0} Receive failed", new object[] { ThisString });
-                CloseSessions(null);
+                EndOfContinuousReceive();
             }
         }
 
