@@ -45,6 +45,20 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void CopyRules_ConstantRulesWithChains_CopyEqualsSource()
+        {
+            var rules = new PermissionRules();
+            rules.AddRule(Chain(PermissionCondition.Always));
+            rules.ConditionType = ConditionType.Never;
+
+            var copy = rules.CopyRules();
+
+            Assert.Equal(ConditionType.Never, copy.ConditionType);
+            Assert.Single(copy.ConditionChains);
+            Assert.Equal(rules, copy);
+        }
+
+        [Fact]
         public void IsValid_StartedConditionWithNoExpiry_StaysMet()
         {
             // A permission on a time period that started yesterday and has no expiry date.

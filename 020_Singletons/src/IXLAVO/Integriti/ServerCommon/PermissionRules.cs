@@ -195,7 +195,6 @@ namespace IXLAVO.Integriti.ServerCommon
         {
             var test = new PermissionRules()
             {
-                ConditionType = ConditionType,
                 m_paths = m_paths.ToHashSet()
             };
             if (m_conditionChains != null)
@@ -207,6 +206,8 @@ namespace IXLAVO.Integriti.ServerCommon
                     test.AddRule(new ConditionStatementChain(rule.StatementChain.ToList(), rule.Path, rule.GroupChain.ToList()));
                 }
             }
+            // Set after the chains, as AddRule would otherwise add a constant chain and reset it.
+            test.ConditionType = ConditionType;
             return test;
         }
         public override bool Equals(object obj)
