@@ -21,10 +21,10 @@ namespace Singletons
                 var adminfeatures = new FeaturePermissions();
                 changes.ChangedProperties = new List<string>();
 
-                adminfeatures.AccessBuilder = true;
                 // Assignments after this subscription are recorded by name. The completeness check
                 // below relies on those names.
                 adminfeatures.PropertyChanged += changes.RecordPropertyName;
+                adminfeatures.AccessBuilder = true;
                 adminfeatures.MinReviewLevel = ReviewBase.Levels.Critical;
                 adminfeatures.ClientTimeoutMode = ClientTimeoutMode.KillClient;
                 adminfeatures.AccountPolicy = 2;
