@@ -23,5 +23,11 @@ namespace Security.Tests
             Assert.Equal(OperatorType.Equals, filter.OperatorType);
             Assert.Equal(CredentialState.Lost, Assert.Single(filter.Args));
         }
+
+        [Fact]
+        public void DaysToTimeSpan_CountsMinutes()
+        {
+            Assert.Equal(System.TimeSpan.FromMinutes(30), ApiUtilities.DaysToTimeSpan(30));
+        }
     }
 }

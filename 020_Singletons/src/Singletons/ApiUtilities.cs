@@ -51,7 +51,7 @@ namespace Singletons
         /// <summary>
         /// Accepts 1 to 45 inclusive; anything outside that range becomes a 400 response naming
         /// parameterName, or "minutes" when none is given. The value is turned into that many
-        /// seconds, so 30 gives 00:00:30.
+        /// minutes, so 30 gives 00:30:00.
         /// </summary>
         public static TimeSpan DaysToTimeSpan(int minutes, string parameterName = "")
         {
@@ -59,7 +59,7 @@ namespace Singletons
             {
                 throw new HttpStatusException((String.IsNullOrEmpty(parameterName) ? "minutes" : parameterName) + " must be greater than 0 and less Than 45.", HttpStatusCode.BadRequest);
             }
-            return TimeSpan.FromSeconds(minutes);
+            return TimeSpan.FromMinutes(minutes);
         }
 
         /// <summary>
