@@ -20,14 +20,16 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
     private Dictionary<Type, QueryableTypeRow> GenerateTableRows(ApiCategories.ApiCategory apiCatagory, int apiV)
     {
       Dictionary<Type, QueryableTypeRow> result = new Dictionary<Type, QueryableTypeRow>();
-      // Query and Delete use Add, so a type listed under both, or twice under one, throws
-      // ArgumentException on the duplicate key.
+      // A type listed under both Query and Delete keeps one row, with the Delete text appended.
       foreach (ApiCategories.PermissionEntry j in ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Get).OrderBy(p => p.Type.Name))
         if (j.ProtocolVersion.IsBetweenInc(1, apiV) || apiV == 0)
           result.Add(j.Type, new QueryableTypeRow(j.Type, String.Format(ResourceStrings.Get(240671), j.ProtocolVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Type, "Description")));
       foreach (ApiCategories.PermissionEntry j in ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Delete).OrderBy(p => p.Type.Name))
         if (j.ProtocolVersion.IsBetweenInc(1, apiV) || apiV == 0)
-          result.Add(j.Type, new QueryableTypeRow(j.Type, String.Format(ResourceStrings.Get(240698), j.ProtocolVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Type, "Description")));
+          if (result.TryGetValue(j.Type, out QueryableTypeRow d))
+            d.Permission += String.Format(ResourceStrings.Get(240698), j.ProtocolVersion);
+          else
+            result.Add(j.Type, new QueryableTypeRow(j.Type, String.Format(ResourceStrings.Get(240698), j.ProtocolVersion), ApiHelpGenerator.GetLegacyOrDynamicText(this, j.Type, "Description")));
       foreach (ApiCategories.PermissionEntry j in ApiCategories.GetMembers(apiCatagory, ApiCategories.AccessOperation.Put).OrderBy(p => p.Type.Name))
       {
         // An existing row gets the Patch text appended whatever its version, because the apiV
