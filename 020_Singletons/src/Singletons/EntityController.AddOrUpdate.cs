@@ -88,7 +88,7 @@ namespace Singletons
 
                 // Only when FullReadWrite is asked for is the stored object echoed back, with the
                 // serializer in controller mode.
-                if(QueryParams.IncludeObjectInResult)
+                if(QueryParams != null && QueryParams.IncludeObjectInResult)
                 {
                     result.NewOrUpdatedObject = o;
                     serializer.ControllerMode = true;

@@ -299,7 +299,7 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Controllers
                 result.Message = "" + result.ID + "";
                 // The stored object is echoed back only when asked for. Controller mode is
                 // switched on just before serialising it into the response.
-                if (qParams.IncludeObjectInResult)
+                if (qParams != null && qParams.IncludeObjectInResult)
                 {
                     result.NewOrUpdatedObject = review;
                     serializer.ControllerMode = true;
