@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Net.Http;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models;
 using IXLAVO.ORM.Criteria;
 using Singletons;
 using Xunit;
@@ -28,6 +32,16 @@ namespace Security.Tests
         public void DaysToTimeSpan_CountsMinutes()
         {
             Assert.Equal(System.TimeSpan.FromMinutes(30), ApiUtilities.DaysToTimeSpan(30));
+        }
+
+        [Fact]
+        public void NextPageUrl_CarriesAFilterValueWithAnAmpersandUnchanged()
+        {
+            var request = new PagedQueryRequest { Request = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1/restapi/User"), QueryParams = new PagedQueryParams(), FilterParams = new NameValueCollection { { "Name", "Tom & Jerry" } } };
+
+            var result = new PagedQueryResult(request, new List<IXLAVO.ORM.DBObject>(), null, 100);
+
+            Assert.Equal("Tom & Jerry", new Uri(result.NextPageUrl).ParseQueryString()["Name"]);
         }
     }
 }

@@ -213,9 +213,9 @@ namespace IXLAVO.Integriti.ServerCommon.Communication.RestApi.Models
             if (RowVersion >= 0) anddPagedQH += String.Format("&{0}={1}", PagedQueryParams.queryLongPollRowVersionPropertyName, RowVersion);
             if (queryParams.IncludeDeletion) anddPagedQH += String.Format("&{0}={1}", PagedQueryParams.queryPgIncDeleted, queryParams.IncludeDeletion);
             // DateTime.MinValue marks an unset generation time, and then the parameter is omitted.
-            if (m_pagedQRequest.UTCTimeGenerated != DateTime.MinValue) anddPagedQH = string.Concat(anddPagedQH, "&", PagedQueryRequest.UTCTimeGeneratedPropertyName, "=", m_pagedQRequest.UTCTimeGenerated);
-            // Filter keys and values are appended as they are stored, without URL encoding.
-            if (m_pagedQRequest.FilterParams != null) anddPagedQH = string.Concat(anddPagedQH, "&", string.Join("&", m_pagedQRequest.FilterParams.AllKeys.Select(key => key + "=" + m_pagedQRequest.FilterParams[key])));
+            if (m_pagedQRequest.UTCTimeGenerated != DateTime.MinValue) anddPagedQH = string.Concat(anddPagedQH, "&", PagedQueryRequest.UTCTimeGeneratedPropertyName, "=", HttpUtility.UrlEncode(m_pagedQRequest.UTCTimeGenerated.ToString()));
+            // Filter keys and values are URL encoded, so the next request reads back the same filters.
+            if (m_pagedQRequest.FilterParams != null) anddPagedQH = string.Concat(anddPagedQH, "&", string.Join("&", m_pagedQRequest.FilterParams.AllKeys.Select(key => HttpUtility.UrlEncode(key) + "=" + HttpUtility.UrlEncode(m_pagedQRequest.FilterParams[key]))));
             return anddPagedQH;
         }
 
