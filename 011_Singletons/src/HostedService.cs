@@ -57,15 +57,22 @@ namespace Singletons
         }
 
         /// <summary>
-        /// The service's display name as the host reports it.
+        /// The service's display name as the host reports it, or the service name when the host reports none.
         /// </summary>
         public string DisplayName
         {
             get
             {
-                using (ServiceController ServiceController = new ServiceController(ServiceName, HostName))
+                try
                 {
-                    return ServiceController.DisplayName;
+                    using (ServiceController ServiceController = new ServiceController(ServiceName, HostName))
+                    {
+                        return ServiceController.DisplayName;
+                    }
+                }
+                catch (Exception)
+                {
+                    return ServiceName;
                 }
             }
         }
@@ -85,13 +92,13 @@ namespace Singletons
 
         private ServiceState GetServiceStatus()
         {
-            if (!IsServiceInstalled())
-            {
-                return ServiceState.NotFound;
-            }
-
             try
             {
+                if (!IsServiceInstalled())
+                {
+                    return ServiceState.NotFound;
+                }
+
                 using (ServiceController ServiceController = new ServiceController(ServiceName, HostName))
                 {
                     // The cast works only because Stopped through Paused hold 1 to 7, the same

@@ -21,5 +21,18 @@ namespace Security.Tests
             Assert.Null(StatusColors.GetIntensityStatusColor(StatusIntensity.Alarm, Color.Black));
             Assert.NotNull(StatusColors.GetIntensityStatusColor(StatusIntensity.Normal, Color.White));
         }
+
+        [Fact]
+        public void ServiceOnAnUnreachableHostIsReportedNotFound()
+        {
+            using (var monitor = new SvgImageCache())
+            {
+                HostedService.ServiceState? reported = null;
+                monitor.StateChanged += (sender, e) => reported = e.ServiceStatus;
+                monitor.Register("NoSuchService", "nosuchhost.invalid", null, new object());
+                monitor.StartAll();
+                Assert.Equal(HostedService.ServiceState.NotFound, reported);
+            }
+        }
     }
 }
