@@ -206,7 +206,7 @@ namespace IXLAVO.Integriti.WELLEVIO
 
         byte[] fetchDataStretch(byte[] theBuffer, STRUCT_TYPE_T eType, int iNumExtended)
         {
-            int iExpectedEntityLength = StructRegistry.Instance.GetDescriptor(eType).Length;
+            int iExpectedEntityLength = m_registry.GetDescriptor(eType).Length;
 
             // Only rtUser grows with extended records, capped at 5, so with size 40 and 7 extended
             // records the expected length is 240. Other types always get the base size.

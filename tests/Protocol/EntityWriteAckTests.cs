@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading;
 using Emulator;
 using IntegritiControllerEmulator;
@@ -26,6 +27,21 @@ namespace Security.Tests
             Assert.False(ackedFrame.SecondaryFlag);
             Assert.Equal(WELLEVIO_COMMAND_T.WELLEVIO_CMD_STREAMENTITY, ackedFrame.Header.Command);
             Assert.False(new Frame(plain).PrimaryFlag);
+        }
+
+        [Fact]
+        public void ReceivedRecordKeepsTheSizeOfTheControllersRegistry()
+        {
+            var key = new EntityKey(ENTITY_ENUM_T.ENTITY_DOOR, MOD_TYPES_T.MOD_TYPE_INVALID, 0, 1);
+            var registry = new StructRegistry();
+            registry.Add(new DirectoryRecord { FileType = key.StructType, Length = 12 });
+            var sent = new EntityRecordCommand(WELLEVIO_CHANNEL_TYPES_T.WELLEVIO_CHANNEL_STATUS, registry);
+            byte[] data = { 0, 0, 0, 5, 1, 2, 3, 4, 5, 6, 7, 8 };
+            sent.Records.Add(new EntityRecordCommand.EntityRecord { TheId = key, FetchData = data });
+            var frame = new Frame(sent.Channel, WELLEVIO_COMMAND_T.WELLEVIO_COM_SET_BULK_DATATYPE, 0, sent.ToPayload());
+
+            var received = Assert.IsType<EntityRecordCommand>(ProtocolMessage.Create(frame, registry));
+            Assert.Equal(data, received.Records.Single().FetchData);
         }
 
         [Fact]
