@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using IXLAVO.Integriti.DbObjects;
+using IXLAVO.Integriti.DbObjects.Alert;
 using IXLAVO.ORM;
 using IXLAVO.ORM.Criteria;
 using IXLAVO.ORM.Driver;
@@ -150,6 +151,19 @@ namespace Security.Tests
                 Assert.Equal("AB12", card.CardDataHex);
                 Assert.Equal(new[] { card.ID }, found.Select(c => c.ID).ToArray());
             }
+        }
+
+        [Fact]
+        public void TwoNewAlertSourcesAreSavedWithTheirOwnKeys()
+        {
+            var first = new IntegrationAlertSourceConfig();
+            var second = new IntegrationAlertSourceConfig();
+            using (ISession session = _db.Manager.GetSession())
+            {
+                session.Save(first);
+                session.Save(second);
+            }
+            Assert.NotEqual(first.GetIdentity(), second.GetIdentity());
         }
     }
 }

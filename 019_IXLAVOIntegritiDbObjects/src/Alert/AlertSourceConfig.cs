@@ -32,7 +32,7 @@ namespace IXLAVO.Integriti.DbObjects.Alert
 
 		#region columns
 
-		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBUniqueIdentifier)]
+		[PrimaryKey(GeneratorType = IdentityGeneratorType.DBAutoNumber)]
 		private long ID { get; set; }
 
 		[Column]
