@@ -165,5 +165,21 @@ namespace Security.Tests
             }
             Assert.NotEqual(first.GetIdentity(), second.GetIdentity());
         }
+
+        [Fact]
+        public void SortingUsersByACustomFieldAddsNoRowsOfOtherValues()
+        {
+            using (ISession session = _db.Manager.GetSession())
+            {
+                session.Save(new User(40) { FirstName = "Sol", SecondName = "Sorted" });
+                session.Save(new StringCustomFieldValue { FieldDefinitionID = 77, Value = "other field" });
+            }
+
+            using (ISession session = _db.Manager.GetSession())
+            {
+                int all = session.CreateQuery<User>().List().Count;
+                Assert.Equal(all, session.CreateQuery<User>().OrderBy("78", SortOrder.Ascending).List().Count);
+            }
+        }
     }
 }

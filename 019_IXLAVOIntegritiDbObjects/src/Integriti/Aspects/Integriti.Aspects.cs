@@ -53,7 +53,7 @@ namespace Integriti.Aspects
 
                     // The join condition pins both the field definition and the owning record, so
                     // each joined row holds this field's value for this record only.
-                    context.Joins.Add(new JoinParameters(JoinType.Full, "CustomFieldValue",
+                    context.Joins.Add(new JoinParameters(JoinType.LeftOuter, "CustomFieldValue",
                         Filter.And(Filter.Equal($"{uniqueJoinAlias}.FieldDefinitionID", fieldId),
                         Filter.RawSQL($"{primaryKeyProperty}={qualifiedPrimaryKey}")),
                         alias: uniqueJoinAlias));
@@ -139,7 +139,7 @@ namespace Integriti.Aspects
                     if (context.PrimaryKeyType == typeof(Guid))
                         primaryKeyProperty = string.Format("{0}.Alert_ID", uniqueJoinAlias);
 
-                    context.Joins.Add(new JoinParameters(JoinType.Full, "CustomFieldValue",
+                    context.Joins.Add(new JoinParameters(JoinType.LeftOuter, "CustomFieldValue",
                         Filter.And(Filter.Equal($"{uniqueJoinAlias}.FieldDefinitionID", fieldId),
                         Filter.RawSQL($"{primaryKeyProperty}={qualifiedPrimaryKey}")),
                         alias: uniqueJoinAlias));
@@ -185,8 +185,8 @@ namespace Integriti.Aspects
                     if (context.PrimaryKeyType == typeof(Guid))
                         primaryKeyProperty = string.Format("{0}.Alert_ID", uniqueJoinAlias);
 
-                    // The filter join is a left join here, while the SQL Server filter and both
-                    // sort joins use a full join.
+                    // The filter join is a left join here, as are the SQL Server filter and both
+                    // sort joins.
                     context.Joins.Add(new JoinParameters(JoinType.LeftOuter, "CustomFieldValue",
                         Filter.And(Filter.Equal($"{uniqueJoinAlias}.FieldDefinitionID", fieldId),
                         Filter.RawSQL($"{primaryKeyProperty}={qualifiedPrimaryKey}")),
@@ -262,7 +262,7 @@ namespace Integriti.Aspects
 
                     // Spaces around the equals sign differ from the other join conditions, but the
                     // SQL condition is the same.
-                    context.Joins.Add(new JoinParameters(JoinType.Full, "CustomFieldValue",
+                    context.Joins.Add(new JoinParameters(JoinType.LeftOuter, "CustomFieldValue",
                         Filter.And(Filter.Equal($"{uniqueJoinAlias}.FieldDefinitionID", fieldId),
                         Filter.RawSQL($"{primaryKeyProperty} = {qualifiedPrimaryKey}")),
                         alias: uniqueJoinAlias));
