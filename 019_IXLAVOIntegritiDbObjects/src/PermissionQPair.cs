@@ -433,18 +433,17 @@ namespace IXLAVO.Integriti.DbObjects
         }
 
         /// <summary>
-        /// What is assigned through the overriding setter, so on a new pair the defaults can reset
-        /// some flags. Here only the flags copied before it can be affected (Arm, Disarm,
-        /// GrantAccess). The door flags are copied afterwards and keep the source values.
+        /// What is assigned first, through the overriding setter, so the defaults it sets on a new
+        /// pair are then overwritten by the copied flags, and every flag keeps the source value.
         /// </summary>
         public void CloneFrom(PermissionQPair qPair)
         {
+            What = qPair.What;
             Arm = qPair.Arm;
             Deny = qPair.Deny;
             Disarm = qPair.Disarm;
             GrantAccess = qPair.GrantAccess;
             Invert = qPair.Invert;
-            What = qPair.What;
             When = qPair.When;
             DoorEntryPermitted = qPair.DoorEntryPermitted;
             DoorExitPermitted = qPair.DoorExitPermitted;

@@ -181,5 +181,17 @@ namespace Security.Tests
                 Assert.Equal(all, session.CreateQuery<User>().OrderBy("78", SortOrder.Ascending).List().Count);
             }
         }
+
+        [Fact]
+        public void ACloneOfAnAreaPermissionKeepsArmAndDisarmOff()
+        {
+            var source = new PermissionGroupPermission { What = new Area { Number = 3 } };
+            source.Arm = false;
+            source.Disarm = false;
+            var clone = new PermissionGroupPermission();
+            clone.CloneFrom(source);
+            Assert.False(clone.Arm);
+            Assert.False(clone.Disarm);
+        }
     }
 }
