@@ -120,8 +120,8 @@ namespace IXLAVO.Integriti.DbObjects
 			set { this.formSize = value; }
 		}
 		/// <summary>
-		/// Saving or deleting this layout cascades to the referenced site row as well, so deleting
-		/// a layout also deletes the site it points to.
+		/// The key to the site cascades from the site: deleting the site deletes this layout, and
+		/// deleting a layout leaves the site.
 		/// </summary>
 		private SiteKeyword _currentSite;
 		/// <summary>

@@ -145,8 +145,8 @@ namespace IXLAVO.Integriti.DbObjects
         }
 
         /// <summary>
-        /// Unlike AffectedEntity, delete cascades with SaveOrUpdateOrDelete on the suppressing
-        /// actor.
+        /// As with AffectedEntity, the key cascades from the operator: deleting the suppressing
+        /// operator deletes the warning, and deleting the warning leaves the operator.
         /// </summary>
         [ManyToOne(ColumnName = "SuppressedBy_ID", CascadeUpdate = CascadeType.Cascade, CascadeDelete = CascadeType.Cascade)]
         [IRDescription("The operator who suppressed this warning.")]
