@@ -370,7 +370,7 @@ namespace Singletons
                                         eventMessage,
                                         null);
 
-                if (primaryFob != null)
+                if (primaryEntity != null)
                     review.AddEntity(primaryEntity.ID);
 
                 if (secondaryFob != null)
@@ -436,6 +436,9 @@ namespace Singletons
                     return;
 
                 var user = session.GetObject<User>(primaryFob.UserID);
+                if (user == null)
+                    return;
+
                 var location = session.GetObject<Entity>(secondaryFob.ID);
                 UpdateUserLocation(user, location, session);
             }
