@@ -128,7 +128,8 @@ namespace Singletons
 
             // A device is only added or overwritten here, never removed; one that loses its
             // location or fields of view keeps its older entry.
-            _cachedFOVs[endpoint.ID] = new FieldOfViewEntry(endpoint.LocationProvider, endpoint);
+            lock (_cachedFOVs)
+                _cachedFOVs[endpoint.ID] = new FieldOfViewEntry(endpoint.LocationProvider, endpoint);
         }
 
         public List<(Guid, string)> GetEndpointsInView(ILocationProvider location)
@@ -136,7 +137,9 @@ namespace Singletons
             List<(Guid, string)> result = new List<(Guid, string)>();
             // Coarse filter on each device's combined bounds before the finer per-region checks
             // below.
-            var enumerable = _cachedFOVs.Where(cep => LocationHelper.LocationWillAffect(location, cep.Value.Bounds));
+            List<KeyValuePair<Guid, FieldOfViewEntry>> enumerable;
+            lock (_cachedFOVs)
+                enumerable = _cachedFOVs.Where(cep => LocationHelper.LocationWillAffect(location, cep.Value.Bounds)).ToList();
             if (!enumerable.Any())
                 return result;
 
