@@ -60,7 +60,7 @@ namespace Singletons
     {
       mVeldadexService = service;
       mVeldadexClient = client;
-      HighestSyncedRowVersion = service.VeldadexServiceStatusData.UserSyncRowVersion;
+      HighestSyncedRowVersion = highestQueueProcessed = service.VeldadexServiceStatusData.UserSyncRowVersion;
     }
 
     #region Props
@@ -395,8 +395,8 @@ namespace Singletons
     #region ReviewManagement
 
     /// <summary>
-    /// Saves highestQueueProcessed, which stays 0 until some item is processed in this run. Calling
-    /// this before any item is processed would write 0 over the version loaded at construction.
+    /// Saves highestQueueProcessed, which starts at the version loaded at construction, so calling
+    /// this before any item is processed in this run writes that version back unchanged.
     /// </summary>
     private void WriteHighestSyncRowversion()
     {
