@@ -12,7 +12,7 @@ namespace Singletons
 {
     /// <summary>
     /// Keeps resumable review cursors keyed by id and serves review pages from the session; the
-    /// cursor dictionary has no locking, yet the cleanup timer removes entries from a timer thread.
+    /// cursor dictionary is locked on each use, since the cleanup timer removes entries from a timer thread.
     /// </summary>
     public class ReviewPageCache : IDisposable
     {
@@ -89,36 +89,44 @@ namespace Singletons
         public long AddCursor(NameValueCollection query)
         {
             PageCursor cursor = new PageCursor(query);
-            // Add throws if the id is still in use, which can happen after the counter wraps back
-            // to zero.
-            cursors.Add(this.nextCursorId, cursor);
-
-            //Get the id and update
-            if (this.nextCursorId == long.MaxValue)
+            lock (cursors)
             {
-                long cursorId = this.nextCursorId;
-                this.nextCursorId = 0;
-                return cursorId;
+                // Add throws if the id is still in use, which can happen after the counter wraps back
+                // to zero.
+                cursors.Add(this.nextCursorId, cursor);
+
+                //Get the id and update
+                if (this.nextCursorId == long.MaxValue)
+                {
+                    long cursorId = this.nextCursorId;
+                    this.nextCursorId = 0;
+                    return cursorId;
+                }
+                return this.nextCursorId++;
             }
-            return this.nextCursorId++;
         }
 
         public bool RemoveCursor(long cursorId)
         {
-            if (cursors.ContainsKey(cursorId))
+            lock (cursors)
             {
-                cursors.Remove(cursorId);
-                return true;
+                if (cursors.ContainsKey(cursorId))
+                {
+                    cursors.Remove(cursorId);
+                    return true;
+                }
+                return false;
             }
-            return false;
         }
 
         public ReviewPage ResumePage(long cursorId, ISession session)
         {
             PageCursor cursor;
+            lock (cursors)
+                cursors.TryGetValue(cursorId, out cursor);
             // An unknown or expired id yields an empty page carrying the id and an error message
             // instead of throwing.
-            if (!cursors.TryGetValue(cursorId, out cursor))
+            if (cursor == null)
             {
                 ReviewPage unknownPage = new ReviewPage();
                 unknownPage.Cursor = cursorId;
@@ -172,14 +180,17 @@ namespace Singletons
         /// </summary>
         private void OnCleanupTimerElapsed(object sender, ElapsedEventArgs e)
         {
-            // Iterates over a copy so entries can be removed from the dictionary during the loop.
-            foreach (var entry in cursors.ToList())
+            lock (cursors)
             {
-                DateTime timeStamp = entry.Value.TimeStamp;
-                // Expired once more than thirty days have passed since the cursor was created;
-                // using it does not renew it.
-                if ((DateTime.Now - timeStamp.Add(new TimeSpan(30, 0, 0, 0))).TotalSeconds > 0)
-                    cursors.Remove(entry.Key);
+                // Iterates over a copy so entries can be removed from the dictionary during the loop.
+                foreach (var entry in cursors.ToList())
+                {
+                    DateTime timeStamp = entry.Value.TimeStamp;
+                    // Expired once more than thirty days have passed since the cursor was created;
+                    // using it does not renew it.
+                    if ((DateTime.Now - timeStamp.Add(new TimeSpan(30, 0, 0, 0))).TotalSeconds > 0)
+                        cursors.Remove(entry.Key);
+                }
             }
         }
 
