@@ -90,7 +90,7 @@ namespace Singletons
             this.service = service;
             // The starting point comes from the service's saved sync state, so sync continues from
             // the last published row version.
-            this.HighestSyncedRowVersion = this.service.SchindlerStatusData.UserSyncRowVersion;
+            this.HighestSyncedRowVersion = this.lastRowVersion = this.service.SchindlerStatusData.UserSyncRowVersion;
             this.cardSync = new SchindlerLiftCardSync(this.service.Settings, this.service);
         }
         public void Start()
