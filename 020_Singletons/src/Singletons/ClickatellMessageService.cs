@@ -164,8 +164,8 @@ namespace Singletons
             UriBuilder builder = new UriBuilder("https", newHost);
             builder.Path = "v1/message";
             var req = new MessageBatch();
-            // The record description is used as the recipient ("to") value, so it must hold the
-            // destination number in the form the gateway expects.
+            // The message's destination is used as the recipient ("to") value, so it must hold the
+            // number in the form the gateway expects.
             req.messages.Add(new OutgoingMessage(message.Content, message.Destination, TextSettings.Channel));
 
             using (var httpRequest = new HttpRequestMessage(HttpMethod.Post, builder.Uri))
