@@ -17,7 +17,7 @@ namespace Singletons
         #region Private Fields
         /// <summary>
         /// Both caches are plain dictionaries keyed by the service Guid and are always written and
-        /// removed together.
+        /// removed together, under a lock on clientCache, since request threads call in at once.
         /// </summary>
         private static Dictionary<Guid, CloudCredentialClient> clientCache = new Dictionary<Guid, CloudCredentialClient>();
         private static Dictionary<Guid, string> settingsCache = new Dictionary<Guid, string>();
@@ -78,46 +78,49 @@ namespace Singletons
             }
             CloudCredentialClient cloudCredential;
             String cache;
-            if (clientCache.TryGetValue(communicationService.ID, out cloudCredential))
+            lock (clientCache)
             {
-                // A cached client is reused when its settings are unchanged or no settings entry
-                // exists; only a differing settings string discards it.
-                if (settingsCache.TryGetValue(communicationService.ID, out cache) &&
-                    cache != communicationService.XmlSenderSettings)
+                if (clientCache.TryGetValue(communicationService.ID, out cloudCredential))
                 {
-                    RemoveCachedClient(communicationService.ID);
+                    // A cached client is reused when its settings are unchanged or no settings entry
+                    // exists; only a differing settings string discards it.
+                    if (settingsCache.TryGetValue(communicationService.ID, out cache) &&
+                        cache != communicationService.XmlSenderSettings)
+                    {
+                        RemoveCachedClient(communicationService.ID);
+                    }
+                    else
+                    {
+                        return cloudCredential;
+                    }
+                }
+
+                // A running cloud service whose controller Guid matches takes precedence, and its own
+                // client is used rather than one built from the settings.
+                var cloudService = CommunicationServiceManager.Current.GetServicesOfType<CloudCommunicationService>().FirstOrDefault(s => s.Id == communicationService.ID);
+                if (cloudService != null)
+                {
+                    cloudCredential = cloudService.ConnectionManager;
                 }
                 else
                 {
-                    return cloudCredential;
+                    // If the settings are not cloud credential settings, the cast yields null and the
+                    // next line throws NullReferenceException.
+                    IXLAVO.Integriti.Common.Communication.CloudCredentialServiceSettings settings = SerializeHelper.DeserializeItem<IXLAVO.Integriti.Common.Communication.CommunicationServiceSettings>(communicationService.XmlSenderSettings) as IXLAVO.Integriti.Common.Communication.CloudCredentialServiceSettings;
+                    // Guid and Enabled come from the database record, overriding whatever the
+                    // serialized settings hold.
+                    settings.ID = communicationService.ID;
+                    settings.Enabled = communicationService.RunMode != CommsServiceRunMode.Disabled;
+                    cloudCredential = CloudCredentialClient.Create(settings);
                 }
-            }
 
-            // A running cloud service whose controller Guid matches takes precedence, and its own
-            // client is used rather than one built from the settings.
-            var cloudService = CommunicationServiceManager.Current.GetServicesOfType<CloudCommunicationService>().FirstOrDefault(s => s.Id == communicationService.ID);
-            if (cloudService != null)
-            {
-                cloudCredential = cloudService.ConnectionManager;
-            }
-            else
-            {
-                // If the settings are not cloud credential settings, the cast yields null and the
-                // next line throws NullReferenceException.
-                IXLAVO.Integriti.Common.Communication.CloudCredentialServiceSettings settings = SerializeHelper.DeserializeItem<IXLAVO.Integriti.Common.Communication.CommunicationServiceSettings>(communicationService.XmlSenderSettings) as IXLAVO.Integriti.Common.Communication.CloudCredentialServiceSettings;
-                // Guid and Enabled come from the database record, overriding whatever the
-                // serialized settings hold.
-                settings.ID = communicationService.ID;
-                settings.Enabled = communicationService.RunMode != CommsServiceRunMode.Disabled;
-                cloudCredential = CloudCredentialClient.Create(settings);
-            }
+                // Records the settings text this client was built for, so the next call can tell
+                // whether it has changed.
+                settingsCache[communicationService.ID] = communicationService.XmlSenderSettings;
+                clientCache[communicationService.ID] = cloudCredential;
 
-            // Records the settings text this client was built for, so the next call can tell
-            // whether it has changed.
-            settingsCache[communicationService.ID] = communicationService.XmlSenderSettings;
-            clientCache[communicationService.ID] = cloudCredential;
-
-            return cloudCredential;
+                return cloudCredential;
+            }
         }
 
         private static void RemoveCachedClient(Guid key)
