@@ -79,9 +79,9 @@ namespace Singletons
                 .Where(c => c.Enabled && c.ActiveDirectoryDomain != null && c.Type == ExternalAuthenticationProviderType.ActiveDirectoryDomain)
                 .Select(c => c.ActiveDirectoryDomain)
                 .Where(c => !string.IsNullOrEmpty(c));
-            // Only enabled LDAP providers whose host exactly equals the resolved domain name are
-            // added, each carrying the system-wide credentials setting.
-            providers.AddRange(providerslist.Where(c => string.Equals(c, domainName)).Select(c => new Tuple<string, bool>(c, settings.UseUserCredentialsToConnectToExtraDomains)));
+            // Enabled LDAP providers whose host differs from the resolved domain name, already
+            // added above, follow, each carrying the system-wide credentials setting.
+            providers.AddRange(providerslist.Where(c => !string.Equals(c, domainName)).Select(c => new Tuple<string, bool>(c, settings.UseUserCredentialsToConnectToExtraDomains)));
 
             #endregion
             return providers;
