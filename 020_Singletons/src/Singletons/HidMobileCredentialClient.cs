@@ -166,26 +166,29 @@ namespace Singletons
             throw new Exception("HID API-Request Failed: Unknown Reason");
         }
 
-        private List<Resource> HidApiListRequest(Func<ListResponse> httpListFunction)
+        private List<Resource> HidApiListRequest(Func<int, ListResponse> httpListFunction)
         {
             List<Resource> resources = new List<Resource>();
 
             int totalCnt = 0;
             int totalPossibleCnt = 0;
-            // Each call to httpListFunction sends the same request again, so the loop ends only
-            // when the summed ResultSetCount reaches the server's TotalCount. For example, with
-            // TotalCount 60 and pages of 25, 25 and 10, it stops after three calls. A page
-            // reporting 0 results while the total is still higher would repeat forever.
+            int pageCnt;
+            // Each call to httpListFunction asks for the page starting at the given (1-based)
+            // index, just past the results already read, so the loop ends when the summed
+            // ItemsPerPage reaches the server's TotalResults. For example, with TotalResults 60
+            // and pages of 25, 25 and 10, it stops after three calls. A page reporting 0 results
+            // ends it early.
             do
             {
-                ListResponse responseCount = httpListFunction();
-                // ResultSetCount, not the length of Resources, drives termination, so the two must
+                ListResponse responseCount = httpListFunction(totalCnt + 1);
+                // ItemsPerPage, not the length of Resources, drives termination, so the two must
                 // agree for the result list to match the total.
-                totalCnt += responseCount.ItemsPerPage;
+                pageCnt = responseCount.ItemsPerPage;
+                totalCnt += pageCnt;
                 totalPossibleCnt = responseCount.TotalResults;
                 resources.AddRange(responseCount.GetResources());
             }
-            while (totalCnt < totalPossibleCnt);
+            while (pageCnt > 0 && totalCnt < totalPossibleCnt);
             return resources;
         }
 
@@ -197,7 +200,7 @@ namespace Singletons
         {
             // OfType drops any list entry that did not deserialize as a UserResource instead of
             // failing the cast.
-            return HidApiListRequest(() => SendRequest<UserListResponse>(HttpMethod.Get, hidRelativeUri + "users")).OfType<UserResource>().ToList();
+            return HidApiListRequest(startIndex => SendRequest<UserListResponse>(HttpMethod.Get, hidRelativeUri + "users?startIndex=" + startIndex)).OfType<UserResource>().ToList();
         }
 
         /// <summary>
@@ -301,7 +304,7 @@ namespace Singletons
 
         public List<Resource> ListResources()
         { 
-            return HidApiListRequest(() => SendRequest<GenericListResponse>(HttpMethod.Get, hidRelativeUri + "groups")).ToList();
+            return HidApiListRequest(startIndex => SendRequest<GenericListResponse>(HttpMethod.Get, hidRelativeUri + "groups?startIndex=" + startIndex)).ToList();
         }
 
         public HIDPartNumber GetPartNumber(string partNumberId)
@@ -329,7 +332,7 @@ namespace Singletons
             // kinds.
             filter.Filter = "changed ge " + FormatDateTime(latestSignalUtc);
             filter.Count = 25;
-            var results = HidApiListRequest(() => SendRequest<CredentialListResponse>(HttpMethod.Post, hidRelativeUri + "users/" + accountID + "/credentials", filter)).OfType<CredentialResource>();
+            var results = HidApiListRequest(startIndex => { filter.StartIndex = startIndex; return SendRequest<CredentialListResponse>(HttpMethod.Post, hidRelativeUri + "users/" + accountID + "/credentials", filter); }).OfType<CredentialResource>();
             return results.ToList();
         }
 
@@ -343,7 +346,7 @@ namespace Singletons
             filter.Filter = string.Join(" or ", mobileIds.Select(x => "mobileId eq " + x));
 
             filter.Count = 25;
-            var results = HidApiListRequest(() => SendRequest<CredentialListResponse>(HttpMethod.Post, hidRelativeUri + "users/" + accountID + "/credentials", filter)).OfType<CredentialResource>();
+            var results = HidApiListRequest(startIndex => { filter.StartIndex = startIndex; return SendRequest<CredentialListResponse>(HttpMethod.Post, hidRelativeUri + "users/" + accountID + "/credentials", filter); }).OfType<CredentialResource>();
             return results.ToList();
         }
 
