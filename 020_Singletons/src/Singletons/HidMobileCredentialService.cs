@@ -286,9 +286,9 @@ namespace Singletons
 				var skipUserUpdate = resourceUser.ExtendedFields != null
 					&& (String.IsNullOrEmpty(requestDetails.UserAddress) ||
 						resourceUser.ExtendedFields.Contains(new HIDValue(requestDetails.UserAddress)))
-					&& !Equals(resourceUser.Name?.GivenName, requestDetails.UserGivenName)
-					&& !Equals(resourceUser.Name?.FamilyName, requestDetails.UserSurname)
-					&& !Equals(resourceUser.ExternalId, externalReference);
+					&& Equals(resourceUser.Name?.GivenName, requestDetails.UserGivenName)
+					&& Equals(resourceUser.Name?.FamilyName, requestDetails.UserSurname)
+					&& Equals(resourceUser.ExternalId, externalReference);
 
 				if (!skipUserUpdate)
 				{
