@@ -212,7 +212,7 @@ namespace Singletons
 
         internal static FiscalQuarter ParseQuarter(string tableID, out int quartersDiff)
         {
-            Match m = new Regex("^LOGS([0-9]{4})Q([0-9])$").Match(tableID);
+            Match m = new Regex("^LOGS([0-9]{4})Q([0-9])Q([0-9]+)$").Match(tableID);
             if (!m.Success || m.Groups.Count > 4)
             {
                 throw new ArgumentException("Malformed LogsDB Quarter identifiers provided");
