@@ -28,5 +28,18 @@ namespace Security.Tests
             Assert.Equal(new DateTime(2023, 7, 1), quarter.GetStartDate());
             Assert.Equal(2, number);
         }
+
+        [Fact]
+        public void Cancel_SkipsAnArchiveWithoutReader()
+        {
+            var manager = new DatabaseManager(ORMConfigFactory.Create(_db.Driver));
+            using (var session = new DbSession(null, manager))
+            {
+                session.TrackedItems.Add(new ReviewContext(null, "LOGS2023Q3Q0", null, DateTime.MinValue, DateTime.MaxValue, null));
+                session.TrackedItems.Add(new ReviewContext(null, "LOGS2023Q3Q1", null, DateTime.MinValue, DateTime.MaxValue, manager.GetSession()));
+
+                session.Cancel();
+            }
+        }
     }
 }

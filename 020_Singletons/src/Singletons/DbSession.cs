@@ -107,8 +107,8 @@ namespace Singletons
 		/// </summary>
 		public override void Cancel()
 		{
-			// Unlike the release path, this does not skip items whose Reader is null.
-			foreach(var mapper in TrackedItems)
+			// As in the release path, items without a reader are skipped.
+			foreach(var mapper in TrackedItems.Where( m => m.Session != null ))
 				mapper.Session.Cancel( );
 		}
 
