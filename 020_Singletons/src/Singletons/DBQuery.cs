@@ -93,7 +93,7 @@ namespace Singletons
 		public override IList Project(params string[] toSelect)
 		{
 			BeginExecute();
-			var result = new ConcurrentBag<object>();
+			var result = new List<object>();
 
 			foreach (object entity in session.Session.CreateQuery(Type, QParams).Project(toSelect))
 			{
@@ -124,7 +124,7 @@ namespace Singletons
 		public override IList GroupBy(params QueryColumn[] groupColumns)
 		{
 			BeginExecute();
-			var result = new ConcurrentBag<object>();
+			var result = new List<object>();
 
 			foreach (object entity in session.Session.CreateQuery(Type, QParams).GroupBy(groupColumns))
 			{
@@ -159,7 +159,7 @@ namespace Singletons
 		{
 			// Every listed entity must implement IDBPartitionedObject, or the foreach cast throws
 			// InvalidCastException.
-			var partitioned = new ConcurrentBag<IDBPartitionedObject>();
+			var partitioned = new List<IDBPartitionedObject>();
 			foreach (IDBPartitionedObject entity in session.Session.CreateQuery(Type, QParams).List())
 			{
 				entity.DatabaseID = 0L;
