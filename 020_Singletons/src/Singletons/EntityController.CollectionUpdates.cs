@@ -134,8 +134,8 @@ namespace Singletons
 
         /// <summary>
         /// Looks for an existing entity whose listed properties all equal those of the target
-        /// entity. Exactly one match ends the request: 400 in update mode, 200 when the match is
-        /// the target itself, 409 with the other entity's XML otherwise. Zero or several matches
+        /// entity. Any match ends the request: 400 in update mode, 200 when the target itself is
+        /// the only match, 409 with another matching entity's XML otherwise. Only zero matches
         /// fall through to the update.
         /// </summary>
         [NonAction]
@@ -168,11 +168,11 @@ namespace Singletons
                         var props = await GetPropertyInfosAsync(queryParams.PropertyList, typeinfo.Type);
                         var uniqueConstraintsFilter = BuildFilterExpression(props, dbobject);
                         List<DBObject> matchedList = QueryDbObjectWithFilter(ORMSession, typeinfo.Type, uniqueConstraintsFilter);
-                        // The check is for exactly one match. Two or more duplicates do not block
-                        // the update and go on to AddOrUpdateEntity like zero matches.
-                        if (matchedList.Count == 1)
+                        // Any match blocks the update. Of two or more, one that is not the target
+                        // is taken, so stored duplicates are reported as a conflict.
+                        if (matchedList.Count > 0)
                         {
-                            var existingDbObject = matchedList[0];
+                            var existingDbObject = matchedList.Find(m => m != dbobject) ?? matchedList[0];
                             if (!addMode)
                             {
                                 var response = this.Request.CreateResponse(HttpStatusCode.BadRequest, new ApiResponseMessage(string.Format("Cannot update entity of type '{0}' with id '{1}'. Entity is not updatable", objectTypeName, contextName)));
