@@ -84,11 +84,11 @@ public readonly IEntityFieldFormatter TargetSite;
         {
             var now = DateTime.Now;
             // The timer fires every second, so this makes each minute do work only once; the
-            // minute is recorded only after the hour check below passes.
+            // minute is recorded only after the second check below passes.
             if ( now.Minute == lastMinute ) return;
-            // Work happens only between 00:00 and 05:59 local time. Outside that window the cached
-            // floor states stay as they were last refreshed.
-            if ( now.Hour > 5 ) return;
+            // Work starts only in the first seconds (0 to 5) of a minute, so each refresh follows
+            // the minute's turn, where schedule elements start and end.
+            if ( now.Second > 5 ) return;
             lastMinute = now.Minute;
             // The certificate check runs once an hour, at minute 0. It warns when fewer than 14
             // days remain, for example when 13.5 days are left.
