@@ -170,6 +170,7 @@ namespace Singletons
 
                         CustomValueAccessor customValues = liftCar.CustomFieldAccessor;
                         customValues.SetValue(terminalIPField.Name, terminal?.ip, CustomFieldDescriptors.FieldType.String);
+                        customValues.SetValue(terminalField.Name, modelLabel, CustomFieldDescriptors.FieldType.String);
                         customValues.SetValue(descField.Name, modelLabel, CustomFieldDescriptors.FieldType.String);
                         session.Save(liftCar);
                         allCars.Add(liftCar);
