@@ -34,8 +34,8 @@ namespace Singletons
 
         /// <summary>
         /// Validates the address and certificate files, then configures the shared HTTP client. On
-        /// either failure it stores the new settings, closes the client and throws, so the next
-        /// call with the same settings sees no change and skips reconfiguring.
+        /// either failure it closes the client and throws; a certificate failure also clears the
+        /// stored settings, so the next call with the same settings configures the client again.
         /// </summary>
         public static void ConfigureCertificates(string baseUrl, string certificatePath, string keyPath, string caPath, int timeout)
         {
@@ -54,7 +54,7 @@ namespace Singletons
             if (!result.Success)
             {
                 Log.WriteNamed(LogLevel.Error, Strings.Plugin_SchindlerLift, "Unable to load certificates: " + result.ErrorMessage);
-                StoreCredentials(baseUrl, certificatePath, keyPath, caPath);
+                StoreCredentials(null, null, null, null);
                 PageDownloader2.Close();
                 // Prefers the loader's own exception so the original stack and type reach the
                 // caller; falls back to a plain Exception carrying the message.
