@@ -77,9 +77,9 @@ namespace Singletons
         {
             HolidayPostOrPatch holidayPostOrPatch = new HolidayPostOrPatch();
 
-            // The holiday name is prefixed with ApiBaseUrl, while time patterns and groups use the
-            // service name as their prefix.
-            holidayPostOrPatch.Name = string.Concat(ApiBaseUrl, holiday.Name.Trim());
+            // The holiday name is prefixed with the service name, as time patterns and groups are,
+            // so the holiday names in the time pattern frames match it.
+            holidayPostOrPatch.Name = string.Concat(SchindlerLiftService.ServiceName, holiday.Name.Trim());
 
             List<DayRange> listOfLists = new List<DayRange>(1);
             DayRange singleList = new DayRange();
