@@ -83,7 +83,7 @@ namespace IXLAVO.Integriti.DbObjects
 			Generic = User,
 			None = Everyone,
 
-			// level of elevator access log reviews (020 LiftAccessReviewer)
+			// the most visible level, as Critical
 			Emergency = Everyone,
 
 			// level of posted reviews without a level (020 RequestHandler2)

@@ -134,11 +134,12 @@ namespace Singletons
             return IXLAVO.Integriti.DbObjects.ReviewBase.Transitions.VeldadexEvent;
         }
         /// <summary>
-        /// Every lift event gets the same level, whatever its transition.
+        /// Every lift event gets the same level, whatever its transition: the event level, as the
+        /// VELDADEX 1K lift log reviews (ElevatorLogReview) get.
         /// </summary>
         private IXLAVO.Integriti.DbObjects.ReviewBase.Levels GetLevel(LiftAccessEvent accessEvent)
         {
-            return IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Emergency;
+            return IXLAVO.Integriti.DbObjects.ReviewBase.Levels.Event;
         }
         /// <summary>
         /// Replaces the run of '~' characters in the text with the tag, cut to the length of that
