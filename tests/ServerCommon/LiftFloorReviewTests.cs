@@ -92,5 +92,15 @@ namespace Security.Tests
             user.CustomFieldAccessor.SetValue(homeFloorField, new LiftFloor { ID = FloorId(14) });
             Assert.Null(settings.ResolveLiftFloorNumber(user, service));
         }
+
+        [Fact]
+        public void AccessReviewText_WithoutTildeRun_KeepsTheEventText()
+        {
+            var reviewer = new LiftAccessReviewer(new VeldadexElevatorService(), new VeldadexElevatorIntegrationServiceSettings(), null, null);
+            var insertTag = typeof(LiftAccessReviewer).GetMethod("InsertTag", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+            Assert.Equal("Card 123 used", insertTag.Invoke(reviewer, new object[] { "Card ~~~ used", "12345" }));
+            Assert.Equal("Access granted", insertTag.Invoke(reviewer, new object[] { "Access granted", "12345" }));
+        }
     }
 }

@@ -143,12 +143,12 @@ namespace Singletons
         }
         /// <summary>
         /// Replaces the run of '~' characters in the text with the tag, cut to the length of that
-        /// run; an empty tag leaves the text unchanged. For example, with "~~~" in the text and tag
-        /// "12345", "123" is inserted.
+        /// run; an empty tag, or a text with no '~', leaves the text unchanged. For example, with
+        /// "~~~" in the text and tag "12345", "123" is inserted.
         /// </summary>
         private string InsertTag(string text, string tag)
         {
-            if (SingletonHolder11911.Call(tag))
+            if (SingletonHolder11911.Call(tag) || text.IndexOf('~') < 0)
             {
                 return text;
             }
