@@ -172,7 +172,9 @@ namespace Singletons
 
         private void SessionFactory_MessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            if (!(e.Message is DataChangedMessage message) || !message.EntityType.Equals(typeof(UserQualification)))
+            // Senders name the changed type by its short name (typeof(X).Name), which EntityType
+            // cannot resolve, so the name itself is compared.
+            if (!(e.Message is DataChangedMessage message) || message.TypeName != typeof(UserQualification).Name)
                 return;
 
             // Bursts of qualification changes are throttled to a one-second window. runTwice lets
