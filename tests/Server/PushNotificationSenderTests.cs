@@ -13,13 +13,26 @@ namespace Security.Tests
     /// <summary>
     /// The Skycommand push notification sender (PushNotificationSender): a sender that is not
     /// running drops what it is given; a running one takes each queued message on its worker,
-    /// reports it Processing and, when the Skytunnel cannot be reached, Failed.
+    /// reports it Processing and, when the Skytunnel cannot be reached, Failed. Its session, with no
+    /// host setting, tries the built-in relay host.
     /// </summary>
     public class PushNotificationSenderTests
     {
         static ForwardingSession NewSession()
         {
             return new ForwardingSession(null, () => new SkyWebForwardingServiceConnectionRequest(), IXLAVO.Skytunnel.Client.LogProvider.Instance);
+        }
+
+        [Fact]
+        public void SessionWithNoHostSettingTriesTheDefaultRelay()
+        {
+            using (var session = NewSession())
+            {
+                // No registry setting: the connection goes to the built-in relay host (a name that
+                // resolves nowhere), not to an empty host name.
+                var error = Xunit.Record.Exception(() => session.ConnectAsync().GetAwaiter().GetResult());
+                Assert.IsType<System.Net.Sockets.SocketException>(error);
+            }
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace Singletons
 
         private static string GetHost()
         {
-            return (string)ReadSetting("relay.forwarder.example", "");
+            return (string)ReadSetting("relay.forwarder.example", DefaultHost);
         }
 
         private static int GetPort()
