@@ -97,10 +97,13 @@ namespace Singletons
                         {
                             // Content that is not an element, such as whitespace or a declaration,
                             // is stepped over so the next read starts on a message element.
-                            // MoveToContent returns None at end of stream, so a closed stream is
-                            // still stepped over here rather than ending the loop.
+                            // MoveToContent returns None at end of stream, where Skip and Read do
+                            // nothing, so a stream the host has closed throws and the outer loop
+                            // reconnects.
                             while (xReader.MoveToContent() != XmlNodeType.Element)
                             {
+                                if (xReader.EOF)
+                                    throw new EndOfStreamException();
                                 xReader.Skip();
                                 xReader.Read();
                             }
