@@ -410,6 +410,13 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void DataChangedMessageFindsTheTypeByTheShortNameItsSendersWrite()
+        {
+            IXLAVO.ORM.Engine.ORMTypeInfo.Get(typeof(OrmWidget));
+            Assert.Equal(typeof(OrmWidget), new DataChangedMessage(ChangeType.Update, typeof(OrmWidget).Name, 42).EntityType);
+        }
+
+        [Fact]
         public void BroadcastMessageReachesAStartedReceiver()
         {
             IMessagingServices messaging = _db.Manager.MessagingServices;

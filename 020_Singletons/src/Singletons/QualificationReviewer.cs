@@ -172,8 +172,8 @@ namespace Singletons
 
         private void SessionFactory_MessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            // Senders name the changed type by its short name (typeof(X).Name), which EntityType
-            // cannot resolve, so the name itself is compared.
+            // Senders name the changed type by its short name (typeof(X).Name), so the name itself
+            // is compared; EntityType is null for a type this process has not loaded.
             if (!(e.Message is DataChangedMessage message) || message.TypeName != typeof(UserQualification).Name)
                 return;
 

@@ -37,9 +37,10 @@ namespace IXLAVO.ORM
             {
                 if (null == _entityType)
                 {
-                    // Resolved lazily and cached; a name that Type.GetType cannot find gives null
-                    // and is retried on each access.
-                    _entityType = Type.GetType(this.TypeName);
+                    // Resolved lazily and cached; senders write the short name (typeof(X).Name),
+                    // which Type.GetType cannot find, so the ORM's types are looked up by it too. A
+                    // name neither finds gives null and is retried on each access.
+                    _entityType = Type.GetType(this.TypeName) ?? Engine.ORMTypeInfo.Get(this.TypeName)?.Type;
                 }
                 return _entityType;
             }
