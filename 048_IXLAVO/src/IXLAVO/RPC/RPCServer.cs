@@ -98,8 +98,12 @@ namespace IXLAVO.RPC
 
             _listeners.Clear();
 
-            // close all the connections.
-            foreach (ServerRPCConnection connection in new List<ServerRPCConnection>(_connections))
+            // close all the connections; the copy is taken under the lock, as a closing connection
+            // removes itself from another thread.
+            List<ServerRPCConnection> connections;
+            lock (_connections)
+                connections = new List<ServerRPCConnection>(_connections);
+            foreach (ServerRPCConnection connection in connections)
             {
                 connection.Close();
             }
