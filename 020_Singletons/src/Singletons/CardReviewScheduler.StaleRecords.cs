@@ -90,7 +90,7 @@ namespace Singletons
                 }
 
                 int num2 = ((IDataSession)session).Execute(
-                    "DELETE FROM PendingControllerOobWrite WHERE OutOfBandSequenceID NOT IN (SELECT TOP 5 OutOfBandSequenceID FROM PendingControllerOobWrite WHERE DecodeAttempt = 0 ORDER BY DateTimeAdded DESC)",
+                    "DELETE FROM PendingControllerOobWrite WHERE DateTimeAdded <= @0 AND OutOfBandSequenceID NOT IN (SELECT TOP 5 OutOfBandSequenceID FROM PendingControllerOobWrite WHERE DecodeAttempt = 0 ORDER BY DateTimeAdded DESC)",
                     expiredWrites.Max(write => write.DateTimeAdded));
             }
         }
