@@ -183,17 +183,18 @@ namespace Singletons
 
                 if (Settings.SDLPort_Enabled)
                 {
-                    // Subscribe before Start so a fault raised during start-up is still seen.
+                    // Subscribe and mark the channel On before Start, so a fault raised during
+                    // start-up is still seen and is not overwritten afterwards.
                     ReviewLogger.ReviewChanged += ReviewListenerStateChange;
-                    ReviewLogger.Start();
                     FloorState = Level2.On;
+                    ReviewLogger.Start();
                 }
 
                 if (Settings.SDLdb_Enabled)
                 {
                     _reviewSyncClient.Faulted += SyncClientStateChange;
-                    _reviewSyncClient.Start();
                     EnhancementState = Level2.On;
+                    _reviewSyncClient.Start();
                 }
 
                 RaiseStateChanged(new ServiceStateEventArgs(settings.ID, RunningStates.Connecting, CommunicationReportError), true);
