@@ -1217,7 +1217,7 @@ namespace Singletons
         /// Has no effect while the port is already On. Otherwise it sets On and republishes the
         /// state.
         /// </summary>
-        internal void MarkAsStopped()
+        internal void MarkAsConnected()
         {
             if (portState == Level2.On)
                 return;

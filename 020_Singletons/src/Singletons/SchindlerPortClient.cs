@@ -312,7 +312,7 @@ namespace Singletons
                     // later failure starts again from the shortest delay.
                     reconnectAttempts = 0;
                     ResetErrorCount();
-                    service.MarkAsStopped();
+                    service.MarkAsConnected();
                     if (receiveTask != null)
                     {
                         // The loop stays here for as long as the connection lives; ending the
