@@ -110,7 +110,9 @@ namespace Singletons
         {
             // The first status update happens before the try block, so an exception from it is not
             // reported as a message failure.
-            var item = messageQueue.Dequeue();
+            CommunicationMessage item;
+            lock (messageQueue)
+                item = messageQueue.Dequeue();
 
             // Call the update provider to notify any clients the message is sending
             OnStatusChanged(new MessageStatusEventArgs(item.ID, CommunicationMessageStatus.Sending, ResourceStrings.FromMilliseconds(132140)));

@@ -91,7 +91,9 @@ namespace Singletons
 		{
 			// Takes the next message off the queue and marks it Sending before it is handed to the
 			// gateway.
-			var msg = messageQueue.Dequeue();
+			IXLAVO.Integriti.DbObjects.CommunicationMessage msg;
+			lock (messageQueue)
+				msg = messageQueue.Dequeue();
 			OnStatusChanged(new MessageStatusEventArgs(msg.ID, CommunicationMessageStatus.Sending, ResourceStrings.FromMilliseconds(132140)));
 			// The database message ID is carried as the gateway message ID, so completion events
 			// can report status against the same record.

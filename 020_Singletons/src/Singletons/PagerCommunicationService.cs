@@ -89,7 +89,9 @@ namespace Singletons
 
         protected override void ProcessMessage()
         {
-            CommunicationMessage message = this.messageQueue.Dequeue();
+            CommunicationMessage message;
+            lock (this.messageQueue)
+                message = this.messageQueue.Dequeue();
 
             if (message != null)
                 this.OnStatusChanged(new MessageStatusEventArgs(message.ID, CommunicationMessageStatus.Processing, "Sending pager message to the device"));

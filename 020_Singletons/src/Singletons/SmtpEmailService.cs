@@ -22,7 +22,9 @@ namespace Singletons
         {
             // The message is dequeued before sending and is not put back on failure, so a failed
             // send is reported as Error rather than retried here.
-            IXLAVO.Integriti.DbObjects.CommunicationMessage CurrentMessage = messageQueue.Dequeue();
+            IXLAVO.Integriti.DbObjects.CommunicationMessage CurrentMessage;
+            lock (messageQueue)
+                CurrentMessage = messageQueue.Dequeue();
             this.OnStatusChanged(new MessageStatusEventArgs(CurrentMessage.ID, CommunicationMessageStatus.Processing, "Starting message parsing"));
             try
             {

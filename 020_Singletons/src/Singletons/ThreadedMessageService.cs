@@ -108,7 +108,9 @@ namespace Singletons
         //	This method is called by the server which owns this service when there is a new CommunicationMessage
         public virtual void SendMessage(CommunicationMessage message)
         {
-            messageQueue.Enqueue(message);
+            // The worker dequeues on its own thread, so the queue is only changed under its lock.
+            lock (messageQueue)
+                messageQueue.Enqueue(message);
             // Wakes a worker waiting on an empty queue; AutoResetEvent keeps the signal if the
             // worker is not waiting yet.
             messageSignal.Set();
