@@ -38,6 +38,22 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void AccessLog_BatchOfTheFirstStreamIsReadAsSessionOpenEntries()
+        {
+            var service = new VeldadexElevatorService2 { VeldadexServiceStatusData = new Veldadex1KServiceData() };
+            var poller = new VeldadexAccessLogPoller(null, null, null, service);
+            var received = new List<AccessLogEntryBase>();
+            poller.AccessLogReceived += (s, e) => received.AddRange(e.LogMaterials);
+
+            // A batch as the stream's watcher hands it over: its header type is the watched path "deck/clientId/eventType".
+            var pending = (List<LogBatch>)typeof(VeldadexAccessLogPoller).GetField("m_PendingBatches", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(poller);
+            pending.Add(new LogBatch { Header = new LogBatchHeader { Type = "3/client/" + poller.EventTypes[0] }, Json = "{\"access_session\":5,\"time\":\"2024-01-02T03:04:05Z\"}" });
+            typeof(VeldadexAccessLogPoller).GetMethod("ProcessPendingBatches", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(poller, null);
+
+            Assert.Equal(5, Assert.IsType<SessionOpenLogEntry>(Assert.Single(received)).SessionId);
+        }
+
+        [Fact]
         public void CardValue_PinGoesFirst_LongValuesKeepTheirTrailingBits()
         {
             Assert.Equal("1200012345", AccessProfileSync.GetCardValue(new Card { CardNumber = "00012345" }, "12", null));

@@ -212,8 +212,9 @@ namespace Singletons
 
             foreach (var batch in batches)
             {
-                // The event type is the text after the last '/' of the header type.
-                var logType = batch.Header.Type.Split(new char[] { '/' }).Last();
+                // The header type is the watched path "deck/clientId/eventType", so the event type
+                // is the one it ends with.
+                var logType = this.EventTypes.FirstOrDefault(eventType => batch.Header.Type.EndsWith("/" + eventType));
                 if (logType == this.EventTypes[0])
                 {
                     var logEntry = JsonConvert.DeserializeObject<SessionOpenLogEntry>(batch.Json, VeldadexElevatorService2.JsonSettings);
