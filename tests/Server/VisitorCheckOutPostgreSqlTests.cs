@@ -78,5 +78,23 @@ namespace Security.Tests
                 Assert.NotNull(session.GetObject<Card>(card.ID));
             }
         }
+
+        [Fact]
+        public void DefaultsForANewVisitApplyWhileAHostDefaultHasNoHostYet()
+        {
+            var configuration = new VisitorManagementConfiguration
+            {
+                Properties = new System.Collections.Generic.List<VisitorManagementDefaultProperties>
+                {
+                    new VisitorManagementDefaultProperties { PropertyName = "SecondName", DefaultType = VisitorManagementDefaultProperties.VisitorDefaultPropertiesType.InheritHost, SetOn = VisitorManagementDefaultProperties.VisitorDefaultSetOn.Saved },
+                    new VisitorManagementDefaultProperties { PropertyName = "FirstName", NewValueUI = "Guest", SetOn = VisitorManagementDefaultProperties.VisitorDefaultSetOn.Saved },
+                },
+            };
+
+            // As ApplyVisitorDefaults builds the new visit that a client then fills in.
+            var visit = VisitorService.CreateVisitFromDefaults(configuration, VisitorManagementDefaultProperties.VisitorDefaultSetOn.Saved);
+
+            Assert.Equal("Guest", visit.Visitor.FirstName);
+        }
     }
 }

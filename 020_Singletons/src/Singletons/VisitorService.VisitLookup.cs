@@ -96,19 +96,18 @@ namespace Singletons
                         case IXLAVO.Integriti.DbObjects.VisitorManagementDefaultProperties.VisitorDefaultPropertiesType.InheritHost:
                             {
                                 var property = userProperties?.FirstOrDefault(x => x.Name == item.PropertyName);
-                                if (property != null)
+                                // A new visit has no host yet, so there is no value to inherit.
+                                if (property != null && visit.HostUser != null)
                                 {
-                                    // The value is read from the visitor but written onto
-                                    // visit.Details, so the user property must also exist with a
-                                    // compatible type on the details object or SetValue throws.
+                                    // The value is read from the host user and written onto the
+                                    // visitor, both users, so the property fits both.
                                     property.SetValue(visit.Visitor, property.GetValue(visit.HostUser));
                                 }
 
                                 var customValues = visit.Visitor.CustomFieldAccessor;
                                 if (customValues == null)
                                     continue;
-                                // A visitor with null CustomValues throws here; only a null
-                                // Visitor yields a null value.
+                                // A visit without a host user stores a null value.
                                 customValues.SetValue(item.PropertyName, visit.HostUser?.CustomFieldAccessor.GetValue(item.PropertyName), IXLAVO.Integriti.DbObjects.CustomFieldDescriptors.FieldType.String);
                                 continue;
                             }
