@@ -264,9 +264,9 @@ namespace Singletons
 
                     if (refreshChildDevicesBehaviour == RefreshChildDevicesBehaviour.Full)
                     {
-                        // A stored child is kept only if some discovered DeviceInfo has an Id
-                        // equal to its Guid. UpdateChildDevice writes the Guid of each newly
-                        // created device back into DeviceInfo.Id, so new devices created in the
+                        // A stored child is kept only if some discovered DeviceInfo has an ID
+                        // equal to its Guid. UpdateChildDevice writes the Guid of each device it
+                        // creates or updates back into DeviceInfo.ID, so devices saved in the
                         // loop above are not deleted here.
                         var missingDevices = deviceList.Where(x => !results.Any(d => x.ID == d.ID));
 
@@ -351,7 +351,6 @@ namespace Singletons
                 {
                     integratedDevice.SetAutoDoorStrike(autoDoorStrike.Value);
                 }
-                deviceInfo.ID = integratedDevice.ID;
                 deviceList.Add(integratedDevice);
             } else if (!allowRefresh)
             {
@@ -360,6 +359,7 @@ namespace Singletons
             }
 
             // Update device
+            deviceInfo.ID = integratedDevice.ID;
             integratedDevice.DeviceId = deviceInfo.Id;
 
             // The name is overwritten only while the user has not renamed the device, meaning it

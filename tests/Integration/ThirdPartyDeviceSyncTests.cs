@@ -148,6 +148,27 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void FullChildRefreshKeepsAStoredChildThatIsDiscoveredAgain()
+        {
+            var server = Setup(out var site, out var point);
+            var system = new IntercomSystemDevice { Name = "Intercoms", Site = site };
+            point.Parent = system;
+            point.DeviceId = "7";
+            using (ISession session = server.OpenSession())
+            {
+                session.Save(site);
+                session.Save(system);
+                session.Save(point);
+            }
+
+            var found = new DeviceInfo { Id = "7", Name = "Front gate", DeviceType = DeviceType.IntercomPoint };
+            IntegrationBridge.RefreshChildDevices(system.ID, new UserSyncPlugin(), new List<DeviceInfo> { found }, IXLAVO.Integriti.DbObjects.Messages.RefreshChildDevicesBehaviour.Full);
+
+            using (ISession session = server.OpenSession())
+                Assert.NotNull(session.GetObject<IntercomPointDevice>(point.ID));
+        }
+
+        [Fact]
         public void ResettingTheSyncStartsBothStoredMarksAgain()
         {
             var server = Setup(out var site, out var point);
