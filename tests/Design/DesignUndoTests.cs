@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using DesignTools;
 using IXLAVO.Integriti.DbObjects;
 using IXLAVO.Integriti.Design.Elements;
@@ -13,6 +14,19 @@ namespace Security.Tests
         private class View : VectorDocumentViewBase
         {
             public override bool CanHandleKeys => false;
+        }
+
+        private class Canvas : DesignCanvas
+        {
+            public void Mouse(bool up, MouseEventArgs e) { if (up) OnMouseUp(e); else OnMouseMove(e); }
+        }
+
+        public class RecordingTool : ToolBase
+        {
+            public static List<string> Calls = new List<string>();
+            public RecordingTool(DesignCanvas canvas) : base(canvas, "Recording", "", null, null) { }
+            protected override void OnMouseMove(MouseEventArgs e) { Calls.Add("move"); }
+            protected override void OnMouseUp(MouseEventArgs e) { Calls.Add("up"); }
         }
 
         [Fact]
@@ -36,6 +50,21 @@ namespace Security.Tests
                 Assert.Equal(0, existing.ZIndex);
                 Assert.False(document.Selection.HasElements);
                 Assert.True(view.History.CanRedo);
+            }
+        }
+
+        [Fact]
+        public void TheCanvasPassesAMoveAndAReleaseOnToTheToolAsSuch()
+        {
+            using (var canvas = new Canvas())
+            {
+                canvas.SetTool(typeof(RecordingTool));
+                RecordingTool.Calls.Clear();
+
+                canvas.Mouse(false, new MouseEventArgs(MouseButtons.None, 0, 10, 10, 0));
+                canvas.Mouse(true, new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
+
+                Assert.Equal(new[] { "move", "up" }, RecordingTool.Calls);
             }
         }
 

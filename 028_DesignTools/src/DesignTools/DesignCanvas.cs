@@ -261,7 +261,7 @@ namespace DesignTools
             base.OnMouseUp(e);
 
             if (this.currentTool != null && this.currentTool.IsActive == true)
-                this.currentTool.MouseMove(e);
+                this.currentTool.MouseUp(e);
         }
 
         // Mouse move, forward to the current tool
@@ -270,7 +270,7 @@ namespace DesignTools
             base.OnMouseMove(e);
 
             if (this.currentTool != null && this.currentTool.IsActive == true)
-                this.currentTool.MouseUp(e);
+                this.currentTool.MouseMove(e);
         }
 
         // Key down, forward to the current tool
