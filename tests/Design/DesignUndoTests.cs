@@ -19,6 +19,7 @@ namespace Security.Tests
         private class Canvas : DesignCanvas
         {
             public void Mouse(bool up, MouseEventArgs e) { if (up) OnMouseUp(e); else OnMouseMove(e); }
+            public void Leave() { OnLeave(System.EventArgs.Empty); }
         }
 
         public class RecordingTool : ToolBase
@@ -65,6 +66,21 @@ namespace Security.Tests
                 canvas.Mouse(true, new MouseEventArgs(MouseButtons.Left, 1, 20, 20, 0));
 
                 Assert.Equal(new[] { "move", "up" }, RecordingTool.Calls);
+            }
+        }
+
+        [Fact]
+        public void LeavingTheCanvasAgainAfterItsToolCameBackKeepsTheTool()
+        {
+            using (var canvas = new Canvas())
+            {
+                canvas.SetTool(typeof(RecordingTool));
+                canvas.Document = new IXLAVO.Integriti.Design.Document(200, 100);
+
+                canvas.Leave();
+                canvas.Leave();
+
+                Assert.IsType<RecordingTool>(canvas.CurrentTool);
             }
         }
 

@@ -452,7 +452,8 @@ namespace DesignTools
         protected override void OnLeave()
         {
             base.OnLeave();
-            this.PopNullTool();            
+            if (this.nullToolCount > 0)
+                this.PopNullTool();
 
             if (this.Document != null)
                 Document.Invalidate();
