@@ -51,6 +51,7 @@ namespace Security.Tests
             typeof(VeldadexAccessLogPoller).GetMethod("ProcessPendingBatches", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(poller, null);
 
             Assert.Equal(5, Assert.IsType<SessionOpenLogEntry>(Assert.Single(received)).SessionId);
+            Assert.Equal(new DateTimeOffset(2024, 1, 2, 3, 4, 5, TimeSpan.Zero), service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp);
         }
 
         [Fact]

@@ -311,10 +311,9 @@ private set
                fromTime = lastPollTime;
             }
             System.Collections.Generic.List<IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.AccessLogEntryBase> entries = InstanceHolder132.Call(client.GetAccessLogsAsync(fromTime, ServiceHolder091.Invoke()));
-            // The stored poll time is set to the earlier of its current value and a value derived
-            // from the last fetched entry, so it never moves forward past what was stored. An
-            // empty batch gives LastOrDefault null.
-            StateHolder041.Call(SingletonHolder69.Call(service), DateTimeOffsetExtensions2.Min(YearlyCalendar.Call(SingletonHolder69.Call(service)), StateHolder061.Invoke
+            // The stored poll time is set to the later of its current value and a value derived
+            // from the last fetched entry. An empty batch gives LastOrDefault null.
+            StateHolder041.Call(SingletonHolder69.Call(service), DateTimeOffsetExtensions2.Max(YearlyCalendar.Call(SingletonHolder69.Call(service)), StateHolder061.Invoke
                (InstanceHolder0032.Call(System.Linq.Enumerable.LastOrDefault<IXLAVO.Integriti.ServerCommon.Communication.Veldadex1000.DTOs.AccessLogEntryBase>(entries)))));
             AccessLogEventArgs2 eventArgs = new AccessLogEventArgs2();
             InstanceHolder1372.Call(eventArgs, entries);

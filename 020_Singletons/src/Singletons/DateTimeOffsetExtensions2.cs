@@ -8,12 +8,12 @@ namespace Singletons
     public static class DateTimeOffsetExtensions2
     {
         /// <summary>
-        /// Returns the earlier of the two values.
+        /// Returns the later of the two values.
         /// </summary>
-        public static DateTimeOffset Min(this DateTimeOffset first, DateTimeOffset second)
+        public static DateTimeOffset Max(this DateTimeOffset first, DateTimeOffset second)
         {
             // When both values are equal, second is returned, which holds the same value.
-            if (first < second)
+            if (first > second)
             {
                 return first;
             }

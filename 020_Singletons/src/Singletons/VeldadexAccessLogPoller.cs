@@ -246,7 +246,7 @@ namespace Singletons
             // The list is non-empty here, so LastOrDefault never returns null.
             var lastResponse = responses.LastOrDefault();
 
-            this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp = DateTimeOffsetExtensions2.Min(this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp, new DateTimeOffset(lastResponse.Time));
+            this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp = DateTimeOffsetExtensions2.Max(this.m_Service.VeldadexServiceStatusData.LastKnownLogEntryTimeStamp, new DateTimeOffset(lastResponse.Time));
 
             // Refreshed is raised before AccessLogReceived, and it is raised even when no
             // access-log listener is attached.
