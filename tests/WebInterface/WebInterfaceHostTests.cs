@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Web.Http;
 using System.Web.Http.Controllers;
@@ -192,6 +193,16 @@ namespace Security.Tests
                 Assert.Equal(new[] { "Item:System User Management:User.Summary", "Separator::" }, items);
                 Assert.EndsWith("User.Config.png", (string)menu["childNodes"][0]["icon"]);
             }
+        }
+
+        [Fact]
+        public void InputDisable_IsolatesTheInputStickily()
+        {
+            var disable = CommandRegistry.GetCommands(typeof(Input)).Single(c => c.CommandName == "Disable");
+            var command = disable.ActionToPerform(typeof(Input), NaturalKey.Create(1, EntityType.Input, 3).ToString(), TimeSpan.Zero);
+            var action = (IsolateAction)typeof(InvokeActionCommand).GetField("action", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(command);
+            Assert.Equal(ActionPredicate.TurnOn, action.OnAssert);
+            Assert.True(action.Sticky);
         }
 
         [Fact]

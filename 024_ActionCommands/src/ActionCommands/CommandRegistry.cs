@@ -276,7 +276,7 @@ namespace ActionCommands
                 // call isolate to the target Input, isolate-sticky
                 var isolateAct = new IsolateAction();
                 isolateAct.SetAffectedObject(LoadEntity(type, id));
-                isolateAct.OnAssert = ActionPredicate.TurnOff;
+                isolateAct.OnAssert = ActionPredicate.TurnOn;
                 isolateAct.IsolateMode = ActionIsolateMode.IsolateMode;
                 isolateAct.Sticky = true;
                 return isolateAct;
