@@ -206,6 +206,14 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void NamedActionOn_AssertsTheAction()
+        {
+            var on = CommandRegistry.GetCommands(typeof(NamedAction)).Single(c => c.CommandName == "On");
+            var command = on.ActionToPerform(typeof(NamedAction), "5", TimeSpan.Zero);
+            Assert.True((bool)typeof(InvokeNamedActionCommand).GetField("activate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(command));
+        }
+
+        [Fact]
         public void EntitySchema_ShowsOnlyTheCredentialFieldsTheWebInterfaceEdits()
         {
             ORMTypeInfo.Get(typeof(Card));

@@ -376,12 +376,12 @@ namespace ActionCommands
 
             RegisterCommand(typeof(NamedAction), IntegritiResource.OS_APPLICATION, TS.Translate("Off"), (entityType, affectedObjectId, duration) =>
             {
-                return new InvokeNamedActionCommand(long.Parse(affectedObjectId), true);
+                return new InvokeNamedActionCommand(long.Parse(affectedObjectId), false);
             });
 
             RegisterCommand(typeof(NamedAction), IntegritiResource.OS_APPLICATION, TS.Translate("On"), (entityType, affectedObjectId, duration) =>
             {
-                return new InvokeNamedActionCommand(long.Parse(affectedObjectId), false);
+                return new InvokeNamedActionCommand(long.Parse(affectedObjectId), true);
             });
 
             #endregion Named Action
