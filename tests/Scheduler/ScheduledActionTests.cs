@@ -21,6 +21,7 @@ using IXLAVO.ORM;
 using IXLAVO.ORM.Driver;
 using IXLAVO.ORM.Entity;
 using IXLAVO.ORM.Criteria;
+using IXLAVO.ORM.XML;
 using IXLAVO.Integriti.Common;
 using IXLAVO.Integriti.SharedTypes.DTO;
 using IXLAVO.Util;
@@ -229,6 +230,19 @@ namespace Security.Tests
             Assert.Equal("open", msg.CommandData);
         }
 
+        [Fact]
+        public void ControllerActionSendsItsStoredXmlWhenItIsNoAction()
+        {
+            var env = FakeServiceContext.Install();
+            env.Session = Answering<ISession>.Create(call => call.MethodName == nameof(ISession.CreateXMLSerializer) ? new DBObjectXMLSerializer(null) : null);
+            env.Answer = m => new InvokeActionStatusMessage(Guid.Empty, 0, AsyncOperationState.DoneOK, InvokeActionStatusMessage.ActionErrors.None, "");
+            var stored = new DBObjectXMLSerializer(null).Serialize(new Area());
+
+            Assert.True(new ControllerActionTaskAction { ActionToSendXML = stored }.Execute(new ContextBase()));
+
+            Assert.Equal(stored, Assert.IsType<InvokeActionMessage>(env.Sent.Single()).ActionXml);
+        }
+
         /// <summary>A stand-in of interface T whose every call is answered by the given function.</summary>
         private sealed class Answering<T> : RealProxy
         {
@@ -268,13 +282,25 @@ namespace Security.Tests
                 return env;
             }
 
+            /// <summary>The reply the far side gives to a broadcast message, or null for none.</summary>
+            public Func<Message, Message> Answer;
+
             public IMessagingServices Messaging => this;
-            public void BroadcastMessage(Message message) => Sent.Add(message);
+            public void BroadcastMessage(Message message)
+            {
+                Sent.Add(message);
+                var reply = Answer?.Invoke(message);
+                if (reply != null)
+                {
+                    reply.RequestID = message.ID;
+                    MessageReceived?.Invoke(this, new MessageReceivedEventArgs(reply));
+                }
+            }
             public void BroadcastMessages(IEnumerable<Message> messages) => Sent.AddRange(messages);
             public bool IsFeatureEnabled(FeatureType feature) => false;
             public ISession Session;
             public ISession GetSession() => Session;
-            public event EventHandler<MessageReceivedEventArgs> MessageReceived { add { } remove { } }
+            public event EventHandler<MessageReceivedEventArgs> MessageReceived;
             public void Initialize() { }
             public void Start() { }
             public void Stop() { }

@@ -94,8 +94,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                 }
 
                 // Runs once after all messages are built, so its effect lands only on the action
-                // object in the last state set by This, not on the XML already queued.
-                action.PrepareActionForUse();
+                // object in the last state set by This, not on the XML already queued; a stored XML
+                // that is no action has nothing to prepare.
+                action?.PrepareActionForUse();
 
                 // Starts true so an empty message list, such as no matching entities in the
                 // context, reports success.
