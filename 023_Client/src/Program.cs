@@ -58,6 +58,8 @@ namespace Client
 
             FormStateRestorer.InitialiseProducerManager(null);
             ClientSession.SetCurrent(new ClientSession(ClientApplicationType.GateKeeper));
+            // A workstation: the locally flagged programs of its actions run here, not on the server.
+            IXLAVO.Integriti.Scheduler.Actions.Application.CurrentApplication = new IXLAVO.Integriti.Scheduler.Actions.Application();
             var client = ClientSession.Current.ConnectFromCommandLine(StartupPluginClientRPC);
             // A null client means no server connection was made, so the app exits before any UI or
             // skins are loaded.

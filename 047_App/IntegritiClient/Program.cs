@@ -20,6 +20,8 @@ namespace IntegritiClient
             Application.SetCompatibleTextRenderingDefault(false);
 
             ClientSession.SetCurrent(new ClientSession(ClientApplicationType.ClientApplication));
+            // A workstation: the locally flagged programs of its actions run here, not on the server.
+            IXLAVO.Integriti.Scheduler.Actions.Application.CurrentApplication = new IXLAVO.Integriti.Scheduler.Actions.Application();
             // A null connection means the login was cancelled or failed: no main form.
             if (ClientSession.Current.ConnectFromCommandLine() == null)
                 return;

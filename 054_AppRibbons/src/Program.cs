@@ -54,6 +54,8 @@ namespace App.Ribbons
 			FormStateRestorer.InitialiseProducerManager(null);
 
 			ClientSession.SetCurrent(new ClientSession(ClientApplicationType.SystemDesigner));
+			// A workstation: the locally flagged programs of its actions run here, not on the server.
+			IXLAVO.Integriti.Scheduler.Actions.Application.CurrentApplication = new IXLAVO.Integriti.Scheduler.Actions.Application();
 
 			// A null result means the connection did not complete, so Main exits without showing
 			// the main window or running the shutdown steps below.

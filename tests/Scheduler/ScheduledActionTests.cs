@@ -144,6 +144,35 @@ namespace Security.Tests
             }
         }
 
+        [Fact]
+        public void LocallyFlaggedProgramRunsOnTheWorkstationOnly()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "k021-local-" + Guid.NewGuid().ToString("N") + ".txt");
+            var action = new RunExternalProgramTaskAction
+            {
+                ProgramToRunPath = "/bin/sh",
+                CommandLineArguments = "-c \"echo ran > " + file + "\"",
+                MillisecondsToWait = 10000,
+                ExecuteLocally = true
+            };
+
+            // The server (no client application) leaves it to the workstation.
+            Assert.True(action.Execute(new ContextBase()));
+            Assert.False(File.Exists(file));
+
+            Application.CurrentApplication = new Application();
+            try
+            {
+                Assert.True(action.Execute(new ContextBase()));
+            }
+            finally
+            {
+                Application.CurrentApplication = null;
+            }
+            Assert.Equal("ran", File.ReadAllText(file).Trim());
+            File.Delete(file);
+        }
+
         private static string Md5(string text)
         {
             using (var md5 = System.Security.Cryptography.MD5.Create())

@@ -42,7 +42,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             // A running client application means this is a workstation, so only locally flagged
             // actions go on; on the server, locally flagged actions are skipped here.
-            if (Application.CurrentApplication != null && ExecuteLocally)
+            if ((Application.CurrentApplication != null) != ExecuteLocally)
             {
                 return true;
             }
