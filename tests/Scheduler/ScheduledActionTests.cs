@@ -272,6 +272,33 @@ namespace Security.Tests
             Assert.Equal(stored, Assert.IsType<InvokeActionMessage>(env.Sent.Single()).ActionXml);
         }
 
+        [Fact]
+        public void ContextUserMessageGoesOnlyToThatRunsUser()
+        {
+            var users = new[] { new User(1), new User(2) };
+            users[0].CustomFieldValues.Add(new StringCustomFieldValue { FieldDefinitionID = 5, Value = "ann@site" });
+            users[1].CustomFieldValues.Add(new StringCustomFieldValue { FieldDefinitionID = 5, Value = "bob@site" });
+            var saved = new List<CommunicationMessage>();
+            var env = FakeServiceContext.Install();
+            env.Session = Answering<ISession>.Create(call =>
+            {
+                switch (call.MethodName)
+                {
+                    case nameof(ISession.GetObject): return call.InArgs[0] is long id ? users.Single(u => u.ID == id) : (object)new CommunicationService();
+                    case nameof(ISession.BeginTransaction): return Answering<ITransaction>.Create(_ => null);
+                    case nameof(ISession.GetDatabaseUTCNow): return DateTime.UtcNow;
+                    case nameof(ISession.Save): saved.Add((CommunicationMessage)call.InArgs[0]); return null;
+                    default: return null;
+                }
+            });
+            var action = new SendCommunicationMessageTaskAction { Message = new EmailCommunicationMessage(), UseContextUser = true, ContextCustomFieldID = 5 };
+
+            Assert.True(action.Execute(new ContextBase(users[0])));
+            Assert.True(action.Execute(new ContextBase(users[1])));
+
+            Assert.Equal(new[] { "ann@site", "bob@site" }, saved.Select(m => m.Destination));
+        }
+
         /// <summary>A stand-in of interface T whose every call is answered by the given function.</summary>
         private sealed class Answering<T> : RealProxy
         {

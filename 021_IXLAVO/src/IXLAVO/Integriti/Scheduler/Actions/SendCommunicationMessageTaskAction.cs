@@ -99,6 +99,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         MessageHandlerAttribute target = this.Message.SenderToUse.GetHandlerAttribute();
                         var destinationRetriever = (DestinationRetriever)System.Activator.CreateInstance(target.DestinationFieldRetrieverType);
                         var msgBuilder = (MessageContentBuilder)System.Activator.CreateInstance(target.MessageBuilderType);
+                        var destinations = this.Destinations.ToList();
                         if (this.UseContextUser)
                         {
                             if (context != null)
@@ -107,10 +108,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                                 {
                                     var userDestination = new IXLAVO.Integriti.DbObjects.UserMessageDestination(context.User);
                                     userDestination.CustomFieldID = this.ContextCustomFieldID;
-                                    // The user destination is appended to the shared Destinations
-                                    // list and never removed, so each run with a user in context
-                                    // grows the list by one more entry.
-                                    this.Destinations.Add(userDestination);
+                                    // The user destination is added for this run only; the
+                                    // configured Destinations stay as they are.
+                                    destinations.Add(userDestination);
                                 }
                             }
                         }
@@ -120,7 +120,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
                         // Each configured destination is expanded by the service's retriever and
                         // then resolved against the session, so one destination entry can yield
                         // several recipients and each is sent separately.
-                        foreach (var destination in this.Destinations.SelectMany(d => d.GetDestinationDetails(destinationRetriever.CreateDetailsFunc(d))(session)))
+                        foreach (var destination in destinations.SelectMany(d => d.GetDestinationDetails(destinationRetriever.CreateDetailsFunc(d))(session)))
                         {
                             this.SendMessage(session, destination, dbUtcTime, context, msgBuilder);
                         }
