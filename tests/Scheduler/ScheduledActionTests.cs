@@ -173,6 +173,46 @@ namespace Security.Tests
             File.Delete(file);
         }
 
+        [Fact]
+        public void HttpRequestActionResolvesItsPathAgainOnItsSecondRun()
+        {
+            int port = FreePort();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add($"http://127.0.0.1:{port}/sched/");
+                listener.Start();
+                var served = Task.Run(() => Enumerable.Range(0, 2).Select(_ =>
+                {
+                    var ctx = listener.GetContext();
+                    var reply = System.Text.Encoding.UTF8.GetBytes("pong");
+                    ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+                    ctx.Response.Close();
+                    return ctx.Request.QueryString["x"];
+                }).ToList());
+
+                var action = new SendHTTPRequestTaskAction
+                {
+                    Address = "127.0.0.1",
+                    Port = port,
+                    Prefix = "sched",
+                    Path = "ping?x={Door}",
+                    RequestType = RestClient.RequestType.Post,
+                    Body = "hello"
+                };
+
+                Assert.True(action.Execute(new DoorContext { Door = "front" }));
+                Assert.True(action.Execute(new DoorContext { Door = "back" }));
+                Assert.True(served.Wait(10000));
+                Assert.Equal(new[] { "front", "back" }, served.Result);
+            }
+        }
+
+        /// <summary>A context with one value for the actions' format strings to take.</summary>
+        private sealed class DoorContext : ContextBase
+        {
+            public string Door { get; set; }
+        }
+
         private static string Md5(string text)
         {
             using (var md5 = System.Security.Cryptography.MD5.Create())

@@ -247,6 +247,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         /// </summary>
         public override bool Execute(ContextBase context)
         {
+            // The format strings as entered, put back after the request so that the next run
+            // resolves them again.
+            var formatStrings = (this.Body, this.ConfigurableHeaderKeys, this.ConfigurableHeaderValues, this.Prefix, this.Path, this.Address);
             try
             {
                 // Format strings must be resolved before the configuration is built, because
@@ -268,6 +271,10 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             {
                 global::IXLAVO.Logging.Log.WriteException(LogLevel.Error, e, $"{nameof(SendHTTPRequestTaskAction)}.{nameof(this.Execute)}");
                 return false;
+            }
+            finally
+            {
+                (this.Body, this.ConfigurableHeaderKeys, this.ConfigurableHeaderValues, this.Prefix, this.Path, this.Address) = formatStrings;
             }
         }      
 
@@ -299,8 +306,8 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         }
 
         /// <summary>
-        /// Each parsed result replaces the stored property value itself, so the text held after
-        /// Execute is the evaluated form rather than the format string as entered.
+        /// Each parsed result replaces the stored property value itself for the request; Execute
+        /// puts the format strings as entered back afterwards.
         /// </summary>
         private void SetFormatStrings(ContextBase context)
         {
