@@ -61,9 +61,9 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             set
             {
                 m_customItem = value;
-                // Clearing the item also sets DeviceID to Guid.Empty, and Execute then matches
-                // only items whose ID is Guid.Empty. DeviceID is the serialized form of this
-                // selection, since CustomItem itself is XmlIgnore.
+                // Clearing the item also sets DeviceID to Guid.Empty, which matches no item, so
+                // Execute then finds items by the External Id alone. DeviceID is the serialized
+                // form of this selection, since CustomItem itself is XmlIgnore.
                 DeviceID = value == null ? Guid.Empty : value.ID;
             }
         }
@@ -115,7 +115,7 @@ namespace IXLAVO.Integriti.Scheduler.Actions
 
                 // custom items should match item with id/key exactly
                 var matchesTarget = s.CreateLinqQuery<CustomItemInstance>()
-                        .Where(f => f.ExternalID == this.CustomItemKey && f.ID == this.DeviceID).ToList();
+                        .Where(f => f.ExternalID == this.CustomItemKey || f.ID == this.DeviceID).ToList();
 
                 // Each matching item is set and saved separately inside the one session. An empty
                 // match list still returns true.
