@@ -174,6 +174,24 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void RunProgramActionResolvesItsArgumentsAgainOnItsSecondRun()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "k021-args-" + Guid.NewGuid().ToString("N") + ".txt");
+            var action = new RunExternalProgramTaskAction
+            {
+                ProgramToRunPath = "/bin/sh",
+                CommandLineArguments = "-c \"echo {Door} >> " + file + "\"",
+                MillisecondsToWait = 10000
+            };
+
+            Assert.True(action.Execute(new DoorContext { Door = "front" }));
+            Assert.True(action.Execute(new DoorContext { Door = "back" }));
+
+            Assert.Equal(new[] { "front", "back" }, File.ReadAllLines(file));
+            File.Delete(file);
+        }
+
+        [Fact]
         public void HttpRequestActionResolvesItsPathAgainOnItsSecondRun()
         {
             int port = FreePort();

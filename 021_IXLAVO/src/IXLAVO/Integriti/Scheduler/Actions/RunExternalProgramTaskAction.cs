@@ -48,13 +48,12 @@ namespace IXLAVO.Integriti.Scheduler.Actions
             }
 
             var formatString = new FormatStringConverter(context, CommandLineArguments);
-            // The formatted result replaces the stored template, so a second run on this instance
-            // formats already-expanded text and loses the context placeholders.
-            CommandLineArguments = formatString.GetValue();
+            // The stored template is kept, so each run formats the context placeholders afresh.
+            var arguments = formatString.GetValue();
 
             // Process.Start returns null when no new process is started, for example when an
             // existing process is reused.
-            var process = Process.Start(ProgramToRunPath, CommandLineArguments);
+            var process = Process.Start(ProgramToRunPath, arguments);
 
             // Zero or negative means start and move on; otherwise the wait ends at the limit even
             // if the program keeps running, and the action still reports success.

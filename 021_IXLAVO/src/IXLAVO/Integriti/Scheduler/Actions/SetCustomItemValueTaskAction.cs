@@ -107,21 +107,21 @@ namespace IXLAVO.Integriti.Scheduler.Actions
         {
             using (var s = ApplicationDbConnection.Instance.CreateSessionNoCache())
             {
-                // The resolved values are written back into the properties. A later run or
-                // ToString therefore sees the expanded text, not the original format string.
-                this.FieldKeyName = new FormatStringConverter(context, this.FieldKeyName).GetValue();
-                this.NewValue = new FormatStringConverter(context, this.NewValue).GetValue();
-                this.CustomItemKey = new FormatStringConverter(context, this.CustomItemKey).GetValue();
+                // The resolved values are kept for this run only, so a later run or ToString still
+                // sees the original format string.
+                var fieldKeyName = new FormatStringConverter(context, this.FieldKeyName).GetValue();
+                var newValue = new FormatStringConverter(context, this.NewValue).GetValue();
+                var customItemKey = new FormatStringConverter(context, this.CustomItemKey).GetValue();
 
                 // custom items should match item with id/key exactly
                 var matchesTarget = s.CreateLinqQuery<CustomItemInstance>()
-                        .Where(f => f.ExternalID == this.CustomItemKey || f.ID == this.DeviceID).ToList();
+                        .Where(f => f.ExternalID == customItemKey || f.ID == this.DeviceID).ToList();
 
                 // Each matching item is set and saved separately inside the one session. An empty
                 // match list still returns true.
                 foreach (var matchingTargetItem in matchesTarget)
                 {
-                    matchingTargetItem[this.FieldKeyName] = this.NewValue;
+                    matchingTargetItem[fieldKeyName] = newValue;
                     s.Save(matchingTargetItem);
                 }
             }
