@@ -103,7 +103,8 @@ namespace App.Persistence
                 change.Create = true;
             }
 
-            // Get public properties and compile a change token for each.
+            // Get public properties and compile a change token for each, indexers excepted:
+            // they take an argument, so they have no single value to compare.
             // The public properties are gauranteed to comprise the "full"
             // public state of the entity; any protected, or private fields
             // which may constitute entity state are encapsulated via
@@ -112,6 +113,7 @@ namespace App.Persistence
             // of changes that opaque fields which make up the entity's state. 
             foreach (PropertyInfo pInfo in ReflectionHelper.GetNonHiddenPropertyInfos(tType, BindingFlags.Public | BindingFlags.Instance))
             {
+                if (pInfo.GetIndexParameters().Length > 0) continue;
                 IPropertyAccessor t_getter = PropertyAccessorFactory.Instance.Create(pInfo);
 
                 // The primary key is emitted when mementos are ignored even if it is not tracked,
